@@ -1,0 +1,372 @@
+using System;
+
+internal class ShapeNode : TileRenderer
+{
+    private int secondarySetting;
+    private int primarySetting;
+
+    public static TileRenderer[] CreateFromReader(RenderContext context)
+    {
+        return new TileRenderer[]
+        {
+            new ShapeNode(context.bi(), context.bj(), context.bn())
+        };
+    }
+
+    public ShapeNode()
+    {
+    }
+
+    internal override void Prepare(RenderContext context)
+    {
+        this.primarySetting = context.bi();
+        this.secondarySetting = context.bj();
+    }
+
+    internal ShapeNode(int primary, int secondary, int reserved)
+    {
+        this.primarySetting = primary;
+        this.secondarySetting = secondary;
+    }
+
+    internal override long GetFlags()
+    {
+        return 64L;
+    }
+
+    internal override double Measure()
+    {
+        return 0.0;
+    }
+
+    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, Canvas canvas)
+    {
+        // Each threshold runs a complete, independent scan into the same region set.
+        foreach (int threshold in thresholds)
+        {
+            this.ScanRegions(context, threshold, regions, canvas);
+        }
+    }
+
+    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] values, SegmentList segments)
+    {
+    }
+
+    private void ScanRegions(RenderContext context, int threshold, RegionSet regions, Canvas canvas)
+    {
+        FloodFillScanner scanner = new FloodFillScanner(this.primarySetting, this.secondarySetting, context, threshold, canvas);
+        // The scanner may adjust the threshold; the adjusted value is used for fitting and
+        // decoding.
+        threshold = scanner.GetThreshold();
+        Candidate candidate;
+        while ((candidate = scanner.NextRegion()) != null)
+        {
+            BoardFrame frame = candidate.e();
+            bool directional = candidate.g();
+            frame = this.RefineFrame(context, threshold, frame, directional);
+            if (frame == null)
+            {
+                continue;
+            }
+            WorkBuffer buffer = new WorkBuffer(frame, context, threshold);
+            // A buffer that fails or yields no data is released at once.
+            if (!buffer.c() || buffer.ad.Length == 0)
+            {
+                buffer.b();
+                continue;
+            }
+            bool added = false;
+            // Any exception while placing or adding is swallowed so that one bad region does not
+            // stop the scan of the rest.
+            try
+            {
+                WordPlacement placement = new WordPlacement(buffer.ad, frame, buffer.ab, 64L, threshold, buffer.o);
+                added = regions.TryAddRegion(placement);
+            }
+            catch (Exception)
+            {
+            }
+            // The buffer is released only after a successful add; a rejected or failed placement
+            // does not release it here.
+            if (added)
+            {
+                buffer.b();
+            }
+        }
+    }
+
+    internal override string TranslateName(string name)
+    {
+        return "";
+    }
+
+    internal override int Transform(int value)
+    {
+        return -1;
+    }
+
+    /// <summary>
+    /// Walks from the origin along the direction, counting dark pixels on a cross line as wide as
+    /// the frame's first side, and returns the offset to the edge that best matches the expected
+    /// distance, or null if none is found.
+    /// </summary>
+    private Point2D FindEdgeOffset(RenderContext context, int threshold, BoardFrame frame, int originX, int originY, int directionX, int directionY, int expected)
+    {
+        int[] edges = new int[5];
+        int edgeCount = 0;
+        double length = Math.Sqrt((double)(directionX * directionX + directionY * directionY));
+        double unitY = (double)directionY / length;
+        double unitX = (double)directionX / length;
+        Point2 corner0 = new Point2(frame.ahp[0], frame.aho[0]);
+        Point2 corner1 = new Point2(frame.ahp[1], frame.aho[1]);
+        Point2 corner3 = new Point2(frame.ahp[3], frame.aho[3]);
+        int steps = (int)corner0.b(corner3) + 1;
+        int halfWidth = (int)corner0.b(corner1) / 2;
+        int[] profile = new int[steps];
+        double stepX = unitX;
+        double stepY = unitY;
+        double crossX = unitY;
+        double crossY = -unitX;
+        int maxCount = -1;
+        for (int i = 1; i < steps; i++)
+        {
+            int count = 0;
+            double baseX = (double)originX + (double)i * stepX;
+            double baseY = (double)originY + (double)i * stepY;
+            for (int j = -halfWidth; j <= halfWidth; j++)
+            {
+                double x = baseX + (double)j * crossX;
+                double y = baseY + (double)j * crossY;
+                int pixelX = (int)(x + 0.5);
+                int pixelY = (int)(y + 0.5);
+                if (context.a6(pixelX, pixelY) < threshold)
+                {
+                    count++;
+                }
+            }
+            profile[i] = count;
+            if (count > maxCount)
+            {
+                maxCount = count;
+            }
+        }
+        for (int i = 1; i < steps; i++)
+        {
+            // An edge is a step where the dark count falls from above a third of the peak to at
+            // most a third; integer division means a peak of 10 uses a cutoff of 3.
+            if (profile[i - 1] > maxCount / 3 && profile[i] <= maxCount / 3)
+            {
+                edges[edgeCount] = i;
+                if (++edgeCount >= edges.Length)
+                {
+                    break;
+                }
+            }
+        }
+        if (edgeCount == 0)
+        {
+            return null;
+        }
+        // Of up to five edges, keeps the one whose step index lies closest to the expected
+        // distance, so stray dark runs past the true border are passed over.
+        int best = edges[0];
+        for (int k = 1; k < edgeCount; k++)
+        {
+            if (Math.Abs(expected - edges[k]) < Math.Abs(best - edges[k]))
+            {
+                best = edges[k];
+            }
+        }
+        // The result is an offset from the origin along the unit direction, not an absolute pixel
+        // position; a step of 12 along (0.6, 0.8) gives (7.2, 9.6).
+        return new Point2D((double)best * stepX, (double)best * stepY);
+    }
+
+    internal override bool TryFit(int value, int[] values, Segment first, Segment second)
+    {
+        return false;
+    }
+
+    internal override int ComputeSpan(int start, int end, int offset, int[] values, int from, int to)
+    {
+        return int.MaxValue;
+    }
+
+    /// <summary>
+    /// Refits the four corners until they stop moving; returns null if a fit fails or the shape
+    /// never settles.
+    /// </summary>
+    private BoardFrame RefineFrame(RenderContext context, int threshold, Polygon shape, bool search)
+    {
+        Polygon current = shape;
+        for (int attempt = 0; attempt < 6; attempt++)
+        {
+            BoardFrame frame = this.FitFrame(context, threshold, current, search);
+            if (frame == null)
+            {
+                return null;
+            }
+            // Sum of absolute corner movements across all eight coordinates; up to 8 pixels in
+            // total counts as settled.
+            int difference = Math.Abs(current.ahp[0] - frame.ahp[0]) + Math.Abs(current.ahp[1] - frame.ahp[1]) + Math.Abs(current.ahp[2] - frame.ahp[2]) + Math.Abs(current.ahp[3] - frame.ahp[3]) + Math.Abs(current.aho[0] - frame.aho[0]) + Math.Abs(current.aho[1] - frame.aho[1]) + Math.Abs(current.aho[2] - frame.aho[2]) + Math.Abs(current.aho[3] - frame.aho[3]);
+            if (difference <= 8)
+            {
+                return frame;
+            }
+            current = frame;
+        }
+        // A shape that is still moving after six fits is dropped rather than returned unsettled.
+        return null;
+    }
+
+    internal override double Weight()
+    {
+        return 0.0;
+    }
+
+    /// <summary>
+    /// For each corner, lays a small probe square inside it and measures where dark runs end along
+    /// both adjacent sides, giving a new corner position.
+    /// </summary>
+    private BoardFrame FitFrame(RenderContext context, int threshold, Polygon shape, bool search)
+    {
+        Point2D corner0 = new Point2D((double)shape.ahp[0], (double)shape.aho[0]);
+        Point2D corner1 = new Point2D((double)shape.ahp[1], (double)shape.aho[1]);
+        Point2D corner2 = new Point2D((double)shape.ahp[2], (double)shape.aho[2]);
+        double firstSide = corner0.a(corner1);
+        double secondSide = corner1.a(corner2);
+        int longestSide = Math.Max((int)firstSide, (int)secondSide);
+        bool swapped = secondSide > firstSide;
+        int[] resultX = new int[4];
+        int[] resultY = new int[4];
+        int[] cellX = new int[4];
+        int[] rowX = new int[4];
+        int[] columnX = new int[4];
+        int[] cellY = new int[4];
+        int[] rowY = new int[4];
+        int[] columnY = new int[4];
+        // Regions whose longer side is under 200 pixels use a third of the side as the probe step,
+        // larger ones a quarter.
+        int divisor = longestSide < 200 ? 3 : 4;
+        for (int i = 0; i < 4; i++)
+        {
+            int next = i == 3 ? 0 : i + 1;
+            int opposite = next == 3 ? 0 : next + 1;
+            int previous = opposite == 3 ? 0 : opposite + 1;
+            cellX[0] = shape.ahp[i];
+            cellY[0] = shape.aho[i];
+            // The step is always taken from corner 0 toward corner 1 (or corner 3 when the second
+            // side is longer), then rotated below so every corner probes inward along its own
+            // sides.
+            int stepX = (shape.ahp[swapped ? 3 : 1] - shape.ahp[0]) / divisor;
+            int stepY = (shape.aho[swapped ? 3 : 1] - shape.aho[0]) / divisor;
+            if (i == 2 || i == 3)
+            {
+                stepX = -stepX;
+                stepY = -stepY;
+            }
+            if (i == 1 || i == 3)
+            {
+                int temp = stepX;
+                stepX = -stepY;
+                stepY = temp;
+            }
+            if (swapped)
+            {
+                int temp = stepX;
+                stepX = stepY;
+                stepY = -temp;
+            }
+            cellX[1] = shape.ahp[i] + stepX;
+            cellY[1] = shape.aho[i] + stepY;
+            cellX[2] = shape.ahp[i] + stepX - stepY;
+            cellY[2] = shape.aho[i] + stepX + stepY;
+            cellX[3] = shape.ahp[i] - stepY;
+            cellY[3] = shape.aho[i] + stepX;
+            // The probe square is pulled back by a fifth of its diagonal so the scan starts
+            // outside the border and crosses it.
+            stepX = (cellX[2] - cellX[0]) / 5;
+            stepY = (cellY[2] - cellY[0]) / 5;
+            for (int k = 0; k < 4; k++)
+            {
+                cellX[k] -= stepX;
+                cellY[k] -= stepY;
+            }
+            rowX[0] = cellX[0];
+            rowY[0] = cellY[0];
+            rowX[3] = (cellX[0] + cellX[1]) / 2;
+            rowY[3] = (cellY[0] + cellY[1]) / 2;
+            rowX[2] = (cellX[3] + cellX[2]) / 2;
+            rowY[2] = (cellY[3] + cellY[2]) / 2;
+            rowX[1] = cellX[3];
+            rowY[1] = cellY[3];
+            columnX[0] = cellX[0];
+            columnY[0] = cellY[0];
+            columnX[1] = cellX[1];
+            columnY[1] = cellY[1];
+            columnX[2] = (cellX[1] + cellX[2]) / 2;
+            columnY[2] = (cellY[1] + cellY[2]) / 2;
+            columnX[3] = (cellX[0] + cellX[3]) / 2;
+            columnY[3] = (cellY[0] + cellY[3]) / 2;
+            BoardFrame rowFrame = new BoardFrame(rowX, rowY, 4);
+            // Both scans start from the midpoint of the probe square's inner row, and both offsets
+            // are added to it to form the new corner.
+            int centerX = (rowFrame.ahp[2] + rowFrame.ahp[3]) / 2;
+            int centerY = (rowFrame.aho[2] + rowFrame.aho[3]) / 2;
+            Edge edge = new Edge(shape.ahp[i], shape.aho[i], shape.ahp[previous], shape.aho[previous]);
+            Point2D center = new Point2D((double)centerX, (double)centerY);
+            int expected = (int)edge.a(center);
+            int directionX = shape.ahp[i] - shape.ahp[next];
+            int directionY = shape.aho[i] - shape.aho[next];
+            Point2D firstOffset;
+            // Without a search, sides of the short-side pair are not scanned; the offset is the
+            // perpendicular foot on the current edge, so that side keeps its present line.
+            if (!search && ((firstSide < secondSide && (i == 1 || i == 3)) || (firstSide > secondSide && (i == 0 || i == 2))))
+            {
+                firstOffset = edge.c(center);
+                firstOffset.b(firstOffset.b() - center.b());
+                firstOffset.a(firstOffset.a() - center.a());
+            }
+            else
+            {
+                firstOffset = this.FindEdgeOffset(context, threshold, rowFrame, centerX, centerY, directionX, directionY, expected);
+            }
+            // A side with no detected edge fails the whole frame, and the region is then skipped.
+            if (firstOffset == null)
+            {
+                return null;
+            }
+            BoardFrame columnFrame = new BoardFrame(columnX, columnY, 4);
+            edge = new Edge(shape.ahp[i], shape.aho[i], shape.ahp[next], shape.aho[next]);
+            center = new Point2D((double)centerX, (double)centerY);
+            expected = (int)edge.a(center);
+            directionX = shape.ahp[i] - shape.ahp[previous];
+            directionY = shape.aho[i] - shape.aho[previous];
+            Point2D secondOffset;
+            if (!search && ((firstSide > secondSide && (i == 1 || i == 3)) || (firstSide < secondSide && (i == 0 || i == 2))))
+            {
+                secondOffset = edge.c(center);
+                secondOffset.b(secondOffset.b() - center.b());
+                secondOffset.a(secondOffset.a() - center.a());
+            }
+            else
+            {
+                secondOffset = this.FindEdgeOffset(context, threshold, columnFrame, centerX, centerY, directionX, directionY, expected);
+            }
+            if (secondOffset == null)
+            {
+                return null;
+            }
+            // Offsets are summed before truncation to int, so a fraction from one side can carry
+            // into the other.
+            resultX[i] = centerX + (int)(firstOffset.b() + secondOffset.b());
+            resultY[i] = centerY + (int)(firstOffset.a() + secondOffset.a());
+        }
+        return new BoardFrame(resultX, resultY, 4);
+    }
+
+    internal override bool IsDirectional()
+    {
+        return true;
+    }
+}

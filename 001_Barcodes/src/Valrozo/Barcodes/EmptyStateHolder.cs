@@ -1,0 +1,9 @@
+namespace Valrozo.Barcodes;
+
+
+/// <summary>
+/// Declares no members.
+/// </summary>
+internal class EmptyStateHolder
+{
+}

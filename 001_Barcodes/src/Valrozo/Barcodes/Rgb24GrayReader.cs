@@ -1,0 +1,61 @@
+using System.Drawing.Imaging;
+
+namespace Valrozo.Barcodes;
+
+/// <summary>
+/// Accessor for 24BPP images, represented by <see cref="PixelFormat.Format24bppRgb"/> pixels.
+/// </summary>
+internal sealed class Rgb24GrayReader : BitmapPixelReader
+{
+	/// <inheritdoc />
+	/// <param name="bitmap">Source picture.</param>
+	internal Rgb24GrayReader(System.Drawing.Bitmap bitmap)
+		: base(bitmap)
+	{
+	}
+
+	/// <inheritdoc />
+	internal unsafe override int[] GetRow(int index)
+	{
+		int count = GetHeight();
+		byte* ptr = (byte*)(ScanAddress + index * 3);
+		int i = 0;
+		while (i < count)
+		{
+			int first = *ptr;
+			int second = *(ptr + 1);
+			int third = *(ptr + 2);
+			RowBuffer[i] = (first + second + third) / 3;
+			ptr += Stride;
+			i++;
+		}
+		return RowBuffer;
+	}
+
+	/// <inheritdoc />
+	internal unsafe override int GetPixel(int x, int y)
+	{
+		byte* ptr = (byte*)(ScanAddress + y * Stride + (x + x + x));
+		int first = *ptr++;
+		int second = *ptr++;
+		int third = *ptr;
+		return (first + second + third) / 3;
+	}
+
+	/// <inheritdoc />
+	internal unsafe override int[] GetColumn(int index)
+	{
+		int count = GetWidth();
+		byte* ptr = (byte*)(ScanAddress + index * Stride);
+		int i = 0;
+		while (i < count)
+		{
+			int first = *ptr++;
+			int second = *ptr++;
+			int third = *ptr++;
+			ColumnBuffer[i] = (first + second + third) / 3;
+			i++;
+		}
+		return ColumnBuffer;
+	}
+}

@@ -1,0 +1,8 @@
+using Valrozo.Barcodes;
+
+/// <summary>
+/// Declares no members.
+/// </summary>
+internal class EmptyScope
+{
+}

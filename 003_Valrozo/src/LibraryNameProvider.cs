@@ -1,0 +1,15 @@
+/// <summary>
+/// Supplies the fixed library name string.
+/// </summary>
+internal class LibraryNameProvider : NamedProvider
+{
+	// Methods
+	public LibraryNameProvider()
+	{
+	}
+
+	public override string GetLibraryName()
+	{
+		return "Valrozo.Barcodes";
+	}
+}

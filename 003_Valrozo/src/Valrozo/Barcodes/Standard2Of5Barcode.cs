@@ -1,0 +1,64 @@
+namespace Valrozo.Barcodes
+{
+    using System;
+    using System.Drawing.Design;
+    using System.Runtime.Serialization;
+    using System.Security.Permissions;
+    using Microsoft.ReportingServices.Designer.Controls;
+    
+    /// <summary>
+    /// Representing Standard 2 of 5 barcode object.
+    /// </summary>
+    [Serializable]
+	public class Standard2Of5Barcode : Barcode1DObject
+        {
+        /// <summary>
+        /// Initializes a new instance of the Standard2Of5Barcode class.
+        /// </summary>
+        /// <param name="code">The code to be encoded into barcode.</param>
+        public Standard2Of5Barcode(string code) : base(code, BarcodeType.Standard2Of5)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the Standard2Of5Barcode class.
+        /// </summary>
+        public Standard2Of5Barcode() : base(String.Empty, BarcodeType.Standard2Of5)
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating the type of this barcode.
+        /// </summary>
+        public override BarcodeType BarcodeType
+        {
+            // The getter always returns Standard2Of5 as a constant and never reads stored state.
+            // Whatever the base class was given or later holds, callers see this type, so the
+            // symbol type of this object is fixed.
+            get { return BarcodeType.Standard2Of5; }
+            // Assignments are accepted and discarded, so setting any other type changes nothing.
+            // Code that sets this property, such as a designer or deserializer, keeps working
+            // without an exception, and the getter keeps reporting Standard2Of5 afterwards.
+            set {}
+        }
+
+        #region ISerializable
+        /// <summary>
+        /// Gets object data when an object is serialized.
+        /// </summary>
+        /// <param name="info">The SerializationInfo to populate with data.</param>
+        /// <param name="context">The destination for this serialization.</param>
+        /// <exception cref="System.ArgumentNullException">The info parameter is a null reference (Nothing in Visual Basic).</exception>
+        [SecurityPermission(SecurityAction.LinkDemand, Flags=SecurityPermissionFlag.SerializationFormatter)]
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+		}
+		#endregion
+        /// <summary>
+        /// Validates barcode object.
+        /// </summary>
+        public override void Validate()
+        {
+        }
+    }
+}

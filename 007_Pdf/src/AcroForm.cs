@@ -1,0 +1,213 @@
+internal class AcroForm : IColorSpace {
+    public AcroForm() {
+        // The field list is tied back to this form and listed under "Fields", so changes to it
+        // show in the saved catalog.
+        this.fields.a(this);
+        this.dictionary.a("Fields", this.fields);
+        // Refresh runs whenever the dictionary reports a data change, which keeps removed widgets
+        // out of their pages.
+        this.dictionary.c(new DataChangedHandler(this.HandleRefresh));
+    }
+    private void Refresh() {
+        for (int i = 0; i < this.fields.g(); i++) {
+            ControlBase control = this.fields.b(i);
+            // A control flagged for removal is detached, dropped from the list, handled on its
+            // page and stripped of kids; i-- revisits the index now held by the next control.
+            if (control.a9()) {
+                control.a();
+                this.fields.e(control);
+                this.RegisterWidgetInPage(control);
+                this.RemoveKidsArray(control);
+                i--;
+            } else {
+                if (control is sb) {
+                    if (control is TextFieldWidget) {
+                        if (control.a8().j("AP") || ((TextFieldWidget) control).Children.g() > 0) {
+                            // On a rebuilt form the background colour entry is dropped from the
+                            // widget's characteristics.
+                            if (this.GetIsRebuilt() && control.a8().j("MK")) {
+                                PdfDictionary characteristics = control.a8().i("MK") as PdfDictionary;
+                                if (characteristics.j("BG")) {
+                                    characteristics.g("BG");
+                                }
+                            }
+                            // Appearance regeneration is skipped for rebuilt forms.
+                            if (!this.GetIsRebuilt()) {
+                                ((sb) control).d();
+                            }
+                        }
+                    }
+                }
+                control.i();
+            }
+        }
+    }
+    internal void RemoveKidsArray(ControlBase control) {
+        PdfDictionary controlDictionary = control.a8();
+        if (controlDictionary.j("Kids")) {
+            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+            // The kids array is cleared and set back, so the entry remains but is empty.
+            kids.f();
+            controlDictionary.a("Kids", kids);
+        }
+    }
+    internal void RegisterWidgetInPage(ControlBase control) {
+        PdfDictionary controlDictionary = control.a8();
+        if (controlDictionary.j("Kids")) {
+            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+            // Each kid widget is located through its own P page reference; a page without Annots
+            // is left unchanged.
+            for (int i = 0; i < kids.e(); i++) {
+                PdfReference kidReference = kids.c(i) as PdfReference;
+                PdfDictionary kidDictionary = kidReference.d() as PdfDictionary;
+                PdfReference pageReference = kidDictionary.i("P") as PdfReference;
+                PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
+                if (pageDictionary.j("Annots")) {
+                    PdfArray annots = pageDictionary.i("Annots") as PdfArray;
+                    annots.a(kidReference);
+                    // The reference is appended and then the list is processed so the page's
+                    // Annots entry gets the updated array.
+                    annots.d();
+                    pageDictionary.a("Annots", annots);
+                }
+            }
+        } else {
+            PdfReference pageReference = null;
+            if (controlDictionary.j("P")) {
+                pageReference = (controlDictionary.i("P") as PdfReference);
+            } else {
+                // With no P entry the page is taken from the control's owning page.
+                pageReference = new PdfReference(control.aq().k());
+            }
+            PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
+            if (pageDictionary.j("Annots")) {
+                PdfArray annots = pageDictionary.i("Annots") as PdfArray;
+                annots.a(new PdfReference(controlDictionary));
+                annots.d();
+                pageDictionary.a("Annots", annots);
+            }
+        }
+    }
+    internal virtual void HandleRefresh(object sender, WriterEventArgs e) {
+        this.Refresh();
+    }
+    internal virtual string MakeUniqueName(string name) {
+        string text = name;
+        int num = -1;
+        // The name is recorded first, so a count of 0 means this is its first use.
+        this.usedNames.Add(text);
+        for (int i = 0; i < this.usedNames.Count; i++) {
+            if (this.usedNames[i].ToString() == name) {
+                num++;
+            }
+        }
+        if (num != 0) {
+            // A duplicate gets the last GUID segment as a suffix, for example "Name" becomes
+            // "Name_" plus twelve hex digits, and takes the old name's place in the field-name
+            // list.
+            System.Guid guid = System.Guid.NewGuid();
+            string[] array = guid.ToString().Split(new char[] {
+                '-'
+            });
+            text = name + "_" + array[4];
+            this.GetFieldNames().Insert(this.GetFieldNames().IndexOf(name), text);
+            this.GetFieldNames().Remove(name);
+        }
+        return text;
+    }
+    public void UpdateAppearances(bool value) {
+        this.SetNeedAppearances(value);
+    }
+    internal virtual PdfDictionary GetDictionary() {
+        return this.dictionary;
+    }
+    internal virtual void SetDictionary(PdfDictionary value) {
+        if (value == null) {
+            throw new System.ArgumentNullException("Dictionary");
+        }
+        this.dictionary = value;
+    }
+    public bool GetCalculate() {
+        return this.calculate;
+    }
+    public void SetCalculate(bool value) {
+        this.calculate = value;
+    }
+    internal System.Collections.Generic.List<string> GetFieldNames() {
+        return this.fieldNames;
+    }
+    public we GetFields() {
+        return this.fields;
+    }
+    public bool GetIsModified() {
+        return this.isModified;
+    }
+    public void SetIsModified(bool value) {
+        this.isModified = value;
+    }
+    internal bool GetIsRebuilt() {
+        return this.isRebuilt;
+    }
+    internal void SetIsRebuilt(bool value) {
+        // The flag can only be turned on; the argument is ignored.
+        this.isRebuilt = true;
+    }
+    internal virtual bool GetNeedAppearances() {
+        return this.needAppearances;
+    }
+    internal virtual void SetNeedAppearances(bool value) {
+        if (this.needAppearances != value) {
+            this.needAppearances = value;
+            // NeedAppearances is written only when the value changes.
+            this.dictionary.a("NeedAppearances", value);
+        }
+    }
+    public virtual bool GetIsInteractive() {
+        return this.isInteractive;
+    }
+    public virtual void SetIsInteractive(bool value) {
+        this.isInteractive = value;
+    }
+    internal virtual l8 GetResources() {
+        // Resources are created lazily and registered under "DR"; a value set via the setter is
+        // not written to the dictionary.
+        if (this.resources == null) {
+            this.resources = new l8();
+            this.dictionary.a("DR", this.resources);
+        }
+        return this.resources;
+    }
+    internal virtual void SetResources(l8 value) {
+        if (value == null) {
+            throw new System.ArgumentNullException("resources");
+        }
+        this.resources = value;
+    }
+    internal virtual w5 GetSigFlags() {
+        return this.sigFlags;
+    }
+    internal virtual void SetSigFlags(w5 value) {
+        if (this.sigFlags != value) {
+            this.sigFlags = value;
+            // The flags are stored as their integer value.
+            this.dictionary.a("SigFlags", (int) this.sigFlags);
+        }
+    }
+    ContentEntry IColorSpace.b() {
+        return this.dictionary;
+    }
+    private bool isModified;
+    private bool isRebuilt;
+    private bool needAppearances;
+    private bool isInteractive;
+    private l8 resources;
+    private w5 sigFlags;
+    /// <summary>
+    /// Calculation is on by default.
+    /// </summary>
+    private bool calculate = true;
+    private PdfDictionary dictionary = new PdfDictionary();
+    private System.Collections.Generic.List<string> fieldNames = new System.Collections.Generic.List<string>();
+    private System.Collections.Generic.List<string> usedNames = new System.Collections.Generic.List<string>();
+    private we fields = new we();
+}

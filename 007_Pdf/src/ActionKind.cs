@@ -1,0 +1,13 @@
+using System;
+using System.Web;
+
+internal enum ActionKind
+{
+	GoTo,
+	Uri,
+	Launch,
+	Named,
+	Submit,
+	Reset,
+	JavaScript
+}

@@ -1,0 +1,5 @@
+internal enum Alignment
+{
+	Near,
+	Far
+}

@@ -1,0 +1,7 @@
+internal enum Alignment2
+{
+	Left,
+	Center,
+	Right,
+	Justify
+}

@@ -1,0 +1,103 @@
+internal class AnnotationActions : IColorSpace {
+    /// <summary>
+    /// Other action slots are passed through to this object, while the mouse-down, focus, key and
+    /// validate triggers live in this class's own dictionary.
+    /// </summary>
+    public AnnotationActions(n0 annotationActions) {
+        if (annotationActions == null) {
+            throw new System.ArgumentNullException("annotationActrions");
+        }
+        this.annotationActions = annotationActions;
+    }
+    public mi GetMouseDownAction() {
+        return this.mouseDownAction;
+    }
+    public void SetMouseDownAction(mi value) {
+        if (this.mouseDownAction != value) {
+            this.mouseDownAction = value;
+            // Keys are C for mouse down, F for focus, K for key and V for validate; setting null
+            // still writes the key.
+            this.dictionary.a("C", this.mouseDownAction);
+        }
+    }
+    public mi GetFocusAction() {
+        return this.focusAction;
+    }
+    public void SetFocusAction(mi value) {
+        if (this.focusAction != value) {
+            this.focusAction = value;
+            this.dictionary.a("F", this.focusAction);
+        }
+    }
+    /// <summary>
+    /// These accessors pass through to the wrapped object with no change check, unlike the
+    /// dictionary-backed setters.
+    /// </summary>
+    public Action GetActionDocument() {
+        return this.annotationActions.c();
+    }
+    public void SetActionDocument(Action value) {
+        this.annotationActions.b(value);
+    }
+    public mi GetKeyAction() {
+        return this.keyAction;
+    }
+    public void SetKeyAction(mi value) {
+        if (this.keyAction != value) {
+            this.keyAction = value;
+            this.dictionary.a("K", this.keyAction);
+        }
+    }
+    public Action GetActionE() {
+        return this.annotationActions.e();
+    }
+    public void SetActionE(Action value) {
+        this.annotationActions.d(value);
+    }
+    public Action GetActionD() {
+        return this.annotationActions.b();
+    }
+    public void SetActionA(Action value) {
+        this.annotationActions.a(value);
+    }
+    public Action GetActionC() {
+        return this.annotationActions.d();
+    }
+    public void SetActionF(Action value) {
+        this.annotationActions.f(value);
+    }
+    public Action GetActionK() {
+        return this.annotationActions.g();
+    }
+    public void SetActionK2(Action value) {
+        this.annotationActions.e(value);
+    }
+    public Action GetActionJ() {
+        return this.annotationActions.f();
+    }
+    public void SetActionC(Action value) {
+        this.annotationActions.c(value);
+    }
+    /// <summary>
+    /// Exposes only the local dictionary; the actions passed through are stored by the wrapped
+    /// object.
+    /// </summary>
+    ContentEntry IColorSpace.b() {
+        return this.dictionary;
+    }
+    public mi GetValidateAction() {
+        return this.validateAction;
+    }
+    public void SetValidateAction(mi value) {
+        if (this.validateAction != value) {
+            this.validateAction = value;
+            this.dictionary.a("V", this.validateAction);
+        }
+    }
+    private n0 annotationActions;
+    private mi mouseDownAction;
+    private mi focusAction;
+    private mi keyAction;
+    private mi validateAction;
+    private PdfDictionary dictionary = new PdfDictionary();
+}

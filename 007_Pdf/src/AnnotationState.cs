@@ -1,0 +1,8 @@
+internal struct AnnotationState
+{
+	public pv Page;
+	public int Index;
+	public float X;
+	public float Y;
+	public ImageState Image;
+}

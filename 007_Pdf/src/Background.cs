@@ -1,0 +1,84 @@
+using System;
+
+internal class Background : IColorSpace
+{
+	private const float MaxComponent = 255f;
+
+	private bool externalAccess;
+
+	private RgbColor color;
+
+	private PdfDictionary dictionary;
+
+	public Background()
+	{
+		dictionary = new PdfDictionary();
+		InitializeDictionary();
+	}
+
+	public Background(RgbColor A_0)
+		: this()
+	{
+		color = A_0;
+	}
+
+	/// <summary>
+	/// Runs when the dictionary is written, so the entries reflect the colour and flag as they
+	/// stand at save time, not at construction.
+	/// </summary>
+	private void OnDictionaryWriting(object A_0, WriterEventArgs A_1)
+	{
+		BuildColorSpace();
+	}
+
+	protected virtual void InitializeDictionary()
+	{
+		dictionary.c(OnDictionaryWriting);
+		dictionary.a("Type", new PdfName("3DBG"));
+	}
+
+	/// <summary>
+	/// Each colour channel is scaled from 0–255 to 0–1, so 255 gives 1 and 51 gives 0.2.
+	/// </summary>
+	protected virtual void BuildColorSpace()
+	{
+		GetDictionary().b("Subtype", new PdfName("SC"));
+		GetDictionary().a("CS", new PdfName("DeviceRGB"));
+		GetDictionary().a("EA", new PdfBoolean(externalAccess));
+		PdfArray components = new PdfArray();
+		components.a(0, new PdfInteger((float)(int)color.j() / 255f));
+		components.a(1, new PdfInteger((float)(int)color.c() / 255f));
+		components.a(2, new PdfInteger((float)(int)color.b() / 255f));
+		GetDictionary().b("C", new PdfArray(components));
+	}
+
+	public bool GetExternalAccess()
+	{
+		return externalAccess;
+	}
+
+	public void SetExternalAccess(bool A_0)
+	{
+		externalAccess = A_0;
+	}
+
+	public RgbColor GetColor()
+	{
+		return color;
+	}
+
+	public void SetColor(RgbColor A_0)
+	{
+		color = A_0;
+	}
+
+	internal PdfDictionary GetDictionary()
+	{
+		return dictionary;
+	}
+
+	ContentEntry IColorSpace.b()
+	{
+		return dictionary;
+	}
+}

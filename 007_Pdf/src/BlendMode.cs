@@ -1,0 +1,8 @@
+internal enum BlendMode
+{
+	Normal,
+	Multiply,
+	Screen,
+	Overlay,
+	Darken
+}

@@ -1,0 +1,6 @@
+internal struct BlockPosition
+{
+	public int Start;
+	public int Length;
+	public ColorValue Color;
+}

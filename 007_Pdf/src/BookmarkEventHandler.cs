@@ -1,0 +1,1 @@
+internal delegate void BookmarkEventHandler(object sender, eq e);

@@ -1,0 +1,7 @@
+internal enum BorderSide
+{
+	Left,
+	Top,
+	Right,
+	Bottom
+}

@@ -1,0 +1,74 @@
+using System.Drawing;
+
+/// <summary>
+/// Combo box that draws only the selected option's text.
+/// </summary>
+internal class CenteredShape : ChoiceField
+{
+	private bool centered;
+	internal CenteredShape()
+	{
+	}
+	public CenteredShape(Page page, string name) : base(page, name)
+	{
+	}
+	internal override void Draw()
+	{
+		base.Draw();
+		if (base.aj().GetNormalAppearance() != null)
+		{
+			base.aq().p().a(base.n().c(), base.t());
+			return;
+		}
+		global::System.Drawing.RectangleF rectangleF = base.m();
+		rectangleF.Location = PointF.Empty;
+		Font font = base.u();
+		if (font == null)
+		{
+			font = Document.a();
+		}
+		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Drawable drawable = new Drawable(rectangleF.Size);
+		string text = string.Empty;
+		// A selected index of -1 means nothing is chosen, leaving the text empty.
+		if (base.GetSelectedIndex() != -1)
+		{
+			text = base.GetSelectedItem().a();
+		}
+		Renderer.c(drawable.k(), context);
+		drawable.k().a(text, font, base.ai(), rectangleF, base.r());
+		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+	}
+	protected override void PaintShape(Drawable drawable)
+	{
+		base.PaintShape(drawable);
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Renderer.c(drawable.k(), context);
+	}
+	protected override void Initialize()
+	{
+		base.Initialize();
+		base.a(base.am() | DocumentFlags.b);
+	}
+	public bool IsCentered
+	{
+		get
+		{
+			return this.centered;
+		}
+		set
+		{
+			if (this.centered != value)
+			{
+				this.centered = value;
+				if (this.centered)
+				{
+					// Sets or clears the flag bit without touching other flags.
+					base.a(base.am() | DocumentFlags.g);
+					return;
+				}
+				base.a(base.am() & ~DocumentFlags.g);
+			}
+		}
+	}
+}

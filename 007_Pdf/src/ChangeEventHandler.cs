@@ -1,0 +1,3 @@
+using System.Drawing.Imaging;
+
+internal delegate void ChangeEventHandler(object sender, gf e);

@@ -1,0 +1,5 @@
+internal struct ColorRef
+{
+	public uz Name;
+	public int Index;
+}

@@ -1,0 +1,7 @@
+internal enum CompressionMode
+{
+	None,
+	Flate,
+	Lzw,
+	RunLength
+}

@@ -1,0 +1,4 @@
+internal struct Cookie
+{
+	public int Value;
+}

@@ -1,0 +1,6 @@
+internal enum CursorKind
+{
+	Arrow,
+	IBeam,
+	Hand
+}

@@ -1,0 +1,33 @@
+internal class DestinationLink : LinkAnnotation2 {
+    public DestinationLink(System.Drawing.RectangleF bounds) : base(bounds) { }
+    public DestinationLink(System.Drawing.RectangleF bounds, pp destination) : base(bounds) {
+        // This overload requires a destination; the bounds-only constructor leaves it unset, so no
+        // Dest entry is written.
+        if (destination == null) {
+            throw new System.ArgumentNullException("destination");
+        }
+        this.SetDestination(destination);
+    }
+    protected override void c() {
+        base.c();
+        // Dest is written only when a destination exists, at the point the base annotation builds
+        // its dictionary.
+        if (this.destination != null) {
+            this.ag().a("Dest", this.destination);
+        }
+    }
+    public pp GetDestination() {
+        return this.destination;
+    }
+    public void SetDestination(pp value) {
+        if (value == null) {
+            throw new System.ArgumentNullException("Destination");
+        }
+        // Only the field changes here; the Dest entry is written later, when the dictionary is
+        // built.
+        if (this.destination != value) {
+            this.destination = value;
+        }
+    }
+    private pp destination;
+}

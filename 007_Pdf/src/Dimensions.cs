@@ -1,0 +1,5 @@
+internal struct Dimensions
+{
+	public ushort Width;
+	public ushort Height;
+}

@@ -1,0 +1,5 @@
+internal enum Direction
+{
+	Forward,
+	Backward
+}

@@ -1,0 +1,87 @@
+internal class DocumentActions : IColorSpace {
+    internal DocumentActions(ea catalog) {
+        if (catalog == null) {
+            throw new System.ArgumentNullException("catalog");
+        }
+        // Document scripts are refused outright under this conformance level, before any state is
+        // stored.
+        if (Document.aiz == el.b) {
+            throw new q2("Usage of Javascript are not allowed by the PDF/A1-B");
+        }
+        this.catalog = catalog;
+    }
+    public Action GetOpenAction() {
+        return this.openAction;
+    }
+    public void SetOpenAction(Action value) {
+        // Reassigning the same instance is a no-op, so the dictionary entry is only rewritten on
+        // change.
+        if (value != this.openAction) {
+            this.openAction = value;
+            // The open action goes straight into the catalog, while the other triggers go into
+            // this class's own dictionary.
+            PdfDictionary.a(this.catalog, "OpenAction", this.openAction);
+        }
+    }
+    public mi GetDidPrintAction() {
+        return this.didPrintAction;
+    }
+    public void SetDidPrintAction(mi value) {
+        if (value != this.didPrintAction) {
+            this.didPrintAction = value;
+            // Each trigger is stored under its own key in the dictionary: DP did print, DS did
+            // save, WC will close, WP will print, WS will save.
+            this.dictionary.a("DP", this.didPrintAction);
+        }
+    }
+    public mi GetDidSaveAction() {
+        return this.didSaveAction;
+    }
+    public void SetDidSaveAction(mi value) {
+        if (value != this.didSaveAction) {
+            this.didSaveAction = value;
+            this.dictionary.a("DS", this.didSaveAction);
+        }
+    }
+    public mi GetWillCloseAction() {
+        return this.willCloseAction;
+    }
+    public void SetWillCloseAction(mi value) {
+        if (value != this.willCloseAction) {
+            this.willCloseAction = value;
+            this.dictionary.a("WC", this.willCloseAction);
+        }
+    }
+    public mi GetWillPrintAction() {
+        return this.willPrintAction;
+    }
+    public void SetWillPrintAction(mi value) {
+        if (value != this.willPrintAction) {
+            this.willPrintAction = value;
+            this.dictionary.a("WP", this.willPrintAction);
+        }
+    }
+    public mi GetWillSaveAction() {
+        return this.willSaveAction;
+    }
+    public void SetWillSaveAction(mi value) {
+        if (value != this.willSaveAction) {
+            this.willSaveAction = value;
+            this.dictionary.a("WS", this.willSaveAction);
+        }
+    }
+    /// <summary>
+    /// Exposes the trigger dictionary so the caller can place it in the document.
+    /// </summary>
+    ContentEntry IColorSpace.b() {
+        return this.dictionary;
+    }
+    private Action openAction;
+    private mi didPrintAction;
+    private mi didSaveAction;
+    private mi willCloseAction;
+    private mi willPrintAction;
+    private mi willSaveAction;
+    private ea catalog;
+    private PdfDictionary dictionary = new PdfDictionary();
+}

@@ -1,0 +1,1 @@
+internal delegate void DocumentEventHandler(object sender, h1 e);

@@ -1,0 +1,5 @@
+internal enum EncodingKind
+{
+	Ansi,
+	Unicode
+}

@@ -1,0 +1,11 @@
+using System.Xml.XPath;
+
+internal enum EventKind
+{
+	Enter,
+	Exit,
+	Down,
+	Up,
+	Focus,
+	Blur
+}

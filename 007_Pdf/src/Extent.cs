@@ -1,0 +1,5 @@
+internal struct Extent
+{
+	public int Width;
+	public int Height;
+}

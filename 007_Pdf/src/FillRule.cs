@@ -1,0 +1,5 @@
+internal enum FillRule
+{
+	NonZero,
+	EvenOdd
+}

@@ -1,0 +1,5 @@
+internal enum Flow
+{
+	LeftToRight,
+	RightToLeft
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Maps each font resource name on the current page to a decoder. Decoders for fonts stored as
+/// indirect objects are kept across pages and built only once.
+/// </summary>
+class FontLoader {
+    private Dictionary<string, FontDecoder> sharedFonts = new Dictionary<string, FontDecoder>();
+    private Dictionary<string, FontDecoder> pageFonts = new Dictionary<string, FontDecoder>();
+
+    public void LoadFonts(Page page) {
+        // Names from the previous page are dropped. The shared decoders in sharedFonts are kept.
+        this.pageFonts.Clear();
+
+        PdfDictionary resources = PdfHelpers.a<PdfDictionary>(page.k().i("Resources"));
+
+        // A page with no Resources or no Font dictionary leaves pageFonts empty.
+        if (resources == null) {
+            return;
+        }
+
+        PdfDictionary fonts = PdfHelpers.a<PdfDictionary>(resources.i("Font"));
+
+        if (fonts == null) {
+            return;
+        }
+
+        foreach (PdfName fontName in fonts.q()) {
+            string referenceKey = null;
+
+            // Only fonts given by reference get a sharing key. Fonts written inline are built
+            // again for every page.
+            if (PdfReference.a(fonts.c(fontName) as PdfReference, null) == true) {
+                referenceKey = (fonts.c(fontName) as PdfReference).e().ToString();
+            }
+
+            FontDecoder decoder = null;
+            
+            if (referenceKey == null || this.sharedFonts.ContainsKey(referenceKey) == false) {
+                PdfDictionary fontDictionary = PdfHelpers.a<PdfDictionary>(fonts.i(fontName.c()));
+                PdfName subtype = PdfHelpers.a<PdfName>(fontDictionary.i("Subtype"));
+
+                // Type3, Type1 and TrueType all use FontMetrics, and Type0 uses CidFontDecoder.
+                // Any other subtype throws and stops loading the page's fonts.
+                switch (subtype.c()) {
+                    case "Type3":
+                    case "Type1":
+                    case "TrueType":
+                        decoder = new FontMetrics(fontDictionary);
+                        break;
+                    case "Type0":
+                        decoder = new CidFontDecoder(fontDictionary);
+                        break;
+                    default:
+                        throw new ArgumentOutOfRangeException(string.Format("Unknown font subtype: {0}", subtype.c()));
+                }
+
+                if (referenceKey != null) {
+                    this.sharedFonts.Add(referenceKey, decoder);
+                }
+            }
+
+            if (referenceKey == null) {
+                // Dictionary.Add throws if the same resource name appears twice.
+                this.pageFonts.Add(fontName.c(), decoder);
+            } else {
+                this.pageFonts.Add(fontName.c(), this.sharedFonts[referenceKey]);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Returns false for a name not loaded on this page instead of throwing. Call this first,
+    /// because DecodeText and IsWideFont throw KeyNotFoundException for such a name.
+    /// </summary>
+    public bool IsFontReady(FontResource font) {
+        bool ready = false;
+
+        if (this.pageFonts.ContainsKey(font.ard) == true) {
+            ready = this.pageFonts[font.ard].a();
+        }
+
+        return ready;
+    }
+
+    public List<DecodedGlyph> DecodeText(FontResource font, byte[] data, bool flag) {
+        FontDecoder decoder = this.pageFonts[font.ard];
+        List<DecodedGlyph> glyphs = decoder.a(data, flag);
+
+        return glyphs;
+    }
+
+    public bool IsWideFont(FontResource font) {
+        FontDecoder decoder = this.pageFonts[font.ard];
+        bool wide = decoder.b();
+
+        return wide;
+    }
+}

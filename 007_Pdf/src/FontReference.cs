@@ -1,0 +1,5 @@
+internal struct FontReference
+{
+	public string Name;
+	public ThreadHandle Handle;
+}

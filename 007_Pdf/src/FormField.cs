@@ -1,0 +1,30 @@
+internal abstract class FormField : ShapeBaseType
+{
+	protected FormField()
+	{
+	}
+	protected FormField(Page page, string name) : base(page, name)
+	{
+	}
+	internal override void Reset()
+	{
+		base.Reset();
+	}
+	protected virtual void OnValidate(Drawable drawable)
+	{
+	}
+	internal override void UpdateDefaults()
+	{
+		base.UpdateDefaults();
+		// A default look is built only when there is no normal appearance and w() is set with b()
+		// false.
+		if (this.w() != null && !this.w().b() && this.aj().GetNormalAppearance() == null)
+		{
+			this.OnValidate(this.aj().GetNormalAppearanceStream().c());
+		}
+	}
+	public AnnotationAppearance Definition()
+	{
+		return this.aj().GetNormalAppearanceStream();
+	}
+}

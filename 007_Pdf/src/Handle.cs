@@ -1,0 +1,4 @@
+internal struct Handle
+{
+	public int Value;
+}

@@ -1,0 +1,8 @@
+internal enum ImageFormat
+{
+	Jpeg,
+	Png,
+	Gif,
+	Bmp,
+	Tiff
+}

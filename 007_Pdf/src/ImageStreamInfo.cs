@@ -1,0 +1,8 @@
+using System.Drawing.Imaging;
+
+internal struct ImageStreamInfo
+{
+	public uint Length;
+	public uz Filter;
+	public int Offset;
+}

@@ -1,0 +1,9 @@
+internal enum InputKind
+{
+	Text,
+	Password,
+	Number,
+	Date,
+	Time,
+	Email
+}

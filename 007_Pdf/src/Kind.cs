@@ -1,0 +1,7 @@
+internal enum Kind
+{
+	None,
+	Simple,
+	Composite,
+	Embedded
+}

@@ -1,0 +1,9 @@
+internal enum Level
+{
+	Trace,
+	Debug,
+	Info,
+	Warning,
+	Error,
+	Fatal
+}

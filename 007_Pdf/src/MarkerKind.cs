@@ -1,0 +1,9 @@
+internal enum MarkerKind
+{
+	None,
+	Circle,
+	Square,
+	Diamond,
+	Arrow,
+	Slash
+}

@@ -1,0 +1,7 @@
+using System.Drawing.Imaging;
+
+internal struct MetricsEntry
+{
+	public int Index;
+	public ImageStreamInfo Stream;
+}

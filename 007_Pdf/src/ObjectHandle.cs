@@ -1,0 +1,4 @@
+internal struct ObjectHandle
+{
+	public int Value;
+}

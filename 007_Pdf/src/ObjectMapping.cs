@@ -1,0 +1,5 @@
+internal struct ObjectMapping
+{
+	public int Number;
+	public dw Target;
+}

@@ -1,0 +1,6 @@
+internal struct ObjectStreamInfo
+{
+	public pv Page;
+	public uint Count;
+	public su[] Entries;
+}

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+internal class ObjectStreamWriter : ContentStream
+{
+	private sealed class PendingEntry
+	{
+		internal int Index;
+		internal ContentEntry Value;
+		internal PendingEntry(ContentEntry value)
+		{
+			Value = value;
+			Index = 0;
+		}
+	}
+	private Document2 document;
+	private MemoryStream buffer;
+	private IStreamWriter serializer;
+	private StreamWriter writer;
+	internal ObjectStreamWriter(Document2 document)
+	{
+		if (document == null)
+		{
+			throw new ArgumentNullException("document");
+		}
+		this.document = document;
+		buffer = new MemoryStream(1000);
+		serializer = new Serializer(buffer);
+		serializer.a(this.document);
+		bwx = new OrderedTable(16);
+	}
+	public int IndexOf(long objectNumber)
+	{
+		return bwx.c(objectNumber);
+	}
+	public override void Save(IStreamWriter stream)
+	{
+		using (MemoryStream content = new MemoryStream((int)buffer.Length + 100))
+		{
+			StreamWriter output;
+			writer = output = new StreamWriter(content);
+			using (output)
+			{
+				// WriteBuffer bypasses the writer's buffer, so the header text must be flushed
+				// first, both to come before the objects and for Position to count it.
+				WriteOffsets();
+				writer.Flush();
+				((PdfDictionary)this).b("First", new PdfInteger(writer.BaseStream.Position));
+				WriteBuffer();
+				writer.Flush();
+				b(content.ToArray());
+			}
+		}
+		((PdfDictionary)this).b("N", new PdfInteger(bwx.Count));
+		((PdfDictionary)this).b("Type", new PdfName("ObjStm"));
+		base.Save(stream);
+	}
+	private void WriteOffsets()
+	{
+		foreach (long offset in bwx.m())
+		{
+			writer.Write(bwx.f(offset));
+			writer.Write(" ");
+			writer.Write(offset);
+			writer.Write("\r\n");
+		}
+	}
+	public void AddObject(ContentEntry entry, ObjectEntry2 reference)
+	{
+		long offset = serializer.c();
+		bwx.b(offset, reference.cfn);
+		StreamFilter filter = document.ai();
+		bool previous = filter.g();
+		// Disabled only while this entry serializes; the previous setting is restored afterwards.
+		filter.a(false);
+		entry.a(serializer);
+		filter.a(previous);
+		// Separates consecutive objects in the buffer.
+		serializer.a("\r\n");
+	}
+	private void WriteBuffer()
+	{
+		byte[] data = buffer.ToArray();
+		writer.BaseStream.Write(data, 0, data.Length);
+	}
+	internal int ObjectCount
+	{
+		get
+		{
+			return bwx.Count;
+		}
+	}
+}

@@ -1,0 +1,5 @@
+internal enum OpenMode
+{
+	Read,
+	Write
+}

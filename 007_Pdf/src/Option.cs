@@ -1,0 +1,7 @@
+internal enum Option
+{
+	Default,
+	Include,
+	Exclude,
+	Only
+}

@@ -1,0 +1,7 @@
+internal enum Orientation
+{
+	Up,
+	Right,
+	Down,
+	Left
+}

@@ -1,0 +1,72 @@
+using System.Drawing;
+
+/// <summary>
+/// List box that draws all options and highlights the selected index.
+/// </summary>
+internal class OutlinedShape : ChoiceField
+{
+	private bool outlined;
+	public OutlinedShape(Page page, string name) : base(page, name)
+	{
+	}
+	internal override void Draw()
+	{
+		base.Draw();
+		if (base.aj().GetNormalAppearance() != null)
+		{
+			base.aq().p().a(base.n().c(), base.t());
+			return;
+		}
+		global::System.Drawing.RectangleF rectangleF = base.m();
+		rectangleF.Location = PointF.Empty;
+		Font font = base.u();
+		if (font == null)
+		{
+			font = Document.a();
+		}
+		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Drawable drawable = new Drawable(rectangleF.Size);
+		Renderer.a(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+	}
+	protected override void PaintShape(Drawable drawable)
+	{
+		base.PaintShape(drawable);
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Font font = base.u();
+		// Falls back to a 12 point font when none is set, unlike Draw, which uses the document
+		// default.
+		if (font == null)
+		{
+			font = new Font(BlendMode.c, 12f);
+		}
+		Renderer.a(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+	}
+	protected override void Initialize()
+	{
+		base.Initialize();
+	}
+	public bool IsOutlined
+	{
+		get
+		{
+			return this.outlined;
+		}
+		set
+		{
+			if (this.outlined != value)
+			{
+				this.outlined = value;
+				if (this.outlined)
+				{
+					base.a(base.am() | DocumentFlags.j);
+					return;
+				}
+				// Clearing subtracts a fixed bit value rather than masking it out, so it relies on
+				// that bit being set, which the changed-value check guarantees only if nothing
+				// else cleared it.
+				base.a(base.am() - 2097152);
+			}
+		}
+	}
+}

@@ -1,0 +1,5 @@
+internal struct PageEntry
+{
+	public pv Page;
+	public pn Node;
+}

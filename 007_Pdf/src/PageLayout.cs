@@ -1,0 +1,10 @@
+internal enum PageLayout
+{
+	SinglePage,
+	OneColumn,
+	TwoColumnLeft,
+	TwoColumnRight,
+	TwoPageLeft,
+	TwoPageRight,
+	Default
+}

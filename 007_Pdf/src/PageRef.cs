@@ -1,0 +1,4 @@
+internal struct PageRef
+{
+	public pv Page;
+}

@@ -1,0 +1,7 @@
+internal enum ParseState
+{
+	Start,
+	Token,
+	Value,
+	End
+}

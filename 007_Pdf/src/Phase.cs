@@ -1,0 +1,8 @@
+using System.Resources;
+
+internal enum Phase
+{
+	Begin,
+	Middle,
+	End
+}

@@ -1,0 +1,5 @@
+internal struct PointPair
+{
+	public int X;
+	public int Y;
+}

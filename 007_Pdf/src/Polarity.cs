@@ -1,0 +1,5 @@
+internal enum Polarity
+{
+	Positive,
+	Negative
+}

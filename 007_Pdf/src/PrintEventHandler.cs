@@ -1,0 +1,1 @@
+internal delegate void PrintEventHandler(object sender, RegionEventArgs e);

@@ -1,0 +1,7 @@
+internal enum Priority
+{
+	Low,
+	Normal,
+	High,
+	Highest
+}

@@ -1,0 +1,695 @@
+using System;
+using System.Drawing;
+
+internal class TextFieldWidget : FormWidgetBase
+{
+    private RgbColor defaultColor;
+    private WidgetCollection children;
+
+    internal TextFieldWidget(PdfDictionary dictionary, ObjectResolver resolver) : base(dictionary, resolver)
+    {
+        this.defaultColor = new RgbColor((byte)0, (byte)0, (byte)0);
+        PdfArray kids = this.ad();
+        this.children = new WidgetCollection();
+        if (kids != null)
+        {
+            // One child reference is created per kid, keeping the kid's index so Children lines up
+            // with the kids array.
+            for (int i = 0; i < kids.e(); i++)
+            {
+                PdfDictionary kid = resolver.d(kids.c(i)) as PdfDictionary;
+                ChildWidgetRef child = new ChildWidgetRef(this, i, kid);
+                this.children.a(child);
+            }
+        }
+    }
+
+    private void SetNormalAppearance(PdfDictionary widget, PageContext context)
+    {
+        if (widget != null)
+        {
+            PdfDictionary appearance = this.a4().d(widget.i("AP")) as PdfDictionary;
+            // With no existing appearance dictionary a blank normal appearance of the right size
+            // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
+            // already there.
+            if (appearance == null)
+            {
+                appearance = new PdfDictionary();
+                // A child widget takes its bounds from its own context; a field without kids uses
+                // the field's own rectangle.
+                RectangleF bounds = context == null ? this.ag() : context.m();
+                Drawable drawable = new Drawable(bounds.Size);
+                appearance.a("N", new PdfReference(drawable));
+                widget.a("AP", appearance);
+                return;
+            }
+            RectangleF bBox = context == null ? this.ag() : context.m();
+            Drawable formObject = new Drawable(bBox.Size);
+            this.DrawText(formObject.k(), context);
+            appearance.a("N", new PdfReference(formObject));
+            widget.a("AP", appearance);
+        }
+    }
+
+    internal override void UpdateAppearances()
+    {
+        base.UpdateAppearances();
+        PdfArray kids = this.ad();
+        if (kids != null)
+        {
+            for (int i = 0; i < kids.e(); i++)
+            {
+                // Each kid is paired with the child in Children at the same index, so the two
+                // lists must stay in the same order as the constructor built them.
+                PdfDictionary value = this.a4().d(kids.c(i)) as PdfDictionary;
+                this.SetNormalAppearance(value, this.Children.a(i));
+            }
+        }
+        else
+        {
+            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            this.SetNormalAppearance(metadata, null);
+        }
+    }
+
+    internal override void PositionWidgets()
+    {
+        base.PositionWidgets();
+        PdfArray kids = this.ad();
+        if (kids != null)
+        {
+            for (int num = 0; num < kids.e(); num++)
+            {
+                PageContext context = this.Children.a(num);
+                // For a loaded page each child draws on its own page from its context; otherwise
+                // every child draws on the field's single page.
+                if (this.aq() is LoadedPage)
+                {
+                    this.DrawText(context.u().p(), context);
+                }
+                else
+                {
+                    this.DrawText(this.aq().p(), context);
+                }
+            }
+        }
+        else
+        {
+            this.DrawText(this.aq().p(), null);
+        }
+    }
+
+    private void DrawText(PageContext2 page, PageContext context)
+    {
+        FormWidgetBase.yw borderInfo;
+        this.a(out borderInfo, context);
+        // When a9() is false the border rectangle is moved to the origin, because the text is
+        // drawn into a form object whose own coordinates start at zero.
+        if (!base.a9())
+        {
+            borderInfo.a.Location = new PointF(0f, 0f);
+        }
+        string text = this.Value;
+        // Password fields draw one asterisk per character of the value, so the drawn length still
+        // matches the real length while the text stays hidden.
+        if (this.IsPassword)
+        {
+            text = string.Empty;
+            for (int i = 0; i < this.Value.Length; i++)
+            {
+                text = text + "*";
+            }
+        }
+        borderInfo.i.d(false);
+        DrawContext textItem = new DrawContext(borderInfo.a, borderInfo.e, borderInfo.f, borderInfo.b, borderInfo.c, borderInfo.d, borderInfo.g, borderInfo.j);
+        Renderer.a(page, textItem, text, borderInfo.h, borderInfo.i);
+    }
+
+    internal override float GetAutoFontSize(BlendMode layout)
+    {
+        float num = 12f;
+        FontStyle font = new FontStyle(layout, 12f);
+        if (!this.IsMultiline)
+        {
+            SizeF ef = font.b(this.Value);
+            float width = ef.Width;
+            // Scales the 12pt size by how much of the usable width the text needs: usable width is
+            // the box width less 4 times au() on both sides. Example: box 100 wide, au() 1, text
+            // 120 wide at 12pt gives 12*96/120 = 9.6. An empty value gives a zero width and the
+            // division yields infinity, which the cap below turns into 12.
+            num = (12f * ((this.ag().Size.Width - (4f * this.au())))) / width;
+            // The result is capped at 12, so short text never grows past the base size; only
+            // overflowing text shrinks.
+            if (!(num > 12f))
+            {
+                return num;
+            }
+            return 12f;
+        }
+        // Multi-line fields skip measuring and always get a fixed 12.5.
+        return 12.5f;
+    }
+
+    private Priority ParseHighlightMode(PdfName name)
+    {
+        string str;
+        if ((str = name.c()) != null)
+        {
+            if (!(str == "P"))
+            {
+                if (str == "N")
+                {
+                    return Priority.None;
+                }
+                if (str == "O")
+                {
+                    return Priority.Outline;
+                }
+            }
+            else
+            {
+                return Priority.Push;
+            }
+        }
+        // Any name other than P, N or O, and a null name string, falls back to Invert.
+        return Priority.Invert;
+    }
+
+    private string ToHighlightName(Priority mode)
+    {
+        switch (mode)
+        {
+            case Priority.None:
+                return "N";
+
+            case Priority.Outline:
+                return "O";
+
+            case Priority.Push:
+                return "P";
+        }
+        // Invert and any unlisted mode are written as "I", so a round trip through
+        // ParseHighlightMode keeps the four known modes.
+        return "I";
+    }
+
+    private void SetBackground(RgbColor color)
+    {
+        PdfDictionary metadata = this.b(this.a8(), this.a4());
+        if (metadata != null)
+        {
+            // An existing MK dictionary is updated in place so its other entries are kept; only BG
+            // is replaced.
+            if (metadata.j("MK"))
+            {
+                PdfDictionary characteristics = this.a4().d(metadata.i("MK")) as PdfDictionary;
+                PdfArray background = color.d();
+                characteristics.b("BG", background);
+            }
+            else
+            {
+                PdfDictionary dictionary2 = new PdfDictionary();
+                PdfArray background2 = color.d();
+                dictionary2.b("BG", background2);
+                metadata.b("MK", dictionary2);
+            }
+            // Changing the background marks the form so its appearances are rebuilt.
+            base.w().a(true);
+        }
+    }
+
+    public RgbColor BackgroundColor
+    {
+        get
+        {
+            return this.a2();
+        }
+        set
+        {
+            this.SetBackground(value);
+        }
+    }
+
+    public string DefaultValue
+    {
+        get
+        {
+            string str = null;
+            ByteEncoding str2 = sb.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
+            if (str2 != null)
+            {
+                str = str2.h();
+            }
+            return str;
+        }
+        set
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException("DefaultValue");
+            }
+            string str = value;
+            this.a8().c("DV", str);
+            this.f(true);
+        }
+    }
+
+    public RgbColor DefaultColor
+    {
+        get
+        {
+            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            // A DA string on the widget wins; without one the cached colour from the last read or
+            // the black default is returned.
+            if ((metadata != null) && metadata.j("DA"))
+            {
+                ByteEncoding str = this.a4().d(metadata.i("DA")) as ByteEncoding;
+                this.defaultColor = this.h(str.h());
+            }
+            return this.defaultColor;
+        }
+        set
+        {
+            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            float num = 0f;
+            string str = null;
+            // The font name and size are kept from the existing DA, first from the widget and then
+            // from the field, so only the colour changes; with no DA at all the form's default
+            // font and size are used.
+            if ((metadata != null) && metadata.j("DA"))
+            {
+                PdfDictionary dictionary2 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
+                ByteEncoding str3 = metadata.i("DA") as ByteEncoding;
+                str = this.a(str3.h(), out num);
+                PdfReference reference = dictionary2.i(str) as PdfReference;
+                reference.d();
+            }
+            else if ((metadata != null) && this.a8().j("DA"))
+            {
+                PdfDictionary dictionary4 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
+                ByteEncoding str4 = this.a8().i("DA") as ByteEncoding;
+                str = this.a(str4.h(), out num);
+                PdfReference reference2 = dictionary4.i(str) as PdfReference;
+                reference2.d();
+            }
+            // metadata is dereferenced in both branches, so this setter assumes the widget
+            // dictionary exists.
+            if (str != null)
+            {
+                DefaultAppearance code = new DefaultAppearance();
+                code.SetFontName(str);
+                code.SetFontSize(num);
+                code.SetTextColor(value);
+                metadata.b("DA", new ByteEncoding(code.ToString()));
+            }
+            else
+            {
+                DefaultAppearance code2 = new DefaultAppearance();
+                code2.SetFontName(this.x().n());
+                code2.SetFontSize(this.x().k());
+                code2.SetTextColor(value);
+                metadata.b("DA", new ByteEncoding(code2.ToString()));
+            }
+        }
+    }
+
+    public Priority HighlightMode
+    {
+        get
+        {
+            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            Priority none = Priority.None;
+            // A missing H entry reads as None here, while an unknown H value reads as Invert.
+            if (metadata.j("H"))
+            {
+                PdfName name = this.a4().d(metadata.i("H")) as PdfName;
+                none = this.ParseHighlightMode(name);
+            }
+            return none;
+        }
+        set
+        {
+            this.b(this.a8(), this.a4()).b("H", new PdfName(this.ToHighlightName(value)));
+        }
+    }
+
+    public bool IsComb
+    {
+        get
+        {
+            return ((base.am() & DocumentFlags.Comb) != 0);
+        }
+        set
+        {
+            if (value)
+            {
+                base.a(base.am() | DocumentFlags.Comb);
+            }
+            else
+            {
+                base.a(base.am() & ~DocumentFlags.Comb);
+            }
+        }
+    }
+
+    public WidgetCollection Children
+    {
+        get
+        {
+            return this.children;
+        }
+    }
+
+    public int MaxLength
+    {
+        get
+        {
+            // Zero means no length limit was found.
+            int num = 0;
+            PdfInteger number = sb.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
+            if (number != null)
+            {
+                num = number.a();
+            }
+            return num;
+        }
+        set
+        {
+            int num = value;
+            this.a8().a("MaxLen", num);
+            this.f(true);
+        }
+    }
+
+    public bool IsMultiline
+    {
+        get
+        {
+            return ((base.am() & DocumentFlags.Multiline) != 0);
+        }
+        set
+        {
+            if (value)
+            {
+                base.a(base.am() | DocumentFlags.Multiline);
+            }
+            else
+            {
+                base.a(base.am() & ~DocumentFlags.Multiline);
+            }
+        }
+    }
+
+    public bool IsPassword
+    {
+        get
+        {
+            return ((base.am() & DocumentFlags.Password) != 0);
+        }
+        set
+        {
+            if (value)
+            {
+                base.a(base.am() | DocumentFlags.Password);
+            }
+            else
+            {
+                base.a(base.am() & ~DocumentFlags.Password);
+            }
+        }
+    }
+
+    public bool IsScrollable
+    {
+        get
+        {
+            // Scrolling and spell-check are stored as "do not" flags, so these properties are true
+            // when the bit is clear and the setters invert the sense.
+            return ((base.am() & DocumentFlags.DoNotScroll) == 0);
+        }
+        set
+        {
+            if (value)
+            {
+                base.a(base.am() & ~DocumentFlags.DoNotScroll);
+            }
+            else
+            {
+                base.a(base.am() | DocumentFlags.DoNotScroll);
+            }
+        }
+    }
+
+    public bool IsSpellChecked
+    {
+        get
+        {
+            return ((base.am() & DocumentFlags.DoNotSpellCheck) == 0);
+        }
+        set
+        {
+            if (value)
+            {
+                base.a(base.am() & ~DocumentFlags.DoNotSpellCheck);
+            }
+            else
+            {
+                base.a(base.am() | DocumentFlags.DoNotSpellCheck);
+            }
+        }
+    }
+
+    public string Value
+    {
+        get
+        {
+            ByteEncoding str = sb.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
+            if (str != null)
+            {
+                return str.h();
+            }
+            // A missing V entry reads as an empty string, never null.
+            return string.Empty;
+        }
+        set
+        {
+            // On a read-only field the value is left unchanged and only f(false) is called.
+            if ((base.am() & DocumentFlags.ReadOnly) == 0)
+            {
+                if (value == null)
+                {
+                    throw new ArgumentNullException("text");
+                }
+                this.a8().a("V", new ByteEncoding(value));
+                PdfDictionary metadata = this.b(this.a8(), this.a4());
+                // The form is flagged for appearance regeneration when the widget has no MK
+                // dictionary, the form already asks for regeneration, or the field has no AP
+                // entry.
+                if (!(this.a4().d(metadata.i("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.a8().j("AP")))
+                {
+                    base.w().a(true);
+                }
+                this.f(true);
+            }
+            else
+            {
+                this.f(false);
+            }
+        }
+    }
+
+    public BorderSide Alignment
+    {
+        get
+        {
+            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            BorderSide alignment = BorderSide.Left;
+            if (metadata.j("Q"))
+            {
+                PdfInteger number = metadata.i("Q") as PdfInteger;
+                // The stored Q integer is cast straight to the enum, so values outside its members
+                // pass through unchecked.
+                alignment = (BorderSide)number.a();
+            }
+            return alignment;
+        }
+        set
+        {
+            this.b(this.a8(), this.a4()).a("Q", new PdfInteger((int)value));
+        }
+    }
+}
+
+internal class DateFieldFormat : ay
+{
+    private string format;
+
+    public DateFieldFormat()
+    {
+        // The slashes are quoted so they appear literally instead of being replaced by the
+        // culture's date separator.
+        this.format = "dd'/'MM'/'yyyy";
+    }
+
+    public DateFieldFormat(Font document) : base(document)
+    {
+        this.format = "dd'/'MM'/'yyyy";
+    }
+
+    public DateFieldFormat(Font document, Brush2 field) : base(document, field)
+    {
+        this.format = "dd'/'MM'/'yyyy";
+    }
+
+    public DateFieldFormat(Font document, RectangleF bounds) : base(document, bounds)
+    {
+        this.format = "dd'/'MM'/'yyyy";
+    }
+
+    protected internal override string b(PageContext2 page)
+    {
+        string str = null;
+        // A host context takes the date from its csy when that is a k8, else from its f(); a
+        // loaded page always reads it from a k8. Any other page yields null.
+        if (page.q() is HostContext)
+        {
+            HostContext host = cg.c(page);
+            if (host.i().csy is k8)
+            {
+                k8 csy = host.i().csy as k8;
+                return csy.w().g().ToString(this.format);
+            }
+            return host.f().w().g().ToString(this.format);
+        }
+        if (page.q() is LoadedPage)
+        {
+            k8 csy2 = cg.d(page).e() as k8;
+            str = csy2.w().g().ToString(this.format);
+        }
+        return str;
+    }
+
+    public string Format
+    {
+        get
+        {
+            return this.format;
+        }
+        set
+        {
+            this.format = value;
+        }
+    }
+}
+
+internal class TimeStampFormat : kr
+{
+    private DateTime timestamp;
+    private string format;
+
+    public TimeStampFormat()
+    {
+        // The time is taken once at construction; every later call to b shows that same moment,
+        // not the time of drawing.
+        this.timestamp = DateTime.Now;
+        // hh gives a 12-hour clock with no AM/PM marker, so morning and evening times look the
+        // same.
+        this.format = "dd'/'MM'/'yyyy hh':'mm':'ss";
+    }
+
+    public TimeStampFormat(Font document) : base(document)
+    {
+        this.timestamp = DateTime.Now;
+        this.format = "dd'/'MM'/'yyyy hh':'mm':'ss";
+    }
+
+    public TimeStampFormat(Font document, Brush2 field) : base(document, field)
+    {
+        this.timestamp = DateTime.Now;
+        this.format = "dd'/'MM'/'yyyy hh':'mm':'ss";
+    }
+
+    public TimeStampFormat(Font document, RectangleF bounds) : base(document, bounds)
+    {
+        this.timestamp = DateTime.Now;
+        this.format = "dd'/'MM'/'yyyy hh':'mm':'ss";
+    }
+
+    protected internal override string b(PageContext2 page)
+    {
+        return this.timestamp.ToString(this.format);
+    }
+
+    public string Format
+    {
+        get
+        {
+            return this.format;
+        }
+        set
+        {
+            this.format = value;
+        }
+    }
+}
+
+internal class NumericFieldFormat : ay
+{
+    private a1 numberStyle;
+
+    public NumericFieldFormat()
+    {
+        this.numberStyle = a1.b;
+    }
+
+    public NumericFieldFormat(Font document) : base(document)
+    {
+        this.numberStyle = a1.b;
+    }
+
+    public NumericFieldFormat(Font document, Brush2 field) : base(document, field)
+    {
+        this.numberStyle = a1.b;
+    }
+
+    public NumericFieldFormat(Font document, RectangleF bounds) : base(document, bounds)
+    {
+        this.numberStyle = a1.b;
+    }
+
+    protected internal override string b(PageContext2 page)
+    {
+        string str = null;
+        if (page.q() is HostContext)
+        {
+            HostContext host = cg.c(page);
+            if (host.i().csy is k8)
+            {
+                k8 csy = host.i().csy as k8;
+                // When csy is a k8 the number is shown with the plain ToString, and NumberStyle is
+                // not applied.
+                return csy.v().c().ToString();
+            }
+            return fe.a(host.i().f().d().r().c(), this.NumberStyle);
+        }
+        // Pages that are neither host nor loaded give null.
+        if (page.q() is LoadedPage)
+        {
+            k8 csy2 = cg.d(page).e() as k8;
+            str = fe.a(csy2.v().c(), this.NumberStyle);
+        }
+        return str;
+    }
+
+    public a1 NumberStyle
+    {
+        get
+        {
+            return this.numberStyle;
+        }
+        set
+        {
+            this.numberStyle = value;
+        }
+    }
+}

@@ -1,0 +1,1 @@
+internal delegate void ProgressEventHandler(object sender, po e);

@@ -1,0 +1,6 @@
+internal enum Quality
+{
+	Low,
+	Medium,
+	High
+}

@@ -1,0 +1,6 @@
+internal enum ReadMode
+{
+	Sequential,
+	Random,
+	Lazy
+}

@@ -1,0 +1,6 @@
+internal enum RenderMode
+{
+	Fill,
+	Stroke,
+	Clip
+}

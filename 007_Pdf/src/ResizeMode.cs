@@ -1,0 +1,5 @@
+internal enum ResizeMode
+{
+	None,
+	Fit
+}

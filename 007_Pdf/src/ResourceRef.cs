@@ -1,0 +1,4 @@
+internal struct ResourceRef
+{
+	public uz Name;
+}

@@ -1,0 +1,6 @@
+internal struct RgbTriple
+{
+	public ushort Red;
+	public ushort Green;
+	public ushort Blue;
+}

@@ -1,0 +1,4 @@
+internal struct RowIndex
+{
+	public int Value;
+}

@@ -1,0 +1,6 @@
+internal enum SaveMode
+{
+	Full,
+	Incremental,
+	Linearized
+}

@@ -1,0 +1,7 @@
+internal enum ScaleMode
+{
+	None,
+	Fit,
+	Stretch,
+	Tile
+}

@@ -1,0 +1,1 @@
+internal delegate void ScrollEventHandler(object sender, kk e);

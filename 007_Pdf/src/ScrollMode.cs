@@ -1,0 +1,7 @@
+internal enum ScrollMode
+{
+	None,
+	Horizontal,
+	Vertical,
+	Both
+}

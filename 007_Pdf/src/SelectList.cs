@@ -1,0 +1,173 @@
+using System;
+internal class SelectList : FormWidgetBase
+{
+	internal SelectList(PdfDictionary A_0, ObjectResolver A_1) : base(A_0, A_1)
+	{
+	}
+	/// <summary>
+	/// Each Opt entry is either a lone string with no export value, or a pair of export value then
+	/// display text.
+	/// </summary>
+	internal ItemCollection CreateItems()
+	{
+		ItemCollection items = new ItemCollection(this);
+		PdfArray options = (StateResolver.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
+		for (int i = 0, count = options.e(); i < count; i++)
+		{
+			ContentEntry entry = this.a4().d(options.c(i));
+			ListItem item = null;
+			if (entry is ByteEncoding)
+			{
+				ByteEncoding text = entry as ByteEncoding;
+				item = new ListItem(text.h(), null, this, this.a4());
+			}
+			else
+			{
+				PdfArray pair = entry as PdfArray;
+				ByteEncoding exportValue = this.a4().d(pair.c(0)) as ByteEncoding;
+				ByteEncoding displayText = this.a4().d(pair.c(1)) as ByteEncoding;
+				item = new ListItem(displayText.h(), exportValue.h(), this, this.a4());
+			}
+			items.c(item);
+		}
+		return items;
+	}
+	private int ReadSelectedIndex()
+	{
+		int index = -1;
+		if (this.a8().j("I"))
+		{
+			PdfArray indices = this.a4().d(this.a8().i("I")) as PdfArray;
+			if (indices.e() > 0)
+			{
+				PdfInteger first = this.a4().d(indices.c(0)) as PdfInteger;
+				index = first.a();
+			}
+		}
+		return index;
+	}
+	/// <summary>
+	/// A stored V wins over the index. For an array V, only its first element is returned.
+	/// </summary>
+	private string ReadSelectedValue()
+	{
+		string value = null;
+		int index = this.GetSelectedIndex();
+		if (this.a8().j("V"))
+		{
+			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			if (entry is ByteEncoding)
+			{
+				return (entry as ByteEncoding).h();
+			}
+			PdfArray values = entry as PdfArray;
+			ByteEncoding first = values.c(0) as ByteEncoding;
+			return first.h();
+		}
+		else
+		{
+			if (index > -1)
+			{
+				value = this.GetItems().b(index).a();
+			}
+		}
+		return value;
+	}
+	private void ApplySelectedIndex(int A_0)
+	{
+		if (A_0 < 0 || A_0 >= this.GetItems().g())
+		{
+			throw new ArgumentOutOfRangeException("SelectedIndex");
+		}
+		int index = A_0;
+		if (!this.at())
+		{
+			this.a8().a("I", new PdfArray(new int[]
+			{
+				index
+			}));
+			this.ApplySelectedValue(this.GetItems().b(index).b());
+			this.f(true);
+		}
+	}
+	private void ApplySelectedValue(string A_0)
+	{
+		ItemCollection items = this.GetItems();
+		int position = 0;
+		int found = -1;
+		// If several items share a value, the first match is selected.
+		foreach (ListItem item in items)
+		{
+			if (item.b() == A_0)
+			{
+				found = position;
+				break;
+			}
+			position++;
+		}
+		if (found == -1)
+		{
+			throw new ArgumentOutOfRangeException("index");
+		}
+		// Skipping this when the index already matches is what ends the mutual calls with
+		// ApplySelectedIndex.
+		if (found != this.ReadSelectedIndex())
+		{
+			this.ApplySelectedIndex(found);
+		}
+		string value = A_0;
+		if (this.a8().j("V"))
+		{
+			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			if (entry == null || entry is ByteEncoding)
+			{
+				this.a8().c("V", value);
+			}
+			else
+			{
+				// An array V keeps its array form but is cut down to the one new value.
+				PdfArray values = entry as PdfArray;
+				values.f();
+				values.b(new ByteEncoding(value));
+				this.a8().a("V", values);
+			}
+		}
+		else
+		{
+			this.a8().c("V", value);
+		}
+		this.f(true);
+	}
+	public int GetSelectedIndex()
+	{
+		return this.ReadSelectedIndex();
+	}
+	public void SetSelectedIndex(int A_0)
+	{
+		this.ApplySelectedIndex(A_0);
+	}
+	public ListItem GetSelectedItem()
+	{
+		ListItem item = null;
+		if (this.GetSelectedIndex() > -1)
+		{
+			item = this.GetItems().b(this.GetSelectedIndex());
+		}
+		return item;
+	}
+	public string GetSelectedValue()
+	{
+		return this.ReadSelectedValue();
+	}
+	public void SetSelectedValue(string A_0)
+	{
+		this.ApplySelectedValue(A_0);
+	}
+	/// <summary>
+	/// The list is rebuilt from Opt on every call.
+	/// </summary>
+	public ItemCollection GetItems()
+	{
+		return this.CreateItems();
+	}
+}

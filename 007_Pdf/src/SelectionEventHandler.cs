@@ -1,0 +1,1 @@
+internal delegate void SelectionEventHandler(object sender, ru e);

@@ -1,0 +1,157 @@
+/// <summary>
+/// Button base that keeps four rollover drawables in step with the widget size.
+/// </summary>
+internal class ShapeBase : ShapeBaseType
+{
+	private Drawable primaryShape;
+	private Drawable quaternaryShape;
+	private Drawable secondaryShape;
+	private Drawable tertiaryShape;
+	private ValueKind anchor = ValueKind.e;
+	internal ShapeBase()
+	{
+	}
+	public ShapeBase(Page page, string name) : base(page, name)
+	{
+	}
+	/// <summary>
+	/// Reuses an existing drawable by resizing it to the current size instead of allocating a new
+	/// one.
+	/// </summary>
+	private void EnsureShape(ref Drawable shape)
+	{
+		if (shape == null)
+		{
+			shape = new Drawable(base.ah());
+			return;
+		}
+		shape.b(base.ah());
+	}
+	internal override void Draw()
+	{
+		base.Draw();
+	}
+	protected virtual void ApplyLayout()
+	{
+	}
+	protected override void Initialize()
+	{
+		base.Initialize();
+		base.a8().a("FT", new PdfName("Btn"));
+	}
+	private void ReleaseShape(Drawable shape)
+	{
+		if (shape != null)
+		{
+			shape.l();
+			base.aj().SetMouseOverAppearance(null);
+		}
+	}
+	internal override void Refresh()
+	{
+		base.Refresh();
+		// The four drawables are bound in pairs to the two rollover sub-entries; ApplyLayout runs
+		// last so subclasses paint into shapes already sized and attached.
+		if (base.w() != null && !base.w().b())
+		{
+			this.EnsureShape(ref this.primaryShape);
+			this.EnsureShape(ref this.quaternaryShape);
+			this.EnsureShape(ref this.secondaryShape);
+			this.EnsureShape(ref this.tertiaryShape);
+			base.aj().GetMouseOverAppearance().a().a(this.primaryShape);
+			base.aj().GetMouseOverAppearance().a().b(this.quaternaryShape);
+			base.aj().GetMouseOverAppearance().b().a(this.secondaryShape);
+			base.aj().GetMouseOverAppearance().b().b(this.tertiaryShape);
+			this.ApplyLayout();
+			return;
+		}
+		// Without an active widget every held shape is released and the rollover appearance is
+		// cleared.
+		this.ReleaseShape(this.primaryShape);
+		this.ReleaseShape(this.quaternaryShape);
+		this.ReleaseShape(this.secondaryShape);
+		this.ReleaseShape(this.tertiaryShape);
+	}
+	/// <summary>
+	/// Maps the anchor kind to the single character the markup and renderer use; any unlisted kind
+	/// falls back to "4".
+	/// </summary>
+	protected string GetAnchorCode(ValueKind kind)
+	{
+		switch (kind)
+		{
+		case ValueKind.b:
+			return "l";
+		case ValueKind.c:
+			return "8";
+		case ValueKind.d:
+			return "u";
+		case ValueKind.e:
+			return "n";
+		case ValueKind.f:
+			return "H";
+		default:
+			return "4";
+		}
+	}
+	internal Drawable PrimaryShape
+	{
+		get
+		{
+			return this.primaryShape;
+		}
+		set
+		{
+			this.primaryShape = value;
+		}
+	}
+	internal Drawable SecondaryShape
+	{
+		get
+		{
+			return this.secondaryShape;
+		}
+		set
+		{
+			this.secondaryShape = value;
+		}
+	}
+	internal Drawable TertiaryShape
+	{
+		get
+		{
+			return this.tertiaryShape;
+		}
+		set
+		{
+			this.tertiaryShape = value;
+		}
+	}
+	public ValueKind Anchor
+	{
+		get
+		{
+			return this.anchor;
+		}
+		set
+		{
+			// Markup is rewritten only on an actual change.
+			if (this.anchor != value)
+			{
+				this.anchor = value;
+				base.aj().GetMarkup().a(this.GetAnchorCode(this.anchor));
+			}
+		}
+	}
+	internal Drawable QuaternaryShape
+	{
+		get
+		{
+			return this.quaternaryShape;
+		}
+		set
+		{
+			this.quaternaryShape = value;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+internal struct ShapeState
+{
+	public pv Page;
+	public uz Fill;
+	public uz Stroke;
+}

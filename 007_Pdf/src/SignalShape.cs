@@ -1,0 +1,67 @@
+using System.Drawing;
+
+/// <summary>
+/// Signature field that embeds its signature value in V.
+/// </summary>
+internal class SignalShape : TraceBase
+{
+	private ISignal source;
+	internal SignalShape()
+	{
+	}
+	public SignalShape(Page page, string name) : base(page, name)
+	{
+	}
+	internal override void ArrangeChildren()
+	{
+		base.ArrangeChildren();
+		if (base.u().GetNormalAppearance() != null)
+		{
+			base.aq().p().a(this.Geometry.c(), base.j());
+		}
+	}
+	protected override void PaintSignal(Drawable drawable)
+	{
+		base.PaintSignal(drawable);
+		// The signature mark is painted only when a source exists and reports true from g().
+		if (this.source != null && this.source.g())
+		{
+			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.t()), base.k(), null, base.e(), base.n(), base.p(), base.o(), base.@as());
+			Renderer.a(drawable.k(), context);
+		}
+	}
+	protected override void Initialize()
+	{
+		base.Initialize();
+		base.a8().a("FT", new PdfName("Sig"));
+	}
+	internal override void Refresh()
+	{
+		base.Refresh();
+		// V is rewritten as a fresh indirect reference on each refresh while a source is set; a
+		// null source leaves any earlier V untouched.
+		if (this.source != null)
+		{
+			IColorSpace colorSpace = new Sampler(base.aq().f(), this.source, this.source.m());
+			base.a8().b("V", new PdfReference(colorSpace));
+		}
+	}
+	public AnnotationAppearance Geometry
+	{
+		get
+		{
+			return base.u().GetNormalAppearanceStream();
+		}
+	}
+	public ISignal Source
+	{
+		get
+		{
+			return this.source;
+		}
+		set
+		{
+			this.source = value;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+internal enum SizeMode
+{
+	Normal,
+	Zoom,
+	Stretch
+}

@@ -1,0 +1,5 @@
+internal enum SortOrder
+{
+	Ascending,
+	Descending
+}

@@ -1,0 +1,4 @@
+internal struct StreamRef
+{
+	public uz Name;
+}

@@ -1,0 +1,5 @@
+internal enum Stroke
+{
+	Solid,
+	Dashed
+}

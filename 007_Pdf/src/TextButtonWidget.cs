@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+
+/// <summary>
+/// Push button field whose caption is kept in the widget markup and drawn into its appearance.
+/// </summary>
+internal class TextButtonWidget : FormField
+{
+	private string text;
+	internal TextButtonWidget()
+	{
+		this.text = string.Empty;
+	}
+	public TextButtonWidget(Page page, string name) : base(page, name)
+	{
+		this.text = string.Empty;
+		base.r().a(BorderSide.b);
+		base.aj().GetMarkup().a(name);
+		base.aj().SetQuadding(BorderSide.b);
+	}
+	/// <summary>
+	/// Attaches a Named "Print" action to the first kid widget; assumes "Kids" is present with at
+	/// least one reference entry, otherwise the casts yield null and the call throws.
+	/// </summary>
+	public void BuildMenuTree()
+	{
+		PdfDictionary action = new PdfDictionary();
+		action.a("N", new PdfName("Print"));
+		action.a("S", new PdfName("Named"));
+		PdfArray kids = base.a8().i("Kids") as PdfArray;
+		PdfReference reference = kids.c(0) as PdfReference;
+		PdfDictionary widget = reference.d() as PdfDictionary;
+		widget.a("A", action);
+	}
+	internal override void Draw()
+	{
+		base.Draw();
+		// An existing normal appearance is reused as is, so the caption is rendered only when none
+		// has been built yet.
+		if (base.aj().GetNormalAppearance() != null)
+		{
+			base.aq().p().a(base.n().c(), base.t());
+			return;
+		}
+		global::System.Drawing.RectangleF rectangleF = base.m();
+		// The drawable has its own origin, so the box is drawn at zero and placed at the field
+		// location when emitted.
+		rectangleF.Location = PointF.Empty;
+		Font font = base.u();
+		if (font == null)
+		{
+			font = Document.a();
+		}
+		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Drawable drawable = new Drawable(rectangleF.Size);
+		Renderer.c(drawable.k(), context, this.Text, font, base.r());
+		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+	}
+	protected override void PaintShape(Drawable drawable)
+	{
+		base.PaintShape(drawable);
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Renderer.c(drawable.k(), context, this.Text, base.af(), base.r());
+	}
+	protected void PaintBorder(Drawable drawable)
+	{
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		Renderer.b(drawable.k(), context, this.Text, base.af(), base.r());
+	}
+	protected override void Initialize()
+	{
+		base.Initialize();
+		// Marks the field as a button in the field dictionary, whatever the base wrote.
+		base.a8().a("FT", new PdfName("Btn"));
+		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
+		base.a(base.am() | DocumentFlags.n);
+	}
+	internal override void Refresh()
+	{
+		base.Refresh();
+		// Only when a widget exists and its normal stream has no content is the stream's value
+		// pushed back into the field.
+		if (base.w() != null && !base.w().b() && base.aj().GetNormalAppearanceStream().e() == null)
+		{
+			base.b(base.aj().GetNormalAppearanceStream().f());
+		}
+	}
+	public string Text
+	{
+		get
+		{
+			return this.text;
+		}
+		set
+		{
+			if (value == null)
+			{
+				throw new ArgumentNullException("Text");
+			}
+			// Skips the markup write when the caption is unchanged; null is rejected above.
+			if (this.text != value)
+			{
+				this.text = value;
+				base.aj().GetMarkup().a(this.text);
+			}
+		}
+	}
+}

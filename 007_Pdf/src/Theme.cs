@@ -1,0 +1,6 @@
+internal enum Theme
+{
+	Light,
+	Dark,
+	System
+}

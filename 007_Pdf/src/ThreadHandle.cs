@@ -1,0 +1,5 @@
+internal struct ThreadHandle
+{
+	public int Id;
+	public nint Handle;
+}

@@ -1,0 +1,5 @@
+internal struct ThreadSlot
+{
+	public int Id;
+	public nint Handle;
+}

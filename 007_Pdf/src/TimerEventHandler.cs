@@ -1,0 +1,1 @@
+internal delegate void TimerEventHandler(object sender, j8 e);

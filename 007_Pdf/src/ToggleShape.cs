@@ -1,0 +1,70 @@
+using System.Drawing;
+
+/// <summary>
+/// Check box that switches between the "Yes" and "Off" states.
+/// </summary>
+internal class ToggleShape : ShapeBase
+{
+	private bool enabled;
+	public ToggleShape(Page page, string name) : base(page, name)
+	{
+	}
+	internal override void Draw()
+	{
+		base.Draw();
+		DrawContext context = new DrawContext(base.m(), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		// The unchecked state is drawn with the alternate alignment.
+		Alignment2 alignment = Alignment2.b;
+		if (!this.IsEnabled)
+		{
+			alignment = Alignment2.a;
+		}
+		Renderer.b(base.aq().p(), context, base.GetAnchorCode(base.Anchor), alignment);
+	}
+	protected override void ApplyLayout()
+	{
+		base.ApplyLayout();
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		// Each of the four rollover drawables gets its own alignment, pairing checked and
+		// unchecked looks per sub-entry.
+		Renderer.b(base.aj().GetMouseOverAppearance().a().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.b);
+		Renderer.b(base.aj().GetMouseOverAppearance().a().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.a);
+		Renderer.b(base.aj().GetMouseOverAppearance().b().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.d);
+		Renderer.b(base.aj().GetMouseOverAppearance().b().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.c);
+	}
+	internal override void Refresh()
+	{
+		base.Refresh();
+		if (base.w() != null && !base.w().b())
+		{
+			// The appearance state name must match the value written by IsEnabled, "Yes" or "Off".
+			if (!this.IsEnabled)
+			{
+				base.aj().SetAppearanceState("Off");
+				return;
+			}
+			base.aj().SetAppearanceState("Yes");
+		}
+	}
+	public bool IsEnabled
+	{
+		get
+		{
+			return this.enabled;
+		}
+		set
+		{
+			if (this.enabled != value)
+			{
+				this.enabled = value;
+				// Checking stores V as "Yes"; unchecking removes V rather than writing "Off".
+				if (this.enabled)
+				{
+					base.a8().b("V", "Yes");
+					return;
+				}
+				base.a8().g("V");
+			}
+		}
+	}
+}

@@ -1,0 +1,5 @@
+internal enum ToggleState
+{
+	Off,
+	On
+}

@@ -1,0 +1,6 @@
+internal struct Triple
+{
+	public short X;
+	public short Y;
+	public short Z;
+}

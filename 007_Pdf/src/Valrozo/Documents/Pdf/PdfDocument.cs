@@ -1,0 +1,307 @@
+using System;
+using System.Drawing;
+using System.IO;
+namespace Valrozo.Documents.Pdf
+{
+	/// <summary>
+	/// Each part is created on first access and cached, so repeated reads return the same wrapper.
+	/// </summary>
+	public sealed class PdfDocument
+	{
+		private Document document;
+		private PdfDocumentInformation documentInformation;
+		private PdfPageCollection pages;
+		private PdfAttachmentCollection attachments;
+		private PdfOutline outline;
+		private PdfSectionCollection sections;
+		private PdfAcroForm form;
+		private PdfPageSettings pageSettings;
+		private PdfViewerPreferences viewerPreferences;
+		private PdfPageHeaderFooter footer;
+		private PdfPageHeaderFooter header;
+		private PdfPageHeaderFooter oddHeader;
+		private PdfPageHeaderFooter evenHeader;
+		private PdfPageHeaderFooter oddFooter;
+		private PdfPageHeaderFooter evenFooter;
+		public PdfDocument()
+		{
+            this.document = new Document();
+		}
+		internal  PdfDocument(Document document)
+		{
+            this.document = document;
+		}
+		public object Clone()
+		{
+			// Only the Document is copied. The clone builds its own wrappers on first access.
+			return new PdfDocument((Document)this.document.o());
+		}
+		public void Save(Stream stream)
+		{
+			// Saving needs at least one page, so an empty document gets a blank page that stays in
+			// Pages afterwards. A second save then sees Count 1 and adds nothing.
+			if (this.Pages.Count == 0)
+			{
+				this.Pages.Add();
+			}
+			// Sections are drawn onto the first page before the document is written, so their
+			// content is in the output.
+			this.Sections.Draw(this.Pages[0]);
+            this.document.a(stream);
+		}
+		/// <summary>
+		/// Same steps as Save(Stream); keep the two in step.
+		/// </summary>
+		public void Save(string fileName)
+		{
+			if (this.Pages.Count == 0)
+			{
+				this.Pages.Add();
+			}
+			this.Sections.Draw(this.Pages[0]);
+            this.document.d(fileName);
+		}
+		public PdfDocumentInformation DocumentInformation
+		{
+			get
+			{
+				if (this.documentInformation == null)
+				{
+					this.documentInformation = new PdfDocumentInformation(this.document);
+				}
+				return this.documentInformation;
+			}
+		}
+		public PdfAttachmentCollection Attachments
+		{
+			get
+			{
+				if (this.attachments == null)
+				{
+					this.attachments = new PdfAttachmentCollection(this.document);
+				}
+				return this.attachments;
+			}
+		}
+		public PdfOutline Outline
+		{
+			get
+			{
+				if (this.outline == null)
+				{
+					this.outline = new PdfOutline(this.document);
+				}
+				return this.outline;
+			}
+		}
+		public PdfSectionCollection Sections
+		{
+			get
+			{
+				if (this.sections == null)
+				{
+					this.sections = new PdfSectionCollection();
+				}
+				return this.sections;
+			}
+		}
+		public PdfAcroForm Form
+		{
+			get
+			{
+				if (this.form == null)
+				{
+					this.form = new PdfAcroForm(this.document.m());
+				}
+				return this.form;
+			}
+		}
+		public PdfPageCollection Pages
+		{
+			get
+			{
+				if (this.pages == null)
+				{
+					this.pages = new PdfPageCollection(this.document);
+				}
+				return this.pages;
+			}
+		}
+		public PdfPageSettings PageSettings
+		{
+			get
+			{
+				if (this.pageSettings == null)
+				{
+					this.pageSettings = new PdfPageSettings(this.document.u());
+				}
+				return this.pageSettings;
+			}
+		}
+		public PdfCompressionLevel CompressionLevel
+		{
+			get
+			{
+				return (PdfCompressionLevel)this.document.ao();
+			}
+			set
+			{
+				((Document2)this.document).a((Corner)value);
+			}
+		}
+		public PdfViewerPreferences ViewerPreferences
+		{
+			get
+			{
+				if (this.viewerPreferences == null)
+				{
+					this.viewerPreferences = new PdfViewerPreferences(this.document.ah());
+				}
+				return this.viewerPreferences;
+			}
+		}
+		public PdfPageHeaderFooter Footer
+		{
+			get
+			{
+				// Returns null until the document holds a footer; the wrapper is then created
+				// once.
+				if (this.footer == null && this.document.t().q() != null)
+				{
+					this.footer = new PdfPageHeaderFooter(this.document.t().q());
+				}
+				return this.footer;
+			}
+			set
+			{
+				// Null is rejected, so this property cannot remove a footer.
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.footer = value;
+				// Placed at (0, 0) with the content-area width and the footer's own height. With a
+				// content width of 500, the rectangle is (0, 0, 500, Height). It is computed only
+				// here, so later page setting changes do not resize it.
+				this.footer.a(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
+                this.document.t().b(this.footer.a());
+			}
+		}
+		public PdfPageHeaderFooter Header
+		{
+			get
+			{
+				if (this.header == null && this.document.t().h() != null)
+				{
+					this.header = new PdfPageHeaderFooter(this.document.t().h());
+				}
+				return this.header;
+			}
+			set
+			{
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.header = value;
+				// Same sizing rule as Footer. All six setters follow this pattern.
+				this.header.a(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
+                this.document.t().j(this.header.a());
+			}
+		}
+		public PdfPageHeaderFooter OddHeader
+		{
+			get
+			{
+				if (this.oddHeader == null && this.document.t().i() != null)
+				{
+					this.oddHeader = new PdfPageHeaderFooter(this.document.t().i());
+				}
+				return this.oddHeader;
+			}
+			set
+			{
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.oddHeader = value;
+				this.oddHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
+                this.document.t().l(this.oddHeader.a());
+			}
+		}
+		public PdfPageHeaderFooter EvenHeader
+		{
+			get
+			{
+				if (this.evenHeader == null && this.document.t().r() != null)
+				{
+					this.evenHeader = new PdfPageHeaderFooter(this.document.t().r());
+				}
+				return this.evenHeader;
+			}
+			set
+			{
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.evenHeader = value;
+				this.evenHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
+                this.document.t().d(this.evenHeader.a());
+			}
+		}
+		public PdfPageHeaderFooter OddFooter
+		{
+			get
+			{
+				if (this.oddFooter == null && this.document.t().p() != null)
+				{
+					this.oddFooter = new PdfPageHeaderFooter(this.document.t().p());
+				}
+				return this.oddFooter;
+			}
+			set
+			{
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.oddFooter = value;
+				this.oddFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
+                this.document.t().e(this.oddFooter.a());
+			}
+		}
+		public PdfPageHeaderFooter EvenFooter
+		{
+			get
+			{
+				if (this.evenFooter == null && this.document.t().f() != null)
+				{
+					this.evenFooter = new PdfPageHeaderFooter(this.document.t().f());
+				}
+				return this.evenFooter;
+			}
+			set
+			{
+				if (value == null)
+				{
+					throw new ArgumentNullException("value");
+				}
+				this.evenFooter = value;
+				this.evenFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
+                this.document.t().c(this.evenFooter.a());
+			}
+		}
+		internal  RectangleF GetPageBounds(bool contentArea)
+		{
+			// With contentArea true, the origin is Margins().d(), Margins().b() and the size is
+			// ContentArea. With values 40 and 50 and a content area of 500 by 700, the result is
+			// (40, 50, 500, 700). With false, the result is the full page Size at (0, 0).
+			SizeF size = contentArea ? this.PageSettings.GetImpl().ContentArea() : this.PageSettings.Size;
+			float x = contentArea ? this.PageSettings.GetImpl().Margins().d() : 0f;
+			float y = contentArea ? this.PageSettings.GetImpl().Margins().b() : 0f;
+			return new RectangleF(new PointF(x, y), size);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Valrozo.Documents.Pdf
+{
+	public enum PdfTransitionMotionDirection
+	{
+		Inward = 0,
+		Outward = 1
+	}
+}

@@ -1,0 +1,9 @@
+internal enum ValueKind
+{
+	Null,
+	Boolean,
+	Number,
+	String,
+	Name,
+	Array
+}

@@ -1,0 +1,5 @@
+internal enum WrapMode
+{
+	NoWrap,
+	Wrap
+}

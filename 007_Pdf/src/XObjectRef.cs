@@ -1,0 +1,4 @@
+internal struct XObjectRef
+{
+	public uz Name;
+}

@@ -1,0 +1,6 @@
+internal enum ZoomMode
+{
+	FitPage,
+	FitWidth,
+	Actual
+}

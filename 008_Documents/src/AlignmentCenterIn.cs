@@ -1,0 +1,7 @@
+internal enum AlignmentCenterIn
+{
+	[EnumValue("ctr")]
+	Center,
+	[EnumValue("in")]
+	Inside
+}

@@ -1,0 +1,9 @@
+internal enum AxisCrossMode
+{
+	[EnumValue("autoZero")]
+	AutoZero,
+	[EnumValue("max")]
+	Max,
+	[EnumValue("min")]
+	Min
+}

@@ -1,0 +1,8 @@
+internal enum BarDirection2
+{
+    [EnumValue("bar")]
+    Bar = 0,
+
+    [EnumValue("col")]
+    Col = 1,
+}

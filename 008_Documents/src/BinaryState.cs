@@ -1,0 +1,5 @@
+enum BinaryState
+{
+    Off = 0,
+    On = 1,
+}

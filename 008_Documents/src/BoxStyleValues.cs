@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing; its type selects the BorderLeftModel Write and Read overloads.
+/// </summary>
+internal class BoxStyleValues : StyleValues
+{
+}

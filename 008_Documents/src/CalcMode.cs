@@ -1,0 +1,6 @@
+internal enum CalcMode
+{
+	Manual,
+	Automatic,
+	AutomaticExceptTables
+}

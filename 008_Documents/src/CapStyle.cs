@@ -1,0 +1,9 @@
+enum CapStyle
+{
+    [EnumValue("flat")]
+    Flat = 2,
+    [EnumValue("rnd")]
+    Rnd = 0,
+    [EnumValue("sq")]
+    Sq = 1,
+}

@@ -1,0 +1,7 @@
+internal enum CellContentState
+{
+	[EnumValue("blank")]
+	Blank,
+	[EnumValue("formatting")]
+	Formatting
+}

@@ -1,0 +1,9 @@
+internal enum CellInsertMode
+{
+	[EnumValue("insertDelete")]
+	InsertDelete,
+	[EnumValue("insertClear")]
+	InsertClear,
+	[EnumValue("overwriteClear")]
+	OverwriteClear
+}

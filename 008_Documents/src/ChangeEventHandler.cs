@@ -1,0 +1,1 @@
+internal delegate void ChangeEventHandler(object sender, bm2 e);

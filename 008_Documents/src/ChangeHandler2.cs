@@ -1,0 +1,1 @@
+internal delegate void ChangeHandler2(object sender, kr args);

@@ -1,0 +1,7 @@
+internal enum ChartBarSide
+{
+	[EnumValue("fromT")]
+	FromTop,
+	[EnumValue("fromB")]
+	FromBottom
+}

@@ -1,0 +1,7 @@
+internal enum ColumnWidthMode
+{
+	[EnumValue("default")]
+	Default,
+	[EnumValue("preserve")]
+	Preserve
+}

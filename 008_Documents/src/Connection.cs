@@ -1,0 +1,7 @@
+internal enum Connection
+{
+    [EnumValue("conn")]
+    Connected = 1,
+    [EnumValue("none")]
+    None = 0
+}

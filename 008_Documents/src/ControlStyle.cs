@@ -1,0 +1,9 @@
+enum ControlStyle
+{
+    [EnumValue("combo")]
+    Combo = 0,
+    [EnumValue("comboedit")]
+    ComboEdit = 1,
+    [EnumValue("simple")]
+    Simple = 2,
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+
+internal enum ControlType2
+{
+	[EnumValue("Button")]
+	Button,
+	[EnumValue("Checkbox")]
+	Checkbox,
+	[EnumValue("Dialog")]
+	Dialog,
+	[EnumValue("Drop")]
+	Drop,
+	[EnumValue("Edit")]
+	Edit,
+	[EnumValue("GBox")]
+	GroupBox,
+	[EnumValue("Label")]
+	Label,
+	[EnumValue("LineA")]
+	Line,
+	[EnumValue("List")]
+	List,
+	[EnumValue("Movie")]
+	Movie,
+	[EnumValue("Note")]
+	Note,
+	[EnumValue("Pict")]
+	Picture,
+	[EnumValue("Radio")]
+	Radio,
+	[EnumValue("RectA")]
+	RectangleAlt,
+	[EnumValue("Scroll")]
+	Scroll,
+	[EnumValue("Spin")]
+	Spin,
+	[EnumValue("Shape")]
+	Shape,
+	[EnumValue("Group")]
+	Group,
+	[EnumValue("Rect")]
+	Rectangle
+}

@@ -1,0 +1,9 @@
+internal enum DataEntryMode
+{
+	[EnumValue("prompt")]
+	Prompt,
+	[EnumValue("value")]
+	Value,
+	[EnumValue("cell")]
+	Cell
+}

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+
+#pragma warning disable 1591
+/// <summary>
+/// Groups of data format records; every leading record is optional, so an empty block is valid.
+/// </summary>
+class DataFormatBlock
+{
+	public BiffRecord DataFormatRecord;
+
+	public BiffRecord DataFormatFlagsRecord;
+
+	public BiffRecord DataFormatLinkRecord;
+
+	public BiffRecord DataFormatEndRecord;
+
+	public InitializerNode DataFormatPlotArea;
+
+	public List<Attribute2> DataFormatMarkers;
+
+	public ItemSequence DataFormatSize;
+
+	public List<Extent2> Extents;
+
+	public static bool IsDataFormatStart(BiffRecord record)
+	{
+		return record.ac() == 4174 || record.ac() == 4126 || record.ac() == 4134 || record.ac() == 4129;
+	}
+
+	/// <summary>
+	/// Extents is created first so it is never null; DataFormatMarkers stays null until a marker
+	/// start is seen.
+	/// </summary>
+	public static bool TryParse(BiffRecord first, IdFilterEnumerator reader, out DataFormatBlock result)
+	{
+		reader.Unread(first);
+		result = new DataFormatBlock();
+		result.Extents = new List<Extent2>();
+		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4174))
+		{
+			result.DataFormatRecord = reader.Current;
+		}
+
+		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4126))
+		{
+			result.DataFormatFlagsRecord = reader.Current;
+		}
+
+		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4134))
+		{
+			result.DataFormatLinkRecord = reader.Current;
+		}
+
+		// Each 4129 start pairs with a following 4103 end; a start without an end is consumed but
+		// not stored.
+		while (reader.TryReadIf((BiffRecord record) => record.ac() == 4129))
+		{
+			Extent2 extent = default(Extent2);
+			extent.Start = reader.Current;
+			if (reader.TryReadIf((BiffRecord record) => record.ac() == 4103))
+			{
+				extent.End = reader.Current;
+				result.Extents.Add(extent);
+			}
+		}
+
+		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4106))
+		{
+			result.DataFormatEndRecord = reader.Current;
+		}
+
+		// Failure in plot area, marker or size parsing rejects the whole block, while the leading
+		// records only set fields when present.
+		if (reader.Unread(InitializerNode.c))
+		{
+			InitializerNode plotArea = default(InitializerNode);
+			if (InitializerNode.a(reader.Current, reader, out plotArea))
+			{
+				result.DataFormatPlotArea = plotArea;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		while (reader.Unread(Attribute2.IsAttributeStart))
+		{
+			if (result.DataFormatMarkers == null)
+			{
+				result.DataFormatMarkers = new List<Attribute2>();
+			}
+
+			Attribute2 marker = default(Attribute2);
+			if (Attribute2.TryParse(reader.Current, reader, out marker))
+			{
+				result.DataFormatMarkers.Add(marker);
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		if (reader.Unread(ItemSequence.IsAnySeparator))
+		{
+			ItemSequence size = default(ItemSequence);
+			if (ItemSequence.TryParse(reader.Current, reader, out size))
+			{
+				result.DataFormatSize = size;
+			}
+			else
+			{
+				return false;
+			}
+		}
+
+		return true;
+	}
+}

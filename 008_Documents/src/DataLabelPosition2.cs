@@ -1,0 +1,21 @@
+internal enum DataLabelPosition2
+{
+	[EnumValue("bestFit")]
+	BestFit,
+	[EnumValue("b")]
+	Bottom,
+	[EnumValue("ctr")]
+	Center,
+	[EnumValue("inBase")]
+	InsideBase,
+	[EnumValue("inEnd")]
+	InsideEnd,
+	[EnumValue("l")]
+	Left,
+	[EnumValue("outEnd")]
+	OutsideEnd,
+	[EnumValue("r")]
+	Right,
+	[EnumValue("t")]
+	Top
+}

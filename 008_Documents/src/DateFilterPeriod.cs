@@ -1,0 +1,23 @@
+internal enum DateFilterPeriod
+{
+	[EnumValue("today")]
+	Today,
+	[EnumValue("yesterday")]
+	Yesterday,
+	[EnumValue("tomorrow")]
+	Tomorrow,
+	[EnumValue("last7Days")]
+	Last7Days,
+	[EnumValue("thisMonth")]
+	ThisMonth,
+	[EnumValue("lastMonth")]
+	LastMonth,
+	[EnumValue("nextMonth")]
+	NextMonth,
+	[EnumValue("thisWeek")]
+	ThisWeek,
+	[EnumValue("lastWeek")]
+	LastWeek,
+	[EnumValue("nextWeek")]
+	NextWeek
+}

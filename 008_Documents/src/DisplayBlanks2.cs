@@ -1,0 +1,7 @@
+internal enum DisplayBlanks2
+{
+    [EnumValue("area")]
+    Area = 0,
+    [EnumValue("w")]
+    W = 1
+}

@@ -1,0 +1,1 @@
+internal delegate bool FilterPredicate(FilterTarget target, SixStepKind kind);

@@ -1,0 +1,6 @@
+internal enum FontWeight : ushort
+{
+	Default = 0,
+	Normal = 400,
+	Bold = 700
+}

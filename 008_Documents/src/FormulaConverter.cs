@@ -1,0 +1,549 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// Converts a parsed formula tree into a flat token list by walking it with a visitor; tokens are
+/// appended in visit order, so the list is in the order the visitor reaches the nodes.
+/// </summary>
+internal class FormulaConverter
+{
+    /// <summary>
+    /// No workbook is attached here, so any node that resolves a sheet or a defined name
+    /// dereferences a null lookup; use this only for formulas without sheet references or names.
+    /// </summary>
+    public static List<Token2> Convert(bgj expression)
+    {
+        FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
+
+        translator.SetSheetLookup(null);
+
+        FormulaConverter.FormulaTranslator visitor = translator;
+
+        expression.cf(visitor);
+
+        return visitor.GetResults();
+    }
+
+    public static List<Token2> ConvertWith(bgj expression, WorkbookPart workbook)
+    {
+        FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
+
+        translator.SetSheetLookup(workbook);
+
+        FormulaConverter.FormulaTranslator visitor = translator;
+
+        expression.cf(visitor);
+
+        return visitor.GetResults();
+    }
+
+    /// <summary>
+    /// Parses the text and converts it against the given workbook, so sheet names and defined names
+    /// can be resolved.
+    /// </summary>
+    public static List<Token2> ConvertText(String formula, WorkbookPart workbook)
+    {
+        bgj expression = FormulaConverter.ParseFormula(formula);
+
+        return FormulaConverter.ConvertWith(expression, workbook);
+    }
+
+    public static bgj ParseFormula(String formula)
+    {
+        avm reader = new avm(new StringReader(formula), null);
+        bff lexer = new bff((ReaderState)new bm3(), false);
+
+        lexer.ek(null, reader, null, Cursor.iqr);
+
+        au5 parser = new au5(lexer, new bm3(), ln.ixw, Options2.None);
+
+        parser.a(reader);
+
+        bgj expression = parser.ad();
+
+        return expression;
+    }
+
+    public FormulaConverter()
+    {
+    }
+
+    /// <summary>
+    /// Holds one cell address split into row, column and whether each part is absolute (written
+    /// without a leading '$').
+    /// </summary>
+    private struct CellReference2
+    {
+        private String sheetName;
+        private Int32 rowIndex;
+        private Int32 columnIndex;
+        private Boolean isRowAbsolute;
+        private Boolean isColumnAbsolute;
+
+        public String GetSheetName()
+        {
+            return this.sheetName;
+        }
+
+        public void SetSheetName(String value)
+        {
+            this.sheetName = value;
+        }
+
+        public Int32 GetRowIndex()
+        {
+            return this.rowIndex;
+        }
+
+        public void SetRowIndex(Int32 value)
+        {
+            this.rowIndex = value;
+        }
+
+        public Int32 GetColumnIndex()
+        {
+            return this.columnIndex;
+        }
+
+        public void SetColumnIndex(Int32 value)
+        {
+            this.columnIndex = value;
+        }
+
+        public Boolean GetIsRowAbsolute()
+        {
+            return this.isRowAbsolute;
+        }
+
+        public void SetIsRowAbsolute(Boolean value)
+        {
+            this.isRowAbsolute = value;
+        }
+
+        public Boolean GetIsColumnAbsolute()
+        {
+            return this.isColumnAbsolute;
+        }
+
+        public void SetIsColumnAbsolute(Boolean value)
+        {
+            this.isColumnAbsolute = value;
+        }
+    }
+
+    /// <summary>
+    /// Visitor that appends one token per visited node to its result list; node kinds it does not
+    /// override fall through to the empty handlers of the base visitor.
+    /// </summary>
+    private class FormulaTranslator : NoOpVisitor
+    {
+        private List<Token2> results;
+        private WorkbookPart sheetLookup;
+
+        public List<Token2> GetResults()
+        {
+            return this.results;
+        }
+
+        private void SetResults(List<Token2> value)
+        {
+            this.results = value;
+        }
+
+        public WorkbookPart GetSheetLookup()
+        {
+            return this.sheetLookup;
+        }
+
+        public void SetSheetLookup(WorkbookPart value)
+        {
+            this.sheetLookup = value;
+        }
+
+        public FormulaTranslator()
+        {
+            this.SetResults(new List<Token2>());
+        }
+
+        /// <summary>
+        /// Only string, Int32 and Double literals produce a token; a literal of any other type is
+        /// dropped silently.
+        /// </summary>
+        public override void bl(bxu literal)
+        {
+            if (literal.a() is String)
+            {
+                this.GetResults().Add(new StringLiteralToken((String)literal.a()));
+            }
+            else if (literal.a() is Int32)
+            {
+                this.GetResults().Add(new NumberLiteral2((Int32)literal.a()));
+            }
+            else if (literal.a() is Double)
+            {
+                this.GetResults().Add(new NumberLiteral2((Double)literal.a()));
+            }
+        }
+
+        /// <summary>
+        /// Unary operators other than the three handled kinds produce no token.
+        /// </summary>
+        public override void bm(qb unary)
+        {
+            ColumnIndex2 kind = unary.a();
+
+            switch (kind)
+            {
+                case ColumnIndex2.e:
+                    this.GetResults().Add(new SubtractToken());
+                    return;
+
+                case ColumnIndex2.c:
+                    this.GetResults().Add(new AddToken());
+                    return;
+
+                case ColumnIndex2.k:
+                    this.GetResults().Add(new ModuloOperator());
+                    return;
+            }
+        }
+
+        /// <summary>
+        /// Returning false here keeps the visitor from descending into the area's two corner nodes,
+        /// so they are not emitted as separate references before the area token.
+        /// </summary>
+        public override Boolean bt(a9h area)
+        {
+            return false;
+        }
+
+        public override void bs(a9h area)
+        {
+            // Only an area of type x0 carries a sheet name; any other area is treated as local to
+            // the current sheet.
+            x0 sheetArea = area as x0;
+            String sheetName = null;
+
+            if (sheetArea != null)
+            {
+                sheetName = sheetArea.a().ToString();
+            }
+
+            FormulaConverter.CellReference2 first = this.ParseCellReference(area.f());
+            FormulaConverter.CellReference2 last = this.ParseCellReference(area.b());
+
+            this.GetResults().Add(this.BuildAreaToken(sheetName, first, last));
+        }
+
+        private Token2 BuildAreaToken(String sheetName, FormulaConverter.CellReference2 first, FormulaConverter.CellReference2 last)
+        {
+            // An empty sheet name is treated the same as no sheet name.
+            if (String.IsNullOrEmpty(sheetName))
+            {
+                Reference3DToken token = new Reference3DToken();
+
+                token.d = new BitField((UInt16)first.GetColumnIndex());
+                token.e = new BitField((UInt16)last.GetColumnIndex());
+                token.f = new BitField((UInt16)first.GetRowIndex());
+                token.i = new BitField((UInt16)last.GetRowIndex());
+                token.h = new BitFlag(first.GetIsColumnAbsolute());
+                token.k = new BitFlag(last.GetIsColumnAbsolute());
+                token.g = new BitFlag(first.GetIsRowAbsolute());
+                token.j = new BitFlag(last.GetIsRowAbsolute());
+
+                return token;
+            }
+
+            // The sheet index is stored in a 16-bit field, so the cast truncates indexes above
+            // 65535.
+            Int32 sheetIndex = 0;
+
+            // Throws when a sheet lookup exists but cannot resolve the name.
+            if (!this.GetSheetLookup().a(sheetName, out sheetIndex))
+            {
+                throw new InvalidDataException("Cannot resolve the sheet name.");
+            }
+
+            ExternalArea3DToken externalToken = new ExternalArea3DToken();
+
+            externalToken.e = new BitField((UInt16)first.GetColumnIndex());
+            externalToken.f = new BitField((UInt16)last.GetColumnIndex());
+            externalToken.g = new BitField((UInt16)first.GetRowIndex());
+            externalToken.j = new BitField((UInt16)last.GetRowIndex());
+            externalToken.i = new BitFlag(first.GetIsColumnAbsolute());
+            externalToken.l = new BitFlag(last.GetIsColumnAbsolute());
+            externalToken.h = new BitFlag(first.GetIsRowAbsolute());
+            externalToken.k = new BitFlag(last.GetIsRowAbsolute());
+            externalToken.d = new BitField((UInt16)sheetIndex);
+
+            return externalToken;
+        }
+
+        /// <summary>
+        /// Splits text such as "$B$12" into a letter run and a digit run, each optionally preceded
+        /// by '$'. A part is absolute only when it has no '$'. Text without letters, without
+        /// digits, or empty throws.
+        /// </summary>
+        private FormulaConverter.CellReference2 ParseCellReference(bgj expression)
+        {
+            String text = expression.ToString();
+            String letterPart = null;
+            String digitPart = null;
+            Boolean letterFlag = true;
+            Boolean digitFlag = true;
+            Byte dollarCount = 0;
+            Int32 position = 0;
+
+            // Indexing the first character throws on empty text before any validation runs.
+            if (text[position] == '$')
+            {
+                dollarCount++;
+                position++;
+            }
+
+            Int32 start = position;
+
+            for (; position < text.Length; position++)
+            {
+                if (!Char.IsLetter(text[position]))
+                {
+                    break;
+                }
+            }
+
+            if (position - start <= 0)
+            {
+                throw new InvalidDataException();
+            }
+
+            letterPart = text.Substring(start, position - start);
+            letterFlag = dollarCount <= 0;
+            dollarCount = 0;
+
+            // A '$' or other character after the letters is examined only if text remains;
+            // trailing characters after the digits are ignored.
+            if (position < text.Length)
+            {
+                if (text[position] == '$')
+                {
+                    dollarCount++;
+                    position++;
+                }
+
+                start = position;
+
+                for (; position < text.Length; position++)
+                {
+                    if (!Char.IsDigit(text[position]))
+                    {
+                        break;
+                    }
+                }
+
+                if (position - start > 0)
+                {
+                    digitPart = text.Substring(start, position - start);
+                    digitFlag = dollarCount <= 0;
+                }
+            }
+
+            if (!String.IsNullOrEmpty(letterPart) && !String.IsNullOrEmpty(digitPart))
+            {
+                Byte letterIndex = CellAddress.b(letterPart);
+                Int32 digitIndex = CellAddress.a(digitPart);
+                FormulaConverter.CellReference2 reference = default(FormulaConverter.CellReference2);
+
+                // The index derived from the letters is stored as the row index and the index from
+                // the digits as the column index; the absolute flags are paired the same way, and
+                // callers read them back under those names.
+                reference.SetRowIndex((Int32)letterIndex);
+                reference.SetColumnIndex(digitIndex);
+                reference.SetIsRowAbsolute(letterFlag);
+                reference.SetIsColumnAbsolute(digitFlag);
+
+                return reference;
+            }
+
+            throw new InvalidDataException();
+        }
+
+        /// <summary>
+        /// Binary operators outside the listed kinds produce no token.
+        /// </summary>
+        public override void bn(ou binary)
+        {
+            switch (binary.e())
+            {
+                case ColumnIndex2.w:
+                    this.GetResults().Add(new GreaterThanOperatorToken());
+                    return;
+
+                case ColumnIndex2.f:
+                    this.GetResults().Add(new AddOperatorToken());
+                    return;
+
+                case ColumnIndex2.i:
+                    this.GetResults().Add(new SubtractOperatorToken());
+                    return;
+
+                case ColumnIndex2.g:
+                    this.GetResults().Add(new SubtractOperator());
+                    return;
+
+                case ColumnIndex2.h:
+                    this.GetResults().Add(new MultiplyOperator());
+                    return;
+
+                case ColumnIndex2.q:
+                    this.GetResults().Add(new ExponentOperator());
+                    return;
+
+                case ColumnIndex2.s:
+                    this.GetResults().Add(new LessThanOperator());
+                    return;
+
+                case ColumnIndex2.t:
+                    this.GetResults().Add(new LessEqualToken());
+                    return;
+
+                case ColumnIndex2.x:
+                    this.GetResults().Add(new NotEqualToken());
+                    return;
+
+                case ColumnIndex2.u:
+                    this.GetResults().Add(new GreaterThanOperator());
+                    return;
+
+                case ColumnIndex2.v:
+                    this.GetResults().Add(new GreaterOrEqualOperator());
+                    return;
+
+                case ColumnIndex2.l:
+                    this.GetResults().Add(new GreaterOrEqualOperatorToken());
+                    return;
+
+                default:
+                    return;
+            }
+        }
+
+        public override void br(byc token)
+        {
+            this.GetResults().Add(new CodeTwentyOneOperator());
+        }
+
+        /// <summary>
+        /// Returning false keeps the visitor out of the child nodes, so only the single combined
+        /// token from bv is emitted.
+        /// </summary>
+        public override Boolean bu(zp reference)
+        {
+            return false;
+        }
+
+        public override void bv(zp reference)
+        {
+            FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.b());
+            Int32 sheetIndex = 0;
+
+            // A reference of this kind always names a sheet, so resolution is required and failure
+            // throws.
+            if (!this.GetSheetLookup().a(reference.a().ToString(), out sheetIndex))
+            {
+                throw new InvalidDataException("Cannot resolve the sheet name.");
+            }
+
+            ExternalReference3DToken token = new ExternalReference3DToken((UInt16)sheetIndex, (UInt16)cell.GetColumnIndex(), (UInt16)cell.GetRowIndex(), cell.GetIsColumnAbsolute(), cell.GetIsRowAbsolute());
+
+            this.GetResults().Add(token);
+        }
+
+        /// <summary>
+        /// Resolution order matters: a defined name is tried first, then true and false
+        /// case-insensitively, and only then is the text parsed as a cell address, so a defined
+        /// name that looks like an address wins.
+        /// </summary>
+        public override void bo(b30 name)
+        {
+            String text = name.ToString();
+            Int32 nameIndex = -1;
+
+            if (this.GetSheetLookup().b().d().a(text, out nameIndex))
+            {
+                ParenthesesToken nameToken = new ParenthesesToken();
+
+                // The stored index is one-based. For example, a name found at position 0 is
+                // written as 1.
+                nameToken.Inner.a(new Nullable<UInt32>((UInt32)(nameIndex + 1)));
+                this.GetResults().Add(nameToken);
+
+                return;
+            }
+
+            if (String.Compare(text, "true", true) == 0)
+            {
+                this.GetResults().Add(new ErrorOperandToken(true));
+
+                return;
+            }
+
+            if (String.Compare(text, "false", true) == 0)
+            {
+                this.GetResults().Add(new ErrorOperandToken(false));
+
+                return;
+            }
+
+            FormulaConverter.CellReference2 cell = this.ParseCellReference(name);
+
+            this.GetResults().Add(new PackedHeaderDefaultRecord((UInt16)cell.GetColumnIndex(), (UInt16)cell.GetRowIndex(), cell.GetIsColumnAbsolute(), cell.GetIsRowAbsolute()));
+        }
+
+        /// <summary>
+        /// Arguments are visited here, in order, before bp emits the function token, so the
+        /// operands precede the function in the list. Returning false stops the default traversal
+        /// from visiting them a second time.
+        /// </summary>
+        public override Boolean bw(bbp call)
+        {
+            if (call.c() != null)
+            {
+                a8k[] arguments = call.c();
+
+                for (Int32 index = 0; index < arguments.Length; index++)
+                {
+                    a8k argument = arguments[index];
+
+                    // An argument of kind agw is emitted as a single token rather than being
+                    // visited.
+                    if (argument.b() is agw)
+                    {
+                        IntersectionToken intersection = new IntersectionToken();
+
+                        this.GetResults().Add(intersection);
+                    }
+                    else
+                    {
+                        argument.cf(this);
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        public override void bp(bbp call)
+        {
+            ArrayFunctionToken token = new ArrayFunctionToken();
+
+            token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.b().ToString())));
+            // The argument count is written as a byte, so more than 255 arguments wrap around. A
+            // call with no argument array throws here, because bw tolerates a null array but this
+            // line does not.
+            token.d.a(new Nullable<Byte>((Byte)call.c().Length));
+
+            this.GetResults().Add(token);
+        }
+    }
+}

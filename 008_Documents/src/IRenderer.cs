@@ -1,0 +1,4 @@
+internal interface IRenderer
+{
+    void Render(RecordStreamWriter writer);
+}

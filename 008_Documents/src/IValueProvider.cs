@@ -1,0 +1,6 @@
+internal interface IValueProvider
+{
+    object GetValue(string name);
+
+    object GetLabel(string name);
+}

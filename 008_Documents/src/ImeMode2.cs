@@ -1,0 +1,25 @@
+internal enum ImeMode2
+{
+	[EnumValue("noControl")]
+	NoControl,
+	[EnumValue("off")]
+	Off,
+	[EnumValue("on")]
+	On,
+	[EnumValue("disabled")]
+	Disabled,
+	[EnumValue("hiragana")]
+	Hiragana,
+	[EnumValue("fullKatakana")]
+	FullKatakana,
+	[EnumValue("halfKatakana")]
+	HalfKatakana,
+	[EnumValue("fullAlpha")]
+	FullAlpha,
+	[EnumValue("halfAlpha")]
+	HalfAlpha,
+	[EnumValue("fullHangul")]
+	FullHangul,
+	[EnumValue("halfHangul")]
+	HalfHangul
+}

@@ -1,0 +1,7 @@
+internal enum InsertPosition
+{
+	[EnumValue("bef")]
+	Before,
+	[EnumValue("aft")]
+	After
+}

@@ -1,0 +1,7 @@
+internal enum InterpolationKind
+{
+	[EnumValue("linear")]
+	Linear,
+	[EnumValue("path")]
+	Path
+}

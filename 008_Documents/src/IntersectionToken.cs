@@ -1,0 +1,51 @@
+/// <summary>
+/// Single-byte token made of a 7-bit code and 1 reserved bit.
+/// </summary>
+internal class IntersectionToken : Token2
+{
+  [FieldPosition(7)]
+  [FieldId(0)]
+  [FieldOrder(1)]
+  public BitFlag Code;
+  [FieldId(1)]
+  [FieldPosition(1)]
+  public BitFlag Reserved;
+
+  public IntersectionToken(RecordReader opReader)
+    : base(opReader)
+  {
+  }
+
+  /// <summary>
+  /// The default code 22 matches the id that ParseTokens maps to this class.
+  /// </summary>
+  public IntersectionToken()
+  {
+    this.Code = new BitFlag(22);
+    this.Reserved = new BitFlag(0);
+  }
+
+  public override string Text()
+  {
+    // Shown as a space, which is the intersection operator's display text.
+    return " ";
+  }
+
+  public override void ReadBody(RecordReader opReader)
+  {
+    var suReader = new BitFlag(opReader);
+    byte val;
+    suReader.a(out val, 0, 7);
+    this.Code = new BitFlag(val);
+    suReader.a(out val, 7, 1);
+    this.Reserved = new BitFlag(val);
+  }
+
+  public override void Render(RecordStreamWriter writer)
+  {
+    var text = new BitFlag((byte)0);
+    text.a(this.Code.a().Value, 0, 7);
+    text.a(this.Reserved.a().Value, 7, 1);
+    writer.Write(text);
+  }
+}

@@ -1,0 +1,5 @@
+struct ItemGroup
+{
+    public BiffRecord Item;
+    public System.Collections.Generic.List<BiffRecord> Items;
+}

@@ -1,0 +1,7 @@
+internal enum MinMaxOrder
+{
+    [EnumValue("maxMin")]
+    MaxMin = 0,
+    [EnumValue("minMax")]
+    MinMax = 1
+}

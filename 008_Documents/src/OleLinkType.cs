@@ -1,0 +1,7 @@
+internal enum OleLinkType
+{
+	[EnumValue("Embed")]
+	Embed,
+	[EnumValue("Link")]
+	Link
+}

@@ -1,0 +1,7 @@
+internal enum PageOrder2
+{
+    [EnumValue("downThenOver")]
+    DownThenOver = 0,
+    [EnumValue("overThenDown")]
+    OverThenDown = 1
+}

@@ -1,0 +1,5 @@
+internal enum PairOption
+{
+    First = 1,
+    Second = 2
+}

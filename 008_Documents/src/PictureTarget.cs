@@ -1,0 +1,8 @@
+internal enum PictureTarget
+{
+    [EnumValue("bg")]
+    Background = 1,
+
+    [EnumValue("sp")]
+    Shape = 0,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; used only as a typed reference target.
+/// </summary>
+internal class PlaceholderElement
+{
+}

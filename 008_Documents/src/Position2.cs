@@ -1,0 +1,7 @@
+internal enum Position2
+{
+    [EnumValue("inner")]
+    Inner = 0,
+    [EnumValue("outer")]
+    Outer = 1
+}

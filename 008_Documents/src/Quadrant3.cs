@@ -1,0 +1,7 @@
+internal enum Quadrant3
+{
+	First,
+	Second,
+	Third,
+	Fourth
+}

@@ -1,0 +1,9 @@
+internal enum RangeAnchor
+{
+	[EnumValue("beg")]
+	Begin,
+	[EnumValue("def")]
+	Default,
+	[EnumValue("end")]
+	End
+}

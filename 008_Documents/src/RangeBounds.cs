@@ -1,0 +1,6 @@
+internal struct RangeBounds
+{
+	public BiffRecord Start;
+
+	public BiffRecord End;
+}

@@ -1,0 +1,7 @@
+internal enum ReferenceMode
+{
+	[EnumValue("exact")]
+	Exact,
+	[EnumValue("rel")]
+	Relative
+}

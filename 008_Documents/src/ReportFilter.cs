@@ -1,0 +1,15 @@
+/// <summary>
+/// Optional filter values; a null kind or text means that part was not set.
+/// </summary>
+internal class ReportFilter
+{
+    public OrderKind? Kind { get; set; }
+
+    public string NumberFormat { get; set; }
+
+    public string Span { get; set; }
+
+    public string Keyword { get; set; }
+
+    public string TypeName { get; set; }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; an instance carries no values.
+/// </summary>
+internal class RequestDefaults
+{
+}

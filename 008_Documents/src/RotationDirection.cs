@@ -1,0 +1,7 @@
+internal enum RotationDirection
+{
+	[EnumValue("cw")]
+	Clockwise = 0,
+	[EnumValue("ccw")]
+	CounterClockwise = 1
+}

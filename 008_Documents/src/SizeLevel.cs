@@ -1,0 +1,9 @@
+enum SizeLevel
+{
+    [EnumValue("lg")]
+    Lg = 2,
+    [EnumValue("med")]
+    Med = 1,
+    [EnumValue("sm")]
+    Sm = 0,
+}

@@ -1,0 +1,7 @@
+internal enum SizingMode
+{
+	[EnumValue("auto")]
+	Auto,
+	[EnumValue("custom")]
+	Custom
+}

@@ -1,0 +1,8 @@
+internal enum SortOrder
+{
+    [EnumValue("ascending")]
+    Ascending = 0,
+
+    [EnumValue("descending")]
+    Descending = 1,
+}

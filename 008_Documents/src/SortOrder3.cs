@@ -1,0 +1,6 @@
+internal enum SortOrder3
+{
+	None,
+	Ascending,
+	Descending
+}

@@ -1,0 +1,14 @@
+internal enum Spacing2
+{
+    Value0 = 0,
+
+    Value1 = 1,
+
+    Value2 = 2,
+
+    Value3 = 3,
+
+    Value4 = 4,
+
+    Value5 = 5,
+}

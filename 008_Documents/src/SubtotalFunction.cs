@@ -1,0 +1,23 @@
+internal enum SubtotalFunction
+{
+	[EnumValue("none")]
+	None,
+	[EnumValue("sum")]
+	Sum,
+	[EnumValue("min")]
+	Min,
+	[EnumValue("max")]
+	Max,
+	[EnumValue("average")]
+	Average,
+	[EnumValue("count")]
+	Count,
+	[EnumValue("countNums")]
+	CountNums,
+	[EnumValue("stdDev")]
+	StdDev,
+	[EnumValue("var")]
+	Var,
+	[EnumValue("custom")]
+	Custom
+}

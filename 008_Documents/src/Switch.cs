@@ -1,0 +1,6 @@
+internal enum Switch
+{
+    Off = 0,
+
+    On = 1,
+}

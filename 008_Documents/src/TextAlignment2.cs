@@ -1,0 +1,13 @@
+internal enum TextAlignment2
+{
+	[EnumValue("left")]
+	Left,
+	[EnumValue("center")]
+	Center,
+	[EnumValue("right")]
+	Right,
+	[EnumValue("justify")]
+	Justify,
+	[EnumValue("distributed")]
+	Distributed
+}

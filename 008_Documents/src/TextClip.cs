@@ -1,0 +1,7 @@
+internal enum TextClip
+{
+    [EnumValue("clip")]
+    Clip = 1,
+    [EnumValue("overflow")]
+    Overflow = 0
+}

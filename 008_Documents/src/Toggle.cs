@@ -1,0 +1,6 @@
+internal enum Toggle
+{
+    Value0 = 0,
+
+    Value1 = 1,
+}

@@ -1,0 +1,5 @@
+internal enum Toggle22
+{
+	Off,
+	On
+}

@@ -1,0 +1,5 @@
+internal enum Toggle4
+{
+	Off,
+	On
+}

@@ -1,0 +1,5 @@
+internal enum Toggle5
+{
+    Off = 0,
+    On = 1
+}

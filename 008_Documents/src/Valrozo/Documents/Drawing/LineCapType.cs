@@ -1,0 +1,12 @@
+namespace Valrozo.Documents.Drawing
+{
+    /// <summary>
+    /// Cap style
+    /// </summary>
+    public enum LineCapType
+    {
+        Round,
+        Square,
+        Flat
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valrozo.Documents.Drawing
+{
+    /// <summary>
+    /// Length of end cap
+    /// </summary>
+    public enum LineEndLengthType
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valrozo.Documents.Drawing
+{
+    /// <summary>
+    /// Width of end cap
+    /// </summary>
+    public enum LineEndWidthType
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valrozo.Documents.Drawing
+{
+    /// <summary>
+    /// Perset path shade types
+    /// </summary>
+    public enum PathShadeType
+    {
+        Shape,
+        Circle,
+        Rectangle
+    }
+}

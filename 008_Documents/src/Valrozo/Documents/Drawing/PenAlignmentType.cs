@@ -1,0 +1,11 @@
+namespace Valrozo.Documents.Drawing
+{
+    /// <summary>
+    /// Pen alignment
+    /// </summary>
+    public enum PenAlignmentType
+    {
+        Center,
+        Insert
+    }
+}

@@ -1,0 +1,50 @@
+namespace Valrozo.Documents.Drawing;
+
+/// <summary>
+/// Values run from 0 to 40 with no gaps. TextNoShape is zero, so default(TextShapeType) means no
+/// text shape. New members should take 41 onward so stored numbers stay the same.
+/// </summary>
+public enum TextShapeType
+{
+	TextNoShape = 0,
+	TextPlain = 1,
+	TextStop = 2,
+	TextTriangle = 3,
+	TextTriangleInverted = 4,
+	TextChevron = 5,
+	TextChevronInverted = 6,
+	TextRingInside = 7,
+	TextRingOutside = 8,
+	TextArchUp = 9,
+	TextArchDown = 10,
+	TextCircle = 11,
+	TextButton = 12,
+	TextArchUpPour = 13,
+	TextArchDownPour = 14,
+	TextCirclePour = 15,
+	TextButtonPour = 16,
+	TextCurveUp = 17,
+	TextCurveDown = 18,
+	TextCanUp = 19,
+	TextCanDown = 20,
+	TextWave1 = 21,
+	TextWave2 = 22,
+	TextDoubleWave1 = 23,
+	TextWave4 = 24,
+	TextInflate = 25,
+	TextDeflate = 26,
+	TextInflateBottom = 27,
+	TextDeflateBottom = 28,
+	TextInflateTop = 29,
+	TextDeflateTop = 30,
+	TextDeflateInflate = 31,
+	TextDeflateInflateDeflate = 32,
+	TextFadeRight = 33,
+	TextFadeLeft = 34,
+	TextFadeUp = 35,
+	TextFadeDown = 36,
+	TextSlantUp = 37,
+	TextSlantDown = 38,
+	TextCascadeUp = 39,
+	TextCascadeDown = 40,
+}

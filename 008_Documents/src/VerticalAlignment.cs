@@ -1,0 +1,9 @@
+enum VerticalAlignment
+{
+    [EnumValue("b")]
+    B = 2,
+    [EnumValue("mid")]
+    Mid = 1,
+    [EnumValue("t")]
+    T = 0,
+}

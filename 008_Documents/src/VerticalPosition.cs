@@ -1,0 +1,8 @@
+internal enum VerticalPosition
+{
+    [EnumValue("b")]
+    Bottom = 0,
+
+    [EnumValue("t")]
+    Top = 1,
+}

@@ -1,0 +1,6 @@
+using Valrozo.Documents.Spreadsheets;
+
+internal class VmlDrawingList : System.Collections.Generic.List<ShapeLayoutModel> {
+    public VmlDrawingList() {
+    }
+}

@@ -1,0 +1,29 @@
+internal enum XPathAxis
+{
+	[EnumValue("self")]
+	Self,
+	[EnumValue("ch")]
+	Child,
+	[EnumValue("des")]
+	Descendant,
+	[EnumValue("desOrSelf")]
+	DescendantOrSelf,
+	[EnumValue("par")]
+	Parent,
+	[EnumValue("ancst")]
+	Ancestor,
+	[EnumValue("ancstOrSelf")]
+	AncestorOrSelf,
+	[EnumValue("followSib")]
+	FollowingSibling,
+	[EnumValue("precedSib")]
+	PrecedingSibling,
+	[EnumValue("follow")]
+	Following,
+	[EnumValue("preced")]
+	Preceding,
+	[EnumValue("root")]
+	Root,
+	[EnumValue("none")]
+	None
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Values have gaps at 5, 11, 12, 17, 21 and 29. Casting one of those ints gives an unnamed value.
+/// </summary>
+internal enum ElementKind : int
+{
+    Value23 = 23, Value25 = 25, Value6 = 6, Value3 = 3, Value4 = 4, Value26 = 26, Value2 = 2, Value22 = 22,
+    Value19 = 19, Value20 = 20, Value18 = 18, Value15 = 15, Value16 = 16, Value24 = 24, Value0 = 0, Value28 = 28,
+    Value31 = 31, Value1 = 1, Value27 = 27, Value7 = 7, Value8 = 8, Value14 = 14, Value10 = 10, Value9 = 9,
+    Value13 = 13, Value30 = 30
+}
+
+internal enum Colour : byte
+{
+    Value1 = 1, Value4 = 4, Value3 = 3, Value0 = 0, Value2 = 2, Value5 = 5
+}
+
+internal enum RtfStateKind : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3
+}
+
+/// <summary>
+/// Neither field has an initializer, so both are null until assigned. Being static, they are shared
+/// by every user.
+/// </summary>
+internal class NameMap
+{
+    internal static Dictionary<string, int> ForwardMap;
+    internal static Dictionary<string, int> ReverseMap;
+}
+
+internal enum ShiftKind : byte
+{
+    Value12 = 12, Value11 = 11, Value10 = 10, Value9 = 9, Value8 = 8, Value7 = 7, Value6 = 6, Value5 = 5,
+    Value4 = 4, Value3 = 3, Value2 = 2, Value0 = 0, Value1 = 1
+}
+
+internal enum LevelKind : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3
+}
+
+internal enum ChangeKind : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3
+}
+
+internal enum StepKind : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2
+}
+
+internal interface IEncodingFallback
+{
+    bool TryReadChars(char ch, char[] buffer, ref int offset, int limit);
+    byte[] ReadBytes(out byte count);
+    bool HasMore();
+    bool TryMatch(char ch);
+}
+
+/// <summary>
+/// Every value is a multiple of 4096, so only the top four bits of the ushort vary, and 61440 sets
+/// all four. Value16384Alt equals Value16384, so the two compare equal and ToString may return
+/// either name.
+/// </summary>
+internal enum RtfTokenKind : ushort
+{
+    Value8192 = 8192, Value16384 = 16384, Value12288 = 12288, Value4096 = 4096, Value32768 = 32768, Value0 = 0,
+    Value20480 = 20480, Value61440 = 61440, Value16384Alt = 16384, Value28672 = 28672, Value36864 = 36864,
+    Value40960 = 40960
+}
+
+internal interface IInputNotifier
+{
+    void Reset();
+}
+
+internal interface IBufferSink
+{
+    bool TryGetBuffer(out byte[] buffer, out int offset, out int count);
+    void Advance(int count);
+}
+
+internal enum OutputMode : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2
+}
+
+internal enum ItemKind : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3
+}
+
+/// <summary>
+/// Has one named bit only, so ToString shows any other set bits as a number.
+/// </summary>
+[Flags]
+internal enum ComResult : int
+{
+    Value1 = 1
+}
+
+internal enum ItemFlags : int
+{
+    Value1 = 1, Value2 = 2, Value4 = 4
+}
+
+/// <summary>
+/// Values run without gaps from 0 to 120, with 115 and 116 declared out of order. That gives 121
+/// names and leaves the rest of the byte range unnamed.
+/// </summary>
+internal enum TagKind : byte
+{
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3, Value4 = 4, Value5 = 5, Value6 = 6, Value7 = 7, Value8 = 8,
+    Value9 = 9, Value10 = 10, Value11 = 11, Value12 = 12, Value13 = 13, Value14 = 14, Value15 = 15, Value16 = 16,
+    Value17 = 17, Value18 = 18, Value19 = 19, Value20 = 20, Value21 = 21, Value22 = 22, Value23 = 23, Value24 = 24,
+    Value25 = 25, Value26 = 26, Value27 = 27, Value28 = 28, Value29 = 29, Value30 = 30, Value31 = 31, Value32 = 32,
+    Value33 = 33, Value34 = 34, Value35 = 35, Value36 = 36, Value37 = 37, Value38 = 38, Value39 = 39, Value40 = 40,
+    Value41 = 41, Value42 = 42, Value43 = 43, Value44 = 44, Value45 = 45, Value46 = 46, Value47 = 47, Value48 = 48,
+    Value49 = 49, Value50 = 50, Value51 = 51, Value52 = 52, Value53 = 53, Value54 = 54, Value55 = 55, Value56 = 56,
+    Value57 = 57, Value58 = 58, Value59 = 59, Value60 = 60, Value61 = 61, Value62 = 62, Value63 = 63, Value64 = 64,
+    Value65 = 65, Value66 = 66, Value67 = 67, Value68 = 68, Value69 = 69, Value70 = 70, Value71 = 71, Value72 = 72,
+    Value73 = 73, Value74 = 74, Value75 = 75, Value76 = 76, Value77 = 77, Value78 = 78, Value79 = 79, Value80 = 80,
+    Value81 = 81, Value82 = 82, Value83 = 83, Value84 = 84, Value85 = 85, Value86 = 86, Value87 = 87, Value88 = 88,
+    Value89 = 89, Value90 = 90, Value91 = 91, Value92 = 92, Value93 = 93, Value94 = 94, Value95 = 95, Value96 = 96,
+    Value97 = 97, Value98 = 98, Value99 = 99, Value100 = 100, Value101 = 101, Value102 = 102, Value103 = 103,
+    Value104 = 104, Value105 = 105, Value106 = 106, Value107 = 107, Value108 = 108, Value109 = 109, Value110 = 110,
+    Value111 = 111, Value112 = 112, Value113 = 113, Value114 = 114, Value116 = 116, Value115 = 115, Value117 = 117,
+    Value118 = 118, Value119 = 119, Value120 = 120
+}
+
+/// <summary>
+/// Calls on a ComImport interface go by vtable slot. These methods must keep this order and match
+/// the native interface with this GUID, and renaming them does not change which slot is called.
+/// </summary>
+[ComImport]
+[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+[ComVisible(false)]
+[Guid("00000001-0000-0000-C000-000000000046")]
+internal interface IComUnknown
+{
+    int QueryInterface([MarshalAs(UnmanagedType.Interface)] object outer, ref Guid iid, [MarshalAs(UnmanagedType.Interface)] out object result);
+    int SetEnabled(bool enabled);
+}
+
+/// <summary>
+/// GetRounds scales its round count by this value: a quarter, a half, unchanged, double or
+/// quadruple for VeryLow to VeryHigh. Provable throws there.
+/// </summary>
+internal enum ItemInfo : int
+{
+    VeryLow = 0, Low = 1, Medium = 2, High = 3, VeryHigh = 4, Provable = 5
+}
+
+internal enum FrameTag : byte
+{
+    Value4 = 4, Value3 = 3, Value1 = 1, Value2 = 2, Value5 = 5, Value60 = 60, Value0 = 0, Value124 = 124,
+    Value127 = 127, Value78 = 78, Value40 = 40, Value100 = 100, Value51 = 51, Value107 = 107, Value149 = 149,
+    Value38 = 38, Value49 = 49, Value160 = 160, Value77 = 77, Value165 = 165, Value217 = 217, Value16 = 16,
+    Value42 = 42, Value28 = 28, Value79 = 79, Value104 = 104, Value36 = 36, Value34 = 34, Value128 = 128,
+    Value224 = 224, Value109 = 109, Value172 = 172, Value131 = 131, Value150 = 150, Value63 = 63, Value185 = 185,
+    Value216 = 216, Value86 = 86, Value92 = 92, Value197 = 197, Value68 = 68, Value193 = 193, Value177 = 177,
+    Value146 = 146, Value41 = 41, Value156 = 156, Value105 = 105, Value194 = 194, Value58 = 58, Value24 = 24,
+    Value21 = 21, Value112 = 112, Value106 = 106, Value212 = 212, Value74 = 74, Value174 = 174, Value96 = 96,
+    Value113 = 113, Value53 = 53, Value65 = 65, Value115 = 115, Value56 = 56, Value157 = 157, Value73 = 73,
+    Value204 = 204, Value154 = 154, Value82 = 82, Value151 = 151, Value195 = 195, Value142 = 142, Value138 = 138,
+    Value52 = 52, Value64 = 64, Value54 = 54, Value91 = 91, Value67 = 67, Value119 = 119, Value87 = 87,
+    Value152 = 152, Value46 = 46, Value196 = 196, Value43 = 43, Value153 = 153, Value147 = 147, Value12 = 12,
+    Value99 = 99, Value178 = 178, Value62 = 62, Value161 = 161, Value125 = 125, Value155 = 155, Value110 = 110,
+    Value120 = 120, Value17 = 17, Value200 = 200, Value202 = 202, Value203 = 203, Value205 = 205, Value206 = 206,
+    Value208 = 208, Value85 = 85, Value163 = 163, Value201 = 201, Value33 = 33, Value139 = 139, Value84 = 84,
+    Value14 = 14, Value167 = 167, Value168 = 168, Value88 = 88, Value22 = 22, Value76 = 76, Value72 = 72,
+    Value189 = 189, Value25 = 25, Value211 = 211, Value71 = 71, Value39 = 39, Value18 = 18, Value102 = 102,
+    Value175 = 175, Value57 = 57, Value19 = 19, Value7 = 7, Value134 = 134, Value29 = 29, Value210 = 210,
+    Value11 = 11, Value123 = 123, Value45 = 45, Value133 = 133, Value166 = 166, Value221 = 221, Value137 = 137,
+    Value121 = 121, Value116 = 116, Value61 = 61, Value170 = 170, Value126 = 126, Value143 = 143, Value55 = 55,
+    Value179 = 179, Value66 = 66, Value141 = 141, Value191 = 191, Value173 = 173, Value207 = 207, Value209 = 209,
+    Value44 = 44, Value164 = 164, Value59 = 59, Value159 = 159, Value213 = 213, Value81 = 81, Value75 = 75,
+    Value93 = 93, Value35 = 35, Value184 = 184, Value48 = 48, Value132 = 132, Value32 = 32, Value9 = 9,
+    Value94 = 94, Value222 = 222, Value15 = 15, Value223 = 223, Value145 = 145, Value199 = 199, Value215 = 215,
+    Value218 = 218, Value80 = 80, Value187 = 187, Value97 = 97, Value95 = 95, Value69 = 69, Value140 = 140,
+    Value144 = 144, Value114 = 114, Value13 = 13, Value130 = 130, Value117 = 117, Value169 = 169, Value183 = 183,
+    Value158 = 158, Value90 = 90, Value50 = 50, Value101 = 101, Value26 = 26, Value70 = 70, Value129 = 129,
+    Value192 = 192, Value111 = 111, Value176 = 176, Value103 = 103, Value186 = 186, Value135 = 135, Value118 = 118,
+    Value214 = 214, Value180 = 180, Value89 = 89, Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136,
+    Value220 = 220, Value162 = 162, Value198 = 198, Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182,
+    Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37, Value27 = 27, Value219 = 219, Value23 = 23,
+    Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10, Value47 = 47, Value171 = 171, Value181 = 181
+}
+
+/// <summary>
+/// Values 0 to 8 are contiguous, plus 255, the largest byte. CodeKind likewise pairs 0 to 5 with
+/// 255.
+/// </summary>
+internal enum Color : byte
+{
+    Value2 = 2, Value255 = 255, Value1 = 1, Value4 = 4, Value5 = 5, Value7 = 7, Value0 = 0, Value8 = 8, Value6 = 6,
+    Value3 = 3
+}
+
+/// <summary>
+/// Values run without gaps from 0 to 108.
+/// </summary>
+internal enum RangeKind : byte
+{
+    Value1 = 1, Value2 = 2, Value3 = 3, Value4 = 4, Value5 = 5, Value6 = 6, Value7 = 7, Value8 = 8, Value9 = 9,
+    Value10 = 10, Value11 = 11, Value12 = 12, Value13 = 13, Value14 = 14, Value15 = 15, Value16 = 16, Value17 = 17,
+    Value18 = 18, Value19 = 19, Value20 = 20, Value21 = 21, Value22 = 22, Value23 = 23, Value24 = 24, Value25 = 25,
+    Value26 = 26, Value27 = 27, Value28 = 28, Value29 = 29, Value30 = 30, Value31 = 31, Value32 = 32, Value33 = 33,
+    Value34 = 34, Value35 = 35, Value36 = 36, Value37 = 37, Value38 = 38, Value39 = 39, Value40 = 40, Value41 = 41,
+    Value42 = 42, Value43 = 43, Value44 = 44, Value45 = 45, Value46 = 46, Value47 = 47, Value48 = 48, Value49 = 49,
+    Value50 = 50, Value51 = 51, Value52 = 52, Value53 = 53, Value54 = 54, Value55 = 55, Value56 = 56, Value57 = 57,
+    Value58 = 58, Value59 = 59, Value60 = 60, Value61 = 61, Value62 = 62, Value63 = 63, Value64 = 64, Value65 = 65,
+    Value66 = 66, Value67 = 67, Value68 = 68, Value69 = 69, Value70 = 70, Value71 = 71, Value72 = 72, Value73 = 73,
+    Value74 = 74, Value75 = 75, Value76 = 76, Value77 = 77, Value78 = 78, Value79 = 79, Value80 = 80, Value81 = 81,
+    Value82 = 82, Value83 = 83, Value84 = 84, Value85 = 85, Value86 = 86, Value87 = 87, Value88 = 88, Value89 = 89,
+    Value90 = 90, Value91 = 91, Value92 = 92, Value93 = 93, Value94 = 94, Value95 = 95, Value96 = 96, Value97 = 97,
+    Value98 = 98, Value99 = 99, Value100 = 100, Value101 = 101, Value102 = 102, Value103 = 103, Value104 = 104,
+    Value0 = 0, Value105 = 105, Value106 = 106, Value107 = 107, Value108 = 108
+}
+
+/// <summary>
+/// Values run without gaps from 0 to 13.
+/// </summary>
+internal enum Operation : byte
+{
+    Value3 = 3, Value13 = 13, Value10 = 10, Value12 = 12, Value11 = 11, Value0 = 0, Value2 = 2, Value7 = 7,
+    Value8 = 8, Value4 = 4, Value6 = 6, Value5 = 5, Value9 = 9, Value1 = 1
+}
+
+internal enum PairKind : byte
+{
+    Value3 = 3, Value2 = 2, Value4 = 4, Value5 = 5, Value1 = 1, Value0 = 0
+}
+
+internal enum BoolKind : int
+{
+    Value0 = 0, Value1 = 1
+}
+
+internal enum CodePageInfo : int
+{
+    Value3 = 3, Value1 = 1, Value0 = 0, Value2 = 2
+}
+
+internal enum CodeKind : byte
+{
+    Value4 = 4, Value3 = 3, Value2 = 2, Value0 = 0, Value5 = 5, Value255 = 255, Value1 = 1
+}
+
+/// <summary>
+/// Single-bit flags from 1 to 64. Any combination fits in a byte, and bit 128 has no name.
+/// </summary>
+[Flags]
+internal enum CharMapTable : byte
+{
+    Value2 = 2, Value4 = 4, Value8 = 8, Value16 = 16, Value1 = 1, Value32 = 32, Value64 = 64
+}
+
+internal enum Alignment : byte
+{
+    Value2 = 2, Value1 = 1, Value3 = 3, Value5 = 5, Value0 = 0, Value4 = 4, Value6 = 6, Value7 = 7
+}
+
+internal enum TriState : int
+{
+    Value0 = 0, Value1 = 1, Value2 = 2
+}
+
+/// <summary>
+/// Some members are unions or masks of others. 4278190080 covers the top byte and 16777215 the low
+/// 24 bits. 1572864 = 524288 | 1048576, 57344 = 8192 | 16384 | 32768, 2147483664 = 2147483648 | 16,
+/// and 900 = 512 | 256 | 128 | 4. Value16718587Alt equals Value16718587.
+/// </summary>
+[Flags]
+internal enum RtfToken : uint
+{
+    Value8 = 8u, Value2147483648 = 2147483648u, Value1024 = 1024u, Value32 = 32u, Value1572864 = 1572864u,
+    Value65536 = 65536u, Value4096 = 4096u, Value2 = 2u, Value524288 = 524288u, Value16384 = 16384u,
+    Value128 = 128u, Value32768 = 32768u, Value256 = 256u, Value2147483664 = 2147483664u,
+    Value16776315 = 16776315u, Value16718587 = 16718587u, Value900 = 900u, Value260 = 260u, Value772 = 772u,
+    Value24 = 24u, Value16774075 = 16774075u, Value132 = 132u, Value16718971 = 16718971u,
+    Value16718847 = 16718847u, Value16718587Alt = 16718587u, Value16719035 = 16719035u,
+    Value1073741824 = 1073741824u, Value16776443 = 16776443u, Value0 = 0u, Value64 = 64u, Value2048 = 2048u,
+    Value16775161 = 16775161u, Value3917120 = 3917120u, Value16775163 = 16775163u, Value12858043 = 12858043u,
+    Value1 = 1u, Value16 = 16u, Value4278190080 = 4278190080u, Value262144 = 262144u, Value57344 = 57344u,
+    Value536870912 = 536870912u, Value8192 = 8192u, Value512 = 512u, Value1048576 = 1048576u,
+    Value2097152 = 2097152u, Value16777215 = 16777215u, Value131072 = 131072u, Value4 = 4u
+}
+
+/// <summary>
+/// Every member is a multiple of 16777216 (2^24), so only the top byte varies. For example,
+/// 251658240 = 15 × 16777216 and 973078528 = 58 × 16777216. Value0Alt equals Value0, and the enum
+/// is not marked [Flags].
+/// </summary>
+internal enum ElementFlags : uint
+{
+    Value251658240 = 251658240u, Value0 = 0u, Value234881024 = 234881024u, Value771751936 = 771751936u,
+    Value872415232 = 872415232u, Value855638016 = 855638016u, Value905969664 = 905969664u,
+    Value889192448 = 889192448u, Value218103808 = 218103808u, Value721420288 = 721420288u,
+    Value704643072 = 704643072u, Value0Alt = 0u, Value805306368 = 805306368u, Value939524096 = 939524096u,
+    Value738197504 = 738197504u, Value1174405120 = 1174405120u, Value1207959552 = 1207959552u,
+    Value1191182336 = 1191182336u, Value788529152 = 788529152u, Value687865856 = 687865856u,
+    Value671088640 = 671088640u, Value956301312 = 956301312u, Value486539264 = 486539264u,
+    Value536870912 = 536870912u, Value452984832 = 452984832u, Value503316480 = 503316480u,
+    Value469762048 = 469762048u, Value436207616 = 436207616u, Value419430400 = 419430400u,
+    Value520093696 = 520093696u, Value369098752 = 369098752u, Value352321536 = 352321536u,
+    Value285212672 = 285212672u, Value402653184 = 402653184u, Value385875968 = 385875968u,
+    Value268435456 = 268435456u, Value318767104 = 318767104u, Value335544320 = 335544320u,
+    Value301989888 = 301989888u, Value201326592 = 201326592u, Value134217728 = 134217728u,
+    Value922746880 = 922746880u, Value822083584 = 822083584u, Value16777216 = 16777216u,
+    Value754974720 = 754974720u, Value838860800 = 838860800u, Value973078528 = 973078528u
+}
+
+internal enum ThreeState : byte
+{
+    Value0 = 0, Value1 = 1, Value2 = 2
+}
+
+/// <summary>
+/// Values run without gaps from 0 to 18.
+/// </summary>
+internal enum OpKind : byte
+{
+    Value5 = 5, Value6 = 6, Value7 = 7, Value4 = 4, Value3 = 3, Value11 = 11, Value10 = 10, Value12 = 12,
+    Value13 = 13, Value0 = 0, Value1 = 1, Value9 = 9, Value14 = 14, Value15 = 15, Value16 = 16, Value17 = 17,
+    Value18 = 18, Value8 = 8, Value2 = 2
+}

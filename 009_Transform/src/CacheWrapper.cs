@@ -1,0 +1,72 @@
+/// <summary>
+/// Forwards every lookup and read to one CacheCore, so all state lives in the core and is shared by
+/// anything holding the same instance.
+/// </summary>
+internal class CacheWrapper : CacheBase
+{
+	private CacheCore core;
+
+	public CacheWrapper(CacheCore A_0)
+	{
+		this.core = A_0;
+	}
+
+	internal override Record GetRecord(int A_0)
+	{
+		return this.core.i(A_0);
+	}
+
+	internal override string GetText(int A_0)
+	{
+		return this.core.j(A_0);
+	}
+
+	internal override Slot GetEntry(int A_0)
+	{
+		return this.core.f(A_0);
+	}
+
+	internal override string GetLabel(int A_0)
+	{
+		return this.core.h(A_0);
+	}
+
+	internal override string ReadName()
+	{
+		// Values above 6 are answered from the fixed Registry table; values 6 and below are read
+		// from the document stream.
+		if ((byte)this.q() > 6)
+		{
+			ByteSource p2 = this.p();
+			if (p2.g())
+			{
+				return Registry.g[(byte)this.q()].d;
+			}
+			// Empty string means no name, not a failure.
+			return string.Empty;
+		}
+		ByteSource p = this.p();
+		if (!p.h())
+		{
+			return string.Empty;
+		}
+		Document.ChunkReader f = this.core.ay.f();
+		// int.MaxValue puts no length cap on the name read.
+		return f.a(int.MaxValue);
+	}
+
+	internal override int ReadChars(int A_0, char[] A_1, int A_2, int A_3)
+	{
+		return this.core.a(A_0, A_1, A_2, A_3);
+	}
+
+	internal override void SetFlags(int A_0, bool A_1, bool A_2)
+	{
+		this.core.a(A_0, A_1, A_2);
+	}
+
+	internal override void SetEnabled(bool A_0)
+	{
+		this.core.b(A_0);
+	}
+}

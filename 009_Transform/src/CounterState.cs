@@ -1,0 +1,705 @@
+using System;
+using System.Drawing;
+
+internal partial class RtfWriter : RtfWriterBase2, IDisposable
+{
+	internal partial struct CounterState
+	{
+		/// <summary>
+		/// Each setter copies only the block it writes: ShareCurrentFrame for ajc,
+		/// ShareCurrentRecord for ajf and ShareCurrentScope for aji. A new setter must call the
+		/// share method that matches its block.
+		/// </summary>
+		public ByteKind GetOwner()
+		{
+			return ajc.Value;
+		}
+
+		public void SetOwner(ByteKind A_0)
+		{
+			if (ajc.Value != A_0)
+			{
+				// The copy must come before the write, or every holder of the shared state would
+				// see the change. Comparing first means an unchanged value never forces a copy.
+				ShareCurrentFrame();
+				ajc.Value = A_0;
+			}
+		}
+
+		public bool GetIsReadOnly()
+		{
+			return ((ushort)ajf.Flags & 1u) != 0;
+		}
+
+		public void SetIsReadOnly(bool A_0)
+		{
+			if (GetIsReadOnly() != A_0)
+			{
+				ShareCurrentRecord();
+				// XOR is only correct because the guard above ensures the bit differs from A_0.
+				// Without the guard, a repeated call would invert the flag. With Flags 0x05,
+				// SetIsHidden(false) gives 0x01, and SetIsHidden(true) leaves 0x05 alone.
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 1u);
+			}
+		}
+
+		public bool GetIsSealed()
+		{
+			return ((ushort)ajf.Flags & 2u) != 0;
+		}
+
+		public void SetIsSealed(bool A_0)
+		{
+			if (GetIsSealed() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 2u);
+			}
+		}
+
+		public bool GetIsHidden()
+		{
+			return ((ushort)ajf.Flags & 4u) != 0;
+		}
+
+		public void SetIsHidden(bool A_0)
+		{
+			if (GetIsHidden() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 4u);
+			}
+		}
+
+		public bool GetIsDeleted()
+		{
+			return ((ushort)ajf.Flags & 8u) != 0;
+		}
+
+		public void SetIsDeleted(bool A_0)
+		{
+			if (GetIsDeleted() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 8u);
+			}
+		}
+
+		public bool GetIsArchived()
+		{
+			return ((ushort)ajf.Flags & 0x10u) != 0;
+		}
+
+		public void SetIsArchived(bool A_0)
+		{
+			if (GetIsArchived() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x10u);
+			}
+		}
+
+		public bool GetIsPinned()
+		{
+			return ((ushort)ajf.Flags & 0x20u) != 0;
+		}
+
+		public void SetIsPinned(bool A_0)
+		{
+			if (GetIsPinned() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x20u);
+				// Pinned and expanded are kept mutually exclusive. From 0x40, SetIsPinned(true)
+				// gives 0x60, then clearing expanded leaves 0x20. The nested call passes false, so
+				// it never calls back here.
+				if (A_0)
+				{
+					SetIsExpanded(A_0: false);
+				}
+			}
+		}
+
+		public bool GetIsExpanded()
+		{
+			return ((ushort)ajf.Flags & 0x40u) != 0;
+		}
+
+		public void SetIsExpanded(bool A_0)
+		{
+			if (GetIsExpanded() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x40u);
+				// Turning expanded on clears pinned. Turning it off leaves pinned as it is.
+				if (A_0)
+				{
+					SetIsPinned(A_0: false);
+				}
+			}
+		}
+
+		public bool GetIsSelected()
+		{
+			return ((ushort)ajf.Flags & 0x80u) != 0;
+		}
+
+		public void SetIsSelected(bool A_0)
+		{
+			if (GetIsSelected() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x80u);
+			}
+		}
+
+		public bool GetIsDirty()
+		{
+			return ((ushort)ajf.Flags & 0x100u) != 0;
+		}
+
+		public void SetIsDirty(bool A_0)
+		{
+			if (GetIsDirty() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x100u);
+			}
+		}
+
+		public bool GetIsValid()
+		{
+			return ((ushort)ajf.Flags & 0x200u) != 0;
+		}
+
+		public void SetIsValid(bool A_0)
+		{
+			if (GetIsValid() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x200u);
+			}
+		}
+
+		public bool GetIsActive()
+		{
+			return ((ushort)ajf.Flags & 0x400u) != 0;
+		}
+
+		public void SetIsActive(bool A_0)
+		{
+			if (GetIsActive() != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x400u);
+			}
+		}
+
+		/// <summary>
+		/// Level is stored in Length, Rank in Width and Offset in Height.
+		/// </summary>
+		public short GetLevel()
+		{
+			return ajf.Length;
+		}
+
+		public void SetLevel(short A_0)
+		{
+			if (ajf.Length != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Length = A_0;
+			}
+		}
+
+		public short GetRank()
+		{
+			return ajf.Width;
+		}
+
+		public void SetRank(short A_0)
+		{
+			if (ajf.Width != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Width = A_0;
+			}
+		}
+
+		public int GetTotal()
+		{
+			return ajf.Offset;
+		}
+
+		public void SetTotal(int A_0)
+		{
+			if (ajf.Offset != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Offset = A_0;
+			}
+		}
+
+		public int GetCount()
+		{
+			return ajf.Extent;
+		}
+
+		public void SetCount(int A_0)
+		{
+			if (ajf.Extent != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Extent = A_0;
+			}
+		}
+
+		public short GetOffset()
+		{
+			return ajf.Height;
+		}
+
+		public void SetOffset(short A_0)
+		{
+			if (ajf.Height != A_0)
+			{
+				ShareCurrentRecord();
+				ajf.Height = A_0;
+			}
+		}
+
+		/// <summary>
+		/// Linked is bit 2 and Secure is bit 1 of the byte-sized entry flags.
+		/// </summary>
+		public bool GetIsLinked()
+		{
+			return ((byte)aji.Flags & 2u) != 0;
+		}
+
+		public void SetIsLinked(bool A_0)
+		{
+			if (GetIsLinked() != A_0)
+			{
+				ShareCurrentScope();
+				aji.Flags = (EntryFlags)((byte)aji.Flags ^ 2u);
+			}
+		}
+
+		public bool GetIsSecure()
+		{
+			return ((byte)aji.Flags & 1u) != 0;
+		}
+
+		public void SetIsSecure(bool A_0)
+		{
+			if (GetIsSecure() != A_0)
+			{
+				ShareCurrentScope();
+				aji.Flags = (EntryFlags)((byte)aji.Flags ^ 1u);
+			}
+		}
+
+		public short GetPort()
+		{
+			return aji.Top;
+		}
+
+		public void SetPort(short A_0)
+		{
+			if (aji.Top != A_0)
+			{
+				ShareCurrentScope();
+				aji.Top = A_0;
+			}
+		}
+
+		public short GetMode()
+		{
+			return aji.Left;
+		}
+
+		public void SetMode(short A_0)
+		{
+			if (aji.Left != A_0)
+			{
+				ShareCurrentScope();
+				aji.Left = A_0;
+			}
+		}
+
+		public short GetIndex()
+		{
+			return aji.Bottom;
+		}
+
+		public void SetIndex(short A_0)
+		{
+			if (aji.Bottom != A_0)
+			{
+				ShareCurrentScope();
+				aji.Bottom = A_0;
+			}
+		}
+
+		public short GetGain()
+		{
+			return aji.Right;
+		}
+
+		public void SetGain(short A_0)
+		{
+			if (aji.Right != A_0)
+			{
+				ShareCurrentScope();
+				aji.Right = A_0;
+			}
+		}
+
+		public short GetDelay()
+		{
+			return aji.Spacing;
+		}
+
+		public void SetDelay(short A_0)
+		{
+			if (aji.Spacing != A_0)
+			{
+				ShareCurrentScope();
+				aji.Spacing = A_0;
+			}
+		}
+
+		public Colour GetKind()
+		{
+			return aji.Colour;
+		}
+
+		public void SetKind(Colour A_0)
+		{
+			if (aji.Colour != A_0)
+			{
+				ShareCurrentScope();
+				aji.Colour = A_0;
+			}
+		}
+
+		public short GetWeight()
+		{
+			return aji.Index;
+		}
+
+		public void SetWeight(short A_0)
+		{
+			if (aji.Index != A_0)
+			{
+				ShareCurrentScope();
+				aji.Index = A_0;
+			}
+		}
+
+		public byte GetGrade()
+		{
+			return aji.Tag;
+		}
+
+		public void SetGrade(byte A_0)
+		{
+			if (aji.Tag != A_0)
+			{
+				ShareCurrentScope();
+				aji.Tag = A_0;
+			}
+		}
+
+		public Alignment GetSource()
+		{
+			return aji.Alignment;
+		}
+
+		public void SetSource(Alignment A_0)
+		{
+			if (aji.Alignment != A_0)
+			{
+				ShareCurrentScope();
+				aji.Alignment = A_0;
+			}
+		}
+
+		public int GetAmount()
+		{
+			return aji.Extent;
+		}
+
+		public void SetAmount(int A_0)
+		{
+			if (aji.Extent != A_0)
+			{
+				ShareCurrentScope();
+				aji.Extent = A_0;
+			}
+		}
+
+		public byte GetAlpha()
+		{
+			return aji.ByteValues.first;
+		}
+
+		public void SetAlpha(byte A_0)
+		{
+			if (aji.ByteValues.first != A_0)
+			{
+				ShareCurrentScope();
+				aji.ByteValues.first = A_0;
+			}
+		}
+
+		/// <summary>
+		/// Beta uses the third slot and Gamma the second. The selector methods rely on this
+		/// mapping, so getter and setter must change together.
+		/// </summary>
+		public byte GetBeta()
+		{
+			return aji.ByteValues.third;
+		}
+
+		public void SetBeta(byte A_0)
+		{
+			if (aji.ByteValues.third != A_0)
+			{
+				ShareCurrentScope();
+				aji.ByteValues.third = A_0;
+			}
+		}
+
+		public byte GetGamma()
+		{
+			return aji.ByteValues.second;
+		}
+
+		public void SetGamma(byte A_0)
+		{
+			if (aji.ByteValues.second != A_0)
+			{
+				ShareCurrentScope();
+				aji.ByteValues.second = A_0;
+			}
+		}
+
+		public byte GetDelta()
+		{
+			return aji.ByteValues.fourth;
+		}
+
+		public void SetDelta(byte A_0)
+		{
+			if (aji.ByteValues.fourth != A_0)
+			{
+				ShareCurrentScope();
+				aji.ByteValues.fourth = A_0;
+			}
+		}
+
+		public int GetScore()
+		{
+			return aji.IntValues.first;
+		}
+
+		public void SetScore(int A_0)
+		{
+			if (aji.IntValues.first != A_0)
+			{
+				ShareCurrentScope();
+				aji.IntValues.first = A_0;
+			}
+		}
+
+		public int GetExtent()
+		{
+			return aji.IntValues.third;
+		}
+
+		public void SetExtent(int A_0)
+		{
+			if (aji.IntValues.third != A_0)
+			{
+				ShareCurrentScope();
+				aji.IntValues.third = A_0;
+			}
+		}
+
+		public int GetSpan()
+		{
+			return aji.IntValues.second;
+		}
+
+		public void SetSpan(int A_0)
+		{
+			if (aji.IntValues.second != A_0)
+			{
+				ShareCurrentScope();
+				aji.IntValues.second = A_0;
+			}
+		}
+
+		public int GetMargin()
+		{
+			return aji.IntValues.fourth;
+		}
+
+		public void SetMargin(int A_0)
+		{
+			if (aji.IntValues.fourth != A_0)
+			{
+				ShareCurrentScope();
+				aji.IntValues.fourth = A_0;
+			}
+		}
+
+		public Color GetPrimary()
+		{
+			return aji.ObjectValues.first;
+		}
+
+		public void SetPrimary(Color A_0)
+		{
+			// Color equality compares the name and known-colour state as well as ARGB. A named
+			// colour and the same value from FromArgb count as different, so they cause a copy and
+			// a write.
+			if (aji.ObjectValues.first != A_0)
+			{
+				ShareCurrentScope();
+				aji.ObjectValues.first = A_0;
+			}
+		}
+
+		public Color GetSecondary()
+		{
+			return aji.ObjectValues.third;
+		}
+
+		public void SetSecondary(Color A_0)
+		{
+			if (aji.ObjectValues.third != A_0)
+			{
+				ShareCurrentScope();
+				aji.ObjectValues.third = A_0;
+			}
+		}
+
+		public Color GetTertiary()
+		{
+			return aji.ObjectValues.second;
+		}
+
+		public void SetTertiary(Color A_0)
+		{
+			if (aji.ObjectValues.second != A_0)
+			{
+				ShareCurrentScope();
+				aji.ObjectValues.second = A_0;
+			}
+		}
+
+		public Color GetQuaternary()
+		{
+			return aji.ObjectValues.fourth;
+		}
+
+		public void SetQuaternary(Color A_0)
+		{
+			if (aji.ObjectValues.fourth != A_0)
+			{
+				ShareCurrentScope();
+				aji.ObjectValues.fourth = A_0;
+			}
+		}
+
+		public byte GetByField(Operation A_0)
+		{
+			switch (A_0)
+			{
+			case Operation.g:
+				return GetBeta();
+			case Operation.n:
+				return GetGamma();
+			case Operation.a:
+				return GetDelta();
+			// Any selector other than g, n or a, including f, reads the first byte slot.
+			default:
+				return GetAlpha();
+			}
+		}
+
+		/// <summary>
+		/// Selectors other than n, a, g and f write nothing, while the getter falls back to the
+		/// first slot.
+		/// </summary>
+		public void SetByField(Operation A_0, byte A_1)
+		{
+			switch (A_0)
+			{
+			case Operation.n:
+				SetGamma(A_1);
+				break;
+			case Operation.a:
+				SetDelta(A_1);
+				break;
+			case Operation.g:
+				SetBeta(A_1);
+				break;
+			case Operation.f:
+				SetAlpha(A_1);
+				break;
+			}
+		}
+
+		public int GetIntField(Operation A_0)
+		{
+			switch (A_0)
+			{
+			case Operation.g:
+				return GetExtent();
+			case Operation.n:
+				return GetSpan();
+			case Operation.a:
+				return GetMargin();
+			default:
+				return GetScore();
+			}
+		}
+
+		public void SetIntField(Operation A_0, int A_1)
+		{
+			switch (A_0)
+			{
+			case Operation.g:
+				SetExtent(A_1);
+				break;
+			case Operation.a:
+				SetMargin(A_1);
+				break;
+			case Operation.n:
+				SetSpan(A_1);
+				break;
+			case Operation.f:
+				SetScore(A_1);
+				break;
+			}
+		}
+
+		public Color GetHandleField(Operation A_0)
+		{
+			switch (A_0)
+			{
+			case Operation.g:
+				return GetSecondary();
+			case Operation.n:
+				return GetTertiary();
+			case Operation.a:
+				return GetQuaternary();
+			default:
+				return GetPrimary();
+			}
+		}
+	}
+}

@@ -1,0 +1,449 @@
+using System;
+using Valrozo.Documents.Transform;
+
+internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
+{
+    private void ProcessTokens()
+    {
+        // These checks run in order, so an i element can be closed, then a c, then an m, before
+        // the l test.
+        if (this.w().i() == ElementKind.i) {
+            this.ae();
+        }
+        
+        if (this.w().i() == ElementKind.c) {
+            this.ae();
+        }
+        
+        if (this.w().i() == ElementKind.m) {
+            this.ae();
+        }
+        
+        if (this.w().i() == ElementKind.l) {
+            return;
+        }
+        
+        if (this.w().i() == ElementKind.t) {
+            this.EndFieldGroup();
+        }
+        
+        if (this.w().i() == ElementKind.y) {
+            this.UpdateCurrentCell();
+        }
+        
+        this.a(ElementKind.l, false);
+        this.currentField.Count = this.ar.ap();
+        this.currentField.Kind = this.ar.y();
+        this.currentField.Alignment = this.ar.aw();
+        this.currentField.Top = this.ar.v();
+        this.currentField.Left = this.ar.af();
+        this.currentField.Width = this.ar.o();
+        this.currentField.IsVisible = this.ar.ak();
+        
+        // A weight of 1 is the default, so the command is written only for other weights.
+        if (this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight != 1) {
+            this.aa().a(0, (Opcode)43, 
+                        new Operand((ValueKind)7, 
+                                    (int)this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight));
+        }
+        
+        // The value 0xFFFFFF means "not set" here, so it is not written, though it is still stored
+        // as pendingColor.
+        if (this.ar.ai() != 0xFFFFFF) {
+            this.aa().a(0, (Opcode)25, 
+                        new Operand(new Unsigned((uint)this.ar.ai())));
+        }
+        
+        this.pendingColor = this.ar.ai();
+        
+        if (this.ar.aw() != Alignment.b) {
+            this.aa().a(0, (Opcode)42, 
+                        new Operand((Enum)(RtfEnumKind)this.ar.aw()));
+        }
+        
+        if (this.ar.v() != 0) {
+            this.aa().a(0, (Opcode)28, 
+                        new Operand((RtfValueType)1, (int)this.ar.v()));
+        }
+        
+        if (this.ar.af() != 0) {
+            this.aa().a(0, (Opcode)29, 
+                        new Operand((RtfValueType)1, (int)this.ar.af()));
+        }
+        
+        // Only values 1 to 3 are written, after the value is truncated to a byte.
+        if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
+            this.aa().a(0, (Opcode)23, 
+                        new Operand((Enum)(RtfStateKind)this.ar.ag()));
+        }
+        
+        if (this.ar.ak()) {
+            this.aa().a(0, (Opcode)11, new Operand(this.ar.ak()));
+        }
+        
+        short font = this.ar.j();
+        
+        // Emit no font command when no font is set (-1), when it matches the font already written,
+        // or when the entry has no name or is a Wingdings- or Symbol-named font. In those cases
+        // listLevel keeps fallbackFontCode.
+        if (font == -1 
+                    || font == this.fallbackFontCode 
+                    || this.fontEntries[font].a == null 
+                    || this.fontEntries[font].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                    || this.fontEntries[font].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+            font = this.fallbackFontCode;
+        } else {
+            // When k() is true for the entry's operand, AssignFont runs first, before that operand
+            // is written.
+            if (this.fontEntries[font].b.k()) {
+                this.AssignFont(this.ar.j());
+            }
+            
+            this.aa().a(0, (Opcode)22, 
+                        this.fontEntries[this.ar.j()].b);
+        }
+        
+        this.listLevel = font;
+        
+        if (this.ar.h() != this.fallbackFontIndex) {
+            this.aa().a(0, (Opcode)21, 
+                        new Operand((RtfValueType)1, (int)this.ar.h()));
+        }
+        
+        this.listId = this.ar.h();
+        
+        if (this.ar.ac() != 0) {
+            this.aa().a(0, (Opcode)20, 
+                        new Operand(new Unsigned((uint)this.ar.ac())));
+        }
+        
+        this.colorIndex = this.ar.ac();
+        this.isDirty = false;
+    }
+    
+    private void EndFieldGroup() {
+        // The group is compared against the open one only when exactly one row is open and both it
+        // and the active state are non-empty. Any mismatch in count, offset or length closes it
+        // and opens a new group.
+        if (this.currentRow == 1 
+                    && !this.cellGrid[this.currentRow - 1].IsEmpty 
+                    && this.activeState != null 
+                    && this.activeState.index != 0) {
+            if (this.activeState.index != this.cellGrid[this.currentRow - 1].Count 
+                        || this.activeState.anchor != this.cellGrid[this.currentRow - 1].Offset 
+                        || this.activeState.depth - this.activeState.anchor 
+                         != this.cellGrid[this.currentRow - 1].Length) {
+                this.p();
+                this.PushGroup();
+            }
+        }
+        
+        // This requires at least one open row; with currentRow at 0 the index would be -1.
+        this.cellGrid[this.currentRow - 1].Secondary = this.a(ElementKind.y, false);
+        this.cellGrid[this.currentRow - 1].Depth = -1;
+    }
+    
+    public void HandleCode(int code)
+    {
+        this.g(code);
+    }
+    
+    public void WriteText(char[] chars, int start, int length, CodePageInfo codePage)
+    {
+        this.b(chars, start, length);
+    }
+    
+    public void HandleEscape(int value)
+    {
+        this.i(value);
+    }
+    
+    public void HandleControl(int value)
+    {
+        // With autoFlush set, pending formatting is written out before the control is handled.
+        if (this.autoFlush) {
+            this.FlushPendingState();
+        }
+        this.j(value);
+    }
+    
+    private void PushGroup()
+    {
+        if (this.cellGrid == null) {
+            this.cellGrid = new RtfWriter.CellInfo[4];
+        } else {
+            // Capacity doubles when full, going 4, 8, 16 and so on. Only the currentRow used slots
+            // are copied.
+            if (this.currentRow == this.cellGrid.Length) {
+                RtfWriter.CellInfo[] grown = new RtfWriter.CellInfo[this.currentRow * 2];
+                
+                System.Array.Copy(this.cellGrid, 0, grown, 
+                                  0, this.currentRow);
+                
+                this.cellGrid = grown;
+            }
+        }
+        
+        this.currentRow++;
+        
+        // Reset clears whatever the reused slot still held before Primary is set.
+        this.cellGrid[this.currentRow - 1].Reset();
+        this.cellGrid[this.currentRow - 1].Primary = this.a(ElementKind.t, false);
+    }
+    
+    private void FlushPendingState()
+    {
+        if (this.isDirty) {
+            short font = this.ar.j();
+            
+            if (font != -1 || this.fontEntries[0].b.k()) {
+                if (this.fontEntries[this.ar.j()].a == null 
+                            || this.fontEntries[this.ar.j()].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                            || this.fontEntries[this.ar.j()].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                    font = -1;
+                } else {
+                    if (this.fontEntries[this.ar.j()].b.k()) {
+                        this.AssignFont(this.ar.j());
+                    }
+                    
+                    this.aa().a(0, (Opcode)22, 
+                                this.fontEntries[this.ar.j()].b);
+                }
+            }
+            
+            if (this.ar.h() != defaultCode) {
+                this.aa().a(0, (Opcode)21, 
+                            new Operand((RtfValueType)1, (int)this.ar.h()));
+            }
+            
+            // Record what was just emitted. ProcessTokens compares against these fields to avoid
+            // repeating commands.
+            this.fallbackFontCode = font;
+            this.fallbackFontIndex = this.ar.h();
+            this.isDirty = false;
+        }
+        
+        this.s();
+        
+        if (this.w().i() == ElementKind.d) {
+            this.a(ElementKind.c, false);
+        } else if (this.w().i() == ElementKind.t) {
+            this.EndFieldGroup();
+            this.UpdateCurrentCell();
+        } else if (this.w().i() == ElementKind.y) {
+            this.UpdateCurrentCell();
+        } else if (this.w().i() == ElementKind.l) {
+            this.a(ElementKind.m, false);
+            // The weight for the current level and item grows by one on each flush inside an
+            // element of kind l.
+            this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight++;
+        }
+        
+        // Element v additionally opens a c element unless d() reports true.
+        if (this.w().i() == ElementKind.v && !this.w().d().f().d()) {
+            this.a(ElementKind.c, false);
+        }
+        
+        // Inside an m element, font, language, colour and positioning commands are skipped.
+        if (this.w().i() != ElementKind.m) {
+            short font = this.ar.j();
+            
+            if (font == -1 
+                        || font == this.fallbackFontCode 
+                        || this.fontEntries[font].a == null 
+                        || this.fontEntries[font].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                        || this.fontEntries[font].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                font = this.fallbackFontCode;
+            } else {
+                if (this.fontEntries[font].b.k()) {
+                    this.AssignFont(this.ar.j());
+                }
+                
+                this.aa().a(0, (Opcode)22, 
+                            this.fontEntries[this.ar.j()].b);
+            }
+            
+            this.listLevel = font;
+            
+            if (this.ar.h() != this.fallbackFontIndex) {
+                this.aa().a(0, (Opcode)21, 
+                            new Operand((RtfValueType)1, (int)this.ar.h()));
+            }
+            
+            this.listId = this.ar.h();
+            
+            if (this.ar.ac() != 0) {
+                this.aa().a(0, (Opcode)20, 
+                            new Operand(new Unsigned((uint)this.ar.ac())));
+            }
+            
+            this.colorIndex = this.ar.ac();
+            
+            if (this.ar.ai() != 0xFFFFFF) {
+                this.aa().a(0, (Opcode)25, 
+                            new Operand(new Unsigned((uint)this.ar.ai())));
+            }
+            
+            this.pendingColor = this.ar.ai();
+        }
+        
+        // These two values are written regardless of element kind whenever they are non-zero.
+        if (this.ar.l() != 0) {
+            this.aa().a(0, (Opcode)30, 
+                        new Operand((RtfValueType)1, (int)this.ar.l()));
+        }
+        
+        if (this.ar.z() != 0) {
+            this.aa().a(0, (Opcode)31, 
+                        new Operand((RtfValueType)1, (int)this.ar.z()));
+        }
+        
+        if (this.w().i() != ElementKind.m) {
+            if (this.ar.v() != 0) {
+                this.aa().a(0, (Opcode)32, 
+                            new Operand((RtfValueType)1, (int)this.ar.v()));
+            }
+            
+            if (this.ar.af() != 0) {
+                this.aa().a(0, (Opcode)33, 
+                            new Operand((RtfValueType)1, (int)this.ar.af()));
+            }
+            
+            if (this.ar.o() != 0) {
+                this.aa().a(0, (Opcode)24, 
+                            new Operand((RtfValueType)1, (int)this.ar.o()));
+            }
+            
+            if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
+                this.aa().a(0, (Opcode)23, 
+                            new Operand((Enum)(RtfStateKind)this.ar.ag()));
+            }
+            
+            if (this.ar.ak()) {
+                this.aa().a(0, (Opcode)11, new Operand(this.ar.ak()));
+            }
+        }
+        
+        // Re-enable state tracking and stop flushing before each control until it is requested
+        // again.
+        this.ar.SetEnabled(true);
+        this.autoFlush = false;
+    }
+    
+    private void HandleContent(Charset kind)
+    {
+        // Only case c falls through to the picture code below. Every other kind returns here.
+        switch (kind) {
+                case Charset.a: 
+                    this.CloseParagraph();
+                    return;
+                case Charset.b: 
+                    this.ResetOutput(this.documentContext.l());
+                    return;
+                case Charset.c: 
+                    this.FlushPending();
+                    break;
+                case Charset.d: 
+                    this.RunSession();
+                    return;
+                case Charset.e: 
+                    this.b(this.documentContext.l());
+                    return;
+                case Charset.h: 
+                    this.EmitElement(this.documentContext.l());
+                    return;
+                default: 
+                    return;
+        }
+        
+        // Picture sizing applies only while the current output element is of kind j.
+        if (this.aa().i() != ElementKind.j) {
+            return;
+        }
+        
+        // The event's height comes from naturalWidth and its width from colStart. Lines 364-365
+        // store the callback's values back the same way, so both places must change together.
+        int pictureHeight = new Operand((RtfValueType)1, this.naturalWidth).at();
+        int pictureWidth = new Operand((RtfValueType)1, this.colStart).at();
+        
+        // A non-positive height or width skips the callback entirely.
+        if (pictureHeight <= 0 || pictureWidth <= 0) {
+            return;
+        }
+        
+        RtfPictureDataEvent picture = 
+         new RtfPictureDataEvent(null, pictureHeight, pictureWidth);
+        
+        picture.PictureScaleX = this.heightScale;
+        picture.PictureScaleY = this.height;
+        
+        this.documentContext.l().EmitPicture(
+         new RtfPictureDataEventHandler(this.a), picture);
+        
+        // The callback can suppress the picture. Then neither size nor link is written.
+        if (!picture.OutputPicture) {
+            return;
+        }
+        
+        // New size commands are written only when the callback changed a scale or a size. An
+        // unchanged picture emits nothing here.
+        if (picture.PictureScaleY != this.height 
+                    || picture.PictureScaleX != this.heightScale 
+                    || picture.PictureHeight != pictureHeight 
+                    || picture.PictureWidth != pictureWidth) {
+            this.height = picture.PictureScaleY;
+            this.heightScale = picture.PictureScaleX;
+            this.naturalWidth = picture.PictureHeight;
+            this.colStart = picture.PictureWidth;
+            
+            if (this.colStart > 0) {
+                // A scale of exactly 100, or a non-positive scale, means the size is used
+                // unscaled.
+                if (this.heightScale == 100 || this.heightScale <= 0) {
+                    this.colIndex = this.colStart;
+                } else {
+                    // Round half up to whole units. For example, colStart 1000 at heightScale 150
+                    // gives 1000 * 150 / 100.0 + 0.5 = 1500.5, which truncates to 1500.
+                    this.colIndex = (int) (this.colStart * this.heightScale / 100.0 + 0.5);
+                }
+                
+                this.aa().a(0, (Opcode)36, 
+                            new Operand((RtfValueType)1, this.colIndex));
+            }
+            
+            if (this.naturalWidth > 0) {
+                if (this.height == 100 || this.height <= 0) {
+                    this.displayWidth = this.naturalWidth;
+                } else {
+                    this.displayWidth = (int) (this.naturalWidth * this.height / 100.0 + 0.5);
+                }
+                
+                this.aa().a(0, (Opcode)37, 
+                            new Operand((RtfValueType)1, this.displayWidth));
+            }
+        }
+        
+        // The link is written whenever the callback kept the picture and set a non-empty Url, even
+        // if the size was left unchanged.
+        if (!string.IsNullOrEmpty(picture.Url)) {
+            this.aa().a(0, (Opcode)49, picture.Url);
+        }
+    }
+    
+    private void CloseParagraph()
+    {
+        // While a level is marked, closing a paragraph only raises Level, and no counts change.
+        if (this.ar.MarkedLevel != 0) {
+            this.ar.Level += 1;
+            return;
+        }
+        
+        this.ar.IncrementCounts();
+        
+        // The paragraph end is deferred and written later. Breaks are honoured again from here on.
+        this.endPending = true;
+        this.ignoreBreaks = false;
+    }
+    
+    private void ResetOutput(RtfDecoder decoder) {}
+}

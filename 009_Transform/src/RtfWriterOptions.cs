@@ -1,0 +1,549 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Collections.Generic;
+using Valrozo.Documents.Transform;
+
+internal class RtfWriterOptions : RtfWriterBase
+{
+	private bool autoClose = true;
+
+	private RtfPictureDataEventHandler pictureDataHandler;
+
+	internal bool WriteTables;
+
+	internal FontTableSpec FontTable;
+
+	internal string Title;
+
+	internal DocumentFormat PictureFormat;
+
+	internal string Author;
+
+	internal int BlockSize = 32768;
+
+	internal bool IsGrouped = true;
+
+	private Encoding textEncoding;
+
+	private bool useDefaultEncoding = true;
+
+	internal bool EmbedPictures;
+
+	private bool omitMetadata;
+
+	internal OutputMode OutputMode;
+
+	internal int MaxDepth = -1;
+
+	internal Stream OutputStream;
+
+	internal bool CompressOutput = true;
+
+	internal int ScaleFactor;
+
+	internal Stream InputStream;
+
+	internal int ChunkSize = 4096;
+
+	internal int ReadBufferSize = 64;
+
+	internal int WriteBufferSize = 512;
+
+	internal bool EnableFields;
+
+	internal bool ConvertPictures = true;
+
+	internal int BufferSize;
+
+	internal Stream TempStream;
+
+	internal bool PreserveAspect = true;
+
+	internal int TempBufferSize;
+
+	internal Stream PictureStream;
+
+	internal bool LeaveStreamOpen = true;
+
+	/// <summary>
+	/// Re-raises picture data from the inner writer with these options as sender. The handler is
+	/// copied to a local first, so a concurrent removal cannot null it between the check and the
+	/// call.
+	/// </summary>
+	private void OnPictureData(object sender, RtfPictureDataEvent e)
+	{
+		RtfPictureDataEventHandler rtfPictureDataEventHandler = this.pictureDataHandler;
+		if (rtfPictureDataEventHandler == null)
+		{
+			return;
+		}
+		rtfPictureDataEventHandler(this, e);
+	}
+
+	/// <summary>
+	/// Lock-free add: retries the CompareExchange until no other thread has replaced the delegate
+	/// between the read and the swap.
+	/// </summary>
+	public void AddPictureData(RtfPictureDataEventHandler handler)
+	{
+		RtfPictureDataEventHandler rtfPictureDataEventHandler = this.pictureDataHandler;
+		RtfPictureDataEventHandler rtfPictureDataEventHandler2;
+		do
+		{
+			rtfPictureDataEventHandler2 = rtfPictureDataEventHandler;
+			rtfPictureDataEventHandler = Interlocked.CompareExchange<RtfPictureDataEventHandler>(ref this.pictureDataHandler, (RtfPictureDataEventHandler)Delegate.Combine(rtfPictureDataEventHandler2, handler), rtfPictureDataEventHandler2);
+		}
+		while (rtfPictureDataEventHandler != rtfPictureDataEventHandler2);
+	}
+
+	/// <summary>
+	/// Lock-free remove with the same retry loop. Removing a handler that was never added leaves
+	/// the list unchanged.
+	/// </summary>
+	public void RemovePictureData(RtfPictureDataEventHandler handler)
+	{
+		RtfPictureDataEventHandler rtfPictureDataEventHandler = this.pictureDataHandler;
+		RtfPictureDataEventHandler rtfPictureDataEventHandler2;
+		do
+		{
+			rtfPictureDataEventHandler2 = rtfPictureDataEventHandler;
+			rtfPictureDataEventHandler = Interlocked.CompareExchange<RtfPictureDataEventHandler>(ref this.pictureDataHandler, (RtfPictureDataEventHandler)Delegate.Remove(rtfPictureDataEventHandler2, handler), rtfPictureDataEventHandler2);
+		}
+		while (rtfPictureDataEventHandler != rtfPictureDataEventHandler2);
+	}
+
+	internal ParserBase CreateWriter(OutputMode mode, DocumentContext context, BufferedWriter writer)
+	{
+		this.OutputMode = mode;
+		if (mode != OutputMode.c)
+		{
+			RtfStyleSheet styleSheet = (this.Title != null || this.Author != null) ? new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null) : null;
+			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
+			RtfWriter rtfWriter = new RtfWriter(context, new RtfPictureBuffer(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
+			return rtfWriter;
+		}
+		// In direct mode (OutputMode.c) a title, author, tables, embedded pictures or a font table
+		// each force IsGrouped to true. This overwrites a false set through SetIsGrouped, because
+		// those features need the EditableDocument wrapper.
+		RtfStyleSheet styleSheet2 = null;
+		if (this.Title != null || this.Author != null)
+		{
+			styleSheet2 = new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+			this.IsGrouped = true;
+		}
+		if (this.WriteTables || this.EmbedPictures || this.FontTable != null)
+		{
+			this.IsGrouped = true;
+		}
+		TextScanner scanner = new TextScanner(context, this.BlockSize, base.d, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+		IDocumentSource source;
+		if (this.IsGrouped)
+		{
+			RtfStreamWriter streamWriter = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.d);
+			source = new EditableDocument(streamWriter, styleSheet2, this.FontTable != null, this.ChunkSize, base.d, this.TempStream, this.ConvertPictures, this.BufferSize);
+		}
+		else
+		{
+			source = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.d);
+		}
+		// Field suppression in the tracker applies only when grouped. An ungrouped direct pipeline
+		// never suppresses fields, even with EnableFields false.
+		return new CacheCore(source, new RtfGroupTracker(writer, this.WriteTables, this.IsGrouped && !this.EnableFields), false, this.EmbedPictures, this.WriteTables, this.FontTable, this.LeaveStreamOpen, styleSheet2 != null && styleSheet2.i(), this.InputStream, this.CompressOutput, this.ScaleFactor, this.MaxDepth, this.omitMetadata);
+	}
+
+	private ParserBase CreateParser(Stream stream, bool isOutput, BufferedWriter writer, IInputNotifier notifier)
+	{
+		this.agx = true;
+		if (!this.autoClose)
+		{
+			DocumentContext context = new DocumentContext(stream, isOutput, this.p(), base.d, notifier);
+			RtfStyleSheet styleSheet = null;
+			if (this.Title != null || this.Author != null)
+			{
+				styleSheet = new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+			}
+			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
+			RtfWriter rtfWriter = new RtfWriter(context, new RtfPictureBuffer(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
+			return rtfWriter;
+		}
+		RtfFieldResult field = stream as RtfFieldResult;
+		// An input RtfFieldResult that has not yet been consumed (amn == 0) is written directly
+		// with its own mode. Setting amn to int.MaxValue marks it as taken, so a second parse of
+		// the same stream falls through to LazyRtfWriter.
+		if (!isOutput && field != null && field.amm != null && field.amn == 0 && field.aml != null)
+		{
+			field.amn = int.MaxValue;
+			DocumentContext fieldContext = new DocumentContext(field.aml, this.p(), base.d, notifier, field.amm);
+			return this.CreateWriter(field.e(), fieldContext, writer);
+		}
+		// With auto-close on, the mode is not known yet. LazyRtfWriter inspects the opening
+		// control words and then calls back into CreateWriter.
+		return new LazyRtfWriter(new DocumentContext(stream, isOutput, this.p(), base.d, notifier), writer, this);
+	}
+
+	internal override ParserBase ReadFromStream(Stream input, IDataSink sink)
+	{
+		BufferedWriter writer = new EncodingTextWriter(sink, false, false, null);
+		return this.CreateParser(input, false, writer, (IInputNotifier)sink);
+	}
+
+	internal override ParserBase ReadFromStreamEncoded(Stream input, ChunkSource source)
+	{
+		// Without an explicit encoding, code page 1252 is used. useDefaultEncoding is also passed
+		// on so the writer knows the encoding was not chosen by the caller.
+		Encoding encoding = (!this.useDefaultEncoding) ? this.textEncoding : Encoding.GetEncoding(1252);
+		BufferedWriter writer = new EncodedStreamWriter(source, false, false, encoding, this.useDefaultEncoding, base.d, this, null);
+		return this.CreateParser(input, false, writer, (IInputNotifier)source);
+	}
+
+	internal override ParserBase ReadFromText(TextReader reader, IDataSink sink)
+	{
+		// Readers need a byte Stream for control-word detection, so text input is rejected.
+		throw new NotSupportedException("TextReaderUnsupported");
+	}
+
+	internal override ParserBase ReadFromTextEncoded(TextReader reader, ChunkSource source)
+	{
+		throw new NotSupportedException("TextReaderUnsupported");
+	}
+
+	/// <summary>
+	/// The ChunkSource is cast to Stream. A source that is not a Stream throws InvalidCastException
+	/// here.
+	/// </summary>
+	internal override ParserBase WriteToStream(ChunkSource source, Stream output)
+	{
+		Encoding encoding = (!this.useDefaultEncoding) ? this.textEncoding : Encoding.GetEncoding(1252);
+		BufferedWriter writer = new EncodedStreamWriter(output, true, false, encoding, this.useDefaultEncoding, base.d, this, source);
+		return this.CreateParser((Stream)source, true, writer, null);
+	}
+
+	internal override ParserBase WriteToText(ChunkSource source, TextWriter output)
+	{
+		BufferedWriter writer = new EncodingTextWriter(output, true, false, source);
+		return this.CreateParser((Stream)source, true, writer, null);
+	}
+
+	internal override ParserBase WriteConvertedStream(ConverterTarget target, Stream output)
+	{
+		throw new NotSupportedException("CannotUseConverterWriter");
+	}
+
+	internal override ParserBase WriteConvertedText(ConverterTarget target, TextWriter output)
+	{
+		throw new NotSupportedException("CannotUseConverterWriter");
+	}
+
+	internal RtfWriterOptions WithTables(bool value)
+	{
+		this.SetWriteTables(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithAuthor(string value)
+	{
+		this.SetAuthor(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithTitle(string value)
+	{
+		this.SetTitle(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithPictureFormat(DocumentFormat value)
+	{
+		this.SetPictureFormat(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithFontTable(FontTableSpec value)
+	{
+		this.SetFontTable(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithLimit(int value)
+	{
+		base.l(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithBlockSize(int value)
+	{
+		this.BlockSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithGrouping(bool value)
+	{
+		this.SetIsGrouped(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithEncoding(Encoding value)
+	{
+		this.SetTextEncoding(value);
+		return this;
+	}
+
+	internal RtfWriterOptions WithoutMetadata(bool value)
+	{
+		this.omitMetadata = value;
+		return this;
+	}
+
+	internal override void ApplyOption(ChangeKind kind, object value)
+	{
+		// Encoding and output mode are mirrored locally before the base class records the change.
+		// textEncoding is set here without updating useDefaultEncoding.
+		switch (kind)
+		{
+		case ChangeKind.b:
+			this.textEncoding = (Encoding)value;
+			break;
+		case ChangeKind.d:
+			this.OutputMode = (OutputMode)value;
+			break;
+		}
+		base.ApplyOption(kind, value);
+	}
+
+	internal RtfWriterOptions WithMaxDepth(int value)
+	{
+		this.MaxDepth = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithCompatibility(bool value)
+	{
+		if (value)
+		{
+			this.BlockSize = 123;
+			this.ReadBufferSize = 5;
+			this.ChunkSize = 10;
+		}
+		base.d = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithOutputStream(Stream value)
+	{
+		this.OutputStream = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithCompressOutput(bool value)
+	{
+		this.CompressOutput = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithScaleFactor(int value)
+	{
+		this.ScaleFactor = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithInputStream(Stream value)
+	{
+		this.InputStream = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithChunkSize(int value)
+	{
+		this.ChunkSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithReadBufferSize(int value)
+	{
+		this.ReadBufferSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithWriteBufferSize(int value)
+	{
+		this.WriteBufferSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithFields(bool value)
+	{
+		this.EnableFields = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithPictures(bool value)
+	{
+		this.ConvertPictures = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithBufferSize(int value)
+	{
+		this.BufferSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithTempStream(Stream value)
+	{
+		this.TempStream = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithPreserveAspect(bool value)
+	{
+		this.PreserveAspect = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithTempBufferSize(int value)
+	{
+		this.TempBufferSize = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithPictureStream(Stream value)
+	{
+		this.PictureStream = value;
+		return this;
+	}
+
+	internal RtfWriterOptions WithLeaveStreamOpen(bool value)
+	{
+		this.LeaveStreamOpen = value;
+		return this;
+	}
+
+	public bool IsFinishing()
+	{
+		return this.OutputMode == OutputMode.b;
+	}
+
+	public bool GetAutoClose()
+	{
+		return this.autoClose;
+	}
+
+	public void SetAutoClose(bool value)
+	{
+		// Every setter calls q() before assigning, so the base class can check that changes are
+		// still allowed.
+		this.q();
+		this.autoClose = value;
+	}
+
+	public bool IsDirect()
+	{
+		return this.OutputMode == OutputMode.c;
+	}
+
+	public bool GetWriteTables()
+	{
+		return this.WriteTables;
+	}
+
+	public void SetWriteTables(bool value)
+	{
+		this.q();
+		this.WriteTables = value;
+	}
+
+	public string GetAuthor()
+	{
+		return this.Author;
+	}
+
+	public void SetAuthor(string value)
+	{
+		this.q();
+		this.Author = value;
+	}
+
+	public string GetTitle()
+	{
+		return this.Title;
+	}
+
+	public void SetTitle(string value)
+	{
+		this.q();
+		this.Title = value;
+	}
+
+	public DocumentFormat GetPictureFormat()
+	{
+		return this.PictureFormat;
+	}
+
+	public void SetPictureFormat(DocumentFormat value)
+	{
+		this.q();
+		this.PictureFormat = value;
+	}
+
+	public FontTableSpec GetFontTable()
+	{
+		return this.FontTable;
+	}
+
+	public void SetFontTable(FontTableSpec value)
+	{
+		this.q();
+		this.FontTable = value;
+	}
+
+	public int GetBlockSize()
+	{
+		return this.BlockSize;
+	}
+
+	public void SetBlockSize(int value)
+	{
+		this.q();
+		this.BlockSize = value;
+	}
+
+	public bool GetIsGrouped()
+	{
+		return this.IsGrouped;
+	}
+
+	public void SetIsGrouped(bool value)
+	{
+		this.q();
+		this.IsGrouped = value;
+	}
+
+	public Encoding GetTextEncoding()
+	{
+		return this.textEncoding;
+	}
+
+	public void SetTextEncoding(Encoding value)
+	{
+		this.q();
+		this.textEncoding = value;
+		// A null encoding switches back to the 1252 default. Any non-null value disables the
+		// default.
+		this.useDefaultEncoding = (value == null);
+	}
+
+	public bool GetEmbedPictures()
+	{
+		return this.EmbedPictures;
+	}
+
+	public void SetEmbedPictures(bool value)
+	{
+		this.q();
+		this.EmbedPictures = value;
+	}
+}

@@ -1,0 +1,1086 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
+{
+    private const RtfCommandKind PropertyCommand = (RtfCommandKind)0;
+    private const RtfCommandKind AttributeCommand = (RtfCommandKind)9;
+    private const Opcode SpaceBeforeOpcode = (Opcode)30;
+    private const Opcode SpaceAfterOpcode = (Opcode)31;
+    private const RtfValueType EmptyValueType = (RtfValueType)0;
+    private const RtfValueType LengthValueType = (RtfValueType)2;
+
+    private Descriptor attributeHandler;
+    private Opcode attributeOpcode;
+    protected bool isInitialized;
+    private dc styleParser;
+    private TextBuffer styleBuffer;
+    protected bool isComplete;
+    protected bool inlineMode;
+    protected int depth;
+    protected bool isTagOpen;
+    protected bool hasPendingEnd;
+    protected char[] charBuffer;
+    private IRtfSink sink;
+    protected IDocumentSource input;
+    private Buffer2 valueBuffer;
+    private Dictionary<PositionKey, int> styleIndex;
+    private int[] styleIds;
+    private int styleCount;
+    protected int nesting;
+    protected Document current;
+    protected bool isFragment;
+
+    public TextFormatter(IDocumentSource source, IRtfSink target, bool fragment, Stream output, bool leaveOpen, int options)
+    {
+        charBuffer = new char[2];
+        input = source;
+        input.a((IAutoFlushable)this);
+        sink = target;
+        sink.a(this.ad(), global::ac.b, (string)null);
+        this.isFragment = fragment;
+        this.ac();
+    }
+
+    public TextFormatter(IDocumentSource source, dx writer, bool fragment, Stream output, bool leaveOpen, int options)
+        : base(writer)
+    {
+        charBuffer = new char[2];
+        input = source;
+        input.a((IAutoFlushable)this);
+        this.isFragment = fragment;
+        isInitialized = true;
+    }
+
+    public bool ReadCompleted()
+    {
+        this.Release();
+        return isComplete;
+    }
+
+    private void ApplyStoredStyle(PositionKey key)
+    {
+        int index;
+        if (styleIndex != null && styleIndex.TryGetValue(key, out index) && styleIds[index] != 0)
+        {
+            ChannelHandle channel = this.aa();
+            // Passes 9 minus the rank, so a more specific selector gives a smaller number. An
+            // id-and-class-and-tag key (rank 7) passes 2; a tag-only key (rank 1) passes 8.
+            channel.a(9 - key.ComparisonRank, styleIds[index]);
+        }
+    }
+
+    private static void MoveNode(Brush node, Brush anchor)
+    {
+        ElementKind kind = node.wf();
+        // Nodes of kinds y and v stay where they are.
+        if (kind == ElementKind.y || kind == ElementKind.v)
+        {
+            return;
+        }
+
+        // When the anchor is of kind y, its parent is used as the reference point instead.
+        Brush target = anchor.wf() == ElementKind.y ? anchor.c() : anchor;
+        Brush parent = target.c();
+        Brush next = target.u();
+        node.l();
+        // Appends to the parent when the target reports j(), or when there is no next sibling and
+        // the parent reports j(); otherwise inserts relative to the next sibling or parent.
+        if (target.j() || (next.d() && parent.j()))
+        {
+            parent.a(node);
+        }
+        else if (next.d())
+        {
+            parent.b(node);
+        }
+        else
+        {
+            next.c(node);
+        }
+
+        node.x();
+    }
+
+    public override bool HasMore()
+    {
+        this.Release();
+        if (isComplete)
+        {
+            return !this.v();
+        }
+
+        return false;
+    }
+
+    private bool FlushSink()
+    {
+        if (sink.h())
+        {
+            this.d(false);
+            return true;
+        }
+
+        return false;
+    }
+
+    private static Parser.ParseNode GetParseNode(TagKind kind)
+    {
+        if ((byte)kind == 0)
+        {
+            return null;
+        }
+
+        return Parser.aaa[(byte)kind];
+    }
+
+    /// <summary>
+    /// Clears per-document flags and the style index. styleIds and styleCount are kept, so slots
+    /// from earlier documents stay taken toward the 128 cap.
+    /// </summary>
+    private void ResetState()
+    {
+        isComplete = false;
+        inlineMode = false;
+        isTagOpen = false;
+        hasPendingEnd = false;
+        depth = 0;
+        this.nesting = 0;
+        if (this.styleIndex != null)
+        {
+            this.styleIndex.Clear();
+        }
+
+        if (styleBuffer != null)
+        {
+            styleBuffer.Reset();
+            styleParser.c();
+        }
+    }
+
+    /// <summary>
+    /// Loads the text, builds the tree, then resets state so the next document starts without stale
+    /// styles or flags.
+    /// </summary>
+    public Brush ReadTree(string text)
+    {
+        ((EditableDocument)(object)input).a(text, false);
+        Brush result = this.z();
+        this.ResetState();
+        return result;
+    }
+
+    bool IAutoFlushable.IsOpen()
+    {
+        return sink != null && ((IAutoFlushable)(object)sink).IsOpen();
+    }
+
+    void IAutoFlushable.Release()
+    {
+        if (sink != null)
+        {
+            ((IAutoFlushable)(object)sink).Release();
+        }
+    }
+
+    void IAutoFlushable.HasMore()
+    {
+        ((IAutoFlushable)(object)sink).HasMore();
+        vq.h();
+        this.ac();
+        this.ResetState();
+    }
+
+    private void WriteToken(ElementToken token)
+    {
+        if (token.d())
+        {
+            // Encoded characters are expanded into the two-char buffer, enough for a surrogate
+            // pair.
+            token.a(charBuffer, 0, charBuffer.Length);
+            this.b(charBuffer, 0, ParseSource.a(token.j()));
+            return;
+        }
+
+        this.b(token.b(), token.q(), token.o());
+    }
+
+    internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, false, false);
+    }
+
+    internal static Operand CreateCollapsingReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, false, true);
+    }
+
+    internal static Operand CreateDirectReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.e(segment);
+    }
+
+    internal static Operand CreateSourceReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.b(segment, writer);
+    }
+
+    internal static Operand CreateWhitespaceReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, c1.kz.d);
+    }
+
+    internal static Operand CreateFullReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, c1.kz.f);
+    }
+
+    internal static Operand CreateFragmentReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.d(segment);
+    }
+
+    internal static Operand CreateLineReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, c1.kz.g);
+    }
+
+    internal static Operand CreateCharReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.c(segment);
+    }
+
+    internal static Operand CreateTextReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.b(segment);
+    }
+
+    internal static Operand CreateBufferedReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment, writer);
+    }
+
+    internal static Operand CreateRootReader(CharSegment segment, RtfWriterBase2 writer)
+    {
+        return c1.a(segment);
+    }
+
+    private void CloseElement(int level)
+    {
+        TagKind kind = vh[level].vu;
+        switch (kind)
+        {
+            case TagKind.bf:
+            case TagKind.bv:
+            case TagKind.bw:
+            case TagKind.cs:
+                isTagOpen = false;
+                break;
+            case TagKind.b9:
+                if (hasPendingEnd)
+                {
+                    this.ParseStyleSheet();
+                    hasPendingEnd = false;
+                }
+
+                break;
+            case TagKind.al:
+            case TagKind.bq:
+            case TagKind.co:
+                depth--;
+                break;
+            case TagKind.af:
+            case TagKind.b3:
+            case TagKind.cr:
+                inlineMode = false;
+                break;
+        }
+
+        // Closing an element below the top also closes every element above it in one call.
+        if (level != vi - 1)
+        {
+            this.k(vi - 1 - level);
+        }
+        else
+        {
+            this.ae();
+        }
+    }
+
+    protected void Process(ParserEvent e)
+    {
+        this.current = input.b();
+        switch (e)
+        {
+            case ParserEvent.b:
+                this.y();
+                isComplete = true;
+                return;
+            case ParserEvent.j:
+                // Text inside the style-sheet element is gathered for parsing, not written out as
+                // document text.
+                if (hasPendingEnd)
+                {
+                    ParseSource.f text = this.current.aa();
+                    text.a((ITextSink)styleBuffer);
+                    return;
+                }
+
+                // Text inside elements that set inlineMode is dropped entirely.
+                if (inlineMode)
+                {
+                    return;
+                }
+
+                if (!isTagOpen)
+                {
+                    this.WriteText();
+                }
+                else
+                {
+                    this.WritePreformatted();
+                }
+
+                return;
+            case ParserEvent.a:
+                if (sink.i())
+                {
+                    int codePage = this.current.y();
+                    sink.a(CodePageTable.a(codePage));
+                }
+
+                return;
+            case ParserEvent.i:
+                // Tag kinds up to 7 are not formatted; only kind c contributes text while a style
+                // sheet is collecting.
+                if ((byte)this.current.m() <= 7)
+                {
+                    if (hasPendingEnd && this.current.m() == TagKind.c)
+                    {
+                        ParseSource.f text = this.current.aa();
+                        text.a((ITextSink)styleBuffer);
+                    }
+
+                    return;
+                }
+
+                Parser.ParseNode node = GetParseNode(this.current.m());
+                if (this.current.p())
+                {
+                    if (this.current.j())
+                    {
+                        // Closes the element that sits nesting levels below the top of the stack.
+                        this.CloseElement(vi - 1 - this.nesting);
+                    }
+
+                    return;
+                }
+
+                if (this.current.j())
+                {
+                    this.PushElement(node, this.current.k());
+                }
+
+                this.OpenElement(node);
+                return;
+            case ParserEvent.h:
+                return;
+            case ParserEvent.f:
+                this.nesting = this.current.y();
+                return;
+            case ParserEvent.g:
+                this.nesting = 0;
+                return;
+        }
+    }
+
+    private void ApplyAttribute(cx attribute)
+    {
+        if (attribute.d())
+        {
+            attributeHandler = null;
+            if (OpcodeTables.Instructions[(byte)this.current.m()].b() != null)
+            {
+                for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.m()].b().Length; i++)
+                {
+                    if (attribute.i() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
+                    {
+                        continue;
+                    }
+
+                    attributeHandler = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].b();
+                    attributeOpcode = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].a();
+                    // A value that is already complete and contiguous is handed straight to the
+                    // handler without copying into valueBuffer.
+                    if (attribute.k())
+                    {
+                        Document.c value = attribute.q();
+                        if (value.e())
+                        {
+                            Descriptor handler = attributeHandler;
+                            Document.c text = attribute.q();
+                            Operand operand = handler.Invoke(text.f(), this);
+                            if (!operand.k())
+                            {
+                                ChannelHandle channel = this.aa();
+                                channel.a(AttributeCommand, attributeOpcode, operand);
+                            }
+
+                            return;
+                        }
+                    }
+
+                    break;
+                }
+            }
+        }
+
+        if (attributeHandler == null)
+        {
+            return;
+        }
+
+        // Attribute values accumulate into valueBuffer, capped at 4096, until the last piece
+        // arrives; the handler then runs once on the whole value.
+        this.valueBuffer.a(attribute, 4096);
+        if (!attribute.k())
+        {
+            return;
+        }
+
+        Operand result = attributeHandler.Invoke(this.valueBuffer.d(), this);
+        if (!result.k())
+        {
+            ChannelHandle channel = this.aa();
+            channel.a(AttributeCommand, attributeOpcode, result);
+        }
+
+        this.valueBuffer.g();
+    }
+
+    private void WritePreformatted()
+    {
+        ParseSource.jf tokens = this.current.ab();
+        ParseSource.jf reader = tokens.d();
+        while (reader.e())
+        {
+            ElementToken token = reader.c();
+            if (token.f())
+            {
+                EncodingKind kind = token.h();
+                if (kind == EncodingKind.f)
+                {
+                    this.h(1);
+                }
+                else if (kind == EncodingKind.i)
+                {
+                    this.j(token.c());
+                }
+                else
+                {
+                    this.i(token.c());
+                }
+            }
+            else if (token.h() != EncodingKind.e)
+            {
+                this.WriteToken(token);
+            }
+            else if (!this.isFragment)
+            {
+                this.g(token.c());
+            }
+            else
+            {
+                this.i(token.c());
+            }
+        }
+    }
+
+    private void OpenElement(Parser.ParseNode node)
+    {
+        if (OpcodeTables.Instructions[(byte)this.current.m()].c() != 0)
+        {
+            Document.d attributes = this.current.o();
+            attributes.f();
+            Document.d list = this.current.o();
+            Document.d cursor = list.g();
+            while (cursor.b())
+            {
+                cx attribute = cursor.ady();
+                if (attribute.i() == FrameTag.eu)
+                {
+                    this.ApplyElementAttribute(node, attribute);
+                }
+                else if (attribute.i() == FrameTag.cm)
+                {
+                    // An id or class is looked up twice: once with the element's own tag and once
+                    // with the universal tag, so both "p.x" and ".x" rules apply. The value is
+                    // read with a limit of 60.
+                    Document.c value = attribute.q();
+                    string id = value.a(60);
+                    this.ApplyStoredStyle(new PositionKey(this.current.n(), null, id));
+                    this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
+                }
+                else if (attribute.i() == FrameTag.ax)
+                {
+                    Document.c value = attribute.q();
+                    string className = value.a(60);
+                    this.ApplyStoredStyle(new PositionKey(this.current.n(), className, null));
+                    this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
+                }
+                else if (attribute.i() != FrameTag.fg)
+                {
+                    this.ApplyAttribute(attribute);
+                }
+            }
+        }
+
+        if (this.current.x() && this.current.m() == TagKind.x)
+        {
+            this.h(1);
+        }
+    }
+
+    private Operand EvaluateDeclaration(TreeCursor declaration)
+    {
+        int index = (byte)declaration.Token();
+        TokenScanner.NameAccessor name = declaration.Siblings();
+        if (!name.IsNameAvailable())
+        {
+            // When the declaration's value is not available as one slice, it is copied into
+            // valueBuffer (limit 4096) first and the buffer is cleared after use.
+            this.valueBuffer.a(declaration, 4096);
+            Operand operand = OpcodeTables.Bindings[index].b().Invoke(this.valueBuffer.d(), this);
+            this.valueBuffer.g();
+            return operand;
+        }
+
+        Marker handler = OpcodeTables.Bindings[index].b();
+        TokenScanner.NameAccessor slice = declaration.Siblings();
+        return handler.Invoke(slice.NameSlice(), this);
+    }
+
+    private void ApplyElementAttribute(Parser.ParseNode node, cx attribute)
+    {
+        if (attribute.d())
+        {
+            if (styleBuffer == null)
+            {
+                // Inline style attributes get a smaller 32K buffer; if a style-sheet element came
+                // first, its larger buffer is reused instead.
+                styleBuffer = new TextBuffer(32768);
+                styleParser = new dc(styleBuffer, 1024, false);
+            }
+
+            // Switches the shared parser to declaration-only mode before the first chunk of an
+            // attribute value; ParseStyleSheet switches it to full sheet mode.
+            styleParser.a(dj.a);
+        }
+
+        Document.c value = attribute.q();
+        value.g();
+        Document.c text = attribute.q();
+        text.a((ITextSink)styleBuffer);
+        // The value may arrive in pieces; parsing waits until the final piece so declarations are
+        // not split.
+        if (!attribute.k())
+        {
+            return;
+        }
+
+        while (true)
+        {
+            Node state = styleParser.a();
+            if (state == Node.b)
+            {
+                TokenScanner.EntryView entries = styleParser.d().Entries();
+                if (entries.CountMarked() != 0)
+                {
+                    TokenScanner.EntryView reset = styleParser.d().Entries();
+                    reset.Reset();
+                    TokenScanner.EntryView all = styleParser.d().Entries();
+                    TokenScanner.EntryView declarations = all.AsEnumerable();
+                    while (declarations.MoveNext())
+                    {
+                        TreeCursor declaration = declarations.GetEnumerator();
+                        int index = (byte)declaration.Token();
+                        if (index == 0 || OpcodeTables.Bindings[index].b() == null)
+                        {
+                            continue;
+                        }
+
+                        Operand operand = this.EvaluateDeclaration(declaration);
+                        if (operand.k())
+                        {
+                            continue;
+                        }
+
+                        Opcode opcode = OpcodeTables.Bindings[index].a();
+                        // When the element node does not allow it, Opcode.b is redirected to
+                        // Opcode.p.
+                        if (opcode == Opcode.b && !node.aab)
+                        {
+                            opcode = Opcode.p;
+                        }
+
+                        ChannelHandle channel = this.aa();
+                        channel.a(PropertyCommand, opcode, operand);
+                    }
+                }
+            }
+            else if (state == Node.c)
+            {
+                // Reset buffer and parser after each attribute so the next element starts from
+                // empty state.
+                styleBuffer.Reset();
+                styleParser.c();
+                return;
+            }
+        }
+    }
+
+    private void ParseStyleSheet()
+    {
+        styleParser.a(dj.b);
+        while (true)
+        {
+            Node state = styleParser.a();
+            if (state == Node.e)
+            {
+                TokenScanner.FrameCollection frames = styleParser.d().Frames();
+                // A block is only stored when it has at least one selector and at least one marked
+                // declaration.
+                if (frames.CountActive() == 0)
+                {
+                    continue;
+                }
+
+                TokenScanner.EntryView entries = styleParser.d().Entries();
+                if (entries.CountMarked() == 0)
+                {
+                    continue;
+                }
+
+                bool hasSlot = false;
+                bool isNormalStyle = false;
+                TokenScanner.FrameCollection reset = styleParser.d().Frames();
+                reset.Reset();
+                TokenScanner.FrameCollection all = styleParser.d().Frames();
+                TokenScanner.FrameCollection selectors = all.AsEnumerable();
+                while (selectors.MoveNext())
+                {
+                    NodeCursor selector = selectors.GetEnumerator();
+                    if (!selector.HasNextSibling())
+                    {
+                        continue;
+                    }
+
+                    PositionKey key = default(PositionKey);
+                    bool hasKey = false;
+                    // A plain tag selector is keyed by tag only; the universal tag alone is
+                    // skipped because it would match everything.
+                    if (!selector.IsNotTerminal())
+                    {
+                        if (selector.Scope() != FrameTag.fg)
+                        {
+                            key = new PositionKey(selector.Scope(), null, null);
+                            hasKey = true;
+                        }
+                    }
+                    else if ((byte)selector.Expression() == 0 || selector.Expression() == Annotation.b)
+                    {
+                        TokenScanner.DetailAccessor detail = selector.Right();
+                        string name = detail.ReadDetail(60);
+                        if ((byte)selector.Expression() != 0)
+                        {
+                            key = new PositionKey(selector.Scope(), null, name);
+                            hasKey = true;
+                        }
+                        else
+                        {
+                            key = new PositionKey(selector.Scope(), name, null);
+                            hasKey = true;
+                            // Records whether any class selector in the list is "MsoNormal"
+                            // (case-insensitive) so one declaration kind can be replaced by zero
+                            // spacing below.
+                            isNormalStyle = isNormalStyle || name.Equals("MsoNormal", StringComparison.OrdinalIgnoreCase);
+                        }
+                    }
+
+                    if (!hasKey)
+                    {
+                        continue;
+                    }
+
+                    // One slot is taken per rule, shared by every selector in its list; it is only
+                    // reserved once some selector produced a key, so rules with no usable selector
+                    // consume nothing.
+                    if (!hasSlot)
+                    {
+                        // Caps the stored rules at 128. Once full, selectors are skipped and
+                        // hasSlot stays false, so the rule's declarations are dropped too.
+                        if (this.styleCount >= 128)
+                        {
+                            continue;
+                        }
+
+                        if (this.styleIds == null)
+                        {
+                            this.styleIds = new int[32];
+                        }
+                        else if (this.styleCount == this.styleIds.Length)
+                        {
+                            // Doubles capacity when full: 32, then 64, then 128, which the cap
+                            // above never exceeds.
+                            int[] grown = new int[this.styleCount * 2];
+                            Array.Copy(this.styleIds, 0, grown, 0, this.styleCount);
+                            this.styleIds = grown;
+                        }
+
+                        this.styleCount++;
+                        hasSlot = true;
+                    }
+
+                    if (this.styleIndex == null)
+                    {
+                        this.styleIndex = new Dictionary<PositionKey, int>(new KeyComparer());
+                    }
+
+                    // A later rule for the same selector overwrites the earlier slot, so the last
+                    // matching rule in the sheet wins for that key.
+                    if (this.styleIndex.ContainsKey(key))
+                    {
+                        this.styleIndex[key] = this.styleCount - 1;
+                    }
+                    else
+                    {
+                        this.styleIndex.Add(key, this.styleCount - 1);
+                    }
+                }
+
+                if (!hasSlot)
+                {
+                    continue;
+                }
+
+                bk properties;
+                global::g style = this.a(false, out properties);
+                TokenScanner.EntryView resetEntries = styleParser.d().Entries();
+                resetEntries.Reset();
+                TokenScanner.EntryView allEntries = styleParser.d().Entries();
+                TokenScanner.EntryView declarations = allEntries.AsEnumerable();
+                while (declarations.MoveNext())
+                {
+                    TreeCursor declaration = declarations.GetEnumerator();
+                    int index = (byte)declaration.Token();
+                    if (index == 0 || OpcodeTables.Bindings[index].b() == null)
+                    {
+                        continue;
+                    }
+
+                    // For the MsoNormal rule this declaration kind is not evaluated; spacing
+                    // before and after are both set to zero instead.
+                    if (declaration.Token() == NameRef.ba && isNormalStyle)
+                    {
+                        properties.a(SpaceBeforeOpcode, new Operand(EmptyValueType, 0));
+                        properties.a(SpaceAfterOpcode, new Operand(EmptyValueType, 0));
+                        continue;
+                    }
+
+                    Operand operand = this.EvaluateDeclaration(declaration);
+                    if (!operand.k())
+                    {
+                        properties.a(OpcodeTables.Bindings[index].a(), operand);
+                    }
+                }
+
+                properties.a();
+                // If the built style reports c(), it is discarded and the slot is set to 0, which
+                // ApplyStoredStyle treats as nothing to apply.
+                if (!style.c())
+                {
+                    this.styleIds[this.styleCount - 1] = style.a();
+                }
+                else
+                {
+                    style.xj();
+                    this.styleIds[this.styleCount - 1] = 0;
+                }
+            }
+            else if (state == Node.c)
+            {
+                styleBuffer.Reset();
+                styleParser.c();
+                return;
+            }
+        }
+    }
+
+    private void WriteText()
+    {
+        ParseSource.jf tokens = this.current.ab();
+        ParseSource.jf reader = tokens.d();
+        while (reader.e())
+        {
+            ElementToken token = reader.c();
+            if (token.f())
+            {
+                this.i(1);
+            }
+            else if (token.h() != EncodingKind.e)
+            {
+                this.WriteToken(token);
+            }
+            else if (!this.isFragment)
+            {
+                this.g(token.c());
+            }
+            else
+            {
+                this.i(token.c());
+            }
+        }
+    }
+
+    private int PushElement(Parser.ParseNode node, bool isEmpty)
+    {
+        int level = vi;
+        if (OpcodeTables.Instructions[(byte)node.t].c() != 0)
+        {
+            base.a(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (a3)null, this.l(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
+            this.ApplyStoredStyle(new PositionKey(node.n, null, null));
+        }
+        else if (!isEmpty)
+        {
+            base.a(ElementKind.q, false, (a3)null, global::g.xi, node.t);
+            this.ApplyStoredStyle(new PositionKey(node.n, null, null));
+        }
+
+        switch (node.t)
+        {
+            case TagKind.bf:
+            case TagKind.bv:
+            case TagKind.bw:
+            case TagKind.cs:
+                isTagOpen = true;
+                break;
+            // The style-sheet element starts collecting its text into a 512K buffer; CloseElement
+            // parses it once the element ends.
+            case TagKind.b9:
+                if (styleBuffer == null)
+                {
+                    styleBuffer = new TextBuffer(524288);
+                    styleParser = new dc(styleBuffer, 1024, false);
+                }
+
+                hasPendingEnd = true;
+                break;
+            case TagKind.al:
+            case TagKind.bq:
+            case TagKind.co:
+                if (depth == 0)
+                {
+                    ChannelHandle before = this.aa();
+                    before.a(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
+                    ChannelHandle after = this.aa();
+                    after.a(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
+                }
+
+                depth++;
+                break;
+            case TagKind.af:
+            case TagKind.b3:
+            case TagKind.cr:
+                inlineMode = true;
+                break;
+        }
+
+        ChannelHandle channel = this.aa();
+        Brush added = channel.d();
+        Brush parent = added.c();
+        // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
+        // MoveNode.
+        if (added.d() || parent.d())
+        {
+            return level;
+        }
+
+        if (parent.wf() == ElementKind.t || parent.wf() == ElementKind.y)
+        {
+            MoveNode(added, parent);
+            return level;
+        }
+
+        if (added.wf() == ElementKind.e)
+        {
+            added.l();
+        }
+
+        return level;
+    }
+
+    public override void Release()
+    {
+        // Once v() is true no more input is read; only a ready sink is flushed.
+        if (this.v())
+        {
+            if (this.IsSinkReady)
+            {
+                this.FlushSink();
+            }
+
+            return;
+        }
+
+        if (isComplete)
+        {
+            return;
+        }
+
+        // Pulls one parser event per call; 0 means nothing is available yet.
+        ParserEvent next = input.a();
+        if (next != 0)
+        {
+            this.Process(next);
+        }
+    }
+
+    void IDisposable.Dispose()
+    {
+        if (input != null)
+        {
+            ((IDisposable)(object)input).Dispose();
+        }
+
+        if (this.current != null && (object)this.current is IDisposable)
+        {
+            ((IDisposable)(object)this.current).Dispose();
+        }
+
+        input = null;
+        this.current = null;
+        charBuffer = null;
+        GC.SuppressFinalize(this);
+    }
+
+    private bool IsSinkReady
+    {
+        get { return sink.d(); }
+    }
+
+    private struct PositionKey
+    {
+        public FrameTag Category;
+        public string LocalName;
+        public string Namespace;
+
+        public PositionKey(FrameTag category, string localName, string ns)
+        {
+            Category = category;
+            // Null, empty and "*" all collapse to null, so "*" selectors and absent parts produce
+            // the same key and fall into the same rank bucket.
+            this.LocalName = localName == null || localName.Length == 0 || localName.Equals("*") ? null : localName;
+            this.Namespace = string.IsNullOrEmpty(ns) || ns.Equals("*") ? null : ns;
+        }
+
+        public int ComparisonRank
+        {
+            get
+            {
+                // Rank is a bit set: 4 when an id is present, 2 when a class name is present, 1
+                // when the tag is not the universal one. Example: a key with tag, class and no id
+                // ranks 0+2+1 = 3, and one with id only ranks 4.
+                return (this.Namespace != null ? 4 : 0) + (this.LocalName == null ? 0 : 2) + (Category == FrameTag.fg ? 0 : 1);
+            }
+        }
+    }
+
+    private class KeyComparer : IEqualityComparer<PositionKey>, IComparer<PositionKey>
+    {
+        public int Compare(PositionKey x, PositionKey y)
+        {
+            // Keys of different rank never compare equal, so only fields counted in the rank are
+            // compared below; the others are ignored even if set.
+            int rank = x.ComparisonRank;
+            if (rank != y.ComparisonRank)
+            {
+                return rank - y.ComparisonRank;
+            }
+
+            int result;
+            switch (rank)
+            {
+                case 1:
+                    // Casting the difference to byte makes the result never negative, so this
+                    // order is only consistent for equality use; as an ordering it does not give a
+                    // proper sign.
+                    return (byte)((byte)x.Category - (byte)y.Category);
+                case 2:
+                    return string.Compare(x.LocalName, y.LocalName, StringComparison.OrdinalIgnoreCase);
+                case 3:
+                    result = string.Compare(x.LocalName, y.LocalName, StringComparison.OrdinalIgnoreCase);
+                    if (result != 0)
+                    {
+                        return result;
+                    }
+
+                    return (byte)((byte)x.Category - (byte)y.Category);
+                case 4:
+                    return string.Compare(x.Namespace, y.Namespace, StringComparison.OrdinalIgnoreCase);
+                case 5:
+                    result = string.Compare(x.Namespace, y.Namespace, StringComparison.OrdinalIgnoreCase);
+                    if (result != 0)
+                    {
+                        return result;
+                    }
+
+                    return (byte)((byte)x.Category - (byte)y.Category);
+                case 6:
+                    result = string.Compare(x.Namespace, y.Namespace, StringComparison.OrdinalIgnoreCase);
+                    if (result == 0)
+                    {
+                        return string.Compare(x.LocalName, y.LocalName, StringComparison.OrdinalIgnoreCase);
+                    }
+
+                    return result;
+                case 7:
+                    result = string.Compare(x.Namespace, y.Namespace, StringComparison.OrdinalIgnoreCase);
+                    if (result != 0)
+                    {
+                        return result;
+                    }
+
+                    result = string.Compare(x.LocalName, y.LocalName, StringComparison.OrdinalIgnoreCase);
+                    if (result != 0)
+                    {
+                        return result;
+                    }
+
+                    return (byte)((byte)x.Category - (byte)y.Category);
+                default:
+                    return 0;
+            }
+        }
+
+        public bool Equals(PositionKey x, PositionKey y)
+        {
+            return Compare(x, y) == 0;
+        }
+
+        public int GetHashCode(PositionKey key)
+        {
+            int rank = key.ComparisonRank;
+            // Hashes only the fields counted by the rank, matching Compare, so keys that Equals
+            // treats as the same always hash the same. Category is always mixed in, including the
+            // universal one.
+            return (byte)key.Category
+                ^ ((rank & 4) == 0 ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(key.Namespace))
+                ^ ((rank & 2) == 0 ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(key.LocalName));
+        }
+
+        public KeyComparer()
+        {
+        }
+    }
+}

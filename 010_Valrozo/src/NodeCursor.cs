@@ -1,0 +1,130 @@
+/// <summary>
+/// View of the current entry in a ScanState; a null state marks the end of the sequence.
+/// </summary>
+internal struct NodeCursor
+{
+	private ScanState state;
+
+	internal NodeCursor(ScanState state)
+	{
+		this.state = state;
+	}
+
+	/// <summary>
+	/// Check this before any other member, since they all read state.Entries and would throw on a
+	/// null state.
+	/// </summary>
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsEnd()
+	{
+		return state == null;
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public int Index()
+	{
+		return state.CurrentIndex;
+	}
+
+	/// <summary>
+	/// Kind and Category return different enums from the same entry; SetCategory writes only the
+	/// Category part.
+	/// </summary>
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public ScanState.EntryFlags Kind()
+	{
+		return state.Entries[state.CurrentIndex].Kind();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public ScanState.EntryKind Category()
+	{
+		return state.Entries[state.CurrentIndex].Category();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsTerminal()
+	{
+		return state.Entries[state.CurrentIndex].IsTerminal();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsOptional()
+	{
+		return state.Entries[state.CurrentIndex].IsOptional();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsRepeated()
+	{
+		return state.Entries[state.CurrentIndex].IsRepeated();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsLocked()
+	{
+		return state.Entries[state.CurrentIndex].IsLocked();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsHidden()
+	{
+		return state.Entries[state.CurrentIndex].IsHidden();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool IsSpecial()
+	{
+		return state.Entries[state.CurrentIndex].IsSpecial();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public NameToken Token()
+	{
+		return state.Entries[state.CurrentIndex].Token;
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public char Symbol()
+	{
+		return (char)state.Entries[state.CurrentIndex].SymbolCode;
+	}
+
+	/// <summary>
+	/// True when Prefix is not empty, despite the name.
+	/// </summary>
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool HasNoPrefix()
+	{
+		return !state.Entries[state.CurrentIndex].Prefix.IsEmpty();
+	}
+
+	/// <summary>
+	/// The walker and ReaderView wrap the same state object, so moving through one moves the other.
+	/// </summary>
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public ScanState.NodeWalker Walker()
+	{
+		return new ScanState.NodeWalker(state);
+	}
+
+	/// <summary>
+	/// True when Suffix is not empty, despite the name.
+	/// </summary>
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public bool HasNoSuffix()
+	{
+		return !state.Entries[state.CurrentIndex].Suffix.IsEmpty();
+	}
+
+	[global::System.Runtime.CompilerServices.SpecialName]
+	public ScanState.FormatSourceState ReaderView()
+	{
+		return new ScanState.FormatSourceState(state);
+	}
+
+	public void SetCategory(ScanState.EntryKind value)
+	{
+		state.Entries[state.CurrentIndex].SetCategory(value);
+	}
+}

@@ -1,0 +1,7 @@
+internal class RtfHelpers
+{
+	public RtfHelpers()
+	{
+
+	}
+}

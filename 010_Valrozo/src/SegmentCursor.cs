@@ -1,0 +1,165 @@
+using System;
+
+internal struct SegmentCursor
+{
+	private BaseWriter writer;
+
+	private int index;
+
+	public static readonly SegmentCursor Empty;
+
+	/// <summary>
+	/// Holds a writer and an entry index into its entry table; the writer is null only for Empty.
+	/// </summary>
+	internal SegmentCursor(BaseWriter A_0, int A_1)
+	{
+		this.writer = A_0;
+		this.index = A_1;
+	}
+
+	public bool IsNull()
+	{
+		return this.writer == null;
+	}
+
+	public Mode Key()
+	{
+		if (!this.IsNull())
+		{
+			return this.writer.anc[this.index].avi;
+		}
+		return Mode.o;
+	}
+
+	public NameToken Value()
+	{
+		if (!this.IsNull())
+		{
+			return this.writer.anc[this.index].avj;
+		}
+		return NameToken.g;
+	}
+
+	/// <summary>
+	/// Never steps below index 1, returning Empty instead.
+	/// </summary>
+	public SegmentCursor Previous()
+	{
+		if (this.index > 1)
+		{
+			return new SegmentCursor(this.writer, this.index - 1);
+		}
+		return SegmentCursor.Empty;
+	}
+
+	public SegmentCursor Next()
+	{
+		// The last entry is at index b - 1.
+		if (this.index != this.writer.b - 1)
+		{
+			return new SegmentCursor(this.writer, this.index + 1);
+		}
+		return SegmentCursor.Empty;
+	}
+
+	public Attributes Attributes()
+	{
+		return this.writer.anc[this.index].avm;
+	}
+
+	public void SetAttributes(Attributes A_0)
+	{
+		this.writer.anc[this.index].avm = A_0;
+	}
+
+	public Constraint Metadata()
+	{
+		return this.writer.anc[this.index].avn;
+	}
+
+	public void SetMetadata(Constraint A_0)
+	{
+		this.writer.anc[this.index].avn = A_0;
+	}
+
+	public CharRange[] Items()
+	{
+		return this.writer.anc[this.index].avo;
+	}
+
+	public FontInfo Span()
+	{
+		return new FontInfo(this.writer.k, this.writer.anc[this.index].avl);
+	}
+
+	/// <summary>
+	/// Takes a reference on the stored object before the entry is written.
+	/// </summary>
+	public void WriteValue(Channel A_0, CharCode A_1, LineBox A_2)
+	{
+		if (A_2.az())
+		{
+			this.writer.bq(A_2).AddRef();
+		}
+		else if (A_2.ay())
+		{
+			this.writer.bo(A_2).AddRef();
+		}
+		this.writer.ane.c((byte)A_0, A_1, A_2);
+	}
+
+	public void WriteDescriptor(Channel A_0, CharCode A_1, StringRef A_2)
+	{
+		A_2.AddRef();
+		this.writer.ane.c((byte)A_0, A_1, A_2.ToNode());
+	}
+
+	/// <summary>
+	/// The string reference is created here, so no extra AddRef is taken, unlike WriteDescriptor.
+	/// </summary>
+	public void WriteString(Channel A_0, CharCode A_1, string A_2)
+	{
+		StringRef er = this.writer.av(false, A_2);
+		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+	}
+
+	public void WriteSlice(Channel A_0, CharCode A_1, CharSegment A_2)
+	{
+		StringRef er = this.writer.ay(false, A_2);
+		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+	}
+
+	public void WriteChars(Channel A_0, CharCode A_1, char[] A_2, int A_3, int A_4)
+	{
+		StringRef er = this.writer.ay(false, new CharSegment(A_2, A_3, A_4));
+		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+	}
+
+	public void WriteFormat(Channel A_0, CharCode A_1, ArrayRef A_2)
+	{
+		A_2.AddRef();
+		this.writer.ane.c((byte)A_0, A_1, A_2.AsNode());
+	}
+
+	public void WriteOut(Channel A_0, CharCode A_1, out NodeWriter A_2)
+	{
+		ArrayRef co = this.writer.a1(false, out A_2);
+		this.writer.ane.c((byte)A_0, A_1, co.AsNode());
+	}
+
+	public void WriteInt(int A_0, int A_1)
+	{
+		this.writer.ane.j(A_0, A_1);
+	}
+
+	public void WriteRef(int A_0, SlotCursor A_1)
+	{
+		this.writer.ane.j(A_0, A_1.Index());
+	}
+
+	static SegmentCursor()
+	{
+		// Index -1 and a null writer mark the cursor that IsNull reports.
+		SegmentCursor.Empty = new SegmentCursor(null, -1);
+	}
+}

@@ -1,0 +1,545 @@
+using System;
+
+internal class TextScanner : ParserBase
+{
+    protected const byte StateDone = 6;
+    protected const byte StateScanning = 24;
+    protected const byte StateAccepted = 26;
+    protected const byte StateRetry = 23;
+    protected const byte StateCommitted = 25;
+    protected const byte StateFinished = 27;
+    protected const byte StateMarked = 22;
+    protected const byte StateBegun = 20;
+    protected const byte StateSized = 21;
+    protected int baseOffset;
+    protected int tailLength;
+    protected ScanState state;
+    protected int limit;
+    protected int consumedCount;
+
+    public TextScanner(char[] buffer, int offset, int capacity, bool restricted)
+        : base(new ScanState(), buffer, offset, restricted)
+    {
+        state = (ScanState)base.Document();
+        // Eight entries are the initial size; restricted scanners start with one and cap at five.
+        // A capacity of 0 allocates no entry array, so entry methods must not be called.
+        int size = 8;
+        if (capacity != 0)
+        {
+            if (restricted)
+            {
+                size = 1;
+                limit = 5;
+            }
+            else
+            {
+                limit = capacity;
+            }
+            state.Entries = new ScanState.ScanEntry[size];
+        }
+        state.CurrentName = NameToken.Text;
+    }
+
+    public void SetMode(bool raw)
+    {
+        state.CurrentName = raw ? NameToken.Raw : NameToken.Plain;
+    }
+
+    public void EmitWithLength(AccessMode mode, SourceOffset offset, int first, int second, int third)
+    {
+        this.AppendEntry(EmitKind.Measured, mode, (uint)offset, first, second, third);
+    }
+
+    public void EmitWithoutLength(AccessMode mode, SourceOffset offset, int first, int second)
+    {
+        this.AppendEntry(EmitKind.Unmeasured, mode, (uint)offset, first, second, 0);
+    }
+
+    public bool HasRoom()
+    {
+        return state.EntryCount - state.EntryStart < limit;
+    }
+
+    public void AdvanceCursor()
+    {
+        // Marks the finished entry closed before the count moves past it.
+        state.Entries[state.EntryCount].Flags |= (ScanState.EntryFlags)48;
+        state.EntryCount++;
+        // The next slot is pre-cleared only when it exists; GrowBuffer fills it otherwise.
+        if (state.EntryCount < state.Entries.Length)
+        {
+            state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.Closed;
+            state.Entries[state.EntryCount].Kind = ScanState.EntryKind.Empty;
+        }
+        if (state.Phase == ScanState.ScanPhase.Start)
+        {
+            state.Phase = ScanState.ScanPhase.Name;
+        }
+        else if (state.Phase == ScanState.ScanPhase.Value)
+        {
+            state.Phase = ScanState.ScanPhase.AfterValue;
+        }
+        else
+        {
+            // Any other phase keeps its bits and gains a flag marking that an entry ended there.
+            state.Phase |= (ScanState.ScanPhase)128;
+        }
+        State = StateRetry;
+    }
+
+    public void ResolveCode(int length, short code)
+    {
+        state.Entries[state.EntryCount].NameCursor.End = state.Position.End;
+        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)6;
+        // The name is looked up only when the entry still lacks one, so a name carried over from
+        // an earlier chunk is kept.
+        if (state.Entries[state.EntryCount].NeedsName())
+        {
+            state.Entries[state.EntryCount].Name = this.FindCode(length, code, ref state.Entries[state.EntryCount].NameCursor);
+        }
+        State = StateCommitted;
+    }
+
+    public void RunStateMachine(bool final)
+    {
+        // StateBegun has no open cursor; every other state closes its current cursor at the scan
+        // position before the chunk ends.
+        if (State != StateBegun)
+        {
+            if (State == StateMarked)
+            {
+                state.NameCursor.End = state.Position.End;
+            }
+            else if (State == StateScanning)
+            {
+                state.Entries[state.EntryCount].NameCursor.End = state.Position.End;
+            }
+            else if (State == StateAccepted)
+            {
+                state.Entries[state.EntryCount].ValueCursor.End = state.Position.End;
+            }
+            state.ValueCursor.End = state.Position.End;
+        }
+
+        if (final)
+        {
+            // On final input an open value, name or entry is closed with zero length and code 0,
+            // which FindCode treats as no match, so the last partial token still gets an entry.
+            if (State == StateSized)
+            {
+                this.MarkSecondary();
+            }
+            else if (State == StateMarked)
+            {
+                this.ResolveNext(0, 0);
+            }
+            else
+            {
+                if (State == StateScanning)
+                {
+                    this.ResolveCode(0, 0);
+                }
+                else if (State == StateAccepted)
+                {
+                    this.MarkGroup();
+                }
+                // MarkGroup and ResolveCode leave State at Finished or Committed, so this also
+                // runs after them and records the entry.
+                if (State == StateCommitted || State == StateFinished)
+                {
+                    this.AdvanceCursor();
+                }
+            }
+            State = StateDone;
+            state.Mode |= (ScanState.ScanMode)6;
+        }
+        else if (State >= StateScanning)
+        {
+            // Nothing has been scanned in this element yet, so the empty slot is skipped instead
+            // of carrying zero characters over.
+            if (state.EntryStart == state.EntryCount
+                && state.NameCursor.Start == state.NameCursor.End
+                && state.Entries[state.EntryCount].NameCursor.Start == 0)
+            {
+                state.EntryCount++;
+            }
+            else
+            {
+                // Keeps the text of the unfinished entry for CompactBuffer: everything from its
+                // name start to Position.End is pulled back out of the scanned range.
+                consumedCount = state.Position.End - state.Entries[state.EntryCount].NameCursor.Start;
+                baseOffset = state.Entries[state.EntryCount].NameCursor.Offset;
+                tailLength = LastPosition - baseOffset;
+                state.Position.End -= consumedCount;
+                state.ValueCursor.End -= consumedCount;
+            }
+        }
+        Pending = true;
+    }
+
+    public void SetCurrentCode(NameToken name)
+    {
+        state.NameCursor.End = state.Position.End;
+        state.Phase |= (ScanState.ScanPhase)6;
+        // The current name and code info change only while the element is still open.
+        if (state.IsOpen())
+        {
+            state.CurrentName = name;
+            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)name].Info;
+        }
+        State = StateRetry;
+    }
+
+    public void ResolveNext(int length, short code)
+    {
+        state.NameCursor.End = state.Position.End;
+        state.Phase |= (ScanState.ScanPhase)6;
+        if (state.IsOpen())
+        {
+            state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
+            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)state.CurrentName].Info;
+        }
+        State = StateRetry;
+    }
+
+    public void MarkSecondary()
+    {
+        state.ValueCursor.End = state.Position.End;
+        State = StateBegun;
+    }
+
+    public void MarkGroup()
+    {
+        state.Entries[state.EntryCount].ValueCursor.End = state.Position.End;
+        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)48;
+        State = StateFinished;
+    }
+
+    public NameToken FindCode(int length, short code, ref CharClassifier.Cursor cursor)
+    {
+        // Names longer than 14 characters are never in the table, and a negative code cannot index
+        // FirstIndex.
+        if (length > 14 || code < 0)
+        {
+            return NameToken.Unknown;
+        }
+        // FirstIndex gives the first table slot for this code; entries sharing a code are stored
+        // next to each other, and the loop stops at the first slot with another code.
+        int index = (byte)CodeTable.FirstIndex[code];
+        if (index <= 0)
+        {
+            return NameToken.Unknown;
+        }
+        while (true)
+        {
+            string name = CodeTable.Entries[index].Name;
+            if (name.Length == length)
+            {
+                // A cursor spanning more than one segment is compared through Source.Matches; a
+                // single-segment cursor is compared in place, first character folded, then the
+                // rest.
+                if (cursor.End != cursor.Start + 1)
+                {
+                    if (Source.Matches(ref cursor, name))
+                    {
+                        return (NameToken)index;
+                    }
+                }
+                else if (name[0] == CharFolding.Fold(Source.Characters[cursor.Offset]))
+                {
+                    if (length == 1 || Source.MatchesAt(cursor.Offset + 1, name, 1))
+                    {
+                        return (NameToken)index;
+                    }
+                }
+            }
+            index++;
+            if (CodeTable.Entries[index].Code != code)
+            {
+                return NameToken.Unknown;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Static variant that compares a flat buffer directly; unlike FindCode it does not check for a
+    /// negative code, so callers must pass one that is in range.
+    /// </summary>
+    public static NameToken FindCodeInBuffer(char[] buffer, int start, int length, short code)
+    {
+        if (length > 14)
+        {
+            return NameToken.Unknown;
+        }
+        int index = (byte)CodeTable.FirstIndex[code];
+        if (index <= 0)
+        {
+            return NameToken.Unknown;
+        }
+        while (true)
+        {
+            string name = CodeTable.Entries[index].Name;
+            if (name.Length == length && name[0] == CharFolding.Fold(buffer[start]))
+            {
+                int position = 1;
+                // Buffer characters are case-folded before comparing, so table names must be
+                // stored already folded.
+                while (position < name.Length && CharFolding.Fold(buffer[start + position]) == name[position])
+                {
+                    position++;
+                }
+                if (position == name.Length)
+                {
+                    return (NameToken)index;
+                }
+            }
+            index++;
+            if (CodeTable.Entries[index].Code != code)
+            {
+                return NameToken.Unknown;
+            }
+        }
+    }
+
+    public IEncoder ConvertToToken(IEncoder encoder)
+    {
+        return (IEncoder)this.SetCurrentToken((ImageFormat2)encoder);
+    }
+
+    public IEncoder ConvertToTokenWithCount(IEncoder encoder, int count)
+    {
+        return (IEncoder)this.SetTokenAt((ImageFormat2)encoder, count);
+    }
+
+    /// <summary>
+    /// Every stored offset, including the open entry's when State is Scanning or later, moves by
+    /// the same amount so they stay aligned with the base position.
+    /// </summary>
+    protected override void Advance(int amount)
+    {
+        state.ValueCursor.Offset += amount;
+        state.ValueMarker.Offset += amount;
+        state.NameCursor.Offset += amount;
+        state.NameMarker.Offset += amount;
+        for (int index = state.EntryStart; index < state.EntryCount; index++)
+        {
+            state.Entries[index].NameCursor.Offset += amount;
+            state.Entries[index].ValueCursor.Offset += amount;
+        }
+        // The entry at EntryCount is only live while an entry is being scanned; otherwise its slot
+        // may hold stale data.
+        if (State >= StateScanning)
+        {
+            state.Entries[state.EntryCount].NameCursor.Offset += amount;
+            state.Entries[state.EntryCount].ValueCursor.Offset += amount;
+        }
+        state.StartMarker.Offset += amount;
+        state.EndMarker.Offset += amount;
+        baseOffset += amount;
+        base.Advance(amount);
+    }
+
+    /// <summary>
+    /// Entry state is cleared only once scanning is done; mid-element flushes must keep entries for
+    /// compaction.
+    /// </summary>
+    public override void Flush()
+    {
+        if (State >= StateDone)
+        {
+            state.ResetEntries();
+            consumedCount = 0;
+        }
+        base.Flush();
+    }
+
+    public int CompactBuffer()
+    {
+        if (State >= StateScanning)
+        {
+            if (state.EntryStart == state.EntryCount || state.Entries[state.EntryCount - 1].IsComplete())
+            {
+                int shift = state.Position.End;
+                // Moves the unscanned tail, consumedCount chars starting at Position.End, to index
+                // 0 so the next chunk appends after it; e.g. End 100, consumedCount 12 copies
+                // chars 100..111 to 0..11.
+                Array.Copy(state.Buffer, shift, state.Buffer, 0, consumedCount);
+                state.Position.Start = 0;
+                state.Position.Offset = baseOffset;
+                state.Position.End = consumedCount;
+                consumedCount = 0;
+                // The in-progress entry at EntryCount becomes entry 0, so its cursors must be
+                // rebased by the same shift as the buffer.
+                state.Entries[0] = state.Entries[state.EntryCount];
+                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+                // A Start of 0 marks a cursor that was never set; shifting it would make it
+                // negative.
+                if (state.Entries[0].NameCursor.Start != 0)
+                {
+                    state.Entries[0].NameCursor.Start -= shift;
+                    state.Entries[0].NameCursor.End -= shift;
+                }
+                if (state.Entries[0].ValueCursor.Start != 0)
+                {
+                    state.Entries[0].ValueCursor.Start -= shift;
+                    state.Entries[0].ValueCursor.End -= shift;
+                }
+            }
+            else
+            {
+                // The previous entry is incomplete and its text is not kept: only its name, quote
+                // state and kind survive, with cursors reset to zero length at LastPosition.
+                int last = state.EntryCount - 1;
+                state.Position.Set(0, LastPosition);
+                state.Entries[0].Name = state.Entries[last].Name;
+                state.Entries[0].Flags = ScanState.EntryFlags.Carried;
+                switch (state.Entries[last].Kind)
+                {
+                    case ScanState.EntryKind.None:
+                    case ScanState.EntryKind.Bare:
+                        state.Entries[0].Kind = ScanState.EntryKind.Bare;
+                        break;
+                    case ScanState.EntryKind.Single:
+                    case ScanState.EntryKind.Double:
+                    case ScanState.EntryKind.Quoted:
+                    case ScanState.EntryKind.Literal:
+                        state.Entries[0].Kind = ScanState.EntryKind.Quoted;
+                        break;
+                    default:
+                        state.Entries[0].Kind = ScanState.EntryKind.Empty;
+                        break;
+                }
+                state.Entries[0].SetClosed(false);
+                state.Entries[0].SetQuoted(state.Entries[last].IsQuoted());
+                state.Entries[0].QuoteChar = state.Entries[last].QuoteChar;
+                state.Entries[0].NameCursor.Set(0, LastPosition);
+                state.Entries[0].ValueCursor.Set(0, LastPosition);
+                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+            }
+        }
+        else
+        {
+            state.Position.Set(0, LastPosition);
+            // Outside an entry a tag or attribute phase resumes as attribute scanning; any other
+            // phase starts over.
+            if (state.Phase == ScanState.ScanPhase.Tag || state.Phase == ScanState.ScanPhase.Attribute)
+            {
+                state.Phase = ScanState.ScanPhase.Attribute;
+            }
+            else
+            {
+                state.Phase = ScanState.ScanPhase.Initial;
+            }
+            if (state.Entries != null)
+            {
+                state.Entries[0].Flags = ScanState.EntryFlags.Closed;
+                state.Entries[0].Kind = ScanState.EntryKind.Empty;
+            }
+        }
+        state.ValueCursor.Set(0, state.Position.Offset);
+        state.NameCursor.Set(0, state.Position.Offset);
+        state.EntryStart = state.EntryCount = 0;
+        // LastEntry is -1 to show no entry has been emitted since the reset.
+        state.LastEntry = state.EntryStart - 1;
+        state.Mode = ScanState.ScanMode.Idle;
+        Pending = false;
+        return state.Position.Offset;
+    }
+
+    public void MarkPending()
+    {
+        state.Flags |= (ScanState.StateFlags)16;
+    }
+
+    public void MarkComplete()
+    {
+        state.Flags |= (ScanState.StateFlags)32;
+    }
+
+    public void RecordCharacter(char quote)
+    {
+        state.Entries[state.EntryCount].SetQuoted(true);
+        state.Entries[state.EntryCount].QuoteChar = (byte)quote;
+    }
+
+    /// <summary>
+    /// Doubles the entry array until half the limit is reached, then jumps to the limit; e.g. limit
+    /// 20 from 8 grows to 16, then 20. HasRoom must be checked first, or the array would stop at
+    /// the limit and indexing would fail.
+    /// </summary>
+    public void GrowBuffer()
+    {
+        if (state.EntryCount == state.Entries.Length)
+        {
+            int size;
+            if (limit / 2 <= state.Entries.Length)
+            {
+                size = limit;
+            }
+            else
+            {
+                size = state.Entries.Length * 2;
+            }
+            ScanState.ScanEntry[] entries = new ScanState.ScanEntry[size];
+            Array.Copy(state.Entries, 0, entries, 0, state.EntryCount);
+            state.Entries = entries;
+        }
+        if (state.Phase == 0)
+        {
+            state.Phase = ScanState.ScanPhase.Start;
+        }
+        state.Entries[state.EntryCount].Name = NameToken.Unknown;
+        state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.None;
+        state.Entries[state.EntryCount].Kind = ScanState.EntryKind.None;
+        state.Entries[state.EntryCount].QuoteChar = 0;
+        // A new entry's name begins at the current scan end; its value cursor stays empty until
+        // StartGroup.
+        state.Entries[state.EntryCount].NameCursor.Set(state.Position.End, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.Clear();
+        State = StateScanning;
+    }
+
+    public void BeginScan(NameToken name, int position)
+    {
+        State = StateBegun;
+        state.TokenFormat = (ImageFormat2)4;
+        state.Mode = ScanState.ScanMode.Active;
+        state.Phase = ScanState.ScanPhase.Initial;
+        state.CurrentName = name;
+        state.ActiveCodeInfo = CodeTable.Entries[(int)name].Info;
+        state.Position.Offset = position;
+        LastPosition = position;
+    }
+
+    public void SaveCheckpoint()
+    {
+        State = StateMarked;
+        state.Phase |= (ScanState.ScanPhase)3;
+        state.NameCursor.Set(state.Position.End, LastPosition);
+        state.NameMarker.Set(state.NameCursor);
+    }
+
+    public void SaveSecondary()
+    {
+        State = StateSized;
+        state.ValueCursor.Set(state.Position.End, LastPosition);
+        state.ValueMarker.Set(state.ValueCursor);
+    }
+
+    public void StartGroup()
+    {
+        state.Entries[state.EntryCount].ValueCursor.Set(state.Position.End, LastPosition);
+        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
+        State = StateAccepted;
+    }
+
+    public bool HasReachedLimit()
+    {
+        return State > 10;
+    }
+
+    public new ScanState Document()
+    {
+        return state;
+    }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Values 0 to 4 by position.
+/// </summary>
+internal enum AlignmentKind2
+{
+	Kind0,
+	Kind1,
+	Kind2,
+	Kind3,
+	Kind4
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Contiguous values 0 to 2.
+/// </summary>
+internal enum Associativity
+{
+	Mode0 = 0, 
+	Mode1 = 1, 
+	Mode2 = 2, 
+}

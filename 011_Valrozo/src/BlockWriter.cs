@@ -1,0 +1,39 @@
+internal class BlockWriter : x8
+{
+    public BlockWriter(nb owner) : base(owner)
+    {
+        this.a(RecordKind2.c5);
+        this.b(RecordKind2.c5);
+    }
+
+    public override int Write(byte[] buffer, int offset, int count)
+    {
+        if (this.b(count))
+        {
+            int chunkCount = 0;
+            int end = offset + count;
+            for (int position = offset; position < end; position += fnt)
+            {
+                this.d();
+                this.f();
+                chunkCount++;
+                this.fnw.a(this.fnu, aoy.ejf, 0, aoy.d);
+                this.d(aoy.d);
+                int length = ((end - position >= fnt) ? fnt : (end - position));
+                this.fnw.a(this.fnu, buffer, position, length);
+                this.d(length);
+            }
+            this.d();
+            return chunkCount;
+        }
+        this.fnw.a(this.fnu, buffer, offset, count);
+        this.d(count);
+        this.d();
+        return 0;
+    }
+
+    public override int ChunkSize()
+    {
+        return 8224 - aoy.d;
+    }
+}

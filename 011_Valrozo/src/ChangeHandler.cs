@@ -1,0 +1,4 @@
+/// <summary>
+/// Event signature carrying ErrorDetail.
+/// </summary>
+internal delegate void ChangeHandler(object sender, ErrorDetail e);

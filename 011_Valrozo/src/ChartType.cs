@@ -1,0 +1,12 @@
+/// <summary>
+/// Values 0 to 5 by position.
+/// </summary>
+internal enum ChartType
+{
+	Type0,
+	Type1,
+	Type2,
+	Type3,
+	Type4,
+	Type5
+}

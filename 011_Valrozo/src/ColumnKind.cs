@@ -1,0 +1,9 @@
+/// <summary>
+/// Contiguous values 0 to 2.
+/// </summary>
+internal enum ColumnKind
+{
+	Kind0 = 0, 
+	Kind1 = 1, 
+	Kind2 = 2, 
+}

@@ -1,0 +1,111 @@
+internal abstract class DataRecordBase : RecordBase2, CellAddress
+{
+    protected int rightValue;
+    protected int leftValue;
+    protected ushort shortValue;
+
+    protected abstract void WriteExtra(BinaryAccessor accessor, int offset, SerializationContext context);
+    protected abstract void ReadExtra(BinaryAccessor accessor, int offset, SerializationContext context);
+
+    internal override int GetSize(SerializationContext context)
+    {
+        int num = base.GetSize(context);
+        if (context == SerializationContext.Long)
+        {
+            num += 4;
+        }
+        return num;
+    }
+
+    public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+    {
+        if (context == SerializationContext.Long)
+        {
+            accessor.WriteInt32(offset, leftValue);
+            offset += 4;
+            accessor.WriteInt32(offset, rightValue);
+            offset += 4;
+        }
+        else
+        {
+            accessor.WriteUInt16(offset, (ushort)leftValue);
+            offset += 2;
+            accessor.WriteInt16(offset, (short)rightValue);
+            offset += 2;
+        }
+        accessor.WriteUInt16(offset, shortValue);
+        offset += 2;
+        WriteExtra(accessor, offset, context);
+        RecordSize = GetSize(context);
+    }
+
+    public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+    {
+        if (context == SerializationContext.Long)
+        {
+            leftValue = accessor.ReadInt32(offset);
+            offset += 4;
+            rightValue = accessor.ReadInt32(offset);
+            offset += 4;
+        }
+        else
+        {
+            leftValue = accessor.ReadUInt16(offset);
+            offset += 2;
+            rightValue = accessor.ReadInt16(offset);
+            offset += 2;
+        }
+        shortValue = accessor.ReadUInt16(offset);
+        offset += 2;
+        ReadExtra(accessor, offset, context);
+    }
+
+    #region Accessors
+
+    public int RightValue
+    {
+        get
+        {
+            return rightValue;
+        }
+        set
+        {
+            rightValue = value;
+        }
+    }
+
+    public ushort ShortValue
+    {
+        get
+        {
+            return shortValue;
+        }
+        set
+        {
+            shortValue = value;
+        }
+    }
+
+    void CellAddress.SetChecksum(ushort value)
+    {
+        ShortValue = value;
+    }
+
+    public int LeftValue
+    {
+        get
+        {
+            return leftValue;
+        }
+        set
+        {
+            leftValue = value;
+        }
+    }
+
+    #endregion Accessors
+
+    protected DataRecordBase()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+internal class DocumentHolder
+{
+	public DocumentHolder(IResourceTree owner)
+	{
+	}
+}

@@ -1,0 +1,6 @@
+internal class EmptyRecordFactory : UnsupportedTokenFactory {
+    // ---------------------------------------------------------------------------------
+    internal override FormulaToken Create() {
+        return new UShortField();
+    }
+}

@@ -1,0 +1,15 @@
+internal class EmptySection : SectionBase
+{
+    public EmptySection()
+    {
+        this.z(0x7f);
+    }
+
+    public override void Build(SerializationContext A_0)
+    {
+    }
+
+    public override void Load()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Fill0 is 0 and is also the default value.
+/// </summary>
+internal enum FillMode
+{
+	Fill0,
+	Fill1,
+	Fill2
+}

@@ -1,0 +1,16 @@
+using System;
+
+/// <summary>
+/// None is 0, the empty set. Flags 1 to 32 combine to at most 63.
+/// </summary>
+[Flags]
+internal enum FontFlags
+{
+	Flag2 = 2,
+	Flag4 = 4,
+	None = 0,
+	Flag16 = 16,
+	Flag8 = 8,
+	Flag1 = 1,
+	Flag32 = 32
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// This is a single call with no arguments or result.
+/// </summary>
+internal interface IActivatable
+{
+	void GetColumns();
+}

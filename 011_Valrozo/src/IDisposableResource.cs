@@ -1,0 +1,7 @@
+/// <summary>
+/// This is the only member shared by the visual and worksheet interfaces through inheritance.
+/// </summary>
+internal interface IDisposableResource
+{
+	void Resume();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Combines IStyleSheet and CellStyle2, and adds a background colour reader.
+/// </summary>
+internal interface IDocumentNode : IStyleSheet, CellStyle2
+{
+	ColorValue Background();
+}

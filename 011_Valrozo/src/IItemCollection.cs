@@ -1,0 +1,17 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// DefaultMember makes Item the default indexer for reflection and for languages that use default
+/// members.
+/// </summary>
+[DefaultMember("Item")]
+internal interface IItemCollection : CellRange
+{
+	void Add(CellRange item);
+
+	void Remove(CellRange item);
+
+	[SpecialName]
+	CellRange Item(int index);
+}

@@ -1,0 +1,16 @@
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Name is read-only and Value is read and write.
+/// </summary>
+internal interface INameProvider2
+{
+	[SpecialName]
+	string GetName();
+
+	[SpecialName]
+	string GetValue();
+
+	[SpecialName]
+	void SetValue(string value);
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Values run from 0 to 6 by position, so reordering the members changes every stored number.
+/// </summary>
+internal enum ItemStatus
+{
+	Status0,
+	Status1,
+	Status2,
+	Status3,
+	Status4,
+	Status5,
+	Status6
+}

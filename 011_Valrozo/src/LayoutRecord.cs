@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using System.Collections;
+
+using BYTE		= System.Byte;
+using BOOL		= System.Boolean;
+using WORD		= System.UInt16;
+using DWORD		= System.UInt32;
+using INT		= System.Int32;
+using LONG		= System.Int32;
+using UINT		= System.UInt32;
+
+using ULONG		= System.UInt32;
+using LPCSTR	= System.String;
+using LPCWSTR	= System.String;
+using LPARAM	= System.Int32;
+using UINT_PTR	= System.UInt32;
+using SIZE_T	= System.UInt32;
+
+internal class LayoutRecord : Record
+{
+	private const DWORD  LowMask		= 0x0000FFFF;
+	private const DWORD  HighMask		= 0xFFFF0000;
+	//
+	private const INT	HighShift		= 16;
+	private const INT	FullLength		= 18;
+	private const INT	CompactLength	= 8;
+
+	[FieldLayout(0, 0, FieldKind.Packed)]private BOOL isHidden;
+	[FieldLayout(0, 1, FieldKind.Packed)]private BOOL isLocked;
+	private BOOL isMarked;
+	private BOOL isCompact;
+	private INT sizeY;
+	private INT sizeX;
+	private INT offsetY;
+	private INT offsetX;
+	[FieldLayout(2, 4)]private DWORD indices;
+	[FieldLayout(10, 4)]private DWORD range;
+	[FieldLayout(0, 2)]private WORD flags;
+
+	public LayoutRecord(Record iParent) :
+		base(iParent)
+	{
+	}
+
+	public LayoutRecord(Record iParent, byte[] value, INT offset) :
+		base(iParent, value, offset)
+	{
+	}
+
+	internal override INT GetRecordLength(SerializationContext iDocument)
+	{
+		if(this.isCompact)
+		{
+			return CompactLength;
+		}
+		return FullLength;
+	}
+
+	public override void Write(Stream stream, INT position, ArrayList colSerializedXF, ArrayList colSerializedFont)
+	{	
+		DWORD unionA = 0;
+		DWORD unionB = 0;
+
+		RecordBase2.a(ref unionA, LowMask, (UINT)this.offsetX);
+		RecordBase2.a(ref unionA, HighMask, (UINT)(this.offsetY << HighShift));
+
+		RecordBase2.a(ref unionB, LowMask, (UINT)this.sizeX);
+		RecordBase2.a(ref unionB, HighMask, (UINT)(this.sizeY << HighShift));
+
+		if(!this.isCompact)
+		{
+			this.wp = FullLength;
+
+			a(ref this.flags, this.isHidden, 0);
+			a(ref this.flags, this.isLocked, 1);
+
+			Record.a(stream, this.flags);
+			Record.a(stream, this.indices);
+			Record.a(stream, unionA);
+			Record.a(stream, this.range);
+			Record.a(stream, unionB);
+
+			return;
+		}
+
+		this.wp = CompactLength;
+
+		Record.a(stream, this.indices);
+		Record.a(stream, unionA);
+	}
+
+	public override void Read(Stream stream)
+	{
+		DWORD unionA;
+		DWORD unionB = 0;
+
+		this.isCompact = (this.wp == CompactLength);
+
+		if(this.isCompact)
+		{
+			this.indices = Record.b(stream);
+			unionA = Record.b(stream);
+		}
+		else
+		{
+			this.flags = Record.c(stream);
+
+			this.isHidden = RecordBase2.a(this.flags, 0);
+			this.isLocked = RecordBase2.a(this.flags, 1);
+
+			this.indices = Record.b(stream);
+			unionA = Record.b(stream);
+
+			this.range = Record.b(stream);
+			unionB = Record.b(stream);
+		}
+
+		this.offsetX = (INT)RecordBase2.a(unionA, LowMask);
+		this.offsetY = (INT)((UINT)RecordBase2.a(unionA, HighMask) >> HighShift);
+
+		this.sizeX = (INT)RecordBase2.a(unionB, LowMask);
+		this.sizeY = (INT)((UINT)RecordBase2.a(unionB, HighMask) >> HighShift);
+	}
+
+	public INT SizeY
+	{
+		get { return this.sizeY; }
+		set { this.sizeY = value; }
+	}
+
+	public INT SizeX
+	{
+		get { return this.sizeX; }
+		set { this.sizeX = value; }
+	}
+
+	public BOOL IsVisible
+	{
+		get { return !this.isHidden; }
+		set { this.isHidden = !value; }
+	}
+
+	public BOOL IsCompact
+	{
+		get { return this.isCompact; }
+		set { this.isCompact = value; }
+	}
+
+	public BOOL IsUnlocked
+	{
+		get { return !this.isLocked; }
+		set { this.isLocked = !value; }
+	}
+
+	public INT FirstIndex
+	{
+		get { return (INT)RecordBase2.a(this.indices, LowMask); }
+		set { RecordBase2.a(ref this.indices, LowMask, (UINT)value); }
+	}
+
+	public INT SecondIndex
+	{
+		get { return (INT)((UINT)RecordBase2.a(this.indices, HighMask) >> HighShift); }
+		set { RecordBase2.a(ref this.indices, HighMask, (UINT)(value << HighShift)); }
+	}
+
+	public BOOL IsMarked
+	{
+		get { return this.isMarked; }
+		set { this.isMarked = value; }
+	}
+
+	public WORD Flags
+	{
+		get { return this.flags; }
+		set { this.flags = value; }
+	}
+
+	public INT RangeStart
+	{
+		get { return (INT)RecordBase2.a(this.range, LowMask); }
+		set { RecordBase2.a(ref this.range, LowMask, (UINT)value); }
+	}
+
+	public INT RangeEnd
+	{
+		get { return (INT)((UINT)RecordBase2.a(this.range, HighMask) >> HighShift); }
+		set { RecordBase2.a(ref this.range, HighMask, (UINT)(value << HighShift)); }
+	}
+
+	public INT OffsetY
+	{
+		get { return this.offsetY; }
+		set { this.offsetY = value; }
+	}
+
+	public INT OffsetX
+	{
+		get { return this.offsetX; }
+		set { this.offsetX = value; }
+	}
+}

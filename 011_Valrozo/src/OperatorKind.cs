@@ -1,0 +1,23 @@
+/// <summary>
+/// Operator0 to Operator16 are 0 to 16 by position.
+/// </summary>
+internal enum OperatorKind
+{
+	Operator0,
+	Operator1,
+	Operator2,
+	Operator3,
+	Operator4,
+	Operator5,
+	Operator6,
+	Operator7,
+	Operator8,
+	Operator9,
+	Operator10,
+	Operator11,
+	Operator12,
+	Operator13,
+	Operator14,
+	Operator15,
+	Operator16
+}

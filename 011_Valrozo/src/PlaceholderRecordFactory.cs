@@ -1,0 +1,6 @@
+internal class PlaceholderRecordFactory : UnsupportedTokenFactory {
+    // ---------------------------------------------------------------------------------
+    internal override FormulaToken Create() {
+        return new CalendarField();
+    }
+}

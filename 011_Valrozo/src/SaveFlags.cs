@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// None is 0, and Flag1 and Flag2 combine to 3.
+/// </summary>
+[Flags]
+internal enum SaveFlags
+{
+	None = 0,
+	Flag1 = 1,
+	Flag2 = 2
+}

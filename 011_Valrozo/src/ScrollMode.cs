@@ -1,0 +1,9 @@
+/// <summary>
+/// Values 0 to 2 by position.
+/// </summary>
+internal enum ScrollMode
+{
+	Mode0,
+	Mode1,
+	Mode2
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Subscribers receive TextEventArgs.
+/// </summary>
+internal delegate void SelectionChangedHandler(object sender, TextEventArgs e);

@@ -1,0 +1,9 @@
+/// <summary>
+/// Values 0 to 2 by position.
+/// </summary>
+internal enum SelectionMode
+{
+	Mode0,
+	Mode1,
+	Mode2
+}

@@ -1,0 +1,197 @@
+using System;
+
+internal class ServiceProxy : ProxyWrapper, IWorksheetPart
+{
+	private CellRange range;
+	public ServiceProxy(OwnerContext A_0, object A_1)
+		: base(A_0, A_1)
+	{
+		Bind();
+	}
+	public void Add(string A_0, IVisualElement A_1)
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0, o = cells.Length; i < o; i++)
+		{
+			if (cells[i].GetBinding() == null)
+			{
+				continue;
+			}
+			cells[i].GetBinding().GetPart().Add(A_0, A_1);
+		}
+	}
+	public void Flush()
+	{
+	}
+	public void RefreshAll()
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0, o = cells.Length; i < o; i++)
+		{
+			if (cells[i].GetBinding() == null)
+			{
+				continue;
+			}
+			cells[i].GetBinding().GetPart().Reset();
+		}
+	}
+	void IWorksheetPart.Reset()
+	{
+		this.RefreshAll();
+	}
+	public void Start()
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0, o = cells.Length; i < o; i++)
+		{
+			if (cells[i].GetBinding() == null)
+			{
+				continue;
+			}
+			cells[i].GetBinding().GetPart().Start();
+		}
+	}
+	public void Resume()
+	{
+	}
+	public IVisualElement Fetch(int A_0)
+	{
+		CellRange[] cells = range.GetCells();
+		bool first = true;
+		IVisualElement j = null;
+		for (int i = 0, o = cells.Length; i < o; i++)
+		{
+			if (cells[i].GetBinding() == null)
+			{
+				continue;
+			}
+			if (first)
+			{
+				j = cells[i].GetBinding().GetPart().Fetch(A_0);
+				first = false;
+				continue;
+			}
+			if (!object.Equals(j, cells[i].GetBinding().GetPart().Fetch(A_0)))
+			{
+				return null;
+			}
+		}
+		return j;
+	}
+	public void Assign(int A_0, int A_1, IVisualElement A_2)
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0, o = cells.Length; i < o; i++)
+		{
+			if (cells[i].GetBinding() == null)
+			{
+				continue;
+			}
+			cells[i].GetBinding().GetPart().Assign(A_0, A_1, A_2);
+		}
+	}
+	private void Bind()
+	{
+		range = GetAs(typeof(CellRange)) as CellRange;
+		if (range == null)
+		{
+			throw new ArgumentNullException(Module.Decode("", 17));
+		}
+	}
+	public bool IsActive
+	{
+		get
+		{
+			CellRange[] cells = range.GetCells();
+			bool first = true;
+			bool j = false;
+			for (int i = 0, o = cells.Length; i < o; i++)
+			{
+				if (cells[i].GetBinding() == null)
+				{
+					continue;
+				}
+				if (first)
+				{
+					j = cells[i].GetBinding().GetPart().IsActive;
+					first = false;
+					continue;
+				}
+				if (j != cells[i].GetBinding().GetPart().IsActive)
+				{
+					return false;
+				}
+			}
+			return j;
+		}
+	}
+	public string Caption
+	{
+		get
+		{
+			CellRange[] cells = range.GetCells();
+			bool first = true;
+			string j = null;
+			for (int i = 0, o = cells.Length; i < o; i++)
+			{
+				if (cells[i].GetBinding() == null)
+				{
+					continue;
+				}
+				if (first)
+				{
+					j = cells[i].GetBinding().GetPart().Caption;
+					first = false;
+					continue;
+				}
+				if (j != cells[i].GetBinding().GetPart().Caption)
+				{
+					return null;
+				}
+			}
+			return j;
+		}
+		set
+		{
+			CellRange[] cells = range.GetCells();
+			for (int i = 0, o = cells.Length; i < o; i++)
+			{
+				cells[i].GetSource().GetPart().Caption = value;
+			}
+		}
+	}
+	public string Description
+	{
+		get
+		{
+			CellRange[] cells = range.GetCells();
+			bool first = true;
+			string j = null;
+			for (int i = 0, o = cells.Length; i < o; i++)
+			{
+				if (cells[i].GetBinding() == null)
+				{
+					continue;
+				}
+				if (first)
+				{
+					j = cells[i].GetBinding().GetPart().Name;
+					first = false;
+					continue;
+				}
+				if (j != cells[i].GetBinding().GetPart().Name)
+				{
+					return null;
+				}
+			}
+			return j;
+		}
+	}
+	string IWorksheetPart.Name
+	{
+		get
+		{
+			return this.Description;
+		}
+	}
+}

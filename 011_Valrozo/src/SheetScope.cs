@@ -1,0 +1,15 @@
+using System.ComponentModel;
+
+/// <summary>
+/// Scope3 to Scope5 follow Scope2 as 3 to 5. Worksheets is 0 even though it is listed last, and it
+/// is the only member carrying a Description.
+/// </summary>
+internal enum SheetScope
+{
+	Scope2 = 2,
+	Scope3,
+	Scope4,
+	Scope5,
+	[Description("Worksheets")]
+	Worksheets = 0
+}

@@ -1,0 +1,13 @@
+// 数式トークン生成クラス
+internal class TokenFactory : UnsupportedTokenFactory
+{
+    internal override FormulaToken Create()
+    {
+        return new rv();
+    }
+
+    internal override FormulaToken CreateFromText(string text)
+    {
+        return new rv(text);
+    }
+}

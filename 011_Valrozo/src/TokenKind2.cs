@@ -1,0 +1,36 @@
+/// <summary>
+/// Contiguous values 0 to 29, which is 30 members.
+/// </summary>
+internal enum TokenKind2
+{
+	Token0 = 0, 
+	Token1 = 1, 
+	Token2 = 2, 
+	Token3 = 3, 
+	Token4 = 4, 
+	Token5 = 5, 
+	Token6 = 6, 
+	Token7 = 7, 
+	Token8 = 8, 
+	Token9 = 9, 
+	Token10 = 10, 
+	Token11 = 11, 
+	Token12 = 12, 
+	Token13 = 13, 
+	Token14 = 14, 
+	Token15 = 15, 
+	Token16 = 16, 
+	Token17 = 17, 
+	Token18 = 18, 
+	Token19 = 19, 
+	Token20 = 20, 
+	Token21 = 21, 
+	Token22 = 22, 
+	Token23 = 23, 
+	Token24 = 24, 
+	Token25 = 25, 
+	Token26 = 26, 
+	Token27 = 27, 
+	Token28 = 28, 
+	Token29 = 29, 
+}

@@ -1,0 +1,139 @@
+using System.Collections;
+using System.Reflection;
+using System;
+using System.Collections.Generic;
+
+class TokenRegistry2
+{
+    TypeEntry[] entries;
+    internal TypeEntry[] Entries
+    {
+        get
+        {
+            return entries;
+        }
+    }
+
+    internal object CreateByName(string name)
+    {
+        int key = 11;
+        if (name == null)
+        {
+            throw new ArgumentException();
+        }
+
+        if (Lookups.TokenTable01 == null)
+        {
+            Dictionary<string, int> table = new Dictionary<string, int>(7);
+            table.Add(Module.Decode("", key), 0);
+            table.Add(Module.Decode("", key), 1);
+            table.Add(Module.Decode("", key), 2);
+            table.Add(Module.Decode("", key), 3);
+            table.Add(Module.Decode("", key), 4);
+            table.Add(Module.Decode("", key), 5);
+            table.Add(Module.Decode("", key), 6);
+            Lookups.TokenTable01 = table;
+        }
+
+        int index;
+        if (!Lookups.TokenTable01.TryGetValue(name, out index))
+        {
+            throw new ArgumentException();
+        }
+
+        switch (index)
+        {
+            case 0:
+                return new ErrorToken(Module.Decode("", key));
+            case 1:
+                return new SmallIntToken(Module.Decode("", key));
+            case 2:
+                return new SmallIntToken(Module.Decode("", key));
+            case 3:
+                return new SmallIntToken(Module.Decode("", key));
+            case 4:
+                return new SmallIntToken(Module.Decode("", key));
+            case 5:
+                return new SmallIntToken(Module.Decode("", key));
+            case 6:
+                return new SmallIntToken(Module.Decode("", key));
+        }
+
+        throw new ArgumentException();
+    }
+
+    internal System.Collections.Hashtable nameByCode = new Hashtable(6);
+    internal System.Collections.Hashtable codeByName = new Hashtable(6);
+    internal System.Collections.Hashtable factoryByKey = new Hashtable(25);
+    internal System.Collections.Hashtable tokenByKind = new Hashtable();
+    internal Type[] knownTypes = new Type[] { typeof(CellRef), typeof(ErrorToken), typeof(BoolToken), typeof(StringConcatOperator), typeof(SingleTokenOperator), typeof(ArrayLiteral), typeof(GridSpan), typeof(a0n), typeof(Segment), typeof(CellRecord3), typeof(a1e), typeof(ExtendedRef), typeof(bdo), typeof(NumberItem), typeof(ca), typeof(pu), typeof(ElementReference), typeof(aq8), typeof(bce), typeof(ak8), typeof(SmallIntToken), typeof(SerialDateItem), typeof(ShortValue), typeof(ShortValueVariant), typeof(CalendarField), typeof(UShortField), typeof(afv), typeof(TextNode), typeof(ElementNode), typeof(ComponentNode), typeof(CellRef) };
+    internal TokenRegistry2()
+    {
+        int key = 8;
+        try
+        {
+            TypeEntry[] items = new TypeEntry[7];
+            items[0] = new TypeEntry(new ErrorToken(), Module.Decode("", key), 23);
+            items[1] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 15);
+            items[2] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 29);
+            items[3] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 36);
+            items[4] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 42);
+            items[5] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 0);
+            items[6] = new TypeEntry(new SmallIntToken(), Module.Decode("", key), 7);
+            this.entries = items;
+            foreach (TypeEntry entry in entries)
+            {
+                codeByName.Add(entry.Name, entry.Code);
+                this.nameByCode.Add(entry.Code, entry.Name);
+            }
+
+            Register(typeof(CellRef), new avd(), CellRef.CreateKinds());
+            Register(typeof(ErrorToken), new TokenRegistry(), ErrorToken.CreateKinds());
+            Register(typeof(BoolToken), new ih(), BoolToken.GetSupportedKinds());
+            Register(typeof(StringConcatOperator), new bev(), StringConcatOperator.Entries());
+            Register(typeof(SingleTokenOperator), new ays(), SingleTokenOperator.Entries());
+            Register(typeof(ArrayLiteral), new j(), ArrayLiteral.GetSupportedTypes());
+            Register(typeof(GridSpan), new auj(), GridSpan.CreateDefaultOrientations());
+            Register(typeof(a0n), new azs(), a0n.a());
+            Register(typeof(Segment), new ama(), Segment.a());
+            Register(typeof(CellRecord3), new h8(), CellRecord3.CreateKinds());
+            Register(typeof(a1e), new FunctionTokenFactory(), a1e.a());
+            Register(typeof(ExtendedRef), new RangeFactory(), ExtendedRef.a());
+            Register(typeof(bdo), new afz(), bdo.a());
+            Register(typeof(NumberItem), new DocumentFactory(), NumberItem.a());
+            Register(typeof(ca), new abb(), ca.a());
+            Register(typeof(pu), new ig(), pu.a());
+            Register(typeof(ElementReference), new ReferenceTokenFactory(), ElementReference.GetVariants());
+            Register(typeof(aq8), new n5(), aq8.a());
+            Register(typeof(bce), new avp(), bce.a());
+            Register(typeof(ak8), new tl(), ak8.a());
+            Register(typeof(SmallIntToken), new azw(), SmallIntToken.GetSupportedKinds());
+            Register(typeof(SerialDateItem), new aso(), SerialDateItem.a());
+            Register(typeof(ShortValue), new ab9(), ShortValue.CreateDefaultOrientations());
+            Register(typeof(ShortValueVariant), new ak5(), ShortValueVariant.CreateDefaultOrientations());
+            Register(typeof(CalendarField), new tf(), CalendarField.CreateKinds());
+            Register(typeof(UShortField), new bfg(), UShortField.GetWordKinds());
+            Register(typeof(afv), new ap2(), afv.a());
+            Register(typeof(TextNode), new DefaultNodeFactory(), TextNode.a());
+            Register(typeof(ElementNode), new UiNodeFactory(), ElementNode.a());
+            Register(typeof(ComponentNode), new WfNodeFactory(), ComponentNode.a());
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+
+    private void Register(Type type, TokenFactory2 factory, CellDescriptor[] descriptors)
+    {
+        FormulaToken token = factory.Create();
+        for (int k = 0; k < descriptors.Length; k++)
+        {
+            TokenKind3 kind = descriptors[k].a();
+            factoryByKey.Add(descriptors[k].a(), factory);
+            tokenByKind.Add(kind, token);
+        }
+    }
+
+    internal static TokenRegistry2 Instance = new TokenRegistry2();
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Valrozo.Documents.Xls
+{
+    class CellMap : ItemArchive
+    {
+        private Document2 document;
+        
+        public CellMap(SheetGrid[] grids, Hashtable names) : base(grids, names)
+        {
+        }
+
+        internal static CellMap FromWorkbook(Document2 document)
+        {
+            Hashtable hashtable = null;
+            int columnNo = 0;
+            CellFormula item = null;
+            SheetGrid[] array = new SheetGrid[document.b4().Count];
+            string text = "";
+            for (int i = 0; i < document.b4().Count; i++)
+            {
+                array[i] = new SheetGrid(document.b4().a(i));
+                array[i].SetTitle(document.b4().a(i).gh());
+                string title = array[i].Title();
+                text = text + title + "\n";
+            }
+            hashtable = new Hashtable();
+            while (columnNo < document.fw().Count)
+            {
+                item = document.fw().a(columnNo);
+                if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
+                {
+                    hashtable.Add((item.fm() + "\n" + item.cb()).ToUpper(), item.fb().Replace("\n", ""));
+                }
+                else
+                {
+                    hashtable.Add(item.cb().ToUpper(), item.fb().Replace("\n", ""));
+                }
+                ++columnNo;
+            }
+            CellMap h = new CellMap(array, hashtable);
+            h.document = document;
+            return h;
+        }
+
+        private void CollectNodes(SheetGrid grid, int rowNo, int firstRecord, int firstColunm, Dictionary<string, CellNode> nodes)
+        {
+            string key = string.Format("{0},{1},{2}", rowNo, firstRecord, firstColunm);
+            if (nodes.ContainsKey(key))
+                return;
+            CellNode node = new CellNode(firstRecord, firstColunm, grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm).b7());
+            nodes.Add(key, node);
+            CellRange2 range = grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm) as CellRange2;
+            if (range == null)
+                return;
+            FormulaToken[] tokens = range.e4();
+            for (int index = 0; index < tokens.Length; ++index)
+            {
+                if (tokens[index] is CellRef)
+                {
+                    CellRef cellRef = (CellRef)tokens[index];
+                    int recordNo = cellRef.Row() + 1;
+                    int columnNo = cellRef.Column() + 1;
+                    key = string.Format("{0},{1},{2}", rowNo, recordNo, columnNo);
+                    if (nodes.ContainsKey(key))
+                        continue;
+                    if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).b5() == null)
+                        continue;
+                    this.CollectNodes(grid, rowNo, recordNo, columnNo, nodes);
+                    node.Dependents()[key] = key;
+                }
+                else if (tokens[index] is GridSpan)
+                {
+                    GridSpan span = (GridSpan)tokens[index];
+                    for (int recordNo = span.Top(); recordNo <= span.Bottom(); ++recordNo)
+                    {
+                        for (int columnNo = span.Left(); columnNo <= span.Right(); ++columnNo)
+                        {
+                            key = string.Format("{0},{1},{2}", rowNo, recordNo, columnNo);
+                            if (nodes.ContainsKey(key))
+                                continue;
+                            if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).b5() == null)
+                                continue;
+                            node.Dependents()[key] = key;
+                            this.CollectNodes(grid, rowNo, recordNo, columnNo, nodes);
+                        }
+                    }
+                }
+            }
+        }
+
+        internal void Recalculate(int index, string name)
+        {
+            this.GetItems().a(index).SetAllowEdit(false);
+            this.GetItems().a(index).formatter.w();
+            SheetGrid grid = (SheetGrid)this.GetItems().a(index);
+            Dictionary<string, CellNode> nodes = new Dictionary<string, CellNode>();
+            int recordNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).dr();
+            while (recordNo1 <= grid.Separator().GetRangeAccess().GetCellByName(name).GetRowStart())
+            {
+                int columnNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).dp();
+                for (; columnNo1 <= grid.Separator().GetRangeAccess().GetCellByName(name).GetColumnEnd(); ++columnNo1)
+                {
+                    object obj;
+                    if ((obj = grid.GetValue(recordNo1, columnNo1)) != null && obj.ToString().Length > 0 && obj.ToString()[0] == '=')
+                    {
+                        this.CollectNodes(grid, index, recordNo1, columnNo1, nodes);
+                    }
+                }
+                ++recordNo1;
+            }
+            List<CellNode> list = new List<CellNode>();
+            while (nodes.Count > 0)
+            {
+                CellNode next = null;
+                string nextKey = null;
+                foreach (string key in nodes.Keys)
+                {
+                    if (nodes[key].Dependents().Count == 0)
+                    {
+                        next = nodes[key];
+                        nextKey = key;
+                        break;
+                    }
+                }
+                if (next == null)
+                    throw new XlsException("The formula cells cannot be ordered.");
+                list.Add(next);
+                nodes.Remove(nextKey);
+                foreach (string str in nodes.Keys)
+                    nodes[str].Dependents().Remove(nextKey);
+            }
+            foreach (CellNode node in list)
+                grid.QueueCellEdit(node.Row(), node.Column(), node.Formula());
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valrozo.Documents.Xls
+{
+    /// <summary>
+    /// Low = 0 is the default value.
+    /// </summary>
+    internal enum Defaults
+    {
+        Low,
+        Medium,
+        High
+    }
+}

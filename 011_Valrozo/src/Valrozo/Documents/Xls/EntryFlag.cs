@@ -1,0 +1,9 @@
+namespace Valrozo.Documents.Xls
+{
+    internal enum EntryFlag
+    {
+        None,
+        Primary,
+        Secondary
+    }
+}

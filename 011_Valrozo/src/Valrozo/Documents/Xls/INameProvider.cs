@@ -1,0 +1,8 @@
+namespace Valrozo.Documents.Xls
+{
+    internal interface INameProvider
+    {
+        [System.Runtime.CompilerServices.SpecialName]
+        string GetName();
+    }
+}

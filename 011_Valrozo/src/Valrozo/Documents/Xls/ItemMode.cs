@@ -1,0 +1,13 @@
+namespace Valrozo.Documents.Xls
+{
+    internal enum ItemMode
+    {
+        /// <summary>
+        /// The values are set explicitly from 0 to 3.
+        /// </summary>
+        None = 0,
+        Single = 1,
+        Multiple = 2,
+        Extended = 3
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valrozo.Documents.Xls
+{
+    internal enum NumericKind
+    {
+        Integer,
+        Decimal,
+        Scientific
+    }
+}

@@ -1,0 +1,81 @@
+namespace Valrozo.Documents.Xls
+{
+    /// <summary>
+    /// The values are fixed paper codes, so member order means nothing, but changing a number
+    /// changes which size it stands for.
+    /// </summary>
+    internal enum PaperSizeKind
+    {
+        A2 = 66,
+        A3Extra = 63,
+        A3ExtraTransverse = 68,
+        A3Transverse = 67,
+        A4Extra = 53,
+        A4Plus = 60,
+        A4Transverse = 55,
+        A5Extra = 64,
+        A5Transverse = 61,
+        EnvelopeInvite = 47,
+        IsoB4 = 42,
+        B5Extra = 65,
+        JapaneseDoublePostcard = 43,
+        B5Transverse = 62,
+        LegalExtra = 51,
+        LetterExtra = 50,
+        LetterExtraTransverse = 56,
+        LetterPlus = 59,
+        LetterTransverse = 54,
+        Paper10x14 = 16,
+        Paper11x17 = 17,
+        A3 = 8,
+        A4 = 9,
+        A4Small = 10,
+        A5 = 11,
+        B4 = 12,
+        B5 = 13,
+        CSheet = 24,
+        DSheet = 25,
+        Envelope10 = 20,
+        Envelope11 = 21,
+        Envelope12 = 22,
+        Envelope14 = 23,
+        Envelope9 = 19,
+        EnvelopeB4 = 33,
+        EnvelopeB5 = 34,
+        EnvelopeB6 = 35,
+        EnvelopeC3 = 29,
+        EnvelopeC4 = 30,
+        EnvelopeC5 = 28,
+        EnvelopeC6 = 31,
+        EnvelopeC65 = 32,
+        EnvelopeDL = 27,
+        EnvelopeItaly = 36,
+        EnvelopeMonarch = 37,
+        EnvelopePersonal = 38,
+        ESheet = 26,
+        Executive = 7,
+        FanfoldLegalGerman = 41,
+        FanfoldStdGerman = 40,
+        FanfoldUS = 39,
+        Folio = 14,
+        Ledger = 4,
+        Legal = 5,
+        Letter = 1,
+        LetterSmall = 2,
+        Note = 18,
+        Quarto = 15,
+        Statement = 6,
+        Tabloid = 3,
+        /// <summary>
+        /// Custom stands apart from the run of sizes from 1 to 68, so range checks over the
+        /// standard sizes must not assume a contiguous block that includes it.
+        /// </summary>
+        Custom = 256,
+        Paper10x11 = 45,
+        Paper15x11 = 46,
+        Paper9x11 = 44,
+        SuperA = 57,
+        SuperB = 58,
+        TabloidExtra = 52
+    }
+}

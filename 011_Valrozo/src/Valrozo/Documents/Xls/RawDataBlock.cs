@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Collections;
+
+namespace Valrozo.Documents.Xls
+{
+    internal class RawDataBlock : Record
+    {
+        private Byte[] data;
+
+        public RawDataBlock(Record parent) : base(parent)
+        {
+        }
+
+        public RawDataBlock(Record parent, Byte[] data, Int32 offset) : base(parent, data, offset)
+        {
+        }
+
+        public override void WriteBody(Stream stream, Int32 position, ArrayList offsets, ArrayList records)
+        {
+            if (data != null)
+            {
+                wp = data.Length;
+            }
+            else
+            {
+                wp = 0;
+            }
+            if (wp > 0)
+            {
+                stream.Write(data, 0, wp);
+            }
+        }
+
+        public override void ReadBody(Stream stream)
+        {
+            if (wp > 0)
+            {
+                data = new Byte[wp];
+                stream.Read(data, 0, wp);
+            }
+        }
+    }
+}

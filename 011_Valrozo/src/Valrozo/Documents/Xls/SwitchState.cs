@@ -1,0 +1,11 @@
+namespace Valrozo.Documents.Xls
+{
+    /// <summary>
+    /// Off = 0 is the default value.
+    /// </summary>
+    internal enum SwitchState
+    {
+        Off,
+        On
+    }
+}

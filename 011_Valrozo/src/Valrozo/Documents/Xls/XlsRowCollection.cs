@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Valrozo.Documents.Xls
+{
+  public class XlsRowCollection : System.Collections.Generic.IEnumerable<XlsRow>
+  {
+    private readonly CellRange2 range;
+
+    internal XlsRowCollection(CellRange range)
+    {
+      this.range = (CellRange2)range;
+    }
+
+    public XlsRow this[int index]
+    {
+      get
+      {
+        if (index < 0 || index > range.GetRowStart() - range.dr())
+        {
+          throw new System.ArgumentOutOfRangeException(Module.Decode("", 15));
+        }
+
+        return new XlsRow(index, range.ed().d1().dj(range.dr() + index, range.dp(), range.dr() + index, range.GetColumnEnd()));
+      }
+    }
+
+    public int Count
+    {
+      get
+      {
+        return range.GetRowStart() - range.dr() + 1;
+      }
+    }
+
+    public IEnumerator<XlsRow> GetEnumerator()
+    {
+      for (int position = 0; position <= range.GetRowStart() - range.dr(); position++)
+      {
+        yield return new XlsRow(position, range.ed().d1().dj(range.dr() + position, range.dp(), range.dr() + position, range.GetColumnEnd()));
+      }
+    }
+
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+    {
+      return GetEnumerator();
+    }
+  }
+}

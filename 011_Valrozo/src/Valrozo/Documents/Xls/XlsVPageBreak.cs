@@ -1,0 +1,41 @@
+namespace Valrozo.Documents.Xls
+{
+  public class XlsVPageBreak
+  {
+    private readonly CellRangeObject cellRange;
+
+    internal CellRangeObject GetHandle()
+    {
+      return cellRange;
+    }
+
+    internal XlsVPageBreak(CellRangeObject cellRange)
+    {
+      this.cellRange = cellRange;
+    }
+
+    public int Column
+    {
+      get
+      {
+        return cellRange.GetOwnerProxy().a();
+      }
+    }
+
+    public uint EndRow
+    {
+      get
+      {
+        return cellRange.GetOwnerProxy().d();
+      }
+    }
+
+    public uint StartRow
+    {
+      get
+      {
+        return cellRange.GetOwnerProxy().b();
+      }
+    }
+  }
+}

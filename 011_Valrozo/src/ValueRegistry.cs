@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+
+#region class ValueRegistry
+internal class ValueRegistry
+{
+	internal Hashtable entries = new Hashtable(StringComparer.InvariantCultureIgnoreCase);
+
+	public ValueRegistry()
+	{
+	}
+
+	internal object Get(string key)
+	{
+		return entries[key];
+	}
+
+	internal bool Contains(string key)
+	{
+		return entries.Contains(key);
+	}
+
+	internal string FindKey(int value)
+	{
+		foreach (object key in entries.Keys)
+		{
+			if ((int)entries[key] == value)
+			{
+				return (string)key;
+			}
+		}
+
+		return "";
+	}
+}
+#endregion

@@ -1,0 +1,489 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using Valrozo.Documents.Xls;
+
+internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActivatable, IValueConverter
+{
+	internal void InvalidateRow(int start)
+	{
+		InvalidateRange(start, 1);
+	}
+
+	internal void InvalidateRange(int start, int count)
+	{
+		Refresh();
+		if (start < 1 || start > base.k.aw())
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
+		}
+		if (count < 0)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
+		}
+		if (start + count > base.k.aw())
+		{
+			count = base.k.aw() - start;
+		}
+		if (count == 0)
+		{
+			return;
+		}
+		int num = bjz;
+		int br = base.z;
+		int num2 = bjy;
+		int num3 = bkb;
+		if (num > 0)
+		{
+			azb obj = (azb)(object)GetRangeAccess().GetCellByBounds(num, start, br, start + count - 1);
+			if (!obj.HasNoEntries())
+			{
+				throw new XlsInvalidRangeException();
+			}
+			Rectangle[] rectangles = new Rectangle[1]
+			{
+				Rectangle.FromLTRB(start - 1, hq() - 1, start + count - 1, he() - 1)
+			};
+			Rows.RemoveMatching(rectangles);
+			if (CellValues != null)
+			{
+				CellValues.ApplyRegions(rectangles);
+			}
+			if (start < num3)
+			{
+				num2 = start + count;
+				if (num2 <= num3)
+				{
+					aw4 source = GetRangeAccess().GetCellByBounds(num, num2, br, num3);
+					aw4 target = GetRangeAccess().GetCell(num, start);
+					a(target, source, PrintFlags.Wrap | PrintFlags.Values2 | PrintFlags.Merged, false);
+				}
+			}
+			if (Protection != null)
+			{
+				Protection.c(start, count);
+			}
+		}
+		base.k.fc().b(start, gh(), count);
+		ShiftCells(start, count, Tier.Standard);
+		gy().a(start, count, false, true);
+		if (a6().GetColumnEnd() < start)
+		{
+			return;
+		}
+		count = Math.Min(count, num3 - start + 1);
+		InsertColumns(true, count);
+	}
+
+	internal void InvalidateColumn(int start)
+	{
+		InvalidateColumnRange(start, 1);
+	}
+
+	internal void InvalidateColumnRange(int start, int count)
+	{
+		Refresh();
+		if (count < 0)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡뜣", 9));
+		}
+		if (start < 1)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 9));
+		}
+		if (start > base.k.by() - count + 1)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡럣딥귧듅딣팥", 9));
+		}
+		CellRow row = cellStore.q();
+		int first = row.FirstIndex() + 1;
+		int last = row.LastIndex() + 1;
+		int left = bjy;
+		if (left <= 0)
+		{
+			left = 1;
+		}
+		int right = bkb;
+		if (right <= 0)
+		{
+			right = 1;
+		}
+		if (first > 0)
+		{
+			_ = (azb)(object)GetRangeAccess().GetCellByBounds(start, left, start + count - 1, right);
+			first = start + count;
+			Rectangle[] rectangles = new Rectangle[1]
+			{
+				Rectangle.FromLTRB(hi() - 1, start - 1, gd() - 1, start + count - 2)
+			};
+			Rows.RemoveMatching(rectangles);
+			if (first <= last)
+			{
+				aw4 source = GetRangeAccess().GetCellByBounds(first, left, last, right);
+				aw4 target = GetRangeAccess().GetCell(start, left);
+				IRefreshable callback = new RefreshCallback(this, start, count);
+				a(target, source, PrintFlags.Wrap | PrintFlags.Merged, true, callback);
+			}
+			if (Protection != null)
+			{
+				Protection.a(start, count);
+			}
+		}
+		base.k.fc().a(start, gh(), count);
+		gy().a(start, count, true, true);
+		int num = Math.Min(last - start + 1, count);
+		if (num > 0)
+		{
+			UpdateLayout(true, num);
+		}
+	}
+
+	internal void WireHandlers()
+	{
+		if (base.k.fn().f(Module.Decode("쬹뺣늋", 2)))
+		{
+			((object)base.k.fn().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
+		}
+	}
+
+	internal int SnapDown(int value)
+	{
+		return (int)(base.k.b((double)value / 256.0) * 256.0);
+	}
+
+	internal int SnapUp(int value)
+	{
+		double width = base.k.e((double)value / 256.0);
+		return (int)(base.k.a(width) * 256.0);
+	}
+
+	internal DataTable ToDataTable(aw4 range, CellFlags options)
+	{
+		if (range == null)
+		{
+			throw new ArgumentNullException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡벣", 13));
+		}
+		int num = ((options & CellFlags.a) != 0) ? 0 : 1;
+		int dy = range.dy();
+		int bp = range.FirstColumn();
+		if (dy == 0)
+		{
+			return null;
+		}
+		if (bp == 0)
+		{
+			return null;
+		}
+		return BuildDataTable(dy, bp, range.GetRowStart() - dy + num, range.GetColumnEnd() - bp + 1, options);
+	}
+
+	internal DataTable BuildDataTable(int firstRow, int firstColumn, int rowCount, int columnCount, CellFlags options)
+	{
+		if (firstRow < 1 || firstRow > base.k.by())
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡벣", 17));
+		}
+		if (firstColumn < 1 || firstColumn > base.k.aw())
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡", 17));
+		}
+		Refresh();
+		bool flag = (options & CellFlags.a) != 0;
+		bool flag2 = (options & CellFlags.Spilled) != 0;
+		bool flag3 = (options & CellFlags.d) != 0;
+		bool flag4 = (options & CellFlags.c) != 0;
+		DataTable dataTable = new DataTable(gh());
+		columnCount = Math.Min(columnCount, base.k.aw() - firstColumn + 1);
+		rowCount = Math.Min(rowCount + (flag ? 1 : 0), base.k.by() - firstRow + (flag ? 2 : 1));
+		Weekday[] array = flag3 ? new Weekday[columnCount] : null;
+		int dataRow = flag ? (firstRow + 1) : firstRow;
+		for (int i = 0; i < columnCount; i++)
+		{
+			DataColumn dataColumn = new DataColumn();
+			Type type = typeof(string);
+			if (flag3)
+			{
+				Level level = GetCellKind(dataRow, firstColumn + i, flag4);
+				Weekday kind = ClassifyCell(level, dataRow, firstColumn + i, rowCount, options);
+				type = GetClrType(kind);
+				array[i] = kind;
+			}
+			dataColumn.DataType = type;
+			if (flag)
+			{
+				dataColumn.ColumnName = GetRangeAccess().GetCell(firstRow, firstColumn + i).d3();
+			}
+			dataTable.Columns.Add(dataColumn);
+		}
+		firstRow = dataRow;
+		if (flag)
+		{
+			rowCount--;
+		}
+		for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
+		{
+			DataRow row = dataTable.NewRow();
+			for (int columnIndex = 0; columnIndex < columnCount; columnIndex++)
+			{
+				Weekday kind2 = (array != null) ? array[columnIndex] : Weekday.Tuesday;
+				row[columnIndex] = ResolveValue(firstRow + rowIndex, firstColumn + columnIndex, kind2, flag2);
+			}
+			dataTable.Rows.Add(row);
+		}
+		return dataTable;
+	}
+
+	internal int FirstMatchIndex()
+	{
+		int i = 0;
+		int count = base.f.Count;
+		while (i < count)
+		{
+			RecordBase2 record = base.f[i];
+			if (Array.IndexOf<RecordKind2>(DisplayOptions.DefaultKeys, record.ek()) != -1)
+			{
+				return base.k.ff().a((IList)base.f, i);
+			}
+			i++;
+		}
+		return 0;
+	}
+
+	internal void RefreshIndexes(int index)
+	{
+		if (index < 0)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("ہڛࡏ؉ג֕яОюϙЇΙψɇƏŹÛ", 14));
+		}
+		bool scanning = true;
+		ItemHandle current = null;
+		ArrayList arrayList = new ArrayList();
+		while (scanning)
+		{
+			RecordBase2 record = base.f[index];
+			switch (record.ek())
+			{
+			case RecordKind2.b0:
+				if (current != null)
+				{
+					QueueChange(current, (IList)arrayList);
+					arrayList.Clear();
+				}
+				current = (ItemHandle)(object)record;
+				break;
+			case RecordKind2.s:
+				arrayList.Add(record);
+				break;
+			default:
+				scanning = false;
+				break;
+			}
+			index++;
+		}
+		if (current != null)
+		{
+			QueueChange(current, (IList)arrayList);
+		}
+	}
+
+	internal void CreateView(int index)
+	{
+		if (index < 0)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("ہڛࡏ؉ג֕яОяϙύ͑́˃ǅŧ", 10));
+		}
+		aqv = new EntryCollection((IList)base.f, index);
+	}
+
+	internal void CreateHeaderView(int index)
+	{
+		if (index >= 0)
+		{
+			CellValues = new NodeCollection3(h7(), (object)this, base.f, ref index);
+			return;
+		}
+		throw new ArgumentOutOfRangeException(Module.Decode("ڟ֙΍ʉǋó", 11));
+	}
+
+	internal void ResetSorter(int index)
+	{
+		if (index >= 0)
+		{
+			CreateCellEditor().Clear();
+			CreateCellEditor().a((IList)base.f, index);
+		}
+	}
+
+	internal void CreateScrollState(int index)
+	{
+		if (index < 0)
+		{
+			throw new ArgumentOutOfRangeException(Module.Decode("ڟ֙΍ʉǋœêǡš", 19));
+		}
+		int count = base.f.Count;
+		for (int i = index; i < count; i++)
+		{
+			RecordKind2 kind = base.f[i].ek();
+			if (kind == RecordKind2.eq || kind == RecordKind2.cd)
+			{
+				Header = new CellBuilder(h7(), (object)this, base.f, i);
+				return;
+			}
+		}
+	}
+
+	internal void EnsureSortState(int index)
+	{
+		if (index >= 0)
+		{
+			if (columnMap == null)
+			{
+				columnMap = new ColumnMap(h7(), this);
+			}
+			columnMap.a((IList)base.f, index);
+		}
+	}
+
+	private aw4[] FindRangesByName(string name)
+	{
+		Refresh();
+		IDictionary names = base.k.ar().b(name);
+		return ToCellArray(cellStore.b(names));
+	}
+
+	internal aw4[] GetRangesByFlags(aw4 range, byte flags, bool exact, bool firstOnly)
+	{
+		if (range != null)
+		{
+			Refresh();
+			return ToCellArray(cellStore.a(range, flags, exact, firstOnly));
+		}
+		throw new ArgumentNullException(Module.Decode("ڏҗԟؕԓΙˑ", 15));
+	}
+
+	internal aw4[] GetRangesAt(aw4 range, double value, EntryFlags options, bool firstOnly)
+	{
+		if (range != null)
+		{
+			Refresh();
+			return ToCellArray(cellStore.a(range, value, options, firstOnly));
+		}
+		throw new ArgumentNullException(Module.Decode("ڏҗԟؕԓΙˑ", 3));
+	}
+
+	internal aw4[] GetRangesByText(aw4 range, string text, EntryFlags options, bool firstOnly)
+	{
+		if (range == null)
+		{
+			throw new ArgumentNullException(Module.Decode("ڏҗԟؕԓΙˑ", 5));
+		}
+		if (text == null || text.Length == 0)
+		{
+			return null;
+		}
+		Refresh();
+		return ToCellArray(cellStore.a(range, text, options, firstOnly));
+	}
+
+	internal aw4[] GetCurrentRanges(bool selected)
+	{
+		aw4 range = a6();
+		byte flag = 0;
+		if (selected)
+		{
+			flag = 1;
+		}
+		return GetRangesByFlags(range, flag, false, false);
+	}
+
+	internal aw4[] GetRangesOnDate(DateTime date)
+	{
+		double value = InteropHelpers.ToExcelDate(date);
+		return GetRangesAtValue(value, EntryFlags.d | EntryFlags.e);
+	}
+
+	internal aw4[] GetRangesForSpan(TimeSpan span)
+	{
+		double totalDays = span.TotalDays;
+		return GetRangesAtValue(totalDays, EntryFlags.d | EntryFlags.e);
+	}
+
+	internal aw4[] GetRangesAtValue(double value, EntryFlags options)
+	{
+		bool num = (options & EntryFlags.d) == EntryFlags.d;
+		bool flag = (options & EntryFlags.e) == EntryFlags.e;
+		if (num || flag)
+		{
+			return GetRangesAt(a6(), value, options, false);
+		}
+		throw new ArgumentException(Module.Decode("ڏҗԟؕԓΙːʆӆҐ", 14), Module.Decode("ڏҗԟؕԓΙːʆӆҐ", 14));
+	}
+
+	internal aw4[] GetRangesByPattern(string text, EntryFlags options)
+	{
+		if (text == null || text.Length == 0)
+		{
+			return null;
+		}
+		return GetRangesByText(a6(), text, options, false);
+	}
+
+	internal aw4 GetCurrentRange(bool selected)
+	{
+		aw4 range = a6();
+		byte flag = 0;
+		if (selected)
+		{
+			flag = 1;
+		}
+		aw4[] array = GetRangesByFlags(range, flag, false, true);
+		if (array == null)
+		{
+			return null;
+		}
+		return array[0];
+	}
+
+	internal aw4 FindRangeOn(DateTime date)
+	{
+		double value = InteropHelpers.ToExcelDate(date);
+		aw4[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
+		if (array == null)
+		{
+			return null;
+		}
+		return array[0];
+	}
+
+	internal aw4 FindRangeFor(TimeSpan span)
+	{
+		double value = (double)span.Days + (double)(span.Hours * 360000 + span.Minutes * 6000 + span.Seconds * 100 + span.Milliseconds / 10) / 8.64E+06;
+		aw4[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
+		if (array == null)
+		{
+			return null;
+		}
+		return array[0];
+	}
+
+	internal aw4 FindRangeAt(double value, EntryFlags options)
+	{
+		aw4[] array = GetRangesAt(a6(), value, options, true);
+		if (array == null)
+		{
+			return null;
+		}
+		return array[0];
+	}
+
+	internal aw4 FindRangeByText(string text, EntryFlags options)
+	{
+		aw4[] array = GetRangesByText(a6(), text, options, true);
+		if (array == null)
+		{
+			return null;
+		}
+		return array[0];
+	}
+}

@@ -1,0 +1,8 @@
+using Valrozo.Documents.Xls;
+
+internal class XlsEngineError : XlsDocumentEngineException
+{
+   internal XlsEngineError(string message)
+   {
+   }
+}

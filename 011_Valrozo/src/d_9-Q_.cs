@@ -1,0 +1,119 @@
+/// <summary>
+/// Each value is a distinct power of two, though the enum carries no Flags attribute, so combined
+/// values print as numbers.
+/// </summary>
+internal enum Edges : int
+{
+	Value2 = 2,
+	Value4 = 4,
+	Value1 = 1,
+	Value8 = 8,
+}
+
+internal enum Sign2 : int
+{
+	Value0 = 0,
+	Value1 = 1,
+	Value2 = 2,
+}
+
+internal enum Pattern : int
+{
+	Value0 = 0,
+	Value1 = 1,
+	Value2 = 2,
+	Value3 = 3,
+}
+
+internal interface IWorksheetPart : IContextProvider, IDisposableResource
+{
+	void Add(string name, IVisualElement element);
+
+	void Reset();
+
+	IVisualElement Fetch(int index);
+
+	void Assign(int row, int column, IVisualElement element);
+
+	string Caption { get; set; }
+
+	string Name { get; }
+}
+
+internal enum Rank : int
+{
+	Value0 = 0,
+	Value1 = 1,
+	Value2 = 2,
+	Value3 = 3,
+	Value4 = 4,
+	Value5 = 5,
+	Value6 = 6,
+	Value7 = 7,
+	Value8 = 8,
+	Value9 = 9,
+	Value10 = 10,
+	Value11 = 11,
+	Value12 = 12,
+	Value13 = 13,
+	Value14 = 14,
+	Value15 = 15,
+	Value16 = 16,
+}
+
+internal enum Step : int
+{
+	Value0 = 0,
+	Value1 = 1,
+	Value2 = 2,
+	Value3 = 3,
+	Value4 = 4,
+}
+
+/// <summary>
+/// Values are 1 to 7 declared out of order; compare by number, not by declaration position.
+/// </summary>
+internal enum Priority : int
+{
+	Value2 = 2,
+	Value7 = 7,
+	Value4 = 4,
+	Value5 = 5,
+	Value1 = 1,
+	Value3 = 3,
+	Value6 = 6,
+}
+
+internal enum Tone : int
+{
+	Value0 = 0,
+	Value1 = 1,
+	Value2 = 2,
+	Value3 = 3,
+	Value4 = 4,
+	Value5 = 5,
+	Value6 = 6,
+	Value7 = 7,
+	Value8 = 8,
+	Value9 = 9,
+	Value10 = 10,
+	Value11 = 11,
+	Value12 = 12,
+	Value13 = 13,
+	Value14 = 14,
+	Value15 = 15,
+	Value16 = 16,
+}
+
+internal interface ISheetItem : IStyledNode
+{
+	string Label { get; set; }
+
+	bool IsEnabled { get; set; }
+
+	int Sequence { get; set; }
+
+	bool IsVisible { get; set; }
+
+	int Weight { get; set; }
+}

@@ -1,0 +1,11 @@
+using System.Net;
+
+/// <summary>
+/// Authentication contract; Reset takes the same state object Authenticate receives.
+/// </summary>
+internal interface AuthMechanism
+{
+	string GetUserName();
+	void Reset(object state);
+	AuthCredential Authenticate(string name, NetworkCredential credential, object state);
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Explicit values; Off is the default of a new field.
+/// </summary>
+internal enum LicenseState
+{
+	Off = 0,
+	On = 1
+}

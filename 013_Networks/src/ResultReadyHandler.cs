@@ -1,0 +1,4 @@
+/// <summary>
+/// Event signature raised with ReadyArgs once a result is available.
+/// </summary>
+internal delegate void ResultReadyHandler(object sender, ReadyArgs e);

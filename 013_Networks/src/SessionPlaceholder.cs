@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty type with no members; it carries no state.
+/// </summary>
+internal class SessionPlaceholder
+{
+}

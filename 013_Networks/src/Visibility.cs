@@ -1,0 +1,8 @@
+/// <summary>
+/// Hidden is zero, so an unset field reads as Hidden.
+/// </summary>
+internal enum Visibility
+{
+	Hidden = 0,
+	Visible = 1
+}
