@@ -106,7 +106,7 @@ public partial class MainForm: Form
 				this.btnProceed.Enabled = false;
 				break;
 			case 1:
-				this._targetApp = this.appPage.SelectedMode();
+				this._targetApp = this.appPage.SelectedMode;
 				break;
 			case 2:
 				this._targetMso = this.msoPage.GetSelectedMode();
