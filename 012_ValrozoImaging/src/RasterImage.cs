@@ -79,19 +79,19 @@ namespace Valrozo.Imaging
     /// Linear index is row-major: x = index % Width, y = index / Width. For width 4, index 9 is (1,
     /// 2). Zero width throws DivideByZeroException.
     /// </summary>
-    internal void SetPixelAt(int index, byte r, byte g, byte b)
+    public void SetPixel(int index, byte r, byte g, byte b)
     {
       this.Bitmap.SetPixel(index % this.Width, index / this.Width, Color.FromArgb(r, g, b));
     }
 
-    internal void SetPixelAt(int i, Color color)
+    public void SetPixel(int i, Color color)
     {
       this.Bitmap.SetPixel(i % this.Width, i / this.Width, color);
     }
 
-    internal Color GetPixelAt(int i)
+    public int GetPixel(int i)
     {
-      return this.Bitmap.GetPixel(i % this.Width, i / this.Width);
+      return this.Bitmap.GetPixel(i % this.Width, i / this.Width).ToArgb();
     }
 
     #region Fields
