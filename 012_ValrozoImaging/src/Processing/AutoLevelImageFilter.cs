@@ -145,7 +145,7 @@ namespace Valrozo.Imaging.Processing
         /// <returns> 存储滤镜操作结果的目标图像。 </returns>
         public override RasterImage Apply(RasterImage destination, RasterImage source)
         {
-            ColorWrapper colorWrapper = new ColorWrapper(0);
+            PixelColor colorWrapper = new PixelColor(0);
             // Only the shorter pixel count is processed, so neither image is indexed past its end.
             int pixelsLength = (source.PixelsLength > destination.PixelsLength)
                 ? destination.PixelsLength
@@ -162,7 +162,7 @@ namespace Valrozo.Imaging.Processing
             int originalWeight = 255 - intensityWeight;
             for (int k = 0; k < pixelsLength; k++)
             {
-                colorWrapper.SetColor(source.GetPixel(k));
+                colorWrapper.Load(source.GetPixel(k));
                 byte red = colorWrapper.GetRed();
                 byte green = colorWrapper.GetGreen();
                 byte blue = colorWrapper.GetBlue();
@@ -221,7 +221,7 @@ namespace Valrozo.Imaging.Processing
             }
             for (int i = 0; i < pixelsLength; i++)
             {
-                colorWrapper.SetColor(source.GetPixel(i));
+                colorWrapper.Load(source.GetPixel(i));
                 byte red = colorWrapper.GetRed();
                 byte green = colorWrapper.GetGreen();
                 byte blue = colorWrapper.GetBlue();

@@ -26,7 +26,7 @@ namespace Valrozo.Imaging.Processing
         /// <param name="source">The source image to be blended with the destination image.</param>
         /// <returns>The blended image.</returns>
         public override RasterImage Apply(RasterImage destination, RasterImage source) {
-            Color sc = new Color(0), dc = new Color(0);
+            PixelColor sc = new PixelColor(0), dc = new PixelColor(0);
             #region Declarations
             int count = destination.PixelsLength;
             // Mixture is truncated to 0..255 for integer weighting, so 0.5 gives mix 127 and
@@ -39,12 +39,12 @@ namespace Valrozo.Imaging.Processing
             int antimix = 255 - mix;
             BlendMode m = Mode;
             for (int i = 0; i < count; i++) {
-                sc.SetARGB(source[i]);
-                dc.SetARGB(destination[i]);
+                sc.Load(source.GetPixel(i));
+                dc.Load(destination.GetPixel(i));
                 // Each channel is read into an int-sized working value so sums and products below
                 // cannot wrap at byte range.
-                byte spr = sc.BlueByte, spg = sc.GreenByte, spb = sc.RedByte;
-                byte dpr = dc.BlueByte, dpg = dc.GreenByte, dpb = dc.RedByte;
+                byte spr = sc.GetRed(), spg = sc.GetGreen(), spb = sc.GetBlue();
+                byte dpr = dc.GetRed(), dpg = dc.GetGreen(), dpb = dc.GetBlue();
                 int r, g, b;
                 switch (m) {
                     case BlendMode.Normal: {

@@ -48,7 +48,7 @@ namespace Valrozo.Imaging.Processing
         /// <param name="source">The image whose pixels are modified.</param>
         /// <returns>The modified image.</returns>
         public override RasterImage Apply(RasterImage destination, RasterImage source) {
-            Color sc = new Color(0);
+            PixelColor sc = new PixelColor(0);
             int r, w, g, b;
             double t;
             int th;
@@ -65,10 +65,10 @@ namespace Valrozo.Imaging.Processing
             // 32769, the value tested below to skip the contrast step.
             th = ((int)(t * 32768)) + 1;
             for (i = 0; i < count; ++i) {
-                sc.SetARGB(source[i]);
+                sc.Load(source.GetPixel(i));
                 // Brightness is clamped before contrast so the contrast step always starts from a
                 // 0..255 value.
-                r = sc.BlueByte; g = sc.GreenByte; b = sc.RedByte;
+                r = sc.GetRed(); g = sc.GetGreen(); b = sc.GetBlue();
 
                 if (w != 0) {
                     r += w;

@@ -121,7 +121,7 @@ namespace Valrozo.Imaging.Processing
             int index2 = 0;
             int index = 0;
 
-            SafeTemporaryPixel pixel = new SafeTemporaryPixel(0);
+            PixelColor pixel = new PixelColor(0);
 
             for (int y = -3; y < height + 3; y++)
             {
@@ -134,11 +134,11 @@ namespace Valrozo.Imaging.Processing
                     if (sourceX < 0) { sourceX = 0; } else if (sourceX >= width) { sourceX = width - 1; }
 
                     index = sourceY * width + sourceX;
-                    pixel.Value = image.GetPixel(index);
+                    pixel.Load(image.GetPixel(index));
                     // The factor is 1/255, so channels are scaled to 0..1 floats.
-                    imageData[index2] = pixel.R * 0.003921569f;
-                    imageData[index2 + 1] = pixel.G * 0.003921569f;
-                    imageData[index2 + 2] = pixel.B * 0.003921569f;
+                    imageData[index2] = pixel.GetRed() * 0.003921569f;
+                    imageData[index2 + 1] = pixel.GetGreen() * 0.003921569f;
+                    imageData[index2 + 2] = pixel.GetBlue() * 0.003921569f;
                 }
             }
 
