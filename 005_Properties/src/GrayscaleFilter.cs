@@ -1,3 +1,7 @@
+using ImageFilter = Valrozo.Imaging.Processing.RasterImageFilter;
+using BitmapFilterInput = Valrozo.Imaging.RasterImage;
+using Pixel = Valrozo.Imaging.Processing.PixelColor;
+
 public class GrayscaleFilter : ImageFilter
 {
 	private double firstWeight;
@@ -50,21 +54,21 @@ public class GrayscaleFilter : ImageFilter
 		this.SetThirdWeight(third);
 	}
 
-	public override BitmapFilterInput a(BitmapFilterInput target, BitmapFilterInput source)
+	public override BitmapFilterInput Apply(BitmapFilterInput target, BitmapFilterInput source)
 	{
 		Pixel pixel = new Pixel(0);
 		// Only as many pixels as the shorter buffer holds are converted, so a size mismatch never
 		// indexes past either one.
-		int count = (source.e() > target.e()) ? target.e() : source.e();
+		int count = (source.PixelsLength > target.PixelsLength) ? target.PixelsLength : source.PixelsLength;
 		int i = 0;
 		while (i < count)
 		{
-			pixel.a(source.a(i));
+			pixel.Load(source.GetPixel(i));
 			// The weighted sum is truncated toward zero by the byte cast, so a weight total of
 			// 0.9999 makes pure white 254 rather than 255. Weights adding to more than 1 can push
 			// the sum past 255, and the unchecked cast then wraps it.
-			byte gray = (byte)((pixel.i() * this.GetFirstWeight()) + (pixel.h() * this.GetSecondWeight()) + (pixel.f() * this.GetThirdWeight()));
-			target.a(i, gray, gray, gray);
+			byte gray = (byte)((pixel.GetRed() * this.GetFirstWeight()) + (pixel.GetGreen() * this.GetSecondWeight()) + (pixel.GetBlue() * this.GetThirdWeight()));
+			target.SetPixel(i, gray, gray, gray);
 			i++;
 		}
 		return target;

@@ -1,7 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Valrozo.Imaging.Processing;
+using ImageFilter = Valrozo.Imaging.Processing.RasterImageFilter;
+using BitmapFilterInput = Valrozo.Imaging.RasterImage;
+using Pixel = Valrozo.Imaging.Processing.PixelColor;
+using BrightnessFilter = Valrozo.Imaging.Processing.BrightnessContrastImageFilter;
+using BlendOperator = Valrozo.Imaging.Processing.BitmapBlender;
+using GradientMapper = Valrozo.Imaging.Processing.GradientMapEffect;
+using BlurFilter = Valrozo.Imaging.Processing.GaussianBlurEffect;
+using ConvolutionKernel = Valrozo.Imaging.Processing.Convolution3X3Effect;
+using ColorGradient = Valrozo.Imaging.Processing.Gradient;
+using LevelsAdjustment = Valrozo.Imaging.Processing.AutoLevelImageFilter;
+using HistogramEqualizationFilter = Valrozo.Imaging.Processing.HistogramEqualizationEffect;
 
+#if VALROZO_DUPLICATE
 public class NoiseEffect : ImageFilter {
     public NoiseEffect() {
         Intensity = 0.1f;
@@ -97,15 +110,16 @@ public class NoiseEffect : ImageFilter {
     private bool monochrome;
     private readonly object syncRoot = new object();
 }
+#endif
 public class LomoFilter : ImageFilter {
     public LomoFilter() {
         BrightnessFilter brightnessFilter = new BrightnessFilter();
-        brightnessFilter.Contrast = 0.05000000074505806;
-        brightnessFilter.Brightness = 0.5;
+        brightnessFilter.ContrastLevel = 0.05000000074505806;
+        brightnessFilter.BrightnessLevel = 0.5;
         brightness = brightnessFilter;
         gradientMapper = new GradientMapper();
         BlendOperator blendOperator = new BlendOperator();
-        blendOperator.Opacity = 0.5f;
+        blendOperator.Mixture = 0.5f;
         blendOperator.Mode = BlendMode.Overlay;
         blend = blendOperator;
         VignetteEffect vignetteEffect = new VignetteEffect();
@@ -131,12 +145,12 @@ public class LomoFilter : ImageFilter {
         return mapped;
     }
     public float Contrast {
-        get { return (float)brightness.Contrast; }
-        set { brightness.Contrast = value; }
+        get { return (float)brightness.ContrastLevel; }
+        set { brightness.ContrastLevel = value; }
     }
     public float Softness {
-        get { return (float)brightness.Brightness; }
-        set { brightness.Brightness = value; }
+        get { return (float)brightness.BrightnessLevel; }
+        set { brightness.BrightnessLevel = value; }
     }
     public float NoiseIntensity {
         get { return noise.Intensity; }
@@ -146,8 +160,8 @@ public class LomoFilter : ImageFilter {
         get { return "Lomo"; }
     }
     public float BlendOpacity {
-        get { return blend.Opacity; }
-        set { blend.Opacity = value; }
+        get { return blend.Mixture; }
+        set { blend.Mixture = value; }
     }
     public float VignetteRadius {
         get { return vignette.Strength; }
@@ -176,15 +190,15 @@ public class PosterizeFilter : ImageFilter {
     }
     public override BitmapFilterInput Apply(BitmapFilterInput destination, BitmapFilterInput source) {
         Pixel pixel = new Pixel(0);
-        int count = source.PixelCount > destination.PixelCount ? destination.PixelCount : source.PixelCount;
+        int count = source.PixelsLength > destination.PixelsLength ? destination.PixelsLength : source.PixelsLength;
         for (int i = 0; i < count; i++) {
-            pixel.Value = source.GetPixel(i);
+            pixel.Load(source.GetPixel(i));
             // 0.003921569 is about 1/255, so the channel is scaled to 0..Levels, floored, and
             // mapped back. With Levels 5, red 200 gives 200/255*5 = 3.92, which floors to 3, and
             // 3/5*255 = 153. Only a channel of 255 reaches the top band.
-            double red = (int)(pixel.Red * 0.003921569f * Levels) / Levels * 255d;
-            double green = (int)(pixel.Green * 0.003921569f * Levels) / Levels * 255d;
-            double blue = (int)(pixel.Blue * 0.003921569f * Levels) / Levels * 255d;
+            double red = (int)(pixel.GetRed() * 0.003921569f * Levels) / Levels * 255d;
+            double green = (int)(pixel.GetGreen() * 0.003921569f * Levels) / Levels * 255d;
+            double blue = (int)(pixel.GetBlue() * 0.003921569f * Levels) / Levels * 255d;
             destination.SetPixel(i,
                 (byte)(red > 255d ? 255d : red < 0d ? 0d : red),
                 (byte)(green > 255d ? 255d : green < 0d ? 0d : green),
@@ -194,6 +208,7 @@ public class PosterizeFilter : ImageFilter {
     }
     private double levels;
 }
+#if VALROZO_DUPLICATE
 public class ColorGradient {
     public static ColorGradient CreateDefault {
         get {
@@ -410,6 +425,7 @@ public class LevelsAdjustment : ImageFilter {
     }
     private double amount;
 }
+#endif
 public class PassThroughFilter : ImageFilter {
     public PassThroughFilter() {
     }
@@ -507,13 +523,13 @@ public class CurvesFilter : ImageFilter {
     }
     public override BitmapFilterInput Apply(BitmapFilterInput destination, BitmapFilterInput source) {
         Pixel pixel = new Pixel(0);
-        int count = source.PixelCount > destination.PixelCount ? destination.PixelCount : source.PixelCount;
+        int count = source.PixelsLength > destination.PixelsLength ? destination.PixelsLength : source.PixelsLength;
         for (int i = 0; i < count; i++) {
-            pixel.Value = source.GetPixel(i);
-            pixel.Red = redTable[pixel.Red];
-            pixel.Green = greenTable[pixel.Green];
-            pixel.Blue = blueTable[pixel.Blue];
-            destination.SetPixel(i, pixel.Red, pixel.Green, pixel.Blue);
+            pixel.Load(source.GetPixel(i));
+            byte red = redTable[pixel.GetRed()];
+            byte green = greenTable[pixel.GetGreen()];
+            byte blue = blueTable[pixel.GetBlue()];
+            destination.SetPixel(i, red, green, blue);
         }
         return destination;
     }
@@ -563,6 +579,7 @@ public class RemoveBlueFilter : CurvesFilter {
     public RemoveBlueFilter() : base(new ChannelRange(0, 255), new ChannelRange(0, 255), new ChannelRange(0, 0)) {
     }
 }
+#if VALROZO_OTHER_VERSION
 public class BulgeFilter : ImageFilter {
     public override BitmapFilterInput Apply(BitmapFilterInput destination, BitmapFilterInput source) {
         return transform.Apply(destination, source);
@@ -603,6 +620,7 @@ public class ResampleFilter : ImageFilter {
     }
     private ResampleMode mode;
 }
+#endif
 public sealed class SharpenKernel : ConvolutionKernel {
     /// <summary>
     /// The coefficients sum to 40, not 1. The result keeps its brightness only if the base class
@@ -614,10 +632,10 @@ public sealed class SharpenKernel : ConvolutionKernel {
 public class AutoAdjustmentFilter : ImageFilter {
     public AutoAdjustmentFilter() {
         LevelsAdjustment levelsAdjustment = new LevelsAdjustment();
-        levelsAdjustment.Amount = 0.5;
+        levelsAdjustment.Intensity = 0.5;
         levels = levelsAdjustment;
         HistogramEqualizationFilter equalizationFilter = new HistogramEqualizationFilter();
-        equalizationFilter.Strength = 0.1f;
+        equalizationFilter.ContrastIntensity = 0.1f;
         equalization = equalizationFilter;
     }
     public override BitmapFilterInput Apply(BitmapFilterInput destination, BitmapFilterInput source) {
@@ -628,12 +646,12 @@ public class AutoAdjustmentFilter : ImageFilter {
         return destination;
     }
     public float EqualizeStrength {
-        get { return equalization.Strength; }
-        set { equalization.Strength = value; }
+        get { return equalization.ContrastIntensity; }
+        set { equalization.ContrastIntensity = value; }
     }
     public float LevelsAmount {
-        get { return (float)levels.Amount; }
-        set { levels.Amount = value; }
+        get { return (float)levels.Intensity; }
+        set { levels.Intensity = value; }
     }
     public override string Name {
         get { return "AutoAdjustment"; }
@@ -641,6 +659,7 @@ public class AutoAdjustmentFilter : ImageFilter {
     private readonly LevelsAdjustment levels;
     private readonly HistogramEqualizationFilter equalization;
 }
+#if VALROZO_DUPLICATE
 public class HistogramEqualizationFilter : ImageFilter {
     public HistogramEqualizationFilter() {
         Strength = 1f;
@@ -699,13 +718,14 @@ public class HistogramEqualizationFilter : ImageFilter {
     }
     private float strength;
 }
+#endif
 public class VintageFilter : ImageFilter {
     public VintageFilter() {
         WarmthAdjuster warmthAdjuster = new WarmthAdjuster();
         warmthAdjuster.Amount = -0.5f;
         warmth = warmthAdjuster;
         BlurFilter blurFilter = new BlurFilter();
-        blurFilter.Amount = 0.15f;
+        blurFilter.Sigma = 0.15f;
         blur = blurFilter;
         NoiseEffect noiseEffect = new NoiseEffect();
         noiseEffect.Intensity = 0.05f;
@@ -714,11 +734,11 @@ public class VintageFilter : ImageFilter {
         vignetteEffect.Radius = 0.8f;
         vignetteEffect.Strength = 0.1f;
         vignette = vignetteEffect;
-        GradientMapper mapper = new GradientMapper(ColorGradient.CreateDefault);
-        mapper.Strength = 0.15f;
+        GradientMapper mapper = new GradientMapper(ColorGradient.GradientBlackSepia);
+        mapper.ContrastFactor = 0.15f;
         gradientMapper = mapper;
         BlendOperator blendOperator = new BlendOperator();
-        blendOperator.Opacity = 0.7f;
+        blendOperator.Mixture = 0.7f;
         blendOperator.Mode = BlendMode.SoftLight;
         blend = blendOperator;
     }
@@ -729,7 +749,7 @@ public class VintageFilter : ImageFilter {
         processed = null;
         mapped = null;
         if (noise != null) {
-            noise.ResetNoise();
+            noise.ClearCache();
         }
     }
     public override BitmapFilterInput Apply(BitmapFilterInput destination, BitmapFilterInput source) {
@@ -750,20 +770,20 @@ public class VintageFilter : ImageFilter {
         set { blend.Mode = value; }
     }
     public float Saturation {
-        get { return blur.Amount; }
-        set { blur.Amount = value; }
+        get { return blur.Sigma; }
+        set { blur.Sigma = value; }
     }
     public float GradientOffset {
-        get { return gradientMapper.Offset; }
-        set { gradientMapper.Offset = value; }
+        get { return gradientMapper.BrightnessFactor; }
+        set { gradientMapper.BrightnessFactor = value; }
     }
     public float GradientStrength {
-        get { return gradientMapper.Strength; }
-        set { gradientMapper.Strength = value; }
+        get { return gradientMapper.ContrastFactor; }
+        set { gradientMapper.ContrastFactor = value; }
     }
     public ColorGradient Gradient {
-        get { return gradientMapper.Gradient; }
-        set { gradientMapper.Gradient = value; }
+        get { return gradientMapper.Map; }
+        set { gradientMapper.Map = value; }
     }
     public float NoiseIntensity {
         get { return noise.Intensity; }
@@ -777,8 +797,8 @@ public class VintageFilter : ImageFilter {
         set { warmth.Amount = value; }
     }
     public float BlendStrength {
-        get { return blend.Opacity; }
-        set { blend.Opacity = value; }
+        get { return blend.Mixture; }
+        set { blend.Mixture = value; }
     }
     public float VignetteStrength {
         get { return vignette.Strength; }

@@ -161,6 +161,13 @@ namespace Valrozo.Imaging.Processing
                             if (g > 255) g = 255;
                             if (b > 255) b = 255;
                         } break;
+                    case BlendMode.SoftLight: {
+                            // Soft light lightens or darkens the destination by the source:
+                            // (255 - 2s)·d²/255 + 2s·d, over 255; a mid-grey source about keeps d.
+                            r = ((255 - 2 * spr) * dpr * dpr / 255 + 2 * spr * dpr) / 255;
+                            g = ((255 - 2 * spg) * dpg * dpg / 255 + 2 * spg * dpg) / 255;
+                            b = ((255 - 2 * spb) * dpb * dpb / 255 + 2 * spb * dpb) / 255;
+                        } break;
                     default: {
                             // Unknown modes behave like Normal.
                             r = dpr;

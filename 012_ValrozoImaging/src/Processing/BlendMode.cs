@@ -17,5 +17,6 @@ namespace Valrozo.Imaging.Processing
 		Darken,
 		Reflect,
 		Glow,
+		SoftLight,
 	}
 }

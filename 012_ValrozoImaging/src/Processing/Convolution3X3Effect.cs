@@ -48,6 +48,11 @@ namespace Valrozo.Imaging.Processing
             Offset = 0;
         }
 
+        public Convolution3X3Effect(int[,] kernel) : this()
+        {
+            Kernel = kernel;
+        }
+
         public override RasterImage Apply(RasterImage destination, RasterImage source)
         {
             // A zero Factor would divide by zero, so in that case the source is cloned and the
