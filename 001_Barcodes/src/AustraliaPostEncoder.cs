@@ -112,23 +112,23 @@ internal class AustraliaPostEncoder : IEnumerable<string>
         }
         // Parsing happens in the constructor, so an invalid code throws BarcodeException before
         // any bars are built.
-        ValidationResult result = CodetextValidator.Validate(this.barcode.Code, new ParseCallback(this.ParseCode));
-        if (!result.GetValid())
+        ValidationResult result = CodetextValidator.ValidateWithCallback(this.barcode.Code, new ParseHandler(this.ParseCode));
+        if (!result.GetIsValid())
         {
             throw new BarcodeException(result.GetMessage());
         }
     }
     private void ParseCode(string code, ref ValidationResult result)
     {
-        result = CodetextValidator.CheckLength(this.barcode.Code, 10, LengthComparison.AtLeast);
-        if (!result.GetValid())
+        result = CodetextValidator.ValidateLength(this.barcode.Code, 10, EncodingKind.AtLeast);
+        if (!result.GetIsValid())
         {
             return;
         }
         // Only the first 10 characters (format plus sorting code) must be digits. Customer text is
         // free and is encoded per character later.
-        result = CodetextValidator.CheckCharacters(code.Substring(0, 10), CharacterClass.Digits);
-        if (!result.GetValid())
+        result = CodetextValidator.ValidateCharacters(code.Substring(0, 10), CharClass.Digits);
+        if (!result.GetIsValid())
         {
             return;
         }
@@ -137,7 +137,7 @@ internal class AustraliaPostEncoder : IEnumerable<string>
         // straight to the mode enum.
         if ((asInt != 11) && (asInt != 0x2d) && (asInt != 0x3b) && (asInt != 0x3e) && (asInt != 0x57) && (asInt != 0x5c))
         {
-            result.SetValid(false);
+            result.SetIsValid(false);
             result.SetMessage("Format Control Code");
             return;
         }
@@ -172,7 +172,7 @@ internal class AustraliaPostEncoder : IEnumerable<string>
         }
         this.barcode.SetFormatControlCode(this.formatControlCode);
         this.barcode.SetSortingCode(this.sortingCode);
-        this.barcode.SetCustomerInfo(this.customerInfo);
+        this.barcode.SetCustomerInformationField(this.customerInfo);
     }
     public IEnumerator<string> GetEnumerator()
     {

@@ -626,9 +626,9 @@ internal class BarPatternSequence : IEnumerable< string >, IEnumerable
 
     {
 
-        ValidationResult val = CodetextValidator.CheckCharacters(codetext, CharacterClass.Digits);
+        ValidationResult val = CodetextValidator.ValidateCharacters(codetext, CharClass.Digits);
 
-        if (!val.GetValid())
+        if (!val.GetIsValid())
 
         {
 
@@ -700,9 +700,9 @@ internal class BarPatternSequence : IEnumerable< string >, IEnumerable
 
         {
 
-            ValidationResult val = CodetextValidator.CheckLength(this.codeText, 20, LengthComparison.AtLeast);
+            ValidationResult val = CodetextValidator.ValidateLength(this.codeText, 20, EncodingKind.AtLeast);
 
-            if (!val.GetValid())
+            if (!val.GetIsValid())
 
             {
 

@@ -1,3 +1,5 @@
+using BarcodeCanvas = ITransform;
+using BarcodePainter = IPainter;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -51,7 +53,7 @@ internal abstract class BarcodeRenderer : IDisposable
     {
         if (this.geometry == null)
         {
-            this.geometry = designer.GetCanvas().CreateGeometry();
+            this.geometry = designer.Surface.CreateGeometry();
             this.DrawSymbol(this.geometry, this.Layout);
         }
         return this.Layout;
@@ -60,13 +62,13 @@ internal abstract class BarcodeRenderer : IDisposable
     internal virtual void Render(BarcodePainter designer, Point p)
     {
         this.Prepare(designer, p);
-        designer.RaiseMeasured(new MeasuredEventArgs(this.geometry, this.Layout));
-        BarcodeCanvas oc = designer.GetCanvas();
+        designer.OnEvent(new BarcodeRenderEventArgs(this.geometry, this.Layout));
+        BarcodeCanvas oc = designer.Surface;
         DrawingEventArgs args = new DrawingEventArgs(this.geometry, this.Barcode, this.Layout, oc, p);
         // The canvas state is saved before the Drawing handlers and the rotation run, and the
         // finally block restores it, so transforms never leak to the caller.
         object container = oc.Save();
-        designer.RaiseDrawing(args);
+        designer.ApplyState(args);
         // If a Drawing handler has already transformed the canvas, the built-in translation and
         // rotation are skipped.
         if (!args.IsTransformed())
@@ -79,9 +81,9 @@ internal abstract class BarcodeRenderer : IDisposable
         }
         catch (Exception ex) 
         {
-            if (DiagnosticLog<NamespaceInfo>.IsEnabled())
+            if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
             {
-                DiagnosticLog<NamespaceInfo>.Write("{119E6B6F-413C-41CC-A948-BBE9DC975215}", "131", ex);
+                DiagnosticLog<LibraryNameProvider>.Write("{119E6B6F-413C-41CC-A948-BBE9DC975215}", "131", ex);
             }
         }
         finally 

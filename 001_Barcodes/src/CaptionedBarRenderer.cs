@@ -1,3 +1,4 @@
+using Valrozo.Barcodes;
 /// <summary>
 /// Draws a four-height bar symbol, one bar width per pattern character, and after drawing replaces
 /// the caption with text taken from the pattern sequence.
@@ -74,7 +75,7 @@ internal class CaptionedBarRenderer : BarcodeRenderer
 
         // The caption is set only after the area is measured, so it affects only text requested
         // later.
-        this.caption = sequence.aal;
+        this.caption = sequence.formattedCode;
 
         return geometry;
     }

@@ -17,22 +17,23 @@ internal class Ean11Encoder : IEnumerable<string>
 	protected static int[,] parityTable;
 	internal Ean11Encoder(string value)
 	{
-		// Short input is left-padded with zeros to 10 digits and then gets a check digit, so "123"
-		// becomes "0000000123" plus its check digit.
-		if (value.Length < 10)
+		// The 11 UPC-A digits (short input left-padded with zeros) and their check digit are
+		// encoded as an EAN-13 code with a leading 0, so "123" becomes "0" + "00000000123" plus its
+		// check digit.
+		if (value.Length < 11)
 		{
-			this.code = new string('0', 10 - value.Length) + value;
+			this.code = new string('0', 12 - value.Length) + value;
 			this.code += Ean11Encoder.CalculateCheckDigit(this.code);
 		}
-		else if (value.Length == 10)
+		else if (value.Length == 11)
 		{
-			this.code = value + Ean11Encoder.CalculateCheckDigit(value);
+			this.code = "0" + value + Ean11Encoder.CalculateCheckDigit("0" + value);
 		}
 		else
 		{
-			// Eleven or more characters are cut to 11 and used as given, without any check digit
-			// being computed or verified.
-			this.code = value.Substring(0, 11);
+			// Twelve or more characters are cut to 12 and used as given, without the check digit
+			// being verified.
+			this.code = "0" + value.Substring(0, 12);
 		}
 	}
 	/// <summary>
@@ -222,7 +223,7 @@ internal class Ean11Encoder : IEnumerable<string>
 				this.firstDigit = this.owner.code[0] - 48;
 				this.parityIndex = 0;
 				this.digitValue = 0;
-				// For 11 characters, position starts at 9 and counts down; the code index is
+				// For 13 characters, position starts at 11 and counts down; the code index is
 				// Length-1-position, so the first digit read is code[1].
 				this.position = this.owner.code.Length - 2;
 				return this.MoveLeftHalf();
@@ -246,8 +247,8 @@ internal class Ean11Encoder : IEnumerable<string>
 		}
 		private bool MoveLeftHalf()
 		{
-			// The left half covers positions 9 down to 4, which are code[1] to code[6] and parity
-			// columns 0 to 5. At position 3 it switches to the middle guard.
+			// The left half covers positions 11 down to 6, which are code[1] to code[6] and parity
+			// columns 0 to 5. At position 5 it switches to the middle guard.
 			if (this.position > this.owner.code.Length - 8)
 			{
 				this.digitValue = this.owner.code[this.owner.code.Length - 1 - this.position] - 48;
@@ -262,8 +263,8 @@ internal class Ean11Encoder : IEnumerable<string>
 		}
 		private bool MoveRightHalf()
 		{
-			// The right half covers positions 3 down to 0, which are code[7] to code[10], so only
-			// four digits follow the middle guard.
+			// The right half covers positions 5 down to 0, which are code[7] to code[12], so six
+			// digits follow the middle guard.
 			if (this.position >= 0)
 			{
 				this.digitValue = this.owner.code[this.owner.code.Length - 1 - this.position] - 48;

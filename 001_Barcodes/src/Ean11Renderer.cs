@@ -1,3 +1,5 @@
+using Valrozo.Barcodes;
+using BarcodeCanvas = ITransform;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

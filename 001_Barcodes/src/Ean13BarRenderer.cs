@@ -1,3 +1,4 @@
+using Valrozo.Barcodes;
 /// <summary>
 /// Draws a start pattern, then pairs of bar and space width patterns, then a stop pattern, all from
 /// the normalized code.
@@ -17,8 +18,8 @@ internal class Ean13BarRenderer : BarcodeRenderer
         float x = origin.X;
         float bottom = origin.Y + renderer.GetBarHeight();
 
-        DigitNormalizer source = new DigitNormalizer(Barcode.Code);
-        string pattern = source.a();
+        DeliveryPointBarcode source = new DeliveryPointBarcode(Barcode.Code);
+        string pattern = source.GetStartPattern();
         // Bit masks go up to 16384, so patterns longer than 15 characters have no mask.
         int value = System.Convert.ToInt32(pattern, 2);
 
@@ -63,7 +64,7 @@ internal class Ean13BarRenderer : BarcodeRenderer
             }
         }
 
-        pattern = source.c();
+        pattern = source.GetStopPattern();
         value = System.Convert.ToInt32(pattern, 2);
 
         for (int bit = pattern.Length - 1; bit >= 0; bit--)

@@ -1,3 +1,4 @@
+using Valrozo.Barcodes;
 /// <summary>
 /// Draws each pattern from the encoder in sequence, one bar width per module.
 /// </summary>

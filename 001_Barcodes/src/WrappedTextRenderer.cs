@@ -12,7 +12,7 @@ internal class WrappedTextRenderer : BarcodeRenderer
     float num1 = A_1.GetDimensionWidth();
     // Module height reuses the width call, so every module is drawn square.
     float num2 = A_1.GetDimensionWidth();
-    PointF point = (PointF) this.Origin();
+    PointF point = (PointF) this.Origin;
     float x = point.X;
     float num3 = point.Y;
     foreach (char a in new DataMatrixCodewordStream(this.Barcode))

@@ -7,7 +7,7 @@ using Valrozo.Barcodes;
 /// themselves, so reference types such as Font, Label, Border, Margins and Resolution are handed
 /// out as the same instances on every call unless those types copy on assignment.
 /// </summary>
-internal class BarcodeDefaults
+internal partial class BarcodeDefaults
 {
     public const double Epsilon = 0.0001;
 
@@ -133,7 +133,7 @@ internal class BarcodeDefaults
         return this._textFont;
     }
 
-    private Color _textColor = ColorPalette.Black;
+    private Color _textColor = ColorPalette.BlackColor;
     public Color GetTextColor()
     {
         return this._textColor;
@@ -160,13 +160,13 @@ internal class BarcodeDefaults
     /// Top and bottom labels are separate instances with identical settings, so editing one does
     /// not change the other.
     /// </summary>
-    private Label _topLabel = new Label("Label1", false, StringAlignment.Center, 0f, ColorPalette.Black, new System.Drawing.Font("Arial", 8f));
+    private Label _topLabel = new Label("Label1", false, StringAlignment.Center, 0f, ColorPalette.BlackColor, new System.Drawing.Font("Arial", 8f));
     public Label GetTopLabel()
     {
         return this._topLabel;
     }
 
-    private Label _bottomLabel = new Label("Label1", false, StringAlignment.Center, 0f, ColorPalette.Black, new System.Drawing.Font("Arial", 8f));
+    private Label _bottomLabel = new Label("Label1", false, StringAlignment.Center, 0f, ColorPalette.BlackColor, new System.Drawing.Font("Arial", 8f));
     public Label GetBottomLabel()
     {
         return this._bottomLabel;
@@ -314,19 +314,19 @@ internal class BarcodeDefaults
         return this._extended;
     }
 
-    private Color _secondaryColor = ColorPalette.Black;
+    private Color _secondaryColor = ColorPalette.BlackColor;
     public Color GetSecondaryColor()
     {
         return this._secondaryColor;
     }
 
-    private Color _foreColor = ColorPalette.Black;
+    private Color _foreColor = ColorPalette.BlackColor;
     public Color GetForeColor()
     {
         return this._foreColor;
     }
 
-    private Color _backgroundColor = ColorPalette.White;
+    private Color _backgroundColor = ColorPalette.WhiteColor;
     public Color GetBackgroundColor()
     {
         return this._backgroundColor;

@@ -5,7 +5,7 @@ using Valrozo.Barcodes;
 /// Формирует представление штрих-кода в виде множества прямоугольных блоков, объединенных в строки для одномерных штрих-кодов.
 /// </summary>
 /// <remarks>Размер блока берется из ширины символа макета, блоки квадратные</remarks>
-internal class BarcodeTextRenderer : BarcodeRendererBase
+internal class BarcodeTextRenderer : BarcodeRenderer
 {
 	/// <summary>
 	/// Инициализирует генератор блоков самим штрих-кодом, являющимся владельцем этого генератора.
@@ -20,17 +20,17 @@ internal class BarcodeTextRenderer : BarcodeRendererBase
 	/// <param name="canvas">Холст</param>
 	/// <param name="layout">Макет ШК</param>
 	/// <returns>Холст</returns>
-	internal override BarcodeCanvas2 ArrangeLayout(BarcodeCanvas2 canvas, BarcodeLayout layout)
+	internal override BarcodeGeometry DrawSymbol(BarcodeGeometry canvas, BarcodeRenderer2 layout)
 	{
 		PointF currentPoint = Origin;
-		float width = layout.GetSymbolWidth();
+		float width = layout.GetDimensionWidth();
 		// Height is read from the symbol width on purpose so every block is square; a separate
 		// height would stretch the rows.
-		float height = layout.GetSymbolWidth();
+		float height = layout.GetDimensionWidth();
 		float startX = currentPoint.X;
 		float startY = currentPoint.Y;
 
-		foreach (char c in new CharCollection(barcode))
+		foreach (char c in new CharCollection(Barcode))
 		{
 			if (c == '1')
 				canvas.AddRectangle(new RectangleF(startX, startY, width, height));
@@ -46,7 +46,7 @@ internal class BarcodeTextRenderer : BarcodeRendererBase
 			}
 		}
 
-		base.MeasureLayout(canvas, layout);
+		base.MeasureArea(canvas, layout);
 		return canvas;
 	}
 }

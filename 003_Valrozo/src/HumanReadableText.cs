@@ -2,29 +2,30 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using Valrozo.Barcodes;
 
-internal class HumanReadableText : BarcodeRendererBase
+internal class HumanReadableText : BarcodeRenderer
 {
     private string _checksum = "";
     internal HumanReadableText(Valrozo.Barcodes.BarcodeObject obj) : base(obj)
     {
     }
-    internal override string FormatCodeText(string dataString)
+    internal override string TransformText(string dataString)
     {
         // An empty value means no layout has run yet.
         if (_checksum == string.Empty)
         {
-            return base.FormatCodeText(dataString);
+            return base.TransformText(dataString);
         }
         return _checksum;
     }
-    internal override BarcodeCanvas2 ArrangeLayout(BarcodeCanvas2 graphics, BarcodeLayout style)
+    internal override BarcodeGeometry DrawSymbol(BarcodeGeometry graphics, BarcodeRenderer2 style)
     {
         string require_new_data = default(string);
         int i = default(int);
         char n = default(char);
         var location = new PointF();
-        var width = style.GetSymbolWidth();
+        var width = style.GetDimensionWidth();
         var x_axis = location.X;
         var y_axis = location.Y;
         // Tracker height is 43/125 of the bar height; the remaining part sets the ascender and
@@ -33,7 +34,7 @@ internal class HumanReadableText : BarcodeRendererBase
         var height = style.GetBarHeight() * 43f / 125f;
         var y_control = y_axis + height;
         var height_control = style.GetBarHeight() - height;
-        var encoder = new AustraliaPostEncoder(barcode);
+        var encoder = new AustraliaPostEncoder(Barcode);
         IEnumerator<string> bits_enumerator = encoder.GetEnumerator();
         try
         {
@@ -46,21 +47,21 @@ internal class HumanReadableText : BarcodeRendererBase
                     n = require_new_data[i];
                     if (int.Equals(n, 'A'))
                     {
-                        graphics.PaintBar(new RectangleF(x_axis, location.Y, width, height_control));
+                        graphics.AddRectangle(new RectangleF(x_axis, location.Y, width, height_control));
                     }
                     else if (int.Equals(n, 'D'))
                     {
                         // The descender starts at y_control and reaches the bottom of the full bar
                         // height.
-                        graphics.PaintBar(new RectangleF(x_axis, y_control, width, height_control));
+                        graphics.AddRectangle(new RectangleF(x_axis, y_control, width, height_control));
                     }
                     else if (int.Equals(n, 'F'))
                     {
-                        graphics.PaintBar(new RectangleF(x_axis, location.Y, width, (float)style.GetBarHeight()));
+                        graphics.AddRectangle(new RectangleF(x_axis, location.Y, width, (float)style.GetBarHeight()));
                     }
                     else if (int.Equals(n, 'T'))
                     {
-                        graphics.PaintBar(new RectangleF(x_axis, y_control, width, height));
+                        graphics.AddRectangle(new RectangleF(x_axis, y_control, width, height));
                     }
 
                     // Every character moves x forward one symbol width, so any letter other than
@@ -78,10 +79,10 @@ internal class HumanReadableText : BarcodeRendererBase
             }
         }
 
-        base.MeasureLayout(graphics, style);
+        base.MeasureArea(graphics, style);
         // This is set only after the bars are drawn, so FormatCodeText returns the base text until
         // ArrangeLayout has run.
-        _checksum = encoder.BuildFullCode(barcode.BarcodeStyle.DisplayChecksum);
+        _checksum = encoder.BuildDisplayText(Barcode.BarcodeStyle.DisplayChecksum);
         return graphics;
     }
 }

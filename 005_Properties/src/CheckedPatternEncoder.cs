@@ -1,3 +1,4 @@
+using Valrozo.Barcodes;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -4,9 +4,9 @@ namespace Valrozo.Barcodes;
 
 
 /// <summary>
-/// Sealed library error; the constructors only pass their arguments on to Exception.
+/// Library error; the constructors only pass their arguments on to Exception.
 /// </summary>
-internal sealed class BarcodeException : Exception
+public class BarcodeException : Exception
 {
 	public BarcodeException()
 	{

@@ -269,7 +269,7 @@ namespace Valrozo.Barcodes
                 }
             }
 
-            public void InitializeCanvas(EventArgs e)
+            public void OnEvent(EventArgs e)
             {
                 if (image.bmp != null)
                     return;
@@ -294,7 +294,7 @@ namespace Valrozo.Barcodes
             /// Created on first read; at that point gfx may still be null, and InitializeCanvas
             /// points the renderer at the real Graphics later.
             /// </summary>
-            ITransform IPainter.Transform
+            ITransform IPainter.Surface
             {
                 get
                 {
@@ -312,7 +312,7 @@ namespace Valrozo.Barcodes
             /// height, and at 270 degrees the height. Any other angle only translates to the
             /// origin.
             /// </summary>
-            public void ApplyRotation(RenderContext info)
+            public void ApplyState(DrawingEventArgs info)
             {
                 SizeF imageSize = info.ImageSize;
                 RotationAngle rotation = info.Barcode.BarcodeStyle.RotationAngle;

@@ -73,6 +73,14 @@ internal class BarcodeItemSchema : ObjectSchema
 	}
 
 	/// <summary>
+	/// The symbology classes reach the schema under this name.
+	/// </summary>
+	internal static new BarcodeItemSchema LoadStaticPropertyDefinitions()
+	{
+		return instance;
+	}
+
+	/// <summary>
 	/// Internal so other code goes through Instance rather than building further copies.
 	/// </summary>
 	internal BarcodeItemSchema()
@@ -86,26 +94,26 @@ internal class BarcodeItemSchema : ObjectSchema
 	internal override void RegisterProperties()
 	{
 		base.RegisterProperties();
-		a(Code);
-		a(BarcodeType);
-		a(SecondaryCode);
-		a(AutoCheckSum);
-		a(Code128CodeSet);
-		a(CodabarStartCharacter);
-		a(CodabarStopCharacter);
-		a(DataMatrixEncodingMode);
-		a(PDF417CompactionMode);
-		a(PDF417ErrorLevel);
-		a(QRCodeErrorLevel);
-		a(QRCodeEncodingMode);
-		a(PDF417Columns);
-		a(PDF417Rows);
-		a(PDF417Truncate);
-		a(AztecErrorLevel);
-		a(MacroPDF417LastSegment);
-		a(MacroPDF417SegmentID);
-		a(MacroPDF417FileID);
+		AddProperty(Code);
+		AddProperty(BarcodeType);
+		AddProperty(SecondaryCode);
+		AddProperty(AutoCheckSum);
+		AddProperty(Code128CodeSet);
+		AddProperty(CodabarStartCharacter);
+		AddProperty(CodabarStopCharacter);
+		AddProperty(DataMatrixEncodingMode);
+		AddProperty(PDF417CompactionMode);
+		AddProperty(PDF417ErrorLevel);
+		AddProperty(QRCodeErrorLevel);
+		AddProperty(QRCodeEncodingMode);
+		AddProperty(PDF417Columns);
+		AddProperty(PDF417Rows);
+		AddProperty(PDF417Truncate);
+		AddProperty(AztecErrorLevel);
+		AddProperty(MacroPDF417LastSegment);
+		AddProperty(MacroPDF417SegmentID);
+		AddProperty(MacroPDF417FileID);
 		// BarcodeStyle is registered last, after the symbology-specific settings.
-		a(BarcodeStyle);
+		AddProperty(BarcodeStyle);
 	}
 }

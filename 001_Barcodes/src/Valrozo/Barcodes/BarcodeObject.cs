@@ -1,6 +1,7 @@
 #region NameSpaces
 
 using System;
+using BarcodeSchema = Valrozo.Barcodes.BarcodeItemSchema;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Text;

@@ -73,8 +73,8 @@ namespace Valrozo.Barcodes {
 			this.Border = style.Border.Clone();
 			this.TopLabel = style.TopLabel.DeepCopy();
 			this.BottomLabel = style.BottomLabel.DeepCopy();
-			this.Margins = style.Margins.a();
-			this.Resolution = style.Resolution.a();
+			this.Margins = style.Margins.Duplicate();
+			this.Resolution = style.Resolution.Copy();
 			this.WideNarrowRatio = style.WideNarrowRatio;
 			this.AspectRatio = style.AspectRatio;
 			this.TextSpace = style.TextSpace;
@@ -664,7 +664,7 @@ namespace Valrozo.Barcodes {
 						break;
 
 					case "Border":
-						barcodeStyle.Border = Border.a(propertyValue);
+						barcodeStyle.Border = Border.FromInvariantString(propertyValue);
 						break;
 
 					case "AspectRatio":

@@ -166,7 +166,7 @@ namespace Valrozo.Barcodes
             public void Dispose() { }
 
             public void OnEvent(EventArgs e) { }
-            public void ApplyState(RenderContext context) { }
+            public void ApplyState(DrawingEventArgs context) { }
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace Valrozo.Barcodes
 
             public void OnEvent(EventArgs e) { }
             
-            public void ApplyState(RenderContext context) { }
+            public void ApplyState(DrawingEventArgs context) { }
         }
 
         // Target that draws barcodes into an image.
@@ -288,7 +288,7 @@ namespace Valrozo.Barcodes
             }
 
             public void OnEvent(EventArgs e) { }
-            public void ApplyState(RenderContext context) { }
+            public void ApplyState(DrawingEventArgs context) { }
         }
     }
     /// <summary>
@@ -681,7 +681,7 @@ namespace Valrozo.Barcodes
             // Fields are copied directly, bypassing SetFieldValue. Color is a value type, and the
             // thickness gets its own copy.
             Border border = new Border();
-            border._margin = this._margin.a();
+            border._margin = this._margin.Duplicate();
             border._borderColor = this._borderColor;
             border._borderVisible = this._borderVisible;
             border._thickness = this._thickness.Clone();

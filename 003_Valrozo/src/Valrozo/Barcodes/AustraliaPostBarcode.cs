@@ -15,7 +15,7 @@ namespace Valrozo.Barcodes
         /// Every accessor below reads and writes this store. Depending on the constructor, it is
         /// this object's own bag or one shared with another barcode.
         /// </summary>
-        private PropertyStore propertyBag;
+        private PropertySet propertyBag;
 
         // Constructs and initializes a barcode property instance 
         // by using the specified barcode instance.
@@ -161,7 +161,7 @@ namespace Valrozo.Barcodes
         /// Each member's value equals the number in its name, so a cast from int names a member
         /// only for these six numbers.
         /// </summary>
-        internal enum AustraliaPostTable : int
+        internal enum CustomerInfoMode : int
         {
             Table11 = 11,
             Table45 = 45,
@@ -169,6 +169,12 @@ namespace Valrozo.Barcodes
             Table62 = 62,
             Table87 = 87,
             Table92 = 92,
+            Standard = Table11,
+            ReplyPaid = Table45,
+            Customer2 = Table59,
+            Customer3 = Table62,
+            Routing = Table87,
+            Redirection = Table92,
         }
     }
 }

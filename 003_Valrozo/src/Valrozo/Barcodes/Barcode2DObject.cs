@@ -4,9 +4,11 @@ namespace Valrozo.Barcodes
     using System.Drawing.Design;
     using System.Drawing.Drawing2D;
     using System.Security.Permissions;
+#if VALROZO_RS
     using Microsoft.ReportingServices;
     using Microsoft.ReportingServices.Designer.Controls;
     using Microsoft.ReportingServices.ReportProcessing;
+#endif
 
     /// <summary>
     /// The base class for Valrozo Barcodes.

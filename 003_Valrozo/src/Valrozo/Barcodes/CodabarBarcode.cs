@@ -15,7 +15,7 @@ namespace Valrozo.Barcodes
         /// Every accessor below reads and writes this store. Depending on the constructor, it is
         /// this object's own bag or one shared with another barcode.
         /// </summary>
-        private PropertyStore propertyBag;
+        private PropertySet propertyBag;
 
         /// <summary>
         /// Constructs and initializes a barcode property instance

@@ -4,7 +4,9 @@ namespace Valrozo.Barcodes
     using System.Drawing.Design;
     using System.Runtime.Serialization;
     using System.Security.Permissions;
+#if VALROZO_RS
     using Microsoft.ReportingServices.Designer.Controls;
+#endif
     
     /// <summary>
     /// Representing POSTNET barcode object.

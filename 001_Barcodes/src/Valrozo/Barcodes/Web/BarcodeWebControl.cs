@@ -611,7 +611,7 @@ namespace Valrozo.Barcodes.Web
         EditorBrowsable(EditorBrowsableState.Never), 
         Browsable(false) 
         ] 
-        public override FontInfo Font 
+        public override System.Web.UI.WebControls.FontInfo Font 
         { 
             get 
             { 
@@ -935,12 +935,12 @@ namespace Valrozo.Barcodes.Web
             // property leaves what AssignDefaultValues put there.
             if (ComponentHost.Instance().DefaultCodabarStartCharacter() != this.CodabarStartCharacter) 
             { 
-                bo[BarcodeItemSchema.Instance().CodabarStartCharacter] = CodabarStartCharacter; 
+                bo[BarcodeItemSchema.Instance.CodabarStartCharacter] = CodabarStartCharacter; 
             } 
  
             if (this.CodabarStopCharacter != CodabarStartStopCharacter.A) 
             { 
-                bo[BarcodeItemSchema.Instance().CodabarStopCharacter] = CodabarStopCharacter; 
+                bo[BarcodeItemSchema.Instance.CodabarStopCharacter] = CodabarStopCharacter; 
             } 
  
             // Each option below is written only when it differs from the value its getter returns
@@ -948,48 +948,48 @@ namespace Valrozo.Barcodes.Web
             // assigned.
             if (this.Code128CharacterSet != Code128CharacterSet.Auto) 
             { 
-                bo[BarcodeItemSchema.Instance().Code128CodeSet] = Code128CharacterSet; 
+                bo[BarcodeItemSchema.Instance.Code128CodeSet] = Code128CharacterSet; 
             } 
  
             if (this.PDF417CompactionMode != PDF417CompactionMode.Default) 
             { 
-                bo[BarcodeItemSchema.Instance().PDF417CompactionMode] = PDF417CompactionMode; 
+                bo[BarcodeItemSchema.Instance.PDF417CompactionMode] = PDF417CompactionMode; 
             } 
  
             if (this.PDF417ErrorLevel != PDF417ErrorLevel.Level0) 
             { 
-                bo[BarcodeItemSchema.Instance().PDF417ErrorLevel] = PDF417ErrorLevel; 
+                bo[BarcodeItemSchema.Instance.PDF417ErrorLevel] = PDF417ErrorLevel; 
             } 
  
             if (PDF417Truncate) 
             { 
-                bo[BarcodeItemSchema.Instance().PDF417Truncate] = PDF417Truncate; 
+                bo[BarcodeItemSchema.Instance.PDF417Truncate] = PDF417Truncate; 
             } 
  
             if (!string.IsNullOrEmpty(SecondaryCode)) 
             { 
-                bo[BarcodeItemSchema.Instance().SecondaryCode] = SecondaryCode; 
+                bo[BarcodeItemSchema.Instance.SecondaryCode] = SecondaryCode; 
             } 
  
             if (this.QRCodeErrorLevel != QRCodeErrorLevel.LevelL) 
             { 
-                bo[BarcodeItemSchema.Instance().QRCodeErrorLevel] = QRCodeErrorLevel; 
+                bo[BarcodeItemSchema.Instance.QRCodeErrorLevel] = QRCodeErrorLevel; 
             } 
  
             if (this.QRCodeEncodingMode != QRCodeEncodingMode.Default) 
             { 
-                bo[BarcodeItemSchema.Instance().QRCodeEncodingMode] = QRCodeEncodingMode; 
+                bo[BarcodeItemSchema.Instance.QRCodeEncodingMode] = QRCodeEncodingMode; 
             } 
  
             // The comparison uses 12 because that is what the getter returns while unset.
             if (AztectErrorLevel != 12) 
             { 
-                bo[BarcodeItemSchema.Instance().AztecErrorLevel] = AztectErrorLevel; 
+                bo[BarcodeItemSchema.Instance.AztecErrorLevel] = AztectErrorLevel; 
             } 
  
             if (DisplayStartStopCharacter) 
             { 
-                bo[BarcodeItemSchema.Instance().DisplayStartStopCharacter] = true; 
+                bo[BarcodeItemSchema.Instance.DisplayStartStopCharacter] = true; 
             } 
  
             return bo; 

@@ -161,13 +161,13 @@ namespace Valrozo.Barcodes.WindowsForms
 			{
 				// Each getter falls back to a default when no value has been stored, so reading a
 				// property never adds a key to barcodeObject_.
-				return barcodeObject_.Contains(PropertyKeys.Instance().CodabarStartCharacter) ? (CodabarStartStopCharacter)barcodeObject_[PropertyKeys.Instance().CodabarStartCharacter] : DefaultValues.Instance().GetCodabarStartCharacter();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStartCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStartCharacter] : DefaultValues.Instance().GetCodabarStartCharacter();
 			}
 			set
 			{
-				if (IsChanged<CodabarStartStopCharacter>(PropertyKeys.Instance().CodabarStartCharacter, value))
+				if (IsChanged<CodabarStartStopCharacter>(BarcodeItemSchema.Instance.CodabarStartCharacter, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().CodabarStartCharacter] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.CodabarStartCharacter] = value;
 					Invalidate();
 				}
 			}
@@ -185,13 +185,13 @@ namespace Valrozo.Barcodes.WindowsForms
 			get
 			{
 				// Defaults to false when never set.
-				return barcodeObject_.Contains(PropertyKeys.Instance().DisplayStartStopCharacter) ? (bool)barcodeObject_[PropertyKeys.Instance().DisplayStartStopCharacter] : false;
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.DisplayStartStopCharacter) ? (bool)barcodeObject_[BarcodeItemSchema.Instance.DisplayStartStopCharacter] : false;
 			}
 			set
 			{
-				if (IsChanged<bool>(PropertyKeys.Instance().DisplayStartStopCharacter, value))
+				if (IsChanged<bool>(BarcodeItemSchema.Instance.DisplayStartStopCharacter, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().DisplayStartStopCharacter] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.DisplayStartStopCharacter] = value;
 					Invalidate();
 				}
 			}
@@ -208,13 +208,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().CodabarStopCharacter) ? (CodabarStartStopCharacter)barcodeObject_[PropertyKeys.Instance().CodabarStopCharacter] : DefaultValues.Instance().GetCodabarStopCharacter();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStopCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStopCharacter] : DefaultValues.Instance().GetCodabarStopCharacter();
 			}
 			set
 			{
-				if (IsChanged<CodabarStartStopCharacter>(PropertyKeys.Instance().CodabarStopCharacter, value))
+				if (IsChanged<CodabarStartStopCharacter>(BarcodeItemSchema.Instance.CodabarStopCharacter, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().CodabarStopCharacter] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.CodabarStopCharacter] = value;
 					Invalidate();
 				}
 			}
@@ -230,13 +230,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().Code128CodeSet) ? (Code128CharacterSet)barcodeObject_[PropertyKeys.Instance().Code128CodeSet] : DefaultValues.Instance().GetCode128CharacterSet();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.Code128CodeSet) ? (Code128CharacterSet)barcodeObject_[BarcodeItemSchema.Instance.Code128CodeSet] : DefaultValues.Instance().GetCode128CharacterSet();
 			}
 			set
 			{
-				if (IsChanged<Code128CharacterSet>(PropertyKeys.Instance().Code128CodeSet, value))
+				if (IsChanged<Code128CharacterSet>(BarcodeItemSchema.Instance.Code128CodeSet, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().Code128CodeSet] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.Code128CodeSet] = value;
 					Invalidate();
 				}
 			}
@@ -253,13 +253,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().DataMatrixEncodingMode) ? (DataMatrixEncodingMode)barcodeObject_[PropertyKeys.Instance().DataMatrixEncodingMode] : DefaultValues.Instance().GetDataMatrixEncodingMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.DataMatrixEncodingMode) ? (DataMatrixEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.DataMatrixEncodingMode] : DefaultValues.Instance().GetDataMatrixEncodingMode();
 			}
 			set
 			{
-				if (IsChanged<DataMatrixEncodingMode>(PropertyKeys.Instance().DataMatrixEncodingMode, value))
+				if (IsChanged<DataMatrixEncodingMode>(BarcodeItemSchema.Instance.DataMatrixEncodingMode, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().DataMatrixEncodingMode] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.DataMatrixEncodingMode] = value;
 					Invalidate();
 				}
 			}
@@ -276,13 +276,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().PDF417CompactionMode) ? (PDF417CompactionMode)barcodeObject_[PropertyKeys.Instance().PDF417CompactionMode] : DefaultValues.Instance().GetPDF417CompactionMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417CompactionMode) ? (PDF417CompactionMode)barcodeObject_[BarcodeItemSchema.Instance.PDF417CompactionMode] : DefaultValues.Instance().GetPDF417CompactionMode();
 			}
 			set
 			{
-				if (IsChanged<PDF417CompactionMode>(PropertyKeys.Instance().PDF417CompactionMode, value))
+				if (IsChanged<PDF417CompactionMode>(BarcodeItemSchema.Instance.PDF417CompactionMode, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().PDF417CompactionMode] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.PDF417CompactionMode] = value;
 					Invalidate();
 				}
 			}
@@ -299,13 +299,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().PDF417Truncate) ? (bool)barcodeObject_[PropertyKeys.Instance().PDF417Truncate] : false;
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Truncate) ? (bool)barcodeObject_[BarcodeItemSchema.Instance.PDF417Truncate] : false;
 			}
 			set
 			{
-				if (IsChanged<bool>(PropertyKeys.Instance().PDF417Truncate, value))
+				if (IsChanged<bool>(BarcodeItemSchema.Instance.PDF417Truncate, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().PDF417Truncate] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.PDF417Truncate] = value;
 					Invalidate();
 				}
 			}
@@ -322,13 +322,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().PDF417ErrorLevel) ? (PDF417ErrorLevel)barcodeObject_[PropertyKeys.Instance().PDF417ErrorLevel] : DefaultValues.Instance().GetPDF417ErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417ErrorLevel) ? (PDF417ErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.PDF417ErrorLevel] : DefaultValues.Instance().GetPDF417ErrorLevel();
 			}
 			set
 			{
-				if (IsChanged<PDF417ErrorLevel>(PropertyKeys.Instance().PDF417ErrorLevel, value))
+				if (IsChanged<PDF417ErrorLevel>(BarcodeItemSchema.Instance.PDF417ErrorLevel, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().PDF417ErrorLevel] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.PDF417ErrorLevel] = value;
 					Invalidate();
 				}
 			}
@@ -342,13 +342,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().PDF417Columns) ? (int)barcodeObject_[PropertyKeys.Instance().PDF417Columns] : DefaultValues.Instance().GetPDF417Columns();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Columns) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Columns] : DefaultValues.Instance().GetPDF417Columns();
 			}
 			set
 			{
-				if (IsChanged(PropertyKeys.Instance().PDF417Columns, value))
+				if (IsChanged(BarcodeItemSchema.Instance.PDF417Columns, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().PDF417Columns] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.PDF417Columns] = value;
 					Invalidate();
 				}
 			}
@@ -362,13 +362,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().PDF417Rows) ? (int)barcodeObject_[PropertyKeys.Instance().PDF417Rows] : DefaultValues.Instance().GetPDF417Rows();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Rows) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Rows] : DefaultValues.Instance().GetPDF417Rows();
 			}
 			set
 			{
-				if (IsChanged(PropertyKeys.Instance().PDF417Rows, value))
+				if (IsChanged(BarcodeItemSchema.Instance.PDF417Rows, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().PDF417Rows] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.PDF417Rows] = value;
 					Invalidate();
 				}
 			}
@@ -385,16 +385,16 @@ namespace Valrozo.Barcodes.WindowsForms
 			get
 			{
 				// Returns null when no secondary code has been stored.
-				return barcodeObject_.Contains(PropertyKeys.Instance().SecondaryCode) ? (string)barcodeObject_[PropertyKeys.Instance().SecondaryCode] : null;
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.SecondaryCode) ? (string)barcodeObject_[BarcodeItemSchema.Instance.SecondaryCode] : null;
 			}
 			set
 			{
 				// string.Compare treats two nulls as equal and null as less than any string, so
 				// clearing an already-null secondary code does nothing. The indexer is read here
 				// without a Contains check, unlike the getter.
-				if (string.Compare((string)barcodeObject_[PropertyKeys.Instance().SecondaryCode], value) != 0)
+				if (string.Compare((string)barcodeObject_[BarcodeItemSchema.Instance.SecondaryCode], value) != 0)
 				{
-					barcodeObject_[PropertyKeys.Instance().SecondaryCode] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.SecondaryCode] = value;
 					Invalidate();
 				}
 			}
@@ -411,13 +411,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().QRCodeErrorLevel) ? (QRCodeErrorLevel)barcodeObject_[PropertyKeys.Instance().QRCodeErrorLevel] : DefaultValues.Instance().GetQRCodeErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeErrorLevel) ? (QRCodeErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.QRCodeErrorLevel] : DefaultValues.Instance().GetQRCodeErrorLevel();
 			}
 			set
 			{
-				if (IsChanged<QRCodeErrorLevel>(PropertyKeys.Instance().QRCodeErrorLevel, value))
+				if (IsChanged<QRCodeErrorLevel>(BarcodeItemSchema.Instance.QRCodeErrorLevel, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().QRCodeErrorLevel] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.QRCodeErrorLevel] = value;
 					Invalidate();
 				}
 			}
@@ -434,13 +434,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().QRCodeEncodingMode) ? (QRCodeEncodingMode)barcodeObject_[PropertyKeys.Instance().QRCodeEncodingMode] : DefaultValues.Instance().GetQRCodeEncodingMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeEncodingMode) ? (QRCodeEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.QRCodeEncodingMode] : DefaultValues.Instance().GetQRCodeEncodingMode();
 			}
 			set
 			{
-				if (IsChanged<QRCodeEncodingMode>(PropertyKeys.Instance().QRCodeEncodingMode, value))
+				if (IsChanged<QRCodeEncodingMode>(BarcodeItemSchema.Instance.QRCodeEncodingMode, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().QRCodeEncodingMode] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.QRCodeEncodingMode] = value;
 					Invalidate();
 				}
 			}
@@ -456,13 +456,13 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(PropertyKeys.Instance().AztecErrorLevel) ? (int)barcodeObject_[PropertyKeys.Instance().AztecErrorLevel] : DefaultValues.Instance().GetAztecErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.AztecErrorLevel) ? (int)barcodeObject_[BarcodeItemSchema.Instance.AztecErrorLevel] : DefaultValues.Instance().GetAztecErrorLevel();
 			}
 			set
 			{
-				if (IsChanged<int>(PropertyKeys.Instance().AztecErrorLevel, value))
+				if (IsChanged<int>(BarcodeItemSchema.Instance.AztecErrorLevel, value))
 				{
-					barcodeObject_[PropertyKeys.Instance().AztecErrorLevel] = value;
+					barcodeObject_[BarcodeItemSchema.Instance.AztecErrorLevel] = value;
 					Invalidate();
 				}
 			}

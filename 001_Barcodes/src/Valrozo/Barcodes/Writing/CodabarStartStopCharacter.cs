@@ -1,4 +1,4 @@
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// Codabar编码中的起止字符. 

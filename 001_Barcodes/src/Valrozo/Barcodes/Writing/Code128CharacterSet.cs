@@ -1,4 +1,4 @@
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// Code128编码使用的字符集.
@@ -8,6 +8,6 @@ namespace Valrozo.Barcodes.Writing
         /// <summary>
         /// Default is 0, so an unset field means Default, not A.
         /// </summary>
-        Default, A, B, C
+        Default, A, B, C, Auto
     }
 }

@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// 自定义属性改变的委托.

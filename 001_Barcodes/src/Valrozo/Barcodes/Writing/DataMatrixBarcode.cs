@@ -1,7 +1,8 @@
+using BarcodeSchema = Valrozo.Barcodes.BarcodeItemSchema;
 using System.Web;
 using System.Runtime.Serialization;
 
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
 	#region DataMatrixBarcode
 	/// <summary>
@@ -10,7 +11,7 @@ namespace Valrozo.Barcodes.Writing
 	public class DataMatrixBarcode : Barcode2DObject
 
 	{
-		private PropertyBag _propertybag;
+		private PropertySet _propertybag;
 
 		/// <summary>
 		/// Internal initialization.
@@ -36,7 +37,7 @@ namespace Valrozo.Barcodes.Writing
 			// Barcodes built with this constructor therefore never fall back to the global
 			// defaults, unlike the parameterless constructor.
 			_propertybag = PropertyBag;
-			this.EncodingMode = Writing.DataMatrixEncodingMode.Default;
+			this.EncodingMode = DataMatrixEncodingMode.Default;
 		}
 
 		/// <summary>
@@ -54,7 +55,7 @@ namespace Valrozo.Barcodes.Writing
 		/// <inheritdoc />
 		public override BarcodeType BarcodeType
 		{
-			get { return Writing.BarcodeType.DataMatrix; }
+			get { return BarcodeType.DataMatrix; }
 			// Always reports DataMatrix, whatever is assigned.
 			set
 			{
@@ -81,7 +82,7 @@ namespace Valrozo.Barcodes.Writing
 				{
 					// when the property has not been set on this barcode,
 					// the value comes from the assigned default settings.
-					Barcode2dSettings def = Barcode2dSettings.GetDefault();
+					BarcodeDefaults def = BarcodeDefaults.GetInstance();
 					return def.GetDataMatrixEncodingMode();
 				}
 				else

@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// 包含针对绘制前数据验证方法的接口.

@@ -1,4 +1,4 @@
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// PDF417编码压缩模式.

@@ -1,4 +1,4 @@
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// QRCode编码模式.

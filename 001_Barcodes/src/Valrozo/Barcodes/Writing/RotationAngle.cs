@@ -1,4 +1,4 @@
-namespace Valrozo.Barcodes.Writing
+namespace Valrozo.Barcodes
 {
     /// <summary>
     /// 旋转角度, 当前只支持90度的倍数.

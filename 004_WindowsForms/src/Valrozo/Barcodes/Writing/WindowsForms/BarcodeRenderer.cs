@@ -7,24 +7,24 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 	/// Draws a postal-style barcode where each segment character is one module: '1' a full-height
 	/// bar, 'D' a short bar at the bottom, anything else a gap.
 	/// </summary>
-	internal class BarcodeRenderer : BarcodeRendererBase
+	internal class BarcodeRenderer : global::BarcodeRenderer
 	{
 		internal BarcodeRenderer(BarcodeObject barcode) : base(barcode)
 		{
 		}
 
-		internal override DrawingSurface Arrange(DrawingSurface surface, BarcodeLayout layout)
+		internal override BarcodeGeometry DrawSymbol(BarcodeGeometry surface, BarcodeRenderer2 layout)
 		{
 			PointF origin = default(PointF);
-			float moduleWidth = layout.DimensionXPixels();
+			float moduleWidth = layout.GetDimensionWidth();
 			float x = origin.X;
-			layout.BarHeightPixels();
+			layout.GetBarHeight();
 			// The short bar is 0.05/0.125 of the full height; at 40 px bars that is 16 px.
-			float shortBarHeight = (layout.BarHeightPixels() * 0.05f) / 0.125f;
-			float barHeight = layout.BarHeightPixels();
+			float shortBarHeight = (layout.GetBarHeight() * 0.05f) / 0.125f;
+			float barHeight = layout.GetBarHeight();
 			// The short bar's top sits so its bottom edge lines up with the full bars.
 			float shortBarTop = barHeight - shortBarHeight;
-			SegmentSequence segments = new SegmentSequence(Barcode.Code);
+			SegmentSequence segments = new SegmentSequence(Barcode.Code, BarcodeType.Planet.Equals(Barcode.BarcodeType));
 			using (IEnumerator<string> enumerator = segments.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -37,12 +37,12 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 						{
 							case '1':
 							{
-								surface.a(new RectangleF(x, origin.Y, moduleWidth, layout.BarHeightPixels()));
+								surface.AddRectangle(new RectangleF(x, origin.Y, moduleWidth, layout.GetBarHeight()));
 								break;
 							}
 							case 'D':
 							{
-								surface.a(new RectangleF(x, shortBarTop, moduleWidth, shortBarHeight));
+								surface.AddRectangle(new RectangleF(x, shortBarTop, moduleWidth, shortBarHeight));
 								break;
 							}
 						}
@@ -54,7 +54,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 					}
 				}
 			}
-			base.MeasureLayout(surface, layout);
+			base.MeasureArea(surface, layout);
 			return surface;
 		}
 	}

@@ -6,7 +6,7 @@ using System.Xml;
 
 #endregion // Using directives
 
-namespace Valrozo.Barcodes.Writing.WindowsForms
+namespace Valrozo.Barcodes
 {
 	/// <summary>Specifies the white space around the four sides of the barcode.</summary>
 	[Serializable()]
@@ -207,10 +207,10 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 			// Each side is compared with FloatComparer.AreClose rather than exact equality, so
 			// tiny differences from float arithmetic do not make margins unequal.
 			if (
-				!FloatComparer.AreClose(left.m_Right, right.m_Right) ||
-				!FloatComparer.AreClose(left.m_Left, right.m_Left) ||
-				!FloatComparer.AreClose(left.m_Top, right.m_Top) ||
-				!FloatComparer.AreClose(left.m_Bottom, right.m_Bottom))
+				!ToleranceMath.AlmostEqual(left.m_Right, right.m_Right) ||
+				!ToleranceMath.AlmostEqual(left.m_Left, right.m_Left) ||
+				!ToleranceMath.AlmostEqual(left.m_Top, right.m_Top) ||
+				!ToleranceMath.AlmostEqual(left.m_Bottom, right.m_Bottom))
 				return false;
 			return true;
 		}
@@ -247,14 +247,14 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 
 		#region Xml Serialization
 
-		internal override void WriteElementsToXml(BarcodeXmlWriter writer)
+		internal override void WriteElementsToXml(XmlBarcodeWriter writer)
 		{
 			// The element names written here must match the cases read in TryReadElementFromXml,
 			// or saved margins will not load back.
-			writer.Element(XmlNamespaces.Barcode, "Left", this.Left);
-			writer.Element(XmlNamespaces.Barcode, "Right", this.Right);
-			writer.Element(XmlNamespaces.Barcode, "Top", this.Top);
-			writer.Element(XmlNamespaces.Barcode, "Bottom", this.Bottom);
+			writer.a(XmlNodeKind.c, "Left", this.Left);
+			writer.a(XmlNodeKind.c, "Right", this.Right);
+			writer.a(XmlNodeKind.c, "Top", this.Top);
+			writer.a(XmlNodeKind.c, "Bottom", this.Bottom);
 		}
 
 		/// <summary>
@@ -262,24 +262,24 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		/// setters, so a negative value in the XML throws ArgumentException just as the constructor
 		/// does.
 		/// </summary>
-		internal override bool TryReadElementFromXml(BarcodeXmlReader reader)
+		internal override bool TryReadElementFromXml(XmlBarcodeReader reader)
 		{
 			string s;
-			if ((s = reader.Element()) != null)
+			if ((s = reader.d()) != null)
 			{
 				switch (s)
 				{
 					case "Left":
-						this.Left = reader.Element<float>();
+						this.Left = reader.b<float>();
 						return true;
 					case "Right":
-						this.Right = reader.Element<float>();
+						this.Right = reader.b<float>();
 						return true;
 					case "Top":
-						this.Top = reader.Element<float>();
+						this.Top = reader.b<float>();
 						return true;
 					case "Bottom":
-						this.Bottom = reader.Element<float>();
+						this.Bottom = reader.b<float>();
 						return true;
 				}
 			}

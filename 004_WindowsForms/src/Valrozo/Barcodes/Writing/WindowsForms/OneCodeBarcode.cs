@@ -1,3 +1,4 @@
+using BarcodeSchema = Valrozo.Barcodes.BarcodeItemSchema;
 using System;
 using System.Collections;
 using System.Globalization;
@@ -53,6 +54,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional Matrix 2 Of 5 barcode object.
     /// </summary>
@@ -100,6 +102,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
      }
+#endif
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional Code39 Extended barcode object.
     /// </summary>
@@ -143,6 +147,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#endif
+#if VALROZO_DUPLICATE
         /// <summary>
         /// Provides type conversion to and from <see cref="BarcodeType"/> objects.
         /// </summary>
@@ -240,6 +246,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                 return TypeDescriptor.GetProperties(typeof(BarcodeType), attributes);
             }
         }
+#endif
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional IntelligentMail barcode object.
     /// </summary>
@@ -278,6 +286,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#endif
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional interleaved 2 of 5 barcode object, also known as 2 of 5 Datalogic.
     /// </summary>
@@ -321,6 +331,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#endif
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional Code39 Standard barcode object.
     /// </summary>
@@ -364,6 +376,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#endif
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional UPC-A barcode object.
     /// </summary>
@@ -411,6 +425,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
      }
+#endif
     /// <summary>
     /// Represents one-dimensional EAN13 barcode object.
     /// </summary>
@@ -509,6 +524,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#if VALROZO_DUPLICATE
     /// <summary>
     /// Represents one-dimensional Australia Post barcode object.
     /// </summary>
@@ -553,4 +569,5 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
         }
         #endregion
     }
+#endif
 }

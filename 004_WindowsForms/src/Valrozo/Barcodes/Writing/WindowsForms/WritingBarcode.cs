@@ -1,8 +1,10 @@
+using BarcodeSchema = Valrozo.Barcodes.BarcodeItemSchema;
 using System;
 using System.Runtime.Serialization;
 
 namespace Valrozo.Barcodes.Writing.WindowsForms
 {
+#if VALROZO_DUPLICATE
 	/// <summary>
 	/// Represents a two-dimension barcode whose "DataMatrix" symbology system.
 	/// </summary>
@@ -92,7 +94,9 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		{
 		}
 	}
+#endif
 
+#if VALROZO_DUPLICATE
 	/// <summary>
 	/// Represents a one-dimension barcode whose "UPCE" symbology system.
 	/// </summary>
@@ -141,6 +145,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		{
 		}
 	}
+#endif
 	
 	/// <summary>
 	/// Represents a one-dimension barcode whose "EAN8" symbology system.
@@ -316,6 +321,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		}
 	}
 	
+#if VALROZO_DUPLICATE
 	/// <summary>
 	/// Represents a one-dimension barcode whose "ITF14" symbology system.
 	/// </summary>
@@ -364,4 +370,5 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		{
 		}
 	}
+#endif
 }
