@@ -157,7 +157,8 @@ internal static class LinearEncoders
 
     /// <summary>
     /// GS1-128 text: FNC1 before each "(AI)" group; EAN-14 is AI 01 with 13 digits and SSCC-18 is
-    /// AI 00 with 17 digits, each completed by its mod-10 check digit.
+    /// AI 00 with 17 digits (shorter numbers are padded with leading zeros), each completed by its
+    /// mod-10 check digit.
     /// </summary>
     internal static string Gs1Text(BarcodeObject barcode, BarcodeTypeEnum type)
     {
@@ -166,8 +167,11 @@ internal static class LinearEncoders
         {
             int length = type == BarcodeTypeEnum.EAN14 ? 13 : 17;
             Digits(code);
-            if (code.Length == length)
+            if (code.Length <= length)
+            {
+                code = code.PadLeft(length, '0');
                 code += Gs1CheckDigit(code);
+            }
             else if (code.Length != length + 1)
                 throw new BarcodeException("The code needs " + length + " digits.");
             return Fnc1 + (type == BarcodeTypeEnum.EAN14 ? "01" : "00") + code;

@@ -25,7 +25,7 @@ namespace Rendering
                 case BarcodeTypeEnum.EAN8:
                     return new ModulePatternRenderer(barcode, new Ean8Barcode(barcode.Code));
                 case BarcodeTypeEnum.UPCE:
-                    return new ModulePatternRenderer(barcode, new ZXing.OneD.UPCEWriter().encode(barcode.Code));
+                    return new ModulePatternRenderer(barcode, new ZXing.OneD.UPCEWriter().encode(barcode.Code.Length == 6 ? "0" + barcode.Code : barcode.Code));
                 case BarcodeTypeEnum.Supplement:
                     return new ModulePatternRenderer(barcode, LinearEncoders.Supplement(barcode.Code));
                 case BarcodeTypeEnum.ITF14:

@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Xml;
+using Valrozo.Barcodes;
+using Xunit;
+
+public class ModelTests
+{
+    [Fact]
+    public void BarcodeTypeParsesNamesAndListsKnownTypes()
+    {
+        Assert.Equal(BarcodeTypeEnum.QRCode, BarcodeType.Parse("  qr code ").Value);
+        Assert.Equal(BarcodeTypeEnum.Unknown, BarcodeType.FromString("code 39").Value);
+        Assert.Throws<ArgumentException>(() => new BarcodeType("no such type"));
+        string[] names = BarcodeType.GetKnownBarcodeTypeNames();
+        Assert.DoesNotContain("Unknown", names);
+        Assert.DoesNotContain("Supplement", names);
+        Assert.Contains("EAN13", names);
+        string[] sorted = (string[])names.Clone();
+        Array.Sort(sorted);
+        Assert.Equal(sorted, names);
+    }
+
+    [Fact]
+    public void SymbologyClassesFixTheirTypeAndReadDefaults()
+    {
+        Code128Barcode code128 = new Code128Barcode("ABC");
+        code128.BarcodeType = BarcodeType.QRCode;
+        Assert.Equal(BarcodeType.Code128, code128.BarcodeType);
+        Assert.Equal(BarcodeDefaults.GetInstance().GetCharacterSet(), code128.CharacterSet);
+        code128.CharacterSet = Code128CharacterSet.C;
+        Assert.Equal(Code128CharacterSet.C, code128[BarcodeItemSchema.Instance.Code128CodeSet]);
+        Assert.Equal(BarcodeType.EAN13, new Valrozo.Barcodes.Writing.WindowsForms.EAN13Barcode("590123412345", "12").BarcodeType);
+        Assert.Equal(BarcodeDefaults.GetInstance().GetBarHeight(), new BarcodeStyle().BarHeight);
+    }
+
+    [Fact]
+    public void CopyKeepsPrintablePropertiesOnly()
+    {
+        AustraliaPostBarcode source = new AustraliaPostBarcode("5912345678");
+        source.SetCustomerInformationField("123");
+        source.AutoCheckSum = false;
+        BarcodeObject copy = new BarcodeObject(source);
+        Assert.Equal("5912345678", copy.Code);
+        Assert.False(copy.AutoCheckSum);
+        Assert.False(copy.Contains(BarcodeItemSchema.Instance.AustraliaPostCustomerInformationField));
+    }
+
+    private static BarcodeObject StyledBarcode()
+    {
+        BarcodeObject barcode = new BarcodeObject("590123412345", BarcodeTypeEnum.EAN13);
+        barcode.BarcodeStyle.BarHeight = 20;
+        barcode.BarcodeStyle.RotationAngle = RotationAngle.Degree90;
+        barcode.BarcodeStyle.ForeColor = System.Drawing.Color.Navy;
+        barcode.BarcodeStyle.Margins = new Margins(1, 2, 3, 4);
+        barcode.BarcodeStyle.Resolution = new Resolution(150, 200);
+        barcode.BarcodeStyle.Border = new Border(true, new Margins(2, 2, 2, 2), new Thickness(1, 1, 1, 1), System.Drawing.Color.Red);
+        barcode.AutoCheckSum = false;
+        return barcode;
+    }
+
+    [Fact]
+    public void XmlRoundTripKeepsCodeTypeAndStyle()
+    {
+        BarcodeObject barcode = StyledBarcode();
+        BarcodeObject loaded = new BarcodeObject();
+        loaded.LoadXml(new StringReader(barcode.GetXml()));
+        Assert.Equal(barcode.Code, loaded.Code);
+        Assert.Equal(barcode.BarcodeType, loaded.BarcodeType);
+        Assert.False(loaded.AutoCheckSum);
+        Assert.True(barcode.BarcodeStyle.Equals(loaded.BarcodeStyle));
+        Assert.Contains("<BarHeight>20</BarHeight>", barcode.GetXml());
+        Assert.DoesNotContain("<ImageWidth>", barcode.GetXml());
+    }
+
+    [Fact]
+    public void SavedFileIsWellFormedAndLoadsBack()
+    {
+        BarcodeObject barcode = StyledBarcode();
+        string file = Path.Combine(Path.GetTempPath(), "p001-barcode.xml");
+        barcode.Save(file);
+        Assert.Equal(0, Run("xmllint", "--noout \"" + file + "\""));
+        BarcodeObject loaded = new BarcodeObject();
+        loaded.Load(file);
+        Assert.Equal(barcode.GetXml(), loaded.GetXml());
+        Assert.Throws<XmlException>(() => loaded.LoadXml(new StringReader("<Other/>")));
+    }
+
+    private static int Run(string file, string arguments)
+    {
+        using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(file, arguments))
+        {
+            p.WaitForExit();
+            return p.ExitCode;
+        }
+    }
+}
