@@ -186,6 +186,20 @@ internal class AesStream : System.IO.Stream
         }
     }
 
+    /// <summary>
+    /// Whether the inner stream stays open when this stream is disposed.
+    /// </summary>
+    public bool Transient
+    {
+        get { return GetCompleted(); }
+        set { SetCompleted(value); }
+    }
+
+    /// <summary>
+    /// Whether the entry's CRC and sizes follow its data in a data descriptor.
+    /// </summary>
+    public bool HasDataDescriptor { get; set; }
+
     public bool GetCompleted()
     {
         ThrowIfDisposed();

@@ -253,7 +253,7 @@ internal abstract class ArchiveItem
 		this.Owner.j();
 		try
 		{
-			using( Stream stream = content.e() as Stream )
+			using( Stream stream = content.Value as Stream )
 			{
 				this.OnStreamLoaded( sender as ArchiveStream , stream );
 			}
@@ -317,13 +317,13 @@ internal abstract class ArchiveItem
 		}
 		// An item whose handle reports zero returns an empty stream without taking the owner's
 		// lock.
-		if( Storage.Handle.f() == 0L ) {
+		if( Storage.Handle().f() == 0L ) {
 			return Stream.Null;
 		}
 
 		Owner.j();
 		try {
-			Stream stream = Storage.Handle.a().OpenItemStream( Storage ) ;
+			Stream stream = Storage.Handle().a().OpenItemStream( Storage ) ;
 			try {
 				toRead = this.WrapReadStream( stream ) ;
 			} catch {
@@ -358,7 +358,7 @@ internal abstract class ArchiveItem
 		Initialize();
 		try
 		{
-			Stream local_2 = Storage.Handle.a().OpenItemWrite( Storage );
+			Stream local_2 = Storage.Handle().a().OpenItemWrite( Storage );
 			this.writing = true;
 			try {
 				stream = new CountingStream(local_2);
@@ -463,7 +463,7 @@ internal abstract class ArchiveItem
 	/// </summary>
 	protected virtual void Initialize()
 	{
-		CompressedFolder manager = Storage.Handle.a();
+		CompressedFolder manager = Storage.Handle().a();
 		if( IsCreated ) {
 			Storage.State = ItemState.New;
 			if( manager == null ) {
@@ -499,10 +499,10 @@ internal abstract class ArchiveItem
 	{ get { return GetParentPath( FullPath ) ; } }
 
 	public bool HasContent
-	{ get { return this.Storage.Handle.a() != null; } }
+	{ get { return this.Storage.Handle().a() != null; } }
 
 	public long Size
-	{ get { return this.storage.Handle.d(); } }
+	{ get { return this.storage.Handle().d(); } }
     #endregion
 }
 
@@ -534,9 +534,8 @@ internal class ItemScope : IDisposable
 
 	#region Property Getters
 
-	public ArchiveItem Target
+	public ArchiveItem Target()
 	{
-		get
 		{
 			ArchiveItem u;
 			lock (this.item)

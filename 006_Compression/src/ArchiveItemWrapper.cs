@@ -11,7 +11,7 @@ internal sealed class ArchiveItemWrapper : ItemScope
         get
         {
             // Null when the target is not an ArchiveNode.
-            return this.Target as ArchiveNode;
+            return this.Target() as ArchiveNode;
         }
     }
 }

@@ -63,7 +63,7 @@ internal sealed class ArchiveNode : ArchiveItem
     {
         // The data length is how far the stream has moved beyond the handle's position plus its
         // length, so it must be read before any padding is written.
-        this.Header.Size = stream.Position - this.Storage.Handle.Position - this.Storage.Handle.Length;
+        this.Header.Size = stream.Position - this.Storage.Handle().Offset() - this.Storage.Handle().HeaderLength();
         // Padding that rounds the data up to a whole block. The outer modulo keeps an exact
         // multiple from getting a full extra block: with 512-byte blocks, 700 bytes gets 324 zeros
         // and 1024 bytes gets none.

@@ -1,3 +1,5 @@
+using Bzip2State = Bzip2Engine.Bzip2State;
+using Bzip2BlockState = Bzip2Engine.Bzip2BlockState;
 using System;
 using Valrozo.Documents.Compression;
 

@@ -69,11 +69,11 @@ internal abstract class CompressedFolder : IBatchUpdateable
 		}
 	}
 
-	public void SetProperty(ArchiveEvents property, object value)
+	public void BeginUpdate(ArchiveEvents property, object value)
 	{
 		if (this.parent_ != null)
 		{
-			this.parent_.SetProperty(property, value);
+			this.parent_.BeginUpdate(property, value);
 		}
 	}
 
@@ -117,11 +117,11 @@ internal abstract class CompressedFolder : IBatchUpdateable
 		}
 	}
 
-	public void RemoveProperty(ArchiveEvents property, object value)
+	public void EndUpdate(ArchiveEvents property, object value)
 	{
 		if (this.parent_ != null)
 		{
-			this.parent_.RemoveProperty(property, value);
+			this.parent_.EndUpdate(property, value);
 		}
 	}
 
@@ -173,7 +173,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				// Unchanged items are not copied one by one: consecutive ones form a run that is
 				// copied in a single block once the run ends. Example: items of 100 and 40 bytes
 				// at source 500 and 600 become one 140-byte copy from 500.
-				if (item.State() == default(ItemState))
+				if (item.State == default(ItemState))
 				{
 					if (pending == 0L)
 					{
@@ -204,7 +204,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				}
 				// Items in any other non-default state, such as deleted or placeholder ones, are
 				// dropped because their bytes are never copied.
-				if (item.State() != ItemState.New)
+				if (item.State != ItemState.New)
 				{
 					continue;
 				}
@@ -260,7 +260,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 
 	private void OnReadStreamClosed(object sender, ContentProvider e)
 	{
-		Stream stream = e.Content() as Stream;
+		Stream stream = e.Value as Stream;
 		try
 		{
 			using (this.GetHost().UpdateZone())
@@ -295,7 +295,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 			Stream stream = archiveStream.BaseStream();
 			try
 			{
-				StorageItem item = e.Content() as StorageItem;
+				StorageItem item = e.Value as StorageItem;
 				// The data length is whatever the caller wrote between the end of the header and
 				// the current position.
 				item.Handle().SetDataLength(stream.Position - item.Handle().Offset() - item.Handle().HeaderLength());
@@ -512,7 +512,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 			{
 				CompressedFolder child = this.FindOrCreateChild();
 				item.Handle().Reset();
-				item.State(ItemState.New);
+				item.State = ItemState.New;
 				child.ApplyItemState(item);
 				return child.OpenItemWrite(item);
 			}
@@ -536,7 +536,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 			List<StorageItem> list = new List<StorageItem>();
 			foreach (StorageItem other in this.itemMap_.Values)
 			{
-				if (other.State() == ItemState.New && other.Handle().TotalLength() == 0L)
+				if (other.State == ItemState.New && other.Handle().TotalLength() == 0L)
 				{
 					list.Add(other);
 				}
@@ -613,7 +613,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				this.itemMap_.Add(value.Handle(), value);
 				this.isContiguous_ = false;
 			}
-			item.State(ItemState.Detached);
+			item.State = ItemState.Detached;
 			item.Handle().SetParent(null);
 		}
 		finally
@@ -628,7 +628,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 		try
 		{
 			this.modified_ = true;
-			switch (item.State())
+			switch (item.State)
 			{
 			case ItemState.New:
 				if (item.Handle().Parent() == null)
@@ -637,7 +637,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				}
 				// A new item keeps the folder contiguous only if it is unwritten or consists
 				// entirely of its header.
-				this.isContiguous_ &= (item.Handle().HeaderLength() == 0L || item.Handle().HeaderLength() == item.Length());
+				this.isContiguous_ &= (item.Handle().HeaderLength() == 0L || item.Handle().HeaderLength() == item.Length);
 				break;
 			case ItemState.Deleted:
 				// Deleting an item that occupied bytes leaves a hole, which forces a full rewrite
@@ -667,7 +667,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				bool flag2 = false;
 				foreach (StorageItem item in this.itemMap_.Values)
 				{
-					if (item.State() == ItemState.New)
+					if (item.State == ItemState.New)
 					{
 						flag = true;
 						if (item.Handle().TotalLength() > 0L)
@@ -768,7 +768,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 		foreach (StorageItem item in items)
 		{
 			this.itemMap_.Remove(item.Handle());
-			if (item.State() == ItemState.New)
+			if (item.State == ItemState.New)
 			{
 				item.Handle().SetOffset(position);
 				item.Handle().SetHeaderLength(item.WriteInPlace(output));
@@ -777,7 +777,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 				position += item.Handle().TotalLength();
 				this.itemMap_.Add(item.Handle(), item);
 			}
-			else if (item.State() != ItemState.Deleted)
+			else if (item.State != ItemState.Deleted)
 			{
 				throw new StorageException("Unexpected item state.");
 			}
@@ -791,7 +791,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 		long num = 0L;
 		foreach (StorageItem item in this.itemMap_.Values)
 		{
-			if (item.State() == ItemState.New)
+			if (item.State == ItemState.New)
 			{
 				if (item.Handle().TotalLength() == 0L)
 				{
@@ -809,7 +809,7 @@ internal abstract class CompressedFolder : IBatchUpdateable
 					}
 				}
 			}
-			else if (item.State() == ItemState.Deleted)
+			else if (item.State == ItemState.Deleted)
 			{
 				list.Add(item);
 			}

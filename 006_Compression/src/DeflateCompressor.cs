@@ -33,7 +33,7 @@ internal class DeflateCompressor : ICompress
 
             // Reads the virtual WindowBits and MemoryLevel from inside the constructor, so
             // subclass overrides apply here.
-            if (InflateEngine.Initialize(_deflateStream, compressionLevel, MemoryLevel, wbits, 8, DeflateStrategy.Default) != InflateResult.Ok)
+            if (InflateEngine.CreateDeflateStream(_deflateStream, compressionLevel, MemoryLevel, wbits, 8, CompressionStrategy.Default) != InflateResult.Ok)
             {
                 throw new CompressionException("Unable to initialize the managed deflate compression engine.");
             }
@@ -180,6 +180,6 @@ internal class DeflateCompressor : ICompress
         _deflateStream.NextOut = _buffer;
         _deflateStream.NextOutIndex = written;
         _deflateStream.AvailableBytesOut = (uint)bufferSize - written;
-        return InflateEngine.Deflate(_deflateStream, mode);
+        return InflateEngine.CreateDeflateStream(_deflateStream, mode);
     }
 }

@@ -19,7 +19,7 @@ internal class DeflateDecompressor : IDecompress
 			// A negative window size selects raw deflate with no header; the subclass overrides
 			// change both window size and method.
 			int windowBits = withHeader ? WindowBits() : -WindowBits();
-			if (InflateEngine.Init(ref this.state, CompressionMethod(), windowBits) != InflateResult.Ok)
+			if (InflateEngine.CreateRefDeflateStream(ref this.state, CompressionMethod(), windowBits) != InflateResult.Ok)
 				throw new CompressionException("Unable to initialize the managed deflate decompression engine.");
 		} catch (CompressionException) {
 			throw;
@@ -92,7 +92,7 @@ internal class DeflateDecompressor : IDecompress
 				this.state.next_in = finalInput;
 				this.state.next_in_index = 0;
 				this.state.avail_in = (uint)(inLength + 1);
-				InflateResult result = InflateEngine.Inflate(ref this.state, FlushMode.Finish);
+				InflateResult result = InflateEngine.CreateRefDeflateStream(ref this.state, FlushMode.Finish);
 
 				while (result == InflateResult.Ok || result == InflateResult.BufferError)
 				{
@@ -109,7 +109,7 @@ internal class DeflateDecompressor : IDecompress
 					this.state.next_out_index = (uint)(this.state.total_out - startTotalOut);
 					this.state.avail_out = (uint)outLength - (uint)(this.state.total_out - startTotalOut);
 					ulong totalOutBefore = this.state.total_out;
-					result = InflateEngine.Inflate(ref this.state, FlushMode.Finish);
+					result = InflateEngine.CreateRefDeflateStream(ref this.state, FlushMode.Finish);
 					// A pass that produces nothing is treated as a data error so the loop cannot
 					// run forever.
 					if (totalOutBefore == this.state.total_out)
@@ -131,7 +131,7 @@ internal class DeflateDecompressor : IDecompress
 				if (inLength == 0)
 					flush = FlushMode.Sync;
 
-				InflateResult result = InflateEngine.Inflate(ref this.state, flush);
+				InflateResult result = InflateEngine.CreateRefDeflateStream(ref this.state, flush);
 
 				// Growth only continues while output is full and input remains; leftover input is
 				// reported through unusedInput.
@@ -145,7 +145,7 @@ internal class DeflateDecompressor : IDecompress
 					this.state.next_out = this.outputBuffer;
 					this.state.next_out_index = (uint)(this.state.total_out - startTotalOut);
 					this.state.avail_out = (uint)outLength - (uint)(this.state.total_out - startTotalOut);
-					result = InflateEngine.Inflate(ref this.state, flush);
+					result = InflateEngine.CreateRefDeflateStream(ref this.state, flush);
 				}
 
 				if (result == InflateResult.Ok)

@@ -240,7 +240,7 @@ internal class GZipItem : StorageItem {
 
 		// The -15 window makes the engine read raw deflate data with no zlib wrapper, because the
 		// gzip header was already consumed.
-		if(InflateEngine.Initialize(ref inflator, method, -15) != InflateResult.Ok)
+		if(InflateEngine.CreateRefDeflateStream(ref inflator, method, -15) != InflateResult.Ok)
 			throw new StorageException("Could not initialize decompressor.");
 
 		try {
@@ -263,7 +263,7 @@ internal class GZipItem : StorageItem {
 				inflator.AvailableOutput = (uint)inflator.OutputBuffer.Length;
 				inflator.OutputIndex = 0;
 
-				code = InflateEngine.Inflate(ref inflator, FlushMode.NoFlush);
+				code = InflateEngine.CreateRefDeflateStream(ref inflator, FlushMode.NoFlush);
 
 				if(code == InflateResult.StreamEnd) break;
 
@@ -304,7 +304,7 @@ internal class GZipItem : StorageItem {
 		}
 		finally {
 			// The engine is always released, even when decompression throws.
-			InflateEngine.End(ref inflator);
+			InflateEngine.CreateRefInflateStream(ref inflator);
 		}
 
 		return result;

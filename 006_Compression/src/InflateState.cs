@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Plain field container that is passed to the stream factory methods below.
 /// </summary>
-internal class InflateState
+internal partial class InflateState
 {
     internal uint Checksum;
     internal uint BlockCount;

@@ -6,7 +6,7 @@ internal sealed class OctalConverter
     /// Builds the digits recursively. The quotient's digits come first, then the last digit. For
     /// example, 64 gives "1", "10", "100".
     /// </summary>
-    public static String ToOctalString(Int32 value)
+    public static String ToOctal(Int32 value)
     {
         if (value < 8)
         {
@@ -14,10 +14,10 @@ internal sealed class OctalConverter
         }
         else
         {
-            return ToOctalString(Convert.ToInt32(value / 8)) + (value % 8);
+            return ToOctal(Convert.ToInt32(value / 8)) + (value % 8);
         }
     }
-    public static String ToOctalString(Int64 value)
+    public static String ToOctal(Int64 value)
     {
         if (value < 8)
         {
@@ -25,10 +25,10 @@ internal sealed class OctalConverter
         }
         else
         {
-            return ToOctalString(Convert.ToInt64(value / 8)) + (value % 8);
+            return ToOctal(Convert.ToInt64(value / 8)) + (value % 8);
         }
     }
-    public static String ToOctalString(UInt32 value)
+    public static String ToOctal(UInt32 value)
     {
         if (value < 8)
         {
@@ -36,7 +36,7 @@ internal sealed class OctalConverter
         }
         else
         {
-            return ToOctalString(Convert.ToUInt32(value / 8)) + (value % 8);
+            return ToOctal(Convert.ToUInt32(value / 8)) + (value % 8);
         }
     }
 }

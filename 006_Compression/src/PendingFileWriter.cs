@@ -1,3 +1,5 @@
+using Valrozo.Documents.Compression;
+
 /// <summary>
 /// Redirects writes on the wrapped file to a temporary file that replaces it when the write stream
 /// closes. Reading, create, delete, refresh and properties go straight to the wrapped file.
@@ -144,29 +146,29 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 
 		internal override void DoCreate(CompressionJob context)
 		{
-			context.Worker().CheckWriteAccess();
+			context.Worker.CheckWriteAccess();
 
 			try
 			{
-				m_Item.Create(context.Worker(), context.Result());
+				m_Item.Create(context.Worker, context.Result);
 			}
 			finally
 			{
-				context.Worker().ReleaseWriteAccess();
+				context.Worker.ReleaseWriteAccess();
 			}
 		}
 
 		internal override void DoDelete(CompressionJob context)
 		{
-			context.Worker().CheckWriteAccess();
+			context.Worker.CheckWriteAccess();
 
 			try
 			{
-				m_Item.Delete(context.Worker(), context.Result());
+				m_Item.Delete(context.Worker, context.Result);
 			}
 			finally
 			{
-				context.Worker().ReleaseWriteAccess();
+				context.Worker.ReleaseWriteAccess();
 			}
 		}
 
@@ -176,25 +178,25 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 
 			try
 			{
-				context.Worker().CheckWriteAccess();
+				context.Worker.CheckWriteAccess();
 
-				output = m_Item.OpenRead(context.Worker(), context.Result(), share);
+				output = m_Item.OpenRead(context.Worker, context.Result, share);
 			}
 			finally
 			{
-				context.Worker().ReleaseWriteAccess();
+				context.Worker.ReleaseWriteAccess();
 			}
 
 			return output;
 		}
 
-		internal override System.IO.Stream DoOpenWrite(CompressionJob context, bool append, System.IO.FileShare share)
+		internal override System.IO.Stream DoOpenWrite(CompressionJob context, bool overwrite, System.IO.FileShare share)
 		{
 			#region Sanity Check
 
 			// The content is always written to a fresh temporary file, so appending can't be
 			// supported.
-			if (append) {
+			if (!overwrite) {
 				throw new CompressedItemException("Cannot open a CommitFile for appending.", null);
 			}
 			// Write sharing would let a second writer into the temporary file.
@@ -230,15 +232,15 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 
 		internal override void DoRefresh(CompressionJob context)
 		{
-			context.Worker().CheckWriteAccess();
+			context.Worker.CheckWriteAccess();
 
 			try
 			{
-				m_Item.Refresh(context.Worker(), context.Result());
+				m_Item.Refresh(context.Worker, context.Result);
 			}
 			finally
 			{
-				context.Worker().ReleaseWriteAccess();
+				context.Worker.ReleaseWriteAccess();
 			}
 		}
 
@@ -377,104 +379,84 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 
 		#region Proprietary Members
 
-		internal override IBatchUpdateable BatchUpdater()
+		internal override IBatchUpdateable BatchUpdateable
 		{
-			return m_BatchUpdateable;
+			get { return m_BatchUpdateable; }
 		}
 
-		internal override System.IO.FileAttributes Attributes()
+		internal override System.IO.FileAttributes DoAttributes
 		{
-			return m_Item.Attributes;
+			get { return m_Item.Attributes; }
+			set { m_Item.Attributes = value; }
 		}
 
-		internal override void SetAttributes(System.IO.FileAttributes value)
+		internal override System.DateTime DoCreationDateTime
 		{
-			m_Item.Attributes = value;
+			get { return m_Item.CreationDateTime; }
+			set { m_Item.CreationDateTime = value; }
 		}
 
-		internal override System.DateTime CreationDateTime()
+		internal override bool DoExists
 		{
-			return m_Item.CreationDateTime;
+			get { return m_Item.Exists; }
 		}
 
-		internal override void SetCreationDateTime(System.DateTime value)
+		internal override string DoFullName
 		{
-			m_Item.CreationDateTime = value;
+			get { return m_Item.FullName; }
 		}
 
-		internal override bool Exists()
+		internal override bool DoHasAttributes
 		{
-			return m_Item.Exists;
+			get { return m_Item.HasAttributes; }
 		}
 
-		internal override string FullName()
+		internal override bool DoHasCreationDateTime
 		{
-			return m_Item.FullName;
+			get { return m_Item.HasCreationDateTime; }
 		}
 
-		internal override bool HasAttributes()
+		internal override bool DoHasLastAccessDateTime
 		{
-			return m_Item.HasAttributes;
+			get { return m_Item.HasLastAccessDateTime; }
 		}
 
-		internal override bool HasCreationDateTime()
+		internal override bool DoHasLastWriteDateTime
 		{
-			return m_Item.HasCreationDateTime;
+			get { return m_Item.HasLastWriteDateTime; }
 		}
 
-		internal override bool HasLastAccessDateTime()
+		internal override System.DateTime DoLastAccessDateTime
 		{
-			return m_Item.HasLastAccessDateTime;
+			get { return m_Item.LastAccessDateTime; }
+			set { m_Item.LastAccessDateTime = value; }
 		}
 
-		internal override bool HasLastWriteDateTime()
+		internal override System.DateTime DoLastWriteDateTime
 		{
-			return m_Item.HasLastWriteDateTime;
+			get { return m_Item.LastWriteDateTime; }
+			set { m_Item.LastWriteDateTime = value; }
 		}
 
-		internal override System.DateTime LastAccessDateTime()
+		internal override string DoName
 		{
-			return m_Item.LastAccessDateTime;
+			get { return m_Item.Name; }
+			set { m_Item.Name = value; }
 		}
 
-		internal override void SetLastAccessDateTime(System.DateTime value)
+		internal override Valrozo.Documents.Compression.CompressedDirectory DoParentFolder
 		{
-			m_Item.LastAccessDateTime = value;
+			get { return m_Item.ParentFolder_; }
 		}
 
-		internal override System.DateTime LastWriteDateTime()
+		internal override Valrozo.Documents.Compression.CompressedDirectory DoRootFolder
 		{
-			return m_Item.LastWriteDateTime;
+			get { return m_Item.RootFolder_; }
 		}
 
-		internal override void SetLastWriteDateTime(System.DateTime value)
+		internal override long DoSize
 		{
-			m_Item.LastWriteDateTime = value;
-		}
-
-		internal override string Name()
-		{
-			return m_Item.Name;
-		}
-
-		internal override void SetName(string value)
-		{
-			m_Item.Name = value;
-		}
-
-		internal override Valrozo.Documents.Compression.CompressedDirectory ParentFolder()
-		{
-			return m_Item.ParentFolder_;
-		}
-
-		internal override Valrozo.Documents.Compression.CompressedDirectory RootFolder()
-		{
-			return m_Item.RootFolder_;
-		}
-
-		internal override long Size()
-		{
-			return m_Item.Size;
+			get { return m_Item.Size; }
 		}
 
 		#endregion

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Compression;
 using System;
 using System.IO;
 
@@ -83,7 +84,7 @@ abstract class StorageItem
     /// <summary>
     /// Gets the storage handle.
     /// </summary>
-    public virtual StorageHandle Handle
+    public virtual StorageHandle Handle()
         => this.handle;
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Compression;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Compression;
 using Valrozo.Documents.Compression.Zip;
 using System;
 using System.IO;

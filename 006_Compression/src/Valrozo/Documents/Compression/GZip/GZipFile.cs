@@ -27,7 +27,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						result = item.Accessor().e();
+						result = item.Accessor().Name;
 					}
 					finally
 					{
@@ -54,7 +54,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						item.Accessor().a(value);
+						item.Accessor().GetParentPath(value);
 					}
 					finally
 					{
@@ -86,7 +86,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						value = item.Accessor().j();
+						value = item.Accessor().Extra;
 						if (value == null)
 						{
 							return new byte[0];
@@ -182,7 +182,7 @@ namespace Valrozo.Documents.Compression.GZip
 			EntryHandle item = this.handler.c(true);
 			try
 			{
-				this.fullPath = item.Target().z();
+				this.fullPath = item.Target().FullPath;
 			}
 			finally
 			{
@@ -302,7 +302,7 @@ namespace Valrozo.Documents.Compression.GZip
 			EntryHandle item = this.handler.c(true);
 			try
 			{
-				this.fullPath = item.Target().z();
+				this.fullPath = item.Target().FullPath;
 			}
 			finally
 			{
@@ -343,11 +343,11 @@ namespace Valrozo.Documents.Compression.GZip
 				try
 				{
 					// Creation is refused if the entry already exists, rather than replacing it.
-					if (item.Target().ac())
+					if (item.Target().IsCreated)
 					{
 						throw new CompressedItemExistsException("The file already exists.", this);
 					}
-					item.Target().s();
+					item.Target().Create();
 				}
 				finally
 				{
@@ -372,11 +372,11 @@ namespace Valrozo.Documents.Compression.GZip
 				{
 					// Deleting a missing entry is reported as not found instead of being silently
 					// ignored.
-					if (!item.Target().ac())
+					if (!item.Target().IsCreated)
 					{
 						throw new CompressedItemNotFoundException("The file does not exist.", this);
 					}
-					item.Target().y();
+					item.Target().Delete();
 				}
 				finally
 				{
@@ -400,7 +400,7 @@ namespace Valrozo.Documents.Compression.GZip
 				EntryHandle item = this.handler.a(fullPath);
 				try
 				{
-					result = item.Accessor().a(session, share);
+					result = item.Accessor().OpenRead(session, share);
 				}
 				finally
 				{
@@ -438,7 +438,7 @@ namespace Valrozo.Documents.Compression.GZip
 				{
 					// The stream is returned after the handle is disposed, so the stream must not
 					// depend on the handle staying open.
-					result = item.Target().a(session);
+					result = item.Target().OpenWrite(session);
 				}
 				finally
 				{
@@ -604,7 +604,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						result = item.Target().ac();
+						result = item.Target().IsCreated;
 					}
 					finally
 					{
@@ -712,7 +712,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						result = item.Accessor().f();
+						result = item.Accessor().ModifiedTime;
 					}
 					finally
 					{
@@ -735,7 +735,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						item.Accessor().a(value);
+						item.Accessor().ModifiedTime = value;
 					}
 					finally
 					{
@@ -772,8 +772,8 @@ namespace Valrozo.Documents.Compression.GZip
 					{
 						// The new name is appended to the entry's current prefix, so the leading
 						// separator is kept.
-						string text = item.Target().r() + value;
-						item.Target().e(text);
+						string text = item.Target().ParentPath + value;
+						item.Target().Attach(text);
 						// Updated only after the rename succeeds, so a failed rename leaves
 						// fullPath pointing at the old entry.
 						fullPath = text;
@@ -835,7 +835,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						value = item.Accessor().i();
+						value = item.Accessor().Size;
 					}
 					finally
 					{
@@ -877,7 +877,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						result = item.Accessor().g();
+						result = item.Accessor().IsEncrypted;
 					}
 					finally
 					{
@@ -900,7 +900,7 @@ namespace Valrozo.Documents.Compression.GZip
 					EntryHandle item = this.handler.a(fullPath);
 					try
 					{
-						item.Accessor().a(value);
+						item.Accessor().IsEncrypted = value;
 					}
 					finally
 					{

@@ -1,0 +1,15 @@
+/// <summary>
+/// The read-only and fixed-size states the IList wrappers check; the lists are neither.
+/// </summary>
+internal abstract partial class ObjectListBase
+{
+    protected virtual bool b()
+    {
+        return false;
+    }
+
+    protected virtual bool c()
+    {
+        return false;
+    }
+}
