@@ -177,16 +177,9 @@ internal class ZipWriter : IDisposable
         state = WriterState.Finished;
         WriteCentralDirectory();
         ulong num = WriteZip64EndRecord();
-        // The ZIP64 end record is always written, but its locator only when a classic end-record
-        // field would overflow: more than 65535 entries, or a directory size or offset at or past
-        // 0xFFFFFFFF. For example, 70000 entries exceed the 16-bit count, so the locator is
-        // needed.
-        if (entries.Count > 65535
-            || (ulong)((long)num - centralDirectoryOffset) >= 4294967295ul
-            || centralDirectoryOffset >= 4294967295L)
-        {
-            WriteZip64Locator(num);
-        }
+        // The ZIP64 end record is always written, so its locator is too: readers find the record
+        // only through the locator, and without it they count the record as stray bytes.
+        WriteZip64Locator(num);
 
         WriteEndRecord();
         CloseStreams();

@@ -159,10 +159,11 @@ namespace Valrozo.Documents.Compression
 						int length = this.compressor.Compress(NoData, 0, 0, true, out data);
 						this.inner.Write(data, 0, length);
 					}
-					if (this.transient)
-						this.inner.Flush();
-					else
+					// Only written data is flushed: flushing a buffered read stream may lose its place.
+					if (!this.transient)
 						this.inner.Close();
+					else if (this.wrote)
+						this.inner.Flush();
 				}
 				finally
 				{
