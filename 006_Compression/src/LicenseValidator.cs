@@ -46,7 +46,7 @@ internal sealed class LicenseValidator
             throw new ArgumentNullException("stream");
 
         LicenseLoader loader = new LicenseLoader();
-        loader.LoadLicense(stream);
+        loader.ValidateLicense(stream);
     }
 
     public void ValidateFileInAssembly(string licenseFile, Assembly assembly) 
@@ -68,10 +68,10 @@ internal sealed class LicenseValidator
 
         LicenseLoader loader = new LicenseLoader();
         // The text is fed as a UTF-8 stream and the stream is disposed even when loading throws.
-        StringStream stream = new StringStream(licenseText, Encoding.UTF8);
+        EncodedTextStream stream = new EncodedTextStream(licenseText, Encoding.UTF8);
         try
         {
-            loader.LoadLicense(stream);
+            loader.ValidateLicense(stream);
         }
         finally
         {
