@@ -110,5 +110,18 @@ namespace Valrozo.Documents.Compression.Tests
 				Assert.Equal(new[] { "t.txt", "folder-with-a-long-name" }, tar.GetItems().Select(i => i.Name).ToArray());
 			}
 		}
+
+		[Fact]
+		public void J2_TarArchiveOverStreamRewritesAnEntry()
+		{
+			var stream = new MemoryStream();
+			var tar = new TarArchive(stream);
+			Write(tar.GetFile("a.txt"), Encoding.ASCII.GetBytes("old"));
+			Write(tar.GetFile("b.txt"), Encoding.ASCII.GetBytes("bee"));
+			Write(tar.GetFile("a.txt"), Encoding.ASCII.GetBytes("new"));
+			var back = new TarArchive(new MemoryStream(stream.ToArray()));
+			Assert.Equal(new[] { "b.txt", "a.txt" }, back.GetItems().Select(i => i.Name).ToArray());
+			Assert.Equal("new", Encoding.ASCII.GetString(ReadAll(back.GetFile("a.txt").OpenRead(FileShare.Read))));
+		}
 	}
 }

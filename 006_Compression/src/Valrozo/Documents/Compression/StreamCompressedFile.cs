@@ -103,6 +103,12 @@ namespace Valrozo.Documents.Compression
 			set { throw new CompressedItemException("A stream cannot be renamed.", this); }
 		}
 
+		/// <summary>
+		/// A stream cannot be renamed aside while its archive is rewritten, so it reports itself
+		/// as its host: the rewrite then goes to a temporary file that is copied back into it.
+		/// </summary>
+		internal override CompressedFile HostFile_ { get { return this; } }
+
 		internal override CompressedDirectory DoParentFolder { get { return null; } }
 		internal override CompressedDirectory DoRootFolder { get { return null; } }
 
