@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 
 #region Record structures ----------------------------------------------------
 
@@ -512,3 +513,4 @@ internal class FrtRecord : BiffRecordSpecification
 	#endregion
 }
 #endregion
+}

@@ -1,3 +1,4 @@
+namespace Valrozo.Documents.Spreadsheets.Formats {
 #region Using Directives
 
 using System;
@@ -1378,4 +1379,5 @@ internal class Int64Value : StoredValue
   }
 
   #endregion
+}
 }

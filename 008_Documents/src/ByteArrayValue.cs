@@ -1,3 +1,4 @@
+namespace Valrozo.Documents.Spreadsheets.Formats {
 #region Using Directives
 
 using System;
@@ -120,4 +121,5 @@ internal class ByteArrayValue:BinaryValue
     }
     return true;
   }
+}
 }

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 using System;
 using Valrozo.Documents.Drawing.Charts;
 using Valrozo.Documents.Drawing;

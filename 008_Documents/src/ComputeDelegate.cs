@@ -1,1 +1,3 @@
+namespace Valrozo.Documents.Spreadsheets.Formats {
 internal delegate object ComputeDelegate();
+}

@@ -831,6 +831,10 @@ enum Options
 {
     None,
     Option1 = 1,
+    Office2010 = 2,
+    Excel2010 = 2,
+    Extended = 2,
+    c = 2,
     Option2 = 2
 }
 

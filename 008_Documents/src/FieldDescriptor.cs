@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 
 /// <summary>
 /// Describes one field of a record layout. Setters are protected, so values are fixed once a
@@ -182,4 +183,5 @@ internal class FieldDescriptor
 	{
 		this.validator = value;
 	}
+}
 }

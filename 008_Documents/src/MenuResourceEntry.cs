@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 /// <summary>
 /// Menu resource entry; it adds no state or behavior of its own.
 /// </summary>

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 /// <summary>
 /// Object block with the same leading header, text and position records as an attached label, which
 /// it can also contain.

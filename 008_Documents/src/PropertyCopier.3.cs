@@ -1,4 +1,4 @@
-internal class PropertyCopier
+internal partial class PropertyCopier
 {
     /// <summary>
     /// Forward copy: each property that is present on the source (non-null) is wrapped into a typed

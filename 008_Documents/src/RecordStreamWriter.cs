@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 
 internal class RecordStreamWriter
 {
@@ -193,4 +194,5 @@ internal class RecordStreamWriter
 		GetStream().Seek(A_0 + A_2, SeekOrigin.Begin);
 		Write(bytes);
 	}
+}
 }

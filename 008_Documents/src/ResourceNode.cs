@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 using System;
 using System.Collections.Generic;
 

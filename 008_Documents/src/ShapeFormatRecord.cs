@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 /// <summary>
 /// Shape format record: two colour values, an image key, a packed flags word, two indexed colours
 /// and a 32-bit size.

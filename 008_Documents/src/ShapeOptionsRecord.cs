@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 internal class ShapeOptionsRecord : SizedRecord
 {
 	[FieldMarker]
@@ -145,4 +146,5 @@ internal class ShapeOptionsRecord : SizedRecord
 		word.SetBits((uint)SecondaryCount.Value().Value, 1, 15);
 		writer.Write(word);
 	}
+}
 }

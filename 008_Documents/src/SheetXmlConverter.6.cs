@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 internal partial class SheetXmlConverter {
   /// <summary>
   /// Each attribute is copied only when it is present and holds a value, so attributes missing in

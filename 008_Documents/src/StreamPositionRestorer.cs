@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 
 /// <summary>
 /// Use in a using block: the position captured at construction is sought back to on Dispose.
@@ -52,4 +53,5 @@ internal class StreamPositionRestorer : IDisposable
 		// Seeks from the start, so the saved value must be an absolute position.
 		this.GetTargetStream().Seek(this.GetSavedPosition(), SeekOrigin.Begin);
 	}
+}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+namespace Valrozo.Documents.Spreadsheets.Formats {
 
 /// <summary>
 /// Pairs a stream with an offset into it; the struct does not move the stream's own position.
@@ -33,4 +34,5 @@ internal struct StreamRange
     {
         this.offset = value;
     }
+}
 }

@@ -1,3 +1,4 @@
+namespace Valrozo.Documents.Spreadsheets.Formats {
 /// <summary>
 /// A string with a 16-bit length prefix, then a flag byte whose bit 0 chooses UTF-16 (1) or ASCII
 /// (0), then the characters.
@@ -196,4 +197,5 @@ internal class PlainVariableString : VariableString
     public PlainVariableString(RecordReader reader) : base(reader)
     {
     }
+}
 }

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 internal class SelectionList : ResourceDirectory
 {
     public SelectionList(ChartBlock block, ResourceContext context)

@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 #region Using Directive
 
 using System ;

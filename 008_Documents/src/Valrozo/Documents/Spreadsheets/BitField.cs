@@ -1,6 +1,6 @@
 using System.Diagnostics;
 
-namespace Valrozo.Documents.Spreadsheets
+namespace Valrozo.Documents.Spreadsheets.Formats
 {
 	/// <summary>
 	/// A 16-bit value that may be absent, with helpers to read and write bit ranges inside it.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Valrozo.Documents.Spreadsheets
+namespace Valrozo.Documents.Spreadsheets.Formats
 {
 	/// <summary>
 	/// List of tokens whose count comes from the caller rather than from the stream.

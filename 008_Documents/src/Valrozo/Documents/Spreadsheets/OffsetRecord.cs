@@ -1,4 +1,4 @@
-namespace Valrozo.Documents.Spreadsheets
+namespace Valrozo.Documents.Spreadsheets.Formats
 {
 	internal partial class OffsetRecord : SizedRecord
 	{

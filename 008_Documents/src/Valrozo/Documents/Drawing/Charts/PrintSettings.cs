@@ -1,3 +1,4 @@
+using Valrozo.Documents.Spreadsheets;
 namespace Valrozo.Documents.Drawing.Charts
 {
     public class PrintSettings
