@@ -66,4 +66,17 @@ internal abstract class ContainerElement : XmlNode {
 
         child = node;
     }
+
+    /// <summary>
+    /// The attribute value factory of leaf elements; it comes first among the factory spellings.
+    /// </summary>
+    internal new virtual ChildElement CreateChild(byte namespaceId, string localName) {
+
+        return null;
+    }
+
+    internal override ChildElement NewAttributeValue(byte namespaceId, string localName) {
+
+        return this.CreateChild(namespaceId, localName) ?? base.NewAttributeValue(namespaceId, localName);
+    }
 }

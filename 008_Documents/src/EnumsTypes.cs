@@ -599,13 +599,6 @@ enum SortMethod2
     [EnumValue( "stroke" )]   Stroke = 0
 }
 
-struct Endpoints
-{
-    public BiffRecord Start;
-
-    public BiffRecord End;
-}
-
 enum ScriptPosition
 {
     [EnumValue( "baseline" )]     Baseline,

@@ -1,5 +1,6 @@
 internal enum Toggle4
 {
 	Off,
-	On
+	On,
+	Default = On
 }

@@ -1,0 +1,151 @@
+using System;
+
+/// <summary>
+/// Base of the attribute values of the element layer. A value keeps the text it was read from or
+/// the text its typed value renders to; the typed classes parse the text on demand.
+/// </summary>
+internal abstract class ChildElement
+{
+    private string text;
+
+    protected ChildElement()
+    {
+    }
+
+    /// <summary>Sets the value from its XML text (as read from an attribute).</summary>
+    internal virtual void av(string value)
+    {
+        this.SetText(value);
+    }
+
+    internal virtual void ParseText(string value)
+    {
+        this.av(value);
+    }
+
+    public virtual void SetText(string value)
+    {
+        this.text = value;
+    }
+
+    /// <summary>The XML text of the value, or null when there is none.</summary>
+    public virtual string Text
+    {
+        get { return this.text; }
+    }
+
+    public string InnerText
+    {
+        get { return this.Text; }
+        set { this.SetText(value); }
+    }
+
+    /// <summary>True when the value is set and, for typed values, its text parses.</summary>
+    public virtual bool au()
+    {
+        return this.text != null;
+    }
+
+    public bool HasValue()
+    {
+        return this.au();
+    }
+
+    public string Render()
+    {
+        return this.Text;
+    }
+
+    internal abstract ChildElement CloneValue();
+
+    public override string ToString()
+    {
+        return this.Text;
+    }
+}
+
+/// <summary>
+/// A value of a struct type T with its XML text form.
+/// </summary>
+internal abstract class SimpleValue<T> : ChildElement where T : struct
+{
+    private T? value;
+
+    protected SimpleValue()
+    {
+    }
+
+    protected SimpleValue(T value)
+    {
+        this.SetValue(value);
+    }
+
+    protected abstract bool TryParse(string text, out T result);
+
+    protected abstract string Format(T value);
+
+    public override void SetText(string value)
+    {
+        base.SetText(value);
+        T result;
+        this.value = value != null && this.TryParse(value, out result) ? result : (T?)null;
+    }
+
+    public override string Text
+    {
+        get
+        {
+            if (base.Text == null && this.value.HasValue)
+            {
+                base.SetText(this.Format(this.value.Value));
+            }
+            return base.Text;
+        }
+    }
+
+    public void SetValue(T value)
+    {
+        this.value = value;
+        base.SetText(this.Format(value));
+    }
+
+    public override bool au()
+    {
+        return this.value.HasValue;
+    }
+
+    /// <summary>The typed value; throws when the text does not parse.</summary>
+    public T a()
+    {
+        if (!this.value.HasValue)
+        {
+            throw new FormatException("The attribute value '" + base.Text + "' is not valid.");
+        }
+        return this.value.Value;
+    }
+
+    public void a(T value)
+    {
+        this.SetValue(value);
+    }
+
+    public T GetValue()
+    {
+        return this.a();
+    }
+
+    public T Value()
+    {
+        return this.a();
+    }
+
+    public void Value(T value)
+    {
+        this.SetValue(value);
+    }
+
+    public T? NullableValue()
+    {
+        return this.value;
+    }
+}
