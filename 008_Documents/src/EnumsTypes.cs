@@ -599,13 +599,6 @@ enum SortMethod2
     [EnumValue( "stroke" )]   Stroke = 0
 }
 
-struct Endpoints
-{
-    public BiffRecord Start;
-
-    public BiffRecord End;
-}
-
 enum ScriptPosition
 {
     [EnumValue( "baseline" )]     Baseline,
@@ -831,6 +824,10 @@ enum Options
 {
     None,
     Option1 = 1,
+    Office2010 = 2,
+    Excel2010 = 2,
+    Extended = 2,
+    c = 2,
     Option2 = 2
 }
 
