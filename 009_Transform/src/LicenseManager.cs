@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Security.Cryptography;
+using RsaCryptoProvider = System.Security.Cryptography.RSACryptoServiceProvider;
 
 /// <summary>
 /// Holds the fields parsed from one license file, plus a shared static instance whose Status

@@ -4,18 +4,18 @@ using System;
 /// Stores characters in a chain of chunks, keeping drained chunks on a free list so later writes
 /// can reuse them instead of allocating new ones.
 /// </summary>
-internal class TextBuffer
+internal class CharBuffer
 {
 	/// <summary>
 	/// Characters committed but not yet read or consumed, across all chunks.
 	/// </summary>
 	private int pending;
 
-	private TextBuffer.BufferChunk freeList;
+	private CharBuffer.BufferChunk freeList;
 
-	private TextBuffer.BufferChunk head;
+	private CharBuffer.BufferChunk head;
 
-	private TextBuffer.BufferChunk tail;
+	private CharBuffer.BufferChunk tail;
 
 	/// <summary>
 	/// Appends a chunk at the tail, taking one from the free list when available; a reused chunk
@@ -23,10 +23,10 @@ internal class TextBuffer
 	/// </summary>
 	private void AppendChunk(int size)
 	{
-		TextBuffer.BufferChunk chunk = freeList;
+		CharBuffer.BufferChunk chunk = freeList;
 		if (chunk == null)
 		{
-			chunk = new TextBuffer.BufferChunk(size);
+			chunk = new CharBuffer.BufferChunk(size);
 		}
 		else
 		{
@@ -86,7 +86,7 @@ internal class TextBuffer
 			pending -= read;
 			if (head.Length() == 0)
 			{
-				TextBuffer.BufferChunk chunk = head;
+				CharBuffer.BufferChunk chunk = head;
 				head = head.Next();
 				if (head == null)
 				{
@@ -115,7 +115,7 @@ internal class TextBuffer
 		{
 			return;
 		}
-		TextBuffer.BufferChunk chunk = head;
+		CharBuffer.BufferChunk chunk = head;
 		head = head.Next();
 		if (head == null)
 		{
@@ -133,7 +133,7 @@ internal class TextBuffer
 		while (head != null)
 		{
 			head.Clear();
-			TextBuffer.BufferChunk chunk = head;
+			CharBuffer.BufferChunk chunk = head;
 			head = head.Next();
 			if (head == null)
 			{
@@ -150,7 +150,7 @@ internal class TextBuffer
 		return pending;
 	}
 
-	public TextBuffer()
+	public CharBuffer()
 	{
 	}
 
@@ -162,7 +162,7 @@ internal class TextBuffer
 
 		private int length;
 
-		private TextBuffer.BufferChunk next;
+		private CharBuffer.BufferChunk next;
 
 		private int start;
 
@@ -256,12 +256,12 @@ internal class TextBuffer
 			return length;
 		}
 
-		public TextBuffer.BufferChunk Next()
+		public CharBuffer.BufferChunk Next()
 		{
 			return next;
 		}
 
-		public void SetNext(TextBuffer.BufferChunk chunk)
+		public void SetNext(CharBuffer.BufferChunk chunk)
 		{
 			next = chunk;
 		}

@@ -131,7 +131,8 @@ internal enum ChunkBreakType
 internal enum LicenseType
 {
     First,
-    Second
+    Second,
+    Full = Second
 }
 
 internal enum RtfValueType : byte
@@ -254,7 +255,11 @@ internal enum SubscriptionType
     First,
     Second,
     Third,
-    Fourth
+    Fourth,
+    DeveloperEnterprise = First,
+    Evaluation = Second,
+    SiteEnterprise = Third,
+    SiteOEM = Fourth
 }
 
 internal enum ParserEvent : byte

@@ -1,0 +1,6 @@
+/// <summary>
+/// Source of the header and footer pieces that a font table callback writes.
+/// </summary>
+internal abstract class CacheBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One property value of the format tree.
+/// </summary>
+internal struct Operand
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Writes HTML tags, attributes and text.
+/// </summary>
+internal class RtfGroupTracker
+{
+}
