@@ -10,7 +10,13 @@ internal enum ElementKind : int
     Value23 = 23, Value25 = 25, Value6 = 6, Value3 = 3, Value4 = 4, Value26 = 26, Value2 = 2, Value22 = 22,
     Value19 = 19, Value20 = 20, Value18 = 18, Value15 = 15, Value16 = 16, Value24 = 24, Value0 = 0, Value28 = 28,
     Value31 = 31, Value1 = 1, Value27 = 27, Value7 = 7, Value8 = 8, Value14 = 14, Value10 = 10, Value9 = 9,
-    Value13 = 13, Value30 = 30
+    Value13 = 13, Value30 = 30,
+    a = Value0, b = Value1, c = Value2, d = Value3, e = Value4, f = Value6, g = Value7, h = Value8, i = Value9,
+    j = Value10, k = Value13, l = Value14, m = Value15, n = Value16, o = Value18, p = Value19, q = Value20,
+    r = Value22, s = Value23, t = Value24, u = Value25, v = Value26, w = Value27, x = Value28, y = Value30,
+    z = Value31,
+    Paragraph = c, Span = c, Link = i, Run = i, Image = j, List = l, ListItem = m, Table = t, Cell = v,
+    CellBody = v, GridColumn = w, TableGrid = x, Row = y
 }
 
 internal enum Colour : byte

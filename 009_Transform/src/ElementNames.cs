@@ -79,9 +79,9 @@ internal static class ElementNames
 			int num;
 			// The map is built lazily on first use. There is no locking, so concurrent first calls
 			// may each build their own map.
-			if (NameMap.aya == null)
+			if (NameMap.ForwardMap == null)
 			{
-				NameMap.aya = new Dictionary<string, int>(26)
+				NameMap.ForwardMap = new Dictionary<string, int>(26)
 				{
 					{
 						"area",
@@ -189,7 +189,7 @@ internal static class ElementNames
 					}
 				};
 			}
-			if (NameMap.aya.TryGetValue(key, out num))
+			if (NameMap.ForwardMap.TryGetValue(key, out num))
 			{
 				// These indexes match the order of the entries in the map above; an entry added
 				// there also needs a case here.

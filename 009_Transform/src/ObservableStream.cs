@@ -9,7 +9,7 @@ internal class ObservableStream : Stream
 {
 	private Stream baseStream;
 
-	public AccessingEventHandler Accessing;
+	public ChangeEventHandler Accessing;
 
 	protected virtual void OnAccessing()
 	{

@@ -109,7 +109,7 @@ internal class OpenHashSet<T0> : System.Collections.Generic.IEnumerable<T0>, Sys
 
 	private int ComputeHash(T0 item)
 	{
-		uint hash = (uint)HashHelper.a(item, comparer);
+		uint hash = (uint)HashHelper.GetNullSafeHashCode(item, comparer);
 		// Integer mixing spreads the comparer's hash over all bits, because the probe index uses
 		// the low bits and the step uses the high bits.
 		hash += ~(hash << 15);
