@@ -52,7 +52,8 @@ internal enum LevelKind : int
 
 internal enum ChangeKind : int
 {
-    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3,
+    Replace = Value0, b = Value1, Encoding = Value1, d = Value3
 }
 
 internal enum StepKind : int
@@ -82,13 +83,13 @@ internal enum RtfTokenKind : ushort
 
 internal interface IInputNotifier
 {
-    void Reset();
+    void Notify();
 }
 
 internal interface IBufferSink
 {
     bool TryGetBuffer(out byte[] buffer, out int offset, out int count);
-    void Advance(int count);
+    void Consume(int count);
 }
 
 internal enum OutputMode : int

@@ -95,8 +95,8 @@ public void WriteSubstring(string text, int start, int length, IEncodingFallback
         this.Write(buffer, 0, length, fallback);
     }
 
-bool ITextSink.Release {
-        get {
+bool ITextSink.Release() {
+        {
             return false;
         }
     }

@@ -7,7 +7,7 @@ using System.Text;
 /// consumed in savedBytes (while flushable is set) so they can be decoded again after
 /// TryChangeEncoding.
 /// </summary>
-class CharStreamReader : ScannerBase
+class CharStreamReader : ChunkReader
 {
 	Decoder decoder;
 	bool detectEncoding;
@@ -49,7 +49,7 @@ class CharStreamReader : ScannerBase
 		encoding = initialEncoding;
 
 		if (encodingListener != null)
-			encodingListener.EncodingChanged(ChangeKind.Encoding, initialEncoding);
+			encodingListener.ApplyOption(ChangeKind.Encoding, initialEncoding);
 
 		decoder = encoding.GetDecoder();
 		preamble = encoding.GetPreamble();
@@ -337,7 +337,7 @@ class CharStreamReader : ScannerBase
 				if (read != 0)
 				{
 					bytesEnd += read;
-					inputNotifier.OnInputRead();
+					inputNotifier.Notify();
 				}
 				else
 					endOfInput = true;
@@ -494,7 +494,7 @@ class CharStreamReader : ScannerBase
 		preamble = encoding.GetPreamble();
 
 		if (encodingListener != null)
-			encodingListener.EncodingChanged(ChangeKind.Encoding, newEncoding);
+			encodingListener.ApplyOption(ChangeKind.Encoding, newEncoding);
 
 		atEnd = true;
 		maxCharsPerRead = MaxCharCount(readUnit);

@@ -44,7 +44,7 @@ internal class EncodedStreamWriter :
         if (!rawStream)
         {
             this.chunkSource = stream as ChunkSource;
-            this.chunkSource.Attach(this);
+            this.chunkSource.SetSink(this);
         }
         else
         {
@@ -69,7 +69,7 @@ internal class EncodedStreamWriter :
         ChangeEncoding(encoding);
 
         if (this.changeListener != null)
-            this.changeListener.PropertyChanged(ChangeKind.Encoding, this.encoding);
+            this.changeListener.ApplyOption(ChangeKind.Encoding, this.encoding);
     }
 
     internal void ChangeEncoding(Encoding newEncoding)
@@ -160,7 +160,7 @@ internal class EncodedStreamWriter :
 
         if (!deferred && chunkSource != null && queue.Count() == 0)
         {
-            chunkSource.GetSink(out sinkBuffer, out sinkOffset, out sinkCapacity);
+            chunkSource.GetBuffer(out sinkBuffer, out sinkOffset, out sinkCapacity);
 
             if (sinkCapacity < maxByteCount)
             {
@@ -182,7 +182,7 @@ internal class EncodedStreamWriter :
 
         if (!queued)
         {
-            chunkSource.Written(bytesWritten);
+            chunkSource.Commit(bytesWritten);
             return;
         }
 
@@ -195,7 +195,7 @@ internal class EncodedStreamWriter :
                 // Only as much of the queue as fits the current sink is passed on; the rest waits
                 // for the consumer to pull it through IBufferSink.CanRead.
                 bytesWritten = queue.Read(sinkBuffer, sinkOffset, sinkCapacity);
-                chunkSource.Written(bytesWritten);
+                chunkSource.Commit(bytesWritten);
             }
             return;
         }
@@ -212,7 +212,7 @@ internal class EncodedStreamWriter :
             queue.GetReadBuffer(out bytes, out offset, out bytesWritten);
             stream.Write(bytes, offset, bytesWritten);
             queue.Skip(bytesWritten);
-            notifier.Flushed();
+            notifier.Notify();
         }
     }
 
@@ -264,9 +264,9 @@ internal class EncodedStreamWriter :
         {
             int capacity;
 
-            chunkSource.GetSink(out bytes, out offset, out capacity);
+            chunkSource.GetBuffer(out bytes, out offset, out capacity);
             length = queue.Read(bytes, offset, capacity);
-            chunkSource.Written(length);
+            chunkSource.Commit(length);
 
             return true;
         }
@@ -276,14 +276,14 @@ internal class EncodedStreamWriter :
             queue.GetReadBuffer(out bytes, out offset, out length);
             stream.Write(bytes, offset, length);
             queue.Skip(length);
-            notifier.Flushed();
+            notifier.Notify();
         }
         return true;
     }
 
     int GetMaxByteCount(int charCount) { return encoding.GetMaxByteCount(charCount); }
 
-    bool IBufferSink.CanRead(out byte[] bytes, out int offset, out int length)
+    bool IBufferSink.TryGetBuffer(out byte[] bytes, out int offset, out int length)
     {
         if (queue.Count() != 0 && !deferred)
         {
@@ -452,12 +452,12 @@ internal class EncodedStreamWriter :
 
         if (modifier != null)
         {
-            fromCharTable = modifier.CharFlags(out fromCharFlags);
+            fromCharTable = modifier.ReadBytes(out fromCharFlags);
             if (fromCharTable != null)
             {
                 lastFromChar = (uint)fromCharTable.Length;
             }
-            hasTable = modifier.HasChars();
+            hasTable = modifier.HasMore();
         }
 
         while (length != 0)
@@ -472,12 +472,12 @@ internal class EncodedStreamWriter :
                 bool special = modifier != null &&
                     ((uint)c < lastFromChar && (fromCharTable[c] & fromCharFlags) != 0
                     || !coversUnicode && (c >= 127 || c < ' ') && charClass.ContainsChar(c)
-                    || hasTable && c >= 127 && modifier.Chars(c));
+                    || hasTable && c >= 127 && modifier.TryMatch(c));
 
                 if (special)
                 {
                     // no room for the replacement: flush and retry this character
-                    if (!modifier.Char(c, buffer, ref count, buffer.Length))
+                    if (!modifier.TryReadChars(c, buffer, ref count, buffer.Length))
                     {
                         break;
                     }
@@ -563,6 +563,6 @@ internal class EncodedStreamWriter :
         ChangeEncoding(value);
 
         if (changeListener != null)
-            changeListener.PropertyChanged(ChangeKind.Encoding, encoding);
+            changeListener.ApplyOption(ChangeKind.Encoding, encoding);
     }
 }

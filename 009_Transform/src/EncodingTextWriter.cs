@@ -29,16 +29,16 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
     }
 
     [SpecialName]
-    public override bool IsOpen()
-    {
+    public override bool IsOpen
+    { get {
         // With a sink attached and output held back, the writer reports open only while its buffer
         // is empty.
         if (!running && sink != null)
         {
-            return buffer.b() == 0;
+            return buffer.PendingCount() == 0;
         }
         return true;
-    }
+    } }
 
     public bool IsRunning()
     {
@@ -85,7 +85,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
             // Drain or Advance sends it once the consumer empties the buffer.
             if (sink != null)
             {
-                if (buffer.b() == 0)
+                if (buffer.PendingCount() == 0)
                 {
                     sink.c();
                 }
@@ -112,30 +112,30 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         {
             return false;
         }
-        if (buffer.b() == 0)
+        if (buffer.PendingCount() == 0)
         {
             return false;
         }
         if (sink != null)
         {
             sink.a(out chars, out index, out count);
-            written = buffer.a(chars, index, count);
+            written = buffer.Read(chars, index, count);
             sink.a(written);
             // Once the writer is finished and the buffer has just emptied, the sink is signalled
             // from here, because HasMore could not do it while data remained.
-            if (buffer.b() == 0 && finished)
+            if (buffer.PendingCount() == 0 && finished)
             {
                 sink.c();
             }
         }
         else
         {
-            while (buffer.b() != 0)
+            while (buffer.PendingCount() != 0)
             {
-                buffer.a(out chars, out index, out written);
+                buffer.GetReadBuffer(out chars, out index, out written);
                 writer.Write(chars, index, written);
-                buffer.b(written);
-                notifier.a();
+                buffer.Consume(written);
+                notifier.Notify();
             }
         }
         return true;
@@ -147,9 +147,9 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
     /// </summary>
     public bool TryRead(out char[] chars, out int index, out int count)
     {
-        if (buffer.b() != 0 && !running)
+        if (buffer.PendingCount() != 0 && !running)
         {
-            buffer.a(out chars, out index, out count);
+            buffer.GetReadBuffer(out chars, out index, out count);
             return true;
         }
         chars = null;
@@ -176,8 +176,8 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
     /// </summary>
     public void Advance(int count)
     {
-        buffer.b(count);
-        if (buffer.b() == 0 && finished)
+        buffer.Consume(count);
+        if (buffer.PendingCount() == 0 && finished)
         {
             sink.c();
         }
@@ -187,7 +187,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
     {
         // Clearing resets finished, so the writer can be used again.
         finished = false;
-        buffer.a();
+        buffer.Reset();
     }
 
     void IAutoFlushable.HasMore()
@@ -198,8 +198,8 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
     public override void Write(char[] chars, int index, int count, IEncodingFallback fallback)
     {
         byte mask = 0;
-        byte[] flags = ((fallback != null) ? fallback.a(out mask) : null);
-        bool checkAll = fallback != null && fallback.a();
+        byte[] flags = ((fallback != null) ? fallback.ReadBytes(out mask) : null);
+        bool checkAll = fallback != null && fallback.HasMore();
         char[] target = null;
         int position = 0;
         int space = 0;
@@ -207,7 +207,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         int before;
         // Direct output is allowed only when nothing is buffered and output is not held back.
         // Writing straight through while older chars wait in the buffer would reorder the text.
-        if (buffer.b() == 0 && !running)
+        if (buffer.PendingCount() == 0 && !running)
         {
             if (sink != null)
             {
@@ -232,10 +232,10 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                         while (count != 0 && space != 0)
                         {
                             c = chars[index];
-                            if (HasFlag(c, flags, mask) || (checkAll && fallback.a(c)))
+                            if (HasFlag(c, flags, mask) || (checkAll && fallback.TryMatch(c)))
                             {
                                 before = position;
-                                if (!fallback.a(c, target, ref position, position + space))
+                                if (!fallback.TryReadChars(c, target, ref position, position + space))
                                 {
                                     break;
                                 }
@@ -255,7 +255,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
             }
             else if (fallback != null)
             {
-                buffer.a(1024, out target, out position, out space);
+                buffer.GetWriteBuffer(1024, out target, out position, out space);
                 int scratchStart = position;
                 int scratchSpace = space;
                 while (count != 0)
@@ -263,13 +263,13 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                     while (count != 0 && space != 0)
                     {
                         c = chars[index];
-                        if (HasFlag(c, flags, mask) || (checkAll && fallback.a(c)))
+                        if (HasFlag(c, flags, mask) || (checkAll && fallback.TryMatch(c)))
                         {
                             before = position;
                             // If the substitute does not fit, the loop breaks with the character
                             // still pending. The scratch is then written out and reset, and the
                             // outer loop retries the character with the full scratch space.
-                            if (!fallback.a(c, target, ref position, position + space))
+                            if (!fallback.TryReadChars(c, target, ref position, position + space))
                             {
                                 break;
                             }
@@ -290,7 +290,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                         writer.Write(target, scratchStart, position - scratchStart);
                         position = scratchStart;
                         space = scratchSpace;
-                        notifier.a();
+                        notifier.Notify();
                     }
                 }
                 return;
@@ -300,7 +300,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                 if (count != 0)
                 {
                     writer.Write(chars, index, count);
-                    notifier.a();
+                    notifier.Notify();
                 }
                 return;
             }
@@ -316,10 +316,10 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                 // Copies without a fallback are grouped in blocks of at most 256 chars. The buffer
                 // may hand back less space, so the copy is clamped again to chunkSpace.
                 int size = Math.Min(count, 256);
-                buffer.a(size, out chunk, out chunkPosition, out chunkSpace);
+                buffer.GetWriteBuffer(size, out chunk, out chunkPosition, out chunkSpace);
                 int copied = Math.Min(chunkSpace, count);
                 Buffer.BlockCopy(chars, index * 2, chunk, chunkPosition * 2, copied * 2);
-                buffer.c(copied);
+                buffer.CommitWritten(copied);
                 index += copied;
                 count -= copied;
             }
@@ -327,7 +327,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
             {
                 // Substitutes may expand one char into several, so fallback output is staged in
                 // small chunks and only the chars actually produced are committed.
-                buffer.a(ChunkSize, out chunk, out chunkPosition, out chunkSpace);
+                buffer.GetWriteBuffer(ChunkSize, out chunk, out chunkPosition, out chunkSpace);
                 int start = chunkPosition;
                 // When the fallback cannot fit a substitute in the remaining space, the loop stops
                 // early. The current character stays unconsumed, so count and index still point at
@@ -335,10 +335,10 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                 while (count != 0 && chunkSpace != 0)
                 {
                     c = chars[index];
-                    if (HasFlag(c, flags, mask) || (checkAll && fallback.a(c)))
+                    if (HasFlag(c, flags, mask) || (checkAll && fallback.TryMatch(c)))
                     {
                         before = chunkPosition;
-                        if (!fallback.a(c, chunk, ref chunkPosition, chunkPosition + chunkSpace))
+                        if (!fallback.TryReadChars(c, chunk, ref chunkPosition, chunkPosition + chunkSpace))
                         {
                             break;
                         }
@@ -352,19 +352,19 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                     count--;
                     index++;
                 }
-                buffer.c(chunkPosition - start);
+                buffer.CommitWritten(chunkPosition - start);
             }
         }
 
         // Pending chars are moved into whatever sink space is still open. Space is nonzero only if
         // the direct-copy path ran and the input outgrew it, so nothing moves when there is no
         // sink or no room.
-        while (space != 0 && buffer.b() != 0)
+        while (space != 0 && buffer.PendingCount() != 0)
         {
-            buffer.a(out chunk, out chunkPosition, out chunkSpace);
+            buffer.GetReadBuffer(out chunk, out chunkPosition, out chunkSpace);
             int moved = Math.Min(chunkSpace, space);
             Buffer.BlockCopy(chunk, chunkPosition * 2, target, position * 2, moved * 2);
-            buffer.b(moved);
+            buffer.Consume(moved);
             sink.a(moved);
             position += moved;
             space -= moved;

@@ -4,7 +4,7 @@ using System;
 /// Text held in a char array that always has a '\0' after the last character, which is why each
 /// allocation adds one slot; length never exceeds capacity.
 /// </summary>
-class TextBuffer : ScannerBase, ITextSink, IDisposable
+class TextBuffer : ChunkReader, ITextSink, IDisposable
 {
     private const int DefaultCapacity = 32768;
     private int capacity;

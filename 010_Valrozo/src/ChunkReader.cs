@@ -1,25 +1,26 @@
 using System;
+using IPictureCursor = IAutoFlushable;
 
 internal abstract class ChunkReader : IDisposable
 {
-    protected bool EndReached;
-    protected int Depth;
+    protected bool IsFinished;
+    protected int MaxLength;
 
     /// <summary>
     /// Implementations return false when no further chunk is available. The four values are passed
     /// by ref so one call can replace the buffer and move the window.
     /// </summary>
-    public abstract bool TryReadChunk(ref char[] buffer, ref int offset, ref int length, ref int total);
+    public abstract bool ReadChunk(ref char[] buffer, ref int offset, ref int length, ref int total);
 
-    public abstract int CompareChars(int first, int second);
+    public abstract int ReplaceTail(int first, int second);
 
-    public abstract void SkipChars(int count);
+    public abstract void Advance(int count);
 
     protected virtual void Release()
     {
     }
 
-    public virtual void Accept(IPictureCursor cursor)
+    public virtual void Visit(IPictureCursor cursor)
     {
     }
 
@@ -34,11 +35,11 @@ internal abstract class ChunkReader : IDisposable
 
     public bool IsEndReached()
     {
-        return EndReached;
+        return IsFinished;
     }
 
     public int CurrentDepth()
     {
-        return Depth;
+        return MaxLength;
     }
 }

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// 可增长的字符缓冲区。
 /// </summary>
-internal struct TextBuffer2
+internal struct Buffer2
 {
     char[] ch; // Lazily initialized when first appended to.
     int    ln; // Number of characters currently used.
