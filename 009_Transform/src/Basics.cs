@@ -78,7 +78,8 @@ internal enum RtfTokenKind : ushort
 {
     Value8192 = 8192, Value16384 = 16384, Value12288 = 12288, Value4096 = 4096, Value32768 = 32768, Value0 = 0,
     Value20480 = 20480, Value61440 = 61440, Value16384Alt = 16384, Value28672 = 28672, Value36864 = 36864,
-    Value40960 = 40960
+    Value40960 = 40960,
+    f = Value4096, a = Value8192, g = Value20480, e = Value32768, k = Value36864, j = Value40960, l = Value61440
 }
 
 internal interface IInputNotifier
@@ -251,7 +252,8 @@ internal enum BoolKind : int
 
 internal enum CodePageInfo : int
 {
-    Value3 = 3, Value1 = 1, Value0 = 0, Value2 = 2
+    Value3 = 3, Value1 = 1, Value0 = 0, Value2 = 2,
+    c = Value0
 }
 
 internal enum CodeKind : byte

@@ -15,7 +15,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private bool listItemStarted;
     private int imageHeight;
     private int imageWidth;
-    private Connection connection;
+    private OutputSinkBase connection;
     private bool linkOpen;
     private bool skipContent;
     private bool preformatted;
@@ -26,10 +26,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private bool spaceAfterParagraph = true;
     protected bool IsEditable;
     private SpacingState spacing;
-    private IHtmlEmitter emitter;
+    private WrappingTextWriter emitter;
     private bool linksEnabled = true;
     private bool imagesEnabled = true;
-    private IDocumentSource source;
+    private EncoderFactory source;
     private Buffer2 scratch;
     private CodePageInfo codePage;
     private Document current;
@@ -41,7 +41,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// A nested writer leaves the emitter and connection alone, which is why Release, HasMore and
     /// Dispose skip the emitter when nested.
     /// </summary>
-    public MarkupWriter(IDocumentSource source, IHtmlEmitter emitter, Connection connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
+    public MarkupWriter(EncoderFactory source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
     {
         // Editable sources take the simpler text path that writes every line break as one space.
         this.IsEditable = (source is EditableDocument);

@@ -372,7 +372,7 @@ internal class RtfDecoder
             charCount -= pos - start;
         }
     }
-    private void EmitTextTo (IHtmlEmitter write, bool nonBreaking) {
+    private void EmitTextTo (WrappingTextWriter write, bool nonBreaking) {
         while (true) {
             if (charCount == 0 && !FillCharBuffer ())
                 return;
@@ -566,7 +566,7 @@ internal class RtfDecoder
         public bool ReadControlWordFlag (bool flag) { return this.ad.ScanControlWord (); }
         public void Reset () { this.ad.ResetState (); }
         public ControlParser Self () { return this; }
-        public void EmitText (IHtmlEmitter write, bool nonBreaking) { this.ad.EmitTextTo (write, nonBreaking); }
+        public void EmitText (WrappingTextWriter write, bool nonBreaking) { this.ad.EmitTextTo (write, nonBreaking); }
         public void ReadPictureHex (bool flag) { this.ad.CollectPictureHex (flag); }
     }
     internal struct CharReader {

@@ -51,7 +51,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         // as pendingColor.
         if (this.ar.ai() != 0xFFFFFF) {
             this.aa().a(0, (Opcode)25, 
-                        new Operand(new Unsigned((uint)this.ar.ai())));
+                        new Operand(new PackedColor((uint)this.ar.ai())));
         }
         
         this.pendingColor = this.ar.ai();
@@ -88,19 +88,19 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         // listLevel keeps fallbackFontCode.
         if (font == -1 
                     || font == this.fallbackFontCode 
-                    || this.fontEntries[font].a == null 
-                    || this.fontEntries[font].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
-                    || this.fontEntries[font].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                    || this.fontEntries[font].Name == null 
+                    || this.fontEntries[font].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                    || this.fontEntries[font].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
             font = this.fallbackFontCode;
         } else {
             // When k() is true for the entry's operand, AssignFont runs first, before that operand
             // is written.
-            if (this.fontEntries[font].b.k()) {
+            if (this.fontEntries[font].Value.k()) {
                 this.AssignFont(this.ar.j());
             }
             
             this.aa().a(0, (Opcode)22, 
-                        this.fontEntries[this.ar.j()].b);
+                        this.fontEntries[this.ar.j()].Value);
         }
         
         this.listLevel = font;
@@ -114,7 +114,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         if (this.ar.ac() != 0) {
             this.aa().a(0, (Opcode)20, 
-                        new Operand(new Unsigned((uint)this.ar.ac())));
+                        new Operand(new PackedColor((uint)this.ar.ac())));
         }
         
         this.colorIndex = this.ar.ac();
@@ -196,18 +196,18 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         if (this.isDirty) {
             short font = this.ar.j();
             
-            if (font != -1 || this.fontEntries[0].b.k()) {
-                if (this.fontEntries[this.ar.j()].a == null 
-                            || this.fontEntries[this.ar.j()].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
-                            || this.fontEntries[this.ar.j()].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+            if (font != -1 || this.fontEntries[0].Value.k()) {
+                if (this.fontEntries[this.ar.j()].Name == null 
+                            || this.fontEntries[this.ar.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                            || this.fontEntries[this.ar.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                     font = -1;
                 } else {
-                    if (this.fontEntries[this.ar.j()].b.k()) {
+                    if (this.fontEntries[this.ar.j()].Value.k()) {
                         this.AssignFont(this.ar.j());
                     }
                     
                     this.aa().a(0, (Opcode)22, 
-                                this.fontEntries[this.ar.j()].b);
+                                this.fontEntries[this.ar.j()].Value);
                 }
             }
             
@@ -250,17 +250,17 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             
             if (font == -1 
                         || font == this.fallbackFontCode 
-                        || this.fontEntries[font].a == null 
-                        || this.fontEntries[font].a.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
-                        || this.fontEntries[font].a.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                        || this.fontEntries[font].Name == null 
+                        || this.fontEntries[font].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                        || this.fontEntries[font].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                 font = this.fallbackFontCode;
             } else {
-                if (this.fontEntries[font].b.k()) {
+                if (this.fontEntries[font].Value.k()) {
                     this.AssignFont(this.ar.j());
                 }
                 
                 this.aa().a(0, (Opcode)22, 
-                            this.fontEntries[this.ar.j()].b);
+                            this.fontEntries[this.ar.j()].Value);
             }
             
             this.listLevel = font;
@@ -274,14 +274,14 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             
             if (this.ar.ac() != 0) {
                 this.aa().a(0, (Opcode)20, 
-                            new Operand(new Unsigned((uint)this.ar.ac())));
+                            new Operand(new PackedColor((uint)this.ar.ac())));
             }
             
             this.colorIndex = this.ar.ac();
             
             if (this.ar.ai() != 0xFFFFFF) {
                 this.aa().a(0, (Opcode)25, 
-                            new Operand(new Unsigned((uint)this.ar.ai())));
+                            new Operand(new PackedColor((uint)this.ar.ai())));
             }
             
             this.pendingColor = this.ar.ai();

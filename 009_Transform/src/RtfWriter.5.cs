@@ -465,7 +465,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // once.
                   if (this.tokenReader.j() >= 0 && this.tokenReader.j() < fontCount)
                   {
-                     fontEntries[this.tokenReader.j()].a = ByteUtil.a(this.headerStyle);
+                     fontEntries[this.tokenReader.j()].Name = ByteUtil.a(this.headerStyle);
                      this.headerStyle.g();
                      this.tokenReader.c((short)(-1));
                   }
@@ -489,10 +489,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      // A pending operand on the font entry is handed to the base writer once and
                      // then replaced by Operand.yp, so choosing the same font again does not emit
                      // it a second time.
-                     if (fontEntries[font].b.l())
+                     if (fontEntries[font].Value.l())
                      {
-                        base.a(fontEntries[font].b);
-                        fontEntries[font].b = Operand.yp;
+                        base.a(fontEntries[font].Value);
+                        fontEntries[font].Value = Operand.yp;
                      }
                   }
                }

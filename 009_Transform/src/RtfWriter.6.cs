@@ -345,19 +345,19 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
         public int MarkedLevel;
 
-        private RtfWriter.CounterState.FrameEntry CurrentFrame;
+        private RtfWriter.CounterState.FrameEntry ajc;
 
         private RtfWriter.CounterState.FrameEntry[] FrameStack;
 
         private int FrameCount;
 
-        private RtfWriter.CounterState.RecordEntry CurrentRecord;
+        private RtfWriter.CounterState.RecordEntry ajf;
 
         private RtfWriter.CounterState.RecordEntry[] RecordStack;
 
         private int RecordCount;
 
-        private RtfWriter.CounterState.ScopeEntry CurrentScope;
+        private RtfWriter.CounterState.ScopeEntry aji;
 
         private RtfWriter.CounterState.ScopeEntry[] ScopeStack;
 
@@ -370,11 +370,11 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
         /// </summary>
         public void Initialize()
         {
-            CurrentFrame.Count = 1;
+            ajc.Count = 1;
 
-            CurrentRecord.Count = 1;
+            ajf.Count = 1;
 
-            CurrentScope.Count = 1;
+            aji.Count = 1;
 
             this.ResetCurrentScope();
 
@@ -393,68 +393,6 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             IsDirty = value;
         }
     }
-
-    private Operation output;
-
-    private int paragraphIndex;
-
-    private int[] runLengths;
-
-    private int fontIndex;
-
-    private int pendingColor;
-
-    private int colorIndex;
-
-    private short listLevel;
-
-    private short listId;
-
-    private bool inTable;
-
-    private static string[] fontFamilyNames;
-
-    private bool endPending;
-
-    private FontEntry[] fontEntries;
-
-    private bool inPicture;
-
-    private Connection connection;
-
-    protected short[] cellBorders;
-
-    protected short cellPadding;
-
-    protected short markerCode;
-
-    protected RtfWriter.Block[] levelTable;
-
-    protected short cellWidth;
-
-    private RtfWriter.ActiveObject newState;
-
-    private RtfWriter.ActiveObject pendingQueue;
-
-    private IRtfSink imageRegistry;
-
-    private DocumentContext documentContext;
-
-    private int height;
-
-    private Buffer2 headerStyle;
-
-    private Buffer2 auxBuffer;
-
-    private RtfWriter.CounterState tokenReader;
-
-    private RtfWriter.CellInfo[] cellGrid;
-
-    private bool hasStarted;
-
-    private static readonly short defaultCode;
-
-    private bool autoFlush;
 
     private void EmitElement(RtfDecoder decoder)
     {
@@ -514,7 +452,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
                 endPending = false;
                 // Picture hex data is read and consumed here so it never reaches the text output
                 // path below.
-                decoder.CreateCharReader().ReadPictureHex(false);
+                decoder.CreateControlParser().ReadPictureHex(false);
                 return;
 
             case ByteKind.Skip:
@@ -529,7 +467,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             return;
         }
 
-        RtfDecoder.ControlParser parser = decoder.CreateCharReader();
+        RtfDecoder.ControlParser parser = decoder.CreateControlParser();
 
         if (!parser.ReadControlWord())
         {
@@ -612,12 +550,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
             if (this.tokenReader.ForeColor() != colorIndex)
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.ForeColor, new Operand(new Unsigned((uint)this.tokenReader.ForeColor())));
+                this.NewChannel().Write(default(RtfCommandKind), Opcode.ForeColor, new Operand(new PackedColor((uint)this.tokenReader.ForeColor())));
             }
 
             if (this.tokenReader.BackColor() != pendingColor)
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.BackColor, new Operand(new Unsigned((uint)this.tokenReader.BackColor())));
+                this.NewChannel().Write(default(RtfCommandKind), Opcode.BackColor, new Operand(new PackedColor((uint)this.tokenReader.BackColor())));
             }
 
             this.tokenReader.SetEnabled(false);
@@ -695,9 +633,9 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
             Operand generic = this.CreateValue(false, genericName);
 
-            Styler styler;
+            NodeWriter styler;
 
-            Resolver resolver = this.CreateList(false, out styler);
+            ArrayRef resolver = this.CreateList(false, out styler);
 
             styler.Append(specific);
 

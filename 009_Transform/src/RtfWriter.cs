@@ -25,7 +25,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	private short fontCount;
 	private bool ignoreBreaks;
 	private bool inPicture;
-	private Connection connection;
+	private OutputSinkBase connection;
 	protected short[] cellBorders;
 	protected short Priority;
 	protected short cellPadding;
@@ -76,7 +76,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		fontFamilyNames = names;
 	}
 	//----------------------------------------------------------
-	public RtfWriter(DocumentContext context, IRtfSink sink, Connection encodeWriter,
+	public RtfWriter(DocumentContext context, IRtfSink sink, OutputSinkBase encodeWriter,
 		bool started, Stream stream, bool compress, int version)
 	{
 		hasStarted = started;
@@ -358,7 +358,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 						// 16777215 is 0xFFFFFF, white, and gets no shading attribute.
 						if (state.entries[index].colorValue != 16777215)
 							cell.SetAttribute(Opcode.Shading,
-								new Operand(new Unsigned((uint)state.entries[index].colorValue)));
+								new Operand(new PackedColor((uint)state.entries[index].colorValue)));
 					}
 
 					lastEdge = state.entries[index].widthValue;
@@ -457,7 +457,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 							cellGrid[level].Children[column].Brush = cell;
 							if (state.entries[index].colorValue != 16777215)
 								cell.SetAttribute(Opcode.Shading,
-									new Operand(new Unsigned((uint)state.entries[index].colorValue)));
+									new Operand(new PackedColor((uint)state.entries[index].colorValue)));
 						}
 						else
 						{

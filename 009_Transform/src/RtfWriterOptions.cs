@@ -119,27 +119,27 @@ internal class RtfWriterOptions : RtfWriterBase
 		this.OutputMode = mode;
 		if (mode != OutputMode.c)
 		{
-			RtfStyleSheet styleSheet = (this.Title != null || this.Author != null) ? new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null) : null;
+			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null) : null;
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
-			RtfWriter rtfWriter = new RtfWriter(context, new RtfPictureBuffer(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
 			return rtfWriter;
 		}
 		// In direct mode (OutputMode.c) a title, author, tables, embedded pictures or a font table
 		// each force IsGrouped to true. This overwrites a false set through SetIsGrouped, because
 		// those features need the EditableDocument wrapper.
-		RtfStyleSheet styleSheet2 = null;
+		ArchiveEntryWriter styleSheet2 = null;
 		if (this.Title != null || this.Author != null)
 		{
-			styleSheet2 = new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+			styleSheet2 = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
 			this.IsGrouped = true;
 		}
 		if (this.WriteTables || this.EmbedPictures || this.FontTable != null)
 		{
 			this.IsGrouped = true;
 		}
-		TextScanner scanner = new TextScanner(context, this.BlockSize, base.d, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
-		IDocumentSource source;
+		WriterState scanner = new WriterState(context, this.BlockSize, base.d, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+		EncoderFactory source;
 		if (this.IsGrouped)
 		{
 			RtfStreamWriter streamWriter = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.d);
@@ -160,13 +160,13 @@ internal class RtfWriterOptions : RtfWriterBase
 		if (!this.autoClose)
 		{
 			DocumentContext context = new DocumentContext(stream, isOutput, this.p(), base.d, notifier);
-			RtfStyleSheet styleSheet = null;
+			ArchiveEntryWriter styleSheet = null;
 			if (this.Title != null || this.Author != null)
 			{
-				styleSheet = new RtfStyleSheet(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+				styleSheet = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
 			}
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
-			RtfWriter rtfWriter = new RtfWriter(context, new RtfPictureBuffer(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
 			return rtfWriter;
 		}

@@ -23,7 +23,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected bool hasPendingEnd;
     protected char[] charBuffer;
     private IRtfSink sink;
-    protected IDocumentSource input;
+    protected EncoderFactory input;
     private Buffer2 valueBuffer;
     private Dictionary<PositionKey, int> styleIndex;
     private int[] styleIds;
@@ -32,7 +32,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected Document current;
     protected bool isFragment;
 
-    public TextFormatter(IDocumentSource source, IRtfSink target, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(EncoderFactory source, IRtfSink target, bool fragment, Stream output, bool leaveOpen, int options)
     {
         charBuffer = new char[2];
         input = source;
@@ -43,7 +43,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         this.ac();
     }
 
-    public TextFormatter(IDocumentSource source, dx writer, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(EncoderFactory source, dx writer, bool fragment, Stream output, bool leaveOpen, int options)
         : base(writer)
     {
         charBuffer = new char[2];
@@ -764,8 +764,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     continue;
                 }
 
-                bk properties;
-                global::g style = this.a(false, out properties);
+                ResultWriter properties;
+                SlotCursor style = this.a(false, out properties);
                 TokenScanner.EntryView resetEntries = styleParser.d().Entries();
                 resetEntries.Reset();
                 TokenScanner.EntryView allEntries = styleParser.d().Entries();
@@ -853,7 +853,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
         else if (!isEmpty)
         {
-            base.a(ElementKind.q, false, (a3)null, global::g.xi, node.t);
+            base.a(ElementKind.q, false, (a3)null, SlotCursor.xi, node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
 

@@ -1,5 +1,15 @@
 using System;
 
+using HtmlWriter = RtfGroupTracker;
+using BufferedChannel = RtfStreamWriter;
+using BufferedSink = EditableDocument;
+using ArchiveReader = CacheCore;
+using EscapingStreamWriter = EncodingStreamWriter;
+using FileSource = TextBuffer;
+using WordHtmlWriter = MarkupWriter;
+using CharacterMap = FontTableSpec;
+using NameToken = FrameTag;
+using DataFormat = DocumentFormat;
 internal class ArchiveEntryWriter : OutputSinkBase {
  protected CharacterMap Options;
  protected EncoderFactory PendingSink;

@@ -1,6 +1,9 @@
 using System;
 using System.Reflection;
 
+using LineBox = Operand;
+using SlotTable = dx;
+using ImageCodec = ValueKind;
 [DefaultMember("Item")]
 internal struct ArrayRef
 {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 
+using ConverterSource = ConverterTarget;
+using FlushHandler = IInputNotifier;
 /// <summary>
 /// Keeps buffer[start..end) as unread text and always writes '\0' at buffer[end], so one slot stays
 /// free.
@@ -38,8 +40,8 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 		{
 			this.source = input as ConverterSource;
 		}
-		Depth = depth;
-		// Initial size only; MakeRoom can grow the buffer up to Depth + 1 characters.
+		MaxLength = depth;
+		// Initial size only; MakeRoom can grow the buffer up to MaxLength + 1 characters.
 		buffer = new char[smallBuffer ? 123 : 4096];
 		if (this.source != null)
 		{
@@ -68,12 +70,12 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 	/// <summary>
 	/// Compacts unread text to index 0 while free space beyond the terminator remains and either
 	/// start is past 0 or the buffer has reached its limit. Otherwise it doubles the buffer, capped
-	/// at Depth + 1 and at int.MaxValue. For example, 4096 with Depth 10000 grows to 8192. It
+	/// at MaxLength + 1 and at int.MaxValue. For example, 4096 with MaxLength 10000 grows to 8192. It
 	/// returns false when the buffer is full at the limit.
 	/// </summary>
 	private bool MakeRoom()
 	{
-		if (buffer.Length - (end - start) > 1 && (start >= 1 || buffer.Length >= Depth + 1L))
+		if (buffer.Length - (end - start) > 1 && (start >= 1 || buffer.Length >= MaxLength + 1L))
 		{
 			// The copy covers end - start + 1 characters so the terminator moves too; the offsets
 			// are in bytes, hence * 2.
@@ -82,14 +84,14 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 			start = 0;
 			return true;
 		}
-		if (buffer.Length >= Depth + 1L)
+		if (buffer.Length >= MaxLength + 1L)
 		{
 			return false;
 		}
 		long num = buffer.Length * 2;
-		if (num > Depth + 1L)
+		if (num > MaxLength + 1L)
 		{
-			num = Depth + 1L;
+			num = MaxLength + 1L;
 		}
 		if (num > 2147483647L)
 		{
@@ -112,7 +114,7 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 		nameChars = end - start;
 	}
 
-	public override bool TryReadChunk(ref char[] chars, ref int offsetStart, ref int len, ref int offsetTentativeEnd)
+	public override bool ReadChunk(ref char[] chars, ref int offsetStart, ref int len, ref int offsetTentativeEnd)
 	{
 		int value = end - offsetTentativeEnd;
 		// Nothing to read and no room to make, so the caller gets true with the buffer unchanged.
@@ -120,7 +122,7 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 		{
 			return true;
 		}
-		while (!EndReached && buffer.Length - end > 1)
+		while (!IsFinished && buffer.Length - end > 1)
 		{
 			if (source == null)
 			{
@@ -134,15 +136,15 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 				}
 				else
 				{
-					EndReached = true;
+					IsFinished = true;
 				}
-				flushHandler.Flush();
+				flushHandler.Notify();
 			}
 			else
 			{
 				// A chunk is fetched only after the previous one has been fully copied and
 				// released.
-				if (sourceLength == 0 && !source.TryGetChunk(out sourceChars, out sourceOffset, out sourceLength, out EndReached))
+				if (sourceLength == 0 && !source.TryGetChunk(out sourceChars, out sourceOffset, out sourceLength, out IsFinished))
 				{
 					break;
 				}
@@ -179,14 +181,14 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 			return true;
 		}
 		// False means nothing was read and the end has not been reached yet.
-		return EndReached;
+		return IsFinished;
 	}
 
 	/// <summary>
 	/// Shifts the tail at from down to target, shortening the text by from - target, and returns
 	/// the new end.
 	/// </summary>
-	public override int CompareChars(int target, int from)
+	public override int ReplaceTail(int target, int from)
 	{
 		if (from == end)
 		{
@@ -200,7 +202,7 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 		return end;
 	}
 
-	public override void SkipChars(int count)
+	public override void Advance(int count)
 	{
 		start += count;
 	}

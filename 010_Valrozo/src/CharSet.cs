@@ -1,3 +1,4 @@
+using CharCode = Opcode;
 /// <summary>
 /// Bit set over character codes, with 32 codes to each uint word.
 /// </summary>

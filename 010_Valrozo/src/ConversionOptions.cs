@@ -2,6 +2,21 @@ using System;
 using System.Text;
 using System.IO;
 
+using ConverterBase = RtfWriterBase;
+using ConverterBase2 = IRtfSink;
+using ConverterBase3 = ParserBase;
+using BufferedChannel = RtfStreamWriter;
+using BufferedSink = EditableDocument;
+using ByteReader = CharStreamReader;
+using HtmlWriter2 = TextFormatter;
+using ByteSink = ChunkSource;
+using CharEncoder = IDataSink;
+using ConverterSource = ConverterTarget;
+using FlushHandler = IInputNotifier;
+using ConverterOwner = IEncodingChangeListener;
+using ConverterHook = TextPredicate;
+using ErrorKind = ChangeKind;
+using DataFormat = DocumentFormat;
 /// <summary>
 /// Settings for one conversion. Building a converter locks them, and the Set methods call
 /// CheckNotLocked before changing a value.
@@ -40,75 +55,75 @@ internal class ConversionOptions : ConverterBase
     {
         // Locking happens before the pipeline is built, so settings cannot change under a
         // converter that is already reading them.
-        Locked = true;
+        agx = true;
         ArchiveEntryWriter entryWriter = null;
         // The archive entry writer exists only when a template path or source name is set;
         // otherwise null is passed on.
         if (_templatePath != null || _sourceName != null)
         {
-            entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, TestMode, null);
+            entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, d, null);
         }
 
-        BufferedChannel channel = new BufferedChannel(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
+        BufferedChannel channel = new BufferedChannel(reader, _trimSpaces, false, _readLimit, _maxDepth, d);
         return new HtmlWriter2(
-            new BufferedSink(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
+            new BufferedSink(channel, entryWriter, false, _pageWidth, d, _outputStream, _keepOpen, _bufferSize),
             writer, false, _tempStream, _validate, _lineWidth);
     }
 
     #region "Create methods"
 
-    internal override ConverterBase3 CreateConverterReader(Stream input, CharEncoder encoder)
+    internal override ConverterBase3 ReadFromStream(Stream input, CharEncoder encoder)
     {
         // Only byte-sink targets are supported. Converter-reader and TextWriter variants always
         // throw NotSupportedException.
         throw new NotSupportedException("CannotUseConverterReader");
     }
 
-    internal override ConverterBase3 CreateStreamReader(Stream input, ByteSink sink)
+    internal override ConverterBase3 ReadFromStreamEncoded(Stream input, ByteSink sink)
     {
-        ChunkReader reader = new ByteReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, GetCodePage(), TestMode, this, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, true, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        ChunkReader reader = new ByteReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, p(), d, this, sink);
+        ConverterBase2 writer = new OutputSink((Stream)sink, false, true, d, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 CreateConverterTextReader(TextReader input, CharEncoder encoder)
+    internal override ConverterBase3 ReadFromText(TextReader input, CharEncoder encoder)
     {
         throw new NotSupportedException("CannotUseConverterReader");
     }
 
-    internal override ConverterBase3 CreateTextReader(TextReader input, ByteSink sink)
+    internal override ConverterBase3 ReadFromTextEncoded(TextReader input, ByteSink sink)
     {
         // Text reader input is already characters, so the encoding is forced to Unicode. This
         // overwrites any configured value and does not go through CheckNotLocked.
         _textEncoding = Encoding.Unicode;
-        ChunkReader reader = new BufferedCharReader(input, false, _tolerance, TestMode, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, false, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        ChunkReader reader = new BufferedCharReader(input, false, _tolerance, d, sink);
+        ConverterBase2 writer = new OutputSink((Stream)sink, false, false, d, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 CreateStreamWriter(ByteSink source, Stream output)
+    internal override ConverterBase3 WriteToStream(ByteSink source, Stream output)
     {
-        ChunkReader reader = new ByteReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, GetCodePage(), TestMode, this, null);
-        ConverterBase2 writer = new OutputSink(output, true, true, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        ChunkReader reader = new ByteReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, p(), d, this, null);
+        ConverterBase2 writer = new OutputSink(output, true, true, d, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 CreateConverterTextWriter(ByteSink source, TextWriter output)
+    internal override ConverterBase3 WriteToText(ByteSink source, TextWriter output)
     {
         throw new NotSupportedException("TextWriterUnsupported");
     }
 
-    internal override ConverterBase3 CreateBinaryWriter(ConverterSource source, Stream output)
+    internal override ConverterBase3 WriteConvertedStream(ConverterSource source, Stream output)
     {
         // Same as for a text reader: character sources always run as Unicode, whatever encoding
         // was set.
         _textEncoding = Encoding.Unicode;
-        ChunkReader reader = new BufferedCharReader(source, true, _tolerance, TestMode, null);
-        ConverterBase2 writer = new OutputSink(output, true, false, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        ChunkReader reader = new BufferedCharReader(source, true, _tolerance, d, null);
+        ConverterBase2 writer = new OutputSink(output, true, false, d, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 CreateBinaryTextWriter(ConverterSource source, TextWriter output)
+    internal override ConverterBase3 WriteConvertedText(ConverterSource source, TextWriter output)
     {
         throw new NotSupportedException("TextWriterUnsupported");
     }
@@ -163,7 +178,7 @@ internal class ConversionOptions : ConverterBase
 
     internal ConversionOptions WithTextEncoding(Encoding value)
     {
-        SetTextEncoding(value);
+        __SetInputEncoding(value);
         return this;
     }
 
@@ -177,22 +192,22 @@ internal class ConversionOptions : ConverterBase
     /// An InputEncoding setting also updates _textEncoding, so GetTextEncoding reports it. The base
     /// class still applies it too.
     /// </summary>
-    internal override void ApplySetting(ErrorKind kind, object value)
+    internal override void ApplyOption(ErrorKind kind, object value)
     {
         if (kind == ErrorKind.InputEncoding)
         {
             _textEncoding = (Encoding)value;
         }
-        base.ApplySetting(kind, value);
+        base.ApplyOption(kind, value);
     }
 
     /// <summary>
     /// true enables test mode and shrinks limits to 123 tolerance, depth 5 and page width 10. false
-    /// only clears TestMode and leaves the current values unchanged.
+    /// only clears d and leaves the current values unchanged.
     /// </summary>
     internal ConversionOptions ResetDefaults(bool value)
     {
-        TestMode = value;
+        d = value;
         if (value)
         {
             _tolerance = 123;
@@ -285,7 +300,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetEmitBom(bool value)
     {
-        CheckNotLocked();
+        q();
         _emitBom = value;
     }
 
@@ -296,7 +311,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetTrimSpaces(bool value)
     {
-        CheckNotLocked();
+        q();
         _trimSpaces = value;
     }
 
@@ -307,7 +322,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetSourceName(string value)
     {
-        CheckNotLocked();
+        q();
         _sourceName = value;
     }
 
@@ -318,7 +333,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetTemplatePath(string value)
     {
-        CheckNotLocked();
+        q();
         _templatePath = value;
     }
 
@@ -329,18 +344,18 @@ internal class ConversionOptions : ConverterBase
 
     public void SetResourceResolver(DataFormat value)
     {
-        CheckNotLocked();
+        q();
         _resourceResolver = value;
     }
 
-    public Encoding GetTextEncoding()
+    public Encoding __GetInputEncoding()
     {
         return _textEncoding;
     }
 
-    public void SetTextEncoding(Encoding value)
+    public void __SetInputEncoding(Encoding value)
     {
-        CheckNotLocked();
+        q();
         _textEncoding = value;
     }
 

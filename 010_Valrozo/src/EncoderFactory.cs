@@ -1,3 +1,6 @@
+using IPictureCursor = IAutoFlushable;
+using IEncoder = ParserEvent;
+using ScanState = Document;
 /// <summary>
 /// Subclasses must supply an encoder, its setup and its options.
 /// </summary>

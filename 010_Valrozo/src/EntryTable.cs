@@ -1,5 +1,10 @@
 using System;
 
+using LineBox = Operand;
+using SlotTable = dx;
+using ComplexityException = LimitExceededException;
+using CharCode = Opcode;
+using ImageCodec = ValueKind;
 /// <summary>
 /// Groups entries into buckets kept in ascending Hash order, each holding entries sorted by code,
 /// so Export can merge them in code order.

@@ -1,7 +1,19 @@
 using System;
 using System.IO;
 using System.Text;
+using Valrozo.Documents.Transform;
 
+using FontInfo = Brush;
+using LineBox = Operand;
+using SlotTable = dx;
+using ConverterBase2 = IRtfSink;
+using HtmlWriter = RtfGroupTracker;
+using EncodingData = c1;
+using IPictureCursor = IAutoFlushable;
+using CharacterMap = FontTableSpec;
+using CharCode = Opcode;
+using Mode = ElementKind;
+using NameToken = FrameTag;
 internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 {
 	private const NameToken ListStartAttribute = (NameToken)26;
@@ -672,22 +684,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	bool IPictureCursor.HasMore()
+	bool IPictureCursor.IsOpen()
 	{
-		return writer != null && ((IPictureCursor)writer).HasMore();
+		return writer != null && ((IPictureCursor)writer).IsOpen();
 	}
 
-	void IPictureCursor.Reset()
+	void IPictureCursor.Release()
 	{
 		if (writer != null)
 		{
-			((IPictureCursor)writer).Reset();
+			((IPictureCursor)writer).Release();
 		}
 	}
 
-	void IPictureCursor.Close()
+	void IPictureCursor.HasMore()
 	{
-		((IPictureCursor)writer).Close();
+		((IPictureCursor)writer).HasMore();
 		this.a3();
 		if (headerWriter != null)
 		{

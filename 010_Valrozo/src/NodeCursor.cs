@@ -1,11 +1,13 @@
+using NameToken = FrameTag;
+using ScanState = Document;
 /// <summary>
 /// View of the current entry in a ScanState; a null state marks the end of the sequence.
 /// </summary>
-internal struct NodeCursor
+internal struct cx
 {
 	private ScanState state;
 
-	internal NodeCursor(ScanState state)
+	internal cx(ScanState state)
 	{
 		this.state = state;
 	}

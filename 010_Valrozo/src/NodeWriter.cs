@@ -1,6 +1,8 @@
 using System;
 using System.Reflection;
 
+using BaseWriter = RtfWriterBase2;
+using LineBox = Operand;
 /// <summary>
 /// Gathers nodes in the writer's shared Pending list before storing them into one array slot.
 /// </summary>

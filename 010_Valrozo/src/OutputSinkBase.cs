@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 
+using EscapingStreamWriter = EncodingStreamWriter;
+using DataFormat = DocumentFormat;
 internal abstract class OutputSinkBase : IDisposable
 {
     protected bool Active;

@@ -1,3 +1,6 @@
+using BaseWriter = RtfWriterBase2;
+using LineBox = Operand;
+using CharCode = Opcode;
 /// <summary>
 /// Passes every write to the same writer with slot zero; the slot field is read only by
 /// ReleaseSlot.

@@ -1,17 +1,25 @@
 using System;
+using Valrozo.Documents.Transform;
 
-internal struct SegmentCursor
+using BaseWriter = RtfWriterBase2;
+using FontInfo = Brush;
+using LineBox = Operand;
+using CharCode = Opcode;
+using Mode = ElementKind;
+using NameToken = FrameTag;
+using Channel = RtfCommandKind;
+internal struct ChannelHandle
 {
 	private BaseWriter writer;
 
 	private int index;
 
-	public static readonly SegmentCursor Empty;
+	public static readonly ChannelHandle Empty;
 
 	/// <summary>
 	/// Holds a writer and an entry index into its entry table; the writer is null only for Empty.
 	/// </summary>
-	internal SegmentCursor(BaseWriter A_0, int A_1)
+	internal ChannelHandle(BaseWriter A_0, int A_1)
 	{
 		this.writer = A_0;
 		this.index = A_1;
@@ -43,23 +51,23 @@ internal struct SegmentCursor
 	/// <summary>
 	/// Never steps below index 1, returning Empty instead.
 	/// </summary>
-	public SegmentCursor Previous()
+	public ChannelHandle Previous()
 	{
 		if (this.index > 1)
 		{
-			return new SegmentCursor(this.writer, this.index - 1);
+			return new ChannelHandle(this.writer, this.index - 1);
 		}
-		return SegmentCursor.Empty;
+		return ChannelHandle.Empty;
 	}
 
-	public SegmentCursor Next()
+	public ChannelHandle Next()
 	{
 		// The last entry is at index b - 1.
 		if (this.index != this.writer.b - 1)
 		{
-			return new SegmentCursor(this.writer, this.index + 1);
+			return new ChannelHandle(this.writer, this.index + 1);
 		}
-		return SegmentCursor.Empty;
+		return ChannelHandle.Empty;
 	}
 
 	public Attributes Attributes()
@@ -157,9 +165,9 @@ internal struct SegmentCursor
 		this.writer.ane.j(A_0, A_1.Index());
 	}
 
-	static SegmentCursor()
+	static ChannelHandle()
 	{
 		// Index -1 and a null writer mark the cursor that IsNull reports.
-		SegmentCursor.Empty = new SegmentCursor(null, -1);
+		ChannelHandle.Empty = new ChannelHandle(null, -1);
 	}
 }

@@ -1,5 +1,8 @@
 using System;
 
+using LineBox = Operand;
+using SlotTable = dx;
+using ImageCodec = ValueKind;
 internal struct StringRef
 {
 	internal SlotTable Source;

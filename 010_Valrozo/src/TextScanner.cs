@@ -1,6 +1,15 @@
 using System;
 
-internal class TextScanner : ParserBase
+using CharClassifier = ParseSource;
+using CodeTable = Registry;
+using CharFolding = CharClass;
+using NameToken = FrameTag;
+using AccessMode = EncodingKind;
+using EmitKind = Origin;
+using IEncoder = ParserEvent;
+using ImageFormat2 = NodeBase;
+using ScanState = Document;
+internal class TextScanner : ChunkWriter
 {
     protected const byte StateDone = 6;
     protected const byte StateScanning = 24;

@@ -1,13 +1,14 @@
-internal struct TextToken
+using LineBox = Operand;
+internal struct FontEntry
 {
-	public string Value;
+	public string Name;
 
-	public LineBox Options;
+	public LineBox Value;
 
-	public TextToken(string A_0)
+	public FontEntry(string A_0)
 	{
-		this.Value = A_0;
+		this.Name = A_0;
 		// Starts with default options.
-		this.Options = default(LineBox);
+		this.Value = default(LineBox);
 	}
 }

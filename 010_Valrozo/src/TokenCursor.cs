@@ -1,14 +1,19 @@
 using System;
 
+using CharClassifier = ParseSource;
+using ITextOutput = ITextSink;
+using AccessMode = EncodingKind;
+using EmitKind = Origin;
+using Flags = ac;
 /// <summary>
 /// Value type holding only the classifier reference, so copies share the same underlying state;
 /// every query reads the segment at the current index on each call.
 /// </summary>
-internal struct TokenCursor
+internal struct ElementToken
 {
 	private CharClassifier classifier;
 
-	internal TokenCursor(CharClassifier classifier)
+	internal ElementToken(CharClassifier classifier)
 	{
 		this.classifier = classifier;
 	}

@@ -1,5 +1,10 @@
 using System;
 
+using CharClassifier = ParseSource;
+using RtfParser = RtfDecoder;
+using MarkupParser2 = TokenScanner;
+using ElementCursor = TreeCursor;
+using ScanState = Document;
 /// <summary>
 /// 可增长的字符缓冲区。
 /// </summary>
@@ -94,7 +99,7 @@ internal struct Buffer2
         // least one character was added.
         while ((l = Expand(n)) != 0)
         {
-            RtfParser.CharReader reader = parser.GetCharReader();
+            RtfParser.CharReader reader = parser.CreateCharReader();
 
             if ((l = reader.ReadChars(ch, ln, l)) == 0)
                 break;
@@ -134,7 +139,7 @@ internal struct Buffer2
     /// </summary>
     /// <param name="cursor">源游标。</param>
     /// <param name="n">长度上限。</param>
-    public bool AppendFromSource(NodeCursor cursor, int n)
+    public bool AppendFromSource(cx cursor, int n)
     {
         int l, m = 0;
 

@@ -2,6 +2,14 @@ using System;
 using System.IO;
 using System.Text;
 
+using CharClassifier = ParseSource;
+using TextWriterBase = BufferedWriter;
+using EncodingData = c1;
+using CodeTable = Registry;
+using CharSource = IEncodingFallback;
+using IPictureCursor = IAutoFlushable;
+using ConverterHook = TextPredicate;
+using WriteMode = CodePageInfo;
 internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposable
 {
     private string PendingText;
@@ -206,7 +214,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     /// It returns false without writing when the text would run past limit, so the caller can flush
     /// and retry.
     /// </summary>
-    bool CharSource.TryEscape(char c, char[] chars, ref int index, int limit)
+    bool CharSource.TryReadChars(char c, char[] chars, ref int index, int limit)
     {
         if (!this.EscapeEntities)
         {
@@ -320,7 +328,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return true;
     }
 
-    byte[] CharSource.GetPreamble(out byte length)
+    byte[] CharSource.ReadBytes(out byte length)
     {
         if (this.EscapeEntities)
         {
@@ -332,12 +340,12 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return null;
     }
 
-    bool CharSource.IsEscaping()
+    bool CharSource.HasMore()
     {
         return this.EscapeEntities;
     }
 
-    bool CharSource.HasMarkupByte(char c)
+    bool CharSource.TryMatch(char c)
     {
         if (!this.EscapeEntities)
         {
@@ -353,25 +361,25 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return ((c >> 8) & 255) == 60;
     }
 
-    bool IPictureCursor.HasMore()
+    bool IPictureCursor.IsOpen()
     {
         IPictureCursor cursor = this.InnerWriter as IPictureCursor;
 
         if (cursor != null)
         {
-            return cursor.HasMore();
+            return cursor.IsOpen();
         }
 
         return false;
     }
 
-    void IPictureCursor.Reset()
+    void IPictureCursor.Release()
     {
         IPictureCursor cursor = this.InnerWriter as IPictureCursor;
 
         if (cursor != null)
         {
-            cursor.Reset();
+            cursor.Release();
         }
     }
 
@@ -379,9 +387,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     /// Clears all per-line and per-document counters so the writer can be reused. PendingNewline
     /// and NewlineWritten are left as they are.
     /// </summary>
-    void IPictureCursor.Close()
+    void IPictureCursor.HasMore()
     {
-        ((IPictureCursor)this.InnerWriter).Close();
+        ((IPictureCursor)this.InnerWriter).HasMore();
         this.PendingText = null;
         this.TotalLength = 0;
         this.CharCount = 0;

@@ -1,12 +1,16 @@
 using System;
 
+using SlotTable = dx;
+using HandlerRef = Descriptor;
+using CharCode = Opcode;
+using NameToken = FrameTag;
 namespace Valrozo
 {
 	namespace Documents
 	{
 		namespace Transform
 		{
-			internal struct StyleBundle
+			internal struct Operand2
 			{
 				private NameToken style;
 
@@ -14,7 +18,7 @@ namespace Valrozo
 
 				private HandlerRef theme;
 
-				public StyleBundle(NameToken style, CharCode layout, HandlerRef theme)
+				public Operand2(NameToken style, CharCode layout, HandlerRef theme)
 				{
 					this.style = style;
 					this.layout = layout;
@@ -129,6 +133,7 @@ namespace Valrozo
 				}
 			}
 
+#if DUPLICATE_BYTEQUEUE
 			internal class ByteQueue
 			{
 				internal class Chunk
@@ -390,6 +395,7 @@ namespace Valrozo
 					return this.length;
 				}
 			}
+#endif
 		}
 	}
 }

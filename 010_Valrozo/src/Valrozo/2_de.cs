@@ -1,6 +1,10 @@
 using System;
 using System.Text;
 
+using DataSourceBase = CacheBase;
+using CodeTable = Registry;
+using NameToken = FrameTag;
+using ScanState = Document;
 namespace Valrozo
 {
 	namespace Documents
@@ -78,11 +82,11 @@ namespace Valrozo
 			{
 				private const int MaxSegments = 3;
 
-				private static readonly ColorBrush DefaultBrush;
+				private static readonly Slot DefaultBrush;
 
-				private static readonly Cursor ActiveCursor;
+				private static readonly ByteSource ActiveCursor;
 
-				private static readonly Cursor EmptyCursor;
+				private static readonly ByteSource EmptyCursor;
 
 				private int segmentCount;
 
@@ -103,19 +107,19 @@ namespace Valrozo
 					this.segmentCount++;
 				}
 
-				internal override EntryInfo GetFontFace(int index)
+				internal override Record GetRecord(int index)
 				{
 					// The style token is narrowed to a byte to index CodeTable.g, so only its low
 					// eight bits select the entry.
 					return CodeTable.g[(int)((byte)this.segments[index].Style)].g;
 				}
 
-				internal override string GetStyleName(int index)
+				internal override string GetLabel(int index)
 				{
 					return CodeTable.g[(int)((byte)this.segments[index].Style)].d;
 				}
 
-				internal override ColorBrush GetBrush(int index)
+				internal override Slot GetEntry(int index)
 				{
 					return DefaultBrush;
 				}
@@ -125,7 +129,7 @@ namespace Valrozo
 					return this.segments[index].Text;
 				}
 
-				internal override string GetCurrentStyleName()
+				internal override string ReadName()
 				{
 					return CodeTable.g[(int)((byte)this.ag())].d;
 				}
@@ -162,7 +166,7 @@ namespace Valrozo
 					this.segmentCount = 0;
 				}
 
-				internal override void Emit(int index, bool writeStyle, bool writeText)
+				internal override void SetFlags(int index, bool writeStyle, bool writeText)
 				{
 					if (writeStyle)
 					{
@@ -178,23 +182,23 @@ namespace Valrozo
 				/// The style header is always written; segments follow only when asked, each with
 				/// style and text.
 				/// </summary>
-				internal override void Finish(bool emitSegments)
+				internal override void SetEnabled(bool emitSegments)
 				{
 					this.owner.writer.aq(this.ag(), null, this.x(), false, false);
 					if (emitSegments)
 					{
 						for (int i = 0; i < this.segmentCount; i++)
 						{
-							this.Emit(i, true, true);
+							this.SetFlags(i, true, true);
 						}
 					}
 				}
 
 				static TextRunWriter()
 				{
-					DefaultBrush = new ColorBrush(ScanState.EntryFlags.b, ScanState.EntryKind.e);
-					ActiveCursor = new Cursor(ScanState.ScanMode.b, ScanState.ScanPhase.f);
-					EmptyCursor = new Cursor(ScanState.ScanMode.b, ScanState.ScanPhase.e);
+					DefaultBrush = new Slot(ScanState.EntryFlags.b, ScanState.EntryKind.e);
+					ActiveCursor = new ByteSource(ScanState.ScanMode.b, ScanState.ScanPhase.f);
+					EmptyCursor = new ByteSource(ScanState.ScanMode.b, ScanState.ScanPhase.e);
 				}
 
 				private struct Segment

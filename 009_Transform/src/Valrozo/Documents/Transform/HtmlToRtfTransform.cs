@@ -36,14 +36,14 @@ namespace Valrozo.Documents.Transform
         /// The same converter instance is also stored in the base class field, so encoding changes
         /// made here affect what the base class writes.
         /// </summary>
-        private HtmlInputConverter __transform;
+        private ConversionOptions __transform;
         /// <summary>
         /// Initializes a new instance of the <see cref="HtmlToRtfTransform" /> class.
         /// </summary>
         public HtmlToRtfTransform()
             : base()
         {
-            __transform = new HtmlInputConverter();
+            __transform = new ConversionOptions();
             base.__rtf = __transform;
         }
         /// <summary>
@@ -53,7 +53,7 @@ namespace Valrozo.Documents.Transform
         public HtmlToRtfTransform(Encoding inputEncoding)
             : base()
         {
-            __transform = new HtmlInputConverter();
+            __transform = new ConversionOptions();
             base.__rtf = __transform;
             __transform.__SetInputEncoding(inputEncoding);
         }

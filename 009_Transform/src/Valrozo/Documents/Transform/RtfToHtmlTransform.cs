@@ -232,7 +232,7 @@ namespace Valrozo.Documents.Transform
                 throw new ArgumentNullException("content");
             // Content is wrapped in a stream so the normal Load path and Transform rewind logic
             // apply.
-            Load(new StringInputStream(content));
+            Load(new EncodedStringStream(content, Encoding.ASCII));
         }
 
         /// <summary>

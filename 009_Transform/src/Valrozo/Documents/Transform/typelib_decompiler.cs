@@ -475,7 +475,9 @@ internal enum DispatchKind : byte
 internal enum EncodingKind : uint
 {
     Kind6 = 0x30000000, Kind6B = 0x30000000, Kind4 = 0x20000000, Kind7 = 0x38000000, Kind5 = 0x28000000, Kind2 = 0x10000000,
-    Kind6C = 0x30000000, Kind1 = 0x8000000, Kind3 = 0x18000000, Kind0 = 0U, Kind4B = 0x20000000
+    Kind6C = 0x30000000, Kind1 = 0x8000000, Kind3 = 0x18000000, Kind0 = 0U, Kind4B = 0x20000000,
+    j = Kind0, a = Kind1, h = Kind2, c = Kind3, e = Kind4, f = Kind5, i = Kind6,
+    Text = a, Symbol = h, Keyword = c, Group = e
 }
 
 /// <summary>
@@ -483,7 +485,8 @@ internal enum EncodingKind : uint
 /// </summary>
 internal enum Charset : int
 {
-    Set2 = 2, Set4 = 4, Set3 = 3, Set1 = 1, Set5 = 5, Set0 = 0, Set4B = 4, Set7 = 7
+    Set2 = 2, Set4 = 4, Set3 = 3, Set1 = 1, Set5 = 5, Set0 = 0, Set4B = 4, Set7 = 7,
+    b = Set0, d = Set1, a = Set2, c = Set3, f = Set4, e = Set5, h = Set7
 }
 
 internal enum ByteKind : byte

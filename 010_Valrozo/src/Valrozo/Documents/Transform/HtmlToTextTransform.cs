@@ -12,7 +12,7 @@ namespace Valrozo.Documents.Transform
             : base()
         {
             this.extractor = new HtmlTextExtractor();
-            this.Importer = this.extractor;
+            this.__rtf = this.extractor;
         }
 
         public HtmlToTextTransform(String filename)
@@ -53,11 +53,11 @@ namespace Valrozo.Documents.Transform
 
         public override void Transform(Stream destinationStream)
         {
-            if (this.SourceStream == null)
+            if (this.__Stream == null)
                 throw new InvalidOperationException();
-            if (this.SourceStream.CanSeek)
-                this.SourceStream.Seek(0, SeekOrigin.Begin);
-            this.Importer.ImportSource(this.SourceStream, destinationStream);
+            if (this.__Stream.CanSeek)
+                this.__Stream.Seek(0, SeekOrigin.Begin);
+            this.__rtf.__WriteStream(this.__Stream, destinationStream);
         }
     }
 }

@@ -1,0 +1,116 @@
+/// <summary>
+/// One run of the RTF input as the reader tokenised it: its kind, its length in bytes, its value
+/// (the character, or the parameter of a control word), the control word id, and flags: the run is
+/// skipped (Unicode fallback), a lead byte is pending, or the word came right after a '{'.
+/// </summary>
+internal struct IOutputSink
+{
+	private RtfTokenKind kind;
+
+	private int length;
+
+	private int value;
+
+	private short keyword;
+
+	private bool skip;
+
+	private bool lead;
+
+	private bool groupStart;
+
+	/// <summary>
+	/// A control word run.
+	/// </summary>
+	public void a(short id, int parameter, int count, bool skipped, bool afterGroupStart)
+	{
+		this.kind = RtfTokenKind.g;
+		this.keyword = id;
+		this.value = parameter;
+		this.length = count;
+		this.skip = skipped;
+		this.lead = false;
+		this.groupStart = afterGroupStart;
+	}
+
+	/// <summary>
+	/// A text, character, binary or invalid run.
+	/// </summary>
+	public void a(RtfTokenKind runKind, int count, int ch, bool skipped, bool leadPending)
+	{
+		this.kind = runKind;
+		this.keyword = 0;
+		this.value = ch;
+		this.length = count;
+		this.skip = skipped;
+		this.lead = leadPending;
+		this.groupStart = false;
+	}
+
+	/// <summary>
+	/// A group start or end, a line break or the end of input.
+	/// </summary>
+	public void a(RtfTokenKind runKind, int count, int ch)
+	{
+		this.a(runKind, count, ch, false, false);
+	}
+
+	public void j()
+	{
+		this.a(RtfTokenKind.Value0, 0, 0, false, false);
+	}
+
+	public RtfTokenKind d()
+	{
+		return this.kind;
+	}
+
+	public int b()
+	{
+		return this.length;
+	}
+
+	public int h()
+	{
+		return this.value;
+	}
+
+	public short i()
+	{
+		return this.keyword;
+	}
+
+	/// <summary>
+	/// The run is skipped: it is the fallback of a \u character, or invalid input.
+	/// </summary>
+	public bool e()
+	{
+		return this.skip || this.kind == RtfTokenKind.Value28672;
+	}
+
+	/// <summary>
+	/// The run holds bytes of the current code page: text, a \'xx character or NUL bytes.
+	/// </summary>
+	public bool a()
+	{
+		return this.kind == RtfTokenKind.j || this.kind == RtfTokenKind.e || this.kind == RtfTokenKind.l;
+	}
+
+	/// <summary>
+	/// The run holds one Unicode character.
+	/// </summary>
+	public bool f()
+	{
+		return this.kind == RtfTokenKind.k;
+	}
+
+	public bool g()
+	{
+		return this.lead;
+	}
+
+	public bool c()
+	{
+		return this.groupStart;
+	}
+}
