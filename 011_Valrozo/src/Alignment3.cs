@@ -7,4 +7,7 @@ internal enum Alignment3
 	Mode2 = 2, 
 	Standard = 3, 
 	Mode4 = 4, 
+	a = Mode1,
+	b = Mode2,
+	d = Mode4,
 }

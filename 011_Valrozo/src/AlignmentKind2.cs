@@ -7,5 +7,9 @@ internal enum AlignmentKind2
 	Kind1,
 	Kind2,
 	Kind3,
-	Kind4
+	Kind4,
+	b = Kind1,
+	c = Kind2,
+	d = Kind3,
+	e = Kind4,
 }

@@ -6,4 +6,5 @@ internal enum Associativity
 	Mode0 = 0, 
 	Mode1 = 1, 
 	Mode2 = 2, 
+	b = Mode1,
 }

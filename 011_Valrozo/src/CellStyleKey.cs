@@ -44,5 +44,8 @@ internal enum CellStyleKey
 	Style13B = 13,
 	Style12 = 12,
 	Style12B = 12,
-	Style6B = 6
+	Style6B = 6,
+	n = Style0,
+	x = Style3,
+	ab = Style1,
 }

@@ -7,4 +7,5 @@ internal enum ChartLayerKind
 	Layer1 = 1, 
 	Layer0 = 0, 
 	Layer2 = 2, 
+	a = Unset,
 }

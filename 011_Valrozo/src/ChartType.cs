@@ -8,5 +8,11 @@ internal enum ChartType
 	Type2,
 	Type3,
 	Type4,
-	Type5
+	Type5,
+	a = Type0,
+	b = Type1,
+	c = Type2,
+	d = Type3,
+	e = Type4,
+	f = Type5,
 }

@@ -6,4 +6,6 @@ internal enum ColorKind
 	Kind0 = 0, 
 	Kind1 = 1, 
 	Kind2 = 2, 
+	b = Kind1,
+	c = Kind2,
 }

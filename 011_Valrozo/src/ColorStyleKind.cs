@@ -28,4 +28,6 @@ internal enum ColorStyleKind
 	Style5 = 5, 
 	Style10 = 10, 
 	Style4 = 4, 
+	n = Style1,
+	u = None,
 }

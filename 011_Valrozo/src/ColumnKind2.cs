@@ -8,5 +8,6 @@ internal enum ColumnKind2
 	Kind4 = 4,
 	Kind4B = 4,
 	Kind1 = 1,
-	Kind3 = 3
+	Kind3 = 3,
+	e = Kind1,
 }

@@ -26,5 +26,9 @@ internal enum CommandId2
 	Command19 = 19,
 	Command17 = 17,
 	Command15 = 15,
-	Command0 = 0
+	Command0 = 0,
+	e = Command4,
+	h = Command8,
+	u = Command17,
+	w = Command0,
 }

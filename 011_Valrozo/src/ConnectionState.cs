@@ -6,5 +6,6 @@ internal enum ConnectionState
 	State0,
 	State1,
 	State2,
-	State3
+	State3,
+	a = State0,
 }

@@ -6,4 +6,5 @@ internal enum ControlSite
 {
 	None = 0, 
 	Flag2 = 2, 
+	a = None,
 }

@@ -19,4 +19,13 @@ internal enum CopyFlags2
 	Flag128 = 128, 
 	AllExceptFlag2 = 4093, 
 	None = 0, 
+	c = Flag512,
+	d = Flag4,
+	e = Flag16,
+	f = Flag256,
+	g = Flag1024,
+	h = Flag64,
+	i = Flag2,
+	k = Flag2048,
+	l = Flag8,
 }

@@ -8,4 +8,9 @@ internal enum ElementKind
 	Kind4 = 4, 
 	Kind3 = 3, 
 	Kind5 = 5, 
+	a = Kind2,
+	b = Kind1,
+	c = Kind4,
+	d = Kind3,
+	e = Kind5,
 }

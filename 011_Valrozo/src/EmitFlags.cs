@@ -16,4 +16,11 @@ internal enum EmitFlags
 	Flag1 = 1, 
 	Flag8 = 8, 
 	Flag32 = 32, 
+	a = Flag16,
+	b = All,
+	c = Flag2,
+	d = Flag4,
+	f = Flag1,
+	g = Flag8,
+	h = Flag32,
 }

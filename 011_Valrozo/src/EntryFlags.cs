@@ -10,4 +10,10 @@ internal enum EntryFlags
 	Flag32 = 32, 
 	Flag16 = 16, 
 	Flag1 = 1, 
+	a = Flag8,
+	b = Flag2,
+	c = Flag4,
+	d = Flag32,
+	e = Flag16,
+	f = Flag1,
 }

@@ -24,5 +24,6 @@ internal enum EventKind
 	Event18,
 	Event19,
 	Event20,
-	Event21
+	Event21,
+	t = Event19,
 }

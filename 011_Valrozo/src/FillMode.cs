@@ -5,5 +5,8 @@ internal enum FillMode
 {
 	Fill0,
 	Fill1,
-	Fill2
+	Fill2,
+	a = Fill0,
+	b = Fill1,
+	c = Fill2,
 }

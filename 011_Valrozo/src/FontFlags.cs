@@ -12,5 +12,12 @@ internal enum FontFlags
 	Flag16 = 16,
 	Flag8 = 8,
 	Flag1 = 1,
-	Flag32 = 32
+	Flag32 = 32,
+	a = Flag2,
+	b = Flag4,
+	c = None,
+	d = Flag16,
+	e = Flag8,
+	f = Flag1,
+	g = Flag32,
 }

@@ -6,4 +6,7 @@ internal enum GradientColorCode
 	Code0 = 0, 
 	Code1 = 1, 
 	Code2 = 2, 
+	a = Code0,
+	b = Code1,
+	c = Code2,
 }

@@ -9,4 +9,7 @@ internal enum IValueNode
 	After = 3, 
 	Outside = 4, 
 	AtEnd = 5, 
+	a = AtStart,
+	c = Inside,
+	e = Outside,
 }

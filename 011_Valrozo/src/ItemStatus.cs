@@ -9,5 +9,12 @@ internal enum ItemStatus
 	Status3,
 	Status4,
 	Status5,
-	Status6
+	Status6,
+	a = Status0,
+	b = Status1,
+	c = Status2,
+	d = Status3,
+	e = Status4,
+	f = Status5,
+	g = Status6,
 }

@@ -8,5 +8,11 @@ internal enum LineStyle
 	Style7 = 7,
 	Style5 = 5,
 	Style10 = 10,
-	Style8 = 8
+	Style8 = 8,
+	a = Style9,
+	b = Style6,
+	c = Style7,
+	d = Style5,
+	e = Style10,
+	f = Style8,
 }

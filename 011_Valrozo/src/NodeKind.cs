@@ -6,4 +6,5 @@ internal enum NodeKind
 	Kind0 = 0, 
 	Kind1 = 1, 
 	Kind2 = 2, 
+	b = Kind1,
 }

@@ -6,4 +6,5 @@ internal enum NodeType2
 	Type0 = 0, 
 	Type1 = 1, 
 	Type2 = 2, 
+	b = Type1,
 }

@@ -19,5 +19,16 @@ internal enum OperatorKind
 	Operator13,
 	Operator14,
 	Operator15,
-	Operator16
+	Operator16,
+	a = Operator0,
+	b = Operator1,
+	c = Operator2,
+	d = Operator3,
+	e = Operator4,
+	g = Operator6,
+	k = Operator10,
+	l = Operator11,
+	m = Operator12,
+	p = Operator15,
+	q = Operator16,
 }

@@ -6,5 +6,7 @@ internal enum PaperSize
 	Size0,
 	Size1,
 	Size2,
-	Size3
+	Size3,
+	a = Size0,
+	c = Size2,
 }

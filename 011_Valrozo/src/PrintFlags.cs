@@ -14,5 +14,7 @@ internal enum PrintFlags
 	Borders = 4,
 	None = 0,
 	Merged = 1,
-	Styles = 2
+	Styles = 2,
+	a = All,
+	g = None,
 }

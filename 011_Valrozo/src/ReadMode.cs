@@ -7,4 +7,5 @@ internal enum ReadMode
 	Mode1 = 1, 
 	Mode2 = 2, 
 	Mode3 = 3, 
+	b = Mode1,
 }

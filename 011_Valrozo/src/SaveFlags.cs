@@ -8,5 +8,8 @@ internal enum SaveFlags
 {
 	None = 0,
 	Flag1 = 1,
-	Flag2 = 2
+	Flag2 = 2,
+	a = None,
+	b = Flag1,
+	c = Flag2,
 }

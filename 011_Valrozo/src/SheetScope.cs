@@ -11,5 +11,10 @@ internal enum SheetScope
 	Scope4,
 	Scope5,
 	[Description("Worksheets")]
-	Worksheets = 0
+	Worksheets = 0,
+	a = Scope2,
+	b = Scope3,
+	c = Scope4,
+	d = Scope5,
+	e = Worksheets,
 }

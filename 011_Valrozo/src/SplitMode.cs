@@ -10,5 +10,7 @@ internal enum SplitMode
 	Mode1 = 1,
 	Mode9 = 9,
 	Mode7 = 7,
-	Mode0 = 0
+	Mode0 = 0,
+	d = Mode2,
+	e = Mode1,
 }

@@ -7,5 +7,8 @@ internal enum TextAlign
 	Align8 = 8,
 	Align0 = 0,
 	Align4 = 4,
-	Align1 = 1
+	Align1 = 1,
+	a = Align2,
+	b = Align8,
+	e = Align1,
 }

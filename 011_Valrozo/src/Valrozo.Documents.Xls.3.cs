@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Xml;
 
-internal class XmlDocumentReader
+internal partial class XmlDocumentReader
 {
-	private Document2 documentContext;
 
 	private void ReadItems(XmlReader reader, CommentInfo comment, Document2 document)
 	{

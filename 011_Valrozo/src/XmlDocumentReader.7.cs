@@ -238,7 +238,7 @@ internal partial class XmlDocumentReader
         {
             if (reader.NodeType == System.Xml.XmlNodeType.Element && reader.LocalName == Module.Decode("", 17))
             {
-                this.ReadDocument(reader);
+                this.ReadRootElement(reader);
             }
             else
             {
@@ -249,7 +249,7 @@ internal partial class XmlDocumentReader
         reader.Read();
     }
 
-    private void ReadDocument(System.Xml.XmlReader reader)
+    private void ReadRootElement(System.Xml.XmlReader reader)
     {
         if (reader == null)
         {

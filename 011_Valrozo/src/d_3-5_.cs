@@ -13,12 +13,15 @@ internal enum Phase : int
 	Failed = 3,
 	Value4 = 4,
 	Value5 = 5,
+	e = Value4,
+	f = Value5,
 }
 
 internal enum Toggle : int
 {
 	Off = 0,
 	On = 1,
+	a = Off,
 }
 
 internal enum Level : int
@@ -28,6 +31,9 @@ internal enum Level : int
 	Value2 = 2,
 	Value3 = 3,
 	Empty2 = 4,
+	a = Value0,
+	c = Value2,
+	d = Value3,
 }
 
 internal enum Mode : int
@@ -101,6 +107,10 @@ internal enum Direction : int
 	Value3 = 3,
 	Value0 = 0,
 	Value2 = 2,
+	b = Value1,
+	c = Value3,
+	d = Value0,
+	e = Value2,
 }
 
 /// <summary>
@@ -145,6 +155,7 @@ internal enum Flavor : int
 	Value5 = 5,
 	Value0 = 0,
 	Value6 = 6,
+	b = Value0,
 }
 
 /// <summary>
@@ -185,4 +196,12 @@ internal enum CommandId : int
 	SplitMenuColors = 61726,
 	Textbox = 61452,
 	Unknown = 65535,
+	i = ClientData,
+	k = ClientTextbox,
+	q = Dg,
+	r = DgContainer,
+	z = Sp,
+	aa = SpContainer,
+	ab = Spgr,
+	ac = SpgrContainer,
 }

@@ -22,6 +22,9 @@ internal enum Options : int
 	None = 0,
 	Value1 = 1,
 	Value2 = 2,
+	a = None,
+	b = Value1,
+	c = Value2,
 }
 
 internal interface IChartLayout
@@ -57,12 +60,17 @@ internal enum Anchor : int
 	Value1 = 1,
 	Value2 = 2,
 	Value3 = 3,
+	a = Value0,
+	b = Value1,
+	c = Value2,
+	d = Value3,
 }
 
 internal enum Position2 : int
 {
 	Value2 = 2,
 	Value1 = 1,
+	b = Value1,
 }
 
 internal enum Tier : int
@@ -110,6 +118,14 @@ internal enum Stage : int
 	Value5 = 5,
 	Value6 = 6,
 	Value7 = 7,
+	a = Value0,
+	b = Value1,
+	c = Value2,
+	d = Value3,
+	e = Value4,
+	f = Value5,
+	g = Value6,
+	h = Value7,
 }
 
 internal enum Category : int
@@ -133,4 +149,6 @@ internal enum Category : int
 	Value16 = 16,
 	Value17 = 17,
 	Value18 = 18,
+	a = Value0,
+	g = Value6,
 }

@@ -23,6 +23,9 @@ internal enum Pattern : int
 	Value1 = 1,
 	Value2 = 2,
 	Value3 = 3,
+	b = Value1,
+	c = Value2,
+	d = Value3,
 }
 
 internal interface IWorksheetPart : IContextProvider, IDisposableResource
@@ -59,6 +62,23 @@ internal enum Rank : int
 	Value14 = 14,
 	Value15 = 15,
 	Value16 = 16,
+	a = Value0,
+	b = Value1,
+	c = Value2,
+	d = Value3,
+	e = Value4,
+	f = Value5,
+	g = Value6,
+	h = Value7,
+	i = Value8,
+	j = Value9,
+	k = Value10,
+	l = Value11,
+	m = Value12,
+	n = Value13,
+	o = Value14,
+	p = Value15,
+	q = Value16,
 }
 
 internal enum Step : int
@@ -68,6 +88,7 @@ internal enum Step : int
 	Value2 = 2,
 	Value3 = 3,
 	Value4 = 4,
+	c = Value2,
 }
 
 /// <summary>

@@ -6,6 +6,8 @@ namespace Valrozo.Documents.Xls
     internal enum AccessMode
     {
         ReadOnly,
-        ReadWrite
+        ReadWrite,
+        a = ReadOnly,
+        b = ReadWrite,
     }
 }

@@ -54,6 +54,7 @@ namespace Valrozo.Documents.Xls
         Code44 = 44,
         Code25 = 25,
         Code26 = 26,
-        Code38 = 38
+        Code38 = 38,
+        f = Code1,
     }
 }

@@ -20,6 +20,7 @@ namespace Valrozo.Documents.Xls
         Font = 4,
         Border = 8,
         Protection = 32,
-        Style = 64
+        Style = 64,
+        e = None,
     }
 }

@@ -7,6 +7,9 @@ namespace Valrozo.Documents.Xls
     {
         Low,
         Medium,
-        High
+        High,
+        a = Low,
+        b = Medium,
+        c = High,
     }
 }

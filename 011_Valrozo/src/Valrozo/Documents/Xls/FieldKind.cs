@@ -11,6 +11,8 @@ namespace Valrozo.Documents.Xls
         Unicode2,
         Compressed,
         Rich,
-        Extended
+        Extended,
+        c = Ascii,
+        g = Extended,
     }
 }

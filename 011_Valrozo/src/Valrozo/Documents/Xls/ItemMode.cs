@@ -8,6 +8,10 @@ namespace Valrozo.Documents.Xls
         None = 0,
         Single = 1,
         Multiple = 2,
-        Extended = 3
+        Extended = 3,
+        a = None,
+        b = Single,
+        c = Multiple,
+        d = Extended,
     }
 }

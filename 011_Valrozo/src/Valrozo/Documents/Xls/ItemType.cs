@@ -36,6 +36,10 @@ namespace Valrozo.Documents.Xls
         Type27,
         Type28,
         Type29,
-        Type30
+        Type30,
+        g = Type6,
+        i = Type8,
+        u = Type20,
+        z = Type25,
     }
 }

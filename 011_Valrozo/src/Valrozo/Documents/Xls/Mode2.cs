@@ -7,6 +7,8 @@ namespace Valrozo.Documents.Xls
     {
         Normal,
         Compact,
-        Extended
+        Extended,
+        b = Compact,
+        c = Extended,
     }
 }

@@ -76,6 +76,7 @@ namespace Valrozo.Documents.Xls
         Paper9x11 = 44,
         SuperA = 57,
         SuperB = 58,
-        TabloidExtra = 52
+        TabloidExtra = 52,
+        a2 = Letter,
     }
 }

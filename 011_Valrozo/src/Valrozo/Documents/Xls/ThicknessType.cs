@@ -10,6 +10,7 @@ namespace Valrozo.Documents.Xls
         ExtraThick = 5,
         Thick = 4,
         Medium = 3,
-        Light = 2
+        Light = 2,
+        a = Thin,
     }
 }

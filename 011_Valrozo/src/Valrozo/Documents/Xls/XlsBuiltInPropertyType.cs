@@ -4,7 +4,7 @@ namespace Valrozo.Documents.Xls
 	{
 		private string name;
 
-		private ErrorCode2 value;
+		private ObjectTypeCode value;
 
 		private static XlsBuiltInPropertyType applicationName;
 
@@ -76,7 +76,7 @@ namespace Valrozo.Documents.Xls
 		{
 		}
 
-		private XlsBuiltInPropertyType(string name, ErrorCode2 value)
+		private XlsBuiltInPropertyType(string name, ObjectTypeCode value)
 		{
 			this.name = name;
 			this.value = value;
@@ -90,7 +90,7 @@ namespace Valrozo.Documents.Xls
 			}
 		}
 
-		internal ErrorCode2 Value
+		internal ObjectTypeCode Value
 		{
 			get
 			{
@@ -173,39 +173,39 @@ namespace Valrozo.Documents.Xls
 		static XlsBuiltInPropertyType()
 		{
 			int key = 7;
-			XlsBuiltInPropertyType.applicationName = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error18);
-			XlsBuiltInPropertyType.author = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error4);
-			XlsBuiltInPropertyType.byteCount = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1002);
-			XlsBuiltInPropertyType.category = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1000);
-			XlsBuiltInPropertyType.comments = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error6);
-			XlsBuiltInPropertyType.type06 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error16);
-			XlsBuiltInPropertyType.company = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1013);
-			XlsBuiltInPropertyType.creationDate = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error12);
-			XlsBuiltInPropertyType.type09 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1011);
-			XlsBuiltInPropertyType.type10 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error10);
-			XlsBuiltInPropertyType.type11 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1010);
-			XlsBuiltInPropertyType.type12 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1007);
-			XlsBuiltInPropertyType.keywords = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error5);
-			XlsBuiltInPropertyType.lastAuthor = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error8);
-			XlsBuiltInPropertyType.type15 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error11);
-			XlsBuiltInPropertyType.type16 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error13);
-			XlsBuiltInPropertyType.type17 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1003);
-			XlsBuiltInPropertyType.type18 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1014);
-			XlsBuiltInPropertyType.type19 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1012);
-			XlsBuiltInPropertyType.type20 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1008);
-			XlsBuiltInPropertyType.type21 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1006);
-			XlsBuiltInPropertyType.type22 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error14);
-			XlsBuiltInPropertyType.type23 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1004);
-			XlsBuiltInPropertyType.type24 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1001);
-			XlsBuiltInPropertyType.type25 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error9);
-			XlsBuiltInPropertyType.type26 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1009);
-			XlsBuiltInPropertyType.type27 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error19);
-			XlsBuiltInPropertyType.type28 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error1005);
-			XlsBuiltInPropertyType.type29 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error3);
-			XlsBuiltInPropertyType.type30 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error7);
-			XlsBuiltInPropertyType.type31 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error17);
-			XlsBuiltInPropertyType.type32 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error2);
-			XlsBuiltInPropertyType.type33 = new XlsBuiltInPropertyType(Module.Decode("", key), ErrorCode2.Error15);
+			XlsBuiltInPropertyType.applicationName = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type18);
+			XlsBuiltInPropertyType.author = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type4);
+			XlsBuiltInPropertyType.byteCount = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1002);
+			XlsBuiltInPropertyType.category = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1000);
+			XlsBuiltInPropertyType.comments = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type6);
+			XlsBuiltInPropertyType.type06 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type16);
+			XlsBuiltInPropertyType.company = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1013);
+			XlsBuiltInPropertyType.creationDate = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type12);
+			XlsBuiltInPropertyType.type09 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1011);
+			XlsBuiltInPropertyType.type10 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type10);
+			XlsBuiltInPropertyType.type11 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1010);
+			XlsBuiltInPropertyType.type12 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1007);
+			XlsBuiltInPropertyType.keywords = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type5);
+			XlsBuiltInPropertyType.lastAuthor = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type8);
+			XlsBuiltInPropertyType.type15 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type11);
+			XlsBuiltInPropertyType.type16 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type13);
+			XlsBuiltInPropertyType.type17 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1003);
+			XlsBuiltInPropertyType.type18 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1014);
+			XlsBuiltInPropertyType.type19 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1012);
+			XlsBuiltInPropertyType.type20 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1008);
+			XlsBuiltInPropertyType.type21 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1006);
+			XlsBuiltInPropertyType.type22 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type14);
+			XlsBuiltInPropertyType.type23 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1004);
+			XlsBuiltInPropertyType.type24 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1001);
+			XlsBuiltInPropertyType.type25 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type9);
+			XlsBuiltInPropertyType.type26 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1009);
+			XlsBuiltInPropertyType.type27 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type19);
+			XlsBuiltInPropertyType.type28 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type1005);
+			XlsBuiltInPropertyType.type29 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type3);
+			XlsBuiltInPropertyType.type30 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type7);
+			XlsBuiltInPropertyType.type31 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type17);
+			XlsBuiltInPropertyType.type32 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type2);
+			XlsBuiltInPropertyType.type33 = new XlsBuiltInPropertyType(Module.Decode("", key), ObjectTypeCode.Type15);
 		}
 	}
 }
