@@ -1,0 +1,2 @@
+// Some files name the page setup class CellBuilder.
+global using CellBuilder = global::PageSetup;
