@@ -86,7 +86,7 @@ internal class CompoundFile : StorageBase
         return FileHeader2.IsCompoundFile(stream);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         if (root != null)
         {
@@ -122,7 +122,7 @@ internal class CompoundFile : StorageBase
         {
             SectorChain chain;
             Stream source;
-            if (miniSectors == null || entry.m() >= header.MiniStreamCutoff())
+            if (miniSectors == null || entry.m() >= header.MiniStreamCutoff)
             {
                 chain = sectors;
                 source = baseStream;
@@ -184,7 +184,7 @@ internal class CompoundFile : StorageBase
         DirectoryEntry rootEntry = root.d();
         rootEntry.a(DirectoryEntry.EntryKind.Root);
         directory.a(rootEntry);
-        sectors = new SectorChain(baseStream, header.SectorShift(), 512);
+        sectors = new SectorChain(baseStream, header.SectorShift, 512);
     }
 
     public void Load(Stream stream)
@@ -201,7 +201,7 @@ internal class CompoundFile : StorageBase
             header = new FileHeader2(baseStream);
             fat = new FatTable(baseStream, header);
             sectors = new SectorChain(this, baseStream, fat, header);
-            byte[] directoryData = sectors.a(baseStream, header.FirstDirectorySector(), this);
+            byte[] directoryData = sectors.a(baseStream, header.FirstDirectorySector, this);
             directory = new DirectoryEntryList(directoryData);
             DirectoryEntry rootEntry = directory.a()[0];
             root = new RootStorage(this, rootEntry);
@@ -209,10 +209,10 @@ internal class CompoundFile : StorageBase
             if (miniStart >= 0)
             {
                 miniStream = new MemoryStream(sectors.a(baseStream, miniStart, this));
-                miniFatStream = new MemoryStream(sectors.a(baseStream, header.FirstMiniFatSector(), this));
-                miniSectors = new SectorChain(miniStream, header.MiniSectorShift(), miniFatStream, 0);
+                miniFatStream = new MemoryStream(sectors.a(baseStream, header.FirstMiniFatSector, this));
+                miniSectors = new SectorChain(miniStream, header.MiniSectorShift, miniFatStream, 0);
                 sectors.c(miniStart);
-                sectors.c(header.FirstMiniFatSector());
+                sectors.c(header.FirstMiniFatSector);
             }
         }
         else
@@ -226,8 +226,8 @@ internal class CompoundFile : StorageBase
 
     internal void ReadSector(byte[] buffer, int index, int sector, FileHeader2 fileHeader)
     {
-        ushort shift = fileHeader.SectorShift();
-        int size = fileHeader.SectorSize();
+        ushort shift = fileHeader.SectorShift;
+        int size = fileHeader.SectorSize;
         long offset = SectorOffset(sector, shift);
         baseStream.Position = offset;
         baseStream.Read(buffer, index, size);
@@ -264,20 +264,19 @@ internal class CompoundFile : StorageBase
     {
         if ((miniStream != null) && (miniStream.Length != 0L))
         {
-            int count = (int)Math.Ceiling(miniStream.Length / (double)header.SectorSize());
+            int count = (int)Math.Ceiling(miniStream.Length / (double)header.SectorSize);
             int first = ResizeSectorChain(-1, 0, count, sectors);
             WriteChain(baseStream, first, miniStream, sectors);
             DirectoryEntry rootEntry = directory.a()[0];
             rootEntry.a(first);
             rootEntry.a((uint)miniStream.Length);
             MemoryStream miniFat = new MemoryStream();
-            miniSectors.a(miniFat, header.SectorSize());
-            count = (int)Math.Ceiling(miniFat.Length / (double)header.SectorSize());
+            miniSectors.a(miniFat, header.SectorSize);
+            count = (int)Math.Ceiling(miniFat.Length / (double)header.SectorSize);
             first = ResizeSectorChain(-1, 0, count, sectors);
             WriteChain(baseStream, first, miniFat, sectors);
-            header.SetFirstMiniFatSector(first);
-            header.MiniSectorShift();
-            header.SetMiniFatSectorCount(count);
+            header.FirstMiniFatSector = first;
+            header.MiniFatSectorCount = count;
         }
     }
 
@@ -285,16 +284,15 @@ internal class CompoundFile : StorageBase
     {
         MemoryStream data = new MemoryStream();
         directory.a(data);
-        int count = (int)Math.Ceiling(data.Length / (double)header.SectorSize());
+        int count = (int)Math.Ceiling(data.Length / (double)header.SectorSize);
         int first = ResizeSectorChain(-1, 0, count, sectors);
-        header.SetFirstDirectorySector(first);
+        header.FirstDirectorySector = first;
         WriteChain(baseStream, first, data, sectors);
     }
 
     private void WriteLargeEntry(DirectoryEntry entry, Stream data)
     {
-        header.SectorShift();
-        int sectorSize = header.SectorSize();
+        int sectorSize = header.SectorSize;
         long oldLength = entry.m();
         long newLength = data.Length;
         int oldCount = (int)Math.Ceiling(oldLength / (double)sectorSize);
@@ -308,8 +306,7 @@ internal class CompoundFile : StorageBase
         if (miniStream == null)
             miniStream = new MemoryStream();
         if (miniSectors == null)
-            miniSectors = new SectorChain(miniStream, header.MiniSectorShift(), 0);
-        header.MiniSectorShift();
+            miniSectors = new SectorChain(miniStream, header.MiniSectorShift, 0);
         int sectorSize = miniSectors.b();
         long oldLength = entry.m();
         long newLength = data.Length;
@@ -323,7 +320,7 @@ internal class CompoundFile : StorageBase
     {
         if (entry != null)
         {
-            if (data.Length < header.MiniStreamCutoff())
+            if (data.Length < header.MiniStreamCutoff)
                 WriteSmallEntry(entry, data);
             else
                 WriteLargeEntry(entry, data);
@@ -360,8 +357,7 @@ internal class CompoundFile : StorageBase
 
     internal void WriteEntryBytes(DirectoryEntry entry, long offset, byte[] buffer, int index, int count)
     {
-        header.SectorShift();
-        int sectorSize = header.SectorSize();
+        int sectorSize = header.SectorSize;
         long oldLength = entry.m();
         long newLength = offset + count;
         int oldCount = (int)Math.Ceiling(oldLength / (double)sectorSize);

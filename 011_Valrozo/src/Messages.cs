@@ -60,5 +60,6 @@ internal class InvalidStateException : XlsDocumentEngineException
 
 internal class InvalidCfbException : XlsDocumentEngineException
 {
+	internal InvalidCfbException() { }
 	internal InvalidCfbException(string message) : base(message) { }
 }

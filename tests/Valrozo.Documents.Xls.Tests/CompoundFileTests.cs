@@ -1,0 +1,74 @@
+using System.IO;
+using Xunit;
+
+public class CompoundFileTests
+{
+	private static byte[] Bytes(int count, int seed)
+	{
+		byte[] data = new byte[count];
+		for (int i = 0; i < count; i++)
+		{
+			data[i] = (byte)(i * 7 + seed);
+		}
+		return data;
+	}
+
+	private static string Md5(byte[] data)
+	{
+		return System.BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(data)).Replace("-", "").ToLowerInvariant().Substring(0, 8);
+	}
+
+	private static void Write(IResourceTree tree, string name, byte[] data)
+	{
+		using (ArchiveStream stream = tree.CreateStream(name))
+		{
+			stream.Write(data, 0, data.Length);
+		}
+	}
+
+	// J6 container: streams in sectors and in the mini stream, and a storage, as olefile reads them,
+	// and as the file reads them back.
+	[Fact]
+	public void SavedFileIsReadByOlefileAndByItself()
+	{
+		byte[] big = Bytes(70000, 1), small = Bytes(300, 2), inner = Bytes(5000, 3);
+		MemoryStream output = new MemoryStream();
+		using (CompoundFile file = new CompoundFile())
+		{
+			Write(file.Storage, "Workbook", big);
+			Write(file.Storage, "\u0005SummaryInformation", small);
+			using (IResourceTree tree = file.Storage.CreateTree("Sub"))
+			{
+				Write(tree, "Data", inner);
+			}
+			file.SaveTo(output);
+		}
+		string path = Path.GetTempFileName();
+		File.WriteAllBytes(path, output.ToArray());
+		string listed = Tool.Python("import olefile,hashlib;o=olefile.OleFileIO('" + path + "');"
+			+ "print(sorted('/'.join(e)+':'+str(o.get_size(e))+':'+hashlib.md5(o.openstream(e).read()).hexdigest()[:8] for e in o.listdir()))");
+		File.Delete(path);
+		Assert.Contains("'Sub/Data:5000:" + Md5(inner), listed);
+		Assert.Contains("'Workbook:70000:" + Md5(big), listed);
+		Assert.Contains("'\\x05SummaryInformation:300:" + Md5(small), listed);
+
+		output.Position = 0;
+		using (CompoundFile file = new CompoundFile(output))
+		{
+			Assert.Equal(new[] { "Sub" }, file.Storage.TreeNames());
+			using (ArchiveStream stream = file.Storage.OpenStream("Workbook"))
+			{
+				byte[] read = new byte[stream.Length];
+				stream.Read(read, 0, read.Length);
+				Assert.Equal(big, read);
+			}
+			using (IResourceTree tree = file.Storage.OpenTree("Sub"))
+			using (ArchiveStream stream = tree.OpenStream("Data"))
+			{
+				byte[] read = new byte[stream.Length];
+				stream.Read(read, 0, read.Length);
+				Assert.Equal(inner, read);
+			}
+		}
+	}
+}
