@@ -9,4 +9,6 @@ internal enum CryptoMode
 	Mode1 = 1, 
 	Mode0 = 0, 
 	Mode5 = 5, 
+	None = Mode0,
+	Default = Mode5,
 }

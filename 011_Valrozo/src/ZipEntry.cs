@@ -67,6 +67,7 @@ internal class ZipEntry: IDisposable
 		switch (this.method)
 		{
 			case CompressionMethod.AsIs:
+				if (this.data != null) this.data.Position = 0;
 				this.needsDecode = false;
 				break;
 			case CompressionMethod.Deflate:

@@ -21,6 +21,8 @@ namespace Valrozo.Documents.Xls
         ReducedFactor4 = 5,
         Shrunk = 1,
         Stored = 0,
-        Tokenized = 7
+        Tokenized = 7,
+        AsIs = Stored,
+        Deflate = Deflated
     }
 }
