@@ -49,7 +49,7 @@ internal class Cell3DProperties : CompositeSchemaElement
     public void Bevel(BevelShape value) { this.a<BevelShape>(0, value); }
 
 
-    internal override byte[] ChildKinds() { return childKinds; }
+    internal override byte[] ChildTypeCodes() { return childKinds; }
     private static readonly byte[] childKinds = new byte[] {
         10,
         10,
@@ -57,7 +57,7 @@ internal class Cell3DProperties : CompositeSchemaElement
     };
 
 
-    internal override string[] ChildNames() { return childNames; }
+    internal override string[] ChildNameList() { return childNames; }
     /// <summary>
     /// Positions 0, 1 and 2 are the indexes used by Bevel, LightRig and ExtensionList. childKinds
     /// must match in length and order.
@@ -72,12 +72,12 @@ internal class Cell3DProperties : CompositeSchemaElement
     public void ExtensionList(AudioSourceType value) { this.a<AudioSourceType>(2, value); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10258; }
+    internal override int Id() { return 10258; }
     public LightRigNode LightRig() { return this.a<LightRigNode>(1); }
     public void LightRig(LightRigNode value) { this.a<LightRigNode>(1, value); }
 
-    public override string LocalName() { return "cell3D"; }
-    internal override byte NamespaceId() { return 10; }
+    public override string XmlTagName() { return "cell3D"; }
+    internal override byte SchemaId() { return 10; }
 
 
     internal override Quadrant2 Category() { return Quadrant2.Default; }

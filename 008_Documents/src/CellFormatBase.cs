@@ -97,13 +97,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] ChildKinds()
+    internal override byte[] ChildTypeCodes()
     {
       return CellFormatBase.childKinds;
     }
 
     [SpecialName]
-    internal override string[] ChildNames()
+    internal override string[] ChildNameList()
     {
       return CellFormatBase.childNames;
     }
@@ -215,19 +215,19 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11176;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "dxf";
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -296,13 +296,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return DifferentialFormats.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return DifferentialFormats.attributeNames;
     }
@@ -321,19 +321,19 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11364;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "dxfs";
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -382,13 +382,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return Dimension.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return Dimension.attributeNames;
     }
@@ -407,13 +407,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11116;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "dimension";
     }
@@ -443,7 +443,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -516,13 +516,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return Dimensions.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return Dimensions.attributeNames;
     }
@@ -540,19 +540,19 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11452;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "dimensions";
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -611,13 +611,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return DiscretePr.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return DiscretePr.attributeNames;
     }
@@ -635,19 +635,19 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11123;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "discretePr";
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -689,7 +689,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         }
 
         [SpecialName]
-        internal override int TypeId()
+        internal override int Id()
         {
             return 11374;
         }
@@ -706,22 +706,22 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         }
 
         [SpecialName]
-        public override string ElementName()
+        public override string XmlTagName()
         {
             return "drawing";
         }
         [SpecialName]
-        internal override byte NamespaceId()
+        internal override byte SchemaId()
         {
             return 22;
         }
         [SpecialName]
-        internal override byte[] AttributeKinds()
+        internal override byte[] AttributeTypeCodes()
         {
             return Drawing2.attributeKinds;
         }
         [SpecialName]
-        internal override string[] AttributeNames()
+        internal override string[] ColorNames()
         {
             return Drawing2.attributeNames;
         }
@@ -847,13 +847,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return DrawingHeaderFooter2.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return DrawingHeaderFooter2.attributeNames;
     }
@@ -934,7 +934,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11377;
     }
@@ -1024,13 +1024,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "drawingHF";
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -1154,25 +1154,25 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return DynamicFilter2.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return DynamicFilter2.attributeNames;
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11470;
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "dynamicFilter";
     }
@@ -1203,7 +1203,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }
@@ -1387,13 +1387,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] AttributeKinds()
+    internal override byte[] AttributeTypeCodes()
     {
       return ObjectProperties.attributeKinds;
     }
 
     [SpecialName]
-    internal override string[] AttributeNames()
+    internal override string[] ColorNames()
     {
       return ObjectProperties.attributeNames;
     }
@@ -1472,19 +1472,19 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte[] ChildKinds()
+    internal override byte[] ChildTypeCodes()
     {
       return ObjectProperties.childKinds;
     }
 
     [SpecialName]
-    internal override string[] ChildNames()
+    internal override string[] ChildNameList()
     {
       return ObjectProperties.childNames;
     }
 
     [SpecialName]
-    internal override int TypeId()
+    internal override int Id()
     {
       return 11369;
     }
@@ -1503,7 +1503,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public override string ElementName()
+    public override string XmlTagName()
     {
       return "objectPr";
     }
@@ -1533,7 +1533,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override byte NamespaceId()
+    internal override byte SchemaId()
     {
       return 22;
     }

@@ -13,13 +13,13 @@ internal class ChartElementWriter2 : CompositeSchemaElement {
     public ChartElementWriter2(string A_0) : base(A_0) {
     }
 
-    internal override ChildElement CreateChild(byte A_0, string A_1) {
+    internal override ChildElement CreateAttribute(byte A_0, string A_1) {
         // All three attributes use code 0 and become BoolValue. Any other name goes to the base
         // class.
         if ((A_0 == 0 && (A_1 == "alignWithMargins")) || (A_0 == 0 && (A_1 == "differentOddEven")) || (A_0 == 0 && (A_1 == "differentFirst"))) {
             return new BoolValue();
         }
-        return base.CreateChild(A_0, A_1);
+        return base.CreateAttribute(A_0, A_1);
     }
 
     public override XmlNode CloneNode(bool A_0) {
@@ -71,7 +71,7 @@ internal class ChartElementWriter2 : CompositeSchemaElement {
         return attributeTypeCodes;
     }
 
-    internal override string[] AttributeNames() {
+    internal override string[] ColorNames() {
         return attributeNames;
     }
 
@@ -97,11 +97,11 @@ internal class ChartElementWriter2 : CompositeSchemaElement {
         return childTypeCodes;
     }
 
-    internal override string[] ChildNames() {
+    internal override string[] ChildNameList() {
         return childNames;
     }
 
-    internal override int TypeId() {
+    internal override int Id() {
         return 10517;
     }
 
@@ -163,7 +163,7 @@ internal class ChartElementWriter2 : CompositeSchemaElement {
         a<OddHeaderPart>(0, A_0);
     }
 
-    internal override Quadrant2 Namespace() {
+    internal override Quadrant2 ElementKind() {
         return Quadrant2.Default;
     }
 

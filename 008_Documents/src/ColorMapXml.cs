@@ -20,7 +20,7 @@ internal class ColorMapXml : ColorMappingBaseElement
     public override XmlNode CloneNode(bool deep) { return this.dv<ColorMapXml>(deep); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10246; }
-    public override string LocalName() { return "clrMap"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int Id() { return 10246; }
+    public override string XmlTagName() { return "clrMap"; }
+    internal override byte SchemaId() { return 10; }
 }

@@ -109,7 +109,7 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
     public void Bg2(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[2] = value; }
 
 
-    internal override byte[] ChildKinds() { return childKinds; }
+    internal override byte[] ChildTypeCodes() { return childKinds; }
     /// <summary>
     /// Pairs position for position with childNames; ExtensionList reads index 0.
     /// </summary>
@@ -118,7 +118,7 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
     };
 
 
-    internal override string[] ChildNames() { return childNames; }
+    internal override string[] ChildNameList() { return childNames; }
     private static readonly string[] childNames = new string[] {
         "extLst"
     };

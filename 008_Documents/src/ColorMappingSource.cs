@@ -20,7 +20,7 @@ internal class ColorMappingSource : ColorMappingBaseElement
     public override XmlNode CloneNode(bool deep) { return this.dv<ColorMappingSource>(deep); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10245; }
-    public override string LocalName() { return "overrideClrMapping"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int Id() { return 10245; }
+    public override string XmlTagName() { return "overrideClrMapping"; }
+    internal override byte SchemaId() { return 10; }
 }

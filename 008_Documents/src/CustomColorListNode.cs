@@ -29,7 +29,7 @@ internal class CustomColorListNode : CompositeSchemaElement
     }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10251; }
-    public override string LocalName() { return "custClrLst"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int Id() { return 10251; }
+    public override string XmlTagName() { return "custClrLst"; }
+    internal override byte SchemaId() { return 10; }
 }

@@ -20,11 +20,11 @@ internal class DisplayBlanksAsElement : ContainerElement {
         return attributeTypeCodes;
     }
 
-    internal override string[] AttributeNames() {
+    internal override string[] ColorNames() {
         return attributeNames;
     }
 
-    internal override int TypeId() {
+    internal override int Id() {
         return 10503;
     }
 

@@ -392,7 +392,10 @@ enum Quadrant2
     Quadrant0,
     Quadrant1,
     Quadrant2,
-    Quadrant3
+    Quadrant3,
+    Default = Quadrant0,
+    b = Quadrant1,
+    c = Quadrant2
 }
 
 enum VariantType2

@@ -32,11 +32,11 @@ internal class ExtraColorSchemeListXml : CompositeSchemaElement {
         return ((3 & ((Int32)(options))) > 0);
     }
 
-    internal override Int32 TypeId() {
+    internal override Int32 Id() {
         return 10250;
     }
 
-    public override String LocalName() {
+    public override String XmlTagName() {
         return "extraClrSchemeLst";
     }
 

@@ -39,14 +39,14 @@ internal class ExtraColorSchemeXml : CompositeSchemaElement
     public void ColorScheme(ColorSchemeElement value) { this.a<ColorSchemeElement>(0, value); }
 
 
-    internal override byte[] ChildKinds() { return childKinds; }
+    internal override byte[] ChildTypeCodes() { return childKinds; }
     private static readonly byte[] childKinds = new byte[] {
         10,
         10
     };
 
 
-    internal override string[] ChildNames() { return childNames; }
+    internal override string[] ChildNameList() { return childNames; }
     /// <summary>
     /// This order fixes the accessor indexes. Reordering the names means changing the indexes in
     /// ColorScheme and ColorMapping too.
@@ -57,9 +57,9 @@ internal class ExtraColorSchemeXml : CompositeSchemaElement
     };
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10247; }
-    public override string LocalName() { return "extraClrScheme"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int Id() { return 10247; }
+    public override string XmlTagName() { return "extraClrScheme"; }
+    internal override byte SchemaId() { return 10; }
 
 
     internal override Quadrant2 Category() { return Quadrant2.Default; }

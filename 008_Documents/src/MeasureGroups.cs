@@ -27,14 +27,14 @@ class MeasureGroups : CompositeSchemaElement
 	{
 	}
 
-	internal override ChildElement CreateChild(byte Prefix, string Name)
+	internal override ChildElement CreateAttribute(byte Prefix, string Name)
 	{
 		// Only the unprefixed count attribute is read as an unsigned integer. Any other attribute,
 		// or count with a prefix, is handled by the base.
 		if (Prefix == (byte)0 && "count" == Name)
 			return new UIntValue();
 
-		return base.CreateChild(Prefix, Name);
+		return base.CreateAttribute(Prefix, Name);
 	}
 
 	public override XmlNode Clone(bool Deep)

@@ -27,12 +27,12 @@ class MeasureProperties : CompositeSchemaElement
 	{
 	}
 
-	internal override ChildElement CreateChild(byte Prefix, string Name)
+	internal override ChildElement CreateAttribute(byte Prefix, string Name)
 	{
 		if (Prefix == (byte)0 && "count" == Name)
 			return new UIntValue();
 
-		return base.CreateChild(Prefix, Name);
+		return base.CreateAttribute(Prefix, Name);
 	}
 
 	public override XmlNode Clone(bool Deep)

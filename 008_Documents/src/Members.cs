@@ -28,7 +28,7 @@ class Members : CompositeSchemaElement
 	{
 	}
 
-	internal override ChildElement CreateChild(byte Prefix, string Name)
+	internal override ChildElement CreateAttribute(byte Prefix, string Name)
 	{
 		// Both count and level are unprefixed unsigned integers. A prefixed attribute with either
 		// name goes to the base.
@@ -41,7 +41,7 @@ class Members : CompositeSchemaElement
 				return new UIntValue();
 		}
 
-		return base.CreateChild(Prefix, Name);
+		return base.CreateAttribute(Prefix, Name);
 	}
 
 	public override XmlNode Clone(bool Deep)

@@ -27,13 +27,13 @@ class MergeCellsElement : CompositeSchemaElement
 	{
 	}
 
-	internal override ChildElement CreateChild(byte Prefix, string Name)
+	internal override ChildElement CreateAttribute(byte Prefix, string Name)
 	{
 		// count is optional in the schema and parses as an unsigned integer.
 		if (Prefix == (byte)0 && "count" == Name)
 			return new UIntValue();
 
-		return base.CreateChild(Prefix, Name);
+		return base.CreateAttribute(Prefix, Name);
 	}
 
 	public override XmlNode Clone(bool Deep)

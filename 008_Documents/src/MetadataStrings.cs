@@ -27,13 +27,13 @@ class MetadataStrings : CompositeSchemaElement
 	{
 	}
 
-	internal override ChildElement CreateChild(byte Prefix, string Name)
+	internal override ChildElement CreateAttribute(byte Prefix, string Name)
 	{
 		// count is the only attribute and parses as an unsigned integer.
 		if (Prefix == (byte)0 && "count" == Name)
 			return new UIntValue();
 
-		return base.CreateChild(Prefix, Name);
+		return base.CreateAttribute(Prefix, Name);
 	}
 
 	public override XmlNode Clone(bool Deep)

@@ -33,7 +33,7 @@ internal class ObjectDefaultsXml : CompositeSchemaElement
         return null;
     }
 
-    internal override byte[] ChildKinds() { return childKinds; }
+    internal override byte[] ChildTypeCodes() { return childKinds; }
     /// <summary>
     /// One namespace id per entry in childNames; both arrays must keep the same length and order.
     /// </summary>
@@ -45,7 +45,7 @@ internal class ObjectDefaultsXml : CompositeSchemaElement
     };
 
 
-    internal override string[] ChildNames() { return childNames; }
+    internal override string[] ChildNameList() { return childNames; }
     /// <summary>
     /// Positions 0 to 3 are the indexes used by ShapeDefaults, LineDefault, TextDefault and
     /// ExtensionList.
@@ -61,12 +61,12 @@ internal class ObjectDefaultsXml : CompositeSchemaElement
     public void ExtensionList(AudioSourceType value) { this.a<AudioSourceType>(3, value); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10249; }
+    internal override int Id() { return 10249; }
     public LineDefaultXml LineDefault() { return this.a<LineDefaultXml>(1); }
     public void LineDefault(LineDefaultXml value) { this.a<LineDefaultXml>(1, value); }
 
-    public override string LocalName() { return "objectDefaults"; }
-    internal override byte NamespaceId() { return 10; }
+    public override string XmlTagName() { return "objectDefaults"; }
+    internal override byte SchemaId() { return 10; }
 
 
     internal override Quadrant2 Category() { return Quadrant2.Default; }

@@ -20,7 +20,7 @@ internal class PageMarginsElement : ContainerElement {
         return attributeTypeCodes;
     }
 
-    internal override string[] AttributeNames() {
+    internal override string[] ColorNames() {
         return attributeNames;
     }
 
@@ -33,7 +33,7 @@ internal class PageMarginsElement : ContainerElement {
         c7()[3] = A_0;
     }
 
-    internal override int TypeId() {
+    internal override int Id() {
         return 10518;
     }
 

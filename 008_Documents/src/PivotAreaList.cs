@@ -42,7 +42,7 @@ internal class PivotAreaList : CompositeSchemaElement {
     /// Only count in no namespace is typed here, as an unsigned integer. Other attributes go to the
     /// base class.
     /// </summary>
-    internal override ChildElement CreateChild(byte namespaceId, string name) {
+    internal override ChildElement CreateAttribute(byte namespaceId, string name) {
         switch (namespaceId) {
             case 0:
                 switch (name) {
@@ -54,7 +54,7 @@ internal class PivotAreaList : CompositeSchemaElement {
             default:
                 break;
         }
-        return base.CreateChild(namespaceId, name);
+        return base.CreateAttribute(namespaceId, name);
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ internal class PivotChange : CompositeSchemaElement {
     /// allocationMethod is read into the AllocationMode enum and weightExpression is kept as a
     /// string. Unmatched attributes fall through to the base class.
     /// </summary>
-    internal override ChildElement CreateChild(byte prefix, string name) {
+    internal override ChildElement CreateAttribute(byte prefix, string name) {
         switch(prefix) {
             case 0:
                 switch (name) {
@@ -89,7 +89,7 @@ internal class PivotChange : CompositeSchemaElement {
             default:
                 break;
         }
-        return base.CreateChild(prefix, name);
+        return base.CreateAttribute(prefix, name);
     }
 
 

@@ -81,7 +81,7 @@ internal class RowSortCollection : CompositeSchemaElement
         get { return "rowSortMap"; }
     }
 
-    internal override byte Category
+    internal override byte TypeCode
     {
         get { return 32; }
     }

@@ -677,6 +677,17 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         {
             return;
         }
+        if (this.Schema.Kind == Quadrant2.c)
+        {
+            // A choice holds one child of its table at a time.
+            foreach (XmlNode child in this.c8())
+            {
+                if (this.ChildIndex(child) >= 0)
+                {
+                    this.RemoveChild(child);
+                }
+            }
+        }
         int position = this.Children.Count;
         for (int i = 0; i < this.Children.Count; i++)
         {

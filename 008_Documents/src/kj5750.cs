@@ -170,7 +170,7 @@ internal class DdeData : CompositeSchemaElement {
 	public DdeData(string outerXml) : base(outerXml) {
 	}
 
-	internal override ChildElement CreateChild(byte namespaceId, string name) {
+	internal override ChildElement CreateAttribute(byte namespaceId, string name) {
 		// The "v" slot is created as a DateTimeValue, and Value casts slot 0 to that same type.
 		// These two must change together or the cast fails.
 		if (namespaceId == 0 && "v" == name) {
@@ -188,7 +188,7 @@ internal class DdeData : CompositeSchemaElement {
 		if (namespaceId == 0 && "cp" == name) {
 			return new UIntValue();
 		}
-		return base.CreateChild(namespaceId, name);
+		return base.CreateAttribute(namespaceId, name);
 	}
 
 	public override XmlNode CloneNode(bool deep) {
@@ -313,7 +313,7 @@ internal class DdeItem : CompositeSchemaElement {
 	public DdeItem(string outerXml) : base(outerXml) {
 	}
 
-	internal override ChildElement CreateChild(byte namespaceId, string name) {
+	internal override ChildElement CreateAttribute(byte namespaceId, string name) {
 		if (namespaceId == 0 && "name" == name) {
 			return new StringValue();
 		}
@@ -326,7 +326,7 @@ internal class DdeItem : CompositeSchemaElement {
 		if (namespaceId == 0 && "preferPic" == name) {
 			return new BoolValue();
 		}
-		return base.CreateChild(namespaceId, name);
+		return base.CreateAttribute(namespaceId, name);
 	}
 
 	public override XmlNode CloneNode(bool deep) {
@@ -532,14 +532,14 @@ internal class DdeLink : CompositeSchemaElement {
 	public DdeLink(string outerXml) : base(outerXml) {
 	}
 
-	internal override ChildElement CreateChild(byte namespaceId, string name) {
+	internal override ChildElement CreateAttribute(byte namespaceId, string name) {
 		if (namespaceId == 0 && "ddeService" == name) {
 			return new StringValue();
 		}
 		if (namespaceId == 0 && "ddeTopic" == name) {
 			return new StringValue();
 		}
-		return base.CreateChild(namespaceId, name);
+		return base.CreateAttribute(namespaceId, name);
 	}
 
 	public override XmlNode CloneNode(bool deep) {
