@@ -195,7 +195,7 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
         return header;
     }
 
-    AuthenticatedHeader IStreamWriter.BuildAuthTag()
+    AuthenticatedHeader IStreamWriter.GetHeader()
     {
         return BuildAuthTag();
     }
@@ -204,7 +204,7 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
     {
         Md5Hasher hasher = new Md5Hasher();
         byte[] block = new byte[64];
-        Buffer.BlockCopy(baseHasher.Digest(), 0, block, 0, 5);
+        Buffer.BlockCopy(baseHasher.Digest, 0, block, 0, 5);
         block[5] = (byte)(blockNumber & 0xFF);
         block[6] = (byte)((blockNumber & 65280) >> 8);
         block[7] = (byte)((blockNumber & 0xFF0000) >> 16);
@@ -213,7 +213,7 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
         block[56] = 72;
         hasher.Update(block, 64u);
         hasher.EncodeState();
-        ScheduleKey(state, hasher.Digest(), 16);
+        ScheduleKey(state, hasher.Digest, 16);
     }
 
     private Rc4State CreateStateAt(long streamOffset)
@@ -277,7 +277,7 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
                 hashLength = 64 - position;
             }
 
-            Buffer.BlockCopy(passwordHasher.Digest(), hashOffset, hashBlock, position, hashLength);
+            Buffer.BlockCopy(passwordHasher.Digest, hashOffset, hashBlock, position, hashLength);
             position += hashLength;
             if (position == 64)
             {
@@ -392,7 +392,7 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
         hasher.Update(verifier, 64u);
         hasher.EncodeState();
         verifierHash = new byte[16];
-        Buffer.BlockCopy(hasher.Digest(), 0, verifierHash, 0, 16);
+        Buffer.BlockCopy(hasher.Digest, 0, verifierHash, 0, 16);
         Rc4State state = new Rc4State();
         DeriveBlockKey(state, 0u, keyHasher);
         ByteBuffer data = new ByteBuffer(verifier);
@@ -423,6 +423,6 @@ internal class AesEncryptor : IBlockWriter, IStreamWriter
         Md5Hasher hasher = new Md5Hasher();
         hasher.Update(verifier, 64u);
         hasher.EncodeState();
-        return AreEqual(hasher.Digest(), verifierHash, 16);
+        return AreEqual(hasher.Digest, verifierHash, 16);
     }
 }

@@ -459,7 +459,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         while (index < count)
         {
             Bounds bounds = items[index];
-            string address = CellRange2.FormatRangeAddress(bounds.Top() + 1, bounds.Left() + 1, bounds.Bottom() + 1, bounds.Right() + 1);
+            string address = CellRange2.FormatRangeAddress(bounds.Top + 1, bounds.Left + 1, bounds.Bottom + 1, bounds.Right + 1);
             addresses.Add(address);
             index++;
         }

@@ -59,14 +59,14 @@ internal class ChannelConfig : RecordBase2, IInvertible
 		SetRecordId(4128);
 	}
 
-	internal override int GetRecordSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 8;
 	}
 
-	public override void Serialize(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
-		DataSize = GetRecordSize(context);
+		DataSize = GetSize(context);
 		accessor.WriteUInt16(position, startIndex);
 		position += 2;
 		accessor.WriteUInt16(position, endIndex);
@@ -79,7 +79,7 @@ internal class ChannelConfig : RecordBase2, IInvertible
 		accessor.WriteBool(position, muted, 2);
 	}
 
-	public override void Deserialize(BinaryAccessor accessor, int position, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int length, SerializationContext context)
 	{
 		startIndex = accessor.ReadUInt16(position);
 		position += 2;

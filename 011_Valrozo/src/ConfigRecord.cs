@@ -122,7 +122,7 @@ internal class ConfigRecord : RecordBase2 {
 	}
 
 	// Methods
-	internal override int SerializedSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 34;
 	}
@@ -394,21 +394,13 @@ internal class ConfigRecord : RecordBase2 {
 		}
 	}
 
-	internal override int SizeInBytes
-	{
-		get
-		{
+	internal override int GetFixedSize()			{
 			return 34;
 		}
-	}
 
-	internal override int MinSize
-	{
-		get
-		{
+	internal override int GetMinSize()			{
 			return 34;
 		}
-	}
 
 	public short Word4
 	{

@@ -76,12 +76,12 @@ internal class ConfigRecord2 : RecordBase2
 	}
 
 
-	internal override int MeasureSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 14;
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
 		accessor.WriteByte(position, this.style);
 		accessor.WriteByte(position + 1, this.mode);
@@ -92,7 +92,7 @@ internal class ConfigRecord2 : RecordBase2
 		this.wp = 14;
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int position, int size, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int size, SerializationContext context)
 	{
 		this.style = accessor.ReadByte(position);
 		this.mode = accessor.ReadByte(position + 1);

@@ -297,7 +297,7 @@ internal class ConfigRecord3 : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and must stay equal to ConfigSize, 20.
         return (ushort)ConfigSize;
     }
@@ -306,7 +306,7 @@ internal class ConfigRecord3 : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)ConfigSize;
     }
 

@@ -28,14 +28,14 @@ internal class CounterRecord2 : RecordBase2
 		this.z(95);
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		// The written length is fixed at 2 bytes, matching GetFixedSize and GetMinSize.
 		wp = 2;
 		accessor.WriteUInt16(offset, this.value);
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.value = accessor.ReadUInt16(offset);
 	}

@@ -109,7 +109,7 @@ internal class DataBlock : RecordBase2, System.ICloneable
 	}
 
 
-	internal override int MeasureSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		// The 8 is the fixed header; each token then adds its own encoded size, e.g. two 3-byte
 		// tokens give 14.
@@ -133,7 +133,7 @@ internal class DataBlock : RecordBase2, System.ICloneable
 		return num;
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
 		// Only bit 0 of flags survives a write; every other bit is cleared before the header is
 		// written.
@@ -169,7 +169,7 @@ internal class DataBlock : RecordBase2, System.ICloneable
 		}
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int position, int size, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int size, SerializationContext context)
 	{
 		this.kind = accessor.ReadByte(position);
 		position++;

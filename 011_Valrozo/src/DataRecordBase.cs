@@ -17,7 +17,7 @@ internal abstract class DataRecordBase : RecordBase2, CellAddress
         return num;
     }
 
-    public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
     {
         if (context == SerializationContext.Long)
         {
@@ -39,7 +39,7 @@ internal abstract class DataRecordBase : RecordBase2, CellAddress
         RecordSize = GetSize(context);
     }
 
-    public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
     {
         if (context == SerializationContext.Long)
         {

@@ -91,7 +91,7 @@ internal class DeviceSettings : RecordBase2
 		SetRecordId(4156);
 	}
 
-	public override void Serialize(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
 		accessor.WriteUInt16(position, flags);
 		accessor.WriteUInt16(position + 2, source);
@@ -105,7 +105,7 @@ internal class DeviceSettings : RecordBase2
 		this.DataSize = 14;
 	}
 
-	public override void Deserialize(BinaryAccessor accessor, int position, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int length, SerializationContext context)
 	{
 		flags = accessor.ReadUInt16(position);
 		source = accessor.ReadUInt16(position + 2);
@@ -178,12 +178,12 @@ internal class DeviceSettings : RecordBase2
 		armed = value;
 	}
 
-	internal override int GetDataLength()
+	internal override int GetMinSize()
 	{
 		return 14;
 	}
 
-	internal override int GetPayloadLength()
+	internal override int GetFixedSize()
 	{
 		return 14;
 	}

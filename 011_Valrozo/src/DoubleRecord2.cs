@@ -49,11 +49,11 @@ internal class DoubleRecord2 : DataRecordBase, IMeasurable
         return DoubleValue;
     }
 
-    internal override int PayloadSize => FixedLength;
+    internal override int GetFixedSize() => FixedLength;
 
-    internal override int MinimumSize => FixedLength;
+    internal override int GetMinSize() => FixedLength;
 
-    internal override int EncodedSize => FixedLength;
+    internal override int GetMaxSize() => FixedLength;
 
     public double Value
     {

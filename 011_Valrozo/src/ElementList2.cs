@@ -37,7 +37,7 @@ internal class ElementList2 : RecordBase2, ICloneable
 		return copy;
 	}
 
-	internal override int GetLength(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		int num = 0;
 		int count = this.items.Count;
@@ -84,7 +84,7 @@ internal class ElementList2 : RecordBase2, ICloneable
 		return new GenericElement(kind, length, data);
 	}
 
-	public override void WriteItems(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		this.contentLength = 0;
 		int count = this.items.Count;
@@ -98,7 +98,7 @@ internal class ElementList2 : RecordBase2, ICloneable
 		}
 	}
 
-	public override void ReadItems(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		int start = offset;
 		int end = offset + this.contentLength;

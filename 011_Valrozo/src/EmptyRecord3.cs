@@ -52,7 +52,7 @@ internal class EmptyRecord3 : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetFixedSize() {
         // The size is 0 bytes; the record carries no data.
         return (ushort)0;
     }

@@ -122,13 +122,9 @@ internal class FileEntry : RecordBase2
 		}
 	}
 
-	internal override int GetFixedSize
-	{
-		get
-		{
+	internal override int GetFixedSize()			{
 			return 8;
 		}
-	}
 
 	public int SourceIndex
 	{
@@ -154,13 +150,9 @@ internal class FileEntry : RecordBase2
 		}
 	}
 
-	internal override int GetSizeOverhead
-	{
-		get
-		{
+	internal override int GetMinSize()			{
 			return 4;
 		}
-	}
 
 	public EntryFlag EntryFlags
 	{

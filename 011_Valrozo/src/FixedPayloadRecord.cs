@@ -28,13 +28,13 @@ internal class FixedPayloadRecord : RecordBase2
 		return 10;
 	}
 
-	public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		this.wp = 10;
 		accessor.WriteByteRange(offset, FixedPayloadRecord.DefaultPayload, 0, this.wp);
 	}
 
-	public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 	}
 

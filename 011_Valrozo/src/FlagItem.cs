@@ -17,13 +17,13 @@ internal abstract class FlagItem : RecordBase2
 		this.z(131);
 	}
 
-	public override void WriteValue(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		this.wp = this.GetSize(context);
 		accessor.WriteUInt16(offset, this.value);
 	}
 
-	public override void ReadValue(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.value = accessor.ReadUInt16(offset);
 	}
@@ -34,13 +34,7 @@ internal abstract class FlagItem : RecordBase2
 		set { this.value = value; }
 	}
 
-	internal override int e
-	{
-		get { return 2; }
-	}
+	internal override int GetMinSize()	{ return 2; }
 
-	internal override int c
-	{
-		get { return 2; }
-	}
+	internal override int GetFixedSize()	{ return 2; }
 }

@@ -40,7 +40,7 @@ internal class FlagOnlyRecord : RecordBase2 {
     /// <summary>
     /// Возвращает записываемый размер структуры.
     /// </summary>
-    internal override int GetLength(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         // Fixed at 12 bytes: two words followed by two 32-bit words.
         return FlagSize;
     }
@@ -102,7 +102,7 @@ internal class FlagOnlyRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and must equal FlagSize, 12.
         return (ushort)FlagSize;
     }
@@ -111,7 +111,7 @@ internal class FlagOnlyRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)FlagSize;
     }
 }

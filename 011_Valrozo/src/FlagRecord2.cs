@@ -55,7 +55,7 @@ internal class FlagRecord2 : RecordBase2 {
     /// <summary>
     /// Возвращает записываемый размер структуры.
     /// </summary>
-    internal override int GetLength(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         // Fixed at 6 bytes: three 16-bit words with no trailing data.
         return FlagRecordSize;
     }
@@ -185,7 +185,7 @@ internal class FlagRecord2 : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and has to stay equal to FlagRecordSize.
         return (ushort)FlagRecordSize;
     }
@@ -194,7 +194,7 @@ internal class FlagRecord2 : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)FlagRecordSize;
     }
 

@@ -41,12 +41,12 @@ internal class FlagRecord3 : RecordBase2, IToggleable
 
     #region 辅助方法
 
-    internal override int GetRecordSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return RecordLength;
     }
 
-    public override void SaveFields(BinaryAccessor inst, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor inst, int index, SerializationContext context)
     {
         this.stateBits &= 7;
         inst.WriteUInt16(index, this.stateBits);
@@ -56,7 +56,7 @@ internal class FlagRecord3 : RecordBase2, IToggleable
         base.recordSize = RecordLength;
     }
 
-    public override void LoadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
     {
         this.stateBits = inst.ReadUInt16(index);
         this.active = inst.HasBit(index, 0);

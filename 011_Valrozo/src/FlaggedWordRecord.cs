@@ -62,21 +62,13 @@ internal class FlaggedWordRecord : RecordBase2
         }
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return 4;
         }
-    }
 
-    internal override int GetFixedSize
-    {
-        get
-        {
+    internal override int GetFixedSize()            {
             return 4;
         }
-    }
 
     public ushort FirstWord
     {

@@ -314,12 +314,12 @@ internal class FlagsRecord2 : RecordBase2 {
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int RecordSize2() {
+    internal override int GetMinSize() {
         return 32;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int RecordSize() {
+    internal override int GetFixedSize() {
         return 32;
     }
 

@@ -35,7 +35,7 @@ internal class FlagsRecord3 : RecordBase2
 		this.z(4158);
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, key);
 		// The flags are written after the key so that they set its low two bits. Writing the key
@@ -46,7 +46,7 @@ internal class FlagsRecord3 : RecordBase2
 		wp = 4;
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		// Key is read as the whole word, so its value includes the two flag bits.
 		key = accessor.ReadUInt16(offset);

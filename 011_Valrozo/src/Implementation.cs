@@ -36,6 +36,8 @@ internal abstract class BinaryAccessor : IDisposable
 
 	internal abstract BinaryAccessor Duplicate();
 
+	internal abstract void CopyTo2(int index, BinaryAccessor target, int targetIndex, int count);
+
 	internal abstract void ClearAt(int index);
 
 	internal abstract void SetRange(int index, int count, int value);
@@ -109,10 +111,10 @@ internal abstract class BinaryAccessor : IDisposable
 	internal Bounds ReadRectFields(int index)
 	{
 		Bounds sizeU = new Bounds();
-		sizeU.Top(this.ReadUInt16(index));
-		sizeU.Bottom(this.ReadUInt16(index + 2));
-		sizeU.Left(this.ReadUInt16(index + 4));
-		sizeU.Right(this.ReadUInt16(index + 6));
+		sizeU.Top = this.ReadUInt16(index);
+		sizeU.Bottom = this.ReadUInt16(index + 2);
+		sizeU.Left = this.ReadUInt16(index + 4);
+		sizeU.Right = this.ReadUInt16(index + 6);
 		return sizeU;
 	}
 
@@ -293,10 +295,10 @@ internal abstract class BinaryAccessor : IDisposable
 
 	internal void WriteRectFields(int index, Bounds value)
 	{
-		this.WriteUInt16(index, (ushort) value.Top());
-		this.WriteUInt16(index + 2, (ushort) value.Bottom());
-		this.WriteUInt16(index + 4, (ushort) value.Left());
-		this.WriteUInt16(index + 6, (ushort) value.Right());
+		this.WriteUInt16(index, (ushort) value.Top);
+		this.WriteUInt16(index + 2, (ushort) value.Bottom);
+		this.WriteUInt16(index + 4, (ushort) value.Left);
+		this.WriteUInt16(index + 6, (ushort) value.Right);
 	}
 
 	protected internal void WriteRectangle(int index, Rectangle value)

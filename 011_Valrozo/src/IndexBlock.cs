@@ -33,12 +33,12 @@ internal class IndexBlock : RecordBase2
 		SetRecordType(65);
 	}
 
-	internal override int ComputeSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return FixedSize;
 	}
 
-	public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, (ushort)offset0);
 		accessor.WriteUInt16(offset + 2, (ushort)offset2);
@@ -48,7 +48,7 @@ internal class IndexBlock : RecordBase2
 		dataLength = FixedSize;
 	}
 
-	public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		offset0 = accessor.ReadUInt16(offset);
 		offset2 = accessor.ReadUInt16(offset + 2);
@@ -97,12 +97,12 @@ internal class IndexBlock : RecordBase2
 		offset2 = value;
 	}
 
-	internal override int MinimumSize()
+	internal override int GetMinSize()
 	{
 		return FixedSize;
 	}
 
-	internal override int FixedLength()
+	internal override int GetFixedSize()
 	{
 		return FixedSize;
 	}

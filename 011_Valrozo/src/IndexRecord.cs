@@ -33,13 +33,13 @@ internal class IndexRecord : RecordBase2
         return 2;
     }
 
-    public override void Write(BinaryAccessor writer, int pos, SerializationContext context)
+    public override void WriteFields(BinaryAccessor writer, int pos, SerializationContext context)
     {
         writer.WriteUInt16(pos, this.value);
         base.wp = 2;
     }
 
-    public override void Read(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
+    public override void ReadFields(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
     {
         this.value = reader.ReadUInt16(startpos);
     }
@@ -54,12 +54,12 @@ internal class IndexRecord : RecordBase2
         this.value = value;
     }
 
-    internal override int FixedSize()
+    internal override int GetMinSize()
     {
         return 2;
     }
 
-    internal override int ElementSize()
+    internal override int GetFixedSize()
     {
         return 2;
     }

@@ -47,15 +47,15 @@ internal class IntervalRecord : RecordBase2
 		this.z(4175);
 	}
 
-	internal override int CalculateSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 20;
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		// The written length is always 20, whatever the field values.
-		wp = CalculateSize(context);
+		wp = GetSize(context);
 		accessor.WriteUInt16(offset, kind);
 		offset += 2;
 		accessor.WriteUInt16(offset, version);
@@ -71,7 +71,7 @@ internal class IntervalRecord : RecordBase2
 		accessor.WriteInt32(offset, limit);
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		kind = accessor.ReadUInt16(offset);
 		offset += 2;

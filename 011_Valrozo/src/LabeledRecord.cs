@@ -47,7 +47,7 @@ internal class LabeledRecord : RecordBase2
 		this.z(2155);
 	}
 
-	internal override int CalculateSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		int size = 16;
 		if (labelLength > 0)
@@ -59,7 +59,7 @@ internal class LabeledRecord : RecordBase2
 		return size;
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		int start = offset;
 		// The first two bytes get the same 2155 passed to z. Bytes 2 and 3 are not written here,
@@ -92,7 +92,7 @@ internal class LabeledRecord : RecordBase2
 	/// <summary>
 	/// Only the bytes from offset 12 onward are read. The first 12 bytes are ignored.
 	/// </summary>
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		level = accessor.ReadByte(offset + 12);
 		isHidden = accessor.HasBit(offset + 12, 0);

@@ -137,7 +137,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
         offset += 1;
     }
 
-    public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
     {
         if (items == null || items.Length <= 0)
         {
@@ -224,7 +224,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
         descriptionLength = accessor.ReadByte(offset + 13);
     }
 
-    public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
     {
         ReadHeader(accessor, offset);
         int position = offset + HeaderSize;
@@ -482,7 +482,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
     public byte TagByte => tag;
 
-    internal override int EncodedSize => HeaderSize;
+    internal override int GetFixedSize() => HeaderSize;
 
     public string Key
     {

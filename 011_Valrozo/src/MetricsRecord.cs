@@ -68,12 +68,12 @@ internal class MetricsRecord : RecordBase2
 
     #region 辅助方法
 
-    internal override int GetRecordSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return RecordLength;
     }
 
-    public override void SaveFields(BinaryAccessor inst, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor inst, int index, SerializationContext context)
     {
         this.flags &= 63;
         inst.WriteInt32(index, this.left);
@@ -92,7 +92,7 @@ internal class MetricsRecord : RecordBase2
         base.recordSize = RecordLength;
     }
 
-    public override void LoadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
     {
         this.left = inst.ReadInt32(index);
         this.top = inst.ReadInt32(index + 4);

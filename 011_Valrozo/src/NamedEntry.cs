@@ -54,12 +54,12 @@ internal class NamedEntry : RecordBase2
 		SetRecordType(199);
 	}
 
-	internal override int ComputeSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 17 + name.Length * 2;
 	}
 
-	public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, offset0);
 		accessor.WriteBool(offset, flag0Bit0, 0);
@@ -76,10 +76,10 @@ internal class NamedEntry : RecordBase2
 		accessor.WriteUInt32(offset + 8, key);
 		accessor.WriteUInt16(offset + 12, offset12);
 		accessor.WriteStringCount(offset + 14, name);
-		dataLength = ComputeSize(context);
+		dataLength = GetSize(context);
 	}
 
-	public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		offset0 = accessor.ReadUInt16(offset);
 		flag0Bit0 = accessor.HasBit(offset, 0);
@@ -209,7 +209,7 @@ internal class NamedEntry : RecordBase2
 		offset12 = value;
 	}
 
-	internal override int FixedLength()
+	internal override int GetFixedSize()
 	{
 		return FixedSize;
 	}

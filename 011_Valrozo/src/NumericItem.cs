@@ -21,13 +21,13 @@ internal abstract class NumericItem : RecordBase2
 		this.z(38);
 	}
 
-	public override void WriteValue(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		this.wp = 8;
 		accessor.WriteDouble(offset, this.value);
 	}
 
-	public override void ReadValue(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.value = accessor.ReadDouble(offset);
 	}
@@ -38,13 +38,7 @@ internal abstract class NumericItem : RecordBase2
 		set { this.value = value; }
 	}
 
-	internal override int e
-	{
-		get { return 8; }
-	}
+	internal override int GetMinSize()	{ return 8; }
 
-	internal override int c
-	{
-		get { return 8; }
-	}
+	internal override int GetFixedSize()	{ return 8; }
 }

@@ -78,7 +78,7 @@ internal class PackedStatusRecord : RecordBase2 {
     /// <summary>
     /// Возвращает записываемый размер структуры.
     /// </summary>
-    internal override int GetLength(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         // Fixed at 8 bytes: two bytes followed by three words.
         return PackedSize;
     }

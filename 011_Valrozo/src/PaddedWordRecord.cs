@@ -39,7 +39,7 @@ internal class PaddedWordRecord : RecordBase2 {
     /// <summary>
     /// Возвращает записываемый размер структуры.
     /// </summary>
-    internal override int GetLength(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         // The written size is fixed at 2 bytes and does not depend on the context.
         return PaddedWordSize;
     }
@@ -53,7 +53,7 @@ internal class PaddedWordRecord : RecordBase2 {
     public override void WriteFields(BinaryAccessor destination, int offset, SerializationContext wholeStorageData) {
         // The size is taken from GetLength here, so changing PaddedWordSize changes the written
         // length and the reported size together.
-        this.wp = this.GetLength(wholeStorageData);
+        this.wp = this.GetSize(wholeStorageData);
         // Only 2 bytes from offset are touched; the word is the whole body.
         destination.WriteUInt16(offset, this.word); //0
     }
@@ -73,7 +73,7 @@ internal class PaddedWordRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name; it must match PaddedWordSize and GetLength.
         return (ushort)PaddedWordSize;
     }
@@ -82,7 +82,7 @@ internal class PaddedWordRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)PaddedWordSize;
     }
 

@@ -47,21 +47,13 @@ internal class PairRecord : RecordBase2 {
 		}
 	}
 
-	internal override int SizeInBytes
-	{
-		get
-		{
+	internal override int GetFixedSize()			{
 			return 4;
 		}
-	}
 
-	internal override int MinSize
-	{
-		get
-		{
+	internal override int GetMinSize()			{
 			return 4;
 		}
-	}
 
 	public ushort SecondWord
 	{

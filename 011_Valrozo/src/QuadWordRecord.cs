@@ -31,7 +31,7 @@ internal class QuadWordRecord : RecordBase2
 		base.z(0x80);
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.firstValue);
 		offset += 2;
@@ -42,7 +42,7 @@ internal class QuadWordRecord : RecordBase2
 		accessor.WriteUInt16(offset, this.fourthValue);
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.firstValue = accessor.ReadUInt16(offset);
 		offset += 2;
@@ -73,7 +73,7 @@ internal class QuadWordRecord : RecordBase2
 		this.fourthValue = value;
 	}
 
-	internal override int GetSerializedSize()
+	internal override int GetMinSize()
 	{
 		return 8;
 	}
@@ -88,7 +88,7 @@ internal class QuadWordRecord : RecordBase2
 		this.thirdValue = value;
 	}
 
-	internal override int GetAlignment()
+	internal override int GetFixedSize()
 	{
 		return 8;
 	}

@@ -36,7 +36,7 @@ internal class RangeTableRecord : RecordBase2
         return (2 + 6 * this.count);
     }
 
-    public override void Write(BinaryAccessor writer, int startpos, SerializationContext context)
+    public override void WriteFields(BinaryAccessor writer, int startpos, SerializationContext context)
     {
         writer.WriteUInt16(startpos, this.count);
         base.wp = 2;
@@ -49,7 +49,7 @@ internal class RangeTableRecord : RecordBase2
         }
     }
 
-    public override void Read(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
+    public override void ReadFields(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
     {
         if (context == SerializationContext.Compact)
         {
@@ -79,7 +79,7 @@ internal class RangeTableRecord : RecordBase2
         }
     }
 
-    internal override int ElementSize()
+    internal override int GetFixedSize()
     {
         return 2;
     }

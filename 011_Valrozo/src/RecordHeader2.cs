@@ -80,14 +80,14 @@ internal class RecordHeader2 : RecordBase2
 
     #region 辅助方法
 
-    internal override int GetRecordSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return FixedSize;
     }
 
-    public override void SaveFields(BinaryAccessor inst, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor inst, int index, SerializationContext context)
     {
-        base.recordSize = this.GetRecordSize(context);
+        base.recordSize = this.GetSize(context);
 
         inst.WriteByte(index, this.mode);
         index++;
@@ -117,7 +117,7 @@ internal class RecordHeader2 : RecordBase2
     /// <summary>
     /// 从指定缓冲区读取节点信息
     /// </summary>
-    public override void LoadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor inst, int index, int length, SerializationContext context)
     {
         this.mode = inst.ReadByte(index);
         index++;
@@ -239,7 +239,7 @@ internal class RecordHeader2 : RecordBase2
         this.mode = (byte)value;
     }
 
-    internal override int GetMinimumSize()
+    internal override int GetMinSize()
     {
         return FixedSize;
     }

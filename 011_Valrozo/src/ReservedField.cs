@@ -17,18 +17,18 @@ internal class ReservedField : RecordBase2
 		this.z(444);
 	}
 
-	internal override int GetReservedSize(SerializationContext A_0)
+	internal override int GetSize(SerializationContext A_0)
 	{
 		return 2;
 	}
 
-	public override void WriteReserved(BinaryAccessor A_0, int A_1, SerializationContext A_2)
+	public override void WriteFields(BinaryAccessor A_0, int A_1, SerializationContext A_2)
 	{
 		A_0.WriteUInt16(A_1, this.reserved);
 		this.wp = 2;
 	}
 
-	public override void ReadReserved(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
+	public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
 	{
 		this.reserved = A_0.ReadUInt16(A_1);
 	}
@@ -43,12 +43,12 @@ internal class ReservedField : RecordBase2
 		this.reserved = A_0;
 	}
 
-	internal override int SerializedSize()
+	internal override int GetMinSize()
 	{
 		return 2;
 	}
 
-	internal override int FixedLength()
+	internal override int GetFixedSize()
 	{
 		return 2;
 	}

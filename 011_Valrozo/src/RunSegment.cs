@@ -394,7 +394,7 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
         lastColumn = column;
     }
 
-    internal override int DataLength()
+    internal override int GetFixedSize()
     {
         return 6;
     }

@@ -214,10 +214,10 @@ internal class ServoConfig : RecordBase2
 		SetRecordId(4154);
 	}
 
-	public override void Serialize(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
 		status &= 55;
-		DataSize = GetRecordSize(context);
+		DataSize = GetSize(context);
 		accessor.WriteUInt16(position, angle);
 		position += 2;
 		accessor.WriteInt16(position, tilt);
@@ -238,7 +238,7 @@ internal class ServoConfig : RecordBase2
 		accessor.WriteBool(position, reversed, 5);
 	}
 
-	public override void Deserialize(BinaryAccessor accessor, int position, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int length, SerializationContext context)
 	{
 		angle = accessor.ReadUInt16(position);
 		position += 2;
@@ -260,7 +260,7 @@ internal class ServoConfig : RecordBase2
 		reversed = accessor.HasBit(position, 5);
 	}
 
-	internal override int GetRecordSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 14;
 	}

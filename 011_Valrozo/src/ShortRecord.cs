@@ -23,32 +23,24 @@ internal class ShortRecord : RecordBase2
       this.z(4170);
    }
 
-   public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+   public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
    {
       accessor.WriteUInt16(offset, this.storedValue);
       wp = 2;
    }
 
-   public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+   public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
    {
       this.storedValue = accessor.ReadUInt16(offset);
    }
 
-   internal override int RecordSize
-   {
-      get
-      {
+   internal override int GetMinSize()         {
          return 2;
       }
-   }
 
-   internal override int PayloadSize
-   {
-      get
-      {
+   internal override int GetFixedSize()         {
          return 2;
       }
-   }
 
    public ushort Value
    {

@@ -44,13 +44,13 @@ internal class ShortRecord2 : RecordBase2
 		return 2;
 	}
 
-	public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.number);
 		this.wp = 2;
 	}
 
-	public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.number = accessor.ReadUInt16(offset);
 	}

@@ -43,7 +43,7 @@ internal class SixFieldRecord : RecordBase2
       return 12;
    }
 
-   public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+   public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
    {
       this.wp = ((RecordBase2)this).GetSize(context);
       accessor.WriteUInt16(offset, this.firstKind);
@@ -59,7 +59,7 @@ internal class SixFieldRecord : RecordBase2
       accessor.WriteUInt16(offset, this.thirdValue);
    }
 
-   public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+   public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
    {
       this.firstKind = accessor.ReadUInt16(offset);
       offset += 2;
@@ -110,21 +110,13 @@ internal class SixFieldRecord : RecordBase2
       }
    }
 
-   internal override int RecordSize
-   {
-      get
-      {
+   internal override int GetMinSize()         {
          return 12;
       }
-   }
 
-   internal override int PayloadSize
-   {
-      get
-      {
+   internal override int GetFixedSize()         {
          return 12;
       }
-   }
 
    public SixFieldRecord.OptionCode FirstKind
    {

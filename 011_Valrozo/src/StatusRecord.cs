@@ -15,16 +15,16 @@ internal class StatusRecord : RecordBase2 {
         this.SetRecordId(4108);
     }
 
-    internal override int ComputeSize(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         return 2;
     }
 
-    public override void WriteValue(BinaryAccessor writer, int offset, SerializationContext context) {
-        this.ByteCount = this.ComputeSize(context);
+    public override void WriteFields(BinaryAccessor writer, int offset, SerializationContext context) {
+        this.ByteCount = this.GetSize(context);
         writer.WriteUInt16(offset, (ushort)this.flags);
     }
 
-    public override void ReadValue(BinaryAccessor reader, int offset, int size, SerializationContext context) {
+    public override void ReadFields(BinaryAccessor reader, int offset, int size, SerializationContext context) {
         this.flags = (StatusRecord.StatusFlags)reader.ReadUInt16(offset);
     }
 

@@ -305,9 +305,9 @@ internal class StatusReport : RecordBase2
 		SetRecordId(4194);
 	}
 
-	public override void Serialize(BinaryAccessor accessor, int position, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int position, SerializationContext context)
 	{
-		DataSize = GetRecordSize(context);
+		DataSize = GetSize(context);
 		accessor.WriteUInt16(position, start);
 		position += 2;
 		accessor.WriteUInt16(position, interval);
@@ -327,7 +327,7 @@ internal class StatusReport : RecordBase2
 		accessor.WriteUInt16(position, (ushort)statusFlags);
 	}
 
-	public override void Deserialize(BinaryAccessor accessor, int position, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int position, int length, SerializationContext context)
 	{
 		start = accessor.ReadUInt16(position);
 		position += 2;
@@ -348,7 +348,7 @@ internal class StatusReport : RecordBase2
 		statusFlags = (StatusFlags)accessor.ReadUInt16(position);
 	}
 
-	internal override int GetRecordSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return 18;
 	}

@@ -17,13 +17,13 @@ internal class StringField : RecordBase2
 		this.z(91);
 	}
 
-	internal override int GetStringSize(SerializationContext A_0)
+	internal override int GetSize(SerializationContext A_0)
 	{
 		int textLength = (this.text != null) ? this.text.Length : 0;
 		return 4 + ((textLength > 0) ? (3 + textLength * 2) : 2);
 	}
 
-	public override void WriteString(BinaryAccessor A_0, int A_1, SerializationContext A_2)
+	public override void WriteFields(BinaryAccessor A_0, int A_1, SerializationContext A_2)
 	{
 		A_0.WriteUInt16(A_1, this.code);
 		A_0.WriteUInt16(A_1 + 2, this.length);
@@ -31,7 +31,7 @@ internal class StringField : RecordBase2
 		this.wp += A_0.WriteStringCount(A_1 + 4, this.text);
 	}
 
-	public override void ReadString(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
+	public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
 	{
 		this.code = A_0.ReadUInt16(A_1);
 		this.length = A_0.ReadUInt16(A_1 + 2);
@@ -59,7 +59,7 @@ internal class StringField : RecordBase2
 		this.length = A_0;
 	}
 
-	internal override int FixedLength()
+	internal override int GetFixedSize()
 	{
 		return 6;
 	}

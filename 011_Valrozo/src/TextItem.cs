@@ -31,7 +31,7 @@ internal abstract class TextItem : RecordBase2
 		return this.text.Length == 0 ? 0 : 3 + Encoding.Unicode.GetByteCount(this.text);
 	}
 
-	public override void WriteText(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		this.wp = this.GetSize(context);
 		if (this.wp <= 0)
@@ -39,7 +39,7 @@ internal abstract class TextItem : RecordBase2
 		accessor.WriteUnicodeString(ref offset, this.text);
 	}
 
-	public override void ReadText(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		if (this.wp > 0)
 		{
@@ -52,10 +52,7 @@ internal abstract class TextItem : RecordBase2
 		}
 	}
 
-	internal override int c
-	{
-		get { return 0; }
-	}
+	internal override int GetFixedSize()	{ return 0; }
 
 	public string Text
 	{

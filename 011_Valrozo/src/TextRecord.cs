@@ -49,7 +49,7 @@ internal class TextRecord : RecordBase2
 		this.z(28);
 	}
 
-	internal override int CalculateSize(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		int size;
 		// Text "ab" is 4 UTF-16 bytes. Adding 1 gives 5, which rounds up to 6, so the size is 10 +
@@ -69,9 +69,9 @@ internal class TextRecord : RecordBase2
 		return 10 + size;
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		CalculateSize(SerializationContext.Default2);
+		GetSize(SerializationContext.Default2);
 		wp = 0;
 		int start = offset;
 		accessor.WriteUInt16(offset, id);
@@ -101,7 +101,7 @@ internal class TextRecord : RecordBase2
 		}
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		id = accessor.ReadUInt16(offset);
 		sequence = accessor.ReadUInt16(offset + 2);

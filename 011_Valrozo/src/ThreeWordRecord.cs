@@ -25,14 +25,14 @@ internal class ThreeWordRecord : RecordBase2
         this.z(0x1027);
     }
 
-    internal override int GetLength(SerializationContext A_0)
+    internal override int GetSize(SerializationContext A_0)
     {
         return 6;
     }
 
-    public override void WriteTo(BinaryAccessor rx, int startAt, SerializationContext context)
+    public override void WriteFields(BinaryAccessor rx, int startAt, SerializationContext context)
     {
-        this.wp = this.GetLength(context);
+        this.wp = this.GetSize(context);
         rx.WriteUInt16(startAt, this.kind);
         startAt += 2;
         rx.WriteUInt16(startAt, this.middleWord);
@@ -40,7 +40,7 @@ internal class ThreeWordRecord : RecordBase2
         rx.WriteUInt16(startAt, this.lastWord);
     }
 
-    public override void ReadFrom(BinaryAccessor rx, int startAt, int num2, SerializationContext context)
+    public override void ReadFields(BinaryAccessor rx, int startAt, int num2, SerializationContext context)
     {
         this.kind = rx.ReadUInt16(startAt);
         startAt += 2;
@@ -73,12 +73,12 @@ internal class ThreeWordRecord : RecordBase2
         }
     }
 
-    internal override int GetFixedSize()
+    internal override int GetMinSize()
     {
         return 6;
     }
 
-    internal override int GetDataSize()
+    internal override int GetFixedSize()
     {
         return 6;
     }

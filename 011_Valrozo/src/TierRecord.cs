@@ -43,21 +43,13 @@ internal class TierRecord : RecordBase2
         this._ymult = accessor.ReadUInt16(offset);
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return valueSize;
         }
-    }
 
-    internal override int GetFixedSize
-    {
-        get
-        {
+    internal override int GetFixedSize()            {
             return valueSize;
         }
-    }
 
     public ZoomLevel Tier
     {

@@ -56,21 +56,13 @@ internal class TripleWordRecord : RecordBase2
         this._res1 = accessor.ReadUInt16(offset);
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return 6;
         }
-    }
 
-    internal override int GetFixedSize
-    {
-        get
-        {
+    internal override int GetFixedSize()            {
             return 6;
         }
-    }
 
     public ushort FirstWord
     {

@@ -17,13 +17,13 @@ internal class UInt16Field : RecordBase2
 		this.z(19);
 	}
 
-	public override void WriteValue(BinaryAccessor A_0, int A_1, SerializationContext A_2)
+	public override void WriteFields(BinaryAccessor A_0, int A_1, SerializationContext A_2)
 	{
 		A_0.WriteUInt16(A_1, this.fieldValue);
 		this.wp = 2;
 	}
 
-	public override void ReadValue(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
+	public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
 	{
 		this.fieldValue = A_0.ReadUInt16(A_1);
 	}
@@ -38,12 +38,12 @@ internal class UInt16Field : RecordBase2
 		this.fieldValue = A_0;
 	}
 
-	internal override int SerializedSize()
+	internal override int GetMinSize()
 	{
 		return 2;
 	}
 
-	internal override int FixedLength()
+	internal override int GetFixedSize()
 	{
 		return 2;
 	}

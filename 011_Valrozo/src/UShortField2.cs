@@ -11,19 +11,19 @@ internal class UShortField2 : RecordBase2 {
 	public UShortField2(Stream stream, out Int32 nActualSize) : base(stream, out nActualSize) { this.z(4197); }
 
 	#region RecordBase2 子クラスの実装
-	internal override int GetLength(SerializationContext return_Index) {
+	internal override int GetSize(SerializationContext return_Index) {
 		return 2;
 	}
-	public override void Write(BinaryAccessor Param_Stream, Int32 nOffset, SerializationContext return_Index) {
-		this.wp = this.GetLength(return_Index);
+	public override void WriteFields(BinaryAccessor Param_Stream, Int32 nOffset, SerializationContext return_Index) {
+		this.wp = this.GetSize(return_Index);
 		Param_Stream.WriteUInt16(nOffset, this.rawValue);
 	}
-	public override void Read(BinaryAccessor Param_Stream, Int32 nOffset, int nActualRecordSize, SerializationContext return_Index) {
+	public override void ReadFields(BinaryAccessor Param_Stream, Int32 nOffset, int nActualRecordSize, SerializationContext return_Index) {
 		this.rawValue = Param_Stream.ReadUInt16(nOffset);
 	}
 	#endregion
 
-	internal override int GetElementSize() {
+	internal override int GetMinSize() {
 		return 2;
 	}
 

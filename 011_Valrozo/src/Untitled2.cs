@@ -31,7 +31,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         this.z(1212);
     }
 
-    internal override int ComputeSize(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         int size = HeaderSize + payloadLength;
         if (context != SerializationContext.Default2) {
             size += 10;
@@ -39,7 +39,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         return size;
     }
 
-    public override void Write(BinaryAccessor accessor, int offset, SerializationContext context) {
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context) {
         offset = StoredRecord.ReadFields(this, accessor, offset, context);
         accessor.WriteUInt16(offset, entries);
         offset += 2;
@@ -49,7 +49,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         wp = offset + payloadLength;
     }
 
-    public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context) {
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context) {
         offset = StoredRecord.WriteFields(this, accessor, offset, context);
         entries = accessor.ReadUInt16(offset);
         offset += 2;
@@ -102,9 +102,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         set { height = value; }
     }
 
-    internal override int Columns {
-        get { return 8; }
-    }
+    internal override int GetFixedSize(){ return 8; }
 
     public ushort Entries {
         get { return entries; }

@@ -60,7 +60,7 @@ internal class ExtendedRecord : RecordBase2
         return 12;
     }
 
-    public override void Serialize(BinaryAccessor accessor, int offset, SerializationContext context)
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
     {
         accessor.WriteInt32(offset, this.value);
         offset += 4;
@@ -80,7 +80,7 @@ internal class ExtendedRecord : RecordBase2
         this.wp = this.GetSize(context);
     }
 
-    public override void Deserialize(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
     {
         this.value = accessor.ReadInt32(offset);
         offset += 4;
@@ -171,12 +171,12 @@ internal class ExtendedRecord : RecordBase2
         this.mode = (ushort)value;
     }
 
-    internal override int GetLength()
+    internal override int GetMinSize()
     {
         return 12;
     }
 
-    internal override int GetAlignment()
+    internal override int GetFixedSize()
     {
         return 12;
     }
@@ -230,7 +230,7 @@ internal class BasicRecord : RecordBase2
         return 8;
     }
 
-    public override void Serialize(BinaryAccessor accessor, int offset, SerializationContext context)
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
     {
         // Clears every bit of status except bit 0 before writing, so a status read with higher
         // bits set is written back with only bit 0 kept.
@@ -252,7 +252,7 @@ internal class BasicRecord : RecordBase2
     /// <summary>
     /// length is not checked; the reads assume 8 bytes are present from offset.
     /// </summary>
-    public override void Deserialize(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
     {
         this.width = accessor.ReadUInt16(offset);
         offset += 2;
@@ -264,12 +264,12 @@ internal class BasicRecord : RecordBase2
         this.flag = accessor.HasBit(offset, 0);
     }
 
-    internal override int GetLength()
+    internal override int GetMinSize()
     {
         return 8;
     }
 
-    internal override int GetAlignment()
+    internal override int GetFixedSize()
     {
         return 8;
     }

@@ -114,11 +114,11 @@ internal class FlagsRecord : RecordBase2
         this.rawValue = 65535;
         this.SetRecordType(0x1043);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 4;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         this.modeBits &= 3;
         data.WriteUInt16(index, this.rawValue);
@@ -127,7 +127,7 @@ internal class FlagsRecord : RecordBase2
         data.WriteBool(index + 2, this.flagTwo, 1);
         this.DataLength = 4;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.rawValue = data.ReadUInt16(index);
         this.modeBits = data.ReadUInt16(index + 2);
@@ -191,11 +191,11 @@ internal class ReservedRecord : RecordBase2
     {
         this.SetRecordType(0x855);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return FullSize;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteUInt16(index, (ushort)(int)this.GetRecordType());
         index += 2;
@@ -208,7 +208,7 @@ internal class ReservedRecord : RecordBase2
         index += 4;
         data.WriteBool(index2, this.enabled, 4);
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         index += 4;
         this.enabled = data.HasBit(index, 4);
@@ -303,11 +303,11 @@ internal class BitFlagsRecord : RecordBase2
     {
         this.SetRecordType(0x1063);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 2;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         this.flagBits &= 15;
         data.WriteUInt16(index, this.flagBits);
@@ -317,7 +317,7 @@ internal class BitFlagsRecord : RecordBase2
         data.WriteBool(index, this.flagFour, 3);
         this.DataLength = 2;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.flagBits = data.ReadUInt16(index);
         this.flagOne = data.HasBit(index, 0);
@@ -432,11 +432,11 @@ internal class ExtendedInfoRecord : RecordBase2
         this.lengthField = 20;
         this.SetRecordType(0x862);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 20;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteInt16(index, this.leadingValue);
         data.WriteInt32(index + 2, this.firstCount);
@@ -446,7 +446,7 @@ internal class ExtendedInfoRecord : RecordBase2
         data.WriteInt32(index + 16, this.trailerValue);
         this.DataLength = 20;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.leadingValue = data.ReadInt16(index);
         this.firstCount = data.ReadInt32(index + 2);
@@ -548,16 +548,16 @@ internal class WordRecord4 : RecordBase2, IValueHolder
     {
         this.SetRecordType(0xcb);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 2;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteUInt16(index, this.wordValue);
         this.DataLength = 2;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.wordValue = data.ReadUInt16(index);
     }
@@ -799,17 +799,17 @@ internal class WordPairRecord3 : RecordBase2
         this.firstWord = 1;
         this.SetRecordType(0x8c);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 4;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteUInt16(index, this.firstWord);
         data.WriteUInt16(index + 2, this.secondWord);
         this.DataLength = 4;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.firstWord = data.ReadUInt16(index);
         this.secondWord = data.ReadUInt16(index + 2);
@@ -867,11 +867,11 @@ internal class PrefixedStringRecord : RecordBase2
         this.text = string.Empty;
         this.SetRecordType(0x100d);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 4 + this.text.Length * 2;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteUInt16(index, this.prefix);
         int start = index;
@@ -879,7 +879,7 @@ internal class PrefixedStringRecord : RecordBase2
         data.WriteLengthPrefixedString(ref index, this.text);
         this.DataLength = index - start;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.prefix = data.ReadUInt16(index);
         int length2;
@@ -931,16 +931,16 @@ internal class DoubleRecord : RecordBase2, IValueHolder
         this.size = 8;
         this.SetRecordType(0xc9);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return this.size;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteDouble(index, this.number);
         this.DataLength = this.size;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.number = data.ReadDouble(index);
     }
@@ -1002,11 +1002,11 @@ internal class DateTimeRecord : RecordBase2, IValueHolder
     {
         this.SetRecordType(0xce);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 8;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         data.WriteUInt16(index, this.year);
         data.WriteUInt16(index + 2, this.month);
@@ -1016,7 +1016,7 @@ internal class DateTimeRecord : RecordBase2, IValueHolder
         data.WriteByte(index + 7, this.second);
         this.DataLength = 8;
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.year = data.ReadUInt16(index);
         this.month = data.ReadUInt16(index + 2);

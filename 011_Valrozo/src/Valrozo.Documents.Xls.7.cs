@@ -110,21 +110,13 @@ internal class CounterRecord : RecordBase2
         }
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return LENGTH;
         }
-    }
 
-    internal override int GetFixedSize
-    {
-        get
-        {
+    internal override int GetFixedSize()            {
             return LENGTH;
         }
-    }
 
     public ushort Flags
     {
@@ -195,13 +187,9 @@ internal class EmptyRecord2 : RecordBase2
     {
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return 0;
         }
-    }
 }
 
 internal class SingleWordRecord : RecordBase2
@@ -256,19 +244,11 @@ internal class SingleWordRecord : RecordBase2
         }
     }
 
-    internal override int GetMinimumSize
-    {
-        get
-        {
+    internal override int GetMinSize()            {
             return LENGTH;
         }
-    }
 
-    internal override int GetFixedSize
-    {
-        get
-        {
+    internal override int GetFixedSize()            {
             return LENGTH;
         }
-    }
 }

@@ -76,7 +76,7 @@ internal class WordOnlyRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and must stay equal to the 2 bytes written.
         return (ushort)2;
     }
@@ -85,7 +85,7 @@ internal class WordOnlyRecord : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)2;
     }
 }

@@ -30,7 +30,7 @@ internal class WordPairRecord : RecordBase2
 		base.z(0x225);
 	}
 
-	public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		wp = 4;
 		accessor.WriteUInt16(offset, this.firstWord);
@@ -38,7 +38,7 @@ internal class WordPairRecord : RecordBase2
 		accessor.WriteUInt16(offset, this.secondWord);
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		this.firstWord = accessor.ReadUInt16(offset);
 		offset += 2;
@@ -55,12 +55,12 @@ internal class WordPairRecord : RecordBase2
 		this.secondWord = value;
 	}
 
-	internal override int GetSerializedSize()
+	internal override int GetMinSize()
 	{
 		return 4;
 	}
 
-	internal override int GetAlignment()
+	internal override int GetFixedSize()
 	{
 		return 4;
 	}

@@ -42,19 +42,11 @@ internal class WordRecord : RecordBase2 {
 		}
 	}
 
-	internal override int SizeInBytes
-	{
-		get
-		{
+	internal override int GetFixedSize()			{
 			return 2;
 		}
-	}
 
-	internal override int MinSize
-	{
-		get
-		{
+	internal override int GetMinSize()			{
 			return 2;
 		}
-	}
 }

@@ -37,13 +37,13 @@ internal class WordRecord2 : RecordBase2
         return 2;
     }
 
-    public override void Write(BinaryAccessor writer, int pos, SerializationContext context)
+    public override void WriteFields(BinaryAccessor writer, int pos, SerializationContext context)
     {
         writer.WriteUInt16(pos, this.value);
         base.wp = 2;
     }
 
-    public override void Read(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
+    public override void ReadFields(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)
     {
         this.value = reader.ReadUInt16(startpos);
     }
@@ -61,12 +61,12 @@ internal class WordRecord2 : RecordBase2
     /// <summary>
     /// Gets the size, in bytes, of structure.
     /// </summary>
-    internal override int FixedSize()
+    internal override int GetMinSize()
     {
         return 2;
     }
 
-    internal override int ElementSize()
+    internal override int GetFixedSize()
     {
         return 2;
     }

@@ -123,9 +123,9 @@ internal partial class XmlDocumentReader
         if (reader.MoveToAttribute(Module.Decode("", 12)))
         {
             Bounds bounds = this.ParseArea(reader.Value);
-            CellRange range = worksheet.GetRangeByBounds(bounds.Top() + 1, bounds.Left() + 1, bounds.Bottom() + 1, bounds.Right() + 1);
+            CellRange range = worksheet.GetRangeByBounds(bounds.Top + 1, bounds.Left + 1, bounds.Bottom + 1, bounds.Right + 1);
             hyperlink.Range(range);
-            range = worksheet.GetRangeByPoint(bounds.Top() + 1, bounds.Left() + 1);
+            range = worksheet.GetRangeByPoint(bounds.Top + 1, bounds.Left + 1);
             hyperlink.Location(range.d3());
         }
         if (reader.MoveToAttribute(Module.Decode("", 12)))

@@ -39,7 +39,7 @@ internal class WordField : RecordBase2 {
     /// <summary>
     /// Возвращает записываемый размер структуры.
     /// </summary>
-    internal override int GetLength(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         // The written size is fixed at 2 bytes whatever the context, and it matches GetBitSize and
         // GetByteSize.
         return ValueSize;
@@ -90,7 +90,7 @@ internal class WordField : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and has to stay equal to ValueSize and GetLength,
         // or the writer and reader disagree.
         return (ushort)ValueSize;
@@ -100,7 +100,7 @@ internal class WordField : RecordBase2 {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)ValueSize;
     }
 }

@@ -116,7 +116,6 @@ internal enum Direction : int
 /// <summary>
 /// DefaultMember lets the int indexer act as the default member for late-bound callers.
 /// </summary>
-[DefaultMember("Item")]
 internal interface IRowSet : IEnumerable
 {
 	CellFormula Resolve(CellFormula formula);

@@ -83,7 +83,6 @@ internal enum Tier : int
 /// <summary>
 /// The indexer returns merged parts by position; Count bounds the valid index range.
 /// </summary>
-[System.Reflection.DefaultMember("Item")]
 internal interface IRangeCollection
 {
 	void Resize(int first, int second);

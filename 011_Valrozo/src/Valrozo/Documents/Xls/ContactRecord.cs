@@ -51,7 +51,7 @@ namespace Valrozo.Documents.Xls
             note = string.Empty;
             this.z(144);
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             return 5 + GetStringSize(name) + GetStringSize(title) + GetStringSize(note) + 1;
         }
@@ -152,7 +152,7 @@ namespace Valrozo.Documents.Xls
         {
             isArchived = value;
         }
-        internal override int GetLength()
+        internal override int GetFixedSize()
         {
             return 5;
         }

@@ -37,7 +37,7 @@ namespace Valrozo.Documents.Xls
             code = 17408;
             this.z(2151);
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             if (!isExtended)
             {
@@ -47,7 +47,7 @@ namespace Valrozo.Documents.Xls
         }
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
-            wp = GetSerializedSize(context);
+            wp = GetSize(context);
             accessor.WriteUInt16(offset, (ushort)2151);
             accessor.WriteByteRange(offset + 11, headerBytes, 0, 8);
             if (isExtended)
@@ -71,11 +71,11 @@ namespace Valrozo.Documents.Xls
         {
             isExtended = value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 23;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             return 19;
         }

@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Xls
 		[FieldLayout(6, 4, true)]
 		private int rawBits;
 
-		internal override int GetFieldSize()
+		internal override int GetFixedSize()
 		{
 			return 10;
 		}
@@ -246,12 +246,12 @@ namespace Valrozo.Documents.Xls
 			isInteger = value;
 		}
 
-		internal override int GetHeaderSize()
+		internal override int GetMinSize()
 		{
 			return 10;
 		}
 
-		internal override int RightValue()
+		internal override int GetMaxSize()
 		{
 			return 10;
 		}

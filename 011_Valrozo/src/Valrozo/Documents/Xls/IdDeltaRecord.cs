@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Xls
         {
             this.z(259);
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             return 4;
         }

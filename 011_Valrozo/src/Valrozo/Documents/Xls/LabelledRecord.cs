@@ -58,7 +58,7 @@ namespace Valrozo.Documents.Xls
                 throw new ArgumentNullException(Module.Decode("", key));
             }
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             return 20 + label.Length + 1;
         }

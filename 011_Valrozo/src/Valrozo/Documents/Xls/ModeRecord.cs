@@ -40,11 +40,11 @@ namespace Valrozo.Documents.Xls
         {
             mode = (ushort)value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 2;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             return 2;
         }

@@ -26,7 +26,7 @@ namespace Valrozo.Documents.Xls
         {
             this.z(4168);
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             return 8;
         }
@@ -77,11 +77,11 @@ namespace Valrozo.Documents.Xls
         {
             valueB = value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 8;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             return 8;
         }

@@ -63,7 +63,7 @@ namespace Valrozo.Documents.Xls
       return this.hidden.GetHashCode() + this.visible.GetHashCode() + this.visible.GetHashCode() + this.rank.GetHashCode() + this.level.GetHashCode() + this.parentIndex.GetHashCode();
     }
 
-    public override void WriteState(BinaryAccessor buffer, int offset, SerializationContext context)
+    public override void WriteFields(BinaryAccessor buffer, int offset, SerializationContext context)
     {
       this.wp = base.a(context);
       buffer.WriteUInt16(offset, this.format);
@@ -80,7 +80,7 @@ namespace Valrozo.Documents.Xls
       buffer.WriteUInt32(offset, this.tag);
     }
 
-    public override void ReadState(BinaryAccessor buffer, int offset, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor buffer, int offset, int length, SerializationContext context)
     {
       this.format = buffer.ReadUInt16(offset);
       this.locked = buffer.HasBit(offset, 0);
@@ -120,9 +120,9 @@ namespace Valrozo.Documents.Xls
       set => this.locked = value;
     }
 
-    internal override int EntrySize => 18;
+    internal override int GetFixedSize() => 18;
 
-    internal override int MinimumSize => 18;
+    internal override int GetMinSize() => 18;
 
     public uint ParentIndex
     {

@@ -33,7 +33,7 @@ namespace Valrozo.Documents.Xls
 			return 2 + entries.Length * 8;
 		}
 
-		public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
 			accessor.WriteUInt16(offset, count);
 			wp = this.GetSize(context);
@@ -54,7 +54,7 @@ namespace Valrozo.Documents.Xls
 				throw new DataException(Module.Decode("X", 4));
 		}
 
-		public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+		public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 		{
 			count = accessor.ReadUInt16(offset);
 			offset += 2;
@@ -84,7 +84,7 @@ namespace Valrozo.Documents.Xls
 			count = (ushort)length;
 		}
 
-		internal override int GetHeaderSize()
+		internal override int GetFixedSize()
 		{
 			return 2;
 		}

@@ -104,11 +104,11 @@ namespace Valrozo.Documents.Xls
         {
             length = value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 14;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             switch (ax())
             {

@@ -53,11 +53,11 @@ namespace Valrozo.Documents.Xls
         {
             isReady = value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 2;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             return 2;
         }

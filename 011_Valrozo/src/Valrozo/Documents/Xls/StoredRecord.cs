@@ -91,12 +91,12 @@ namespace Valrozo.Documents.Xls
 			return FormulaToken.AreEqual(other.tokens, tokens);
 		}
 
-		public override int GetHashCode6()
+		public override int GetMinSize()
 		{
 			return Top().GetHashCode() ^ Depth().GetHashCode() ^ Weight().GetHashCode() ^ Offset().GetHashCode();
 		}
 
-		internal override int GetSerializedSize(SerializationContext context)
+		internal override int GetSize(SerializationContext context)
 		{
 			int num = 14 + RecordTable3.ComputeSize(tokens, context, true);
 			if (context != SerializationContext.Short)
@@ -106,7 +106,7 @@ namespace Valrozo.Documents.Xls
 			return num;
 		}
 
-		public override void Write(BinaryAccessor accessor, int offset, SerializationContext context)
+		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
 			entries = 0;
 			int length = default(int);
@@ -156,7 +156,7 @@ namespace Valrozo.Documents.Xls
 			throw new ArgumentOutOfRangeException(Module.Decode("", 9));
 		}
 
-		public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+		public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 		{
 			offset = WriteFields(this, accessor, offset, context);
 			width = accessor.ReadUInt16(offset);
@@ -334,7 +334,7 @@ namespace Valrozo.Documents.Xls
 			Top(value);
 		}
 
-		internal override int Columns()
+		internal override int GetFixedSize()
 		{
 			return 14;
 		}

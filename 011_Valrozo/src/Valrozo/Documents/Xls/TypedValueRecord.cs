@@ -20,7 +20,7 @@ namespace Valrozo.Documents.Xls
         {
             this.z(4124);
         }
-        internal override int GetSerializedSize(SerializationContext context)
+        internal override int GetSize(SerializationContext context)
         {
             return 2;
         }

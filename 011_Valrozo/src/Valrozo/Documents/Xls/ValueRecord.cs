@@ -37,11 +37,11 @@ namespace Valrozo.Documents.Xls
         {
             this.rawValue = value;
         }
-        internal override int GetRecordSize()
+        internal override int GetFixedSize()
         {
             return 2;
         }
-        internal override int GetLength()
+        internal override int GetMinSize()
         {
             return 2;
         }

@@ -293,14 +293,14 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			return copy;
 		}
 
-		internal override int ComputeSize(SerializationContext context)
+		internal override int GetSize(SerializationContext context)
 		{
 			return 4 + this.primary.GetEncodedSize() + this.secondary.GetEncodedSize();
 		}
 
-		public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
-			this.recordLength = this.ComputeSize(SerializationContext.Default2);
+			this.recordLength = this.GetSize(SerializationContext.Default2);
 			accessor.WriteUInt16(offset, this.headerWord);
 			offset += 2;
 			SetBit(ref this.flagWord, this.notVisible, 0);
@@ -317,7 +317,7 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			offset += this.secondary.WriteString(accessor, offset);
 		}
 
-		public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+		public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 		{
 			int start = offset;
 			this.headerWord = accessor.ReadUInt16(offset);
@@ -448,7 +448,7 @@ namespace Valrozo.Documents.Xls.Internal.Records
 		}
 
 		[SpecialName]
-		internal override int GetDataSize()
+		internal override int GetFixedSize()
 		{
 			return 24;
 		}

@@ -45,15 +45,15 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			base.SetRecordType(4106);
 		}
 
-		internal override int ComputeSize(SerializationContext context)
+		internal override int GetSize(SerializationContext context)
 		{
 			return 16;
 		}
 
-		public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
 			this.typeCode &= 3;
-			this.recordLength = this.ComputeSize(context);
+			this.recordLength = this.GetSize(context);
 			accessor.WriteInt32(offset, this.offsetValue);
 			offset += 4;
 			accessor.WriteInt32(offset, this.colorValue);
@@ -69,7 +69,7 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			accessor.WriteUInt16(offset, this.fontIndex);
 		}
 
-		public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+		public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 		{
 			this.offsetValue = accessor.ReadInt32(offset);
 			offset += 4;
@@ -150,13 +150,13 @@ namespace Valrozo.Documents.Xls.Internal.Records
 		}
 
 		[SpecialName]
-		internal override int GetFixedSize()
+		internal override int GetMinSize()
 		{
 			return 16;
 		}
 
 		[SpecialName]
-		internal override int GetDataSize()
+		internal override int GetFixedSize()
 		{
 			return 16;
 		}

@@ -25,13 +25,13 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			base.SetRecordType(157);
 		}
 
-		public override void WriteTo(BinaryAccessor accessor, int offset, SerializationContext context)
+		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
 			accessor.WriteUInt16(offset, this.value);
 			this.recordLength = 2;
 		}
 
-		public override void ReadFrom(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+		public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 		{
 			this.value = accessor.ReadUInt16(offset);
 		}
@@ -49,13 +49,13 @@ namespace Valrozo.Documents.Xls.Internal.Records
 		}
 
 		[SpecialName]
-		internal override int GetFixedSize()
+		internal override int GetMinSize()
 		{
 			return 2;
 		}
 
 		[SpecialName]
-		internal override int GetDataSize()
+		internal override int GetFixedSize()
 		{
 			return 2;
 		}
