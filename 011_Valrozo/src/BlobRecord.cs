@@ -62,7 +62,7 @@ internal class BlobRecord : RecordBase, System.ICloneable
     {
     }
 
-    public override void Snapshot()
+    public override void Restore()
     {
         this.snapshot = new byte[this.cqe.Length];
         this.cqe.CopyTo(this.snapshot, 0);

@@ -60,7 +60,7 @@ internal class ControlHeader : RecordBase
 		SetRecordType(256);
 	}
 
-	public override void Serialize(SerializationContext context)
+	public override void Prepare(SerializationContext context)
 	{
 		dataLength = 12;
 		data = new byte[dataLength];
@@ -98,7 +98,7 @@ internal class ControlHeader : RecordBase
 		}
 	}
 
-	public override void Deserialize()
+	public override void Restore()
 	{
 		key = ReadUInt32(0);
 		flag0Bit0 = HasBit(0, 0);

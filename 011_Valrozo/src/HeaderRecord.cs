@@ -117,7 +117,7 @@ internal class HeaderRecord : RecordBase
         this.SetBytes(0xb0);
     }
 
-    public override void SerializeBody(SerializationContext context)
+    public override void Prepare(SerializationContext context)
     {
         this.m_pBytes = new byte[0x2c];
         this.SetLittleEndian(0, this._cbGFITInfoPart1);
@@ -156,7 +156,7 @@ internal class HeaderRecord : RecordBase
         this.wp = this.wp + this.SetUnicodeString(this.wp, this._planetInfoFile);
     }
 
-    public override void DeserializeBody()
+    public override void Restore()
     {
         this._cbGFITInfoPart1 = this.GetLittleEndianUInt16(0);
         this._reserved6 = this.GetLittleEndianUInt16(2);

@@ -61,7 +61,7 @@ internal class HeaderRecord2 : RecordBase {
     /// Записывает все поля объектной структуры в блок байтов записи.
     /// </summary>
     /// <param name="wholeStorageData">Блок байтов хранилища всех объектных данных.</param>
-    public override void Serialize(SerializationContext wholeStorageData) {
+    public override void Prepare(SerializationContext wholeStorageData) {
         // The buffer is sized from GetByteSize, so the last field, serial at 14 to 17, must fit
         // inside 18 bytes.
         this.wp = this.GetByteSize();
@@ -82,7 +82,7 @@ internal class HeaderRecord2 : RecordBase {
     /// <summary>
     /// Восстанавливает все поля типизированной структуры из блока байтов.
     /// </summary>
-    public override void Deserialize() {
+    public override void Restore() {
         this.flags = this.q(0); //0
         // IsFlagged is read from bit 2 of byte 1, which is also bit 10 of the flags word read just
         // above.

@@ -35,7 +35,7 @@ internal class RangeListRecord : RecordBase
         return 2 + 6 * count;
     }
 
-    public override void WriteRanges(SerializationContext context)
+    public override void Prepare(SerializationContext context)
     {
 
         cqe = new System.Byte[GetSize(SerializationContext.Default2)];
@@ -51,7 +51,7 @@ internal class RangeListRecord : RecordBase
         }
     }
 
-    public override void Parse()
+    public override void Restore()
     {
 
         if (wp < CountSizeBytes)
@@ -82,7 +82,7 @@ internal class RangeListRecord : RecordBase
         }
     }
 
-    public override void ReadFrom(BinaryAccessor source, System.Int32 offset, Int32 length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor source, System.Int32 offset, Int32 length, SerializationContext context)
     {
 
         cqe = new Byte[length];

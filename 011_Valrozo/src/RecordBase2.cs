@@ -217,6 +217,12 @@ internal abstract class RecordBase2 : ICloneable
 		this.wp = length;
 	}
 
+	internal int DataLength
+	{
+		get { return this.wp; }
+		set { this.wp = value; }
+	}
+
 	internal int RecordSize
 	{
 		get { return this.wp; }

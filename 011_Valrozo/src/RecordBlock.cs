@@ -33,7 +33,7 @@ internal class RecordBlock : RecordBase, CellAddress, INamed {
     /// Field order must mirror ReadData: format, revision and checksum at fixed offsets 0, 2 and 4,
     /// then the variable-length label, the pair count, and 4 bytes per pair.
     /// </summary>
-    public override void WriteData(SerializationContext worker) {
+    public override void Prepare(SerializationContext worker) {
         ((RecordBase2)this).p(true);
         a(0, (ushort)format);
         a(2, (ushort)revision);
@@ -55,7 +55,7 @@ internal class RecordBlock : RecordBase, CellAddress, INamed {
         }
     }
 
-    public override void ReadData() {
+    public override void Restore() {
         format = q(0);
         revision = q(2);
         checksum = q(4);

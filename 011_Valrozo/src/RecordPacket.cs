@@ -83,7 +83,7 @@ internal class RecordPacket : RecordBase
     /// <summary>
     /// Выполняет упаковку полей и свойств записи в последовательность байтов.
     /// </summary>
-    public override void WriteTo(SerializationContext context)
+    public override void Prepare(SerializationContext context)
     {
         bool oldState;
         if (!this.HasLocked() && !this.HasCompressed())
@@ -128,7 +128,7 @@ internal class RecordPacket : RecordBase
     /// <summary>
     /// Выполняет разбор содержимого объекта.
     /// </summary>
-    public override void ReadFrom()
+    public override void Restore()
     {
         int offset;
         int length;

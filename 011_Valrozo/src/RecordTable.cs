@@ -83,7 +83,7 @@ internal class RecordTable : RecordBase
         return 2 + size;
     }
 
-    public override void WriteData(SerializationContext A_0)
+    public override void Prepare(SerializationContext A_0)
     {
         this.wp = this.GetDataSize(SerializationContext.Default2);
         this.cqe = new byte[this.wp];
@@ -103,11 +103,11 @@ internal class RecordTable : RecordBase
         }
     }
 
-    public override void Finish()
+    public override void Restore()
     {
     }
 
-    public override void ReadData(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
+    public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
     {
         this.cqe = new byte[A_2];
         this.wp = A_2;

@@ -53,7 +53,7 @@ internal class RecordTable2 : RecordBase, System.ICloneable {
     /// Записывает все поля объектной структуры в блок байтов записи.
     /// </summary>
     /// <param name="wholeStorageData">Блок байтов хранилища всех объектных данных.</param>
-    public override void WriteRecords(SerializationContext wholeStorageData) {
+    public override void Prepare(SerializationContext wholeStorageData) {
         int count = this.records.Count; //0
         this.wp = 0;
         // The buffer holds exactly 6 bytes per entry. Example: 3 entries give 18 bytes; with no
@@ -74,7 +74,7 @@ internal class RecordTable2 : RecordBase, System.ICloneable {
     /// <summary>
     /// Восстанавливает все поля типизированной структуры из блока байтов.
     /// </summary>
-    public override void ReadRecords() {
+    public override void Restore() {
         int offset = 0; //0
         // Entries are read in 6-byte steps until the stored length is reached. They are added to
         // the current list without clearing it first.

@@ -228,7 +228,7 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
                     + (recordCount * 8)));
     }
     
-    public override void Serialize(SerializationContext context) {
+    public override void Prepare(SerializationContext context) {
         wp = GetSerializedSize(context);
         cqe = new byte[wp];
         this.a(0, this.flags);
@@ -276,7 +276,7 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         }
     }
     
-    public override void Deserialize() {
+    public override void Restore() {
         this.flags = this.t(0);
         this.hidden = this.f(0, 7);
         this.visible = this.f(1, 0);

@@ -25,14 +25,14 @@ internal class WordArrayRecord : ExtraBase
         this.words = new ushort[0x1];
         this.SetRecordType(0xd7);
     }
-    internal override int GetSerializedSize(SerializationContext context)
+    internal override int GetSize(SerializationContext context)
     {
         return 4 + this.words.Length * 2;
     }
-    public override void WriteTo(BinaryAccessor data, int index, SerializationContext context)
+    public override void WriteFields(BinaryAccessor data, int index, SerializationContext context)
     {
         int count = this.words.Length;
-        this.DataLength = this.GetSerializedSize(context);
+        this.DataLength = this.GetSize(context);
         data.WriteInt32(index, this.tag);
         index += 4;
         for (int i = 0; i < count; i++)
@@ -49,7 +49,7 @@ internal class WordArrayRecord : ExtraBase
             throw new DataException(Module.Decode("", offset));
         }
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
         this.tag = data.ReadInt32(index);
         index += 4;
@@ -392,7 +392,7 @@ internal class NoOpRecord : RecordBase
     public override void Restore()
     {
     }
-    public override void ReadFrom(BinaryAccessor data, int index, int length, SerializationContext context)
+    public override void ReadFields(BinaryAccessor data, int index, int length, SerializationContext context)
     {
     }
     [SpecialName]

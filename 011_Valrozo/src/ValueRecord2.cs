@@ -80,12 +80,12 @@ internal class ValueRecord2 : RecordBase
 
     private static readonly byte[] TERMINATOR = new byte[ 6 ];
 
-    public override void SerializeBody( SerializationContext context )
+    public override void Prepare( SerializationContext context )
     {
         // Do nothing.
     }
 
-    public override void DeserializeBody()
+    public override void Restore()
     {
         // Do nothing.
     }

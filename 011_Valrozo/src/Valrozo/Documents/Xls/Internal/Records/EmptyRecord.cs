@@ -20,12 +20,12 @@ namespace Valrozo.Documents.Xls.Internal.Records
 			base.SetRecordType(155);
 		}
 
-		public override void Reset(SerializationContext context)
+		public override void Prepare(SerializationContext context)
 		{
 			this.recordLength = 0;
 		}
 
-		public override void Prepare()
+		public override void Restore()
 		{
 		}
 
