@@ -64,7 +64,7 @@ internal class HeaderRecord2 : RecordBase {
     public override void Prepare(SerializationContext wholeStorageData) {
         // The buffer is sized from GetByteSize, so the last field, serial at 14 to 17, must fit
         // inside 18 bytes.
-        this.wp = this.GetByteSize();
+        this.wp = this.GetFixedSize();
         this.cqe = new byte[this.wp];
         // Flags is written before the flag bits in byte 1, so the bit writes that follow set bits
         // on top of it.
@@ -153,7 +153,7 @@ internal class HeaderRecord2 : RecordBase {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and has to match GetByteSize, 18.
         return (ushort)18;
     }
@@ -162,7 +162,7 @@ internal class HeaderRecord2 : RecordBase {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)18;
     }
 

@@ -133,7 +133,7 @@ internal class RangeListRecord : RecordBase
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal override System.Int32 HeaderSize()
+    internal override System.Int32 GetFixedSize()
     {
         return 2;
     }

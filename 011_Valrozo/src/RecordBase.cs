@@ -51,6 +51,26 @@ internal abstract class RecordBase : RecordBase2
 		this.Restore();
 	}
 
+	internal virtual bool IsFixedWidth
+	{
+		get { return false; }
+	}
+
+	internal virtual bool HasPendingFlags()
+	{
+		return false;
+	}
+
+	public virtual object DeepCopy()
+	{
+		return this.Clone();
+	}
+
+	internal int a2()
+	{
+		return this.wo;
+	}
+
 	internal void a8()
 	{
 		this.Restore();
@@ -59,6 +79,12 @@ internal abstract class RecordBase : RecordBase2
 	#region Payload bytes
 
 	internal byte[] m_pBytes
+	{
+		get { return this.cqe; }
+		set { this.cqe = value; }
+	}
+
+	internal byte[] data
 	{
 		get { return this.cqe; }
 		set { this.cqe = value; }
@@ -251,6 +277,11 @@ internal abstract class RecordBase : RecordBase2
 		return this.f(offset, bit);
 	}
 
+	internal void SetBit(int offset, bool value, int bit)
+	{
+		this.a(offset, value, bit);
+	}
+
 	internal void a(int offset, byte[] data, int start, int count)
 	{
 		this.Reserve(offset + count);
@@ -314,9 +345,9 @@ internal abstract class RecordBase : RecordBase2
 		return bytes.Length;
 	}
 
-	internal void WriteUnicodeString(int offset, string text)
+	internal int WriteUnicodeString(int offset, string text)
 	{
-		this.SetUnicodeString(offset, text);
+		return this.SetUnicodeString(offset, text);
 	}
 
 	internal string GetUnicodeString(int offset, ushort count)
@@ -366,6 +397,25 @@ internal abstract class RecordBase : RecordBase2
 		offset += 3;
 		string text = unicode ? Encoding.Unicode.GetString(this.cqe, offset, count * 2) : RecordBase2.a().GetString(this.cqe, offset, count);
 		offset += unicode ? count * 2 : count;
+		return text;
+	}
+
+	/// <summary>Writes an XLUnicodeString, compressed or not, and moves past it.</summary>
+	internal void b(ref int offset, string text, bool unicode)
+	{
+		text = text ?? string.Empty;
+		this.a(offset, (ushort)text.Length);
+		this.a(offset + 2, (byte)(unicode ? 1 : 0));
+		byte[] bytes = unicode ? Encoding.Unicode.GetBytes(text) : RecordBase2.a().GetBytes(text);
+		this.a(offset + 3, bytes, 0, bytes.Length);
+		offset += 3 + bytes.Length;
+	}
+
+	internal string a(int offset, out int length)
+	{
+		int start = offset;
+		string text = this.l(ref offset);
+		length = offset - start;
 		return text;
 	}
 

@@ -122,6 +122,11 @@ internal abstract class RecordBase2 : ICloneable
 		return this.GetFixedSize() > 0;
 	}
 
+	public virtual int ComputeHash()
+	{
+		return this.GetHashCode();
+	}
+
 	public virtual object Clone()
 	{
 		RecordBase2 copy = (RecordBase2)this.MemberwiseClone();
@@ -169,6 +174,17 @@ internal abstract class RecordBase2 : ICloneable
 	internal RecordKind2 GetRecordKind()
 	{
 		return (RecordKind2)this.wo;
+	}
+
+	internal RecordKind2 GetRecordType()
+	{
+		return (RecordKind2)this.wo;
+	}
+
+	/// <summary>Whether the record is written even when it holds only defaults.</summary>
+	internal virtual bool IsAlwaysPresent()
+	{
+		return false;
 	}
 
 	internal int GetRecordId()
@@ -450,7 +466,7 @@ internal abstract class RecordBase2 : ICloneable
 	{
 		this.streamOffset = offset;
 		int size = this.GetSize(this.context);
-		accessor.ClearAt(size + 4);
+		accessor.ClearAt(Math.Max(size, MaxPayload) + 4);
 		this.wp = size;
 		this.WriteFields(accessor, 4, this.context);
 		int length = this.wp;

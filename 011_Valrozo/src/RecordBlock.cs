@@ -111,7 +111,7 @@ internal class RecordBlock : RecordBase, CellAddress, INamed {
         this.entryCount = (ushort) ((value == null) ? 0 : value.Length);
     }
 
-    internal override int GetRecordSize() {
+    internal override int GetFixedSize() {
         return 8;
     }
 

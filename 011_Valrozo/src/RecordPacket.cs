@@ -206,7 +206,7 @@ internal class RecordPacket : RecordBase
     /// <summary>
     /// Получает размер фиксированной части записи.
     /// </summary>
-    internal override int GetHeaderSize()
+    internal override int GetFixedSize()
     {
         return 0;
     }

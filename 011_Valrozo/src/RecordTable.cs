@@ -77,7 +77,7 @@ internal class RecordTable : RecordBase
         return -1;
     }
 
-    internal override int GetDataSize(SerializationContext A_0)
+    internal override int GetSize(SerializationContext A_0)
     {
         int size = (this.records != null) ? (this.records.Length * 6) : 0;
         return 2 + size;
@@ -85,7 +85,7 @@ internal class RecordTable : RecordBase
 
     public override void Prepare(SerializationContext A_0)
     {
-        this.wp = this.GetDataSize(SerializationContext.Default2);
+        this.wp = this.GetSize(SerializationContext.Default2);
         this.cqe = new byte[this.wp];
         this.a(0, this.recordCount);
         if (this.records == null)
@@ -134,7 +134,7 @@ internal class RecordTable : RecordBase
         }
     }
 
-    internal override int ElementWidth()
+    internal override int GetFixedSize()
     {
         return 2;
     }

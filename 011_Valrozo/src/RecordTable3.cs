@@ -220,7 +220,7 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         return (((((((((((((hash3 ^ enabledValue.GetHashCode()) ^ Role.GetHashCode()) ^ Phase.GetHashCode()) ^ this.Kind.GetHashCode()) ^ Name.GetHashCode()) ^ Path.GetHashCode()) ^ Description.GetHashCode()) ^ this.Title.GetHashCode()) ^ primaryCount.GetHashCode()) ^ secondaryCount.GetHashCode()) ^ this.RecordCount.GetHashCode())));
     }
     
-    internal override int GetSerializedSize(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         return (((((14 + ((RecordBase2)this).a(ToStoredText(name), nameUnicode)) + ((RecordBase2)this).a(ToStoredText(path), pathUnicode)) + ((RecordBase2)this).a(ToStoredText(description), 
                     descriptionUnicode)) + ((RecordBase2)this).a(ToStoredText(this.title), titleUnicode)) 
                     + ((ComputeSize(primaryBlocks, context, true) 
@@ -229,7 +229,7 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
     }
     
     public override void Prepare(SerializationContext context) {
-        wp = GetSerializedSize(context);
+        wp = GetSize(context);
         cqe = new byte[wp];
         this.a(0, this.flags);
         this.a(0, hidden, 7);
@@ -430,11 +430,9 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         }
     }
     
-    internal override int GetHeaderSize {
-        get {
+    internal override int GetFixedSize(){
             return 12;
         }
-    }
     
     public uint Flags {
         get {

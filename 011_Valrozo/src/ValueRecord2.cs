@@ -144,10 +144,7 @@ internal class ValueRecord2 : RecordBase
         set { this.id = value; }
     }
 
-    internal override int GetFixedSize
-    {
-        get { return LENGTH; }
-    }
+    internal override int GetFixedSize()    { return LENGTH; }
 
     internal override bool IsFixedWidth
     {

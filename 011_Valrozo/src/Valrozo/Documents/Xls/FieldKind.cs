@@ -14,5 +14,10 @@ namespace Valrozo.Documents.Xls
         Extended,
         c = Ascii,
         g = Extended,
+        KindC = Ascii,
+        KindE = Compressed,
+        KindF = Rich,
+        Double = Extended,
+        String = Ascii,
     }
 }
