@@ -601,7 +601,7 @@ internal class DocumentXmlWriter : IXmlWritable
 
 			if (width != sheet.GetDefaultColumnWidth())
 			{
-				width = (float)UnitConversion.Instance.ConvertUnits(width, MeasureUnit.Pixels, MeasureUnit.Points);
+				width = (float)UnitConversion.Instance.ConvertUnits(width, MeasureUnit.Pixels, MeasureUnit.Point);
 				writer.WriteAttributeString(Module.Decode("", 1), Module.Decode("", 1), null, XmlConvert.ToString(width));
 			}
 
@@ -1378,7 +1378,7 @@ internal class DocumentXmlWriter : IXmlWritable
 		if (sheet.GetDefaultRowHeight() != 12.75)
 			writer.WriteAttributeString(Module.Decode("", 4), Module.Decode("", 4), null, XmlConvert.ToString(sheet.GetDefaultRowHeight()));
 
-		float width = (float)UnitConversion.Instance.ConvertUnits(sheet.ScaleToInt(sheet.GetDefaultColumnWidth()), MeasureUnit.Pixels, MeasureUnit.Points);
+		float width = (float)UnitConversion.Instance.ConvertUnits(sheet.ScaleToInt(sheet.GetDefaultColumnWidth()), MeasureUnit.Pixels, MeasureUnit.Point);
 		if (width != 48d)
 			writer.WriteAttributeString(Module.Decode("", 4), Module.Decode("", 4), null, XmlConvert.ToString(width));
 

@@ -5,11 +5,11 @@ internal class EmptySection : SectionBase
         this.z(0x7f);
     }
 
-    public override void Build(SerializationContext A_0)
+    public override void Prepare(SerializationContext A_0)
     {
     }
 
-    public override void Load()
+    public override void Restore()
     {
     }
 }

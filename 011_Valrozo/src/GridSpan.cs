@@ -168,7 +168,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     {
         return DefaultNodeFactory.Instance.CreateAndInitialize(this.GetOrientation(), this);
     }
-    FormulaToken IRectangleCloneable.CreateView()
+    FormulaToken IRectangleCloneable.a()
     {
         return CreateView();
     }
@@ -277,7 +277,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     {
         return Rectangle.FromLTRB(this.Left(), this.Top(), this.Right(), this.Bottom());
     }
-    Rectangle IBoundable.GetBounds()
+    Rectangle IBoundable.b()
     {
         return this.GetRectangle();
     }
@@ -629,7 +629,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
         span.SetBottom(area.Bottom);
         return span;
     }
-    FormulaToken IRectangleCloneable.Crop(Rectangle area)
+    FormulaToken IRectangleCloneable.a(Rectangle area)
     {
         return this.Crop(area);
     }

@@ -13,17 +13,17 @@ partial class ItemListNode : SectionBase
 	    return node;
 	}
 
-	internal override int Measure(SerializationContext context)
+	internal override int GetSize(SerializationContext context)
 	{
 		return this.recordLength;
 	}
 
-	public override void SetLimit(SerializationContext context)
+	public override void Prepare(SerializationContext context)
 	{
 		this.continueLimit = ((this.recordLength <= 8224) ? (-1) : 8224);
 	}
 
-	public override void Reset()
+	public override void Restore()
 	{
 	}
 

@@ -117,6 +117,12 @@ internal abstract class RecordBase2 : ICloneable
 		return this.GetFixedSize();
 	}
 
+	/// <summary>Whether other records follow inside this one.</summary>
+	internal virtual bool IsContainer()
+	{
+		return false;
+	}
+
 	internal virtual bool IsFixedSize()
 	{
 		return this.GetFixedSize() > 0;

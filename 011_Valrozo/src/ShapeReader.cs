@@ -23,7 +23,7 @@ internal class ShapeReader : XmlElementReaderBase
         f = MeasureUnit.Pixels;
         if (str2 == Module.Decode("", 3))
         {
-            f = MeasureUnit.Points;
+            f = MeasureUnit.Point;
         }
         return UnitConversion.Instance.ToBaseUnit(double.Parse(str, NumberStyles.Any, CultureInfo.InvariantCulture), f);
     }

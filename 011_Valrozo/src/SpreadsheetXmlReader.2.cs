@@ -197,7 +197,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
 			width = System.Xml.XmlConvert.ToDouble(reader.Value);
-			width = UnitConversion.Instance.ConvertUnits((float)width, MeasureUnit.Points, MeasureUnit.Pixels);
+			width = UnitConversion.Instance.ConvertUnits((float)width, MeasureUnit.Point, MeasureUnit.Pixels);
 			width = sheet.ToPixels((int)width) * 256.0;
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))

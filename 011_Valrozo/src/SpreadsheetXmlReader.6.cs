@@ -26,7 +26,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (reader.MoveToAttribute("columns-width", xmlTableNs) == true)
 		{
 			double width = System.Xml.XmlConvert.ToDouble(reader.Value);
-			width = UnitConversion.Instance.ConvertUnits((float)width, MeasureUnit.Points, MeasureUnit.Pixels);
+			width = UnitConversion.Instance.ConvertUnits((float)width, MeasureUnit.Point, MeasureUnit.Pixels);
 			worksheet.SetDefaultColumnWidth(width);
 		}
 

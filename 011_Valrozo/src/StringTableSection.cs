@@ -10,7 +10,7 @@ internal partial class StringTableSection : SectionBase
         this.z(430);
     }
 
-    internal override int Save(SerializationContext A_0)
+    internal override int GetSize(SerializationContext A_0)
     {
         if (this.bd())
         {
@@ -24,7 +24,7 @@ internal partial class StringTableSection : SectionBase
     /// 记录数据写入到记录流
     /// </summary>
     /// <param name="A_0">数据流</param>
-    public override void Build(SerializationContext A_0)
+    public override void Prepare(SerializationContext A_0)
     {
         ChunkWriter2 writer = null;
         byte[] buffer = null;
@@ -78,7 +78,7 @@ internal partial class StringTableSection : SectionBase
     /// <summary>
     /// 转换记录数据
     /// </summary>
-    public override void Load()
+    public override void Restore()
     {
         this.eva = this.ebz.f(0);
         this.evb = this.ebz.f(2);

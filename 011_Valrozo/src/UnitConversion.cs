@@ -36,7 +36,8 @@ internal class UnitConversion
 				(double)x / 2.54,
 				1.0,
 				(double)x / 72.0,
-				(double)x / 72.0 / 12700.0
+				(double)x / 72.0 / 12700.0,
+				(double)x / 1440.0
 			};
 			this.factors = values;
 		}

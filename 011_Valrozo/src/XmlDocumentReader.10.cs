@@ -304,17 +304,17 @@ internal partial class XmlDocumentReader
         if (property == null) throw new ArgumentNullException(Module.Decode("", 5));
         if (does.LocalName != Module.Decode("̸̍ͅ", 5)) throw new XmlException(Module.Decode("̸̍͞ͅ͏̚̚̚", 5));
         if (does.MoveToAttribute(Module.Decode("̴̻͈̖̻̻͊ͫ̄ͤ͂͟ʮͅ", 5)))
-            property.Weight(XmlConvert.ToDouble(does.Value));
+            property.Weight = XmlConvert.ToDouble(does.Value);
         if (does.MoveToAttribute(Module.Decode("̡̬ͅͅʺ̓ͪ̄ʺͣͭͣ͛", 5)))
-            property.Scale(XmlConvert.ToDouble(does.Value));
+            property.Scale = XmlConvert.ToDouble(does.Value);
         if (does.MoveToAttribute(Module.Decode("̵̰͚̖ͩ̑ͯͪͭ̕̚ʹ̽ͪ", 5)))
-            property.Offset(XmlConvert.ToDouble(does.Value));
+            property.Offset = XmlConvert.ToDouble(does.Value);
         if (does.MoveToAttribute(Module.Decode("̵̆̎ͯ͒̋͑̐ͅʡ̿ʭ", 5)))
-            property.Opacity(XmlConvert.ToDouble(does.Value));
+            property.Opacity = XmlConvert.ToDouble(does.Value);
         if (does.MoveToAttribute(Module.Decode("̩͙̲͆ͭͬ̎̏ͬ̐ͅʶ͘", 5)))
-            property.Minimum(XmlConvert.ToDouble(does.Value));
+            property.Minimum = XmlConvert.ToDouble(does.Value);
         if (does.MoveToAttribute(Module.Decode("̩͎̒̓̓̍̄ͣͮͫʩ", 5)))
-            property.Maximum(XmlConvert.ToDouble(does.Value));
+            property.Maximum = XmlConvert.ToDouble(does.Value);
         does.MoveToElement();
         does.Skip();
     }

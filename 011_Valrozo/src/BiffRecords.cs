@@ -1,0 +1,822 @@
+// BIFF records that the engine keeps as read [MS-XLS 2.4]: nothing reads or sets their fields, so
+// each keeps its payload bytes (RecordBase2.ReadFields) and writes them back unchanged
+// (RecordBase2.WriteFields). The comment gives the record's id and name.
+
+/// <summary>0x1067 BOPPOPCUSTOM.</summary>
+internal class aam : RecordBase2
+{
+	public aam()
+	{
+		this.z(0x1067);
+	}
+}
+
+/// <summary>0x1066 GELFRAME.</summary>
+internal class bc3 : RecordBase2
+{
+	public bc3()
+	{
+		this.z(0x1066);
+	}
+}
+
+/// <summary>0x1064 PLOTGROWTH.</summary>
+internal class ChannelDriver : RecordBase2
+{
+	public ChannelDriver()
+	{
+		this.z(0x1064);
+	}
+}
+
+/// <summary>0x1061 BOPPOP.</summary>
+internal class bak : RecordBase2
+{
+	public bak()
+	{
+		this.z(0x1061);
+	}
+}
+
+/// <summary>0x105F CHART3DBARSHAPE.</summary>
+internal class FlagRecord : RecordBase2
+{
+	public FlagRecord()
+	{
+		this.z(0x105F);
+	}
+}
+
+/// <summary>0x105D SERFMT.</summary>
+internal class ase : RecordBase2
+{
+	public ase()
+	{
+		this.z(0x105D);
+	}
+}
+
+/// <summary>0x1050 ALRUNS.</summary>
+internal class am3 : RecordBase2
+{
+	public am3()
+	{
+		this.z(0x1050);
+	}
+}
+
+/// <summary>0x1045 SERTOCRT.</summary>
+internal class h6 : RecordBase2
+{
+	public h6()
+	{
+		this.z(0x1045);
+	}
+}
+
+/// <summary>0x1044 SHTPROPS.</summary>
+internal class ChartTheme : RecordBase2
+{
+	public ChartTheme()
+	{
+		this.z(0x1044);
+	}
+}
+
+/// <summary>0x103D DROPBAR.</summary>
+internal class a57 : RecordBase2
+{
+	public a57()
+	{
+		this.z(0x103D);
+	}
+}
+
+/// <summary>0x1035 PLOTAREA.</summary>
+internal class awc : RecordBase2
+{
+	public awc()
+	{
+		this.z(0x1035);
+	}
+}
+
+/// <summary>0x1034 END.</summary>
+internal class zq : RecordBase2
+{
+	public zq()
+	{
+		this.z(0x1034);
+	}
+}
+
+/// <summary>0x1032 FRAME.</summary>
+internal class pe : RecordBase2
+{
+	public pe()
+	{
+		this.z(0x1032);
+	}
+}
+
+/// <summary>0x1021 AXISLINEFORMAT.</summary>
+internal class a4y : RecordBase2
+{
+	public a4y()
+	{
+		this.z(0x1021);
+	}
+}
+
+/// <summary>0x101F VALUERANGE.</summary>
+internal class ais : RecordBase2
+{
+	public ais()
+	{
+		this.z(0x101F);
+	}
+}
+
+/// <summary>0x101E TICK.</summary>
+internal class aeu : RecordBase2
+{
+	public aeu()
+	{
+		this.z(0x101E);
+	}
+}
+
+/// <summary>0x101A AREA.</summary>
+internal class ib : RecordBase2
+{
+	public ib()
+	{
+		this.z(0x101A);
+	}
+}
+
+/// <summary>0x1019 PIE.</summary>
+internal class ams : RecordBase2
+{
+	public ams()
+	{
+		this.z(0x1019);
+	}
+}
+
+/// <summary>0x1018 LINE.</summary>
+internal class aqa : RecordBase2
+{
+	public aqa()
+	{
+		this.z(0x1018);
+	}
+}
+
+/// <summary>0x1015 LEGEND.</summary>
+internal class a55 : RecordBase2
+{
+	public a55()
+	{
+		this.z(0x1015);
+	}
+}
+
+/// <summary>Record 0x0FFF.</summary>
+internal class bay : RecordBase2
+{
+	public bay()
+	{
+		this.z(0x0FFF);
+	}
+}
+
+/// <summary>0x0857 YMULT.</summary>
+internal class f : RecordBase2
+{
+	public f()
+	{
+		this.z(0x0857);
+	}
+}
+
+/// <summary>0x0856 CATLAB.</summary>
+internal class a1i : RecordBase2
+{
+	public a1i()
+	{
+		this.z(0x0856);
+	}
+}
+
+/// <summary>0x01C1 RECALCID.</summary>
+internal class x : RecordBase2
+{
+	public x()
+	{
+		this.z(0x01C1);
+	}
+}
+
+/// <summary>0x01C0 EXCEL9FILE.</summary>
+internal class hc : RecordBase2
+{
+	public hc()
+	{
+		this.z(0x01C0);
+	}
+}
+
+/// <summary>Record 0x01BD.</summary>
+internal class fn : RecordBase2
+{
+	public fn()
+	{
+		this.z(0x01BD);
+	}
+}
+
+/// <summary>Record 0x01BB.</summary>
+internal class wg : RecordBase2
+{
+	public wg()
+	{
+		this.z(0x01BB);
+	}
+}
+
+/// <summary>0x01BA CODENAME.</summary>
+internal class ix : RecordBase2
+{
+	public ix()
+	{
+		this.z(0x01BA);
+	}
+}
+
+/// <summary>0x01B5 DCONBIN.</summary>
+internal class a72 : RecordBase2
+{
+	public a72()
+	{
+		this.z(0x01B5);
+	}
+}
+
+/// <summary>0x01B0 CONDFMT.</summary>
+internal class ItemHandle : RecordBase2
+{
+	public ItemHandle()
+	{
+		this.z(0x01B0);
+	}
+}
+
+/// <summary>0x01AF PROT4REV.</summary>
+internal class sb : RecordBase2
+{
+	public sb()
+	{
+		this.z(0x01AF);
+	}
+}
+
+/// <summary>0x0161 DSF.</summary>
+internal class jw : RecordBase2
+{
+	public jw()
+	{
+		this.z(0x0161);
+	}
+}
+
+/// <summary>0x0160 USESELFS.</summary>
+internal class a5o : RecordBase2
+{
+	public a5o()
+	{
+		this.z(0x0160);
+	}
+}
+
+/// <summary>0x015F LABELRANGES.</summary>
+internal class eo : RecordBase2
+{
+	public eo()
+	{
+		this.z(0x015F);
+	}
+}
+
+/// <summary>0x013D TABID.</summary>
+internal class ay5 : RecordBase2
+{
+	public ay5()
+	{
+		this.z(0x013D);
+	}
+}
+
+/// <summary>0x00FF EXTSST.</summary>
+internal class aod : RecordBase2
+{
+	public aod()
+	{
+		this.z(0x00FF);
+	}
+}
+
+/// <summary>Record 0x00F9.</summary>
+internal class ag2 : RecordBase2
+{
+	public ag2()
+	{
+		this.z(0x00F9);
+	}
+}
+
+/// <summary>Record 0x00F8.</summary>
+internal class alo : RecordBase2
+{
+	public alo()
+	{
+		this.z(0x00F8);
+	}
+}
+
+/// <summary>Record 0x00F7.</summary>
+internal class f7 : RecordBase2
+{
+	public f7()
+	{
+		this.z(0x00F7);
+	}
+}
+
+/// <summary>Record 0x00F6.</summary>
+internal class au : RecordBase2
+{
+	public au()
+	{
+		this.z(0x00F6);
+	}
+}
+
+/// <summary>Record 0x00F2.</summary>
+internal class arc : RecordBase2
+{
+	public arc()
+	{
+		this.z(0x00F2);
+	}
+}
+
+/// <summary>Record 0x00F1.</summary>
+internal class bf2 : RecordBase2
+{
+	public bf2()
+	{
+		this.z(0x00F1);
+	}
+}
+
+/// <summary>0x00EC MSODRAWING.</summary>
+internal class a4k : RecordBase2
+{
+	public a4k()
+	{
+		this.z(0x00EC);
+	}
+}
+
+/// <summary>Record 0x00E3.</summary>
+internal class avn : RecordBase2
+{
+	public avn()
+	{
+		this.z(0x00E3);
+	}
+}
+
+/// <summary>0x00E1 INTERFACEHDR.</summary>
+internal class r6 : RecordBase2
+{
+	public r6()
+	{
+		this.z(0x00E1);
+	}
+}
+
+/// <summary>0x00DE OLESIZE.</summary>
+internal class baq : RecordBase2
+{
+	public baq()
+	{
+		this.z(0x00DE);
+	}
+}
+
+/// <summary>0x00DD SCENPROTECT.</summary>
+internal class axh : RecordBase2
+{
+	public axh()
+	{
+		this.z(0x00DD);
+	}
+}
+
+/// <summary>Record 0x00DC.</summary>
+internal class cr : RecordBase2
+{
+	public cr()
+	{
+		this.z(0x00DC);
+	}
+}
+
+/// <summary>0x00DA BOOKBOOL.</summary>
+internal class av8 : RecordBase2
+{
+	public av8()
+	{
+		this.z(0x00DA);
+	}
+}
+
+/// <summary>Record 0x00D5.</summary>
+internal class zc : RecordBase2
+{
+	public zc()
+	{
+		this.z(0x00D5);
+	}
+}
+
+/// <summary>Record 0x00D2.</summary>
+internal class fr : RecordBase2
+{
+	public fr()
+	{
+		this.z(0x00D2);
+	}
+}
+
+/// <summary>Record 0x00D1.</summary>
+internal class f6 : RecordBase2
+{
+	public f6()
+	{
+		this.z(0x00D1);
+	}
+}
+
+/// <summary>Record 0x00D0.</summary>
+internal class aww : RecordBase2
+{
+	public aww()
+	{
+		this.z(0x00D0);
+	}
+}
+
+/// <summary>Record 0x00CF.</summary>
+internal class amu : RecordBase2
+{
+	public amu()
+	{
+		this.z(0x00CF);
+	}
+}
+
+/// <summary>Record 0x00CD.</summary>
+internal class awg : RecordBase2
+{
+	public awg()
+	{
+		this.z(0x00CD);
+	}
+}
+
+/// <summary>Record 0x00CA.</summary>
+internal class a1o : RecordBase2
+{
+	public a1o()
+	{
+		this.z(0x00CA);
+	}
+}
+
+/// <summary>0x00C1 MMS.</summary>
+internal class au9 : RecordBase2
+{
+	public au9()
+	{
+		this.z(0x00C1);
+	}
+}
+
+/// <summary>0x00BE MULBLANK.</summary>
+internal class bv : RecordBase2
+{
+	public bv()
+	{
+		this.z(0x00BE);
+	}
+}
+
+/// <summary>Record 0x00B5.</summary>
+internal class ad6 : RecordBase2
+{
+	public ad6()
+	{
+		this.z(0x00B5);
+	}
+}
+
+/// <summary>Record 0x00B4.</summary>
+internal class anm : RecordBase2
+{
+	public anm()
+	{
+		this.z(0x00B4);
+	}
+}
+
+/// <summary>Record 0x00B2.</summary>
+internal class lw : RecordBase2
+{
+	public lw()
+	{
+		this.z(0x00B2);
+	}
+}
+
+/// <summary>0x009C FNGROUPCOUNT.</summary>
+internal class eb : RecordBase2
+{
+	public eb()
+	{
+		this.z(0x009C);
+	}
+}
+
+/// <summary>0x0092 PALETTE.</summary>
+internal class y3 : RecordBase2
+{
+	public y3()
+	{
+		this.z(0x0092);
+	}
+}
+
+/// <summary>0x0086 WRITEPROT.</summary>
+internal class abg : RecordBase2
+{
+	public abg()
+	{
+		this.z(0x0086);
+	}
+}
+
+/// <summary>0x0084 VCENTER.</summary>
+internal class adh : RecordBase2
+{
+	public adh()
+	{
+		this.z(0x0084);
+	}
+}
+
+/// <summary>0x0083 HCENTER.</summary>
+internal class bae : RecordBase2
+{
+	public bae()
+	{
+		this.z(0x0083);
+	}
+}
+
+/// <summary>0x0081 WSBOOL.</summary>
+internal class bdc : RecordBase2
+{
+	public bdc()
+	{
+		this.z(0x0081);
+	}
+}
+
+/// <summary>0x0063 OBJPROTECT.</summary>
+internal class pm : RecordBase2
+{
+	public pm()
+	{
+		this.z(0x0063);
+	}
+}
+
+/// <summary>0x005C WRITEACCESS.</summary>
+internal class sd : RecordBase2
+{
+	public sd()
+	{
+		this.z(0x005C);
+	}
+}
+
+/// <summary>0x0052 DCONNAME.</summary>
+internal class p3 : RecordBase2
+{
+	public p3()
+	{
+		this.z(0x0052);
+	}
+}
+
+/// <summary>0x0051 DCONREF.</summary>
+internal class an3 : RecordBase2
+{
+	public an3()
+	{
+		this.z(0x0051);
+	}
+}
+
+/// <summary>0x0050 DCON.</summary>
+internal class awl : RecordBase2
+{
+	public awl()
+	{
+		this.z(0x0050);
+	}
+}
+
+/// <summary>0x0050 DCON.</summary>
+internal class ad9 : RecordBase2
+{
+	public ad9()
+	{
+		this.z(0x0050);
+	}
+}
+
+/// <summary>0x0042 CODEPAGE.</summary>
+internal class cg : RecordBase2
+{
+	public cg()
+	{
+		this.z(0x0042);
+	}
+}
+
+/// <summary>0x003D WINDOW1.</summary>
+internal class iq : RecordBase2
+{
+	public iq()
+	{
+		this.z(0x003D);
+	}
+}
+
+/// <summary>Record 0x0036.</summary>
+internal class gx : RecordBase2
+{
+	public gx()
+	{
+		this.z(0x0036);
+	}
+}
+
+/// <summary>0x0022 DATEMODE.</summary>
+internal class ayp : RecordBase2
+{
+	public ayp()
+	{
+		this.z(0x0022);
+	}
+}
+
+/// <summary>0x0019 WINDOWPROTECT.</summary>
+internal class bdf : RecordBase2
+{
+	public bdf()
+	{
+		this.z(0x0019);
+	}
+}
+
+/// <summary>0x0016 EXTERNCOUNT.</summary>
+internal class a1k : RecordBase2
+{
+	public a1k()
+	{
+		this.z(0x0016);
+	}
+}
+
+/// <summary>0x0015 FOOTER.</summary>
+internal class xo : RecordBase2
+{
+	public xo()
+	{
+		this.z(0x0015);
+	}
+}
+
+/// <summary>0x0014 HEADER.</summary>
+internal class bda : RecordBase2
+{
+	public bda()
+	{
+		this.z(0x0014);
+	}
+}
+
+/// <summary>0x0012 PROTECT.</summary>
+internal class a28 : RecordBase2
+{
+	public a28()
+	{
+		this.z(0x0012);
+	}
+}
+
+/// <summary>0x0010 DELTA.</summary>
+internal class r7 : RecordBase2
+{
+	public r7()
+	{
+		this.z(0x0010);
+	}
+}
+
+/// <summary>0x000F REFMODE.</summary>
+internal class vg : RecordBase2
+{
+	public vg()
+	{
+		this.z(0x000F);
+	}
+}
+
+/// <summary>0x000E PRECISION.</summary>
+internal class ajs : RecordBase2
+{
+	public ajs()
+	{
+		this.z(0x000E);
+	}
+}
+
+/// <summary>0x000C CALCCOUNT.</summary>
+internal class d8 : RecordBase2
+{
+	public d8()
+	{
+		this.z(0x000C);
+	}
+}
+
+/// <summary>0x000A EOF.</summary>
+internal class a39 : RecordBase2
+{
+	public a39()
+	{
+		this.z(0x000A);
+	}
+}
+
+/// <summary>0x0026 LEFTMARGIN.</summary>
+internal class be0 : RecordBase2
+{
+	public be0()
+	{
+		this.z(0x0026);
+	}
+}
+
+/// <summary>0x0027 RIGHTMARGIN.</summary>
+internal class fe : RecordBase2
+{
+	public fe()
+	{
+		this.z(0x0027);
+	}
+}
+
+/// <summary>0x0028 TOPMARGIN.</summary>
+internal class anh : RecordBase2
+{
+	public anh()
+	{
+		this.z(0x0028);
+	}
+}
+
+/// <summary>0x0029 BOTTOMMARGIN.</summary>
+internal class anl : RecordBase2
+{
+	public anl()
+	{
+		this.z(0x0029);
+	}
+}
