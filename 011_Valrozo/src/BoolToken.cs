@@ -39,19 +39,19 @@ class BoolToken : FormulaToken
         state = data.HasValue(offset++);
     }
 
-    public override byte[] ToBytes(SerializationContext context)
+    public override byte[] Serialize(SerializationContext context)
     {
-        byte[] bytes = base.ToBytes(context);
+        byte[] bytes = base.Serialize(context);
         BitConverter.GetBytes(state).CopyTo(bytes, 1);
         return bytes;
     }
 
-    public override string Format(ExcelReferenceParser parser, int row, int column, bool relative)
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative)
     {
         return state.ToString();
     }
 
-    public override string FormatWithInfo(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
+    public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
     {
         return state.ToString();
     }

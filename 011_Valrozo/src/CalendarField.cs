@@ -55,7 +55,7 @@ internal class CalendarField : CellRef
     }
   }
 
-  public override string ToFormattedString(ExcelReferenceParser parser, int baseRow, int baseColumn, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
+  public override string FormatTextCulture(ExcelReferenceParser parser, int baseRow, int baseColumn, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
     int num1 = !this.IsColumnRelative() ? this.Row() : baseRow + this.Row() - 1;
     int num2 = !this.IsRowRelative() ? this.Column() : baseColumn + this.Column() - 1;

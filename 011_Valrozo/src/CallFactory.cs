@@ -84,7 +84,7 @@ internal class CallFactory : OperatorBase
         return FormulaToken.ApplyClass(TokenKind3.FunctionReference, index);
     }
 
-    public override void LoadState(BinaryAccessor data, ref int index, SerializationContext version)
+    public override void Read(BinaryAccessor data, ref int index, SerializationContext version)
     {
         function = (ValueCode)data.ReadUInt16(index);
         if ((string)ExcelReferenceParser.FunctionIndex[function] == null)

@@ -311,12 +311,12 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		return FormatReference(0, 0, _row, _column, IsColumnRelative, IsRowRelative, false);
 	}
 
-	public override string ToFormattedString(ExcelReferenceParser parser, int baseRow, int baseColumn, bool useR1C1)
+	public override string FormatText(ExcelReferenceParser parser, int baseRow, int baseColumn, bool useR1C1)
 	{
 		return FormatReference(baseRow, baseColumn, Row, Column, IsColumnRelative, IsRowRelative, useR1C1);
 	}
 
-	public override string ToFormattedString(ExcelReferenceParser parser, int baseRow, int baseColumn, bool useR1C1, NumberFormatInfo numberFormat, bool localized)
+	public override string FormatTextCulture(ExcelReferenceParser parser, int baseRow, int baseColumn, bool useR1C1, NumberFormatInfo numberFormat, bool localized)
 	{
 		return FormatReference(baseRow, baseColumn, Row, Column, IsColumnRelative, IsRowRelative, useR1C1);
 	}
@@ -346,7 +346,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 
 	#region Serialization
 
-	public override int MaxSegmentCount(SerializationContext context)
+	public override int GetSize(SerializationContext context)
 	{
 		switch (context)
 		{
@@ -357,7 +357,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		}
 	}
 
-	public override void ReadFrom(BinaryAccessor accessor, ref int offset, SerializationContext context)
+	public override void Read(BinaryAccessor accessor, ref int offset, SerializationContext context)
 	{
 		switch (context)
 		{
@@ -379,9 +379,9 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		}
 	}
 
-	public override byte[] ToBytes(SerializationContext context)
+	public override byte[] Serialize(SerializationContext context)
 	{
-		byte[] buf = base.ToBytes(context);
+		byte[] buf = base.Serialize(context);
 		int offset = 1;
 
 		switch (context)

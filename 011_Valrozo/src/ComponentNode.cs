@@ -25,7 +25,7 @@ internal class ComponentNode : FormulaToken {
     }
 
     // ---------------------------------------------------------------------------------
-    public override int GetRecordSize(SerializationContext A_0) {
+    public override int GetSize(SerializationContext A_0) {
         return 0x07;
     }
 
@@ -36,8 +36,8 @@ internal class ComponentNode : FormulaToken {
     }
 
     // ---------------------------------------------------------------------------------
-    public override byte[] ToBytes(SerializationContext A_0) {
-        byte[] array = base.ToBytes(A_0);
+    public override byte[] Serialize(SerializationContext A_0) {
+        byte[] array = base.Serialize(A_0);
         payload.CopyTo(array, 0x01);
         return array;
     }

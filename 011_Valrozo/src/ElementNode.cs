@@ -39,7 +39,7 @@ internal class ElementNode : FormulaToken {
     }
 
     // ---------------------------------------------------------------------------------
-    public override int GetRecordSize(SerializationContext A_0) {
+    public override int GetSize(SerializationContext A_0) {
         if (EncodingId == 0x01) {
             return (Text2.Length * 0x02) + 0x03;
         }
@@ -55,7 +55,7 @@ internal class ElementNode : FormulaToken {
     }
 
     // ---------------------------------------------------------------------------------
-    public override byte[] ToBytes(SerializationContext A_0) {
+    public override byte[] Serialize(SerializationContext A_0) {
         byte[] array4;
         if (EncodingId == 0x01) {
             array4 = Encoding.Unicode.GetBytes(Text2);

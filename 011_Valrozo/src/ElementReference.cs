@@ -73,7 +73,7 @@ internal class ElementReference : FormulaToken, IRowFormatter
 		throw new NotSupportedException();
 	}
 
-	public override int GetLength(SerializationContext context)
+	public override int GetSize(SerializationContext context)
 	{
 		return 5;
 	}
@@ -95,7 +95,7 @@ internal class ElementReference : FormulaToken, IRowFormatter
 	public override void Read(BinaryAccessor reader, ref int offset, SerializationContext context)
 	{
 		this.nameIndex = reader.ReadUInt16(offset);
-		offset = offset + (this.GetLength(context) - 1);
+		offset = offset + (this.GetSize(context) - 1);
 	}
 
 	public override byte[] Serialize(SerializationContext context)
@@ -110,7 +110,7 @@ internal class ElementReference : FormulaToken, IRowFormatter
 		return string.Concat("Name[", this.nameIndex.ToString(), "]");
 	}
 
-	public override string Format(ExcelReferenceParser parser, int row, int column, bool flag)
+	public override string FormatText(ExcelReferenceParser parser, int row, int column, bool flag)
 	{
 		if (parser == null)
 		{
@@ -127,7 +127,7 @@ internal class ElementReference : FormulaToken, IRowFormatter
 		return parser.GetDocument().GetNames().NotifyEntries(this.nameIndex - 1).GetDisplayName();
 	}
 
-	public override string FormatWithCulture(ExcelReferenceParser parser, int row, int column, bool flag, NumberFormatInfo formatInfo, bool useCulture)
+	public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool flag, NumberFormatInfo formatInfo, bool useCulture)
 	{
 		ItemCollection names;
 		if (parser == null)

@@ -64,13 +64,13 @@ partial class ErrorToken : CellRef, IRowFormatter, IValueProvider
         return Module.Decode("", key) + base.ToString2() + Module.Decode("", key);
     }
 
-    public override string ToFormattedString(ExcelReferenceParser parser, int row, int column, bool relative)
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative)
     {
         int key = 14;
         return Module.Decode("", key);
     }
 
-    public override string ToFormattedString(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
+    public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
     {
         int key = 1;
         return Module.Decode("", key);

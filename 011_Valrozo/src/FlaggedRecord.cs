@@ -58,7 +58,7 @@ internal class FlaggedRecord : FunctionFactory {
         return 0x04;
     }
     // ---------------------------------------------------------------------------------
-    public override void LoadState(BinaryAccessor A_0, ref int A_1, SerializationContext A_2) {
+    public override void Read(BinaryAccessor A_0, ref int A_1, SerializationContext A_2) {
         int num = A_1;
         SetKind(TokenKind3.Attribute);
         flags = A_0.ReadByte(A_1++);

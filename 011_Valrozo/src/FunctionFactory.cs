@@ -57,7 +57,7 @@ internal class FunctionFactory : CallFactory
         return FormulaToken.ApplyClass(TokenKind3.FunctionVarReference, index);
     }
 
-    public override void LoadState(BinaryAccessor data, ref int index, SerializationContext version)
+    public override void Read(BinaryAccessor data, ref int index, SerializationContext version)
     {
         SetLength(data.ReadByte(index++));
         SetKind((ValueCode)data.ReadUInt16(index));

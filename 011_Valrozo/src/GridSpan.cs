@@ -281,7 +281,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     {
         return this.GetRectangle();
     }
-    public override int ToEdgeCode(SerializationContext context)
+    public override int GetSize(SerializationContext context)
     {
         if (context == SerializationContext.Long)
         {
@@ -691,7 +691,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
         this.SetBottom((ushort)(target.Top - 1));
         return this;
     }
-    public override string ToFormattedText(ExcelReferenceParser parser, int baseRow, int baseColumn, bool r1c1, NumberFormatInfo format, bool invariant)
+    public override string FormatTextCulture(ExcelReferenceParser parser, int baseRow, int baseColumn, bool r1c1, NumberFormatInfo format, bool invariant)
     {
         int v = 1;
         Document2 document = (parser != null) ? parser.GetDocument() : null;
@@ -874,7 +874,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     /// <param name="baseColumn">基準のカラム</param>
     /// <param name="r1c1">R1C1形式ならtrue</param>
     /// <returns>範囲のアドレス</returns>
-    public override string ToText(ExcelReferenceParser parser, int baseRow, int baseColumn, bool r1c1)
+    public override string FormatText(ExcelReferenceParser parser, int baseRow, int baseColumn, bool r1c1)
     {
         int v = 12;
         Document2 document = (parser != null) ? parser.GetDocument() : null;

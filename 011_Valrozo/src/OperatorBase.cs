@@ -60,7 +60,7 @@ internal abstract class OperatorBase : FormulaToken
 
     #region 抽象父类实现
 
-    public override void LoadState(BinaryAccessor inst, ref int index, SerializationContext context)
+    public override void Read(BinaryAccessor inst, ref int index, SerializationContext context)
     {
         CellDescriptor[] entries = this.GetEntries();
         if (entries == null) return;

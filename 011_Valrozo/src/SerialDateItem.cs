@@ -37,7 +37,7 @@ internal class SerialDateItem : FormulaToken
         return 3;
     }
 
-    public override void LoadState(BinaryAccessor data, ref int index, SerializationContext version)
+    public override void Read(BinaryAccessor data, ref int index, SerializationContext version)
     {
         Value = data.ReadUInt16(index);
         index += 2;

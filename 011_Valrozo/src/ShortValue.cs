@@ -52,7 +52,7 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
 
   public string Format(ExcelReferenceParser parser, int row, int column, bool flag)
   {
-    return base.ToText(parser, row, column, flag);
+    return base.FormatText(parser, row, column, flag);
   }
 
   string FixupEntry.ToText(ExcelReferenceParser parser, int row, int column, bool flag)
@@ -99,9 +99,9 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
     return worksheet.GetRangeByBounds(this.Top() + 1, this.Left() + 1, this.Bottom() + 1, this.Right() + 1);
   }
 
-  public override int ToEdgeCode(SerializationContext context)
+  public override int GetSize(SerializationContext context)
   {
-    return base.ToEdgeCode(context) + 2;
+    return base.GetSize(context) + 2;
   }
 
   public static TokenKind3 IntToKind(int code)
@@ -170,19 +170,19 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
     return bytes;
   }
 
-  public override string ToText(ExcelReferenceParser parser, int row, int column, bool flag)
+  public override string FormatText(ExcelReferenceParser parser, int row, int column, bool flag)
   {
     string empty = string.Empty;
-    string reference = base.ToText(parser, row, column, flag);
+    string reference = base.FormatText(parser, row, column, flag);
     if (parser != null)
       empty = parser.af().e((int) this.sheetIndex).Replace(Module.Decode("cga123", 3), Module.Decode("cga124", 3));
     return Module.Decode("cga123", 3) + empty + Module.Decode("cga123", 3) + reference;
   }
 
-  public override string ToFormattedText(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
+  public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
     string sheetName;
-    string reference = base.ToFormattedText(parser, row, column, flag, numberFormat, alternate);
+    string reference = base.FormatTextCulture(parser, row, column, flag, numberFormat, alternate);
     if (parser != null)
     {
       sheetName = parser.af().b((int) this.sheetIndex, false);

@@ -66,7 +66,7 @@ internal class ShortValueVariant : ShortValue, IRowFormatter
     }
   }
 
-  public override string ToText(ExcelReferenceParser parser, int row, int column, bool flag)
+  public override string FormatText(ExcelReferenceParser parser, int row, int column, bool flag)
   {
     Document2 document = !(parser != null) ? (Document2) null : parser.af();
     string sheetName = ExtendedRef.a(document, (int) this.Value());
@@ -75,7 +75,7 @@ internal class ShortValueVariant : ShortValue, IRowFormatter
     return string.Format(Module.Decode("etu135", 6), (object) sheetName, (object) Module.Decode("qrs134", 6));
   }
 
-  public override string ToFormattedText(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
+  public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
     Document2 document = !(parser != null) ? (Document2) null : parser.af();
     string sheetName = ExtendedRef.a(document, (int) this.Value());

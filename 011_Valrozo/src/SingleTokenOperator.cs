@@ -32,7 +32,7 @@ class SingleTokenOperator : StringConcatOperator
 	}
 
 	// @Method
-	public override System.String FormatSingle(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3)
+	public override System.String FormatText(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3)
 	{
 		return a(A_0);
 	}

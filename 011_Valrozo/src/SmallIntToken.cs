@@ -42,14 +42,14 @@ class SmallIntToken : FormulaToken, IValueProvider
         code = data.ReadByte(offset++);
     }
 
-    public override byte[] ToBytes(SerializationContext context)
+    public override byte[] Serialize(SerializationContext context)
     {
-        byte[] bytes = base.ToBytes(context);
+        byte[] bytes = base.Serialize(context);
         bytes[1] = code;
         return bytes;
     }
 
-    public override string Format(ExcelReferenceParser parser, int row, int column, bool relative)
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative)
     {
         int key = 3;
         string text = (string)TokenRegistry2.Instance.nameByCode[(int)code];
@@ -61,7 +61,7 @@ class SmallIntToken : FormulaToken, IValueProvider
         return text;
     }
 
-    public override string FormatWithInfo(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
+    public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool flag)
     {
         int key = 13;
         string text = (string)TokenRegistry2.Instance.nameByCode[(int)code];

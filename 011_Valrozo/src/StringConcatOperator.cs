@@ -84,7 +84,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	public override System.String[] ReadParts(System.String A_0, ref int A_1, ExcelReferenceParser A_2)
+	public override System.String[] SplitValues(System.String A_0, ref int A_1, ExcelReferenceParser A_2)
 	{
 		A_1 = A_1 + v().Length;
 		System.String s = A_2.LookupNested(A_0, A_1, ToString());
@@ -95,7 +95,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	public override int GetArity(SerializationContext A_0)
+	public override int GetSize(SerializationContext A_0)
 	{
 		return 1;
 	}
@@ -118,7 +118,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	public override void AppendOperands(ExcelReferenceParser A_0, System.Collections.Stack A_1, bool A_2)
+	public override void WriteEntries(ExcelReferenceParser A_0, System.Collections.Stack A_1, bool A_2)
 	{
 		ExcelReferenceParser.a(A_1, b(A_0));
 		System.String size = (System.String)A_1.Pop() + (System.String)A_1.Pop();
@@ -126,7 +126,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	public override void AppendOperandsChecked(ExcelReferenceParser A_0, System.Collections.Stack A_1, bool A_2, bool A_3)
+	public override void WriteEntries(ExcelReferenceParser A_0, System.Collections.Stack A_1, bool A_2, bool A_3)
 	{
 		if (A_3)
 		{
@@ -137,7 +137,7 @@ class StringConcatOperator : OperatorBase
 			A_1.Push(s1 + s + size);
 			return;
 		}
-		AppendOperands(A_0, A_1, A_2);
+		WriteEntries(A_0, A_1, A_2);
 	}
 
 	// @Method

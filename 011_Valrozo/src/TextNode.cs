@@ -62,11 +62,11 @@ internal class TextNode : GridSpan, IRowFormatter {
         throw new ArgumentException(Module.Decode("", 14));
     }
     // ---------------------------------------------------------------------------------
-    public override string ToText(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3) {
+    public override string FormatText(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3) {
         return Module.Decode("", 8);
     }
     // ---------------------------------------------------------------------------------
-    public override string ToFormattedText(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3, NumberFormatInfo A_4, bool A_5) {
+    public override string FormatTextCulture(ExcelReferenceParser A_0, int A_1, int A_2, bool A_3, NumberFormatInfo A_4, bool A_5) {
         return Module.Decode("", 6);
     }
     #endregion BaseClass Methods

@@ -29,7 +29,7 @@ internal class UShortField : FormulaToken
     this.buffer = new byte[2];
   }
 
-  public override int GetEncodedLength(SerializationContext context)
+  public override int GetSize(SerializationContext context)
   {
     return 3;
   }
@@ -47,12 +47,12 @@ internal class UShortField : FormulaToken
     return bytes;
   }
 
-  public override string ToText(ExcelReferenceParser parser, int row, int column, bool flag)
+  public override string FormatText(ExcelReferenceParser parser, int row, int column, bool flag)
   {
     return Module.Decode("cga142", 11) + (object) this.number;
   }
 
-  public override string ToFormattedText(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
+  public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
     return Module.Decode("cga143", 4) + (object) this.number;
   }

@@ -132,14 +132,14 @@ internal class CellRecord3 : CellRef {
         get { return TokenKind3.Composite; }
     }
 
-    public override int MaxSegmentCount(SerializationContext context) {
+    public override int GetSize(SerializationContext context) {
         if (context == SerializationContext.Long) {
             return 9;
         }
         return 5;
     }
 
-    public override void ReadFrom(BinaryAccessor accessor, ref int offset, SerializationContext context) {
+    public override void Read(BinaryAccessor accessor, ref int offset, SerializationContext context) {
         if (context == SerializationContext.Default2) {
             Row = accessor.ReadUInt16(offset);
             offset += 2;
@@ -157,8 +157,8 @@ internal class CellRecord3 : CellRef {
         return this.MoveClamped(rowOffset, columnOffset, document);
     }
 
-    public override byte[] ToBytes(SerializationContext context) {
-        byte[] bytes = new byte[MaxSegmentCount(context)];
+    public override byte[] Serialize(SerializationContext context) {
+        byte[] bytes = new byte[GetSize(context)];
         bytes[0] = (byte)w();
         if (context == SerializationContext.Long) {
             int position = 1;
@@ -172,7 +172,7 @@ internal class CellRecord3 : CellRef {
         return bytes;
     }
 
-    public override string ToFormattedString(ExcelReferenceParser parser, int row, int column, bool relative) {
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative) {
         int key = 18;
         return Module.Decode("", key) + CellRange2.FormatAddress(Column + 1, Row + 1) + Module.Decode("", key);
     }

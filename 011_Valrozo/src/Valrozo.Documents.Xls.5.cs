@@ -264,7 +264,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
     }
 
 
-    public override int GetValueSize(SerializationContext context)
+    public override int GetSize(SerializationContext context)
     {
         return 8;
     }
@@ -297,9 +297,9 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
     }
 
 
-    public override void SkipValue(BinaryAccessor accessor, ref int offset, SerializationContext context)
+    public override void Read(BinaryAccessor accessor, ref int offset, SerializationContext context)
     {
-        offset += this.GetValueSize(context) - 1;
+        offset += this.GetSize(context) - 1;
     }
 
 
@@ -364,15 +364,15 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
     }
 
 
-    public override byte[] EncodeValue(SerializationContext context)
+    public override byte[] Serialize(SerializationContext context)
     {
-        byte[] array = base.EncodeValue(context);
+        byte[] array = base.Serialize(context);
         array[1] = 0;
         return array;
     }
 
 
-    public override string ToFormattedText(ExcelReferenceParser parser, int row, int column, bool relative)
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative)
     {
         string text = string.Empty + Module.Decode("", 16);
         string text2 = ArrayLiteral.ItemSeparator;
@@ -398,7 +398,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
     }
 
 
-    public override string ToFormattedTextCulture(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool localized)
+    public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool relative, System.Globalization.NumberFormatInfo numberFormat, bool localized)
     {
         string text = string.Empty + Module.Decode("", 8);
         string text2 = ArrayLiteral.ItemSeparator;
