@@ -61,10 +61,10 @@ internal class HeaderRecord2 : RecordBase {
     /// Записывает все поля объектной структуры в блок байтов записи.
     /// </summary>
     /// <param name="wholeStorageData">Блок байтов хранилища всех объектных данных.</param>
-    public override void Serialize(SerializationContext wholeStorageData) {
+    public override void Prepare(SerializationContext wholeStorageData) {
         // The buffer is sized from GetByteSize, so the last field, serial at 14 to 17, must fit
         // inside 18 bytes.
-        this.wp = this.GetByteSize();
+        this.wp = this.GetFixedSize();
         this.cqe = new byte[this.wp];
         // Flags is written before the flag bits in byte 1, so the bit writes that follow set bits
         // on top of it.
@@ -82,7 +82,7 @@ internal class HeaderRecord2 : RecordBase {
     /// <summary>
     /// Восстанавливает все поля типизированной структуры из блока байтов.
     /// </summary>
-    public override void Deserialize() {
+    public override void Restore() {
         this.flags = this.q(0); //0
         // IsFlagged is read from bit 2 of byte 1, which is also bit 10 of the flags word read just
         // above.
@@ -153,7 +153,7 @@ internal class HeaderRecord2 : RecordBase {
     /// Возвращает размер экземпляра объектной структуры в байтах.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetBitSize() {
+    internal override int GetMinSize() {
         // This size is in bytes despite the name and has to match GetByteSize, 18.
         return (ushort)18;
     }
@@ -162,7 +162,7 @@ internal class HeaderRecord2 : RecordBase {
     /// Возвращает размер экземпляра объектной структуры в байтах с учетом необходимости выравнивания размера.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal override int GetByteSize() {
+    internal override int GetFixedSize() {
         return (int)18;
     }
 

@@ -77,15 +77,15 @@ internal class RecordTable : RecordBase
         return -1;
     }
 
-    internal override int GetDataSize(SerializationContext A_0)
+    internal override int GetSize(SerializationContext A_0)
     {
         int size = (this.records != null) ? (this.records.Length * 6) : 0;
         return 2 + size;
     }
 
-    public override void WriteData(SerializationContext A_0)
+    public override void Prepare(SerializationContext A_0)
     {
-        this.wp = this.GetDataSize(SerializationContext.Default2);
+        this.wp = this.GetSize(SerializationContext.Default2);
         this.cqe = new byte[this.wp];
         this.a(0, this.recordCount);
         if (this.records == null)
@@ -103,11 +103,11 @@ internal class RecordTable : RecordBase
         }
     }
 
-    public override void Finish()
+    public override void Restore()
     {
     }
 
-    public override void ReadData(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
+    public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
     {
         this.cqe = new byte[A_2];
         this.wp = A_2;
@@ -134,7 +134,7 @@ internal class RecordTable : RecordBase
         }
     }
 
-    internal override int ElementWidth()
+    internal override int GetFixedSize()
     {
         return 2;
     }

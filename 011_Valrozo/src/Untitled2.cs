@@ -31,7 +31,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         this.z(1212);
     }
 
-    internal override int ComputeSize(SerializationContext context) {
+    internal override int GetSize(SerializationContext context) {
         int size = HeaderSize + payloadLength;
         if (context != SerializationContext.Default2) {
             size += 10;
@@ -39,7 +39,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         return size;
     }
 
-    public override void Write(BinaryAccessor accessor, int offset, SerializationContext context) {
+    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context) {
         offset = StoredRecord.ReadFields(this, accessor, offset, context);
         accessor.WriteUInt16(offset, entries);
         offset += 2;
@@ -49,7 +49,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         wp = offset + payloadLength;
     }
 
-    public override void Read(BinaryAccessor accessor, int offset, int length, SerializationContext context) {
+    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context) {
         offset = StoredRecord.WriteFields(this, accessor, offset, context);
         entries = accessor.ReadUInt16(offset);
         offset += 2;
@@ -102,9 +102,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         set { height = value; }
     }
 
-    internal override int Columns {
-        get { return 8; }
-    }
+    internal override int GetFixedSize(){ return 8; }
 
     public ushort Entries {
         get { return entries; }
@@ -134,14 +132,14 @@ internal class CellRecord3 : CellRef {
         get { return TokenKind3.Composite; }
     }
 
-    public override int MaxSegmentCount(SerializationContext context) {
+    public override int GetSize(SerializationContext context) {
         if (context == SerializationContext.Long) {
             return 9;
         }
         return 5;
     }
 
-    public override void ReadFrom(BinaryAccessor accessor, ref int offset, SerializationContext context) {
+    public override void Read(BinaryAccessor accessor, ref int offset, SerializationContext context) {
         if (context == SerializationContext.Default2) {
             Row = accessor.ReadUInt16(offset);
             offset += 2;
@@ -159,8 +157,8 @@ internal class CellRecord3 : CellRef {
         return this.MoveClamped(rowOffset, columnOffset, document);
     }
 
-    public override byte[] ToBytes(SerializationContext context) {
-        byte[] bytes = new byte[MaxSegmentCount(context)];
+    public override byte[] Serialize(SerializationContext context) {
+        byte[] bytes = new byte[GetSize(context)];
         bytes[0] = (byte)w();
         if (context == SerializationContext.Long) {
             int position = 1;
@@ -174,7 +172,7 @@ internal class CellRecord3 : CellRef {
         return bytes;
     }
 
-    public override string ToFormattedString(ExcelReferenceParser parser, int row, int column, bool relative) {
+    public override string FormatText(ExcelReferenceParser parser, int row, int column, bool relative) {
         int key = 18;
         return Module.Decode("", key) + CellRange2.FormatAddress(Column + 1, Row + 1) + Module.Decode("", key);
     }

@@ -80,12 +80,12 @@ internal class ValueRecord2 : RecordBase
 
     private static readonly byte[] TERMINATOR = new byte[ 6 ];
 
-    public override void SerializeBody( SerializationContext context )
+    public override void Prepare( SerializationContext context )
     {
         // Do nothing.
     }
 
-    public override void DeserializeBody()
+    public override void Restore()
     {
         // Do nothing.
     }
@@ -144,10 +144,7 @@ internal class ValueRecord2 : RecordBase
         set { this.id = value; }
     }
 
-    internal override int GetFixedSize
-    {
-        get { return LENGTH; }
-    }
+    internal override int GetFixedSize()    { return LENGTH; }
 
     internal override bool IsFixedWidth
     {
