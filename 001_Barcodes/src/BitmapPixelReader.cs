@@ -14,7 +14,7 @@ internal abstract class BitmapPixelReader : PixelReader {
 
   internal int[] RowBuffer;
 
-  internal int ScanAddress;
+  internal long ScanAddress;
 
   internal int[] ColumnBuffer;
 
@@ -62,7 +62,7 @@ internal abstract class BitmapPixelReader : PixelReader {
     // Stride may include row padding and can be negative, so rows are stepped by Stride rather
     // than by width times bytes per pixel.
     this.Stride = this.LockedData.Stride;
-    this.ScanAddress = (int)(void*)this.scanPointer;
+    this.ScanAddress = (long)(void*)this.scanPointer;
   }
 
   /// <summary>

@@ -3,10 +3,12 @@ using System.Drawing;
 
 internal partial class ContourFitter : TileRenderer
 {
+#if VALROZO_DUPLICATE
 	private int Revision;
 	private int[] CodeCounts;
 	private static int[] sharedOffsets;
 	private int[] ModeFlags;
+#endif
 
 	/// <summary>
 	/// Samples positions from start toward end along the guessed line (x from y when vertical, y

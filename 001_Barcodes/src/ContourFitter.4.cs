@@ -3,12 +3,14 @@ using System.Text;
 
 internal partial class ContourFitter : TileRenderer
 {
+#if VALROZO_DUPLICATE
     private int[] ModeSlots;
     private int Revision;
     private int[] CodeCounts;
     private static int[] sharedOffsets;
     private int[] SegmentIndex;
     private int[] ModeFlags;
+#endif
 
     /// <summary>
     /// Decodes a codeword stream that uses text, byte and numeric compaction.
@@ -263,7 +265,7 @@ internal partial class ContourFitter : TileRenderer
             }
             for (int attempt = tolerance; attempt >= 0; attempt--)
             {
-                if (this.TraceSpan(codewords, first, second, attempt, false))
+                if (this.FitRows(codewords, first, second, attempt, false))
                 {
                     return true;
                 }
@@ -331,7 +333,7 @@ internal partial class ContourFitter : TileRenderer
         second = new Segment(first, edge, first.q());
         second.a(new RasterLine(slope, lineIntercept, scale, lineOffset));
         int spanTolerance = first.i() / 4 + 1;
-        if (this.TraceSpan(codewords, first, second, spanTolerance, false))
+        if (this.FitRows(codewords, first, second, spanTolerance, false))
         {
             return true;
         }
@@ -404,7 +406,7 @@ internal partial class ContourFitter : TileRenderer
             }
 
             second.a(new RasterLine(slope, lineIntercept, scale, lineOffset));
-            if (this.TraceSpan(codewords, first, second, spanTolerance, false))
+            if (this.FitRows(codewords, first, second, spanTolerance, false))
             {
                 return true;
             }

@@ -386,7 +386,7 @@ internal partial class ContourFitter : TileRenderer
             sum += runs[start + index];
 
         int best = int.MaxValue;
-        int limit = 8 * this.i;
+        int limit = 8 * this.Revision;
         while (start + 8 <= count)
         {
             // The run just before the window must exceed sum / limit, except at start 1. The run

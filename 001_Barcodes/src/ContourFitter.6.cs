@@ -3,10 +3,12 @@ using System.Collections;
 using System.Drawing;
 
 internal partial class ContourFitter: TileRenderer {
+#if VALROZO_DUPLICATE
 	private int[] ScaleTable;
 	private int[] Mask;
 	private static Hashtable CodeTable;
 	private int[] LevelTable;
+#endif
 	private Point[] TraceSegment(RenderContext context, int x, int y, int dx, int dy, int startThreshold, int endThreshold, bool horizontal, int[] buffer) {
 		int absX = Math.Abs(dx);
 		int absY = Math.Abs(dy);

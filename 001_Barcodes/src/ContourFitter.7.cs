@@ -76,7 +76,7 @@ internal partial class ContourFitter : TileRenderer {
 			value = value * 10 + this.CodeLengths[i];
 		}
 		this.ModeFlags[0] = value;
-		object entry = this.CodeTable[value];
+		object entry = CodeTable[value];
 		if (entry != null) {
 			result = (int)entry;
 		}
@@ -123,7 +123,7 @@ internal partial class ContourFitter : TileRenderer {
 			value = value * 10 + this.CodeLengths[i];
 		}
 		this.ModeFlags[1] = value;
-		entry = this.CodeTable[value];
+		entry = CodeTable[value];
 		if (entry != null) {
 			result = (int)entry;
 		}
@@ -169,7 +169,7 @@ internal partial class ContourFitter : TileRenderer {
 			value = value * 10 + this.CodeLengths[i];
 		}
 		this.ModeFlags[2] = value;
-		entry = this.CodeTable[value];
+		entry = CodeTable[value];
 		if (entry != null) {
 			result = (int)entry;
 		}
@@ -223,7 +223,7 @@ internal partial class ContourFitter : TileRenderer {
 			value = value * 10 + this.CodeLengths[i];
 		}
 		this.ModeFlags[3] = value;
-		entry = this.CodeTable[value];
+		entry = CodeTable[value];
 		if (entry != null) {
 			result = (int)entry;
 		}
@@ -334,7 +334,7 @@ internal partial class ContourFitter : TileRenderer {
 				for (i = 0; i < count; i++) {
 					value = value * 10 + this.SegmentIndex[i];
 				}
-				entry = this.CodeTable[value];
+				entry = CodeTable[value];
 				if (entry != null) {
 					result = (int)entry;
 				}

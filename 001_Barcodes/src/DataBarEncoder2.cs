@@ -1,5 +1,9 @@
 internal class DataBarEncoder2 : EncoderBase
 {
+    // Digits of the row being decoded and the quiet-zone divisor of FindPatternEnd.
+    private DigitList amk;
+    private int ami;
+
     private static int[] DigitPatterns = new int[10]
     {
         3211, 2221, 2122, 1411, 1132, 1231, 1114, 1312, 1213, 3112

@@ -71,8 +71,8 @@ internal class Ean13Barcode : TileRenderer
 
     internal override double Measure() { return 3.923076923076923; }
     internal override long GetFlags() { return 8388608L; }
-    internal override double Weight { get { return 5.1; } }
-    internal override bool IsDirectional { get { return true; } }
+    internal override double Weight() { return 5.1; }
+    internal override bool IsDirectional() { return true; }
 
     internal override void Prepare(RenderContext context)
     {

@@ -329,7 +329,7 @@ internal class Ean13Writer : TileRenderer {
             result.Refresh();
             // An existing match is replaced only if its h() is no larger than the new usage. On a
             // tie, the newer result wins.
-            if (placement.Match() == null || placement.Match().h() <= result.Usage())
+            if (placement.Match() == null || placement.Match().Score() <= result.Usage())
             {
                 placement.Attach(result);
             }
@@ -579,7 +579,7 @@ internal class Ean13Writer : TileRenderer {
             result.ReplaceWord(text);
             result.SetUsage(best);
             result.Refresh();
-            if (placement.Match() == null || placement.Match().h() <= result.Usage())
+            if (placement.Match() == null || placement.Match().Score() <= result.Usage())
             {
                 placement.Attach(result);
             }

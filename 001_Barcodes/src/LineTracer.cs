@@ -636,9 +636,9 @@ class LineTracer : TileRenderer {
     return best;
   }
 
-  internal override double Weight { get {return 0;} }
+  internal override double Weight() {return 0;}
 
-  internal override bool IsDirectional {  get {return true;}}
+  internal override bool IsDirectional() {return true;}
 
   internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle area, int x, int y, TileRenderer owner, Segment first, Segment second, int[] widths) {
     this.TryFit(0, null, first, second);

@@ -1,3 +1,5 @@
+using Polygon = BoardFrame;
+using Valrozo.Barcodes;
 using System;
 
 internal class ShapeNode : TileRenderer

@@ -1,3 +1,4 @@
+using Valrozo.Barcodes;
 using System.Drawing;
 using System.Text;
 

@@ -339,30 +339,30 @@ internal class TernaryCodeScanner : TileRenderer
 				totals[row] = above[row] + below[row];
 			}
 		}
-		DigitList lines = LineTracer.b(totals);
-		DigitList aboveList = LineTracer.b(above);
-		DigitList belowList = LineTracer.b(below);
-		DigitList lowList = LineTracer.b(lowEdges);
-		DigitList highList = LineTracer.b(highEdges);
+		DigitList lines = LineTracer.AverageRuns(totals);
+		DigitList aboveList = LineTracer.AverageRuns(above);
+		DigitList belowList = LineTracer.AverageRuns(below);
+		DigitList lowList = LineTracer.AverageRuns(lowEdges);
+		DigitList highList = LineTracer.AverageRuns(highEdges);
 		// Too many traced lines are trimmed down to the next allowed bar count; anything not
 		// exactly 37, 52 or 67 is rejected.
 		if (lines.Count > 67)
 		{
-			lines = LineTracer.a(totals, aboveList, belowList, lowList, highList, 67);
+			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 67);
 		}
 		else if (lines.Count > 52)
 		{
-			lines = LineTracer.a(totals, aboveList, belowList, lowList, highList, 52);
+			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 52);
 		}
 		else if (lines.Count > 37)
 		{
-			lines = LineTracer.a(totals, aboveList, belowList, lowList, highList, 37);
+			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 37);
 		}
 		if (lines.Count != 67 && lines.Count != 37 && lines.Count != 52)
 		{
 			return false;
 		}
-		string bars = LineTracer.a(lines, aboveList, belowList, lowList, highList);
+		string bars = LineTracer.ClassifyBars(lines, aboveList, belowList, lowList, highList);
 		if (bars == null || bars.Length < 37)
 		{
 			return false;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Text;
+using Valrozo.Barcodes;
 
 /// <summary>
 /// Holds one candidate reading. Scan-line readings gather repeated partial decodes in a vote table
@@ -293,9 +294,9 @@ internal sealed class WordPlacement
             Frame slotFrame = renderer as Frame;
             if (slotFrame != null)
             {
-                locationX = slotFrame.Code();
-                locationY = slotFrame.Slot();
-                marked = slotFrame.IsFlagged();
+                locationX = slotFrame.Code;
+                locationY = slotFrame.Slot;
+                marked = slotFrame.IsFlagged;
             }
         }
         return result;

@@ -1,3 +1,4 @@
+using ScanContext = DecodeContext;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -5,7 +6,7 @@ using System.IO;
 
 using Valrozo.Barcodes;
 
-internal class BitmapBarcodeScanner<TBarcode> : RenderContext where TBarcode : BarcodeObject, new()
+internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBarcode : BarcodeObject, new()
 {
 	private bool inverted;
 
@@ -32,7 +33,7 @@ internal class BitmapBarcodeScanner<TBarcode> : RenderContext where TBarcode : B
 
 	private bool scanEnabled = true;
 
-	private Color backColor = ColorPalette.OrangeColor;
+	private Color backColor = Valrozo.Barcodes.ColorPalette.OrangeColor;
 
 	private Orientation mode = Orientation.Quarter;
 

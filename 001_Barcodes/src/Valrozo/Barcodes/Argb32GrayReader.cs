@@ -25,7 +25,7 @@ internal sealed class Argb32GrayReader : BitmapPixelReader
 	internal unsafe override int[] GetRow(int index)
 	{
 		int count = GetHeight();
-		byte* ptr = (byte*)(ScanAddress + (index << 2) + 1);
+		byte* ptr = (byte*)(ScanAddress + (index << 2));
 		int i = 0;
 		while (i < count)
 		{
@@ -42,7 +42,7 @@ internal sealed class Argb32GrayReader : BitmapPixelReader
 	/// <inheritdoc />
 	internal unsafe override int GetPixel(int x, int y)
 	{
-		byte* ptr = (byte*)(ScanAddress + y * Stride + (x << 2) + 1);
+		byte* ptr = (byte*)(ScanAddress + y * Stride + (x << 2));
 		int first = *ptr++;
 		int second = *ptr++;
 		int third = *ptr;
@@ -53,7 +53,7 @@ internal sealed class Argb32GrayReader : BitmapPixelReader
 	internal unsafe override int[] GetColumn(int index)
 	{
 		int count = GetWidth();
-		byte* ptr = (byte*)(ScanAddress + index * Stride + 1);
+		byte* ptr = (byte*)(ScanAddress + index * Stride);
 		int i = 0;
 		while (i < count)
 		{

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 
-namespace Valrozo.Barcodes
-{
     internal partial class ContourFitter : TileRenderer
     {
         /// <summary>
@@ -62,9 +60,9 @@ namespace Valrozo.Barcodes
             return result.ToString();
         }
 
-        internal override bool IsDirectional
+        internal override bool IsDirectional()
         {
-            get { return false; }
+            return false;
         }
 
         /// <summary>
@@ -143,4 +141,3 @@ namespace Valrozo.Barcodes
             }
         }
     }
-}

@@ -17,13 +17,13 @@ namespace Valrozo.Barcodes
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal bool TryAddRegion(WordPlacement code2add)
         {
-            Rectangle r1 = code2add.Bounds;
+            Rectangle r1 = code2add.Bounds();
             // Despite its name, this flag is true when no intersection is found, and that is the
             // only case in which the code is added.
             bool foundIntersection = true;
             foreach (WordPlacement code in barCodes)
             {
-                Rectangle r2 = code.Bounds;
+                Rectangle r2 = code.Bounds();
                 if (r2.IntersectsWith(r1))
                 {
                     foundIntersection = false;

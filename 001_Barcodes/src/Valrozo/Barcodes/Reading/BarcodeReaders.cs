@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using Valrozo.Barcodes.Writing.WindowsForms;
 
 namespace Valrozo.Barcodes.Reading
 {

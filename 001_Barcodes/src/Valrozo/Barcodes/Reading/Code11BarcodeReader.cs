@@ -10,7 +10,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class Code11BarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder> scanner;
+    private EncodingBarcodeScanner<Code11Barcode, Code11Decoder> scanner;
 
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(image);
     }
 
     public Code11BarcodeReader(string file)
@@ -35,7 +35,7 @@ namespace Valrozo.Barcodes.Reading
       if (string.IsNullOrEmpty(file))
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(file);
     }
 
     public Code11BarcodeReader(Stream stream)
@@ -43,7 +43,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(stream);
     }
 
 
@@ -78,19 +78,19 @@ namespace Valrozo.Barcodes.Reading
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11BarcodeDecoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code11Barcode, Code11Decoder>(stream);
       return this.Read();
     }
 

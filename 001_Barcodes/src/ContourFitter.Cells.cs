@@ -1,0 +1,44 @@
+/// <summary>
+/// The row fitting that the PDF417 decoder runs before start and stop patterns are paired.
+/// </summary>
+internal partial class ContourFitter
+{
+    /// <summary>
+    /// Fits the row-indicator line (TryFitSegment) of every start and stop pattern: the indicator
+    /// codeword follows the start pattern (17 modules) and precedes the stop pattern (18 modules)
+    /// along the scan direction. Patterns whose indicators do not agree are ignored when pairing.
+    /// </summary>
+    private void DrawCells(RenderContext context, int[] cells)
+    {
+        foreach (Segment segment in PrimaryCells())
+            FitIndicator(context, cells, segment, false);
+        foreach (Segment segment in SecondaryCells())
+            FitIndicator(context, cells, segment, true);
+    }
+
+    private void FitIndicator(RenderContext context, int[] cells, Segment segment, bool stop)
+    {
+        segment.Complete();
+        int angle = segment.k();
+        bool vertical = angle == 90 || angle == 270;
+        int direction = angle == 90 || angle == 180 ? 1 : -1;
+        int codeword = stop ? segment.n() * 17 / 18 : segment.n();
+        int offsetX = vertical ? direction * codeword : 0;
+        int offsetY = vertical ? 0 : direction * codeword;
+        int shift = stop ? -direction * segment.n() : direction * segment.n();
+        int start = (int)(vertical ? segment.p().c() : segment.p().d());
+        int end = (int)(vertical ? segment.f().c() : segment.f().d());
+        if (!TryFitSegment(segment, stop, context, cells, vertical, true, segment.o(), segment.g(), offsetX, offsetY, start, end, shift))
+            segment.Ignored = true;
+    }
+
+    /// <summary>
+    /// Column corrections of the refined row pass: none are measured, so the refined pass
+    /// samples the same column boundaries.
+    /// </summary>
+    private int[] a(Segment first, Segment second)
+    {
+        RasterLine line = first.j();
+        return new int[(line != null ? line.GetIndex() : 0) + 2];
+    }
+}

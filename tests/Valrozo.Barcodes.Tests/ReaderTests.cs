@@ -1,0 +1,61 @@
+using System.Drawing;
+using System.IO;
+using Valrozo.Barcodes;
+using Valrozo.Barcodes.Reading;
+using Xunit;
+
+public class ReaderTests
+{
+    [Theory]
+    [InlineData(BarcodeTypeEnum.EAN13, "590123412345", "590123412345", "7")]
+    [InlineData(BarcodeTypeEnum.UPCA, "03600029145", "036000291452", "")]
+    [InlineData(BarcodeTypeEnum.EAN8, "9638507", "9638507", "4")]
+    [InlineData(BarcodeTypeEnum.UPCE, "0123456", "012345000065", "")]
+    [InlineData(BarcodeTypeEnum.BooklandEAN, "978014300723", "978014300723", "4")]
+    [InlineData(BarcodeTypeEnum.ISSN, "977123456700", "977123456700", "3")]
+    [InlineData(BarcodeTypeEnum.ISMN, "979000000001", "979000000001", "8")]
+    [InlineData(BarcodeTypeEnum.Code39Standard, "CODE39", "CODE39", "")]
+    [InlineData(BarcodeTypeEnum.Code39Extended, "Code39 ext", "Code39 ext", "")]
+    [InlineData(BarcodeTypeEnum.Code93Standard, "CODE93", "CODE93", "")]
+    [InlineData(BarcodeTypeEnum.Code93Extended, "Code93e", "Code93e", "")]
+    [InlineData(BarcodeTypeEnum.Code128, "Hello128", "Hello128", "")]
+    [InlineData(BarcodeTypeEnum.EAN14, "0950110153000", "0109501101530003", "")]
+    [InlineData(BarcodeTypeEnum.Codabar, "123456", "123456", "")]
+    [InlineData(BarcodeTypeEnum.Code11, "123-45", "123-45", "5")]
+    [InlineData(BarcodeTypeEnum.Interleaved2Of5, "12345670", "12345670", "")]
+    [InlineData(BarcodeTypeEnum.ITF14, "1540014128876", "15400141288769", "")]
+    [InlineData(BarcodeTypeEnum.Matrix2Of5, "123456", "123456", "")]
+    [InlineData(BarcodeTypeEnum.Standard2Of5, "123456", "123456", "1")]
+    [InlineData(BarcodeTypeEnum.MSI, "1234", "12344", "")]
+    [InlineData(BarcodeTypeEnum.DataBar, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.DataBarTruncated, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
+    [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
+    [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
+    public void FactoryReadersReadWhatTheWriterDraws(BarcodeTypeEnum type, string code, string expected, string checksum)
+    {
+        BarcodeObject barcode = Oracle.Make(type, code);
+        if (type == BarcodeTypeEnum.QRCode)
+            barcode.BarcodeStyle.Dimension = new Dimension(1f, 1f);
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
+        {
+            BarcodeObject[] found = reader.Read();
+            Assert.Single(found);
+            Assert.Equal(expected, found[0].Code);
+            Assert.Equal(checksum, found[0].CheckSum ?? "");
+        }
+    }
+
+    [Fact]
+    public void ReaderClassesReadFilesAndStreamsAndRejectOtherTypes()
+    {
+        string file = Oracle.SavePng(Oracle.Make(BarcodeTypeEnum.EAN13, "590123412345"), "read");
+        using (EAN13BarcodeReader reader = new EAN13BarcodeReader(file))
+            Assert.Equal("590123412345", reader.Read()[0].Code);
+        using (FileStream stream = File.OpenRead(file))
+        using (Code128BarcodeReader reader = new Code128BarcodeReader(stream))
+            Assert.Empty(reader.Read());
+        Assert.Throws<UnsupportedBarcodeReadingException>(() => BarcodeReaderFactory.Instance.CreateBarcodeReader(BarcodeTypeEnum.PatchCode, file));
+    }
+}
