@@ -3,10 +3,11 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Valrozo.Barcodes;
+using Valrozo.Barcodes.Reading;
 using Valrozo.Barcodes.WindowsForms;
 
-// Writes an EAN-13 barcode as PNG and as XML, then shows it in the WinForms control on a Form
-// and saves what the control draws.
+// Writes an EAN-13 barcode as PNG and as XML, reads the PNG back, then shows a barcode in the
+// WinForms control on a Form and saves what the control draws.
 class Program
 {
     static void Main(string[] args)
@@ -21,6 +22,9 @@ class Program
             image.Save(Path.Combine(folder, "ean13.png"));
             Console.WriteLine("ean13.png: {0}x{1}, code {2}", image.Canvas.Width, image.Canvas.Height, barcode.Code);
         }
+        using (EAN13BarcodeReader reader = new EAN13BarcodeReader(Path.Combine(folder, "ean13.png")))
+            foreach (BarcodeObject found in reader.Read())
+                Console.WriteLine("read back: {0} (check digit {1})", found.Code, found.CheckSum);
         barcode.Save(Path.Combine(folder, "ean13.xml"));
         Console.WriteLine("ean13.xml: " + barcode.GetXml().Length + " characters");
 
