@@ -47,6 +47,19 @@ public class ReaderTests
         }
     }
 
+    [Theory]
+    [InlineData(BarcodeTypeEnum.IntelligentMail, "01234567094987654321")]
+    [InlineData(BarcodeTypeEnum.AustraliaPost, "5912345678")]
+    public void FourStatePostalCodesReadBackAtPostalProportions(BarcodeTypeEnum type, string code)
+    {
+        BarcodeObject barcode = Oracle.Make(type, code);
+        barcode.BarcodeStyle.Dimension = new Dimension(0.5f, 0.5f);
+        barcode.BarcodeStyle.BarHeight = 4f;
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
+            Assert.StartsWith(code, Assert.Single(reader.Read()).Code);
+    }
+
     [Fact]
     public void ReaderClassesReadFilesAndStreamsAndRejectOtherTypes()
     {
