@@ -809,11 +809,11 @@ internal class PatternCodec : TileRenderer
 
 	#region Private members
 	private int[] quantized;
-	private static long[] patterns;
+	internal static long[] patterns;
 	private int[] rawWidths;
 	private static System.Collections.Hashtable patternIndex;
 	private int[] moduleWidths;
-	private static int[,] checksumWeights;
+	internal static int[,] checksumWeights;
 	private int[] pairModules;
 	private int[] scaledWidths;
 	private int[] pairSums;

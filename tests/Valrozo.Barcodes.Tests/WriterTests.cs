@@ -35,7 +35,7 @@ public class WriterTests
     {
         foreach (BarcodeTypeEnum type in Enum.GetValues(typeof(BarcodeTypeEnum)))
         {
-            if (type == BarcodeTypeEnum.Unknown || type == BarcodeTypeEnum.DataBarLimited)
+            if (type == BarcodeTypeEnum.Unknown)
                 continue;
             string code;
             switch (type)

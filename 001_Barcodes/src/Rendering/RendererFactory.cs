@@ -74,6 +74,8 @@ namespace Rendering
                 case BarcodeTypeEnum.DataBar:
                 case BarcodeTypeEnum.DataBarTruncated:
                     return new DataBarRenderer(barcode);
+                case BarcodeTypeEnum.DataBarLimited:
+                    return new DataBarLimitedRenderer(barcode);
                 case BarcodeTypeEnum.DataMatrix:
                     return new WrappedTextRenderer(barcode);
                 case BarcodeTypeEnum.PDF417:
