@@ -29,7 +29,7 @@ internal partial class ContourFitter : TileRenderer {
 		// shape alone, before any table lookup.
 		if (minValue == 2787 && maxValue == 2787) {
 			int first = widths[offset] + (bias > 0 ? -1 : 0);
-			if (first >= total / 2) {
+			if (first >= total / 3) {
 				int k = 1;
 				while (k < count - 1 && this.CodeWords[k] < this.CodeWords[count - 1]) {
 					k++;

@@ -4,6 +4,40 @@
 internal partial class ContourFitter
 {
     /// <summary>
+    /// Fills the codeword table: for each PDF417 symbol (17 modules, 8 elements) its element widths
+    /// written as decimal digits map to cluster / 3 * 929 + codeword. The symbol patterns and their
+    /// codewords come from ZXing.Net's PDF417 tables.
+    /// </summary>
+    static ContourFitter()
+    {
+        System.Type common = typeof(ZXing.PDF417.PDF417Reader).Assembly.GetType("ZXing.PDF417.PDF417Common");
+        System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+        int[] symbols = (int[])common.GetField("SYMBOL_TABLE", flags).GetValue(null);
+        System.Reflection.MethodInfo codeword = common.GetMethod("getCodeword", flags);
+        foreach (int symbol in symbols)
+        {
+            int[] widths = new int[8];
+            int element = 0;
+            bool last = true;
+            for (int bit = 16; bit >= 0; bit--)
+            {
+                bool set = ((symbol >> bit) & 1) != 0;
+                if (bit != 16 && set != last)
+                    element++;
+                widths[element]++;
+                last = set;
+            }
+            int key = 0;
+            foreach (int width in widths)
+                key = key * 10 + width;
+            int cluster = (widths[0] - widths[2] + widths[4] - widths[6] + 9) % 9;
+            int value = (int)codeword.Invoke(null, new object[] { (long)symbol });
+            if (value >= 0)
+                CodeTable[key] = cluster / 3 * 929 + value;
+        }
+    }
+
+    /// <summary>
     /// Fits the row-indicator line (TryFitSegment) of every start and stop pattern: the indicator
     /// codeword follows the start pattern (17 modules) and precedes the stop pattern (18 modules)
     /// along the scan direction. Patterns whose indicators do not agree are ignored when pairing.

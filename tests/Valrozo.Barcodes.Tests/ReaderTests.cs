@@ -33,10 +33,11 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
+    [InlineData(BarcodeTypeEnum.PDF417, "hello pdf417", "hello pdf417", "")]
     public void FactoryReadersReadWhatTheWriterDraws(BarcodeTypeEnum type, string code, string expected, string checksum)
     {
         BarcodeObject barcode = Oracle.Make(type, code);
-        if (type == BarcodeTypeEnum.QRCode)
+        if (type == BarcodeTypeEnum.QRCode || type == BarcodeTypeEnum.PDF417)
             barcode.BarcodeStyle.Dimension = new Dimension(1f, 1f);
         using (BarcodeImage image = new BarcodeImage(barcode))
         using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
