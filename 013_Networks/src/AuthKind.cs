@@ -1,10 +1,9 @@
 /// <summary>
-/// Implicit values 0 to 3 follow declaration order; None is default.
+/// Sign-in choice of a POP3 session: Auto tries the supported mechanisms, UserPass sends USER and
+/// PASS. Implicit values 0 and 1; Auto is default.
 /// </summary>
 internal enum AuthKind
 {
-	None,
-	Once,
-	Twice,
-	Always
+	Auto,
+	UserPass
 }

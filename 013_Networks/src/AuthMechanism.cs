@@ -1,3 +1,5 @@
+global using SaslMechanism = AuthMechanism;
+global using AuthMechanism2 = AuthMechanism;
 using System.Net;
 
 /// <summary>

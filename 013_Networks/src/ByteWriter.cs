@@ -110,5 +110,49 @@ class ByteWriter
    public void Reset ()
        => count = 0 ;
    #endregion
+   #region Command Line Names
+   // The command classes write through these names; each one is one of the members above.
+   public ByteWriter a ( string value )
+       => Append ( value ) ;
+   public ByteWriter a ( char value )
+       => Append ( value ) ;
+   public ByteWriter a ( byte value )
+       => Append ( value ) ;
+   public ByteWriter Write ( string value )
+       => Append ( value ) ;
+   public ByteWriter Write ( byte value )
+       => Append ( value ) ;
+   public ByteWriter WriteStringAsAscii ( string value )
+       => Append ( value ) ;
+   public ByteWriter WriteChar ( char value )
+       => Append ( value ) ;
+   public ByteWriter WriteChar ( byte value )
+       => Append ( value ) ;
+   public ByteWriter Write2 ( string value )
+       => Append ( value ) ;
+   /// <summary>
+   /// Each of these ends the command line with CRLF; the session sends the buffer afterwards.
+   /// </summary>
+   public ByteWriter d ()
+       => AppendNewLine () ;
+   public ByteWriter WriteLine ()
+       => AppendNewLine () ;
+   public ByteWriter Commit ()
+       => AppendNewLine () ;
+   public ByteWriter End ()
+       => AppendNewLine () ;
+   public ByteWriter Flush ()
+       => AppendNewLine () ;
+   public byte [] c ()
+       => GetBuffer () ;
+   public byte [] GetBytes ()
+       => GetBuffer () ;
+   public int a ()
+       => GetLength () ;
+   public int Length
+       => GetLength () ;
+   public void b ()
+       => Reset () ;
+   #endregion
 
   }// end class

@@ -1,7 +1,9 @@
+global using ConnectionBase2 = Channel;
 using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Net;
+using Valrozo.Networks.Pop3;
 
 /// <summary>
 /// Stream that wraps a pooled socket connection and tracks its owner, idle state and lifetime.
@@ -446,6 +448,37 @@ internal class Channel : Stream
         m_isManaged = false;
         m_memory = stream;
     }
+
+    /// <summary>
+    /// Gives the channel back and closes it; channels are not reused.
+    /// </summary>
+    internal void Release()
+    {
+        try
+        {
+            Release(GetTarget());
+        }
+        finally
+        {
+            Close();
+        }
+    }
+
+    internal object Tag
+    {
+        get { return GetTarget(); }
+        set { SetTarget(value); }
+    }
+
+    internal void t() => Release();
+
+    internal Stream b() => GetStream();
+
+    internal void a(Stream stream) => SetStream(stream);
+
+    internal void Open() => LoadTimeout();
+
+    internal void p() => LoadTimeout();
 
     #endregion
 

@@ -1,3 +1,4 @@
+global using TcpTransport = ChannelWithTimeout;
 using System;
 
 /// <summary>

@@ -29,4 +29,10 @@ internal class ClearTextAuthenticator : AuthMechanism2 {
     }
     public void ReleaseState(object state) {
     }
+    string AuthMechanism.GetUserName() {
+        return this.MechanismName;
+    }
+    void AuthMechanism.Reset(object state) {
+        this.ReleaseState(state);
+    }
 }

@@ -83,6 +83,9 @@ internal sealed class CommandFactory
             case CommandKind.UnsubscribeFolder:
                 return new UnsubscribeCommand();
 
+            case CommandKind.q:
+                return new StartTlsCommand();
+
             default:
                 throw new InvalidOperationException();
         }

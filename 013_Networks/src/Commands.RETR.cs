@@ -17,7 +17,7 @@ internal class A4Provider : ProviderLoader
         }
         // Fewer than three segments leaves no line between first and last, so a reply with an
         // empty body is rejected too.
-        if (segments[0].GetRank() != EntryKind.Terminator || segments.Length <= 2)
+        if (segments[0].GetRank() != EntryKind.Ok || segments.Length <= 2)
         {
             if (TraceLog<Pop3Trace>.IsEnabled())
                 TraceLog<Pop3Trace>.Append("{5D1F778E-7CAB-4E58-AD38-5E8C139B7C99}#0", "Parse", "Invalid server response:" + list.ToString());
@@ -33,7 +33,7 @@ internal class A4Provider : ProviderLoader
         return sb;
     }
 
-    public override string BuildCommand(Pop3Session session, string Arguments)
+    public override string ResolveKey(Pop3Session session, string Arguments)
     {
         session.GetCommandBuilder().Append("RETR");
         // Null or empty arguments send a bare RETR with no trailing space.
@@ -45,6 +45,6 @@ internal class A4Provider : ProviderLoader
 
     public StringBuilder Fetch(Pop3Session session, string Arguments)
     {
-        return this.Fetch<StringBuilder>(session, Arguments, new Func<EntryList, string, StringBuilder>(A4Provider.Parse));
+        return this.LoadWith<StringBuilder>(session, Arguments, new Func<EntryList, string, StringBuilder>(A4Provider.Parse));
     }
 }

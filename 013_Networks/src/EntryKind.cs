@@ -1,9 +1,11 @@
 /// <summary>
-/// Implicit values 0, 1, 2 in declaration order.
+/// Kind of a POP3 reply line: Ok for "+OK" (also the primary greeting), Continue for a "+ "
+/// continuation, Error for "-ERR". Implicit values 0, 1, 2 in declaration order.
 /// </summary>
 internal enum EntryKind
 {
-	Begin,
-	Middle,
-	End
+	Ok,
+	Primary = Ok,
+	Continue,
+	Error
 }

@@ -137,18 +137,18 @@ internal class ImapFetchCommand : ImapCommand
 	/// </summary>
 	private static string SendCommand(ImapSession imap, bool uid, string condition)
 	{
-		string tag = imap.PendingCommands.NextTag();
-		imap.Buffer.Write(tag);
-		imap.Buffer.Write((byte)' ');
+		string tag = imap.PendingCommands().NextTag();
+		imap.Buffer().Write(tag);
+		imap.Buffer().Write((byte)' ');
 		if(uid)
 		{
-			imap.Buffer.Write("UID");
-			imap.Buffer.Write((byte)' ');
+			imap.Buffer().Write("UID");
+			imap.Buffer().Write((byte)' ');
 		}
-		imap.Buffer.Write("FETCH");
-		imap.Buffer.Write((byte)' ');
-		imap.Buffer.Write(condition);
-		imap.Buffer.Flush();
+		imap.Buffer().Write("FETCH");
+		imap.Buffer().Write((byte)' ');
+		imap.Buffer().Write(condition);
+		imap.Buffer().Flush();
 		return tag;
 	}
 	/// <summary>
@@ -190,6 +190,10 @@ internal class ImapFetchCommand : ImapCommand
 		buf.AddRange(responses);
 		responses = (Job[])buf.ToArray(typeof(Job));
 		return responses;
+	}
+	public override string ResolveKey(ImapSession imap, string condition)
+	{
+		return SendCommand(imap, false, condition);
 	}
 	public Imap4MessageCollection LoadResolved(ImapSession imap, string condition)
 	{
@@ -449,20 +453,20 @@ internal class ImapUidFetchCommand : ImapFetchCommand
 	}
 	public override string ResolveKey(ImapSession imap, string condition)
 	{
-		string tag = imap.PendingCommands.NextTag();
-		imap.Buffer.Write(tag);
-		imap.Buffer.Write((byte)' ');
+		string tag = imap.PendingCommands().NextTag();
+		imap.Buffer().Write(tag);
+		imap.Buffer().Write((byte)' ');
 		// A non-empty UidSet switches the command to UID FETCH, matching the condition built in
 		// FetchUidSummaries.
 		if(!string.IsNullOrEmpty(UidSet))
 		{
-			imap.Buffer.Write("UID");
-			imap.Buffer.Write((byte)' ');
+			imap.Buffer().Write("UID");
+			imap.Buffer().Write((byte)' ');
 		}
-		imap.Buffer.Write("FETCH");
-		imap.Buffer.Write((byte)' ');
-		imap.Buffer.Write(condition);
-		imap.Buffer.Flush();
+		imap.Buffer().Write("FETCH");
+		imap.Buffer().Write((byte)' ');
+		imap.Buffer().Write(condition);
+		imap.Buffer().Flush();
 		return tag;
 	}
 	/// <summary>

@@ -52,6 +52,20 @@ internal class ImapAppendCommand : ImapCommand
     return new JobList(tag, jobs);
   }
 
+  /// <summary>
+  /// The APPEND arguments from the stored fields: folder, flags and literal size, for example
+  /// INBOX (\Seen) {148}.
+  /// </summary>
+  public override string ResolveKey(ImapSession session, string arguments)
+  {
+    return string.Format("{0} ({1}) {{{2}}}", this.Mailbox(), this.Flags(), this.Size());
+  }
+
+  public override JobList Load(ImapSession session)
+  {
+    return this.LoadResolved(session, this.ResolveKey(session, null));
+  }
+
   public string Mailbox()
   {
     return this.mailbox;

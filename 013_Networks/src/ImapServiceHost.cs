@@ -61,20 +61,17 @@ internal class ImapServiceHost : ConnectionBase
         m_sslMode = value;
     }
 
-    public override MailSession Session
+    public override MailSession Session()
     {
-        get { return m_connection; }
+        return m_connection;
     }
 
     /// <summary>
     /// False before Connect, when no session exists yet.
     /// </summary>
-    internal bool IsConnected3
+    internal bool IsConnected3()
     {
-        get
-        {
-            return m_connection != null && m_connection.Authenticated2;
-        }
+        return m_connection != null && m_connection.Authenticated2();
     }
 
     internal void Disconnect()
@@ -103,13 +100,13 @@ internal class ImapServiceHost : ConnectionBase
         // Each call builds a new session and replaces any earlier one, so the old session is no
         // longer reachable from this host.
         m_connection = new ImapSession(this, m_client, ProxyConfig, Endpoints);
-        m_connection.Timeout = base.TimeoutValue;
+        m_connection.Timeout(base.TimeoutValue);
 
         // Keep-alive settings must be on the session before PrepareConnection uses them.
-        if (this.KeepAlive)
+        if (this.KeepAlive())
         {
-            m_connection.Authenticated = true;
-            m_connection.ClientCertificates = this.ClientCertificates;
+            m_connection.Authenticated(true);
+            m_connection.ClientCertificates(this.ClientCertificates());
         }
 
         m_connection.PrepareConnection(host, port);
@@ -143,7 +140,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         ImapAppendCommand command = (ImapAppendCommand)CommandFactory.Instance.Create(CommandKind.Append);
         command.Load(content);
-        command.Mailbox = mailbox;
+        command.Mailbox(mailbox);
         command.Load(flags);
         // literalSize is passed as given and is not derived from content here. The caller must
         // keep the two consistent.
@@ -165,9 +162,9 @@ internal class ImapServiceHost : ConnectionBase
 
     internal JobList Login(string user, string password)
     {
-        RenameCommand command = (RenameCommand)CommandFactory.Instance.Create(CommandKind.Login);
+        RenameCommand command = (RenameCommand)CommandFactory.Instance.Create(CommandKind.RenameFolder);
         command.SourceName = user;
-        command.Load(password);
+        command.TargetName = password;
         return command.Load(m_connection);
     }
 
@@ -175,7 +172,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         CopyCommand command = (CopyCommand)CommandFactory.Instance.Create(CommandKind.Copy);
         command.Load(messageId);
-        command.Destination = mailbox;
+        command.SetDestination(mailbox);
         // Message and destination are already loaded on the command, so no extra argument is
         // passed.
         return command.LoadResolved(m_connection, null);
@@ -185,7 +182,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         CopyCommand command = (CopyCommand)CommandFactory.Instance.Create(CommandKind.Copy);
         command.Load(searchString);
-        command.Destination = mailbox;
+        command.SetDestination(mailbox);
         return command.LoadResolved(m_connection, null);
     }
 
@@ -193,7 +190,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         ListFoldersCommand command = (ListFoldersCommand)CommandFactory.Instance.Create(CommandKind.List);
         // "%" matches one hierarchy level under the root, not nested folders.
-        command.Load("%");
+        command.MailboxReference = "%";
         Imap4FolderCollection folders;
         command.SendListCommand(m_connection, null, out folders);
         return folders;
@@ -202,7 +199,7 @@ internal class ImapServiceHost : ConnectionBase
     internal Imap4FolderCollection ListFolders(string reference)
     {
         ListFoldersCommand command = (ListFoldersCommand)CommandFactory.Instance.Create(CommandKind.List);
-        command.Load(reference);
+        command.MailboxReference = reference;
         Imap4FolderCollection folders;
         command.SendListCommand(m_connection, null, out folders);
         return folders;
@@ -211,7 +208,7 @@ internal class ImapServiceHost : ConnectionBase
     internal Imap4Folder GetFolder(string mailbox)
     {
         SelectCommand command = (SelectCommand)CommandFactory.Instance.Create(CommandKind.Select);
-        command.Load(mailbox);
+        command.MailboxReference = mailbox;
         Imap4Folder folder;
         command.SendSelectCommand(m_connection, null, out folder);
         return folder;
@@ -221,7 +218,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         // EXAMINE opens the mailbox read-only, unlike SELECT in GetFolder.
         ExamineCommand command = (ExamineCommand)CommandFactory.Instance.Create(CommandKind.Examine);
-        command.Load(mailbox);
+        command.MailboxReference = mailbox;
         Imap4Folder folder;
         command.SendSelectCommand(m_connection, null, out folder);
         return folder;
@@ -231,7 +228,7 @@ internal class ImapServiceHost : ConnectionBase
     {
         // STATUS reads counts without changing the selected mailbox.
         StatusCommand command = (StatusCommand)CommandFactory.Instance.Create(CommandKind.Status);
-        command.Load(mailbox);
+        command.MailboxReference = mailbox;
         Imap4Folder folder;
         command.SendStatusCommand(m_connection, null, out folder);
         return folder;
@@ -260,7 +257,7 @@ internal class ImapServiceHost : ConnectionBase
     internal Imap4MessageCollection ListMessages(int id)
     {
         ImapUidFetchCommand command = new ImapUidFetchCommand();
-        command.Load(id);
+        command.SequenceNumber = id;
         Imap4MessageCollection messages;
         command.FetchUidSummaries(m_connection, null, out messages);
         return messages;
@@ -269,7 +266,7 @@ internal class ImapServiceHost : ConnectionBase
     internal Imap4MessageCollection ListMessagesByQuery(string searchString)
     {
         ImapUidFetchCommand command = new ImapUidFetchCommand();
-        command.Load(searchString);
+        command.UidSet = searchString;
         Imap4MessageCollection messages;
         command.FetchUidSummaries(m_connection, null, out messages);
         return messages;
@@ -355,6 +352,12 @@ internal class ImapServiceHost : ConnectionBase
         StoreCommand command = (StoreCommand)CommandFactory.Instance.Create(CommandKind.Store);
         command.Load(searchString);
         command.LoadResolved(m_connection, string.Format("{0} FLAGS ({1})", searchString, FlagFormatter.ConvertToString(flags)));
+    }
+
+    internal JobList Check()
+    {
+        ImapCommand command = CommandFactory.Instance.Create(CommandKind.Check);
+        return command.Load(m_connection);
     }
 
     internal void Logout()

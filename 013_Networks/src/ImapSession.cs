@@ -20,7 +20,7 @@ internal class ImapSession : MailSession
   internal override void ConnectCallback(object state)
   {
     MailSession.ConnectState connectState = (MailSession.ConnectState) state;
-    connectState.server.a((string) null, connectState.credential, (object) connectState.session);
+    connectState.server.Authenticate((string) null, connectState.credential, (object) connectState.session);
   }
 
   internal override Channel CreateConnection(Endpoint endpoint)
@@ -115,9 +115,9 @@ internal class ImapSession : MailSession
     this.Client.OnDataReceived((object) this.Client, eventArgs);
   }
 
-  internal ResponseReader Reader()
+  internal ResponseReader Reader
   {
-    return this.reader;
+    get { return this.reader; }
   }
 
   internal bool Authenticated2()
@@ -240,17 +240,17 @@ internal class ImapSession : MailSession
     // are released and replaced until one accepts.
     this.pendingResult = ConnectionFactory.a(info, "", new CallbackFactory(this.CreateConnection));
     Channel channel = this.pendingResult.a((object) this, (CommandCallback) null, this.Timeout());
-    ProtocolChannel protocol = ((ChannelWithTimeout) channel).b as ProtocolChannel;
+    ProtocolChannel protocol = ((ChannelWithTimeout) channel).Tag as ProtocolChannel;
     while (protocol != null && !protocol.a(this.owner))
     {
       channel.t();
       channel = this.pendingResult.a((object) this, (CommandCallback) null, this.Timeout());
-      protocol = ((ChannelWithTimeout) channel).b as ProtocolChannel;
+      protocol = ((ChannelWithTimeout) channel).Tag as ProtocolChannel;
     }
     // Assigned under the lock so Close sees either no channel or this one.
     lock (this)
       this.connection = channel;
-    ((ChannelWithTimeout) channel).b = this.owner;
+    ((ChannelWithTimeout) channel).Tag = this.owner;
     this.reader = new ResponseReader(channel.b(), this);
     channel.p();
     this.connectionInfo = info;
@@ -260,7 +260,7 @@ internal class ImapSession : MailSession
     // not read, as the server already sent it before the upgrade.
     if (this.authenticated)
     {
-      if (this.Owner.h() == SslSecurityMode.Explicit)
+      if (this.Owner.GetSecurityMode() == SslSecurityMode.Explicit)
       {
         CommandFactory.Instance.Create(CommandKind.q).Load(this);
         readGreeting = false;
@@ -308,12 +308,12 @@ internal class ImapSession : MailSession
     {
       if (this.IsAuthenticatorSupported(this.servers[index]))
       {
-        NetworkCredential credential = this.owner.a(info.f(), info.d(), this.servers[index].a());
+        NetworkCredential credential = this.owner.LookupCredentials(info.f(), info.d(), this.servers[index].GetUserName());
         if (credential != null)
         {
           AuthCredential response = this.CreateCredential(this.servers[index], credential, (CommandRequest) null);
           AuthenticateCommand command = new AuthenticateCommand();
-          command.Load(this.servers[index].a());
+          command.Load(this.servers[index].GetUserName());
           if (response != null && response.b() != null)
           {
             JobList result;
@@ -329,8 +329,9 @@ internal class ImapSession : MailSession
               if (result.d()[0].GetState() == AuthStatus.d)
                 result = command.Refresh(this, response.b());
             }
-            // Success needs both the final state and a result code of 1.
-            if (result.d()[0].GetState() == AuthStatus.Status && result.d()[0].b() == 1)
+            // Success needs the tagged final line with a result code of 1; untagged lines such as
+            // CAPABILITY may come before it.
+            if (result.FindLast() != null && result.FindLast().b() == 1)
               this.loggedIn = true;
           }
         }
@@ -341,7 +342,7 @@ internal class ImapSession : MailSession
       return;
     // Fallback uses the first mechanism, so callers must place the plain login mechanism at index
     // 0.
-    NetworkCredential fallbackCredential = this.owner.a(info.f(), info.d(), this.servers[0].a());
+    NetworkCredential fallbackCredential = this.owner.LookupCredentials(info.f(), info.d(), this.servers[0].GetUserName());
     if (fallbackCredential == null)
       return;
     AuthCredential fallbackResponse = this.CreateCredential(this.servers[0], fallbackCredential, (CommandRequest) null);
@@ -363,7 +364,7 @@ internal class ImapSession : MailSession
 
   private AuthCredential CreateCredential(AuthMechanism mechanism, NetworkCredential credential, CommandRequest request)
   {
-    return mechanism.a((string) null, credential, (object) this);
+    return mechanism.Authenticate((string) null, credential, (object) this);
   }
 
   internal class CommandAsyncResult : MailSession.SendAsyncResult

@@ -4,5 +4,5 @@
 internal enum LicenseState
 {
 	Off = 0,
-	On = 1
+	Licensed = 1
 }

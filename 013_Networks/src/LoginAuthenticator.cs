@@ -60,4 +60,14 @@ internal class LoginAuthenticator : SaslMechanism
     public void ResetState(object state)
     {
     }
+
+    string AuthMechanism.GetUserName()
+    {
+        return this.MechanismName();
+    }
+
+    void AuthMechanism.Reset(object state)
+    {
+        this.ResetState(state);
+    }
 }

@@ -33,4 +33,10 @@ internal class LoginAuthenticator2 : AuthMechanism2 {
     }
     public void ReleaseState(object state) {
     }
+    string AuthMechanism.GetUserName() {
+        return this.MechanismName;
+    }
+    void AuthMechanism.Reset(object state) {
+        this.ReleaseState(state);
+    }
 }

@@ -13,14 +13,14 @@ internal class LoginCommand : ImapCommand
     /// </summary>
     public override string ResolveKey(ImapSession Stream, string Name)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii("LOGIN");
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii(Name);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii("LOGIN");
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii(Name);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }

@@ -33,4 +33,19 @@ internal class PlainAuthenticator : SaslMechanism
   public void Initialize(object state)
   {
   }
+
+  string AuthMechanism.GetUserName()
+  {
+    return this.MechanismName();
+  }
+
+  void AuthMechanism.Reset(object state)
+  {
+    this.Initialize(state);
+  }
+
+  AuthCredential AuthMechanism.Authenticate(string challenge, NetworkCredential credential, object state)
+  {
+    return this.GetPlainCredential(challenge, credential, state);
+  }
 }

@@ -21,4 +21,10 @@ internal class PlainAuthenticator2 : AuthMechanism2 {
     }
     public void ReleaseState(object state) {
     }
+    string AuthMechanism.GetUserName() {
+        return this.MechanismName;
+    }
+    void AuthMechanism.Reset(object state) {
+        this.ReleaseState(state);
+    }
 }

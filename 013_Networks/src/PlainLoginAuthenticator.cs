@@ -25,4 +25,14 @@ internal class PlainLoginAuthenticator : SaslMechanism
     public void ResetState(object state)
     {
     }
+
+    string AuthMechanism.GetUserName()
+    {
+        return this.MechanismName();
+    }
+
+    void AuthMechanism.Reset(object state)
+    {
+        this.ResetState(state);
+    }
 }

@@ -1,10 +1,12 @@
 using System;
 
+namespace Valrozo.Networks.Pop3;
+
 /// <summary>
 /// Represents errors that occur during application execution.
 /// </summary>
 /// <seealso cref="Exception"/>
-internal class Pop3Exception : Exception
+public class Pop3Exception : Exception
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="Pop3Exception"/> class.

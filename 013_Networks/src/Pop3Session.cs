@@ -268,8 +268,8 @@ internal class Pop3Session : MailSession
         }
 
         ConnectionInfo info = new ConnectionInfo(address, port);
-        pendingResult = ConnectionFactory.Create(info, "", new CallbackFactory(ConnectCallback));
-        Channel channel = pendingResult.Acquire(this, null, Timeout);
+        pendingResult = ConnectionFactory.Create(info, "", new CallbackFactory(CreateConnection));
+        Channel channel = pendingResult.Acquire(this, null, Timeout());
         ProtocolChannel pooled = ((TcpTransport)channel).Tag as ProtocolChannel;
 
         // A pooled channel tagged by a different owner is given back and another is acquired, so
@@ -277,7 +277,7 @@ internal class Pop3Session : MailSession
         while (pooled != null && !pooled.Matches(owner))
         {
             channel.Release();
-            channel = pendingResult.Acquire(this, null, Timeout);
+            channel = pendingResult.Acquire(this, null, Timeout());
             pooled = ((TcpTransport)channel).Tag as ProtocolChannel;
         }
 
@@ -294,14 +294,15 @@ internal class Pop3Session : MailSession
 
         bool readGreeting = true;
 
-        // In Explicit mode STLS is sent on the plain stream first, and the greeting is then not
-        // read. In every case the stream is wrapped in TLS.
+        // In Explicit mode the greeting is read on the plain stream before STLS is sent, and is
+        // then not read again. In every case the stream is wrapped in TLS.
         if (authenticated)
         {
             SslSecurityMode mode = Options.GetSecurityMode();
 
             if (mode == SslSecurityMode.Explicit)
             {
+                reader.ReadResponse(null);
                 StlsCommand stls = (StlsCommand)ProviderFactory.Instance.Create(ProviderType.Stls);
                 stls.Load(this);
                 readGreeting = false;
@@ -439,7 +440,7 @@ internal class Pop3Session : MailSession
     /// <param name="connectSession"></param>
     private bool TryUserPassLogIn(ConnectionInfo connectSession)
     {
-        NetworkCredential cred = owner.GetCredential(connectSession.Host, connectSession.Port, servers[0].MechanismName);
+        NetworkCredential cred = owner.LookupCredentials(connectSession.Host, connectSession.Port, servers[0].GetUserName());
 
         if (cred == null)
         {
@@ -454,7 +455,7 @@ internal class Pop3Session : MailSession
         }
 
         ProviderLoader userCommand = ProviderFactory.Instance.Create(ProviderType.User);
-        Entry response = userCommand.LoadResolved(this, responseStatus.Token).Items[0];
+        Entry response = userCommand.LoadResolved(this, responseStatus.Token).Items()[0];
 
         if (response.GetRank() != EntryKind.Ok)
         {
@@ -471,7 +472,7 @@ internal class Pop3Session : MailSession
         // must succeed first.
         responseStatus = servers[0].Authenticate(response.GetCode(), null, this);
         ProviderLoader passCommand = ProviderFactory.Instance.Create(ProviderType.Pass);
-        response = passCommand.LoadResolved(this, responseStatus.Token).Items[0];
+        response = passCommand.LoadResolved(this, responseStatus.Token).Items()[0];
 
         if (response.GetRank() != EntryKind.Ok)
         {
@@ -495,7 +496,7 @@ internal class Pop3Session : MailSession
     /// <param name="mechanism"></param>
     private bool TryAuthLogIn(ConnectionInfo connectSession, AuthMechanism mechanism)
     {
-        NetworkCredential cred = owner.GetCredential(connectSession.Host, connectSession.Port, mechanism.MechanismName);
+        NetworkCredential cred = owner.LookupCredentials(connectSession.Host, connectSession.Port, mechanism.GetUserName());
 
         if (cred == null)
         {
@@ -512,7 +513,7 @@ internal class Pop3Session : MailSession
             }
 
             AuthCommand authCommand = (AuthCommand)ProviderFactory.Instance.Create(ProviderType.Auth);
-            Entry response = authCommand.LoadResolved(this, mechanism.MechanismName).Items[0];
+            Entry response = authCommand.LoadResolved(this, mechanism.GetUserName()).Items()[0];
 
             // Both a continuation and an immediate OK count as acceptance of the AUTH command.
             if (response.GetRank() != EntryKind.Continue && response.GetRank() != EntryKind.Ok)
@@ -520,7 +521,7 @@ internal class Pop3Session : MailSession
                 return false;
             }
 
-            response = authCommand.ResolveKey(this, responseStatus.Token).Items[0];
+            response = authCommand.Refresh(this, responseStatus.Token).Items()[0];
 
             if (response.GetRank() != EntryKind.Ok)
             {
@@ -540,7 +541,7 @@ internal class Pop3Session : MailSession
             }
 
             responseStatus = mechanism.Authenticate(response.GetCode(), null, this);
-            response = authCommand.ResolveKey(this, responseStatus.Token).Items[0];
+            response = authCommand.Refresh(this, responseStatus.Token).Items()[0];
 
             if (response.GetRank() != EntryKind.Ok)
             {

@@ -54,7 +54,7 @@ internal class Pop3Session2 : ConnectionBase
 	[SpecialName]
 	public bool IsConnected2()
 	{
-		return session != null && session.Connected();
+		return session != null && session.Connected;
 	}
 
 	public void Disconnect()
@@ -235,7 +235,7 @@ internal class Pop3Session2 : ConnectionBase
 
 	public override void Connect(string host, int port)
 	{
-		base.Connect(host, port);
+		this.SendRequest(host, port, true);
 	}
 
 	/// <summary>

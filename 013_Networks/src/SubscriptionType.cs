@@ -1,10 +1,10 @@
 /// <summary>
-/// Explicit values 0 to 3; Default is zero and the field default.
+/// Explicit values 0 to 3; DeveloperEnterprise is zero and the field default.
 /// </summary>
 internal enum SubscriptionType
 {
-	Default = 0,
-	Custom = 1,
-	Extended = 2,
-	Legacy = 3
+	DeveloperEnterprise = 0,
+	Evaluation = 1,
+	SiteEnterprise = 2,
+	SiteOEM = 3
 }

@@ -40,4 +40,19 @@ internal class Job : Item
     {
         this.note = value;
     }
+
+    // The command classes read the line, its code and its tag under these names.
+    public string f() => this.GetCode();
+
+    public string GetText() => this.GetCode();
+
+    public string Data => this.GetCode();
+
+    public int b() => this.GetRank();
+
+    public int Result => this.GetRank();
+
+    public int GetErrorCode() => this.GetRank();
+
+    public string GetTag() => this.GetLabel();
 }

@@ -1,3 +1,4 @@
+global using AuthTokenEnumerator = TokenReader2;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -138,4 +139,15 @@ internal class TokenReader2 : IEnumerator<string>
     public void Dispose()
     {
     }
+
+    /// <summary>
+    /// The token MoveNext stopped at, under the names the parsers use.
+    /// </summary>
+    public string Current => this.GetToken();
+
+    public string CurrentToken => this.GetToken();
+
+    public string b() => this.GetToken();
+
+    public int ReadTokens(int max, string[] items) => this.ReadInto(max, items);
 }

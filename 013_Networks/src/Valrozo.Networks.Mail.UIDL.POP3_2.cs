@@ -20,4 +20,6 @@ internal class Entry : Item
     {
         return this.GetRank() == EntryKind.Primary;
     }
+
+    public string GetText() => this.GetCode();
 }

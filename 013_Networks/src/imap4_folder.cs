@@ -125,14 +125,14 @@ internal class SelectCommand
 
     public override string ResolveKey(ImapSession Stream, string Folder)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii("SELECT");
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii(Folder);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii("SELECT");
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii(Folder);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -176,14 +176,14 @@ internal class ExamineCommand
 
     public override string ResolveKey(ImapSession Stream, string Name)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii("EXAMINE");
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii(Name);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii("EXAMINE");
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii(Name);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }

@@ -97,14 +97,14 @@ internal class ListFoldersCommand : ImapCommand
     /// <returns>标签</returns>
     public override string ResolveKey(ImapSession Stream, string strMailboxName)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii("LIST");
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii(strMailboxName);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii("LIST");
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii(strMailboxName);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -239,14 +239,14 @@ internal class StatusCommand : ImapCommand
 
     public override string ResolveKey(ImapSession Stream, string Mailbox)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii("STATUS");
-        Stream.Buffer.WriteChar((byte)0x20);
-        Stream.Buffer.WriteStringAsAscii(Mailbox);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii("STATUS");
+        Stream.Buffer().WriteChar((byte)0x20);
+        Stream.Buffer().WriteStringAsAscii(Mailbox);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -292,12 +292,12 @@ internal class ExpungeCommand : ImapCommand
     /// </summary>
     public override string ResolveKey(ImapSession Stream, string strMailboxName)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("EXPUNGE");
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("EXPUNGE");
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -339,14 +339,14 @@ internal class RenameCommand : ImapCommand
     public override string ResolveKey(ImapSession Stream, string Name)
     {
         string strRequest = string.Format("{0} {1}", SourceName, TargetName);
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("RENAME");
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii(strRequest);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("RENAME");
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii(strRequest);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -364,14 +364,14 @@ internal class UnsubscribeCommand : ImapCommand
 
     public override string ResolveKey(ImapSession Stream, string Mailbox)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("UNSUBSCRIBE");
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii(Mailbox);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("UNSUBSCRIBE");
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii(Mailbox);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -389,14 +389,14 @@ internal class SubscribeCommand : ImapCommand
 
     public override string ResolveKey(ImapSession Stream, string Mailbox)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("SUBSCRIBE");
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii(Mailbox);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("SUBSCRIBE");
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii(Mailbox);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -412,14 +412,14 @@ internal class DeleteCommand : ImapCommand
 
     public override string ResolveKey(ImapSession Stream, string Mailbox)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("DELETE");
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii(Mailbox);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("DELETE");
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii(Mailbox);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }
@@ -435,14 +435,14 @@ internal class CreateCommand : ImapCommand
 
     public override string ResolveKey(ImapSession Stream, string Mailbox)
     {
-        string strTag = Stream.PendingCommands.NextTag();
+        string strTag = Stream.PendingCommands().NextTag();
 
-        Stream.Buffer.WriteStringAsAscii(strTag);
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii("CREATE");
-        Stream.Buffer.WriteChar(' ');
-        Stream.Buffer.WriteStringAsAscii(Mailbox);
-        Stream.Buffer.WriteLine();
+        Stream.Buffer().WriteStringAsAscii(strTag);
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii("CREATE");
+        Stream.Buffer().WriteChar(' ');
+        Stream.Buffer().WriteStringAsAscii(Mailbox);
+        Stream.Buffer().WriteLine();
 
         return strTag;
     }

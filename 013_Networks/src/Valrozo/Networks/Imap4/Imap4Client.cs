@@ -332,7 +332,7 @@ namespace Valrozo.Networks.Imap4
                         // null rather than still naming the old folder.
                         if (this.currentFolder != null)
                         {
-                            view.Logout();
+                            view.CloseFolder();
                             this.currentFolder = null;
                         }
 
@@ -561,7 +561,7 @@ namespace Valrozo.Networks.Imap4
                 throw new ArgumentNullException("folderName");
             }
 
-            this.SafeInvokeAction(() => view.SelectFolder(folderName));
+            this.SafeInvokeAction(() => view.CreateFolder(folderName));
         }
 
         /// <summary>
@@ -679,7 +679,7 @@ namespace Valrozo.Networks.Imap4
                 throw new ArgumentNullException("folderName");
             }
 
-            this.SafeInvokeAction(() => view.Unsubscribe(folderName));
+            this.SafeInvokeAction(() => view.SelectFolder(folderName));
         }
 
         /// <summary>
@@ -693,7 +693,7 @@ namespace Valrozo.Networks.Imap4
                 throw new ArgumentNullException("folderName");
             }
 
-            this.SafeInvokeAction(() => view.CreateFolder(folderName));
+            this.SafeInvokeAction(() => view.Unsubscribe(folderName));
         }
 
         /// <summary>
@@ -1172,14 +1172,14 @@ namespace Valrozo.Networks.Imap4
 
         void AcceptCheckpoint()
         {
-            view.CloseFolder();
+            view.Check();
         }
 
         void CloseFolder()
         {
-            // currentFolder is cleared only after Logout returns. If Logout throws, CurrentFolder
+            // currentFolder is cleared only after CloseFolder returns. If it throws, CurrentFolder
             // still names the folder.
-            view.Logout();
+            view.CloseFolder();
             this.currentFolder = null;
         }
     }

@@ -25,7 +25,7 @@ namespace Valrozo.Networks.Mail {
 			MailAddressCollection result = new MailAddressCollection();
 
 			for(int i = 0; i < base.Count; i++)
-				result.Add(base[i].CloneAddress());
+				result.Add(base[i].Duplicate());
 
 			return result;
 		}
@@ -90,7 +90,7 @@ namespace Valrozo.Networks.Mail {
 				// Separator goes before every entry but the first, e.g. "a, b, c"; empty
 				// collection gives "".
 				if (!space) builder.Append(", ");
-				builder.Append(address.ToDisplayString());
+				builder.Append(address.GetDisplayAndAddress());
 				space = false;
 			}
 			return builder.ToString();

@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+
+namespace Valrozo.Networks.Pop3
+{
+    /// <summary>
+    /// Represents a list of POP3 messages.
+    /// </summary>
+    public class Pop3MessageCollection : Collection<Pop3Message>
+    {
+    }
+}
