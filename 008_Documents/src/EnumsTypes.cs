@@ -392,7 +392,10 @@ enum Quadrant2
     Quadrant0,
     Quadrant1,
     Quadrant2,
-    Quadrant3
+    Quadrant3,
+    Default = Quadrant0,
+    b = Quadrant1,
+    c = Quadrant2
 }
 
 enum VariantType2
@@ -597,13 +600,6 @@ enum SortMethod2
     [EnumValue( "none" )]     None = 2,
     [EnumValue( "pinYin" )]   PinYin = 1,
     [EnumValue( "stroke" )]   Stroke = 0
-}
-
-struct Endpoints
-{
-    public BiffRecord Start;
-
-    public BiffRecord End;
 }
 
 enum ScriptPosition
@@ -831,6 +827,10 @@ enum Options
 {
     None,
     Option1 = 1,
+    Office2010 = 2,
+    Excel2010 = 2,
+    Extended = 2,
+    c = 2,
     Option2 = 2
 }
 
