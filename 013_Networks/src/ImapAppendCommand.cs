@@ -41,7 +41,7 @@ internal class ImapAppendCommand : ImapCommand
       Stream stream = session.GetStream();
       // Rewinds the body so a previously read stream is still sent whole.
       this.MessageBody().Seek(0L, SeekOrigin.Begin);
-      StreamExtensions.CopyAllTo((Stream) this.MessageBody(), stream);
+      StreamExtensions.CopyStreamTo((Stream) this.MessageBody(), stream);
       // CRLF ends the literal and the command; the server then sends the tagged final reply read
       // next.
       stream.Write(new byte[2]{ (byte) 13, (byte) 10 }, 0, 2);

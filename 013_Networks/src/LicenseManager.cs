@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
+using RsaVerifier = System.Security.Cryptography.RSACryptoServiceProvider;
 
 internal class LicenseManager
 {
@@ -90,7 +91,7 @@ internal class LicenseManager
 	}
 	public void LoadLicenseFile(string A_0)
 	{
-		using (EncodedFileStream on = new EncodedFileStream(A_0, Encoding.UTF8))
+		using (EncodedTextStream on = new EncodedTextStream(A_0, Encoding.UTF8))
 		{
 			this.ApplyLicense(on);
 		}
@@ -217,7 +218,7 @@ internal class LicenseManager
 			byte[] array = Convert.FromBase64String(xmlNode.InnerText);
 			using (SHA1CryptoServiceProvider sHA1CryptoServiceProvider = new SHA1CryptoServiceProvider())
 			{
-				result = on.a(bytes, sHA1CryptoServiceProvider, array);
+				result = on.VerifyData(bytes, sHA1CryptoServiceProvider, array);
 			}
 		}
 		return result;

@@ -55,3 +55,19 @@ public class MailTests
         Assert.Equal(Dovecot.Seed, saved.ToArray());
     }
 }
+
+public class LicenseTests
+{
+    [Fact]
+    public void J9_UnlicensedPathAsWritten()
+    {
+        var manager = new Valrozo.Networks.MailLicenseManager();
+        var missing = Assert.Throws<Exception>(() => manager.ValidateLicense());
+        Assert.Equal("Cannot find license 'hash.xml'.", missing.Message);
+        Assert.Throws<Exception>(() => manager.ValidateLicense("nowhere.xml", typeof(LicenseTests).Assembly));
+        string unsigned = "<License><Product>Valrozo.Networks</Product><Subscription>SiteOEM</Subscription>" +
+            "<LicenseExpiry>01/01/2100</LicenseExpiry><Hash>" + Convert.ToBase64String(new byte[128]) + "</Hash></License>";
+        manager.ValidateLicense(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(unsigned)));
+        Assert.False(LicenseManager.IsLicensed());
+    }
+}

@@ -23,7 +23,7 @@ namespace Valrozo.Networks
 		{
 			// Each call creates a new validator, so no license state is kept on this manager
 			// between calls.
-			new LicenseValidator().LoadLicense(file);
+			new LicenseManager().LoadLicense(file);
 		}
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace Valrozo.Networks
 		{
 			// The stream is handed over as given; this method neither opens, rewinds nor closes
 			// it.
-			new LicenseValidator().ApplyLicense(stream);
+			new LicenseManager().ApplyLicense(stream);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace Valrozo.Networks
 		public void ValidateLicense()
 		{
 			// No path is supplied here; the validator chooses the license location itself.
-			new LicenseValidator().LoadDefaultLicense();
+			new LicenseManager().LoadDefaultLicense();
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Valrozo.Networks
 		public void ValidateLicense(string licenseFile, System.Reflection.Assembly assembly)
 		{
 			// The assembly is passed through unchecked, so a null value reaches the validator.
-			new LicenseValidator().LoadLicense(licenseFile, assembly);
+			new LicenseManager().LoadLicense(licenseFile, assembly);
 		}
 	}
 }

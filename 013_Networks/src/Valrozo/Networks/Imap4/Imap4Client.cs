@@ -760,7 +760,7 @@ namespace Valrozo.Networks.Imap4
                         string text = view.GetMessageText(sequenceNumber);
                         using (Stream stream = new StringBackedStream(ref text))
                         {
-                            StreamExtensions.CopyAllTo(stream, output);
+                            StreamExtensions.CopyStreamTo(stream, output);
                         }
                         // This keeps text reachable until the stream built over it has been
                         // disposed. The output stream is neither flushed nor closed here; the
@@ -790,7 +790,7 @@ namespace Valrozo.Networks.Imap4
                         string text = view.GetMessageTextByUid(uniqueId);
                         using (Stream stream = new StringBackedStream(ref text))
                         {
-                            StreamExtensions.CopyAllTo(stream, output);
+                            StreamExtensions.CopyStreamTo(stream, output);
                         }
                         // This keeps text reachable until the stream built over it has been
                         // disposed. The output stream is neither flushed nor closed here; the
