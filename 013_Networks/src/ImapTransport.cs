@@ -19,11 +19,6 @@ internal class ImapTransport
         this.tag = tag;
     }
 
-    internal string Tag
-    {
-        get { return this.tag; }
-    }
-
     internal Job[] ReadResponses()
     {
         List<Job> jobs = new List<Job>();

@@ -25,8 +25,6 @@ internal class ItemList<T> where T : Item
     /// </summary>
     public T GetEntry() => this.Items()[0];
 
-    public T this[int index] => this.Items()[index];
-
     /// <summary>
     /// The lines one per row, as the server sent them.
     /// </summary>
