@@ -23,7 +23,8 @@ internal class Endpoint
 
     /// <summary>
     /// Creates a channel, connects it and applies the read and write timeout (milliseconds; 0 or
-    /// less keeps the socket default).
+    /// less keeps the socket default). A new channel starts out in use (its release counter is 0),
+    /// so it is handed over without Channel.Acquire, which takes back a released one.
     /// </summary>
     internal Channel Acquire(object owner, CommandCallback callback, int timeout)
     {
