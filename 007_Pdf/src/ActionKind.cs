@@ -3,11 +3,11 @@ using System.Web;
 
 internal enum ActionKind
 {
-	GoTo,
-	Uri,
-	Launch,
-	Named,
-	Submit,
-	Reset,
-	JavaScript
+	a,
+	b,
+	c,
+	Point,
+	e,
+	f,
+	g
 }

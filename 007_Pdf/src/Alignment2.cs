@@ -1,7 +1,7 @@
 internal enum Alignment2
 {
-	Left,
-	Center,
-	Right,
-	Justify
+	Off,
+	On,
+	DownOff,
+	DownOn
 }

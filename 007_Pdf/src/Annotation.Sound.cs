@@ -3,7 +3,7 @@ using System.Drawing;
 
 internal class SoundAnnotation : AnnotationBase
 {
-    private AnnotationLabel _name;
+    private SoundSource _name;
     private SoundObject _sound;
 
     public SoundAnnotation(RectangleF rect, string fileName) : base(rect)
@@ -40,11 +40,11 @@ internal class SoundAnnotation : AnnotationBase
             }
         }
     }
-    public AnnotationLabel GetLabel()
+    public SoundSource GetLabel()
     {
         return _name;
     }
-    public void SetLabel(AnnotationLabel value)
+    public void SetLabel(SoundSource value)
     {
         if (_name != value) { _name = value; Element.Set("Name", SoundSourceConverter.ToSourceName(_name)); }
     }

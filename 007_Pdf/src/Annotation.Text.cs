@@ -5,7 +5,7 @@ internal class TextAnnotation : Annotation
 {
     private AnnotationAppearance _appearance;
 
-    private ObjectId _name;
+    private TextIcon _name;
     private bool _open;
 
     public TextAnnotation() {}
@@ -41,11 +41,11 @@ internal class TextAnnotation : Annotation
     {
         if (!object.ReferenceEquals(_appearance, value)) { _appearance = value; }
     }
-    public ObjectId GetName()
+    public TextIcon GetName()
     {
         return _name;
     }
-    public void SetName(ObjectId value)
+    public void SetName(TextIcon value)
     {
         // Name is written only on change; repeating a value leaves Element untouched.
         if (_name != value) { _name = value; Element.Set("Name", TextIconConverter.ToIconName(_name)); }

@@ -1,8 +1,8 @@
 internal enum BlendMode
 {
-	Normal,
-	Multiply,
-	Screen,
-	Overlay,
-	Darken
+	Helvetica,
+	Courier,
+	TimesRoman,
+	Symbol,
+	ZapfDingbats
 }

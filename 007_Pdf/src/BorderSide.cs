@@ -1,7 +1,7 @@
 internal enum BorderSide
 {
 	Left,
-	Top,
+	Center,
 	Right,
-	Bottom
+	Justify
 }

@@ -3,9 +3,9 @@ using System.Security.Permissions;
 
 internal enum ButtonKind
 {
-	Push,
-	Check,
-	Radio,
-	Reset,
-	Submit
+	Solid,
+	Dashed,
+	Beveled,
+	Inset,
+	Underline
 }

@@ -1,7 +1,7 @@
 internal enum CompressionMode
 {
-	None,
-	Flate,
-	Lzw,
-	RunLength
+	Horizontal,
+	Vertical,
+	ForwardDiagonal,
+	BackwardDiagonal
 }

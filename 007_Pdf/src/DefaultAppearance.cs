@@ -14,7 +14,7 @@ internal class DefaultAppearance {
         stringBuilder.Append(" ");
         stringBuilder.Append("Tf");
         stringBuilder.Append(" ");
-        stringBuilder.Append(this.textColor.a(DeviceKind.a, false));
+        stringBuilder.Append(this.textColor.a(DeviceKind.DeviceRGB, false));
         return stringBuilder.ToString();
     }
     public string GetFontName() {

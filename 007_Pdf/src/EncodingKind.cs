@@ -1,5 +1,5 @@
 internal enum EncodingKind
 {
-	Ansi,
-	Unicode
+	Replace,
+	Intersect
 }

@@ -2,10 +2,10 @@ using System.Xml.XPath;
 
 internal enum EventKind
 {
-	Enter,
-	Exit,
-	Down,
-	Up,
-	Focus,
-	Blur
+	Solid,
+	Dash,
+	Dot,
+	DashDot,
+	DashDotDot,
+	Custom
 }

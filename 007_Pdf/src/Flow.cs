@@ -1,5 +1,5 @@
 internal enum Flow
 {
-	LeftToRight,
-	RightToLeft
+	a,
+	b
 }

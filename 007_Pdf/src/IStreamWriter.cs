@@ -9,7 +9,7 @@ internal interface IStreamWriter
 	void Write(string value);
 	void Write(byte[] value);
 	void Write(char[] value);
-	s0 Settings { get; set; }
+	Document2 Settings { get; set; }
 	long Position { get; set; }
 	long Length { get; }
 }

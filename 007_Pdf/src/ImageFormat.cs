@@ -1,8 +1,8 @@
 internal enum ImageFormat
 {
-	Jpeg,
-	Png,
-	Gif,
-	Bmp,
-	Tiff
+	a,
+	North,
+	South,
+	West,
+	East
 }

@@ -1,9 +1,9 @@
 internal enum InputKind
 {
-	Text,
-	Password,
-	Number,
-	Date,
-	Time,
-	Email
+	a,
+	b,
+	c,
+	d,
+	e,
+	f
 }

@@ -16,6 +16,7 @@ internal class ObjectStreamWriter : ContentStream
 	private MemoryStream buffer;
 	private IStreamWriter serializer;
 	private StreamWriter writer;
+	private OrderedTable bwx;
 	internal ObjectStreamWriter(Document2 document)
 	{
 		if (document == null)
@@ -25,7 +26,7 @@ internal class ObjectStreamWriter : ContentStream
 		this.document = document;
 		buffer = new MemoryStream(1000);
 		serializer = new Serializer(buffer);
-		serializer.a(this.document);
+		serializer.Settings = this.document;
 		bwx = new OrderedTable(16);
 	}
 	public int IndexOf(long objectNumber)
@@ -66,7 +67,7 @@ internal class ObjectStreamWriter : ContentStream
 	}
 	public void AddObject(ContentEntry entry, ObjectEntry2 reference)
 	{
-		long offset = serializer.c();
+		long offset = serializer.Position;
 		bwx.b(offset, reference.cfn);
 		StreamFilter filter = document.ai();
 		bool previous = filter.g();
@@ -75,7 +76,7 @@ internal class ObjectStreamWriter : ContentStream
 		entry.a(serializer);
 		filter.a(previous);
 		// Separates consecutive objects in the buffer.
-		serializer.a("\r\n");
+		serializer.Write("\r\n");
 	}
 	private void WriteBuffer()
 	{

@@ -1,5 +1,5 @@
 internal enum OpenMode
 {
-	Read,
-	Write
+	Default,
+	KeepTogether
 }

@@ -38,7 +38,7 @@ internal class OutlinedShape : ChoiceField
 		// default.
 		if (font == null)
 		{
-			font = new Font(BlendMode.c, 12f);
+			font = new Font(BlendMode.TimesRoman, 12f);
 		}
 		Renderer.a(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
 	}

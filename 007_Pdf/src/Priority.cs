@@ -1,7 +1,7 @@
 internal enum Priority
 {
-	Low,
-	Normal,
-	High,
-	Highest
+	None,
+	Invert,
+	Outline,
+	Push
 }

@@ -635,26 +635,26 @@ internal class TimeStampFormat : kr
 
 internal class NumericFieldFormat : ay
 {
-    private a1 numberStyle;
+    private NumberedHeadingStyle numberStyle;
 
     public NumericFieldFormat()
     {
-        this.numberStyle = a1.b;
+        this.numberStyle = NumberedHeadingStyle.Decimal;
     }
 
     public NumericFieldFormat(Font document) : base(document)
     {
-        this.numberStyle = a1.b;
+        this.numberStyle = NumberedHeadingStyle.Decimal;
     }
 
     public NumericFieldFormat(Font document, Brush2 field) : base(document, field)
     {
-        this.numberStyle = a1.b;
+        this.numberStyle = NumberedHeadingStyle.Decimal;
     }
 
     public NumericFieldFormat(Font document, RectangleF bounds) : base(document, bounds)
     {
-        this.numberStyle = a1.b;
+        this.numberStyle = NumberedHeadingStyle.Decimal;
     }
 
     protected internal override string b(PageContext2 page)
@@ -681,7 +681,7 @@ internal class NumericFieldFormat : ay
         return str;
     }
 
-    public a1 NumberStyle
+    public NumberedHeadingStyle NumberStyle
     {
         get
         {

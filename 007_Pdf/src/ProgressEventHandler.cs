@@ -1,1 +1,1 @@
-internal delegate void ProgressEventHandler(object sender, po e);
+internal delegate void ProgressEventHandler(object sender, ItemEventArgs e);

@@ -1,6 +1,6 @@
 internal enum Quality
 {
-	Low,
-	Medium,
-	High
+	Top,
+	Center,
+	Bottom
 }

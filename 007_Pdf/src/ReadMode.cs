@@ -1,6 +1,6 @@
 internal enum ReadMode
 {
-	Sequential,
-	Random,
-	Lazy
+	Miter,
+	Round,
+	Bevel
 }

@@ -1,5 +1,5 @@
 internal enum ResizeMode
 {
-	None,
-	Fit
+	a,
+	b
 }

@@ -1,7 +1,7 @@
 internal enum ScrollMode
 {
 	None,
-	Horizontal,
-	Vertical,
-	Both
+	Lzw,
+	Flate,
+	RunLength
 }

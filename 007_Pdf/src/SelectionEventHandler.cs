@@ -1,1 +1,1 @@
-internal delegate void SelectionEventHandler(object sender, ru e);
+internal delegate void SelectionEventHandler(object sender, ElementEventArgs e);

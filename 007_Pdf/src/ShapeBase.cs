@@ -7,7 +7,7 @@ internal class ShapeBase : ShapeBaseType
 	private Drawable quaternaryShape;
 	private Drawable secondaryShape;
 	private Drawable tertiaryShape;
-	private ValueKind anchor = ValueKind.e;
+	private ValueKind anchor = ValueKind.Square;
 	internal ShapeBase()
 	{
 	}
@@ -80,15 +80,15 @@ internal class ShapeBase : ShapeBaseType
 	{
 		switch (kind)
 		{
-		case ValueKind.b:
+		case ValueKind.Circle:
 			return "l";
-		case ValueKind.c:
+		case ValueKind.Cross:
 			return "8";
-		case ValueKind.d:
+		case ValueKind.Diamond:
 			return "u";
-		case ValueKind.e:
+		case ValueKind.Square:
 			return "n";
-		case ValueKind.f:
+		case ValueKind.Star:
 			return "H";
 		default:
 			return "4";

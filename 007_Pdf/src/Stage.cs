@@ -3,10 +3,10 @@
 /// </summary>
 internal enum Stage
 {
-	Init,
-	Parse,
-	Layout,
-	Render,
-	Write,
-	Done
+	a,
+	b,
+	c,
+	d,
+	e,
+	f
 }

@@ -14,9 +14,9 @@ internal class TextButtonWidget : FormField
 	public TextButtonWidget(Page page, string name) : base(page, name)
 	{
 		this.text = string.Empty;
-		base.r().a(BorderSide.b);
+		base.r().a(BorderSide.Center);
 		base.aj().GetMarkup().a(name);
-		base.aj().SetQuadding(BorderSide.b);
+		base.aj().SetQuadding(BorderSide.Center);
 	}
 	/// <summary>
 	/// Attaches a Named "Print" action to the first kid widget; assumes "Kids" is present with at

@@ -1,6 +1,6 @@
 internal enum Theme
 {
-	Light,
-	Dark,
-	System
+	Flat,
+	Round,
+	Square
 }

@@ -1,5 +1,5 @@
 internal enum ToggleMode
 {
-	Normal,
-	Toggle
+	a,
+	b
 }

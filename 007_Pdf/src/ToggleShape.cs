@@ -14,10 +14,10 @@ internal class ToggleShape : ShapeBase
 		base.Draw();
 		DrawContext context = new DrawContext(base.m(), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		// The unchecked state is drawn with the alternate alignment.
-		Alignment2 alignment = Alignment2.b;
+		Alignment2 alignment = Alignment2.On;
 		if (!this.IsEnabled)
 		{
-			alignment = Alignment2.a;
+			alignment = Alignment2.Off;
 		}
 		Renderer.b(base.aq().p(), context, base.GetAnchorCode(base.Anchor), alignment);
 	}
@@ -27,10 +27,10 @@ internal class ToggleShape : ShapeBase
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		// Each of the four rollover drawables gets its own alignment, pairing checked and
 		// unchecked looks per sub-entry.
-		Renderer.b(base.aj().GetMouseOverAppearance().a().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.b);
-		Renderer.b(base.aj().GetMouseOverAppearance().a().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.a);
-		Renderer.b(base.aj().GetMouseOverAppearance().b().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.d);
-		Renderer.b(base.aj().GetMouseOverAppearance().b().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.c);
+		Renderer.b(base.aj().GetMouseOverAppearance().a().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
+		Renderer.b(base.aj().GetMouseOverAppearance().a().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
+		Renderer.b(base.aj().GetMouseOverAppearance().b().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
+		Renderer.b(base.aj().GetMouseOverAppearance().b().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
 	}
 	internal override void Refresh()
 	{

@@ -225,44 +225,44 @@ internal class LayerCollection : CollectionBase
 /// </summary>
 internal static class PageLayoutNames
 {
-	public static string ToName(Level level)
+	public static string ToName(PageLayout level)
 	{
 		switch (level)
 		{
-		case Level.a:
+		case PageLayout.SinglePage:
 			return "SinglePage";
-		case Level.b:
+		case PageLayout.OneColumn:
 			return "OneColumn";
-		case Level.c:
+		case PageLayout.TwoColumnLeft:
 			return "TwoColumnLeft";
-		case Level.d:
+		case PageLayout.TwoColumnRight:
 			return "TwoColumnRight";
-		case Level.e:
+		case PageLayout.TwoPageLeft:
 			return "TwoPageLeft";
-		case Level.f:
+		case PageLayout.TwoPageRight:
 			return "TwoPageRight";
 		default:
 			throw new ArgumentException();
 		}
 	}
-	public static Level FromName(string name)
+	public static PageLayout FromName(string name)
 	{
 		// A null name throws NullReferenceException here, not ArgumentException.
 		string text = name.ToLower();
 		switch (text)
 		{
 		case "singlepage":
-			return Level.a;
+			return PageLayout.SinglePage;
 		case "onecolumn":
-			return Level.b;
+			return PageLayout.OneColumn;
 		case "twocolumnleft":
-			return Level.c;
+			return PageLayout.TwoColumnLeft;
 		case "twocolumnright":
-			return Level.d;
+			return PageLayout.TwoColumnRight;
 		case "twopageleft":
-			return Level.e;
+			return PageLayout.TwoPageLeft;
 		case "twopageright":
-			return Level.f;
+			return PageLayout.TwoPageRight;
 		default:
 			throw new ArgumentException();
 		}
@@ -330,13 +330,13 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 	}
 	public PageSetup(ToggleMode pageOrientation)
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		// The orientation field must be set before ApplyOrientation runs. The Size setter reads
 		// Orientation to decide whether width or height is the longer side.
 		orientation = pageOrientation;
@@ -345,7 +345,7 @@ internal class PageSetup : ICloneable
 	public PageSetup(SizeF pageSize)
 	{
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		// The size is stored exactly as given. No orientation is applied here.
 		size = pageSize;
 	}
@@ -353,14 +353,14 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		margins.b(margin);
 	}
 	public PageSetup(SizeF pageSize, ToggleMode pageOrientation)
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		size = pageSize;
 		orientation = pageOrientation;
 		ApplyOrientation(pageOrientation);
@@ -369,7 +369,7 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		size = pageSize;
 		margins.b(margin);
 	}
@@ -377,7 +377,7 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		size = pageSize;
 		orientation = pageOrientation;
 		margins.b(margin);
@@ -387,14 +387,14 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		margins.a(left, top, right, bottom);
 	}
 	public PageSetup(SizeF pageSize, float left, float top, float right, float bottom)
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		size = pageSize;
 		margins.a(left, top, right, bottom);
 	}
@@ -402,7 +402,7 @@ internal class PageSetup : ICloneable
 	{
 		size = PaperSizes.A4;
 		margins = new MarginSet();
-		rotation = ActionKind.d;
+		rotation = ActionKind.Point;
 		size = pageSize;
 		orientation = pageOrientation;
 		margins.a(left, top, right, bottom);
@@ -838,8 +838,8 @@ internal class Placement
 		switch (anchor)
 		{
 		case AnchorPosition.b:
-			if (Side != ImageFormat.d) {
-				if (Side == ImageFormat.b) {
+			if (Side != ImageFormat.West) {
+				if (Side == ImageFormat.North) {
 					// Negative box offsets move the element out of the box and onto the page edge.
 					x = 0f - box.X;
 					y = 0f - box.Y;
@@ -854,8 +854,8 @@ internal class Placement
 			y = 0f - box.Y;
 			break;
 		case AnchorPosition.d:
-			if (Side != ImageFormat.e) {
-				if (Side == ImageFormat.b) {
+			if (Side != ImageFormat.East) {
+				if (Side == ImageFormat.North) {
 					// pageBox.e adds the space beyond the right side of the box, so the element
 					// ends flush with that outer edge.
 					x = box.Width + pageBox.e(document, host, false) - Width;
@@ -879,8 +879,8 @@ internal class Placement
 			y = (box.Height - Height) / 2f;
 			break;
 		case AnchorPosition.h:
-			if (Side != ImageFormat.d) {
-				if (Side == ImageFormat.c) {
+			if (Side != ImageFormat.West) {
+				if (Side == ImageFormat.South) {
 					x = 0f - box.X;
 					// pageBox.f adds the space below the box in the same way for the bottom edge.
 					y = box.Height + pageBox.f(document, host, false) - Height;
@@ -895,8 +895,8 @@ internal class Placement
 			y = box.Height + pageBox.f(document, host, false) - Height;
 			break;
 		case AnchorPosition.j:
-			if (Side != ImageFormat.e) {
-				if (Side == ImageFormat.c) {
+			if (Side != ImageFormat.East) {
+				if (Side == ImageFormat.South) {
 					x = box.Width + pageBox.e(document, host, false) - Width;
 					y = box.Height + pageBox.f(document, host, false) - Height;
 				}
@@ -1025,16 +1025,16 @@ internal class Placement
 	private void ApplySide(ImageFormat value)
 	{
 		switch (value) {
-		case ImageFormat.b:
+		case ImageFormat.North:
 			Dock = Stage.c;
 			break;
-		case ImageFormat.c:
+		case ImageFormat.South:
 			Dock = Stage.b;
 			break;
-		case ImageFormat.d:
+		case ImageFormat.West:
 			Dock = Stage.d;
 			break;
-		case ImageFormat.e:
+		case ImageFormat.East:
 			Dock = Stage.e;
 			break;
 		// The plain side keeps the current dock and anchor.

@@ -1,9 +1,9 @@
 internal enum ValueKind
 {
-	Null,
-	Boolean,
-	Number,
-	String,
-	Name,
-	Array
+	Check,
+	Circle,
+	Cross,
+	Diamond,
+	Square,
+	Star
 }

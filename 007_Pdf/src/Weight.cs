@@ -1,8 +1,8 @@
 /// <summary>
-/// Light is 1 and Bold is 2; 0 is not named.
+/// Mono is 1 and Stereo is 2; 0 is not named.
 /// </summary>
 internal enum Weight
 {
-	Light = 0x1,
-	Bold = 0x2
+	Mono = 0x1,
+	Stereo = 0x2
 }

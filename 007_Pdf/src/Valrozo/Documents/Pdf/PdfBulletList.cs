@@ -23,9 +23,9 @@ namespace Valrozo.Documents.Pdf
     public PdfBulletList()
     {
       this.impl=new BulletListImpl(PdfFontFamily.DefaultFont);
-      // Every new list starts with a bullet of style BulletHeadingStyle.b. The heading then wraps
+      // Every new list starts with a bullet of style BulletHeadingStyle.Disc. The heading then wraps
       // the bullet the impl returns.
-      this.impl.a(new Bullet(BulletHeadingStyle.b));
+      this.impl.a(new Bullet(BulletHeadingStyle.Disc));
       this.heading=new PdfBulletHeading(this.impl.a());
     }
 
@@ -37,7 +37,7 @@ namespace Valrozo.Documents.Pdf
       // font must not be null, because its GetImpl() is called at once. The Font property still
       // reads null.
       this.impl=new BulletListImpl(font.GetImpl());
-      this.impl.a(new Bullet(BulletHeadingStyle.b));
+      this.impl.a(new Bullet(BulletHeadingStyle.Disc));
       this.heading=new PdfBulletHeading(this.impl.a());
     }
 

@@ -50,7 +50,7 @@ namespace Valrozo.Documents.Pdf
     /// A single shared 8-point standard font. PdfBulletList, PdfNumberedList and PdfNumberedHeading
     /// use it when they are built without a font.
     /// </summary>
-    internal static Font DefaultFont = new FontStyle(BlendMode.a,8f);
+    internal static Font DefaultFont = new FontStyle(BlendMode.Helvetica,8f);
 
     #region MemberDoc
 

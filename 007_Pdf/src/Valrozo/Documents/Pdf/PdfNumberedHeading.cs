@@ -30,7 +30,7 @@ namespace Valrozo.Documents.Pdf
     public PdfNumberedHeading()
     {
       // Built with the shared default font, yet Font reads null until it is set.
-      this.label=new NumberLabel(NumberedHeadingStyle.b,PdfFontFamily.DefaultFont);
+      this.label=new NumberLabel(NumberedHeadingStyle.Decimal,PdfFontFamily.DefaultFont);
     }
 
     #region MemberDoc

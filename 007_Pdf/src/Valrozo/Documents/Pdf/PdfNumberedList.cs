@@ -25,7 +25,7 @@ namespace Valrozo.Documents.Pdf
       this.impl=new LabelMarker();
       // The label gets the default font, but Font still reads null because only the impl receives
       // it.
-      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.b,PdfFontFamily.DefaultFont));
+      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.Decimal,PdfFontFamily.DefaultFont));
       this.heading=new PdfNumberedHeading(this.impl.Marker());
     }
 
@@ -36,7 +36,7 @@ namespace Valrozo.Documents.Pdf
     {
       // font must not be null. Both the list impl and its number label take its impl.
       this.impl=new LabelMarker(font.GetImpl());
-      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.b,font.GetImpl()));
+      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.Decimal,font.GetImpl()));
       this.heading=new PdfNumberedHeading(this.impl.Marker());
     }
 
