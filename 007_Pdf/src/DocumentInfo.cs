@@ -2,7 +2,7 @@
 /// Each date and the size are kept in fields and also written into the dictionary returned as the
 /// content entry.
 /// </summary>
-internal class DocumentInfo : IColorSpace {
+internal partial class DocumentInfo : IColorSpace {
     private int size;
     private System.DateTime creationDate = System.DateTime.Now;
     private PdfDictionary dictionary = new PdfDictionary();

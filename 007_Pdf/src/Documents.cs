@@ -258,7 +258,7 @@ internal abstract class Document2 : IDisposable
 /// A new document: pages in sections, each section with its page setup, plus headers and
 /// footers, attachments, a form and viewer preferences.
 /// </summary>
-internal class Document : Document2
+internal partial class Document : Document2
 {
 	private static Font defaultFont;
 	internal static ConformanceLevel aiz = ConformanceLevel.None;
@@ -267,7 +267,6 @@ internal class Document : Document2
 	private PageNeighborMap templates = new PageNeighborMap();
 	private PageSetup pageSetup = new PageSetup();
 	private AttachmentListImpl attachments = new AttachmentListImpl();
-	private AcroForm form;
 	private ViewerPreferencesImpl viewerPreferences = new ViewerPreferencesImpl();
 	private List<Layer> templateLayers = new List<Layer>();
 	private PdfDictionary outlines;
@@ -300,6 +299,14 @@ internal class Document : Document2
 		return sections;
 	}
 
+	/// <summary>
+	/// The colour space the document draws in.
+	/// </summary>
+	public DeviceKind n()
+	{
+		return DeviceKind.DeviceRGB;
+	}
+
 	public PageNeighborMap t()
 	{
 		return templates;
@@ -313,11 +320,6 @@ internal class Document : Document2
 	public AttachmentListImpl v()
 	{
 		return attachments;
-	}
-
-	public AcroForm m()
-	{
-		return form;
 	}
 
 	public ViewerPreferencesImpl ah()
@@ -439,6 +441,8 @@ internal class Document : Document2
 		templateLayers.Clear();
 	}
 
+	partial void WriteForm(PdfDictionary catalog);
+
 	protected override PdfDictionary BuildCatalog()
 	{
 		PdfDictionary catalog = new PdfDictionary();
@@ -461,10 +465,7 @@ internal class Document : Document2
 			names.a("EmbeddedFiles", new PdfReference(attachments));
 			catalog.a("Names", names);
 		}
-		if (form != null)
-		{
-			catalog.a("AcroForm", (IColorSpace)form);
-		}
+		WriteForm(catalog);
 		viewerPreferences.WriteTo(catalog);
 		if (outlines != null && outlines.j("First"))
 		{
@@ -630,6 +631,14 @@ internal class PageBox
 	internal List<HostContext> Pages
 	{
 		get { return pages; }
+	}
+
+	/// <summary>
+	/// The document the section belongs to.
+	/// </summary>
+	public Document2 Document
+	{
+		get { return csy; }
 	}
 
 	internal PageSetup Settings
@@ -810,12 +819,11 @@ internal class MarginSet : ICloneable
 /// <summary>
 /// Base of a page: its dictionary, its layers of content, its annotations and its graphics.
 /// </summary>
-internal abstract class Page : IColorSpace
+internal abstract partial class Page : IColorSpace
 {
 	protected PdfDictionary dictionary;
 	private LayerCollection layers;
 	private PageContext2 graphics;
-	private PageAnnotationCollection annotations;
 
 	public PdfDictionary k()
 	{
@@ -933,28 +941,9 @@ internal abstract class Page : IColorSpace
 		return new PageContext2(this, stream, PointF.Empty, size, size);
 	}
 
-	public PageAnnotationCollection c()
-	{
-		if (annotations == null)
-		{
-			annotations = CreateAnnotations();
-		}
-		return annotations;
-	}
-
-	internal PageAnnotationCollection GetAnnotations()
-	{
-		return c();
-	}
-
 	internal SizeF GetSize()
 	{
 		return d();
-	}
-
-	protected virtual PageAnnotationCollection CreateAnnotations()
-	{
-		return new PageAnnotationCollection();
 	}
 
 	/// <summary>
@@ -1024,7 +1013,7 @@ internal abstract class Page : IColorSpace
 /// A page of a new document, in a section whose page setup gives its size and margins. A page made
 /// from an existing page dictionary keeps that page's content and size.
 /// </summary>
-internal class HostContext : Page
+internal partial class HostContext : Page
 {
 	private PageBox section;
 	private bool copied;
@@ -1130,22 +1119,10 @@ internal class HostContext : Page
 		return p();
 	}
 
-	public PageAnnotationCollection Annotations
-	{
-		get { return c(); }
-	}
-
 	internal override PageContext2 CreateGraphics(ContentStream stream)
 	{
 		RectangleF client = Client();
 		return new PageContext2(this, stream, client.Location, client.Size, PageSizeOnPaper());
-	}
-
-	protected override PageAnnotationCollection CreateAnnotations()
-	{
-		PageAnnotationCollection collection = new PageAnnotationCollection(this);
-		dictionary.a("Annots", (IColorSpace)collection);
-		return collection;
 	}
 
 	/// <summary>

@@ -3,7 +3,7 @@
 /// </summary>
 internal class FontInfo
 {
-	public b7 Font
+	public DrawDirection Font
 	{
 		get
 		{
@@ -39,7 +39,7 @@ internal class FontInfo
 		}
 	}
 
-	internal b7 font;
+	internal DrawDirection font;
 
 	internal string name;
 

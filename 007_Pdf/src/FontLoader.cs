@@ -13,14 +13,14 @@ class FontLoader {
         // Names from the previous page are dropped. The shared decoders in sharedFonts are kept.
         this.pageFonts.Clear();
 
-        PdfDictionary resources = PdfHelpers.a<PdfDictionary>(page.k().i("Resources"));
+        PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(page.k().i("Resources"));
 
         // A page with no Resources or no Font dictionary leaves pageFonts empty.
         if (resources == null) {
             return;
         }
 
-        PdfDictionary fonts = PdfHelpers.a<PdfDictionary>(resources.i("Font"));
+        PdfDictionary fonts = PdfHelpers.CastAs<PdfDictionary>(resources.i("Font"));
 
         if (fonts == null) {
             return;
@@ -38,8 +38,8 @@ class FontLoader {
             FontDecoder decoder = null;
             
             if (referenceKey == null || this.sharedFonts.ContainsKey(referenceKey) == false) {
-                PdfDictionary fontDictionary = PdfHelpers.a<PdfDictionary>(fonts.i(fontName.c()));
-                PdfName subtype = PdfHelpers.a<PdfName>(fontDictionary.i("Subtype"));
+                PdfDictionary fontDictionary = PdfHelpers.CastAs<PdfDictionary>(fonts.i(fontName.c()));
+                PdfName subtype = PdfHelpers.CastAs<PdfName>(fontDictionary.i("Subtype"));
 
                 // Type3, Type1 and TrueType all use FontMetrics, and Type0 uses CidFontDecoder.
                 // Any other subtype throws and stops loading the page's fonts.
@@ -77,22 +77,22 @@ class FontLoader {
     public bool IsFontReady(FontResource font) {
         bool ready = false;
 
-        if (this.pageFonts.ContainsKey(font.ard) == true) {
-            ready = this.pageFonts[font.ard].a();
+        if (this.pageFonts.ContainsKey(font.FontFamily) == true) {
+            ready = this.pageFonts[font.FontFamily].a();
         }
 
         return ready;
     }
 
     public List<DecodedGlyph> DecodeText(FontResource font, byte[] data, bool flag) {
-        FontDecoder decoder = this.pageFonts[font.ard];
-        List<DecodedGlyph> glyphs = decoder.a(data, flag);
+        FontDecoder decoder = this.pageFonts[font.FontFamily];
+        List<DecodedGlyph> glyphs = decoder.MeasureGlyphs(data, flag);
 
         return glyphs;
     }
 
     public bool IsWideFont(FontResource font) {
-        FontDecoder decoder = this.pageFonts[font.ard];
+        FontDecoder decoder = this.pageFonts[font.FontFamily];
         bool wide = decoder.b();
 
         return wide;

@@ -73,21 +73,21 @@ internal class FontMetrics : FontDecoder
     /// </summary>
     void LoadDifferences(PdfDictionary fontDictionary)
     {
-        PdfDictionary encodingDictionary = PdfHelpers.a<PdfDictionary>(fontDictionary.i("Encoding"));
+        PdfDictionary encodingDictionary = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("Encoding"));
 
         if (encodingDictionary != null)
         {
-            PdfArray differenceArray = PdfHelpers.a<PdfArray>(encodingDictionary.i("Differences"));
+            PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.i("Differences"));
 
             if (differenceArray != null && differenceArray.e() > 0)
             {
                 // The first element must be an integer; otherwise the cast target is null and the
                 // call throws.
-                byte b = (byte)PdfHelpers.a<PdfInteger>(differenceArray.c(0)).a();
+                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.c(0)).a();
 
                 for (int i = 1; i < differenceArray.e(); i++)
                 {
-                    PdfInteger code = PdfHelpers.a<PdfInteger>(differenceArray.c(i));
+                    PdfInteger code = PdfHelpers.CastAs<PdfInteger>(differenceArray.c(i));
 
                     if (code != null)
                     {
@@ -95,7 +95,7 @@ internal class FontMetrics : FontDecoder
                     }
                     else
                     {
-                        PdfName glyphName = PdfHelpers.a<PdfName>(differenceArray.c(i));
+                        PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.c(i));
                         string s = GlyphNameMap.GlyphNameToUnicode(glyphName.c());
 
                         if (s != null)
@@ -114,7 +114,7 @@ internal class FontMetrics : FontDecoder
 
     bool LoadStandardMetrics(PdfDictionary fontDictionary)
     {
-        PdfName baseFont = PdfHelpers.a<PdfName>(fontDictionary.i("BaseFont"));
+        PdfName baseFont = PdfHelpers.CastAs<PdfName>(fontDictionary.i("BaseFont"));
 
         if (PdfName.b(baseFont, null))
         {
@@ -156,7 +156,7 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfDictionary descriptor = PdfHelpers.a<PdfDictionary>(fontDictionary.i("FontDescriptor"));
+            PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("FontDescriptor"));
 
             if (descriptor == null)
             {
@@ -165,8 +165,8 @@ internal class FontMetrics : FontDecoder
                 return;
             }
 
-            PdfInteger capHeight = PdfHelpers.a<PdfInteger>(descriptor.i("CapHeight"));
-            PdfInteger xHeight = PdfHelpers.a<PdfInteger>(descriptor.i("XHeight"));
+            PdfInteger capHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
+            PdfInteger xHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("XHeight"));
 
             this.height = 0f;
 
@@ -197,9 +197,9 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfInteger first = PdfHelpers.a<PdfInteger>(fontDictionary.i("FirstChar"));
-            PdfInteger last = PdfHelpers.a<PdfInteger>(fontDictionary.i("LastChar"));
-            PdfArray widthArray = PdfHelpers.a<PdfArray>(fontDictionary.i("Widths"));
+            PdfInteger first = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("FirstChar"));
+            PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("LastChar"));
+            PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("Widths"));
 
             this.firstChar = first.a();
             this.lastChar = last.a();

@@ -23,6 +23,7 @@ internal class PageContext2
 	private List<TextPlacement> textElements = new List<TextPlacement>();
 	private Stack<na> states = new Stack<na>();
 	private na state = new na();
+	private DeviceKind colorSpace = DeviceKind.DeviceRGB;
 
 	public PageContext2(Page page, ContentStream stream, PointF origin, SizeF size, SizeF paper) : this(page, stream, origin, size, paper, PointF.Empty)
 	{
@@ -86,6 +87,63 @@ internal class PageContext2
 	public SizeF Size
 	{
 		get { return i(); }
+	}
+
+	/// <summary>
+	/// Sets the colour space solid colours are written in.
+	/// </summary>
+	public void b(DeviceKind space)
+	{
+		colorSpace = space;
+	}
+
+	internal DeviceKind ColorSpace
+	{
+		get { return colorSpace; }
+	}
+
+	/// <summary>
+	/// Where text of a size goes at a point when it has no rectangle: left of, centred on or right
+	/// of x as the alignment says, and the same for y.
+	/// </summary>
+	public RectangleF Locate(SizeF size, float x, float y, StringFormat format)
+	{
+		if (format != null)
+		{
+			if (format.Alignment == BorderSide.Center)
+			{
+				x -= size.Width / 2f;
+			}
+			else if (format.Alignment == BorderSide.Right)
+			{
+				x -= size.Width;
+			}
+			if (format.LineAlignment == Quality.Center)
+			{
+				y -= size.Height / 2f;
+			}
+			else if (format.LineAlignment == Quality.Bottom)
+			{
+				y -= size.Height;
+			}
+		}
+		return new RectangleF(new PointF(x, y), size);
+	}
+
+	/// <summary>
+	/// How far text of a height moves down in a rectangle of a height, as its line alignment says.
+	/// </summary>
+	public float AnchorDY(float textHeight, float rectHeight, StringFormat format)
+	{
+		if (format == null || rectHeight <= 0f)
+		{
+			return 0f;
+		}
+		if (format.LineAlignment == Quality.Center)
+		{
+			return (rectHeight - textHeight) / 2f;
+		}
+		return format.LineAlignment == Quality.Bottom ? rectHeight - textHeight : 0f;
 	}
 
 	internal List<TextPlacement> GetTextElements()

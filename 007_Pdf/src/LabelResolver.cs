@@ -23,13 +23,13 @@ internal class LabelResolver : ViewElement
 	{
 		string label = null;
 		// Built pages take the label from the page block, loaded pages from the page.
-		if (context.q() is HostContext)
+		if (context.GetCurrentPage() is HostContext)
 		{
-			return PageNodeBase.GetPageBlock(context).f().w().a();
+			return PageNodeBase.GetPageBlock(context).f().w().GetAuthor();
 		}
-		if (context.q() is LoadedPage)
+		if (context.GetCurrentPage() is LoadedPage)
 		{
-			label = PageNodeBase.GetPage(context).e().w().a();
+			label = PageNodeBase.GetPage(context).e().w().GetAuthor();
 		}
 		// Null unless q() is a HostContext or LoadedPage.
 		return label;

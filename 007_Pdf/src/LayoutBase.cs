@@ -113,7 +113,7 @@ internal class LayoutBase : FlowBase
 			bounds = this.c(param);
 			area = this.ReduceArea(area, layoutBreak);
 			// A NextPage supplied by the handler wins over this.a(page).
-			page = ((step == null || step.NextPage == null) ? this.a(page) : step.NextPage);
+			page = ((step == null || step.NextPage == null) ? this.AddPage(page) : step.NextPage);
 		}
 		LayoutResult result = this.CreateResult(layoutBreak);
 		return result;
@@ -163,7 +163,7 @@ internal class LayoutBase : FlowBase
 			}
 			bounds = this.c(element);
 			area = this.ReduceArea(area, layoutBreak);
-			page = ((step == null || step.NextPage == null) ? this.a(page) : step.NextPage);
+			page = ((step == null || step.NextPage == null) ? this.AddPage(page) : step.NextPage);
 			index++;
 		}
 		// Reached only when Columns is empty.
@@ -209,7 +209,7 @@ internal class LayoutBase : FlowBase
 		{
 			RegionBase region = new RegionBase(bounds, page);
 			this.Host.a(region);
-			result = region.e();
+			result = region.IsActive;
 			bounds = region.Bounds;
 		}
 		return result;

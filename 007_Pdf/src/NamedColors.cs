@@ -18,7 +18,7 @@ internal static class NamedColors {
         // Later reads reuse the cached Canvas and never read it again.
         var color = Color.FromKnownColor(knownColor);
         new RgbColor(color);
-        var canvas = new Canvas(RgbColor.a(color), true);
+        var canvas = new Canvas(RgbColor.FromColor(color), true);
         // This write takes no lock of its own. Every caller must already hold the Monitor on
         // cache, because Dictionary does not allow a write at the same time as any other read or
         // write. The indexer overwrites an existing key instead of throwing, as Add would, so a

@@ -34,7 +34,7 @@ internal class PageNeighborMap
 				throw new LayoutException();
 			}
 
-			value.TemplatePosition = templatePosition;
+			value.Side = templatePosition;
 		}
 
 		return value;

@@ -84,9 +84,9 @@ internal class PdfHelpers
             {
                 PdfReference temp = entry as PdfReference;
 
-                if (PdfReference.NullCheck(temp, null))
+                if (PdfReference.a(temp, null))
                 {
-                    result = temp.ReleaseObject() as T;
+                    result = temp.d() as T;
                 }
             }
         }

@@ -348,6 +348,11 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 		}
 	}
 
+	public PdfArray(ContentEntry[] values)
+	{
+		items.AddRange(values);
+	}
+
 	public PdfArray(int[] values)
 	{
 		foreach (int value in values)

@@ -967,14 +967,13 @@ internal class PdfParser
 /// A PDF document read from a file or stream. Its pages can be read, drawn on, removed, and joined
 /// with pages of other documents; writing it gives a new file with a new page tree.
 /// </summary>
-internal class PdfDocument : Document2
+internal partial class PdfDocument : Document2
 {
 	private PdfParser parser;
 	private PdfDictionary catalog;
 	private LoadedPageList pages;
 	private Stream source;
 	private string fileName;
-	private PdfDocumentCatalog catalogWrapper;
 
 	public PdfDocument(Stream stream) : this(stream, (string)null)
 	{
@@ -1047,15 +1046,6 @@ internal class PdfDocument : Document2
 	public PdfDictionary af()
 	{
 		return catalog;
-	}
-
-	public PdfDocumentCatalog ab()
-	{
-		if (catalogWrapper == null)
-		{
-			catalogWrapper = new PdfDocumentCatalog(this);
-		}
-		return catalogWrapper;
 	}
 
 	/// <summary>

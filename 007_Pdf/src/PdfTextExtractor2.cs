@@ -7,7 +7,7 @@ using Valrozo.Documents.Pdf.Resources;
 
 internal class PdfTextExtractor2 : IDisposable
 {
-    k8 document;
+    PdfDocument document;
 
     StringBuilder textBuilder = new StringBuilder();
 
@@ -37,25 +37,25 @@ internal class PdfTextExtractor2 : IDisposable
 
     public PdfTextExtractor2(string fileName)
     {
-        document = new k8(fileName);
+        document = new PdfDocument(fileName);
     }
 
     public PdfTextExtractor2(Stream stream)
     {
-        document = new k8(stream);
+        document = new PdfDocument(stream);
     }
 
     public PdfTextExtractor2(string fileName, string password)
     {
-        document = new k8(fileName, password);
+        document = new PdfDocument(fileName, password);
     }
 
     public PdfTextExtractor2(Stream stream, string password)
     {
-        document = new k8(stream, password);
+        document = new PdfDocument(stream, password);
     }
 
-    public PdfTextExtractor2(k8 document, Encoding encoding)
+    public PdfTextExtractor2(PdfDocument document, Encoding encoding)
     {
         this.document = document;
         this.encoding = encoding;
@@ -86,7 +86,7 @@ internal class PdfTextExtractor2 : IDisposable
     /// <returns>文本。</returns>
     public string ExtractPageRange(int startPage, int endPage, bool leftToRight)
     {
-        int[] pages = PdfHelpers.a(startPage, endPage);
+        int[] pages = PdfHelpers.PageRange(startPage, endPage);
         string result = ExtractPages(pages, leftToRight);
 
         return result;
@@ -99,11 +99,11 @@ internal class PdfTextExtractor2 : IDisposable
     public string ExtractAllText()
     {
         StringBuilder @public = new StringBuilder();
-        l5 pageRefs = document.v();
+        LoadedPageList pageRefs = document.GetPages();
 
-        for (int i = 0; i < pageRefs.c(); i++)
+        for (int i = 0; i < pageRefs.GetCount(); i++)
         {
-            @public.Append(ExtractPageText(pageRefs.c(i), false)).Append(Environment.NewLine).Append(Environment.NewLine);
+            @public.Append(ExtractPageText(pageRefs.GetItem(i), false)).Append(Environment.NewLine).Append(Environment.NewLine);
         }
 
         return @public.ToString();
@@ -166,7 +166,7 @@ internal class PdfTextExtractor2 : IDisposable
 
         foreach (int index in pages)
         {
-            Page page = document.v().c(index);
+            Page page = document.GetPages().GetItem(index);
 
             pagesBuilder.Append(ExtractPageText(page, leftToRight));
             pagesBuilder.Append(Environment.NewLine);
@@ -196,22 +196,22 @@ internal class PdfTextExtractor2 : IDisposable
             {
                 previous = current;
 
-                textBuilder.Append(current.arf);
+                textBuilder.Append(current.Label);
             }
             else
             {
                 // A drop greater than 80% of the previous glyph's height starts a new line. For
                 // example with height 10, a drop of 9 breaks and a drop of 7 does not.
-                if ((previous.e.Y - current.e.Y) > (previous.e.Height * 0.8))
+                if ((previous.Bounds.Y - current.Bounds.Y) > (previous.Bounds.Height * 0.8))
                 {
                     textBuilder.Append(Environment.NewLine);
                 }
-                else if (previous.arf != " " && (current.e.X - (previous.e.X + previous.e.Width)) > (previous.e.Width + current.e.Width) * 0.25)
+                else if (previous.Label != " " && (current.Bounds.X - (previous.Bounds.X + previous.Bounds.Width)) > (previous.Bounds.Width + current.Bounds.Width) * 0.25)
                 {
                     textBuilder.Append(" ");
                 }
 
-                textBuilder.Append(current.arf);
+                textBuilder.Append(current.Label);
                 previous = current;
             }
         }
@@ -236,7 +236,7 @@ internal class PdfTextExtractor2 : IDisposable
                     this.state = this.stateStack.Pop();
                     break;
                 case "BT":
-                    this.state.a();
+                    this.state.ResetMatrices();
                     break;
                 case "ET":
                     break;
@@ -249,15 +249,15 @@ internal class PdfTextExtractor2 : IDisposable
                         float dx = float.Parse(encoding.GetString(token.a[4]));
                         float dy = float.Parse(encoding.GetString(token.a[5]));
 
-                        state.i.a(m11, m12, m21, m22, dx, dy);
-                        state.h = (b2)state.i.Clone();
+                        state.BaseTransform.SetValues(m11, m12, m21, m22, dx, dy);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
                         break;
                     }
                 case "Tc":
                     {
                         float d = float.Parse(encoding.GetString(token.a[0]));
 
-                        state.c = d;
+                        state.Tracking = d;
 
                         break;
                     }
@@ -265,7 +265,7 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         float d = float.Parse(encoding.GetString(token.a[0]));
 
-                        state.d = d;
+                        state.Opacity = d;
 
                         break;
                     }
@@ -273,7 +273,7 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         float d = float.Parse(encoding.GetString(token.a[0]));
 
-                        state.e = d;
+                        state.Scale = d;
 
                         break;
                     }
@@ -281,9 +281,9 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Leading is scaled by the current text matrix and stored negated, so T*
                         // and the quote operators move down the page.
-                        float leading = float.Parse(encoding.GetString(token.a[0])) * state.h.b();
+                        float leading = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M22;
 
-                        state.g = leading * -1;
+                        state.LineSpacing = leading * -1;
 
                         break;
                     }
@@ -292,16 +292,16 @@ internal class PdfTextExtractor2 : IDisposable
                         string fontName = encoding.GetString(token.a[0]);
 
                         // The font operand is a name token; Substring(1) drops its leading slash.
-                        state.ard = fontName.Substring(1);
-                        state.are = float.Parse(encoding.GetString(token.a[1]));
+                        state.FontFamily = fontName.Substring(1);
+                        state.FontSize = float.Parse(encoding.GetString(token.a[1]));
 
                         break;
                     }
                 case "T*":
                     {
-                        b2 translation = b2.a(0, state.g);
-                        state.i = state.i.a(translation);
-                        state.h = (b2)state.i.Clone();
+                        TransformMatrix translation = TransformMatrix.CreateTranslation(0, state.LineSpacing);
+                        state.BaseTransform = state.BaseTransform.Multiply(translation);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
                         break;
                     }
@@ -309,33 +309,33 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Offsets are multiplied by the current matrix scale factors before the
                         // translation is applied.
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.h.d();
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.h.b();
+                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
 
-                        b2 translation = b2.a(tx, ty);
-                        state.i = state.i.a(translation);
-                        state.h = (b2)state.i.Clone();
+                        TransformMatrix translation = TransformMatrix.CreateTranslation(tx, ty);
+                        state.BaseTransform = state.BaseTransform.Multiply(translation);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
                         break;
                     }
                 case "TD":
                     {
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.h.d();
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.h.b();
+                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
 
                         // TD also sets the leading to the vertical offset, as TL would.
-                        state.g = ty;
-                        b2 translation = b2.a(tx, ty);
-                        state.i = state.i.a(translation);
-                        state.h = (b2)state.i.Clone();
+                        state.LineSpacing = ty;
+                        TransformMatrix translation = TransformMatrix.CreateTranslation(tx, ty);
+                        state.BaseTransform = state.BaseTransform.Multiply(translation);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
                         break;
                     }
                 case "'":
                     {
-                        b2 translation = b2.a(0, state.g);
-                        state.i = state.i.a(translation);
-                        state.h = (b2)state.i.Clone();
+                        TransformMatrix translation = TransformMatrix.CreateTranslation(0, state.LineSpacing);
+                        state.BaseTransform = state.BaseTransform.Multiply(translation);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
                         ProcessTextOperand(token.a[0], visibleGlyphs, allGlyphs);
 
@@ -343,17 +343,17 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "\"":
                     {
-                        b2 translation = b2.a(0, state.g);
-                        state.i = state.i.a(translation);
-                        state.h = (b2)state.i.Clone();
+                        TransformMatrix translation = TransformMatrix.CreateTranslation(0, state.LineSpacing);
+                        state.BaseTransform = state.BaseTransform.Multiply(translation);
+                        state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
                         // The spacing operands are scaled by the matrix factors before they
                         // replace word and character spacing.
-                        float wordSpacing = float.Parse(encoding.GetString(token.a[0])) * state.h.d();
-                        float charSpacing = float.Parse(encoding.GetString(token.a[1])) * state.h.b();
+                        float wordSpacing = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
+                        float charSpacing = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
 
-                        state.d = wordSpacing;
-                        state.c = charSpacing;
+                        state.Opacity = wordSpacing;
+                        state.Tracking = charSpacing;
 
                         ProcessTextOperand(token.a[2], visibleGlyphs, allGlyphs);
                         break;
@@ -449,7 +449,7 @@ internal class PdfTextExtractor2 : IDisposable
 
                         index++;
                     }
-                    else if (PdfHelpers.d(b1))
+                    else if (PdfHelpers.IsNumericChar(b1))
                     {
                         stack.Push(ParseState.Number);
                         buffer.Add(b1);
@@ -462,7 +462,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                     break;
                 case ParseState.Number:
-                    if (PdfHelpers.d(b1))
+                    if (PdfHelpers.IsNumericChar(b1))
                     {
                         buffer.Add(b1);
                         index++;
@@ -476,7 +476,7 @@ internal class PdfTextExtractor2 : IDisposable
 
                         if (segment.Count > 0)
                         {
-                            segment[segment.Count - 1].d = f;
+                            segment[segment.Count - 1].Weight = f;
                         }
 
                         buffer.Clear();
@@ -544,17 +544,17 @@ internal class PdfTextExtractor2 : IDisposable
 
         foreach (DecodedGlyph collectedText in glyphs)
         {
-            bool isSpace = collectedText.arf == " ";
+            bool isSpace = collectedText.Label == " ";
 
             // Font units are thousandths of text space, so a width of 500 at size 12 advances 6
             // units before scaling.
-            float width = collectedText.b / 1000f;
-            float height = collectedText.c / 1000f;
-            float adjustment = collectedText.d / 1000f;
+            float width = collectedText.PositionX / 1000f;
+            float height = collectedText.PositionY / 1000f;
+            float adjustment = collectedText.Weight / 1000f;
 
-            float horizontalScale = (state.e / 100f);
-            b2 matrix = new b2(state.are * horizontalScale, 0f, state.are, 0f, 0f, state.f);
-            b2 position = matrix.a(state.h);
+            float horizontalScale = (state.Scale / 100f);
+            TransformMatrix matrix = new TransformMatrix(state.FontSize * horizontalScale, 0f, state.FontSize, 0f, 0f, state.Rotation);
+            TransformMatrix position = matrix.Multiply(state.CurrentTransform);
 
             float tx = 0f;
             float ty = 0f;
@@ -563,37 +563,37 @@ internal class PdfTextExtractor2 : IDisposable
             {
                 // Kerning adjustments subtract from the advance, and word spacing applies only to
                 // a space glyph.
-                tx = (((width - adjustment) * state.are) + (isSpace ? state.d : 0f) + state.c) * state.h.d() * horizontalScale;
+                tx = (((width - adjustment) * state.FontSize) + (isSpace ? state.Opacity : 0f) + state.Tracking) * state.CurrentTransform.M11 * horizontalScale;
             }
             else
             {
-                ty = (((width - adjustment) * state.are) + (isSpace ? state.d : 0f) + state.c) * state.h.b();
+                ty = (((width - adjustment) * state.FontSize) + (isSpace ? state.Opacity : 0f) + state.Tracking) * state.CurrentTransform.M22;
             }
 
-            matrix = b2.a(tx, ty);
+            matrix = TransformMatrix.CreateTranslation(tx, ty);
             // The advance updates the line matrix after the position was taken, so the next glyph
             // starts where this one ends.
-            state.h = state.h.a(matrix);
+            state.CurrentTransform = state.CurrentTransform.Multiply(matrix);
 
-            collectedText.e.X = position.f();
-            collectedText.e.Y = position.a();
+            collectedText.Bounds.X = position.M31;
+            collectedText.Bounds.Y = position.M32;
 
             if (!isVertical)
             {
-                collectedText.e.Height = (height * state.are) * state.h.b();
-                collectedText.e.Width = (((width * state.are) + (isSpace ? state.d : 0f) + state.c) * state.h.d() * horizontalScale);
+                collectedText.Bounds.Height = (height * state.FontSize) * state.CurrentTransform.M22;
+                collectedText.Bounds.Width = (((width * state.FontSize) + (isSpace ? state.Opacity : 0f) + state.Tracking) * state.CurrentTransform.M11 * horizontalScale);
             }
             else
             {
-                collectedText.e.Height = ((height * state.are) + (isSpace ? state.d : 0f) + state.c) * state.h.b();
-                collectedText.e.Width = Math.Abs((width * state.are) * state.h.d() * horizontalScale);
+                collectedText.Bounds.Height = ((height * state.FontSize) + (isSpace ? state.Opacity : 0f) + state.Tracking) * state.CurrentTransform.M22;
+                collectedText.Bounds.Width = Math.Abs((width * state.FontSize) * state.CurrentTransform.M11 * horizontalScale);
             }
 
             // Every glyph goes to the unsorted list, including zero-sized ones that never reach
             // the visible list.
             allGlyphs.Add(collectedText);
 
-            if (collectedText.e.Width <= 0 || collectedText.e.Height <= 0)
+            if (collectedText.Bounds.Width <= 0 || collectedText.Bounds.Height <= 0)
             {
                 continue;
             }
@@ -602,11 +602,11 @@ internal class PdfTextExtractor2 : IDisposable
 
             foreach (DecodedGlyph text1 in visibleGlyphs)
             {
-                RectangleF rect = RectangleF.Intersect(text1.e, collectedText.e);
+                RectangleF rect = RectangleF.Intersect(text1.Bounds, collectedText.Bounds);
 
                 // A glyph with the same text covering more than 15% of an already kept glyph's
                 // area is treated as a duplicate.
-                if ((rect.Width * rect.Height) / (text1.e.Width * text1.e.Height) > 0.15 && collectedText.arf == text1.arf)
+                if ((rect.Width * rect.Height) / (text1.Bounds.Width * text1.Bounds.Height) > 0.15 && collectedText.Label == text1.Label)
                 {
                     shouldIgnore = true;
 
@@ -657,7 +657,7 @@ internal class PdfTextExtractor2 : IDisposable
         }
 
         // Octal escapes take one to three digits, so "\101" yields byte 65.
-        if (PdfHelpers.d(value))
+        if (PdfHelpers.IsNumericChar(value))
         {
             StringBuilder stringBuilder = new StringBuilder();
 
@@ -669,7 +669,7 @@ internal class PdfTextExtractor2 : IDisposable
             {
                 value = data[index];
 
-                if (!PdfHelpers.d(value))
+                if (!PdfHelpers.IsNumericChar(value))
                 {
                     break;
                 }
@@ -703,15 +703,15 @@ internal class PdfTextExtractor2 : IDisposable
     private int CompareByPosition(DecodedGlyph first, DecodedGlyph second)
     {
         int result = 0;
-        float deltaY = first.e.Y - second.e.Y;
+        float deltaY = first.Bounds.Y - second.Bounds.Y;
 
         if (Math.Abs(deltaY) < 1)
         {
-            if (first.e.X < second.e.X)
+            if (first.Bounds.X < second.Bounds.X)
             {
                 result = -1;
             }
-            else if (first.e.X > second.e.X)
+            else if (first.Bounds.X > second.Bounds.X)
             {
                 result = 1;
             }

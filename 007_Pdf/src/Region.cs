@@ -58,6 +58,13 @@ internal class Region
 		return region;
 	}
 
+	/// <summary>
+	/// The end of the band: Top plus Height.
+	/// </summary>
+	public float b()
+	{
+		return Top + Height;
+	}
 	public float Height
 	{
 		get

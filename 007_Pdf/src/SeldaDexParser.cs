@@ -66,7 +66,7 @@ class SeldaDexParser {
 
                             // The byte that ended the EI marker is consumed here and is not
                             // stored.
-                            if (PdfHelpers.b(third) == true) {
+                            if (PdfHelpers.IsWhiteSpace(third) == true) {
                                 token.b = "BI";
                                 token.a.Add(this.buffer.ToArray());
                                 this.buffer.Clear();
@@ -91,7 +91,7 @@ class SeldaDexParser {
                     break;
                 case ParserState.Comment:
                     // COMMENT
-                    if (PdfHelpers.a(current) == true) {
+                    if (PdfHelpers.IsNewLine(current) == true) {
                         this.states.Pop();
                         reader.SkipWhitespace();
                     }
@@ -105,9 +105,9 @@ class SeldaDexParser {
                     this.states.Pop();
                     break;
                 case ParserState.Name:
-                    // Bytes accepted by PdfHelpers.d accumulate into one operand. The byte that
+                    // Bytes accepted by PdfHelpers.IsNumericChar accumulate into one operand. The byte that
                     // ends the run is consumed and is not re-examined.
-                    if (PdfHelpers.d(current) == true) {
+                    if (PdfHelpers.IsNumericChar(current) == true) {
                         this.buffer.Add((byte)current);
                     } else {
                         token.a.Add(this.buffer.ToArray());
@@ -158,7 +158,7 @@ class SeldaDexParser {
                     break;
                 case ParserState.NameToken:
                     // NAME
-                    if (PdfHelpers.b(current) == true) {
+                    if (PdfHelpers.IsWhiteSpace(current) == true) {
                         token.a.Add(this.buffer.ToArray());
                         this.buffer.Clear();
 
@@ -224,7 +224,7 @@ class SeldaDexParser {
                         this.states.Push(ParserState.Comment);
                     } else if (current == '\\') {
                         this.states.Push(ParserState.Escaped);
-                    } else if (PdfHelpers.d(current) == true) {
+                    } else if (PdfHelpers.IsNumericChar(current) == true) {
                         this.states.Push(ParserState.Name);
                         this.buffer.Add((byte)current);
                     } else if (current == '(') {
@@ -296,8 +296,8 @@ class SeldaDexParser {
                         this.states.Push(ParserState.ArrayToken);
                         this.buffer.Add((byte)current);
                     } else {
-                        // A byte accepted by PdfHelpers.b ends a keyword and is consumed.
-                        if (PdfHelpers.b(current) == true) {
+                        // A byte accepted by PdfHelpers.IsWhiteSpace ends a keyword and is consumed.
+                        if (PdfHelpers.IsWhiteSpace(current) == true) {
                             var keyword = Encoding.UTF8.GetString(this.buffer.ToArray());
 
                             // "BI" does not become a token yet. The token is completed when the

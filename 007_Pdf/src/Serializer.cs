@@ -411,7 +411,7 @@ internal class FlateDecoder
 		MemoryStream output = new MemoryStream();
 		try
 		{
-			using (DeflateStream inflate = new DeflateStream(new MemoryStream(data, start, data.Length - start), CompressionMode.Decompress))
+			using (DeflateStream inflate = new DeflateStream(new MemoryStream(data, start, data.Length - start), System.IO.Compression.CompressionMode.Decompress))
 			{
 				byte[] buffer = new byte[8192];
 				int read;

@@ -47,7 +47,7 @@ internal abstract class TextElement : PageElement {
         if (brush != null) {
             return brush;
         }
-        return KnownBrushes.Black();
+        return KnownBrushes.Black;
     }
     /// <summary>
     /// Falls back to the document's default font when none was set.

@@ -264,7 +264,7 @@ internal class TextFlowLayout : FlowBase
         bool isAppendPage = (result.RemainingText == null || result.RemainingText.Length == 0);
         // Placement is skipped only for an element pinned to its source page that still overflows
         // there. In that case Text stays the whole input.
-        if (!(param.Style.PageLocateMethod == OpenMode.UseSpecific 
+        if (!(param.Style.PageLocateMethod == LocateMethod.UseSpecific 
             && currentPage == param.Source 
             && !isAppendPage)
             )
@@ -289,8 +289,8 @@ internal class TextFlowLayout : FlowBase
         // Finished measurement counts only if the element is not pinned or has left its source
         // page.
         bool isAppendPageFactor = result.IsFinished && (
-            param.Style.PageLocateMethod != OpenMode.UseSpecific
-            || (param.Style.PageLocateMethod == OpenMode.UseSpecific
+            param.Style.PageLocateMethod != LocateMethod.UseSpecific
+            || (param.Style.PageLocateMethod == LocateMethod.UseSpecific
                 && currentPage != param.Source)
             );
 

@@ -73,7 +73,7 @@ internal class LayerCollection : CollectionBase
 			Layer layer = this[i];
 			// Assumes every layer's content is a ContentStream. Any other type gives null here and
 			// fails on the next use.
-			ContentStream stream = ((IColorSpace)layer).b() as ContentStream;
+			ContentStream stream = ((IColorSpace)layer).GetContentEntry() as ContentStream;
 			if (loaded) {
 				stream.f();
 			}
@@ -318,7 +318,7 @@ internal static class PageModeNames
 /// Page setup: paper size, margins, orientation, rotation, background and annotations. The default
 /// size is A4 in portrait.
 /// </summary>
-internal class PageSetup : ICloneable
+internal partial class PageSetup : ICloneable
 {
 	private ActionKind rotation;
 	private MarginSet margins;
@@ -689,7 +689,7 @@ internal class Placement
 		}
 		HostContext host = layer.b() as HostContext;
 		RectangleF rectangleF = ComputeBounds(host, document);
-		layer.d().a(Dimensions, rectangleF.Location, rectangleF.Size);
+		layer.d().DrawTemplate(Dimensions, rectangleF.Location, rectangleF.Size);
 	}
 	private RectangleF ComputeAnchored(HostContext host, Document document)
 	{

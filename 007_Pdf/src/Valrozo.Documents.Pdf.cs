@@ -15,9 +15,9 @@ abstract class ProviderBase : ComponentBase
     }
     protected virtual Canvas ResolvePrimary()
     {
-        // A null primary resolves to a fresh NamedColors.Black() on each call; the stored field
+        // A null primary resolves to a fresh NamedColors.Black on each call; the stored field
         // stays null.
-        return this.primary == null ? NamedColors.Black() : this.primary;
+        return this.primary == null ? NamedColors.Black : this.primary;
     }
     public Canvas Primary
     {
@@ -64,7 +64,7 @@ abstract class ExtendedProviderBase : ProviderBase
     {
         if (this.secondary == null && this.Primary == null)
         {
-            return NamedColors.Black();
+            return NamedColors.Black;
         }
         return this.Primary;
     }

@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.i().o();
+				return this.impl.i().ToColor();
 			}
 			set
 			{
@@ -89,13 +89,13 @@ namespace Valrozo.Documents.Pdf
 				this.impl.a(value);
 			}
 		}
-		public DashStyle DashStyle
+		public System.Drawing.Drawing2D.DashStyle DashStyle
 		{
 			get
 			{
 				// Converted to and from the System.Drawing DashStyle by number, so the underlying
 				// values must line up.
-				return (DashStyle)this.impl.m();
+				return (System.Drawing.Drawing2D.DashStyle)this.impl.m();
 			}
 			set
 			{

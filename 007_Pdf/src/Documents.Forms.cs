@@ -1,0 +1,76 @@
+using System.Drawing;
+
+/// <summary>
+/// The interactive parts of documents and pages: the form of a new document, the catalog wrapper
+/// of a loaded one, and the annotations of a page.
+/// </summary>
+internal partial class Document
+{
+	private AcroForm form;
+
+	public AcroForm m()
+	{
+		return form;
+	}
+
+	partial void WriteForm(PdfDictionary catalog)
+	{
+		if (form != null)
+		{
+			catalog.a("AcroForm", (IColorSpace)form);
+		}
+	}
+}
+
+internal abstract partial class Page
+{
+	private PageAnnotationCollection annotations;
+
+	public PageAnnotationCollection c()
+	{
+		if (annotations == null)
+		{
+			annotations = CreateAnnotations();
+		}
+		return annotations;
+	}
+
+	internal PageAnnotationCollection GetAnnotations()
+	{
+		return c();
+	}
+
+	protected virtual PageAnnotationCollection CreateAnnotations()
+	{
+		return new PageAnnotationCollection();
+	}
+}
+
+internal partial class HostContext
+{
+	public PageAnnotationCollection Annotations
+	{
+		get { return c(); }
+	}
+
+	protected override PageAnnotationCollection CreateAnnotations()
+	{
+		PageAnnotationCollection collection = new PageAnnotationCollection(this);
+		dictionary.a("Annots", (IColorSpace)collection);
+		return collection;
+	}
+}
+
+internal partial class PdfDocument
+{
+	private PdfDocumentCatalog catalogWrapper;
+
+	public PdfDocumentCatalog ab()
+	{
+		if (catalogWrapper == null)
+		{
+			catalogWrapper = new PdfDocumentCatalog(this);
+		}
+		return catalogWrapper;
+	}
+}

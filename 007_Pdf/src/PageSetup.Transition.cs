@@ -1,0 +1,26 @@
+using System.Drawing;
+
+/// <summary>
+/// The transition of the pages of a page setup, and its paper size.
+/// </summary>
+internal partial class PageSetup
+{
+	private PageTransitionDictionary transition;
+
+	/// <summary>
+	/// The transition, made on first use.
+	/// </summary>
+	internal PageTransitionDictionary a()
+	{
+		if (transition == null)
+		{
+			transition = new PageTransitionDictionary();
+		}
+		return transition;
+	}
+
+	internal SizeF g()
+	{
+		return Size;
+	}
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>
+/// One operator of a content stream with its operands, as SeldaDexParser reads them: a holds the
+/// operand bytes, b the operator.
+/// </summary>
+internal class ContentToken
+{
+	public List<byte[]> a = new List<byte[]>();
+	public string b;
+}
+
+/// <summary>
+/// Turns the bytes of a shown string into glyphs with their text and metrics.
+/// </summary>
+internal interface FontDecoder
+{
+	bool a();
+	bool b();
+	List<DecodedGlyph> MeasureGlyphs(byte[] data, bool hex);
+}
+
+/// <summary>
+/// Decodes the strings of a Type0 font: two-byte codes, the text from the font's ToUnicode map
+/// (or from the code itself for the UCS-2 CMaps), widths from the descendant font's W and DW.
+/// </summary>
+internal class CidFontDecoder : FontDecoder
+{
+	private ToUnicodeCMap toUnicode;
+	private bool ucs2;
+	private bool vertical;
+	private float defaultWidth = 1000f;
+	private Dictionary<int, float> widths = new Dictionary<int, float>();
+	private float height = 700f;
+
+	public CidFontDecoder(PdfDictionary fontDictionary)
+	{
+		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.i("Encoding"));
+		if (encoding != null)
+		{
+			ucs2 = encoding.c().Contains("UCS2") || encoding.c().Contains("UTF16");
+			vertical = encoding.c().EndsWith("-V");
+		}
+		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.i("ToUnicode"));
+		if (map != null)
+		{
+			map.f();
+			toUnicode = new ToUnicodeCMap(map.g());
+		}
+		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("DescendantFonts"));
+		PdfDictionary cidFont = descendants == null || descendants.e() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.c(0));
+		if (cidFont != null)
+		{
+			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.i("DW"));
+			if (dw != null)
+			{
+				defaultWidth = dw.c();
+			}
+			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.i("W")));
+			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.i("FontDescriptor"));
+			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
+			if (capHeight != null && capHeight.c() > 0f)
+			{
+				height = capHeight.c();
+			}
+		}
+	}
+
+	private void ReadWidths(PdfArray w)
+	{
+		if (w == null)
+		{
+			return;
+		}
+		int i = 0;
+		while (i + 1 < w.e())
+		{
+			PdfInteger first = PdfHelpers.CastAs<PdfInteger>(w.c(i));
+			PdfArray list = PdfHelpers.CastAs<PdfArray>(w.c(i + 1));
+			if (first == null)
+			{
+				break;
+			}
+			if (list != null)
+			{
+				for (int k = 0; k < list.e(); k++)
+				{
+					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.c(k));
+					widths[first.a() + k] = value == null ? defaultWidth : value.c();
+				}
+				i += 2;
+			}
+			else if (i + 2 < w.e())
+			{
+				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.c(i + 1));
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.c(i + 2));
+				for (int c = first.a(); last != null && value != null && c <= last.a() && c - first.a() < 65536; c++)
+				{
+					widths[c] = value.c();
+				}
+				i += 3;
+			}
+			else
+			{
+				break;
+			}
+		}
+	}
+
+	public bool a()
+	{
+		return vertical;
+	}
+
+	public bool b()
+	{
+		return vertical;
+	}
+
+	public List<DecodedGlyph> MeasureGlyphs(byte[] data, bool hex)
+	{
+		List<DecodedGlyph> list = new List<DecodedGlyph>();
+		for (int i = 0; i + 1 < data.Length; i += 2)
+		{
+			int code = (data[i] << 8) | data[i + 1];
+			string text;
+			if (toUnicode == null || !toUnicode.TryMapCode(code.ToString("X4"), out text))
+			{
+				text = ucs2 ? ((char)code).ToString() : "?";
+			}
+			float width;
+			if (!widths.TryGetValue(code, out width))
+			{
+				width = defaultWidth;
+			}
+			list.Add(new DecodedGlyph(text, width, height));
+		}
+		return list;
+	}
+}
