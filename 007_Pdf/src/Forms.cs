@@ -1,0 +1,712 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+
+/// <summary>
+/// Base of a form field: its field dictionary and the page it sits on. A field flagged for
+/// flattening (a9) is drawn onto its page and dropped from the form when the form is written.
+/// </summary>
+internal abstract class ControlBase : IColorSpace
+{
+	private PdfDictionary dictionary = new PdfDictionary();
+	private Page page;
+	private bool flatten;
+
+	internal ControlBase()
+	{
+	}
+
+	public ControlBase(Page page, string name)
+	{
+		if (page == null)
+		{
+			throw new ArgumentNullException("page");
+		}
+		this.page = page;
+		dictionary.a("T", new ByteEncoding(name ?? string.Empty));
+		BuildKids();
+		AttachWidget();
+	}
+
+	internal ControlBase(PdfDictionary dictionary)
+	{
+		this.dictionary = dictionary;
+	}
+
+	public PdfDictionary a8()
+	{
+		return dictionary;
+	}
+
+	public PdfDictionary Dictionary
+	{
+		get { return dictionary; }
+	}
+
+	public Page aq()
+	{
+		return page;
+	}
+
+	public Page Page
+	{
+		get { return page; }
+	}
+
+	internal void SetPage(Page value)
+	{
+		page = value;
+	}
+
+	/// <summary>
+	/// Whether the field is flattened when the form is written.
+	/// </summary>
+	public bool a9()
+	{
+		return flatten;
+	}
+
+	internal void SetFlatten(bool value)
+	{
+		flatten = value;
+	}
+
+	/// <summary>
+	/// Flattens the field: its normal appearances are drawn onto the pages of its widgets.
+	/// </summary>
+	public virtual void a()
+	{
+		foreach (PdfDictionary widget in Widgets())
+		{
+			PdfDictionary appearance = PdfHelpers.CastAs<PdfDictionary>(widget.i("AP"));
+			ContentStream normal = appearance == null ? null : PdfHelpers.CastAs<ContentStream>(appearance.i("N"));
+			PdfArray rect = PdfHelpers.CastAs<PdfArray>(widget.i("Rect"));
+			PdfDictionary pageDictionary = PdfHelpers.CastAs<PdfDictionary>(widget.i("P"));
+			if (normal == null || rect == null || page == null)
+			{
+				continue;
+			}
+			float[] r = new float[4];
+			for (int k = 0; k < 4 && k < rect.e(); k++)
+			{
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.c(k));
+				r[k] = value == null ? 0f : value.c();
+			}
+			PageContext2 g = page.p();
+			string name = g.AddResource("XObject", "Fm", normal);
+			g.Write("q 1 0 0 1 " + PageContext2.N(Math.Min(r[0], r[2])) + " " + PageContext2.N(Math.Min(r[1], r[3])) + " cm /" + name + " Do Q\n");
+		}
+	}
+
+	/// <summary>
+	/// The widget dictionaries of the field: its kids, or the field itself.
+	/// </summary>
+	internal List<PdfDictionary> Widgets()
+	{
+		List<PdfDictionary> widgets = new List<PdfDictionary>();
+		PdfArray kids = PdfHelpers.CastAs<PdfArray>(dictionary.i("Kids"));
+		if (kids == null)
+		{
+			widgets.Add(dictionary);
+			return widgets;
+		}
+		foreach (ContentEntry kid in kids)
+		{
+			PdfDictionary widget = PdfHelpers.CastAs<PdfDictionary>(kid);
+			if (widget != null)
+			{
+				widgets.Add(widget);
+			}
+		}
+		return widgets;
+	}
+
+	/// <summary>
+	/// Brings the field's appearance up to date before the form is written.
+	/// </summary>
+	public virtual void i()
+	{
+	}
+
+	public DocumentFlags GetFieldFlags()
+	{
+		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.i("Ff"));
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+	}
+
+	public void SetFieldFlags(DocumentFlags value)
+	{
+		dictionary.a("Ff", (int)value);
+	}
+
+	internal virtual void AttachWidget()
+	{
+	}
+
+	protected virtual void BuildKids()
+	{
+	}
+
+	internal virtual void RefreshItems()
+	{
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		return dictionary;
+	}
+}
+
+/// <summary>
+/// A field of a loaded form: read through its dictionary, with inherited entries looked up on
+/// its parents, and written back in place.
+/// </summary>
+internal class FormWidgetBase : ControlBase
+{
+	private ObjectResolver resolver;
+	private bool changed;
+
+	internal struct yw
+	{
+		public RectangleF a;
+		public Canvas b;
+		public ButtonKind c;
+		public int d;
+		public Brush2 e;
+		public Brush2 f;
+		public Brush2 g;
+		public Font h;
+		public StringFormat i;
+		public int j;
+	}
+
+	internal FormWidgetBase(PdfDictionary dictionary, ObjectResolver resolver) : base(dictionary)
+	{
+		this.resolver = resolver ?? new ObjectResolver();
+	}
+
+	public ObjectResolver a4()
+	{
+		return resolver;
+	}
+
+	/// <summary>
+	/// An entry of a field dictionary, looked up on its parents too when inherited is set.
+	/// </summary>
+	public static ContentEntry a(PdfDictionary dictionary, ObjectResolver resolver, string key, bool inherited)
+	{
+		for (int depth = 0; dictionary != null && depth < 32; depth++)
+		{
+			if (dictionary.j(key))
+			{
+				return resolver.d(dictionary.i(key));
+			}
+			if (!inherited)
+			{
+				break;
+			}
+			dictionary = resolver.d(dictionary.i("Parent")) as PdfDictionary;
+		}
+		return null;
+	}
+
+	public DocumentFlags am()
+	{
+		PdfInteger flags = a(a8(), resolver, "Ff", true) as PdfInteger;
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+	}
+
+	public void a(DocumentFlags value)
+	{
+		a8().a("Ff", (int)value);
+		f(true);
+	}
+
+	/// <summary>
+	/// The kids array, or null for a field that is its own widget.
+	/// </summary>
+	public PdfArray ad()
+	{
+		return resolver.d(a8().i("Kids")) as PdfArray;
+	}
+
+	/// <summary>
+	/// The widget dictionary of a field: its first kid, or the field itself.
+	/// </summary>
+	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
+	{
+		PdfArray kids = reader.d(field.i("Kids")) as PdfArray;
+		if (kids != null && kids.e() > 0)
+		{
+			return reader.d(kids.c(0)) as PdfDictionary;
+		}
+		return field;
+	}
+
+	/// <summary>
+	/// The rectangle of the widget, top-down from the top left of its page.
+	/// </summary>
+	public RectangleF ag()
+	{
+		PdfDictionary widget = b(a8(), resolver);
+		PdfArray rect = resolver.d(widget.i("Rect")) as PdfArray;
+		if (rect == null || rect.e() < 4)
+		{
+			return RectangleF.Empty;
+		}
+		float[] v = new float[4];
+		for (int k = 0; k < 4; k++)
+		{
+			PdfInteger number = resolver.d(rect.c(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.c();
+		}
+		float height = aq() == null ? 0f : aq().d().Height;
+		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
+	}
+
+	/// <summary>
+	/// The border width of the widget.
+	/// </summary>
+	public float au()
+	{
+		PdfDictionary widget = b(a8(), resolver);
+		PdfDictionary border = resolver.d(widget.i("BS")) as PdfDictionary;
+		PdfInteger width = border == null ? null : resolver.d(border.i("W")) as PdfInteger;
+		return width == null ? 1f : width.c();
+	}
+
+	/// <summary>
+	/// The background colour of the widget.
+	/// </summary>
+	public RgbColor a2()
+	{
+		PdfDictionary widget = b(a8(), resolver);
+		PdfDictionary characteristics = resolver.d(widget.i("MK")) as PdfDictionary;
+		PdfArray background = characteristics == null ? null : resolver.d(characteristics.i("BG")) as PdfArray;
+		return ColorOf(background, new RgbColor(255, 255, 255));
+	}
+
+	private RgbColor ColorOf(PdfArray array, RgbColor fallback)
+	{
+		if (array == null || array.e() == 0)
+		{
+			return fallback;
+		}
+		float[] v = new float[array.e()];
+		for (int k = 0; k < v.Length; k++)
+		{
+			PdfInteger number = resolver.d(array.c(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.c();
+		}
+		if (v.Length == 1)
+		{
+			return new RgbColor(v[0], v[0], v[0]);
+		}
+		if (v.Length == 4)
+		{
+			return new RgbColor((1f - v[0]) * (1f - v[3]), (1f - v[1]) * (1f - v[3]), (1f - v[2]) * (1f - v[3]));
+		}
+		return new RgbColor(v[0], v[1], v[2]);
+	}
+
+	/// <summary>
+	/// The text colour of a default appearance string such as "/Helv 12 Tf 1 0 0 rg".
+	/// </summary>
+	public RgbColor h(string appearance)
+	{
+		string[] parts = (appearance ?? string.Empty).Split(new char[] { ' ', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+		for (int k = 0; k < parts.Length; k++)
+		{
+			float v;
+			if (parts[k] == "rg" && k >= 3)
+			{
+				return new RgbColor(Parse(parts[k - 3]), Parse(parts[k - 2]), Parse(parts[k - 1]));
+			}
+			if (parts[k] == "g" && k >= 1 && float.TryParse(parts[k - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+			{
+				return new RgbColor(v, v, v);
+			}
+		}
+		return new RgbColor(0, 0, 0);
+	}
+
+	private static float Parse(string text)
+	{
+		float value;
+		return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0f;
+	}
+
+	/// <summary>
+	/// The font name and size of a default appearance string.
+	/// </summary>
+	public string a(string appearance, out float size)
+	{
+		size = 0f;
+		string[] parts = (appearance ?? string.Empty).Split(new char[] { ' ', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+		for (int k = 0; k < parts.Length; k++)
+		{
+			if (parts[k] == "Tf" && k >= 2)
+			{
+				size = Parse(parts[k - 1]);
+				return parts[k - 2].TrimStart('/');
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The font of the field's default appearance; Helvetica of its size when it names another.
+	/// </summary>
+	public Font x()
+	{
+		float size;
+		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
+		a(appearance == null ? null : appearance.h(), out size);
+		if (size <= 0f)
+		{
+			size = GetAutoFontSize(BlendMode.Helvetica);
+		}
+		return new FontStyle(BlendMode.Helvetica, size);
+	}
+
+	/// <summary>
+	/// Marks the field changed, so its appearance is made again when the form is written.
+	/// </summary>
+	public void f(bool value)
+	{
+		changed = value;
+	}
+
+	public bool at()
+	{
+		return (am() & DocumentFlags.ReadOnly) != 0;
+	}
+
+	/// <summary>
+	/// The form the field belongs to.
+	/// </summary>
+	public LoadedForm w()
+	{
+		PdfDocument document = aq() is LoadedPage ? ((LoadedPage)aq()).e() : null;
+		return document == null ? null : new LoadedForm(document);
+	}
+
+	/// <summary>
+	/// What drawing the field's text needs: its rectangle, pen, border, colours, font and format.
+	/// </summary>
+	public void a(out yw info, PageContext context)
+	{
+		info = new yw();
+		info.a = context == null ? ag() : context.m();
+		info.d = 1;
+		info.c = ButtonKind.Solid;
+		info.b = new Canvas(new RgbColor(0, 0, 0), au());
+		info.e = new ImmutableColorBrush(a2());
+		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
+		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.h()));
+		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
+		info.h = x();
+		info.i = new StringFormat(BorderSide.Left, Quality.Center);
+		info.j = 0;
+	}
+
+	public override void i()
+	{
+		if (changed)
+		{
+			UpdateAppearances();
+		}
+	}
+
+	internal virtual void UpdateAppearances()
+	{
+	}
+
+	internal virtual void PositionWidgets()
+	{
+	}
+
+	internal virtual float GetAutoFontSize(BlendMode family)
+	{
+		return 12f;
+	}
+
+	/// <summary>
+	/// Refreshes the appearance when the form is written.
+	/// </summary>
+	public void d()
+	{
+		UpdateAppearances();
+	}
+}
+
+/// <summary>
+/// The AcroForm of a loaded document.
+/// </summary>
+internal class LoadedForm
+{
+	private PdfDocument document;
+
+	public LoadedForm(PdfDocument document)
+	{
+		this.document = document;
+	}
+
+	private PdfDictionary Form()
+	{
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().i("AcroForm"));
+		if (form == null)
+		{
+			form = new PdfDictionary();
+			document.af().a("AcroForm", new PdfReference(form));
+		}
+		return form;
+	}
+
+	/// <summary>
+	/// Sets NeedAppearances, so viewers make the appearances again.
+	/// </summary>
+	public void a(bool value)
+	{
+		Form().a("NeedAppearances", value);
+	}
+
+	public bool h()
+	{
+		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().i("NeedAppearances"));
+		return value != null && value.a();
+	}
+
+	/// <summary>
+	/// The default resources of the form.
+	/// </summary>
+	public PdfDictionary e()
+	{
+		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().i("DR"));
+		if (resources == null)
+		{
+			resources = new PdfDictionary();
+			Form().a("DR", resources);
+		}
+		return resources;
+	}
+
+	public bool b()
+	{
+		return h();
+	}
+}
+
+/// <summary>
+/// The kid widgets of a loaded field.
+/// </summary>
+internal class WidgetCollection : CollectionBase
+{
+	public void a(ChildWidgetRef child)
+	{
+		h().Add(child);
+	}
+
+	public ChildWidgetRef a(int index)
+	{
+		return (ChildWidgetRef)h()[index];
+	}
+}
+
+/// <summary>
+/// A widget of a field: its bounds and page.
+/// </summary>
+internal class PageContext
+{
+	protected PdfDictionary widget;
+	protected FormWidgetBase field;
+
+	public PageContext(FormWidgetBase field, PdfDictionary widget)
+	{
+		this.field = field;
+		this.widget = widget;
+	}
+
+	/// <summary>
+	/// The rectangle of the widget, top-down on its page.
+	/// </summary>
+	public RectangleF m()
+	{
+		PdfArray rect = field.a4().d(widget == null ? null : widget.i("Rect")) as PdfArray;
+		if (rect == null || rect.e() < 4)
+		{
+			return field.ag();
+		}
+		float[] v = new float[4];
+		for (int k = 0; k < 4; k++)
+		{
+			PdfInteger number = field.a4().d(rect.c(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.c();
+		}
+		Page page = u();
+		float height = page == null ? 0f : page.d().Height;
+		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
+	}
+
+	/// <summary>
+	/// The page of the widget: the one its P entry names, or the field's.
+	/// </summary>
+	public Page u()
+	{
+		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.i("P")) as PdfDictionary;
+		LoadedPage fieldPage = field.aq() as LoadedPage;
+		if (pageDictionary != null && fieldPage != null)
+		{
+			LoadedPageList pages = fieldPage.e().GetPages();
+			for (int k = 0; k < pages.GetCount(); k++)
+			{
+				if (ReferenceEquals(pages.GetItem(k).k(), pageDictionary))
+				{
+					return pages.GetItem(k);
+				}
+			}
+		}
+		return field.aq();
+	}
+}
+
+/// <summary>
+/// A kid widget of a loaded field, at its index in the kids array.
+/// </summary>
+internal class ChildWidgetRef : PageContext
+{
+	private int index;
+
+	public ChildWidgetRef(FormWidgetBase field, int index, PdfDictionary widget) : base(field, widget)
+	{
+		this.index = index;
+	}
+
+	internal int Index
+	{
+		get { return index; }
+	}
+}
+
+/// <summary>
+/// The options of a choice field, written as its /Opt array.
+/// </summary>
+internal class OptionList : CollectionBase, IColorSpace
+{
+	public OptionItem c(int index)
+	{
+		return (OptionItem)h()[index];
+	}
+
+	public void Add(OptionItem item)
+	{
+		h().Add(item);
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfArray array = new PdfArray();
+		foreach (OptionItem item in h())
+		{
+			if (item.c() != null && item.c() != item.a())
+			{
+				array.b(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
+			}
+			else
+			{
+				array.b(new ByteEncoding(item.a()));
+			}
+		}
+		return array;
+	}
+}
+
+/// <summary>
+/// An option of a choice field: the text shown and the value exported.
+/// </summary>
+internal class OptionItem
+{
+	private string text;
+	private string value;
+
+	public OptionItem(string text, string value)
+	{
+		this.text = text;
+		this.value = value;
+	}
+
+	public string a()
+	{
+		return text;
+	}
+
+	public string c()
+	{
+		return value ?? text;
+	}
+
+	public void b(string newValue)
+	{
+		value = newValue;
+	}
+}
+
+/// <summary>
+/// The items of a loaded choice field.
+/// </summary>
+internal class ItemCollection : CollectionBase, IEnumerable
+{
+	private SelectList owner;
+
+	public ItemCollection(SelectList owner)
+	{
+		this.owner = owner;
+	}
+
+	public void c(ListItem item)
+	{
+		h().Add(item);
+	}
+
+	public ListItem b(int index)
+	{
+		return (ListItem)h()[index];
+	}
+
+	public IEnumerator GetEnumerator()
+	{
+		return h().GetEnumerator();
+	}
+}
+
+/// <summary>
+/// An item of a loaded choice field: its text (a) and export value (b, the text when it has
+/// none).
+/// </summary>
+internal class ListItem
+{
+	private string text;
+	private string value;
+	private SelectList owner;
+	private ObjectResolver resolver;
+
+	public ListItem(string text, string value, SelectList owner, ObjectResolver resolver)
+	{
+		this.text = text;
+		this.value = value;
+		this.owner = owner;
+		this.resolver = resolver;
+	}
+
+	public string a()
+	{
+		return text;
+	}
+
+	public string b()
+	{
+		return value ?? text;
+	}
+}
