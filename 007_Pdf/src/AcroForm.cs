@@ -20,7 +20,7 @@ internal class AcroForm : IColorSpace {
                 this.RemoveKidsArray(control);
                 i--;
             } else {
-                if (control is sb) {
+                if (control is FormWidgetBase) {
                     if (control is TextFieldWidget) {
                         if (control.a8().j("AP") || ((TextFieldWidget) control).Children.g() > 0) {
                             // On a rebuilt form the background colour entry is dropped from the
@@ -33,7 +33,7 @@ internal class AcroForm : IColorSpace {
                             }
                             // Appearance regeneration is skipped for rebuilt forms.
                             if (!this.GetIsRebuilt()) {
-                                ((sb) control).d();
+                                ((FormWidgetBase) control).d();
                             }
                         }
                     }
@@ -193,7 +193,7 @@ internal class AcroForm : IColorSpace {
             this.dictionary.a("SigFlags", (int) this.sigFlags);
         }
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return this.dictionary;
     }
     private bool isModified;

@@ -31,3 +31,119 @@ internal class Action : IColorSpace
 		return dictionary;
 	}
 }
+
+/// <summary>
+/// A URI action: goes to an address (/S /URI /URI (address)); a next action follows it.
+/// </summary>
+internal class UriAction : Action
+{
+	private string uri = string.Empty;
+
+	public UriAction()
+	{
+		o().SetName("S", "URI");
+	}
+
+	public string Uri
+	{
+		get { return uri; }
+		set
+		{
+			uri = value ?? string.Empty;
+			o().a("URI", new ByteEncoding(uri));
+		}
+	}
+
+	/// <summary>
+	/// Sets the action that runs after this one (/Next).
+	/// </summary>
+	public void SetAction(Action next)
+	{
+		o().a("Next", next == null ? null : (ContentEntry)new PdfReference(next));
+	}
+}
+
+/// <summary>
+/// The 3D stream of a 3D annotation: the model data with its views and default view.
+/// </summary>
+internal class PdfStream : ContentStream
+{
+	private View3DList views = new View3DList();
+	private int defaultViewIndex = -1;
+	private string defaultViewName;
+
+	public PdfStream()
+	{
+		SetName("Type", "3D");
+		SetName("Subtype", "U3D");
+		c(new DataChangedHandler(OnWriting));
+	}
+
+	/// <summary>
+	/// The index of the default view, or -1.
+	/// </summary>
+	public int c()
+	{
+		return defaultViewIndex;
+	}
+
+	public void a(int value)
+	{
+		defaultViewIndex = value;
+	}
+
+	public string n()
+	{
+		return defaultViewName;
+	}
+
+	public void d(string value)
+	{
+		defaultViewName = value;
+	}
+
+	public View3DList b()
+	{
+		return views;
+	}
+
+	private void OnWriting(object sender, WriterEventArgs e)
+	{
+		if (views.Count > 0)
+		{
+			PdfArray list = new PdfArray();
+			foreach (View3D view in views)
+			{
+				list.b(new PdfReference(view));
+			}
+			a("VA", list);
+		}
+		if (defaultViewIndex >= 0)
+		{
+			a("DV", defaultViewIndex);
+		}
+		else if (defaultViewName != null)
+		{
+			a("DV", new ByteEncoding(defaultViewName));
+		}
+	}
+}
+
+/// <summary>
+/// When a 3D annotation activates and deactivates (/3DA).
+/// </summary>
+internal class ActivationSettings : IColorSpace
+{
+	private PdfDictionary dictionary = new PdfDictionary();
+
+	public ActivationSettings()
+	{
+		dictionary.SetName("A", "PO");
+		dictionary.SetName("D", "PC");
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		return dictionary;
+	}
+}

@@ -82,7 +82,7 @@ internal class AnnotationActions : IColorSpace {
     /// Exposes only the local dictionary; the actions passed through are stored by the wrapped
     /// object.
     /// </summary>
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return this.dictionary;
     }
     public mi GetValidateAction() {

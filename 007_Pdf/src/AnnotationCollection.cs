@@ -105,7 +105,7 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
         this.InnerList.RemoveAt(index);
     }
 
-    ContentEntry IColorSpace.GetContent()
+    ContentEntry IColorSpace.GetContentEntry()
     {
         return this.array;
     }

@@ -252,17 +252,17 @@ internal class PageTransitionDictionary : IColorSpace
 	internal float Duration = 1f;
 	internal bool IsSet;
 
-	private static readonly string[] Styles = { "R", "Split", "Blinds", "Box", "Wipe", "Dissolve", "Glitter", "Fly", "Push", "Cover", "Uncover", "Fade" };
+	private static readonly string[] Styles = { "Split", "Blinds", "Box", "Wipe", "Dissolve", "Glitter", "R", "Fly", "Push", "Cover", "Uncover", "Fade" };
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary transition = new PdfDictionary();
 		transition.SetName("Type", "Trans");
 		transition.SetName("S", Styles[Math.Max(0, Math.Min(Styles.Length - 1, Style))]);
-		transition.a("D", new PdfInteger(Duration));
-		transition.SetName("Dm", Dimension == 0 ? "H" : "V");
+				transition.SetName("Dm", Dimension == 0 ? "H" : "V");
 		transition.SetName("M", Motion == 0 ? "I" : "O");
 		transition.a("Di", Direction);
+		transition.a("Dur", new PdfInteger(Duration));
 		return transition;
 	}
 }

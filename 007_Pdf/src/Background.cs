@@ -77,7 +77,7 @@ internal class Background : IColorSpace
 		return dictionary;
 	}
 
-	ContentEntry IColorSpace.b()
+	ContentEntry IColorSpace.GetContentEntry()
 	{
 		return dictionary;
 	}

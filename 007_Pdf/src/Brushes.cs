@@ -92,6 +92,14 @@ internal struct RgbColor
 		return Color.FromArgb(set ? alpha : 255, red, green, blue);
 	}
 
+	/// <summary>
+	/// Whether two colours differ (the decompiled !=).
+	/// </summary>
+	public static bool a(RgbColor left, RgbColor right)
+	{
+		return !left.Equals(right);
+	}
+
 	public static RgbColor FromColor(Color color)
 	{
 		return new RgbColor(color);

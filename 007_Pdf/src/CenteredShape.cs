@@ -35,7 +35,7 @@ internal class CenteredShape : ChoiceField
 		{
 			text = base.GetSelectedItem().a();
 		}
-		Renderer.c(drawable.k(), context);
+		Renderer.DrawInset(drawable.k(), context);
 		drawable.k().a(text, font, base.ai(), rectangleF, base.r());
 		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
 	}
@@ -43,7 +43,7 @@ internal class CenteredShape : ChoiceField
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.c(drawable.k(), context);
+		Renderer.DrawInset(drawable.k(), context);
 	}
 	protected override void Initialize()
 	{

@@ -39,9 +39,9 @@ internal abstract class ColorSpace : IColorSpace, IPdfResource
 
     #endregion
 
-    ContentEntry IColorSpace.Internals
+    ContentEntry IColorSpace.GetContentEntry()
     {
-        get { return _internals; }
+        return _internals;
     }
 
     /// <summary>

@@ -73,7 +73,7 @@ internal class DocumentActions : IColorSpace {
     /// <summary>
     /// Exposes the trigger dictionary so the caller can place it in the document.
     /// </summary>
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return this.dictionary;
     }
     private Action openAction;

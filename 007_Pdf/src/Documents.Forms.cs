@@ -63,13 +63,13 @@ internal partial class HostContext
 
 internal partial class PdfDocument
 {
-	private PdfDocumentCatalog catalogWrapper;
+	private Valrozo.Documents.Pdf.PdfDocumentCatalog catalogWrapper;
 
-	public PdfDocumentCatalog ab()
+	public Valrozo.Documents.Pdf.PdfDocumentCatalog ab()
 	{
 		if (catalogWrapper == null)
 		{
-			catalogWrapper = new PdfDocumentCatalog(this);
+			catalogWrapper = new Valrozo.Documents.Pdf.PdfDocumentCatalog(this);
 		}
 		return catalogWrapper;
 	}

@@ -1144,6 +1144,11 @@ internal partial class HostContext : Page
 			{
 				dictionary.g("Rotate");
 			}
+			PageTransitionDictionary transition = section.Settings.a();
+			if (transition.IsSet)
+			{
+				dictionary.a("Trans", (IColorSpace)transition);
+			}
 		}
 		Resources();
 		if (!dictionary.j("Contents"))

@@ -58,7 +58,7 @@ internal abstract class FormField2 : ControlBase
 
         if (host != null)
         {
-            host.Annotations.Add(annotation);
+            host.Annotations.AddAnnotation(annotation);
             return;
         }
 

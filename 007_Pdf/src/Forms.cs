@@ -710,3 +710,77 @@ internal class ListItem
 		return value ?? text;
 	}
 }
+
+/// <summary>
+/// The fields of a new form, written as its /Fields array.
+/// </summary>
+internal class we : CollectionBase, IColorSpace
+{
+	private AcroForm form;
+
+	/// <summary>
+	/// Ties the list to its form.
+	/// </summary>
+	public void a(AcroForm value)
+	{
+		form = value;
+	}
+
+	public ControlBase b(int index)
+	{
+		return (ControlBase)h()[index];
+	}
+
+	public void Add(ControlBase control)
+	{
+		h().Add(control);
+	}
+
+	public void e(ControlBase control)
+	{
+		h().Remove(control);
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfArray fields = new PdfArray();
+		foreach (ControlBase control in h())
+		{
+			fields.b(new PdfReference(control));
+		}
+		return fields;
+	}
+}
+
+/// <summary>
+/// The default resources of a new form (/DR): the fonts its fields' default appearances name.
+/// </summary>
+internal class l8 : IColorSpace
+{
+	private PdfDictionary dictionary = new PdfDictionary();
+
+	public l8()
+	{
+		PdfDictionary fonts = new PdfDictionary();
+		fonts.a("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
+		fonts.a("TiRo", new PdfReference(new FontStyle(BlendMode.TimesRoman, 12f).GetFontObject()));
+		fonts.a("ZaDb", new PdfReference(new FontStyle(BlendMode.ZapfDingbats, 12f).GetFontObject()));
+		dictionary.a("Font", fonts);
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		return dictionary;
+	}
+}
+
+/// <summary>
+/// Signature flags of a form (/SigFlags).
+/// </summary>
+[Flags]
+internal enum w5
+{
+	None = 0,
+	SignaturesExist = 1,
+	AppendOnly = 2
+}

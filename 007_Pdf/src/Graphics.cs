@@ -495,7 +495,7 @@ internal class PageContext2
 	public void DrawString(string text, Font font, Canvas pen, Brush2 brush, RectangleF rect, StringFormat format)
 	{
 		font = font ?? Document.GetDefaultFont();
-		List<string> lines = TextMeasurer.BreakLines(text ?? string.Empty, font, format, rect.Width > 0f ? rect.Width : float.MaxValue);
+		List<string> lines = TextMeasurer.BreakLines(text ?? string.Empty, font, format, rect.Width > 0f && (format == null || format.WordWrap) ? rect.Width : float.MaxValue);
 		ShowLines(lines.ToArray(), font, pen, brush, rect, format, float.MaxValue);
 	}
 

@@ -41,6 +41,19 @@ internal class StringFormat : ICloneable
 
 	public bool RightToLeft { get; set; }
 
+	/// <summary>
+	/// Whether text wraps at the width of its rectangle; true unless set off.
+	/// </summary>
+	internal bool WordWrap { get; set; } = true;
+
+	/// <summary>
+	/// Sets whether text wraps.
+	/// </summary>
+	internal void d(bool wrap)
+	{
+		WordWrap = wrap;
+	}
+
 	public float OffsetY { get; set; }
 
 	public float PageHeight { get; set; }

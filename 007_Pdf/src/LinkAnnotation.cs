@@ -49,16 +49,16 @@ internal class LinkAnnotation : ActionLinkBase
 
     #region Properties (3)
 
-    public override Action Action
+    public override Action Action()
     {
-        get { return base.Action; }
+        return base.Action();
+    }
 
-        set
-        {
-            base.Action = value;
+    public override void Action(Action value)
+    {
+            base.Action(value);
             // A new action is also handed to the URI action, so both stay in step.
             this.uriAction.SetAction(value);
-        }
     }
     public string GetUri()
     {

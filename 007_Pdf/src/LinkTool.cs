@@ -10,16 +10,16 @@ internal class LinkTool : RenderContext
 
     public void PlaceLink(PageContext2 context, PointF location)
     {
-        if (context.GetPage() is LoadedPage)
+        if (context.GetCurrentPage() is LoadedPage)
         {
             SizeF size = GetFont().Measure(GetText());
             // Loaded pages flip Y against page height: height 792 and Y 100 give top 792 - 140 =
             // 652.
-            float top = context.GetPage().GetSize().Height - (location.Y + 40f);
+            float top = context.GetCurrentPage().GetSize().Height - (location.Y + 40f);
             RectangleF rect = new RectangleF(new PointF(location.X, top), size);
             _link = new LinkAnnotation(rect, GetUrl());
-            _link.SetColor(new RgbColor3(0f, 0f, 0f));
-            context.GetPage().GetAnnotations().Add(_link);
+            _link.SetColor(new RgbColor(0f, 0f, 0f));
+            context.GetCurrentPage().GetAnnotations().AddAnnotation(_link);
             DrawText(context, location);
             return;
         }
@@ -28,10 +28,10 @@ internal class LinkTool : RenderContext
         SizeF textSize = GetFont().Measure(GetText());
         RectangleF bounds = new RectangleF(location, textSize);
         _link = new LinkAnnotation(bounds, GetUrl());
-        _link.SetColor(new RgbColor3(0f, 0f, 0f));
+        _link.SetColor(new RgbColor(0f, 0f, 0f));
         // Here the page must be a HostContext; the as-cast gives null otherwise.
-        HostContext container = context.GetPage() as HostContext;
-        container.GetAnnotations().Add(_link);
+        HostContext container = context.GetCurrentPage() as HostContext;
+        container.GetAnnotations().AddAnnotation(_link);
         DrawText(context, location);
     }
 
@@ -43,8 +43,8 @@ internal class LinkTool : RenderContext
         SizeF size = GetFont().Measure(GetText());
         RectangleF rect = new RectangleF(location, size);
         _link = new LinkAnnotation(rect, GetUrl());
-        _link.SetColor(new RgbColor3(0f, 0f, 0f));
-        container.GetAnnotations().Add(_link);
+        _link.SetColor(new RgbColor(0f, 0f, 0f));
+        container.GetAnnotations().AddAnnotation(_link);
         return LayoutText(container, location);
     }
 

@@ -13,13 +13,13 @@ internal class MetafilePageLayout : LayoutBase
     {
     }
 
-    protected override RectangleF ComputeBounds(HostContext context, RectangleF available, RectangleF placement, ElementBase element)
+    protected override RectangleF AdjustPageBounds(HostContext context, RectangleF available, RectangleF placement, ElementBase element)
     {
         if (element == null)
         {
             throw new ArgumentNullException("param");
         }
-        RectangleF bounds = base.ComputeBounds(context, available, placement, element);
+        RectangleF bounds = base.AdjustPageBounds(context, available, placement, element);
         IHeightRules rules = element.Style as IHeightRules;
         // With no height rules on the style, ruler snapping is skipped and group snapping is
         // applied.
@@ -32,7 +32,7 @@ internal class MetafilePageLayout : LayoutBase
             float bottom = placement.Y + bounds.Height;
             Metrics metrics = new Metrics(this.Host.Resolution);
             bottom = metrics.ToUnits(bottom, ActionKind.Point);
-            bottom = this.Ruler.Align(bottom);
+            bottom = this.Ruler.ResolveExtent(bottom);
             float height = metrics.FromUnits(bottom, ActionKind.Point) - placement.Y;
             // Snapped height is capped at the page height when a context is given.
             bounds.Height = ((context != null) && (context.PageSize.Height < height)) ? context.PageSize.Height : height;
@@ -67,7 +67,7 @@ internal class MetafilePageLayout : LayoutBase
                 annotation.Border.Width = 0f;
                 // Context is dereferenced here without a null check, although the ruler step
                 // allows a null context.
-                context.Annotations.Add(annotation);
+                context.Annotations.AddAnnotation(annotation);
                 list.Add(item);
             }
         }

@@ -11,7 +11,7 @@ internal abstract class AnnotationBase : Annotation {
         // The AP entry is written only when the appearance exists and its c() result is non-null,
         // so calling Appearance() alone adds nothing to the output.
         if (appearance != null && appearance.c() != null) {
-            this.ag().a("AP", (IColorSpace)appearance);
+            this.Dictionary.a("AP", (IColorSpace)appearance);
         }
     }
     /// <summary>
@@ -45,16 +45,16 @@ internal class Annotation3D : AnnotationBase {
         base.WriteSubtype();
         // Adds the Subtype after the base entries, so the annotation dictionary is tagged as a 3D
         // annotation.
-        this.ag().a("Subtype", (ContentEntry)new PdfName("3D"));
+        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("3D"));
     }
     protected override void WriteAppearance() {
         base.WriteAppearance();
         // The 3DD entry refers to the model stream indirectly; building an annotation with only
         // bounds leaves modelStream null, so writing it will fail.
-        this.ag().a("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
+        this.Dictionary.a("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
         if (activation != null) {
             // 3DA is written only when activation settings were assigned.
-            this.ag().b("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
+            this.Dictionary.b("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
         }
     }
     public ActivationSettings Activation() {
@@ -102,7 +102,7 @@ internal class Model3DStream : IColorSpace {
         if (fileName == null) {
             throw new System.ArgumentNullException("fileName");
         }
-        i4.a(fileName);
+        PdfHelpers.ResolveExistingFile(fileName);
         this.FilePath(fileName);
         ((PdfDictionary)stream).c(new DataChangedHandler(this.OnWriting));
     }
@@ -110,11 +110,11 @@ internal class Model3DStream : IColorSpace {
         // Opens the path stored in FilePath, which is already made absolute; a missing or locked
         // file throws here during writing, not when the annotation is built.
         using (System.IO.FileStream file = new System.IO.FileStream(this.FilePath(), System.IO.FileMode.Open, System.IO.FileAccess.Read)) {
-            byte[] data = PdfStream.a((System.IO.Stream)file);
+            byte[] data = ContentStream.ReadAllBytes((System.IO.Stream)file);
             // Clears earlier content before copying, so writing the same document twice does not
             // append the model data a second time.
-            stream.k();
-            stream.h().Write(data, 0, data.Length);
+            stream.ResetData();
+            stream.GetDataStream().Write(data, 0, data.Length);
         }
     }
     private void OnWriting(object sender, WriterEventArgs e) {
@@ -140,7 +140,7 @@ internal class Model3DStream : IColorSpace {
     public void Stream(PdfStream value) {
         stream = value;
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return stream;
     }
 }
@@ -265,7 +265,7 @@ internal class CrossSection3D : IColorSpace {
             throw new System.ArgumentOutOfRangeException();
         }
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return dictionary;
     }
 }
@@ -331,7 +331,7 @@ internal class LightingScheme3D : IColorSpace {
     public void Scheme(LightingScheme value) {
         scheme = value;
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return dictionary;
     }
 }
@@ -484,7 +484,7 @@ internal class Projection3D : IColorSpace {
     public void Scale(float value) {
         scale = value;
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return dictionary;
     }
 }
@@ -560,7 +560,7 @@ internal class RenderMode3D : IColorSpace {
     public void RenderMode(RenderModeType value) {
         renderMode = value;
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return dictionary;
     }
 }
@@ -723,7 +723,7 @@ internal class View3D : IColorSpace {
     public void NotRendered(bool value) {
         notRendered = value;
     }
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return dictionary;
     }
     public string U3DSource() {
@@ -768,7 +768,7 @@ internal abstract class LinkAnnotation2 : Annotation {
     }
     protected override void WriteSubtype() {
         base.WriteSubtype();
-        this.ag().a("Subtype", (ContentEntry)new PdfName("Link"));
+        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("Link"));
     }
 }
 internal abstract class ActionLinkBase : LinkAnnotation2 {
@@ -800,7 +800,7 @@ internal class ActionLink : ActionLinkBase {
         base.WriteAppearance();
         // Writes whatever Action() returns, so a link built without an action must have one set
         // before writing.
-        this.ag().a("A", (IColorSpace)this.Action());
+        this.Dictionary.a("A", (IColorSpace)this.Action());
     }
 }
 internal class ActionCollection : CollectionBase {

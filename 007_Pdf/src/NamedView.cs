@@ -92,7 +92,7 @@ internal class NamedView : IColorSpace
 		opacity = A_0;
 	}
 
-	ContentEntry IColorSpace.b()
+	ContentEntry IColorSpace.GetContentEntry()
 	{
 		return dictionary;
 	}

@@ -26,7 +26,7 @@ internal class OutlinedShape : ChoiceField
 		}
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.a(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
 		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
@@ -40,7 +40,7 @@ internal class OutlinedShape : ChoiceField
 		{
 			font = new Font(BlendMode.TimesRoman, 12f);
 		}
-		Renderer.a(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
 	}
 	protected override void Initialize()
 	{

@@ -34,6 +34,16 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		}
 		return this.AppendAnnotation(annotation);
 	}
+	/// <summary>
+	/// Adds an annotation unless the collection already holds it.
+	/// </summary>
+	public void Include(Annotation annotation)
+	{
+		if (!this.ContainsAnnotation(annotation))
+		{
+			this.AddAnnotation(annotation);
+		}
+	}
 	public void ClearAll()
 	{
 		this.ClearItems();
@@ -124,7 +134,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	/// <summary>
 	/// Returns the reference array rather than the annotation objects.
 	/// </summary>
-	ContentEntry IColorSpace.b()
+	ContentEntry IColorSpace.GetContentEntry()
 	{
 		return this.annotationReferences;
 	}

@@ -13,7 +13,7 @@ internal static class PdfImageConverter
 {
     public static void ExportPdfPagesToJpg(string inFile, string outFile, int firstPage, int lastPage)
     {
-        int[] pages = PdfHelpers.a(firstPage, lastPage);
+        int[] pages = PdfHelpers.PageRange(firstPage, lastPage);
         PdfImageConverter.ExportPdfPagesToJpg(inFile, outFile, pages);
     }
     public static void ExportPdfPagesToJpg(string inFile, string outFile)
@@ -55,12 +55,12 @@ internal static class PdfImageConverter
             // outFile is a composite format string whose {0} takes the zero-based image index, so
             // "image_{0}.jpg" gives image_0.jpg, image_1.jpg and so on. A name without {0} saves
             // every image to one path.
-            images[index].Save(string.Format(outFile, index), ImageFormat.Jpeg);
+            images[index].Save(string.Format(outFile, index), System.Drawing.Imaging.ImageFormat.Jpeg);
         }
     }
     public static void ExtractPageImages(FileStream inFile, out Image[] images, int firstPage, int lastPage)
     {
-        int[] pages = PdfHelpers.a(firstPage, lastPage);
+        int[] pages = PdfHelpers.PageRange(firstPage, lastPage);
         PdfImageConverter.ExtractPageImages(inFile, out images, pages);
     }
     public static void ExtractPageImages(FileStream inFile, out Image[] images)
@@ -79,11 +79,11 @@ internal static class PdfImageConverter
         // A null or empty page list is replaced here so the loop has page indices to visit.
         if (pages == null || pages.Length == 0)
         {
-            pages = PdfHelpers.a(0, document.v().c() - 1);
+            pages = PdfHelpers.PageRange(0, document.GetPages().GetCount() - 1);
         }
         foreach (int page in pages)
         {
-            PdfDictionary pageDictionary = document.v().c(page).k();
+            PdfDictionary pageDictionary = document.GetPages().GetItem(page).k();
             if (pageDictionary != null)
             {
                 PdfDictionary resources = pageDictionary.i("Resources") as PdfDictionary;
@@ -235,7 +235,7 @@ internal static class PdfImageConverter
         // GetPageSize runs before any image is read, so an unmapped PaperSize2 throws before the
         // streams are touched.
         PageSetup pageSetup = new PageSetup(PdfImageConverter.GetPageSize(paperSize), 0f);
-        pageSetup.b(orientation);
+        pageSetup.Orientation = orientation;
         pages.a(pageSetup);
         foreach (Stream input in inImages)
         {
@@ -312,7 +312,7 @@ internal static class PdfImageConverter
                 // writes whichever frame is active.
                 bitmap.SelectActiveFrame(FrameDimension.Page, index);
                 MemoryStream frameStream = new MemoryStream();
-                bitmap.Save(frameStream, ImageFormat.Tiff);
+                bitmap.Save(frameStream, System.Drawing.Imaging.ImageFormat.Tiff);
                 // Each frame is re-encoded as TIFF into its own MemoryStream, which stays open
                 // because GDI+ needs the stream for the lifetime of an Image read from it.
                 frames.Add(Image.FromStream(frameStream));

@@ -628,6 +628,56 @@ internal class PdfDictionary : ContentEntry
 		return new List<ContentEntry>(items.Values);
 	}
 
+	public void Set(string key, ContentEntry value)
+	{
+		a(key, value);
+	}
+
+	public void Set(string key, IColorSpace value)
+	{
+		a(key, value);
+	}
+
+	public void Set(string key, int value)
+	{
+		a(key, value);
+	}
+
+	public void Set(string key, float value)
+	{
+		a(key, new PdfInteger(value));
+	}
+
+	public void Remove(string key)
+	{
+		g(key);
+	}
+
+	public ContentEntry Get(string key)
+	{
+		return i(key);
+	}
+
+	public bool Contains(string key)
+	{
+		return j(key);
+	}
+
+	public bool ContainsKey(string key)
+	{
+		return j(key);
+	}
+
+	public void Add(string key, ContentEntry value)
+	{
+		a(key, value);
+	}
+
+	public void AddName(string key, ContentEntry value)
+	{
+		a(key, value);
+	}
+
 	public void SetName(string key, string value)
 	{
 		a(key, new PdfName(value));
@@ -812,6 +862,11 @@ internal class ObjectResolver
 {
 	public ObjectResolver()
 	{
+	}
+
+	public ContentEntry Resolve(ContentEntry entry)
+	{
+		return d(entry);
 	}
 
 	public ContentEntry d(ContentEntry entry)

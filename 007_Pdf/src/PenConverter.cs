@@ -23,7 +23,7 @@ internal class PenConverter : PenConverter2
         {
             case PenType.SolidColor:
         {
-        stroke = new Canvas(RgbColor.a(value.Color), value.Width);
+        stroke = new Canvas(RgbColor.FromColor(value.Color), value.Width);
         break;
     }
             case PenType.LinearGradient:

@@ -122,7 +122,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         borderInfo.i.d(false);
         DrawContext textItem = new DrawContext(borderInfo.a, borderInfo.e, borderInfo.f, borderInfo.b, borderInfo.c, borderInfo.d, borderInfo.g, borderInfo.j);
-        Renderer.a(page, textItem, text, borderInfo.h, borderInfo.i);
+        Renderer.DrawText(page, textItem, text, borderInfo.h, borderInfo.i);
     }
 
     internal override float GetAutoFontSize(BlendMode layout)
@@ -235,7 +235,7 @@ internal class TextFieldWidget : FormWidgetBase
         get
         {
             string str = null;
-            ByteEncoding str2 = sb.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
+            ByteEncoding str2 = FormWidgetBase.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
                 str = str2.h();
@@ -366,7 +366,7 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Zero means no length limit was found.
             int num = 0;
-            PdfInteger number = sb.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
+            PdfInteger number = FormWidgetBase.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
                 num = number.a();
@@ -463,7 +463,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            ByteEncoding str = sb.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
+            ByteEncoding str = FormWidgetBase.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
             if (str != null)
             {
                 return str.h();
@@ -549,22 +549,22 @@ internal class DateFieldFormat : ay
     protected internal override string b(PageContext2 page)
     {
         string str = null;
-        // A host context takes the date from its csy when that is a k8, else from its f(); a
-        // loaded page always reads it from a k8. Any other page yields null.
-        if (page.q() is HostContext)
+        // A host context takes the date from its csy when that is a PdfDocument, else from its f(); a
+        // loaded page always reads it from a PdfDocument. Any other page yields null.
+        if (page.GetCurrentPage() is HostContext)
         {
-            HostContext host = cg.c(page);
-            if (host.i().csy is k8)
+            HostContext host = PageNodeBase.GetPageBlock(page);
+            if (host.i().csy is PdfDocument)
             {
-                k8 csy = host.i().csy as k8;
-                return csy.w().g().ToString(this.format);
+                PdfDocument csy = host.i().csy as PdfDocument;
+                return csy.w().GetCreationDate().ToString(this.format);
             }
-            return host.f().w().g().ToString(this.format);
+            return host.f().w().GetCreationDate().ToString(this.format);
         }
-        if (page.q() is LoadedPage)
+        if (page.GetCurrentPage() is LoadedPage)
         {
-            k8 csy2 = cg.d(page).e() as k8;
-            str = csy2.w().g().ToString(this.format);
+            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            str = csy2.w().GetCreationDate().ToString(this.format);
         }
         return str;
     }
@@ -660,23 +660,23 @@ internal class NumericFieldFormat : ay
     protected internal override string b(PageContext2 page)
     {
         string str = null;
-        if (page.q() is HostContext)
+        if (page.GetCurrentPage() is HostContext)
         {
-            HostContext host = cg.c(page);
-            if (host.i().csy is k8)
+            HostContext host = PageNodeBase.GetPageBlock(page);
+            if (host.i().csy is PdfDocument)
             {
-                k8 csy = host.i().csy as k8;
-                // When csy is a k8 the number is shown with the plain ToString, and NumberStyle is
+                PdfDocument csy = host.i().csy as PdfDocument;
+                // When csy is a PdfDocument the number is shown with the plain ToString, and NumberStyle is
                 // not applied.
-                return csy.v().c().ToString();
+                return csy.GetPages().GetCount().ToString();
             }
-            return fe.a(host.i().f().d().r().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.i().f().d().r().c(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
-        if (page.q() is LoadedPage)
+        if (page.GetCurrentPage() is LoadedPage)
         {
-            k8 csy2 = cg.d(page).e() as k8;
-            str = fe.a(csy2.v().c(), this.NumberStyle);
+            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            str = NumberFormatter.Format(csy2.GetPages().GetCount(), this.NumberStyle);
         }
         return str;
     }

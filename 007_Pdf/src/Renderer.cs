@@ -15,7 +15,7 @@ internal class Renderer
 		{
 			return;
 		}
-		if (pen.i().g())
+		if (pen.i().IsEmpty)
 		{
 			return;
 		}
@@ -545,9 +545,9 @@ internal class Renderer
 		bool unrotated = false;
 		// Order is applied only when the page has an explicit Rotate of 0. Otherwise the text is
 		// drawn with Order ignored.
-		if (g.h() != null && g.q() != null)
+		if (g.h() != null && g.GetCurrentPage() != null)
 		{
-			unrotated = (g.q().k().j("Rotate") && (g.q().k().i("Rotate") as PdfInteger).a() == 0);
+			unrotated = (g.GetCurrentPage().k().j("Rotate") && (g.GetCurrentPage().k().i("Rotate") as PdfInteger).a() == 0);
 		}
 		if (paintParams.Order > 0 && unrotated)
 		{

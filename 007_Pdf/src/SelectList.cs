@@ -11,7 +11,7 @@ internal class SelectList : FormWidgetBase
 	internal ItemCollection CreateItems()
 	{
 		ItemCollection items = new ItemCollection(this);
-		PdfArray options = (StateResolver.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
+		PdfArray options = (FormWidgetBase.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
 		for (int i = 0, count = options.e(); i < count; i++)
 		{
 			ContentEntry entry = this.a4().d(options.c(i));

@@ -27,7 +27,7 @@ internal class SignalShape : TraceBase
 		if (this.source != null && this.source.g())
 		{
 			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.t()), base.k(), null, base.e(), base.n(), base.p(), base.o(), base.@as());
-			Renderer.a(drawable.k(), context);
+			Renderer.DrawFrame(drawable.k(), context);
 		}
 	}
 	protected override void Initialize()

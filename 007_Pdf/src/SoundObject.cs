@@ -153,7 +153,7 @@ internal class SoundObject : IColorSpace
         }
     }
 
-    ContentEntry IColorSpace.GetContent()
+    ContentEntry IColorSpace.GetContentEntry()
     {
         return this.stream;
     }

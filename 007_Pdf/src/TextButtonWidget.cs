@@ -53,19 +53,19 @@ internal class TextButtonWidget : FormField
 		}
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.c(drawable.k(), context, this.Text, font, base.r());
+		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.r());
 		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.c(drawable.k(), context, this.Text, base.af(), base.r());
+		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.r());
 	}
 	protected void PaintBorder(Drawable drawable)
 	{
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.b(drawable.k(), context, this.Text, base.af(), base.r());
+		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.r());
 	}
 	protected override void Initialize()
 	{

@@ -31,7 +31,7 @@ namespace Valrozo.Documents.Pdf
     /// The path is resolved by PathResolver and then loaded as a Bitmap.
     /// </summary>
     public PdfBitmap(string path)
-      : this((Image)(new Bitmap(PathResolver.a(path))))
+      : this((Image)(new Bitmap(PdfHelpers.ResolveExistingFile(path))))
     {
     }
 

@@ -35,12 +35,12 @@ namespace Valrozo.Documents.Pdf
       {
         // Enum casts are not range-checked, so PdfBulletHeadingStyle and BulletHeadingStyle must
         // keep matching values.
-        return (PdfBulletHeadingStyle)this.bullet.Kind();
+        return (PdfBulletHeadingStyle)this.bullet.Kind;
       }
 
       set
       {
-        this.bullet.Kind((BulletHeadingStyle)value);
+        this.bullet.Kind = (BulletHeadingStyle)value;
       }
     }
 
@@ -115,7 +115,7 @@ namespace Valrozo.Documents.Pdf
           throw new ArgumentNullException("image");
         }
         this.image=value;
-        this.bullet.Image(new BitmapLayout(this.image));
+        this.bullet.Image = new BitmapLayout(this.image);
       }
     }
 
@@ -126,12 +126,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.bullet.Text();
+        return this.bullet.Text;
       }
 
       set
       {
-        this.bullet.Text(value);
+        this.bullet.Text = value;
       }
     }
   }

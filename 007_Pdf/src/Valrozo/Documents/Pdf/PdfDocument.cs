@@ -166,9 +166,9 @@ namespace Valrozo.Documents.Pdf
 			{
 				// Returns null until the document holds a footer; the wrapper is then created
 				// once.
-				if (this.footer == null && this.document.t().q() != null)
+				if (this.footer == null && this.document.t().DefaultSouth != null)
 				{
-					this.footer = new PdfPageHeaderFooter(this.document.t().q());
+					this.footer = new PdfPageHeaderFooter(this.document.t().DefaultSouth);
 				}
 				return this.footer;
 			}
@@ -184,16 +184,16 @@ namespace Valrozo.Documents.Pdf
 				// content width of 500, the rectangle is (0, 0, 500, Height). It is computed only
 				// here, so later page setting changes do not resize it.
 				this.footer.a(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
-                this.document.t().b(this.footer.a());
+                this.document.t().DefaultSouth = this.footer.a();
 			}
 		}
 		public PdfPageHeaderFooter Header
 		{
 			get
 			{
-				if (this.header == null && this.document.t().h() != null)
+				if (this.header == null && this.document.t().DefaultNorth != null)
 				{
-					this.header = new PdfPageHeaderFooter(this.document.t().h());
+					this.header = new PdfPageHeaderFooter(this.document.t().DefaultNorth);
 				}
 				return this.header;
 			}
@@ -206,16 +206,16 @@ namespace Valrozo.Documents.Pdf
 				this.header = value;
 				// Same sizing rule as Footer. All six setters follow this pattern.
 				this.header.a(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
-                this.document.t().j(this.header.a());
+                this.document.t().DefaultNorth = this.header.a();
 			}
 		}
 		public PdfPageHeaderFooter OddHeader
 		{
 			get
 			{
-				if (this.oddHeader == null && this.document.t().i() != null)
+				if (this.oddHeader == null && this.document.t().NorthOdd != null)
 				{
-					this.oddHeader = new PdfPageHeaderFooter(this.document.t().i());
+					this.oddHeader = new PdfPageHeaderFooter(this.document.t().NorthOdd);
 				}
 				return this.oddHeader;
 			}
@@ -227,16 +227,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddHeader = value;
 				this.oddHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
-                this.document.t().l(this.oddHeader.a());
+                this.document.t().NorthOdd = this.oddHeader.a();
 			}
 		}
 		public PdfPageHeaderFooter EvenHeader
 		{
 			get
 			{
-				if (this.evenHeader == null && this.document.t().r() != null)
+				if (this.evenHeader == null && this.document.t().NorthEven != null)
 				{
-					this.evenHeader = new PdfPageHeaderFooter(this.document.t().r());
+					this.evenHeader = new PdfPageHeaderFooter(this.document.t().NorthEven);
 				}
 				return this.evenHeader;
 			}
@@ -248,16 +248,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenHeader = value;
 				this.evenHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
-                this.document.t().d(this.evenHeader.a());
+                this.document.t().NorthEven = this.evenHeader.a();
 			}
 		}
 		public PdfPageHeaderFooter OddFooter
 		{
 			get
 			{
-				if (this.oddFooter == null && this.document.t().p() != null)
+				if (this.oddFooter == null && this.document.t().SouthOdd != null)
 				{
-					this.oddFooter = new PdfPageHeaderFooter(this.document.t().p());
+					this.oddFooter = new PdfPageHeaderFooter(this.document.t().SouthOdd);
 				}
 				return this.oddFooter;
 			}
@@ -269,16 +269,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddFooter = value;
 				this.oddFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
-                this.document.t().e(this.oddFooter.a());
+                this.document.t().SouthOdd = this.oddFooter.a();
 			}
 		}
 		public PdfPageHeaderFooter EvenFooter
 		{
 			get
 			{
-				if (this.evenFooter == null && this.document.t().f() != null)
+				if (this.evenFooter == null && this.document.t().SouthEven != null)
 				{
-					this.evenFooter = new PdfPageHeaderFooter(this.document.t().f());
+					this.evenFooter = new PdfPageHeaderFooter(this.document.t().SouthEven);
 				}
 				return this.evenFooter;
 			}
@@ -290,7 +290,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenFooter = value;
 				this.evenFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
-                this.document.t().c(this.evenFooter.a());
+                this.document.t().SouthEven = this.evenFooter.a();
 			}
 		}
 		internal  RectangleF GetPageBounds(bool contentArea)
@@ -299,8 +299,8 @@ namespace Valrozo.Documents.Pdf
 			// ContentArea. With values 40 and 50 and a content area of 500 by 700, the result is
 			// (40, 50, 500, 700). With false, the result is the full page Size at (0, 0).
 			SizeF size = contentArea ? this.PageSettings.GetImpl().ContentArea() : this.PageSettings.Size;
-			float x = contentArea ? this.PageSettings.GetImpl().Margins().d() : 0f;
-			float y = contentArea ? this.PageSettings.GetImpl().Margins().b() : 0f;
+			float x = contentArea ? this.PageSettings.GetImpl().Margins.d() : 0f;
+			float y = contentArea ? this.PageSettings.GetImpl().Margins.b() : 0f;
 			return new RectangleF(new PointF(x, y), size);
 		}
 	}

@@ -18,7 +18,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 new Document().a(stream);
                 stream.Seek(0, SeekOrigin.Begin);
-                this.document = new PdfDocument(stream);
+                this.document = new global::PdfDocument(stream);
             }
         }
 
@@ -83,7 +83,7 @@ namespace Valrozo.Documents.Pdf {
             // Unlike Append and Insert, the file is opened through OpenStream, which tries
             // read-write access with a read-only fallback. A null password means no password is
             // passed.
-            PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
+            global::PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
             Document2.b(document, srcdoc);
             srcdoc.al();
         }
@@ -103,10 +103,10 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentOutOfRangeException("destStartIndex");
             }
-            PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
+            global::PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
             // pageIndex can only be checked once the source is open, and it must be below the
             // source's page count.
-            if (pageIndex < 0 || pageIndex >= srcdoc.v().c())
+            if (pageIndex < 0 || pageIndex >= srcdoc.GetPages().GetCount())
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
@@ -117,9 +117,9 @@ namespace Valrozo.Documents.Pdf {
             // source page can serve any number of destination pages.
             for (int i = destStartIndex; i <= destEndIndex; i++)
             {
-                Page destPage = document.v().c(i);
-                Page srcPage = srcdoc.v().c(pageIndex);
-                Page mergedPage = srcdoc.v().a(srcdoc, srcPage);
+                Page destPage = document.GetPages().GetItem(i);
+                Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
+                Page mergedPage = srcdoc.GetPages().a(srcdoc, srcPage);
                 // Order matters here. The destination's own content is captured and drawn into
                 // mergedPage first. destPage.w().b() runs only after that, and the combined
                 // mergedPage is placed back on destPage last. mergedPage was built from the source
@@ -128,16 +128,16 @@ namespace Valrozo.Documents.Pdf {
                 Drawable bgContent = ToFormXObject(destPage);
                 if (bgContent != null)
                 {
-                    mergedPage.p().a(bgContent, PointF.Empty);
+                    mergedPage.p().DrawDrawable(bgContent, PointF.Empty);
                 }
-                destPage.w().b();
+                destPage.w().ClearLayers();
 
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
                 {
-                    destPage.p().a(fgContent, PointF.Empty);
+                    destPage.p().DrawDrawable(fgContent, PointF.Empty);
                 }
-                srcdoc.v().b(mergedPage);
+                srcdoc.GetPages().b(mergedPage);
             }
             srcdoc.al();
         }
@@ -161,17 +161,17 @@ namespace Valrozo.Documents.Pdf {
             // pageIndex is out of range or a draw throws.
             using (Stream fileStream = OpenStream(filename))
             {
-                using (PdfDocument srcdoc = OpenDocument(fileStream, null))
+                using (global::PdfDocument srcdoc = OpenDocument(fileStream, null))
                 {
-                    if (pageIndex < 0 || pageIndex >= srcdoc.v().c())
+                    if (pageIndex < 0 || pageIndex >= srcdoc.GetPages().GetCount())
                     {
                         throw new ArgumentOutOfRangeException("pageIndex");
                     }
                     for (int i = destStartIndex; i <= destEndIndex; i++)
                     {
-                        Page destPage = document.v().c(i);
-                        Page srcPage = srcdoc.v().c(pageIndex);
-                        Page mergedPage = srcdoc.v().a(srcdoc, srcPage);
+                        Page destPage = document.GetPages().GetItem(i);
+                        Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
+                        Page mergedPage = srcdoc.GetPages().a(srcdoc, srcPage);
                         // This variant runs mergedPage.w().b() before anything is drawn into
                         // mergedPage. The source content reaches it only through
                         // ToFormXObject(srcPage), which is what lets that content be shifted by
@@ -179,27 +179,27 @@ namespace Valrozo.Documents.Pdf {
                         // only the background moves. For example, location (0, 100) shifts the
                         // source content 100 units along y and leaves the page's own content where
                         // it was.
-                        mergedPage.w().b();
+                        mergedPage.w().ClearLayers();
 
                         Drawable content = ToFormXObject(srcPage);
                         if (content != null)
                         {
-                            mergedPage.p().a(content, location);
+                            mergedPage.p().DrawDrawable(content, location);
                         }
 
                         content = ToFormXObject(destPage);
                         if (content != null)
                         {
-                            mergedPage.p().a(content, PointF.Empty);
+                            mergedPage.p().DrawDrawable(content, PointF.Empty);
                         }
 
-                        destPage.w().b();
+                        destPage.w().ClearLayers();
                         content = ToFormXObject(mergedPage);
                         if (content != null)
                         {
-                            destPage.p().a(content, PointF.Empty);
+                            destPage.p().DrawDrawable(content, PointF.Empty);
                         }
-                        srcdoc.v().b(mergedPage);
+                        srcdoc.GetPages().b(mergedPage);
                     }
                     srcdoc.al();
                 }
@@ -227,28 +227,28 @@ namespace Valrozo.Documents.Pdf {
             }
             // The source document stays owned by editor. This method never calls al() on it, so
             // closing it remains the job of whoever holds editor.
-            PdfDocument srcDoc = editor.document;
-            if (pageIndex < 0 || pageIndex >= srcDoc.v().c())
+            global::PdfDocument srcDoc = editor.document;
+            if (pageIndex < 0 || pageIndex >= srcDoc.GetPages().GetCount())
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
             for (int i = destStartIndex; i <= destEndIndex; i++)
             {
-                Page destPage = document.v().c(i);
-                Page srcPage = srcDoc.v().c(pageIndex);
-                Page mergedPage = srcDoc.v().a(srcDoc, srcPage);
+                Page destPage = document.GetPages().GetItem(i);
+                Page srcPage = srcDoc.GetPages().GetItem(pageIndex);
+                Page mergedPage = srcDoc.GetPages().a(srcDoc, srcPage);
                 Drawable bgContent = ToFormXObject(destPage);
                 if (bgContent != null)
                 {
-                    mergedPage.p().a(bgContent, PointF.Empty);
+                    mergedPage.p().DrawDrawable(bgContent, PointF.Empty);
                 }
-                destPage.w().b();
+                destPage.w().ClearLayers();
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
                 {
-                    destPage.p().a(fgContent, PointF.Empty);
+                    destPage.p().DrawDrawable(fgContent, PointF.Empty);
                 }
-                srcDoc.v().b(mergedPage);
+                srcDoc.GetPages().b(mergedPage);
             }
         }
 
@@ -268,34 +268,34 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentOutOfRangeException("destStartIndex");
             }
-            PdfDocument srcDoc = editor.document;
-            if (pageIndex < 0 || pageIndex >= srcDoc.v().c())
+            global::PdfDocument srcDoc = editor.document;
+            if (pageIndex < 0 || pageIndex >= srcDoc.GetPages().GetCount())
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
             for (int i = destStartIndex; i <= destEndIndex; i++)
             {
-                Page destPage = document.v().c(i);
-                Page srcPage = srcDoc.v().c(pageIndex);
-                Page mergedPage = srcDoc.v().a(srcDoc, srcPage);
-                mergedPage.w().b();
+                Page destPage = document.GetPages().GetItem(i);
+                Page srcPage = srcDoc.GetPages().GetItem(pageIndex);
+                Page mergedPage = srcDoc.GetPages().a(srcDoc, srcPage);
+                mergedPage.w().ClearLayers();
                 Drawable content = ToFormXObject(srcPage);
                 if (content != null)
                 {
-                    mergedPage.p().a(content, location);
+                    mergedPage.p().DrawDrawable(content, location);
                 }
                 content = ToFormXObject(destPage);
                 if (content != null)
                 {
-                    mergedPage.p().a(content, PointF.Empty);
+                    mergedPage.p().DrawDrawable(content, PointF.Empty);
                 }
-                destPage.w().b();
+                destPage.w().ClearLayers();
                 content = ToFormXObject(mergedPage);
                 if (content != null)
                 {
-                    destPage.p().a(content, PointF.Empty);
+                    destPage.p().DrawDrawable(content, PointF.Empty);
                 }
-                srcDoc.v().b(mergedPage);
+                srcDoc.GetPages().b(mergedPage);
             }
         }
 
@@ -370,12 +370,12 @@ namespace Valrozo.Documents.Pdf {
             // Sources are kept open until the loop ends and are released together in finally. If
             // opening or merging a later file fails, the files before it stay merged into this
             // document.
-            List<PdfDocument> docsToClose = new List<PdfDocument>();
+            List<global::PdfDocument> docsToClose = new List<global::PdfDocument>();
             try
             {
                 foreach (String file in filenames)
                 {
-                    PdfDocument srcdoc = OpenDocument(OpenStream(file), null);
+                    global::PdfDocument srcdoc = OpenDocument(OpenStream(file), null);
                     Document2.b(document, srcdoc);
 
                     docsToClose.Add(srcdoc);
@@ -385,7 +385,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 if (docsToClose.Count > 0)
                 {
-                    foreach (PdfDocument doc in docsToClose)
+                    foreach (global::PdfDocument doc in docsToClose)
                     {
                         doc.al();
                     }
@@ -404,7 +404,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("inStream is null");
             }
-            PdfDocument srcdoc = OpenDocument(inStream, null);
+            global::PdfDocument srcdoc = OpenDocument(inStream, null);
             Document2.b(document, srcdoc);
             srcdoc.al();
         }
@@ -425,7 +425,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("pages");
             }
-            PdfDocument srcdoc = OpenDocument(filename);
+            global::PdfDocument srcdoc = OpenDocument(filename);
             // Each index is appended as a one-page range, in array order. A repeated index appends
             // that page again, so { 2, 0, 2 } adds three pages.
             foreach (int pageIndex in pages)
@@ -459,7 +459,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentException("endPage < startPage");
             }
-            PdfDocument srcdoc = OpenDocument(filename);
+            global::PdfDocument srcdoc = OpenDocument(filename);
             // The range is inclusive at both ends, as the per-page overloads pass the same index
             // twice for one page; 3 and 5 append three pages. Only the lower bound and the order
             // are checked here.
@@ -484,7 +484,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("pages");
             }
-            PdfDocument srcdoc = OpenDocument(inStream);
+            global::PdfDocument srcdoc = OpenDocument(inStream);
             foreach (int pageIndex in pages)
             {
                 document.a(srcdoc, pageIndex, pageIndex);
@@ -514,7 +514,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentException("endPage < startPage");
             }
-            PdfDocument srcdoc = OpenDocument(inStream);
+            global::PdfDocument srcdoc = OpenDocument(inStream);
             document.a(srcdoc, startPage, endPage);
             document.s();
             srcdoc.al();
@@ -643,25 +643,25 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("pages");
             }
-            PdfDocument destdoc = document;
+            global::PdfDocument destdoc = document;
             // The source is opened by path, not through OpenStream as Merge does.
-            PdfDocument srcdoc = OpenDocument(fileFrom);
+            global::PdfDocument srcdoc = OpenDocument(fileFrom);
             foreach (int pageIndex in pages)
             {
-                Page srcPage = srcdoc.v().c(pageIndex);
+                Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
                 ToggleMode orientation = srcPage.o();
                 SizeF size = srcPage.d();
                 // Only a size of exactly 0 by 0 equals SizeF.Empty and is replaced with A4. A size
                 // with just one zero side passes through unchanged.
                 if (size == SizeF.Empty)
                 {
-                    size = PdfPageSize.A4;
+                    size = PaperSizes.A4;
                 }
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
-                pageSetup.b(size);
+                pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
                 margins.d(40f);
-                pageSetup.a(margins);
+                pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
                 HostContext pageAccessor = new HostContext(srcPage.k());
@@ -669,7 +669,7 @@ namespace Valrozo.Documents.Pdf {
                 // location is advanced after each page, so the pages keep their array order.
                 // Location 2 with { 5, 1 } puts source page 5 at index 2 and source page 1 at
                 // index 3.
-                destdoc.v().a(newPage, location++);
+                destdoc.GetPages().a(newPage, location++);
             }
             document.s();
             // srcdoc is released only after document.s(). Keep that order, since the inserted
@@ -728,27 +728,27 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("pages");
             }
-            PdfDocument destdoc = document;
-            PdfDocument srcdoc = OpenDocument(inStreamFrom);
+            global::PdfDocument destdoc = document;
+            global::PdfDocument srcdoc = OpenDocument(inStreamFrom);
             foreach (int pageIndex in pages)
             {
-                Page srcPage = srcdoc.v().c(pageIndex);
+                Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
                 ToggleMode orientation = srcPage.o();
                 SizeF size = srcPage.d();
                 if (size == SizeF.Empty)
                 {
-                    size = PdfPageSize.A4;
+                    size = PaperSizes.A4;
                 }
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
-                pageSetup.b(size);
+                pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
                 margins.d(40f);
-                pageSetup.a(margins);
+                pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
                 HostContext pageAccessor = new HostContext(srcPage.k());
                 newPage.d(pageAccessor);
-                destdoc.v().a(newPage, location++);
+                destdoc.GetPages().a(newPage, location++);
             }
             document.s();
             srcdoc.al();
@@ -809,7 +809,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentException("outFilePattern does not contains \"{0}\" as the placeholder for page number");
             }
-            PdfDocument destdoc = document;
+            global::PdfDocument destdoc = document;
             Regex stringFormatRegEx = new Regex(@"\w*\{0.*\}\w*", RegexOptions.Compiled);
             if (stringFormatRegEx.Match(outFilePattern).Success == false)
             {
@@ -826,7 +826,7 @@ namespace Valrozo.Documents.Pdf {
                         outFilePattern.Substring(dotIndex, outFilePattern.Length - dotIndex));
                 }
             }
-            int pageCount = destdoc.v().c();
+            int pageCount = destdoc.GetPages().GetCount();
             for (int i = 0; i < pageCount; i++)
             {
                 Document outDoc = new Document();
@@ -849,8 +849,8 @@ namespace Valrozo.Documents.Pdf {
         public void SplitToPages(out MemoryStream[] outStreams)
         {
             this.AssertNotClosed();
-            PdfDocument destdoc = document;
-            int pageCount = destdoc.v().c();
+            global::PdfDocument destdoc = document;
+            int pageCount = destdoc.GetPages().GetCount();
             // The array holds one stream per page, with index i holding page i. It is empty for a
             // document with no pages. The streams are not disposed here; they are the caller's to
             // dispose.
@@ -927,32 +927,32 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
-            if (pageIndex >= document.v().c())
+            if (pageIndex >= document.GetPages().GetCount())
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
-            PageContext2 context = document.v().c(pageIndex).p();
+            PageContext2 context = document.GetPages().GetItem(pageIndex).p();
             return new PdfGraphics(context);
         }
 
-        private PdfDocument OpenDocument(String filename)
+        private global::PdfDocument OpenDocument(String filename)
         {
-            PdfDocument doc = new PdfDocument(filename);
+            global::PdfDocument doc = new global::PdfDocument(filename);
             return doc;
         }
 
-        private PdfDocument OpenDocument(String filename, String password)
+        private global::PdfDocument OpenDocument(String filename, String password)
         {
-            PdfDocument doc = new PdfDocument(filename, password);
+            global::PdfDocument doc = new global::PdfDocument(filename, password);
             return doc;
         }
 
-        private PdfDocument OpenDocument(Stream inStream)
+        private global::PdfDocument OpenDocument(Stream inStream)
         {
             return OpenDocument(inStream, null);
         }
 
-        private PdfDocument OpenDocument(Stream inStream, String password)
+        private global::PdfDocument OpenDocument(Stream inStream, String password)
         {
             // Seekable streams are rewound, so a stream that was just filled can be passed
             // straight in. A non-seekable stream is read from wherever its position stands. A null
@@ -963,11 +963,11 @@ namespace Valrozo.Documents.Pdf {
             }
             if (password == null)
             {
-                return new PdfDocument(inStream);
+                return new global::PdfDocument(inStream);
             }
             else
             {
-                return new PdfDocument(inStream, password);
+                return new global::PdfDocument(inStream, password);
             }
         }
         
@@ -998,7 +998,7 @@ namespace Valrozo.Documents.Pdf {
         }
 
         public int PageCount {
-            get {return document.v().c();}
+            get {return document.GetPages().GetCount();}
         }
 
         protected virtual void Dispose(bool disposing) {
@@ -1016,7 +1016,7 @@ namespace Valrozo.Documents.Pdf {
             GC.SuppressFinalize (this);
         }
 
-        private PdfDocument document;
+        private global::PdfDocument document;
         private bool closed;
          
         internal void ApplyNamedEntries(Dictionary<string, object> info) {
@@ -1080,7 +1080,7 @@ namespace Valrozo.Documents.Pdf {
         Encoding encoding;
         int pageIndex;
         int lineIndex;
-        PdfDocument pdfdoc;
+        global::PdfDocument pdfdoc;
         PdfTextExtractor2 parser;
         StringReader stringReader;
 
@@ -1094,7 +1094,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("stream");
             }
-            this.pdfdoc = new PdfDocument(stream);
+            this.pdfdoc = new global::PdfDocument(stream);
             // Code page 1252 is used unless an encoding is given. Bytes it cannot decode come out
             // as "?", and characters it cannot encode are replaced rather than raising an
             // exception.
@@ -1119,7 +1119,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("encoding");
             }
-            this.pdfdoc = new PdfDocument(stream);
+            this.pdfdoc = new global::PdfDocument(stream);
             this.encoding = encoding;
             parser = new PdfTextExtractor2(pdfdoc, this.encoding);
         }
@@ -1135,7 +1135,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("path");
             }
-            this.pdfdoc = new PdfDocument(path, pass);
+            this.pdfdoc = new global::PdfDocument(path, pass);
             this.encoding = Encoding.GetEncoding(1252, new EncoderReplacementFallback(), new DecoderReplacementFallback("?"));
             parser = new PdfTextExtractor2(pdfdoc, encoding);
         }
@@ -1150,7 +1150,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentNullException("path");
             }
-            this.pdfdoc = new PdfDocument(path);
+            this.pdfdoc = new global::PdfDocument(path);
             this.encoding = Encoding.GetEncoding(1252, new EncoderReplacementFallback(), new DecoderReplacementFallback("?"));
             parser = new PdfTextExtractor2(pdfdoc, encoding);
         }

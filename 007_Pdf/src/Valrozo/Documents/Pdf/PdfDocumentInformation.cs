@@ -22,12 +22,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().a();
+        return this.document.w().GetAuthor();
       }
 
       set
       {
-        this.document.w().c(value);
+        this.document.w().SetAuthor(value);
       }
     }
 
@@ -41,12 +41,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().g();
+        return this.document.w().GetCreationDate();
       }
 
       set
       {
-        this.document.w().b(value);
+        this.document.w().SetCreationDate(value);
       }
     }
 
@@ -57,12 +57,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().j();
+        return this.document.w().GetCreator();
       }
 
       set
       {
-        this.document.w().d(value);
+        this.document.w().SetCreator(value);
       }
     }
 
@@ -73,12 +73,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().h();
+        return this.document.w().GetKeywords();
       }
 
       set
       {
-        this.document.w().a(value);
+        this.document.w().SetKeywords(value);
       }
     }
 
@@ -89,12 +89,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().c();
+        return this.document.w().GetModDate();
       }
 
       set
       {
-        this.document.w().a(value);
+        this.document.w().SetModDate(value);
       }
     }
 
@@ -105,12 +105,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().e();
+        return this.document.w().GetProducer();
       }
 
       set
       {
-        this.document.w().f(value);
+        this.document.w().SetProducer(value);
       }
     }
 
@@ -121,12 +121,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().k();
+        return this.document.w().GetSubject();
       }
 
       set
       {
-        this.document.w().e(value);
+        this.document.w().SetSubject(value);
       }
     }
 
@@ -137,12 +137,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().d();
+        return this.document.w().GetTitle();
       }
 
       set
       {
-        this.document.w().b(value);
+        this.document.w().SetTitle(value);
       }
     }
   }

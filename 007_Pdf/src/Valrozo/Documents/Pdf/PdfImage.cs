@@ -38,7 +38,7 @@ namespace Valrozo.Documents.Pdf
         throw new ArgumentNullException("path");
       }
       // The path is resolved by PathResolver before System.Drawing loads it.
-      return PdfImage.FromImage(Image.FromFile(PathResolver.a(path)));
+      return PdfImage.FromImage(Image.FromFile(PdfHelpers.ResolveExistingFile(path)));
     }
 
     #region MemberDoc

@@ -111,12 +111,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.label.Prefix();
+        return this.label.Prefix;
       }
 
       set
       {
-        this.label.Prefix(value);
+        this.label.Prefix = value;
       }
     }
 
@@ -128,12 +128,12 @@ namespace Valrozo.Documents.Pdf
       get
       {
         // StartNumber is the label's Base value.
-        return this.label.Base();
+        return this.label.Base;
       }
 
       set
       {
-        this.label.Base(value);
+        this.label.Base = value;
       }
     }
 
@@ -145,12 +145,12 @@ namespace Valrozo.Documents.Pdf
       get
       {
         // Enum casts are unchecked, so both numbered style enums must keep the same numbering.
-        return (PdfNumberedHeadingStyle)this.label.Style();
+        return (PdfNumberedHeadingStyle)this.label.Style;
       }
 
       set
       {
-        this.label.Style((NumberedHeadingStyle)value);
+        this.label.Style = (NumberedHeadingStyle)value;
       }
     }
 
@@ -161,12 +161,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.label.Suffix();
+        return this.label.Suffix;
       }
 
       set
       {
-        this.label.Suffix(value);
+        this.label.Suffix = value;
       }
     }
   }

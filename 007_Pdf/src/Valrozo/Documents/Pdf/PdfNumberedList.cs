@@ -25,8 +25,8 @@ namespace Valrozo.Documents.Pdf
       this.impl=new LabelMarker();
       // The label gets the default font, but Font still reads null because only the impl receives
       // it.
-      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.Decimal,PdfFontFamily.DefaultFont));
-      this.heading=new PdfNumberedHeading(this.impl.Marker());
+      this.impl.Marker = new NumberLabel(NumberedHeadingStyle.Decimal,PdfFontFamily.DefaultFont);
+      this.heading=new PdfNumberedHeading(this.impl.Marker);
     }
 
     #region MemberDoc
@@ -36,8 +36,8 @@ namespace Valrozo.Documents.Pdf
     {
       // font must not be null. Both the list impl and its number label take its impl.
       this.impl=new LabelMarker(font.GetImpl());
-      this.impl.Marker(new NumberLabel(NumberedHeadingStyle.Decimal,font.GetImpl()));
-      this.heading=new PdfNumberedHeading(this.impl.Marker());
+      this.impl.Marker = new NumberLabel(NumberedHeadingStyle.Decimal,font.GetImpl());
+      this.heading=new PdfNumberedHeading(this.impl.Marker);
     }
 
     #region MemberDoc
@@ -51,7 +51,7 @@ namespace Valrozo.Documents.Pdf
         // the impl's Marker() returns.
         if(this.heading == null)
         {
-          this.heading=new PdfNumberedHeading(this.impl.Marker());
+          this.heading=new PdfNumberedHeading(this.impl.Marker);
         }
         return this.heading;
       }
@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
       {
         this.heading=value;
         // Setting null passes a null marker down to the impl.
-        this.impl.Marker(this.heading == null?null:value.GetImpl());
+        this.impl.Marker = this.heading == null?null:value.GetImpl();
       }
     }
 

@@ -20,11 +20,11 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.setup.Height();
+				return this.setup.Height;
 			}
 			set
 			{
-				this.setup.a(value);
+				this.setup.Height = value;
 			}
 		}
 		public PdfPageOrientation Orientation
@@ -33,33 +33,33 @@ namespace Valrozo.Documents.Pdf
 			{
 				// Orientation, Rotate and Unit are converted between enums by number. Both sides
 				// must keep matching underlying values.
-				return (PdfPageOrientation)this.setup.Orientation();
+				return (PdfPageOrientation)this.setup.Orientation;
 			}
 			set
 			{
-				this.setup.b((ToggleMode)value);
+				this.setup.Orientation = (ToggleMode)value;
 			}
 		}
 		public PdfRotationAngle Rotate
 		{
 			get
 			{
-				return (PdfRotationAngle)this.setup.c();
+				return (PdfRotationAngle)this.setup.Background;
 			}
 			set
 			{
-				this.setup.a((BackgroundStyle)value);
+				this.setup.Background = (BackgroundStyle)value;
 			}
 		}
 		public SizeF Size
 		{
 			get
 			{
-				return this.setup.b();
+				return this.setup.Size;
 			}
 			set
 			{
-				this.setup.b(value);
+				this.setup.Size = value;
 			}
 		}
 		public PdfTransition Transition
@@ -78,22 +78,22 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return (PdfGraphicsUnit)this.setup.Rotation();
+				return (PdfGraphicsUnit)this.setup.Rotation;
 			}
 			set
 			{
-				this.setup.a((ActionKind)value);
+				this.setup.Rotation = (ActionKind)value;
 			}
 		}
 		public float Width
 		{
 			get
 			{
-				return this.setup.Width();
+				return this.setup.Width;
 			}
 			set
 			{
-				this.setup.b(value);
+				this.setup.Width = value;
 			}
 		}
 	}

@@ -85,7 +85,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return RgbColor.a(this.impl.f());
+        return RgbColor.ToColors(this.impl.f());
       }
 
       set
@@ -100,7 +100,7 @@ namespace Valrozo.Documents.Pdf
         {
           throw new ArgumentException("The array is too small","LinearColors");
         }
-        this.impl.a(RgbColor.a(value));
+        this.impl.a(RgbColor.FromColors(value));
       }
     }
 
@@ -138,7 +138,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.m().o();
+        return this.impl.m().ToColor();
       }
 
       set

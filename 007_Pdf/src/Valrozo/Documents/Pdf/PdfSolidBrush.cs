@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.brush.c().o();
+				return this.brush.c().ToColor();
 			}
 			set
 			{

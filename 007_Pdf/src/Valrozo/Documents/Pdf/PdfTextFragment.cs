@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
 		/// <param name="text">A fragment's text.</param>
 		/// <param name="font">The font the text fragment will be drawn with.</param>
 		/// <param name="pen">The pen that will be used to draw a contour of text fragment glyphs.</param>
-		public PdfTextFragment(string text, Font font, System.Drawing.Pen pen)
+		public PdfTextFragment(string text, System.Drawing.Font font, System.Drawing.Pen pen)
 		{
 			if (text == null) throw new ArgumentNullException("text");
 			if (font == null) throw new System.ArgumentNullException("font");
@@ -74,7 +74,7 @@ namespace Valrozo.Documents.Pdf
 			m_impl = new StringFormat();
 		}
 
-		public PdfTextFragment(string text, Font font)
+		public PdfTextFragment(string text, System.Drawing.Font font)
 		{
 			if (text == null) throw new ArgumentNullException("text");
 			if (font == null) throw new ArgumentNullException("font");

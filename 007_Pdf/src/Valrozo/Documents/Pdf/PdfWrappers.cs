@@ -168,3 +168,261 @@ internal class LoadedFieldList
 		return control;
 	}
 }
+
+namespace Valrozo.Documents.Pdf
+{
+	internal enum PdfGraphicsUnit
+	{
+		Centimeter = 0,
+		Inch = 1,
+		Millimeter = 2,
+		Point = 3,
+		Pixel = 4,
+		Pica = 5,
+		Document = 6
+	}
+
+	/// <summary>
+	/// How the viewer shows the pages of a document: the transition from one page to the next.
+	/// </summary>
+	public class PdfTransition
+	{
+		private PageTransitionDictionary impl;
+
+		internal PdfTransition(PageTransitionDictionary impl)
+		{
+			this.impl = impl;
+		}
+
+		public PdfTransitionEffect Effect
+		{
+			get { return (PdfTransitionEffect)this.impl.Style; }
+			set { this.impl.Style = (int)value; this.impl.IsSet = true; }
+		}
+
+		public PdfTransitionDimension Dimension
+		{
+			get { return (PdfTransitionDimension)this.impl.Dimension; }
+			set { this.impl.Dimension = (int)value; this.impl.IsSet = true; }
+		}
+
+		public PdfTransitionMotionDirection MotionDirection
+		{
+			get { return (PdfTransitionMotionDirection)this.impl.Motion; }
+			set { this.impl.Motion = (int)value; this.impl.IsSet = true; }
+		}
+
+		public PdfTransitionAngleDirection AngleDirection
+		{
+			get { return (PdfTransitionAngleDirection)this.impl.Direction; }
+			set { this.impl.Direction = (int)value; this.impl.IsSet = true; }
+		}
+
+		/// <summary>
+		/// The duration of the transition, in seconds.
+		/// </summary>
+		public float Duration
+		{
+			get { return this.impl.Duration; }
+			set { this.impl.Duration = value; this.impl.IsSet = true; }
+		}
+	}
+
+	/// <summary>
+	/// How the viewer opens the document.
+	/// </summary>
+	public class PdfViewerPreferences
+	{
+		private ViewerPreferencesImpl impl;
+
+		internal PdfViewerPreferences(ViewerPreferencesImpl impl)
+		{
+			this.impl = impl;
+		}
+
+		/// <summary>
+		/// What the viewer shows beside the pages: nothing, the outline, thumbnails, attachments,
+		/// or the pages in full screen.
+		/// </summary>
+		public PdfPageMode PageMode
+		{
+			get { return (PdfPageMode)this.impl.PageMode; }
+			set { this.impl.PageMode = (InputKind)value; }
+		}
+	}
+
+	/// <summary>
+	/// The annotations of a page.
+	/// </summary>
+	public class PdfAnnotationCollection
+	{
+		private PageAnnotationCollection impl;
+
+		internal PdfAnnotationCollection(PageAnnotationCollection impl)
+		{
+			this.impl = impl;
+		}
+	}
+
+	/// <summary>
+	/// The layers (content streams) of a page.
+	/// </summary>
+	public class PdfLayerCollection
+	{
+		private LayerCollection impl;
+
+		internal PdfLayerCollection(LayerCollection impl)
+		{
+			this.impl = impl;
+		}
+	}
+
+	/// <summary>
+	/// The fields of a document's form.
+	/// </summary>
+	public class PdfAcroFormFieldCollection
+	{
+		private we impl;
+
+		internal PdfAcroFormFieldCollection(we impl)
+		{
+			this.impl = impl;
+		}
+	}
+
+	/// <summary>
+	/// A header or footer: an area drawn on every page, docked to the top or bottom margin. Draw
+	/// on it through Graphics, then set it as a header or footer of the document.
+	/// </summary>
+	public class PdfPageHeaderFooter
+	{
+		private Placement impl;
+
+		internal PdfPageHeaderFooter(Placement impl)
+		{
+			this.impl = impl;
+		}
+
+		public PdfPageHeaderFooter(RectangleF bounds)
+		{
+			this.impl = new Placement(bounds);
+		}
+
+		internal Placement a()
+		{
+			return this.impl;
+		}
+
+		internal void a(float x, float y, float width, float height)
+		{
+			this.impl.Bounds = new RectangleF(x, y, width, height);
+		}
+
+		public float Height
+		{
+			get { return this.impl.Height; }
+		}
+
+		public PdfGraphics Graphics
+		{
+			get { return new PdfGraphics(this.impl.Dimensions.GetGraphics()); }
+		}
+	}
+
+	/// <summary>
+	/// Something laid out on pages one after another: a text fragment.
+	/// </summary>
+	public abstract class PdfFragment
+	{
+		public abstract void Draw(PdfPage page);
+
+		internal abstract LayoutResult Layout(HostContext page, LayoutResult previousLayout);
+
+		internal abstract RectangleF CalculateCurrentPosition(HostContext page, LayoutResult previousLayout);
+	}
+
+	/// <summary>
+	/// A block laid out on pages: a text paragraph.
+	/// </summary>
+	public abstract class PdfParagraph
+	{
+		public abstract void Draw(PdfPage page);
+
+		internal abstract LayoutResult Layout(HostContext page, LayoutResult previousLayout);
+	}
+
+	/// <summary>
+	/// Paragraphs drawn one below the other on the first page, and over later pages, when the
+	/// document is saved.
+	/// </summary>
+	public class PdfSectionCollection : PdfParagraphCollection
+	{
+		public void Draw(PdfPage page)
+		{
+			if (page == null)
+			{
+				throw new ArgumentNullException("page");
+			}
+			LayoutResult previous = null;
+			foreach (PdfParagraph paragraph in this)
+			{
+				previous = paragraph.Layout(page.GetImpl(), previous);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Base of the bullet and numbered lists.
+	/// </summary>
+	public abstract class PdfList
+	{
+		internal abstract TextItemBase GetImpl();
+
+		public abstract void Draw(PdfGraphics graphics, float x, float y);
+
+		public abstract PdfBrush Brush { get; set; }
+
+		public abstract PdfFont Font { get; set; }
+
+		public abstract PdfPen Pen { get; set; }
+
+		public abstract float Indent { get; set; }
+
+		public abstract float TextIndent { get; set; }
+
+		public abstract PdfListItemCollection Items { get; }
+	}
+
+	/// <summary>
+	/// The items of a list; changes go straight to the list.
+	/// </summary>
+	public class PdfListItemCollection
+	{
+		private TextItemBase impl;
+
+		internal PdfListItemCollection(TextItemBase impl)
+		{
+			this.impl = impl;
+		}
+
+		public void Add(string item)
+		{
+			if (item == null)
+			{
+				throw new ArgumentNullException("item");
+			}
+			this.impl.Items().Add(item);
+		}
+
+		public int Count
+		{
+			get { return this.impl.Items().Count; }
+		}
+
+		public string this[int index]
+		{
+			get { return this.impl.Items()[index]; }
+			set { this.impl.Items()[index] = value; }
+		}
+	}
+}

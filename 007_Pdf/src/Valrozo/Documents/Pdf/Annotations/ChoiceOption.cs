@@ -30,7 +30,7 @@ namespace Valrozo.Documents.Pdf.Annotations
       {
         state = Alignment2.On;
       }
-      Renderer.DrawRadioButton(this.owner.GetPage().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), state);
+      Renderer.DrawSymbolLabel(this.owner.GetPage().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), state);
     }
 
     protected override void ApplyLayout()
@@ -39,10 +39,10 @@ namespace Valrozo.Documents.Pdf.Annotations
       // Appearance streams are drawn at the origin at widget size, not at page bounds.
       DrawContext context = new DrawContext(new RectangleF(PointF.Empty, this.GetSize()), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
       // Four states are drawn: normal on, normal off, down on and down off.
-      Renderer.DrawRadioButton(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.On);
-      Renderer.DrawRadioButton(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.Off);
-      Renderer.DrawRadioButton(this.GetWidget().GetMouseOverAppearance().GetDown().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOn);
-      Renderer.DrawRadioButton(this.GetWidget().GetMouseOverAppearance().GetDown().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOff);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.On);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.Off);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOn);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOff);
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace Valrozo.Documents.Pdf.Annotations
         return;
       }
       DrawContext context = new DrawContext(this.GetBounds(), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
-      Renderer.DrawTextBox(this.GetPage().GetGraphics(), context, this.GetText(), this.GetFont(), this.GetTextFormat());
+      Renderer.DrawInsetText(this.GetPage().GetGraphics(), context, this.GetText(), this.GetFont(), this.GetTextFormat());
     }
 
     protected override void DrawContent(Drawable drawable)
@@ -54,7 +54,7 @@ namespace Valrozo.Documents.Pdf.Annotations
           text += "*";
         }
       }
-      Renderer.DrawTextBox(drawable.GetGraphics(), context, text, this.GetAppearanceFont(), this.GetTextFormat());
+      Renderer.DrawInsetText(drawable.GetGraphics(), context, text, this.GetAppearanceFont(), this.GetTextFormat());
     }
 
     protected override void Initialize()
