@@ -211,7 +211,7 @@ namespace Valrozo.Documents.Pdf
 			paragraph.LineBreak += new LineBreakHandler(delegate (object sender, LayoutRecord e) {
 
 				e.IsActive = true;
-				if (!lineWrapped) {
+				if (!lineWrapped && previousLayout != null) {
 					if (previousLayout.OuterBounds.Width > previousLayout.Bounds.Width) {
 						float bottom = previousLayout.Bounds.Y + previousLayout.Bounds.Height;
 						e.Bounds = new RectangleF(0, bottom, page.Size.Width, page.Size.Height - bottom);
