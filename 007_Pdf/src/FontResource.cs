@@ -7,9 +7,9 @@ internal class FontResource : ICloneable
     public string FontFamily = "";
     public float Opacity;
     public float Rotation;
-    public float FontSize = 100f;
+    public float FontSize;
     public float Tracking;
-    public float Scale;
+    public float Scale = 100f;
     public TransformMatrix CurrentTransform = new TransformMatrix();
     public TransformMatrix BaseTransform = new TransformMatrix();
 

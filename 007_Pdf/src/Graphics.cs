@@ -523,13 +523,13 @@ internal class PageContext2
 	}
 
 	/// <summary>
-	/// The bounds of line index of a laid-out result, or of the line after the last one.
+	/// The bounds of line index of a laid-out result: where it starts, its width and height.
 	/// </summary>
 	public RectangleF ResolveStringLocated(int index, StringResult result, Font font, RectangleF rect, StringFormat format)
 	{
 		float lineHeight = TextMeasurer.LineHeight(font, format);
 		float width = index < result.Lines.Count ? TextMeasurer.Width(result.Lines[index], font, format) : 0f;
-		return new RectangleF(rect.X, rect.Y + (index + 1) * lineHeight, width, lineHeight);
+		return new RectangleF(rect.X, rect.Y + index * lineHeight, width, lineHeight);
 	}
 
 	private void ShowLines(string[] lines, Font font, Canvas pen, Brush2 brush, RectangleF rect, StringFormat format, float limit)

@@ -1136,19 +1136,7 @@ internal partial class PdfDocument : Document2
 			}
 			else
 			{
-				PdfDictionary dictionary = page.k();
-				foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
-				{
-					if (!dictionary.j(key))
-					{
-						ContentEntry inherited = Inherited(dictionary, key);
-						if (inherited != null)
-						{
-							dictionary.a(key, inherited);
-						}
-					}
-				}
-				dictionary.a("Parent", new PdfReference(tree));
+				page.k().a("Parent", new PdfReference(tree));
 			}
 			kids.b(new PdfReference(page));
 		}
@@ -1183,6 +1171,19 @@ internal class LoadedPageList
 		PdfName type = node.i("Type") as PdfName;
 		if (kids == null || type != null && type.c() == "Page")
 		{
+			// The entries a page inherits from its parents are set on the page itself, so the
+			// page reads the same wherever it is written or read.
+			foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
+			{
+				if (!node.j(key))
+				{
+					ContentEntry inherited = Document2.Inherited(node, key);
+					if (inherited != null)
+					{
+						node.a(key, inherited);
+					}
+				}
+			}
 			pages.Add(new LoadedPage(document, node));
 			return;
 		}

@@ -1,0 +1,280 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace Valrozo.Documents.Pdf.Tests
+{
+	public class PdfJobTests : IDisposable
+	{
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "pdftests-" + Guid.NewGuid().ToString("N"));
+
+		public PdfJobTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		private string F(string name)
+		{
+			return Path.Combine(dir, name);
+		}
+
+		private static string Run(string tool, string arguments, string input = null)
+		{
+			ProcessStartInfo info = new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, RedirectStandardInput = input != null };
+			using (Process process = Process.Start(info))
+			{
+				if (input != null)
+				{
+					process.StandardInput.Write(input);
+					process.StandardInput.Close();
+				}
+				string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
+				process.WaitForExit();
+				return output;
+			}
+		}
+
+		private static string Words(string text)
+		{
+			return string.Join(" ", text.Split(new[] { ' ', '\r', '\n', '\f', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+		}
+
+		private static PdfFont Helvetica(float size = 12f)
+		{
+			return new PdfFont(PdfFontFamily.StandardFonts.Helvetica, size);
+		}
+
+		/// <summary>Groff makes a PDF with the given pages of text.</summary>
+		private string Groff(string name, params string[] pages)
+		{
+			Run("sh", "-c \"groff -Tpdf > " + F(name) + "\"", string.Join("\n.bp\n", pages) + "\n");
+			return F(name);
+		}
+
+		[Fact]
+		public void J1_CreateAndSave_PagesSizeInformationAndCompression()
+		{
+			PdfDocument document = new PdfDocument();
+			document.PageSettings.Orientation = PdfPageOrientation.Landscape;
+			document.DocumentInformation.Title = "Report";
+			document.DocumentInformation.Author = "Valrozo";
+			document.Pages.Add();
+			new PdfTextFragment("first", Helvetica()).Draw(document.Pages.Add());
+			document.CompressionLevel = PdfCompressionLevel.Best;
+			document.Save(F("j1.pdf"));
+			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("j1.pdf")));
+			string info = Run("pdfinfo", F("j1.pdf"));
+			Assert.Contains("Pages:           2", info);
+			Assert.Contains("Page size:       842 x 595", info);
+			Assert.Contains("Title:           Report", info);
+			Assert.Contains("Author:          Valrozo", info);
+			Assert.Contains("/FlateDecode", File.ReadAllText(F("j1.pdf"), Encoding.GetEncoding(28591)));
+			PdfDocument plain = new PdfDocument();
+			plain.CompressionLevel = PdfCompressionLevel.None;
+			using (MemoryStream stream = new MemoryStream())
+			{
+				// Saving an empty document adds the blank page it needs, which stays in Pages.
+				plain.Save(stream);
+				Assert.Single(plain.Pages);
+				Assert.DoesNotContain("/FlateDecode", Encoding.GetEncoding(28591).GetString(stream.ToArray()));
+			}
+		}
+
+		[Fact]
+		public void J2_J11_ParagraphFlowsOverPages_AndReadsBackInOrder()
+		{
+			string text = string.Join(" ", Enumerable.Range(0, 3000).Select(i => "word" + i));
+			PdfDocument document = new PdfDocument();
+			PdfTextParagraph paragraph = new PdfTextParagraph();
+			paragraph.Fragments.Add(new PdfTextFragment(text, Helvetica(11), new PdfSolidBrush(Color.Red)));
+			paragraph.Fragments.Add(new PdfTextFragment(" end", Helvetica(16)));
+			paragraph.Draw(document.Pages.Add());
+			document.Save(F("j2.pdf"));
+			Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(Run("pdfinfo", F("j2.pdf")), @"Pages:\s+(\d+)").Groups[1].Value) >= 2);
+			Assert.Contains(text + " end", Words(Run("pdftotext", F("j2.pdf") + " -")));
+			Assert.Matches(@"Helvetica\s+Type 1\s+WinAnsi\s+no", Run("pdffonts", F("j2.pdf")));
+			using (PdfTextReader reader = new PdfTextReader(F("j2.pdf")))
+			{
+				Assert.Contains(text + " end", Words(reader.ReadToEnd()));
+			}
+			// The red brush of the paragraph's fragment reaches the page.
+			Run("pdftoppm", "-r 50 -png -f 1 -l 1 " + F("j2.pdf") + " " + F("j2"));
+			using (Bitmap page = new Bitmap(Directory.GetFiles(dir, "j2*.png")[0]))
+			{
+				bool red = false;
+				for (int y = 40; y < page.Height && !red; y++)
+				{
+					for (int x = 0; x < page.Width && !red; x++)
+					{
+						Color c = page.GetPixel(x, y);
+						red = c.R > 200 && c.G < 80 && c.B < 80;
+					}
+				}
+				Assert.True(red);
+			}
+		}
+
+		[Fact]
+		public void J3_TrueTypeIsEmbeddedAsSubset_CjkIsNot()
+		{
+			PdfDocument document = new PdfDocument();
+			new PdfTextFragment("Grüße Ωμέγα", new PdfFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", 14f)).Draw(document.Pages.Add());
+			new PdfTextFragment("日本語の文章", new PdfFont(PdfFontFamily.ChineseJapaneseKoreanFonts.HeiseiKakuGothicW5, 14f)).Draw(document.Pages.Add());
+			document.Save(F("j3.pdf"));
+			string fonts = Run("pdffonts", F("j3.pdf"));
+			Assert.Matches(@"[A-Z]{6}\+DejaVuSans\s+CID TrueType\s+Identity-H\s+yes\s+yes", fonts);
+			Assert.Matches(@"HeiseiKakuGo-W5\S*\s+CID Type 0\s+\S+\s+no", fonts);
+			string text = Run("pdftotext", F("j3.pdf") + " -");
+			Assert.Contains("Grüße Ωμέγα", text);
+			Assert.Contains("日本語の文章", text);
+			Assert.Throws<ArgumentException>(() => new PdfFont(PdfFontFamily.ChineseJapaneseKoreanFonts.HanyangSystemsShinMyeongJoMedium, 10f));
+		}
+
+		[Fact]
+		public void J4_J6_ListsWithNumberBulletAndPictureHeadings()
+		{
+			PdfDocument document = new PdfDocument();
+			PdfPage page = document.Pages.Add();
+			PdfNumberedList numbers = new PdfNumberedList(Helvetica());
+			numbers.Heading.Style = PdfNumberedHeadingStyle.RomanUpper;
+			foreach (string item in new[] { "a", "b", "c" })
+			{
+				numbers.Items.Add(item);
+			}
+			numbers.Draw(page.Graphics, 0f, 0f);
+			PdfBulletList bullets = new PdfBulletList(Helvetica());
+			bullets.Heading.Style = PdfBulletHeadingStyle.Disk;
+			bullets.Items.Add("disk");
+			bullets.Draw(page.Graphics, 0f, 100f);
+			using (Bitmap bitmap = new Bitmap(40, 30))
+			{
+				bitmap.Save(F("b.png"), System.Drawing.Imaging.ImageFormat.Png);
+			}
+			PdfImage image = PdfImage.FromFile(F("b.png"));
+			Assert.Equal(40, image.Width);
+			Assert.Equal(30, image.Height);
+			PdfBulletList pictures = new PdfBulletList(Helvetica());
+			pictures.Heading.Image = Image.FromFile(F("b.png"));
+			pictures.Items.Add("picture");
+			pictures.Draw(page.Graphics, 0f, 200f);
+			document.Save(F("j4.pdf"));
+			string text = Run("pdftotext", "-layout " + F("j4.pdf") + " -");
+			Assert.Matches(@"I\.\s+a\s+II\.\s+b\s+III\.\s+c", text);
+			Assert.Contains("ZapfDingbats", Run("pdffonts", F("j4.pdf")));
+			Assert.Matches(@"image\s+40\s+30\s+rgb", Run("pdfimages", "-list " + F("j4.pdf")));
+		}
+
+		[Fact]
+		public void J5_GradientAndTilingFillsAreValid()
+		{
+			PdfDocument document = new PdfDocument();
+			PdfTextParagraph paragraph = new PdfTextParagraph();
+			paragraph.Fragments.Add(new PdfTextFragment("linear ", Helvetica(20), new PdfLinearGradientBrush(new PointF(0, 0), new PointF(200, 0), Color.Red, Color.Blue)));
+			paragraph.Fragments.Add(new PdfTextFragment("radial ", Helvetica(20), new PdfRadialGradientBrush(new PointF(50, 50), 0, new PointF(50, 50), 80, Color.Green, Color.Yellow)));
+			PdfTilingBrush tiling = new PdfTilingBrush(new SizeF(8, 8));
+			PdfBulletList dots = new PdfBulletList(Helvetica(4));
+			dots.Items.Add("x");
+			dots.Draw(tiling.Graphics, 0, 0);
+			paragraph.Fragments.Add(new PdfTextFragment("tiled", Helvetica(20), tiling));
+			paragraph.Draw(document.Pages.Add());
+			document.Save(F("j5.pdf"));
+			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("j5.pdf")));
+			Assert.DoesNotContain("Error", Run("pdftoppm", "-r 20 -png " + F("j5.pdf") + " " + F("j5")));
+		}
+
+		[Fact]
+		public void J7_J8_J9_AttachmentsHeadersAndViewerPreferences()
+		{
+			byte[] data = { 0, 1, 2, 250, 255 };
+			PdfDocument document = new PdfDocument();
+			document.Attachments.Add(new PdfAttachment("data.bin", data));
+			PdfPageHeaderFooter odd = new PdfPageHeaderFooter(new RectangleF(0, 0, 300, 20));
+			PdfBulletList oddText = new PdfBulletList(Helvetica(8));
+			oddText.Items.Add("ODDHDR");
+			oddText.Draw(odd.Graphics, 0, 0);
+			PdfPageHeaderFooter even = new PdfPageHeaderFooter(new RectangleF(0, 0, 300, 20));
+			PdfBulletList evenText = new PdfBulletList(Helvetica(8));
+			evenText.Items.Add("EVENHDR");
+			evenText.Draw(even.Graphics, 0, 0);
+			document.OddHeader = odd;
+			document.EvenHeader = even;
+			document.ViewerPreferences.PageMode = PdfPageMode.UseOutlines;
+			document.Pages.Add(3);
+			document.Save(F("j7.pdf"));
+			Assert.Contains("1: data.bin", Run("pdfdetach", "-list " + F("j7.pdf")));
+			Run("pdfdetach", "-save 1 -o " + F("out.bin") + " " + F("j7.pdf"));
+			Assert.Equal(data, File.ReadAllBytes(F("out.bin")));
+			for (int page = 1; page <= 3; page++)
+			{
+				Assert.Contains(page % 2 == 1 ? "ODDHDR" : "EVENHDR", Run("pdftotext", "-f " + page + " -l " + page + " " + F("j7.pdf") + " -"));
+			}
+			Assert.Contains("/PageMode /UseOutlines", Run("qpdf", "--qdf --object-streams=disable " + F("j7.pdf") + " -"));
+		}
+
+		[Fact]
+		public void J10_EditorMergesExtractsSplitsAndOpensQpdfOutput()
+		{
+			string two = Groff("two.pdf", "alpha", "beta");
+			string three = Groff("three.pdf", "gamma", "delta", "epsilon");
+			using (PdfDocumentEditor editor = new PdfDocumentEditor(two))
+			{
+				editor.Merge(three);
+				Assert.Equal(5, editor.PageCount);
+				editor.Save(F("merged.pdf"));
+				editor.Extract(new[] { 3, 0 }, F("extract.pdf"));
+				editor.SplitToPages(F("out{0}.pdf"));
+			}
+			Assert.Contains("Pages:           5", Run("pdfinfo", F("merged.pdf")));
+			Assert.Equal("delta alpha", Words(Run("pdftotext", F("extract.pdf") + " -")));
+			for (int i = 0; i < 5; i++)
+			{
+				Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("out" + i + ".pdf")));
+			}
+			Run("qpdf", "--encrypt user owner 128 --use-aes=y -- " + F("merged.pdf") + " " + F("aes.pdf"));
+			using (PdfDocumentEditor editor = new PdfDocumentEditor(F("aes.pdf"), "user"))
+			{
+				Assert.Equal(5, editor.PageCount);
+			}
+			Assert.Throws<PdfException>(() => new PdfDocumentEditor(F("aes.pdf"), "wrong"));
+			Run("qpdf", "--object-streams=generate " + three + " " + F("objstm.pdf"));
+			using (PdfTextReader reader = new PdfTextReader(F("objstm.pdf")))
+			{
+				Assert.Equal("gamma delta epsilon", Words(reader.ReadToEnd()));
+			}
+		}
+
+		[Fact]
+		public void J11_ReadsTextOfGroffAndGhostscriptPdf()
+		{
+			string groff = Groff("groff.pdf", "The quick brown fox jumps over the lazy dog.");
+			using (PdfTextReader reader = new PdfTextReader(groff))
+			{
+				Assert.Equal(Words(Run("pdftotext", groff + " -")), Words(reader.ReadToEnd()));
+			}
+			File.WriteAllText(F("page.ps"), "/Times-Roman findfont 14 scalefont setfont 72 700 moveto (Ghostscript made this line) show showpage\n");
+			Run("gs", "-q -dNOPAUSE -dBATCH -sDEVICE=pdfwrite -sOutputFile=" + F("gs.pdf") + " " + F("page.ps"));
+			using (PdfTextReader reader = new PdfTextReader(File.OpenRead(F("gs.pdf"))))
+			{
+				Assert.Equal("Ghostscript made this line", Words(reader.ReadToEnd()));
+			}
+		}
+
+		[Fact]
+		public void Filters_LzwAndAdler32()
+		{
+			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
+			byte[] lzw = { 0x80, 0x0B, 0x60, 0x50, 0x22, 0x0C, 0x0C, 0x85, 0x01 };
+			Assert.Equal("-----A---B", Encoding.ASCII.GetString(new LzwCodec().CompressBytes(lzw)));
+			Assert.Equal(0x11E60398L, Adler32.Compute(Encoding.ASCII.GetBytes("Wikipedia"), 0, 9));
+		}
+	}
+}
