@@ -43,15 +43,15 @@ internal class IccColorSpace : ColorSpace, IColorSpace
 
         System.Threading.Monitor.Enter(ColorSpace.SyncLock);
         try {
-            IPdfResource cs = Document.Root.GetResource(this);
+            IPdfResource cs = Document.GetCache().GetVersion(this);
             ContentEntry calRgb = null ;
             if (cs == null) {
                 calRgb = this.BuildCalRgb();
             } else {
-                calRgb = cs.PdfObject;
+                calRgb = cs.GetSource();
             }
 
-            ((IPdfResource)this).PdfObject = calRgb;
+            ((IPdfResource)this).SetSource(calRgb);
         } finally {
             System.Threading.Monitor.Exit(ColorSpace.SyncLock);
         }

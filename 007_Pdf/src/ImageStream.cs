@@ -12,7 +12,7 @@ class ImageStream : ColorSpace
 	#region Constructors
 	public ImageStream()
 	{
-		_Definition.WriteEntity = _Definition_WriteEntity;
+		_Definition.c(new DataChangedHandler(_Definition_WriteEntity));
 
 		Init();
 	}
@@ -54,7 +54,7 @@ class ImageStream : ColorSpace
 			else if (_DefinitionInit is DeviceColorSpace)
 			{
 				DeviceColorSpace s = _DefinitionInit as DeviceColorSpace;
-				switch(s.ColorSpaceType)
+				switch(s.Kind)
 				{
 					case DeviceKind.DeviceRGB:
 						PdfName nm1 = new PdfName("DeviceRGB");
@@ -98,7 +98,7 @@ class ImageStream : ColorSpace
 			else
 				vd = v.Create();
 
-			((IPdfResource)this).Create(vd);
+			((IPdfResource)this).SetSource(vd);
 		}
 	}
 
@@ -116,8 +116,8 @@ class ImageStream : ColorSpace
 		else
 			buf = _Lookup;
 
-		_Definition.Create();
-		_Definition.StreamWriter.Write(buf, 0, buf.Length);
+		_Definition.ResetData();
+		_Definition.GetDataStream().Write(buf, 0, buf.Length);
 	}
 
 	private void _Definition_WriteEntity(object sender, WriterEventArgs e)

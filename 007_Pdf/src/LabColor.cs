@@ -24,7 +24,7 @@ class LabColor : ColorSpaceHolder
 
 	public void SetComponentA(Double value)
 	{
-		LabColorSpace sc = Parent() as LabColorSpace;
+		LabColorSpace sc = Parent as LabColorSpace;
 
 		// Range holds four values; A is checked against the first two, B against the last two.
 		if(sc.Range != null)
@@ -44,7 +44,7 @@ class LabColor : ColorSpaceHolder
 
 	public void SetComponentB(Double value)
 	{
-		LabColorSpace sc = Parent() as LabColorSpace;
+		LabColorSpace sc = Parent as LabColorSpace;
 
 		if(sc.Range != null)
 		{

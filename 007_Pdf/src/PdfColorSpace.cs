@@ -51,7 +51,7 @@ internal class CalibratedGray : ColorSpace, IColorSpace
         {
             // Reuses the source an equal resource already has; only when none is found are fresh
             // internals built from this instance's values.
-            IPdfResource source = Document.GetControllor().GetSource(this);
+            IPdfResource source = Document.GetCache().GetVersion(this);
             ContentEntry internals = null;
             if (source == null)
             {

@@ -36,7 +36,7 @@ internal class SoundObject : IColorSpace
             throw new ArgumentNullException("fileName");
 
         // Only this public constructor validates the file; the internal overload skips the check.
-        FileGuard.Validate(fileName);
+        PdfHelpers.ResolveExistingFile(fileName);
         this.SetFilePath(fileName);
         // The T entry holds the name as passed in, while the stored path is made absolute.
         this.stream.SetString("T", fileName);
@@ -61,7 +61,7 @@ internal class SoundObject : IColorSpace
         this.stream.Set("R", new PdfInteger(this.sampleRate));
         // Every data-changed notification reloads the file, so the file must still exist when the
         // stream is written.
-        this.stream.AddDataChanged(new DataChangedHandler(this.OnDataChanged));
+        this.stream.c(new DataChangedHandler(this.OnDataChanged));
     }
     /// <summary>
     /// Copies the content of the sound file into the stream.
