@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.backgroundBrush=value;
-        this.style.a(this.backgroundBrush == null?null:this.backgroundBrush.GetImpl());
+        this.style.Background = this.backgroundBrush == null?null:this.backgroundBrush.GetImpl();
       }
     }
 
@@ -77,7 +77,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.borderPen=value;
-        this.style.b(this.borderPen == null?null:this.borderPen.GetImpl());
+        this.style.BorderPen = this.borderPen == null?null:this.borderPen.GetImpl();
       }
     }
 
@@ -94,7 +94,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.font=value;
-        this.style.a(this.font == null?null:this.font.GetImpl());
+        this.style.TextFont = this.font == null?null:this.font.GetImpl();
       }
     }
 
@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.textBrush=value;
-        this.style.b(this.textBrush == null?null:this.textBrush.GetImpl());
+        this.style.TextBrush = this.textBrush == null?null:this.textBrush.GetImpl();
       }
     }
 
@@ -128,7 +128,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.textPen=value;
-        this.style.a(this.textPen == null?null:this.textPen.GetImpl());
+        this.style.HighlightPen = this.textPen == null?null:this.textPen.GetImpl();
       }
     }
   }
