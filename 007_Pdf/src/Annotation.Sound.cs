@@ -13,23 +13,25 @@ internal class SoundAnnotation : AnnotationBase
         // The sound object is built at construction, so FileName and GetSoundData never see null.
         _sound = new SoundObject(fileName);
     }
-    protected override void BuildSubtype()
+    protected override void WriteSubtype()
     {
-        base.BuildSubtype();
-        Element.Add("Subtype", new PdfName("Sound"));
+        base.WriteSubtype();
+        Dictionary.Add("Subtype", new PdfName("Sound"));
     }
     protected override void WriteAppearance()
     {
         base.WriteAppearance();
         // The sound is emitted as a reference to the object, not inlined into the annotation.
-        Element.Add("Sound", (ContentEntry)new PdfReference(_sound));
+        Dictionary.Add("Sound", (ContentEntry)new PdfReference(_sound));
     }
 
-    public override string FileName
+    public override string FileName()
     {
-        get { return _sound.GetFilePath(); }
-        set
-        {
+        return _sound.GetFilePath();
+    }
+
+    public override void FileName(string value)
+    {
             if (value == null) { throw new ArgumentNullException(nameof(FileName)); }
             // Both null and empty paths are rejected; an unchanged path is not rewritten.
             if (value.Length == 0) { throw new ArgumentException(); }
@@ -38,7 +40,6 @@ internal class SoundAnnotation : AnnotationBase
             {
                 _sound.SetFilePath(value);
             }
-        }
     }
     public SoundSource GetLabel()
     {
@@ -46,7 +47,7 @@ internal class SoundAnnotation : AnnotationBase
     }
     public void SetLabel(SoundSource value)
     {
-        if (_name != value) { _name = value; Element.Set("Name", SoundSourceConverter.ToSourceName(_name)); }
+        if (_name != value) { _name = value; Dictionary.Set("Name", SoundSourceConverter.ToSourceName(_name)); }
     }
     public SoundObject GetSoundData()
     {

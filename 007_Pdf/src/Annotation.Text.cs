@@ -16,19 +16,19 @@ internal class TextAnnotation : Annotation
         Content = text;
     }
 
-    protected override void BuildSubtype()
+    protected override void WriteSubtype()
     {
-        base.BuildSubtype();
-        Element.Add("Subtype", new PdfName("Text"));
+        base.WriteSubtype();
+        Dictionary.Add("Subtype", new PdfName("Text"));
     }
 
-    protected override void BuildAppearance()
+    protected override void WriteAppearance()
     {
-        base.BuildAppearance();
+        base.WriteAppearance();
         // AP is written only when a normal stream exists; otherwise the entry is omitted.
         if (_appearance != null && _appearance.Normal != null)
         {
-            Element.Add("AP", _appearance);
+            Dictionary.Add("AP", _appearance);
         }
     }
 
@@ -48,7 +48,7 @@ internal class TextAnnotation : Annotation
     public void SetName(TextIcon value)
     {
         // Name is written only on change; repeating a value leaves Element untouched.
-        if (_name != value) { _name = value; Element.Set("Name", TextIconConverter.ToIconName(_name)); }
+        if (_name != value) { _name = value; Dictionary.Set("Name", TextIconConverter.ToIconName(_name)); }
     }
     public bool GetIsOpen()
     {
@@ -56,6 +56,6 @@ internal class TextAnnotation : Annotation
     }
     public void SetIsOpen(bool value)
     {
-        if (_open != value) { _open = value; Element.Add("Open", _open); }
+        if (_open != value) { _open = value; Dictionary.Add("Open", _open); }
     }
 }

@@ -3,7 +3,7 @@ internal class AnnotationActions : IColorSpace {
     /// Other action slots are passed through to this object, while the mouse-down, focus, key and
     /// validate triggers live in this class's own dictionary.
     /// </summary>
-    public AnnotationActions(n0 annotationActions) {
+    public AnnotationActions(WidgetActions annotationActions) {
         if (annotationActions == null) {
             throw new System.ArgumentNullException("annotationActrions");
         }
@@ -94,7 +94,7 @@ internal class AnnotationActions : IColorSpace {
             this.dictionary.a("V", this.validateAction);
         }
     }
-    private n0 annotationActions;
+    private WidgetActions annotationActions;
     private mi mouseDownAction;
     private mi focusAction;
     private mi keyAction;

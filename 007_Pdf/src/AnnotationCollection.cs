@@ -39,14 +39,14 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
         if (annotation == null)
             throw new ArgumentNullException("annotation");
 
-        return this.InnerList.Contains(annotation);
+        return this.h().Contains(annotation);
     }
     public int IndexOfWidget(WidgetAnnotation annotation)
     {
         if (annotation == null)
             throw new ArgumentNullException("annotation");
 
-        return this.InnerList.IndexOf(annotation);
+        return this.h().IndexOf(annotation);
     }
     public void InsertChecked(int index, WidgetAnnotation annotation)
     {
@@ -68,7 +68,7 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
     }
     public WidgetAnnotation GetWidget(int index)
     {
-        return (WidgetAnnotation)this.InnerList[index];
+        return (WidgetAnnotation)this.h()[index];
     }
 
     /// <summary>
@@ -77,32 +77,32 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
     private int AddInternal(WidgetAnnotation annotation)
     {
         this.array.Add(new PdfReference(annotation));
-        return this.InnerList.Add(annotation);
+        return this.h().Add(annotation);
     }
     private void ClearInternal()
     {
         this.array.Clear();
-        this.InnerList.Clear();
+        this.h().Clear();
     }
     private void InsertInternal(int index, WidgetAnnotation annotation)
     {
         this.array.Insert(index, new PdfReference(annotation));
-        this.InnerList.Insert(index, annotation);
+        this.h().Insert(index, annotation);
     }
     private void RemoveInternal(WidgetAnnotation annotation)
     {
         // A widget not in the list gives -1, and RemoveAt then throws.
-        int index = this.InnerList.IndexOf(annotation);
+        int index = this.h().IndexOf(annotation);
 
         this.array.RemoveAt(index);
-        this.InnerList.RemoveAt(index);
+        this.h().RemoveAt(index);
     }
     private void RemoveAtInternal(int index)
     {
         // The array is changed first; an out-of-range index throws there before the list is
         // touched.
         this.array.RemoveAt(index);
-        this.InnerList.RemoveAt(index);
+        this.h().RemoveAt(index);
     }
 
     ContentEntry IColorSpace.GetContentEntry()

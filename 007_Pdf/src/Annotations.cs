@@ -252,3 +252,193 @@ internal class AnnotationAppearance : IColorSpace
 		return appearance;
 	}
 }
+
+/// <summary>
+/// A JavaScript action: runs a script (/S /JavaScript /JS).
+/// </summary>
+internal class mi : Action
+{
+	public mi(string script)
+	{
+		o().SetName("S", "JavaScript");
+		o().a("JS", new ByteEncoding(script ?? string.Empty));
+	}
+}
+
+/// <summary>
+/// The additional actions of a widget (/AA): six slots, each set by one letter and read by the
+/// next (a/b, b/c, ... f/g), for the entry, exit, down, up, focus and blur events.
+/// </summary>
+internal class WidgetActions : IColorSpace
+{
+	private static readonly string[] Keys = { "E", "X", "D", "U", "Fo", "Bl" };
+	private Action[] actions = new Action[6];
+
+	private void Set(int slot, Action value)
+	{
+		actions[slot] = value;
+	}
+
+	public void a(Action value) { Set(0, value); }
+	public Action b() { return actions[0]; }
+	public void b(Action value) { Set(1, value); }
+	public Action c() { return actions[1]; }
+	public void c(Action value) { Set(2, value); }
+	public Action d() { return actions[2]; }
+	public void d(Action value) { Set(3, value); }
+	public Action e() { return actions[3]; }
+	public void e(Action value) { Set(4, value); }
+	public Action f() { return actions[4]; }
+	public void f(Action value) { Set(5, value); }
+	public Action g() { return actions[5]; }
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfDictionary dictionary = new PdfDictionary();
+		for (int slot = 0; slot < Keys.Length; slot++)
+		{
+			if (actions[slot] != null)
+			{
+				dictionary.a(Keys[slot], (IColorSpace)actions[slot]);
+			}
+		}
+		return dictionary;
+	}
+}
+
+/// <summary>
+/// A destination: a page, the point at its top left and the zoom (/Dest [page /XYZ x y zoom]).
+/// </summary>
+internal class pp : IColorSpace
+{
+	private Page page;
+	private System.Drawing.PointF location;
+	private float zoom;
+
+	public pp(Page page, System.Drawing.PointF location)
+	{
+		this.page = page;
+		this.location = location;
+	}
+
+	public float Zoom
+	{
+		get { return zoom; }
+		set { zoom = value; }
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfArray destination = new PdfArray();
+		destination.b(new PdfReference(page));
+		destination.b(new PdfName("XYZ"));
+		destination.b(new PdfInteger(location.X));
+		destination.b(new PdfInteger(page.d().Height - location.Y));
+		destination.b(new PdfInteger(zoom));
+		return destination;
+	}
+}
+
+/// <summary>
+/// The appearance characteristics of a widget (/MK): background and border colours and the
+/// caption.
+/// </summary>
+internal class AppearanceCharacteristics : IColorSpace
+{
+	private RgbColor background = new RgbColor(255, 255, 255);
+	private RgbColor border = new RgbColor(0, 0, 0);
+	private string caption;
+
+	public RgbColor GetBackgroundColor() { return background; }
+	public void SetBackgroundColor(RgbColor value) { background = value; }
+	public RgbColor GetBorderColor() { return border; }
+	public void SetBorderColor(RgbColor value) { border = value; }
+
+	/// <summary>
+	/// Sets the caption (/CA).
+	/// </summary>
+	public void a(string value) { caption = value; }
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfDictionary dictionary = new PdfDictionary();
+		dictionary.a("BG", background.d());
+		dictionary.a("BC", border.d());
+		if (caption != null)
+		{
+			dictionary.a("CA", new ByteEncoding(caption));
+		}
+		return dictionary;
+	}
+}
+
+/// <summary>
+/// The border style of a widget (/BS): its width and style.
+/// </summary>
+internal class BorderStyle : IColorSpace
+{
+	private int width = 1;
+	private ButtonKind style;
+
+	public int GetWidth() { return width; }
+	public void SetWidth(int value) { width = value; }
+	public ButtonKind GetStyle() { return style; }
+	public void SetStyle(ButtonKind value) { style = value; }
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfDictionary dictionary = new PdfDictionary();
+		dictionary.SetName("Type", "Border");
+		dictionary.a("W", width);
+		dictionary.SetName("S", "SDBIU".Substring((int)style, 1));
+		return dictionary;
+	}
+}
+
+/// <summary>
+/// Two appearance streams of a check box or radio button state, on (a) and off (c).
+/// </summary>
+internal class AppearanceStates
+{
+	private Drawable on;
+	private Drawable off;
+
+	public Drawable a() { return on; }
+	public void a(Drawable value) { on = value; }
+	public Drawable c() { return off; }
+	public void b(Drawable value) { off = value; }
+
+	internal PdfDictionary ToDictionary(string onName)
+	{
+		PdfDictionary states = new PdfDictionary();
+		if (on != null)
+		{
+			states.a(onName, new PdfReference(on));
+		}
+		if (off != null)
+		{
+			states.a("Off", new PdfReference(off));
+		}
+		return states;
+	}
+}
+
+/// <summary>
+/// The appearance of a check box or radio button: the normal states (a) and the down states (b).
+/// </summary>
+internal class LayoutInfo : IColorSpace
+{
+	private AppearanceStates normal = new AppearanceStates();
+	private AppearanceStates down = new AppearanceStates();
+
+	public AppearanceStates a() { return normal; }
+	public AppearanceStates b() { return down; }
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		PdfDictionary dictionary = new PdfDictionary();
+		dictionary.a("N", normal.ToDictionary("Yes"));
+		dictionary.a("D", down.ToDictionary("Yes"));
+		return dictionary;
+	}
+}

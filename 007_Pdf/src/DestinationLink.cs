@@ -8,12 +8,12 @@ internal class DestinationLink : LinkAnnotation2 {
         }
         this.SetDestination(destination);
     }
-    protected override void c() {
-        base.c();
+    protected override void WriteSubtype() {
+        base.WriteSubtype();
         // Dest is written only when a destination exists, at the point the base annotation builds
         // its dictionary.
         if (this.destination != null) {
-            this.ag().a("Dest", this.destination);
+            this.Dictionary.a("Dest", this.destination);
         }
     }
     public pp GetDestination() {

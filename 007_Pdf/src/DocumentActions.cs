@@ -1,12 +1,12 @@
 internal class DocumentActions : IColorSpace {
-    internal DocumentActions(ea catalog) {
+    internal DocumentActions(PdfDictionary catalog) {
         if (catalog == null) {
             throw new System.ArgumentNullException("catalog");
         }
         // Document scripts are refused outright under this conformance level, before any state is
         // stored.
-        if (Document.aiz == el.b) {
-            throw new q2("Usage of Javascript are not allowed by the PDF/A1-B");
+        if (Document.aiz == ConformanceLevel.PdfA1B) {
+            throw new ConformanceLevelException("Usage of Javascript are not allowed by the PDF/A1-B");
         }
         this.catalog = catalog;
     }
@@ -82,6 +82,6 @@ internal class DocumentActions : IColorSpace {
     private mi willCloseAction;
     private mi willPrintAction;
     private mi willSaveAction;
-    private ea catalog;
+    private PdfDictionary catalog;
     private PdfDictionary dictionary = new PdfDictionary();
 }

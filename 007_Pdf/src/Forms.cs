@@ -145,6 +145,22 @@ internal abstract class ControlBase : IColorSpace
 	{
 	}
 
+	/// <summary>
+	/// Makes the appearance of the field when the form does not ask viewers to make it.
+	/// </summary>
+	internal virtual void EnsureAppearance()
+	{
+	}
+
+	/// <summary>
+	/// The form of the document the field's page belongs to.
+	/// </summary>
+	internal AcroForm GetForm()
+	{
+		HostContext host = page as HostContext;
+		return host == null || host.f() == null ? null : host.f().m();
+	}
+
 	protected virtual void BuildKids()
 	{
 	}

@@ -457,6 +457,21 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 		items = distinct;
 	}
 
+	public void Insert(int index, ContentEntry entry)
+	{
+		items.Insert(index, entry);
+	}
+
+	public void RemoveAt(int index)
+	{
+		items.RemoveAt(index);
+	}
+
+	public void Clear()
+	{
+		items.Clear();
+	}
+
 	public int IndexOf(ContentEntry entry)
 	{
 		return items.IndexOf(entry);
@@ -671,6 +686,24 @@ internal class PdfDictionary : ContentEntry
 	public void Add(string key, ContentEntry value)
 	{
 		a(key, value);
+	}
+
+	public void Add(string key, IColorSpace value)
+	{
+		a(key, value);
+	}
+
+	public void Add(string key, bool value)
+	{
+		a(key, value);
+	}
+
+	/// <summary>
+	/// Sets an entry to a name.
+	/// </summary>
+	public void Set(string key, string value)
+	{
+		SetName(key, value);
 	}
 
 	public void AddName(string key, ContentEntry value)

@@ -74,9 +74,9 @@ internal class StampAnnotation : Annotation
     /// <summary>
     /// Adds the appearance of the annotation to its <see cref="PdfDictionary"/>.
     /// </summary>
-    protected override void PrepareAppearance()
+    protected override void WriteAppearance()
     {
-        base.PrepareAppearance();
+        base.WriteAppearance();
 
         // The AP entry is written only when an appearance exists and has a stream; an appearance
         // created by GetAppearance but never drawn adds nothing.

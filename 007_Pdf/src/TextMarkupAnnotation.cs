@@ -55,9 +55,9 @@ internal class TextMarkupAnnotation : Annotation
     /// <summary>
     /// Writes the quad points, the color and the title of the annotation.
     /// </summary>
-    protected override void PrepareAppearance()
+    protected override void WriteAppearance()
     {
-        base.PrepareAppearance();
+        base.WriteAppearance();
 
         // The markup box is raised by 16 minus the font descent above the location.
         float offset = 16f - this.font.Descent;

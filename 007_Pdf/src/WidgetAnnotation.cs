@@ -77,9 +77,9 @@ internal class WidgetAnnotation : Annotation
     /// <summary>
     /// Writes the appearance entries of the widget.
     /// </summary>
-    protected override void PrepareAppearance()
+    protected override void WriteAppearance()
     {
-        base.PrepareAppearance();
+        base.WriteAppearance();
 
         // Listeners are told before the entries are written, so a handler can still change
         // appearance settings that are read below.
