@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
 		/// <param name="text">A fragment's text.</param>
 		/// <param name="font">The font the text fragment will be drawn with.</param>
 		/// <param name="pen">The pen that will be used to draw a contour of text fragment glyphs.</param>
-		public PdfTextFragment(string text, Font font, System.Drawing.Pen pen)
+		public PdfTextFragment(string text, System.Drawing.Font font, System.Drawing.Pen pen)
 		{
 			if (text == null) throw new ArgumentNullException("text");
 			if (font == null) throw new System.ArgumentNullException("font");
@@ -74,7 +74,7 @@ namespace Valrozo.Documents.Pdf
 			m_impl = new StringFormat();
 		}
 
-		public PdfTextFragment(string text, Font font)
+		public PdfTextFragment(string text, System.Drawing.Font font)
 		{
 			if (text == null) throw new ArgumentNullException("text");
 			if (font == null) throw new ArgumentNullException("font");
@@ -211,7 +211,7 @@ namespace Valrozo.Documents.Pdf
 			paragraph.LineBreak += new LineBreakHandler(delegate (object sender, LayoutRecord e) {
 
 				e.IsActive = true;
-				if (!lineWrapped) {
+				if (!lineWrapped && previousLayout != null) {
 					if (previousLayout.OuterBounds.Width > previousLayout.Bounds.Width) {
 						float bottom = previousLayout.Bounds.Y + previousLayout.Bounds.Height;
 						e.Bounds = new RectangleF(0, bottom, page.Size.Width, page.Size.Height - bottom);
