@@ -1,0 +1,48 @@
+using System.Linq;
+using Xunit;
+
+public class ElementCoreTests
+{
+    private const string Main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+
+    [Fact]
+    public void MergeCellsReadTypedAndWriteBack()
+    {
+        var xml = "<x:mergeCells count=\"2\" extra=\"kept\" xmlns:x=\"" + Main + "\">"
+            + "<x:mergeCell ref=\"A1:B2\"/><x:mergeCell ref=\"C3:D4\"/><x:unknown a=\"1\"><x:b/></x:unknown></x:mergeCells>";
+        var element = new MergeCellsElement(xml);
+
+        Assert.Equal(2u, element.Count.a());
+        var cells = element.c8().OfType<MergeCellNode>().ToList();
+        Assert.Equal(new[] { "A1:B2", "C3:D4" }, cells.Select(c => c.Reference.a()));
+        Assert.IsType<ElementGroup>(element.c8().Last());
+
+        element.Count = UIntValue.a(3);
+        element.Append(new MergeCellNode { Reference = StringValue.a("E5:F6") });
+        var copy = new MergeCellsElement(element.OuterXml);
+        Assert.Equal(3u, copy.Count.a());
+        Assert.Equal("E5:F6", copy.c8().OfType<MergeCellNode>().Last().Reference.a());
+        Assert.Contains("extra=\"kept\"", copy.OuterXml);
+        Assert.Contains("<x:unknown a=\"1\"><x:b ", copy.OuterXml);
+        Assert.Equal(element.OuterXml, ((MergeCellsElement)element.CloneNode(true)).OuterXml);
+    }
+
+    [Fact]
+    public void AttributeValuesParseTheirXmlText()
+    {
+        var flag = new BoolValue();
+        flag.av("true");
+        Assert.True(flag.a());
+        Assert.Equal("0", BoolValue.a(false).ToString());
+        var vml = new BoolConverter2();
+        vml.av("f");
+        Assert.False(vml.a());
+        var bad = new UIntValue();
+        bad.av("-1");
+        Assert.False(bad.au());
+        Assert.Equal("hair", EnumConverter<BorderStyle3>.b(BorderStyle3.Hair).ToString());
+        var style = new EnumConverter<BorderStyle3>();
+        style.av("thick");
+        Assert.Equal(BorderStyle3.Thick, style.a());
+    }
+}
