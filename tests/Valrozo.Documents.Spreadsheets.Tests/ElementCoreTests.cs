@@ -28,6 +28,19 @@ public class ElementCoreTests
     }
 
     [Fact]
+    public void BorderEdgeReadsStyleAndColorChild()
+    {
+        var edge = new LeftEdge("<left style=\"thin\" xmlns=\"" + Main + "\"><color rgb=\"FFFF0000\" tint=\"-0.5\"/></left>");
+        Assert.Equal(BorderStyle3.Thin, edge.b().a());
+        Assert.Equal("FFFF0000", edge.Color.a().a());
+        Assert.Equal(-0.5, edge.Color.j().a());
+        edge.Color = new ColorElement();
+        edge.Color.b(UIntValue.a(4));
+        Assert.Single(edge.c8());
+        Assert.EndsWith("<x:color theme=\"4\" /></x:left>", edge.OuterXml);
+    }
+
+    [Fact]
     public void AttributeValuesParseTheirXmlText()
     {
         var flag = new BoolValue();
