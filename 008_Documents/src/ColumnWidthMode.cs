@@ -3,5 +3,6 @@ internal enum ColumnWidthMode
 	[EnumValue("default")]
 	Default,
 	[EnumValue("preserve")]
-	Preserve
+	Preserve,
+	b = Preserve
 }

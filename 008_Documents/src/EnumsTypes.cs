@@ -282,7 +282,9 @@ enum Direction2
     Direction0,
     Direction1,
     Direction2,
-    Direction3
+    Direction3,
+    a = Direction0,
+    b = Direction1
 }
 
 enum AggregateFunction
@@ -347,7 +349,8 @@ enum OleUpdateMode
 enum Toggle2
 {
     State0,
-    State1
+    State1,
+    Black = State1
 }
 
 enum Switch2
@@ -896,7 +899,14 @@ enum Status : byte
     Status4,
     Status5,
     Status6,
-    Status7 = 7
+    Status7 = 7,
+    c = Status1,
+    d = Status2,
+    e = Status3,
+    f = Status4,
+    g = Status5,
+    h = Status6,
+    i = Status7
 }
 
 enum CameraPreset

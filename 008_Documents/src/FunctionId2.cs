@@ -65,5 +65,6 @@ internal enum FunctionId2
 	Function61,
 	Function62,
 	Function63,
-	Function64
+	Function64,
+	r = Function16
 }

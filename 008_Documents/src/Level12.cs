@@ -11,5 +11,8 @@ internal enum Level12
 	Value12 = 12,
 	Value13,
 	Value14,
-	Value15
+	Value15,
+	c = Value4,
+	g = Value9,
+	j = Value13
 }

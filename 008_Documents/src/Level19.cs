@@ -18,5 +18,6 @@ internal enum Level19
 	Value15,
 	Value16,
 	Value17,
-	Value18
+	Value18,
+	k = Value10
 }

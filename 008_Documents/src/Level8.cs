@@ -7,5 +7,9 @@ internal enum Level8
 	Value4,
 	Value5,
 	Value6,
-	Value7
+	Value7,
+	c = Value2,
+	e = Value4,
+	f = Value5,
+	g = Value6
 }

@@ -1,5 +1,6 @@
 internal enum ToggleState3
 {
 	Off,
-	On
+	On,
+	a = Off
 }
