@@ -363,5 +363,18 @@ namespace Valrozo.Documents.Spreadsheets
         { 
             OnPropertyChanged = null; 
         }
+
+        // The other spellings of attach and detach that callers use.
+        void IChangeNotifier.a(ChangeHandler handler) { ((IChangeNotifier)this).Register(handler); }
+        void IChangeNotifier.a() { ((IChangeNotifier)this).UnRegister(); }
+        void IChangeNotifier.Attach(ChangeHandler handler) { ((IChangeNotifier)this).Register(handler); }
+        void IChangeNotifier.Detach() { ((IChangeNotifier)this).UnRegister(); }
+        void IChangeNotifier.SetChangeHandler(ChangeHandler handler) { ((IChangeNotifier)this).Register(handler); }
+        void IChangeNotifier.Dispose() { ((IChangeNotifier)this).UnRegister(); }
+        void IChangeNotifier.RegisterChangeNotificationHandler(ChangeHandler handler) { ((IChangeNotifier)this).Register(handler); }
+        void IChangeNotifier.UnregisterChangeNotificationHandler() { ((IChangeNotifier)this).UnRegister(); }
+        void IChangeNotifier.AddSpreadsheetChangedHandler(ChangeHandler handler) { ((IChangeNotifier)this).Register(handler); }
+        void IChangeNotifier.RemoveSpreadsheetChangedHandler() { ((IChangeNotifier)this).UnRegister(); }
+
     }
 }

@@ -175,5 +175,18 @@ namespace Valrozo.Documents.Spreadsheets
 
 		#endregion
 
+		// The other spellings of attach and detach that callers use.
+		void IChangeNotifier.Attach(ChangeHandler handler) { ((IChangeNotifier)this).a(handler); }
+		void IChangeNotifier.Detach() { ((IChangeNotifier)this).a(); }
+		void IChangeNotifier.Register(ChangeHandler handler) { ((IChangeNotifier)this).a(handler); }
+		void IChangeNotifier.UnRegister() { ((IChangeNotifier)this).a(); }
+		void IChangeNotifier.SetChangeHandler(ChangeHandler handler) { ((IChangeNotifier)this).a(handler); }
+		void IChangeNotifier.Dispose() { ((IChangeNotifier)this).a(); }
+		void IChangeNotifier.RegisterChangeNotificationHandler(ChangeHandler handler) { ((IChangeNotifier)this).a(handler); }
+		void IChangeNotifier.UnregisterChangeNotificationHandler() { ((IChangeNotifier)this).a(); }
+		void IChangeNotifier.AddSpreadsheetChangedHandler(ChangeHandler handler) { ((IChangeNotifier)this).a(handler); }
+		void IChangeNotifier.RemoveSpreadsheetChangedHandler() { ((IChangeNotifier)this).a(); }
+
+
 	}
 }

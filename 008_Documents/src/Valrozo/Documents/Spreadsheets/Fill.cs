@@ -118,5 +118,18 @@ namespace Valrozo.Documents.Spreadsheets
         {
             _SpreadsheetChanged = null;
         }
+
+        // The other spellings of attach and detach that callers use.
+        void IChangeNotifier.a(ChangeHandler handler) { ((IChangeNotifier)this).AddSpreadsheetChangedHandler(handler); }
+        void IChangeNotifier.a() { ((IChangeNotifier)this).RemoveSpreadsheetChangedHandler(); }
+        void IChangeNotifier.Attach(ChangeHandler handler) { ((IChangeNotifier)this).AddSpreadsheetChangedHandler(handler); }
+        void IChangeNotifier.Detach() { ((IChangeNotifier)this).RemoveSpreadsheetChangedHandler(); }
+        void IChangeNotifier.Register(ChangeHandler handler) { ((IChangeNotifier)this).AddSpreadsheetChangedHandler(handler); }
+        void IChangeNotifier.UnRegister() { ((IChangeNotifier)this).RemoveSpreadsheetChangedHandler(); }
+        void IChangeNotifier.SetChangeHandler(ChangeHandler handler) { ((IChangeNotifier)this).AddSpreadsheetChangedHandler(handler); }
+        void IChangeNotifier.Dispose() { ((IChangeNotifier)this).RemoveSpreadsheetChangedHandler(); }
+        void IChangeNotifier.RegisterChangeNotificationHandler(ChangeHandler handler) { ((IChangeNotifier)this).AddSpreadsheetChangedHandler(handler); }
+        void IChangeNotifier.UnregisterChangeNotificationHandler() { ((IChangeNotifier)this).RemoveSpreadsheetChangedHandler(); }
+
     }
 }

@@ -624,7 +624,20 @@ namespace Valrozo.Documents.Spreadsheets
 
         #endregion
 
-        #endregion Methods 
+        #endregion Methods
+
+        // The other spellings of attach and detach that callers use.
+        void IChangeNotifier.a(ChangeHandler handler) { ((IChangeNotifier)this).RegisterChangeNotificationHandler(handler); }
+        void IChangeNotifier.a() { ((IChangeNotifier)this).UnregisterChangeNotificationHandler(); }
+        void IChangeNotifier.Attach(ChangeHandler handler) { ((IChangeNotifier)this).RegisterChangeNotificationHandler(handler); }
+        void IChangeNotifier.Detach() { ((IChangeNotifier)this).UnregisterChangeNotificationHandler(); }
+        void IChangeNotifier.Register(ChangeHandler handler) { ((IChangeNotifier)this).RegisterChangeNotificationHandler(handler); }
+        void IChangeNotifier.UnRegister() { ((IChangeNotifier)this).UnregisterChangeNotificationHandler(); }
+        void IChangeNotifier.SetChangeHandler(ChangeHandler handler) { ((IChangeNotifier)this).RegisterChangeNotificationHandler(handler); }
+        void IChangeNotifier.Dispose() { ((IChangeNotifier)this).UnregisterChangeNotificationHandler(); }
+        void IChangeNotifier.AddSpreadsheetChangedHandler(ChangeHandler handler) { ((IChangeNotifier)this).RegisterChangeNotificationHandler(handler); }
+        void IChangeNotifier.RemoveSpreadsheetChangedHandler() { ((IChangeNotifier)this).UnregisterChangeNotificationHandler(); }
+ 
     }
 
     #region Fonts

@@ -96,5 +96,18 @@ namespace Valrozo.Documents.Spreadsheets {
         void IChangeNotifier.Dispose() {
             _changeHandler = null;
         }
+
+        // The other spellings of attach and detach that callers use.
+        void IChangeNotifier.a(ChangeHandler handler) { ((IChangeNotifier)this).SetChangeHandler(handler); }
+        void IChangeNotifier.a() { ((IChangeNotifier)this).Dispose(); }
+        void IChangeNotifier.Attach(ChangeHandler handler) { ((IChangeNotifier)this).SetChangeHandler(handler); }
+        void IChangeNotifier.Detach() { ((IChangeNotifier)this).Dispose(); }
+        void IChangeNotifier.Register(ChangeHandler handler) { ((IChangeNotifier)this).SetChangeHandler(handler); }
+        void IChangeNotifier.UnRegister() { ((IChangeNotifier)this).Dispose(); }
+        void IChangeNotifier.RegisterChangeNotificationHandler(ChangeHandler handler) { ((IChangeNotifier)this).SetChangeHandler(handler); }
+        void IChangeNotifier.UnregisterChangeNotificationHandler() { ((IChangeNotifier)this).Dispose(); }
+        void IChangeNotifier.AddSpreadsheetChangedHandler(ChangeHandler handler) { ((IChangeNotifier)this).SetChangeHandler(handler); }
+        void IChangeNotifier.RemoveSpreadsheetChangedHandler() { ((IChangeNotifier)this).Dispose(); }
+
     }
 }

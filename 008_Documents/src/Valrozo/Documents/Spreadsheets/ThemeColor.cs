@@ -71,5 +71,18 @@ namespace Valrozo.Documents.Spreadsheets
         {
             OnAttach = null;
         }
+
+        // The other spellings of attach and detach that callers use.
+        void IChangeNotifier.a(ChangeHandler handler) { ((IChangeNotifier)this).Attach(handler); }
+        void IChangeNotifier.a() { ((IChangeNotifier)this).Detach(); }
+        void IChangeNotifier.Register(ChangeHandler handler) { ((IChangeNotifier)this).Attach(handler); }
+        void IChangeNotifier.UnRegister() { ((IChangeNotifier)this).Detach(); }
+        void IChangeNotifier.SetChangeHandler(ChangeHandler handler) { ((IChangeNotifier)this).Attach(handler); }
+        void IChangeNotifier.Dispose() { ((IChangeNotifier)this).Detach(); }
+        void IChangeNotifier.RegisterChangeNotificationHandler(ChangeHandler handler) { ((IChangeNotifier)this).Attach(handler); }
+        void IChangeNotifier.UnregisterChangeNotificationHandler() { ((IChangeNotifier)this).Detach(); }
+        void IChangeNotifier.AddSpreadsheetChangedHandler(ChangeHandler handler) { ((IChangeNotifier)this).Attach(handler); }
+        void IChangeNotifier.RemoveSpreadsheetChangedHandler() { ((IChangeNotifier)this).Detach(); }
+
     }
 }
