@@ -1,3 +1,5 @@
+using PrototypeBinder = SheetXmlConverter;
+using FillCollection = Valrozo.Documents.Spreadsheets.Stylesheet2;
 using Valrozo.Documents;
 using System;
 

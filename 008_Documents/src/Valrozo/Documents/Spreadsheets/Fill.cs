@@ -1,3 +1,5 @@
+using PrototypeBinder = SheetXmlConverter;
+using FillCollection = Valrozo.Documents.Spreadsheets.Stylesheet2;
 namespace Valrozo.Documents.Spreadsheets
 {
     /// <summary>

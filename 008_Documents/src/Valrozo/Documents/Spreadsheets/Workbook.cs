@@ -1,3 +1,4 @@
+using FillCollection = Valrozo.Documents.Spreadsheets.Stylesheet2;
 using System;
 using System.Collections.Generic;
 using System.IO;
