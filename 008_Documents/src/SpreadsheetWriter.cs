@@ -14,7 +14,7 @@ internal class SpreadsheetWriter : System.IDisposable
 
     private UnsignedRelationshipIdCounter workbookRelationshipIds = new UnsignedRelationshipIdCounter(1u);
 
-    private RelationshipIdCounter packageRelationshipIds = new RelationshipIdCounter(1);
+    private RelationshipIdSequence packageRelationshipIds = new RelationshipIdSequence(1);
 
     public WorkbookSource GetOpcPackage() => this.source;
 

@@ -16,7 +16,7 @@ using System.Xml;
 internal abstract partial class XmlNode : IEnumerable<XmlNode>
 {
     private ChildElement[] attributeSlots;
-    private List<ExtraAttribute> extraAttributes;
+    private List<dc> extraAttributes;
     private List<KeyValuePair<string, string>> namespaceDeclarations;
     private List<XmlNode> childList;
     private XmlNode parent;
@@ -354,19 +354,19 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
             else
             {
-                this.ExtraAttributes.Add(new ExtraAttribute(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
+                this.dcs.Add(new dc(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
             }
         }
         reader.MoveToElement();
     }
 
-    internal List<ExtraAttribute> ExtraAttributes
+    internal List<dc> dcs
     {
         get
         {
             if (this.extraAttributes == null)
             {
-                this.extraAttributes = new List<ExtraAttribute>();
+                this.extraAttributes = new List<dc>();
             }
             return this.extraAttributes;
         }
@@ -420,6 +420,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
                 }
             }
         }
+        this.WriteCompatibility(writer);
         ChildElement[] slots = this.c7();
         string[] names = this.Schema.AttributeNames;
         byte[] namespaces = this.Schema.AttributeNamespaces;
@@ -442,7 +443,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (this.extraAttributes != null)
         {
-            foreach (ExtraAttribute attribute in this.extraAttributes)
+            foreach (dc attribute in this.extraAttributes)
             {
                 if (string.IsNullOrEmpty(attribute.NamespaceUri))
                 {
@@ -1011,7 +1012,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (source.extraAttributes != null)
         {
-            this.extraAttributes = new List<ExtraAttribute>(source.extraAttributes);
+            this.extraAttributes = new List<dc>(source.extraAttributes);
         }
         if (source.namespaceDeclarations != null)
         {
@@ -1035,11 +1036,12 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 }
 
 /// <summary>
-/// An attribute that no slot of its element names, kept to be written back as it was read.
+/// An attribute given by prefix, local name, namespace and value: one that no slot of its element
+/// names, kept to be written back as it was read, or one set by name.
 /// </summary>
-internal sealed class ExtraAttribute
+internal sealed class dc
 {
-    public ExtraAttribute(string prefix, string localName, string namespaceUri, string value)
+    public dc(string prefix, string localName, string namespaceUri, string value)
     {
         this.Prefix = prefix;
         this.LocalName = localName;
@@ -1056,11 +1058,60 @@ internal sealed class ExtraAttribute
     public string Value { get; private set; }
 }
 
+/// <summary>
+/// The markup compatibility attributes of an element (mc:Ignorable).
+/// </summary>
+internal sealed class bvd
+{
+    private StringValue ignorable;
+
+    /// <summary>The mc:Ignorable attribute: the prefixes a reader may ignore.</summary>
+    public StringValue d()
+    {
+        return this.ignorable;
+    }
+
+    public void d(StringValue value)
+    {
+        this.ignorable = value;
+    }
+}
+
 internal abstract partial class XmlNode
 {
+    private bvd compatibility;
+
     /// <summary>Appends the nodes as children (the callers' short spelling).</summary>
     public void a(params XmlNode[] nodes)
     {
         this.Append((IEnumerable<XmlNode>)nodes);
+    }
+
+    /// <summary>Declares a namespace prefix on this element.</summary>
+    public void e(string prefix, string uri)
+    {
+        this.AddNamespaceDeclaration(prefix, uri);
+    }
+
+    /// <summary>Sets an attribute by name, in place of one of the same name.</summary>
+    public void a(dc attribute)
+    {
+        this.ExtraAttributes.RemoveAll(item => item.LocalName == attribute.LocalName && item.NamespaceUri == attribute.NamespaceUri);
+        this.ExtraAttributes.Add(attribute);
+    }
+
+    /// <summary>Sets the markup compatibility attributes.</summary>
+    public void c(bvd value)
+    {
+        this.compatibility = value;
+    }
+
+    /// <summary>Writes mc:Ignorable when it is set.</summary>
+    private void WriteCompatibility(XmlWriter writer)
+    {
+        if (this.compatibility != null && this.compatibility.d() != null)
+        {
+            writer.WriteAttributeString("mc", "Ignorable", NamespaceTable.GetUri(31), this.compatibility.d().Text ?? string.Empty);
+        }
     }
 }
