@@ -23,4 +23,33 @@ internal abstract class ElementBase3 : CompositeSchemaElement
         : base(outerXml)
     {
     }
+
+    private Entity container;
+
+    /// <summary>Loads this element from the part and becomes the part's root.</summary>
+    internal void Load(ElementContainer2 part)
+    {
+        this.LoadEntity(part);
+        part.Root = this;
+    }
+
+    /// <summary>Loads this element from the bytes of the part.</summary>
+    internal void LoadEntity(Entity part)
+    {
+        using (System.IO.Stream stream = part.GetDataStream())
+        {
+            this.Load(stream);
+        }
+        this.container = part;
+    }
+
+    internal Entity GetContainer()
+    {
+        return this.container;
+    }
+
+    internal void SetContainer(Entity part)
+    {
+        this.container = part;
+    }
 }

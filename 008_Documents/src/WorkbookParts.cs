@@ -1,0 +1,296 @@
+using System.Collections.Generic;
+using System.IO;
+
+// The part classes of a workbook package: relationship type, content type and place of each,
+// and the element tree each one holds.
+
+internal static class RelationshipTypes
+{
+    public const string Office = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
+    public const string Package = "http://schemas.openxmlformats.org/package/2006/relationships/metadata/";
+    public const string SpreadsheetMl = "application/vnd.openxmlformats-officedocument.spreadsheetml.";
+}
+
+/// <summary>The workbook part (xl/workbook.xml).</summary>
+internal class ExportSettings2 : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "officeDocument"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "sheet.main+xml"; } }
+    internal override string TargetFolder { get { return "xl"; } }
+    internal override string TargetName { get { return "workbook"; } }
+    internal override bool Numbered { get { return false; } }
+    protected override XmlNode CreateRoot() { return new WorkbookElement(); }
+
+    /// <summary>The workbook element.</summary>
+    public WorkbookElement f() { return (WorkbookElement)this.Root; }
+
+    public void a(WorkbookElement root) { this.Root = root; }
+
+    /// <summary>The shared string table part, or null.</summary>
+    public cap h() { return this.Find<cap>(); }
+
+    /// <summary>The theme part, or null.</summary>
+    public du g() { return this.Find<du>(); }
+
+    /// <summary>The styles part, or null.</summary>
+    public ak6 j() { return this.Find<ak6>(); }
+
+    private T Find<T>() where T : Entity
+    {
+        foreach (a2l pair in this.Parts)
+        {
+            if (pair.b() is T)
+                return (T)pair.b();
+        }
+        return null;
+    }
+}
+
+/// <summary>A worksheet part.</summary>
+internal class bfq : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "worksheet"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "worksheet+xml"; } }
+    internal override string TargetFolder { get { return "worksheets"; } }
+    internal override string TargetName { get { return "sheet"; } }
+    protected override XmlNode CreateRoot() { return new IElementContainer(); }
+
+    /// <summary>The worksheet element.</summary>
+    public IElementContainer r() { return (IElementContainer)this.Root; }
+
+    public void a(IElementContainer root) { this.Root = root; }
+
+    /// <summary>The comments part, or null.</summary>
+    public aaj o()
+    {
+        foreach (a2l pair in this.Parts)
+        {
+            if (pair.b() is aaj)
+                return (aaj)pair.b();
+        }
+        return null;
+    }
+
+    /// <summary>The table parts.</summary>
+    public IEnumerable<bpr> j()
+    {
+        List<bpr> tables = new List<bpr>();
+        foreach (a2l pair in this.Parts)
+        {
+            if (pair.b() is bpr)
+                tables.Add((bpr)pair.b());
+        }
+        return tables;
+    }
+}
+
+/// <summary>A chartsheet part.</summary>
+internal class aah : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "chartsheet"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "chartsheet+xml"; } }
+    internal override string TargetFolder { get { return "chartsheets"; } }
+    internal override string TargetName { get { return "sheet"; } }
+    protected override XmlNode CreateRoot() { return new ParentElement2(); }
+
+    /// <summary>The chartsheet element.</summary>
+    public ParentElement2 e() { return (ParentElement2)this.Root; }
+
+    public void a(ParentElement2 root) { this.Root = root; }
+}
+
+/// <summary>A table part.</summary>
+internal class bpr : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "table"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "table+xml"; } }
+    internal override string TargetFolder { get { return "../tables"; } }
+    internal override string TargetName { get { return "table"; } }
+    protected override XmlNode CreateRoot() { return new TableElement(); }
+
+    public TableElement a() { return (TableElement)this.Root; }
+
+    public void a(TableElement root) { this.Root = root; }
+}
+
+/// <summary>The theme part.</summary>
+internal class du : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "theme"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.theme+xml"; } }
+    internal override string TargetFolder { get { return "theme"; } }
+    internal override string TargetName { get { return "theme"; } }
+    protected override XmlNode CreateRoot() { return new ThemeXml(); }
+
+    public ThemeXml a() { return (ThemeXml)this.Root; }
+
+    public void a(ThemeXml root) { this.Root = root; }
+}
+
+/// <summary>The shared string table part.</summary>
+internal class cap : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "sharedStrings"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "sharedStrings+xml"; } }
+    internal override string TargetFolder { get { return string.Empty; } }
+    internal override string TargetName { get { return "sharedStrings"; } }
+    internal override bool Numbered { get { return false; } }
+    protected override XmlNode CreateRoot() { return new SharedStringTableNode(); }
+
+    public SharedStringTableNode a() { return (SharedStringTableNode)this.Root; }
+
+    public void a(SharedStringTableNode root) { this.Root = root; }
+}
+
+/// <summary>The styles part.</summary>
+internal class ak6 : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "styles"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "styles+xml"; } }
+    internal override string TargetFolder { get { return string.Empty; } }
+    internal override string TargetName { get { return "styles"; } }
+    internal override bool Numbered { get { return false; } }
+    protected override XmlNode CreateRoot() { return new StyleSheetElement(); }
+
+    public StyleSheetElement a() { return (StyleSheetElement)this.Root; }
+
+    public void a(StyleSheetElement root) { this.Root = root; }
+}
+
+/// <summary>The comments part of a worksheet.</summary>
+internal class aaj : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "comments"; }
+    internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "comments+xml"; } }
+    internal override string TargetFolder { get { return ".."; } }
+    internal override string TargetName { get { return "comments"; } }
+    protected override XmlNode CreateRoot() { return new CommentsElement(); }
+
+    public CommentsElement a() { return (CommentsElement)this.Root; }
+
+    public void a(CommentsElement root) { this.Root = root; }
+}
+
+/// <summary>The VML drawing part of a worksheet (comment shapes, legacy shapes).</summary>
+internal class ShapeLayoutElement : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "vmlDrawing"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.vmlDrawing"; } }
+    internal override string TargetFolder { get { return "../drawings"; } }
+    internal override string TargetName { get { return "vmlDrawing"; } }
+    internal override string TargetExtension { get { return ".vml"; } }
+    protected override XmlNode CreateRoot() { return new bbc(); }
+
+    /// <summary>The xml root of the VML drawing.</summary>
+    public bbc ak() { return (bbc)this.Root; }
+
+    public void a(bbc root) { this.Root = root; }
+}
+
+/// <summary>The drawing part of a worksheet (anchored pictures, shapes and charts).</summary>
+internal class DrawingPart : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "drawing"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.drawing+xml"; } }
+    internal override string TargetFolder { get { return "../drawings"; } }
+    internal override string TargetName { get { return "drawing"; } }
+    protected override XmlNode CreateRoot() { return new DrawingAnchorsNode(); }
+
+    public DrawingAnchorsNode i() { return (DrawingAnchorsNode)this.Root; }
+
+    public void a(DrawingAnchorsNode root) { this.Root = root; }
+}
+
+/// <summary>A chart part.</summary>
+internal class ChartPart : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "chart"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.drawingml.chart+xml"; } }
+    internal override string TargetFolder { get { return "../charts"; } }
+    internal override string TargetName { get { return "chart"; } }
+    protected override XmlNode CreateRoot() { return new ChartSpaceElement(); }
+
+    public ChartSpaceElement ChartSpace
+    {
+        get { return (ChartSpaceElement)this.Root; }
+        set { this.Root = value; }
+    }
+}
+
+/// <summary>The application properties part (docProps/app.xml).</summary>
+internal class ExtendedPropertyPart : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Office + "extended-properties"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.extended-properties+xml"; } }
+    internal override string TargetFolder { get { return "docProps"; } }
+    internal override string TargetName { get { return "app"; } }
+    internal override bool Numbered { get { return false; } }
+    protected override XmlNode CreateRoot() { return new ExtendedPropertyList(); }
+
+    public ExtendedPropertyList Content
+    {
+        get { return (ExtendedPropertyList)this.Root; }
+    }
+
+    public void a(ExtendedPropertyList root) { this.Root = root; }
+}
+
+/// <summary>The core properties part (docProps/core.xml).</summary>
+internal class PackagePropertiesPart : ElementContainer2
+{
+    internal override string ag() { return RelationshipTypes.Package + "core-properties"; }
+    internal override string DefaultContentType { get { return "application/vnd.openxmlformats-package.core-properties+xml"; } }
+    internal override string TargetFolder { get { return "docProps"; } }
+    internal override string TargetName { get { return "core"; } }
+    internal override bool Numbered { get { return false; } }
+    protected override XmlNode CreateRoot() { return new PropertyElementList(); }
+
+    public PropertyElementList Content
+    {
+        get { return (PropertyElementList)this.Root; }
+    }
+
+    public void a(PropertyElementList root) { this.Root = root; }
+}
+
+/// <summary>The thumbnail picture of the package.</summary>
+internal class ThumbnailPart : Entity
+{
+    internal override string ag() { return RelationshipTypes.Package + "thumbnail"; }
+    internal override string DefaultContentType { get { return "image/jpeg"; } }
+    internal override string TargetFolder { get { return "docProps"; } }
+    internal override string TargetName { get { return "thumbnail"; } }
+    internal override bool Numbered { get { return false; } }
+    internal override string TargetExtension { get { return null; } }
+
+    /// <summary>The picture bytes.</summary>
+    public Stream Content
+    {
+        get { return this.GetDataStream(); }
+    }
+
+    public string MimeType
+    {
+        get { return this.ae(); }
+    }
+}
+
+/// <summary>A picture part (xl/media).</summary>
+internal class ImageData : Entity
+{
+    internal override string ag() { return RelationshipTypes.Office + "image"; }
+    internal override string DefaultContentType { get { return "image/png"; } }
+    internal override string TargetFolder { get { return "../media"; } }
+    internal override string TargetName { get { return "image"; } }
+    internal override string TargetExtension { get { return null; } }
+}
+
+/// <summary>An embedded file (a sound of a drawing).</summary>
+internal class EmbeddingPart : Entity
+{
+    internal override string ag() { return RelationshipTypes.Office + "audio"; }
+    internal override string DefaultContentType { get { return "application/octet-stream"; } }
+    internal override string TargetFolder { get { return "../media"; } }
+    internal override string TargetName { get { return "audio"; } }
+    internal override string TargetExtension { get { return null; } }
+}
