@@ -354,13 +354,13 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
             else
             {
-                this.dcs.Add(new dc(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
+                this.ExtraAttributes.Add(new dc(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
             }
         }
         reader.MoveToElement();
     }
 
-    internal List<dc> dcs
+    internal List<dc> ExtraAttributes
     {
         get
         {
