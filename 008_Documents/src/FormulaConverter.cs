@@ -1,3 +1,4 @@
+using FunctionId = ValueCode;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,4 @@
+using FormulaFunction = ValueCode;
 using System;
 
 /// <summary>
