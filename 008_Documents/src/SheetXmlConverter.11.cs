@@ -1,3 +1,4 @@
+using Selection2 = Valrozo.Documents.Spreadsheets.SheetSelection;
 using System;
 using System.Collections.Generic;
 using Valrozo.Documents.Spreadsheets;

@@ -1,3 +1,4 @@
+using Selection2 = Valrozo.Documents.Spreadsheets.SheetSelection;
 using Valrozo.Documents.Spreadsheets;
 internal partial class SheetXmlConverter {
   /// <summary>
