@@ -85,6 +85,14 @@ internal class FormatSettings
 		this.fontSize = A_0;
 	}
 
+	/// <summary>
+	/// Sets the read-only-recommended flag, the value Wrap() returns.
+	/// </summary>
+	public void FontSize(bool? A_0)
+	{
+		this.wrap = A_0;
+	}
+
 	public string Alignment()
 	{
 		return this.alignment;
