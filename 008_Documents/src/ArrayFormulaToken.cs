@@ -42,9 +42,9 @@ internal class ArrayFormulaToken : Token2
       return;
     }
 
-    if (this.DataLength.Value.Value > 0)
+    if (this.DataLength.Value().Value > 0)
     {
-      this.ArrayData = new ByteArrayValue(opReader, (ulong)this.DataLength.Value.Value);
+      this.ArrayData = new ByteArrayValue(opReader, (ulong)this.DataLength.Value().Value);
     }
   }
 

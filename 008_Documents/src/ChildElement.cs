@@ -51,6 +51,11 @@ internal abstract class ChildElement
         return this.au();
     }
 
+    public bool IsValid()
+    {
+        return this.au();
+    }
+
     public string Render()
     {
         return this.Text;

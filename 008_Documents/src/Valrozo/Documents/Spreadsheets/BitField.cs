@@ -13,25 +13,25 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 		/// </summary>
 		public BitField(long value)
 		{
-			this.Value = new ushort?((ushort)value);
+			this.Value(new ushort?((ushort)value));
 			base.SetLength(2UL);
 		}
 
 		public BitField(ushort value)
 		{
-			this.Value = new ushort?(value);
+			this.Value(new ushort?(value));
 			base.SetLength(2UL);
 		}
 
 		public BitField(int value)
 		{
-			this.Value = new ushort?((ushort)value);
+			this.Value(new ushort?((ushort)value));
 			base.SetLength(2UL);
 		}
 
 		public BitField(ushort? value)
 		{
-			this.Value = value;
+			this.Value(value);
 			base.SetLength(2UL);
 		}
 
@@ -46,24 +46,24 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			{
 				this.SetPresent(true);
 				base.SetLength(2UL);
-				this.Value = new ushort?(raw.Value);
+				this.Value(new ushort?(raw.Value));
 				return;
 			}
 			this.SetPresent(false);
 			base.SetLength(0UL);
-			this.Value = default(ushort?);
+			this.Value(default(ushort?));
 		}
 
 		public BitField(ushort? value, ulong offset, ulong length)
 		{
-			this.Value = value;
+			this.Value(value);
 			this.SetOffset(offset);
 			base.SetLength(length);
 		}
 
 		public BitField(ulong value, ulong offset, ulong length)
 		{
-			this.Value = new ushort?((ushort)value);
+			this.Value(new ushort?((ushort)value));
 			this.SetOffset(offset);
 			base.SetLength(length);
 		}
@@ -91,7 +91,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 
 		public override object GetValue()
 		{
-			return this.Value;
+			return this.Value();
 		}
 
 		public override void Render(RecordStreamWriter writer)
@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			{
 				// Value must be non-null, and start plus count must stay within 16 bits or higher
 				// bits read as 0.
-				if ((int)(this.Value.Value & (ushort)(1 << start + i)) > 0)
+				if ((int)(this.Value().Value & (ushort)(1 << start + i)) > 0)
 				{
 					result |= 1U << i;
 				}
@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			int i = 0;
 			while (i < count)
 			{
-				if ((int)(this.Value.Value & (ushort)(1 << start + i)) > 0)
+				if ((int)(this.Value().Value & (ushort)(1 << start + i)) > 0)
 				{
 					result = (ushort)((int)result | (1 << i));
 				}
@@ -139,7 +139,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			int i = 0;
 			while (i < count)
 			{
-				if ((int)(this.Value.Value & (ushort)(1 << start + i)) > 0)
+				if ((int)(this.Value().Value & (ushort)(1 << start + i)) > 0)
 				{
 					result = (byte)((int)result | (1 << i));
 				}
@@ -162,11 +162,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 				// bit 2.
 				if ((value & (long)sourceMask) > 0L)
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value | (int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value | (int)targetMask)));
 				}
 				else
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value & ~(int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value & ~(int)targetMask)));
 				}
 				sourceMask <<= 1;
 				targetMask <<= 1;
@@ -183,11 +183,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			{
 				if (((int)value & sourceMask) > 0)
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value | (int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value | (int)targetMask)));
 				}
 				else
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value & ~(int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value & ~(int)targetMask)));
 				}
 				sourceMask <<= 1;
 				targetMask <<= 1;
@@ -204,11 +204,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			{
 				if (((int)value & sourceMask) > 0)
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value | (int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value | (int)targetMask)));
 				}
 				else
 				{
-					this.Value = new ushort?((ushort)((int)this.Value.Value & ~(int)targetMask));
+					this.Value(new ushort?((ushort)((int)this.Value().Value & ~(int)targetMask)));
 				}
 				sourceMask <<= 1;
 				targetMask <<= 1;
@@ -216,16 +216,25 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			}
 		}
 
-		public ushort? Value
+		public ushort? Value()
 		{
-			get
-			{
 				return this.stored;
-			}
-			set
-			{
+		}
+
+		public void Value(ushort? value)
+		{
 				this.stored = value;
-			}
+		}
+
+		/// <summary>The value, as some callers spell it.</summary>
+		public ushort? a()
+		{
+			return this.stored;
+		}
+
+		public ushort? Get()
+		{
+			return this.stored;
 		}
 
 		private ushort? stored;

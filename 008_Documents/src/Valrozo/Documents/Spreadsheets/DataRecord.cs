@@ -25,7 +25,7 @@ namespace Valrozo.Documents.Spreadsheets
 			int? length = (size != null) ? new int?((int)size.GetValueOrDefault()) : null;
 			if (length != null)
 			{
-				this.Data = new ByteArrayValue(reader, (ulong)this.RecordSize.Value.Value);
+				this.Data = new ByteArrayValue(reader, (ulong)this.RecordSize.Value().Value);
 			}
 			this.SetSize(reader.GetPosition() - this.GetOffset());
 		}
@@ -43,7 +43,7 @@ namespace Valrozo.Documents.Spreadsheets
 				// creating an empty block.
 				if (key.GetValueOrDefault() > 0 && key != null)
 				{
-					this.Data = new ByteArrayValue(reader, (ulong)this.RecordSize.Value.Value);
+					this.Data = new ByteArrayValue(reader, (ulong)this.RecordSize.Value().Value);
 				}
 			}
 		}

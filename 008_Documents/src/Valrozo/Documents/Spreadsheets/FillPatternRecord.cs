@@ -71,10 +71,10 @@ namespace Valrozo.Documents.Spreadsheets
 			// Built from 0 so the written word depends only on the three fields, not on any
 			// earlier raw word.
 			BitField bits = new BitField(0);
-			bits.SetBits(this.fAuto.Value.Value, 0, 1);
-			bits.SetBits(this.fInvertNeg.Value.Value, 1, 1);
+			bits.SetBits(this.fAuto.Value().Value, 0, 1);
+			bits.SetBits(this.fInvertNeg.Value().Value, 1, 1);
 			// Widths 1, 1 and 14 must match ReadBody and sum to the 16 bits of the word.
-			bits.SetBits((uint)this.reserved.Value.Value, 2, 14);
+			bits.SetBits((uint)this.reserved.Value().Value, 2, 14);
 			writer.Write(bits);
 			// Write order must mirror ReadBody for the record to read back identically.
 			writer.Write(this.icvFore);

@@ -54,8 +54,8 @@ namespace Valrozo.Documents.Spreadsheets
 			// Rebuilt from 0 so the output word depends only on fAlwaysCalc and reserved, both of
 			// which must be non-null.
 			BitField bits = new BitField(0);
-			bits.SetBits(this.fAlwaysCalc.Value.Value, 0, 1);
-			bits.SetBits((uint)this.reserved.Value.Value, 1, 15);
+			bits.SetBits(this.fAlwaysCalc.Value().Value, 0, 1);
+			bits.SetBits((uint)this.reserved.Value().Value, 1, 15);
 			writer.Write(bits);
 			// The 32-bit field is written back as read so the record keeps its length.
 			writer.Write(this.unused);

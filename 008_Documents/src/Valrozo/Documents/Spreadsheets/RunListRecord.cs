@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Spreadsheets
 			if (count != null)
 			{
 				int index = 0;
-				while (index < (int)this.cRuns.Value.Value)
+				while (index < (int)this.cRuns.Value().Value)
 				{
 					this.rgRuns.Add(new WordFieldValue(reader));
 					index++;

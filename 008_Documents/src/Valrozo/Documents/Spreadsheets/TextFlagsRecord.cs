@@ -56,11 +56,11 @@ namespace Valrozo.Documents.Spreadsheets
 			// Starts from 0 so every bit is set explicitly from the fields; all four fields must
 			// have values or Render throws.
 			BitField bits = new BitField(0);
-			bits.SetBits(this.fStacked.Value.Value, 0, 1);
-			bits.SetBits(this.f100.Value.Value, 1, 1);
-			bits.SetBits(this.fHasShadow.Value.Value, 2, 1);
+			bits.SetBits(this.fStacked.Value().Value, 0, 1);
+			bits.SetBits(this.f100.Value().Value, 1, 1);
+			bits.SetBits(this.fHasShadow.Value().Value, 2, 1);
 			// The positions and widths must match ReadBody exactly, 1+1+1+13 filling all 16 bits.
-			bits.SetBits((uint)this.reserved.Value.Value, 3, 13);
+			bits.SetBits((uint)this.reserved.Value().Value, 3, 13);
 			writer.Write(bits);
 		}
 

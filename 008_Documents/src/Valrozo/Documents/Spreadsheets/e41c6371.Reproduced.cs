@@ -154,13 +154,13 @@ namespace Valrozo.Documents.Spreadsheets
             this.Reserved7 = new BitFlag(reader);
             // Only a flag that is present and zero means a user name. A missing value falls to the
             // built-in branch, just as a set flag does.
-            byte? builtInFlag = this.IsBuiltIn.Value;
+            byte? builtInFlag = this.IsBuiltIn.Value();
             byte valueOrDefault = builtInFlag.GetValueOrDefault();
             if (valueOrDefault == 0 && builtInFlag != null)
             {
                 // The name length read earlier is the character count of the name text, so it must
                 // be read before this point.
-                this.NameText = new FixedString(reader, (ulong)this.NameLength.Value.Value);
+                this.NameText = new FixedString(reader, (ulong)this.NameLength.Value().Value);
             }
             else
             {
@@ -169,7 +169,7 @@ namespace Valrozo.Documents.Spreadsheets
                 this.DefaultNameIndex = new BitFlag(reader);
                 this.DefaultNameIndex = new BitFlag(reader);
                 string text = "";
-                byte? index = this.DefaultNameIndex.Value;
+                byte? index = this.DefaultNameIndex.Value();
                 byte valueOrDefault2 = index.GetValueOrDefault();
                 // An index outside 0-13 leaves the name text empty rather than failing.
                 if (index != null)
@@ -241,12 +241,12 @@ namespace Valrozo.Documents.Spreadsheets
                 ushort? num = this.FormulaSize.Value;
                 if (num.GetValueOrDefault() > 0 && num != null)
                 {
-                    this.FormulaTokens = new EntryListRecord2(reader, this.FormulaSize.Value.Value);
+                    this.FormulaTokens = new EntryListRecord2(reader, this.FormulaSize.Value().Value);
                     // Trailing data is whatever the declared record size leaves after the tokens.
                     // The 4 accounts for the type and size words, which are not counted in the
                     // record size. For example, a record size of 30 with 28 bytes consumed since
                     // the record offset leaves 30 - 28 + 4 = 6 bytes.
-                    ulong num2 = this.RecordSize.Value.Value - (reader.GetPosition() - this.GetOffset()) + 4UL;
+                    ulong num2 = this.RecordSize.Value().Value - (reader.GetPosition() - this.GetOffset()) + 4UL;
                     if (num2 > 0UL)
                     {
                         this.ExtraData = new OffsetRecord(reader, num2);
@@ -266,17 +266,17 @@ namespace Valrozo.Documents.Spreadsheets
             // Each flag is packed at the same bit offset and width that ReadBody extracted it
             // from. A change here must be mirrored there.
             BitField bits = new BitField(0);
-            bits.SetBits(this.IsHidden.Value.Value, 0, 1);
-            bits.SetBits(this.IsFunction.Value.Value, 1, 1);
-            bits.SetBits(this.IsObjectReference.Value.Value, 2, 1);
-            bits.SetBits(this.IsProcedure.Value.Value, 3, 1);
-            bits.SetBits(this.CalculatesExpression.Value.Value, 4, 1);
-            bits.SetBits(this.IsBuiltIn.Value.Value, 5, 1);
-            bits.SetBits(this.GroupFlag.Value.Value, 6, 6);
-            bits.SetBits(this.Reserved1.Value.Value, 12, 1);
-            bits.SetBits(this.IsPublished.Value.Value, 13, 1);
-            bits.SetBits(this.IsWorkbookParameter.Value.Value, 14, 1);
-            bits.SetBits(this.Reserved2.Value.Value, 15, 1);
+            bits.SetBits(this.IsHidden.Value().Value, 0, 1);
+            bits.SetBits(this.IsFunction.Value().Value, 1, 1);
+            bits.SetBits(this.IsObjectReference.Value().Value, 2, 1);
+            bits.SetBits(this.IsProcedure.Value().Value, 3, 1);
+            bits.SetBits(this.CalculatesExpression.Value().Value, 4, 1);
+            bits.SetBits(this.IsBuiltIn.Value().Value, 5, 1);
+            bits.SetBits(this.GroupFlag.Value().Value, 6, 6);
+            bits.SetBits(this.Reserved1.Value().Value, 12, 1);
+            bits.SetBits(this.IsPublished.Value().Value, 13, 1);
+            bits.SetBits(this.IsWorkbookParameter.Value().Value, 14, 1);
+            bits.SetBits(this.Reserved2.Value().Value, 15, 1);
             writer.Write(bits);
             writer.Write(this.KeyboardShortcut);
             writer.Write(this.NameLength);
@@ -290,7 +290,7 @@ namespace Valrozo.Documents.Spreadsheets
             writer.Write(this.Reserved5);
             writer.Write(this.Reserved6);
             writer.Write(this.Reserved7);
-            byte? b = this.IsBuiltIn.Value;
+            byte? b = this.IsBuiltIn.Value();
             byte valueOrDefault = b.GetValueOrDefault();
             // A built-in name, or a user name with no text, is written as the built-in index
             // instead of text.
@@ -375,7 +375,7 @@ namespace Valrozo.Documents.Spreadsheets
                 if (value.Length > 0)
                 {
                     this.NameText = new FixedString(value);
-                    this.NameLength.Value = new byte?((byte)value.Length);
+                    this.NameLength.Value(new byte?((byte)value.Length));
                 }
             }
         }
@@ -397,101 +397,101 @@ namespace Valrozo.Documents.Spreadsheets
             switch (text)
             {
                 case "Consolidate_Area":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 0;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Auto_Open":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 1;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Auto_Close":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 2;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Extract":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 3;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Database":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 4;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Criteria":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 5;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Print_Area":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 6;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Print_Titles":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 7;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Recorder":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 8;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Data_Form":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 9;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Auto_Activate":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 10;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Auto_Deactivate":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 11;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "Sheet_Title":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 12;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
 
                 case "_FilterDatabase":
-                    this.IsBuiltIn.Value = new byte?(1);
+                    this.IsBuiltIn.Value(new byte?(1));
                     num = 13;
-                    this.NameLength.Value = new byte?(1);
+                    this.NameLength.Value(new byte?(1));
                     break;
             }
             BitField bits = new BitField(0);
-            bits.SetBits(this.IsHidden.Value.Value, 0, 1);
-            bits.SetBits(this.IsFunction.Value.Value, 1, 1);
-            bits.SetBits(this.IsObjectReference.Value.Value, 2, 1);
-            bits.SetBits(this.IsProcedure.Value.Value, 3, 1);
-            bits.SetBits(this.CalculatesExpression.Value.Value, 4, 1);
-            bits.SetBits(this.IsBuiltIn.Value.Value, 5, 1);
-            bits.SetBits(this.GroupFlag.Value.Value, 6, 6);
-            bits.SetBits(this.Reserved1.Value.Value, 12, 1);
-            bits.SetBits(this.IsPublished.Value.Value, 13, 1);
-            bits.SetBits(this.IsWorkbookParameter.Value.Value, 14, 1);
-            bits.SetBits(this.Reserved2.Value.Value, 15, 0);
+            bits.SetBits(this.IsHidden.Value().Value, 0, 1);
+            bits.SetBits(this.IsFunction.Value().Value, 1, 1);
+            bits.SetBits(this.IsObjectReference.Value().Value, 2, 1);
+            bits.SetBits(this.IsProcedure.Value().Value, 3, 1);
+            bits.SetBits(this.CalculatesExpression.Value().Value, 4, 1);
+            bits.SetBits(this.IsBuiltIn.Value().Value, 5, 1);
+            bits.SetBits(this.GroupFlag.Value().Value, 6, 6);
+            bits.SetBits(this.Reserved1.Value().Value, 12, 1);
+            bits.SetBits(this.IsPublished.Value().Value, 13, 1);
+            bits.SetBits(this.IsWorkbookParameter.Value().Value, 14, 1);
+            bits.SetBits(this.Reserved2.Value().Value, 15, 0);
             writer.Write(bits);
             this.KeyboardShortcut.Render(writer);
             this.NameLength.Render(writer);
@@ -505,7 +505,7 @@ namespace Valrozo.Documents.Spreadsheets
             this.Reserved5.Render(writer);
             this.Reserved6.Render(writer);
             this.Reserved7.Render(writer);
-            byte? b = this.IsBuiltIn.Value;
+            byte? b = this.IsBuiltIn.Value();
             byte valueOrDefault = b.GetValueOrDefault();
             if (valueOrDefault == 0 && b != null)
             {

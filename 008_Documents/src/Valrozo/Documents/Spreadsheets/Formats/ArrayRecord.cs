@@ -21,7 +21,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
             // A size of zero means there is no body, and ArrayBody stays null.
             if (this.ItemSize.Value != null && this.ItemSize.Value > 0)
             {
-                this.ArrayBody = new Valrozo.Documents.Spreadsheets.Formats.EntryListRecord2(reader, this.ItemSize.Value.Value);
+                this.ArrayBody = new Valrozo.Documents.Spreadsheets.Formats.EntryListRecord2(reader, this.ItemSize.Value().Value);
             }
         }
         

@@ -33,7 +33,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
                 if ((recType == 61721))
                 {
                     // The selection is handed the stored size so it knows how far its data goes.
-                    this.Selection = new Valrozo.Documents.Spreadsheets.Formats.SelectionRecord(reader, this.RecordSize.Value.Value);
+                    this.Selection = new Valrozo.Documents.Spreadsheets.Formats.SelectionRecord(reader, this.RecordSize.Value().Value);
                 }
                 else
                 {

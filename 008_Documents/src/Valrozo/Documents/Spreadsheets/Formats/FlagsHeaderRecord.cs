@@ -66,11 +66,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
             // single and locked set with reserved 0 gives 0x9.
             Valrozo.Documents.Spreadsheets.Formats.UInt32Field bits = new Valrozo.Documents.Spreadsheets.Formats.UInt32Field(0u);
             // Each flag must hold a value; a flag left null throws here.
-            bits.SetBits(this.IsSingle.Value.Value, 0, 1);
-            bits.SetBits(this.IsGrouped.Value.Value, 1, 1);
-            bits.SetBits(this.IsHidden.Value.Value, 2, 1);
-            bits.SetBits(this.IsLocked.Value.Value, 3, 1);
-            bits.SetBits(this.ReservedBits.Value.Value, 4, 28);
+            bits.SetBits(this.IsSingle.Value().Value, 0, 1);
+            bits.SetBits(this.IsGrouped.Value().Value, 1, 1);
+            bits.SetBits(this.IsHidden.Value().Value, 2, 1);
+            bits.SetBits(this.IsLocked.Value().Value, 3, 1);
+            bits.SetBits(this.ReservedBits.Value().Value, 4, 28);
             writer.Write(bits);
             this.OptionsBlock.Render(writer);
         }

@@ -80,12 +80,12 @@ namespace Valrozo.Documents.Spreadsheets.Formats
             // PackedBits 5 gives 0x51.
             Valrozo.Documents.Spreadsheets.Formats.BitField bits = new Valrozo.Documents.Spreadsheets.Formats.BitField(0);
             // Each flag needs a value; a null flag throws when the record is saved.
-            bits.SetBits(this.FlagOne.Value.Value, 0, 1);
-            bits.SetBits(this.FlagTwo.Value.Value, 1, 1);
-            bits.SetBits(this.FlagThree.Value.Value, 2, 1);
-            bits.SetBits(this.FlagFour.Value.Value, 3, 1);
+            bits.SetBits(this.FlagOne.Value().Value, 0, 1);
+            bits.SetBits(this.FlagTwo.Value().Value, 1, 1);
+            bits.SetBits(this.FlagThree.Value().Value, 2, 1);
+            bits.SetBits(this.FlagFour.Value().Value, 3, 1);
             // Values over 4095 do not fit the 12 bits given.
-            bits.SetBits((uint)this.PackedBits.Value.Value, 4, 12);
+            bits.SetBits((uint)this.PackedBits.Value().Value, 4, 12);
             writer.Write(bits);
             writer.Write(this.TrailingKind);
         }
