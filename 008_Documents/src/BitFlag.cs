@@ -22,6 +22,21 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			base.SetLength(1UL);
 		}
 
+		public BitFlag(bool? value)
+			: this(value.HasValue ? new byte?(value.Value ? (byte)1 : (byte)0) : null)
+		{
+		}
+
+		public BitFlag(ushort? value)
+			: this(value.HasValue ? new byte?((byte)value.Value) : null)
+		{
+		}
+
+		public BitFlag(int? value)
+			: this(value.HasValue ? new byte?((byte)value.Value) : null)
+		{
+		}
+
 		public BitFlag(byte? value, ulong offset, ulong length)
 		{
 			this.stored = value;
@@ -52,6 +67,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 		public byte? a()
 		{
 			return this.stored;
+		}
+
+		public void a(byte? value)
+		{
+			this.stored = value;
 		}
 
 		public byte? Get()

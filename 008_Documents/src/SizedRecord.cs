@@ -164,7 +164,7 @@ internal class AnnotationException : Exception
 }
 
 /// <summary>A record sequence that does not follow its grammar.</summary>
-internal class ParseException2 : InvalidDataException
+internal class ParseException2 : Exception
 {
     public ParseException2()
     {
@@ -177,7 +177,7 @@ internal class ParseException2 : InvalidDataException
 }
 
 /// <summary>A record that does not hold what its type asks for.</summary>
-internal class InvalidRecordException : InvalidDataException
+internal class InvalidRecordException : Exception
 {
     public InvalidRecordException()
     {

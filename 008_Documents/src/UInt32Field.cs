@@ -54,6 +54,11 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			return this.stored;
 		}
 
+		public void a(uint? value)
+		{
+			this.stored = value;
+		}
+
 		public uint? Get()
 		{
 			return this.stored;
