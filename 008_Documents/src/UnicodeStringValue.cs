@@ -115,6 +115,14 @@ internal class UnicodeStringValue : BinaryValue
 		return encoding.GetBytes(this.GetText());
 	}
 	
+	/// <summary>
+	/// Sets the text from its UTF-16 bytes; a closing zero character is dropped.
+	/// </summary>
+	public override void SetBytes(byte[] value)
+	{
+		this.SetText(value == null ? null : encoding.GetString(value).TrimEnd('\0'));
+	}
+	
 	public override string ToString()
 	{
 		return this.GetText();
