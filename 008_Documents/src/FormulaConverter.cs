@@ -1,4 +1,5 @@
-using FunctionId = ValueCode;
+extern alias xls;
+using FunctionId = xls::ValueCode;
 using System;
 using System.Collections.Generic;
 using System.IO;

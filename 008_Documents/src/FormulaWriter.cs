@@ -1,4 +1,5 @@
-using FormulaFunction = ValueCode;
+extern alias xls;
+using FormulaFunction = xls::ValueCode;
 using System;
 using System.Collections.Generic;
 
