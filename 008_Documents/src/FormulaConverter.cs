@@ -1,3 +1,5 @@
+extern alias xls;
+using FunctionId = xls::ValueCode;
 using System;
 using System.Collections.Generic;
 using System.IO;
