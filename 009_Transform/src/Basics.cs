@@ -16,12 +16,13 @@ internal enum ElementKind : int
     r = Value22, s = Value23, t = Value24, u = Value25, v = Value26, w = Value27, x = Value28, y = Value30,
     z = Value31,
     Paragraph = c, Span = c, Link = i, Run = i, Image = j, List = l, ListItem = m, Table = t, Cell = v,
-    CellBody = v, GridColumn = w, TableGrid = x, Row = y
+    CellBody = v, GridColumn = w, TableGrid = x, Row = y, GroupEnd = d
 }
 
 internal enum Colour : byte
 {
-    Value1 = 1, Value4 = 4, Value3 = 3, Value0 = 0, Value2 = 2, Value5 = 5
+    Value1 = 1, Value4 = 4, Value3 = 3, Value0 = 0, Value2 = 2, Value5 = 5,
+    Auto = Value0
 }
 
 internal enum RtfStateKind : int
@@ -53,7 +54,7 @@ internal enum LevelKind : int
 internal enum ChangeKind : int
 {
     Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3,
-    Replace = Value0, b = Value1, Encoding = Value1, d = Value3
+    b = Value1, Encoding = Value1, d = Value3
 }
 
 internal enum StepKind : int
@@ -95,7 +96,8 @@ internal interface IBufferSink
 
 internal enum OutputMode : int
 {
-    Value0 = 0, Value1 = 1, Value2 = 2
+    Value0 = 0, Value1 = 1, Value2 = 2,
+    a = Value0, b = Value1, c = Value2
 }
 
 internal enum ItemKind : int
@@ -207,7 +209,8 @@ internal enum FrameTag : byte
 internal enum Color : byte
 {
     Value2 = 2, Value255 = 255, Value1 = 1, Value4 = 4, Value5 = 5, Value7 = 7, Value0 = 0, Value8 = 8, Value6 = 6,
-    Value3 = 3
+    Value3 = 3,
+    Empty = Value255
 }
 
 /// <summary>
@@ -237,7 +240,13 @@ internal enum RangeKind : byte
 internal enum Operation : byte
 {
     Value3 = 3, Value13 = 13, Value10 = 10, Value12 = 12, Value11 = 11, Value0 = 0, Value2 = 2, Value7 = 7,
-    Value8 = 8, Value4 = 4, Value6 = 6, Value5 = 5, Value9 = 9, Value1 = 1
+    Value8 = 8, Value4 = 4, Value6 = 6, Value5 = 5, Value9 = 9, Value1 = 1,
+    ParagraphTop = Value0, ParagraphLeft = Value1, ParagraphBottom = Value2, ParagraphRight = Value3,
+    f = ParagraphTop, n = ParagraphLeft, g = ParagraphBottom, a = ParagraphRight,
+    ScopeColor = ParagraphTop, FrameColor = ParagraphLeft, RecordColor = ParagraphBottom, BaseColor = ParagraphRight,
+    RowTop = Value4, RowLeft = Value5, RowBottom = Value6, RowRight = Value7, RowInsideHorizontal = Value8, RowInsideVertical = Value9,
+    SlotOne = RowTop, SlotTwo = RowLeft, SlotThree = RowBottom, SlotFour = RowRight, SlotFive = RowInsideHorizontal, SlotSix = RowInsideVertical,
+    CellTop = Value10, CellLeft = Value11, CellBottom = Value12, CellRight = Value13
 }
 
 internal enum PairKind : byte
@@ -272,7 +281,9 @@ internal enum CharMapTable : byte
 
 internal enum Alignment : byte
 {
-    Value2 = 2, Value1 = 1, Value3 = 3, Value5 = 5, Value0 = 0, Value4 = 4, Value6 = 6, Value7 = 7
+    Value2 = 2, Value1 = 1, Value3 = 3, Value5 = 5, Value0 = 0, Value4 = 4, Value6 = 6, Value7 = 7,
+    None = Value0, b = Value1, Default = Value1, Empty = Value1, DefaultWidth = Value1, DefaultGap = Value1,
+    Start = Value2, Content = Value2, Justify = Value3, End = Value4, Center = Value5, Distribute = Value6
 }
 
 internal enum TriState : int

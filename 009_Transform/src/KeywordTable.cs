@@ -130,7 +130,7 @@ internal static class KeywordTable
 		entries[84] = new Entry("bullet", 1810, 8226, 0, 0);
 		entries[85] = new Entry("pnstart", 4857, 0, 0, 0);
 		entries[86] = new Entry("lquote", 3274, 8216, 0, 0);
-		entries[87] = new Entry("red", 2692, 0, 0, 0);
+		entries[87] = new Entry("red", 2692, 0, 0, 2);
 		entries[88] = new Entry("brdrinset", 3447, 0, 0, 5);
 		entries[89] = new Entry("brdroutset", 5000, 0, 0, 6);
 		entries[90] = new Entry("trkeep", 6772, 0, 0, 0);
@@ -351,7 +351,7 @@ internal static class KeywordTable
 		entries[305] = new Entry("fldinst", 205, 0, 0, 0);
 		entries[306] = new Entry("", 0, 0, 0, 0);
 		entries[307] = new Entry("", 0, 0, 0, 0);
-		entries[308] = new Entry("blue", 4693, 0, 0, 2);
+		entries[308] = new Entry("blue", 4693, 0, 0, 0);
 		entries[309] = new Entry("ulw", 3491, 0, 0, 0);
 		entries[310] = new Entry("", 0, 0, 0, 0);
 		entries[311] = new Entry("", 0, 0, 0, 0);

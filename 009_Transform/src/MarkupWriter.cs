@@ -54,9 +54,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.connection = connection;
             this.emitter.f();
-            if (this.connection != null && this.connection.g())
+            if (this.connection != null && this.connection.IsActive())
             {
-                this.connection.a(true, this.emitter);
+                this.connection.WriteEntry(true, this.emitter);
             }
         }
         else
@@ -229,9 +229,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         if (!this.nested)
         {
             this.emitter.f();
-            if (this.connection != null && this.connection.g())
+            if (this.connection != null && this.connection.IsActive())
             {
-                this.connection.a(true, this.emitter);
+                this.connection.WriteEntry(true, this.emitter);
             }
         }
         // The code page goes back to the default; a charset attribute changes it again later.
@@ -461,14 +461,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 }
                 if (!this.nested)
                 {
-                    if (this.connection != null && this.connection.g())
+                    if (this.connection != null && this.connection.IsActive())
                     {
                         if (this.blankLinePending)
                         {
                             this.emitter.l();
                             this.blankLinePending = false;
                         }
-                        this.connection.a(false, this.emitter);
+                        this.connection.WriteEntry(false, this.emitter);
                     }
                     this.emitter.p();
                     this.emitter.o();
@@ -739,7 +739,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                             Operand height = this.ReadLength(attribute);
                             if (height.az())
                             {
-                                this.imageHeight = height.at();
+                                this.imageHeight = height.ToPixels();
                                 // A value that reads as 0 becomes 1, so 0 is kept free to mean no
                                 // size was given. Both sizes are reset to 0 once the image is
                                 // written.
@@ -754,7 +754,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                             Operand width = this.ReadLength(attribute);
                             if (width.az())
                             {
-                                this.imageWidth = width.at();
+                                this.imageWidth = width.ToPixels();
                                 if (this.imageWidth == 0)
                                 {
                                     this.imageWidth = 1;

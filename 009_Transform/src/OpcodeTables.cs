@@ -1,3 +1,4 @@
+using Valrozo.Documents.Transform;
 /// <summary>
 /// Holds two position-indexed tables, Instructions and Bindings, built once by the static
 /// constructor below. The CLR runs that constructor before the first access to either field, so

@@ -27,11 +27,11 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 							FlushPendingState();
 						}
 						OpenElement(ElementKind.Image, true);
-						OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.ImageSource, "rtfimage://");
+						OpenedElement().WriteString(RtfCommandKind.None, Opcode.ImageSource, "rtfimage://");
 						isDirty = false;
 					}
 					// Size attributes are set only if the element just opened is really an image.
-					if (OpenedElement().Kind() == ElementKind.Image)
+					if (OpenedElement().Key() == ElementKind.Image)
 					{
 						if (colStart > 0)
 						{
@@ -46,7 +46,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 								// twips at 33 gives 330.5, which truncates to 330.
 								colIndex = (int)(colStart * heightScale / 100d + 0.5);
 							}
-							OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.Width, new Operand(RtfValueType.Twips, colIndex));
+							OpenedElement().WriteValue(RtfCommandKind.None, Opcode.Width, new Operand(RtfValueType.Twips, colIndex));
 						}
 						if (naturalWidth > 0)
 						{
@@ -58,7 +58,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 							{
 								displayWidth = (int)(naturalWidth * height / 100d + 0.5);
 							}
-							OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.Height, new Operand(RtfValueType.Twips, displayWidth));
+							OpenedElement().WriteValue(RtfCommandKind.None, Opcode.Height, new Operand(RtfValueType.Twips, displayWidth));
 						}
 					}
 				}
@@ -67,14 +67,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			{
 				if (tokenReader.CurrentValue() != ByteKind.Bookmark)
 				{
-					CharSegment text = headerStyle.GetText();
+					CharSegment text = headerStyle.AsSegment;
 					// Trailing blanks are dropped. A link with an empty href is not emitted, but
 					// the buffer is still cleared.
 					text.TrimEnd();
 					if (text.Length() != 0)
 					{
 						OpenElement(ElementKind.Link, false);
-						OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.LinkHref, text);
+						OpenedElement().WriteSlice(RtfCommandKind.None, Opcode.LinkHref, text);
 						CloseElement();
 						isDirty = false;
 					}
@@ -118,7 +118,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 					if (tokenReader.CurrentValue() != ByteKind.Field)
 					{
 						inPicture = false;
-						if (CurrentElement().Kind() == ElementKind.Link)
+						if (CurrentElement().Key() == ElementKind.Link)
 						{
 							CloseElement();
 						}
@@ -139,13 +139,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 							{
 								FlushPendingState();
 							}
-							else if (CurrentElement().Kind() == ElementKind.Link)
+							else if (CurrentElement().Key() == ElementKind.Link)
 							{
 								CloseElement();
 							}
 							target.TrimEnd();
 							OpenElement(ElementKind.Link, false);
-							OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.LinkTarget, target);
+							OpenedElement().WriteSlice(RtfCommandKind.None, Opcode.LinkTarget, target);
 							isDirty = false;
 						}
 						else if (ByteUtil.TryParseImage(ref headerStyle, out target))
@@ -156,7 +156,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 							}
 							target.TrimEnd();
 							OpenElement(ElementKind.Image, true);
-							OpenedElement().SetAttribute(RtfCommandKind.None, Opcode.ImageSource, target);
+							OpenedElement().WriteSlice(RtfCommandKind.None, Opcode.ImageSource, target);
 							isDirty = false;
 							inPicture = true;
 						}
@@ -167,7 +167,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				case ByteKind.CharacterGroup:
 					savedSpacing = tokenReader.Spacing();
 					savedFlags = tokenReader.Flags();
-					savedAlignment = tokenReader.Alignment();
+					savedAlignment = tokenReader.aw();
 					savedIndent = tokenReader.Indent();
 					savedLeading = tokenReader.Leading();
 					savedFontIndex = tokenReader.FontIndex();
@@ -213,33 +213,33 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			// A count of -1 means no field is open, so only a trailing link and span are closed.
 			if (-1 == currentField.Count)
 			{
-				if (CurrentElement().Kind() == ElementKind.Link)
+				if (CurrentElement().Key() == ElementKind.Link)
 				{
 					CloseElement();
 				}
-				if (CurrentElement().Kind() == ElementKind.Span)
+				if (CurrentElement().Key() == ElementKind.Span)
 				{
 					CloseElement();
 				}
 			}
 			else
 			{
-				CloseCurrentField();
+				CloseField();
 			}
 		}
 		else
 		{
-			CloseLevels(1);
+			SetTableDepth(1);
 		}
-		if (CurrentElement().Kind() == ElementKind.Field)
+		if (CurrentElement().Key() == ElementKind.Table)
 		{
 			EndFieldGroup();
 		}
-		if (CurrentElement().Kind() == ElementKind.Cell)
+		if (CurrentElement().Key() == ElementKind.Row)
 		{
 			UpdateCurrentCell();
 		}
-		CompleteGroup();
+		CloseRow(keepOuter);
 		// Re-arm flushing so the next content starts from freshly flushed state.
 		autoFlush = true;
 	}
@@ -250,15 +250,15 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		{
 			FlushPendingState();
 		}
-		if (CurrentElement().Kind() == ElementKind.Link)
+		if (CurrentElement().Key() == ElementKind.Link)
 		{
 			CloseElement();
 		}
-		if (CurrentElement().Kind() == ElementKind.Span)
+		if (CurrentElement().Key() == ElementKind.Span)
 		{
 			CloseElement();
 		}
-		if (CurrentElement().Kind() == ElementKind.Paragraph)
+		if (CurrentElement().Key() == ElementKind.ListItem)
 		{
 			CloseElement();
 		}
@@ -271,7 +271,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		{
 			// Flushing is skipped only for a cell at the last flushed row whose parent brush is
 			// not visible.
-			if (lastScale != currentRow || CurrentElement().Kind() != ElementKind.Cell || CurrentElement().GetBrush().GetParent().IsVisible())
+			if (lastScale != currentRow || CurrentElement().Key() != ElementKind.Row || CurrentElement().Span().Parent().IsVisible())
 			{
 				FlushPendingState();
 			}
@@ -286,32 +286,32 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		{
 			if (-1 == currentField.Count)
 			{
-				if (CurrentElement().Kind() == ElementKind.Link)
+				if (CurrentElement().Key() == ElementKind.Link)
 				{
 					CloseElement();
 				}
-				if (CurrentElement().Kind() == ElementKind.Span)
+				if (CurrentElement().Key() == ElementKind.Span)
 				{
 					CloseElement();
 				}
 			}
 			else
 			{
-				CloseCurrentField();
+				CloseField();
 			}
 		}
 		else
 		{
-			CloseLevels(1);
+			SetTableDepth(1);
 		}
-		if (CurrentElement().Kind() == ElementKind.Field)
+		if (CurrentElement().Key() == ElementKind.Table)
 		{
 			EndFieldGroup();
 			UpdateCurrentCell();
 		}
-		if (CurrentElement().Kind() == ElementKind.CellBody)
+		if (CurrentElement().Key() == ElementKind.CellBody)
 		{
-			CompleteGroup();
+			CloseCell();
 		}
 		Commit(false);
 		autoFlush = true;

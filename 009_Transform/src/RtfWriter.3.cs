@@ -7,31 +7,31 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     {
         // These checks run in order, so an i element can be closed, then a c, then an m, before
         // the l test.
-        if (this.w().i() == ElementKind.i) {
-            this.ae();
+        if (this.CurrentElement().Key() == ElementKind.i) {
+            this.CloseElement();
         }
         
-        if (this.w().i() == ElementKind.c) {
-            this.ae();
+        if (this.CurrentElement().Key() == ElementKind.c) {
+            this.CloseElement();
         }
         
-        if (this.w().i() == ElementKind.m) {
-            this.ae();
+        if (this.CurrentElement().Key() == ElementKind.m) {
+            this.CloseElement();
         }
         
-        if (this.w().i() == ElementKind.l) {
+        if (this.CurrentElement().Key() == ElementKind.l) {
             return;
         }
         
-        if (this.w().i() == ElementKind.t) {
+        if (this.CurrentElement().Key() == ElementKind.t) {
             this.EndFieldGroup();
         }
         
-        if (this.w().i() == ElementKind.y) {
+        if (this.CurrentElement().Key() == ElementKind.y) {
             this.UpdateCurrentCell();
         }
         
-        this.a(ElementKind.l, false);
+        this.OpenElement(ElementKind.l, false);
         this.currentField.Count = this.ar.ap();
         this.currentField.Kind = this.ar.y();
         this.currentField.Alignment = this.ar.aw();
@@ -42,7 +42,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // A weight of 1 is the default, so the command is written only for other weights.
         if (this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight != 1) {
-            this.aa().a(0, (Opcode)43, 
+            this.OpenedElement().WriteValue(0, (Opcode)43, 
                         new Operand((ValueKind)7, 
                                     (int)this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight));
         }
@@ -50,35 +50,35 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         // The value 0xFFFFFF means "not set" here, so it is not written, though it is still stored
         // as pendingColor.
         if (this.ar.ai() != 0xFFFFFF) {
-            this.aa().a(0, (Opcode)25, 
+            this.OpenedElement().WriteValue(0, (Opcode)25, 
                         new Operand(new PackedColor((uint)this.ar.ai())));
         }
         
         this.pendingColor = this.ar.ai();
         
         if (this.ar.aw() != Alignment.b) {
-            this.aa().a(0, (Opcode)42, 
+            this.OpenedElement().WriteValue(0, (Opcode)42, 
                         new Operand((Enum)(RtfEnumKind)this.ar.aw()));
         }
         
         if (this.ar.v() != 0) {
-            this.aa().a(0, (Opcode)28, 
+            this.OpenedElement().WriteValue(0, (Opcode)28, 
                         new Operand((RtfValueType)1, (int)this.ar.v()));
         }
         
         if (this.ar.af() != 0) {
-            this.aa().a(0, (Opcode)29, 
+            this.OpenedElement().WriteValue(0, (Opcode)29, 
                         new Operand((RtfValueType)1, (int)this.ar.af()));
         }
         
         // Only values 1 to 3 are written, after the value is truncated to a byte.
         if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
-            this.aa().a(0, (Opcode)23, 
+            this.OpenedElement().WriteValue(0, (Opcode)23, 
                         new Operand((Enum)(RtfStateKind)this.ar.ag()));
         }
         
         if (this.ar.ak()) {
-            this.aa().a(0, (Opcode)11, new Operand(this.ar.ak()));
+            this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.ar.ak()));
         }
         
         short font = this.ar.j();
@@ -95,25 +95,25 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         } else {
             // When k() is true for the entry's operand, AssignFont runs first, before that operand
             // is written.
-            if (this.fontEntries[font].Value.k()) {
+            if (this.fontEntries[font].Value.IsEmpty()) {
                 this.AssignFont(this.ar.j());
             }
             
-            this.aa().a(0, (Opcode)22, 
+            this.OpenedElement().WriteValue(0, (Opcode)22, 
                         this.fontEntries[this.ar.j()].Value);
         }
         
         this.listLevel = font;
         
         if (this.ar.h() != this.fallbackFontIndex) {
-            this.aa().a(0, (Opcode)21, 
+            this.OpenedElement().WriteValue(0, (Opcode)21, 
                         new Operand((RtfValueType)1, (int)this.ar.h()));
         }
         
         this.listId = this.ar.h();
         
         if (this.ar.ac() != 0) {
-            this.aa().a(0, (Opcode)20, 
+            this.OpenedElement().WriteValue(0, (Opcode)20, 
                         new Operand(new PackedColor((uint)this.ar.ac())));
         }
         
@@ -133,19 +133,19 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         || this.activeState.anchor != this.cellGrid[this.currentRow - 1].Offset 
                         || this.activeState.depth - this.activeState.anchor 
                          != this.cellGrid[this.currentRow - 1].Length) {
-                this.p();
+                this.CloseTable();
                 this.PushGroup();
             }
         }
         
         // This requires at least one open row; with currentRow at 0 the index would be -1.
-        this.cellGrid[this.currentRow - 1].Secondary = this.a(ElementKind.y, false);
+        this.cellGrid[this.currentRow - 1].Secondary = this.OpenElement(ElementKind.y, false);
         this.cellGrid[this.currentRow - 1].Depth = -1;
     }
     
     public void HandleCode(int code)
     {
-        this.g(code);
+        this.AddNbsp(code);
     }
     
     public void WriteText(char[] chars, int start, int length, CodePageInfo codePage)
@@ -155,7 +155,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     
     public void HandleEscape(int value)
     {
-        this.i(value);
+        this.AddSpace(value);
     }
     
     public void HandleControl(int value)
@@ -164,7 +164,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         if (this.autoFlush) {
             this.FlushPendingState();
         }
-        this.j(value);
+        this.AddTab(value);
     }
     
     private void PushGroup()
@@ -188,7 +188,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // Reset clears whatever the reused slot still held before Primary is set.
         this.cellGrid[this.currentRow - 1].Reset();
-        this.cellGrid[this.currentRow - 1].Primary = this.a(ElementKind.t, false);
+        this.cellGrid[this.currentRow - 1].Primary = this.OpenElement(ElementKind.t, false);
     }
     
     private void FlushPendingState()
@@ -196,7 +196,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         if (this.isDirty) {
             short font = this.ar.j();
             
-            if (font != -1 || this.fontEntries[0].Value.k()) {
+            if (font != -1 || this.fontEntries[0].Value.IsEmpty()) {
                 if (this.fontEntries[this.ar.j()].Name == null 
                             || this.fontEntries[this.ar.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
                             || this.fontEntries[this.ar.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
@@ -206,13 +206,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         this.AssignFont(this.ar.j());
                     }
                     
-                    this.aa().a(0, (Opcode)22, 
+                    this.OpenedElement().WriteValue(0, (Opcode)22, 
                                 this.fontEntries[this.ar.j()].Value);
                 }
             }
             
             if (this.ar.h() != defaultCode) {
-                this.aa().a(0, (Opcode)21, 
+                this.OpenedElement().WriteValue(0, (Opcode)21, 
                             new Operand((RtfValueType)1, (int)this.ar.h()));
             }
             
@@ -223,29 +223,29 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             this.isDirty = false;
         }
         
-        this.s();
+        this.UpdateLayout();
         
-        if (this.w().i() == ElementKind.d) {
-            this.a(ElementKind.c, false);
-        } else if (this.w().i() == ElementKind.t) {
+        if (this.CurrentElement().Key() == ElementKind.d) {
+            this.OpenElement(ElementKind.c, false);
+        } else if (this.CurrentElement().Key() == ElementKind.t) {
             this.EndFieldGroup();
             this.UpdateCurrentCell();
-        } else if (this.w().i() == ElementKind.y) {
+        } else if (this.CurrentElement().Key() == ElementKind.y) {
             this.UpdateCurrentCell();
-        } else if (this.w().i() == ElementKind.l) {
-            this.a(ElementKind.m, false);
+        } else if (this.CurrentElement().Key() == ElementKind.l) {
+            this.OpenElement(ElementKind.m, false);
             // The weight for the current level and item grows by one on each flush inside an
             // element of kind l.
             this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight++;
         }
         
         // Element v additionally opens a c element unless d() reports true.
-        if (this.w().i() == ElementKind.v && !this.w().d().f().d()) {
-            this.a(ElementKind.c, false);
+        if (this.CurrentElement().Key() == ElementKind.v && !this.CurrentElement().Span().Parent().IsNull()) {
+            this.OpenElement(ElementKind.c, false);
         }
         
         // Inside an m element, font, language, colour and positioning commands are skipped.
-        if (this.w().i() != ElementKind.m) {
+        if (this.CurrentElement().Key() != ElementKind.m) {
             short font = this.ar.j();
             
             if (font == -1 
@@ -255,32 +255,32 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         || this.fontEntries[font].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                 font = this.fallbackFontCode;
             } else {
-                if (this.fontEntries[font].Value.k()) {
+                if (this.fontEntries[font].Value.IsEmpty()) {
                     this.AssignFont(this.ar.j());
                 }
                 
-                this.aa().a(0, (Opcode)22, 
+                this.OpenedElement().WriteValue(0, (Opcode)22, 
                             this.fontEntries[this.ar.j()].Value);
             }
             
             this.listLevel = font;
             
             if (this.ar.h() != this.fallbackFontIndex) {
-                this.aa().a(0, (Opcode)21, 
+                this.OpenedElement().WriteValue(0, (Opcode)21, 
                             new Operand((RtfValueType)1, (int)this.ar.h()));
             }
             
             this.listId = this.ar.h();
             
             if (this.ar.ac() != 0) {
-                this.aa().a(0, (Opcode)20, 
+                this.OpenedElement().WriteValue(0, (Opcode)20, 
                             new Operand(new PackedColor((uint)this.ar.ac())));
             }
             
             this.colorIndex = this.ar.ac();
             
             if (this.ar.ai() != 0xFFFFFF) {
-                this.aa().a(0, (Opcode)25, 
+                this.OpenedElement().WriteValue(0, (Opcode)25, 
                             new Operand(new PackedColor((uint)this.ar.ai())));
             }
             
@@ -289,38 +289,38 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // These two values are written regardless of element kind whenever they are non-zero.
         if (this.ar.l() != 0) {
-            this.aa().a(0, (Opcode)30, 
+            this.OpenedElement().WriteValue(0, (Opcode)30, 
                         new Operand((RtfValueType)1, (int)this.ar.l()));
         }
         
         if (this.ar.z() != 0) {
-            this.aa().a(0, (Opcode)31, 
+            this.OpenedElement().WriteValue(0, (Opcode)31, 
                         new Operand((RtfValueType)1, (int)this.ar.z()));
         }
         
-        if (this.w().i() != ElementKind.m) {
+        if (this.CurrentElement().Key() != ElementKind.m) {
             if (this.ar.v() != 0) {
-                this.aa().a(0, (Opcode)32, 
+                this.OpenedElement().WriteValue(0, (Opcode)32, 
                             new Operand((RtfValueType)1, (int)this.ar.v()));
             }
             
             if (this.ar.af() != 0) {
-                this.aa().a(0, (Opcode)33, 
+                this.OpenedElement().WriteValue(0, (Opcode)33, 
                             new Operand((RtfValueType)1, (int)this.ar.af()));
             }
             
             if (this.ar.o() != 0) {
-                this.aa().a(0, (Opcode)24, 
+                this.OpenedElement().WriteValue(0, (Opcode)24, 
                             new Operand((RtfValueType)1, (int)this.ar.o()));
             }
             
             if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
-                this.aa().a(0, (Opcode)23, 
+                this.OpenedElement().WriteValue(0, (Opcode)23, 
                             new Operand((Enum)(RtfStateKind)this.ar.ag()));
             }
             
             if (this.ar.ak()) {
-                this.aa().a(0, (Opcode)11, new Operand(this.ar.ak()));
+                this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.ar.ak()));
             }
         }
         
@@ -347,7 +347,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                     this.RunSession();
                     return;
                 case Charset.e: 
-                    this.b(this.documentContext.l());
+                    this.ProcessKeyword(this.documentContext.l());
                     return;
                 case Charset.h: 
                     this.EmitElement(this.documentContext.l());
@@ -357,14 +357,14 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         }
         
         // Picture sizing applies only while the current output element is of kind j.
-        if (this.aa().i() != ElementKind.j) {
+        if (this.OpenedElement().Key() != ElementKind.j) {
             return;
         }
         
         // The event's height comes from naturalWidth and its width from colStart. Lines 364-365
         // store the callback's values back the same way, so both places must change together.
-        int pictureHeight = new Operand((RtfValueType)1, this.naturalWidth).at();
-        int pictureWidth = new Operand((RtfValueType)1, this.colStart).at();
+        int pictureHeight = new Operand((RtfValueType)1, this.naturalWidth).ToPixels();
+        int pictureWidth = new Operand((RtfValueType)1, this.colStart).ToPixels();
         
         // A non-positive height or width skips the callback entirely.
         if (pictureHeight <= 0 || pictureWidth <= 0) {
@@ -378,7 +378,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         picture.PictureScaleY = this.height;
         
         this.documentContext.l().EmitPicture(
-         new RtfPictureDataEventHandler(this.a), picture);
+         new RtfPictureDataEventHandler(this.OnRtfPictureData), picture);
         
         // The callback can suppress the picture. Then neither size nor link is written.
         if (!picture.OutputPicture) {
@@ -407,7 +407,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                     this.colIndex = (int) (this.colStart * this.heightScale / 100.0 + 0.5);
                 }
                 
-                this.aa().a(0, (Opcode)36, 
+                this.OpenedElement().WriteValue(0, (Opcode)36, 
                             new Operand((RtfValueType)1, this.colIndex));
             }
             
@@ -418,7 +418,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                     this.displayWidth = (int) (this.naturalWidth * this.height / 100.0 + 0.5);
                 }
                 
-                this.aa().a(0, (Opcode)37, 
+                this.OpenedElement().WriteValue(0, (Opcode)37, 
                             new Operand((RtfValueType)1, this.displayWidth));
             }
         }
@@ -426,7 +426,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         // The link is written whenever the callback kept the picture and set a non-empty Url, even
         // if the size was left unchanged.
         if (!string.IsNullOrEmpty(picture.Url)) {
-            this.aa().a(0, (Opcode)49, picture.Url);
+            this.OpenedElement().WriteString(0, (Opcode)49, picture.Url);
         }
     }
     

@@ -31,14 +31,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
     {
         // Skips elements up to the first GroupEnd, then a second span only when the connection
         // reports more.
-        while(this.ReadNextHandle().GetKind() != ElementKind.GroupEnd)
+        while(this.ReadNextHandle().Key() != ElementKind.GroupEnd)
         {
             this.SkipHandle();
         }
 
-        if(this.connection != null && this.connection.HasMore())
+        if(this.connection != null && this.connection.IsBuffered())
         {
-            while(this.ReadNextHandle().GetKind() != ElementKind.GroupEnd)
+            while(this.ReadNextHandle().Key() != ElementKind.GroupEnd)
             {
                 this.SkipHandle();
             }

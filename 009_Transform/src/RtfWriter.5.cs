@@ -28,13 +28,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             // Keyword 1 is consumed without clearing endPending, so the next keyword is still
             // treated as the destination, and it also sets ignoreBreaks so an unknown destination
             // after it gets its level marked rather than handled.
-            if (token.Flags() == 1)
+            if (token.Flags == 1)
             {
                ignoreBreaks = true;
                continue;
             }
             endPending = false;
-            switch (token.Flags())
+            switch (token.Flags)
             {
                case 8:
                case 15:
@@ -211,8 +211,8 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
          }
          // The numeric parameter of the keyword; toggles treat any nonzero value as on, and index
          // keywords check it against a range before use.
-         int size = token.Size();
-         switch (token.Flags())
+         int size = token.Size;
+         switch (token.Flags)
          {
             case 4:
             case 5:
@@ -257,7 +257,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 217:
                // The target value for each of these keywords comes from KeywordTable, looked up by
                // keyword number, so adding a keyword here needs an entry in that table.
-               output = (Operation)(byte)KeywordTable.it[token.Flags()].b;
+               output = (Operation)(byte)KeywordTable.it[token.Flags].b;
                break;
             case 11:
             case 14:
@@ -287,7 +287,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 320:
             case 327:
             case 329:
-               this.ApplyColorTag((Color)(byte)KeywordTable.it[token.Flags()].b);
+               this.ApplyColorTag((Color)(byte)KeywordTable.it[token.Flags].b);
                break;
             case 17:
                this.tokenReader.n(size != 0);
@@ -299,7 +299,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 273:
                if (this.tokenReader.t() == ByteKind.y)
                {
-                  this.tokenReader.a((Alignment)(byte)KeywordTable.it[token.Flags()].b);
+                  this.tokenReader.a((Alignment)(byte)KeywordTable.it[token.Flags].b);
                }
                break;
             case 40:
@@ -321,7 +321,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 47:
                if ((byte)this.tokenReader.t() == 0 || (this.tokenReader.t() == ByteKind.g && !this.inPicture))
                {
-                  this.u();
+                  this.AddLineBreak();
                }
                break;
             case 50:
@@ -409,7 +409,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // Each of these keywords writes one byte of paragraphIndex, and the table value
                   // picks the byte; for example, b = 2 gives shift 16, so size 0x1FF clears bits
                   // 16..23 and stores 0xFF there, with only the low 8 bits of size kept.
-                  int shift = KeywordTable.it[token.Flags()].b * 8;
+                  int shift = KeywordTable.it[token.Flags].b * 8;
                   paragraphIndex &= ~(255 << shift);
                   paragraphIndex |= (size & 255) << shift;
                }
@@ -418,7 +418,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 99:
                if (size >= 0 && size < fontIndex && this.newState != null && this.newState.EnsureCapacity())
                {
-                  this.newState.entries[this.newState.index].style = (StyleKind)(byte)KeywordTable.it[token.Flags()].b;
+                  this.newState.entries[this.newState.index].style = (StyleKind)(byte)KeywordTable.it[token.Flags].b;
                }
                break;
             case 98:
@@ -455,7 +455,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 119:
             case 139:
             case 140:
-               this.tokenReader.a((Colour)(byte)KeywordTable.it[token.Flags()].b);
+               this.tokenReader.a((Colour)(byte)KeywordTable.it[token.Flags].b);
                break;
             case 112:
                if (this.tokenReader.t() == ByteKind.i || this.tokenReader.t() == ByteKind.a || this.tokenReader.t() == ByteKind.ab)
@@ -465,8 +465,8 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // once.
                   if (this.tokenReader.j() >= 0 && this.tokenReader.j() < fontCount)
                   {
-                     fontEntries[this.tokenReader.j()].Name = ByteUtil.a(this.headerStyle);
-                     this.headerStyle.g();
+                     fontEntries[this.tokenReader.j()].Name = ByteUtil.ToText(this.headerStyle);
+                     this.headerStyle.Clear();
                      this.tokenReader.c((short)(-1));
                   }
                   short font = this.documentContext.c((short)size);
@@ -489,9 +489,9 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      // A pending operand on the font entry is handed to the base writer once and
                      // then replaced by Operand.yp, so choosing the same font again does not emit
                      // it a second time.
-                     if (fontEntries[font].Value.l())
+                     if (fontEntries[font].Value.IsRefCounted())
                      {
-                        base.a(fontEntries[font].Value);
+                        base.ReleaseValue(fontEntries[font].Value);
                         fontEntries[font].Value = Operand.yp;
                      }
                   }
@@ -568,9 +568,9 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                {
                   this.FlushPendingState();
                }
-               this.a(ElementKind.j, true);
-               ChannelHandle channel = this.aa();
-               channel.a((RtfCommandKind)0, (Opcode)49, "objattph://");
+               this.OpenElement(ElementKind.j, true);
+               ChannelHandle channel = this.OpenedElement();
+               channel.WriteString((RtfCommandKind)0, (Opcode)49, "objattph://");
                isDirty = false;
                break;
             }

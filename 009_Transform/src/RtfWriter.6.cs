@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Valrozo.Documents.Transform;
 
 internal partial class RtfWriter : RtfWriterBase2, IDisposable
 {
@@ -418,22 +419,23 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             case ByteKind.Name:
                 endPending = false;
                 // Name destinations are buffered into the header buffer with a 256 character cap.
-                this.headerStyle.Fill(decoder, 256 /*0x100*/);
+                this.headerStyle.AppendEncoded(decoder, 256 /*0x100*/);
                 return;
 
             case ByteKind.TableEntry:
                 endPending = false;
                 this.headerStyle.Clear();
-                // Reads the table entry in buffer-sized chunks and stops at the first ';', which
-                // ends the entry; a chunk without ';' is discarded before the next read.
-                while (this.headerStyle.Fill(decoder, this.headerStyle.Capacity()))
+                // Reads the table text in buffer-sized chunks; each ';' ends one colour entry,
+                // whose value the \red, \green and \blue words built in paragraphIndex.
+                while (this.headerStyle.AppendEncoded(decoder, this.headerStyle.Capacity))
                 {
-                    for (int i = 0; i < this.headerStyle.Length(); i++)
+                    for (int i = 0; i < this.headerStyle.Length; i++)
                     {
-                        if (this.headerStyle.CharAt(i) == ';')
+                        if (this.headerStyle[i] == ';')
                         {
-                            endPending = false;
-                            return;
+                            if (fontIndex < runLengths.Length)
+                                runLengths[fontIndex++] = paragraphIndex;
+                            paragraphIndex = 0;
                         }
                     }
 
@@ -445,7 +447,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             case ByteKind.Instruction:
                 endPending = false;
                 // Buffered and instruction text allow up to 4096 characters, far more than names.
-                this.headerStyle.Fill(decoder, 4096 /*0x1000*/);
+                this.headerStyle.AppendEncoded(decoder, 4096 /*0x1000*/);
                 return;
 
             case ByteKind.Picture:
@@ -489,51 +491,51 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             // only differences from the default are written.
             if (this.tokenReader.GetLength() != listId)
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, (int)this.tokenReader.GetLength()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, (int)this.tokenReader.GetLength()));
             }
 
             if (this.tokenReader.IsBold())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Bold, new Operand(this.tokenReader.IsBold()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Bold, new Operand(this.tokenReader.IsBold()));
             }
 
             if (this.tokenReader.IsItalic())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Italic, new Operand(this.tokenReader.IsItalic()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Italic, new Operand(this.tokenReader.IsItalic()));
             }
 
             if (this.tokenReader.IsUnderline())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Underline, new Operand(this.tokenReader.IsUnderline()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Underline, new Operand(this.tokenReader.IsUnderline()));
             }
 
             if (this.tokenReader.IsSuperscript())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Superscript, new Operand(this.tokenReader.IsSuperscript()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Superscript, new Operand(this.tokenReader.IsSuperscript()));
                 // Superscript and subscript also shrink the font to two thirds of the current size
                 // in integer arithmetic; for example 24 becomes 16 and 25 becomes 16.
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, this.tokenReader.GetLength() * 2 / 3));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, this.tokenReader.GetLength() * 2 / 3));
             }
 
             if (this.tokenReader.IsSubscript())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Subscript, new Operand(this.tokenReader.IsSubscript()));
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, this.tokenReader.GetLength() * 2 / 3));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Subscript, new Operand(this.tokenReader.IsSubscript()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.FontSize, new Operand(RtfValueType.Number, this.tokenReader.GetLength() * 2 / 3));
             }
 
             if (this.tokenReader.IsStrikeout())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Strikeout, new Operand(this.tokenReader.IsStrikeout()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Strikeout, new Operand(this.tokenReader.IsStrikeout()));
             }
 
             if (this.tokenReader.IsSmallCaps())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.SmallCaps, new Operand(this.tokenReader.IsSmallCaps()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.SmallCaps, new Operand(this.tokenReader.IsSmallCaps()));
             }
 
             if (this.tokenReader.IsHidden())
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.Hidden, new Operand(this.tokenReader.IsHidden()));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.Hidden, new Operand(this.tokenReader.IsHidden()));
             }
 
             // A font index of -1 means no font; the font value is built lazily the first time an
@@ -545,17 +547,17 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
                     this.AssignFont(this.tokenReader.FontIndex());
                 }
 
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.FontFamily, fontEntries[(int)this.tokenReader.FontIndex()].Value);
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.FontFamily, fontEntries[(int)this.tokenReader.FontIndex()].Value);
             }
 
             if (this.tokenReader.ForeColor() != colorIndex)
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.ForeColor, new Operand(new PackedColor((uint)this.tokenReader.ForeColor())));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.ForeColor, new Operand(new PackedColor((uint)this.tokenReader.ForeColor())));
             }
 
             if (this.tokenReader.BackColor() != pendingColor)
             {
-                this.NewChannel().Write(default(RtfCommandKind), Opcode.BackColor, new Operand(new PackedColor((uint)this.tokenReader.BackColor())));
+                this.NewChannel().WriteValue(default(RtfCommandKind), Opcode.BackColor, new Operand(new PackedColor((uint)this.tokenReader.BackColor())));
             }
 
             this.tokenReader.SetEnabled(false);
@@ -637,13 +639,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
             ArrayRef resolver = this.CreateList(false, out styler);
 
-            styler.Append(specific);
+            styler.Add(specific);
 
-            styler.Append(generic);
+            styler.Add(generic);
 
-            styler.Close();
+            styler.Commit();
 
-            value = resolver.ToOperand();
+            value = resolver.AsNode();
         }
         else if (fontEntries[(int)index].Name != null)
         {
@@ -808,9 +810,9 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
     /// </summary>
     void IDisposable.Dispose()
     {
-        this.headerStyle.Free();
+        this.headerStyle.Release();
 
-        this.auxBuffer.Free();
+        this.auxBuffer.Release();
 
         if (this.documentContext != null && (object)this.documentContext is IDisposable)
         {

@@ -334,7 +334,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             Undenary = 16
         }
     }
-    internal struct CellInfo
+    internal partial struct CellInfo
     {
         public bool IsEmpty;
         public bool IsLocked;

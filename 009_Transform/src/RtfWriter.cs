@@ -84,7 +84,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		connection = encodeWriter;
 		imageRegistry = sink;
 
-		imageRegistry.Register(CreateHandle(), ChangeKind.Replace, (string)null);
+		imageRegistry.Register(CreateHandle(), ac.b, (string)null);
 
 		tokenReader = new CounterState();
 		tokenReader.Initialize();
@@ -157,15 +157,15 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		BeginDocument();
 
 		ChannelHandle channel = RunProperties();
-		channel.Write(RtfCommandKind.Set, Opcode.FontName, fontEntries[(int)tokenReader.FontIndex()].Name);
-		RunProperties().Write(RtfCommandKind.Set, Opcode.FontSize,
+		channel.WriteString(RtfCommandKind.Set, Opcode.FontName, fontEntries[(int)tokenReader.FontIndex()].Name);
+		RunProperties().WriteValue(RtfCommandKind.Set, Opcode.FontSize,
 			new Operand(RtfValueType.Integer, (int)tokenReader.FontSize()));
 
 		// Starts with no open field, so the first UpdateLayout opens one.
 		currentField.Count = -1;
 		isDirty = true;
 		if (connection != null)
-			connection.Start();
+			connection.Reset();
 	}
 	//----------------------------------------------------------
 	private void UpdateLayout()
@@ -197,30 +197,30 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		if (currentField.Count != -1)
 			CloseField();
 
-		if (CurrentElement().Kind() == ElementKind.Run)
+		if (CurrentElement().Key() == ElementKind.Run)
 			CloseElement();
-		if (CurrentElement().Kind() == ElementKind.Paragraph)
+		if (CurrentElement().Key() == ElementKind.Paragraph)
 			CloseElement();
 
 		// Going shallower or staying at the same depth closes at least one table, with any open
-		// cell and row inside it, then keeps closing until currentRow drops below depth. Going
+		// cell and row inside it, then keeps closing until currentRow comes down to depth. Going
 		// deeper opens groups until currentRow reaches depth.
 		if (currentRow >= depth)
 		{
 			do
 			{
-				if (CurrentElement().Kind() == ElementKind.Cell)
+				if (CurrentElement().Key() == ElementKind.Cell)
 					CloseCell();
-				if (CurrentElement().Kind() == ElementKind.Row)
+				if (CurrentElement().Key() == ElementKind.Row)
 					CloseRow(true);
 				CloseTable();
-			} while (currentRow < depth);
+			} while (currentRow > depth);
 			return;
 		}
 
-		if (CurrentElement().Kind() == ElementKind.Table)
+		if (CurrentElement().Key() == ElementKind.Table)
 			EndFieldGroup();
-		if (CurrentElement().Kind() == ElementKind.Row)
+		if (CurrentElement().Key() == ElementKind.Row)
 			UpdateCurrentCell();
 
 		do
@@ -245,20 +245,20 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	{
 		CloseElement();
 		// cellGrid is indexed by depth minus one, so currentRow must be at least 1 here.
-		cellGrid[currentRow - 1].Tertiary = ChannelHandle.None;
+		cellGrid[currentRow - 1].Tertiary = ChannelHandle.Empty;
 	}
 	//----------------------------------------------------------
 	private void CloseField()
 	{
-		if (CurrentElement().Kind() == ElementKind.Run)
+		if (CurrentElement().Key() == ElementKind.Run)
 			CloseElement();
-		if (CurrentElement().Kind() == ElementKind.Paragraph)
+		if (CurrentElement().Key() == ElementKind.Paragraph)
 			CloseElement();
 		// Closes from the innermost element outward: run, then paragraph, hyperlink and field.
 		// Each check only fires if that kind is on top, so absent levels are skipped.
-		if (CurrentElement().Kind() == ElementKind.Hyperlink)
+		if (CurrentElement().Key() == ElementKind.ListItem)
 			CloseElement();
-		if (CurrentElement().Kind() == ElementKind.Field)
+		if (CurrentElement().Key() == ElementKind.List)
 			CloseElement();
 		// -1 marks "no open field"; UpdateLayout compares against it and the constructor starts in
 		// this state.
@@ -286,8 +286,8 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		if (state != null)
 		{
 			closeTable = state.isHidden;
-			Brush table = cellGrid[level].Primary.Node();
-			Brush row = cellGrid[level].Secondary.Node();
+			Brush table = cellGrid[level].Primary.Span();
+			Brush row = cellGrid[level].Secondary.Span();
 
 			if (state.limit != 0)
 				row.SetAttribute(Opcode.Height, new Operand(RtfValueType.Integer, (int)state.limit));
@@ -482,7 +482,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		}
 
 		CloseElement();
-		cellGrid[level].Secondary = ChannelHandle.None;
+		cellGrid[level].Secondary = ChannelHandle.Empty;
 		cellGrid[level].IsEmpty = false;
 
 		// A row can close its table only when the caller passes keepTable false. SetTableDepth
@@ -495,7 +495,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	{
 		// The grid is prepended so it comes before the rows, with one column per grid entry
 		// holding its width.
-		Brush table = cellGrid[currentRow - 1].Primary.Node();
+		Brush table = cellGrid[currentRow - 1].Primary.Span();
 		Brush grid = base.CreateElement(ElementKind.TableGrid);
 		table.Prepend(grid);
 
@@ -508,7 +508,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		}
 
 		CloseElement();
-		cellGrid[currentRow - 1].Primary = ChannelHandle.None;
+		cellGrid[currentRow - 1].Primary = ChannelHandle.Empty;
 		// currentRow is the table nesting depth, and closing a table lowers it by one.
 		currentRow--;
 	}

@@ -122,7 +122,7 @@ internal class RtfWriterOptions : RtfWriterBase
 			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null) : null;
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
-			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
+			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;
 		}
 		// In direct mode (OutputMode.c) a title, author, tables, embedded pictures or a font table
@@ -167,7 +167,7 @@ internal class RtfWriterOptions : RtfWriterBase
 			}
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
-			rtfWriter.a(new RtfPictureDataEventHandler(this.OnPictureData));
+			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;
 		}
 		RtfFieldResult field = stream as RtfFieldResult;

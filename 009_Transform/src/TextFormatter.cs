@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Valrozo.Documents.Transform;
 
 internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 {
@@ -67,7 +68,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             ChannelHandle channel = this.aa();
             // Passes 9 minus the rank, so a more specific selector gives a smaller number. An
             // id-and-class-and-tag key (rank 7) passes 2; a tag-only key (rank 1) passes 8.
-            channel.a(9 - key.ComparisonRank, styleIds[index]);
+            channel.WriteValue(9 - key.ComparisonRank, styleIds[index]);
         }
     }
 
@@ -421,10 +422,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                             Descriptor handler = attributeHandler;
                             Document.c text = attribute.q();
                             Operand operand = handler.Invoke(text.f(), this);
-                            if (!operand.k())
+                            if (!operand.IsEmpty())
                             {
                                 ChannelHandle channel = this.aa();
-                                channel.a(AttributeCommand, attributeOpcode, operand);
+                                channel.WriteValue(AttributeCommand, attributeOpcode, operand);
                             }
 
                             return;
@@ -450,10 +451,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         Operand result = attributeHandler.Invoke(this.valueBuffer.d(), this);
-        if (!result.k())
+        if (!result.IsEmpty())
         {
             ChannelHandle channel = this.aa();
-            channel.a(AttributeCommand, attributeOpcode, result);
+            channel.WriteValue(AttributeCommand, attributeOpcode, result);
         }
 
         this.valueBuffer.g();
@@ -611,7 +612,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                         }
 
                         Operand operand = this.EvaluateDeclaration(declaration);
-                        if (operand.k())
+                        if (operand.IsEmpty())
                         {
                             continue;
                         }
@@ -625,7 +626,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                         }
 
                         ChannelHandle channel = this.aa();
-                        channel.a(PropertyCommand, opcode, operand);
+                        channel.WriteValue(PropertyCommand, opcode, operand);
                     }
                 }
             }
@@ -789,7 +790,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     }
 
                     Operand operand = this.EvaluateDeclaration(declaration);
-                    if (!operand.k())
+                    if (!operand.IsEmpty())
                     {
                         properties.a(OpcodeTables.Bindings[index].a(), operand);
                     }
@@ -882,9 +883,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 if (depth == 0)
                 {
                     ChannelHandle before = this.aa();
-                    before.a(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
+                    before.WriteValue(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
                     ChannelHandle after = this.aa();
-                    after.a(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
+                    after.WriteValue(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
                 }
 
                 depth++;
@@ -897,7 +898,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         ChannelHandle channel = this.aa();
-        Brush added = channel.d();
+        Brush added = channel.Span();
         Brush parent = added.c();
         // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
         // MoveNode.

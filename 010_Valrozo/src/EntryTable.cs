@@ -1,5 +1,7 @@
 using System;
+using Valrozo.Documents.Transform;
 
+using Attributes = PairBitSet;
 using LineBox = Operand;
 using SlotTable = dx;
 using ComplexityException = LimitExceededException;
@@ -34,7 +36,7 @@ internal struct EntryTable
 		public void Reset(int hash)
 		{
 			this.Hash = hash;
-			this.Summary.Clear();
+			this.Summary.Reset();
 			this.Lookup.Clear();
 			this.EntryCount = 0;
 			this.Revision = 0;
@@ -226,9 +228,9 @@ internal struct EntryTable
 
 	private void Place(int bucket, CharCode code, LineBox node)
 	{
-		if (Attributes.IsAttributeCode(code))
+		if (Attributes.IsValidSlot(code))
 		{
-			this.buckets[bucket].Summary.Set(code, node.RawValue());
+			this.buckets[bucket].Summary.SetSlotValue(code, node);
 			return;
 		}
 		int foundBucket;
@@ -277,7 +279,7 @@ internal struct EntryTable
 	{
 		int bucket = this.FindBucket(hash);
 		SlotCursor cursor = this.Document.GetCursor(slot);
-		this.buckets[bucket].Summary.Merge(cursor.GetNode());
+		this.buckets[bucket].Summary.UnionWith(cursor.GetNode());
 		CharRange[] items = cursor.GetItems();
 		if (items == null)
 		{
@@ -299,7 +301,7 @@ internal struct EntryTable
 	public void AddRange(int hash, Attributes attributes, CharRange[] ranges)
 	{
 		int bucket = this.FindBucket(hash);
-		this.buckets[bucket].Summary.Merge(attributes);
+		this.buckets[bucket].Summary.UnionWith(attributes);
 		if (ranges == null)
 		{
 			return;
@@ -321,7 +323,7 @@ internal struct EntryTable
 		constraint = this.Tracker;
 		for (int bucket = 0; bucket < this.bucketCount; bucket++)
 		{
-			attributes.Merge(this.buckets[bucket].Summary);
+			attributes.MergeFrom(this.buckets[bucket].Summary);
 		}
 		if (this.entryTotal == 0)
 		{

@@ -21,12 +21,12 @@ internal struct NodeWriter
 
 	public int Count()
 	{
-		return this.writer.Pending.Count();
+		return this.writer.Pending.Count;
 	}
 
 	public LineBox GetNode(int index)
 	{
-		return this.writer.Pending.Get(index);
+		return this.writer.Pending[index];
 	}
 
 	public void Add(LineBox node)

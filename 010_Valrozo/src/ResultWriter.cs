@@ -19,48 +19,48 @@ internal struct ResultWriter
 
 	public void WriteRaw(CharCode code, LineBox box)
 	{
-		this.writer.l.c(0, code, box);
+		this.writer.l.Add(0, code, box);
 	}
 
 	public void WriteResult(CharCode code, StringRef value)
 	{
-		this.writer.l.c(0, code, value.ToNode());
+		this.writer.l.Add(0, code, value.ToNode());
 	}
 
 	public void WriteString(CharCode code, string text)
 	{
-		StringRef fu = this.writer.av(false, text);
-		this.writer.l.c(0, code, fu.ToNode());
+		StringRef fu = this.writer.InternString(false, text);
+		this.writer.l.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteSegment(CharCode code, CharSegment segment)
 	{
-		StringRef fu = this.writer.ay(false, segment);
-		this.writer.l.c(0, code, fu.ToNode());
+		StringRef fu = this.writer.InternChars(false, segment);
+		this.writer.l.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteChars(CharCode code, char[] chars, int start, int length)
 	{
-		StringRef fu = this.writer.ay(false, new CharSegment(chars, start, length));
-		this.writer.l.c(0, code, fu.ToNode());
+		StringRef fu = this.writer.InternChars(false, new CharSegment(chars, start, length));
+		this.writer.l.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteBuffer(CharCode code, ArrayRef buffer)
 	{
 		// Takes a reference before handing the buffer on, so the caller keeps its own hold.
 		buffer.AddRef();
-		this.writer.l.c(0, code, buffer.AsNode());
+		this.writer.l.Add(0, code, buffer.AsNode());
 	}
 
 	public void WriteOut(CharCode code, out NodeWriter nodeWriter)
 	{
-		ArrayRef fu = this.writer.a1(false, out nodeWriter);
-		this.writer.l.c(0, code, fu.AsNode());
+		ArrayRef fu = this.writer.CreateList(false, out nodeWriter);
+		this.writer.l.Add(0, code, fu.AsNode());
 	}
 
 	public void ReleaseSlot()
 	{
 		// Fills three fields of this slot's entry in place through out arguments.
-		this.writer.l.g(out this.writer.k.um[this.slot].anv, out this.writer.k.um[this.slot].ant, out this.writer.k.um[this.slot].anu);
+		this.writer.l.Export(out this.writer.k.um[this.slot].anv, out this.writer.k.um[this.slot].ant, out this.writer.k.um[this.slot].anu);
 	}
 }

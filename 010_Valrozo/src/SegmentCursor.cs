@@ -1,6 +1,7 @@
 using System;
 using Valrozo.Documents.Transform;
 
+using Attributes = PairBitSet;
 using BaseWriter = RtfWriterBase2;
 using FontInfo = Brush;
 using LineBox = Operand;
@@ -107,19 +108,19 @@ internal struct ChannelHandle
 	{
 		if (A_2.az())
 		{
-			this.writer.bq(A_2).AddRef();
+			this.writer.GetStringRef(A_2).AddRef();
 		}
 		else if (A_2.ay())
 		{
-			this.writer.bo(A_2).AddRef();
+			this.writer.GetArrayRef(A_2).AddRef();
 		}
-		this.writer.ane.c((byte)A_0, A_1, A_2);
+		this.writer.ane.Add((byte)A_0, A_1, A_2);
 	}
 
 	public void WriteDescriptor(Channel A_0, CharCode A_1, StringRef A_2)
 	{
 		A_2.AddRef();
-		this.writer.ane.c((byte)A_0, A_1, A_2.ToNode());
+		this.writer.ane.Add((byte)A_0, A_1, A_2.ToNode());
 	}
 
 	/// <summary>
@@ -127,42 +128,42 @@ internal struct ChannelHandle
 	/// </summary>
 	public void WriteString(Channel A_0, CharCode A_1, string A_2)
 	{
-		StringRef er = this.writer.av(false, A_2);
-		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+		StringRef er = this.writer.InternString(false, A_2);
+		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteSlice(Channel A_0, CharCode A_1, CharSegment A_2)
 	{
-		StringRef er = this.writer.ay(false, A_2);
-		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+		StringRef er = this.writer.InternChars(false, A_2);
+		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteChars(Channel A_0, CharCode A_1, char[] A_2, int A_3, int A_4)
 	{
-		StringRef er = this.writer.ay(false, new CharSegment(A_2, A_3, A_4));
-		this.writer.ane.c((byte)A_0, A_1, er.ToNode());
+		StringRef er = this.writer.InternChars(false, new CharSegment(A_2, A_3, A_4));
+		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteFormat(Channel A_0, CharCode A_1, ArrayRef A_2)
 	{
 		A_2.AddRef();
-		this.writer.ane.c((byte)A_0, A_1, A_2.AsNode());
+		this.writer.ane.Add((byte)A_0, A_1, A_2.AsNode());
 	}
 
 	public void WriteOut(Channel A_0, CharCode A_1, out NodeWriter A_2)
 	{
-		ArrayRef co = this.writer.a1(false, out A_2);
-		this.writer.ane.c((byte)A_0, A_1, co.AsNode());
+		ArrayRef co = this.writer.CreateList(false, out A_2);
+		this.writer.ane.Add((byte)A_0, A_1, co.AsNode());
 	}
 
 	public void WriteInt(int A_0, int A_1)
 	{
-		this.writer.ane.j(A_0, A_1);
+		this.writer.ane.Transfer(A_0, A_1);
 	}
 
 	public void WriteRef(int A_0, SlotCursor A_1)
 	{
-		this.writer.ane.j(A_0, A_1.Index());
+		this.writer.ane.Transfer(A_0, A_1.Index());
 	}
 
 	static ChannelHandle()

@@ -1,5 +1,6 @@
 using System;
 
+using Attributes = PairBitSet;
 using SlotTable = dx;
 using HandlerRef = Descriptor;
 using CharCode = Opcode;
@@ -71,7 +72,7 @@ namespace Valrozo
 				/// </summary>
 				public bool IsEmpty()
 				{
-					return this.Table.um[this.Slot].anu.f() && (this.Table.um[this.Slot].anv == null || this.Table.um[this.Slot].anv.Length == 0);
+					return this.Table.um[this.Slot].anu.IsEmpty() && (this.Table.um[this.Slot].anv == null || this.Table.um[this.Slot].anv.Length == 0);
 				}
 
 				public Attributes GetNode()

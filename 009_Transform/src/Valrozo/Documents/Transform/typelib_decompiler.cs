@@ -53,7 +53,14 @@ internal enum Opcode : ushort
     Op10 = 10, Op14 = 14, Op15 = 15, Op18 = 18, Op20 = 20, Op22 = 22, Op21 = 21, Op37 = 37, Op48 = 48, Op47 = 47, Op46 = 46, Op49 = 49, Op3 = 3, Op17 = 17,
     Op16 = 16, Op28 = 28, Op32 = 32, Op41 = 41, Op43 = 43, Op42 = 42, Op50 = 50, Op16B = 16, Op13 = 13, Op0 = 0, Op44 = 44,
     Op45 = 45, Op12 = 12, Op27 = 27, Op29 = 29, Op33 = 33, Op11 = 11, Op8 = 8, Op7 = 7, Op5 = 5, Op6 = 6,
-    Op23 = 23, Op30 = 30, Op34 = 34, Op4 = 4, Op26 = 26, Op36 = 36
+    Op23 = 23, Op30 = 30, Op34 = 34, Op4 = 4, Op26 = 26, Op36 = 36,
+    c = Op1, y = Op2, ay = Op3, @as = Op4, at = Op5, au = Op6, ar = Op7, i = Op8, aa = Op9, Hidden = Op10, aq = Op11,
+    p = Op17, z = Op18, ak = Op19, q = Op20, s = Op21, r = Op22, av = Op23, k = Op24, b = Op25, al = Op26, ax = Op27,
+    ac = Op28, ap = Op29, aw = Op30, g = Op31, ab = Op32, ao = Op33, am = Op34, an = Op35, a0 = Op36, t = Op37, u = Op38,
+    w = Op39, v = Op40, h = Op41, af = Op42, ae = Op43, az = Op44, x = Op49,
+    Bold = c, Italic = y, Underline = ay, Strikeout = @as, Subscript = at, Superscript = au, SmallCaps = ar, VerticalMerge = aa,
+    BackColor = p, ColumnSpan = ak, ForeColor = q, FontSize = s, FontName = r, FontFamily = r, Shading = b, RowSpan = al,
+    Indent = ab, Width = a0, Height = t, LinkHref = u, LinkTarget = w, ImageSource = x
 }
 
 internal enum NodeBase : byte
@@ -88,7 +95,9 @@ internal enum FilterResult : uint
 internal enum ValueKind : byte
 {
     Kind10 = 10, Kind2 = 2, Kind1 = 1, Kind6 = 6, Kind20 = 20, Kind13 = 13, Kind5 = 5, Kind14 = 14, Kind10B = 10, Kind8 = 8, Kind15 = 15, Kind7 = 7,
-    Kind19 = 19, Kind17 = 17, Kind18 = 18, Kind17B = 17, Kind4 = 4, Kind0 = 0, Kind9 = 9, Kind12 = 12, Kind16 = 16, Kind11 = 11, Kind3 = 3
+    Kind19 = 19, Kind17 = 17, Kind18 = 18, Kind17B = 17, Kind4 = 4, Kind0 = 0, Kind9 = 9, Kind12 = 12, Kind16 = 16, Kind11 = 11, Kind3 = 3,
+    Null = Kind0, Twips = Kind1, Mono = Kind2, Gray = Kind3, Enum = Kind4, Color = Kind5, Bool = Kind6, Integer = Kind7, Emf = Kind8,
+    Pixels = Kind9, Points = Kind10, HtmlFontUnits = Kind11, RelativeHtmlFontUnits = Kind12, Percentage = Kind13
 }
 
 internal interface IEncodingChangeListener
@@ -137,7 +146,8 @@ internal enum LicenseType
 
 internal enum RtfValueType : byte
 {
-    Type0 = 0, Type5 = 5, Type9 = 9, Type10 = 10, Type7 = 7, Type4 = 4, Type6 = 6, Type13 = 13, Type12 = 12, Type3 = 3, Type8 = 8, Type2 = 2, Type11 = 11, Type1 = 1
+    Type0 = 0, Type5 = 5, Type9 = 9, Type10 = 10, Type7 = 7, Type4 = 4, Type6 = 6, Type13 = 13, Type12 = 12, Type3 = 3, Type8 = 8, Type2 = 2, Type11 = 11, Type1 = 1,
+    Twips = Type1, Integer = Type1, Number = Type1
 }
 
 internal enum FrameExtra : byte
@@ -397,7 +407,8 @@ internal enum KeywordId : ushort
 
 internal enum RtfCommandKind : byte
 {
-    Command0 = 0, Command9 = 9, Command1 = 1, Command10 = 10
+    Command0 = 0, Command9 = 9, Command1 = 1, Command10 = 10,
+    None = Command0, Set = Command0
 }
 
 internal delegate Operand Descriptor(CharSegment segment, RtfWriterBase2 writer);
@@ -477,7 +488,7 @@ internal enum EncodingKind : uint
     Kind6 = 0x30000000, Kind6B = 0x30000000, Kind4 = 0x20000000, Kind7 = 0x38000000, Kind5 = 0x28000000, Kind2 = 0x10000000,
     Kind6C = 0x30000000, Kind1 = 0x8000000, Kind3 = 0x18000000, Kind0 = 0U, Kind4B = 0x20000000,
     j = Kind0, a = Kind1, h = Kind2, c = Kind3, e = Kind4, f = Kind5, i = Kind6,
-    Text = a, Symbol = h, Keyword = c, Group = e
+    Text = a, Symbol = h, Keyword = c, Group = e, None = Kind0
 }
 
 /// <summary>
@@ -493,7 +504,12 @@ internal enum ByteKind : byte
 {
     Kind3 = 3, Kind32 = 32, Kind4 = 4, Kind13 = 13, Kind14 = 14, Kind16 = 16, Kind15 = 15, Kind20 = 20, Kind1 = 1, Kind33 = 33, Kind21 = 21, Kind8 = 8,
     Kind11 = 11, Kind9 = 9, Kind10 = 10, Kind6 = 6, Kind7 = 7, Kind12 = 12, Kind19 = 19, Kind22 = 22, Kind26 = 26, Kind23 = 23, Kind25 = 25, Kind24 = 24, Kind17 = 17, Kind18 = 18,
-    Kind27 = 27, Kind2 = 2, Kind0 = 0, Kind30 = 30, Kind28 = 28, Kind31 = 31, Kind29 = 29, Kind5 = 5
+    Kind27 = 27, Kind2 = 2, Kind0 = 0, Kind30 = 30, Kind28 = 28, Kind31 = 31, Kind29 = 29, Kind5 = 5,
+    i = Kind1, ab = Kind2, a = Kind3, c = Kind4, p = Kind6, q = Kind7, l = Kind8, n = Kind9, o = Kind10, e = Kind14,
+    g = Kind15, f = Kind16, y = Kind17, s = Kind19, aa = Kind27, b = Kind32,
+    Text = Kind0, None = Kind5, Skip = Kind5, FontTable = i, Name = i, Info = ab, Stylesheet = a, TableEntry = c,
+    CharacterGroup = l, Field = e, FieldResult = g, ObjectText = g, FieldInstruction = f, Instruction = f,
+    ParagraphGroup = y, Shape = s, Picture = aa, Bookmark = b, Buffered = b
 }
 
 namespace Valrozo.Documents.Transform

@@ -1,0 +1,339 @@
+using System;
+using System.Text;
+
+/// <summary>
+/// Writes the format tree out: it walks the nodes of the store it is registered with and calls a
+/// start method on entering each node and an end method on leaving it. The writers for HTML and
+/// RTF override the methods of the node kinds they write.
+/// </summary>
+internal abstract class IRtfSink : IDisposable
+{
+	private dx store;
+
+	private ac flags;
+
+	private string comment;
+
+	private bool ended;
+
+	/// <summary>
+	/// Takes the store whose tree is to be written, with the options of the writer that builds it.
+	/// </summary>
+	public void Register(dx store, ac flags, string comment)
+	{
+		this.store = store;
+		this.flags = flags;
+		this.comment = comment;
+		this.ended = false;
+	}
+
+	/// <summary>
+	/// Writes the tree; true once everything is written.
+	/// </summary>
+	public bool HasPending()
+	{
+		if (!this.ended)
+		{
+			if (this.store.NodeCount > 1)
+			{
+				this.Write(this.store.Node(1));
+			}
+			if (!this.TryEndDocument())
+			{
+				return false;
+			}
+			this.ended = true;
+		}
+		return true;
+	}
+
+	private void Write(Brush node)
+	{
+		int index = node.Index();
+		bool descend;
+		switch (node.Kind())
+		{
+		case ElementKind.z:
+			this.ProcessFieldCode(node, index);
+			return;
+		case ElementKind.j:
+			this.WriteFontName(node, index);
+			return;
+		case ElementKind.w:
+			this.WriteShadingProperties(node, index);
+			return;
+		case ElementKind.d:
+		case ElementKind.g:
+			descend = this.WriteDocumentHeader(node, index);
+			break;
+		case ElementKind.c:
+			descend = this.WriteCellProperties(node, index);
+			break;
+		case ElementKind.m:
+			descend = this.ProcessRowProperties(node, index);
+			break;
+		case ElementKind.l:
+			descend = this.WriteListProperties(node, index);
+			break;
+		case ElementKind.t:
+			descend = this.WriteTableProperties(node, index);
+			break;
+		case ElementKind.y:
+			descend = this.WriteColorRun(node, index);
+			break;
+		case ElementKind.v:
+			descend = this.WriteImageProperties(node, index);
+			break;
+		case ElementKind.u:
+			descend = this.WriteParagraphSpacing(node, index);
+			break;
+		case ElementKind.i:
+			descend = this.ProcessBookmarkStart(node, index);
+			break;
+		case ElementKind.h:
+			descend = this.WriteSectionEnd(node, index);
+			break;
+		case ElementKind.k:
+			descend = this.WriteBodyStart(node, index);
+			break;
+		case ElementKind.q:
+			descend = this.ProcessTrailingBlock(node, index);
+			break;
+		case ElementKind.b:
+			descend = this.WriteDocumentBody(node, index);
+			break;
+		case ElementKind.x:
+			descend = this.AcceptNode(node, index);
+			break;
+		case ElementKind.n:
+			descend = this.AcceptRun(node, index);
+			break;
+		case ElementKind.a:
+			descend = this.AcceptStyle(node, index);
+			break;
+		case ElementKind.f:
+			descend = this.AcceptField(node, index);
+			break;
+		case ElementKind.e:
+		case ElementKind.s:
+		case ElementKind.p:
+			descend = this.CanSkip(node, index);
+			break;
+		default:
+			descend = true;
+			break;
+		}
+		if (descend)
+		{
+			for (Brush child = node.FirstChild(); !child.IsNull(); child = child.NextSibling())
+			{
+				this.Write(child);
+			}
+		}
+		switch (node.Kind())
+		{
+		case ElementKind.d:
+		case ElementKind.g:
+			this.WriteSectionProperties(node, index);
+			break;
+		case ElementKind.c:
+			this.WriteListItem(node, index);
+			break;
+		case ElementKind.m:
+			this.ProcessListBreak(node, index);
+			break;
+		case ElementKind.l:
+			this.ProcessTableRow(node, index);
+			break;
+		case ElementKind.t:
+			this.ProcessPageNumber(node, index);
+			break;
+		case ElementKind.y:
+			this.ProcessTabCharacter(node, index);
+			break;
+		case ElementKind.v:
+			this.ProcessSymbolRun(node, index);
+			break;
+		case ElementKind.u:
+			this.ProcessBreakMarker(node, index);
+			break;
+		case ElementKind.i:
+			this.ProcessColumnStack(node, index);
+			break;
+		case ElementKind.h:
+			this.ProcessHorizontalRule(node, index);
+			break;
+		case ElementKind.k:
+			this.ProcessParagraphEnd(node, index);
+			break;
+		case ElementKind.q:
+			this.ProcessBlockEnd(node, index);
+			break;
+		case ElementKind.b:
+			this.ProcessCellEnd(node, index);
+			break;
+		case ElementKind.x:
+			this.SkipNoteReference(node, index);
+			break;
+		case ElementKind.n:
+			this.SkipGroup(node, index);
+			break;
+		case ElementKind.a:
+			this.SkipDrawing(node, index);
+			break;
+		case ElementKind.f:
+			this.SkipFootnote(node, index);
+			break;
+		case ElementKind.e:
+		case ElementKind.s:
+		case ElementKind.p:
+			this.ProcessSectionMark(node, index);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Starts over, for the next document.
+	/// </summary>
+	protected void a3()
+	{
+		this.ended = false;
+	}
+
+	/// <summary>
+	/// The store being written.
+	/// </summary>
+	protected dx a4()
+	{
+		return this.store;
+	}
+
+	/// <summary>
+	/// The comment to write into the head of the output, if any.
+	/// </summary>
+	protected string a7()
+	{
+		return this.comment;
+	}
+
+	protected ac a9()
+	{
+		return this.flags;
+	}
+
+	public virtual bool TryEndDocument()
+	{
+		return true;
+	}
+
+	/// <summary>
+	/// Whether the output can follow an encoding the input declares.
+	/// </summary>
+	public virtual bool SupportsNesting()
+	{
+		return false;
+	}
+
+	public virtual bool CanWriteNext()
+	{
+		return true;
+	}
+
+	public virtual void SetEncoding(Encoding encoding)
+	{
+	}
+
+	protected virtual void ReleaseWriter(bool disposing)
+	{
+	}
+
+	void IDisposable.Dispose()
+	{
+		this.ReleaseWriter(true);
+		GC.SuppressFinalize(this);
+	}
+
+	protected virtual bool ProcessFieldCode(Brush node, int index) { return true; }
+
+	protected virtual void WriteFontName(Brush node, int index) { }
+
+	protected virtual void WriteShadingProperties(Brush node, int index) { }
+
+	protected virtual void WriteLineBreak(Brush node, int index) { }
+
+	protected virtual bool WriteDocumentHeader(Brush node, int index) { return true; }
+
+	protected virtual void WriteSectionProperties(Brush node, int index) { }
+
+	protected virtual bool WriteCellProperties(Brush node, int index) { return true; }
+
+	protected virtual void WriteListItem(Brush node, int index) { }
+
+	protected virtual bool ProcessRowProperties(Brush node, int index) { return true; }
+
+	protected virtual void ProcessListBreak(Brush node, int index) { }
+
+	protected virtual bool WriteListProperties(Brush node, int index) { return true; }
+
+	protected virtual void ProcessTableRow(Brush node, int index) { }
+
+	protected virtual bool WriteTableProperties(Brush node, int index) { return true; }
+
+	protected virtual void ProcessPageNumber(Brush node, int index) { }
+
+	protected virtual bool WriteColorRun(Brush node, int index) { return true; }
+
+	protected virtual void ProcessTabCharacter(Brush node, int index) { }
+
+	protected virtual bool WriteImageProperties(Brush node, int index) { return true; }
+
+	protected virtual void ProcessSymbolRun(Brush node, int index) { }
+
+	protected virtual bool WriteParagraphSpacing(Brush node, int index) { return true; }
+
+	protected virtual void ProcessBreakMarker(Brush node, int index) { }
+
+	protected virtual bool ProcessBookmarkStart(Brush node, int index) { return true; }
+
+	protected virtual void ProcessColumnStack(Brush node, int index) { }
+
+	protected virtual bool WriteSectionEnd(Brush node, int index) { return true; }
+
+	protected virtual void ProcessHorizontalRule(Brush node, int index) { }
+
+	protected virtual bool WriteBodyStart(Brush node, int index) { return true; }
+
+	protected virtual void ProcessParagraphEnd(Brush node, int index) { }
+
+	protected virtual bool ProcessTrailingBlock(Brush node, int index) { return true; }
+
+	protected virtual void ProcessBlockEnd(Brush node, int index) { }
+
+	protected virtual bool WriteDocumentBody(Brush node, int index) { return true; }
+
+	protected virtual void ProcessCellEnd(Brush node, int index) { }
+
+	protected virtual bool AcceptNode(Brush node, int index) { return true; }
+
+	protected virtual void SkipNoteReference(Brush node, int index) { }
+
+	protected virtual bool AcceptRun(Brush node, int index) { return true; }
+
+	protected virtual void SkipGroup(Brush node, int index) { }
+
+	protected virtual bool AcceptStyle(Brush node, int index) { return true; }
+
+	protected virtual void SkipDrawing(Brush node, int index) { }
+
+	protected virtual bool AcceptField(Brush node, int index) { return true; }
+
+	protected virtual void SkipFootnote(Brush node, int index) { }
+
+	protected virtual bool CanSkip(Brush node, int index) { return true; }
+
+	protected virtual void ProcessSectionMark(Brush node, int index) { }
+
+	protected virtual void ProcessPageEnd(Brush node, int index) { }
+
+	protected virtual void SkipPictureData(Brush node, int index) { }
+}
