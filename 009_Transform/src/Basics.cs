@@ -199,7 +199,15 @@ internal enum FrameTag : byte
     Value214 = 214, Value180 = 180, Value89 = 89, Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136,
     Value220 = 220, Value162 = 162, Value198 = 198, Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182,
     Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37, Value27 = 27, Value219 = 219, Value23 = 23,
-    Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10, Value47 = 47, Value171 = 171, Value181 = 181
+    Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10, Value47 = 47, Value171 = 171, Value181 = 181,
+    a3 = Value4, a5 = Value5, a7 = Value65, ad = Value6, aj = Value7, al = Value8, am = Value9, ao = Value10,
+    ax = Value24, ba = Value11, bj = Value52, bl = Value12, bt = Value13, bz = Value14, c1 = Value15,
+    cc = Value16, ce = Value201, cf = Value17, cg = Value18, cj = Value19, ck = Value20, cl = Value21,
+    cm = Value22, cp = Value23, cx = Value25, d7 = Value199, dd = Value27, dg = Value28, ds = Value29,
+    dz = Value30, e0 = Value31, e2 = Value32, el = Value33, eo = Value34, ep = Value35, er = Value26,
+    es = Value36, eu = Value37, ev = Value38, ex = Value39, ez = Value40, fa = Value41, fb = Value42,
+    fc = Value43, fd = Value44, fe = Value45, fi = Value46, fq = Value47, j = Value48, r = Value49, y = Value50,
+    fg = Value0, Unknown = Value0, Text = Value1, Raw = Value2, Plain = Value3
 }
 
 /// <summary>

@@ -62,6 +62,9 @@ internal abstract class IRtfSink : IDisposable
 		case ElementKind.w:
 			this.WriteShadingProperties(node, index);
 			return;
+		case ElementKind.h:
+			this.WriteLineBreak(node, index);
+			return;
 		case ElementKind.d:
 		case ElementKind.g:
 			descend = this.WriteDocumentHeader(node, index);
@@ -70,7 +73,7 @@ internal abstract class IRtfSink : IDisposable
 			descend = this.WriteCellProperties(node, index);
 			break;
 		case ElementKind.m:
-			descend = this.ProcessRowProperties(node, index);
+			descend = this.WriteParagraphSpacing(node, index);
 			break;
 		case ElementKind.l:
 			descend = this.WriteListProperties(node, index);
@@ -85,13 +88,10 @@ internal abstract class IRtfSink : IDisposable
 			descend = this.WriteImageProperties(node, index);
 			break;
 		case ElementKind.u:
-			descend = this.WriteParagraphSpacing(node, index);
+			descend = this.WriteSectionEnd(node, index);
 			break;
 		case ElementKind.i:
 			descend = this.ProcessBookmarkStart(node, index);
-			break;
-		case ElementKind.h:
-			descend = this.WriteSectionEnd(node, index);
 			break;
 		case ElementKind.k:
 			descend = this.WriteBodyStart(node, index);
@@ -140,7 +140,7 @@ internal abstract class IRtfSink : IDisposable
 			this.WriteListItem(node, index);
 			break;
 		case ElementKind.m:
-			this.ProcessListBreak(node, index);
+			this.ProcessBreakMarker(node, index);
 			break;
 		case ElementKind.l:
 			this.ProcessTableRow(node, index);
@@ -155,13 +155,10 @@ internal abstract class IRtfSink : IDisposable
 			this.ProcessSymbolRun(node, index);
 			break;
 		case ElementKind.u:
-			this.ProcessBreakMarker(node, index);
+			this.ProcessHorizontalRule(node, index);
 			break;
 		case ElementKind.i:
 			this.ProcessColumnStack(node, index);
-			break;
-		case ElementKind.h:
-			this.ProcessHorizontalRule(node, index);
 			break;
 		case ElementKind.k:
 			this.ProcessParagraphEnd(node, index);

@@ -48,7 +48,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	private void OpenFormattingTags(FontInfo info)
 	{
-		d6 properties = info.m();
+		d6 properties = info.Properties();
 		if (!properties.MoveNext())
 		{
 			return;
@@ -56,40 +56,40 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		CharRange property = properties.c();
 		while (true)
 		{
-			switch (property.b())
+			switch (property.GetCode())
 			{
 				case CharCode.c:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.y);
 					}
 					break;
 				case CharCode.y:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.cl);
 					}
 					break;
 				case CharCode.ay:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.fd);
 					}
 					break;
 				case CharCode.at:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.ev);
 					}
 					break;
 				case CharCode.au:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.ex);
 					}
 					break;
 				case CharCode.@as:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bn(NameToken.es);
 					}
@@ -97,24 +97,24 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				case CharCode.ar:
 					writer.bn(NameToken.eo);
 					writer.bo(NameToken.eu);
-					writer.bf(property.e().r() ? "font-variant: small-caps;" : "font-variant: normal;");
+					writer.bf(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
 					break;
 				case CharCode.i:
 					writer.bn(NameToken.eo);
 					writer.bo(NameToken.eu);
-					writer.bf(property.e().r() ? "text-transform: uppercase;" : "text-transform: none;");
+					writer.bf(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
 					break;
 				case CharCode.aq:
 					writer.bn(NameToken.eo);
 					writer.bo(NameToken.bj);
-					writer.bf(property.e().r() ? "rtl" : "ltr");
+					writer.bf(property.GetNode().GetBool() ? "rtl" : "ltr");
 					break;
 				case CharCode.p:
 				{
 					writer.bn(NameToken.eo);
 					writer.bo(NameToken.eu);
 					writer.bf("background-color:");
-					PackedColor color = property.e().a4();
+					PackedColor color = property.GetNode().GetColor();
 					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 					break;
 				}
@@ -140,13 +140,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		while (true)
 		{
-			CharCode code = property.b();
+			CharCode code = property.GetCode();
 			if (code == CharCode.r)
 			{
 				writer.bo(NameToken.bt);
-				if (property.e().ay())
+				if (property.GetNode().IsMulti())
 				{
-					ArrayRef names = this.a4().f(property.e());
+					ArrayRef names = this.a4().GetArray(property.GetNode());
 					for (int i = 0; i < names.Count(); i++)
 					{
 						string name = names.GetEntry(i).Text();
@@ -159,40 +159,40 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				}
 				else
 				{
-					string name = this.a4().g(property.e()).Text();
+					string name = this.a4().GetString(property.GetNode()).Text();
 					writer.bf(name);
 				}
 			}
 			else if (code == CharCode.s)
 			{
-				LineBox size = property.e();
-				if (size.aw())
+				LineBox size = property.GetNode();
+				if (size.IsLength())
 				{
 					writer.bo(NameToken.el);
-					writer.bf(LineBox.g(size.ak()).ToString());
+					writer.bf(LineBox.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
 				}
-				else if (size.ax())
+				else if (size.IsHtmlFontUnits())
 				{
 					writer.bo(NameToken.el);
-					writer.bf(size.a3().ToString());
+					writer.bf(size.ToInt32().ToString());
 				}
-				else if (size.ar() && size.a3() != 0)
+				else if (size.IsRelativeHtmlFontUnits() && size.ToInt32() != 0)
 				{
 					writer.bo(NameToken.el);
-					if (size.a3() > 0)
+					if (size.ToInt32() > 0)
 					{
-						writer.bf("+" + size.a3().ToString());
+						writer.bf("+" + size.ToInt32().ToString());
 					}
 					else
 					{
-						writer.bf(size.a3().ToString());
+						writer.bf(size.ToInt32().ToString());
 					}
 				}
 			}
 			else if (code == CharCode.q)
 			{
 				writer.bo(NameToken.a5);
-				PackedColor color = property.e().a4();
+				PackedColor color = property.GetNode().GetColor();
 				writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 			}
 			else
@@ -209,7 +209,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	private void CloseFormattingTags(FontInfo info)
 	{
-		ek properties = info.z();
+		ek properties = info.ReverseProperties();
 		if (!properties.MoveNext())
 		{
 			return;
@@ -217,40 +217,40 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		CharRange property = properties.c();
 		while (true)
 		{
-			switch (property.b())
+			switch (property.GetCode())
 			{
 				case CharCode.c:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.y);
 					}
 					break;
 				case CharCode.y:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.cl);
 					}
 					break;
 				case CharCode.ay:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.fd);
 					}
 					break;
 				case CharCode.at:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.ev);
 					}
 					break;
 				case CharCode.au:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.ex);
 					}
 					break;
 				case CharCode.@as:
-					if (property.e().r())
+					if (property.GetNode().GetBool())
 					{
 						writer.bq(NameToken.es);
 					}
@@ -270,7 +270,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					while (properties.MoveNext())
 					{
 						property = properties.c();
-						CharCode code = property.b();
+						CharCode code = property.GetCode();
 						if (code != CharCode.r && code != CharCode.s && code != CharCode.q)
 						{
 							exhausted = false;
@@ -294,8 +294,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override bool ProcessFieldCode(FontInfo info, int index)
 	{
-		uint position = info.x();
-		while (position != info.v())
+		uint position = info.TextBegin();
+		while (position != info.TextEnd())
 		{
 			SlotTable.TextBuffer buffer = this.a4().z(position);
 			int length = buffer.g();
@@ -498,13 +498,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override void WriteListItem(FontInfo info, int index)
 	{
-		LineBox marker = info.ao(CharCode.am);
-		LineBox level = info.ao(CharCode.an);
-		if (!marker.ao() && marker.r())
+		LineBox marker = info.GetAttribute(CharCode.am);
+		LineBox level = info.GetAttribute(CharCode.an);
+		if (!marker.IsEmpty() && marker.GetBool())
 		{
 			writer.bq(NameToken.dz);
 		}
-		else if (level.ao() || level.m() == 0)
+		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
 			if ((int)this.a9() != 0)
 			{
@@ -518,7 +518,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		else
 		{
-			for (int i = 0; i < level.m(); i++)
+			for (int i = 0; i < level.ToInt32(); i++)
 			{
 				writer.bq(NameToken.bl);
 			}
@@ -598,9 +598,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	protected override void ProcessTableRow(FontInfo info, int index)
 	{
 		this.CloseFormattingTags(info);
-		LineBox listType = info.ao(CharCode.af);
+		LineBox listType = info.GetAttribute(CharCode.af);
 		writer.f(true);
-		if (listType.ao() || listType.x() == 1)
+		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
 			writer.bq(NameToken.fe);
 		}
@@ -651,14 +651,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override void ProcessSymbolRun(FontInfo info, int index)
 	{
-		LineBox hidden = info.ao(CharCode.aa);
-		if (hidden.ao() || !hidden.r())
+		LineBox hidden = info.GetAttribute(CharCode.aa);
+		if (hidden.IsEmpty() || !hidden.GetBool())
 		{
 			this.CloseFormattingTags(info);
 			writer.bq(NameToken.e2);
 			writer.f(true);
 		}
-		info.ao(CharCode.b);
+		info.GetAttribute(CharCode.b);
 	}
 
 	protected override void ProcessTabCharacter(FontInfo info, int index)
@@ -711,13 +711,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	protected override bool WriteCellProperties(FontInfo info, int index)
 	{
 		writer.f(true);
-		LineBox marker = info.ao(CharCode.am);
-		LineBox level = info.ao(CharCode.an);
-		if (!marker.ao() && marker.r())
+		LineBox marker = info.GetAttribute(CharCode.am);
+		LineBox level = info.GetAttribute(CharCode.an);
+		if (!marker.IsEmpty() && marker.GetBool())
 		{
 			writer.bn(NameToken.dz);
 		}
-		else if (level.ao() || level.m() == 0)
+		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
 			if ((int)this.a9() == 0)
 			{
@@ -728,75 +728,75 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				writer.a6(NameToken.ax, "PlainText");
 			}
-			LineBox spaceBefore = info.ao(CharCode.aw);
-			LineBox spaceAfter = info.ao(CharCode.g);
-			LineBox marginLeft = info.ao(CharCode.ab);
-			LineBox marginRight = info.ao(CharCode.ao);
-			LineBox paddingLeft = info.ao(CharCode.ac);
-			LineBox paddingRight = info.ao(CharCode.ap);
-			LineBox firstIndent = info.ao(CharCode.k);
-			LineBox alignment = info.ao(CharCode.av);
-			LineBox shading = info.ao(CharCode.b);
-			LineBox direction = info.ao(CharCode.aq);
-			if (!direction.ao())
+			LineBox spaceBefore = info.GetAttribute(CharCode.aw);
+			LineBox spaceAfter = info.GetAttribute(CharCode.g);
+			LineBox marginLeft = info.GetAttribute(CharCode.ab);
+			LineBox marginRight = info.GetAttribute(CharCode.ao);
+			LineBox paddingLeft = info.GetAttribute(CharCode.ac);
+			LineBox paddingRight = info.GetAttribute(CharCode.ap);
+			LineBox firstIndent = info.GetAttribute(CharCode.k);
+			LineBox alignment = info.GetAttribute(CharCode.av);
+			LineBox shading = info.GetAttribute(CharCode.b);
+			LineBox direction = info.GetAttribute(CharCode.aq);
+			if (!direction.IsEmpty())
 			{
-				writer.a6(DirectionAttribute, direction.r() ? "rtl" : "ltr");
+				writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 			}
-			if (!spaceBefore.ao() || !spaceAfter.ao() || !marginLeft.ao() || !marginRight.ao() || !paddingLeft.ao() || !paddingRight.ao() || !firstIndent.ao() || !alignment.ao() || !shading.ao())
+			if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty() || !marginLeft.IsEmpty() || !marginRight.IsEmpty() || !paddingLeft.IsEmpty() || !paddingRight.IsEmpty() || !firstIndent.IsEmpty() || !alignment.IsEmpty() || !shading.IsEmpty())
 			{
 				writer.bo(NameToken.eu);
-				if (!spaceBefore.ao())
+				if (!spaceBefore.IsEmpty())
 				{
 					writer.bf("margin-top: ");
-					writer.bf(spaceBefore.q().ToString());
+					writer.bf(spaceBefore.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!spaceAfter.ao())
+				if (!spaceAfter.IsEmpty())
 				{
 					writer.bf("margin-bottom: ");
-					writer.bf(spaceAfter.q().ToString());
+					writer.bf(spaceAfter.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!marginLeft.ao())
+				if (!marginLeft.IsEmpty())
 				{
 					writer.bf("margin-left: ");
-					writer.bf(marginLeft.q().ToString());
+					writer.bf(marginLeft.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!marginRight.ao())
+				if (!marginRight.IsEmpty())
 				{
 					writer.bf("margin-right: ");
-					writer.bf(marginRight.q().ToString());
+					writer.bf(marginRight.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!paddingLeft.ao())
+				if (!paddingLeft.IsEmpty())
 				{
 					writer.bf("padding-left: ");
-					writer.bf(paddingLeft.q().ToString());
+					writer.bf(paddingLeft.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!paddingRight.ao())
+				if (!paddingRight.IsEmpty())
 				{
 					writer.bf("padding-right: ");
-					writer.bf(paddingRight.q().ToString());
+					writer.bf(paddingRight.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!firstIndent.ao())
+				if (!firstIndent.IsEmpty())
 				{
 					writer.bf("text-indent: ");
-					writer.bf(firstIndent.q().ToString());
+					writer.bf(firstIndent.ToPoints().ToString());
 					writer.bf("pt; ");
 				}
-				if (!alignment.ao() && alignment.x() < EncodingData.aoe.Length)
+				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.aoe.Length)
 				{
 					writer.bf("text-align: ");
-					writer.bf(EncodingData.aoe[alignment.x()].a);
+					writer.bf(EncodingData.aoe[alignment.ToInt32()].a);
 					writer.bf("; ");
 				}
-				if (!shading.ao())
+				if (!shading.IsEmpty())
 				{
 					writer.bf("background-color: ");
-					PackedColor color = shading.a4();
+					PackedColor color = shading.GetColor();
 					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 				}
 			}
@@ -807,23 +807,23 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		else
 		{
-			for (int i = 0; i < level.m(); i++)
+			for (int i = 0; i < level.ToInt32(); i++)
 			{
 				writer.bn(NameToken.bl);
 			}
 		}
-		FontInfo content = info.g();
-		if (content.aa())
+		FontInfo content = info.FirstChild();
+		if (content.IsNull())
 		{
 			writer.l('\u00A0');
 			return true;
 		}
-		if (FontInfo.d(info.g(), info.h()))
+		if (FontInfo.AreSame(info.FirstChild(), info.LastChild()))
 		{
-			FontInfo first = info.g();
-			if (first.u() == Mode.z && first.x() + 1u == first.v())
+			FontInfo first = info.FirstChild();
+			if (first.Kind() == Mode.z && first.TextBegin() + 1u == first.TextEnd())
 			{
-				SlotTable.TextBuffer buffer = this.a4().z(first.x());
+				SlotTable.TextBuffer buffer = this.a4().z(first.TextBegin());
 				if (buffer.f() == SlotTable.TextMode.f)
 				{
 					writer.l('\u00A0');
@@ -891,7 +891,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.a6(NameToken.ck, "Content-Type");
 					writer.bo(NameToken.ba);
 					writer.bl("text/html; charset=");
-					writer.bf(ElementMap.aa(writer.ac().CodePage).n());
+					writer.bf(CodePageTable.aa(writer.ac().CodePage).n());
 					writer.f(true);
 				}
 				writer.bn(NameToken.dd);
@@ -962,10 +962,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			runWriter.Restart(false, NameToken.cp, false);
 		}
-		LineBox source = info.ao(CharCode.x);
-		if (!source.ao())
+		LineBox source = info.GetAttribute(CharCode.x);
+		if (!source.IsEmpty())
 		{
-			string path = this.a4().g(source).Text();
+			string path = this.a4().GetString(source).Text();
 			if (characterMap == null)
 			{
 				writer.bo(NameToken.ep);
@@ -976,30 +976,30 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				runWriter.AddSegment(NameToken.ep, path);
 			}
 		}
-		LineBox width = info.ao(CharCode.a0);
-		if (!width.ao())
+		LineBox width = info.GetAttribute(CharCode.a0);
+		if (!width.IsEmpty())
 		{
 			if (characterMap == null)
 			{
 				writer.bo(NameToken.fq);
-				writer.bf(width.y().ToString());
+				writer.bf(width.ToPixels().ToString());
 			}
 			else
 			{
-				runWriter.AddSegment(WidthAttribute, width.y().ToString());
+				runWriter.AddSegment(WidthAttribute, width.ToPixels().ToString());
 			}
 		}
-		LineBox height = info.ao(CharCode.t);
-		if (!height.ao())
+		LineBox height = info.GetAttribute(CharCode.t);
+		if (!height.IsEmpty())
 		{
 			if (characterMap == null)
 			{
 				writer.bo(NameToken.ce);
-				writer.bf(height.y().ToString());
+				writer.bf(height.ToPixels().ToString());
 			}
 			else
 			{
-				runWriter.AddSegment(HeightAttribute, height.y().ToString());
+				runWriter.AddSegment(HeightAttribute, height.ToPixels().ToString());
 			}
 		}
 		if (characterMap != null)
@@ -1017,17 +1017,17 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	protected override void WriteShadingProperties(FontInfo info, int index)
 	{
 		writer.bn(NameToken.a3);
-		LineBox width = info.ao(CharCode.a0);
-		if (!width.ao())
+		LineBox width = info.GetAttribute(CharCode.a0);
+		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.y().ToString());
+			writer.a6(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox shading = info.ao(CharCode.b);
-		if (!shading.ao())
+		LineBox shading = info.GetAttribute(CharCode.b);
+		if (!shading.IsEmpty())
 		{
 			writer.bo(NameToken.eu);
 			writer.bf("background-color: ");
-			PackedColor color = shading.a4();
+			PackedColor color = shading.GetColor();
 			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		writer.f(true);
@@ -1061,10 +1061,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			runWriter.Restart(false, NameToken.j, false);
 		}
-		LineBox name = info.ao(CharCode.u);
-		if (!name.ao())
+		LineBox name = info.GetAttribute(CharCode.u);
+		if (!name.IsEmpty())
 		{
-			string anchor = this.a4().g(name).Text();
+			string anchor = this.a4().GetString(name).Text();
 			if (characterMap == null)
 			{
 				writer.bo(NameToken.dg);
@@ -1075,10 +1075,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				runWriter.AddSegment(NameToken.dg, anchor);
 			}
 		}
-		LineBox target = info.ao(CharCode.w);
-		if (!target.ao())
+		LineBox target = info.GetAttribute(CharCode.w);
+		if (!target.IsEmpty())
 		{
-			string link = this.a4().g(target).Text();
+			string link = this.a4().GetString(target).Text();
 			if (characterMap == null)
 			{
 				writer.bo(NameToken.cg);
@@ -1141,14 +1141,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	protected override bool WriteListProperties(FontInfo info, int index)
 	{
 		writer.f(true);
-		LineBox shading = info.ao(CharCode.b);
-		LineBox marginLeft = info.ao(CharCode.ab);
-		LineBox marginRight = info.ao(CharCode.ao);
-		LineBox direction = info.ao(CharCode.aq);
-		LineBox listType = info.ao(CharCode.af);
-		LineBox startNumber = info.ao(CharCode.ae);
+		LineBox shading = info.GetAttribute(CharCode.b);
+		LineBox marginLeft = info.GetAttribute(CharCode.ab);
+		LineBox marginRight = info.GetAttribute(CharCode.ao);
+		LineBox direction = info.GetAttribute(CharCode.aq);
+		LineBox listType = info.GetAttribute(CharCode.af);
+		LineBox startNumber = info.GetAttribute(CharCode.ae);
 		bool bulleted = true;
-		if (listType.ao() || listType.x() == 1)
+		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
 			writer.bn(NameToken.fe);
 		}
@@ -1157,37 +1157,37 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			writer.bn(NameToken.ds);
 			bulleted = false;
 		}
-		if (!direction.ao())
+		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.r() ? "rtl" : "ltr");
+			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
-		if (!bulleted && listType.x() != 2)
+		if (!bulleted && listType.ToInt32() != 2)
 		{
-			writer.a6(NameToken.fc, listTypes[listType.x()]);
+			writer.a6(NameToken.fc, listTypes[listType.ToInt32()]);
 		}
-		if (!bulleted && !startNumber.ao() && startNumber.m() != 1)
+		if (!bulleted && !startNumber.IsEmpty() && startNumber.ToInt32() != 1)
 		{
-			writer.a6(ListStartAttribute, startNumber.m().ToString());
+			writer.a6(ListStartAttribute, startNumber.ToInt32().ToString());
 		}
 		writer.bo(NameToken.eu);
 		writer.bf("margin-top: 0pt; ");
 		writer.bf("margin-bottom: 0pt; ");
-		if (!shading.ao())
+		if (!shading.IsEmpty())
 		{
 			writer.bf("background-color: ");
-			PackedColor color = shading.a4();
+			PackedColor color = shading.GetColor();
 			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 		}
-		if (!marginLeft.ao())
+		if (!marginLeft.IsEmpty())
 		{
 			writer.bf("margin-left: ");
-			writer.bf(marginLeft.q().ToString());
+			writer.bf(marginLeft.ToPoints().ToString());
 			writer.bf("pt; ");
 		}
-		if (!marginRight.ao())
+		if (!marginRight.IsEmpty())
 		{
 			writer.bf("margin-right: ");
-			writer.bf(marginRight.q().ToString());
+			writer.bf(marginRight.ToPoints().ToString());
 			writer.bf("pt; ");
 		}
 		writer.f(true);
@@ -1199,21 +1199,21 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		writer.f(true);
 		writer.bn(NameToken.c1);
-		LineBox spaceBefore = info.ao(CharCode.aw);
-		LineBox spaceAfter = info.ao(CharCode.g);
-		if (!spaceBefore.ao() || !spaceAfter.ao())
+		LineBox spaceBefore = info.GetAttribute(CharCode.aw);
+		LineBox spaceAfter = info.GetAttribute(CharCode.g);
+		if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty())
 		{
 			writer.bo(NameToken.eu);
-			if (!spaceBefore.ao())
+			if (!spaceBefore.IsEmpty())
 			{
 				writer.bf("margin-top: ");
-				writer.bf(spaceBefore.q().ToString());
+				writer.bf(spaceBefore.ToPoints().ToString());
 				writer.bf("pt; ");
 			}
-			if (!spaceAfter.ao())
+			if (!spaceAfter.IsEmpty())
 			{
 				writer.bf("margin-bottom: ");
-				writer.bf(spaceAfter.q().ToString());
+				writer.bf(spaceAfter.ToPoints().ToString());
 				writer.bf("pt; ");
 			}
 		}
@@ -1246,30 +1246,30 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		writer.f(true);
 		writer.bn(NameToken.ez);
 		writer.a6(NameToken.al, "1");
-		LineBox width = info.ao(CharCode.a0);
-		if (!width.ao())
+		LineBox width = info.GetAttribute(CharCode.a0);
+		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.y().ToString());
+			writer.a6(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox direction = info.ao(CharCode.aq);
-		if (!direction.ao())
+		LineBox direction = info.GetAttribute(CharCode.aq);
+		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.r() ? "rtl" : "ltr");
+			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
 		writer.bo(NameToken.eu);
 		writer.bf("border:1 solid; border-collapse:collapse; ");
-		LineBox marginLeft = info.ao(CharCode.ab);
-		LineBox shading = info.ao(CharCode.b);
-		if (!marginLeft.ao())
+		LineBox marginLeft = info.GetAttribute(CharCode.ab);
+		LineBox shading = info.GetAttribute(CharCode.b);
+		if (!marginLeft.IsEmpty())
 		{
 			writer.bf("margin-left: ");
-			writer.bf(marginLeft.q().ToString());
+			writer.bf(marginLeft.ToPoints().ToString());
 			writer.bf("pt; ");
 		}
-		if (!shading.ao())
+		if (!shading.IsEmpty())
 		{
 			writer.bf("background-color: ");
-			PackedColor color = shading.a4();
+			PackedColor color = shading.GetColor();
 			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		writer.f(true);
@@ -1287,34 +1287,34 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override bool WriteImageProperties(FontInfo info, int index)
 	{
-		LineBox hidden = info.ao(CharCode.aa);
-		LineBox columnSpan = info.ao(CharCode.ak);
-		LineBox rowSpan = info.ao(CharCode.al);
-		if (!hidden.ao() && hidden.r())
+		LineBox hidden = info.GetAttribute(CharCode.aa);
+		LineBox columnSpan = info.GetAttribute(CharCode.ak);
+		LineBox rowSpan = info.GetAttribute(CharCode.al);
+		if (!hidden.IsEmpty() && hidden.GetBool())
 		{
 			return true;
 		}
 		writer.f(true);
 		writer.bn(NameToken.e2);
-		if (!columnSpan.ao() && columnSpan.m() != 1)
+		if (!columnSpan.IsEmpty() && columnSpan.ToInt32() != 1)
 		{
-			writer.a6(ColumnSpanAttribute, columnSpan.m().ToString());
+			writer.a6(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
 		}
-		if (!rowSpan.ao() && rowSpan.m() != 1)
+		if (!rowSpan.IsEmpty() && rowSpan.ToInt32() != 1)
 		{
-			writer.a6(RowSpanAttribute, rowSpan.m().ToString());
+			writer.a6(RowSpanAttribute, rowSpan.ToInt32().ToString());
 		}
-		LineBox shading = info.ao(CharCode.b);
-		if (!shading.ao())
+		LineBox shading = info.GetAttribute(CharCode.b);
+		if (!shading.IsEmpty())
 		{
 			writer.bo(NameToken.eu);
 			writer.bf("background-color: ");
-			PackedColor color = shading.a4();
+			PackedColor color = shading.GetColor();
 			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		this.OpenFormattingTags(info);
-		FontInfo content = info.g();
-		if (content.aa())
+		FontInfo content = info.FirstChild();
+		if (content.IsNull())
 		{
 			writer.be("");
 		}
@@ -1325,17 +1325,17 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		writer.f(true);
 		writer.bn(NameToken.fa);
-		LineBox height = info.ao(CharCode.t);
-		if (!height.ao())
+		LineBox height = info.GetAttribute(CharCode.t);
+		if (!height.IsEmpty())
 		{
-			writer.a6(HeightAttribute, height.y().ToString());
+			writer.a6(HeightAttribute, height.ToPixels().ToString());
 		}
-		LineBox shading = info.ao(CharCode.b);
-		if (!shading.ao())
+		LineBox shading = info.GetAttribute(CharCode.b);
+		if (!shading.IsEmpty())
 		{
 			writer.bo(NameToken.eu);
 			writer.bf("background-color: ");
-			PackedColor color = shading.a4();
+			PackedColor color = shading.GetColor();
 			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		writer.f(true);

@@ -106,11 +106,11 @@ internal struct ChannelHandle
 	/// </summary>
 	public void WriteValue(Channel A_0, CharCode A_1, LineBox A_2)
 	{
-		if (A_2.az())
+		if (A_2.IsString())
 		{
 			this.writer.GetStringRef(A_2).AddRef();
 		}
-		else if (A_2.ay())
+		else if (A_2.IsMulti())
 		{
 			this.writer.GetArrayRef(A_2).AddRef();
 		}

@@ -266,7 +266,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
         if (entity != default(EntityName))
         {
-            string name = CodeTable.Entries[(int)entity].Name;
+            string name = CodeTable.g[(int)entity].d;
 
             // The +2 covers '&' and ';'.
             if (limit - index < name.Length + 2)
