@@ -29,7 +29,7 @@ internal class TextScanner : ChunkWriter
     public TextScanner(char[] buffer, int offset, int capacity, bool restricted)
         : base(new ScanState(), buffer, offset, restricted)
     {
-        state = (ScanState)base.Document();
+        state = (ScanState)base.Reader;
         // Eight entries are the initial size; restricted scanners start with one and cap at five.
         // A capacity of 0 allocates no entry array, so entry methods must not be called.
         int size = 8;
@@ -56,12 +56,12 @@ internal class TextScanner : ChunkWriter
 
     public void EmitWithLength(AccessMode mode, SourceOffset offset, int first, int second, int third)
     {
-        this.AppendEntry(EmitKind.Measured, mode, (uint)offset, first, second, third);
+        this.Emit(EmitKind.Measured, mode, (uint)offset, first, second, third);
     }
 
     public void EmitWithoutLength(AccessMode mode, SourceOffset offset, int first, int second)
     {
-        this.AppendEntry(EmitKind.Unmeasured, mode, (uint)offset, first, second, 0);
+        this.Emit(EmitKind.Unmeasured, mode, (uint)offset, first, second, 0);
     }
 
     public bool HasRoom()
@@ -93,12 +93,12 @@ internal class TextScanner : ChunkWriter
             // Any other phase keeps its bits and gains a flag marking that an entry ended there.
             state.Phase |= (ScanState.ScanPhase)128;
         }
-        State = StateRetry;
+        WriteState = StateRetry;
     }
 
     public void ResolveCode(int length, short code)
     {
-        state.Entries[state.EntryCount].NameCursor.End = state.Position.End;
+        state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)6;
         // The name is looked up only when the entry still lacks one, so a name carried over from
         // an earlier chunk is kept.
@@ -106,89 +106,89 @@ internal class TextScanner : ChunkWriter
         {
             state.Entries[state.EntryCount].Name = this.FindCode(length, code, ref state.Entries[state.EntryCount].NameCursor);
         }
-        State = StateCommitted;
+        WriteState = StateCommitted;
     }
 
     public void RunStateMachine(bool final)
     {
         // StateBegun has no open cursor; every other state closes its current cursor at the scan
         // position before the chunk ends.
-        if (State != StateBegun)
+        if (WriteState != StateBegun)
         {
-            if (State == StateMarked)
+            if (WriteState == StateMarked)
             {
-                state.NameCursor.End = state.Position.End;
+                state.NameCursor.su = state.Position.su;
             }
-            else if (State == StateScanning)
+            else if (WriteState == StateScanning)
             {
-                state.Entries[state.EntryCount].NameCursor.End = state.Position.End;
+                state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
             }
-            else if (State == StateAccepted)
+            else if (WriteState == StateAccepted)
             {
-                state.Entries[state.EntryCount].ValueCursor.End = state.Position.End;
+                state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
             }
-            state.ValueCursor.End = state.Position.End;
+            state.ValueCursor.su = state.Position.su;
         }
 
         if (final)
         {
             // On final input an open value, name or entry is closed with zero length and code 0,
             // which FindCode treats as no match, so the last partial token still gets an entry.
-            if (State == StateSized)
+            if (WriteState == StateSized)
             {
                 this.MarkSecondary();
             }
-            else if (State == StateMarked)
+            else if (WriteState == StateMarked)
             {
                 this.ResolveNext(0, 0);
             }
             else
             {
-                if (State == StateScanning)
+                if (WriteState == StateScanning)
                 {
                     this.ResolveCode(0, 0);
                 }
-                else if (State == StateAccepted)
+                else if (WriteState == StateAccepted)
                 {
                     this.MarkGroup();
                 }
-                // MarkGroup and ResolveCode leave State at Finished or Committed, so this also
+                // MarkGroup and ResolveCode leave WriteState at Finished or Committed, so this also
                 // runs after them and records the entry.
-                if (State == StateCommitted || State == StateFinished)
+                if (WriteState == StateCommitted || WriteState == StateFinished)
                 {
                     this.AdvanceCursor();
                 }
             }
-            State = StateDone;
+            WriteState = StateDone;
             state.Mode |= (ScanState.ScanMode)6;
         }
-        else if (State >= StateScanning)
+        else if (WriteState >= StateScanning)
         {
             // Nothing has been scanned in this element yet, so the empty slot is skipped instead
             // of carrying zero characters over.
             if (state.EntryStart == state.EntryCount
-                && state.NameCursor.Start == state.NameCursor.End
-                && state.Entries[state.EntryCount].NameCursor.Start == 0)
+                && state.NameCursor.st == state.NameCursor.su
+                && state.Entries[state.EntryCount].NameCursor.st == 0)
             {
                 state.EntryCount++;
             }
             else
             {
                 // Keeps the text of the unfinished entry for CompactBuffer: everything from its
-                // name start to Position.End is pulled back out of the scanned range.
-                consumedCount = state.Position.End - state.Entries[state.EntryCount].NameCursor.Start;
-                baseOffset = state.Entries[state.EntryCount].NameCursor.Offset;
+                // name start to Position.su is pulled back out of the scanned range.
+                consumedCount = state.Position.su - state.Entries[state.EntryCount].NameCursor.st;
+                baseOffset = state.Entries[state.EntryCount].NameCursor.c;
                 tailLength = LastPosition - baseOffset;
-                state.Position.End -= consumedCount;
-                state.ValueCursor.End -= consumedCount;
+                state.Position.su -= consumedCount;
+                state.ValueCursor.su -= consumedCount;
             }
         }
-        Pending = true;
+        Finished = true;
     }
 
     public void SetCurrentCode(NameToken name)
     {
-        state.NameCursor.End = state.Position.End;
+        state.NameCursor.su = state.Position.su;
         state.Phase |= (ScanState.ScanPhase)6;
         // The current name and code info change only while the element is still open.
         if (state.IsOpen())
@@ -196,35 +196,35 @@ internal class TextScanner : ChunkWriter
             state.CurrentName = name;
             state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)name].e;
         }
-        State = StateRetry;
+        WriteState = StateRetry;
     }
 
     public void ResolveNext(int length, short code)
     {
-        state.NameCursor.End = state.Position.End;
+        state.NameCursor.su = state.Position.su;
         state.Phase |= (ScanState.ScanPhase)6;
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
             state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)state.CurrentName].e;
         }
-        State = StateRetry;
+        WriteState = StateRetry;
     }
 
     public void MarkSecondary()
     {
-        state.ValueCursor.End = state.Position.End;
-        State = StateBegun;
+        state.ValueCursor.su = state.Position.su;
+        WriteState = StateBegun;
     }
 
     public void MarkGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.End = state.Position.End;
+        state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)48;
-        State = StateFinished;
+        WriteState = StateFinished;
     }
 
-    public NameToken FindCode(int length, short code, ref CharClassifier.Cursor cursor)
+    public NameToken FindCode(int length, short code, ref CharClassifier.BufferPosition cursor)
     {
         // Names longer than 14 characters are never in the table, and a negative code cannot index
         // FirstIndex.
@@ -247,16 +247,16 @@ internal class TextScanner : ChunkWriter
                 // A cursor spanning more than one segment is compared through Source.Matches; a
                 // single-segment cursor is compared in place, first character folded, then the
                 // rest.
-                if (cursor.End != cursor.Start + 1)
+                if (cursor.su != cursor.st + 1)
                 {
-                    if (Source.Matches(ref cursor, name))
+                    if (Reader.a(ref cursor, name))
                     {
                         return (NameToken)index;
                     }
                 }
-                else if (name[0] == CharFolding.Fold(Source.Characters[cursor.Offset]))
+                else if (name[0] == CharFolding.Fold(Reader.sm[cursor.c]))
                 {
-                    if (length == 1 || Source.MatchesAt(cursor.Offset + 1, name, 1))
+                    if (length == 1 || Reader.a(cursor.c + 1, name, 1))
                     {
                         return (NameToken)index;
                     }
@@ -312,38 +312,38 @@ internal class TextScanner : ChunkWriter
 
     public IEncoder ConvertToToken(IEncoder encoder)
     {
-        return (IEncoder)this.SetCurrentToken((ImageFormat2)encoder);
+        return (IEncoder)this.SetReadMode((ImageFormat2)encoder);
     }
 
     public IEncoder ConvertToTokenWithCount(IEncoder encoder, int count)
     {
-        return (IEncoder)this.SetTokenAt((ImageFormat2)encoder, count);
+        return (IEncoder)this.SetReadModeAt((ImageFormat2)encoder, count);
     }
 
     /// <summary>
-    /// Every stored offset, including the open entry's when State is Scanning or later, moves by
+    /// Every stored offset, including the open entry's when WriteState is Scanning or later, moves by
     /// the same amount so they stay aligned with the base position.
     /// </summary>
     protected override void Advance(int amount)
     {
-        state.ValueCursor.Offset += amount;
-        state.ValueMarker.Offset += amount;
-        state.NameCursor.Offset += amount;
-        state.NameMarker.Offset += amount;
+        state.ValueCursor.c += amount;
+        state.ValueMarker.c += amount;
+        state.NameCursor.c += amount;
+        state.NameMarker.c += amount;
         for (int index = state.EntryStart; index < state.EntryCount; index++)
         {
-            state.Entries[index].NameCursor.Offset += amount;
-            state.Entries[index].ValueCursor.Offset += amount;
+            state.Entries[index].NameCursor.c += amount;
+            state.Entries[index].ValueCursor.c += amount;
         }
         // The entry at EntryCount is only live while an entry is being scanned; otherwise its slot
         // may hold stale data.
-        if (State >= StateScanning)
+        if (WriteState >= StateScanning)
         {
-            state.Entries[state.EntryCount].NameCursor.Offset += amount;
-            state.Entries[state.EntryCount].ValueCursor.Offset += amount;
+            state.Entries[state.EntryCount].NameCursor.c += amount;
+            state.Entries[state.EntryCount].ValueCursor.c += amount;
         }
-        state.StartMarker.Offset += amount;
-        state.EndMarker.Offset += amount;
+        state.StartMarker.c += amount;
+        state.EndMarker.c += amount;
         baseOffset += amount;
         base.Advance(amount);
     }
@@ -354,7 +354,7 @@ internal class TextScanner : ChunkWriter
     /// </summary>
     public override void Flush()
     {
-        if (State >= StateDone)
+        if (WriteState >= StateDone)
         {
             state.ResetEntries();
             consumedCount = 0;
@@ -364,18 +364,18 @@ internal class TextScanner : ChunkWriter
 
     public int CompactBuffer()
     {
-        if (State >= StateScanning)
+        if (WriteState >= StateScanning)
         {
             if (state.EntryStart == state.EntryCount || state.Entries[state.EntryCount - 1].IsComplete())
             {
-                int shift = state.Position.End;
-                // Moves the unscanned tail, consumedCount chars starting at Position.End, to index
+                int shift = state.Position.su;
+                // Moves the unscanned tail, consumedCount chars starting at Position.su, to index
                 // 0 so the next chunk appends after it; e.g. End 100, consumedCount 12 copies
                 // chars 100..111 to 0..11.
                 Array.Copy(state.Buffer, shift, state.Buffer, 0, consumedCount);
-                state.Position.Start = 0;
-                state.Position.Offset = baseOffset;
-                state.Position.End = consumedCount;
+                state.Position.st = 0;
+                state.Position.c = baseOffset;
+                state.Position.su = consumedCount;
                 consumedCount = 0;
                 // The in-progress entry at EntryCount becomes entry 0, so its cursors must be
                 // rebased by the same shift as the buffer.
@@ -383,15 +383,15 @@ internal class TextScanner : ChunkWriter
                 state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
                 // A Start of 0 marks a cursor that was never set; shifting it would make it
                 // negative.
-                if (state.Entries[0].NameCursor.Start != 0)
+                if (state.Entries[0].NameCursor.st != 0)
                 {
-                    state.Entries[0].NameCursor.Start -= shift;
-                    state.Entries[0].NameCursor.End -= shift;
+                    state.Entries[0].NameCursor.st -= shift;
+                    state.Entries[0].NameCursor.su -= shift;
                 }
-                if (state.Entries[0].ValueCursor.Start != 0)
+                if (state.Entries[0].ValueCursor.st != 0)
                 {
-                    state.Entries[0].ValueCursor.Start -= shift;
-                    state.Entries[0].ValueCursor.End -= shift;
+                    state.Entries[0].ValueCursor.st -= shift;
+                    state.Entries[0].ValueCursor.su -= shift;
                 }
             }
             else
@@ -399,7 +399,7 @@ internal class TextScanner : ChunkWriter
                 // The previous entry is incomplete and its text is not kept: only its name, quote
                 // state and kind survive, with cursors reset to zero length at LastPosition.
                 int last = state.EntryCount - 1;
-                state.Position.Set(0, LastPosition);
+                state.Position.a(0, LastPosition);
                 state.Entries[0].Name = state.Entries[last].Name;
                 state.Entries[0].Flags = ScanState.EntryFlags.Carried;
                 switch (state.Entries[last].Kind)
@@ -421,14 +421,14 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].SetClosed(false);
                 state.Entries[0].SetQuoted(state.Entries[last].IsQuoted());
                 state.Entries[0].QuoteChar = state.Entries[last].QuoteChar;
-                state.Entries[0].NameCursor.Set(0, LastPosition);
-                state.Entries[0].ValueCursor.Set(0, LastPosition);
+                state.Entries[0].NameCursor.a(0, LastPosition);
+                state.Entries[0].ValueCursor.a(0, LastPosition);
                 state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
             }
         }
         else
         {
-            state.Position.Set(0, LastPosition);
+            state.Position.a(0, LastPosition);
             // Outside an entry a tag or attribute phase resumes as attribute scanning; any other
             // phase starts over.
             if (state.Phase == ScanState.ScanPhase.Tag || state.Phase == ScanState.ScanPhase.Attribute)
@@ -445,14 +445,14 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].Kind = ScanState.EntryKind.Empty;
             }
         }
-        state.ValueCursor.Set(0, state.Position.Offset);
-        state.NameCursor.Set(0, state.Position.Offset);
+        state.ValueCursor.a(0, state.Position.c);
+        state.NameCursor.a(0, state.Position.c);
         state.EntryStart = state.EntryCount = 0;
         // LastEntry is -1 to show no entry has been emitted since the reset.
         state.LastEntry = state.EntryStart - 1;
         state.Mode = ScanState.ScanMode.Idle;
-        Pending = false;
-        return state.Position.Offset;
+        Finished = false;
+        return state.Position.c;
     }
 
     public void MarkPending()
@@ -503,48 +503,48 @@ internal class TextScanner : ChunkWriter
         state.Entries[state.EntryCount].QuoteChar = 0;
         // A new entry's name begins at the current scan end; its value cursor stays empty until
         // StartGroup.
-        state.Entries[state.EntryCount].NameCursor.Set(state.Position.End, LastPosition);
-        state.Entries[state.EntryCount].ValueCursor.Clear();
-        State = StateScanning;
+        state.Entries[state.EntryCount].NameCursor.a(state.Position.su, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.b();
+        WriteState = StateScanning;
     }
 
     public void BeginScan(NameToken name, int position)
     {
-        State = StateBegun;
+        WriteState = StateBegun;
         state.TokenFormat = (ImageFormat2)4;
         state.Mode = ScanState.ScanMode.Active;
         state.Phase = ScanState.ScanPhase.Initial;
         state.CurrentName = name;
         state.ActiveCodeInfo = CodeTable.g[(int)name].e;
-        state.Position.Offset = position;
+        state.Position.c = position;
         LastPosition = position;
     }
 
     public void SaveCheckpoint()
     {
-        State = StateMarked;
+        WriteState = StateMarked;
         state.Phase |= (ScanState.ScanPhase)3;
-        state.NameCursor.Set(state.Position.End, LastPosition);
-        state.NameMarker.Set(state.NameCursor);
+        state.NameCursor.a(state.Position.su, LastPosition);
+        state.NameMarker.a(state.NameCursor);
     }
 
     public void SaveSecondary()
     {
-        State = StateSized;
-        state.ValueCursor.Set(state.Position.End, LastPosition);
-        state.ValueMarker.Set(state.ValueCursor);
+        WriteState = StateSized;
+        state.ValueCursor.a(state.Position.su, LastPosition);
+        state.ValueMarker.a(state.ValueCursor);
     }
 
     public void StartGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.Set(state.Position.End, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.a(state.Position.su, LastPosition);
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
-        State = StateAccepted;
+        WriteState = StateAccepted;
     }
 
     public bool HasReachedLimit()
     {
-        return State > 10;
+        return WriteState > 10;
     }
 
     public new ScanState Document()

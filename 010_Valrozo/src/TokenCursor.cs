@@ -20,62 +20,62 @@ internal struct ElementToken
 
 	public int TokenIndex()
 	{
-		return classifier.ya.yb;
+		return classifier.j.d;
 	}
 
 	public EmitKind Kind()
 	{
-		return classifier.xu[classifier.ya.yb].e();
+		return classifier.so[classifier.j.d].e();
 	}
 
 	public AccessMode Flags()
 	{
-		return classifier.xu[classifier.ya.yb].f();
+		return classifier.so[classifier.j.d].b();
 	}
 
 	public bool IsNullKind()
 	{
-		return classifier.xu[classifier.ya.yb].e() == EmitKind.Null;
+		return classifier.so[classifier.j.d].e() == EmitKind.Null;
 	}
 
 	public bool IsEndKind()
 	{
-		return classifier.xu[classifier.ya.yb].e() == EmitKind.End;
+		return classifier.so[classifier.j.d].e() == EmitKind.End;
 	}
 
 	public bool IsStringKind()
 	{
-		return classifier.xu[classifier.ya.yb].e() == EmitKind.Text;
+		return classifier.so[classifier.j.d].e() == EmitKind.Text;
 	}
 
 	public bool IsEscaped()
 	{
-		return classifier.xu[classifier.ya.yb].e() == EmitKind.Escaped;
+		return classifier.so[classifier.j.d].e() == EmitKind.Escaped;
 	}
 
 	public char[] Buffer()
 	{
-		return classifier.xs;
+		return classifier.sm;
 	}
 
 	public int Offset()
 	{
-		return classifier.ya.yc;
+		return classifier.j.b;
 	}
 
 	public int Length()
 	{
-		return classifier.xu[classifier.ya.yb].b();
+		return classifier.so[classifier.j.d].a();
 	}
 
 	public int Payload()
 	{
-		return classifier.xu[classifier.ya.yb].d();
+		return classifier.so[classifier.j.d].d();
 	}
 
 	public uint Bits()
 	{
-		return classifier.xu[classifier.ya.yb].c();
+		return classifier.so[classifier.j.d].c();
 	}
 
 	public int Value()
@@ -95,14 +95,14 @@ internal struct ElementToken
 		}
 		if (this.IsEscaped())
 		{
-			return CharClassifier.aq(this.Value());
+			return CharClassifier.GetCharCount(this.Value());
 		}
 		return 0;
 	}
 
 	public int RawCode()
 	{
-		return classifier.xu[classifier.ya.yb].d();
+		return classifier.so[classifier.j.d].d();
 	}
 
 	/// <summary>
@@ -117,7 +117,7 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.@as(this.Value());
+			return CharClassifier.GetFirstChar(this.Value());
 		}
 	}
 
@@ -131,7 +131,7 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.ar(this.Value());
+			return CharClassifier.GetSecondChar(this.Value());
 		}
 	}
 
@@ -147,26 +147,26 @@ internal struct ElementToken
 
 	public bool Advance()
 	{
-		return classifier.ap(ref classifier.ya);
+		return classifier.ap(ref classifier.j);
 	}
 
 	public int ReadInto(char[] buffer, int index, int count)
 	{
-		int read = classifier.h(ref classifier.ya, buffer, index, count);
+		int read = classifier.h(ref classifier.j, buffer, index, count);
 		// The cursor's yd field is advanced by the count actually copied, so a later call
 		// continues after this read.
-		classifier.ya.yd += read;
+		classifier.j.g += read;
 		return read;
 	}
 
 	public void WriteTo(ITextOutput output)
 	{
-		int index = classifier.ya.yb;
-		CharClassifier.Segment[] segments = classifier.xu;
+		int index = classifier.j.d;
+		CharClassifier.SavedToken[] segments = classifier.so;
 		EmitKind kind = segments[index].e();
 		if (kind == EmitKind.Text)
 		{
-			output.c(classifier.xs, classifier.ya.yc, segments[index].b());
+			output.c(classifier.sm, classifier.j.b, segments[index].a());
 		}
 		else if (kind == EmitKind.Escaped)
 		{
@@ -176,14 +176,14 @@ internal struct ElementToken
 
 	public string GetString(int maxLength)
 	{
-		int index = classifier.ya.yb;
-		CharClassifier.Segment[] segments = classifier.xu;
+		int index = classifier.j.d;
+		CharClassifier.SavedToken[] segments = classifier.so;
 		EmitKind kind = segments[index].e();
 		if (kind == EmitKind.Text)
 		{
 			// Truncated to maxLength; for example, a 10-character token with maxLength 4 returns
 			// its first 4 characters.
-			return new String(classifier.xs, classifier.ya.yc, Math.Min(maxLength, segments[index].b()));
+			return new String(classifier.sm, classifier.j.b, Math.Min(maxLength, segments[index].a()));
 		}
 		if (kind == EmitKind.Escaped)
 		{
@@ -193,9 +193,9 @@ internal struct ElementToken
 				char current = this.CurrentChar();
 				return current.ToString();
 			}
-			CharClassifier.Cursor cursor = default(CharClassifier.Cursor);
-			cursor.c(index, classifier.ya.yc);
-			cursor.yj = cursor.yi + 1;
+			CharClassifier.BufferPosition cursor = default(CharClassifier.BufferPosition);
+			cursor.a(index, classifier.j.b);
+			cursor.su = cursor.st + 1;
 			return classifier.an(ref cursor, maxLength);
 		}
 		// Any kind other than text or escaped yields an empty string.

@@ -165,7 +165,9 @@ internal enum Origin : uint
     Mask = 3221225472U,
     Both = 3221225472U,
     High = 2147483648U,
-    Low = 1073741824U
+    Low = 1073741824U,
+    a = None, e = Low, b = High, r = High, d = Both,
+    Null = None, End = Low, Text = High, Escaped = Both, Measured = High, Unmeasured = Both
 }
 
 internal enum DocumentFormat
