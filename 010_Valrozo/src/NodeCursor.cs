@@ -35,13 +35,13 @@ internal struct cx
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public ScanState.EntryFlags Kind()
 	{
-		return state.Entries[state.CurrentIndex].Kind();
+		return state.Entries[state.CurrentIndex].Flags;
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public ScanState.EntryKind Category()
 	{
-		return state.Entries[state.CurrentIndex].Category();
+		return state.Entries[state.CurrentIndex].Kind;
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
@@ -83,13 +83,13 @@ internal struct cx
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public NameToken Token()
 	{
-		return state.Entries[state.CurrentIndex].Token;
+		return state.Entries[state.CurrentIndex].Name;
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public char Symbol()
 	{
-		return (char)state.Entries[state.CurrentIndex].SymbolCode;
+		return (char)state.Entries[state.CurrentIndex].QuoteChar;
 	}
 
 	/// <summary>
@@ -98,7 +98,7 @@ internal struct cx
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public bool HasNoPrefix()
 	{
-		return !state.Entries[state.CurrentIndex].Prefix.IsEmpty();
+		return !state.Entries[state.CurrentIndex].NameCursor.IsEmpty();
 	}
 
 	/// <summary>
@@ -116,17 +116,17 @@ internal struct cx
 	[global::System.Runtime.CompilerServices.SpecialName]
 	public bool HasNoSuffix()
 	{
-		return !state.Entries[state.CurrentIndex].Suffix.IsEmpty();
+		return !state.Entries[state.CurrentIndex].ValueCursor.IsEmpty();
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.FormatSourceState ReaderView()
+	public ScanState.c ReaderView()
 	{
-		return new ScanState.FormatSourceState(state);
+		return new ScanState.c(state);
 	}
 
 	public void SetCategory(ScanState.EntryKind value)
 	{
-		state.Entries[state.CurrentIndex].SetCategory(value);
+		state.Entries[state.CurrentIndex].Kind = value;
 	}
 }

@@ -1,0 +1,478 @@
+using System;
+
+/// <summary>
+/// An HTML token: text (its runs), or a tag with its name, kind and attributes, or another event of
+/// the parser (end of input, encoding change, restart, overlapped elements). TextScanner builds it.
+/// </summary>
+internal class Document : ParseSource
+{
+	/// <summary>
+	/// The attributes of a tag token.
+	/// </summary>
+	internal ScanEntry[] Entries;
+
+	internal int EntryCount;
+
+	internal int EntryStart;
+
+	internal int LastEntry;
+
+	/// <summary>
+	/// The attribute the attribute cursor stands on.
+	/// </summary>
+	internal int CurrentIndex;
+
+	internal ScanPhase Phase;
+
+	internal FrameTag CurrentName;
+
+	internal TagKind CodeInfo;
+
+	internal TagKind ActiveCodeInfo;
+
+	internal BufferPosition NameCursor;
+
+	internal BufferPosition ValueCursor;
+
+	internal BufferPosition Position;
+
+	internal BufferPosition NameMarker;
+
+	internal BufferPosition ValueMarker;
+
+	internal BufferPosition StartMarker;
+
+	internal BufferPosition EndMarker;
+
+	internal ScanMode Mode;
+
+	internal StateFlags Flags;
+
+	internal NodeBase TokenFormat;
+
+	/// <summary>
+	/// The tag is an end tag.
+	/// </summary>
+	internal bool EndTag;
+
+	internal char[] Buffer
+	{
+		get { return this.sm; }
+	}
+
+	internal void ResetEntries()
+	{
+		this.EntryStart = this.EntryCount = 0;
+		this.LastEntry = -1;
+		this.CurrentIndex = -1;
+	}
+
+	/// <summary>
+	/// The tag's name has not been resolved yet.
+	/// </summary>
+	internal bool IsOpen()
+	{
+		return this.Mode != ScanMode.Idle;
+	}
+
+	public TagKind m()
+	{
+		return this.CodeInfo;
+	}
+
+	public bool p()
+	{
+		return this.EndTag;
+	}
+
+	/// <summary>
+	/// The token holds the start of the tag (its name).
+	/// </summary>
+	public bool j()
+	{
+		return !this.NameCursor.IsEmpty() || this.CurrentName != FrameTag.Unknown;
+	}
+
+	/// <summary>
+	/// The token holds the end of the tag.
+	/// </summary>
+	public bool x()
+	{
+		return (this.Mode & (ScanMode)6) == (ScanMode)6;
+	}
+
+	/// <summary>
+	/// The tag ends with "/>".
+	/// </summary>
+	public bool k()
+	{
+		return (this.Flags & StateFlags.Empty) != 0;
+	}
+
+	public FrameTag n()
+	{
+		return this.CurrentName;
+	}
+
+	/// <summary>
+	/// The token's argument: the code page of an encoding change, the count of elements closed.
+	/// </summary>
+	public int y()
+	{
+		return this.sl;
+	}
+
+	public d o()
+	{
+		return new d(this);
+	}
+
+	public jf ab()
+	{
+		return new jf(this);
+	}
+
+	public f aa()
+	{
+		return new f(this);
+	}
+
+	public je ae()
+	{
+		return new je(this);
+	}
+
+	/// <summary>
+	/// One attribute: its name, how far it has been read, its name and value fragments, its quote.
+	/// </summary>
+	internal struct ScanEntry
+	{
+		public FrameTag Name;
+
+		public EntryFlags Flags;
+
+		public EntryKind Kind;
+
+		public BufferPosition NameCursor;
+
+		public BufferPosition ValueCursor;
+
+		public byte QuoteChar;
+
+		public bool NeedsName()
+		{
+			return this.Name == FrameTag.Unknown;
+		}
+
+		public bool IsComplete()
+		{
+			return (this.Flags & EntryFlags.b) == EntryFlags.b;
+		}
+
+		public int GetPhase()
+		{
+			return ((this.Kind & EntryKind.e) != 0) ? (int)ScanPhase.AfterValue : (int)ScanPhase.Name;
+		}
+
+		public void SetClosed(bool closed)
+		{
+			this.Flags = closed ? (this.Flags | EntryFlags.Closed) : (this.Flags & ~EntryFlags.Closed);
+		}
+
+		public void SetQuoted(bool quoted)
+		{
+			this.Kind = quoted ? (this.Kind | EntryKind.Quoted) : (this.Kind & ~EntryKind.Quoted);
+		}
+
+		public bool IsQuoted()
+		{
+			return (this.Kind & EntryKind.Quoted) != 0;
+		}
+
+		public bool IsTerminal()
+		{
+			return this.IsComplete();
+		}
+
+		public bool IsOptional()
+		{
+			return this.ValueCursor.IsEmpty();
+		}
+
+		public bool IsRepeated()
+		{
+			return (this.Flags & EntryFlags.Carried) != 0;
+		}
+
+		public bool IsLocked()
+		{
+			return (this.Flags & EntryFlags.Closed) != 0;
+		}
+
+		public bool IsHidden()
+		{
+			return this.Name == FrameTag.Unknown;
+		}
+
+		public bool IsSpecial()
+		{
+			return this.QuoteChar != 0;
+		}
+	}
+
+	[Flags]
+	internal enum EntryFlags : byte
+	{
+		None = 0,
+		Carried = 1,
+		Closed = 2,
+		b = 48
+	}
+
+	[Flags]
+	internal enum EntryKind : byte
+	{
+		None = 0,
+		Bare = 2,
+		Single = 4,
+		Double = 6,
+		Quoted = 8,
+		Literal = 16,
+		Empty = 32,
+		e = 48
+	}
+
+	internal enum ScanPhase : byte
+	{
+		Initial = 0,
+		Start = 1,
+		Name = 2,
+		Value = 3,
+		AfterValue = 4,
+		Tag = 5,
+		Attribute = 6,
+		e = 7,
+		f = 8
+	}
+
+	[Flags]
+	internal enum ScanMode : byte
+	{
+		Idle = 0,
+		Active = 1,
+		b = 2
+	}
+
+	[Flags]
+	internal enum StateFlags : byte
+	{
+		None = 0,
+		Empty = 16,
+		Complete = 32
+	}
+
+	/// <summary>
+	/// The attributes of the token, with a cursor over them.
+	/// </summary>
+	internal struct d
+	{
+		private Document token;
+
+		internal d(Document token)
+		{
+			this.token = token;
+		}
+
+		/// <summary>
+		/// Goes back before the first attribute.
+		/// </summary>
+		public void f()
+		{
+			this.token.CurrentIndex = this.token.EntryStart - 1;
+		}
+
+		public d g()
+		{
+			this.f();
+			return this;
+		}
+
+		public bool b()
+		{
+			return ++this.token.CurrentIndex < this.token.EntryCount;
+		}
+
+		public cx ady()
+		{
+			return new cx(this.token);
+		}
+
+		/// <summary>
+		/// Finds an attribute by name and stands on it.
+		/// </summary>
+		public bool a(FrameTag name)
+		{
+			for (int i = this.token.EntryStart; i < this.token.EntryCount; i++)
+			{
+				if (this.token.Entries[i].Name == name)
+				{
+					this.token.CurrentIndex = i;
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+
+	/// <summary>
+	/// The value of the current attribute.
+	/// </summary>
+	internal struct c
+	{
+		private Document token;
+
+		private Cursor position;
+
+		internal c(Document token)
+		{
+			this.token = token;
+			this.position = default(Cursor);
+			this.position.a(token.Entries[token.CurrentIndex].ValueCursor);
+		}
+
+		private ref BufferPosition Value()
+		{
+			return ref this.token.Entries[this.token.CurrentIndex].ValueCursor;
+		}
+
+		/// <summary>
+		/// The value is one run of plain text, readable as a segment.
+		/// </summary>
+		public bool e()
+		{
+			ref BufferPosition value = ref this.Value();
+			return value.su == value.st + 1 && this.token.so[value.st].e() == Origin.b;
+		}
+
+		public CharSegment f()
+		{
+			ref BufferPosition value = ref this.Value();
+			return new CharSegment(this.token.sm, value.c, this.token.so[value.st].a());
+		}
+
+		public void g()
+		{
+			this.position.a(this.Value());
+		}
+
+		public void a(ITextSink sink)
+		{
+			this.token.a(ref this.Value(), sink);
+		}
+
+		public bool a(string text)
+		{
+			return this.token.a(ref this.Value(), text);
+		}
+
+		public int l(char[] buffer, int offset, int count)
+		{
+			return this.token.a(ref this.Value(), ref this.position, buffer, offset, count);
+		}
+	}
+
+	/// <summary>
+	/// The name of the current attribute.
+	/// </summary>
+	internal struct NodeWalker
+	{
+		private Document token;
+
+		internal NodeWalker(Document token)
+		{
+			this.token = token;
+		}
+
+		public string Text(int limit)
+		{
+			return this.token.a(ref this.token.Entries[this.token.CurrentIndex].NameCursor, limit);
+		}
+	}
+
+	/// <summary>
+	/// The text of the token.
+	/// </summary>
+	internal struct f
+	{
+		private Document token;
+
+		internal f(Document token)
+		{
+			this.token = token;
+		}
+
+		public void a(ITextSink sink)
+		{
+			this.token.a(ref this.token.i, sink);
+		}
+	}
+
+	/// <summary>
+	/// The runs of the token, one at a time, with a step over white space.
+	/// </summary>
+	internal struct je
+	{
+		private Document token;
+
+		internal je(Document token)
+		{
+			this.token = token;
+			token.j.a(token.i);
+			token.j.d--;
+			token.j.g = int.MinValue;
+		}
+
+		public bool h()
+		{
+			return new jf(this.token).e() || false;
+		}
+
+		/// <summary>
+		/// Steps to the next run; with skipSpace, past white space runs. False at the end.
+		/// </summary>
+		public bool a(bool skipSpace)
+		{
+			while (this.token.ap(ref this.token.j))
+			{
+				if (!skipSpace || (uint)this.token.so[this.token.j.d].b() > 0x20000000u)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public ElementToken d()
+		{
+			return new ElementToken(this.token);
+		}
+	}
+
+	/// <summary>
+	/// Reads the text of a tag being held for a callback.
+	/// </summary>
+	internal struct ChunkReader
+	{
+		private Document token;
+
+		internal ChunkReader(Document token)
+		{
+			this.token = token;
+		}
+
+		public string a(int limit)
+		{
+			return this.token.a(ref this.token.NameCursor, limit);
+		}
+	}
+}
