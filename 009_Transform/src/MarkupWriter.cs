@@ -49,7 +49,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.nested = nested;
         this.emitter = emitter;
         this.source = source;
-        this.source.a(this);
+        this.source.Initialize(this);
         if (!nested)
         {
             this.connection = connection;
@@ -274,21 +274,21 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             // The pending space is dropped only when the two words are joined by a single line
             // break and CharClass.b accepts that pair of characters; after any other gap the space
             // is always written.
-            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.k()))
+            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.CurrentChar()))
             {
                 this.emitter.d(1);
             }
         }
-        if (token.d())
+        if (token.IsEscaped())
         {
-            this.emitter.a(token.j(), this.codePage);
+            this.emitter.a(token.Value(), this.codePage);
         }
         else
         {
-            this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+            this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
         }
         this.spacing.SpaceSuppressed = false;
-        this.spacing.LastChar = token.g();
+        this.spacing.LastChar = token.LastChar();
         this.spacing.JoinedByBreak = false;
     }
     /// <summary>
@@ -322,7 +322,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.h())
         {
             ElementToken token = reader.d();
-            if (token.f())
+            if (token.IsSmall())
             {
                 int breaks = 0;
                 do
@@ -330,7 +330,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     ElementToken lineBreak = reader.d();
                     // A line-break token counts 1 when its kind is EncodingKind.f and 2 otherwise,
                     // so only a lone single break adds up to exactly 1.
-                    breaks += (lineBreak.h() == EncodingKind.f) ? 1 : 2;
+                    breaks += (lineBreak.Flags() == EncodingKind.f) ? 1 : 2;
                     if (!reader.a(true))
                     {
                         break;
@@ -341,14 +341,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // the next word join the last one without a space where CharClass allows it.
                 this.MarkLineBreak(breaks == 1);
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
                 reader.a(true);
             }
             else
             {
-                this.WriteSpaces(token.c());
+                this.WriteSpaces(token.GetIntValue());
                 reader.a(true);
             }
         }
@@ -447,7 +447,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void HandleEvent(ParserEvent evt)
     {
-        this.current = this.source.b();
+        this.current = this.source.Options();
         switch (evt)
         {
             case ParserEvent.b:
@@ -575,44 +575,44 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
-                EncodingKind kind = token.h();
+                EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
                     this.emitter.l();
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.emitter.e(token.c());
+                    this.emitter.e(token.GetIntValue());
                 }
                 else if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.d(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.b(token.GetIntValue());
                 }
             }
-            else if (token.h() == EncodingKind.e)
+            else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.d(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.b(token.GetIntValue());
                 }
             }
-            else if (token.d())
+            else if (token.IsEscaped())
             {
-                this.emitter.a(token.j(), this.codePage);
+                this.emitter.a(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+                this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -622,10 +622,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private Operand ReadLength(cx attribute)
     {
-        Document.c value = attribute.q();
+        Document.c value = attribute.ReaderView();
         if (value.e())
         {
-            return c1.a(attribute.q().f(), c1.kz.g);
+            return c1.a(attribute.ReaderView().f(), c1.kz.g);
         }
         this.scratch.g();
         this.scratch.a(attribute, 4096);
@@ -646,7 +646,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.cg)
+                        if (attribute.Token() == FrameTag.cg)
                         {
                             // The URL is copied only from the first matching attribute, at most
                             // 4096 characters.
@@ -697,7 +697,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.bt)
+                        if (attribute.Token() == FrameTag.bt)
                         {
                             this.scratch.g();
                             this.scratch.a(attribute, 4096);
@@ -730,11 +730,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.ep)
+                        if (attribute.Token() == FrameTag.ep)
                         {
                             this.urlBuffer.a(attribute, 4096);
                         }
-                        else if (attribute.i() == FrameTag.ce)
+                        else if (attribute.Token() == FrameTag.ce)
                         {
                             Operand height = this.ReadLength(attribute);
                             if (height.az())
@@ -749,7 +749,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                                 }
                             }
                         }
-                        else if (attribute.i() == FrameTag.fq)
+                        else if (attribute.Token() == FrameTag.fq)
                         {
                             Operand width = this.ReadLength(attribute);
                             if (width.az())
@@ -801,7 +801,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     Document.d styled = this.current.o();
                     cx style = styled.ady();
-                    Document.c value = style.q();
+                    Document.c value = style.ReaderView();
                     if (value.a("msonormal"))
                     {
                         this.blankLinePending = false;
@@ -822,28 +822,28 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
                 this.emitter.d(1);
             }
-            else if (token.h() == EncodingKind.e)
+            else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.d(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.b(token.GetIntValue());
                 }
             }
-            else if (token.d())
+            else if (token.IsEscaped())
             {
-                this.emitter.a(token.j(), this.codePage);
+                this.emitter.a(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+                this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -1022,7 +1022,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             return;
         }
-        ParserEvent evt = this.source.a();
+        ParserEvent evt = this.source.CreateEncoder();
         if ((byte)evt != 0)
         {
             this.HandleEvent(evt);

@@ -37,7 +37,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         charBuffer = new char[2];
         input = source;
-        input.a((IAutoFlushable)this);
+        input.Initialize((IAutoFlushable)this);
         sink = target;
         sink.a(this.ad(), global::ac.b, (string)null);
         this.isFragment = fragment;
@@ -49,7 +49,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         charBuffer = new char[2];
         input = source;
-        input.a((IAutoFlushable)this);
+        input.Initialize((IAutoFlushable)this);
         this.isFragment = fragment;
         isInitialized = true;
     }
@@ -195,16 +195,16 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WriteToken(ElementToken token)
     {
-        if (token.d())
+        if (token.IsEscaped())
         {
             // Encoded characters are expanded into the two-char buffer, enough for a surrogate
             // pair.
-            token.a(charBuffer, 0, charBuffer.Length);
-            this.b(charBuffer, 0, ParseSource.a(token.j()));
+            token.ReadInto(charBuffer, 0, charBuffer.Length);
+            this.b(charBuffer, 0, ParseSource.a(token.Value()));
             return;
         }
 
-        this.b(token.b(), token.q(), token.o());
+        this.b(token.Buffer(), token.Offset(), token.Length());
     }
 
     internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
@@ -311,7 +311,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     protected void Process(ParserEvent e)
     {
-        this.current = input.b();
+        this.current = input.Options();
         switch (e)
         {
             case ParserEvent.b:
@@ -398,14 +398,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ApplyAttribute(cx attribute)
     {
-        if (attribute.d())
+        if (attribute.HasNoPrefix())
         {
             attributeHandler = null;
             if (OpcodeTables.Instructions[(byte)this.current.m()].b() != null)
             {
                 for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.m()].b().Length; i++)
                 {
-                    if (attribute.i() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
+                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
                     {
                         continue;
                     }
@@ -414,13 +414,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     attributeOpcode = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].a();
                     // A value that is already complete and contiguous is handed straight to the
                     // handler without copying into valueBuffer.
-                    if (attribute.k())
+                    if (attribute.IsTerminal())
                     {
-                        Document.c value = attribute.q();
+                        Document.c value = attribute.ReaderView();
                         if (value.e())
                         {
                             Descriptor handler = attributeHandler;
-                            Document.c text = attribute.q();
+                            Document.c text = attribute.ReaderView();
                             Operand operand = handler.Invoke(text.f(), this);
                             if (!operand.IsEmpty())
                             {
@@ -445,7 +445,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         // Attribute values accumulate into valueBuffer, capped at 4096, until the last piece
         // arrives; the handler then runs once on the whole value.
         this.valueBuffer.a(attribute, 4096);
-        if (!attribute.k())
+        if (!attribute.IsTerminal())
         {
             return;
         }
@@ -467,33 +467,33 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
-                EncodingKind kind = token.h();
+                EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
                     this.h(1);
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.j(token.c());
+                    this.j(token.GetIntValue());
                 }
                 else
                 {
-                    this.i(token.c());
+                    this.i(token.GetIntValue());
                 }
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
             }
             else if (!this.isFragment)
             {
-                this.g(token.c());
+                this.g(token.GetIntValue());
             }
             else
             {
-                this.i(token.c());
+                this.i(token.GetIntValue());
             }
         }
     }
@@ -509,28 +509,28 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             while (cursor.b())
             {
                 cx attribute = cursor.ady();
-                if (attribute.i() == FrameTag.eu)
+                if (attribute.Token() == FrameTag.eu)
                 {
                     this.ApplyElementAttribute(node, attribute);
                 }
-                else if (attribute.i() == FrameTag.cm)
+                else if (attribute.Token() == FrameTag.cm)
                 {
                     // An id or class is looked up twice: once with the element's own tag and once
                     // with the universal tag, so both "p.x" and ".x" rules apply. The value is
                     // read with a limit of 60.
-                    Document.c value = attribute.q();
+                    Document.c value = attribute.ReaderView();
                     string id = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
-                else if (attribute.i() == FrameTag.ax)
+                else if (attribute.Token() == FrameTag.ax)
                 {
-                    Document.c value = attribute.q();
+                    Document.c value = attribute.ReaderView();
                     string className = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
                 }
-                else if (attribute.i() != FrameTag.fg)
+                else if (attribute.Token() != FrameTag.fg)
                 {
                     this.ApplyAttribute(attribute);
                 }
@@ -564,7 +564,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ApplyElementAttribute(Parser.ParseNode node, cx attribute)
     {
-        if (attribute.d())
+        if (attribute.HasNoPrefix())
         {
             if (styleBuffer == null)
             {
@@ -579,13 +579,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             styleParser.a(dj.a);
         }
 
-        Document.c value = attribute.q();
+        Document.c value = attribute.ReaderView();
         value.g();
-        Document.c text = attribute.q();
+        Document.c text = attribute.ReaderView();
         text.a((ITextSink)styleBuffer);
         // The value may arrive in pieces; parsing waits until the final piece so declarations are
         // not split.
-        if (!attribute.k())
+        if (!attribute.IsTerminal())
         {
             return;
         }
@@ -825,21 +825,21 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
                 this.i(1);
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
             }
             else if (!this.isFragment)
             {
-                this.g(token.c());
+                this.g(token.GetIntValue());
             }
             else
             {
-                this.i(token.c());
+                this.i(token.GetIntValue());
             }
         }
     }
@@ -940,7 +940,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         // Pulls one parser event per call; 0 means nothing is available yet.
-        ParserEvent next = input.a();
+        ParserEvent next = input.CreateEncoder();
         if (next != 0)
         {
             this.Process(next);

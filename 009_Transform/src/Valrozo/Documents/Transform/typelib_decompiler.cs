@@ -489,8 +489,8 @@ internal enum EncodingKind : uint
 {
     Kind6 = 0x30000000, Kind6B = 0x30000000, Kind4 = 0x20000000, Kind7 = 0x38000000, Kind5 = 0x28000000, Kind2 = 0x10000000,
     Kind6C = 0x30000000, Kind1 = 0x8000000, Kind3 = 0x18000000, Kind0 = 0U, Kind4B = 0x20000000,
-    j = Kind0, a = Kind1, h = Kind2, c = Kind3, e = Kind4, f = Kind5, i = Kind6,
-    Text = a, Symbol = h, Keyword = c, Group = e, None = Kind0
+    j = Kind0, h = Kind1, f = Kind2, i = Kind3, c = Kind4, e = Kind5, a = Kind6,
+    Text = a, Symbol = h, Keyword = c, Group = e, None = Kind4
 }
 
 /// <summary>
