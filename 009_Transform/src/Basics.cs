@@ -140,7 +140,24 @@ internal enum TagKind : byte
     Value97 = 97, Value98 = 98, Value99 = 99, Value100 = 100, Value101 = 101, Value102 = 102, Value103 = 103,
     Value104 = 104, Value105 = 105, Value106 = 106, Value107 = 107, Value108 = 108, Value109 = 109, Value110 = 110,
     Value111 = 111, Value112 = 112, Value113 = 113, Value114 = 114, Value116 = 116, Value115 = 115, Value117 = 117,
-    Value118 = 118, Value119 = 119, Value120 = 120
+    Value118 = 118, Value119 = 119, Value120 = 120,
+    a = Value0, b = Value1, c = Value2, d = Value3, e = Value4, f = Value5, g = Value6, h = Value7, i = Value8,
+    j = Value9, k = Value10, l = Value11, m = Value12, n = Value13, o = Value14, p = Value15, q = Value16,
+    r = Value17, s = Value18, t = Value19, u = Value20, v = Value21, w = Value22, x = Value23, y = Value24,
+    z = Value25, aa = Value26, ab = Value27, ac = Value28, ad = Value29, ae = Value30, af = Value31,
+    ag = Value32, ah = Value33, ai = Value34, aj = Value35, ak = Value36, al = Value37, am = Value38,
+    an = Value39, ao = Value40, ap = Value41, aq = Value42, ar = Value43, @as = Value44, at = Value45,
+    au = Value46, av = Value47, aw = Value48, ax = Value49, ay = Value50, az = Value51, a0 = Value52,
+    a1 = Value53, a2 = Value54, a3 = Value55, a4 = Value56, a5 = Value57, a6 = Value58, a7 = Value59,
+    a8 = Value60, a9 = Value61, ba = Value62, bb = Value63, bc = Value64, bd = Value65, be = Value66,
+    bf = Value67, bg = Value68, bh = Value69, bi = Value70, bj = Value71, bk = Value72, bl = Value73,
+    bm = Value74, bn = Value75, bo = Value76, bp = Value77, bq = Value78, br = Value79, bs = Value80,
+    bt = Value81, bu = Value82, bv = Value83, bw = Value84, bx = Value85, by = Value86, bz = Value87,
+    b0 = Value88, b1 = Value89, b2 = Value90, b3 = Value91, b4 = Value92, b5 = Value93, b6 = Value94,
+    b7 = Value95, b8 = Value96, b9 = Value97, ca = Value98, cb = Value99, cc = Value100, cd = Value101,
+    ce = Value102, cf = Value103, cg = Value104, ch = Value105, ci = Value106, cj = Value107, ck = Value108,
+    cl = Value109, cm = Value110, cn = Value111, co = Value112, cp = Value113, cq = Value114, cr = Value116,
+    cs = Value115, ct = Value117, cu = Value118, cv = Value119, cw = Value120
 }
 
 /// <summary>
@@ -270,7 +287,7 @@ internal enum BoolKind : int
 internal enum CodePageInfo : int
 {
     Value3 = 3, Value1 = 1, Value0 = 0, Value2 = 2,
-    c = Value0
+    c = Value0, Text = Value0
 }
 
 internal enum CodeKind : byte

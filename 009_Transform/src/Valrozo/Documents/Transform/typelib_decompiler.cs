@@ -173,7 +173,9 @@ internal enum Origin : uint
 internal enum DocumentFormat
 {
     First,
-    Second
+    Second,
+    Legacy = First,
+    Modern = Second
 }
 
 /// <summary>
