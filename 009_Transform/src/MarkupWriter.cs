@@ -53,7 +53,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         if (!nested)
         {
             this.connection = connection;
-            this.emitter.f();
+            this.emitter.Initialize();
             if (this.connection != null && this.connection.IsActive())
             {
                 this.connection.WriteEntry(true, this.emitter);
@@ -72,7 +72,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (this.linkBuffer.d())
         {
-            this.emitter.j();
+            this.emitter.ResetPendingText();
         }
         else
         {
@@ -80,7 +80,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             {
                 this.OpenLine();
             }
-            this.emitter.k();
+            this.emitter.WriteTag();
         }
         this.linkOpen = false;
         this.linkBuffer.c();
@@ -90,7 +90,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private void EndLine()
     {
-        this.emitter.l();
+        this.emitter.BeginLine();
         this.lineOpen = false;
         this.blankLinePending = false;
     }
@@ -106,7 +106,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         if (this.lineOpen)
         {
-            this.emitter.l();
+            this.emitter.BeginLine();
             this.lineOpen = false;
         }
         // Uses OR so a block that wants no blank line does not cancel a blank line already asked
@@ -163,7 +163,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 {
                     this.OpenLine();
                 }
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
                 this.spacing.SpaceSuppressed = true;
             }
             // Under ReadMode.c the pending space is written at once and further spaces are
@@ -228,7 +228,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.orderedList = false;
         if (!this.nested)
         {
-            this.emitter.f();
+            this.emitter.Initialize();
             if (this.connection != null && this.connection.IsActive())
             {
                 this.connection.WriteEntry(true, this.emitter);
@@ -246,15 +246,15 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         if (this.spacing.SpacePending)
         {
             this.spacing.SpacePending = false;
-            this.emitter.d(1);
+            this.emitter.EnsureLineFits(1);
         }
         if (this.plainSpaces)
         {
-            this.emitter.d(count);
+            this.emitter.EnsureLineFits(count);
         }
         else
         {
-            this.emitter.b(count);
+            this.emitter.WriteNonBreakingSpaces(count);
         }
         this.spacing.SpaceSuppressed = false;
         // A run of spaces sets LastChar to a non-breaking space, so later words never count as
@@ -276,16 +276,16 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             // is always written.
             if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.CurrentChar()))
             {
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
             }
         }
         if (token.IsEscaped())
         {
-            this.emitter.a(token.Value(), this.codePage);
+            this.emitter.WriteCodePoint(token.Value(), this.codePage);
         }
         else
         {
-            this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
+            this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
         }
         this.spacing.SpaceSuppressed = false;
         this.spacing.LastChar = token.LastChar();
@@ -359,7 +359,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        this.emitter.a(text, this.codePage);
+        this.emitter.WriteString(text, this.codePage);
     }
     private void HandleEndTag(Parser.ParseNode node)
     {
@@ -456,7 +456,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // part.
                 if (this.lineOpen)
                 {
-                    this.emitter.l();
+                    this.emitter.BeginLine();
                     this.lineOpen = false;
                 }
                 if (!this.nested)
@@ -465,13 +465,13 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         if (this.blankLinePending)
                         {
-                            this.emitter.l();
+                            this.emitter.BeginLine();
                             this.blankLinePending = false;
                         }
                         this.connection.WriteEntry(false, this.emitter);
                     }
-                    this.emitter.p();
-                    this.emitter.o();
+                    this.emitter.TryWriteNewline();
+                    this.emitter.Reset();
                 }
                 this.finished = true;
                 break;
@@ -503,10 +503,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             case ParserEvent.a:
-                if (this.emitter.e())
+                if (this.emitter.GetWriterFlag())
                 {
                     int pageNumber = this.current.y();
-                    this.emitter.a(CodePageTable.a(pageNumber));
+                    this.emitter.SetEncoding(CodePageTable.a(pageNumber));
                 }
                 break;
 
@@ -580,39 +580,39 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
-                    this.emitter.l();
+                    this.emitter.BeginLine();
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.emitter.e(token.GetIntValue());
+                    this.emitter.AlignToTabStop(token.GetIntValue());
                 }
                 else if (this.plainSpaces)
                 {
-                    this.emitter.d(token.GetIntValue());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.GetIntValue());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
             else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.GetIntValue());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.GetIntValue());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
             else if (token.IsEscaped())
             {
-                this.emitter.a(token.Value(), this.codePage);
+                this.emitter.WriteCodePoint(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
+                this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -676,7 +676,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             url = url.Replace(" ", "%20");
                         }
-                        this.emitter.a(url);
+                        this.emitter.SetPendingText(url);
                         this.linkOpen = true;
                         if (this.linkBuffer == null)
                         {
@@ -781,7 +781,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             url = url.Replace(" ", "%20");
                         }
-                        this.emitter.a(url, (string)null, this.imageWidth, this.imageHeight);
+                        this.emitter.WriteReference(url, (string)null, this.imageWidth, this.imageHeight);
                     }
                     this.urlBuffer.g();
                     this.imageHeight = 0;
@@ -824,26 +824,26 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             ElementToken token = reader.c();
             if (token.IsSmall())
             {
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
             }
             else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.GetIntValue());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.GetIntValue());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
             else if (token.IsEscaped())
             {
-                this.emitter.a(token.Value(), this.codePage);
+                this.emitter.WriteCodePoint(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.Buffer(), token.Offset(), token.Length(), this.codePage);
+                this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -934,13 +934,13 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     this.WriteString(".");
                     // Pads the number so one- and two-digit items line up: "1." gets two spaces,
                     // "10." one.
-                    this.emitter.d(number.Length == 1 ? 2 : 1);
+                    this.emitter.EnsureLineFits(number.Length == 1 ? 2 : 1);
                     this.listItemNumber++;
                 }
                 else
                 {
                     this.WriteString("*");
-                    this.emitter.d(3);
+                    this.emitter.EnsureLineFits(3);
                 }
                 break;
 
@@ -966,7 +966,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case TagKind.ci:
                 if (this.lineOpen)
                 {
-                    this.emitter.e(1);
+                    this.emitter.AlignToTabStop(1);
                 }
                 break;
 
@@ -1038,7 +1038,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             if (this.contentStarted)
             {
-                this.emitter.l();
+                this.emitter.BeginLine();
             }
             this.blankLinePending = false;
         }

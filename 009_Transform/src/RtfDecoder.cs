@@ -383,7 +383,7 @@ internal class RtfDecoder
                 do
                     c = charBuffer [++pos];
                 while (c > ' ' && c != 160);
-                write.b (charBuffer, start, pos - start, codePageInfo);
+                write.WriteChars (charBuffer, start, pos - start, codePageInfo);
             } else {
                 switch (c) {
                 case '\0':
@@ -398,14 +398,14 @@ internal class RtfDecoder
                     while (CharClass.a (CharClass.i (c)) && c != ' ');
                     // A run of tab, line-break or form-feed chars is reported as one unit,
                     // whatever its length.
-                    write.d (1);
+                    write.EnsureLineFits (1);
                     break;
                 case ' ':
                     do
                         c = charBuffer [++pos];
                     while (c == ' ');
                     // The number of spaces in the run is passed on.
-                    write.d (pos - start);
+                    write.EnsureLineFits (pos - start);
                     break;
                 case '\u00A0':
                     if (codePageInfo == 0) {
@@ -415,21 +415,21 @@ internal class RtfDecoder
                         // With nonBreaking set, the run is reported like spaces. Otherwise it goes
                         // through b with its count.
                         if (nonBreaking)
-                            write.d (pos - start);
+                            write.EnsureLineFits (pos - start);
                         else
-                            write.b (pos - start);
+                            write.WriteNonBreakingSpaces (pos - start);
                     } else {
                         do
                             c = charBuffer [++pos];
                         while (c > ' ');
-                        write.b (charBuffer, start, pos - start, codePageInfo);
+                        write.WriteChars (charBuffer, start, pos - start, codePageInfo);
                     }
                     break;
                 default:
                     do
                         c = charBuffer [++pos];
                     while (CharClass.z (CharClass.i (c)));
-                    write.b (charBuffer, start, pos - start, codePageInfo);
+                    write.WriteChars (charBuffer, start, pos - start, codePageInfo);
                     break;
                 }
             }
