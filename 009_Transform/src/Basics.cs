@@ -10,19 +10,17 @@ internal enum ElementKind : int
     Value23 = 23, Value25 = 25, Value6 = 6, Value3 = 3, Value4 = 4, Value26 = 26, Value2 = 2, Value22 = 22,
     Value19 = 19, Value20 = 20, Value18 = 18, Value15 = 15, Value16 = 16, Value24 = 24, Value0 = 0, Value28 = 28,
     Value31 = 31, Value1 = 1, Value27 = 27, Value7 = 7, Value8 = 8, Value14 = 14, Value10 = 10, Value9 = 9,
-    Value13 = 13, Value30 = 30,
-    a = Value0, b = Value1, c = Value2, d = Value3, e = Value4, f = Value6, g = Value7, h = Value8, i = Value9,
-    j = Value10, k = Value13, l = Value14, m = Value15, n = Value16, o = Value18, p = Value19, q = Value20,
-    r = Value22, s = Value23, t = Value24, u = Value25, v = Value26, w = Value27, x = Value28, y = Value30,
-    z = Value31,
-    Paragraph = c, Span = c, Link = i, Run = i, Image = j, List = l, ListItem = m, Table = t, Cell = v,
-    CellBody = v, GridColumn = w, TableGrid = x, Row = y, GroupEnd = d
+    Value13 = 13, Value30 = 30, Paragraph = c, Span = c, Link = i, Run = i, Image = j, List = l, ListItem = m,
+    Table = t, Cell = v, CellBody = v, GridColumn = w, TableGrid = x, Row = y, GroupEnd = d, a = Value23, b = Value25,
+    c = Value6, d = Value3, e = Value4, f = Value26, g = Value2, h = Value22, i = Value19, j = Value20, k = Value18,
+    l = Value15, m = Value16, n = Value24, o = Value0, p = Value28, q = Value31, r = Value1, s = Value27, t = Value7,
+    u = Value8, v = Value14, w = Value10, x = Value9, y = Value13, z = Value30
 }
 
 internal enum Colour : byte
 {
-    Value1 = 1, Value4 = 4, Value3 = 3, Value0 = 0, Value2 = 2, Value5 = 5,
-    Auto = Value0
+    Value1 = 1, Value4 = 4, Value3 = 3, Value0 = 0, Value2 = 2, Value5 = 5, Auto = Value0, a = Value1, b = Value4,
+    c = Value3, d = Value0, e = Value2, f = Value5
 }
 
 internal enum RtfStateKind : int
@@ -53,8 +51,7 @@ internal enum LevelKind : int
 
 internal enum ChangeKind : int
 {
-    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3,
-    b = Value1, Encoding = Value1, d = Value3
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3, Encoding = Value1, a = Value0, b = Value1, c = Value2, d = Value3
 }
 
 internal enum StepKind : int
@@ -79,8 +76,8 @@ internal enum RtfTokenKind : ushort
 {
     Value8192 = 8192, Value16384 = 16384, Value12288 = 12288, Value4096 = 4096, Value32768 = 32768, Value0 = 0,
     Value20480 = 20480, Value61440 = 61440, Value16384Alt = 16384, Value28672 = 28672, Value36864 = 36864,
-    Value40960 = 40960,
-    f = Value4096, a = Value8192, g = Value20480, e = Value32768, k = Value36864, j = Value40960, l = Value61440
+    Value40960 = 40960, a = Value8192, b = Value16384, c = Value12288, d = Value4096, e = Value32768, f = Value0,
+    g = Value20480, h = Value61440, i = Value16384Alt, j = Value28672, k = Value36864, l = Value40960
 }
 
 internal interface IInputNotifier
@@ -96,8 +93,7 @@ internal interface IBufferSink
 
 internal enum OutputMode : int
 {
-    Value0 = 0, Value1 = 1, Value2 = 2,
-    a = Value0, b = Value1, c = Value2
+    Value0 = 0, Value1 = 1, Value2 = 2, a = Value0, b = Value1, c = Value2
 }
 
 internal enum ItemKind : int
@@ -195,36 +191,59 @@ internal enum FrameTag : byte
     Value21 = 21, Value112 = 112, Value106 = 106, Value212 = 212, Value74 = 74, Value174 = 174, Value96 = 96,
     Value113 = 113, Value53 = 53, Value65 = 65, Value115 = 115, Value56 = 56, Value157 = 157, Value73 = 73,
     Value204 = 204, Value154 = 154, Value82 = 82, Value151 = 151, Value195 = 195, Value142 = 142, Value138 = 138,
-    Value52 = 52, Value64 = 64, Value54 = 54, Value91 = 91, Value67 = 67, Value119 = 119, Value87 = 87,
-    Value152 = 152, Value46 = 46, Value196 = 196, Value43 = 43, Value153 = 153, Value147 = 147, Value12 = 12,
-    Value99 = 99, Value178 = 178, Value62 = 62, Value161 = 161, Value125 = 125, Value155 = 155, Value110 = 110,
-    Value120 = 120, Value17 = 17, Value200 = 200, Value202 = 202, Value203 = 203, Value205 = 205, Value206 = 206,
-    Value208 = 208, Value85 = 85, Value163 = 163, Value201 = 201, Value33 = 33, Value139 = 139, Value84 = 84,
-    Value14 = 14, Value167 = 167, Value168 = 168, Value88 = 88, Value22 = 22, Value76 = 76, Value72 = 72,
-    Value189 = 189, Value25 = 25, Value211 = 211, Value71 = 71, Value39 = 39, Value18 = 18, Value102 = 102,
-    Value175 = 175, Value57 = 57, Value19 = 19, Value7 = 7, Value134 = 134, Value29 = 29, Value210 = 210,
-    Value11 = 11, Value123 = 123, Value45 = 45, Value133 = 133, Value166 = 166, Value221 = 221, Value137 = 137,
-    Value121 = 121, Value116 = 116, Value61 = 61, Value170 = 170, Value126 = 126, Value143 = 143, Value55 = 55,
-    Value179 = 179, Value66 = 66, Value141 = 141, Value191 = 191, Value173 = 173, Value207 = 207, Value209 = 209,
-    Value44 = 44, Value164 = 164, Value59 = 59, Value159 = 159, Value213 = 213, Value81 = 81, Value75 = 75,
-    Value93 = 93, Value35 = 35, Value184 = 184, Value48 = 48, Value132 = 132, Value32 = 32, Value9 = 9,
-    Value94 = 94, Value222 = 222, Value15 = 15, Value223 = 223, Value145 = 145, Value199 = 199, Value215 = 215,
-    Value218 = 218, Value80 = 80, Value187 = 187, Value97 = 97, Value95 = 95, Value69 = 69, Value140 = 140,
-    Value144 = 144, Value114 = 114, Value13 = 13, Value130 = 130, Value117 = 117, Value169 = 169, Value183 = 183,
-    Value158 = 158, Value90 = 90, Value50 = 50, Value101 = 101, Value26 = 26, Value70 = 70, Value129 = 129,
-    Value192 = 192, Value111 = 111, Value176 = 176, Value103 = 103, Value186 = 186, Value135 = 135, Value118 = 118,
-    Value214 = 214, Value180 = 180, Value89 = 89, Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136,
-    Value220 = 220, Value162 = 162, Value198 = 198, Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182,
-    Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37, Value27 = 27, Value219 = 219, Value23 = 23,
-    Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10, Value47 = 47, Value171 = 171, Value181 = 181,
-    a3 = Value4, a5 = Value5, a7 = Value65, ad = Value6, aj = Value7, al = Value8, am = Value9, ao = Value10,
-    ax = Value24, ba = Value11, bj = Value52, bl = Value12, bt = Value13, bz = Value14, c1 = Value15,
-    cc = Value16, ce = Value201, cf = Value17, cg = Value18, cj = Value19, ck = Value20, cl = Value21,
-    cm = Value22, cp = Value23, cx = Value25, d7 = Value199, dd = Value27, dg = Value28, ds = Value29,
-    dz = Value30, e0 = Value31, e2 = Value32, el = Value33, eo = Value34, ep = Value35, er = Value26,
-    es = Value36, eu = Value37, ev = Value38, ex = Value39, ez = Value40, fa = Value41, fb = Value42,
-    fc = Value43, fd = Value44, fe = Value45, fi = Value46, fq = Value47, j = Value48, r = Value49, y = Value50,
-    fg = Value0, Unknown = Value0, Text = Value1, Raw = Value2, Plain = Value3
+    Value52 = 52, Value64 = 64, Value54 = 54, Value91 = 91, Value67 = 67, Value119 = 119, Value87 = 87, Value152 = 152,
+    Value46 = 46, Value196 = 196, Value43 = 43, Value153 = 153, Value147 = 147, Value12 = 12, Value99 = 99,
+    Value178 = 178, Value62 = 62, Value161 = 161, Value125 = 125, Value155 = 155, Value110 = 110, Value120 = 120,
+    Value17 = 17, Value200 = 200, Value202 = 202, Value203 = 203, Value205 = 205, Value206 = 206, Value208 = 208,
+    Value85 = 85, Value163 = 163, Value201 = 201, Value33 = 33, Value139 = 139, Value84 = 84, Value14 = 14,
+    Value167 = 167, Value168 = 168, Value88 = 88, Value22 = 22, Value76 = 76, Value72 = 72, Value189 = 189,
+    Value25 = 25, Value211 = 211, Value71 = 71, Value39 = 39, Value18 = 18, Value102 = 102, Value175 = 175,
+    Value57 = 57, Value19 = 19, Value7 = 7, Value134 = 134, Value29 = 29, Value210 = 210, Value11 = 11, Value123 = 123,
+    Value45 = 45, Value133 = 133, Value166 = 166, Value221 = 221, Value137 = 137, Value121 = 121, Value116 = 116,
+    Value61 = 61, Value170 = 170, Value126 = 126, Value143 = 143, Value55 = 55, Value179 = 179, Value66 = 66,
+    Value141 = 141, Value191 = 191, Value173 = 173, Value207 = 207, Value209 = 209, Value44 = 44, Value164 = 164,
+    Value59 = 59, Value159 = 159, Value213 = 213, Value81 = 81, Value75 = 75, Value93 = 93, Value35 = 35,
+    Value184 = 184, Value48 = 48, Value132 = 132, Value32 = 32, Value9 = 9, Value94 = 94, Value222 = 222, Value15 = 15,
+    Value223 = 223, Value145 = 145, Value199 = 199, Value215 = 215, Value218 = 218, Value80 = 80, Value187 = 187,
+    Value97 = 97, Value95 = 95, Value69 = 69, Value140 = 140, Value144 = 144, Value114 = 114, Value13 = 13,
+    Value130 = 130, Value117 = 117, Value169 = 169, Value183 = 183, Value158 = 158, Value90 = 90, Value50 = 50,
+    Value101 = 101, Value26 = 26, Value70 = 70, Value129 = 129, Value192 = 192, Value111 = 111, Value176 = 176,
+    Value103 = 103, Value186 = 186, Value135 = 135, Value118 = 118, Value214 = 214, Value180 = 180, Value89 = 89,
+    Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136, Value220 = 220, Value162 = 162, Value198 = 198,
+    Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182, Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37,
+    Value27 = 27, Value219 = 219, Value23 = 23, Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10,
+    Value47 = 47, Value171 = 171, Value181 = 181, Unknown = Value0, Text = Value1, Raw = Value2, Plain = Value3,
+    a = Value4, b = Value3, c = Value1, d = Value2, e = Value5, f = Value60, g = Value0, h = Value124, i = Value127,
+    j = Value78, k = Value40, l = Value100, m = Value51, n = Value107, o = Value149, p = Value38, q = Value49,
+    r = Value160, s = Value77, t = Value165, u = Value217, v = Value16, w = Value42, x = Value28, y = Value79,
+    z = Value104, aa = Value36, ab = Value34, ac = Value128, ad = Value224, ae = Value109, af = Value172,
+    ag = Value131, ah = Value150, ai = Value63, aj = Value185, ak = Value216, al = Value86, am = Value92,
+    an = Value197, ao = Value68, ap = Value193, aq = Value177, ar = Value146, @as = Value41, at = Value156,
+    au = Value105, av = Value194, aw = Value58, ax = Value24, ay = Value21, az = Value112, a0 = Value106,
+    a1 = Value212, a2 = Value74, a3 = Value174, a4 = Value96, a5 = Value113, a6 = Value53, a7 = Value65, a8 = Value115,
+    a9 = Value56, ba = Value157, bb = Value73, bc = Value204, bd = Value154, be = Value82, bf = Value151,
+    bg = Value195, bh = Value142, bi = Value138, bj = Value52, bk = Value64, bl = Value54, bm = Value91, bn = Value67,
+    bo = Value119, bp = Value87, bq = Value152, br = Value46, bs = Value196, bt = Value43, bu = Value153,
+    bv = Value147, bw = Value12, bx = Value99, by = Value178, bz = Value62, b0 = Value161, b1 = Value125,
+    b2 = Value155, b3 = Value110, b4 = Value120, b5 = Value17, b6 = Value200, b7 = Value202, b8 = Value203,
+    b9 = Value205, ca = Value206, cb = Value208, cc = Value85, cd = Value163, ce = Value201, cf = Value33,
+    cg = Value139, ch = Value84, ci = Value14, cj = Value167, ck = Value168, cl = Value88, cm = Value22, cn = Value76,
+    co = Value72, cp = Value189, cq = Value25, cr = Value211, cs = Value71, ct = Value39, cu = Value18, cv = Value102,
+    cw = Value175, cx = Value57, cy = Value19, cz = Value7, c0 = Value134, c1 = Value29, c2 = Value210, c3 = Value11,
+    c4 = Value123, c5 = Value45, c6 = Value133, c7 = Value166, c8 = Value221, c9 = Value137, da = Value121,
+    db = Value116, dc = Value61, dd = Value170, de = Value126, df = Value143, dg = Value55, dh = Value179,
+    di = Value66, dj = Value141, dk = Value191, dl = Value173, dm = Value207, dn = Value209, @do = Value44,
+    dp = Value164, dq = Value59, dr = Value159, ds = Value213, dt = Value81, du = Value75, dv = Value93, dw = Value35,
+    dx = Value184, dy = Value48, dz = Value132, d0 = Value32, d1 = Value9, d2 = Value94, d3 = Value222, d4 = Value15,
+    d5 = Value223, d6 = Value145, d7 = Value199, d8 = Value215, d9 = Value218, ea = Value80, eb = Value187,
+    ec = Value97, ed = Value95, ee = Value69, ef = Value140, eg = Value144, eh = Value114, ei = Value13, ej = Value130,
+    ek = Value117, el = Value169, em = Value183, en = Value158, eo = Value90, ep = Value50, eq = Value101,
+    er = Value26, es = Value70, et = Value129, eu = Value192, ev = Value111, ew = Value176, ex = Value103,
+    ey = Value186, ez = Value135, e0 = Value118, e1 = Value214, e2 = Value180, e3 = Value89, e4 = Value8, e5 = Value31,
+    e6 = Value188, e7 = Value136, e8 = Value220, e9 = Value162, fa = Value198, fb = Value190, fc = Value20,
+    fd = Value98, fe = Value182, ff = Value30, fg = Value6, fh = Value83, fi = Value37, fj = Value27, fk = Value219,
+    fl = Value23, fm = Value148, fn = Value122, fo = Value108, fp = Value10, fq = Value47, fr = Value171,
+    fs = Value181
 }
 
 /// <summary>
@@ -234,8 +253,8 @@ internal enum FrameTag : byte
 internal enum Color : byte
 {
     Value2 = 2, Value255 = 255, Value1 = 1, Value4 = 4, Value5 = 5, Value7 = 7, Value0 = 0, Value8 = 8, Value6 = 6,
-    Value3 = 3,
-    Empty = Value255
+    Value3 = 3, Empty = Value255, a = Value2, b = Value255, c = Value1, d = Value4, e = Value5, f = Value7, g = Value0,
+    h = Value8, i = Value6, j = Value3
 }
 
 /// <summary>
@@ -264,14 +283,15 @@ internal enum RangeKind : byte
 /// </summary>
 internal enum Operation : byte
 {
-    Value3 = 3, Value13 = 13, Value10 = 10, Value12 = 12, Value11 = 11, Value0 = 0, Value2 = 2, Value7 = 7,
-    Value8 = 8, Value4 = 4, Value6 = 6, Value5 = 5, Value9 = 9, Value1 = 1,
-    ParagraphTop = Value0, ParagraphLeft = Value1, ParagraphBottom = Value2, ParagraphRight = Value3,
-    f = ParagraphTop, n = ParagraphLeft, g = ParagraphBottom, a = ParagraphRight,
-    ScopeColor = ParagraphTop, FrameColor = ParagraphLeft, RecordColor = ParagraphBottom, BaseColor = ParagraphRight,
-    RowTop = Value4, RowLeft = Value5, RowBottom = Value6, RowRight = Value7, RowInsideHorizontal = Value8, RowInsideVertical = Value9,
-    SlotOne = RowTop, SlotTwo = RowLeft, SlotThree = RowBottom, SlotFour = RowRight, SlotFive = RowInsideHorizontal, SlotSix = RowInsideVertical,
-    CellTop = Value10, CellLeft = Value11, CellBottom = Value12, CellRight = Value13
+    Value3 = 3, Value13 = 13, Value10 = 10, Value12 = 12, Value11 = 11, Value0 = 0, Value2 = 2, Value7 = 7, Value8 = 8,
+    Value4 = 4, Value6 = 6, Value5 = 5, Value9 = 9, Value1 = 1, ParagraphTop = Value0, ParagraphLeft = Value1,
+    ParagraphBottom = Value2, ParagraphRight = Value3, ScopeColor = ParagraphTop, FrameColor = ParagraphLeft,
+    RecordColor = ParagraphBottom, BaseColor = ParagraphRight, RowTop = Value4, RowLeft = Value5, RowBottom = Value6,
+    RowRight = Value7, RowInsideHorizontal = Value8, RowInsideVertical = Value9, SlotOne = RowTop, SlotTwo = RowLeft,
+    SlotThree = RowBottom, SlotFour = RowRight, SlotFive = RowInsideHorizontal, SlotSix = RowInsideVertical,
+    CellTop = Value10, CellLeft = Value11, CellBottom = Value12, CellRight = Value13, a = Value3, b = Value13,
+    c = Value10, d = Value12, e = Value11, f = Value0, g = Value2, h = Value7, i = Value8, j = Value4, k = Value6,
+    l = Value5, m = Value9, n = Value1
 }
 
 internal enum PairKind : byte
@@ -306,9 +326,10 @@ internal enum CharMapTable : byte
 
 internal enum Alignment : byte
 {
-    Value2 = 2, Value1 = 1, Value3 = 3, Value5 = 5, Value0 = 0, Value4 = 4, Value6 = 6, Value7 = 7,
-    None = Value0, b = Value1, Default = Value1, Empty = Value1, DefaultWidth = Value1, DefaultGap = Value1,
-    Start = Value2, Content = Value2, Justify = Value3, End = Value4, Center = Value5, Distribute = Value6
+    Value2 = 2, Value1 = 1, Value3 = 3, Value5 = 5, Value0 = 0, Value4 = 4, Value6 = 6, Value7 = 7, None = Value0,
+    Default = Value1, Empty = Value1, DefaultWidth = Value1, DefaultGap = Value1, Start = Value2, Content = Value2,
+    Justify = Value3, End = Value4, Center = Value5, Distribute = Value6, a = Value2, b = Value1, c = Value3,
+    d = Value5, e = Value0, f = Value4, g = Value6, h = Value7
 }
 
 internal enum TriState : int

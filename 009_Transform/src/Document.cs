@@ -351,7 +351,7 @@ internal class Document : ParseSource
 		public bool e()
 		{
 			ref BufferPosition value = ref this.Value();
-			return value.su == value.st + 1 && this.token.so[value.st].e() == Origin.b;
+			return value.su == value.st + 1 && this.token.so[value.st].e() == Origin.d;
 		}
 
 		public CharSegment f()
@@ -396,65 +396,6 @@ internal class Document : ParseSource
 		public string Text(int limit)
 		{
 			return this.token.a(ref this.token.Entries[this.token.CurrentIndex].NameCursor, limit);
-		}
-	}
-
-	/// <summary>
-	/// The text of the token.
-	/// </summary>
-	internal struct f
-	{
-		private Document token;
-
-		internal f(Document token)
-		{
-			this.token = token;
-		}
-
-		public void a(ITextSink sink)
-		{
-			this.token.a(ref this.token.i, sink);
-		}
-	}
-
-	/// <summary>
-	/// The runs of the token, one at a time, with a step over white space.
-	/// </summary>
-	internal struct je
-	{
-		private Document token;
-
-		internal je(Document token)
-		{
-			this.token = token;
-			token.j.a(token.i);
-			token.j.d--;
-			token.j.g = int.MinValue;
-		}
-
-		public bool h()
-		{
-			return new jf(this.token).e() || false;
-		}
-
-		/// <summary>
-		/// Steps to the next run; with skipSpace, past white space runs. False at the end.
-		/// </summary>
-		public bool a(bool skipSpace)
-		{
-			while (this.token.ap(ref this.token.j))
-			{
-				if (!skipSpace || (uint)this.token.so[this.token.j.d].b() > 0x20000000u)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		public ElementToken d()
-		{
-			return new ElementToken(this.token);
 		}
 	}
 

@@ -162,7 +162,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// </summary>
 	public bool y()
 	{
-		if (this.AtEnd() && this.OutputSink.d() == RtfTokenKind.f)
+		if (this.AtEnd() && this.OutputSink.d() == RtfTokenKind.d)
 		{
 			return false;
 		}

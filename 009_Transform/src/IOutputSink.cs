@@ -81,11 +81,11 @@ internal struct IOutputSink
 	}
 
 	/// <summary>
-	/// The run is skipped: it is the fallback of a \u character, or invalid input.
+	/// The run is skipped: it is the fallback of a \u character.
 	/// </summary>
 	public bool e()
 	{
-		return this.skip || this.kind == RtfTokenKind.Value28672;
+		return this.skip;
 	}
 
 	/// <summary>

@@ -116,9 +116,9 @@ internal abstract class ParseSource
 	{
 		switch (this.so[run].e())
 		{
-		case Origin.b:
-			return this.so[run].a();
 		case Origin.d:
+			return this.so[run].a();
+		case Origin.b:
 			return GetCharCount(this.so[run].d());
 		default:
 			return 0;
@@ -168,7 +168,7 @@ internal abstract class ParseSource
 		int run = position.d;
 		switch (this.so[run].e())
 		{
-		case Origin.b:
+		case Origin.d:
 		{
 			int length = Math.Min(count, this.so[run].a() - position.g);
 			if (length <= 0)
@@ -178,7 +178,7 @@ internal abstract class ParseSource
 			Array.Copy(this.sm, position.b + position.g, buffer, offset, length);
 			return length;
 		}
-		case Origin.d:
+		case Origin.b:
 			return CopyValue(this.so[run].d(), position.g, buffer, offset, count);
 		default:
 			return 0;
@@ -214,11 +214,11 @@ internal abstract class ParseSource
 		int offset = fragment.c;
 		for (int run = fragment.st; run < fragment.su; run++)
 		{
-			if (this.so[run].e() == Origin.b)
+			if (this.so[run].e() == Origin.d)
 			{
 				sink.AppendChars(this.sm, offset, this.so[run].a());
 			}
-			else if (this.so[run].e() == Origin.d)
+			else if (this.so[run].e() == Origin.b)
 			{
 				sink.Advance(this.so[run].d());
 			}
@@ -236,11 +236,11 @@ internal abstract class ParseSource
 		int offset = fragment.c;
 		for (int run = fragment.st; run < fragment.su && text.Length < limit; run++)
 		{
-			if (this.so[run].e() == Origin.b)
+			if (this.so[run].e() == Origin.d)
 			{
 				text.Append(this.sm, offset, Math.Min(this.so[run].a(), limit - text.Length));
 			}
-			else if (this.so[run].e() == Origin.d)
+			else if (this.so[run].e() == Origin.b)
 			{
 				text.Append(two, 0, CopyValue(this.so[run].d(), 0, two, 0, 2));
 			}
@@ -299,6 +299,65 @@ internal abstract class ParseSource
 	internal ChildRef am()
 	{
 		return new ChildRef(this);
+	}
+
+	/// <summary>
+	/// The text of the token.
+	/// </summary>
+	internal struct f
+	{
+		private ParseSource token;
+
+		internal f(ParseSource token)
+		{
+			this.token = token;
+		}
+
+		public void a(ITextSink sink)
+		{
+			this.token.a(ref this.token.i, sink);
+		}
+	}
+
+	/// <summary>
+	/// The runs of the token, one at a time, with a step over white space.
+	/// </summary>
+	internal struct je
+	{
+		private ParseSource token;
+
+		internal je(ParseSource token)
+		{
+			this.token = token;
+			token.j.a(token.i);
+			token.j.d--;
+			token.j.g = int.MinValue;
+		}
+
+		public bool h()
+		{
+			return this.a(false);
+		}
+
+		/// <summary>
+		/// Steps to the next run; with skipSpace, past white space runs. False at the end.
+		/// </summary>
+		public bool a(bool skipSpace)
+		{
+			while (this.token.ap(ref this.token.j))
+			{
+				if (!skipSpace || (uint)this.token.so[this.token.j.d].b() > 0x20000000u)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public ElementToken d()
+		{
+			return new ElementToken(this.token);
+		}
 	}
 
 	internal struct ChildRef

@@ -11,3 +11,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 internal abstract class CacheBase
 {
 }
+
+internal class RtfGroupTracker
+{
+}

@@ -381,7 +381,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
             this.ResetCurrentRecord();
 
-            this.SetKind(default(ByteKind));
+            this.SetOwner(default(ByteKind));
         }
 
         public bool IsEnabled()
@@ -457,7 +457,6 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
                 decoder.CreateControlParser().ReadPictureHex(false);
                 return;
 
-            case ByteKind.Skip:
             case ByteKind.None:
             default:
                 endPending = false;

@@ -166,11 +166,11 @@ internal struct ElementToken
 		EmitKind kind = segments[index].e();
 		if (kind == EmitKind.Text)
 		{
-			output.c(classifier.sm, classifier.j.b, segments[index].a());
+			output.AppendChars(classifier.sm, classifier.j.b, segments[index].a());
 		}
 		else if (kind == EmitKind.Escaped)
 		{
-			output.c(segments[index].d());
+			output.Advance(segments[index].d());
 		}
 	}
 

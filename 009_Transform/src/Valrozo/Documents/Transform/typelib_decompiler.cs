@@ -49,23 +49,25 @@ internal enum TernaryMode
 /// </summary>
 internal enum Opcode : ushort
 {
-    Op19 = 19, Op25 = 25, Op2 = 2, Op40 = 40, Op38 = 38, Op39 = 39, Op31 = 31, Op35 = 35, Op9 = 9, Op1 = 1, Op24 = 24, Op1B = 1,
-    Op10 = 10, Op14 = 14, Op15 = 15, Op18 = 18, Op20 = 20, Op22 = 22, Op21 = 21, Op37 = 37, Op48 = 48, Op47 = 47, Op46 = 46, Op49 = 49, Op3 = 3, Op17 = 17,
-    Op16 = 16, Op28 = 28, Op32 = 32, Op41 = 41, Op43 = 43, Op42 = 42, Op50 = 50, Op16B = 16, Op13 = 13, Op0 = 0, Op44 = 44,
-    Op45 = 45, Op12 = 12, Op27 = 27, Op29 = 29, Op33 = 33, Op11 = 11, Op8 = 8, Op7 = 7, Op5 = 5, Op6 = 6,
-    Op23 = 23, Op30 = 30, Op34 = 34, Op4 = 4, Op26 = 26, Op36 = 36,
-    c = Op1, y = Op2, ay = Op3, @as = Op4, at = Op5, au = Op6, ar = Op7, i = Op8, aa = Op9, Hidden = Op10, aq = Op11,
-    p = Op17, z = Op18, ak = Op19, q = Op20, s = Op21, r = Op22, av = Op23, k = Op24, b = Op25, al = Op26, ax = Op27,
-    ac = Op28, ap = Op29, aw = Op30, g = Op31, ab = Op32, ao = Op33, am = Op34, an = Op35, a0 = Op36, t = Op37, u = Op38,
-    w = Op39, v = Op40, h = Op41, af = Op42, ae = Op43, az = Op44, x = Op49,
-    Bold = c, Italic = y, Underline = ay, Strikeout = @as, Subscript = at, Superscript = au, SmallCaps = ar, VerticalMerge = aa,
-    BackColor = p, ColumnSpan = ak, ForeColor = q, FontSize = s, FontName = r, FontFamily = r, Shading = b, RowSpan = al,
-    Indent = ab, Width = a0, Height = t, LinkHref = u, LinkTarget = w, ImageSource = x
+    Op19 = 19, Op25 = 25, Op2 = 2, Op40 = 40, Op38 = 38, Op39 = 39, Op31 = 31, Op35 = 35, Op9 = 9, Op1 = 1, Op24 = 24,
+    Op1B = 1, Op10 = 10, Op14 = 14, Op15 = 15, Op18 = 18, Op20 = 20, Op22 = 22, Op21 = 21, Op37 = 37, Op48 = 48,
+    Op47 = 47, Op46 = 46, Op49 = 49, Op3 = 3, Op17 = 17, Op16 = 16, Op28 = 28, Op32 = 32, Op41 = 41, Op43 = 43,
+    Op42 = 42, Op50 = 50, Op16B = 16, Op13 = 13, Op0 = 0, Op44 = 44, Op45 = 45, Op12 = 12, Op27 = 27, Op29 = 29,
+    Op33 = 33, Op11 = 11, Op8 = 8, Op7 = 7, Op5 = 5, Op6 = 6, Op23 = 23, Op30 = 30, Op34 = 34, Op4 = 4, Op26 = 26,
+    Op36 = 36, Hidden = Op10, Bold = c, Italic = y, Underline = ay, Strikeout = @as, Subscript = at, Superscript = au,
+    SmallCaps = ar, VerticalMerge = aa, BackColor = p, ColumnSpan = ak, ForeColor = q, FontSize = s, FontName = r,
+    FontFamily = r, Shading = b, RowSpan = al, Indent = ab, Width = a0, Height = t, LinkHref = u, LinkTarget = w,
+    ImageSource = x, a = Op19, b = Op25, c = Op2, d = Op40, e = Op38, f = Op39, g = Op31, h = Op35, i = Op9, j = Op1,
+    k = Op24, l = Op1B, m = Op10, n = Op14, o = Op15, p = Op18, q = Op20, r = Op22, s = Op21, t = Op37, u = Op48,
+    v = Op47, w = Op46, x = Op49, y = Op3, z = Op17, aa = Op16, ab = Op28, ac = Op32, ad = Op41, ae = Op43, af = Op42,
+    ag = Op50, ah = Op16B, ai = Op13, aj = Op0, ak = Op44, al = Op45, am = Op12, an = Op27, ao = Op29, ap = Op33,
+    aq = Op11, ar = Op8, @as = Op7, at = Op5, au = Op6, av = Op23, aw = Op30, ax = Op34, ay = Op4, az = Op26,
+    a0 = Op36
 }
 
 internal enum NodeBase : byte
 {
-    Mode3 = 3, Mode1 = 1, Mode0 = 0, Mode2 = 2
+    Mode3 = 3, Mode1 = 1, Mode0 = 0, Mode2 = 2, a = Mode3, b = Mode1, c = Mode0, d = Mode2
 }
 
 internal enum TernaryState
@@ -166,7 +168,7 @@ internal enum Origin : uint
     Both = 3221225472U,
     High = 2147483648U,
     Low = 1073741824U,
-    a = None, e = Low, b = High, r = High, d = Both,
+    a = None, e = Low, b = Both, r = High, d = High,
     Null = None, End = Low, Text = High, Escaped = Both, Measured = High, Unmeasured = Both
 }
 
@@ -220,7 +222,7 @@ internal enum RtfEnumKind
 /// </summary>
 internal enum StyleKind : byte
 {
-    Style2 = 2, Style1 = 1, Style0 = 0, Style255 = byte.MaxValue
+    Style2 = 2, Style1 = 1, Style0 = 0, Style255 = byte.MaxValue, a = Style2, b = Style1, c = Style0, d = Style255
 }
 
 internal delegate bool ItemPredicate(FilterContext context, ItemInfo item);
@@ -278,7 +280,9 @@ internal enum SubscriptionType
 
 internal enum ParserEvent : byte
 {
-    Event3 = 3, Event1 = 1, Event8 = 8, Event9 = 9, Event0 = 0, Event6 = 6, Event7 = 7, Event5 = 5, Event4 = 4, Event2 = 2
+    Event3 = 3, Event1 = 1, Event8 = 8, Event9 = 9, Event0 = 0, Event6 = 6, Event7 = 7, Event5 = 5, Event4 = 4,
+    Event2 = 2, a = Event3, b = Event1, c = Event8, d = Event9, e = Event0, f = Event6, g = Event7, h = Event5,
+    i = Event4, j = Event2
 }
 
 /// <summary>
@@ -310,18 +314,37 @@ internal delegate void PictureDataCallback(object sender, RtfPictureDataEvent e)
 
 internal enum NameRef : byte
 {
-    Ref29 = 29, Ref100 = 100, Ref54 = 54, Ref7 = 7, Ref46 = 46, Ref31 = 31, Ref58 = 58, Ref107 = 107, Ref43 = 43, Ref38 = 38, Ref82 = 82, Ref93 = 93,
-    Ref41 = 41, Ref113 = 113, Ref69 = 69, Ref39 = 39, Ref124 = 124, Ref73 = 73, Ref5 = 5, Ref79 = 79, Ref22 = 22, Ref88 = 88, Ref84 = 84, Ref8 = 8,
-    Ref115 = 115, Ref15 = 15, Ref112 = 112, Ref21 = 21, Ref62 = 62, Ref56 = 56, Ref61 = 61, Ref98 = 98, Ref55 = 55, Ref106 = 106, Ref26 = 26, Ref64 = 64,
-    Ref13 = 13, Ref118 = 118, Ref2 = 2, Ref65 = 65, Ref128 = 128, Ref47 = 47, Ref30 = 30, Ref34 = 34, Ref45 = 45, Ref51 = 51, Ref120 = 120,
-    Ref68 = 68, Ref125 = 125, Ref77 = 77, Ref90 = 90, Ref131 = 131, Ref11 = 11, Ref127 = 127, Ref85 = 85, Ref66 = 66, Ref9 = 9, Ref135 = 135,
-    Ref101 = 101, Ref89 = 89, Ref122 = 122, Ref33 = 33, Ref10 = 10, Ref116 = 116, Ref71 = 71, Ref67 = 67, Ref60 = 60, Ref136 = 136, Ref86 = 86,
-    Ref130 = 130, Ref74 = 74, Ref114 = 114, Ref49 = 49, Ref91 = 91, Ref75 = 75, Ref3 = 3, Ref99 = 99, Ref111 = 111, Ref72 = 72, Ref70 = 70,
-    Ref81 = 81, Ref59 = 59, Ref110 = 110, Ref44 = 44, Ref108 = 108, Ref132 = 132, Ref57 = 57, Ref133 = 133, Ref78 = 78, Ref25 = 25, Ref16 = 16,
-    Ref50 = 50, Ref63 = 63, Ref80 = 80, Ref24 = 24, Ref126 = 126, Ref27 = 27, Ref134 = 134, Ref12 = 12, Ref32 = 32, Ref117 = 117, Ref6 = 6,
-    Ref123 = 123, Ref104 = 104, Ref103 = 103, Ref53 = 53, Ref1 = 1, Ref97 = 97, Ref19 = 19, Ref18 = 18, Ref92 = 92, Ref42 = 42, Ref37 = 37, Ref102 = 102,
-    Ref94 = 94, Ref14 = 14, Ref119 = 119, Ref95 = 95, Ref121 = 121, Ref4 = 4, Ref105 = 105, Ref20 = 20, Ref87 = 87, Ref0 = 0, Ref52 = 52, Ref96 = 96,
-    Ref28 = 28, Ref35 = 35, Ref48 = 48, Ref40 = 40, Ref23 = 23, Ref83 = 83, Ref76 = 76, Ref129 = 129, Ref17 = 17, Ref109 = 109, Ref36 = 36
+    Ref29 = 29, Ref100 = 100, Ref54 = 54, Ref7 = 7, Ref46 = 46, Ref31 = 31, Ref58 = 58, Ref107 = 107, Ref43 = 43,
+    Ref38 = 38, Ref82 = 82, Ref93 = 93, Ref41 = 41, Ref113 = 113, Ref69 = 69, Ref39 = 39, Ref124 = 124, Ref73 = 73,
+    Ref5 = 5, Ref79 = 79, Ref22 = 22, Ref88 = 88, Ref84 = 84, Ref8 = 8, Ref115 = 115, Ref15 = 15, Ref112 = 112,
+    Ref21 = 21, Ref62 = 62, Ref56 = 56, Ref61 = 61, Ref98 = 98, Ref55 = 55, Ref106 = 106, Ref26 = 26, Ref64 = 64,
+    Ref13 = 13, Ref118 = 118, Ref2 = 2, Ref65 = 65, Ref128 = 128, Ref47 = 47, Ref30 = 30, Ref34 = 34, Ref45 = 45,
+    Ref51 = 51, Ref120 = 120, Ref68 = 68, Ref125 = 125, Ref77 = 77, Ref90 = 90, Ref131 = 131, Ref11 = 11, Ref127 = 127,
+    Ref85 = 85, Ref66 = 66, Ref9 = 9, Ref135 = 135, Ref101 = 101, Ref89 = 89, Ref122 = 122, Ref33 = 33, Ref10 = 10,
+    Ref116 = 116, Ref71 = 71, Ref67 = 67, Ref60 = 60, Ref136 = 136, Ref86 = 86, Ref130 = 130, Ref74 = 74, Ref114 = 114,
+    Ref49 = 49, Ref91 = 91, Ref75 = 75, Ref3 = 3, Ref99 = 99, Ref111 = 111, Ref72 = 72, Ref70 = 70, Ref81 = 81,
+    Ref59 = 59, Ref110 = 110, Ref44 = 44, Ref108 = 108, Ref132 = 132, Ref57 = 57, Ref133 = 133, Ref78 = 78, Ref25 = 25,
+    Ref16 = 16, Ref50 = 50, Ref63 = 63, Ref80 = 80, Ref24 = 24, Ref126 = 126, Ref27 = 27, Ref134 = 134, Ref12 = 12,
+    Ref32 = 32, Ref117 = 117, Ref6 = 6, Ref123 = 123, Ref104 = 104, Ref103 = 103, Ref53 = 53, Ref1 = 1, Ref97 = 97,
+    Ref19 = 19, Ref18 = 18, Ref92 = 92, Ref42 = 42, Ref37 = 37, Ref102 = 102, Ref94 = 94, Ref14 = 14, Ref119 = 119,
+    Ref95 = 95, Ref121 = 121, Ref4 = 4, Ref105 = 105, Ref20 = 20, Ref87 = 87, Ref0 = 0, Ref52 = 52, Ref96 = 96,
+    Ref28 = 28, Ref35 = 35, Ref48 = 48, Ref40 = 40, Ref23 = 23, Ref83 = 83, Ref76 = 76, Ref129 = 129, Ref17 = 17,
+    Ref109 = 109, Ref36 = 36, a = Ref29, b = Ref100, c = Ref54, d = Ref7, e = Ref46, f = Ref31, g = Ref58, h = Ref107,
+    i = Ref43, j = Ref38, k = Ref82, l = Ref93, m = Ref41, n = Ref113, o = Ref69, p = Ref39, q = Ref124, r = Ref73,
+    s = Ref5, t = Ref79, u = Ref22, v = Ref88, w = Ref84, x = Ref8, y = Ref115, z = Ref15, aa = Ref112, ab = Ref21,
+    ac = Ref62, ad = Ref56, ae = Ref61, af = Ref98, ag = Ref55, ah = Ref106, ai = Ref26, aj = Ref64, ak = Ref13,
+    al = Ref118, am = Ref2, an = Ref65, ao = Ref128, ap = Ref47, aq = Ref30, ar = Ref34, @as = Ref45, at = Ref51,
+    au = Ref120, av = Ref68, aw = Ref125, ax = Ref77, ay = Ref90, az = Ref131, a0 = Ref11, a1 = Ref127, a2 = Ref85,
+    a3 = Ref66, a4 = Ref9, a5 = Ref135, a6 = Ref101, a7 = Ref89, a8 = Ref122, a9 = Ref33, ba = Ref10, bb = Ref116,
+    bc = Ref71, bd = Ref67, be = Ref60, bf = Ref136, bg = Ref86, bh = Ref130, bi = Ref74, bj = Ref114, bk = Ref49,
+    bl = Ref91, bm = Ref75, bn = Ref3, bo = Ref99, bp = Ref111, bq = Ref72, br = Ref70, bs = Ref81, bt = Ref59,
+    bu = Ref110, bv = Ref44, bw = Ref108, bx = Ref132, by = Ref57, bz = Ref133, b0 = Ref78, b1 = Ref25, b2 = Ref16,
+    b3 = Ref50, b4 = Ref63, b5 = Ref80, b6 = Ref24, b7 = Ref126, b8 = Ref27, b9 = Ref134, ca = Ref12, cb = Ref32,
+    cc = Ref117, cd = Ref6, ce = Ref123, cf = Ref104, cg = Ref103, ch = Ref53, ci = Ref1, cj = Ref97, ck = Ref19,
+    cl = Ref18, cm = Ref92, cn = Ref42, co = Ref37, cp = Ref102, cq = Ref94, cr = Ref14, cs = Ref119, ct = Ref95,
+    cu = Ref121, cv = Ref4, cw = Ref105, cx = Ref20, cy = Ref87, cz = Ref0, c0 = Ref52, c1 = Ref96, c2 = Ref28,
+    c3 = Ref35, c4 = Ref48, c5 = Ref40, c6 = Ref23, c7 = Ref83, c8 = Ref76, c9 = Ref129, da = Ref17, db = Ref109,
+    dc = Ref36
 }
 
 /// <summary>
@@ -411,8 +434,8 @@ internal enum KeywordId : ushort
 
 internal enum RtfCommandKind : byte
 {
-    Command0 = 0, Command9 = 9, Command1 = 1, Command10 = 10,
-    None = Command0, Set = Command0
+    Command0 = 0, Command9 = 9, Command1 = 1, Command10 = 10, None = Command0, Set = Command0, a = Command0,
+    b = Command9, c = Command1, d = Command10
 }
 
 internal delegate Operand Descriptor(CharSegment segment, RtfWriterBase2 writer);
@@ -470,7 +493,7 @@ internal struct FullPropSpec
 
 internal enum Node : byte
 {
-    Kind4 = 4, Kind5 = 5, Kind1 = 1, Kind0 = 0, Kind6 = 6
+    Kind4 = 4, Kind5 = 5, Kind1 = 1, Kind0 = 0, Kind6 = 6, a = Kind4, b = Kind5, c = Kind1, d = Kind0, e = Kind6
 }
 
 internal enum ByteState : byte
@@ -500,8 +523,8 @@ internal enum EncodingKind : uint
 /// </summary>
 internal enum Charset : int
 {
-    Set2 = 2, Set4 = 4, Set3 = 3, Set1 = 1, Set5 = 5, Set0 = 0, Set4B = 4, Set7 = 7,
-    b = Set0, d = Set1, a = Set2, c = Set3, f = Set4, e = Set5, h = Set7
+    Set2 = 2, Set4 = 4, Set3 = 3, Set1 = 1, Set5 = 5, Set0 = 0, Set4B = 4, Set7 = 7, a = Set2, b = Set4, c = Set3,
+    d = Set1, e = Set5, f = Set0, g = Set4B, h = Set7
 }
 
 internal enum ByteKind : byte
