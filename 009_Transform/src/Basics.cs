@@ -307,7 +307,7 @@ internal enum BoolKind : int
 internal enum CodePageInfo : int
 {
     Value3 = 3, Value1 = 1, Value0 = 0, Value2 = 2,
-    c = Value0, Text = Value0
+    c = Value0, Text = Value0, Symbol = Value1
 }
 
 internal enum CodeKind : byte

@@ -194,6 +194,59 @@ internal struct Brush
 		node.Parent = node.Next = node.Previous = 0;
 	}
 
+	/// <summary>
+	/// Puts node right after this one, under the same parent.
+	/// </summary>
+	public void InsertAfter(Brush node)
+	{
+		int parent = this.store.Nodes[this.index].Parent;
+		ref dx.NodeEntry entry = ref this.store.Nodes[node.index];
+		entry.Parent = parent;
+		entry.Previous = this.index;
+		entry.Next = this.store.Nodes[this.index].Next;
+		if (entry.Next != 0)
+		{
+			this.store.Nodes[entry.Next].Previous = node.index;
+		}
+		else
+		{
+			this.store.Nodes[parent].Last = node.index;
+		}
+		this.store.Nodes[this.index].Next = node.index;
+	}
+
+	/// <summary>
+	/// The node is the first child of its parent.
+	/// </summary>
+	public bool IsLeading()
+	{
+		return this.store.Nodes[this.index].Previous == 0;
+	}
+
+	// The letters the HTML reader (TextFormatter) calls the tree by.
+	public ElementKind wf() { return this.Kind(); }
+
+	public Brush c() { return this.Parent(); }
+
+	public Brush u() { return this.PreviousSibling(); }
+
+	public void l() { this.Remove(); }
+
+	public bool j() { return this.IsLeading(); }
+
+	public bool d() { return this.IsNull(); }
+
+	public void a(Brush node) { this.Prepend(node); }
+
+	public void b(Brush node) { this.Append(node); }
+
+	public void c(Brush node) { this.InsertAfter(node); }
+
+	/// <summary>
+	/// Ends a move: the node, taken out and put back, is shown again.
+	/// </summary>
+	public void x() { this.SetVisible(true); }
+
 	public Operand GetAttribute(Opcode code)
 	{
 		if (PairBitSet.IsValidSlot(code))

@@ -298,7 +298,10 @@ internal class DocumentContext : RtfReader, IDisposable
 		case "f":
 			if (this.state.InFontTable)
 			{
+				// The font being defined is also the current font of its entry, as the writer
+				// reads it back after each keyword.
 				this.definingFont = this.c((short)value);
+				this.state.Font = (short)this.definingFont;
 			}
 			else
 			{

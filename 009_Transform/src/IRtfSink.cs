@@ -189,6 +189,20 @@ internal abstract class IRtfSink : IDisposable
 		}
 	}
 
+	// The letters the HTML reader (TextFormatter) calls its sink by.
+	public void a(dx store, ac flags, string comment) { this.Register(store, flags, comment); }
+
+	public bool h() { return this.HasPending(); }
+
+	public bool i() { return this.CanWriteNext(); }
+
+	public void a(Encoding encoding) { this.SetEncoding(encoding); }
+
+	/// <summary>
+	/// The sink can take more output.
+	/// </summary>
+	public virtual bool d() { return true; }
+
 	/// <summary>
 	/// Starts over, for the next document.
 	/// </summary>

@@ -135,11 +135,20 @@ internal struct Operand
 	}
 
 	/// <summary>
-	/// A length in pixels (15 twips to the pixel); other values as they are.
+	/// A length in pixels (15 twips or three quarters of a point to the pixel); other values as
+	/// they are.
 	/// </summary>
 	public int ToPixels()
 	{
-		return (this.kind == ValueKind.Twips) ? (this.value + 7) / 15 : this.value;
+		switch (this.kind)
+		{
+		case ValueKind.Twips:
+			return (this.value + 7) / 15;
+		case ValueKind.Points:
+			return this.value * 4 / 3;
+		default:
+			return this.value;
+		}
 	}
 
 	/// <summary>
@@ -147,7 +156,39 @@ internal struct Operand
 	/// </summary>
 	public int ToPoints()
 	{
-		return (this.kind == ValueKind.Twips) ? this.value / 20 : this.value;
+		switch (this.kind)
+		{
+		case ValueKind.Twips:
+			return this.value / 20;
+		case ValueKind.Pixels:
+			return this.value * 3 / 4;
+		default:
+			return this.value;
+		}
+	}
+
+	/// <summary>
+	/// A length in twips; other values as they are.
+	/// </summary>
+	public int ToTwips()
+	{
+		switch (this.kind)
+		{
+		case ValueKind.Points:
+			return this.value * 20;
+		case ValueKind.Pixels:
+			return this.value * 15;
+		default:
+			return this.value;
+		}
+	}
+
+	/// <summary>
+	/// The value is a length in any unit (twips, points or pixels).
+	/// </summary>
+	public bool IsAnyLength()
+	{
+		return this.kind == ValueKind.Twips || this.kind == ValueKind.Points || this.kind == ValueKind.Pixels;
 	}
 
 	/// <summary>
@@ -163,4 +204,11 @@ internal struct Operand
 		}
 		return size;
 	}
+
+	// The letters the 009 callers use.
+	public bool ad() { return this.IsBool(); }
+
+	public bool aw() { return this.GetBool(); }
+
+	public bool k() { return this.IsEmpty(); }
 }

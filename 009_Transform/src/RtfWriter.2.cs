@@ -193,7 +193,9 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
 	private void CloseOpenGroup(bool keepOuter)
 	{
-		if (autoFlush)
+		// After the last \cell of a row only the row is open; flushing there would open one more
+		// (empty) cell, so the row end does not flush.
+		if (autoFlush && CurrentElement().Key() != ElementKind.Row)
 		{
 			FlushPendingState();
 		}
@@ -235,9 +237,15 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		{
 			EndFieldGroup();
 		}
-		if (CurrentElement().Key() == ElementKind.Row)
+		// A row with no cell yet gets one, so every row has at least one cell; a cell still open
+		// is closed before its row.
+		if (CurrentElement().Key() == ElementKind.Row && CurrentElement().Span().FirstChild().IsNull())
 		{
 			UpdateCurrentCell();
+		}
+		if (CurrentElement().Key() == ElementKind.Cell)
+		{
+			CloseCell();
 		}
 		CloseRow(keepOuter);
 		// Re-arm flushing so the next content starts from freshly flushed state.

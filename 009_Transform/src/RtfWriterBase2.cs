@@ -16,44 +16,49 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// </summary>
 	internal struct Entry
 	{
-		public ElementKind avi;
+		public ElementKind Kind;
 
-		public FrameTag avj;
+		public FrameTag Tag;
 
-		public int avl;
+		public int Node;
 
-		public PairBitSet avm;
+		public PairBitSet Flags;
 
-		public Constraint avn;
+		public Constraint Mask;
 
-		public CharRange[] avo;
+		public CharRange[] Items;
 
 		public bool Soft;
 
 		public bool Empty;
+
+		/// <summary>
+		/// The HTML tag that opened the element (TextFormatter).
+		/// </summary>
+		public TagKind vu;
 	}
 
 	/// <summary>
 	/// The store the tree is built in.
 	/// </summary>
-	internal dx k;
+	internal dx Store;
 
-	internal Entry[] anc = new Entry[16];
+	internal Entry[] Entries = new Entry[16];
 
 	/// <summary>
-	/// Number of open elements; anc[0] is the root.
+	/// Number of open elements; Entries[0] is the root.
 	/// </summary>
-	internal int b;
+	internal int Count;
 
 	/// <summary>
 	/// Properties written to the element opened last, until they are committed to its node.
 	/// </summary>
-	internal EntryTable ane;
+	internal EntryTable Properties;
 
 	/// <summary>
 	/// Properties of a style being built.
 	/// </summary>
-	internal EntryTable l;
+	internal EntryTable StyleProperties;
 
 	/// <summary>
 	/// Items of a list value being built.
@@ -61,6 +66,10 @@ internal abstract class RtfWriterBase2 : ParserBase
 	internal List<Operand> Pending = new List<Operand>();
 
 	private int lastOpened = -1;
+
+	private bool blocked;
+
+	private int[] presetStyles;
 
 	private bool closed;
 
@@ -73,14 +82,14 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	protected RtfWriterBase2(dx store)
 	{
-		this.k = store;
-		this.ane = new EntryTable(store);
-		this.l = new EntryTable(store);
+		this.Store = store;
+		this.Properties = new EntryTable(store);
+		this.StyleProperties = new EntryTable(store);
 	}
 
 	internal dx Slots
 	{
-		get { return this.k; }
+		get { return this.Store; }
 	}
 
 	/// <summary>
@@ -132,7 +141,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	public dx CreateHandle()
 	{
-		return this.k;
+		return this.Store;
 	}
 
 	/// <summary>
@@ -140,8 +149,8 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// </summary>
 	public void BeginDocument()
 	{
-		this.k.Clear();
-		this.b = 0;
+		this.Store.Clear();
+		this.Count = 0;
 		this.closed = false;
 		this.done = false;
 		this.Push(ElementKind.d, (FrameTag)0, false, false);
@@ -158,7 +167,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	public Brush Root()
 	{
-		return this.k.Node(this.anc[0].avl);
+		return this.Store.Node(this.Entries[0].Node);
 	}
 
 	/// <summary>
@@ -166,8 +175,8 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// </summary>
 	public ChannelHandle CurrentElement()
 	{
-		int index = this.b - 1;
-		while (index > 0 && this.anc[index].Soft)
+		int index = this.Count - 1;
+		while (index > 0 && this.Entries[index].Soft)
 		{
 			index--;
 		}
@@ -215,29 +224,29 @@ internal abstract class RtfWriterBase2 : ParserBase
 	{
 		this.Commit(false);
 		this.CloseEmpty();
-		int node = this.k.CreateNode(kind);
-		if (this.b != 0)
+		int node = this.Store.CreateNode(kind);
+		if (this.Count != 0)
 		{
-			this.k.Node(this.anc[this.b - 1].avl).Append(this.k.Node(node));
+			this.Store.Node(this.Entries[this.Count - 1].Node).Append(this.Store.Node(node));
 		}
-		if (this.b == this.anc.Length)
+		if (this.Count == this.Entries.Length)
 		{
-			Array.Resize(ref this.anc, this.anc.Length * 2);
+			Array.Resize(ref this.Entries, this.Entries.Length * 2);
 		}
-		this.anc[this.b] = default(Entry);
-		this.anc[this.b].avi = kind;
-		this.anc[this.b].avj = tag;
-		this.anc[this.b].avl = node;
-		this.anc[this.b].Soft = soft;
-		this.anc[this.b].Empty = empty;
-		this.lastOpened = this.b;
-		this.b++;
-		return new ChannelHandle(this, this.b - 1);
+		this.Entries[this.Count] = default(Entry);
+		this.Entries[this.Count].Kind = kind;
+		this.Entries[this.Count].Tag = tag;
+		this.Entries[this.Count].Node = node;
+		this.Entries[this.Count].Soft = soft;
+		this.Entries[this.Count].Empty = empty;
+		this.lastOpened = this.Count;
+		this.Count++;
+		return new ChannelHandle(this, this.Count - 1);
 	}
 
 	private void CloseEmpty()
 	{
-		if (this.b > 1 && this.anc[this.b - 1].Empty)
+		if (this.Count > 1 && this.Entries[this.Count - 1].Empty)
 		{
 			this.Pop();
 		}
@@ -247,7 +256,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	{
 		this.Commit(false);
 		this.CloseEmpty();
-		while (this.b > 1 && this.anc[this.b - 1].Soft)
+		while (this.Count > 1 && this.Entries[this.Count - 1].Soft)
 		{
 			this.Pop();
 		}
@@ -256,10 +265,10 @@ internal abstract class RtfWriterBase2 : ParserBase
 	private void Pop()
 	{
 		this.Commit(false);
-		this.b--;
-		Brush node = this.k.Node(this.anc[this.b].avl);
-		node.SetTextEnd(this.k.TextPosition());
-		if (this.lastOpened >= this.b)
+		this.Count--;
+		Brush node = this.Store.Node(this.Entries[this.Count].Node);
+		node.SetTextEnd(this.Store.TextPosition());
+		if (this.lastOpened >= this.Count)
 		{
 			this.lastOpened = -1;
 		}
@@ -271,7 +280,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	public void CloseElement()
 	{
 		this.CloseSoft();
-		if (this.b > 1)
+		if (this.Count > 1)
 		{
 			this.Pop();
 		}
@@ -283,7 +292,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	public void CloseElements(int level)
 	{
 		this.CloseSoft();
-		while (this.b > Math.Max(level, 1))
+		while (this.Count > Math.Max(level, 1))
 		{
 			this.Pop();
 		}
@@ -301,19 +310,19 @@ internal abstract class RtfWriterBase2 : ParserBase
 	{
 		if (this.lastOpened < 0)
 		{
-			this.ane.Reset();
+			this.Properties.Reset();
 			return;
 		}
 		CharRange[] properties;
 		PairBitSet flags;
 		Constraint mask;
-		this.ane.Export(out properties, out flags, out mask);
-		this.ane.Reset();
+		this.Properties.Export(out properties, out flags, out mask);
+		this.Properties.Reset();
 		if (properties == null && !flags.HasAny())
 		{
 			return;
 		}
-		this.k.Node(this.anc[this.lastOpened].avl).SetProperties(flags, properties);
+		this.Store.Node(this.Entries[this.lastOpened].Node).SetProperties(flags, properties);
 	}
 
 	/// <summary>
@@ -322,12 +331,12 @@ internal abstract class RtfWriterBase2 : ParserBase
 	public ChannelHandle ReadNextHandle()
 	{
 		this.CloseSoft();
-		return new ChannelHandle(this, this.b - 1);
+		return new ChannelHandle(this, this.Count - 1);
 	}
 
 	public void SkipHandle()
 	{
-		if (this.b > 1)
+		if (this.Count > 1)
 		{
 			this.Pop();
 		}
@@ -348,17 +357,17 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// </summary>
 	public Brush CreateElement(ElementKind kind)
 	{
-		return this.k.Node(this.k.CreateNode(kind));
+		return this.Store.Node(this.Store.CreateNode(kind));
 	}
 
 	public StringRef InternString(bool unused, string value)
 	{
-		return this.k.AddString(value);
+		return this.Store.AddString(value);
 	}
 
 	public StringRef InternChars(bool unused, CharSegment value)
 	{
-		return this.k.AddString(value.ToString());
+		return this.Store.AddString(value.ToString());
 	}
 
 	public Operand CreateValue(bool unused, string value)
@@ -371,7 +380,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// </summary>
 	public ArrayRef CreateList(bool unused, out NodeWriter items)
 	{
-		ArrayRef list = this.k.AddArray(null);
+		ArrayRef list = this.Store.AddArray(null);
 		this.Pending.Clear();
 		items = new NodeWriter(this, list.GetIndex());
 		return list;
@@ -379,38 +388,38 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	public StringRef GetStringRef(Operand value)
 	{
-		return this.k.GetString(value);
+		return this.Store.GetString(value);
 	}
 
 	public ArrayRef GetArrayRef(Operand value)
 	{
-		return this.k.GetArray(value);
+		return this.Store.GetArray(value);
 	}
 
 	public void ReleaseValue(Operand value)
 	{
-		this.k.Release(value);
+		this.Store.Release(value);
 	}
 
 	private void AddRun(dx.TextMode mode, char[] chars, int start, int length)
 	{
 		this.CloseEmpty();
 		this.Commit(false);
-		ChannelHandle current = new ChannelHandle(this, this.b - 1);
+		ChannelHandle current = new ChannelHandle(this, this.Count - 1);
 		Brush container = current.Span();
 		Brush last = container.LastChild();
 		Brush text;
-		if (!last.IsNull() && last.Kind() == ElementKind.z && last.TextEnd() == this.k.TextPosition())
+		if (!last.IsNull() && last.Kind() == ElementKind.z && last.TextEnd() == this.Store.TextPosition())
 		{
 			text = last;
 		}
 		else
 		{
-			text = this.k.Node(this.k.CreateNode(ElementKind.z));
+			text = this.Store.Node(this.Store.CreateNode(ElementKind.z));
 			container.Append(text);
 		}
-		this.k.AddRun(mode, chars, start, length);
-		text.SetTextEnd(this.k.TextPosition());
+		this.Store.AddRun(mode, chars, start, length);
+		text.SetTextEnd(this.Store.TextPosition());
 	}
 
 	public void AddText(char[] chars, int start, int length)
@@ -441,5 +450,244 @@ internal abstract class RtfWriterBase2 : ParserBase
 	public void AddLineBreak()
 	{
 		this.AddLineBreak(1);
+	}
+
+	// The letters the HTML reader (TextFormatter) builds the tree by.
+	internal Entry[] vh
+	{
+		get { return this.Entries; }
+	}
+
+	internal int vi
+	{
+		get { return this.Count; }
+	}
+
+	internal dx vq
+	{
+		get { return this.Store; }
+	}
+
+	public dx ad() { return this.Store; }
+
+	public void ac()
+	{
+		this.BeginDocument();
+		this.blocked = false;
+	}
+
+	/// <summary>
+	/// The element opened last, which attributes and styles are written to.
+	/// </summary>
+	public ChannelHandle aa()
+	{
+		return (this.lastOpened >= 0) ? new ChannelHandle(this, this.lastOpened) : new ChannelHandle(this, this.Count - 1);
+	}
+
+	/// <summary>
+	/// The tree is closed and its output is not all written yet.
+	/// </summary>
+	public bool v() { return this.blocked; }
+
+	public void d(bool value) { this.blocked = value; }
+
+	/// <summary>
+	/// Reads the whole input into the tree and returns its root.
+	/// </summary>
+	public Brush z()
+	{
+		while (!this.IsFinished())
+		{
+			this.Release();
+		}
+		return this.Root();
+	}
+
+	public void b(char[] chars, int start, int length) { this.AddText(chars, start, length); }
+
+	public void h(int count) { this.AddLineBreak(count); }
+
+	public void j(int count) { this.AddTab(count); }
+
+	public void i(int count) { this.AddSpace(count); }
+
+	public void g(int count) { this.AddNbsp(count); }
+
+	/// <summary>
+	/// Closes the innermost count elements.
+	/// </summary>
+	public void k(int count)
+	{
+		while (count-- > 0 && this.Count > 1)
+		{
+			this.CloseElement();
+		}
+	}
+
+	public void ae() { this.CloseElement(); }
+
+	/// <summary>
+	/// Closes every element: the tree is complete and its output can be written.
+	/// </summary>
+	public void y()
+	{
+		if (this.IsFinished())
+		{
+			return;
+		}
+		this.CloseSession();
+		this.blocked = true;
+	}
+
+	/// <summary>
+	/// Opens an element for an HTML tag, with the default formatting of the tag (style).
+	/// </summary>
+	public ChannelHandle a(ElementKind kind, bool empty, a3 unused, SlotCursor style, TagKind tag)
+	{
+		ChannelHandle handle = this.OpenElement(kind, empty);
+		this.Entries[this.Count - 1].vu = tag;
+		if (style.Table != null && style.Slot > 0)
+		{
+			this.Properties.Transfer(10, style.Slot);
+		}
+		return handle;
+	}
+
+	/// <summary>
+	/// Starts a new style; its properties are written through the ResultWriter and stored by its
+	/// a().
+	/// </summary>
+	public SlotCursor a(bool unused, out ResultWriter properties)
+	{
+		int slot = this.Store.AddStyle();
+		this.StyleProperties.Reset();
+		properties = new ResultWriter(this, slot);
+		return this.Store.GetCursor(slot);
+	}
+
+	/// <summary>
+	/// The default formatting of an HTML tag (OpcodeTables.Instructions[tag].a()); 0 for none.
+	/// </summary>
+	public SlotCursor l(int preset)
+	{
+		if (preset <= 0 || preset >= PresetStyles.Count)
+		{
+			return SlotCursor.xi;
+		}
+		if (this.presetStyles == null)
+		{
+			this.presetStyles = new int[PresetStyles.Count];
+			for (int i = 1; i < PresetStyles.Count; i++)
+			{
+				ResultWriter properties;
+				SlotCursor slot = this.a(false, out properties);
+				PresetStyles.Write(i, properties);
+				properties.a();
+				this.presetStyles[i] = slot.Index();
+			}
+		}
+		return this.Store.GetCursor(this.presetStyles[preset]);
+	}
+}
+
+/// <summary>
+/// A parameter of the element opener that the HTML reader always passes as null.
+/// </summary>
+internal sealed class a3
+{
+}
+
+/// <summary>
+/// The default formatting of the HTML tags, by the number OpcodeTables gives each tag: 2 bold (b,
+/// strong), 3 bigger (big), 4 struck (s, strike, del), 5 italic (i, em, cite, dfn, var, address), 6
+/// underlined (u, ins), 7 smaller (small), 8 subscript, 9 superscript, 10 monospaced (code, kbd,
+/// samp, tt), 12 link, 13 paragraph, 14 centred (center), 15 to 17 preformatted (pre, xmp, listing,
+/// plaintext), 18 indented (blockquote), 19 to 24 headings h1 to h6, 25 numbered list (ol), 26
+/// bulleted list (ul, dir, menu), 27 definition (dd, dt); 1 and 11 carry nothing.
+/// </summary>
+internal static class PresetStyles
+{
+	internal const int Count = 28;
+
+	private static readonly int[] HeadingPoints = new int[] { 24, 18, 14, 12, 10, 8 };
+
+	private static readonly int[] HeadingSpace = new int[] { 16, 15, 14, 14, 16, 18 };
+
+	internal static void Write(int preset, ResultWriter properties)
+	{
+		switch (preset)
+		{
+		case 2:
+			properties.a(Opcode.Bold, new Operand(true));
+			break;
+		case 3:
+			properties.a(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, 1));
+			break;
+		case 4:
+			properties.a(Opcode.Strikeout, new Operand(true));
+			break;
+		case 5:
+			properties.a(Opcode.Italic, new Operand(true));
+			break;
+		case 6:
+			properties.a(Opcode.Underline, new Operand(true));
+			break;
+		case 7:
+			properties.a(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, -1));
+			break;
+		case 8:
+			properties.a(Opcode.Subscript, new Operand(true));
+			break;
+		case 9:
+			properties.a(Opcode.Superscript, new Operand(true));
+			break;
+		case 10:
+			properties.WriteString(Opcode.FontName, "Courier New");
+			break;
+		case 12:
+			properties.a(Opcode.Underline, new Operand(true));
+			properties.a(Opcode.ForeColor, new Operand(new PackedColor(0x0000FFu)));
+			break;
+		case 13:
+			properties.a(Opcode.aw, new Operand(ValueKind.Points, 14));
+			properties.a(Opcode.g, new Operand(ValueKind.Points, 14));
+			break;
+		case 14:
+			properties.a(Opcode.av, new Operand((Enum)(RtfStateKind)1));
+			break;
+		case 15:
+		case 16:
+		case 17:
+			properties.WriteString(Opcode.FontName, "Courier New");
+			break;
+		case 18:
+			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			properties.a(Opcode.ap, new Operand(ValueKind.Points, 30));
+			properties.a(Opcode.aw, new Operand(ValueKind.Points, 14));
+			properties.a(Opcode.g, new Operand(ValueKind.Points, 14));
+			break;
+		case 19:
+		case 20:
+		case 21:
+		case 22:
+		case 23:
+		case 24:
+			properties.a(Opcode.Bold, new Operand(true));
+			properties.a(Opcode.FontSize, new Operand(ValueKind.Points, HeadingPoints[preset - 19]));
+			properties.a(Opcode.aw, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
+			properties.a(Opcode.g, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
+			break;
+		case 25:
+			properties.a(Opcode.af, new Operand((Enum)Alignment.Start));
+			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			break;
+		case 26:
+			properties.a(Opcode.af, new Operand((Enum)Alignment.b));
+			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			break;
+		case 27:
+			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			break;
+		}
 	}
 }

@@ -19,48 +19,59 @@ internal struct ResultWriter
 
 	public void WriteRaw(CharCode code, LineBox box)
 	{
-		this.writer.l.Add(0, code, box);
+		this.writer.StyleProperties.Add(0, code, box);
 	}
 
 	public void WriteResult(CharCode code, StringRef value)
 	{
-		this.writer.l.Add(0, code, value.ToNode());
+		this.writer.StyleProperties.Add(0, code, value.ToNode());
 	}
 
 	public void WriteString(CharCode code, string text)
 	{
 		StringRef fu = this.writer.InternString(false, text);
-		this.writer.l.Add(0, code, fu.ToNode());
+		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteSegment(CharCode code, CharSegment segment)
 	{
 		StringRef fu = this.writer.InternChars(false, segment);
-		this.writer.l.Add(0, code, fu.ToNode());
+		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteChars(CharCode code, char[] chars, int start, int length)
 	{
 		StringRef fu = this.writer.InternChars(false, new CharSegment(chars, start, length));
-		this.writer.l.Add(0, code, fu.ToNode());
+		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
 	public void WriteBuffer(CharCode code, ArrayRef buffer)
 	{
 		// Takes a reference before handing the buffer on, so the caller keeps its own hold.
 		buffer.AddRef();
-		this.writer.l.Add(0, code, buffer.AsNode());
+		this.writer.StyleProperties.Add(0, code, buffer.AsNode());
 	}
 
 	public void WriteOut(CharCode code, out NodeWriter nodeWriter)
 	{
 		ArrayRef fu = this.writer.CreateList(false, out nodeWriter);
-		this.writer.l.Add(0, code, fu.AsNode());
+		this.writer.StyleProperties.Add(0, code, fu.AsNode());
 	}
 
 	public void ReleaseSlot()
 	{
 		// Fills three fields of this slot's entry in place through out arguments.
-		this.writer.l.Export(out this.writer.k.um[this.slot].anv, out this.writer.k.um[this.slot].ant, out this.writer.k.um[this.slot].anu);
+		this.writer.StyleProperties.Export(out this.writer.Store.um[this.slot].anv, out this.writer.Store.um[this.slot].ant, out this.writer.Store.um[this.slot].anu);
+	}
+
+	// The letters the HTML reader (TextFormatter) writes styles by.
+	public void a(CharCode code, LineBox box)
+	{
+		this.WriteRaw(code, box);
+	}
+
+	public void a()
+	{
+		this.ReleaseSlot();
 	}
 }

@@ -35,7 +35,7 @@ internal struct ChannelHandle
 	{
 		if (!this.IsNull())
 		{
-			return this.writer.anc[this.index].avi;
+			return this.writer.Entries[this.index].Kind;
 		}
 		return Mode.o;
 	}
@@ -44,7 +44,7 @@ internal struct ChannelHandle
 	{
 		if (!this.IsNull())
 		{
-			return this.writer.anc[this.index].avj;
+			return this.writer.Entries[this.index].Tag;
 		}
 		return NameToken.g;
 	}
@@ -64,7 +64,7 @@ internal struct ChannelHandle
 	public ChannelHandle Next()
 	{
 		// The last entry is at index b - 1.
-		if (this.index != this.writer.b - 1)
+		if (this.index != this.writer.Count - 1)
 		{
 			return new ChannelHandle(this.writer, this.index + 1);
 		}
@@ -73,32 +73,32 @@ internal struct ChannelHandle
 
 	public Attributes Attributes()
 	{
-		return this.writer.anc[this.index].avm;
+		return this.writer.Entries[this.index].Flags;
 	}
 
 	public void SetAttributes(Attributes A_0)
 	{
-		this.writer.anc[this.index].avm = A_0;
+		this.writer.Entries[this.index].Flags = A_0;
 	}
 
 	public Constraint Metadata()
 	{
-		return this.writer.anc[this.index].avn;
+		return this.writer.Entries[this.index].Mask;
 	}
 
 	public void SetMetadata(Constraint A_0)
 	{
-		this.writer.anc[this.index].avn = A_0;
+		this.writer.Entries[this.index].Mask = A_0;
 	}
 
 	public CharRange[] Items()
 	{
-		return this.writer.anc[this.index].avo;
+		return this.writer.Entries[this.index].Items;
 	}
 
 	public FontInfo Span()
 	{
-		return new FontInfo(this.writer.k, this.writer.anc[this.index].avl);
+		return new FontInfo(this.writer.Store, this.writer.Entries[this.index].Node);
 	}
 
 	/// <summary>
@@ -114,13 +114,13 @@ internal struct ChannelHandle
 		{
 			this.writer.GetArrayRef(A_2).AddRef();
 		}
-		this.writer.ane.Add((byte)A_0, A_1, A_2);
+		this.writer.Properties.Add((byte)A_0, A_1, A_2);
 	}
 
 	public void WriteDescriptor(Channel A_0, CharCode A_1, StringRef A_2)
 	{
 		A_2.AddRef();
-		this.writer.ane.Add((byte)A_0, A_1, A_2.ToNode());
+		this.writer.Properties.Add((byte)A_0, A_1, A_2.ToNode());
 	}
 
 	/// <summary>
@@ -129,41 +129,49 @@ internal struct ChannelHandle
 	public void WriteString(Channel A_0, CharCode A_1, string A_2)
 	{
 		StringRef er = this.writer.InternString(false, A_2);
-		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
+		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteSlice(Channel A_0, CharCode A_1, CharSegment A_2)
 	{
 		StringRef er = this.writer.InternChars(false, A_2);
-		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
+		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteChars(Channel A_0, CharCode A_1, char[] A_2, int A_3, int A_4)
 	{
 		StringRef er = this.writer.InternChars(false, new CharSegment(A_2, A_3, A_4));
-		this.writer.ane.Add((byte)A_0, A_1, er.ToNode());
+		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
 	public void WriteFormat(Channel A_0, CharCode A_1, ArrayRef A_2)
 	{
 		A_2.AddRef();
-		this.writer.ane.Add((byte)A_0, A_1, A_2.AsNode());
+		this.writer.Properties.Add((byte)A_0, A_1, A_2.AsNode());
 	}
 
 	public void WriteOut(Channel A_0, CharCode A_1, out NodeWriter A_2)
 	{
 		ArrayRef co = this.writer.CreateList(false, out A_2);
-		this.writer.ane.Add((byte)A_0, A_1, co.AsNode());
+		this.writer.Properties.Add((byte)A_0, A_1, co.AsNode());
 	}
 
 	public void WriteInt(int A_0, int A_1)
 	{
-		this.writer.ane.Transfer(A_0, A_1);
+		this.writer.Properties.Transfer(A_0, A_1);
+	}
+
+	/// <summary>
+	/// Applies a stored style at precedence A_0 (009 name of WriteInt).
+	/// </summary>
+	public void WriteValue(int A_0, int A_1)
+	{
+		this.WriteInt(A_0, A_1);
 	}
 
 	public void WriteRef(int A_0, SlotCursor A_1)
 	{
-		this.writer.ane.Transfer(A_0, A_1.Index());
+		this.writer.Properties.Transfer(A_0, A_1.Index());
 	}
 
 	static ChannelHandle()

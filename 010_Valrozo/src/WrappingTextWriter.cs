@@ -5,7 +5,7 @@ using System.Text;
 using CharClassifier = ParseSource;
 using TextWriterBase = BufferedWriter;
 using EncodingData = c1;
-using CodeTable = Registry;
+using CodeTable = EntityTable;
 using CharSource = IEncodingFallback;
 using IPictureCursor = IAutoFlushable;
 using ConverterHook = TextPredicate;
@@ -131,7 +131,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
                 if (this.CharCount > this.FlushedLength)
                 {
-                    this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+                    this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
                     this.FlushedLength = this.CharCount;
                 }
             }
@@ -139,7 +139,36 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
             this.FlushLine();
         }
 
-        this.InnerWriter.Reset();
+        this.InnerWriter.HasMore();
+    }
+
+    /// <summary>
+    /// Ends the current line: what is still buffered is written, then CRLF, and the line state
+    /// starts over.
+    /// </summary>
+    private void FlushLine()
+    {
+        if (this.WrapEnabled && this.CharCount > this.FlushedLength)
+        {
+            if (this.FlushedLength == 0 && this.KeepIndent)
+            {
+                this.WriteLinePrefix(this.CharBuffer[0]);
+            }
+
+            this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+        }
+
+        this.InnerWriter.WriteString("\r\n");
+        this.NewlineWritten = true;
+        this.TotalLength += this.CharCount + 2;
+        this.CharCount = 0;
+        this.FlushedLength = 0;
+        this.PendingSpaces = 0;
+        this.WrapLimit = 0;
+        this.WrapPosition = 0;
+        this.LineOffset = 0;
+        this.WrappedLine = false;
+        this.IsValid = true;
     }
 
     private int AvailableMaxLength()
@@ -487,7 +516,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         if (!this.WrapEnabled)
         {
             this.WritePendingSpaces();
-            this.InnerWriter.EncodeCodePoint(i, this.UseContext ? this : null);
+            this.InnerWriter.WriteCodePoint(i, this.UseContext ? this : null);
             this.CharCount += CharClassifier.GetCharCount(i);
             return;
         }
@@ -515,11 +544,11 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
             if (this.CharCount != this.FlushedLength)
             {
-                this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+                this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
                 this.FlushedLength = this.CharCount;
             }
 
-            this.InnerWriter.EncodeCodePoint(i, this.UseContext ? this : null);
+            this.InnerWriter.WriteCodePoint(i, this.UseContext ? this : null);
             this.FlushedLength += length;
         }
 
@@ -550,7 +579,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         if (!this.WrapEnabled)
         {
             this.WritePendingSpaces();
-            this.InnerWriter.WriteStringInContext(s, this.UseContext ? this : null);
+            this.InnerWriter.WriteString(s, this.UseContext ? this : null);
             this.CharCount += s.Length;
             return;
         }
@@ -577,11 +606,11 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
             if (this.CharCount != this.FlushedLength)
             {
-                this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+                this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
                 this.FlushedLength = this.CharCount;
             }
 
-            this.InnerWriter.WriteSubstringInContext(s, 0, length, this.UseContext ? this : null);
+            this.InnerWriter.WriteSubstring(s, 0, length, this.UseContext ? this : null);
             this.FlushedLength += length;
         }
 
@@ -604,7 +633,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         }
 
         this.WritePendingSpaces();
-        this.InnerWriter.WriteBuffer(chars, start, count, this.UseContext ? this : null);
+        this.InnerWriter.Write(chars, start, count, this.UseContext ? this : null);
         this.CharCount += count;
     }
 
@@ -625,7 +654,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         if (!this.WrapEnabled)
         {
             this.WritePendingSpaces();
-            this.InnerWriter.WriteBuffer(chars, start, count, this.UseContext ? this : null);
+            this.InnerWriter.Write(chars, start, count, this.UseContext ? this : null);
             this.CharCount += count;
             return;
         }
@@ -650,11 +679,11 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
             if (this.CharCount != this.FlushedLength)
             {
-                this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+                this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
                 this.FlushedLength = this.CharCount;
             }
 
-            this.InnerWriter.WriteBuffer(chars, start, count, this.UseContext ? this : null);
+            this.InnerWriter.Write(chars, start, count, this.UseContext ? this : null);
             this.FlushedLength += count;
         }
 
@@ -703,7 +732,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
                         this.WriteLinePrefix(this.CharBuffer[0]);
                     }
 
-                    this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
+                    this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
                     this.FlushedLength = this.CharCount;
                 }
             }
@@ -781,7 +810,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
                 {
                     if (this.CharCount - this.FlushedLength == this.CharBuffer.Length)
                     {
-                        this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.CharBuffer.Length, this.UseContext ? this : null);
+                        this.InnerWriter.Write(this.CharBuffer, 0, this.CharBuffer.Length, this.UseContext ? this : null);
                         this.FlushedLength += this.CharBuffer.Length;
                     }
 
@@ -792,7 +821,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
                 while (this.CharCount != this.WrapLimit + 1);
             }
 
-            this.InnerWriter.WriteBuffer(this.CharBuffer, 0, this.WrapLimit + 1 - this.FlushedLength, this.UseContext ? this : null);
+            this.InnerWriter.Write(this.CharBuffer, 0, this.WrapLimit + 1 - this.FlushedLength, this.UseContext ? this : null);
             this.NewlineWritten = true;
             this.InnerWriter.WriteString("\r\n");
             this.WrappedLine = true;
@@ -824,7 +853,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
                         this.WriteLinePrefix(this.CharBuffer[rest]);
                     }
 
-                    this.InnerWriter.WriteBuffer(this.CharBuffer, rest, this.CharCount, this.UseContext ? this : null);
+                    this.InnerWriter.Write(this.CharBuffer, rest, this.CharCount, this.UseContext ? this : null);
                     this.FlushedLength = this.CharCount;
                 }
             }
@@ -960,7 +989,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     {
         if (this.InnerWriter is EncodedStreamWriter)
         {
-            return ((EncodedStreamWriter)this.InnerWriter).AutoFlushEnabled();
+            return ((EncodedStreamWriter)this.InnerWriter).EmitsPreamble;
         }
 
         return false;

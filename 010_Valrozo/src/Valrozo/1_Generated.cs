@@ -26,17 +26,20 @@ namespace Valrozo
 					this.theme = theme;
 				}
 
-				public NameToken Style()
+				/// <summary>The attribute name the operand reads.</summary>
+				public NameToken c()
 				{
 					return this.style;
 				}
 
-				public CharCode Layout()
+				/// <summary>The format property it sets.</summary>
+				public CharCode a()
 				{
 					return this.layout;
 				}
 
-				public HandlerRef Theme()
+				/// <summary>The parser of the attribute value.</summary>
+				public HandlerRef b()
 				{
 					return this.theme;
 				}
@@ -59,6 +62,27 @@ namespace Valrozo
 				public int Index()
 				{
 					return this.Slot;
+				}
+
+				// The letters the HTML reader (TextFormatter) uses.
+				public static SlotCursor xi
+				{
+					get { return Empty; }
+				}
+
+				public int a()
+				{
+					return this.Index();
+				}
+
+				public bool c()
+				{
+					return this.IsEmpty();
+				}
+
+				public void xj()
+				{
+					this.Release();
 				}
 
 				public bool IsFirst()

@@ -62,7 +62,7 @@ internal enum Opcode : ushort
     v = Op47, w = Op46, x = Op49, y = Op3, z = Op17, aa = Op16, ab = Op28, ac = Op32, ad = Op41, ae = Op43, af = Op42,
     ag = Op50, ah = Op16B, ai = Op13, aj = Op0, ak = Op44, al = Op45, am = Op12, an = Op27, ao = Op29, ap = Op33,
     aq = Op11, ar = Op8, @as = Op7, at = Op5, au = Op6, av = Op23, aw = Op30, ax = Op34, ay = Op4, az = Op26,
-    a0 = Op36
+    a0 = Op36, None = Op0
 }
 
 internal enum NodeBase : byte
@@ -98,8 +98,8 @@ internal enum ValueKind : byte
 {
     Kind10 = 10, Kind2 = 2, Kind1 = 1, Kind6 = 6, Kind20 = 20, Kind13 = 13, Kind5 = 5, Kind14 = 14, Kind10B = 10, Kind8 = 8, Kind15 = 15, Kind7 = 7,
     Kind19 = 19, Kind17 = 17, Kind18 = 18, Kind17B = 17, Kind4 = 4, Kind0 = 0, Kind9 = 9, Kind12 = 12, Kind16 = 16, Kind11 = 11, Kind3 = 3,
-    Null = Kind0, Twips = Kind1, Mono = Kind2, Gray = Kind3, Enum = Kind4, Color = Kind5, Bool = Kind6, Integer = Kind7, Emf = Kind8,
-    Pixels = Kind9, Points = Kind10, HtmlFontUnits = Kind11, RelativeHtmlFontUnits = Kind12, Percentage = Kind13
+    Null = Kind0, Twips = Kind1, Mono = Kind19, Gray = Kind20, Enum = Kind4, Color = Kind5, Bool = Kind6, Integer = Kind7, Emf = Kind8,
+    Pixels = Kind9, Points = Kind2, HtmlFontUnits = Kind11, RelativeHtmlFontUnits = Kind12, Percentage = Kind13
 }
 
 internal interface IEncodingChangeListener
@@ -222,7 +222,7 @@ internal enum RtfEnumKind
 /// </summary>
 internal enum StyleKind : byte
 {
-    Style2 = 2, Style1 = 1, Style0 = 0, Style255 = byte.MaxValue, a = Style2, b = Style1, c = Style0, d = Style255
+    Style2 = 2, Style1 = 1, Style0 = 0, Style255 = byte.MaxValue, a = Style2, b = Style1, c = Style0, d = Style255, None = Style0
 }
 
 internal delegate bool ItemPredicate(FilterContext context, ItemInfo item);
