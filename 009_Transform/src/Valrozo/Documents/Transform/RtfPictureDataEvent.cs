@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Drawing.Imaging;
 
 namespace Valrozo.Documents.Transform
@@ -256,16 +257,47 @@ namespace Valrozo.Documents.Transform
                 throw new ArgumentNullException("fileName");
             if (format == null)
                 throw new ArgumentNullException("format");
-            // File.Create overwrites any existing file of that name.
-            using (FileStream stream = File.Create(fileName))
+            // The picture bytes are read as a metafile (WMF, EMF), else as a bitmap (PNG, JPEG,
+            // BMP, GIF), and re-encoded into the requested format. A metafile is drawn onto a
+            // bitmap of its size first, since libgdiplus cannot encode a metafile itself. Data that
+            // is neither throws before the output file is created; File.Create overwrites any
+            // existing file of that name.
+            using (Image picture = LoadPicture(this.Data))
             {
-                // The picture bytes are read as a metafile and re-encoded into the requested
-                // format. Data that is not a metafile makes the Metafile constructor throw after
-                // the output file has already been created.
-                using (Metafile metafile = new Metafile(new MemoryStream(this.Data)))
+                if (picture is Metafile)
                 {
-                    metafile.Save(stream, format);
+                    using (Bitmap bitmap = new Bitmap(Math.Max(1, picture.Width), Math.Max(1, picture.Height)))
+                    {
+                        using (Graphics graphics = Graphics.FromImage(bitmap))
+                        {
+                            graphics.Clear(System.Drawing.Color.White);
+                            graphics.DrawImage(picture, 0, 0, bitmap.Width, bitmap.Height);
+                        }
+                        using (FileStream stream = File.Create(fileName))
+                        {
+                            bitmap.Save(stream, format);
+                        }
+                    }
                 }
+                else
+                {
+                    using (FileStream stream = File.Create(fileName))
+                    {
+                        picture.Save(stream, format);
+                    }
+                }
+            }
+        }
+
+        private static Image LoadPicture(byte[] data)
+        {
+            try
+            {
+                return new Metafile(new MemoryStream(data));
+            }
+            catch (Exception e) when (e is ArgumentException || e is OutOfMemoryException || e is System.Runtime.InteropServices.ExternalException)
+            {
+                return Image.FromStream(new MemoryStream(data));
             }
         }
 

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Valrozo.Documents.Transform;
+using Xunit;
+
+// J2 (RTF to HTML) and J3 (RTF pictures).
+public class RtfToHtmlTests
+{
+    const string Rtf = @"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Arial;}}{\colortbl;\red255\green0\blue0;}"
+        + @"\pard Caf\'e9 {\b bold} {\i italic} {\ul under} {\cf1 red}\u8364? end.\par"
+        + @"\trowd\cellx1000\cellx2000\pard\intbl A1\cell B1\cell\row\pard after\par}";
+
+    static string ToHtml(string rtf, Action<RtfToHtmlTransform> setup, Encoding read)
+    {
+        var t = new RtfToHtmlTransform();
+        t.LoadContent(rtf);
+        setup?.Invoke(t);
+        var output = new MemoryStream();
+        t.Transform(output);
+        return read.GetString(output.ToArray());
+    }
+
+    [Fact]
+    public void FullDocumentKeepsTextAndFormatting()
+    {
+        string html = ToHtml(Rtf, null, Encoding.GetEncoding(1252));
+        Assert.StartsWith("<html>", html);
+        Assert.Contains("charset=Windows-1252", html);
+        foreach (string part in new[] { "Café", "<b>bold</b>", "<i>italic</i>", "<u>under</u>", "<font color=\"#FF0000\">red</font>", "€ end.", "<td>\r\n<div>B1</div>", "</table>", "<div>after</div>", "</html>" })
+            Assert.Contains(part, html);
+        Assert.Equal(2, html.Split(new[] { "<td>" }, StringSplitOptions.None).Length - 1);
+    }
+
+    [Fact]
+    public void FragmentAndOutputEncoding()
+    {
+        string fragment = ToHtml(Rtf, t => t.OutputHtmlFragment = true, Encoding.GetEncoding(1252));
+        Assert.StartsWith("<div class=\"BodyFragment\">", fragment);
+        Assert.DoesNotContain("<html>", fragment);
+        var t2 = new RtfToHtmlTransform();
+        t2.LoadContent(Rtf);
+        t2.OutputEncoding = Encoding.UTF8;
+        var output = new MemoryStream();
+        Encoding used;
+        t2.Transform(output, out used);
+        string html = Encoding.UTF8.GetString(output.ToArray());
+        Assert.Equal(Encoding.UTF8.WebName, used.WebName);
+        Assert.Contains("charset=utf-8", html);
+        Assert.Contains("Café", html);
+    }
+
+    [Fact]
+    public void LibreOfficeDocument()
+    {
+        // Data/libreoffice.rtf: Data/libreoffice-source.html saved as RTF by LibreOffice Writer 7.4.
+        string html = ToHtml(File.ReadAllText("Data/libreoffice.rtf"), null, Encoding.GetEncoding(1252));
+        foreach (string part in new[] { "<b>Report Title</b>", "<b>bold</b>", "<i>italic</i>", "<u>underlined</u>", "<ul", "<li>First item</li>", "Second item</li>", "<td>", "A2", "B2", "<a href=\"http://example.com/\">", "the site" })
+            Assert.Contains(part, html);
+    }
+
+    [Fact]
+    public void PicturesRaiseEventsAndAreSaved()
+    {
+        byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAADCAIAAAA7ljmRAAAAEElEQVR42mP4z8AARww4OQD1MQv13XpUDQAAAABJRU5ErkJggg==");
+        string hex = string.Concat(png.Select(b => b.ToString("x2")));
+        string rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\pard Before {\pict\pngblip\picw4\pich3\picwgoal60\pichgoal45 " + hex + @"} after.\par}";
+        var seen = new System.Collections.Generic.List<RtfPictureDataEvent>();
+        string html = ToHtml(rtf, t => t.PictureDataProcessed += (s, e) => { seen.Add(e); e.OutputPicture = true; e.Url = "picture1.png"; }, Encoding.UTF8);
+        Assert.Single(seen);
+        Assert.Equal(png, seen[0].Data);
+        Assert.Equal(4, seen[0].PictureWidth);
+        Assert.Equal(3, seen[0].PictureHeight);
+        Assert.Contains("<img src=\"picture1.png\"", html);
+
+        string dir = Path.Combine(Path.GetTempPath(), "transform-pictures-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        try
+        {
+            html = ToHtml(rtf, t => { t.OutputPicture = true; t.OutputPictureDirectoryLocation = dir; }, Encoding.UTF8);
+            string[] files = Directory.GetFiles(dir, "*.png");
+            Assert.Single(files);
+            using (var image = System.Drawing.Image.FromFile(files[0]))
+                Assert.Equal(4, image.Width);
+            Assert.Contains(Path.GetFileName(files[0]), html);
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
+    }
+}
