@@ -49,14 +49,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.nested = nested;
         this.emitter = emitter;
         this.source = source;
-        this.source.a(this);
+        this.source.Initialize(this);
         if (!nested)
         {
             this.connection = connection;
-            this.emitter.f();
-            if (this.connection != null && this.connection.g())
+            this.emitter.Initialize();
+            if (this.connection != null && this.connection.IsActive())
             {
-                this.connection.a(true, this.emitter);
+                this.connection.WriteEntry(true, this.emitter);
             }
         }
         else
@@ -72,7 +72,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (this.linkBuffer.d())
         {
-            this.emitter.j();
+            this.emitter.ResetPendingText();
         }
         else
         {
@@ -80,7 +80,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             {
                 this.OpenLine();
             }
-            this.emitter.k();
+            this.emitter.WriteTag();
         }
         this.linkOpen = false;
         this.linkBuffer.c();
@@ -90,7 +90,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private void EndLine()
     {
-        this.emitter.l();
+        this.emitter.BeginLine();
         this.lineOpen = false;
         this.blankLinePending = false;
     }
@@ -106,7 +106,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         if (this.lineOpen)
         {
-            this.emitter.l();
+            this.emitter.BeginLine();
             this.lineOpen = false;
         }
         // Uses OR so a block that wants no blank line does not cancel a blank line already asked
@@ -163,7 +163,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 {
                     this.OpenLine();
                 }
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
                 this.spacing.SpaceSuppressed = true;
             }
             // Under ReadMode.c the pending space is written at once and further spaces are
@@ -228,10 +228,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.orderedList = false;
         if (!this.nested)
         {
-            this.emitter.f();
-            if (this.connection != null && this.connection.g())
+            this.emitter.Initialize();
+            if (this.connection != null && this.connection.IsActive())
             {
-                this.connection.a(true, this.emitter);
+                this.connection.WriteEntry(true, this.emitter);
             }
         }
         // The code page goes back to the default; a charset attribute changes it again later.
@@ -246,15 +246,15 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         if (this.spacing.SpacePending)
         {
             this.spacing.SpacePending = false;
-            this.emitter.d(1);
+            this.emitter.EnsureLineFits(1);
         }
         if (this.plainSpaces)
         {
-            this.emitter.d(count);
+            this.emitter.EnsureLineFits(count);
         }
         else
         {
-            this.emitter.b(count);
+            this.emitter.WriteNonBreakingSpaces(count);
         }
         this.spacing.SpaceSuppressed = false;
         // A run of spaces sets LastChar to a non-breaking space, so later words never count as
@@ -274,21 +274,21 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             // The pending space is dropped only when the two words are joined by a single line
             // break and CharClass.b accepts that pair of characters; after any other gap the space
             // is always written.
-            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.k()))
+            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.CurrentChar()))
             {
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
             }
         }
-        if (token.d())
+        if (token.IsEscaped())
         {
-            this.emitter.a(token.j(), this.codePage);
+            this.emitter.WriteCodePoint(token.Value(), this.codePage);
         }
         else
         {
-            this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+            this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
         }
         this.spacing.SpaceSuppressed = false;
-        this.spacing.LastChar = token.g();
+        this.spacing.LastChar = token.LastChar();
         this.spacing.JoinedByBreak = false;
     }
     /// <summary>
@@ -322,7 +322,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.h())
         {
             ElementToken token = reader.d();
-            if (token.f())
+            if (token.IsSmall())
             {
                 int breaks = 0;
                 do
@@ -330,7 +330,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     ElementToken lineBreak = reader.d();
                     // A line-break token counts 1 when its kind is EncodingKind.f and 2 otherwise,
                     // so only a lone single break adds up to exactly 1.
-                    breaks += (lineBreak.h() == EncodingKind.f) ? 1 : 2;
+                    breaks += (lineBreak.Flags() == EncodingKind.f) ? 1 : 2;
                     if (!reader.a(true))
                     {
                         break;
@@ -341,14 +341,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // the next word join the last one without a space where CharClass allows it.
                 this.MarkLineBreak(breaks == 1);
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
                 reader.a(true);
             }
             else
             {
-                this.WriteSpaces(token.c());
+                this.WriteSpaces(token.GetIntValue());
                 reader.a(true);
             }
         }
@@ -359,7 +359,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        this.emitter.a(text, this.codePage);
+        this.emitter.WriteString(text, this.codePage);
     }
     private void HandleEndTag(Parser.ParseNode node)
     {
@@ -447,7 +447,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void HandleEvent(ParserEvent evt)
     {
-        this.current = this.source.b();
+        this.current = this.source.Options();
         switch (evt)
         {
             case ParserEvent.b:
@@ -456,22 +456,22 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // part.
                 if (this.lineOpen)
                 {
-                    this.emitter.l();
+                    this.emitter.BeginLine();
                     this.lineOpen = false;
                 }
                 if (!this.nested)
                 {
-                    if (this.connection != null && this.connection.g())
+                    if (this.connection != null && this.connection.IsActive())
                     {
                         if (this.blankLinePending)
                         {
-                            this.emitter.l();
+                            this.emitter.BeginLine();
                             this.blankLinePending = false;
                         }
-                        this.connection.a(false, this.emitter);
+                        this.connection.WriteEntry(false, this.emitter);
                     }
-                    this.emitter.p();
-                    this.emitter.o();
+                    this.emitter.TryWriteNewline();
+                    this.emitter.Reset();
                 }
                 this.finished = true;
                 break;
@@ -503,10 +503,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             case ParserEvent.a:
-                if (this.emitter.e())
+                if (this.emitter.GetWriterFlag())
                 {
                     int pageNumber = this.current.y();
-                    this.emitter.a(CodePageTable.a(pageNumber));
+                    this.emitter.SetEncoding(CodePageTable.a(pageNumber));
                 }
                 break;
 
@@ -575,44 +575,44 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
-                EncodingKind kind = token.h();
+                EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
-                    this.emitter.l();
+                    this.emitter.BeginLine();
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.emitter.e(token.c());
+                    this.emitter.AlignToTabStop(token.GetIntValue());
                 }
                 else if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
-            else if (token.h() == EncodingKind.e)
+            else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
-            else if (token.d())
+            else if (token.IsEscaped())
             {
-                this.emitter.a(token.j(), this.codePage);
+                this.emitter.WriteCodePoint(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+                this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -622,10 +622,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private Operand ReadLength(cx attribute)
     {
-        Document.c value = attribute.q();
+        Document.c value = attribute.ReaderView();
         if (value.e())
         {
-            return c1.a(attribute.q().f(), c1.kz.g);
+            return c1.a(attribute.ReaderView().f(), c1.kz.g);
         }
         this.scratch.g();
         this.scratch.a(attribute, 4096);
@@ -646,7 +646,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.cg)
+                        if (attribute.Token() == FrameTag.cg)
                         {
                             // The URL is copied only from the first matching attribute, at most
                             // 4096 characters.
@@ -676,7 +676,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             url = url.Replace(" ", "%20");
                         }
-                        this.emitter.a(url);
+                        this.emitter.SetPendingText(url);
                         this.linkOpen = true;
                         if (this.linkBuffer == null)
                         {
@@ -697,7 +697,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.bt)
+                        if (attribute.Token() == FrameTag.bt)
                         {
                             this.scratch.g();
                             this.scratch.a(attribute, 4096);
@@ -730,16 +730,16 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     while (attributes.b())
                     {
                         cx attribute = attributes.ady();
-                        if (attribute.i() == FrameTag.ep)
+                        if (attribute.Token() == FrameTag.ep)
                         {
                             this.urlBuffer.a(attribute, 4096);
                         }
-                        else if (attribute.i() == FrameTag.ce)
+                        else if (attribute.Token() == FrameTag.ce)
                         {
                             Operand height = this.ReadLength(attribute);
                             if (height.az())
                             {
-                                this.imageHeight = height.at();
+                                this.imageHeight = height.ToPixels();
                                 // A value that reads as 0 becomes 1, so 0 is kept free to mean no
                                 // size was given. Both sizes are reset to 0 once the image is
                                 // written.
@@ -749,12 +749,12 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                                 }
                             }
                         }
-                        else if (attribute.i() == FrameTag.fq)
+                        else if (attribute.Token() == FrameTag.fq)
                         {
                             Operand width = this.ReadLength(attribute);
                             if (width.az())
                             {
-                                this.imageWidth = width.at();
+                                this.imageWidth = width.ToPixels();
                                 if (this.imageWidth == 0)
                                 {
                                     this.imageWidth = 1;
@@ -781,7 +781,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             url = url.Replace(" ", "%20");
                         }
-                        this.emitter.a(url, (string)null, this.imageWidth, this.imageHeight);
+                        this.emitter.WriteReference(url, (string)null, this.imageWidth, this.imageHeight);
                     }
                     this.urlBuffer.g();
                     this.imageHeight = 0;
@@ -801,7 +801,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     Document.d styled = this.current.o();
                     cx style = styled.ady();
-                    Document.c value = style.q();
+                    Document.c value = style.ReaderView();
                     if (value.a("msonormal"))
                     {
                         this.blankLinePending = false;
@@ -822,28 +822,28 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
-                this.emitter.d(1);
+                this.emitter.EnsureLineFits(1);
             }
-            else if (token.h() == EncodingKind.e)
+            else if (token.Flags() == EncodingKind.e)
             {
                 if (this.plainSpaces)
                 {
-                    this.emitter.d(token.c());
+                    this.emitter.EnsureLineFits(token.GetIntValue());
                 }
                 else
                 {
-                    this.emitter.b(token.c());
+                    this.emitter.WriteNonBreakingSpaces(token.GetIntValue());
                 }
             }
-            else if (token.d())
+            else if (token.IsEscaped())
             {
-                this.emitter.a(token.j(), this.codePage);
+                this.emitter.WriteCodePoint(token.Value(), this.codePage);
             }
             else
             {
-                this.emitter.b(token.b(), token.q(), token.o(), this.codePage);
+                this.emitter.WriteChars(token.Buffer(), token.Offset(), token.Length(), this.codePage);
             }
         }
     }
@@ -934,13 +934,13 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     this.WriteString(".");
                     // Pads the number so one- and two-digit items line up: "1." gets two spaces,
                     // "10." one.
-                    this.emitter.d(number.Length == 1 ? 2 : 1);
+                    this.emitter.EnsureLineFits(number.Length == 1 ? 2 : 1);
                     this.listItemNumber++;
                 }
                 else
                 {
                     this.WriteString("*");
-                    this.emitter.d(3);
+                    this.emitter.EnsureLineFits(3);
                 }
                 break;
 
@@ -966,7 +966,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case TagKind.ci:
                 if (this.lineOpen)
                 {
-                    this.emitter.e(1);
+                    this.emitter.AlignToTabStop(1);
                 }
                 break;
 
@@ -1022,7 +1022,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             return;
         }
-        ParserEvent evt = this.source.a();
+        ParserEvent evt = this.source.CreateEncoder();
         if ((byte)evt != 0)
         {
             this.HandleEvent(evt);
@@ -1038,7 +1038,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             if (this.contentStarted)
             {
-                this.emitter.l();
+                this.emitter.BeginLine();
             }
             this.blankLinePending = false;
         }
