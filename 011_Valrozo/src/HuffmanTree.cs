@@ -211,12 +211,12 @@ internal class HuffmanTree
 	#region Properties
 	internal static HuffmanTree FixedDistanceTree
 	{
-		get { return literalTree; }
+		get { return distanceTree; }
 	}
 
 	internal static HuffmanTree FixedLiteralTree
 	{
-		get { return distanceTree; }
+		get { return literalTree; }
 	}
 	#endregion Properties
 }

@@ -230,7 +230,7 @@ internal class Inflater {
 
 	internal void UpdateChecksum(byte[] buffer, int offset, int count)
 	{
-		Adler32.UpdateAdler32(ref checksum, buffer, offset, count);
+		Adler32.Update(ref checksum, buffer, offset, count);
 	}
 
 	internal bool ReadBlockHeader()
@@ -275,8 +275,8 @@ internal class Inflater {
 		case 1:
 			storedBlock = false;
 			storedRemaining = -1;
-			literalTree = HuffmanTree.a();
-			distanceTree = HuffmanTree.b();
+			literalTree = HuffmanTree.FixedLiteralTree;
+			distanceTree = HuffmanTree.FixedDistanceTree;
 			return true;
 		case 2:
 			storedBlock = false;
@@ -313,13 +313,13 @@ internal class Inflater {
 			{
 				throw new FormatException(Module.Decode("", num));
 			}
-			codeLengths[am.flb[index++]] = (byte)length;
+			codeLengths[BitReverser.codeLengthOrder[index++]] = (byte)length;
 		}
 		HuffmanTree codeLengthTree = new HuffmanTree(codeLengths);
 		index = 0;
 		while (true)
 		{
-			int symbol = codeLengthTree.a(this);
+			int symbol = codeLengthTree.DecodeSymbol(this);
 			if ((symbol & -16) == 0)
 			{
 				lengths[index++] = lastLength = (byte)symbol;
@@ -525,7 +525,7 @@ internal class Inflater {
 		bool produced = false;
 		while (free >= 258)
 		{
-			int symbol = literalTree.a(this);
+			int symbol = literalTree.DecodeSymbol(this);
 			if ((symbol & -256) == 0)
 			{
 				window[(int)(writePosition % 65535L)] = (byte)symbol;
@@ -559,7 +559,7 @@ internal class Inflater {
 				}
 				length += bits;
 			}
-			int distanceCode = distanceTree.a(this);
+			int distanceCode = distanceTree.DecodeSymbol(this);
 			if (distanceCode < 0 || distanceCode >= DistanceBase.Length)
 			{
 				throw new FormatException(Module.Decode("", num));
