@@ -49,4 +49,35 @@ public class StreamTests
 		deflated.CopyTo(zlib, 2);
 		Assert.Equal(large, Inflate(zlib, false));
 	}
+
+	private static string Hex(byte[] data)
+	{
+		return System.BitConverter.ToString(data).Replace("-", "").ToLowerInvariant();
+	}
+
+	// J7 encrypted packages: the standard-encryption key from password and salt, as msoffcrypto-tool
+	// derives it, and AES blocks (FIPS-197 C.1) run over the data and back.
+	[Fact]
+	public void StandardKeyAndAesBlocks()
+	{
+		byte[] salt = new byte[16];
+		for (int i = 0; i < 16; i++)
+		{
+			salt[i] = (byte)i;
+		}
+		string expected = Tool.Python("from msoffcrypto.method.ecma376_standard import ECMA376Standard as S;"
+			+ "print(S.makekey_from_password('secret',0x660E,0x8004,0x18,128,16,bytes(range(16))).hex())").Trim();
+		Assert.Equal(expected, Hex(StreamIO.a("secret", salt, 16)));
+		byte[] plain = new byte[20];
+		for (int i = 0; i < 16; i++)
+		{
+			plain[i] = (byte)(i * 17);
+		}
+		AesCipher cipher = new AesCipher(AesCipher.kk.a, salt);
+		byte[] encrypted = StreamIO.a(plain, new StreamIO.BlockCallback(cipher.a), 16);
+		Assert.Equal(32, encrypted.Length);
+		Assert.Equal("69c4e0d86a7b0430d8cdb78070b4c55a", Hex(encrypted).Substring(0, 32));
+		byte[] decrypted = StreamIO.a(encrypted, new StreamIO.BlockCallback(cipher.b), 16);
+		Assert.Equal(Hex(plain) + "000000000000000000000000", Hex(decrypted));
+	}
 }
