@@ -167,7 +167,7 @@ internal static class BarcodePropertyMapper
     /// </summary>
     /// <param name="property">The custom property.</param>
     /// <returns>The text of the property value.</returns>
-    public static String GetCustomPropertyText(CustomProperty property)
+    public static String GetCustomPropertyText(Microsoft.ReportingServices.OnDemandReportRendering.CustomProperty property)
     {
         // An expression property has its evaluated value in Instance, while the definition holds
         // only the expression. A null value at either place throws here, because nothing in this

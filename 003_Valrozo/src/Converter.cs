@@ -6,6 +6,8 @@ using System.Drawing;
 using System.Linq;
 using Valrozo.Barcodes;
 
+// LabelConverter: a copy of 001's (built there, used here through InternalsVisibleTo).
+#if VALROZO_DUPLICATE
 /// <summary>
 /// TypeConverter converts Label to another representation.
 /// </summary>
@@ -209,6 +211,7 @@ internal sealed class LabelConverter : TypeConverter
 	/// <returns>true if Labels  GetProperties; otherwise, false.</returns>
     public override bool GetPropertiesSupported(ITypeDescriptorContext context) { return true; }
 }
+#endif
 
 ///<summary>
 /// TypeConverter converts from/to GraphicsUnit.

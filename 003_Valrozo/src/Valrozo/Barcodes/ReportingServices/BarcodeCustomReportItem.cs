@@ -2,6 +2,7 @@ namespace Valrozo.Barcodes.ReportingServices
 {
     using Microsoft.ReportingServices.OnDemandReportRendering;
     using Microsoft.Win32;
+    using LicenseValidator = global::LicenseLoader;
     using System;
     using System.Collections.Generic;
     using System.Drawing.Imaging;
@@ -21,9 +22,9 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             catch (Exception exception)
             {
-                if (TraceService<LibraryNameProvider>.IsErrorEnabled())
+                if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
                 {
-                    TraceService<LibraryNameProvider>.TraceError("{64F9E630-C161-47A7-B13D-210A07F7179A}", "cctr", exception);
+                    DiagnosticLog<LibraryNameProvider>.Write("{64F9E630-C161-47A7-B13D-210A07F7179A}", "cctr", exception);
                 }
             }
         }
@@ -101,9 +102,9 @@ namespace Valrozo.Barcodes.ReportingServices
                 {
                     // A registry error is only traced. The assembly folder and any paths gathered
                     // before the error are still searched.
-                    if (TraceService<LibraryNameProvider>.IsErrorEnabled())
+                    if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
                     {
-                        TraceService<LibraryNameProvider>.TraceError("{64F9E630-C161-47A7-B13D-210A07F7179A}", "tsl", exception);
+                        DiagnosticLog<LibraryNameProvider>.Write("{64F9E630-C161-47A7-B13D-210A07F7179A}", "tsl", exception);
                     }
                 }
 
@@ -148,16 +149,16 @@ namespace Valrozo.Barcodes.ReportingServices
                 }
                 catch (Exception exception)
                 {
-                    if (TraceService<LibraryNameProvider>.IsErrorEnabled())
+                    if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
                     {
-                        TraceService<LibraryNameProvider>.TraceError("{64F9E630-C161-47A7-B13D-210A07F7179A}", "tsl", exception);
+                        DiagnosticLog<LibraryNameProvider>.Write("{64F9E630-C161-47A7-B13D-210A07F7179A}", "tsl", exception);
                     }
                 }
             }
         }
 
         private BarcodeObject barcodeObject;
-        private ValueKind imageFormat = BarcodeDefaults2.DefaultValueKind();
+        private ValueKind imageFormat = BarcodeDefaults2.DefaultValueKind;
         private string barcodeValue = "";
 
         public BarcodeCustomReportItem()
@@ -226,9 +227,9 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             catch (Exception interrupt)
             {
-                if (TraceService<LibraryNameProvider>.IsDebugEnabled())
+                if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
                 {
-                    TraceService<LibraryNameProvider>.TraceDebug("{64F9E630-C161-47A7-B13D-210A07F7179A}", "129", interrupt);
+                    DiagnosticLog<LibraryNameProvider>.Write("{64F9E630-C161-47A7-B13D-210A07F7179A}", "129", interrupt);
                 }
             }
             return memoryStream;
@@ -303,9 +304,9 @@ namespace Valrozo.Barcodes.ReportingServices
                 {
                     // Failures here are traced at debug level only, so the instance may be left
                     // with only some fields set.
-                    if (TraceService<LibraryNameProvider>.IsDebugEnabled())
+                    if (DiagnosticLog<LibraryNameProvider>.IsEnabled())
                     {
-                        TraceService<LibraryNameProvider>.TraceDebug("{64F9E630-C161-47A7-B13D-210A07F7179A}", "224", interrupt);
+                        DiagnosticLog<LibraryNameProvider>.Write("{64F9E630-C161-47A7-B13D-210A07F7179A}", "224", interrupt);
                     }
                 }
             }
@@ -348,7 +349,7 @@ namespace Valrozo.Barcodes.ReportingServices
                 return reportItem.CustomProperties[name];
             }
 
-            internal override bool TryGetValue(string name, out string value)
+            internal override bool TryGetText(string name, out string value)
             {
                 value = null;
                 object property = reportItem.CustomProperties[name];
@@ -360,7 +361,7 @@ namespace Valrozo.Barcodes.ReportingServices
                 return false;
             }
 
-            internal override void SetValue(string name, string value)
+            internal override void SetText(string name, string value)
             {
                 // This store is read-only, so every write throws.
                 throw new NotSupportedException();

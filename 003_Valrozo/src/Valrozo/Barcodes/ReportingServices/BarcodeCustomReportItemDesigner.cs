@@ -35,9 +35,9 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             catch(Exception ex)
             {
-                if(global::b<LibraryNameProvider>.g())
+                if(DiagnosticLog<LibraryNameProvider>.IsEnabled())
                 {
-                    global::b<LibraryNameProvider>.a("{484989C9-967C-4C8C-8041-4C837D02EAE7}", "cctr", ex);
+                    DiagnosticLog<LibraryNameProvider>.Write("{484989C9-967C-4C8C-8041-4C837D02EAE7}", "cctr", ex);
                 }
             }
         }
@@ -105,9 +105,9 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             catch(Exception ex)
             {
-                if(global::b<LibraryNameProvider>.g())
+                if(DiagnosticLog<LibraryNameProvider>.IsEnabled())
                 {
-                    global::b<LibraryNameProvider>.a("{484989C9-967C-4C8C-8041-4C837D02EAE7}", "Draw", ex);
+                    DiagnosticLog<LibraryNameProvider>.Write("{484989C9-967C-4C8C-8041-4C837D02EAE7}", "Draw", ex);
                 }
             }
             using(var bitmap=new BarcodeImage(this._barcode))
@@ -166,8 +166,8 @@ namespace Valrozo.Barcodes.ReportingServices
             {
                 _barcode=BarcodeDefaults2.CreateBarcode(true);
             }
-            this.BarcodeType=BarcodeDefaults2.DefaultBarcodeType().ToString();
-            this.Code=BarcodeDefaults2.DefaultBarcodeCode();
+            this.BarcodeType=BarcodeDefaults2.DefaultBarcodeType.ToString();
+            this.Code=BarcodeDefaults2.DefaultBarcodeCode;
             base.InitializeNewComponent();
         }
         [Browsable(false)]
@@ -186,7 +186,7 @@ namespace Valrozo.Barcodes.ReportingServices
         {
             get
             {
-                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.Code", BarcodeDefaults2.DefaultBarcodeCode());
+                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.Code", BarcodeDefaults2.DefaultBarcodeCode);
             }
             // An empty or null code throws. An expression code is kept in the report property, but
             // the preview barcode gets the default code, since the expression has no value at
@@ -201,7 +201,7 @@ namespace Valrozo.Barcodes.ReportingServices
                     }
                     if(CodeValidator.IsFormula(s))
                     {
-                        this._barcode.Code=BarcodeDefaults2.DefaultBarcodeCode();
+                        this._barcode.Code=BarcodeDefaults2.DefaultBarcodeCode;
                     }
                     else
                     {
@@ -218,7 +218,7 @@ namespace Valrozo.Barcodes.ReportingServices
         {
             get
             {
-                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.BarcodeType", BarcodeDefaults2.DefaultBarcodeType().ToString());
+                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.BarcodeType", BarcodeDefaults2.DefaultBarcodeType.ToString());
             }
             set
             {
@@ -276,13 +276,13 @@ namespace Valrozo.Barcodes.ReportingServices
             {
                 return (string)value;
             }
-            internal override bool TryGetProperty(string name, out string value)
+            internal override bool TryGetText(string name, out string value)
             {
                 // Always reports success, passing on whatever the indexer returns for the name.
                 value=_parent.CustomProperties[name];
                 return true;
             }
-            internal override void SetProperty(string name, string value)
+            internal override void SetText(string name, string value)
             {
                 // Overwrites an existing key and adds a missing one, so writing the same name
                 // twice never adds a duplicate.

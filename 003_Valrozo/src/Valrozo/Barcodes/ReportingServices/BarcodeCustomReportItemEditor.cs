@@ -34,9 +34,9 @@ namespace Valrozo.Barcodes.ReportingServices
                 }
                 catch(Exception ex)
                 {
-                    if(b<LibraryNameProvider>.d())
+                    if(DiagnosticLog<LibraryNameProvider>.IsEnabled())
                     {
-                        b<LibraryNameProvider>.ald("{D7D6C480-1BA8-4298-9684-EB5E629432BC}", "EditComponent", ex);
+                        DiagnosticLog<LibraryNameProvider>.Write("{D7D6C480-1BA8-4298-9684-EB5E629432BC}", "EditComponent", ex);
                     }
                 }
                 return true;
