@@ -1,7 +1,7 @@
 // STAND-IN for the Report Designer's extension surface (Microsoft.ReportingServices.Designer,
 // namespace Microsoft.ReportDesigner): only what the barcode designer item calls. The designer base
-// is a Component (sited by the host) that stores the item's size and custom properties; BeginEdit and
-// Invalidate only count their calls, as no design surface is here.
+// is a Component (sited by the host) that stores the item's size and custom properties; BeginEdit only
+// counts its calls and Invalidate does nothing, as no design surface is here.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,7 +25,6 @@ namespace Microsoft.ReportDesigner
         public IDictionary<string, string> CustomProperties { get; } = new Dictionary<string, string>();
 
         public int EditCount { get; private set; }
-        public int InvalidateCount { get; private set; }
 
         public virtual void Draw(Graphics g, ReportItemDrawParams dp)
         {
@@ -54,7 +53,6 @@ namespace Microsoft.ReportDesigner
 
         public void Invalidate()
         {
-            InvalidateCount++;
         }
     }
 

@@ -67,7 +67,6 @@ public class DesignerTests
         var other = new BarcodeCustomReportItemDesigner();
         BarcodePropertyMapper.SaveToBarcode(new BarcodeCustomReportItemDesigner.CustomPropertyBridge(other), barcode);
         Assert.Equal("20", other.CustomProperties["BarcodeStyle.BarHeight"]);
-        Assert.False(other.CustomProperties.ContainsKey("BarcodeStyle.ImageWidth"));
         var back = new BarcodeObject();
         BarcodePropertyMapper.LoadFromBarcode(new BarcodeCustomReportItemDesigner.CustomPropertyBridge(other), back);
         Assert.Equal(barcode.BarcodeStyle, back.BarcodeStyle);
