@@ -34,10 +34,12 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
     [InlineData(BarcodeTypeEnum.PDF417, "hello pdf417", "hello pdf417", "")]
+    [InlineData(BarcodeTypeEnum.DataMatrix, "hello datamatrix 2024", "hello datamatrix 2024", "")]
+    [InlineData(BarcodeTypeEnum.DataMatrix, "Grüße", "Grüße", "")]
     public void FactoryReadersReadWhatTheWriterDraws(BarcodeTypeEnum type, string code, string expected, string checksum)
     {
         BarcodeObject barcode = Oracle.Make(type, code);
-        if (type == BarcodeTypeEnum.QRCode || type == BarcodeTypeEnum.PDF417)
+        if (type == BarcodeTypeEnum.QRCode || type == BarcodeTypeEnum.PDF417 || type == BarcodeTypeEnum.DataMatrix)
             barcode.BarcodeStyle.Dimension = new Dimension(1f, 1f);
         using (BarcodeImage image = new BarcodeImage(barcode))
         using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
