@@ -130,4 +130,28 @@ public class WriterTests
             }
         }
     }
+
+    [Fact]
+    public void WriterOverAFileOrStreamDrawsOnlyOnItsLoadedCopy()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "p001-target.png");
+        using (Bitmap bmp = new Bitmap(300, 100))
+        {
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.Clear(Color.White);
+            bmp.Save(file, ImageFormat.Png);
+        }
+        byte[] original = File.ReadAllBytes(file);
+        BarcodeObject barcode = new BarcodeObject("Hello128", BarcodeTypeEnum.Code128);
+        using (BarcodeWriter writer = new BarcodeWriter(file))
+            writer.Write(barcode, new Point(10, 10));
+        Assert.Equal(original, File.ReadAllBytes(file));
+        using (MemoryStream stream = new MemoryStream(original))
+        {
+            using (BarcodeWriter writer = new BarcodeWriter(stream))
+                writer.Write(barcode, new Point(10, 10));
+            Assert.Equal(original, stream.ToArray());
+        }
+        File.Delete(file);
+    }
 }
