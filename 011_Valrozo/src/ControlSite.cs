@@ -7,4 +7,5 @@ internal enum ControlSite
 	None = 0, 
 	Flag2 = 2, 
 	a = None,
+	Default = None,
 }

@@ -28,4 +28,6 @@ internal enum CopyFlags2
 	i = Flag2,
 	k = Flag2048,
 	l = Flag8,
+	Shapes = Flag2,
+	Values = Flag4,
 }

@@ -1,6 +1,6 @@
 using System;
 
-internal class ProxyWrapper : IDisposable, IContextProvider
+internal partial class ProxyWrapper : IDisposable, IContextProvider
 {
 	private OwnerContext owner;
 

@@ -93,7 +93,7 @@ internal interface IRangeCollection
 
 	int Count { get; }
 
-	IWorksheetPart2 this[int index] { get; }
+	IWorksheetPart2 a(int index);
 }
 
 internal interface ICellStyle

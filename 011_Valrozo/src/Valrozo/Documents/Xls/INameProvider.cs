@@ -3,6 +3,6 @@ namespace Valrozo.Documents.Xls
     internal interface INameProvider
     {
         [System.Runtime.CompilerServices.SpecialName]
-        string GetName();
+        string gh();
     }
 }

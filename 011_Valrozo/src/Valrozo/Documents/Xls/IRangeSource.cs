@@ -1,7 +1,7 @@
 namespace Valrozo.Documents.Xls
 {
     /// <summary>
-    /// GetName is declared again here, so it hides the INameProvider member of the same signature.
+    /// GetName is the readable name of INameProvider.gh; the short names (el, em, en, eo, ep) are the ones the callers use.
     /// </summary>
     internal interface IRangeSource : INameProvider
     {
@@ -27,5 +27,15 @@ namespace Valrozo.Documents.Xls
 
         [System.Runtime.CompilerServices.SpecialName]
         void SetIndex(int value);
+
+        void el(ChangeHandler handler);
+
+        void em(ChangeHandler handler);
+
+        void en(string value);
+
+        int eo();
+
+        void ep(int value);
     }
 }
