@@ -9,4 +9,9 @@ internal interface CellAddress
 	void SetChecksum(ushort value);
 	void LeftValue(int value);
 	RecordKind2 Kind();
+	RecordKind2 ek();
+	RecordKind2 GetKind();
+	int LeftValue();
+	int RightValue();
+	void ShortValue(ushort value);
 }

@@ -132,7 +132,6 @@ internal partial class Document2 : ProxyWrapper
 	internal SerializationContext fs() { return this.GetFormat(); }
 	internal SerializationContext GetFileFormat() { return this.GetFormat(); }
 	internal SerializationContext FileFormat() { return this.GetFormat(); }
-	internal int FormatVersion() { return (int)this.GetFormat(); }
 
 	/// <summary>Rows a sheet of this format holds: 65536 in BIFF8, 16384 in BIFF5/7, 1048576 in Office Open XML.</summary>
 	internal int RowCount()

@@ -81,6 +81,17 @@ internal partial class OwnerContext : IContextProvider
 		return 512;
 	}
 
+	/// <summary>Options of how sheets are written.</summary>
+	internal TextAlignment h()
+	{
+		return TextAlignment.None;
+	}
+
+	internal int FormatVersion()
+	{
+		return this.ai();
+	}
+
 	/// <summary>Whether cell blocks are read lazily, through the INDEX and ROW records; they are read at once.</summary>
 	internal bool f()
 	{

@@ -112,14 +112,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 		this.Refresh();
 
-		column				=	lastColumnIndex;
-		lastColumnIndex		=	column-1;
+		column				=	lastUsedColumn;
+		lastUsedColumn		=	column-1;
 
 		cellStore.RemoveColumn(column);
 
-		if(firstColumnIndex>lastColumnIndex) {
-			firstColumnIndex	=	int.MaxValue;
-			lastColumnIndex		=	int.MaxValue;
+		if(firstUsedColumn>lastUsedColumn) {
+			firstUsedColumn	=	int.MaxValue;
+			lastUsedColumn		=	int.MaxValue;
 		}
 
 		if(!updateReferences) return;
@@ -139,18 +139,18 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 		this.Refresh();
 
-		column				=	lastColumnIndex;
-		lastColumnIndex		=	column-1;
+		column				=	lastUsedColumn;
+		lastUsedColumn		=	column-1;
 
-		for(int removed=0;removed<count && lastColumnIndex>=0;removed++, lastColumnIndex--) {
-			cellStore.RemoveColumn(lastColumnIndex+1);
+		for(int removed=0;removed<count && lastUsedColumn>=0;removed++, lastUsedColumn--) {
+			cellStore.RemoveColumn(lastUsedColumn+1);
 		}
 
-		lastColumnIndex		=	cellStore.GetLastColumn()+1;
+		lastUsedColumn		=	cellStore.GetLastColumn()+1;
 
-		if(firstColumnIndex>lastColumnIndex) {
-			firstColumnIndex	=	int.MaxValue;
-			lastColumnIndex		=	int.MaxValue;
+		if(firstUsedColumn>lastUsedColumn) {
+			firstUsedColumn	=	int.MaxValue;
+			lastUsedColumn		=	int.MaxValue;
 		}
 
 		if(!updateReferences) return;
@@ -183,7 +183,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			cellStore.RemoveRow(row);
 		}
 
-		LastRow	=	cellStore.GetRows().GetLastIndex()+1;
+		lastUsedRow	=	cellStore.GetRows().GetLastIndex()+1;
 	}
 	#endregion
 
@@ -341,9 +341,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 		writer		=	new StreamWriter(stream, encoding);
 
-		for(int row=firstRowIndex;row<=LastRow;row++) {
+		for(int row=firstUsedRow;row<=lastUsedRow;row++) {
 			if(!this.IsRowEmpty(row, false)) {
-				for(int column=firstColumnIndex;column<=lastColumnIndex;column++) {
+				for(int column=firstUsedColumn;column<=lastUsedColumn;column++) {
 					position	=	CellRange2.ToLinearIndex(column, row);
 					state		=	cellStore.GetExportState(row, column);
 
@@ -352,7 +352,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 						writer.Write(text);
 					}
 
-					if(column!=lastColumnIndex) {
+					if(column!=lastUsedColumn) {
 						writer.Write(separator);
 					}
 				}

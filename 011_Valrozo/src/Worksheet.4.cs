@@ -16,7 +16,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         int rowShift = targetRow - sourceRow;
         Hashtable regions = new Hashtable();
         CellRow targetRows = target.GridCoreAccess().DefaultRow();
-        int version = GetDocument().FormatVersion();
+        int version = GetOwner().FormatVersion();
         for (int i = 0; i < rowCount; i++) {
             int rowIndex = targetRow + i;
             int fromRow = sourceRow + i;
@@ -60,11 +60,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                     if ((flags & PrintFlags.Merged) != 0) {
                         AttachRenderer(region, target, rowShift, columnShift);
                     }
-                    targetRows.Cells().GetTable(rowIndex - 1).WriteRecordObject(columnIndex - 1, region, GetDocument().FormatVersion());
+                    targetRows.Cells().GetTable(rowIndex - 1).WriteRecordObject(columnIndex - 1, region, GetOwner().FormatVersion());
                 }
                 BinaryTableReader targetTable = targetRows.Cells().GetTable(rowIndex - 1);
                 if (targetTable != null) {
-                    targetTable.WriteRecordFields(columnIndex - 1, anchorRow, anchorColumn, GetDocument().FormatVersion());
+                    targetTable.WriteRecordFields(columnIndex - 1, anchorRow, anchorColumn, GetOwner().FormatVersion());
                 }
             }
         }
@@ -358,13 +358,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         Refresh();
         CellRange range = cellStore.GetRange(A_0);
         if (range == null) {
-            return new CachedPageReader(GetDocument(), this, A_0);
+            return new CachedPageReader(GetOwner(), this, A_0);
         }
         return (CachedPageReader)range.GetReader();
     }
 
     private void CreateHelper() {
-        dragState = new BoundStub(GetDocument(), this);
+        dragState = new BoundStub(GetOwner(), this);
     }
 
     internal IItemCollection GetRenderSettings() {

@@ -329,7 +329,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         return buffer != null && HasContent(buffer);
     }
 
-    private bool HasFreeRow(int index) {
+    private bool HasFreeColumn(int index) {
         for (int row = bjz; row <= base.z; row++) {
             if ((int)ComputeSpan(row, index, false) != 0) {
                 return false;

@@ -1,0 +1,353 @@
+using System;
+using System.Collections;
+using System.Drawing;
+
+/// <summary>
+/// The parts of <see cref="Worksheet"/> whose declarations are lost: the used bounds, the name and positions,
+/// the workbook under the names the files use for it, and the short names callers use for members that stand
+/// in the other pieces under readable names.
+/// </summary>
+internal partial class Worksheet
+{
+	/// <summary>How a column of values is typed when a range is read into a table.</summary>
+	internal enum CellKind
+	{
+		General,
+		Text,
+		Date,
+		Time,
+		Other = General
+	}
+
+	/// <summary>The used area: first row, first column and last column (1-based); the last row is <see cref="SheetBase.z"/>.</summary>
+	private int bjz = -1;
+	private int bjy = int.MaxValue;
+	private int bkb = int.MaxValue;
+
+	private string name;
+	private int tabIndex;
+	private int sheetIndex;
+	private bool selected;
+	private SerializationContext sheetFormat;
+	private ChangeHandler renamed;
+	private LookupTable spansByKey;
+	private LookupTable spansByPosition;
+	private HyperlinkCollection arr;
+	private EntryCollection aqv;
+	private EntryCollection entryCollection;
+	private ZipFileHeader bjp;
+	private int boundIndex = -1;
+
+	#region Used area
+
+	private int firstUsedRow
+	{
+		get { return this.bjz; }
+		set { this.bjz = value; }
+	}
+
+	private int lastUsedRow
+	{
+		get { return base.z; }
+		set { base.z = value; }
+	}
+
+	private int firstUsedColumn
+	{
+		get { return this.bjy; }
+		set { this.bjy = value; }
+	}
+
+	private int lastUsedColumn
+	{
+		get { return this.bkb; }
+		set { this.bkb = value; }
+	}
+
+	internal int hq() { return this.bjz; }
+	internal int he() { return base.z; }
+	internal int hi() { return this.bjy; }
+	internal int gd() { return this.bkb; }
+	internal void ay(int row) { this.bjz = row; }
+	internal void aw(int row) { base.z = row; }
+	internal void ax(int column) { this.bjy = column; }
+	internal void @as(int column) { this.bkb = column; }
+
+	internal int GetFirstRow() { this.Refresh(); return this.bjz; }
+	internal int GetLastRow() { this.Refresh(); return base.z; }
+	internal int GetFirstColumn() { this.Refresh(); return this.bjy; }
+	internal int GetLastColumn() { this.Refresh(); return this.bkb; }
+	internal int FirstColumn() { return this.GetFirstColumn(); }
+	internal int LastColumn() { return this.GetLastColumn(); }
+	internal void SetFirstColumn(int column) { this.bjy = column; }
+	internal void SetLastColumn(int column) { this.bkb = column; }
+
+	/// <summary>The used area as a range; the whole first cell when the sheet is empty.</summary>
+	internal CellRange a6()
+	{
+		this.Refresh();
+		if (this.bjz < 0 || this.bjy == int.MaxValue)
+		{
+			return this.GetRangeAccess().GetCellByBounds(1, 1, 1, 1);
+		}
+		return this.GetRangeAccess().GetCellByBounds(this.bjz, this.bjy, base.z, this.bkb);
+	}
+
+	internal CellRange UsedRange() { return this.a6(); }
+	internal CellRange GetUsedRange() { return this.a6(); }
+
+	/// <summary>The range of the whole sheet.</summary>
+	internal CellRange GetAllCells()
+	{
+		this.EnsureActiveRegion(1, 1, base.k.by(), base.k.aw());
+		return this.activeRegion;
+	}
+
+	/// <summary>Whether no cell of the row, in the used columns, holds a value.</summary>
+	private bool HasFreeRow(int row)
+	{
+		if (this.bjy == int.MaxValue)
+		{
+			return true;
+		}
+		for (int column = this.bjy; column <= this.bkb; column++)
+		{
+			if ((int)this.ComputeSpan(row, column, false) != 0)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	/// <summary>Whether a row may be dropped at the bottom of the sheet: it holds no cell but blank default cells.</summary>
+	private bool CanMoveRowTo(int row)
+	{
+		if (row < this.bjz || row > base.z || this.bjy == int.MaxValue)
+		{
+			return true;
+		}
+		int defaultStyle = base.k.bo();
+		for (int column = this.bjy; column <= this.bkb; column++)
+		{
+			long key = CellRange2.ToLinearIndex(column, row);
+			if (!this.cellStore.i(key))
+			{
+				continue;
+			}
+			CellAddress address = this.cellStore.l(key);
+			if (address.ek() != RecordKind2.Blank)
+			{
+				return false;
+			}
+			int style = address.ShortValue();
+			if (style != defaultStyle && style != 0)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	internal bool IsRowEmpty(int row, bool ignoreBlank)
+	{
+		if (ignoreBlank)
+		{
+			return this.CanMoveRowTo(row);
+		}
+		return this.HasFreeRow(row);
+	}
+
+	#endregion
+
+	#region Workbook
+
+	private Document2 workbook
+	{
+		get { return base.k; }
+	}
+
+	private Document2 Book
+	{
+		get { return base.k; }
+	}
+
+	private Document2 Parameters
+	{
+		get { return base.k; }
+	}
+
+	private Document2 Settings
+	{
+		get { return base.k; }
+	}
+
+	private Document2 document
+	{
+		get { return base.k; }
+	}
+
+	internal new Document2 Workbook
+	{
+		get { return base.k; }
+	}
+
+	internal Document2 GetWorkbook() { return base.k; }
+	internal Document2 GetDocument() { return base.k; }
+	internal Document2 GetParentWorkbook() { return base.k; }
+	internal Document2 hl() { return base.k; }
+	internal OwnerContext GetOwner() { return this.Owner(); }
+	internal OwnerContext GetEnvironment() { return this.Owner(); }
+
+	/// <summary>The file format of the sheet's cell records.</summary>
+	internal SerializationContext a1()
+	{
+		return this.sheetFormat;
+	}
+
+	/// <summary>Takes the file format of the workbook the sheet was moved into.</summary>
+	internal void a(SerializationContext format)
+	{
+		this.Refresh();
+		this.sheetFormat = format;
+	}
+
+	#endregion
+
+	#region Name and positions
+
+	public string GetName()
+	{
+		return this.name;
+	}
+
+	public string gh() { return this.GetName(); }
+	internal string GetSheetName() { return this.GetName(); }
+
+	public void SetName(string value)
+	{
+		if (value == null)
+		{
+			throw new ArgumentNullException(Module.Decode("", 4));
+		}
+		if (value == this.name)
+		{
+			return;
+		}
+		string previous = this.name;
+		this.name = value;
+		if (previous != null && this.renamed != null)
+		{
+			this.renamed(this, new ErrorDetail(previous, value, Module.Decode("", 4)));
+		}
+	}
+
+	public void en(string value) { this.SetName(value); }
+
+	public void AddChanged(ChangeHandler handler)
+	{
+		this.renamed = (ChangeHandler)Delegate.Combine(this.renamed, handler);
+	}
+
+	public void RemoveChanged(ChangeHandler handler)
+	{
+		this.renamed = (ChangeHandler)Delegate.Remove(this.renamed, handler);
+	}
+
+	public void el(ChangeHandler handler) { this.AddChanged(handler); }
+	public void em(ChangeHandler handler) { this.RemoveChanged(handler); }
+
+	/// <summary>Tab position among all sheets.</summary>
+	public int eo()
+	{
+		return this.tabIndex;
+	}
+
+	public void ep(int value)
+	{
+		this.tabIndex = value;
+	}
+
+	int IRangeSource.GetIndex() { return this.eo(); }
+	void IRangeSource.SetIndex(int value) { this.ep(value); }
+	internal int GetSheetIndex() { return this.eo(); }
+
+	/// <summary>Position among the worksheets.</summary>
+	internal int gt()
+	{
+		return this.sheetIndex;
+	}
+
+	internal void at(int value)
+	{
+		this.sheetIndex = value;
+	}
+
+	/// <summary>Moves the sheet to a tab position.</summary>
+	internal void ag(int position)
+	{
+		base.k.GetSheets().Resize(this.eo(), position);
+	}
+
+	/// <summary>Whether the sheet's tab is selected.</summary>
+	internal bool ek()
+	{
+		return this.selected;
+	}
+
+	internal void i(bool value)
+	{
+		this.selected = value;
+	}
+
+	#endregion
+
+	#region Parts
+
+	/// <summary>The NOTE records by their object id.</summary>
+	private LookupTable aqx
+	{
+		get { return this.spansByKey; }
+	}
+
+	/// <summary>The NOTE records by their cell, in cell order.</summary>
+	private LookupTable aqy
+	{
+		get { return this.spansByPosition; }
+	}
+
+	private LookupTable primaryCache
+	{
+		get { return this.spansByKey; }
+		set { this.spansByKey = value; }
+	}
+
+	private LookupTable secondaryCache
+	{
+		get { return this.spansByPosition; }
+		set { this.spansByPosition = value; }
+	}
+
+	private LookupTable rangeCache
+	{
+		get { return this.spansByPosition; }
+	}
+
+	private EntryCollection linkedEntries
+	{
+		get { return this.entryCollection; }
+		set { this.entryCollection = value; }
+	}
+
+	internal ChangeLog GetChangeLog()
+	{
+		return this.GetRangeMap();
+	}
+
+	internal void ApplyOptions(ItemCollection2 records, bool skipIndex)
+	{
+		this.SaveRecords(records, skipIndex);
+	}
+
+	#endregion
+}
