@@ -275,6 +275,12 @@ internal partial class OwnerContext : IContextProvider
 		return this.a(sheet, firstColumn, firstRow, lastColumn, lastRow);
 	}
 
+	/// <summary>A block of conditional formatting read from a CONDFMT record and its CF records.</summary>
+	internal Cursor CreateCursor(Worksheet sheet, ItemHandle header, IList records)
+	{
+		return new Cursor(this, sheet.GetSortState(), header, records);
+	}
+
 	internal Hyperlink a(HyperlinkCollection links, CellRange range)
 	{
 		return new Hyperlink(this, links, range);
