@@ -490,7 +490,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		}
 	}
 
-	void CellBase.a()
+	void CellBase.Refresh()
 	{
 		CommitIfEditing();
 	}

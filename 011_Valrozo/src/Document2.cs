@@ -55,6 +55,7 @@ internal partial class Document2 : ProxyWrapper
 	private int printInColumns;
 	private int defaultStyleIndex = 15;
 	private int styleParentIndex = 0xFFF;
+	private ArrayList pendingRefresh = new ArrayList();
 
 	internal Document2(OwnerContext owner, object parent, SerializationContext format, int sheetCount)
 		: base(owner, parent)
@@ -730,6 +731,21 @@ internal partial class Document2 : ProxyWrapper
 	internal void SetLoading(bool value)
 	{
 		this.loading = value;
+		if (!value)
+		{
+			ArrayList pending = this.pendingRefresh;
+			this.pendingRefresh = new ArrayList();
+			for (int i = 0; i < pending.Count; i++)
+			{
+				((CellBase)pending[i]).Refresh();
+			}
+		}
+	}
+
+	/// <summary>An object to complete once the workbook has been read.</summary>
+	internal void a(CellBase item)
+	{
+		this.pendingRefresh.Add(item);
 	}
 
 	internal bool @as() { return this.IsLoading(); }

@@ -1,0 +1,68 @@
+using System;
+using System.Collections;
+
+/// <summary>
+/// The declarations of <see cref="CellRange2"/> that are lost: the sheet and workbook a range belongs to,
+/// its bounds, the constructor, and the checks its members begin with.
+/// </summary>
+internal partial class CellRange2 : CellRange
+{
+	/// <summary>The worksheet.</summary>
+	private Worksheet engine;
+
+	/// <summary>The workbook.</summary>
+	private Document2 sheet;
+
+	/// <summary>Bounds, 1-based: first and last column, first row (<c>RowEnd</c>) and last row (<c>RowStart</c>).</summary>
+	private int ColumnStart;
+	private int ColumnEnd;
+	private int RowEnd;
+	private int RowStart;
+
+	/// <summary>The records of the range's cells, read once by the members that go through all of them.</summary>
+	private ArrayList cellCache;
+	private bool cacheLoaded;
+
+	internal CellRange2(OwnerContext owner, object worksheet, int firstColumn, int firstRow, int lastColumn, int lastRow)
+	{
+		this.engine = (Worksheet)worksheet;
+		this.sheet = this.engine.hl();
+		this.ColumnStart = Math.Min(firstColumn, lastColumn);
+		this.ColumnEnd = Math.Max(firstColumn, lastColumn);
+		this.RowEnd = Math.Min(firstRow, lastRow);
+		this.RowStart = Math.Max(firstRow, lastRow);
+	}
+
+	/// <summary>First row.</summary>
+	internal int dr()
+	{
+		return this.RowEnd;
+	}
+
+	/// <summary>First column.</summary>
+	internal int dp()
+	{
+		return this.ColumnStart;
+	}
+
+	/// <summary>Throws when the range's sheet has been removed from its workbook.</summary>
+	internal void CheckValid()
+	{
+		if (this.engine == null || this.engine.disposed)
+		{
+			throw new ObjectDisposedException(Module.Decode("", 3));
+		}
+	}
+
+	internal void EnsureValid()
+	{
+		this.CheckValid();
+	}
+
+	/// <summary>Checks the range and brings its sheet's parts up to date.</summary>
+	internal void l()
+	{
+		this.CheckValid();
+		this.engine.Refresh();
+	}
+}

@@ -1,0 +1,11 @@
+using System.Drawing;
+
+/// <summary>A range of cells seen as areas: <see cref="CellRange2"/>.</summary>
+internal interface IWorkbookReader
+{
+	/// <summary>The areas, 0-based.</summary>
+	Rectangle[] GetRegions();
+
+	/// <summary>Number of cells.</summary>
+	int Version();
+}
