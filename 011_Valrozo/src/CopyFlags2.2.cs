@@ -29,5 +29,7 @@ internal enum CopyFlags2
 	k = Flag2048,
 	l = Flag8,
 	Shapes = Flag2,
+	Bit1 = Flag2,
+	Bit8 = Flag256,
 	Values = Flag4,
 }

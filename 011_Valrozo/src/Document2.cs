@@ -959,41 +959,17 @@ internal partial class Document2 : ProxyWrapper
 
 	internal CellRange FindFirst(bool value)
 	{
-		for (int i = 0; i < this.worksheets.Count; i++)
-		{
-			CellRange found = this.worksheets[i].GetCurrentRange(value);
-			if (found != null)
-			{
-				return found;
-			}
-		}
-		return null;
+		return this.worksheets.FirstByFlag(value);
 	}
 
 	internal CellRange FindFirst(DateTime value)
 	{
-		for (int i = 0; i < this.worksheets.Count; i++)
-		{
-			CellRange found = this.worksheets[i].FindRangeOn(value);
-			if (found != null)
-			{
-				return found;
-			}
-		}
-		return null;
+		return this.worksheets.FirstByDate(value);
 	}
 
 	internal CellRange FindFirst(TimeSpan value)
 	{
-		for (int i = 0; i < this.worksheets.Count; i++)
-		{
-			CellRange found = this.worksheets[i].FindRangeFor(value);
-			if (found != null)
-			{
-				return found;
-			}
-		}
-		return null;
+		return this.worksheets.FirstByTimeSpan(value);
 	}
 
 	#endregion

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-internal class ItemCollection5 : ObservableList, IRangeCollection
+internal partial class ItemCollection5 : ObservableList, IRangeCollection
 {
     private Document2 document;
     private Hashtable _Map;

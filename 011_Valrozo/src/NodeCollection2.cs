@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-internal class NodeCollection2 : ObservableList, IOwnedCollection, IValueConverter
+internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValueConverter
 {
 	private Document2 document;
 	private bool nameIndexEnabled;
