@@ -1080,6 +1080,11 @@ internal class StringValue : ChildElement
         return this.Text;
     }
 
+    public void SetValue(string value)
+    {
+        this.SetText(value);
+    }
+
     internal override ChildElement CloneValue()
     {
         return new StringValue(this.Text);
