@@ -181,9 +181,10 @@ internal class RecordReader
         return bytes == null ? (ushort?)null : BitConverter.ToUInt16(bytes, 0);
     }
 
+    /// <summary>The 16-bit value at the position, without moving (a version or a property id).</summary>
     public ushort? x()
     {
-        return this.ReadUInt16();
+        return this.t(0);
     }
 
     public int? ReadInt32()
