@@ -714,7 +714,20 @@ enum ErrorCode
     Code61,
     Code62,
     Code63,
-    Code64
+    Code64,
+    d = Code2,
+    f = Code4,
+    Warning = 65,
+    Low = 66,
+    Packed = 67,
+    Normal = 68,
+    Default = 69,
+    Ignored = 70,
+    Invalid = 71,
+    Reserved = 72,
+    BitGroupStart = 73,
+    U_1_bit_flag = 74,
+    U_7_bit_flags = 75
 }
 
 static class ObsoleteMessages

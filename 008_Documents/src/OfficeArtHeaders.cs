@@ -108,13 +108,6 @@ internal class FrtHeader2 : SizedRecord
     public BitField Flags;
     public OptionalUInt64Value Reserved;
 
-    public FrtHeader2()
-    {
-        this.RecordType = new BitField(0);
-        this.Flags = new BitField(0);
-        this.Reserved = new OptionalUInt64Value(0UL);
-    }
-
     public FrtHeader2(RecordReader reader)
         : base(reader)
     {
