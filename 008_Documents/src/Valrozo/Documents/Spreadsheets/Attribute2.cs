@@ -16,7 +16,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.Unread(item => (item.GetKind() == 2212)))
             {
-                BiffRecord target = records.get_Current();
+                BiffRecord target = records.Current;
 
                 // All following 4192 records are attached to the target as its continuations.
                 List<BiffRecord> continuations = ((PushbackEnumerator<BiffRecord>)records).Unread(item => (item.GetKind() == 4192));

@@ -11,13 +11,13 @@ namespace Valrozo.Documents.Spreadsheets
         /// </summary>
         public static bool TryParseContinued(BiffRecord record, IdFilterEnumerator records, out List<ContinuedNode> result)
         {
-            records.Unread(records.get_Current());
+            records.Unread(records.Current);
 
             List<ContinuedNode> nodes = new List<ContinuedNode>();
 
             while (records.Unread(IsHeadKind))
             {
-                BiffRecord head = records.get_Current();
+                BiffRecord head = records.Current;
 
                 ContinuedNode node = new ContinuedNode(head);
 
@@ -25,13 +25,13 @@ namespace Valrozo.Documents.Spreadsheets
 
                 while (records.MoveNext())
                 {
-                    if (records.get_Current().GetKind() == 2207)
+                    if (records.Current.GetKind() == 2207)
                     {
-                        continuations.Add(records.get_Current());
+                        continuations.Add(records.Current);
                     }
                     else
                     {
-                        records.Unread(records.get_Current());
+                        records.Unread(records.Current);
                         break;
                     }
 

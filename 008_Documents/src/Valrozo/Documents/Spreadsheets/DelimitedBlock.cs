@@ -28,17 +28,17 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => (item.GetKind() == 2154)))
             {
-                result.Opener = records.get_Current();
+                result.Opener = records.Current;
             }
 
             if (records.TryReadIf(item => (item.GetKind() == 2132)))
             {
-                result.Modifier = records.get_Current();
+                result.Modifier = records.Current;
             }
 
             if (records.TryReadIf(item => (item.GetKind() == 4132)))
             {
-                result.Name = records.get_Current();
+                result.Name = records.Current;
             }
             else
             {
@@ -52,7 +52,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 AttachedLabel label;
 
-                if (AttachedLabel.TryParse(records.get_Current(), records, out label))
+                if (AttachedLabel.TryParse(records.Current, records, out label))
                 {
 
                     Children body = new Children(label);
@@ -74,7 +74,7 @@ namespace Valrozo.Documents.Spreadsheets
             // The terminator is optional, so a block that ends after its label still succeeds.
             if (records.TryReadIf(item => (item.GetKind() == 2133)))
             {
-                result.Terminator = records.get_Current();
+                result.Terminator = records.Current;
             }
 
             return true;

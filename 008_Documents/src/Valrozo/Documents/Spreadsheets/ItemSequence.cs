@@ -35,7 +35,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => (item.GetKind() == 2213)))
             {
-                BiffRecord prefix = records.get_Current();
+                BiffRecord prefix = records.Current;
 
                 // Every 4192 record after the prefix is gathered as its continuation, so none of
                 // them is left in the stream for the next test.
@@ -53,7 +53,7 @@ namespace Valrozo.Documents.Spreadsheets
             // not taken as one.
             if (records.TryReadIf(item => (item.GetKind() == 2214)))
             {
-                BiffRecord suffix = records.get_Current();
+                BiffRecord suffix = records.Current;
 
                 List<BiffRecord> suffixContinuations = ((PushbackEnumerator<BiffRecord>)records).Unread(item => (item.GetKind() == 4192));
 

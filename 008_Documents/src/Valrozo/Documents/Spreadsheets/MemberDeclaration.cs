@@ -45,7 +45,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4102))
             {
-                result.Keyword = records.get_Current();
+                result.Keyword = records.Current;
             }
             else
             {
@@ -54,7 +54,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4147))
             {
-                result.Identifier = records.get_Current();
+                result.Identifier = records.Current;
             }
             else
             {
@@ -63,29 +63,29 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4191))
             {
-                result.Qualifier = records.get_Current();
+                result.Qualifier = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4103))
             {
-                result.OpenParen = records.get_Current();
+                result.OpenParen = records.Current;
             }
 
             // Searches for the marker, with the second predicate passed as a limit; records of
             // kinds 2131 and 2130 are involved in that search.
             if (records.FindFirst(item => item.GetKind() == 4106, item => ((item.GetKind() == 2131) || (item.GetKind() == 2130))))
             {
-                result.Marker = records.get_Current();
+                result.Marker = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4107))
             {
-                result.Annotation = records.get_Current();
+                result.Annotation = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4189))
             {
-                result.Default = records.get_Current();
+                result.Default = records.Current;
             }
 
             // The header is optional, but once its start record is seen a failed parse fails the
@@ -94,7 +94,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 InitializerNode header;
 
-                if (InitializerNode.a(records.get_Current(), records, out header))
+                if (InitializerNode.a(records.Current, records, out header))
                 {
                     result.Header = header;
                 }
@@ -106,12 +106,12 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4105))
             {
-                result.Semicolon = records.get_Current();
+                result.Semicolon = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4108))
             {
-                result.Trailer = records.get_Current();
+                result.Trailer = records.Current;
             }
 
             // The list is created only when the first attribute appears, so it stays null for a
@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Spreadsheets
 
                 Attribute2 attribute;
 
-                if (Attribute2.TryParse(records.get_Current(), records, out attribute))
+                if (Attribute2.TryParse(records.Current, records, out attribute))
                 {
                     result.Attributes.Add(attribute);
 
@@ -143,7 +143,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 List<ContinuedNode> continuations;
 
-                if (ContinuedNode.TryParseContinued(records.get_Current(), records, out continuations))
+                if (ContinuedNode.TryParseContinued(records.Current, records, out continuations))
                 {
                     result.Continuations = continuations;
                 }
@@ -157,7 +157,7 @@ namespace Valrozo.Documents.Spreadsheets
             // the closer to be found.
             if (records.Unread(item => item.GetKind() == 4148))
             {
-                result.Closer = records.get_Current();
+                result.Closer = records.Current;
             }
             else
             {

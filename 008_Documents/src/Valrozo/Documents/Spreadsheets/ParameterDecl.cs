@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => (item.GetKind() == 4163)))
             {
-                result.Leader = records.get_Current();
+                result.Leader = records.Current;
             }
             else
             {
@@ -31,7 +31,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4147))
             {
-                result.Qualifier = records.get_Current();
+                result.Qualifier = records.Current;
             }
 
             // The annotation is optional, but once its start record is seen a failed parse fails
@@ -39,7 +39,7 @@ namespace Valrozo.Documents.Spreadsheets
             if (records.TryReadIf(AttachedLabel.IsBeginRecord))
             {
                 AttachedLabel label;
-                if (AttachedLabel.TryParse(records.get_Current(), records, out label))
+                if (AttachedLabel.TryParse(records.Current, records, out label))
                 {
                     result.Annotation = label;
                 }
@@ -55,7 +55,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 ItemSequence arguments;
 
-                if (ItemSequence.TryParse(records.get_Current(), records, out arguments))
+                if (ItemSequence.TryParse(records.Current, records, out arguments))
                 {
                     result.Arguments = arguments;
                 }
@@ -68,7 +68,7 @@ namespace Valrozo.Documents.Spreadsheets
             // The closer is optional here, unlike in member declarations.
             if (records.Unread(item => item.GetKind() == 4148))
             {
-                result.Closer = records.get_Current();
+                result.Closer = records.Current;
             }
 
 

@@ -38,7 +38,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4099))
             {
-                result.Keyword = records.get_Current();
+                result.Keyword = records.Current;
             }
             else
             {
@@ -47,7 +47,7 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4147))
             {
-                result.Identifier = records.get_Current();
+                result.Identifier = records.Current;
             }
             else
             {
@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Spreadsheets
             while (records.TryReadIf(FrameFormat.c))
             {
                 FrameFormat import;
-                if (FrameFormat.a(records.get_Current(), records, out import))
+                if (FrameFormat.a(records.Current, records, out import))
                 {
                     result.Imports.Add(import);
                 }
@@ -75,7 +75,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 MemberDeclaration member;
                 // One member that fails to parse fails the whole type declaration.
-                if (MemberDeclaration.TryParse(records.get_Current(), records, out member))
+                if (MemberDeclaration.TryParse(records.Current, records, out member))
                 {
                     result.Members.Add(member);
                 }
@@ -87,23 +87,23 @@ namespace Valrozo.Documents.Spreadsheets
 
             if (records.TryReadIf(item => item.GetKind() == 4165))
             {
-                result.Base = records.get_Current();
+                result.Base = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4170))
             {
-                result.Colon = records.get_Current();
+                result.Colon = records.Current;
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4171))
             {
-                result.Where = records.get_Current();
+                result.Where = records.Current;
 
             }
 
             if (records.TryReadIf(item => item.GetKind() == 4187))
             {
-                result.Brace = records.get_Current();
+                result.Brace = records.Current;
 
             }
 
@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Spreadsheets
             while (records.TryReadIf(ParameterDecl.IsLeader))
             {
                 ParameterDecl parameter;
-                if (ParameterDecl.TryParse(records.get_Current(), records, out parameter))
+                if (ParameterDecl.TryParse(records.Current, records, out parameter))
                 {
                     result.Parameters.Add(parameter);
                 }
@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Spreadsheets
             // failing to find it fails the declaration.
             if (records.FindFirst(item => item.GetKind() == 4148, item => ((item.GetKind() == 2131) || (item.GetKind() == 2130))))
             {
-                result.Closer = records.get_Current();
+                result.Closer = records.Current;
             }
             else
             {
