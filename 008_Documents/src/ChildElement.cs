@@ -56,6 +56,11 @@ internal abstract class ChildElement
         return this.au();
     }
 
+    public bool IsSet()
+    {
+        return this.au();
+    }
+
     public string Render()
     {
         return this.Text;
