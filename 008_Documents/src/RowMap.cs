@@ -10,7 +10,20 @@ namespace Valrozo.Documents.Spreadsheets
     /// </summary>
     internal class RowMap<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>> where TKey : IComparable<TKey>
     {
-        private readonly SortedList<TKey, TValue> items = new SortedList<TKey, TValue>();
+        private readonly SortedList<TKey, TValue> items;
+        private readonly IComparer<TKey> comparer;
+
+        public RowMap()
+            : this(Comparer<TKey>.Default)
+        {
+        }
+
+        /// <summary>A map ordered by the given comparer.</summary>
+        public RowMap(IComparer<TKey> comparer)
+        {
+            this.comparer = comparer;
+            this.items = new SortedList<TKey, TValue>(comparer);
+        }
 
         public int Count
         {
@@ -106,7 +119,7 @@ namespace Valrozo.Documents.Spreadsheets
             while (low < high)
             {
                 int middle = (low + high) / 2;
-                if (keys[middle].CompareTo(first) < 0)
+                if (this.comparer.Compare(keys[middle], first) < 0)
                 {
                     low = middle + 1;
                 }
@@ -118,13 +131,13 @@ namespace Valrozo.Documents.Spreadsheets
             for (int i = low; i < keys.Count; i++)
             {
                 TKey key = keys[i];
-                if (!includeFirst && key.CompareTo(first) == 0)
+                if (!includeFirst && this.comparer.Compare(key, first) == 0)
                 {
                     continue;
                 }
                 if (bounded)
                 {
-                    int compared = key.CompareTo(last);
+                    int compared = this.comparer.Compare(key, last);
                     if (compared > 0 || (compared == 0 && !includeLast))
                     {
                         break;

@@ -192,6 +192,15 @@ internal class InvalidRecordException : Exception
 /// <summary>A map in key order whose ranges are read with a(...); also the base of storage directories.</summary>
 internal class BlockMap<TKey, TValue> : RowMap<TKey, TValue> where TKey : IComparable<TKey>
 {
+    public BlockMap()
+    {
+    }
+
+    public BlockMap(IComparer<TKey> comparer)
+        : base(comparer)
+    {
+    }
+
     /// <summary>The entries between two keys, each bound included when asked.</summary>
     public IEnumerable<KeyValuePair<TKey, TValue>> a(TKey first, bool includeFirst, TKey last, bool includeLast)
     {
