@@ -1,3 +1,4 @@
+using Path = System.IO.Path;
 using FillCollection = Valrozo.Documents.Spreadsheets.Stylesheet2;
 using System;
 using System.Collections.Generic;

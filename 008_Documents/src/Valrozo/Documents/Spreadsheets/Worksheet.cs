@@ -42,10 +42,21 @@ namespace Valrozo.Documents.Spreadsheets
             get
             {
                 if (sheetData == null)
-                    sheetData = new SheetDataCollection();
+                    SheetData = new SheetDataCollection();
                 return sheetData;
             }
-            set { sheetData = value; }
+            set
+            {
+                sheetData = value;
+                if (value != null)
+                    value.Worksheet = this;
+            }
+        }
+
+        /// <summary>The cell at the reference, such as "A1"; a missing cell is created.</summary>
+        public Cell this[string cellReference]
+        {
+            get { return Cells[cellReference]; }
         }
 
         public PageSetup PageSetup { get; set; }
@@ -419,9 +430,17 @@ namespace Valrozo.Documents.Spreadsheets
     {
         private readonly Rows rows = new Rows();
 
+        internal Worksheet Worksheet { get; set; }
+
         public Rows a()
         {
             return rows;
+        }
+
+        /// <summary>The worksheet, which keeps the comments of its cells.</summary>
+        internal Worksheet GetCommentsPart()
+        {
+            return Worksheet;
         }
     }
 
