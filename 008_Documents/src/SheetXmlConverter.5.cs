@@ -775,11 +775,11 @@ internal partial class SheetXmlConverter
     {
         if (from.GreaterThanOrEqual != null)
         {
-            to.GreaterThanOrEqual = BoolValue.FromBoolean(from.GreaterThanOrEqual.Value);
+            to.GreaterThanOrEqual(BoolValue.FromBoolean(from.GreaterThanOrEqual.Value));
         }
         if (from.Type != null)
         {
-            to.Type = EnumConverter<ValueType>.Create((ValueType)from.Type.Value);
+            to.Type(EnumConverter<ValueType>.Create((ValueType)from.Type.Value));
         }
         if (from.Value != null)
         {

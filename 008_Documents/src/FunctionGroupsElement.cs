@@ -1,0 +1,92 @@
+/// <summary>
+/// The functionGroups element (FunctionGroups of SpreadsheetML, namespace 22); its attribute
+/// accessors carry the converters' names.
+/// </summary>
+internal class FunctionGroupsElement : CompositeSchemaElement
+{
+    private static readonly string[] attributeNames = { "builtInGroupCount" };
+    private static readonly byte[] attributeNamespaces = { 0 };
+
+    public FunctionGroupsElement()
+    {
+    }
+
+    public FunctionGroupsElement(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public FunctionGroupsElement(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public FunctionGroupsElement(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "functionGroups"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 22; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: return new UIntValue();
+                }
+            }
+        }
+        return base.CreateAttribute(namespaceId, localName);
+    }
+
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 22)
+        {
+            switch (localName)
+            {
+                case "functionGroup": return new FunctionGroupItemElement();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<FunctionGroupsElement>(deep);
+    }
+
+    /// <summary>Sets builtInGroupCount.</summary>
+    public void a(UIntValue value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The builtInGroupCount attribute.</summary>
+    public UIntValue a()
+    {
+        return this.Attributes[0] as UIntValue;
+    }
+}

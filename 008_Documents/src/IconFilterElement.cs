@@ -1,0 +1,81 @@
+/// <summary>
+/// The top10 element (Top10 of SpreadsheetML, namespace 22); its attribute
+/// accessors carry the converters' names.
+/// </summary>
+internal class IconFilterElement : CompositeSchemaElement
+{
+    private static readonly string[] attributeNames = { "top", "percent", "val", "filterVal" };
+    private static readonly byte[] attributeNamespaces = { 0, 0, 0, 0 };
+
+    public IconFilterElement()
+    {
+    }
+
+    public IconFilterElement(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public IconFilterElement(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public IconFilterElement(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "top10"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 22; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: case 1: return new BoolValue();
+                    case 2: case 3: return new DoubleValue2();
+                }
+            }
+        }
+        return base.CreateAttribute(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<IconFilterElement>(deep);
+    }
+
+    /// <summary>The top attribute.</summary>
+    public BoolValue a()
+    {
+        return this.Attributes[0] as BoolValue;
+    }
+
+    /// <summary>The val attribute.</summary>
+    public DoubleValue2 b()
+    {
+        return this.Attributes[2] as DoubleValue2;
+    }
+}
