@@ -68,6 +68,18 @@ internal class ConditionalFormatValueElement : CompositeSchemaElement
         return this.CloneElement<ConditionalFormatValueElement>(deep);
     }
 
+    /// <summary>Sets type.</summary>
+    public void Type(EnumConverter<ValueType> value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>Sets gte.</summary>
+    public void GreaterThanOrEqual(BoolValue value)
+    {
+        this.Attributes[2] = value;
+    }
+
     /// <summary>The type attribute.</summary>
     public EnumConverter<ValueType> Type()
     {
@@ -84,18 +96,6 @@ internal class ConditionalFormatValueElement : CompositeSchemaElement
     public BoolValue GreaterThanOrEqual()
     {
         return this.Attributes[2] as BoolValue;
-    }
-
-    /// <summary>Sets type.</summary>
-    public void Type(EnumConverter<ValueType> value)
-    {
-        this.Attributes[0] = value;
-    }
-
-    /// <summary>Sets gte.</summary>
-    public void GreaterThanOrEqual(BoolValue value)
-    {
-        this.Attributes[2] = value;
     }
 
     /// <summary>The value attribute.</summary>

@@ -256,13 +256,21 @@ internal abstract class ElementContainer2 : Entity
                     if (stream != null && stream.Length > 0)
                     {
                         loaded.Load(stream);
+                        loaded.OwnerPart = this;
                         this.root = loaded;
                     }
                 }
             }
             return this.root;
         }
-        set { this.root = value; }
+        set
+        {
+            this.root = value;
+            if (value != null)
+            {
+                value.OwnerPart = this;
+            }
+        }
     }
 
     internal override void Save()

@@ -54,9 +54,10 @@ internal class ProtectedRangeXml : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: case 1: case 5: case 6: case 7: return new StringValue();
+                    case 0: case 1: case 6: case 7: return new StringValue();
                     case 2: case 3: return new Base64Value();
                     case 4: return new UIntValue();
+                    case 5: return new ElementList<StringValue>();
                 }
             }
         }
@@ -99,9 +100,15 @@ internal class ProtectedRangeXml : CompositeSchemaElement
     }
 
     /// <summary>Sets sqref.</summary>
-    public void a(StringValue value)
+    public void a(ElementList<StringValue> value)
     {
         this.Attributes[5] = value;
+    }
+
+    /// <summary>Sets securityDescriptor.</summary>
+    public void a(StringValue value)
+    {
+        this.Attributes[7] = value;
     }
 
     /// <summary>The password attribute.</summary>
@@ -135,9 +142,9 @@ internal class ProtectedRangeXml : CompositeSchemaElement
     }
 
     /// <summary>The sqref attribute.</summary>
-    public StringValue c()
+    public ElementList<StringValue> c()
     {
-        return this.Attributes[5] as StringValue;
+        return this.Attributes[5] as ElementList<StringValue>;
     }
 
     /// <summary>The name attribute.</summary>

@@ -55,7 +55,7 @@ internal class ScenariosElement : CompositeSchemaElement
                 switch (i)
                 {
                     case 0: case 1: return new UIntValue();
-                    case 2: return new StringValue();
+                    case 2: return new ElementList<StringValue>();
                 }
             }
         }
@@ -79,10 +79,10 @@ internal class ScenariosElement : CompositeSchemaElement
         this.Attributes[1] = value;
     }
 
-    /// <summary>The current attribute.</summary>
-    public UIntValue b()
+    /// <summary>Sets sqref.</summary>
+    public void a(ElementList<StringValue> value)
     {
-        return this.Attributes[0] as UIntValue;
+        this.Attributes[2] = value;
     }
 
     /// <summary>The show attribute.</summary>
@@ -95,5 +95,11 @@ internal class ScenariosElement : CompositeSchemaElement
     public UIntValue c()
     {
         return this.Attributes[1] as UIntValue;
+    }
+
+    /// <summary>The sqref attribute.</summary>
+    public ElementList<StringValue> b()
+    {
+        return this.Attributes[2] as ElementList<StringValue>;
     }
 }

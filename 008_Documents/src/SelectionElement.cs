@@ -55,8 +55,9 @@ internal class SelectionElement : CompositeSchemaElement
                 switch (i)
                 {
                     case 0: return new EnumConverter<CornerPosition2>();
-                    case 1: case 3: return new StringValue();
+                    case 1: return new StringValue();
                     case 2: return new UIntValue();
+                    case 3: return new ElementList<StringValue>();
                 }
             }
         }
@@ -86,6 +87,12 @@ internal class SelectionElement : CompositeSchemaElement
         this.Attributes[2] = value;
     }
 
+    /// <summary>Sets sqref.</summary>
+    public void a(ElementList<StringValue> value)
+    {
+        this.Attributes[3] = value;
+    }
+
     /// <summary>The pane attribute.</summary>
     public EnumConverter<CornerPosition2> a()
     {
@@ -105,8 +112,8 @@ internal class SelectionElement : CompositeSchemaElement
     }
 
     /// <summary>The sqref attribute.</summary>
-    public StringValue g()
+    public ElementList<StringValue> g()
     {
-        return this.Attributes[3] as StringValue;
+        return this.Attributes[3] as ElementList<StringValue>;
     }
 }

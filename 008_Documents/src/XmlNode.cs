@@ -466,6 +466,9 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         get { return this.parent; }
     }
 
+    /// <summary>The part whose root this element is (set by the part), else null.</summary>
+    internal object OwnerPart { get; set; }
+
     internal List<XmlNode> Children
     {
         get
