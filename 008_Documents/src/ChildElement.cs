@@ -46,9 +46,10 @@ internal abstract class ChildElement
         return this.text != null;
     }
 
-    public bool HasValue()
+    /// <summary>True when the value is set (the property spelling; HasValue() is in ValueSpellings).</summary>
+    public bool HasValue
     {
-        return this.au();
+        get { return this.au(); }
     }
 
     public bool IsValid()
@@ -144,18 +145,42 @@ internal abstract class SimpleValue<T> : ChildElement where T : struct
         return this.a();
     }
 
-    public T Value()
+    /// <summary>The typed value (the property spelling; Value() and Value(v) are in ValueSpellings).</summary>
+    public T Value
     {
-        return this.a();
-    }
-
-    public void Value(T value)
-    {
-        this.SetValue(value);
+        get { return this.a(); }
+        set { this.SetValue(value); }
     }
 
     public T? NullableValue()
     {
         return this.value;
+    }
+}
+
+/// <summary>
+/// The method spellings of HasValue and Value that some converters use; the properties of the
+/// value classes come first in member lookup, so these are found for the calls with parentheses.
+/// </summary>
+internal static class ValueSpellings
+{
+    public static bool HasValue(this ChildElement value)
+    {
+        return value.au();
+    }
+
+    public static T Value<T>(this SimpleValue<T> value) where T : struct
+    {
+        return value.a();
+    }
+
+    public static void Value<T>(this SimpleValue<T> value, T newValue) where T : struct
+    {
+        value.SetValue(newValue);
+    }
+
+    public static string Value(this StringValue value)
+    {
+        return value.a();
     }
 }
