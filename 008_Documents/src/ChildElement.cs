@@ -183,4 +183,10 @@ internal static class ValueSpellings
     {
         return value.a();
     }
+
+    /// <summary>The text of a text element (the method spelling of TextElement.Text).</summary>
+    public static string Text(this TextElement element)
+    {
+        return element.Text;
+    }
 }

@@ -62,6 +62,14 @@ internal sealed class ElementSchema
         if (Find(node, attributeNamespaceNames, typeof(byte[]), out value)) schema.AttributeNamespaces = (byte[])value;
         if (Find(node, childNameNames, typeof(string[]), out value)) schema.ChildNames = (string[])value;
         if (Find(node, childNamespaceNames, typeof(byte[]), out value)) schema.ChildNamespaces = (byte[])value;
+        if (schema.AttributeNames == null && node is ContainerElement)
+        {
+            // Leaf elements have no children, and some name their attribute tables ChildNames/ChildKinds.
+            schema.AttributeNames = schema.ChildNames;
+            schema.AttributeNamespaces = schema.ChildNamespaces;
+            schema.ChildNames = null;
+            schema.ChildNamespaces = null;
+        }
         schema.VersionCheck = FindMethod(type, versionNames, typeof(bool), typeof(Options));
         schema.CloneMethod = FindMethod(type, cloneNames, typeof(XmlNode), typeof(bool));
         if (schema.LocalName == null)

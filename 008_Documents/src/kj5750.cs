@@ -947,6 +947,38 @@ internal class DefinedNameElement : TextElement {
 	/// one.
 	/// </summary>
 	private static string[] childNames = new string[] { "name", "comment", "customMenu", "description", "help", "statusBar", "localSheetId", "hidden", "function", "vbProcedure", "xlm", "functionGroupId", "shortcutKey", "publishToServer", "workbookParameter" };
+
+	// The converters' spellings of the attribute accessors above.
+	public void c(StringValue value) { this.Comment = value; }
+	public void d(StringValue value) { this.CustomMenu = value; }
+	public void e(StringValue value) { this.Description = value; }
+	public void e(BoolValue value) { this.Function = value; }
+	public void a(UIntValue value) { this.FunctionGroupId = value; }
+	public void b(StringValue value) { this.Help = value; }
+	public void b(BoolValue value) { this.Hidden = value; }
+	public void b(UIntValue value) { this.LocalSheetId = value; }
+	public void g(StringValue value) { this.Name = value; }
+	public void f(BoolValue value) { this.PublishToServer = value; }
+	public void a(StringValue value) { this.ShortcutKey = value; }
+	public void f(StringValue value) { this.StatusBar = value; }
+	public void c(BoolValue value) { this.VbProcedure = value; }
+	public void d(BoolValue value) { this.WorkbookParameter = value; }
+	public void a(BoolValue value) { this.Xlm = value; }
+	public StringValue t() { return this.Comment; }
+	public StringValue p() { return this.CustomMenu; }
+	public StringValue r() { return this.Description; }
+	public BoolValue s() { return this.Function; }
+	public UIntValue u() { return this.FunctionGroupId; }
+	public StringValue g() { return this.Help; }
+	public BoolValue o() { return this.Hidden; }
+	public UIntValue j() { return this.LocalSheetId; }
+	public StringValue w() { return this.Name; }
+	public BoolValue v() { return this.PublishToServer; }
+	public StringValue c() { return this.ShortcutKey; }
+	public StringValue q() { return this.StatusBar; }
+	public BoolValue a() { return this.VbProcedure; }
+	public BoolValue n() { return this.WorkbookParameter; }
+	public BoolValue b() { return this.Xlm; }
 }
 
 /// <summary>
