@@ -104,6 +104,11 @@ internal abstract class Annotation : IColorSpace
 		set { rectangle = value; }
 	}
 
+	public RectangleF GetRectangle()
+	{
+		return rectangle;
+	}
+
 	public PointF Location
 	{
 		get { return rectangle.Location; }
@@ -205,7 +210,12 @@ internal class AnnotationAppearance : IColorSpace
 
 	public Drawable c()
 	{
-		return normal;
+		return Normal;
+	}
+
+	public Drawable GetTemplate()
+	{
+		return Normal;
 	}
 
 	public Drawable Stream
@@ -236,6 +246,19 @@ internal class AnnotationAppearance : IColorSpace
 			}
 			return down;
 		}
+	}
+
+	/// <summary>
+	/// The down appearance, or null when it has not been made.
+	/// </summary>
+	public Drawable e()
+	{
+		return down;
+	}
+
+	public Drawable f()
+	{
+		return Down;
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
@@ -396,19 +419,24 @@ internal class BorderStyle : IColorSpace
 }
 
 /// <summary>
-/// Two appearance streams of a check box or radio button state, on (a) and off (c).
+/// Two appearance streams of a check box or radio button state, on (a) and off (c); the on state
+/// is named Yes unless it is given another name.
 /// </summary>
 internal class AppearanceStates
 {
 	private Drawable on;
 	private Drawable off;
+	private string onName = "Yes";
 
 	public Drawable a() { return on; }
 	public void a(Drawable value) { on = value; }
 	public Drawable c() { return off; }
 	public void b(Drawable value) { off = value; }
+	public Drawable GetOn() { return on; }
+	public Drawable GetOff() { return off; }
+	public void SetOnName(string value) { onName = value; }
 
-	internal PdfDictionary ToDictionary(string onName)
+	internal PdfDictionary ToDictionary()
 	{
 		PdfDictionary states = new PdfDictionary();
 		if (on != null)
@@ -433,12 +461,14 @@ internal class LayoutInfo : IColorSpace
 
 	public AppearanceStates a() { return normal; }
 	public AppearanceStates b() { return down; }
+	public AppearanceStates GetNormal() { return normal; }
+	public AppearanceStates GetDown() { return down; }
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.a("N", normal.ToDictionary("Yes"));
-		dictionary.a("D", down.ToDictionary("Yes"));
+		dictionary.a("N", normal.ToDictionary());
+		dictionary.a("D", down.ToDictionary());
 		return dictionary;
 	}
 }

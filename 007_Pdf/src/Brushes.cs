@@ -21,6 +21,11 @@ internal struct RgbColor
 	{
 	}
 
+	public RgbColor(RgbColor color)
+	{
+		this = color;
+	}
+
 	public RgbColor(int red, int green, int blue) : this(255, red, green, blue)
 	{
 	}

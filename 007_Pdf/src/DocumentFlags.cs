@@ -29,5 +29,10 @@ internal enum DocumentFlags
 	/// apart.
 	/// </summary>
 	RichText = 0x2000000,
+	// The field classes' own names, by the place of each flag above.
+	b = Combo,
+	g = Edit,
+	j = MultiSelect,
+	n = Pushbutton,
 	Sort = 0x80000
 }

@@ -65,6 +65,11 @@ internal partial class PdfDocument
 {
 	private Valrozo.Documents.Pdf.PdfDocumentCatalog catalogWrapper;
 
+	public ContentEntry Resolve(ContentEntry entry)
+	{
+		return ak().Resolve(entry);
+	}
+
 	public Valrozo.Documents.Pdf.PdfDocumentCatalog ab()
 	{
 		if (catalogWrapper == null)

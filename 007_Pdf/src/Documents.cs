@@ -280,6 +280,11 @@ internal partial class Document : Document2
 	/// <summary>
 	/// The font text is drawn with when none is given: Helvetica 8.
 	/// </summary>
+	public static Font a()
+	{
+		return GetDefaultFont();
+	}
+
 	public static Font GetDefaultFont()
 	{
 		if (defaultFont == null)
@@ -932,6 +937,20 @@ internal abstract partial class Page : IColorSpace
 		return graphics;
 	}
 
+	public PageContext2 GetGraphics()
+	{
+		return p();
+	}
+
+	/// <summary>
+	/// The document the page belongs to.
+	/// </summary>
+	public Document2 f()
+	{
+		LoadedPage loaded = this as LoadedPage;
+		return loaded != null ? loaded.e() : (Document2)((HostContext)this).f();
+	}
+
 	/// <summary>
 	/// The graphics a layer of this page draws with.
 	/// </summary>
@@ -1050,7 +1069,7 @@ internal partial class HostContext : Page
 		get { return section; }
 	}
 
-	public Document f()
+	public new Document f()
 	{
 		return section == null ? null : section.csy as Document;
 	}

@@ -12,6 +12,7 @@ internal abstract class FormField : ShapeBaseType
 	}
 	protected virtual void OnValidate(Drawable drawable)
 	{
+		this.PaintShape(drawable);
 	}
 	internal override void UpdateDefaults()
 	{

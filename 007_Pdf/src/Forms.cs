@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Security.Cryptography.X509Certificates;
 
 /// <summary>
 /// Base of a form field: its field dictionary and the page it sits on. A field flagged for
@@ -14,11 +15,16 @@ internal abstract class ControlBase : IColorSpace
 	private Page page;
 	private bool flatten;
 
+	/// <summary>
+	/// A new field: its kids (the widget) are built, then the field's own entries.
+	/// </summary>
 	internal ControlBase()
 	{
+		BuildKids();
+		Initialize();
 	}
 
-	public ControlBase(Page page, string name)
+	public ControlBase(Page page, string name) : this()
 	{
 		if (page == null)
 		{
@@ -26,8 +32,6 @@ internal abstract class ControlBase : IColorSpace
 		}
 		this.page = page;
 		dictionary.a("T", new ByteEncoding(name ?? string.Empty));
-		BuildKids();
-		AttachWidget();
 	}
 
 	internal ControlBase(PdfDictionary dictionary)
@@ -53,6 +57,16 @@ internal abstract class ControlBase : IColorSpace
 	public Page Page
 	{
 		get { return page; }
+	}
+
+	public PdfDictionary GetFieldDictionary()
+	{
+		return dictionary;
+	}
+
+	public Page GetPage()
+	{
+		return page;
 	}
 
 	internal void SetPage(Page value)
@@ -128,6 +142,28 @@ internal abstract class ControlBase : IColorSpace
 	/// </summary>
 	public virtual void i()
 	{
+		EnsureAppearance();
+		Refresh();
+		RefreshItems();
+	}
+
+	/// <summary>
+	/// Writes the field's own entries (its type and flags); runs once, when the field is made.
+	/// </summary>
+	protected virtual void Initialize()
+	{
+	}
+
+	/// <summary>
+	/// Brings the field's entries and state appearances up to date with its value.
+	/// </summary>
+	internal virtual void Refresh()
+	{
+	}
+
+	internal void Invalidate()
+	{
+		Refresh();
 	}
 
 	public DocumentFlags GetFieldFlags()
@@ -159,6 +195,11 @@ internal abstract class ControlBase : IColorSpace
 	{
 		HostContext host = page as HostContext;
 		return host == null || host.f() == null ? null : host.f().m();
+	}
+
+	public virtual AcroForm GetCharacteristics()
+	{
+		return GetForm();
 	}
 
 	protected virtual void BuildKids()
@@ -750,6 +791,7 @@ internal class we : CollectionBase, IColorSpace
 	public void Add(ControlBase control)
 	{
 		h().Add(control);
+		control.AttachWidget();
 	}
 
 	public void e(ControlBase control)
@@ -799,4 +841,46 @@ internal enum w5
 	None = 0,
 	SignaturesExist = 1,
 	AppendOnly = 2
+}
+
+/// <summary>
+/// What a signature field signs with: whether its mark is drawn (g) and the certificate (m).
+/// </summary>
+internal interface ISignal
+{
+	bool g();
+
+	X509Certificate2 m();
+}
+
+/// <summary>
+/// The signature dictionary of a signature field (/V): the handler, the signer's certificate and
+/// name and the signing time; the document's form is flagged as holding signatures.
+/// </summary>
+internal class Sampler : IColorSpace
+{
+	private PdfDictionary dictionary = new PdfDictionary();
+
+	public Sampler(Document2 document, ISignal signal, X509Certificate2 certificate)
+	{
+		dictionary.SetName("Type", "Sig");
+		dictionary.SetName("Filter", "Adobe.PPKLite");
+		dictionary.SetName("SubFilter", "adbe.x509.rsa_sha1");
+		if (certificate != null)
+		{
+			dictionary.a("Cert", new ByteEncoding(certificate.RawData, true));
+			dictionary.SetString("Name", certificate.GetNameInfo(X509NameType.SimpleName, false));
+		}
+		dictionary.SetValue("M", DateTime.Now);
+		Document created = document as Document;
+		if (created != null && created.m() != null)
+		{
+			created.m().SetSigFlags(w5.SignaturesExist | w5.AppendOnly);
+		}
+	}
+
+	ContentEntry IColorSpace.GetContentEntry()
+	{
+		return dictionary;
+	}
 }

@@ -462,6 +462,24 @@ internal class PageContext2
 		DrawTemplate(template, location, size);
 	}
 
+	public void a(Drawable template, PointF location, SizeF size)
+	{
+		DrawTemplate(template, location, size);
+	}
+
+	/// <summary>
+	/// Draws a form XObject into bounds.
+	/// </summary>
+	public void DrawTemplate(Drawable template, RectangleF bounds)
+	{
+		DrawTemplate(template, bounds.Location, bounds.Size);
+	}
+
+	public void a(Drawable template, RectangleF bounds)
+	{
+		DrawTemplate(template, bounds.Location, bounds.Size);
+	}
+
 	/// <summary>
 	/// Draws a form XObject scaled to size, its top left at location.
 	/// </summary>

@@ -54,6 +54,19 @@ internal class StringFormat : ICloneable
 		WordWrap = wrap;
 	}
 
+	internal void a(BorderSide alignment)
+	{
+		Alignment = alignment;
+	}
+
+	/// <summary>
+	/// Sets the line alignment (High and Low are Top and Center).
+	/// </summary>
+	internal void SetQuality(Quality value)
+	{
+		LineAlignment = value;
+	}
+
 	public float OffsetY { get; set; }
 
 	public float PageHeight { get; set; }

@@ -38,7 +38,7 @@ internal class OutlinedShape : ChoiceField
 		// default.
 		if (font == null)
 		{
-			font = new Font(BlendMode.TimesRoman, 12f);
+			font = new FontStyle(BlendMode.TimesRoman, 12f);
 		}
 		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
 	}

@@ -86,6 +86,18 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		this.annotationReferences.b(index);
 		this.h().RemoveAt(index);
 	}
+	public int Add(Annotation annotation)
+	{
+		return this.AddAnnotation(annotation);
+	}
+	public int IndexOf(Annotation annotation)
+	{
+		return this.IndexOfAnnotation(annotation);
+	}
+	public void RemoveAt(int index)
+	{
+		this.RemoveAt3(index);
+	}
 	public int IndexOfAnnotation(Annotation annotation)
 	{
 		if (annotation == null)

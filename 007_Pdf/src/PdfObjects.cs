@@ -588,6 +588,14 @@ internal class PdfDictionary : ContentEntry
 		a(key, value);
 	}
 
+	/// <summary>
+	/// Replaces an entry with a name.
+	/// </summary>
+	public void b(string key, string value)
+	{
+		SetName(key, value);
+	}
+
 	public void c(string key, string value)
 	{
 		a(key, new ByteEncoding(value));

@@ -62,7 +62,7 @@ internal class TextButtonWidget : FormField
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.r());
 	}
-	protected void PaintBorder(Drawable drawable)
+	protected override void PaintBorder(Drawable drawable)
 	{
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.r());

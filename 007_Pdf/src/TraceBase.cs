@@ -1,4 +1,4 @@
-internal abstract class TraceBase : FormField2
+internal abstract partial class TraceBase : FormField2
 {
     protected TraceBase() {}
     protected TraceBase(Page page, string name) : base(page, name) {}
@@ -8,7 +8,7 @@ internal abstract class TraceBase : FormField2
         base.AttachWidget();
     }
 
-    protected virtual void ApplyContext(Drawable context) {}
+    protected virtual void ApplyContext(Drawable context) { PaintSignal(context); }
 
     internal override void EnsureAppearance()
     {

@@ -107,7 +107,7 @@ internal class WidgetAnnotation : Annotation
 
         // DA is written only after GetDefaultAppearance has created one.
         if (this.defaultAppearance != null)
-            this.Dictionary.Set("DA", new ByteEncoding(this.defaultAppearance.ToString()));
+            this.Dictionary.Set("DA", new ByteEncoding(this.defaultAppearance.ToAppearanceString()));
     }
 
     #endregion Methods

@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Pdf.Annotations
     internal override void Draw()
     {
       this.AttachToPage(this.owner.GetPage(), this.GetWidget());
-      DrawContext context = new DrawContext(this.GetBounds(), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
+      DrawContext context = new DrawContext(this.GetBounds(), this.GetBackgroundColor(), this.GetForeColor(), this.GetDashPattern(), this.GetBorderStyle(), this.GetBorderWidth(), this.GetBorderColor(), this.GetRotation());
       // An option is On only when the group has a selection whose value equals this option's
       // export value. Two options sharing a value both draw On.
       Alignment2 state = Alignment2.Off;
@@ -30,19 +30,19 @@ namespace Valrozo.Documents.Pdf.Annotations
       {
         state = Alignment2.On;
       }
-      Renderer.DrawSymbolLabel(this.owner.GetPage().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), state);
+      Renderer.DrawSymbolLabel(this.owner.GetPage().GetGraphics(), context, this.GetAnchorCode(this.Anchor), state);
     }
 
     protected override void ApplyLayout()
     {
       base.ApplyLayout();
       // Appearance streams are drawn at the origin at widget size, not at page bounds.
-      DrawContext context = new DrawContext(new RectangleF(PointF.Empty, this.GetSize()), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
+      DrawContext context = new DrawContext(new RectangleF(PointF.Empty, this.GetSize()), this.GetBackgroundColor(), this.GetForeColor(), this.GetDashPattern(), this.GetBorderStyle(), this.GetBorderWidth(), this.GetBorderColor(), this.GetRotation());
       // Four states are drawn: normal on, normal off, down on and down off.
-      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.On);
-      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.Off);
-      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOn);
-      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor()), Alignment2.DownOff);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor), Alignment2.On);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetNormal().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor), Alignment2.Off);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOn().GetGraphics(), context, this.GetAnchorCode(this.Anchor), Alignment2.DownOn);
+      Renderer.DrawSymbolLabel(this.GetWidget().GetMouseOverAppearance().GetDown().GetOff().GetGraphics(), context, this.GetAnchorCode(this.Anchor), Alignment2.DownOff);
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ namespace Valrozo.Documents.Pdf.Annotations
     {
       base.Initialize();
       this.GetWidget().AddChanged(new EventHandler(this.OnWidgetChanged));
-      this.Anchor(ValueKind.Circle);
+      this.Anchor = ValueKind.Circle;
     }
 
     internal override void Refresh()

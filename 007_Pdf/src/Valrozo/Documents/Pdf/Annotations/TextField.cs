@@ -35,14 +35,14 @@ namespace Valrozo.Documents.Pdf.Annotations
         this.GetPage().GetGraphics().DrawTemplate(this.GetAppearance().GetTemplate(), this.GetAppearanceBounds());
         return;
       }
-      DrawContext context = new DrawContext(this.GetBounds(), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
+      DrawContext context = new DrawContext(this.GetBounds(), this.GetBackgroundColor(), this.GetForeColor(), this.GetDashPattern(), this.GetBorderStyle(), this.GetBorderWidth(), this.GetBorderColor(), this.GetRotation());
       Renderer.DrawInsetText(this.GetPage().GetGraphics(), context, this.GetText(), this.GetFont(), this.GetTextFormat());
     }
 
     protected override void DrawContent(Drawable drawable)
     {
       base.DrawContent(drawable);
-      DrawContext context = new DrawContext(new RectangleF(PointF.Empty, this.GetSize()), this.GetBorderColor(), this.GetBackColor(), this.GetForeColor(), this.GetBorderWidth(), this.GetBorderStyle(), this.GetPadding(), this.GetRotation());
+      DrawContext context = new DrawContext(new RectangleF(PointF.Empty, this.GetSize()), this.GetBackgroundColor(), this.GetForeColor(), this.GetDashPattern(), this.GetBorderStyle(), this.GetBorderWidth(), this.GetBorderColor(), this.GetRotation());
       string text = this.GetText();
       // When read-only, the text is masked with one asterisk per character, so "abc" is drawn as
       // "***" and its length is kept.
