@@ -205,11 +205,12 @@ internal abstract class Document2 : IDisposable
 
 	/// <summary>
 	/// A copy of a page dictionary for another page tree: no Parent, and the inheritable entries
-	/// resolved from the source tree.
+	/// resolved from the source tree. Direct arrays and dictionaries (Contents, Resources) are
+	/// copied, so drawing on the copy leaves the source page as it was.
 	/// </summary>
 	internal static PdfDictionary CopyPageDictionary(PdfDictionary page)
 	{
-		PdfDictionary copy = new PdfDictionary(page);
+		PdfDictionary copy = (PdfDictionary)page.Copy();
 		copy.g("Parent");
 		foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 		{
@@ -218,7 +219,7 @@ internal abstract class Document2 : IDisposable
 				ContentEntry inherited = Inherited(page, key);
 				if (inherited != null)
 				{
-					copy.a(key, inherited);
+					copy.a(key, inherited.Copy());
 				}
 			}
 		}

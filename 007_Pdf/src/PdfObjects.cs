@@ -875,12 +875,22 @@ internal class PdfReference : ContentEntry
 		{
 			return number == other.number;
 		}
-		return ReferenceEquals(Key(), other.Key());
+		return ReferenceEquals(Identity(Key()), Identity(other.Key()));
 	}
 
 	public override int GetHashCode()
 	{
-		return source != null ? number : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Key());
+		return source != null ? number : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Identity(Key()));
+	}
+
+	/// <summary>
+	/// A layer is the content stream it holds, so a page's layer and the reference read from its
+	/// Contents array are the same object.
+	/// </summary>
+	private static object Identity(object key)
+	{
+		Layer layer = key as Layer;
+		return layer != null ? ((IColorSpace)layer).GetContentEntry() : key;
 	}
 
 	internal override void a(IStreamWriter writer)

@@ -1172,7 +1172,8 @@ internal class LoadedPageList
 		if (kids == null || type != null && type.c() == "Page")
 		{
 			// The entries a page inherits from its parents are set on the page itself, so the
-			// page reads the same wherever it is written or read.
+			// page reads the same wherever it is written or read; each page gets its own copy,
+			// so adding to one page's resources leaves its siblings as they were.
 			foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 			{
 				if (!node.j(key))
@@ -1180,7 +1181,7 @@ internal class LoadedPageList
 					ContentEntry inherited = Document2.Inherited(node, key);
 					if (inherited != null)
 					{
-						node.a(key, inherited);
+						node.a(key, inherited.Copy());
 					}
 				}
 			}

@@ -128,13 +128,17 @@ namespace Valrozo.Documents.Pdf.Tests
 		{
 			PdfDocument document = new PdfDocument();
 			new PdfTextFragment("Grüße Ωμέγα", new PdfFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", 14f)).Draw(document.Pages.Add());
+			// A System.Drawing font: its file is found through fontconfig.
+			new PdfTextFragment("Fett ßü", new PdfFont(new System.Drawing.Font("DejaVu Sans", 14f, System.Drawing.FontStyle.Bold))).Draw(document.Pages.Add());
 			new PdfTextFragment("日本語の文章", new PdfFont(PdfFontFamily.ChineseJapaneseKoreanFonts.HeiseiKakuGothicW5, 14f)).Draw(document.Pages.Add());
 			document.Save(F("j3.pdf"));
 			string fonts = Run("pdffonts", F("j3.pdf"));
 			Assert.Matches(@"[A-Z]{6}\+DejaVuSans\s+CID TrueType\s+Identity-H\s+yes\s+yes", fonts);
+			Assert.Matches(@"[A-Z]{6}\+DejaVuSans-Bold\s+CID TrueType\s+Identity-H\s+yes\s+yes", fonts);
 			Assert.Matches(@"HeiseiKakuGo-W5\S*\s+CID Type 0\s+\S+\s+no", fonts);
 			string text = Run("pdftotext", F("j3.pdf") + " -");
 			Assert.Contains("Grüße Ωμέγα", text);
+			Assert.Contains("Fett ßü", text);
 			Assert.Contains("日本語の文章", text);
 			Assert.Throws<ArgumentException>(() => new PdfFont(PdfFontFamily.ChineseJapaneseKoreanFonts.HanyangSystemsShinMyeongJoMedium, 10f));
 		}
@@ -250,6 +254,39 @@ namespace Valrozo.Documents.Pdf.Tests
 			{
 				Assert.Equal("gamma delta epsilon", Words(reader.ReadToEnd()));
 			}
+		}
+
+		[Fact]
+		public void J10_EditorInsertsAppendsMergesBackgroundsAndAddsActions()
+		{
+			string three = Groff("three.pdf", "gamma", "delta", "epsilon");
+			string background = Groff("bg.pdf", ".sp 20\nBACKGROUND");
+			using (PdfDocumentEditor editor = new PdfDocumentEditor(Groff("two.pdf", "alpha", "beta")))
+			using (Stream stream = File.OpenRead(three))
+			{
+				editor.Insert(1, three, new[] { 2, 0 });
+				editor.Append(stream, 1, 1);
+				editor.AddOpenAction(new PdfAction(PdfNamedActionType.LastPage));
+				editor.AddClosingAction(new PdfAction(PdfNamedActionType.PreviousPage));
+				editor.Save(F("edited.pdf"));
+			}
+			Assert.Equal("alpha epsilon gamma beta delta", Words(Run("pdftotext", F("edited.pdf") + " -")));
+			string catalog = Run("qpdf", "--qdf --object-streams=disable " + F("edited.pdf") + " -");
+			Assert.Matches(@"/AA <<\s+/WC <<\s+/N /PrevPage\s+/S /Named", catalog);
+			Assert.Matches(@"/OpenAction <<\s+/N /LastPage\s+/S /Named", catalog);
+			// Each page of the range gets the background once; a location moves it (here 100 down).
+			using (PdfDocumentEditor editor = new PdfDocumentEditor(three))
+			using (PdfDocumentEditor source = new PdfDocumentEditor(background))
+			{
+				editor.MergePageAsBackground(background, 0, 0, 1);
+				editor.MergePageAsBackground(source, 0, 2, 2, new PointF(0, 100));
+				editor.Save(F("bg.out.pdf"));
+			}
+			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("bg.out.pdf")));
+			string[] pages = Run("pdftotext", "-bbox " + F("bg.out.pdf") + " -").Split(new[] { "<page " }, StringSplitOptions.None);
+			Assert.Equal(new[] { "gamma BACKGROUND", "delta BACKGROUND", "epsilon BACKGROUND" }, pages.Skip(1).Select(p => string.Join(" ", System.Text.RegularExpressions.Regex.Matches(p, ">(\\w+)</word>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value))).ToArray());
+			Assert.Contains("yMin=\"245.17", pages[1]);
+			Assert.Contains("yMin=\"345.17", pages[3]);
 		}
 
 		[Fact]
