@@ -212,7 +212,7 @@ internal enum FrameTag : byte
     Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136, Value220 = 220, Value162 = 162, Value198 = 198,
     Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182, Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37,
     Value27 = 27, Value219 = 219, Value23 = 23, Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10,
-    Value47 = 47, Value171 = 171, Value181 = 181, Unknown = Value0, Text = Value1, Raw = Value2, Plain = Value3,
+    Value47 = 47, Value171 = 171, Value181 = 181, Unknown = fg, Text = Value1, Raw = Value2, Plain = Value3,
     a = Value4, b = Value3, c = Value1, d = Value2, e = Value5, f = Value60, g = Value0, h = Value124, i = Value127,
     j = Value78, k = Value40, l = Value100, m = Value51, n = Value107, o = Value149, p = Value38, q = Value49,
     r = Value160, s = Value77, t = Value165, u = Value217, v = Value16, w = Value42, x = Value28, y = Value79,

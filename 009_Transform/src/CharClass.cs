@@ -122,6 +122,14 @@ internal static class CharClass
 	}
 
 	/// <summary>
+	/// The name the joined TextScanner calls b by.
+	/// </summary>
+	public static char Fold(char ch)
+	{
+		return b(ch);
+	}
+
+	/// <summary>
 	/// True when both characters are East Asian ideographs or kana, which a line break joins
 	/// without a space.
 	/// </summary>

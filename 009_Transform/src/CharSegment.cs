@@ -141,4 +141,12 @@ internal struct CharSegment
     {
         Empty = default(CharSegment);
     }
+
+    /// <summary>
+    /// The character at index (009 letter).
+    /// </summary>
+    public char a(int index)
+    {
+        return this[index];
+    }
 }

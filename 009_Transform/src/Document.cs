@@ -34,7 +34,13 @@ internal class Document : ParseSource
 
 	internal BufferPosition ValueCursor;
 
-	internal BufferPosition Position;
+	/// <summary>
+	/// The runs of the whole token (the token's own fragment, i).
+	/// </summary>
+	internal ref BufferPosition Position
+	{
+		get { return ref this.i; }
+	}
 
 	internal BufferPosition NameMarker;
 
@@ -55,6 +61,13 @@ internal class Document : ParseSource
 	/// </summary>
 	internal bool EndTag;
 
+	/// <summary>
+	/// Where the attribute value readers are, and in which attribute.
+	/// </summary>
+	internal Cursor ValueReadPosition;
+
+	internal int ValueReadIndex = -1;
+
 	internal char[] Buffer
 	{
 		get { return this.sm; }
@@ -62,6 +75,7 @@ internal class Document : ParseSource
 
 	internal void ResetEntries()
 	{
+		this.ValueReadIndex = -1;
 		this.EntryStart = this.EntryCount = 0;
 		this.LastEntry = -1;
 		this.CurrentIndex = -1;
@@ -331,13 +345,16 @@ internal class Document : ParseSource
 	{
 		private Document token;
 
-		private Cursor position;
-
 		internal c(Document token)
 		{
 			this.token = token;
-			this.position = default(Cursor);
-			this.position.a(token.Entries[token.CurrentIndex].ValueCursor);
+			// The read position is kept in the token, so every view of the same attribute
+			// continues where the last one stopped; a new attribute starts at its beginning.
+			if (token.ValueReadIndex != token.CurrentIndex)
+			{
+				token.ValueReadIndex = token.CurrentIndex;
+				token.ValueReadPosition.a(token.Entries[token.CurrentIndex].ValueCursor);
+			}
 		}
 
 		private ref BufferPosition Value()
@@ -357,12 +374,19 @@ internal class Document : ParseSource
 		public CharSegment f()
 		{
 			ref BufferPosition value = ref this.Value();
+			if (value.su == value.st)
+			{
+				return new CharSegment(this.token.sm, value.c, 0);
+			}
 			return new CharSegment(this.token.sm, value.c, this.token.so[value.st].a());
 		}
 
+		/// <summary>
+		/// Goes back to the start of the value.
+		/// </summary>
 		public void g()
 		{
-			this.position.a(this.Value());
+			this.token.ValueReadPosition.a(this.Value());
 		}
 
 		public void a(ITextSink sink)
@@ -375,9 +399,17 @@ internal class Document : ParseSource
 			return this.token.a(ref this.Value(), text);
 		}
 
+		/// <summary>
+		/// The value as a string, at most limit characters.
+		/// </summary>
+		public string a(int limit)
+		{
+			return this.token.a(ref this.Value(), limit);
+		}
+
 		public int l(char[] buffer, int offset, int count)
 		{
-			return this.token.a(ref this.Value(), ref this.position, buffer, offset, count);
+			return this.token.a(ref this.Value(), ref this.token.ValueReadPosition, buffer, offset, count);
 		}
 	}
 

@@ -175,14 +175,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (!this.preformatted)
         {
-            this.EndBlock(node.h.c());
+            this.LeaveMode(node.h.c());
         }
     }
     private void BreakBeforeEnd(Parser.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.EndBlock(node.h.b());
+            this.LeaveMode(node.h.b());
         }
     }
     bool IAutoFlushable.IsOpen()
@@ -1003,14 +1003,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (!this.preformatted)
         {
-            this.WriteString(node.h.d());
+            this.EnterMode(node.h.d());
         }
     }
     private void WriteEndText(Parser.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.WriteString(node.h.a());
+            this.EnterMode(node.h.a());
         }
     }
     /// <summary>

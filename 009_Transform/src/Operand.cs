@@ -211,4 +211,6 @@ internal struct Operand
 	public bool aw() { return this.GetBool(); }
 
 	public bool k() { return this.IsEmpty(); }
+
+	public bool az() { return this.IsAnyLength(); }
 }

@@ -334,19 +334,34 @@ internal abstract class ParseSource
 			token.j.g = int.MinValue;
 		}
 
+		/// <summary>
+		/// The enumerator stands on a run of the token.
+		/// </summary>
 		public bool h()
 		{
-			return this.a(false);
+			return this.token.j.d >= this.token.i.st && this.token.j.d < this.token.i.su;
 		}
 
 		/// <summary>
-		/// Steps to the next run; with skipSpace, past white space runs. False at the end.
+		/// Steps to the next run; with skipInvalid, past the runs that are no part of the text (the
+		/// gaps). False at the end.
 		/// </summary>
-		public bool a(bool skipSpace)
+		public bool a(bool skipInvalid)
 		{
-			while (this.token.ap(ref this.token.j))
+			ref Cursor position = ref this.token.j;
+			while (position.d < this.token.i.su)
 			{
-				if (!skipSpace || (uint)this.token.so[this.token.j.d].b() > 0x20000000u)
+				if (position.d >= this.token.i.st && position.g != int.MinValue)
+				{
+					position.b += this.token.so[position.d].a();
+				}
+				position.d++;
+				position.g = 0;
+				if (position.d >= this.token.i.su)
+				{
+					break;
+				}
+				if (!skipInvalid || this.token.so[position.d].e() != Origin.a)
 				{
 					return true;
 				}
@@ -440,6 +455,16 @@ internal abstract class ParseSource
 		{
 			this.st = this.su = run;
 			this.c = offset;
+		}
+
+		/// <summary>
+		/// Takes the value of another fragment.
+		/// </summary>
+		public void a(BufferPosition other)
+		{
+			this.st = other.st;
+			this.su = other.su;
+			this.c = other.c;
 		}
 
 		public void b()

@@ -1,33 +1,9 @@
-// Temporary: the types the RTF to HTML path names but does not reach in its plain use, whose own
-// files are not written or do not build yet (the HTML reader, the HTML to HTML writer of
-// encapsulated RTF, the HTML to text writer, the RTF header and footer writer). Each throws when
-// created; it is deleted once its real class builds.
+// Temporary: types the built paths name but do not reach in their plain use, whose own files are
+// not written or do not build yet (the HTML to HTML writer of encapsulated RTF, the RTF header and
+// footer writer, the CSS token store). Each throws when created; it is deleted once its real class
+// builds.
 using System;
 using System.IO;
-
-internal class RtfStreamWriter : EncoderFactory
-{
-	public RtfStreamWriter(object source, bool a, bool b, int c, int d, bool e) { throw new NotSupportedException("The HTML reader is not built yet."); }
-
-	public override ParserEvent CreateEncoder() { return 0; }
-
-	public override void Initialize(IAutoFlushable owner) { }
-
-	public override Document Options() { return null; }
-
-	public void b(string text, bool modern) { }
-}
-
-internal class EditableDocument : EncoderFactory
-{
-	public EditableDocument(RtfStreamWriter a, ArchiveEntryWriter b, bool c, int d, bool e, Stream f, bool g, int h) { throw new NotSupportedException("The HTML reader is not built yet."); }
-
-	public override ParserEvent CreateEncoder() { return 0; }
-
-	public override void Initialize(IAutoFlushable owner) { }
-
-	public override Document Options() { return null; }
-}
 
 internal class CacheCore : ParserBase
 {
@@ -42,9 +18,15 @@ internal class CacheCore : ParserBase
 	public bool c() { return true; }
 }
 
-internal class WriterState
+internal class WriterState : ChunkReader
 {
 	public WriterState(DocumentContext a, int b, bool c, Stream d, bool e, int f) { throw new NotSupportedException("Encapsulated HTML is not built yet."); }
+
+	public override bool ReadChunk(ref char[] buffer, ref int start, ref int current, ref int end) { return false; }
+
+	public override int ReplaceTail(int position, int count) { return position; }
+
+	public override void Advance(int count) { }
 }
 
 internal abstract class RtfFieldResult : Stream
@@ -56,17 +38,6 @@ internal abstract class RtfFieldResult : Stream
 	internal int amn;
 
 	internal abstract OutputMode e();
-}
-
-internal class MarkupWriter : IDisposable
-{
-	public MarkupWriter(object a, WrappingTextWriter b, object c, bool d, bool e, bool f, Stream g, bool h, int i) { throw new NotSupportedException("The HTML to text writer is not built yet."); }
-
-	public bool IsDone() { return true; }
-
-	public void HtmlTags(string text, bool modern) { }
-
-	public void Dispose() { }
 }
 
 internal class EntryCompressor

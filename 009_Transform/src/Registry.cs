@@ -44,13 +44,13 @@ internal static class Registry
 	static Registry()
 	{
 		Entry[] entries = new Entry[226];
-		entries[0] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[1] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[2] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[3] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[4] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[5] = new Entry("", -1, TagKind.Value0, (Record)0);
-		entries[6] = new Entry("", -1, TagKind.Value0, (Record)0);
+		entries[0] = new Entry("", -1, (TagKind)0, (Record)0);
+		entries[1] = new Entry("", -1, (TagKind)2, (Record)0);
+		entries[2] = new Entry("", -1, (TagKind)3, (Record)0);
+		entries[3] = new Entry("", -1, (TagKind)4, (Record)0);
+		entries[4] = new Entry("", -1, (TagKind)5, (Record)0);
+		entries[5] = new Entry("", -1, (TagKind)6, (Record)0);
+		entries[6] = new Entry("", -1, (TagKind)7, (Record)0);
 		entries[7] = new Entry("abbr", 2841, (TagKind)9, (Record)7);
 		entries[8] = new Entry("accept", 3845, (TagKind)0, (Record)8);
 		entries[9] = new Entry("accept-charset", 925, (TagKind)0, (Record)9);

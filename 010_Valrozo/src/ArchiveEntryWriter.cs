@@ -133,7 +133,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    if (Title != null && !Active) {
     channel = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
     Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
-    while (!Writer.IsDone()) {
+    while (!Writer.HasMore()) {
     }
     Active = true;
     if (Subject == null) {
@@ -148,12 +148,12 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   if (Subject != null && !Buffered) {
    if (Writer != null) {
-    Writer.HtmlTags(Subject, Metadata == DataFormat.Modern);
+    Writer.WriteText(Subject, Metadata == DataFormat.Modern);
    } else {
     channel = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
     Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
    }
-   while (!Writer.IsDone()) {
+   while (!Writer.HasMore()) {
    }
    ((System.IDisposable)Writer).Dispose();
    Writer = null;

@@ -287,4 +287,35 @@ internal struct Buffer2
 
         return ch.Length - ln;
     }
+
+    // The letters the 009 readers use.
+    public bool a(cx cursor, int n)
+    {
+        return this.AppendFromSource(cursor, n);
+    }
+
+    public bool a(ElementCursor cursor, int n)
+    {
+        return this.AppendFromReader(cursor, n);
+    }
+
+    public CharSegment d()
+    {
+        return this.AsSegment;
+    }
+
+    public void g()
+    {
+        this.Clear();
+    }
+
+    public int a()
+    {
+        return this.Length;
+    }
+
+    public char[] b()
+    {
+        return this.Buffer;
+    }
 }

@@ -106,6 +106,12 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
     public void BeginLine()
     {
+        // A line end still pending is written first, so a second call makes an empty line.
+        if (this.PendingNewline)
+        {
+            this.WritePendingNewline();
+        }
+
         if (this.CharCount != 0 || this.PendingSpaces != 0)
         {
             this.FlushLine();
@@ -143,8 +149,8 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     }
 
     /// <summary>
-    /// Ends the current line: what is still buffered is written, then CRLF, and the line state
-    /// starts over.
+    /// Ends the current line: what is still buffered is written and the line state starts over;
+    /// the line break itself is written as a pending newline before the next text.
     /// </summary>
     private void FlushLine()
     {
@@ -158,9 +164,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
             this.InnerWriter.Write(this.CharBuffer, 0, this.CharCount - this.FlushedLength, this.UseContext ? this : null);
         }
 
-        this.InnerWriter.WriteString("\r\n");
-        this.NewlineWritten = true;
-        this.TotalLength += this.CharCount + 2;
+        this.TotalLength += this.CharCount;
         this.CharCount = 0;
         this.FlushedLength = 0;
         this.PendingSpaces = 0;
