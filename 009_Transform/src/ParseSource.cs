@@ -257,6 +257,14 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of a fragment equals text, case folded.
 	/// </summary>
+	/// <summary>
+	/// The fragment is one run of text in the buffer, readable as one segment.
+	/// </summary>
+	internal bool a(ref BufferPosition fragment)
+	{
+		return fragment.su == fragment.st + 1 && this.so[fragment.st].e() == Origin.d;
+	}
+
 	internal bool a(ref BufferPosition fragment, string text)
 	{
 		string value = this.a(ref fragment, text.Length + 1);
@@ -475,6 +483,14 @@ internal abstract class ParseSource
 		public bool IsEmpty()
 		{
 			return this.su == this.st;
+		}
+
+		/// <summary>
+		/// The fragment is empty (009 letter).
+		/// </summary>
+		public bool a()
+		{
+			return this.IsEmpty();
 		}
 	}
 

@@ -1,7 +1,6 @@
 // Temporary: types the built paths name but do not reach in their plain use, whose own files are
-// not written or do not build yet (the HTML to HTML writer of encapsulated RTF, the RTF header and
-// footer writer, the CSS token store). Each throws when created; it is deleted once its real class
-// builds.
+// not written yet (the HTML to HTML writer of encapsulated RTF and its reader, the RTF header and
+// footer writer). Each throws when created; it is deleted once its real class builds.
 using System;
 using System.IO;
 
@@ -57,22 +56,4 @@ internal class EntryCompressor
 	public void a(int i) { }
 
 	public void b(int i) { }
-}
-
-internal class TokenScanner : ParseSource
-{
-	internal override bool MatchText(int position, string text, int start) { return false; }
-
-	internal struct NodeCursor
-	{
-		public int ReadValue(char[] buffer, int offset, int count) { return 0; }
-	}
-}
-
-internal struct TreeCursor
-{
-	public TokenScanner.NodeCursor Content
-	{
-		get { return default(TokenScanner.NodeCursor); }
-	}
 }

@@ -184,7 +184,7 @@ internal class ConversionOptions : ConverterBase
 
     internal ConversionOptions WithCacheSize(int value)
     {
-        SetCacheSize(value);
+        l(value);
         return this;
     }
 

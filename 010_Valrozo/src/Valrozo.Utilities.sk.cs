@@ -168,9 +168,10 @@ internal struct Buffer2
 
         while ((l = Expand(n)) != 0)
         {
-            MarkupParser2.NodeCursor value = cursor.Content;
+            // The value of a CSS declaration (009: its NameAccessor).
+            MarkupParser2.NameAccessor value = cursor.Siblings();
 
-            if ((l = value.ReadValue(ch, ln, l)) == 0)
+            if ((l = value.ReadNameInto(ch, ln, l)) == 0)
                 break;
 
             ln += l;

@@ -154,7 +154,7 @@ internal enum RtfValueType : byte
 
 internal enum FrameExtra : byte
 {
-    Extra2 = 2, Extra3 = 3, Extra1 = 1, Extra0 = 0
+    Extra2 = 2, Extra3 = 3, Extra1 = 1, Extra0 = 0, a = Extra2, b = Extra3, c = Extra1, d = Extra0
 }
 
 /// <summary>
@@ -229,7 +229,7 @@ internal delegate bool ItemPredicate(FilterContext context, ItemInfo item);
 
 internal enum Annotation : byte
 {
-    Level3 = 3, Level2 = 2, Level1 = 1, Level0 = 0
+    Level3 = 3, Level2 = 2, Level1 = 1, Level0 = 0, a = Level3, b = Level2, c = Level1, d = Level0
 }
 
 internal delegate bool TextPredicate(string text, int position);
