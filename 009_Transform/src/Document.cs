@@ -146,9 +146,17 @@ internal class Document : ParseSource
 		return new jf(this);
 	}
 
-	public f aa()
+	public ParseSource.f aa()
 	{
-		return new f(this);
+		return new ParseSource.f(this);
+	}
+
+	/// <summary>
+	/// The reader of the tag's name (the tag callback context reads it).
+	/// </summary>
+	public new ChunkReader f()
+	{
+		return new ChunkReader(this);
 	}
 
 	public je ae()

@@ -90,4 +90,21 @@ public class RtfToHtmlTests
             Directory.Delete(dir, true);
         }
     }
+
+    [Fact]
+    public void EncapsulatedHtml()
+    {
+        // RTF that carries HTML (\fromhtml1), as mail programs write it.
+        const string rtf = @"{\rtf1\ansi\ansicpg1252\fromhtml1 \deff0{\fonttbl{\f0\fswiss Arial;}}"
+            + @"{\*\htmltag19 <html>}{\*\htmltag34 <head>}{\*\htmltag1 <title>}T{\*\htmltag41 </title>}{\*\htmltag41 </head>}"
+            + @"{\*\htmltag50 <body>}\htmlrtf \pard\plain\htmlrtf0 {\*\htmltag64 <p class=""x"">}\htmlrtf {\htmlrtf0 Hello "
+            + @"{\*\htmltag84 <b>}\htmlrtf {\b \htmlrtf0 bold\htmlrtf }\htmlrtf0 {\*\htmltag92 </b>} A & B caf\'e9\htmlrtf\par\htmlrtf0}"
+            + @"{\*\htmltag72 </p>}{\*\htmltag58 </body>}{\*\htmltag27 </html>}}";
+        Assert.StartsWith("<html><head><title>T</title></head><body><p class=\"x\">Hello <b>bold</b> A &amp; B caf\u00e9</p></body></html>",
+            ToHtml(rtf, null, Encoding.GetEncoding(1252)));
+        string fragment = ToHtml(rtf, t => t.OutputHtmlFragment = true, Encoding.GetEncoding(1252));
+        Assert.StartsWith("<div class=\"BodyFragment\">", fragment);
+        Assert.DoesNotContain("<title>", fragment);
+        Assert.Contains("<p class=\"x\">Hello <b>bold</b>", fragment);
+    }
 }

@@ -1,0 +1,335 @@
+using System;
+using System.IO;
+using System.Text;
+
+/// <summary>
+/// The HTML to HTML writer: reads HTML tokens (the HTML held in an encapsulating RTF document, or
+/// the head and tail text of an injection) and writes them again through the HTML writer: known
+/// tags with their known attributes, text escaped, comments and unknown tags left out. For a
+/// fragment the html, head and body elements are left out (the head with its content) and the rest
+/// is put in a div of class BodyFragment. With filterHtml, script, the event attributes and
+/// javascript: URLs are dropped. The tag callback, when there is one, is given each tag through a
+/// CacheWrapper and decides what of it is written.
+/// ctor: (HTML source, writer, convert a fragment, write a fragment, filter, tag callback, truncate
+/// for the callback, a tail follows, trace stream, trace flag, trace value, small CSS block size,
+/// keep display:none).
+/// </summary>
+internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
+{
+	private EncoderFactory source;
+
+	private RtfGroupTracker writer;
+
+	private bool outputFragment;
+
+	private bool filter;
+
+	private FontTableSpec callback;
+
+	private CacheWrapper callbackContext;
+
+	private bool hasTail;
+
+	/// <summary>
+	/// The token being written (CacheWrapper reads the tag name through it).
+	/// </summary>
+	internal Document ay;
+
+	private bool done;
+
+	private bool started;
+
+	private int skipDepth;
+
+	private TagKind skipTag;
+
+	private bool writeAttributes = true;
+
+	private char[] one = new char[2];
+
+	public CacheCore(EncoderFactory source, RtfGroupTracker writer, bool convertFragment, bool outputFragment, bool filterHtml, FontTableSpec callback, bool truncateForCallback, bool hasTail, Stream traceStream, bool traceFlag, int traceValue, int smallCssBlock, bool keepDisplayNone)
+	{
+		this.source = source;
+		this.writer = writer;
+		this.outputFragment = outputFragment;
+		this.filter = filterHtml;
+		this.callback = callback;
+		this.hasTail = hasTail;
+		this.source.Initialize(this);
+	}
+
+	public override bool HasMore()
+	{
+		this.Release();
+		return this.done;
+	}
+
+	/// <summary>
+	/// Handles one token; c() is the same, for the injection writer.
+	/// </summary>
+	public bool c()
+	{
+		return this.HasMore();
+	}
+
+	/// <summary>
+	/// Starts over on new text (the tail of an injection).
+	/// </summary>
+	public void b8(string text, bool plainText)
+	{
+		EditableDocument document = this.source as EditableDocument;
+		if (document != null)
+		{
+			document.a(text, plainText);
+		}
+		else
+		{
+			((RtfStreamWriter)this.source).b(text, plainText);
+		}
+		this.done = false;
+		this.started = false;
+	}
+
+	public override void Release()
+	{
+		if (this.done)
+		{
+			return;
+		}
+		if (!this.started)
+		{
+			this.started = true;
+			if (this.outputFragment)
+			{
+				this.writer.be("<div class=\"BodyFragment\">");
+				this.writer.f(true);
+			}
+		}
+		ParserEvent kind = this.source.CreateEncoder();
+		if (kind == 0)
+		{
+			return;
+		}
+		this.ay = this.source.Options();
+		switch (kind)
+		{
+		case ParserEvent.b:
+			this.writer.ai();
+			if (this.outputFragment)
+			{
+				this.writer.f(true);
+				this.writer.be("</div>");
+			}
+			this.writer.f(true);
+			this.writer.t();
+			this.done = true;
+			return;
+		case ParserEvent.j:
+			if (this.skipDepth == 0)
+			{
+				this.WriteText();
+			}
+			return;
+		case ParserEvent.i:
+			this.WriteTag();
+			return;
+		}
+	}
+
+	private void WriteText()
+	{
+		ParseSource.jf runs = this.ay.ab().d();
+		while (runs.e())
+		{
+			ElementToken run = runs.c();
+			if (run.IsEscaped())
+			{
+				int count = run.ReadInto(this.one, 0, 2);
+				this.writer.au(this.one, 0, count);
+			}
+			else
+			{
+				this.writer.au(run.Buffer(), run.Offset(), run.Length());
+			}
+		}
+	}
+
+	/// <summary>
+	/// Elements whose content is left out: the head of a fragment, and script when filtering.
+	/// </summary>
+	private bool SkipsContent(TagKind tag)
+	{
+		return (this.outputFragment && (byte)tag == 52) || (this.filter && ((byte)tag == 91 || (byte)tag == 44 || (byte)tag == 45));
+	}
+
+	private bool Omitted(TagKind tag)
+	{
+		return this.outputFragment && ((byte)tag == 54 || (byte)tag == 22);
+	}
+
+	private void WriteTag()
+	{
+		TagKind tag = this.ay.m();
+		if ((byte)tag <= 7 || !this.ay.j())
+		{
+			return;
+		}
+		if (this.skipDepth != 0)
+		{
+			if (tag == this.skipTag)
+			{
+				this.skipDepth += this.ay.p() ? -1 : (this.ay.k() ? 0 : 1);
+			}
+			return;
+		}
+		if (this.SkipsContent(tag))
+		{
+			if (!this.ay.p() && !this.ay.k())
+			{
+				this.skipTag = tag;
+				this.skipDepth = 1;
+			}
+			return;
+		}
+		if (this.Omitted(tag))
+		{
+			return;
+		}
+		FrameTag name = Parser.aaa[(byte)tag].n;
+		if (name == FrameTag.Unknown || name == (FrameTag)0)
+		{
+			return;
+		}
+		if (this.callback != null)
+		{
+			if (this.callbackContext == null)
+			{
+				this.callbackContext = new CacheWrapper(this);
+			}
+			this.callbackContext.ah(this.ay.p(), name, false);
+			this.callbackContext.aj(this.ay.k(), this.ay.EntryCount - this.ay.EntryStart, new ByteSource(this.ay.Mode, this.ay.Phase));
+			this.writeAttributes = true;
+			this.callback(this.callbackContext, this.writer);
+			return;
+		}
+		if (this.ay.p())
+		{
+			this.writer.bq(name);
+			return;
+		}
+		this.writer.bn(name);
+		this.WriteAttributes();
+		this.writer.ai();
+	}
+
+	private void WriteAttributes()
+	{
+		for (int i = this.ay.EntryStart; i < this.ay.EntryCount; i++)
+		{
+			this.a(i - this.ay.EntryStart, true, true);
+		}
+	}
+
+	private bool Filtered(FrameTag name, string value)
+	{
+		if (!this.filter)
+		{
+			return false;
+		}
+		string text = Registry.g[(int)name].d;
+		if (text.StartsWith("on", StringComparison.Ordinal))
+		{
+			return true;
+		}
+		return value.Trim().StartsWith("javascript:", StringComparison.OrdinalIgnoreCase);
+	}
+
+	// The letters the tag callback context (CacheWrapper) reads the current tag's attributes by.
+	internal Record i(int index)
+	{
+		return Registry.g[(int)this.ay.Entries[this.ay.EntryStart + index].Name].g;
+	}
+
+	internal string j(int index)
+	{
+		return this.ay.a(ref this.ay.Entries[this.ay.EntryStart + index].NameCursor, 256);
+	}
+
+	internal Slot f(int index)
+	{
+		return new Slot(this.ay.Entries[this.ay.EntryStart + index].Flags, this.ay.Entries[this.ay.EntryStart + index].Kind);
+	}
+
+	internal string h(int index)
+	{
+		return this.ay.a(ref this.ay.Entries[this.ay.EntryStart + index].ValueCursor, 65536);
+	}
+
+	internal int a(int index, char[] buffer, int offset, int count)
+	{
+		string value = this.h(index);
+		int length = Math.Min(count, value.Length);
+		value.CopyTo(0, buffer, offset, length);
+		return length;
+	}
+
+	/// <summary>
+	/// Writes attribute index of the current tag (name and value as asked).
+	/// </summary>
+	internal void a(int index, bool writeName, bool writeValue)
+	{
+		FrameTag name = this.ay.Entries[this.ay.EntryStart + index].Name;
+		if (!writeName || name == FrameTag.Unknown || name == (FrameTag)0 || !this.writer.y())
+		{
+			return;
+		}
+		string value = writeValue ? this.h(index) : string.Empty;
+		if (this.Filtered(name, value))
+		{
+			return;
+		}
+		this.writer.a6(name, value);
+	}
+
+	/// <summary>
+	/// Writes the current tag with its attributes (the callback's default).
+	/// </summary>
+	internal void b(bool writeAttributes)
+	{
+		FrameTag name = Parser.aaa[(byte)this.ay.m()].n;
+		if (this.ay.p())
+		{
+			this.writer.bq(name);
+			return;
+		}
+		this.writer.bn(name);
+		if (writeAttributes)
+		{
+			this.WriteAttributes();
+		}
+		this.writer.ai();
+	}
+
+	bool IAutoFlushable.IsOpen()
+	{
+		return false;
+	}
+
+	void IAutoFlushable.Release()
+	{
+	}
+
+	void IAutoFlushable.HasMore()
+	{
+	}
+
+	void IDisposable.Dispose()
+	{
+		IDisposable disposable = this.source as IDisposable;
+		if (disposable != null)
+		{
+			disposable.Dispose();
+		}
+		this.source = null;
+	}
+}
