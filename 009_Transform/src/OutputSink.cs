@@ -15,7 +15,7 @@ using Valrozo.Documents.Transform;
 /// tree is walked and written after the header once the fonts and colours are known.
 /// ctor: (output, push, restartable, test mode, owner, input notifier, callback, trace stream).
 /// </summary>
-internal class OutputSink : IRtfSink
+internal class OutputSink : IRtfSink, IAutoFlushable
 {
 	private sealed class Context
 	{
@@ -909,5 +909,31 @@ internal class OutputSink : IRtfSink
 			}
 			this.output = null;
 		}
+	}
+
+	/// <summary>
+	/// Nothing is written before the end of the document, so the output can always start over
+	/// until then (the input found another encoding).
+	/// </summary>
+	bool IAutoFlushable.IsOpen()
+	{
+		return !this.written;
+	}
+
+	void IAutoFlushable.Release()
+	{
+	}
+
+	void IAutoFlushable.HasMore()
+	{
+		this.body.Length = 0;
+		this.fonts.RemoveRange(1, this.fonts.Count - 1);
+		this.colors.Clear();
+		this.contexts.Clear();
+		this.lists.Clear();
+		this.linkDepth.Clear();
+		this.paragraphOpen = false;
+		this.paragraphPending = false;
+		this.listMarker = null;
 	}
 }
