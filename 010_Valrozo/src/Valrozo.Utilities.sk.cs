@@ -168,9 +168,10 @@ internal struct Buffer2
 
         while ((l = Expand(n)) != 0)
         {
-            MarkupParser2.NodeCursor value = cursor.Content;
+            // The value of a CSS declaration (009: its NameAccessor).
+            MarkupParser2.NameAccessor value = cursor.Siblings();
 
-            if ((l = value.ReadValue(ch, ln, l)) == 0)
+            if ((l = value.ReadNameInto(ch, ln, l)) == 0)
                 break;
 
             ln += l;
@@ -286,5 +287,36 @@ internal struct Buffer2
         }
 
         return ch.Length - ln;
+    }
+
+    // The letters the 009 readers use.
+    public bool a(cx cursor, int n)
+    {
+        return this.AppendFromSource(cursor, n);
+    }
+
+    public bool a(ElementCursor cursor, int n)
+    {
+        return this.AppendFromReader(cursor, n);
+    }
+
+    public CharSegment d()
+    {
+        return this.AsSegment;
+    }
+
+    public void g()
+    {
+        this.Clear();
+    }
+
+    public int a()
+    {
+        return this.Length;
+    }
+
+    public char[] b()
+    {
+        return this.Buffer;
     }
 }
