@@ -7,4 +7,8 @@ internal enum Associativity
 	Mode1 = 1, 
 	Mode2 = 2, 
 	b = Mode1,
+	// Names the operators give to the modes.
+	None = Mode0,
+	Left = Mode1,
+	Right = Mode2,
 }

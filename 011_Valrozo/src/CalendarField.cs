@@ -29,13 +29,13 @@ internal class CalendarField : CellRef
     }
   }
 
-  public override FormulaToken CreateDate(Document2 document, int rowOffset, int columnOffset)
+  public override FormulaToken BuildResult(Document2 document, int rowOffset, int columnOffset)
   {
-    int row = !this.IsColumnRelative() ? this.Row() : rowOffset + this.Row();
-    int column = !this.IsRowRelative() ? this.Column() : columnOffset + this.Column();
+    int row = !this.IsColumnRelative ? this.Row : rowOffset + this.Row;
+    int column = !this.IsRowRelative ? this.Column : columnOffset + this.Column;
     if ((int) document.fs() == 0)
       column = (int) (byte) column;
-    FormulaToken token = (FormulaToken) new CellRef(row, column, this.Flags());
+    FormulaToken token = (FormulaToken) new CellRef(row, column, this.Flags);
     token.b(CellRef.IntToKind(CalendarField.KindToIndex(this.w())));
     return token;
   }
@@ -57,32 +57,20 @@ internal class CalendarField : CellRef
 
   public override string FormatTextCulture(ExcelReferenceParser parser, int baseRow, int baseColumn, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
-    int num1 = !this.IsColumnRelative() ? this.Row() : baseRow + this.Row() - 1;
-    int num2 = !this.IsRowRelative() ? this.Column() : baseColumn + this.Column() - 1;
-    return CellRef.FormatReference(baseRow, baseColumn - 1, num1, num2, this.IsColumnRelative(), this.IsRowRelative(), flag);
+    int num1 = !this.IsColumnRelative ? this.Row : baseRow + this.Row - 1;
+    int num2 = !this.IsRowRelative ? this.Column : baseColumn + this.Column - 1;
+    return CellRef.FormatReference(baseRow, baseColumn - 1, num1, num2, this.IsColumnRelative, this.IsRowRelative, flag);
   }
 
-  [System.Runtime.CompilerServices.SpecialName]
-  public int Column()
+  public override int Column
   {
-    return (int) (sbyte) (byte) base.Column();
+    get { return (int) (sbyte) (byte) base.Column; }
+    set { base.Column = (int) (byte) value; }
   }
 
-  [System.Runtime.CompilerServices.SpecialName]
-  public void Column(int value)
+  public override int Row
   {
-    base.Column((int) (byte) value);
-  }
-
-  [System.Runtime.CompilerServices.SpecialName]
-  public int Row()
-  {
-    return (int) (short) (ushort) base.Row();
-  }
-
-  [System.Runtime.CompilerServices.SpecialName]
-  public void Row(int value)
-  {
-    base.Row((int) (ushort) value);
+    get { return (int) (short) (ushort) base.Row; }
+    set { base.Row = (int) (ushort) value; }
   }
 }

@@ -84,6 +84,8 @@ internal class CallFactory : OperatorBase
         return FormulaToken.ApplyClass(TokenKind3.FunctionReference, index);
     }
 
+    internal static TokenKind3 a(int index) { return GetTypeCodeByIndex(index); }
+
     public override void Read(BinaryAccessor data, ref int index, SerializationContext version)
     {
         function = (ValueCode)data.ReadUInt16(index);

@@ -338,7 +338,7 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         FormulaToken[] Vs = new FormulaToken[1];
         int xf = document.GetSupBooks().GetInternalIndex();
         int ex = document.AddExternSheet(xf, 65534, 65534);
-        Vs[0] = TokenFactory.Default.Create(TokenKind3.NameX, ex, Index);
+        Vs[0] = MemberFactory.Instance.CreateWithKind(TokenKind3.NameX, ex, Index);
         return Vs;
     }
 

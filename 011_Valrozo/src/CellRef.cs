@@ -126,7 +126,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 
 	public virtual FormulaToken CreateBoundToken()
 	{
-		return TokenRegistry.cdz.a(Kind(), this);
+		return TokenRegistry.Instance.CreateFromRef(Kind(), this);
 	}
 
 	FormulaToken IRectangleCloneable.a()
@@ -444,7 +444,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 			row += rowShift;
 			column += columnShift;
 		}
-		return RangeFactory.cee.a(ExtendedRef.a(KindIndex()), sheetIndex, row, column, _flags);
+		return RangeFactory.Instance.CreateWithKind(ExtendedRef.a(KindIndex()), sheetIndex, row, column, _flags);
 	}
 
 	public override FormulaToken MoveClamped(int rowOffset, int columnOffset, Document2 document)
@@ -526,7 +526,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		}
 
 		changed = true;
-		return RangeFactory.cee.a(ExtendedRef.a(KindIndex()), targetSheet, row, column, _flags);
+		return RangeFactory.Instance.CreateWithKind(ExtendedRef.a(KindIndex()), targetSheet, row, column, _flags);
 	}
 
 	#endregion

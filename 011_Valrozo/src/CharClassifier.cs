@@ -102,6 +102,8 @@ internal class CharClassifier : OperatorBase
         return descriptor.GetKind();
     }
 
+    internal static TokenKind3 a(string className) { return LookupCode(className); }
+
     public override void WriteEntries(ExcelReferenceParser parser, System.Collections.Stack stack, bool flag)
     {
         if (stack == null)

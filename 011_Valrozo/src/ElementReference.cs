@@ -9,9 +9,9 @@ internal class ElementReference : FormulaToken, IRowFormatter
 	internal static CellDescriptor[] GetVariants()
 	{
 		CellDescriptor[] descriptors = new CellDescriptor[3];
-		descriptors[0] = new CellDescriptor(TokenKind3.Value);
-		descriptors[1] = new CellDescriptor(TokenKind3.Reference);
-		descriptors[2] = new CellDescriptor(TokenKind3.Array);
+		descriptors[0] = new CellDescriptor(TokenKind3.NameValue);
+		descriptors[1] = new CellDescriptor(TokenKind3.Name);
+		descriptors[2] = new CellDescriptor(TokenKind3.NameArray);
 		return descriptors;
 	}
 
@@ -27,7 +27,7 @@ internal class ElementReference : FormulaToken, IRowFormatter
 	public ElementReference(string cellContents, Document2 address)
 	{
 		CellFormula row;
-		row = address.GetNames().ContainsKey(cellContents);
+		row = address.GetNames().GetByKey(cellContents);
 		if (row == null)
 		{
 			throw new ArgumentNullException(string.Concat("Name '", cellContents, "' not found."));
@@ -42,13 +42,13 @@ internal class ElementReference : FormulaToken, IRowFormatter
 	public ElementReference(string cellContents, Document2 structure, Worksheet context)
 	{
 		CellFormula nam;
-		if (context.GetThemeColors().RemoveByKey(cellContents))
+		if (context.GetThemeColors().Find(cellContents) != null)
 		{
-			nam = context.GetThemeColors().ContainsKey(cellContents);
+			nam = context.GetThemeColors().Find(cellContents);
 		}
-		else if (structure.GetNames().ContainsKey(cellContents) != null)
+		else if (structure.GetNames().GetByKey(cellContents) != null)
 		{
-			nam = structure.GetNames().ContainsKey(cellContents);
+			nam = structure.GetNames().GetByKey(cellContents);
 		}
 		else
 		{
@@ -83,11 +83,11 @@ internal class ElementReference : FormulaToken, IRowFormatter
 		switch (stackIndex)
 		{
 			case 1:
-				return TokenKind3.Reference;
+				return TokenKind3.Name;
 			case 2:
-				return TokenKind3.Value;
+				return TokenKind3.NameValue;
 			case 3:
-				return TokenKind3.Array;
+				return TokenKind3.NameArray;
 		}
 		throw new ArgumentOutOfRangeException("stackIndex");
 	}

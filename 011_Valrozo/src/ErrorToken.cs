@@ -27,6 +27,12 @@ partial class ErrorToken : CellRef, IRowFormatter, IValueProvider
     {
     }
 
+    /// <summary>A reference error written as its text (#REF!); the text holds no cell.</summary>
+    public ErrorToken(string text) : base()
+    {
+        this.b(TokenKind3.b4);
+    }
+
     public ErrorToken(BinaryAccessor data, int offset, SerializationContext context) : base(data, offset, context)
     {
     }

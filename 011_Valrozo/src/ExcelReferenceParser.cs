@@ -21,7 +21,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         if (text[0] == '"')
             return CreateFromText(TokenKind3.ce, text.Substring(1, text.Length - 2));
         if (text[0] == '{')
-            return NodeBinder.a(ArrayLiteral.GetTypeFromCode(ComputeState(typeof (ArrayLiteral), 2, typeStates, depth, flags)), text, this);
+            return NamedRecordFactory.NodeBinder.CreateWithKind(ArrayLiteral.GetTypeFromCode(ComputeState(typeof (ArrayLiteral), 2, typeStates, depth, flags)), text, this);
         if (this.TryParseRequest(text, alternate, out first, out second, out third, out fourth))
             return CreateWithStrings(GridSpan.IntToKind(ComputeState(typeof (GridSpan), 0, typeStates, depth, flags)), row, column, first, second, third, fourth, alternate, this.a5);
         if (TryParseTarget(text, alternate, out first, out second))
@@ -32,7 +32,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             if (sheetAliases != null && sheetAliases.Contains((object) sheetName))
                 text = text.Replace(sheetName, (string) sheetAliases[(object) sheetName]);
             sheetIndex = this.a5.d(sheetName);
-            return ElementFactory2.ceh.a(kind, row, column, sheetIndex, first, second, third, fourth, alternate, this.a5);
+            return ElementFactory2.Instance.CreateExternalWithKind(kind, row, column, sheetIndex, first, second, third, fourth, alternate, this.a5);
         }
         if (TryParseLink(text, alternate, out sheetName, out first, out second))
         {
@@ -40,7 +40,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             if (sheetAliases != null && sheetAliases.Contains((object) sheetName))
                 sheetName = (string) sheetAliases[(object) sheetName];
             sheetIndex = this.a5.d(sheetName);
-            return RangeFactory.cee.a(kind, row, column, sheetIndex, first, second, alternate);
+            return RangeFactory.Instance.CreateWithKind(kind, row, column, sheetIndex, first, second, alternate);
         }
         if (this.a(text, this.a5, sheet))
         {
@@ -55,7 +55,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         if (!parsed)
             parsed = double.TryParse(text, NumberStyles.Any, (IFormatProvider) this.a7, out number);
         if (parsed)
-            return DocumentFactory.cef.a(TokenKind3.bu, number);
+            return DocumentFactory.Instance.CreateNumber(TokenKind3.bu, number);
         try
         {
             bool.Parse(text);
@@ -94,7 +94,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             argumentFlags = (FontFlags) ((int) argumentFlags - 1);
         FormulaToken nameToken;
         if (functionIndex != -1)
-            nameToken = MemberFactory.cec.a(TokenKind3.bq, functionIndex, argumentCount);
+            nameToken = MemberFactory.Instance.CreateWithKind(TokenKind3.bq, functionIndex, argumentCount);
         else
             nameToken = ReferenceTokenFactory.Instance.CreateTokenAt(TokenKind3.bn, argumentCount);
         tokens.Add((object) nameToken);
@@ -203,14 +203,14 @@ internal partial class ExcelReferenceParser : ProxyWrapper
                 falseLength += falseTokens[i].a(context);
             falseLength += 4;
         }
-        tokens.Add((object) InstructionEmitter.cei.a(TokenKind3.ad, 2, trueLength + 4));
+        tokens.Add((object) InstructionEmitter.Instance.CreateWithKind(TokenKind3.ad, 2, trueLength + 4));
         tokens.AddRange((ICollection) trueTokens);
         int jumpCode = (flags & FontFlags.a) == 0 ? 8 : 0;
-        tokens.Add((object) InstructionEmitter.cei.a(TokenKind3.ad, jumpCode, falseLength + 3));
+        tokens.Add((object) InstructionEmitter.Instance.CreateWithKind(TokenKind3.ad, jumpCode, falseLength + 3));
         if (falseTokens != null)
         {
             tokens.AddRange((ICollection) falseTokens);
-            tokens.Add((object) InstructionEmitter.cei.a(TokenKind3.ad, jumpCode, 3));
+            tokens.Add((object) InstructionEmitter.Instance.CreateWithKind(TokenKind3.ad, jumpCode, 3));
         }
         tokens.Add((object) function);
         return (FormulaToken[]) tokens.ToArray(typeof (FormulaToken));
@@ -343,7 +343,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
     {
         string text = symbol.ToString();
         if (symbol == '(')
-            return (OperatorBase) LiteralFactory.ceg.a(TokenKind3.bv, text);
+            return (OperatorBase) LiteralFactory.Instance.CreateWithKind(TokenKind3.bv, text);
         return (OperatorBase) CreateFromText(CharClassifier.a(text), text);
     }
 

@@ -20,4 +20,6 @@ internal enum FontFlags
 	e = Flag8,
 	f = Flag1,
 	g = Flag32,
+	// The flag an operator sets for its operands: a reference operand is taken as a value.
+	BaseFlag = Flag16,
 }

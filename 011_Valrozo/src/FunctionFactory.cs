@@ -57,6 +57,8 @@ internal class FunctionFactory : CallFactory
         return FormulaToken.ApplyClass(TokenKind3.FunctionVarReference, index);
     }
 
+    internal static new TokenKind3 a(int index) { return GetTypeCodeByIndex(index); }
+
     public override void Read(BinaryAccessor data, ref int index, SerializationContext version)
     {
         SetLength(data.ReadByte(index++));

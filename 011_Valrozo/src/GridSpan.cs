@@ -19,7 +19,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
 
     internal static CellDescriptor[] CreateDefaultOrientations()
     {
-        return new[] { new CellDescriptor(TokenKind3.Value), new CellDescriptor(TokenKind3.Array), new CellDescriptor(TokenKind3.Reference) };
+        return new[] { new CellDescriptor(TokenKind3.AreaValue), new CellDescriptor(TokenKind3.AreaArray), new CellDescriptor(TokenKind3.Area) };
     }
 
     /// <summary>
@@ -88,15 +88,15 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     {
         switch (kind)
         {
-            case TokenKind3.Reference:
+            case TokenKind3.Area:
                 {
                     return 1;
                 }
-            case TokenKind3.Value:
+            case TokenKind3.AreaValue:
                 {
                     return 2;
                 }
-            case TokenKind3.Array:
+            case TokenKind3.AreaArray:
                 {
                     return 3;
                 }
@@ -150,14 +150,14 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
     /// </summary>
     public override FormulaToken OffsetBy(Document2 document, int rowOffset, int columnOffset)
     {
-        RelativeGridSpan span = (RelativeGridSpan)ExcelReferenceParser.CreateFromToken(RelativeGridSpan.IntToKind(this.ComputeCode()));
+        WordDescriptor span = (WordDescriptor)ExcelReferenceParser.CreateFromToken(WordDescriptor.IntToKind(this.ComputeCode()));
         bool leftEdge = IsAtLeftEdge(document);
         bool bottomEdge = IsAtBottomEdge(document);
         span.SetTop(this.IsBit128Set() && !bottomEdge ? (Top() - rowOffset) : Top());
-        span.SetFirstColumn(this.IsBit64Set() && !leftEdge ? (short)(Left() - columnOffset) : (short)Left());
+        span.Offset(this.IsBit64Set() && !leftEdge ? (short)(Left() - columnOffset) : (short)Left());
         span.SetSecondary(this.Secondary());
         span.SetBottom(this.IsSecondaryBit128Set() && !bottomEdge ? (Bottom() - rowOffset) : Bottom());
-        span.SetLastColumn(this.IsSecondaryBit64Set() && !leftEdge ? (short)(Right() - columnOffset) : (short)Right());
+        span.Size(this.IsSecondaryBit64Set() && !leftEdge ? (short)(Right() - columnOffset) : (short)Right());
         span.SetTertiary(this.Tertiary());
         return span;
     }
@@ -342,15 +342,15 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
         {
             case 1:
                 {
-                    return TokenKind3.Reference;
+                    return TokenKind3.Area;
                 }
             case 2:
                 {
-                    return TokenKind3.Value;
+                    return TokenKind3.AreaValue;
                 }
             case 3:
                 {
-                    return TokenKind3.Array;
+                    return TokenKind3.AreaArray;
                 }
             default:
                 {
@@ -483,7 +483,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
             end += rowOffset;
             t2Col += columnOffset;
         }
-        return AreaTokenFactory.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), sheet, start, t1Col, end, t2Col, _dataflag, _extraflag);
+        return ElementFactory2.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), sheet, start, t1Col, end, t2Col, _dataflag, _extraflag);
     }
     private FormulaToken ShiftRange(int sourceSheet, Rectangle source, int targetSheet, Rectangle target, ref bool changed, Document2 document)
     {
@@ -590,7 +590,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
             return this;
         }
         changed = true;
-        return AreaTokenFactory.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, top, left, this._bottom, this._right, this._dataflag, this._extraflag);
+        return ElementFactory2.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, top, left, this._bottom, this._right, this._dataflag, this._extraflag);
     }
     private FormulaToken MoveEnd(int sourceSheet, int targetSheet, int rowOffset, int columnOffset, ref bool changed, Document2 document)
     {
@@ -612,7 +612,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
             return this;
         }
         changed = true;
-        return AreaTokenFactory.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, this._top, this._left, bottom, right, this._dataflag, this._extraflag);
+        return ElementFactory2.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, this._top, this._left, bottom, right, this._dataflag, this._extraflag);
     }
 
     /// <summary>
@@ -647,9 +647,9 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
                 return this;
             }
             changed = true;
-            return AreaTokenFactory.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, _top + rowOffset, _left + columnOffset, _bottom + rowOffset, _right + columnOffset, _dataflag, this._extraflag);
+            return ElementFactory2.Instance.CreateArea(ShortValue.IntToKind(this.ComputeCode()), targetSheet, _top + rowOffset, _left + columnOffset, _bottom + rowOffset, _right + columnOffset, _dataflag, this._extraflag);
         }
-        return ExcelReferenceParser.CreateWithContext(this.GetOrientation(), this.Format(document.GetParser()), document);
+        return ExcelReferenceParser.CreateWithContext(this.GetOrientation(), this.b(document.GetParser()), document);
     }
 
     private FormulaToken ShiftRows(int sheetIndex, Rectangle source, int offset, Rectangle target, ref bool changed, Document2 document)

@@ -142,5 +142,16 @@ internal abstract class OperatorBase : FormulaToken
         this.text = value;
     }
 
+    internal string v() { return this.GetText(); }
+    internal string[] a(string text, ref int position, ExcelReferenceParser parser) { return this.SplitValues(text, ref position, parser); }
+    internal void b(string value) { this.SetText(value); }
+    internal string a(ExcelReferenceParser parser) { return this.ResolveName(parser); }
+
+    /// <summary>How many operands the operator takes from the stack.</summary>
+    public virtual int GetOperandCount()
+    {
+        return 1;
+    }
+
     #endregion
 }

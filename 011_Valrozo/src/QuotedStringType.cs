@@ -13,6 +13,16 @@ internal class QuotedStringType : CharClassifier
         };
     }
 
+    public QuotedStringType()
+    {
+    }
+
+    public QuotedStringType(string text)
+    {
+        SetText(text);
+        SetKind(TokenKind3.QuotedString);
+    }
+
     public QuotedStringType(BinaryAccessor data, int index, SerializationContext version)
         : base(data, index, version)
     {

@@ -158,7 +158,7 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
     string part2 = match.Groups[Module.Decode("cga120", 13)].Value;
     string part3 = match.Groups[Module.Decode("cga121", 13)].Value;
     string part4 = match.Groups[Module.Decode("cga122", 13)].Value;
-    this.a(0, 0, part2, part1, part4, part3, false, document);
+    this.AssignParsed(0, 0, part2, part1, part4, part3, false, document);
     this.ParseValue(sheetName, document);
   }
 
@@ -200,6 +200,11 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
   public ushort Value()
   {
     return this.sheetIndex;
+  }
+
+  public void Value(ushort value)
+  {
+    this.SetValue(value);
   }
 
   [System.Runtime.CompilerServices.SpecialName]

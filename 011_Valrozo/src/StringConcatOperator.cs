@@ -141,7 +141,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	protected override CellDescriptor[] EntryList()
+	protected override CellDescriptor[] GetEntries()
 	{
 		return AllEntries;
 	}
@@ -153,7 +153,7 @@ class StringConcatOperator : OperatorBase
 	}
 
 	// @Method
-	public override Associativity GetAssociativity()
+	public override Associativity GetState()
 	{
 		return Associativity.b;
 	}

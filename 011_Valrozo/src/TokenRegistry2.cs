@@ -66,7 +66,7 @@ class TokenRegistry2
     internal System.Collections.Hashtable codeByName = new Hashtable(6);
     internal System.Collections.Hashtable factoryByKey = new Hashtable(25);
     internal System.Collections.Hashtable tokenByKind = new Hashtable();
-    internal Type[] knownTypes = new Type[] { typeof(CellRef), typeof(ErrorToken), typeof(BoolToken), typeof(StringConcatOperator), typeof(SingleTokenOperator), typeof(ArrayLiteral), typeof(GridSpan), typeof(a0n), typeof(Segment), typeof(CellRecord3), typeof(a1e), typeof(ExtendedRef), typeof(bdo), typeof(NumberItem), typeof(ca), typeof(pu), typeof(ElementReference), typeof(aq8), typeof(bce), typeof(ak8), typeof(SmallIntToken), typeof(SerialDateItem), typeof(ShortValue), typeof(ShortValueVariant), typeof(CalendarField), typeof(UShortField), typeof(afv), typeof(TextNode), typeof(ElementNode), typeof(ComponentNode), typeof(CellRef) };
+    internal Type[] knownTypes = new Type[] { typeof(CellRef), typeof(ErrorToken), typeof(BoolToken), typeof(StringConcatOperator), typeof(SingleTokenOperator), typeof(ArrayLiteral), typeof(GridSpan), typeof(CallFactory), typeof(Segment), typeof(CellRecord3), typeof(a1e), typeof(ExtendedRef), typeof(FunctionFactory), typeof(NumberItem), typeof(CharClassifier), typeof(QuotedStringType), typeof(ElementReference), typeof(FlaggedRecord), typeof(WordDescriptor), typeof(DataToken), typeof(SmallIntToken), typeof(SerialDateItem), typeof(ShortValue), typeof(ShortValueVariant), typeof(CalendarField), typeof(UShortField), typeof(ReferenceToken), typeof(TextNode), typeof(ElementNode), typeof(ComponentNode), typeof(CellRef) };
     internal TokenRegistry2()
     {
         int key = 8;
@@ -87,36 +87,36 @@ class TokenRegistry2
                 this.nameByCode.Add(entry.Code, entry.Name);
             }
 
-            Register(typeof(CellRef), new avd(), CellRef.CreateKinds());
+            Register(typeof(CellRef), new PrimaryRecordFactory(), CellRef.CreateKinds());
             Register(typeof(ErrorToken), new TokenRegistry(), ErrorToken.CreateKinds());
-            Register(typeof(BoolToken), new ih(), BoolToken.GetSupportedKinds());
-            Register(typeof(StringConcatOperator), new bev(), StringConcatOperator.Entries());
-            Register(typeof(SingleTokenOperator), new ays(), SingleTokenOperator.Entries());
-            Register(typeof(ArrayLiteral), new j(), ArrayLiteral.GetSupportedTypes());
-            Register(typeof(GridSpan), new auj(), GridSpan.CreateDefaultOrientations());
-            Register(typeof(a0n), new azs(), a0n.a());
-            Register(typeof(Segment), new ama(), Segment.a());
-            Register(typeof(CellRecord3), new h8(), CellRecord3.CreateKinds());
+            Register(typeof(BoolToken), new BasicRecordFactory(), BoolToken.GetSupportedKinds());
+            Register(typeof(StringConcatOperator), new ExtendedRecordFactory(), StringConcatOperator.Entries());
+            Register(typeof(SingleTokenOperator), new LabelRecordFactory(), SingleTokenOperator.Entries());
+            Register(typeof(ArrayLiteral), new NamedRecordFactory(), ArrayLiteral.GetSupportedTypes());
+            Register(typeof(GridSpan), new TableRecordFactory(), GridSpan.CreateDefaultOrientations());
+            Register(typeof(CallFactory), new ControlRecordFactory(), CallFactory.CreateEntries());
+            Register(typeof(Segment), new MemberFactory(), Segment.a());
+            Register(typeof(CellRecord3), new CellRecordFactory(), CellRecord3.CreateKinds());
             Register(typeof(a1e), new FunctionTokenFactory(), a1e.a());
             Register(typeof(ExtendedRef), new RangeFactory(), ExtendedRef.a());
-            Register(typeof(bdo), new afz(), bdo.a());
+            Register(typeof(FunctionFactory), new BaseRecordFactory(), FunctionFactory.CreateEntries());
             Register(typeof(NumberItem), new DocumentFactory(), NumberItem.a());
-            Register(typeof(ca), new abb(), ca.a());
-            Register(typeof(pu), new ig(), pu.a());
+            Register(typeof(CharClassifier), new CaptionRecordFactory(), CharClassifier.CreateEntries());
+            Register(typeof(QuotedStringType), new LiteralFactory(), QuotedStringType.CreateEntries());
             Register(typeof(ElementReference), new ReferenceTokenFactory(), ElementReference.GetVariants());
-            Register(typeof(aq8), new n5(), aq8.a());
-            Register(typeof(bce), new avp(), bce.a());
-            Register(typeof(ak8), new tl(), ak8.a());
-            Register(typeof(SmallIntToken), new azw(), SmallIntToken.GetSupportedKinds());
-            Register(typeof(SerialDateItem), new aso(), SerialDateItem.a());
-            Register(typeof(ShortValue), new ab9(), ShortValue.CreateDefaultOrientations());
-            Register(typeof(ShortValueVariant), new ak5(), ShortValueVariant.CreateDefaultOrientations());
-            Register(typeof(CalendarField), new tf(), CalendarField.CreateKinds());
-            Register(typeof(UShortField), new bfg(), UShortField.GetWordKinds());
-            Register(typeof(afv), new ap2(), afv.a());
-            Register(typeof(TextNode), new DefaultNodeFactory(), TextNode.a());
-            Register(typeof(ElementNode), new UiNodeFactory(), ElementNode.a());
-            Register(typeof(ComponentNode), new WfNodeFactory(), ComponentNode.a());
+            Register(typeof(FlaggedRecord), new InstructionEmitter(), FlaggedRecord.CreateEntries());
+            Register(typeof(WordDescriptor), new avp(), WordDescriptor.CreateDefaultOrientations());
+            Register(typeof(DataToken), new DataRecordFactory(), DataToken.a());
+            Register(typeof(SmallIntToken), new FormatRecordFactory(), SmallIntToken.GetSupportedKinds());
+            Register(typeof(SerialDateItem), new StyleRecordFactory(), SerialDateItem.CreateEntries());
+            Register(typeof(ShortValue), new ElementFactory2(), ShortValue.CreateDefaultOrientations());
+            Register(typeof(ShortValueVariant), new NameRecordFactory(), ShortValueVariant.CreateDefaultOrientations());
+            Register(typeof(CalendarField), new PlaceholderRecordFactory(), CalendarField.CreateKinds());
+            Register(typeof(UShortField), new EmptyRecordFactory(), UShortField.GetWordKinds());
+            Register(typeof(ReferenceToken), new DefaultTokenFactory(), ReferenceToken.a());
+            Register(typeof(TextNode), new DefaultNodeFactory(), TextNode.CreateDefaultOrientations());
+            Register(typeof(ElementNode), new UiNodeFactory(), ElementNode.GetRecordTypes());
+            Register(typeof(ComponentNode), new WfNodeFactory(), ComponentNode.GetRecordTypes());
         }
         catch (Exception)
         {

@@ -61,51 +61,79 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         blocks = ExcelReferenceParser.a(accessor, offset, payloadLength, out consumed, context);
     }
 
-    public byte[] Payload {
-        get { return payload; }
-        set {
-            payload = value;
-            payloadLength = value == null ? (ushort)0 : (ushort)value.Length;
-        }
+    public byte[] Payload() {
+        return payload;
     }
 
-    public ushort PayloadLength {
-        get { return payloadLength; }
+    public void Payload(byte[] value) {
+        payload = value;
+        payloadLength = value == null ? (ushort)0 : (ushort)value.Length;
     }
 
-    public int Left {
-        get { return left; }
-        set { left = value; }
+    public ushort PayloadLength() {
+        return payloadLength;
     }
 
-    public int Top {
-        get { return top; }
-        set { top = value; }
+    /// <summary>First column.</summary>
+    public int Entries() {
+        return left;
     }
 
-    public FormulaToken[] Blocks {
-        get { return blocks; }
-        set { blocks = value; }
+    public void Left(int value) {
+        left = value;
     }
 
-    FormulaToken[] IPageLayout.Columns {
-        get { return this.Blocks; }
+    /// <summary>First row.</summary>
+    public int Top() {
+        return top;
     }
 
-    public int Width {
-        get { return width; }
-        set { width = value; }
+    public void Top(int value) {
+        top = value;
     }
 
-    public int Height {
-        get { return height; }
-        set { height = value; }
+    public FormulaToken[] Blocks() {
+        return blocks;
+    }
+
+    /// <summary>The tokens, and their bytes.</summary>
+    public void Blocks(FormulaToken[] value) {
+        int length;
+        blocks = value;
+        Payload(ExcelReferenceParser.EncodeTokens(value, out length, SerializationContext.Default2));
+        payloadLength = (ushort)length;
+    }
+
+    FormulaToken[] IPageLayout.Columns() {
+        return this.Blocks();
+    }
+
+    /// <summary>Last column.</summary>
+    public int Width() {
+        return width;
+    }
+
+    public void Width(int value) {
+        width = value;
+    }
+
+    /// <summary>Last row.</summary>
+    public int Height() {
+        return height;
+    }
+
+    public void Height(int value) {
+        height = value;
+    }
+
+    public int Level() {
+        return this.Height();
     }
 
     internal override int GetFixedSize(){ return 8; }
 
-    public ushort Entries {
-        get { return entries; }
+    public ushort GetEntries() {
+        return entries;
     }
 }
 
@@ -128,8 +156,8 @@ internal class CellRecord3 : CellRef {
     public CellRecord3(BinaryAccessor accessor, int offset, SerializationContext context) : base(accessor, offset, context) {
     }
 
-    public override TokenKind3 Kind {
-        get { return TokenKind3.Composite; }
+    public override TokenKind3 Kind() {
+        return TokenKind3.Composite;
     }
 
     public override int GetSize(SerializationContext context) {

@@ -333,7 +333,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
         {
             return null;
         }
-        return token.Value();
+        return token.Value;
     }
 
 

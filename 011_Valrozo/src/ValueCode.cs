@@ -117,6 +117,8 @@ internal enum ValueCode : int
 	/// CustomFunction has no fixed count, as its arguments depend on the function being called.
 	/// </summary>
 	CustomFunction = 255,
+	Unknown = CustomFunction,
+	UserDefined = CustomFunction,
 	[DefaultValue(1)]
 	CustomRepeat = 240,
 	[DefaultValue(1)]

@@ -99,7 +99,7 @@ internal class WordDescriptor : GridSpan
 		}
 
 		FormulaToken result = new GridSpan(top, left, bottom, right, Secondary(), Tertiary());
-		int code = OrientationToCode(Orientation());
+		int code = OrientationToCode(GetKind());
 		result.SetOrientation(GridSpan.IntToKind(code));
 
 		return result;

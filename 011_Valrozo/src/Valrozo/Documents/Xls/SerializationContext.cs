@@ -7,6 +7,8 @@ namespace Valrozo.Documents.Xls
     {
         Default2,
         Long,
-        Compact
+        Compact,
+        // The BIFF8 name some records use.
+        Short = Default2
     }
 }
