@@ -62,45 +62,47 @@ internal abstract class DataRecordBase : RecordBase2, CellAddress
 
     #region Accessors
 
-    public int RightValue
+    /// <summary>Column of the cell.</summary>
+    public int RightValue()
     {
-        get
-        {
-            return rightValue;
-        }
-        set
-        {
-            rightValue = value;
-        }
+        return rightValue;
     }
 
-    public ushort ShortValue
+    public void RightValue(int value)
     {
-        get
-        {
-            return shortValue;
-        }
-        set
-        {
-            shortValue = value;
-        }
+        rightValue = value;
+    }
+
+    /// <summary>Index of the cell's XF record.</summary>
+    public ushort ShortValue()
+    {
+        return shortValue;
+    }
+
+    public void ShortValue(ushort value)
+    {
+        shortValue = value;
     }
 
     void CellAddress.SetChecksum(ushort value)
     {
-        ShortValue = value;
+        ShortValue(value);
     }
 
-    public int LeftValue
+    /// <summary>Row of the cell.</summary>
+    public int LeftValue()
     {
-        get
-        {
-            return leftValue;
-        }
-        set
-        {
-            leftValue = value;
-        }
+        return leftValue;
+    }
+
+    public void LeftValue(int value)
+    {
+        leftValue = value;
+    }
+
+    public RecordKind2 Kind()
+    {
+        return GetKind();
     }
 
     #endregion Accessors

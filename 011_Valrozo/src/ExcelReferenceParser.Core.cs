@@ -587,7 +587,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	#region Shared formulas
 
 	/// <summary>The formula of a shared formula as it stands in the cell at <paramref name="row"/>, <paramref name="column"/>.</summary>
-	internal static FormulaToken[] BuildTokens(RecordBlock2 block, Document2 document, int column, int row)
+	internal static FormulaToken[] BuildTokens(RecordBlock2 block, Document2 document, int row, int column)
 	{
 		FormulaToken[] shared = block.Blocks();
 		FormulaToken[] tokens = new FormulaToken[shared.Length];
