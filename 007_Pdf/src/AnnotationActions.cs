@@ -3,7 +3,7 @@ internal class AnnotationActions : IColorSpace {
     /// Other action slots are passed through to this object, while the mouse-down, focus, key and
     /// validate triggers live in this class's own dictionary.
     /// </summary>
-    public AnnotationActions(n0 annotationActions) {
+    public AnnotationActions(WidgetActions annotationActions) {
         if (annotationActions == null) {
             throw new System.ArgumentNullException("annotationActrions");
         }
@@ -82,7 +82,7 @@ internal class AnnotationActions : IColorSpace {
     /// Exposes only the local dictionary; the actions passed through are stored by the wrapped
     /// object.
     /// </summary>
-    ContentEntry IColorSpace.b() {
+    ContentEntry IColorSpace.GetContentEntry() {
         return this.dictionary;
     }
     public mi GetValidateAction() {
@@ -94,7 +94,7 @@ internal class AnnotationActions : IColorSpace {
             this.dictionary.a("V", this.validateAction);
         }
     }
-    private n0 annotationActions;
+    private WidgetActions annotationActions;
     private mi mouseDownAction;
     private mi focusAction;
     private mi keyAction;

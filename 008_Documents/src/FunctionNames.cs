@@ -1,3 +1,5 @@
+extern alias xls;
+using FormulaFunction = xls::ValueCode;
 using System;
 
 /// <summary>

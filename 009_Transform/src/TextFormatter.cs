@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Valrozo.Documents.Transform;
 
 internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 {
@@ -36,7 +37,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         charBuffer = new char[2];
         input = source;
-        input.a((IAutoFlushable)this);
+        input.Initialize((IAutoFlushable)this);
         sink = target;
         sink.a(this.ad(), global::ac.b, (string)null);
         this.isFragment = fragment;
@@ -48,7 +49,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         charBuffer = new char[2];
         input = source;
-        input.a((IAutoFlushable)this);
+        input.Initialize((IAutoFlushable)this);
         this.isFragment = fragment;
         isInitialized = true;
     }
@@ -67,7 +68,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             ChannelHandle channel = this.aa();
             // Passes 9 minus the rank, so a more specific selector gives a smaller number. An
             // id-and-class-and-tag key (rank 7) passes 2; a tag-only key (rank 1) passes 8.
-            channel.a(9 - key.ComparisonRank, styleIds[index]);
+            channel.WriteValue(9 - key.ComparisonRank, styleIds[index]);
         }
     }
 
@@ -194,16 +195,16 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WriteToken(ElementToken token)
     {
-        if (token.d())
+        if (token.IsEscaped())
         {
             // Encoded characters are expanded into the two-char buffer, enough for a surrogate
             // pair.
-            token.a(charBuffer, 0, charBuffer.Length);
-            this.b(charBuffer, 0, ParseSource.a(token.j()));
+            token.ReadInto(charBuffer, 0, charBuffer.Length);
+            this.b(charBuffer, 0, ParseSource.a(token.Value()));
             return;
         }
 
-        this.b(token.b(), token.q(), token.o());
+        this.b(token.Buffer(), token.Offset(), token.Length());
     }
 
     internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
@@ -310,7 +311,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     protected void Process(ParserEvent e)
     {
-        this.current = input.b();
+        this.current = input.Options();
         switch (e)
         {
             case ParserEvent.b:
@@ -397,14 +398,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ApplyAttribute(cx attribute)
     {
-        if (attribute.d())
+        if (attribute.HasNoPrefix())
         {
             attributeHandler = null;
             if (OpcodeTables.Instructions[(byte)this.current.m()].b() != null)
             {
                 for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.m()].b().Length; i++)
                 {
-                    if (attribute.i() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
+                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
                     {
                         continue;
                     }
@@ -413,18 +414,18 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     attributeOpcode = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].a();
                     // A value that is already complete and contiguous is handed straight to the
                     // handler without copying into valueBuffer.
-                    if (attribute.k())
+                    if (attribute.IsTerminal())
                     {
-                        Document.c value = attribute.q();
+                        Document.c value = attribute.ReaderView();
                         if (value.e())
                         {
                             Descriptor handler = attributeHandler;
-                            Document.c text = attribute.q();
+                            Document.c text = attribute.ReaderView();
                             Operand operand = handler.Invoke(text.f(), this);
-                            if (!operand.k())
+                            if (!operand.IsEmpty())
                             {
                                 ChannelHandle channel = this.aa();
-                                channel.a(AttributeCommand, attributeOpcode, operand);
+                                channel.WriteValue(AttributeCommand, attributeOpcode, operand);
                             }
 
                             return;
@@ -444,16 +445,16 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         // Attribute values accumulate into valueBuffer, capped at 4096, until the last piece
         // arrives; the handler then runs once on the whole value.
         this.valueBuffer.a(attribute, 4096);
-        if (!attribute.k())
+        if (!attribute.IsTerminal())
         {
             return;
         }
 
         Operand result = attributeHandler.Invoke(this.valueBuffer.d(), this);
-        if (!result.k())
+        if (!result.IsEmpty())
         {
             ChannelHandle channel = this.aa();
-            channel.a(AttributeCommand, attributeOpcode, result);
+            channel.WriteValue(AttributeCommand, attributeOpcode, result);
         }
 
         this.valueBuffer.g();
@@ -466,33 +467,33 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
-                EncodingKind kind = token.h();
+                EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
                     this.h(1);
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.j(token.c());
+                    this.j(token.GetIntValue());
                 }
                 else
                 {
-                    this.i(token.c());
+                    this.i(token.GetIntValue());
                 }
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
             }
             else if (!this.isFragment)
             {
-                this.g(token.c());
+                this.g(token.GetIntValue());
             }
             else
             {
-                this.i(token.c());
+                this.i(token.GetIntValue());
             }
         }
     }
@@ -508,28 +509,28 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             while (cursor.b())
             {
                 cx attribute = cursor.ady();
-                if (attribute.i() == FrameTag.eu)
+                if (attribute.Token() == FrameTag.eu)
                 {
                     this.ApplyElementAttribute(node, attribute);
                 }
-                else if (attribute.i() == FrameTag.cm)
+                else if (attribute.Token() == FrameTag.cm)
                 {
                     // An id or class is looked up twice: once with the element's own tag and once
                     // with the universal tag, so both "p.x" and ".x" rules apply. The value is
                     // read with a limit of 60.
-                    Document.c value = attribute.q();
+                    Document.c value = attribute.ReaderView();
                     string id = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
-                else if (attribute.i() == FrameTag.ax)
+                else if (attribute.Token() == FrameTag.ax)
                 {
-                    Document.c value = attribute.q();
+                    Document.c value = attribute.ReaderView();
                     string className = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
                 }
-                else if (attribute.i() != FrameTag.fg)
+                else if (attribute.Token() != FrameTag.fg)
                 {
                     this.ApplyAttribute(attribute);
                 }
@@ -563,7 +564,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ApplyElementAttribute(Parser.ParseNode node, cx attribute)
     {
-        if (attribute.d())
+        if (attribute.HasNoPrefix())
         {
             if (styleBuffer == null)
             {
@@ -578,13 +579,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             styleParser.a(dj.a);
         }
 
-        Document.c value = attribute.q();
+        Document.c value = attribute.ReaderView();
         value.g();
-        Document.c text = attribute.q();
+        Document.c text = attribute.ReaderView();
         text.a((ITextSink)styleBuffer);
         // The value may arrive in pieces; parsing waits until the final piece so declarations are
         // not split.
-        if (!attribute.k())
+        if (!attribute.IsTerminal())
         {
             return;
         }
@@ -611,7 +612,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                         }
 
                         Operand operand = this.EvaluateDeclaration(declaration);
-                        if (operand.k())
+                        if (operand.IsEmpty())
                         {
                             continue;
                         }
@@ -625,7 +626,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                         }
 
                         ChannelHandle channel = this.aa();
-                        channel.a(PropertyCommand, opcode, operand);
+                        channel.WriteValue(PropertyCommand, opcode, operand);
                     }
                 }
             }
@@ -789,7 +790,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     }
 
                     Operand operand = this.EvaluateDeclaration(declaration);
-                    if (!operand.k())
+                    if (!operand.IsEmpty())
                     {
                         properties.a(OpcodeTables.Bindings[index].a(), operand);
                     }
@@ -824,21 +825,21 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         while (reader.e())
         {
             ElementToken token = reader.c();
-            if (token.f())
+            if (token.IsSmall())
             {
                 this.i(1);
             }
-            else if (token.h() != EncodingKind.e)
+            else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
             }
             else if (!this.isFragment)
             {
-                this.g(token.c());
+                this.g(token.GetIntValue());
             }
             else
             {
-                this.i(token.c());
+                this.i(token.GetIntValue());
             }
         }
     }
@@ -882,9 +883,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 if (depth == 0)
                 {
                     ChannelHandle before = this.aa();
-                    before.a(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
+                    before.WriteValue(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
                     ChannelHandle after = this.aa();
-                    after.a(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
+                    after.WriteValue(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
                 }
 
                 depth++;
@@ -897,7 +898,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         ChannelHandle channel = this.aa();
-        Brush added = channel.d();
+        Brush added = channel.Span();
         Brush parent = added.c();
         // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
         // MoveNode.
@@ -939,7 +940,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         // Pulls one parser event per call; 0 means nothing is available yet.
-        ParserEvent next = input.a();
+        ParserEvent next = input.CreateEncoder();
         if (next != 0)
         {
             this.Process(next);

@@ -28,4 +28,8 @@ internal enum CopyFlags2
 	i = Flag2,
 	k = Flag2048,
 	l = Flag8,
+	Shapes = Flag2,
+	Bit1 = Flag2,
+	Bit8 = Flag256,
+	Values = Flag4,
 }

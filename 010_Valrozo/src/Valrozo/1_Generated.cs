@@ -1,5 +1,6 @@
 using System;
 
+using Attributes = PairBitSet;
 using SlotTable = dx;
 using HandlerRef = Descriptor;
 using CharCode = Opcode;
@@ -25,17 +26,20 @@ namespace Valrozo
 					this.theme = theme;
 				}
 
-				public NameToken Style()
+				/// <summary>The attribute name the operand reads.</summary>
+				public NameToken c()
 				{
 					return this.style;
 				}
 
-				public CharCode Layout()
+				/// <summary>The format property it sets.</summary>
+				public CharCode a()
 				{
 					return this.layout;
 				}
 
-				public HandlerRef Theme()
+				/// <summary>The parser of the attribute value.</summary>
+				public HandlerRef b()
 				{
 					return this.theme;
 				}
@@ -60,6 +64,27 @@ namespace Valrozo
 					return this.Slot;
 				}
 
+				// The letters the HTML reader (TextFormatter) uses.
+				public static SlotCursor xi
+				{
+					get { return Empty; }
+				}
+
+				public int a()
+				{
+					return this.Index();
+				}
+
+				public bool c()
+				{
+					return this.IsEmpty();
+				}
+
+				public void xj()
+				{
+					this.Release();
+				}
+
 				public bool IsFirst()
 				{
 					return this.Slot == 0;
@@ -71,7 +96,7 @@ namespace Valrozo
 				/// </summary>
 				public bool IsEmpty()
 				{
-					return this.Table.um[this.Slot].anu.f() && (this.Table.um[this.Slot].anv == null || this.Table.um[this.Slot].anv.Length == 0);
+					return this.Table.um[this.Slot].anu.IsEmpty() && (this.Table.um[this.Slot].anv == null || this.Table.um[this.Slot].anv.Length == 0);
 				}
 
 				public Attributes GetNode()
