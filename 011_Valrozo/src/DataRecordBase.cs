@@ -105,6 +105,16 @@ internal abstract class DataRecordBase : RecordBase2, CellAddress
         return GetKind();
     }
 
+    RecordKind2 CellAddress.ek()
+    {
+        return ek();
+    }
+
+    RecordKind2 CellAddress.GetKind()
+    {
+        return GetKind();
+    }
+
     #endregion Accessors
 
     protected DataRecordBase()
