@@ -432,7 +432,7 @@ internal partial class CollectionHelpers
 	    public static IEnumerable<int> IndexesOfItemUsing<TSource>(IList<TSource> list, TSource value, IEqualityComparer<TSource> comparer)
 	    {
 		    IndexOfIterator<TSource> iterator = new IndexOfIterator<TSource>(-2);
-		    iterator.dom = list;
+		    iterator.InputSource = list;
 		    iterator.ValueCopy = value;
 		    iterator.Comparer = comparer;
 
