@@ -58,6 +58,66 @@ internal class TarConstants : ArchiveHandler, IBatchUpdateable
 		return new ArchiveItemWrapper((ArchiveNode)this.b(fullName, false));
 	}
 
+	// The members below serve TarFile and TarDirectory alike: each takes the item of the full
+	// name and releases it before returning.
+
+	public long StorageOffset(string fullName)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+			return item.Entry.Storage.Handle().Offset();
+	}
+
+	public void Create(CompressedItem owner, string fullName, string kind)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+		{
+			if (item.Entry.IsCreated)
+				throw new CompressedItemExistsException("The " + kind + " already exists.", owner);
+			item.Entry.Create();
+		}
+	}
+
+	public void Delete(CompressedItem owner, string fullName, string kind)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+		{
+			if (!item.Entry.IsCreated)
+				throw new CompressedItemNotFoundException("The " + kind + " does not exist.", owner);
+			item.Entry.Delete();
+		}
+	}
+
+	public bool Exists(string fullName)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+			return item.Entry.IsCreated;
+	}
+
+	public DateTime GetModifiedTime(string fullName)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+			return item.Entry.ModifiedTime;
+	}
+
+	public void SetModifiedTime(string fullName, DateTime value)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+			item.Entry.ModifiedTime = value;
+	}
+
+	/// <summary>
+	/// Gives the item the name (a folder's ends with a separator) in its own folder; returns the new full name.
+	/// </summary>
+	public string Rename(string fullName, string name)
+	{
+		using (ArchiveItemWrapper item = this.a(fullName))
+		{
+			string text = item.Entry.ParentPath + name;
+			item.Entry.Attach(text);
+			return text;
+		}
+	}
+
 	void IBatchUpdateable.BeginUpdate()
 	{
 		this.BeginUpdate((CompressionJob)null);

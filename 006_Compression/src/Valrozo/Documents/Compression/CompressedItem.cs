@@ -146,18 +146,47 @@ namespace Valrozo.Documents.Compression
 		internal abstract bool IsPathRooted(string path);
 		internal abstract bool IsSameAs(CompressedItem target);
 
-		internal abstract FileAttributes DoAttributes { get; set; }
-		internal abstract DateTime DoCreationDateTime { get; set; }
 		internal abstract bool DoExists { get; }
 		internal abstract string DoFullName { get; }
-		internal abstract bool DoHasAttributes { get; }
-		internal abstract bool DoHasCreationDateTime { get; }
-		internal abstract bool DoHasLastAccessDateTime { get; }
-		internal abstract bool DoHasLastWriteDateTime { get; }
-		internal abstract DateTime DoLastAccessDateTime { get; set; }
-		internal abstract DateTime DoLastWriteDateTime { get; set; }
 		internal abstract string DoName { get; set; }
 		internal abstract CompressedDirectory DoParentFolder { get; }
 		internal abstract CompressedDirectory DoRootFolder { get; }
+
+		// An item keeps no attributes and no dates unless it overrides these: the getters give the
+		// plain values and the setters refuse.
+
+		internal virtual FileAttributes DoAttributes
+		{
+			get { return this is CompressedDirectory ? FileAttributes.Directory : FileAttributes.Normal; }
+			set { throw this.NotSupported("attributes"); }
+		}
+
+		internal virtual DateTime DoCreationDateTime
+		{
+			get { return DateTime.MinValue; }
+			set { throw this.NotSupported("a CreationDateTime"); }
+		}
+
+		internal virtual DateTime DoLastAccessDateTime
+		{
+			get { return DateTime.MinValue; }
+			set { throw this.NotSupported("a LastAccessDateTime"); }
+		}
+
+		internal virtual DateTime DoLastWriteDateTime
+		{
+			get { return DateTime.MinValue; }
+			set { throw this.NotSupported("a LastWriteDateTime"); }
+		}
+
+		internal virtual bool DoHasAttributes { get { return false; } }
+		internal virtual bool DoHasCreationDateTime { get { return false; } }
+		internal virtual bool DoHasLastAccessDateTime { get { return false; } }
+		internal virtual bool DoHasLastWriteDateTime { get { return false; } }
+
+		private CompressedItemException NotSupported(string what)
+		{
+			return new CompressedItemException("A " + this.GetType().Name + " does not support " + what + ".", this);
+		}
 	}
 }

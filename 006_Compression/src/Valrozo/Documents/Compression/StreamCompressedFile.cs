@@ -66,36 +66,8 @@ namespace Valrozo.Documents.Compression
 			return file != null && file.stream == this.stream;
 		}
 
-		internal override FileAttributes DoAttributes
-		{
-			get { return FileAttributes.Normal; }
-			set { throw new CompressedItemException("A stream does not support attributes.", this); }
-		}
-
-		internal override DateTime DoCreationDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A stream does not support a CreationDateTime.", this); }
-		}
-
-		internal override DateTime DoLastAccessDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A stream does not support a LastAccessDateTime.", this); }
-		}
-
-		internal override DateTime DoLastWriteDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A stream does not support a LastWriteDateTime.", this); }
-		}
-
 		internal override bool DoExists { get { return true; } }
 		internal override string DoFullName { get { return string.Empty; } }
-		internal override bool DoHasAttributes { get { return false; } }
-		internal override bool DoHasCreationDateTime { get { return false; } }
-		internal override bool DoHasLastAccessDateTime { get { return false; } }
-		internal override bool DoHasLastWriteDateTime { get { return false; } }
 
 		internal override string DoName
 		{

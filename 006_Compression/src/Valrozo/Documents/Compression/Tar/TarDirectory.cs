@@ -30,14 +30,7 @@ namespace Valrozo.Documents.Compression.Tar
 		/// <summary>
 		/// Gets the offset of the folder's header in the archive.
 		/// </summary>
-		public long StorageOffset
-		{
-			get
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.Storage.Handle().Offset();
-			}
-		}
+		public long StorageOffset { get { return this.handler.StorageOffset(this.fullPath); } }
 
 		/// <summary>
 		/// Gets the file of the given name in this folder; it need not exist.
@@ -88,24 +81,14 @@ namespace Valrozo.Documents.Compression.Tar
 
 		internal override void DoCreate(CompressionJob session)
 		{
-			using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-			{
-				if (item.Entry.IsCreated)
-					throw new CompressedItemExistsException("The folder already exists.", this);
-				item.Entry.Create();
-			}
+			this.handler.Create(this, this.fullPath, "folder");
 		}
 
 		internal override void DoDelete(CompressionJob session)
 		{
 			if (this.IsRoot)
 				throw new CompressedItemException("The root folder of an archive cannot be deleted.", this);
-			using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-			{
-				if (!item.Entry.IsCreated)
-					throw new CompressedItemNotFoundException("The folder does not exist.", this);
-				item.Entry.Delete();
-			}
+			this.handler.Delete(this, this.fullPath, "folder");
 		}
 
 		internal override void DoRefresh(CompressionJob session)
@@ -123,53 +106,15 @@ namespace Valrozo.Documents.Compression.Tar
 			return folder != null && (object)folder.handler == (object)this.handler && folder.fullPath == this.fullPath;
 		}
 
-		internal override FileAttributes DoAttributes
-		{
-			get { return FileAttributes.Directory; }
-			set { throw new CompressedItemException("A TarDirectory does not support attributes.", this); }
-		}
-
-		internal override DateTime DoCreationDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A TarDirectory does not support a CreationDateTime.", this); }
-		}
-
-		internal override DateTime DoLastAccessDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A TarDirectory does not support a LastAccessDateTime.", this); }
-		}
-
 		internal override DateTime DoLastWriteDateTime
 		{
-			get
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.ModifiedTime;
-			}
-			set
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					item.Entry.ModifiedTime = value;
-			}
+			get { return this.handler.GetModifiedTime(this.fullPath); }
+			set { this.handler.SetModifiedTime(this.fullPath, value); }
 		}
 
-		internal override bool DoExists
-		{
-			get
-			{
-				if (this.IsRoot)
-					return true;
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.IsCreated;
-			}
-		}
+		internal override bool DoExists { get { return this.IsRoot || this.handler.Exists(this.fullPath); } }
 
 		internal override string DoFullName { get { return this.fullPath; } }
-		internal override bool DoHasAttributes { get { return false; } }
-		internal override bool DoHasCreationDateTime { get { return false; } }
-		internal override bool DoHasLastAccessDateTime { get { return false; } }
 		internal override bool DoHasLastWriteDateTime { get { return !this.IsRoot; } }
 
 		internal override string DoName
@@ -179,12 +124,7 @@ namespace Valrozo.Documents.Compression.Tar
 			{
 				if (this.IsRoot)
 					throw new CompressedItemException("The root folder of an archive cannot be renamed.", this);
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-				{
-					string text = item.Entry.ParentPath + value + Path.DirectorySeparatorChar;
-					item.Entry.Attach(text);
-					this.fullPath = text;
-				}
+				this.fullPath = this.handler.Rename(this.fullPath, value + Path.DirectorySeparatorChar);
 			}
 		}
 

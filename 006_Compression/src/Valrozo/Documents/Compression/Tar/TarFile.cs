@@ -25,33 +25,16 @@ namespace Valrozo.Documents.Compression.Tar
 		/// <summary>
 		/// Gets the offset of the entry's header in the archive.
 		/// </summary>
-		public long StorageOffset
-		{
-			get
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.Storage.Handle().Offset();
-			}
-		}
+		public long StorageOffset { get { return this.handler.StorageOffset(this.fullPath); } }
 
 		internal override void DoCreate(CompressionJob session)
 		{
-			using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-			{
-				if (item.Entry.IsCreated)
-					throw new CompressedItemExistsException("The file already exists.", this);
-				item.Entry.Create();
-			}
+			this.handler.Create(this, this.fullPath, "file");
 		}
 
 		internal override void DoDelete(CompressionJob session)
 		{
-			using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-			{
-				if (!item.Entry.IsCreated)
-					throw new CompressedItemNotFoundException("The file does not exist.", this);
-				item.Entry.Delete();
-			}
+			this.handler.Delete(this, this.fullPath, "file");
 		}
 
 		internal override void DoRefresh(CompressionJob session)
@@ -86,65 +69,20 @@ namespace Valrozo.Documents.Compression.Tar
 			return file != null && (object)file.handler == (object)this.handler && file.fullPath == this.fullPath;
 		}
 
-		internal override FileAttributes DoAttributes
-		{
-			get { return FileAttributes.Normal; }
-			set { throw new CompressedItemException("A TarFile does not support attributes.", this); }
-		}
-
-		internal override DateTime DoCreationDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A TarFile does not support a CreationDateTime.", this); }
-		}
-
-		internal override DateTime DoLastAccessDateTime
-		{
-			get { return DateTime.MinValue; }
-			set { throw new CompressedItemException("A TarFile does not support a LastAccessDateTime.", this); }
-		}
-
 		internal override DateTime DoLastWriteDateTime
 		{
-			get
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.ModifiedTime;
-			}
-			set
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					item.Entry.ModifiedTime = value;
-			}
+			get { return this.handler.GetModifiedTime(this.fullPath); }
+			set { this.handler.SetModifiedTime(this.fullPath, value); }
 		}
 
-		internal override bool DoExists
-		{
-			get
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-					return item.Entry.IsCreated;
-			}
-		}
-
+		internal override bool DoExists { get { return this.handler.Exists(this.fullPath); } }
 		internal override string DoFullName { get { return this.fullPath; } }
-		internal override bool DoHasAttributes { get { return false; } }
-		internal override bool DoHasCreationDateTime { get { return false; } }
-		internal override bool DoHasLastAccessDateTime { get { return false; } }
 		internal override bool DoHasLastWriteDateTime { get { return true; } }
 
 		internal override string DoName
 		{
 			get { return Path.GetFileName(this.fullPath); }
-			set
-			{
-				using (ArchiveItemWrapper item = this.handler.a(this.fullPath))
-				{
-					string text = item.Entry.ParentPath + value;
-					item.Entry.Attach(text);
-					this.fullPath = text;
-				}
-			}
+			set { this.fullPath = this.handler.Rename(this.fullPath, value); }
 		}
 
 		internal override CompressedDirectory DoParentFolder
