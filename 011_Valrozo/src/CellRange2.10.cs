@@ -103,13 +103,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			{
 				return 0;
 			}
-			return handle.e();
+			return handle.SectionIndex();
 		}
 		int num = this.dp();
-		int num2 = this.GetCell(dr, num).dz();
+		int num2 = this.GetCell(dr, num).GetColumnCount();
 		for (int i = dr + 1; i <= dq; i++)
 		{
-			if (num2 != this.GetCell(i, num).dz())
+			if (num2 != this.GetCell(i, num).GetColumnCount())
 			{
 				return -1;
 			}
@@ -203,7 +203,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		this.g(a_);
 	}
 
-	RecordKind2 CellAddress.GetRecordKind()
+	RecordKind2 CellAddress.Kind()
 	{
 		return (RecordKind2)this.GetCurrentState();
 	}
@@ -244,7 +244,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			ArrayList arrayList = this.GetCellList();
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				(arrayList[i] as CellRange).d4(A_0);
+				(arrayList[i] as CellRange).SetNumberFormat(A_0);
 			}
 			return;
 		}
@@ -319,7 +319,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			while (i < count)
 			{
 				CellRange aw = (CellRange)arrayList[i];
-				aw.d6(A_0);
+				aw.SetTimeValue(A_0);
 				i++;
 			}
 			return;
@@ -367,7 +367,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			ArrayList arrayList = this.GetCellList();
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				(arrayList[i] as CellRange).d8(A_0);
+				(arrayList[i] as CellRange).SetValueText(A_0);
 			}
 			return;
 		}
@@ -403,7 +403,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				((CellRange)arrayList[i]).ea(A_0);
+				((CellRange)arrayList[i]).SetValue(A_0);
 			}
 			return;
 		}
@@ -414,7 +414,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			object current = enumerator.Current;
 			for (int i = 0; i < arrayList.Count; i++)
 			{
-				((CellRange)arrayList[i]).ea(current);
+				((CellRange)arrayList[i]).SetValue(current);
 				if (enumerator.MoveNext())
 				{
 					current = enumerator.Current;
@@ -424,7 +424,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		}
 		for (int i = 0; i < arrayList.Count; i++)
 		{
-			((CellRange)arrayList[i]).ea(A_0);
+			((CellRange)arrayList[i]).SetValue(A_0);
 		}
 	}
 
@@ -448,7 +448,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			int count = arrayList.Count;
 			while (i < count)
 			{
-				(arrayList[i] as CellRange).ec(A_0);
+				(arrayList[i] as CellRange).SetStep(A_0);
 				i++;
 			}
 			return;

@@ -99,11 +99,11 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     private int FindFirstMatchIndex(int start, int step, int limit, CellSelector selector)
     {
-        int level = selector(start).e();
+        int level = selector(start).SectionIndex();
         int index = start + step;
         while (index > 0 && index <= limit)
         {
-            if (selector(index).e() < level)
+            if (selector(index).SectionIndex() < level)
                 return index;
             index += step;
         }
@@ -119,7 +119,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             index += step;
             handle = selector(index);
         }
-        while (index > 0 && index <= limit && handle.e() >= level);
+        while (index > 0 && index <= limit && handle.SectionIndex() >= level);
         return index - step;
     }
 
@@ -128,7 +128,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         for (int index = start; index <= end; ++index)
         {
             CellHandle handle = selector(index);
-            if (handle.e() == level && !handle.d())
+            if (handle.SectionIndex() == level && !handle.IsHidden())
                 return index;
         }
         return -1;

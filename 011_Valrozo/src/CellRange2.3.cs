@@ -384,7 +384,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         for (int i = 0; result && i < count; i++)
         {
             CellRange range = items[i] as CellRange;
-            if (!range.HasError())
+            if (!range.IsHidden())
             {
                 return false;
             }
@@ -434,14 +434,14 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     private bool TryClipRange(ref int first, ref int last, int index, CellSelector selector)
     {
-        if (selector.Invoke(first).RightValue() <= 1)
+        if (selector.Invoke(first).SectionIndex() <= 1)
         {
             return true;
         }
         int before = this.FindFirstMatchIndex(first, -1, index, selector);
         int after = this.FindFirstMatchIndex(last, 1, index, selector);
-        int beforeValue = before > 0 ? selector.Invoke(before).RightValue() : 0;
-        int afterValue = after > 0 ? selector.Invoke(after).RightValue() : 0;
+        int beforeValue = before > 0 ? selector.Invoke(before).SectionIndex() : 0;
+        int afterValue = after > 0 ? selector.Invoke(after).SectionIndex() : 0;
         int level = Math.Min(beforeValue, afterValue);
         if (level == 0)
         {
@@ -449,7 +449,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         }
         int start = this.FindLastMatchIndex(first, -1, index, selector, level);
         int end = this.FindLastMatchIndex(last, 1, index, selector, level);
-        int startValue = selector.Invoke(start).RightValue();
+        int startValue = selector.Invoke(start).SectionIndex();
         first = start;
         last = end;
         return this.FindNextMatchIndex(first, last, selector, startValue) != -1;

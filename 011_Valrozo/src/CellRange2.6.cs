@@ -327,7 +327,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	private void SetFlagInRange(int first, int last, CellSelector selector, bool value)
 	{
 		for (int i = first; i <= last; i++)
-			selector.Invoke(i).b(value);
+			selector.Invoke(i).SetHidden(value);
 	}
 
 	internal void SetProtectedIndex(int index)

@@ -31,7 +31,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		int count = items.Count;
 		while (i < count)
 		{
-			((CellRange)items[i]).ef(flag);
+			((CellRange)items[i]).SetHidden(flag);
 			i++;
 		}
 	}
@@ -96,20 +96,20 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			CellHandle handle = selector(index);
 			if (increase)
 			{
-				if (handle.e() < 7)
+				if (handle.SectionIndex() < 7)
 				{
-					handle.SetSectionIndex((ushort)(handle.e() + 1));
+					handle.SetSectionIndex((ushort)(handle.SectionIndex() + 1));
 				}
 			}
-			else if (handle.e() > 0)
+			else if (handle.SectionIndex() > 0)
 			{
-				handle.SetSectionIndex((ushort)(handle.e() - 1));
+				handle.SetSectionIndex((ushort)(handle.SectionIndex() - 1));
 			}
-			if (handle.e() == 0)
+			if (handle.SectionIndex() == 0)
 			{
 				handle.SetHidden(false);
 			}
-			else if (increase && (handle.e() >= 1 || flag))
+			else if (increase && (handle.SectionIndex() >= 1 || flag))
 			{
 				handle.SetHidden(flag);
 			}
@@ -252,19 +252,19 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public string RangeText()
 	{
 		string text = string.Empty;
-		string text2 = this.Handle(this.dp(), this.dr());
+		string text2 = Handle(this.dp(), this.dr());
 		if (this.IsSingleCell())
 		{
 			return text + text2;
 		}
-		string text3 = this.Handle(this.GetColumnEnd(), this.GetRowStart());
+		string text3 = Handle(this.GetColumnEnd(), this.GetRowStart());
 		return text + text2 + ':' + text3;
 	}
 
 	public string FormatAddress()
 	{
 		this.l();
-		return this.FormatRangeAddress(this.dr(), this.dp(), this.GetRowStart(), this.GetColumnEnd());
+		return FormatRangeAddress(this.dr(), this.dp(), this.GetRowStart(), this.GetColumnEnd());
 	}
 
 	public string SheetQualifiedCorner()
@@ -363,7 +363,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (this.IsSingleCell())
 		{
-			return this.ToLinearIndex(this.dp(), this.dr());
+			return ToLinearIndex(this.dp(), this.dr());
 		}
 		return -1L;
 	}
@@ -372,7 +372,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (this.IsSingleCell())
 		{
-			return this.FormatAddress(this.dp(), this.dr());
+			return FormatAddress(this.dp(), this.dr());
 		}
 		return null;
 	}
@@ -469,7 +469,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			return this.GetFormatCode();
 		}
-		return this.GetCommonName(this.GetCellList());
+		return GetCommonName(this.GetCellList());
 	}
 
 	public void SetItemName(string name)

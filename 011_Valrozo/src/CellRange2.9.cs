@@ -127,7 +127,7 @@ internal partial class CellRange2
 		{
 			return CellFormat3.e;
 		}
-		return abi.Key();
+		return abi.Key;
 	}
 
 	public void GetRectangles(CellFormat3 A_0)
@@ -269,7 +269,7 @@ internal partial class CellRange2
 			CellHandle handle = engine.GetColumnInfo(first);
 			if (handle != null)
 			{
-				return handle.e() != 0;
+				return handle.SectionIndex() != 0;
 			}
 			return false;
 		}
@@ -378,12 +378,12 @@ internal partial class CellRange2
 		CellFormula hz = sheet.fw().d(name);
 		if (hz != null)
 		{
-			return hz.c4();
+			return hz.GetReferencedRange();
 		}
 		hz = engine.GetThemeColors().d(name);
 		if (hz != null)
 		{
-			return hz.c4();
+			return hz.GetReferencedRange();
 		}
 		name = name.ToUpper();
 		if (asRange)
@@ -488,7 +488,7 @@ internal partial class CellRange2
 		{
 			return null;
 		}
-		return engine.GetRangeByBounds(qz.Top() + 1, qz.Left() + 1, qz.Bottom() + 1, qz.Right() + 1);
+		return engine.GetRangeByBounds(qz.Top + 1, qz.Left + 1, qz.Bottom + 1, qz.Right + 1);
 	}
 
 	public double GetAverageValue()

@@ -8,16 +8,29 @@ using System.Collections;
 internal partial class CellRange2 : CellRange
 {
 	/// <summary>The worksheet.</summary>
-	private Worksheet engine;
+	protected Worksheet engine;
 
 	/// <summary>The workbook.</summary>
-	private Document2 sheet;
+	protected Document2 sheet;
 
 	/// <summary>Bounds, 1-based: first and last column, first row (<c>RowEnd</c>) and last row (<c>RowStart</c>).</summary>
-	private int ColumnStart;
-	private int ColumnEnd;
-	private int RowEnd;
-	private int RowStart;
+	protected int ColumnStart;
+	protected int ColumnEnd;
+	protected int RowEnd;
+	protected int RowStart;
+
+	/// <summary>The view of a single cell's format, made on first use.</summary>
+	protected BoundWrapper cursor;
+
+	/// <summary>The rich-text writer of the range's text, made on first use.</summary>
+	protected EditSession output;
+
+	/// <summary>The format view attached from a conditional format.</summary>
+	protected CellView format;
+
+	private static Rank[] PrimaryTypes;
+	private static Rank[] SecondaryTypes;
+	private static CellRange2.CellKind[] ModeOptions;
 
 	/// <summary>The records of the range's cells, read once by the members that go through all of them.</summary>
 	private ArrayList cellCache;
@@ -31,6 +44,12 @@ internal partial class CellRange2 : CellRange
 		this.ColumnEnd = Math.Max(firstColumn, lastColumn);
 		this.RowEnd = Math.Min(firstRow, lastRow);
 		this.RowStart = Math.Max(firstRow, lastRow);
+	}
+
+	/// <summary>A range without bounds yet; <see cref="BoundStub"/> places it on one cell after another.</summary>
+	internal CellRange2(OwnerContext owner, Worksheet worksheet)
+		: this(owner, worksheet, 1, 1, 1, 1)
+	{
 	}
 
 	/// <summary>First row.</summary>

@@ -207,7 +207,7 @@ internal partial class CellRange2
         if ( record == null )
         {
             DoubleRecord2 number = ( DoubleRecord2 ) this.Lookup ( RecordKind2.Dirty ) ;
-            number.Value ( value ) ;
+            number.Value = value ;
             record = number ;
         }
         return record ;
@@ -322,9 +322,9 @@ internal partial class CellRange2
             if ( handle.IsCollapsed ( ) )
             {
                 CellHandle next = selector ( i + step ) ;
-                if ( handle.GetOutlineLevel ( ) < next.GetOutlineLevel ( ) )
+                if ( handle.SectionIndex ( ) < next.SectionIndex ( ) )
                 {
-                    i = this.FindLastMatchIndex ( i + step , step , int.MaxValue , selector , next.GetOutlineLevel ( ) ) ;
+                    i = this.FindLastMatchIndex ( i + step , step , int.MaxValue , selector , next.SectionIndex ( ) ) ;
                     handle.SetHidden ( false ) ;
                 }
                 else
@@ -485,7 +485,7 @@ internal partial class CellRange2
             throw new CryptoException ( ) ;
         }
         NodeCollection3 nodes = this.engine.GetHitTester ( ) ;
-        long key = this.ToLinearIndex ( this.ColumnStart , this.RowEnd ) ;
+        long key = ToLinearIndex ( this.ColumnStart , this.RowEnd ) ;
         return nodes.FindSlot ( key ) ;
     }
 }

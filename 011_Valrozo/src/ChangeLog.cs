@@ -121,6 +121,15 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 		return cell;
 	}
 
+	/// <summary>Merges the area of a range.</summary>
+	internal void Register(CellRange range, Toggle mode)
+	{
+		this.a(range.FirstRow(), range.GetRowStart(), range.FirstColumn(), range.GetColumnEnd(), mode);
+	}
+
+	internal RectangleTable.RectangleEntry b(Rectangle cell) { return this.FindEntry(cell); }
+	internal void d(Rectangle area) { this.Clear(area); }
+
 	/// <summary>The merged area a cell lies in, or null.</summary>
 	internal RectangleTable.RectangleEntry FindEntry(Rectangle cell)
 	{

@@ -419,7 +419,7 @@ namespace Valrozo.Documents.Xls
         IWorksheetPart GetWorksheetPart();
 
         [System.Runtime.CompilerServices.SpecialName]
-        int GetRowCount();
+        int FirstRow();
 
         [System.Runtime.CompilerServices.SpecialName]
         int GetColumnCount();

@@ -1,0 +1,112 @@
+/// <summary>
+/// Members of <see cref="CellStore"/> that the cell ranges call: storing a cell record where its address says, finding
+/// the formula cells of a row, the array formulas, and the used rows and columns of a part of the sheet.
+/// </summary>
+internal partial class CellStore
+{
+	/// <summary>Stores a cell record at the row and column it carries.</summary>
+	internal void a(RecordBase2 record, bool keepRange)
+	{
+		CellAddress cell = (CellAddress)record;
+		this.SetCell(cell.LeftValue() + 1, cell.RightValue() + 1, cell);
+	}
+
+	/// <summary>The first column from <paramref name="column"/> on whose cell record is of <paramref name="kind"/>, or past <paramref name="lastColumn"/>.</summary>
+	internal int a(RecordKind2 kind, int row, int column, int lastColumn)
+	{
+		for (; column <= lastColumn; column++)
+		{
+			CellAddress cell = this.GetCell(row, column);
+			if (cell != null && cell.ek() == kind)
+			{
+				return column;
+			}
+		}
+		return column;
+	}
+
+	/// <summary>Keeps an array formula (ARRAY) or data table (TABLE) record with the row of its first cell.</summary>
+	internal void a(StoredRecord table)
+	{
+		int sheetIndex = this.worksheet.GetCurrentIndex();
+		this.rows.GetOrCreateCell(table.Depth(), sheetIndex, true, this.worksheet.hl().GetFormat()).WriteRecordObject(table.Top(), table, sheetIndex);
+	}
+
+	/// <summary>Text typed into a cell, stored as it is.</summary>
+	internal void a(long key, string text)
+	{
+		this.worksheet.SetCellText(CellStore.RowOf(key), CellStore.ColumnOf(key), text, false);
+	}
+
+	internal void b(int row, int column, int style) { this.SetStyle(row, column, style); }
+	internal StoredRecord FindStored(int row, int column) { return this.i(row, column); }
+
+	/// <summary>Last row that holds a cell in the columns from <paramref name="firstColumn"/> to <paramref name="lastColumn"/>.</summary>
+	internal int UpperBound(int firstColumn, int lastColumn)
+	{
+		for (int row = this.worksheet.he(); row >= 1; row--)
+		{
+			if (this.HasCellIn(row, row, firstColumn, lastColumn))
+			{
+				return row;
+			}
+		}
+		return 1;
+	}
+
+	/// <summary>First row that holds a cell in the columns from <paramref name="firstColumn"/> to <paramref name="lastColumn"/>.</summary>
+	internal int UpperLimit(int firstColumn, int lastColumn)
+	{
+		int last = this.worksheet.he();
+		for (int row = 1; row <= last; row++)
+		{
+			if (this.HasCellIn(row, row, firstColumn, lastColumn))
+			{
+				return row;
+			}
+		}
+		return 1;
+	}
+
+	/// <summary>Last column that holds a cell in the rows from <paramref name="firstRow"/> to <paramref name="lastRow"/>.</summary>
+	internal int LowerBound(int firstRow, int lastRow)
+	{
+		for (int column = this.GetLastColumn(); column >= 1; column--)
+		{
+			if (this.HasCellIn(firstRow, lastRow, column, column))
+			{
+				return column;
+			}
+		}
+		return 1;
+	}
+
+	/// <summary>First column that holds a cell in the rows from <paramref name="firstRow"/> to <paramref name="lastRow"/>.</summary>
+	internal int LowerLimit(int firstRow, int lastRow)
+	{
+		int last = this.GetLastColumn();
+		for (int column = 1; column <= last; column++)
+		{
+			if (this.HasCellIn(firstRow, lastRow, column, column))
+			{
+				return column;
+			}
+		}
+		return 1;
+	}
+
+	private bool HasCellIn(int firstRow, int lastRow, int firstColumn, int lastColumn)
+	{
+		for (int row = System.Math.Max(firstRow, 1); row <= lastRow; row++)
+		{
+			for (int column = System.Math.Max(firstColumn, 1); column <= lastColumn; column++)
+			{
+				if (this.GetCell(row, column) != null)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+}
