@@ -376,7 +376,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
 
 	public void ResetMode()
 	{
-		buy = Header.HeaderFlags.Default;
+		headerFlags = Header.HeaderFlags.Default;
 	}
 
 	public void WriteStringRecord(int index, string text, int sheetIndex)

@@ -589,7 +589,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.context = A_0;
     }
 
-    bool IArchiveWriter.IsValid()
+    bool IArchiveWriter.IsWritten()
     {
         return this.IsValid();
     }
@@ -609,7 +609,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         return this.GetOpcode();
     }
 
-    UInt16 CellHandle.GetSectionIndex()
+    UInt16 CellHandle.Level()
     {
         return this.GetSectionIndex();
     }
@@ -619,17 +619,17 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.SetSectionIndex(A_0);
     }
 
-    bool CellHandle.IsEncrypted()
+    bool CellHandle.IsCollapsed()
     {
         return this.IsEncrypted();
     }
 
-    void CellHandle.SetEncrypted(bool A_0)
+    void CellHandle.SetCollapsed(bool A_0)
     {
         this.SetEncrypted(A_0);
     }
 
-    bool CellHandle.IsPacked()
+    bool CellHandle.IsHidden()
     {
         return this.IsPacked();
     }
@@ -639,7 +639,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.SetPacked(A_0);
     }
 
-    UInt16 CellHandle.GetLevel()
+    UInt16 CellHandle.SectionIndex()
     {
         return this.GetLevel();
     }
@@ -649,7 +649,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.SetLevel(A_0);
     }
 
-    UInt16 CellHandle.GetMaxSize()
+    UInt16 CellHandle.MaxSize()
     {
         throw new NotSupportedException();
     }
