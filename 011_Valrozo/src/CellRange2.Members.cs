@@ -272,6 +272,13 @@ internal partial class CellRange2
 	internal IWorksheetPart dx() { return this.GetOutput(); }
 	internal FormulaToken[] e4() { return this.GetFormulaTokens(); }
 
+	/// <summary>Writes values from the cell whose text is <paramref name="name"/> on.</summary>
+	internal void SetValues(string name, double[] values, bool vertical) { this.SetNumericValues(name, values, vertical); }
+	internal void SetValues(string name, int[] values, bool vertical) { this.SetIntValues(name, values, vertical); }
+	internal void SetValues(string name, string[] values, bool vertical) { this.SetTextValues(name, values, vertical); }
+	internal void SetValues(string name, System.Data.DataColumn values, bool vertical) { this.SetColumnValues(name, values, vertical); }
+	internal void SetValues(string name, System.Data.DataTable values, bool headers) { this.SetTableValues(name, values, headers); }
+
 	/// <summary>The formula of the cells, when all have the same one.</summary>
 	public string GetFormula()
 	{

@@ -22,7 +22,7 @@ internal class CellRangeObject : ProxyWrapper, a78
         set
         {
             anchor.StartCode = (ushort)(value.FirstColumn() - 1);
-            anchor.EndCode = (ushort)(value.dy() - 1);
+            anchor.EndCode = (ushort)(value.FirstRow() - 1);
             anchor.MappedValue = (ushort)(value.GetRowStart() - 1);
         }
     }
@@ -61,7 +61,7 @@ internal class CellRangeObject : ProxyWrapper, a78
     {
         anchor = new RangeTableRecord.RangeEntry();
         anchor.StartCode = (ushort)(range.FirstColumn() - 1);
-        anchor.EndCode = (ushort)(range.dy() - 1);
+        anchor.EndCode = (ushort)(range.FirstRow() - 1);
         anchor.MappedValue = (ushort)(range.GetRowStart() - 1);
     }
     public CellRangeObject(OwnerContext context, object target, int firstIndex, int lastIndex, int column) : this(context, target)

@@ -423,12 +423,12 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         {
             throw new ArgumentNullException(Module.Decode("DigitsTemplateMetadata\uE005_\uE006\uE007", 31218));
         }
-        if (!this.Document().fe() && (object)range.ed() != (object)this.Source())
+        if (!this.Document().fe() && (object)range.GetWorksheet() != (object)this.Source())
         {
             throw new ArgumentException(Module.Decode("DigitsTemplateMetadataEx\uE005_\uE006\uE007", 31371));
         }
         block = (CellRange2)range;
-        if ((object)range.ed() == (object)this.Source())
+        if ((object)range.GetWorksheet() == (object)this.Source())
         {
             this.Caption(block.RangeText());
         }

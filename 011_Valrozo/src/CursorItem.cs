@@ -37,7 +37,7 @@ internal class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, wy
         this.rows = new List<PayloadRecord>();
         ms = new MemoryStream();
         this.header.SetKind(PatternFlags.Right);
-        int startRow = area.dy();
+        int startRow = area.FirstRow();
         int endRow = area.GetRowStart();
         int rowCount = endRow - startRow;
         int startCol = area.FirstColumn();
@@ -47,7 +47,7 @@ internal class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, wy
         int col = startCol;
         for (int i = 0; col <= endCol; i++)
         {
-            hashChars[i] = GetHashChars(area.ed(), startRow, endRow, col);
+            hashChars[i] = GetHashChars(area.GetWorksheet(), startRow, endRow, col);
             col++;
         }
         for (int i = 0; i < rowCount; i++)
@@ -80,7 +80,7 @@ internal class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, wy
 
     private int[] GetHashChars(Worksheet sheet, int startRow, int endRow, int col)
     {
-        return mg.a(sheet.GetRangeByPoint(startRow, col).d7()).a(sheet, startRow + 1, endRow, col);
+        return mg.a(sheet.GetRangeByPoint(startRow, col).GetValueText()).a(sheet, startRow + 1, endRow, col);
     }
 
     #region Методы

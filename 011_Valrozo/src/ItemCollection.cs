@@ -320,7 +320,7 @@ internal class ItemCollection : ObservableList, IRowSet
         }
         FormulaToken token1 = (FormulaToken) A_0;
         CellRange range1 = ((IRowFormatter) A_0).Resolve(this.document, A_6);
-        if ((range1 == null) || (range1.ed().gh() != A_1))
+        if ((range1 == null) || (range1.GetWorksheet().gh() != A_1))
         {
             return token1;
         }

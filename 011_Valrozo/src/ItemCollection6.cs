@@ -130,13 +130,13 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 
 	private int IndexOfArea(CellRange area)
 	{
-		int key = area.dy();
+		int key = area.FirstRow();
 		int column = area.FirstColumn();
 		int count = this.Count;
 		for (int i = 0; i < count; i++)
 		{
 			CellRange itemArea = this[i].Area;
-			if (itemArea.dy() == key && itemArea.FirstColumn() == column)
+			if (itemArea.FirstRow() == key && itemArea.FirstColumn() == column)
 			{
 				return i;
 			}

@@ -10,7 +10,7 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
     {
         items = new ArrayList();
         items.AddRange(A_0.GetCells());
-        Worksheet sheet = A_0.ed();
+        Worksheet sheet = A_0.GetWorksheet();
         document = sheet.hl();
     }
 

@@ -61,6 +61,12 @@ internal class ItemList2
 		items = grown;
 	}
 
+	internal BinaryTableReader b(int index) { return this[index]; }
+	internal BinaryTableReader GetAt(int index) { return this[index]; }
+	internal BinaryTableReader GetRecord(int index) { return this[index]; }
+	internal BinaryTableReader GetTable(int index) { return this[index]; }
+	internal void a(int index, BinaryTableReader row) { this[index] = row; }
+
 	internal BinaryTableReader this[int index]
 	{
 		get

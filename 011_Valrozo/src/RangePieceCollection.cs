@@ -178,7 +178,7 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
             throw new NotSupportedException(Module.Decode("", 11));
         }
         HyperlinkCollection result = new HyperlinkCollection(this.GetOwner(), area, true);
-        int num = area.dy();
+        int num = area.FirstRow();
         int num2 = area.FirstColumn();
         int num3 = area.GetRowStart();
         int num4 = area.GetColumnEnd();
@@ -205,7 +205,7 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
             throw new ArgumentNullException(Module.Decode("", 4));
         }
         CellRange range = rangeInfo.Range;
-        int rowStart = range.dy();
+        int rowStart = range.FirstRow();
         int columnStart = range.FirstColumn();
         int rowEnd = range.GetRowStart();
         int columnEnd = range.GetColumnEnd();
@@ -325,7 +325,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
 
     internal Hyperlink(OwnerContext env, object parent, CellRange linkRange) : this(env, parent)
     {
-        this.record.e((ushort)(linkRange.dy() - 1));
+        this.record.e((ushort)(linkRange.FirstRow() - 1));
         this.record.b((ushort)(linkRange.FirstColumn() - 1));
         this.record.c((ushort)(linkRange.GetRowStart() - 1));
         this.record.d((ushort)(linkRange.GetColumnEnd() - 1));
@@ -389,7 +389,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
             this.Range.SetItemName(Module.Decode("", 6));
             if (this.record.aj() == null || this.record.aj().Length == 0)
             {
-                this.Anchor.d4(labelName);
+                this.Anchor.SetNumberFormat(labelName);
             }
         }
         if (labelName.IndexOf('#') == 0)
@@ -508,7 +508,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
         }
         set
         {
-            this.record.e((ushort)(value.dy() - 1));
+            this.record.e((ushort)(value.FirstRow() - 1));
             this.record.b((ushort)(value.FirstColumn() - 1));
             this.record.c((ushort)(value.GetRowStart() - 1));
             this.record.d((ushort)(value.GetColumnEnd() - 1));
@@ -558,7 +558,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
             if (value != this.Location)
             {
                 this.record.c(value);
-                this.Anchor.d4(this.record.aj());
+                this.Anchor.SetNumberFormat(this.record.aj());
             }
         }
     }

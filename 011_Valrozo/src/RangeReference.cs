@@ -25,7 +25,7 @@ internal class RangeReference : ProxyWrapper, er
     public RangeReference(OwnerContext owner, System.Object target, CellRange area) : this(owner, target)
     {
         range = new RangeListRecord.RangeEntry();
-        range.FirstIndex((System.UInt16)(area.dy() - 1));
+        range.FirstIndex((System.UInt16)(area.FirstRow() - 1));
         range.LastIndex((System.UInt16)(area.FirstColumn() - 1));
         range.Stride((System.UInt16)(area.GetColumnEnd() - 1));
     }
@@ -108,7 +108,7 @@ internal class RangeReference : ProxyWrapper, er
 
         range.LastIndex((System.UInt16)(area.FirstColumn() - 1));
         range.Stride((System.UInt16)(area.GetColumnEnd() - 1));
-        range.FirstIndex((System.UInt16)(area.dy() - 1));
+        range.FirstIndex((System.UInt16)(area.FirstRow() - 1));
     }
 
     [System.Runtime.CompilerServices.SpecialName]

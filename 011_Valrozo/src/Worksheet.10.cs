@@ -168,7 +168,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			value = text.Substring(start + 1, end - start - 1).Replace(Module.Decode("14227", 7), Module.Decode("14227", 7));
 			start = end + separatorLength;
 		}
-		range.d8(value);
+		range.SetValueText(value);
 		return start;
 	}
 

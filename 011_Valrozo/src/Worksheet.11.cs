@@ -240,7 +240,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		int			count	=	ranges!=null ? ranges.Length : 0;
 
 		for(int i=0;i<count;i++) {
-			ranges[i].FillDate(value);
+			ranges[i].DateValue(value);
 		}
 	}
 	internal	void	SetNumericValue(string name, double value) {
@@ -256,7 +256,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		int			count	=	ranges!=null ? ranges.Length : 0;
 
 		for(int i=0;i<count;i++) {
-			ranges[i].FillText(value);
+			ranges[i].SetNumberFormat(value);
 		}
 	}
 	internal	void	SetNumericValues(string name, double[] values, bool vertical) {

@@ -175,7 +175,7 @@ internal partial class Worksheet
 		{
 			Entry2 entry = (Entry2)RecordFactory2.Create(RecordKind2.ev);
 			Region2 region = Merges.a(index);
-			entry.a(region.Key());
+			entry.a(region.Key);
 			entry.a(region);
 			records.AddItem((IArchiveWriter)entry);
 		}
@@ -272,7 +272,7 @@ internal partial class Worksheet
 		}
 
 		int column = range.FirstColumn() - 1;
-		int row = range.dy() - 1;
+		int row = range.FirstRow() - 1;
 		selection.c((ushort)column);
 		selection.b((ushort)row);
 		ColumnWidth.RangeSpan span = new ColumnWidth.RangeSpan((ushort)row, (ushort)row, (byte)column, (byte)column);

@@ -69,7 +69,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			{
 				continue;
 			}
-			int newEl = handle.GetLevel();
+			int newEl = handle.SectionIndex();
 			newEl = indexMap[newEl];
 			if (mapAll || newEl == defaultIndex)
 			{
@@ -122,7 +122,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			{
 				continue;
 			}
-			int newEl = handle.GetLevel();
+			int newEl = handle.SectionIndex();
 			if (!indexMap.Contains(newEl))
 			{
 				continue;
@@ -145,7 +145,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			{
 				continue;
 			}
-			int newEl = handle.GetLevel();
+			int newEl = handle.SectionIndex();
 			newEl = indexMap[newEl];
 			handle.SetLevel((ushort)newEl);
 		}

@@ -25,7 +25,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
         for (; iRow < iRowEnd; iRow++)
         {
-            objRow = cellStore.RowData().Cells().GetRecord(iRow);
+            objRow = cellStore.RowData().Cells.GetRecord(iRow);
             if (objRow == null)
             {
                 continue;
@@ -337,16 +337,16 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             throw new ArgumentNullException(Module.Decode("", 11));
         }
 
-        if (objSource.FirstIndex() < 0)
+        if (objSource.FirstIndex < 0)
         {
             return;
         }
 
-        iLast = objSource.LastIndex();
-        for (iRow = objSource.FirstIndex(); iRow <= iLast; iRow++)
+        iLast = objSource.LastIndex;
+        for (iRow = objSource.FirstIndex; iRow <= iLast; iRow++)
         {
-            objSourceRow = objSource.Cells().GetRecord(iRow);
-            objTargetRow = objTarget.Cells().GetRecord(iRow);
+            objSourceRow = objSource.Cells.GetRecord(iRow);
+            objTargetRow = objTarget.Cells.GetRecord(iRow);
 
             if (objSourceRow == null)
             {
@@ -361,7 +361,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
             if (objTargetRow == null)
             {
-                objTargetRow = new BinaryTableReader(iRow, GetEnvironment().GetDefaults(), objTarget.Context().GetVersion());
+                objTargetRow = new BinaryTableReader(iRow, GetEnvironment().GetDefaults(), objTarget.Context.GetVersion());
                 objTarget.SetCell(iRow, objTargetRow);
             }
 
@@ -374,7 +374,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             {
                 SetMinimumColumn(objSourceRow.GetBaseOffset() + 1);
                 SetMinimumColumn(objSourceRow.GetExtraCount() + 1);
-                objTargetRow.MergeFrom(objSourceRow, GetWorkbook().GetMode(), objTarget.Context().GetOptions());
+                objTargetRow.MergeFrom(objSourceRow, GetWorkbook().GetMode(), objTarget.Context.GetOptions());
             }
         }
     }

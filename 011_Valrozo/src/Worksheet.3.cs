@@ -197,13 +197,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                     {
                         region.a(sourceCells);
                     }
-                    region = new Region2(region.Key());
+                    region = new Region2(region.Key);
                     IList cells = new ArrayList();
                     Rectangle cell = new Rectangle(targetColumn + column - 1, targetRow + row - 1, 0, 0);
                     cells.Add(cell);
                     RegionCollection targetRegions = target.Merges;
                     Region2 existing = targetRegions.FindRegion(new Rectangle[] { cell });
-                    if (existing == null || existing.Key() == region.Key())
+                    if (existing == null || existing.Key == region.Key)
                     {
                         region.c(cells);
                         targetRegions.GetOrAddRegion(region);
@@ -245,7 +245,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 int key = item.e6();
                 if (range != null)
                 {
-                    if (range.ed() == source)
+                    if (range.GetWorksheet() == source)
                     {
                         CellFormula copy = items.CloneItem(item, this, itemMap, sheetMap);
                         indexMap[key] = copy.e6();
@@ -294,14 +294,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 throw new System.ArgumentNullException(@"Параметр source не должен быть ссылкой на null.");
             }
             this.Refresh();
-            if (target.ed() != this)
+            if (target.GetWorksheet() != this)
             {
-                Worksheet sheet = target.ed();
+                Worksheet sheet = target.GetWorksheet();
                 return sheet.Combine(source, target, flags);
             }
             CellRange2 targetRange = (CellRange2)target;
             CellRange2 block = (CellRange2)source;
-            int row = source.dy();
+            int row = source.FirstRow();
             int firstColumn = source.FirstColumn();
             if (block.IsSingleCell() && !targetRange.IsSingleCell())
             {
@@ -312,7 +312,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             }
             int sourceRows = source.GetRowStart() - row + 1;
             int sourceColumns = source.GetColumnEnd() - firstColumn + 1;
-            int targetRows = target.GetRowStart() - target.dy() + 1;
+            int targetRows = target.GetRowStart() - target.FirstRow() + 1;
             int targetColumns = target.GetColumnEnd() - target.FirstColumn() + 1;
             int rowRepeats = 1;
             int columnRepeats = 1;

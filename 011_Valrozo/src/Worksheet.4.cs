@@ -25,7 +25,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 int fromColumn = sourceColumn + j;
                 long key = CellRange2.ToLinearIndex(columnIndex, rowIndex);
                 CellRow sourceRows = PickByRegion(fromRow, fromColumn, bounds, rows, cellStore.DefaultRow());
-                BinaryTableReader table = sourceRows.Cells().GetTable(fromRow - 1);
+                BinaryTableReader table = sourceRows.Cells.GetTable(fromRow - 1);
                 CellAddress cell = (table != null) ? table.CreateNode(fromColumn - 1, version) : null;
                 if (cell == null) {
                     store.RemoveCell(key);
@@ -60,9 +60,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                     if ((flags & PrintFlags.Merged) != 0) {
                         AttachRenderer(region, target, rowShift, columnShift);
                     }
-                    targetRows.Cells().GetTable(rowIndex - 1).WriteRecordObject(columnIndex - 1, region, GetOwner().FormatVersion());
+                    targetRows.Cells.GetTable(rowIndex - 1).WriteRecordObject(columnIndex - 1, region, GetOwner().FormatVersion());
                 }
-                BinaryTableReader targetTable = targetRows.Cells().GetTable(rowIndex - 1);
+                BinaryTableReader targetTable = targetRows.Cells.GetTable(rowIndex - 1);
                 if (targetTable != null) {
                     targetTable.WriteRecordFields(columnIndex - 1, anchorRow, anchorColumn, GetOwner().FormatVersion());
                 }

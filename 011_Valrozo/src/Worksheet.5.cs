@@ -97,8 +97,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡럣딥귧듅딣팥", 9));
 		}
 		CellRow row = cellStore.q();
-		int first = row.FirstIndex() + 1;
-		int last = row.LastIndex() + 1;
+		int first = row.FirstIndex + 1;
+		int last = row.LastIndex + 1;
 		int left = bjy;
 		if (left <= 0)
 		{
@@ -165,7 +165,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			throw new ArgumentNullException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡벣", 13));
 		}
 		int num = ((options & CellFlags.a) != 0) ? 0 : 1;
-		int dy = range.dy();
+		int dy = range.FirstRow();
 		int bp = range.FirstColumn();
 		if (dy == 0)
 		{
@@ -212,7 +212,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			dataColumn.DataType = type;
 			if (flag)
 			{
-				dataColumn.ColumnName = GetRangeAccess().GetCell(firstRow, firstColumn + i).d3();
+				dataColumn.ColumnName = GetRangeAccess().GetCell(firstRow, firstColumn + i).GetNumberFormat();
 			}
 			dataTable.Columns.Add(dataColumn);
 		}

@@ -34,7 +34,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	#endregion
 	#region Field3.2.5
-	internal void RenderRange(CellRange A_0) { int bu = 0, bw; for (int bp = A_0.dy(), br = A_0.GetRowStart(); bp <= br; bp++) for (bw = A_0.FirstColumn(), bu = A_0.GetColumnEnd(); bw <= bu; bw += 1) SelectCell(bp, bw); }
+	internal void RenderRange(CellRange A_0) { int bu = 0, bw; for (int bp = A_0.FirstRow(), br = A_0.GetRowStart(); bp <= br; bp++) for (bw = A_0.FirstColumn(), bu = A_0.GetColumnEnd(); bw <= bu; bw += 1) SelectCell(bp, bw); }
 	internal void SelectCell(int A_0, int A_1) { this.Refresh(); this.GridCoreAccess().e(A_0, A_1); }
 	internal bool HasValue(int A_0, int A_1) { this.Refresh(); return cellStore.q().l(A_0, A_1) > 0; }
 	internal ExportState ComputeSpan(int A_0, int A_1, bool A_2) { this.Refresh(); return cellStore.q().a(A_0, A_1, A_2); }
@@ -44,9 +44,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		this.Refresh();
 		if (A_0 < 1 || A_0 > base.k.aw()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
 		CellHandle bp = cells[A_0];
-		return new ItemEditor(base.k, bp != null ? bp.a() : base.k.bo());
+		return new ItemEditor(base.k, bp != null ? bp.Level() : base.k.bo());
 	}
-	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.k, bp != null ? bp.a() : base.k.bo()); }
+	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.k, bp != null ? bp.Level() : base.k.bo()); }
 	internal CellView GetViewAt(int A_0) {
 		if (A_0 >= 1 && A_0 <= base.k.by()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.k, (bp != null && base.k.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.k.bo())); }
 		throw new System.ArgumentOutOfRangeException(Module.Decode("pt_285", 14), A_0, Module.Decode("pt_285", 14));
@@ -125,7 +125,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		if (br.Count != 1) return null;
 		bu = (List<CellRange>)br.Pop(); int ci = bu.Count;
 		if (ci == 1) return bu[0];
-		IItemCollection ck = bu[0].ed().eh(); for (int cm = 0; cm < ci; cm++) ck.b(bu[cm]); return ck;
+		IItemCollection ck = bu[0].GetWorksheet().eh(); for (int cm = 0; cm < ci; cm++) ck.b(bu[cm]); return ck;
 	}
 	#endregion
 }

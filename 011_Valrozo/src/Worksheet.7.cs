@@ -392,7 +392,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (count > 0)
         {
             CellRange first = GetCell(firstColumn, firstRow);
-            first.SetDateValue(values[index]);
+            first.DateValue(values[index]);
             style = ((CellRange2)first).GetStyleIndex();
         }
         for (index = 1; index < count; index++)
@@ -402,7 +402,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 range = LoadCell(firstColumn, firstRow + index, style);
             else
                 range = LoadCell(firstColumn + index, firstRow, style);
-            range.SetDateValue(values[index]);
+            range.DateValue(values[index]);
         }
         return count > 0 ? index : 0;
     }

@@ -18,16 +18,16 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 CellRange cell = this.GetCell(firstColumn + columnIndex, firstRow + rowIndex);
                 switch (kind) {
                 case CellKind.Text:
-                    cell.d4((string)value);
+                    cell.SetNumberFormat((string)value);
                     break;
                 case CellKind.Date:
-                    cell.by((DateTime)value);
+                    cell.DateValue((DateTime)value);
                     break;
                 case CellKind.Time:
-                    cell.d6((TimeSpan)value);
+                    cell.SetTimeValue((TimeSpan)value);
                     break;
                 default:
-                    cell.ea(value);
+                    cell.SetValue(value);
                     break;
                 }
             }
@@ -300,11 +300,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (first == null) {
             throw new ArgumentNullException(Module.Decode("", 1));
         }
-        if ((object)first.l() != (object)second.l()) {
+        if ((object)first.GetTargetProxy() != (object)second.GetTargetProxy()) {
             return null;
         }
-        Rectangle firstBounds = Rectangle.FromLTRB(first.FirstColumn(), first.dy(), first.GetColumnEnd(), first.GetRowStart());
-        Rectangle secondBounds = Rectangle.FromLTRB(second.FirstColumn(), second.dy(), second.GetColumnEnd(), second.GetRowStart());
+        Rectangle firstBounds = Rectangle.FromLTRB(first.FirstColumn(), first.FirstRow(), first.GetColumnEnd(), first.GetRowStart());
+        Rectangle secondBounds = Rectangle.FromLTRB(second.FirstColumn(), second.FirstRow(), second.GetColumnEnd(), second.GetRowStart());
         Rectangle common = Rectangle.Intersect(firstBounds, secondBounds);
         if (common == Rectangle.Empty) {
             return null;

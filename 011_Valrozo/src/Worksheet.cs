@@ -112,7 +112,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
     internal void ApplyFrameWidth(int column)
     {
-        FitTextWidth(column, UsedRange().GetFirstRow(), UsedRange().GetRowStart());
+        FitTextWidth(column, UsedRange().FirstRow(), UsedRange().GetRowStart());
     }
     internal void FitTextWidth(int column, int firstRow, int lastRow)
     {
@@ -187,7 +187,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (store == null)
             throw new ArgumentNullException(Module.Decode("", 9));
 
-        int rowOffset = target.GetFirstRow() - source.GetFirstRow();
+        int rowOffset = target.FirstRow() - source.FirstRow();
         int columnOffset = target.FirstColumn() - source.FirstColumn();
         return store.ArrangeFrame((CellRange2)source, rowOffset, columnOffset, ref rowIndex, ref columnIndex);
     }
@@ -287,7 +287,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
     internal void CheckFrameSizes(CellRange source, CellRange target)
     {
-        if (source.GetRowStart() - source.GetFirstRow() != target.GetRowStart() - target.GetFirstRow()
+        if (source.GetRowStart() - source.FirstRow() != target.GetRowStart() - target.FirstRow()
             || source.GetColumnEnd() - source.FirstColumn() != target.GetColumnEnd() - target.FirstColumn())
         {
             throw new ArgumentException(Module.Decode("", 6));

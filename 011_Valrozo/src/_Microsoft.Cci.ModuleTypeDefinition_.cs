@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 
-internal class CellRow : ICloneable, IDisposable {
+internal partial class CellRow : ICloneable, IDisposable {
 	private ItemList2 cells;
 	private ArrayList pendingEntries;
 	private bool disposed;
@@ -295,7 +295,7 @@ internal class CellRow : ICloneable, IDisposable {
 			return result;
 		}
 		int last = range.GetRowStart() - 1;
-		for (int i = range.dy() - 1; i <= last; i++) {
+		for (int i = range.FirstRow() - 1; i <= last; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell != null) {
 				result.AddRange((ICollection)cell.FindEntries(firstColumn, lastColumn, flag, matchAll, firstOnly, document));
@@ -320,7 +320,7 @@ internal class CellRow : ICloneable, IDisposable {
 			return result;
 		}
 		int last = range.GetRowStart() - 1;
-		for (int i = range.dy() - 1; i <= last; i++) {
+		for (int i = range.FirstRow() - 1; i <= last; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell == null) {
 				continue;
@@ -363,7 +363,7 @@ internal class CellRow : ICloneable, IDisposable {
 			return result;
 		}
 		int last = range.GetRowStart() - 1;
-		for (int i = range.dy() - 1; i <= last; i++) {
+		for (int i = range.FirstRow() - 1; i <= last; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell != null) {
 				result.AddRange((ICollection)cell.FindByName(firstColumn, lastColumn, name, flags, code, firstOnly, document));

@@ -37,7 +37,7 @@ namespace Valrozo.Documents.Xls
 			{
 				DataRow row = table.NewRow();
 				for (int col = this._sheet.hi(); col <= this._sheet.gd(); col++)
-					row[col - 1] = this._sheet.GetRangeByPoint(rowIndex,col).d9();
+					row[col - 1] = this._sheet.GetRangeByPoint(rowIndex,col).GetValue();
 				table.Rows.Add(row);
 			}
 
