@@ -205,11 +205,12 @@ internal abstract class Document2 : IDisposable
 
 	/// <summary>
 	/// A copy of a page dictionary for another page tree: no Parent, and the inheritable entries
-	/// resolved from the source tree.
+	/// resolved from the source tree. Direct arrays and dictionaries (Contents, Resources) are
+	/// copied, so drawing on the copy leaves the source page as it was.
 	/// </summary>
 	internal static PdfDictionary CopyPageDictionary(PdfDictionary page)
 	{
-		PdfDictionary copy = new PdfDictionary(page);
+		PdfDictionary copy = (PdfDictionary)page.Copy();
 		copy.g("Parent");
 		foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 		{
@@ -218,7 +219,7 @@ internal abstract class Document2 : IDisposable
 				ContentEntry inherited = Inherited(page, key);
 				if (inherited != null)
 				{
-					copy.a(key, inherited);
+					copy.a(key, inherited.Copy());
 				}
 			}
 		}
@@ -280,6 +281,11 @@ internal partial class Document : Document2
 	/// <summary>
 	/// The font text is drawn with when none is given: Helvetica 8.
 	/// </summary>
+	public static Font a()
+	{
+		return GetDefaultFont();
+	}
+
 	public static Font GetDefaultFont()
 	{
 		if (defaultFont == null)
@@ -932,6 +938,20 @@ internal abstract partial class Page : IColorSpace
 		return graphics;
 	}
 
+	public PageContext2 GetGraphics()
+	{
+		return p();
+	}
+
+	/// <summary>
+	/// The document the page belongs to.
+	/// </summary>
+	public Document2 f()
+	{
+		LoadedPage loaded = this as LoadedPage;
+		return loaded != null ? loaded.e() : (Document2)((HostContext)this).f();
+	}
+
 	/// <summary>
 	/// The graphics a layer of this page draws with.
 	/// </summary>
@@ -1050,7 +1070,7 @@ internal partial class HostContext : Page
 		get { return section; }
 	}
 
-	public Document f()
+	public new Document f()
 	{
 		return section == null ? null : section.csy as Document;
 	}

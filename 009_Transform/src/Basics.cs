@@ -51,7 +51,7 @@ internal enum LevelKind : int
 
 internal enum ChangeKind : int
 {
-    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3, Encoding = Value1, a = Value0, b = Value1, c = Value2, d = Value3
+    Value0 = 0, Value1 = 1, Value2 = 2, Value3 = 3, Encoding = Value1, a = Value0, b = Value1, c = Value2, d = Value3, InputEncoding = b
 }
 
 internal enum StepKind : int
@@ -212,7 +212,7 @@ internal enum FrameTag : byte
     Value8 = 8, Value31 = 31, Value188 = 188, Value136 = 136, Value220 = 220, Value162 = 162, Value198 = 198,
     Value190 = 190, Value20 = 20, Value98 = 98, Value182 = 182, Value30 = 30, Value6 = 6, Value83 = 83, Value37 = 37,
     Value27 = 27, Value219 = 219, Value23 = 23, Value148 = 148, Value122 = 122, Value108 = 108, Value10 = 10,
-    Value47 = 47, Value171 = 171, Value181 = 181, Unknown = Value0, Text = Value1, Raw = Value2, Plain = Value3,
+    Value47 = 47, Value171 = 171, Value181 = 181, Unknown = fg, Text = Value1, Raw = Value2, Plain = Value3,
     a = Value4, b = Value3, c = Value1, d = Value2, e = Value5, f = Value60, g = Value0, h = Value124, i = Value127,
     j = Value78, k = Value40, l = Value100, m = Value51, n = Value107, o = Value149, p = Value38, q = Value49,
     r = Value160, s = Value77, t = Value165, u = Value217, v = Value16, w = Value42, x = Value28, y = Value79,
@@ -366,20 +366,27 @@ internal enum RtfToken : uint
 internal enum ElementFlags : uint
 {
     Value251658240 = 251658240u, Value0 = 0u, Value234881024 = 234881024u, Value771751936 = 771751936u,
-    Value872415232 = 872415232u, Value855638016 = 855638016u, Value905969664 = 905969664u,
-    Value889192448 = 889192448u, Value218103808 = 218103808u, Value721420288 = 721420288u,
-    Value704643072 = 704643072u, Value0Alt = 0u, Value805306368 = 805306368u, Value939524096 = 939524096u,
-    Value738197504 = 738197504u, Value1174405120 = 1174405120u, Value1207959552 = 1207959552u,
-    Value1191182336 = 1191182336u, Value788529152 = 788529152u, Value687865856 = 687865856u,
-    Value671088640 = 671088640u, Value956301312 = 956301312u, Value486539264 = 486539264u,
-    Value536870912 = 536870912u, Value452984832 = 452984832u, Value503316480 = 503316480u,
-    Value469762048 = 469762048u, Value436207616 = 436207616u, Value419430400 = 419430400u,
-    Value520093696 = 520093696u, Value369098752 = 369098752u, Value352321536 = 352321536u,
-    Value285212672 = 285212672u, Value402653184 = 402653184u, Value385875968 = 385875968u,
-    Value268435456 = 268435456u, Value318767104 = 318767104u, Value335544320 = 335544320u,
-    Value301989888 = 301989888u, Value201326592 = 201326592u, Value134217728 = 134217728u,
-    Value922746880 = 922746880u, Value822083584 = 822083584u, Value16777216 = 16777216u,
-    Value754974720 = 754974720u, Value838860800 = 838860800u, Value973078528 = 973078528u
+    Value872415232 = 872415232u, Value855638016 = 855638016u, Value905969664 = 905969664u, Value889192448 = 889192448u,
+    Value218103808 = 218103808u, Value721420288 = 721420288u, Value704643072 = 704643072u, Value0Alt = 0u,
+    Value805306368 = 805306368u, Value939524096 = 939524096u, Value738197504 = 738197504u,
+    Value1174405120 = 1174405120u, Value1207959552 = 1207959552u, Value1191182336 = 1191182336u,
+    Value788529152 = 788529152u, Value687865856 = 687865856u, Value671088640 = 671088640u, Value956301312 = 956301312u,
+    Value486539264 = 486539264u, Value536870912 = 536870912u, Value452984832 = 452984832u, Value503316480 = 503316480u,
+    Value469762048 = 469762048u, Value436207616 = 436207616u, Value419430400 = 419430400u, Value520093696 = 520093696u,
+    Value369098752 = 369098752u, Value352321536 = 352321536u, Value285212672 = 285212672u, Value402653184 = 402653184u,
+    Value385875968 = 385875968u, Value268435456 = 268435456u, Value318767104 = 318767104u, Value335544320 = 335544320u,
+    Value301989888 = 301989888u, Value201326592 = 201326592u, Value134217728 = 134217728u, Value922746880 = 922746880u,
+    Value822083584 = 822083584u, Value16777216 = 16777216u, Value754974720 = 754974720u, Value838860800 = 838860800u,
+    Value973078528 = 973078528u, a = Value251658240, b = Value0, c = Value234881024, d = Value771751936,
+    e = Value872415232, f = Value855638016, g = Value905969664, h = Value889192448, i = Value218103808,
+    j = Value721420288, k = Value704643072, l = Value0Alt, m = Value805306368, n = Value939524096, o = Value738197504,
+    p = Value1174405120, q = Value1207959552, r = Value1191182336, s = Value788529152, t = Value687865856,
+    u = Value671088640, v = Value956301312, w = Value486539264, x = Value536870912, y = Value452984832,
+    z = Value503316480, aa = Value469762048, ab = Value436207616, ac = Value419430400, ad = Value520093696,
+    ae = Value369098752, af = Value352321536, ag = Value285212672, ah = Value402653184, ai = Value385875968,
+    aj = Value268435456, ak = Value318767104, al = Value335544320, am = Value301989888, an = Value201326592,
+    ao = Value134217728, ap = Value922746880, aq = Value822083584, ar = Value16777216, @as = Value754974720,
+    at = Value838860800, au = Value973078528
 }
 
 internal enum ThreeState : byte
