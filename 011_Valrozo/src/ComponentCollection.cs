@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 [global::System.Reflection.DefaultMember("Item")]
-internal class ComponentCollection : ObservableList, IElementList2
+internal partial class ComponentCollection : ObservableList, IElementList2
 {
 	global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 
 /// <summary>Представляет коллекцию ссылок на записи XF.</summary>
-internal class NodeCollection4 : ObservableList
+internal partial class NodeCollection4 : ObservableList
 {
     // Fields
 

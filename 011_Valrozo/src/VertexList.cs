@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-internal class VertexList : ObservableList {
+internal partial class VertexList : ObservableList {
 	private const int Reserved = 21;
 
 	Hashtable registered = null;

@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>The members of the style collection (<see cref="ComponentCollection"/>) that its callers use under other names.</summary>
+internal partial class ComponentCollection
+{
+	internal CellView GetStyle(string name) { return this.GetItem(name); }
+	internal CellView GetStyle(int index) { return this.GetItem(index); }
+	internal CellView GetByName(string name) { return this.GetItem(name); }
+	internal CellView e(string name) { return this.GetItem(name); }
+	internal CellView b(string name) { return this.GetItem(name); }
+	internal bool c(string name) { return this.ContainsStyle(name); }
+	internal bool Contains(string name) { return this.ContainsStyle(name); }
+	internal CellStyle3 Find(int index) { return this.FindByIndex(index); }
+	internal CellView CreateStyle(string name) { return this.Add(name); }
+	internal void AddStyle(CellView style) { this.Add(style); }
+	internal void InsertStyle(int index, CellView style) { this.AddAt(index, style); }
+	internal void RemoveStyle(string name) { this.Remove(name); }
+	internal void a(FlagSet record) { this.Add(record); }
+
+	internal Hashtable a(Document2 source, Sizing mode, out Dictionary<int, int> indexMap, out Dictionary<int, int> formatMap)
+	{
+		return this.Merge(source, mode, out indexMap, out formatMap);
+	}
+}
