@@ -170,6 +170,46 @@ internal class RecordStreamWriter
 		Write(A_0.a().Value);
 	}
 
+	public virtual void Write(UInt16Value A_0)
+	{
+		Write(A_0.GetUInt16().Value);
+	}
+
+	public virtual void Write(SByteValue A_0)
+	{
+		Write(A_0.GetSByte().Value);
+	}
+
+	public virtual void Write(Int16Value A_0)
+	{
+		Write(A_0.GetInt16().Value);
+	}
+
+	public virtual void Write(UInt32Value A_0)
+	{
+		Write(A_0.GetUInt32().Value);
+	}
+
+	public virtual void Write(UInt64Value A_0)
+	{
+		Write(A_0.GetUInt64().Value);
+	}
+
+	public virtual void Write(IntegerValue A_0)
+	{
+		Write(A_0.GetInteger().Value);
+	}
+
+	public virtual void Write(LongValue A_0)
+	{
+		Write(A_0.GetLong().Value);
+	}
+
+	public virtual void Write(ByteValue2 A_0)
+	{
+		Write(A_0.GetByte().Value);
+	}
+
 	public virtual long GetOffset()
 	{
 		return GetStream().Position;

@@ -115,6 +115,11 @@ internal class UnicodeStringValue : BinaryValue
 		return encoding.GetBytes(this.GetText());
 	}
 	
+	public override void SetBytes(byte[] value)
+	{
+		this.SetText(value == null ? null : encoding.GetString(value));
+	}
+
 	public override string ToString()
 	{
 		return this.GetText();

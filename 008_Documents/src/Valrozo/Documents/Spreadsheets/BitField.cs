@@ -6,7 +6,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 	/// A 16-bit value that may be absent, with helpers to read and write bit ranges inside it.
 	/// </summary>
 	[DebuggerDisplay("{Value}")]
-	internal class BitField : StoredValue
+	internal class BitField : BitFieldBase
 	{
 		/// <summary>
 		/// Wider inputs are truncated to the low 16 bits, so 0x10001 becomes 1.

@@ -1,0 +1,104 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Valrozo.Documents.Spreadsheets;
+using Valrozo.Documents.Spreadsheets.Formats;
+using Xunit;
+
+namespace Valrozo.Documents.Spreadsheets.Tests
+{
+    /// <summary>
+    /// The binary layer of the XLS jobs (J5, J6): compound files and record values, checked
+    /// against Debian's olefile (python3-olefile).
+    /// </summary>
+    public class BinaryTests
+    {
+        private static string Python(string script, params string[] args)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "check-" + Guid.NewGuid().ToString("N") + ".py");
+            File.WriteAllText(file, script);
+            ProcessStartInfo info = new ProcessStartInfo("/usr/bin/python3", "\"" + file + "\" \"" + string.Join("\" \"", args) + "\"");
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            info.UseShellExecute = false;
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                string error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                File.Delete(file);
+                Assert.True(process.ExitCode == 0, error);
+                return output.Trim();
+            }
+        }
+
+        private static byte[] Bytes(int count, int seed)
+        {
+            byte[] data = new byte[count];
+            new Random(seed).NextBytes(data);
+            return data;
+        }
+
+        [Fact]
+        public void CompoundFileWrittenIsReadByOlefileAndBack()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "cfb-" + Guid.NewGuid().ToString("N") + ".bin");
+            byte[] big = Bytes(70000, 1);
+            byte[] small = Bytes(300, 2);
+            using (CompoundFileWriter writer = new CompoundFileWriter(Guid.Empty))
+            {
+                writer.AddStream("Workbook", new CommittableStream(big));
+                writer.AddStream("\u0005SummaryInformation", new CommittableStream(small));
+                writer.AddStream("Empty", new CommittableStream());
+                writer.Save(path);
+            }
+            string listing = Python("import olefile,sys,hashlib\nf=olefile.OleFileIO(sys.argv[1])\n" +
+                "print(';'.join('%s=%d:%s'%(n[0].replace('\\x05','#'),f.get_size(n[0]),hashlib.md5(f.openstream(n[0]).read()).hexdigest()[:8]) for n in sorted(f.listdir())))", path);
+            Assert.Equal("#SummaryInformation=300:" + Md5(small) + ";Empty=0:" + Md5(new byte[0]) + ";Workbook=70000:" + Md5(big), listing);
+
+            using (CompoundFileReader reader = new CompoundFileReader())
+            using (FileStream stream = File.OpenRead(path))
+            {
+                reader.Load(stream);
+                Assert.Equal(big, ((MemoryStream)reader.Streams["WORKBOOK"]).ToArray());
+                Assert.Equal(small, ((MemoryStream)reader.Streams["\u0005SummaryInformation"]).ToArray());
+                IPrintable missing;
+                Assert.False(reader.Streams.TryGetValue("Book", out missing));
+            }
+            File.Delete(path);
+        }
+
+        /// <summary>
+        /// 8 MB need more than the 109 allocation-table sectors the header lists, so the table
+        /// extension sectors are written and read.
+        /// </summary>
+        [Fact]
+        public void CompoundFileWithTableExtensionSectors()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "cfb-" + Guid.NewGuid().ToString("N") + ".bin");
+            byte[] big = Bytes(8 << 20, 3);
+            using (CompoundFileWriter writer = new CompoundFileWriter(Guid.Empty))
+            {
+                writer.AddStream("Workbook", new CommittableStream(big));
+                writer.Save(path);
+            }
+            Assert.Equal("1 " + Md5(big), Python("import olefile,sys,hashlib\nf=olefile.OleFileIO(sys.argv[1])\n" +
+                "print(f.num_difat_sectors, hashlib.md5(f.openstream('Workbook').read()).hexdigest()[:8])", path));
+            using (CompoundFileReader reader = new CompoundFileReader())
+            using (FileStream stream = File.OpenRead(path))
+            {
+                reader.Load(stream);
+                Assert.Equal(big, ((MemoryStream)reader.Streams["Workbook"]).ToArray());
+            }
+            File.Delete(path);
+        }
+
+        private static string Md5(byte[] data)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return BitConverter.ToString(md5.ComputeHash(data)).Replace("-", "").ToLowerInvariant().Substring(0, 8);
+            }
+        }
+    }
+}
