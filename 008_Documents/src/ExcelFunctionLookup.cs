@@ -1,3 +1,5 @@
+using FunctionId = ValueCode;
+
 /// <summary>
 /// Maps worksheet function names to FunctionId values. The name table is built on the first call
 /// and kept in NameTables.NameLookup, so later calls only pay for one hash lookup and one switch.

@@ -1,4 +1,5 @@
 using System;
+using FormulaFunction = ValueCode;
 
 /// <summary>
 /// Maps formula function codes to their display names and back. Each name in GetName must have a

@@ -162,7 +162,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value141:
 			return new a2c();
 		case ColorIndex3.Value144:
-			return new b3b();
+			return new IndexTagRecord();
 		case ColorIndex3.Value146:
 			return new b6p();
 		case ColorIndex3.Value155:
@@ -306,7 +306,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2188:
 			return new anq();
 		case ColorIndex3.Value2190:
-			return new brl();
+			return new TableStylesRecord();
 		case ColorIndex3.Value2194:
 			return new bwr();
 		case ColorIndex3.Value2198:

@@ -1,0 +1,631 @@
+// Record classes that the record factory names for a record type and whose fields no code
+// reads yet: each keeps the record's bytes as read, header included, and writes them back
+// unchanged (see UnknownRecord). The comment gives the record's name in MS-XLS.
+
+/// <summary>FORMULA (0x0006).</summary>
+internal class xu : UnknownRecord
+{
+}
+
+/// <summary>EOF (0x000A).</summary>
+internal class b9x : UnknownRecord
+{
+}
+
+/// <summary>CALCCOUNT (0x000C).</summary>
+internal class bdh : UnknownRecord
+{
+}
+
+/// <summary>CALCMODE (0x000D).</summary>
+internal class qr : UnknownRecord
+{
+}
+
+/// <summary>CALCPRECISION (0x000E).</summary>
+internal class a8f : UnknownRecord
+{
+}
+
+/// <summary>CALCREFMODE (0x000F).</summary>
+internal class aek : UnknownRecord
+{
+}
+
+/// <summary>CALCDELTA (0x0010).</summary>
+internal class ake : UnknownRecord
+{
+}
+
+/// <summary>CALCITER (0x0011).</summary>
+internal class at6 : UnknownRecord
+{
+}
+
+/// <summary>PROTECT (0x0012).</summary>
+internal class b1e : UnknownRecord
+{
+}
+
+/// <summary>PASSWORD (0x0013).</summary>
+internal class d0 : UnknownRecord
+{
+}
+
+/// <summary>HEADER (0x0014).</summary>
+internal class btd : UnknownRecord
+{
+}
+
+/// <summary>EXTERNSHEET (0x0017).</summary>
+internal class awb : UnknownRecord
+{
+}
+
+/// <summary>WINPROTECT (0x0019).</summary>
+internal class byx : UnknownRecord
+{
+}
+
+/// <summary>VERTICALPAGEBREAKS (0x001A).</summary>
+internal class m1 : UnknownRecord
+{
+}
+
+/// <summary>HORIZONTALPAGEBREAKS (0x001B).</summary>
+internal class bp9 : UnknownRecord
+{
+}
+
+/// <summary>NOTE (0x001C).</summary>
+internal class bf6 : UnknownRecord
+{
+}
+
+/// <summary>DATE1904 (0x0022).</summary>
+internal class h7 : UnknownRecord
+{
+}
+
+/// <summary>EXTERNNAME (0x0023).</summary>
+internal class agy : UnknownRecord
+{
+}
+
+/// <summary>RIGHTMARGIN (0x0027).</summary>
+internal class t : UnknownRecord
+{
+}
+
+/// <summary>TOPMARGIN (0x0028).</summary>
+internal class azn : UnknownRecord
+{
+}
+
+/// <summary>BOTTOMMARGIN (0x0029).</summary>
+internal class ara : UnknownRecord
+{
+}
+
+/// <summary>PRINTROWCOL (0x002A).</summary>
+internal class bcg : UnknownRecord
+{
+}
+
+/// <summary>PRINTGRID (0x002B).</summary>
+internal class b0k : UnknownRecord
+{
+}
+
+/// <summary>PRINTSIZE (0x0033).</summary>
+internal class bs9 : UnknownRecord
+{
+}
+
+/// <summary>CONTINUE (0x003C).</summary>
+internal class mn : UnknownRecord
+{
+}
+
+/// <summary>WINDOW1 (0x003D).</summary>
+internal class gl : UnknownRecord
+{
+}
+
+/// <summary>BACKUP (0x0040).</summary>
+internal class yr : UnknownRecord
+{
+}
+
+/// <summary>PANE (0x0041).</summary>
+internal class bjx : UnknownRecord
+{
+}
+
+/// <summary>CODEPAGE (0x0042).</summary>
+internal class ef : UnknownRecord
+{
+}
+
+/// <summary>PLS (0x004D).</summary>
+internal class v5 : UnknownRecord
+{
+}
+
+/// <summary>DCON (0x0050).</summary>
+internal class ba1 : UnknownRecord
+{
+}
+
+/// <summary>DCONREF (0x0051).</summary>
+internal class bv7 : UnknownRecord
+{
+}
+
+/// <summary>DCONNAME (0x0052).</summary>
+internal class a4r : UnknownRecord
+{
+}
+
+/// <summary>DEFCOLWIDTH (0x0055).</summary>
+internal class a8y : UnknownRecord
+{
+}
+
+/// <summary>CRN (0x005A).</summary>
+internal class btg : UnknownRecord
+{
+}
+
+/// <summary>WRITEACCESS (0x005C).</summary>
+internal class z9 : UnknownRecord
+{
+}
+
+/// <summary>OBJ (0x005D).</summary>
+internal class c5 : UnknownRecord
+{
+}
+
+/// <summary>record 0x00F2 (0x00F2).</summary>
+internal class bqq : UnknownRecord
+{
+}
+
+/// <summary>TEMPLATE (0x0060).</summary>
+internal class avt : UnknownRecord
+{
+}
+
+/// <summary>OBJPROTECT (0x0063).</summary>
+internal class b48 : UnknownRecord
+{
+}
+
+/// <summary>COLINFO (0x007D).</summary>
+internal class bb2 : UnknownRecord
+{
+}
+
+/// <summary>GUTS (0x0080).</summary>
+internal class b3i : UnknownRecord
+{
+}
+
+/// <summary>GRIDSET (0x0082).</summary>
+internal class xn : UnknownRecord
+{
+}
+
+/// <summary>HCENTER (0x0083).</summary>
+internal class atn : UnknownRecord
+{
+}
+
+/// <summary>VCENTER (0x0084).</summary>
+internal class axv : UnknownRecord
+{
+}
+
+/// <summary>BOUNDSHEET8 (0x0085).</summary>
+internal class us : UnknownRecord
+{
+}
+
+/// <summary>WRITEPROTECT (0x0086).</summary>
+internal class aby : UnknownRecord
+{
+}
+
+/// <summary>COUNTRY (0x008C).</summary>
+internal class xw : UnknownRecord
+{
+}
+
+/// <summary>HIDEOBJ (0x008D).</summary>
+internal class a2c : UnknownRecord
+{
+}
+
+/// <summary>PALETTE (0x0092).</summary>
+internal class b6p : UnknownRecord
+{
+}
+
+/// <summary>FNGROUPCOUNT (0x009C).</summary>
+internal class bn8 : UnknownRecord
+{
+}
+
+/// <summary>AUTOFILTERINFO (0x009D).</summary>
+internal class a38 : UnknownRecord
+{
+}
+
+/// <summary>SCL (0x00A0).</summary>
+internal class h3 : UnknownRecord
+{
+}
+
+/// <summary>MULRK (0x00BD).</summary>
+internal class a78 : UnknownRecord
+{
+}
+
+/// <summary>DBCELL (0x00D7).</summary>
+internal class xg : UnknownRecord
+{
+}
+
+/// <summary>BOOKBOOL (0x00DA).</summary>
+internal class as5 : UnknownRecord
+{
+}
+
+/// <summary>SCENPROTECT (0x00DD).</summary>
+internal class axs : UnknownRecord
+{
+}
+
+/// <summary>OLESIZE (0x00DE).</summary>
+internal class bij : UnknownRecord
+{
+}
+
+/// <summary>INTERFACEHDR (0x00E1).</summary>
+internal class b2q : UnknownRecord
+{
+}
+
+/// <summary>INTERFACEEND (0x00E2).</summary>
+internal class bli : UnknownRecord
+{
+}
+
+/// <summary>BKHIM (0x00E9).</summary>
+internal class ae8 : UnknownRecord
+{
+}
+
+/// <summary>record 0x00EF (0x00EF).</summary>
+internal class acz : UnknownRecord
+{
+}
+
+/// <summary>LABELSST (0x00FD).</summary>
+internal class akt : UnknownRecord
+{
+}
+
+/// <summary>EXTSST (0x00FF).</summary>
+internal class bb1 : UnknownRecord
+{
+}
+
+/// <summary>TABID (0x013D).</summary>
+internal class a0b : UnknownRecord
+{
+}
+
+/// <summary>USESELFS (0x0160).</summary>
+internal class ao0 : UnknownRecord
+{
+}
+
+/// <summary>DSF (0x0161).</summary>
+internal class bmf : UnknownRecord
+{
+}
+
+/// <summary>USERSVIEWBEGIN (0x01AA).</summary>
+internal class bvg : UnknownRecord
+{
+}
+
+/// <summary>USERSVIEWEND (0x01AB).</summary>
+internal class bdy : UnknownRecord
+{
+}
+
+/// <summary>SUPBOOK (0x01AE).</summary>
+internal class ag9 : UnknownRecord
+{
+}
+
+/// <summary>PROT4REV (0x01AF).</summary>
+internal class lb : UnknownRecord
+{
+}
+
+/// <summary>CONDFMT (0x01B0).</summary>
+internal class anh : UnknownRecord
+{
+}
+
+/// <summary>CF (0x01B1).</summary>
+internal class hr : UnknownRecord
+{
+}
+
+/// <summary>DVAL (0x01B2).</summary>
+internal class f9 : UnknownRecord
+{
+}
+
+/// <summary>TXO (0x01B6).</summary>
+internal class b9o : UnknownRecord
+{
+}
+
+/// <summary>REFRESHALL (0x01B7).</summary>
+internal class t0 : UnknownRecord
+{
+}
+
+/// <summary>HLINK (0x01B8).</summary>
+internal class kd : UnknownRecord
+{
+}
+
+/// <summary>CODENAME (0x01BA).</summary>
+internal class ca1 : UnknownRecord
+{
+}
+
+/// <summary>PROT4REVPASS (0x01BC).</summary>
+internal class aya : UnknownRecord
+{
+}
+
+/// <summary>DV (0x01BE).</summary>
+internal class bhw : UnknownRecord
+{
+}
+
+/// <summary>EXCEL9FILE (0x01C0).</summary>
+internal class aka : UnknownRecord
+{
+}
+
+/// <summary>RECALCID (0x01C1).</summary>
+internal class ahs : UnknownRecord
+{
+}
+
+/// <summary>BLANK (0x0201).</summary>
+internal class a9q : UnknownRecord
+{
+}
+
+/// <summary>NUMBER (0x0203).</summary>
+internal class auu : UnknownRecord
+{
+}
+
+/// <summary>LABEL (0x0204).</summary>
+internal class r3 : UnknownRecord
+{
+}
+
+/// <summary>BOOLERR (0x0205).</summary>
+internal class a9m : UnknownRecord
+{
+}
+
+/// <summary>ROW (0x0208).</summary>
+internal class aez : UnknownRecord
+{
+}
+
+/// <summary>INDEX (0x020B).</summary>
+internal class uc : UnknownRecord
+{
+}
+
+/// <summary>DEFAULTROWHEIGHT (0x0225).</summary>
+internal class b1u : UnknownRecord
+{
+}
+
+/// <summary>WINDOW2 (0x023E).</summary>
+internal class ai5 : UnknownRecord
+{
+}
+
+/// <summary>RK (0x027E).</summary>
+internal class ahf : UnknownRecord
+{
+}
+
+/// <summary>BOF (0x0809).</summary>
+internal class lw : UnknownRecord
+{
+}
+
+/// <summary>BOOKEXT (0x0863).</summary>
+internal class bkt : UnknownRecord
+{
+}
+
+/// <summary>FEATHDR (0x0867).</summary>
+internal class by7 : UnknownRecord
+{
+}
+
+/// <summary>PLV (0x088B).</summary>
+internal class byw : UnknownRecord
+{
+}
+
+/// <summary>COMPAT12 (0x088C).</summary>
+internal class anq : UnknownRecord
+{
+}
+
+/// <summary>STYLEEXT (0x0892).</summary>
+internal class bwr : UnknownRecord
+{
+}
+
+/// <summary>THEME (0x0896).</summary>
+internal class nb : UnknownRecord
+{
+}
+
+/// <summary>COMPRESSPICTURES (0x089B).</summary>
+internal class a71 : UnknownRecord
+{
+}
+
+/// <summary>HEADERFOOTER (0x089C).</summary>
+internal class au : UnknownRecord
+{
+}
+
+/// <summary>TEXTPROPSSTREAM (0x08A5).</summary>
+internal class b84 : UnknownRecord
+{
+}
+
+/// <summary>Units (0x1001).</summary>
+internal class bbt : UnknownRecord
+{
+}
+
+/// <summary>Chart (0x1002).</summary>
+internal class b4m : UnknownRecord
+{
+}
+
+/// <summary>Series (0x1003).</summary>
+internal class a4y : UnknownRecord
+{
+}
+
+/// <summary>DataFormat (0x1006).</summary>
+internal class b6k : UnknownRecord
+{
+}
+
+/// <summary>LineFormat (0x1007).</summary>
+internal class ah : UnknownRecord
+{
+}
+
+/// <summary>PieFormat (0x100B).</summary>
+internal class jg : UnknownRecord
+{
+}
+
+/// <summary>ChartFormat (0x1014).</summary>
+internal class arl : UnknownRecord
+{
+}
+
+/// <summary>Bar (0x1017).</summary>
+internal class b4f : UnknownRecord
+{
+}
+
+/// <summary>FontX (0x1026).</summary>
+internal class a3c : UnknownRecord
+{
+}
+
+/// <summary>Begin (0x1033).</summary>
+internal class boh : UnknownRecord
+{
+}
+
+/// <summary>End (0x1034).</summary>
+internal class v6 : UnknownRecord
+{
+}
+
+/// <summary>Chart3d (0x103A).</summary>
+internal class ox : UnknownRecord
+{
+}
+
+/// <summary>Surf (0x103F).</summary>
+internal class di : UnknownRecord
+{
+}
+
+/// <summary>RadarArea (0x1040).</summary>
+internal class a3y : UnknownRecord
+{
+}
+
+/// <summary>LegendException (0x1043).</summary>
+internal class abx : UnknownRecord
+{
+}
+
+/// <summary>ShtProps (0x1044).</summary>
+internal class azf : UnknownRecord
+{
+}
+
+/// <summary>BRAI (0x1051).</summary>
+internal class bxy : UnknownRecord
+{
+}
+
+/// <summary>SerFmt (0x105D).</summary>
+internal class a7t : UnknownRecord
+{
+}
+
+/// <summary>Chart3DBarShape (0x105F).</summary>
+internal class b54 : UnknownRecord
+{
+}
+
+/// <summary>AxcExt (0x1062).</summary>
+internal class amr : UnknownRecord
+{
+}
+
+/// <summary>SIIndex (0x1065).</summary>
+internal class auc : UnknownRecord
+{
+}
+
+/// <summary>USERBVIEW (0x01A9).</summary>
+internal class SheetMetadataRecord : UnknownRecord
+{
+}
+
+/// <summary>STARTBLOCK (0x0852).</summary>
+internal class RecordAttributes : UnknownRecord
+{
+}
+
+namespace Valrozo.Documents.Spreadsheets.Formats
+{
+    /// <summary>AUTOFILTER (0x009E).</summary>
+    internal class AnchorBodyRecord : UnknownRecord
+    {
+    }
+}
