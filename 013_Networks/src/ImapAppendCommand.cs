@@ -41,7 +41,7 @@ internal class ImapAppendCommand : ImapCommand
       Stream stream = session.GetStream();
       // Rewinds the body so a previously read stream is still sent whole.
       this.MessageBody().Seek(0L, SeekOrigin.Begin);
-      StreamExtensions.CopyAllTo((Stream) this.MessageBody(), stream);
+      StreamExtensions.CopyStreamTo((Stream) this.MessageBody(), stream);
       // CRLF ends the literal and the command; the server then sends the tagged final reply read
       // next.
       stream.Write(new byte[2]{ (byte) 13, (byte) 10 }, 0, 2);
@@ -50,6 +50,20 @@ internal class ImapAppendCommand : ImapCommand
     }
     // Without a continuation the first reply is returned and no message data is sent.
     return new JobList(tag, jobs);
+  }
+
+  /// <summary>
+  /// The APPEND arguments from the stored fields: folder, flags and literal size, for example
+  /// INBOX (\Seen) {148}.
+  /// </summary>
+  public override string ResolveKey(ImapSession session, string arguments)
+  {
+    return string.Format("{0} ({1}) {{{2}}}", this.Mailbox(), this.Flags(), this.Size());
+  }
+
+  public override JobList Load(ImapSession session)
+  {
+    return this.LoadResolved(session, this.ResolveKey(session, null));
   }
 
   public string Mailbox()
