@@ -93,6 +93,52 @@ namespace Valrozo.Documents.Spreadsheets.Tests
             File.Delete(path);
         }
 
+        private static string Fixture(string name)
+        {
+            return Path.Combine(Path.GetDirectoryName(typeof(BinaryTests).Assembly.Location), "Data", name);
+        }
+
+        /// <summary>
+        /// Every record of the Workbook stream of a file made by LibreOffice is parsed by the
+        /// record class that RecordFactory names for its type and written back: the bytes are
+        /// the same, but for font names, which are written one byte a character when they can.
+        /// </summary>
+        [Fact]
+        public void WorkbookStreamRecordsRoundTrip()
+        {
+            byte[] stream;
+            using (CompoundFileReader reader = new CompoundFileReader())
+            using (FileStream file = File.OpenRead(Fixture("book.xls")))
+            {
+                reader.Load(file);
+                stream = ((MemoryStream)reader.Streams["Workbook"]).ToArray();
+            }
+            BlockIndex blocks = new BlockIndex(new RecordReader(stream, 0L, stream.Length), RecordFactory.Instance);
+            MemoryStream output = new MemoryStream();
+            RecordWriter writer = new RecordWriter(output);
+            int count = 0;
+            System.Collections.Generic.List<string> differ = new System.Collections.Generic.List<string>();
+            foreach (System.Collections.Generic.KeyValuePair<ulong, BiffRecord> block in blocks.Blocks())
+            {
+                count++;
+                long start = output.Length;
+                block.Value.aa().WriteTo(writer);
+                byte[] written = new byte[output.Length - start];
+                Array.Copy(output.GetBuffer(), start, written, 0, written.Length);
+                byte[] original = new byte[block.Value.x() - block.Value.w()];
+                Array.Copy(stream, block.Value.w(), original, 0, original.Length);
+                if (((System.Collections.IStructuralEquatable)written).Equals(original, System.Collections.StructuralComparisons.StructuralEqualityComparer))
+                    continue;
+                // FONT writes its name one byte a character when it can: the name is the same.
+                BiffRecord again = new BiffRecord(block.Value.ac(), written.Length - 4, written, 0L, 0L, written.Length);
+                if (block.Value.ac() != 0x31 || !Equals(block.Value.aa().GetNullableByName("fontName.text"), again.aa().GetNullableByName("fontName.text")))
+                    differ.Add(block.Value.ac().ToString("X") + ":" + block.Value.aa().GetType().Name);
+            }
+            Assert.Equal("", string.Join(" ", differ));
+            Assert.True(count > 20);
+            Assert.Equal(2, blocks.UnmatchedSpans().Count - 1);
+        }
+
         private static string Md5(byte[] data)
         {
             using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())

@@ -361,7 +361,7 @@ namespace Valrozo.Documents.Spreadsheets
 
         public string GetName()
         {
-            return this.NameText.Text;
+            return this.NameText.Text();
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace Valrozo.Documents.Spreadsheets
             StreamRange mark = writer.CreateMark("");
             this.RecordType.Render(writer);
             this.RecordSize.Render(writer);
-            string text = this.NameText.Text;
+            string text = this.NameText.Text();
             int num = 0;
             // The indices here must stay the inverse of the table in ReadBody. For example,
             // "Print_Area" maps to 6 in both.
