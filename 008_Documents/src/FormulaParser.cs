@@ -1,0 +1,889 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+// The formula text front end that FormulaConverter.ParseFormula drives: the source reader (avm),
+// the lexer (bff), the parser (au5) and the expression tree (bgj and its nodes) that a visitor
+// (bkh) walks. It reads Excel formula text: numbers, strings, names, cell and range references
+// with an optional sheet, function calls, parentheses and the Excel operators, with Excel's
+// precedence. The operators of ColumnIndex2 that Excel formulas lack (In, Is, FloorDivide...) are
+// never produced.
+
+/// <summary>A position in the formula text.</summary>
+internal struct Cursor
+{
+    /// <summary>The start of the text.</summary>
+    public static readonly Cursor iqr = new Cursor(0);
+
+    private readonly int index;
+
+    public Cursor(int index)
+    {
+        this.index = index;
+    }
+
+    public int Index()
+    {
+        return this.index;
+    }
+}
+
+/// <summary>The state a lexer keeps between reads; the formula lexer keeps none beyond its position.</summary>
+internal class ReaderState
+{
+}
+
+/// <summary>The default lexer and parser state.</summary>
+internal class bm3 : ReaderState
+{
+}
+
+/// <summary>What the reader reads from; formulas come with no further context.</summary>
+internal class ParseContext
+{
+}
+
+/// <summary>What the parser reads: the whole formula expression.</summary>
+internal enum ln
+{
+    ixw
+}
+
+/// <summary>The formula text, read through the given reader.</summary>
+internal class avm : TextReader
+{
+    private readonly TextReader reader;
+
+    /// <summary>The source names where the text comes from; formulas have none.</summary>
+    public avm(TextReader reader, object source)
+    {
+        this.reader = reader;
+    }
+
+    public override int Peek()
+    {
+        return this.reader.Peek();
+    }
+
+    public override int Read()
+    {
+        return this.reader.Read();
+    }
+}
+
+/// <summary>The kinds of formula tokens.</summary>
+internal enum FormulaTokenType
+{
+    End,
+    Number,
+    String,
+    Name,
+    SheetName,
+    Operator,
+    OpenParenthesis,
+    CloseParenthesis,
+    Comma,
+    Colon,
+    Exclamation
+}
+
+/// <summary>One token of formula text.</summary>
+internal class Token
+{
+    private readonly FormulaTokenType type;
+
+    private readonly string text;
+
+    private readonly int start;
+
+    public Token(FormulaTokenType type, string text, int start)
+    {
+        this.type = type;
+        this.text = text;
+        this.start = start;
+    }
+
+    /// <summary>End for the token after the last one, so that the reader can stop.</summary>
+    public ColorIndex2 Kind()
+    {
+        return this.type == FormulaTokenType.End ? ColorIndex2.End : ColorIndex2.Index1;
+    }
+
+    public FormulaTokenType Type
+    {
+        get { return this.type; }
+    }
+
+    public string Text
+    {
+        get { return this.text; }
+    }
+
+    public int Start
+    {
+        get { return this.start; }
+    }
+
+    public override string ToString()
+    {
+        return this.type + " " + this.text;
+    }
+}
+
+/// <summary>
+/// The lexer: splits formula text into numbers, "strings", names (which include cell
+/// references, with their '$'), 'quoted sheet names' and operators. A leading '=' is skipped.
+/// </summary>
+internal class bff : TokenReaderBase
+{
+    private ReaderState state;
+
+    private string text = string.Empty;
+
+    private int position;
+
+    private Token current;
+
+    public bff(ReaderState state, bool verbatim)
+    {
+        this.state = state;
+    }
+
+    public void ek(object source, avm reader, ParseContext context, Cursor start)
+    {
+        this.Read(source, reader, context, start);
+    }
+
+    public override void Read(object source, TextReader reader, ParseContext parseContext, Cursor cursor)
+    {
+        this.text = reader.ReadToEnd();
+        this.position = cursor.Index();
+        while (this.position < this.text.Length && char.IsWhiteSpace(this.text[this.position]))
+        {
+            this.position++;
+        }
+        if (this.position < this.text.Length && this.text[this.position] == '=')
+        {
+            this.position++;
+        }
+    }
+
+    public override object Value
+    {
+        get { return this.current == null ? null : this.current.Text; }
+    }
+
+    public override Cursor Position
+    {
+        get { return new Cursor(this.position); }
+    }
+
+    public override bool IsDone
+    {
+        get { return this.position >= this.text.Length; }
+    }
+
+    public override ReaderState Context
+    {
+        get { return this.state; }
+        set { this.state = value; }
+    }
+
+    public override Token NextToken()
+    {
+        while (this.position < this.text.Length && char.IsWhiteSpace(this.text[this.position]))
+        {
+            this.position++;
+        }
+        int start = this.position;
+        if (this.position >= this.text.Length)
+        {
+            return this.current = new Token(FormulaTokenType.End, string.Empty, start);
+        }
+        char c = this.text[this.position];
+        if (c == '"' || c == '\'')
+        {
+            // Both quote kinds double themselves inside: "a""b" is a"b.
+            StringBuilder builder = new StringBuilder();
+            this.position++;
+            while (true)
+            {
+                if (this.position >= this.text.Length)
+                {
+                    throw new InvalidDataException("Unterminated text in the formula.");
+                }
+                char d = this.text[this.position++];
+                if (d == c)
+                {
+                    if (this.position < this.text.Length && this.text[this.position] == c)
+                    {
+                        builder.Append(c);
+                        this.position++;
+                        continue;
+                    }
+                    break;
+                }
+                builder.Append(d);
+            }
+            return this.current = new Token(c == '"' ? FormulaTokenType.String : FormulaTokenType.SheetName, builder.ToString(), start);
+        }
+        if (char.IsDigit(c) || (c == '.' && this.position + 1 < this.text.Length && char.IsDigit(this.text[this.position + 1])))
+        {
+            while (this.position < this.text.Length && (char.IsDigit(this.text[this.position]) || this.text[this.position] == '.'))
+            {
+                this.position++;
+            }
+            if (this.position < this.text.Length && (this.text[this.position] == 'E' || this.text[this.position] == 'e'))
+            {
+                int exponent = this.position + 1;
+                if (exponent < this.text.Length && (this.text[exponent] == '+' || this.text[exponent] == '-'))
+                {
+                    exponent++;
+                }
+                if (exponent < this.text.Length && char.IsDigit(this.text[exponent]))
+                {
+                    this.position = exponent;
+                    while (this.position < this.text.Length && char.IsDigit(this.text[this.position]))
+                    {
+                        this.position++;
+                    }
+                }
+            }
+            // Digits running into letters make a name, as in the row range 1:1 or a name like 1A.
+            if (this.position < this.text.Length && (char.IsLetter(this.text[this.position]) || this.text[this.position] == '_'))
+            {
+                return this.ReadName(start);
+            }
+            return this.current = new Token(FormulaTokenType.Number, this.text.Substring(start, this.position - start), start);
+        }
+        if (char.IsLetter(c) || c == '_' || c == '$' || c == '\\')
+        {
+            return this.ReadName(start);
+        }
+        this.position++;
+        switch (c)
+        {
+            case '(':
+                return this.current = new Token(FormulaTokenType.OpenParenthesis, "(", start);
+            case ')':
+                return this.current = new Token(FormulaTokenType.CloseParenthesis, ")", start);
+            case ',':
+            case ';':
+                return this.current = new Token(FormulaTokenType.Comma, ",", start);
+            case ':':
+                return this.current = new Token(FormulaTokenType.Colon, ":", start);
+            case '!':
+                return this.current = new Token(FormulaTokenType.Exclamation, "!", start);
+            case '<':
+                if (this.position < this.text.Length && (this.text[this.position] == '=' || this.text[this.position] == '>'))
+                {
+                    this.position++;
+                }
+                return this.current = new Token(FormulaTokenType.Operator, this.text.Substring(start, this.position - start), start);
+            case '>':
+                if (this.position < this.text.Length && this.text[this.position] == '=')
+                {
+                    this.position++;
+                }
+                return this.current = new Token(FormulaTokenType.Operator, this.text.Substring(start, this.position - start), start);
+            case '+':
+            case '-':
+            case '*':
+            case '/':
+            case '^':
+            case '&':
+            case '=':
+            case '%':
+                return this.current = new Token(FormulaTokenType.Operator, c.ToString(), start);
+            default:
+                throw new InvalidDataException("Unexpected character '" + c + "' in the formula.");
+        }
+    }
+
+    private Token ReadName(int start)
+    {
+        while (this.position < this.text.Length && (char.IsLetterOrDigit(this.text[this.position]) || this.text[this.position] == '_' || this.text[this.position] == '.' || this.text[this.position] == '$' || this.text[this.position] == '\\'))
+        {
+            this.position++;
+        }
+        return this.current = new Token(FormulaTokenType.Name, this.text.Substring(start, this.position - start), start);
+    }
+}
+
+/// <summary>
+/// The parser: builds the expression tree of the formula with Excel's precedence, from loosest
+/// to tightest: comparisons, &amp;, + and -, * and /, ^, unary - and +, %, then ranges (:).
+/// </summary>
+internal class au5
+{
+    private readonly bff lexer;
+
+    private Token current;
+
+    public au5(bff lexer, ReaderState state, ln mode, Options2 options)
+    {
+        this.lexer = lexer;
+    }
+
+    /// <summary>Starts reading: the lexer already holds the reader's text.</summary>
+    public void a(avm reader)
+    {
+        this.current = this.lexer.NextToken();
+    }
+
+    /// <summary>Parses the whole formula; text left over after it is an error.</summary>
+    public bgj ad()
+    {
+        bgj expression = this.Comparison();
+        if (this.current.Type != FormulaTokenType.End)
+        {
+            throw new InvalidDataException("Unexpected '" + this.current.Text + "' in the formula.");
+        }
+        return expression;
+    }
+
+    private void Next()
+    {
+        this.current = this.lexer.NextToken();
+    }
+
+    private bool IsOperator(string text)
+    {
+        return this.current.Type == FormulaTokenType.Operator && this.current.Text == text;
+    }
+
+    private bgj Comparison()
+    {
+        bgj left = this.Concatenation();
+        while (this.current.Type == FormulaTokenType.Operator)
+        {
+            ColumnIndex2 kind;
+            switch (this.current.Text)
+            {
+                case "=": kind = ColumnIndex2.w; break;
+                case "<>": kind = ColumnIndex2.x; break;
+                case "<": kind = ColumnIndex2.s; break;
+                case "<=": kind = ColumnIndex2.t; break;
+                case ">": kind = ColumnIndex2.u; break;
+                case ">=": kind = ColumnIndex2.v; break;
+                default: return left;
+            }
+            this.Next();
+            left = new ou(kind, left, this.Concatenation());
+        }
+        return left;
+    }
+
+    private bgj Concatenation()
+    {
+        bgj left = this.Additive();
+        while (this.IsOperator("&"))
+        {
+            this.Next();
+            left = new ou(ColumnIndex2.l, left, this.Additive());
+        }
+        return left;
+    }
+
+    private bgj Additive()
+    {
+        bgj left = this.Multiplicative();
+        while (this.IsOperator("+") || this.IsOperator("-"))
+        {
+            ColumnIndex2 kind = this.current.Text == "+" ? ColumnIndex2.f : ColumnIndex2.g;
+            this.Next();
+            left = new ou(kind, left, this.Multiplicative());
+        }
+        return left;
+    }
+
+    private bgj Multiplicative()
+    {
+        bgj left = this.Power();
+        while (this.IsOperator("*") || this.IsOperator("/"))
+        {
+            ColumnIndex2 kind = this.current.Text == "*" ? ColumnIndex2.h : ColumnIndex2.i;
+            this.Next();
+            left = new ou(kind, left, this.Power());
+        }
+        return left;
+    }
+
+    private bgj Power()
+    {
+        bgj left = this.Unary();
+        while (this.IsOperator("^"))
+        {
+            this.Next();
+            left = new ou(ColumnIndex2.q, left, this.Unary());
+        }
+        return left;
+    }
+
+    private bgj Unary()
+    {
+        if (this.IsOperator("-"))
+        {
+            this.Next();
+            return new qb(ColumnIndex2.e, this.Unary());
+        }
+        if (this.IsOperator("+"))
+        {
+            this.Next();
+            return new qb(ColumnIndex2.c, this.Unary());
+        }
+        return this.Percent();
+    }
+
+    private bgj Percent()
+    {
+        bgj operand = this.Primary();
+        while (this.IsOperator("%"))
+        {
+            this.Next();
+            operand = new qb(ColumnIndex2.k, operand);
+        }
+        return operand;
+    }
+
+    private bgj Primary()
+    {
+        Token token = this.current;
+        switch (token.Type)
+        {
+            case FormulaTokenType.Number:
+                this.Next();
+                return new bxu(ParseNumber(token.Text));
+            case FormulaTokenType.String:
+                this.Next();
+                return new bxu(token.Text);
+            case FormulaTokenType.OpenParenthesis:
+            {
+                this.Next();
+                bgj inner = this.Comparison();
+                this.Expect(FormulaTokenType.CloseParenthesis);
+                return new byc(inner);
+            }
+            case FormulaTokenType.SheetName:
+            {
+                this.Next();
+                this.Expect(FormulaTokenType.Exclamation);
+                return this.Reference(new b30(token.Text));
+            }
+            case FormulaTokenType.Name:
+            {
+                this.Next();
+                if (this.current.Type == FormulaTokenType.OpenParenthesis)
+                {
+                    return this.Call(new b30(token.Text));
+                }
+                if (this.current.Type == FormulaTokenType.Exclamation)
+                {
+                    this.Next();
+                    return this.Reference(new b30(token.Text));
+                }
+                b30 name = new b30(token.Text);
+                if (this.current.Type == FormulaTokenType.Colon)
+                {
+                    this.Next();
+                    return new a9h(name, this.ReferenceName());
+                }
+                return name;
+            }
+            default:
+                throw new InvalidDataException("Unexpected '" + token.Text + "' in the formula.");
+        }
+    }
+
+    /// <summary>A cell or range after "Sheet!".</summary>
+    private bgj Reference(b30 sheet)
+    {
+        b30 first = this.ReferenceName();
+        if (this.current.Type == FormulaTokenType.Colon)
+        {
+            this.Next();
+            return new x0(sheet, first, this.ReferenceName());
+        }
+        return new zp(sheet, first);
+    }
+
+    private b30 ReferenceName()
+    {
+        Token token = this.current;
+        if (token.Type != FormulaTokenType.Name && token.Type != FormulaTokenType.Number)
+        {
+            throw new InvalidDataException("A cell reference is missing in the formula.");
+        }
+        this.Next();
+        return new b30(token.Text);
+    }
+
+    private bgj Call(b30 name)
+    {
+        this.Next();
+        List<a8k> arguments = new List<a8k>();
+        if (this.current.Type != FormulaTokenType.CloseParenthesis)
+        {
+            while (true)
+            {
+                if (this.current.Type == FormulaTokenType.Comma || this.current.Type == FormulaTokenType.CloseParenthesis)
+                {
+                    arguments.Add(new a8k(new agw()));
+                }
+                else
+                {
+                    arguments.Add(new a8k(this.Comparison()));
+                }
+                if (this.current.Type != FormulaTokenType.Comma)
+                {
+                    break;
+                }
+                this.Next();
+            }
+        }
+        this.Expect(FormulaTokenType.CloseParenthesis);
+        return new bbp(name, arguments.ToArray());
+    }
+
+    private void Expect(FormulaTokenType type)
+    {
+        if (this.current.Type != type)
+        {
+            throw new InvalidDataException("Unexpected '" + this.current.Text + "' in the formula.");
+        }
+        this.Next();
+    }
+
+    /// <summary>Whole numbers that fit are Int32, the others Double.</summary>
+    private static object ParseNumber(string text)
+    {
+        int whole;
+        if (int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out whole))
+        {
+            return whole;
+        }
+        return double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+    }
+}
+
+/// <summary>
+/// Walks an expression tree: each node calls the walk method of its kind (which tells whether
+/// to visit its children), its children, then the method of its kind.
+/// </summary>
+internal abstract class bkh
+{
+    public abstract void bk(a8k node);
+
+    public abstract void bl(bxu node);
+
+    public abstract void bm(qb node);
+
+    public abstract void bn(ou node);
+
+    public abstract void bo(b30 node);
+
+    public abstract void bp(bbp node);
+
+    public abstract void bq(agw node);
+
+    public abstract void br(byc node);
+
+    public abstract void bs(a9h node);
+
+    public virtual bool bt(a9h node)
+    {
+        return true;
+    }
+
+    public virtual bool bu(zp node)
+    {
+        return true;
+    }
+
+    public virtual void bv(zp node)
+    {
+    }
+
+    public virtual bool bw(bbp node)
+    {
+        return true;
+    }
+}
+
+/// <summary>An expression of the formula.</summary>
+internal abstract class bgj
+{
+    /// <summary>Lets the visitor walk this expression.</summary>
+    public abstract void cf(bkh visitor);
+}
+
+/// <summary>A constant: a string, an Int32 or a Double.</summary>
+internal class bxu : bgj
+{
+    private readonly object value;
+
+    public bxu(object value)
+    {
+        this.value = value;
+    }
+
+    public object a()
+    {
+        return this.value;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        visitor.bl(this);
+    }
+
+    public override string ToString()
+    {
+        return Convert.ToString(this.value, CultureInfo.InvariantCulture);
+    }
+}
+
+/// <summary>A name as written: a cell reference, TRUE or FALSE, a defined name or a sheet name.</summary>
+internal class b30 : bgj
+{
+    private readonly string text;
+
+    public b30(string text)
+    {
+        this.text = text;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        visitor.bo(this);
+    }
+
+    public override string ToString()
+    {
+        return this.text;
+    }
+}
+
+/// <summary>A unary operator (Negate, Positive or Percentage) and its operand.</summary>
+internal class qb : bgj
+{
+    private readonly ColumnIndex2 kind;
+
+    private readonly bgj operand;
+
+    public qb(ColumnIndex2 kind, bgj operand)
+    {
+        this.kind = kind;
+        this.operand = operand;
+    }
+
+    public ColumnIndex2 a()
+    {
+        return this.kind;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        this.operand.cf(visitor);
+        visitor.bm(this);
+    }
+}
+
+/// <summary>A binary operator and its two operands.</summary>
+internal class ou : bgj
+{
+    private readonly ColumnIndex2 kind;
+
+    private readonly bgj left;
+
+    private readonly bgj right;
+
+    public ou(ColumnIndex2 kind, bgj left, bgj right)
+    {
+        this.kind = kind;
+        this.left = left;
+        this.right = right;
+    }
+
+    public ColumnIndex2 e()
+    {
+        return this.kind;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        this.left.cf(visitor);
+        this.right.cf(visitor);
+        visitor.bn(this);
+    }
+}
+
+/// <summary>An expression in parentheses.</summary>
+internal class byc : bgj
+{
+    private readonly bgj inner;
+
+    public byc(bgj inner)
+    {
+        this.inner = inner;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        this.inner.cf(visitor);
+        visitor.br(this);
+    }
+}
+
+/// <summary>An argument left out of a call, as in IF(A1,,1).</summary>
+internal class agw : bgj
+{
+    public override void cf(bkh visitor)
+    {
+        visitor.bq(this);
+    }
+}
+
+/// <summary>One argument of a call.</summary>
+internal class a8k : bgj
+{
+    private readonly bgj expression;
+
+    public a8k(bgj expression)
+    {
+        this.expression = expression;
+    }
+
+    public bgj b()
+    {
+        return this.expression;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        this.expression.cf(visitor);
+        visitor.bk(this);
+    }
+}
+
+/// <summary>A function call: its name (b) and its arguments (c).</summary>
+internal class bbp : bgj
+{
+    private readonly b30 name;
+
+    private readonly a8k[] arguments;
+
+    public bbp(b30 name, a8k[] arguments)
+    {
+        this.name = name;
+        this.arguments = arguments;
+    }
+
+    public b30 b()
+    {
+        return this.name;
+    }
+
+    public a8k[] c()
+    {
+        return this.arguments;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        if (visitor.bw(this))
+        {
+            foreach (a8k argument in this.arguments)
+            {
+                argument.cf(visitor);
+            }
+        }
+        visitor.bp(this);
+    }
+}
+
+/// <summary>A range of the formula's sheet: its first (f) and last (b) cell.</summary>
+internal class a9h : bgj
+{
+    private readonly b30 first;
+
+    private readonly b30 last;
+
+    public a9h(b30 first, b30 last)
+    {
+        this.first = first;
+        this.last = last;
+    }
+
+    public b30 f()
+    {
+        return this.first;
+    }
+
+    public b30 b()
+    {
+        return this.last;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        if (visitor.bt(this))
+        {
+            this.first.cf(visitor);
+            this.last.cf(visitor);
+        }
+        visitor.bs(this);
+    }
+}
+
+/// <summary>A range of another sheet: the sheet (a), then the range.</summary>
+internal class x0 : a9h
+{
+    private readonly b30 sheet;
+
+    public x0(b30 sheet, b30 first, b30 last)
+        : base(first, last)
+    {
+        this.sheet = sheet;
+    }
+
+    public b30 a()
+    {
+        return this.sheet;
+    }
+}
+
+/// <summary>A cell of another sheet: the sheet (a) and the cell (b).</summary>
+internal class zp : bgj
+{
+    private readonly b30 sheet;
+
+    private readonly b30 cell;
+
+    public zp(b30 sheet, b30 cell)
+    {
+        this.sheet = sheet;
+        this.cell = cell;
+    }
+
+    public b30 a()
+    {
+        return this.sheet;
+    }
+
+    public b30 b()
+    {
+        return this.cell;
+    }
+
+    public override void cf(bkh visitor)
+    {
+        if (visitor.bu(this))
+        {
+            this.cell.cf(visitor);
+        }
+        visitor.bv(this);
+    }
+}
