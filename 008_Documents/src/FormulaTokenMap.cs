@@ -31,4 +31,6 @@ internal class FormulaTokenMap
 	internal static Dictionary<string, int> Lookup13;
 
 	internal static Dictionary<string, int> Lookup14;
+
+	internal static Dictionary<string, int> d;
 }
