@@ -588,6 +588,14 @@ internal class PdfDictionary : ContentEntry
 		a(key, value);
 	}
 
+	/// <summary>
+	/// Replaces an entry with a name.
+	/// </summary>
+	public void b(string key, string value)
+	{
+		SetName(key, value);
+	}
+
 	public void c(string key, string value)
 	{
 		a(key, new ByteEncoding(value));
@@ -867,12 +875,22 @@ internal class PdfReference : ContentEntry
 		{
 			return number == other.number;
 		}
-		return ReferenceEquals(Key(), other.Key());
+		return ReferenceEquals(Identity(Key()), Identity(other.Key()));
 	}
 
 	public override int GetHashCode()
 	{
-		return source != null ? number : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Key());
+		return source != null ? number : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Identity(Key()));
+	}
+
+	/// <summary>
+	/// A layer is the content stream it holds, so a page's layer and the reference read from its
+	/// Contents array are the same object.
+	/// </summary>
+	private static object Identity(object key)
+	{
+		Layer layer = key as Layer;
+		return layer != null ? ((IColorSpace)layer).GetContentEntry() : key;
 	}
 
 	internal override void a(IStreamWriter writer)
