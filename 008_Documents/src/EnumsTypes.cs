@@ -1044,7 +1044,13 @@ enum Unit
     Unit5,
     Unit6,
     Unit7,
-    Unit8
+    Unit8,
+    String = Unit0,
+    Numeric = Unit1,
+    Bool = Unit2,
+    Blank = Unit3,
+    Formula = Unit4,
+    Shared = Unit5
 }
 
 enum ContentKind

@@ -19,42 +19,30 @@ internal class BinaryDocument
     private EntryList2 entries;
     private WorkbookPart index;
 
-    [System.Runtime.CompilerServices.SpecialName]
-    public RecordResolver Header() => this.header;
+    public RecordResolver Header { get => this.header; private set => this.header = value; }
 
-    [System.Runtime.CompilerServices.SpecialName]
-    private void Header(RecordResolver value) => this.header = value;
+    public ul Directory { get => this.directory; private set => this.directory = value; }
 
-    [System.Runtime.CompilerServices.SpecialName]
-    public ul Directory() => this.directory;
-
-    [System.Runtime.CompilerServices.SpecialName]
-    private void Directory(ul value) => this.directory = value;
-
-    [System.Runtime.CompilerServices.SpecialName]
-    public EntryList2 Entries() => this.entries;
-
-    [System.Runtime.CompilerServices.SpecialName]
-    private void Entries(EntryList2 value) => this.entries = value;
+    public EntryList2 Entries { get => this.entries; private set => this.entries = value; }
 
     public BinaryDocument()
     {
-        this.Header((RecordResolver)RecordFactory.Instance);
-        this.Directory(new ul(this));
-        this.Entries(new EntryList2(this));
+        this.Header = (RecordResolver)RecordFactory.Instance;
+        this.Directory = new ul(this);
+        this.Entries = new EntryList2(this);
     }
 
     public void Load(byte[] data)
     {
         RecordReader reader = new RecordReader(data, 0L, (long)data.Length);
-        BlockIndex blocks = new BlockIndex(reader, this.Header());
+        BlockIndex blocks = new BlockIndex(reader, this.Header);
         this.ParseSegments(blocks);
     }
 
     public void LoadRange(byte[] data, int offset, long length)
     {
         RecordReader reader = new RecordReader(data, (long)offset, length);
-        BlockIndex blocks = new BlockIndex(reader, this.Header());
+        BlockIndex blocks = new BlockIndex(reader, this.Header);
         this.ParseSegments(blocks);
     }
 
@@ -66,13 +54,13 @@ internal class BinaryDocument
     public void ParseSegments(BlockIndex blocks)
     {
         System.Collections.Generic.IEnumerable<BiffRecord> records = blocks.BlocksBetween(blocks.UnmatchedSpans()[0].e, blocks.UnmatchedSpans()[0].f + 4ul);
-        this.Directory().a(new IdFilterEnumerator(records.GetEnumerator()), blocks);
+        this.Directory.a(new IdFilterEnumerator(records.GetEnumerator()), blocks);
         int i = 1;
         while (i < blocks.UnmatchedSpans().Count)
         {
             records = blocks.BlocksBetween(blocks.UnmatchedSpans()[i].e, blocks.UnmatchedSpans()[i].f);
             PageSetupSource sheet = new PageSetupSource(this, new IdFilterEnumerator(records.GetEnumerator()), blocks);
-            this.Entries().Add(sheet);
+            this.Entries.Add(sheet);
             i++;
         }
     }
@@ -93,11 +81,11 @@ internal class BinaryDocument
         filter.fsk = writer;
         using (Filter2 context = filter)
         {
-            this.Directory().cs(context);
+            this.Directory.cs(context);
 
-            for (int i = 0; i < this.Entries().Count; i++)
+            for (int i = 0; i < this.Entries.Count; i++)
             {
-                this.Entries()[i].cs(context);
+                this.Entries[i].cs(context);
             }
         }
     }
@@ -105,13 +93,13 @@ internal class BinaryDocument
     [System.Runtime.CompilerServices.SpecialName]
     public uint? Timestamp()
     {
-        return this.Directory().ap();
+        return this.Directory.ap();
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public void Timestamp(uint? value)
     {
-        this.Directory().a(value);
+        this.Directory.a(value);
     }
 
     /// <summary>
@@ -120,7 +108,7 @@ internal class BinaryDocument
     /// </summary>
     public string ResolveName(ushort id)
     {
-        ar0 names = this.Directory().ai();
+        ar0 names = this.Directory.ai();
         bnn entry = names.a((int)id);
         if (entry == null)
         {
@@ -137,15 +125,16 @@ internal class BinaryDocument
 
         if (first == last)
         {
-            return this.Directory().aj().d(last).a();
+            return this.Directory.aj().d(last).a();
         }
 
-        return this.Directory().aj().d(first).a() + ":" + this.Directory().aj().d(last).a();
+        return this.Directory.aj().d(first).a() + ":" + this.Directory.aj().d(last).a();
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
-    public WorkbookPart Index() => this.index;
+    public WorkbookPart Index { get => this.index; set => this.index = value; }
 
-    [System.Runtime.CompilerServices.SpecialName]
-    public void Index(WorkbookPart value) => this.index = value;
+    /// <summary>The workbook part (c) and the workbook globals (d), as some callers spell them.</summary>
+    public WorkbookPart c() => this.index;
+
+    public ul d() => this.directory;
 }

@@ -429,27 +429,28 @@ internal class ArrayFunctionToken : OperandTokenBase
 }
 
 /// <summary>
-/// ptgArea (0x25): a range of the formula's own sheet. d/e are the first and last column, f/i
-/// the first and last row, h/k and g/j their column and row relative flags.
+/// ptgArea (0x25): a range of the formula's own sheet. d/e are the first and last row, f/i the
+/// first and last column, h/k and g/j their row and column relative flags (FormulaConverter sets
+/// them so, as PackedHeaderDefaultRecord takes a cell's row first).
 /// </summary>
 internal class Reference3DToken : OperandTokenBase
 {
   [FieldId(3)]
-  public BitField f;
-  [FieldId(4)]
-  public BitField i;
-  [FieldId(5)]
   public BitField d;
-  [FieldId(6)]
-  public BitFlag h;
-  [FieldId(7)]
-  public BitFlag g;
-  [FieldId(8)]
+  [FieldId(4)]
   public BitField e;
+  [FieldId(5)]
+  public BitField f;
+  [FieldId(6)]
+  public BitFlag g;
+  [FieldId(7)]
+  public BitFlag h;
+  [FieldId(8)]
+  public BitField i;
   [FieldId(9)]
-  public BitFlag k;
-  [FieldId(10)]
   public BitFlag j;
+  [FieldId(10)]
+  public BitFlag k;
 
   public Reference3DToken() : base(5, 1)
   {
@@ -459,29 +460,29 @@ internal class Reference3DToken : OperandTokenBase
   {
   }
 
-  public BitField FirstRow { get { return this.f; } }
-  public BitField LastRow { get { return this.i; } }
-  public BitField FirstColumn { get { return this.d; } }
-  public BitField LastColumn { get { return this.e; } }
-  public BitFlag FirstColumnRelative { get { return this.h; } }
-  public BitFlag FirstRowRelative { get { return this.g; } }
-  public BitFlag LastColumnRelative { get { return this.k; } }
-  public BitFlag LastRowRelative { get { return this.j; } }
+  public BitField FirstRow { get { return this.d; } }
+  public BitField LastRow { get { return this.e; } }
+  public BitField FirstColumn { get { return this.f; } }
+  public BitField LastColumn { get { return this.i; } }
+  public BitFlag FirstColumnRelative { get { return this.g; } }
+  public BitFlag FirstRowRelative { get { return this.h; } }
+  public BitFlag LastColumnRelative { get { return this.j; } }
+  public BitFlag LastRowRelative { get { return this.k; } }
 
   protected override void ReadOperand(RecordReader opReader)
   {
-    this.f = new BitField(opReader);
-    this.i = new BitField(opReader);
-    ReadColumn(opReader, out this.d, out this.h, out this.g);
-    ReadColumn(opReader, out this.e, out this.k, out this.j);
+    this.d = new BitField(opReader);
+    this.e = new BitField(opReader);
+    ReadColumn(opReader, out this.f, out this.g, out this.h);
+    ReadColumn(opReader, out this.i, out this.j, out this.k);
   }
 
   protected override void WriteOperand(RecordStreamWriter writer)
   {
-    writer.Write(this.f);
-    writer.Write(this.i);
-    WriteColumn(writer, this.d, this.h, this.g);
-    WriteColumn(writer, this.e, this.k, this.j);
+    writer.Write(this.d);
+    writer.Write(this.e);
+    WriteColumn(writer, this.f, this.g, this.h);
+    WriteColumn(writer, this.i, this.j, this.k);
   }
 }
 
@@ -573,7 +574,8 @@ internal class ExternalReference3DToken : OperandTokenBase
   [FieldId(7)]
   public BitFlag RowRelative;
 
-  public ExternalReference3DToken(ushort sheetIndex, ushort column, ushort row, bool columnRelative, bool rowRelative) : base(0x1A, 1)
+  /// <summary>The row comes before the column, as FormulaConverter passes them.</summary>
+  public ExternalReference3DToken(ushort sheetIndex, ushort row, ushort column, bool rowRelative, bool columnRelative) : base(0x1A, 1)
   {
     this.SheetIndex = new BitField(sheetIndex);
     this.Row = new BitField(row);
@@ -603,28 +605,29 @@ internal class ExternalReference3DToken : OperandTokenBase
 
 /// <summary>
 /// ptgArea3d (0x3B): a range of another sheet: d is the XTI index of the sheet, e/f the first
-/// and last column, g/j the first and last row, i/l and h/k their column and row relative flags.
+/// and last row, g/j the first and last column, i/l and h/k their row and column relative flags
+/// (as FormulaConverter sets them).
 /// </summary>
 internal class ExternalArea3DToken : OperandTokenBase
 {
   [FieldId(3)]
   public BitField d;
   [FieldId(4)]
-  public BitField g;
-  [FieldId(5)]
-  public BitField j;
-  [FieldId(6)]
   public BitField e;
-  [FieldId(7)]
-  public BitFlag i;
-  [FieldId(8)]
-  public BitFlag h;
-  [FieldId(9)]
+  [FieldId(5)]
   public BitField f;
+  [FieldId(6)]
+  public BitField g;
+  [FieldId(7)]
+  public BitFlag h;
+  [FieldId(8)]
+  public BitFlag i;
+  [FieldId(9)]
+  public BitField j;
   [FieldId(10)]
-  public BitFlag l;
-  [FieldId(11)]
   public BitFlag k;
+  [FieldId(11)]
+  public BitFlag l;
 
   public ExternalArea3DToken() : base(0x1B, 1)
   {
@@ -635,31 +638,31 @@ internal class ExternalArea3DToken : OperandTokenBase
   }
 
   public BitField SheetIndex { get { return this.d; } }
-  public BitField FirstRow { get { return this.g; } }
-  public BitField LastRow { get { return this.j; } }
-  public BitField FirstColumn { get { return this.e; } }
-  public BitField LastColumn { get { return this.f; } }
-  public BitFlag FirstColumnRelative { get { return this.i; } }
-  public BitFlag FirstRowRelative { get { return this.h; } }
-  public BitFlag LastColumnRelative { get { return this.l; } }
-  public BitFlag LastRowRelative { get { return this.k; } }
+  public BitField FirstRow { get { return this.e; } }
+  public BitField LastRow { get { return this.f; } }
+  public BitField FirstColumn { get { return this.g; } }
+  public BitField LastColumn { get { return this.j; } }
+  public BitFlag FirstColumnRelative { get { return this.h; } }
+  public BitFlag FirstRowRelative { get { return this.i; } }
+  public BitFlag LastColumnRelative { get { return this.k; } }
+  public BitFlag LastRowRelative { get { return this.l; } }
 
   protected override void ReadOperand(RecordReader opReader)
   {
     this.d = new BitField(opReader);
-    this.g = new BitField(opReader);
-    this.j = new BitField(opReader);
-    ReadColumn(opReader, out this.e, out this.i, out this.h);
-    ReadColumn(opReader, out this.f, out this.l, out this.k);
+    this.e = new BitField(opReader);
+    this.f = new BitField(opReader);
+    ReadColumn(opReader, out this.g, out this.h, out this.i);
+    ReadColumn(opReader, out this.j, out this.k, out this.l);
   }
 
   protected override void WriteOperand(RecordStreamWriter writer)
   {
     writer.Write(this.d);
-    writer.Write(this.g);
-    writer.Write(this.j);
-    WriteColumn(writer, this.e, this.i, this.h);
-    WriteColumn(writer, this.f, this.l, this.k);
+    writer.Write(this.e);
+    writer.Write(this.f);
+    WriteColumn(writer, this.g, this.h, this.i);
+    WriteColumn(writer, this.j, this.k, this.l);
   }
 }
 

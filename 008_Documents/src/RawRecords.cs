@@ -2,11 +2,6 @@
 // reads yet: each keeps the record's bytes as read, header included, and writes them back
 // unchanged (see UnknownRecord). The comment gives the record's name in MS-XLS.
 
-/// <summary>FORMULA (0x0006).</summary>
-internal class xu : UnknownRecord
-{
-}
-
 /// <summary>EOF (0x000A).</summary>
 internal class b9x : UnknownRecord
 {
@@ -54,11 +49,6 @@ internal class d0 : UnknownRecord
 
 /// <summary>HEADER (0x0014).</summary>
 internal class btd : UnknownRecord
-{
-}
-
-/// <summary>EXTERNSHEET (0x0017).</summary>
-internal class awb : UnknownRecord
 {
 }
 
@@ -227,11 +217,6 @@ internal class axv : UnknownRecord
 {
 }
 
-/// <summary>BOUNDSHEET8 (0x0085).</summary>
-internal class us : UnknownRecord
-{
-}
-
 /// <summary>WRITEPROTECT (0x0086).</summary>
 internal class aby : UnknownRecord
 {
@@ -267,16 +252,6 @@ internal class h3 : UnknownRecord
 {
 }
 
-/// <summary>MULRK (0x00BD).</summary>
-internal class a78 : UnknownRecord
-{
-}
-
-/// <summary>DBCELL (0x00D7).</summary>
-internal class xg : UnknownRecord
-{
-}
-
 /// <summary>BOOKBOOL (0x00DA).</summary>
 internal class as5 : UnknownRecord
 {
@@ -309,11 +284,6 @@ internal class ae8 : UnknownRecord
 
 /// <summary>record 0x00EF (0x00EF).</summary>
 internal class acz : UnknownRecord
-{
-}
-
-/// <summary>LABELSST (0x00FD).</summary>
-internal class akt : UnknownRecord
 {
 }
 
@@ -407,41 +377,6 @@ internal class aka : UnknownRecord
 {
 }
 
-/// <summary>RECALCID (0x01C1).</summary>
-internal class ahs : UnknownRecord
-{
-}
-
-/// <summary>BLANK (0x0201).</summary>
-internal class a9q : UnknownRecord
-{
-}
-
-/// <summary>NUMBER (0x0203).</summary>
-internal class auu : UnknownRecord
-{
-}
-
-/// <summary>LABEL (0x0204).</summary>
-internal class r3 : UnknownRecord
-{
-}
-
-/// <summary>BOOLERR (0x0205).</summary>
-internal class a9m : UnknownRecord
-{
-}
-
-/// <summary>ROW (0x0208).</summary>
-internal class aez : UnknownRecord
-{
-}
-
-/// <summary>INDEX (0x020B).</summary>
-internal class uc : UnknownRecord
-{
-}
-
 /// <summary>DEFAULTROWHEIGHT (0x0225).</summary>
 internal class b1u : UnknownRecord
 {
@@ -449,16 +384,6 @@ internal class b1u : UnknownRecord
 
 /// <summary>WINDOW2 (0x023E).</summary>
 internal class ai5 : UnknownRecord
-{
-}
-
-/// <summary>RK (0x027E).</summary>
-internal class ahf : UnknownRecord
-{
-}
-
-/// <summary>BOF (0x0809).</summary>
-internal class lw : UnknownRecord
 {
 }
 

@@ -358,6 +358,24 @@ internal class WorkbookPart
         this.GetWorkbook().Directory.CellCache.Reset();
     }
 
+    /// <summary>The names other callers use: the workbook (b, GetDocument), the sheets (g), saving (a),
+    /// a defined name (a), a sheet's reference index (a) and clearing the style lists (d).</summary>
+    public BinaryDocument b() => this.GetWorkbook();
+
+    public BinaryDocument GetDocument() => this.GetWorkbook();
+
+    public List<SheetSource> g() => this.GetSheets();
+
+    public void a(string path) => this.SaveToFile(path);
+
+    public void a(Stream output) => this.SaveToStream(output);
+
+    public void a(string name, string formula, uint options) => this.DefineName(name, formula, options);
+
+    public bool a(string name, out int index) => this.TryFindSheetIndex(name, out index);
+
+    public void d() => this.ResetCaches();
+
     public void WriteSheetBytes(int sheetIndex, Stream output)
     {
         // When there is no data for the index, nothing is written and output is left unchanged.

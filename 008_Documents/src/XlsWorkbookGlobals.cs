@@ -1,0 +1,730 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Valrozo.Documents.Spreadsheets;
+
+/// <summary>
+/// The workbook globals substream of a BIFF8 workbook (BOF to EOF): its records in file order, and
+/// the lists the reader and the writer work on (sheets, fonts, number formats, XFs, styles,
+/// names, sheet references and the shared strings). Saving writes the records back in order,
+/// each list where its first record stood.
+/// </summary>
+internal class ul
+{
+	private readonly BinaryDocument document;
+	private readonly List<BiffRecord> records = new List<BiffRecord>();
+	private readonly SheetList sheets;
+	private readonly RecordList<BiffRecord> fonts = new RecordList<BiffRecord>();
+	private readonly RecordList<BiffRecord> formats = new RecordList<BiffRecord>();
+	private readonly RecordList<BiffRecord> cellFormats = new RecordList<BiffRecord>();
+	private readonly RecordList<BiffRecord> styles = new RecordList<BiffRecord>();
+	private readonly NameList names;
+	private readonly ar0 references;
+	private readonly TabList tabs = new TabList();
+	private BiffRecord stringTable;
+	private ahs recalc;
+
+	public ul(BinaryDocument document)
+	{
+		this.document = document;
+		this.sheets = new SheetList(this);
+		this.names = new NameList(this);
+		this.references = new ar0(this);
+	}
+
+	public BinaryDocument GetDocument()
+	{
+		return this.document;
+	}
+
+	internal List<BiffRecord> Records()
+	{
+		return this.records;
+	}
+
+	/// <summary>The sheets (BOUNDSHEET8), in sheet order.</summary>
+	public SheetList BoundSheets
+	{
+		get { return this.sheets; }
+	}
+
+	public SheetList aj()
+	{
+		return this.sheets;
+	}
+
+	public SheetList GetTabs()
+	{
+		return this.sheets;
+	}
+
+	public SheetData GetSheetData(int index)
+	{
+		return this.sheets.GetSheet(index);
+	}
+
+	/// <summary>The sheet ids of TABID, one per sheet.</summary>
+	public TabList SheetExtensions
+	{
+		get { return this.tabs; }
+	}
+
+	/// <summary>The sheet references (EXTERNSHEET) that 3D formula tokens use.</summary>
+	public ar0 SheetReferences
+	{
+		get { return this.references; }
+	}
+
+	public ar0 ai()
+	{
+		return this.references;
+	}
+
+	public NameList Names
+	{
+		get { return this.names; }
+	}
+
+	public List<NameEntry> GetDefinedNames()
+	{
+		return this.names.GetItems();
+	}
+
+	public RecordList<BiffRecord> FontCache
+	{
+		get { return this.fonts; }
+	}
+
+	public RecordList<BiffRecord> FormatCache
+	{
+		get { return this.formats; }
+	}
+
+	public RecordList<BiffRecord> StyleCache
+	{
+		get { return this.styles; }
+	}
+
+	public RecordList<BiffRecord> CellCache
+	{
+		get { return this.cellFormats; }
+	}
+
+	/// <summary>The build of the calculation engine (RECALCID), if the book has one.</summary>
+	public uint? ap()
+	{
+		return this.recalc == null ? null : this.recalc.Build.Value();
+	}
+
+	public void a(uint? value)
+	{
+		if (this.recalc != null)
+		{
+			this.recalc.Build.Value(value);
+		}
+	}
+
+	private SharedStringTable Strings()
+	{
+		if (this.stringTable == null)
+		{
+			// SST: no strings yet; the counts are set when it is written.
+			byte[] data = new byte[] { 0xFC, 0x00, 0x08, 0x00, 0, 0, 0, 0, 0, 0, 0, 0 };
+			this.stringTable = new BiffRecord((short)0xFC, 8, data, 0L, 0L, data.Length);
+			this.Insert(this.stringTable, 0x0863);
+		}
+		SharedStringTable table = (SharedStringTable)this.stringTable.aa();
+		if (table.Entries == null)
+		{
+			table.Entries = new List<NamedNode>();
+		}
+		return table;
+	}
+
+	/// <summary>The shared string at the index, or null past the end.</summary>
+	public NamedNode GetString(uint index)
+	{
+		if (this.stringTable == null)
+		{
+			return null;
+		}
+		List<NamedNode> entries = this.Strings().Entries;
+		return index < entries.Count ? entries[(int)index] : null;
+	}
+
+	/// <summary>The index of the text in the shared string table, added at the end when it is new.</summary>
+	public uint a(string text)
+	{
+		return this.a(new NamedNode(text ?? string.Empty));
+	}
+
+	public uint a(NamedNode text)
+	{
+		List<NamedNode> entries = this.Strings().Entries;
+		for (int i = 0; i < entries.Count; i++)
+		{
+			if (entries[i].GetName() == text.GetName() && (entries[i].ChildCount == null) == (text.ChildCount == null))
+			{
+				return (uint)i;
+			}
+		}
+		entries.Add(text);
+		return (uint)(entries.Count - 1);
+	}
+
+	/// <summary>The index of the defined name, ignoring case; false when there is none.</summary>
+	public bool a(string name, out int index)
+	{
+		List<NameEntry> items = this.names.GetItems();
+		for (int i = 0; i < items.Count; i++)
+		{
+			if (string.Compare(items[i].GetName(), name, StringComparison.OrdinalIgnoreCase) == 0)
+			{
+				index = i;
+				return true;
+			}
+		}
+		index = -1;
+		return false;
+	}
+
+	/// <summary>
+	/// Puts a new record in front of the first record of the given type, or in front of the EOF.
+	/// </summary>
+	internal void Insert(BiffRecord record, int beforeType)
+	{
+		int at = this.records.FindIndex(r => r.ac() == beforeType);
+		if (at < 0)
+		{
+			at = this.records.FindIndex(r => r.ac() == 0x000A);
+		}
+		this.records.Insert(at < 0 ? this.records.Count : at, record);
+	}
+
+	/// <summary>
+	/// Reads the records of the globals; CONTINUE records that follow the shared string table are
+	/// read as part of it.
+	/// </summary>
+	public void a(IdFilterEnumerator source, BlockIndex blocks)
+	{
+		while (source.MoveNext())
+		{
+			BiffRecord record = source.Current;
+			switch (record.ac())
+			{
+			case 0x00FC:
+				List<BiffRecord> continuations = new List<BiffRecord>();
+				while (source.MoveNext())
+				{
+					if (source.Current.ac() != 0x003C)
+					{
+						source.Unread(source.Current);
+						break;
+					}
+					continuations.Add(source.Current);
+				}
+				record = new BiffRecord(record, continuations.ToArray());
+				this.stringTable = record;
+				break;
+			case 0x0085:
+				record = this.sheets.Read(record);
+				break;
+			case 0x0031:
+				this.fonts.a(record);
+				break;
+			case 0x041E:
+				this.formats.a(record);
+				break;
+			case 0x00E0:
+				this.cellFormats.a(record);
+				break;
+			case 0x0293:
+				this.styles.a(record);
+				break;
+			case 0x0018:
+				record = this.names.Read(record);
+				break;
+			case 0x0017:
+				this.references.Read(record);
+				break;
+			case 0x013D:
+				this.tabs.Read(record);
+				break;
+			case 0x01C1:
+				this.recalc = (ahs)record.aa();
+				break;
+			}
+			this.records.Add(record);
+		}
+	}
+
+	/// <summary>
+	/// Writes the globals: the records in order, each list in the place of its first record, the
+	/// sheet ids and the shared strings as they stand now. The sheet positions of BOUNDSHEET8 are
+	/// filled in when the save ends.
+	/// </summary>
+	public void cs(Filter2 context)
+	{
+		HashSet<int> written = new HashSet<int>();
+		foreach (BiffRecord record in this.records)
+		{
+			int type = record.ac();
+			switch (type)
+			{
+			case 0x0085:
+			case 0x0031:
+			case 0x041E:
+			case 0x00E0:
+			case 0x0293:
+				if (written.Add(type))
+				{
+					foreach (BiffRecord item in this.ListOf(type))
+					{
+						if (type == 0x0085)
+						{
+							context.AddSheetEntry(context.fsk.GetOffset());
+						}
+						context.Write(item);
+					}
+				}
+				break;
+			case 0x013D:
+				context.Write(this.tabs.ToRecord(this.sheets.GetCount()));
+				break;
+			case 0x00FC:
+				SharedStringTable table = this.Strings();
+				table.UniqueCount = new Int32Value(new int?(table.Entries.Count));
+				table.TotalCount = new Int32Value(new int?(Math.Max(table.Entries.Count, this.CountStringCells())));
+				table.WriteTo(context.fsk);
+				// EXTSST: the strings per bucket, without bucket positions.
+				context.Write(new BiffRecord((short)0xFF, 2, new byte[] { 0xFF, 0x00, 0x02, 0x00, 0x08, 0x00 }, 0L, 0L, 6L));
+				break;
+			case 0x00FF:
+				break;
+			default:
+				context.Write(record);
+				break;
+			}
+		}
+	}
+
+	private IEnumerable<BiffRecord> ListOf(int type)
+	{
+		switch (type)
+		{
+		case 0x0085:
+			return this.sheets.GetItems();
+		case 0x0031:
+			return this.fonts.GetItems();
+		case 0x041E:
+			return this.formats.GetItems();
+		case 0x00E0:
+			return this.cellFormats.GetItems();
+		default:
+			return this.styles.GetItems();
+		}
+	}
+
+	private int CountStringCells()
+	{
+		int count = 0;
+		foreach (PageSetupSource sheet in this.document.Entries)
+		{
+			foreach (CellSource cell in sheet.GetCells())
+			{
+				if (cell.GetRecord() is StringCellRecord)
+				{
+					count++;
+				}
+			}
+		}
+		return count;
+	}
+}
+
+/// <summary>A list of records of one kind of the workbook globals.</summary>
+internal class RecordList<T> where T : BiffRecord
+{
+	private readonly List<T> items = new List<T>();
+
+	public List<T> GetItems()
+	{
+		return this.items;
+	}
+
+	public T GetItem(int index)
+	{
+		return this.items[index];
+	}
+
+	public T d(int index)
+	{
+		return this.items[index];
+	}
+
+	public int e()
+	{
+		return this.items.Count;
+	}
+
+	public int GetCount()
+	{
+		return this.items.Count;
+	}
+
+	public void a(T item)
+	{
+		this.items.Add(item);
+	}
+
+	/// <summary>Empties the list, so that a writer can fill it anew.</summary>
+	public void Reset()
+	{
+		this.items.Clear();
+	}
+}
+
+/// <summary>
+/// The sheet list of the globals: one BOUNDSHEET8 per sheet, in sheet order.
+/// </summary>
+internal class SheetList : RecordList<SheetData>
+{
+	private readonly ul globals;
+
+	public SheetList(ul globals)
+	{
+		this.globals = globals;
+	}
+
+	internal SheetData Read(BiffRecord record)
+	{
+		SheetData sheet = new SheetData(record);
+		this.a(sheet);
+		return sheet;
+	}
+
+	public SheetData GetSheet(int index)
+	{
+		return this.GetItem(index);
+	}
+
+	public SheetData GetTab(int index)
+	{
+		return this.GetItem(index);
+	}
+
+	/// <summary>
+	/// Adds a visible worksheet named "Sheet" and its number, after the last sheet.
+	/// </summary>
+	public SheetData Add()
+	{
+		string name = "Sheet" + (this.GetCount() + 1);
+		byte[] body = new byte[8 + name.Length];
+		body[6] = (byte)name.Length;
+		for (int i = 0; i < name.Length; i++)
+		{
+			body[8 + i] = (byte)name[i];
+		}
+		byte[] data = new byte[4 + body.Length];
+		data[0] = 0x85;
+		data[2] = (byte)body.Length;
+		Array.Copy(body, 0, data, 4, body.Length);
+		SheetData sheet = new SheetData(new BiffRecord((short)0x85, body.Length, data, 0L, 0L, data.Length));
+		if (this.GetCount() == 0)
+		{
+			this.globals.Insert(sheet, 0x008C);
+		}
+		this.a(sheet);
+		return sheet;
+	}
+}
+
+/// <summary>
+/// One sheet of the sheet list (BOUNDSHEET8): its name (a), its visibility (GetState, set with
+/// a(byte?)) and the position of its BOF, which the writer fills in.
+/// </summary>
+internal class SheetData : BiffRecord
+{
+	public SheetData(BiffRecord record)
+		: base(record)
+	{
+	}
+
+	private us Sheet()
+	{
+		return (us)this.aa();
+	}
+
+	public string a()
+	{
+		return this.Sheet().Name.Text();
+	}
+
+	public void a(string name)
+	{
+		this.Sheet().Name = new LengthPrefixedString(name);
+	}
+
+	/// <summary>0 visible, 1 hidden, 2 very hidden.</summary>
+	public byte? GetState()
+	{
+		BitFlag state = this.Sheet().State;
+		if (!state.Value().HasValue)
+		{
+			return null;
+		}
+		byte bits;
+		state.GetBits(out bits, 0, 2);
+		return bits;
+	}
+
+	public void a(byte? state)
+	{
+		if (state.HasValue)
+		{
+			this.Sheet().State.SetBits((uint)state.Value, 0, 2);
+		}
+	}
+
+	internal void SetPosition(uint position)
+	{
+		this.Sheet().Position.Value(new uint?(position));
+	}
+
+	/// <summary>The record as written.</summary>
+	public byte[] GetBytes()
+	{
+		return this.Sheet().ToBytes();
+	}
+}
+
+/// <summary>The sheet ids of TABID: the writer gives each sheet its number, 1 up.</summary>
+internal class TabList
+{
+	private int count;
+
+	internal void Read(BiffRecord record)
+	{
+		this.count = (int)(record.x() - record.w() - 4L) / 2;
+	}
+
+	public void Add()
+	{
+		this.count++;
+	}
+
+	public int GetCount()
+	{
+		return this.count;
+	}
+
+	internal BiffRecord ToRecord(int sheets)
+	{
+		byte[] data = new byte[4 + 2 * sheets];
+		data[0] = 0x3D;
+		data[1] = 0x01;
+		data[2] = (byte)(2 * sheets);
+		data[3] = (byte)((2 * sheets) >> 8);
+		for (int i = 0; i < sheets; i++)
+		{
+			data[4 + 2 * i] = (byte)(i + 1);
+			data[5 + 2 * i] = (byte)((i + 1) >> 8);
+		}
+		return new BiffRecord((short)0x13D, 2 * sheets, data, 0L, 0L, data.Length);
+	}
+}
+
+/// <summary>
+/// The sheet references of EXTERNSHEET (entries bnn: supporting link, first and last sheet). A
+/// book that has none gets the SUPBOOK of its own sheets and an empty EXTERNSHEET on Initialize.
+/// </summary>
+internal class ar0
+{
+	private readonly ul globals;
+	private awb record;
+
+	public ar0(ul globals)
+	{
+		this.globals = globals;
+	}
+
+	internal void Read(BiffRecord source)
+	{
+		this.record = (awb)source.aa();
+	}
+
+	public List<bnn> GetEntries()
+	{
+		return this.record == null ? new List<bnn>() : this.record.Entries;
+	}
+
+	/// <summary>The entry at the index, or null.</summary>
+	public bnn a(int index)
+	{
+		List<bnn> entries = this.GetEntries();
+		return index >= 0 && index < entries.Count ? entries[index] : null;
+	}
+
+	/// <summary>
+	/// Adds the SUPBOOK of the book's own sheets and an empty EXTERNSHEET after the sheet list.
+	/// </summary>
+	public void Initialize()
+	{
+		if (this.record != null)
+		{
+			return;
+		}
+		int sheets = this.globals.BoundSheets.GetCount();
+		byte[] book = new byte[] { 0xAE, 0x01, 0x04, 0x00, (byte)sheets, (byte)(sheets >> 8), 0x01, 0x04 };
+		byte[] references = new byte[] { 0x17, 0x00, 0x02, 0x00, 0x00, 0x00 };
+		BiffRecord externSheet = new BiffRecord((short)0x17, 2, references, 0L, 0L, references.Length);
+		List<BiffRecord> records = this.globals.Records();
+		int at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C) + 1;
+		records.Insert(at, new BiffRecord((short)0x1AE, 4, book, 0L, 0L, book.Length));
+		records.Insert(at + 1, externSheet);
+		this.record = (awb)externSheet.aa();
+	}
+
+	/// <summary>The entry for the one sheet, or -1.</summary>
+	public int Find(int sheet)
+	{
+		List<bnn> entries = this.GetEntries();
+		for (int i = 0; i < entries.Count; i++)
+		{
+			if (entries[i].a.a() == 0 && entries[i].b.a() == sheet && entries[i].c.a() == sheet)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>Adds an entry for the one sheet of this book and returns its index.</summary>
+	public int Add(int sheet)
+	{
+		this.Initialize();
+		this.record.Entries.Add(new bnn(0, (short)sheet, (short)sheet));
+		return this.record.Entries.Count - 1;
+	}
+}
+
+/// <summary>The defined names (NAME records) of the globals.</summary>
+internal class NameList : RecordList<NameEntry>
+{
+	private readonly ul globals;
+
+	public NameList(ul globals)
+	{
+		this.globals = globals;
+	}
+
+	internal NameEntry Read(BiffRecord record)
+	{
+		NameEntry name = new NameEntry(record);
+		this.a(name);
+		return name;
+	}
+
+	/// <summary>
+	/// Adds a name for the formula text; sheet is 0 for a name of the book, else the sheet number
+	/// from 1. The name goes after the last name, or after the sheet references.
+	/// </summary>
+	public void Define(string name, string formula, uint sheet)
+	{
+		List<Token2> tokens = FormulaConverter.ConvertText(formula, this.globals.GetDocument().Index);
+		MemoryStream body = new MemoryStream();
+		RecordStreamWriter writer = new RecordStreamWriter(body);
+		foreach (Token2 token in tokens)
+		{
+			token.Render(writer);
+		}
+		byte[] rgce = body.ToArray();
+		byte[] text = System.Text.Encoding.Unicode.GetBytes(name);
+		int size = 14 + 1 + text.Length + rgce.Length;
+		byte[] data = new byte[4 + size];
+		data[0] = 0x18;
+		data[2] = (byte)size;
+		data[3] = (byte)(size >> 8);
+		data[7] = (byte)name.Length;
+		data[8] = (byte)rgce.Length;
+		data[9] = (byte)(rgce.Length >> 8);
+		data[12] = (byte)sheet;
+		data[13] = (byte)(sheet >> 8);
+		data[18] = 1;
+		Array.Copy(text, 0, data, 19, text.Length);
+		Array.Copy(rgce, 0, data, 19 + text.Length, rgce.Length);
+		NameEntry entry = new NameEntry(new BiffRecord((short)0x18, size, data, 0L, 0L, data.Length));
+		List<BiffRecord> records = this.globals.Records();
+		int at = records.FindLastIndex(r => r.ac() == 0x0018 || r.ac() == 0x0017);
+		if (at < 0)
+		{
+			at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C);
+		}
+		records.Insert(at + 1, entry);
+		this.a(entry);
+	}
+}
+
+/// <summary>One defined name: its text, its formula and its sheet (0 for the book).</summary>
+internal class NameEntry : BiffRecord
+{
+	public NameEntry(BiffRecord record)
+		: base(record)
+	{
+	}
+
+	public string GetName()
+	{
+		return ((NameRecord)this.aa()).GetName();
+	}
+
+	public EntryListRecord2 GetResultFormula()
+	{
+		return ((NameRecord)this.aa()).FormulaTokens;
+	}
+
+	public ushort? GetSheetIndex()
+	{
+		return ((NameRecord)this.aa()).SheetIndex.Value();
+	}
+}
+
+/// <summary>
+/// What a save carries from record to record: the workbook (fsj), the writer (fsk) and the sheet
+/// positions that BOUNDSHEET8 needs, which are filled in when the save ends.
+/// </summary>
+internal class Filter2 : IDisposable
+{
+	public BinaryDocument fsj;
+	public RecordWriter fsk;
+	private readonly List<long> sheetEntries = new List<long>();
+	private readonly List<long> sheetStarts = new List<long>();
+
+	public void Write(BiffRecord record)
+	{
+		record.aa().WriteTo(this.fsk);
+	}
+
+	internal void AddSheetEntry(long offset)
+	{
+		this.sheetEntries.Add(offset);
+	}
+
+	internal void AddSheetStart(long offset)
+	{
+		this.sheetStarts.Add(offset);
+	}
+
+	/// <summary>Writes each sheet's BOF position into its BOUNDSHEET8 (4 bytes into the record).</summary>
+	public void Dispose()
+	{
+		Stream stream = this.fsk.GetStream();
+		long end = stream.Position;
+		for (int i = 0; i < this.sheetEntries.Count && i < this.sheetStarts.Count; i++)
+		{
+			stream.Seek(this.sheetEntries[i] + 4L, SeekOrigin.Begin);
+			this.fsk.Write((uint)this.sheetStarts[i]);
+		}
+		stream.Seek(end, SeekOrigin.Begin);
+	}
+}
