@@ -192,11 +192,6 @@ internal class b48 : UnknownRecord
 {
 }
 
-/// <summary>COLINFO (0x007D).</summary>
-internal class bb2 : UnknownRecord
-{
-}
-
 /// <summary>GUTS (0x0080).</summary>
 internal class b3i : UnknownRecord
 {
@@ -229,11 +224,6 @@ internal class xw : UnknownRecord
 
 /// <summary>HIDEOBJ (0x008D).</summary>
 internal class a2c : UnknownRecord
-{
-}
-
-/// <summary>PALETTE (0x0092).</summary>
-internal class b6p : UnknownRecord
 {
 }
 

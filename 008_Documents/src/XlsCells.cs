@@ -119,6 +119,11 @@ internal class NumberCellRecord : CellPart
 	{
 		return ((auu)this.aa()).Number.a().GetValueOrDefault();
 	}
+
+	public void a(double? value)
+	{
+		((auu)this.aa()).Number = new DoubleValue(value);
+	}
 }
 
 /// <summary>RK: a cell holding a number in the RK form.</summary>
@@ -143,6 +148,20 @@ internal class DateCellRecord : CellPart
 	public void e4(double value)
 	{
 		this.a(new bpb(value));
+	}
+
+	public void a(double? value)
+	{
+		if (value.HasValue)
+		{
+			this.e4(value.Value);
+		}
+	}
+
+	/// <summary>True when the RK form holds the number exactly.</summary>
+	public static bool a(double value)
+	{
+		return new bpb(value).GetNumber() == value;
 	}
 
 	public void a(bpb value)
@@ -262,6 +281,12 @@ internal class FormulaCellRecord : CellPart
 	public xu c()
 	{
 		return (xu)this.aa();
+	}
+
+	/// <summary>Starts an empty formula, for tokens set in code.</summary>
+	public void d()
+	{
+		this.c().b = new EntryListRecord2();
 	}
 }
 

@@ -14,15 +14,17 @@ internal class ul
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
 	private readonly SheetList sheets;
-	private readonly RecordList<BiffRecord> fonts = new RecordList<BiffRecord>();
-	private readonly RecordList<BiffRecord> formats = new RecordList<BiffRecord>();
-	private readonly RecordList<BiffRecord> cellFormats = new RecordList<BiffRecord>();
-	private readonly RecordList<BiffRecord> styles = new RecordList<BiffRecord>();
+	private readonly RecordList<FontPart> fonts = new RecordList<FontPart>();
+	private readonly RecordList<NumberFormatRecord2> formats = new RecordList<NumberFormatRecord2>();
+	private readonly RecordList<CellFormatPart> cellFormats = new RecordList<CellFormatPart>();
+	private readonly StyleList styles = new StyleList();
+	private readonly List<BiffRecord> customViews = new List<BiffRecord>();
 	private readonly NameList names;
 	private readonly ar0 references;
 	private readonly TabList tabs = new TabList();
 	private BiffRecord stringTable;
 	private ahs recalc;
+	private b6p palette;
 
 	public ul(BinaryDocument document)
 	{
@@ -90,24 +92,80 @@ internal class ul
 		return this.names.GetItems();
 	}
 
-	public RecordList<BiffRecord> FontCache
+	/// <summary>The fonts (FONT), also spelled GetFontRecords and av.</summary>
+	public RecordList<FontPart> FontCache
 	{
 		get { return this.fonts; }
 	}
 
-	public RecordList<BiffRecord> FormatCache
+	public RecordList<FontPart> GetFontRecords()
+	{
+		return this.fonts;
+	}
+
+	public RecordList<FontPart> av()
+	{
+		return this.fonts;
+	}
+
+	/// <summary>The number formats (FORMAT), also spelled GetFormatRecords and au.</summary>
+	public RecordList<NumberFormatRecord2> FormatCache
 	{
 		get { return this.formats; }
 	}
 
-	public RecordList<BiffRecord> StyleCache
+	public List<NumberFormatRecord2> GetFormatRecords()
+	{
+		return this.formats.GetItems();
+	}
+
+	public RecordList<NumberFormatRecord2> au()
+	{
+		return this.formats;
+	}
+
+	/// <summary>The styles (STYLE), also spelled GetStyleRecords and a1.</summary>
+	public StyleList StyleCache
 	{
 		get { return this.styles; }
 	}
 
-	public RecordList<BiffRecord> CellCache
+	public StyleList GetStyleRecords()
+	{
+		return this.styles;
+	}
+
+	public StyleList a1()
+	{
+		return this.styles;
+	}
+
+	/// <summary>The XFs, style and cell ones in one list (XF), also spelled GetCellFormats and ar.</summary>
+	public RecordList<CellFormatPart> CellCache
 	{
 		get { return this.cellFormats; }
+	}
+
+	public RecordList<CellFormatPart> GetCellFormats()
+	{
+		return this.cellFormats;
+	}
+
+	public RecordList<CellFormatPart> ar()
+	{
+		return this.cellFormats;
+	}
+
+	/// <summary>The colour palette (PALETTE), or null for the default colours.</summary>
+	public b6p GetColourPaletteRecord()
+	{
+		return this.palette;
+	}
+
+	/// <summary>The custom views of the book (USERBVIEW).</summary>
+	public List<BiffRecord> GetCustomViews()
+	{
+		return this.customViews;
 	}
 
 	/// <summary>The build of the calculation engine (RECALCID), if the book has one.</summary>
@@ -230,16 +288,26 @@ internal class ul
 				record = this.sheets.Read(record);
 				break;
 			case 0x0031:
-				this.fonts.a(record);
+				record = new FontPart(record);
+				this.fonts.a((FontPart)record);
 				break;
 			case 0x041E:
-				this.formats.a(record);
+				record = new NumberFormatRecord2(record);
+				this.formats.a((NumberFormatRecord2)record);
 				break;
 			case 0x00E0:
-				this.cellFormats.a(record);
+				record = new CellFormatPart(record);
+				this.cellFormats.a((CellFormatPart)record);
 				break;
 			case 0x0293:
-				this.styles.a(record);
+				record = new CellStylePart(record);
+				this.styles.a((CellStylePart)record);
+				break;
+			case 0x0092:
+				this.palette = (b6p)record.aa();
+				break;
+			case 0x01A9:
+				this.customViews.Add(record);
 				break;
 			case 0x0018:
 				record = this.names.Read(record);
@@ -339,6 +407,15 @@ internal class ul
 			}
 		}
 		return count;
+	}
+}
+
+/// <summary>The styles of the globals (STYLE).</summary>
+internal class StyleList : RecordList<CellStylePart>
+{
+	public List<CellStylePart> GetStyleRecords()
+	{
+		return this.GetItems();
 	}
 }
 

@@ -41,6 +41,13 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 		[FieldId(0UL)]
 		public List<Token2> Entries;
 
+		/// <summary>The tokens, as the style mapper spells them.</summary>
+		public List<Token2> a
+		{
+			get { return this.Entries; }
+			set { this.Entries = value; }
+		}
+
 		public ushort EntryCount;
 	}
 }
