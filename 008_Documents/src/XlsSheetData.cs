@@ -14,6 +14,7 @@ internal class PageSetupSource
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
 	private readonly MidiTrack rows = new MidiTrack();
+	private readonly List<ColumnPart> columns = new List<ColumnPart>();
 	private int cellTable = -1;
 
 	public PageSetupSource(BinaryDocument document, IdFilterEnumerator source, BlockIndex blocks)
@@ -52,6 +53,11 @@ internal class PageSetupSource
 			if (type == 0x00D7 || type == 0x000A)
 			{
 				continue;
+			}
+			if (type == 0x007D)
+			{
+				record = new ColumnPart(record);
+				this.columns.Add((ColumnPart)record);
 			}
 			this.records.Add(record);
 			if (type == 0x0200 && this.cellTable < 0)
@@ -149,6 +155,32 @@ internal class PageSetupSource
 				}
 			}
 		}
+	}
+
+	/// <summary>The column records (COLINFO).</summary>
+	public List<ColumnPart> GetColInfos()
+	{
+		return this.columns;
+	}
+
+	/// <summary>Adds a column record after the others, or in front of DIMENSIONS.</summary>
+	public void a(ColumnPart column)
+	{
+		int at = this.records.FindLastIndex(r => r.ac() == 0x007D) + 1;
+		if (at == 0)
+		{
+			at = this.records.FindIndex(r => r.ac() == 0x0200);
+		}
+		if (at < 0)
+		{
+			at = this.records.Count;
+		}
+		this.records.Insert(at, column);
+		if (at < this.cellTable)
+		{
+			this.cellTable++;
+		}
+		this.columns.Add(column);
 	}
 
 	/// <summary>The row, made when missing.</summary>
