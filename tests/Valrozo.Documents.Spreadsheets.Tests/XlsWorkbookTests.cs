@@ -36,6 +36,7 @@ public class XlsWorkbookTests
         string path = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
         book.SaveToFile(path);
         Assert.Equal(Python(Xlrd, Fixture("book.xls")), Python(Xlrd, path));
+        Assert.Equal(Python(Properties, Fixture("book.xls")), Python(Properties, path));
         Assert.Equal(Cells(book), Cells(new WorkbookPart(path)));
         File.Delete(path);
     }
@@ -55,6 +56,8 @@ public class XlsWorkbookTests
             return output.Trim();
         }
     }
+
+    private const string Properties = "import olefile,sys; m=olefile.OleFileIO(sys.argv[1]).get_metadata(); print(sorted((k,str(getattr(m,k))) for k in m.SUMMARY_ATTRIBS+m.DOCSUM_ATTRIBS if not k.startswith('codepage')))";
 
     private const string Xlrd = "import xlrd,sys; b=xlrd.open_workbook(sys.argv[1]); print(' | '.join(s.name+': '+repr([[c.value for c in s.row(r)] for r in range(s.nrows)]) for s in b.sheets()))";
 
