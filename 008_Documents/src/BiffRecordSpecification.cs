@@ -293,6 +293,27 @@ internal abstract class BiffRecordSpecification : AnnotatedRecord
 		throw new AnnotationException(string.Format("Cannot find the Annotion: name:{0}, index:{1}", name, index));
 	}
 
+	/// <summary>The field at an index, under the spelling some wrappers use (see GetNullableByIndex).</summary>
+	public Nullable<T> GetValue<T>(int index, string name) where T : struct
+	{
+		return this.GetNullableByIndex<T>(index, name);
+	}
+
+	public object GetValue(int index, string name)
+	{
+		return this.GetNullableByIndex(index, name);
+	}
+
+	public void SetValue<T>(int index, string name, T value)
+	{
+		this.SetValueByIndex(index, name, value);
+	}
+
+	public void SetValue<T>(int index, string name, Nullable<T> value) where T : struct
+	{
+		this.SetNullableByIndex(index, name, value);
+	}
+
 	public void AssignTokens(ByteSegment[] value)
 	{
 		this.SetTokens(value);

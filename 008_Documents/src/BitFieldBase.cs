@@ -41,5 +41,11 @@ internal abstract class BitFieldBase : StoredValue
 	{
 		return ((BitField)this).Value;
 	}
+
+	/// <summary>The value for the field descriptors; BitField's own GetValue() is typed.</summary>
+	public override object GetValue()
+	{
+		return ((BitField)this).Value;
+	}
 }
 }

@@ -37,33 +37,8 @@ internal class at6 : UnknownRecord
 {
 }
 
-/// <summary>PROTECT (0x0012).</summary>
-internal class b1e : UnknownRecord
-{
-}
-
-/// <summary>PASSWORD (0x0013).</summary>
-internal class d0 : UnknownRecord
-{
-}
-
-/// <summary>HEADER (0x0014).</summary>
-internal class btd : UnknownRecord
-{
-}
-
 /// <summary>WINPROTECT (0x0019).</summary>
 internal class byx : UnknownRecord
-{
-}
-
-/// <summary>VERTICALPAGEBREAKS (0x001A).</summary>
-internal class m1 : UnknownRecord
-{
-}
-
-/// <summary>HORIZONTALPAGEBREAKS (0x001B).</summary>
-internal class bp9 : UnknownRecord
 {
 }
 
@@ -79,21 +54,6 @@ internal class h7 : UnknownRecord
 
 /// <summary>EXTERNNAME (0x0023).</summary>
 internal class agy : UnknownRecord
-{
-}
-
-/// <summary>RIGHTMARGIN (0x0027).</summary>
-internal class t : UnknownRecord
-{
-}
-
-/// <summary>TOPMARGIN (0x0028).</summary>
-internal class azn : UnknownRecord
-{
-}
-
-/// <summary>BOTTOMMARGIN (0x0029).</summary>
-internal class ara : UnknownRecord
 {
 }
 
@@ -127,11 +87,6 @@ internal class yr : UnknownRecord
 {
 }
 
-/// <summary>PANE (0x0041).</summary>
-internal class bjx : UnknownRecord
-{
-}
-
 /// <summary>CODEPAGE (0x0042).</summary>
 internal class ef : UnknownRecord
 {
@@ -157,11 +112,6 @@ internal class a4r : UnknownRecord
 {
 }
 
-/// <summary>DEFCOLWIDTH (0x0055).</summary>
-internal class a8y : UnknownRecord
-{
-}
-
 /// <summary>CRN (0x005A).</summary>
 internal class btg : UnknownRecord
 {
@@ -184,11 +134,6 @@ internal class bqq : UnknownRecord
 
 /// <summary>TEMPLATE (0x0060).</summary>
 internal class avt : UnknownRecord
-{
-}
-
-/// <summary>OBJPROTECT (0x0063).</summary>
-internal class b48 : UnknownRecord
 {
 }
 
@@ -247,11 +192,6 @@ internal class as5 : UnknownRecord
 {
 }
 
-/// <summary>SCENPROTECT (0x00DD).</summary>
-internal class axs : UnknownRecord
-{
-}
-
 /// <summary>OLESIZE (0x00DE).</summary>
 internal class bij : UnknownRecord
 {
@@ -297,11 +237,6 @@ internal class bmf : UnknownRecord
 {
 }
 
-/// <summary>USERSVIEWBEGIN (0x01AA).</summary>
-internal class bvg : UnknownRecord
-{
-}
-
 /// <summary>USERSVIEWEND (0x01AB).</summary>
 internal class bdy : UnknownRecord
 {
@@ -342,11 +277,6 @@ internal class t0 : UnknownRecord
 {
 }
 
-/// <summary>HLINK (0x01B8).</summary>
-internal class kd : UnknownRecord
-{
-}
-
 /// <summary>CODENAME (0x01BA).</summary>
 internal class ca1 : UnknownRecord
 {
@@ -367,16 +297,6 @@ internal class aka : UnknownRecord
 {
 }
 
-/// <summary>DEFAULTROWHEIGHT (0x0225).</summary>
-internal class b1u : UnknownRecord
-{
-}
-
-/// <summary>WINDOW2 (0x023E).</summary>
-internal class ai5 : UnknownRecord
-{
-}
-
 /// <summary>BOOKEXT (0x0863).</summary>
 internal class bkt : UnknownRecord
 {
@@ -384,11 +304,6 @@ internal class bkt : UnknownRecord
 
 /// <summary>FEATHDR (0x0867).</summary>
 internal class by7 : UnknownRecord
-{
-}
-
-/// <summary>PLV (0x088B).</summary>
-internal class byw : UnknownRecord
 {
 }
 
@@ -409,11 +324,6 @@ internal class nb : UnknownRecord
 
 /// <summary>COMPRESSPICTURES (0x089B).</summary>
 internal class a71 : UnknownRecord
-{
-}
-
-/// <summary>HEADERFOOTER (0x089C).</summary>
-internal class au : UnknownRecord
 {
 }
 

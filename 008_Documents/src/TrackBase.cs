@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Collections.Generic;
+
 namespace Valrozo.Documents.Spreadsheets.Formats {
 
 /// <summary>
@@ -5,5 +8,18 @@ namespace Valrozo.Documents.Spreadsheets.Formats {
 /// </summary>
 internal abstract class TrackBase
 {
+}
+
+/// <summary>
+/// A sheet record stream that hands out its records in order (the column table, PageRegistry).
+/// </summary>
+internal abstract class ItemBase : TrackBase, IEnumerable<BiffRecord>
+{
+	public abstract IEnumerator<BiffRecord> GetEnumerator();
+
+	IEnumerator IEnumerable.GetEnumerator()
+	{
+		return this.GetEnumerator();
+	}
 }
 }

@@ -463,6 +463,17 @@ internal class ColumnPart : BiffRecord
 		return this.Bits(8, 3);
 	}
 
+	/// <summary>The first column and the outline level, as the column table (PageRegistry) spells them.</summary>
+	public ushort? f()
+	{
+		return this.GetFirstColIndex();
+	}
+
+	public byte? g()
+	{
+		return this.Bits(8, 3);
+	}
+
 	public void c(byte? level)
 	{
 		this.SetBits(level, 8, 3);

@@ -89,7 +89,7 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 			throw new InvalidSizeException();
 		}
 
-		public override object GetValue()
+		public new ushort? GetValue()
 		{
 			return this.Value;
 		}
