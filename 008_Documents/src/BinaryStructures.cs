@@ -21,6 +21,14 @@ internal abstract class Ref8 : SizedRecord
   {
   }
 
+  protected Ref8(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn)
+  {
+    this.FirstRow = new BitField(firstRow);
+    this.LastRow = new BitField(lastRow);
+    this.FirstColumn = new BitField(firstColumn);
+    this.LastColumn = new BitField(lastColumn);
+  }
+
   public override void ReadBody(RecordReader reader)
   {
     this.FirstRow = new BitField(reader);
@@ -44,12 +52,20 @@ internal class FeatureEntry : Ref8
   public FeatureEntry(RecordReader reader) : base(reader)
   {
   }
+
+  public FeatureEntry(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn) : base(firstRow, lastRow, firstColumn, lastColumn)
+  {
+  }
 }
 
 /// <summary>One merged range (Ref8).</summary>
 internal class MergeRange : Ref8
 {
   public MergeRange(RecordReader reader) : base(reader)
+  {
+  }
+
+  public MergeRange(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn) : base(firstRow, lastRow, firstColumn, lastColumn)
   {
   }
 }

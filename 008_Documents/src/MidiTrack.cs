@@ -827,4 +827,10 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
             yield return current_column.Value;
         }
     }
+
+    /// <summary>The rows, as the workbook reader spells it.</summary>
+    public IEnumerable<Column2> GetRows()
+    {
+        return this.EnumerateColumns();
+    }
 }

@@ -4,6 +4,7 @@ using System.IO;
 
 using Valrozo.Documents.Drawing;
 using Valrozo.Documents.Spreadsheets;
+using PatternFill = Valrozo.Documents.Spreadsheets.PatternFill;
 
 	#region SpreadsheetConverter
     /// <summary>

@@ -93,9 +93,13 @@ internal class DoubleValue : StoredValue
 		return this.stored;
 	}
 
+	/// <summary>
+	/// The field itself: the record wrappers read a number field as its node (DoubleValue) and
+	/// take NumberValue from it.
+	/// </summary>
 	public override object GetValue()
 	{
-		return this.stored;
+		return this;
 	}
 
 	/// <summary>Writes the 8 bytes in little-endian order.</summary>

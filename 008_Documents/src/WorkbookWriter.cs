@@ -3,6 +3,7 @@ using Valrozo.Documents.Spreadsheets;
 using System.Drawing;
 using System.IO;
 using Valrozo.Documents.Drawing.Charts;
+using OrientationType = Valrozo.Documents.Spreadsheets.OrientationType;
 
 internal partial class WorkbookWriter : IDisposable
 {

@@ -9,7 +9,7 @@ using Valrozo.Documents.Spreadsheets;
 /// goes where the rows stood (after DIMENSIONS in a sheet without rows), INDEX and DIMENSIONS are
 /// written from the cell table, and EOF closes the sheet.
 /// </summary>
-internal class PageSetupSource
+internal partial class PageSetupSource
 {
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
@@ -311,7 +311,7 @@ internal class PageSetupSource
 /// One sheet of the workbook as the converters see it: its sheet entry (BoundSheet: name and
 /// state) and its substream (Source).
 /// </summary>
-internal class SheetSource
+internal partial class SheetSource
 {
 	public WorkbookPart Owner { get; set; }
 

@@ -17,7 +17,7 @@ internal class ul
 	private readonly RecordList<FontPart> fonts = new RecordList<FontPart>();
 	private readonly RecordList<NumberFormatRecord2> formats = new RecordList<NumberFormatRecord2>();
 	private readonly RecordList<CellFormatPart> cellFormats = new RecordList<CellFormatPart>();
-	private readonly StyleList styles = new StyleList();
+	private readonly StyleRecordList styles = new StyleRecordList();
 	private readonly List<BiffRecord> customViews = new List<BiffRecord>();
 	private readonly NameList names;
 	private readonly ar0 references;
@@ -125,17 +125,17 @@ internal class ul
 	}
 
 	/// <summary>The styles (STYLE), also spelled GetStyleRecords and a1.</summary>
-	public StyleList StyleCache
+	public StyleRecordList StyleCache
 	{
 		get { return this.styles; }
 	}
 
-	public StyleList GetStyleRecords()
+	public StyleRecordList GetStyleRecords()
 	{
 		return this.styles;
 	}
 
-	public StyleList a1()
+	public StyleRecordList a1()
 	{
 		return this.styles;
 	}
@@ -411,7 +411,7 @@ internal class ul
 }
 
 /// <summary>The styles of the globals (STYLE).</summary>
-internal class StyleList : RecordList<CellStylePart>
+internal class StyleRecordList : RecordList<CellStylePart>
 {
 	public List<CellStylePart> GetStyleRecords()
 	{

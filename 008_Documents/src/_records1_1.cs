@@ -272,6 +272,37 @@ internal class HeaderFooterProperties : BiffRecord
 			Specification.SetValueByIndex(20, strFooterFirstPropName, value);
 		}
 	}
+
+	/// <summary>The flags and texts under the names the workbook reader uses.</summary>
+	public byte? GetDifferentFirst()
+	{
+		return this.DifferentFirstPageHeader;
+	}
+
+	public byte? GetDifferentOddEven()
+	{
+		return this.DifferentOddEvenHeaders;
+	}
+
+	public string GetEvenHeader()
+	{
+		return this.EvenHeaderText;
+	}
+
+	public string GetEvenFooter()
+	{
+		return this.EvenFooterText;
+	}
+
+	public string GetFirstHeader()
+	{
+		return this.FirstHeaderText;
+	}
+
+	public string GetFirstFooter()
+	{
+		return this.FirstFooterText;
+	}
 }
 
 #endregion
@@ -668,6 +699,49 @@ internal class PageSetupProperties : BiffRecord
 			Specification.SetValueByIndex(23, g_striCopiesPropName, new BitField(value));
 		}
 	}
+
+	/// <summary>The fields under the names the workbook reader uses.</summary>
+	public byte? GetNoOrientation()
+	{
+		return this.NoOrientation;
+	}
+
+	public byte? GetPortrait()
+	{
+		return this.Portrait;
+	}
+
+	public byte? GetLeftToRight()
+	{
+		return this.LeftToRightOrder;
+	}
+
+	public byte? GetCellComment()
+	{
+		return this.PrintNotes;
+	}
+
+	public byte? GetPrintErrorCellValue()
+	{
+		return this.PrintErrors;
+	}
+
+	/// <summary>1 when the printer settings (resolutions among them) are present: fNoPls is 0.</summary>
+	public byte? GetHasResolution()
+	{
+		byte? absent = this.NoPrinterSettings;
+		return absent.HasValue ? new byte?((byte)(absent.Value == 0 ? 1 : 0)) : null;
+	}
+
+	public ushort? GetHorizontalResolution()
+	{
+		return this.HorizontalResolution;
+	}
+
+	public ushort? GetVerticalResolution()
+	{
+		return this.VerticalResolution;
+	}
 }		
 
 #endregion
@@ -905,6 +979,12 @@ internal class RgbUnicodeTextOne : BiffRecord
 			Specification.SetValueByName(strPropName, value);
 		}
 	}
+
+	/// <summary>The text, as the workbook reader spells it.</summary>
+	public string GetText()
+	{
+		return this.Text;
+	}
 }
 
 #endregion	
@@ -941,6 +1021,12 @@ internal class RgbUnicodeTextTwo : BiffRecord
 			Specification.SetValueByName(strPropName, value);
 		}
 	}		
+
+	/// <summary>The text, as the workbook reader spells it.</summary>
+	public string GetText()
+	{
+		return this.Text;
+	}
 }
 
 #endregion
