@@ -11,43 +11,51 @@ internal class BorderSides
 
 	private bool? right;
 
-	public bool? Top()
+	public bool? Top
 	{
-		return this.top;
+	    get
+	    {
+    		return this.top;
+    	}
+	    set
+	    {
+    		this.top = value;
+    	}
 	}
 
-	public void Top(bool? A_0)
+	public bool? Bottom
 	{
-		this.top = A_0;
+	    get
+	    {
+    		return this.bottom;
+    	}
+	    set
+	    {
+    		this.bottom = value;
+    	}
 	}
 
-	public bool? Bottom()
+	public bool? Left
 	{
-		return this.bottom;
+	    get
+	    {
+    		return this.left;
+    	}
+	    set
+	    {
+    		this.left = value;
+    	}
 	}
 
-	public void Bottom(bool? A_0)
+	public bool? Right
 	{
-		this.bottom = A_0;
-	}
-
-	public bool? Left()
-	{
-		return this.left;
-	}
-
-	public void Left(bool? A_0)
-	{
-		this.left = A_0;
-	}
-
-	public bool? Right()
-	{
-		return this.right;
-	}
-
-	public void Right(bool? A_0)
-	{
-		this.right = A_0;
+	    get
+	    {
+    		return this.right;
+    	}
+	    set
+	    {
+    		this.right = value;
+    	}
 	}
 }

@@ -689,20 +689,22 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         }
 
         [SpecialName]
-        internal override int Id()
+        internal override int Code()
         {
             return 11374;
         }
 
         [SpecialName]
-        public StringValue Id()
+        public new StringValue Id
         {
-            return (StringValue)this.c7()[0];
-        }
-        [SpecialName]
-        public void Id(StringValue value)
-        {
-            this.c7()[0] = value;
+            get
+            {
+                return (StringValue)this.c7()[0];
+            }
+            set
+            {
+                this.c7()[0] = value;
+            }
         }
 
         [SpecialName]
@@ -859,168 +861,181 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public UIntValue CenterFooterEven()
+    public UIntValue CenterFooterEven
     {
-      // Index 14 is "cfe": footer group starts at 10, center is the second side (+3), and even is
-      // the second variant (+1).
-      return (UIntValue) this.c7()[14];
+        get
+        {
+          // Index 14 is "cfe": footer group starts at 10, center is the second side (+3), and even is
+          // the second variant (+1).
+          return (UIntValue) this.c7()[14];
+        }
+        set
+        {
+          this.c7()[14] = value;
+        }
     }
 
     [SpecialName]
-    public void CenterFooterEven(UIntValue value)
+    public UIntValue CenterFooterFirst
     {
-      this.c7()[14] = value;
+        get
+        {
+          return (UIntValue) this.c7()[15];
+        }
+        set
+        {
+          this.c7()[15] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue CenterFooterFirst()
+    public UIntValue CenterFooterOdd
     {
-      return (UIntValue) this.c7()[15];
+        get
+        {
+          return (UIntValue) this.c7()[13];
+        }
+        set
+        {
+          this.c7()[13] = value;
+        }
     }
 
     [SpecialName]
-    public void CenterFooterFirst(UIntValue value)
+    public UIntValue CenterHeaderEven
     {
-      this.c7()[15] = value;
+        get
+        {
+          // Index 5 is "che": header group starts at 1, center adds 3, and even adds 1.
+          return (UIntValue) this.c7()[5];
+        }
+        set
+        {
+          this.c7()[5] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue CenterFooterOdd()
+    public UIntValue CenterHeaderFirst
     {
-      return (UIntValue) this.c7()[13];
+        get
+        {
+          return (UIntValue) this.c7()[6];
+        }
+        set
+        {
+          this.c7()[6] = value;
+        }
     }
 
     [SpecialName]
-    public void CenterFooterOdd(UIntValue value)
+    public UIntValue CenterHeaderOdd
     {
-      this.c7()[13] = value;
+        get
+        {
+          return (UIntValue) this.c7()[4];
+        }
+        set
+        {
+          this.c7()[4] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue CenterHeaderEven()
-    {
-      // Index 5 is "che": header group starts at 1, center adds 3, and even adds 1.
-      return (UIntValue) this.c7()[5];
-    }
-
-    [SpecialName]
-    public void CenterHeaderEven(UIntValue value)
-    {
-      this.c7()[5] = value;
-    }
-
-    [SpecialName]
-    public UIntValue CenterHeaderFirst()
-    {
-      return (UIntValue) this.c7()[6];
-    }
-
-    [SpecialName]
-    public void CenterHeaderFirst(UIntValue value)
-    {
-      this.c7()[6] = value;
-    }
-
-    [SpecialName]
-    public UIntValue CenterHeaderOdd()
-    {
-      return (UIntValue) this.c7()[4];
-    }
-
-    [SpecialName]
-    public void CenterHeaderOdd(UIntValue value)
-    {
-      this.c7()[4] = value;
-    }
-
-    [SpecialName]
-    internal override int Id()
+    internal override int Code()
     {
       return 11377;
     }
 
     [SpecialName]
-    public StringValue Id()
+    public new StringValue Id
     {
-      return (StringValue) this.c7()[0];
+        get
+        {
+          return (StringValue) this.c7()[0];
+        }
+        set
+        {
+          this.c7()[0] = value;
+        }
     }
 
     [SpecialName]
-    public void Id(StringValue value)
+    public UIntValue LeftFooterEven
     {
-      this.c7()[0] = value;
+        get
+        {
+          return (UIntValue) this.c7()[11];
+        }
+        set
+        {
+          this.c7()[11] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue LeftFooterEven()
+    public UIntValue LeftFooterFirst
     {
-      return (UIntValue) this.c7()[11];
+        get
+        {
+          return (UIntValue) this.c7()[12];
+        }
+        set
+        {
+          this.c7()[12] = value;
+        }
     }
 
     [SpecialName]
-    public void LeftFooterEven(UIntValue value)
+    public UIntValue LeftFooterOdd
     {
-      this.c7()[11] = value;
+        get
+        {
+          return (UIntValue) this.c7()[10];
+        }
+        set
+        {
+          this.c7()[10] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue LeftFooterFirst()
+    public UIntValue LeftHeaderEven
     {
-      return (UIntValue) this.c7()[12];
+        get
+        {
+          return (UIntValue) this.c7()[2];
+        }
+        set
+        {
+          this.c7()[2] = value;
+        }
     }
 
     [SpecialName]
-    public void LeftFooterFirst(UIntValue value)
+    public UIntValue LeftHeaderFirst
     {
-      this.c7()[12] = value;
+        get
+        {
+          return (UIntValue) this.c7()[3];
+        }
+        set
+        {
+          this.c7()[3] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue LeftFooterOdd()
+    public UIntValue LeftHeaderOdd
     {
-      return (UIntValue) this.c7()[10];
-    }
-
-    [SpecialName]
-    public void LeftFooterOdd(UIntValue value)
-    {
-      this.c7()[10] = value;
-    }
-
-    [SpecialName]
-    public UIntValue LeftHeaderEven()
-    {
-      return (UIntValue) this.c7()[2];
-    }
-
-    [SpecialName]
-    public void LeftHeaderEven(UIntValue value)
-    {
-      this.c7()[2] = value;
-    }
-
-    [SpecialName]
-    public UIntValue LeftHeaderFirst()
-    {
-      return (UIntValue) this.c7()[3];
-    }
-
-    [SpecialName]
-    public void LeftHeaderFirst(UIntValue value)
-    {
-      this.c7()[3] = value;
-    }
-
-    [SpecialName]
-    public UIntValue LeftHeaderOdd()
-    {
-      return (UIntValue) this.c7()[1];
-    }
-
-    [SpecialName]
-    public void LeftHeaderOdd(UIntValue value)
-    {
-      this.c7()[1] = value;
+        get
+        {
+          return (UIntValue) this.c7()[1];
+        }
+        set
+        {
+          this.c7()[1] = value;
+        }
     }
 
     [SpecialName]
@@ -1036,75 +1051,81 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public UIntValue RightFooterEven()
+    public UIntValue RightFooterEven
     {
-      return (UIntValue) this.c7()[17];
+        get
+        {
+          return (UIntValue) this.c7()[17];
+        }
+        set
+        {
+          this.c7()[17] = value;
+        }
     }
 
     [SpecialName]
-    public void RightFooterEven(UIntValue value)
+    public UIntValue RightFooterFirst
     {
-      this.c7()[17] = value;
+        get
+        {
+          return (UIntValue) this.c7()[18];
+        }
+        set
+        {
+          this.c7()[18] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue RightFooterFirst()
+    public UIntValue RightFooterOdd
     {
-      return (UIntValue) this.c7()[18];
+        get
+        {
+          return (UIntValue) this.c7()[16];
+        }
+        set
+        {
+          this.c7()[16] = value;
+        }
     }
 
     [SpecialName]
-    public void RightFooterFirst(UIntValue value)
+    public UIntValue RightHeaderEven
     {
-      this.c7()[18] = value;
+        get
+        {
+          return (UIntValue) this.c7()[8];
+        }
+        set
+        {
+          this.c7()[8] = value;
+        }
     }
 
     [SpecialName]
-    public UIntValue RightFooterOdd()
+    public UIntValue RightHeaderFirst
     {
-      return (UIntValue) this.c7()[16];
+        get
+        {
+          return (UIntValue) this.c7()[9];
+        }
+        set
+        {
+          this.c7()[9] = value;
+        }
     }
 
     [SpecialName]
-    public void RightFooterOdd(UIntValue value)
+    public UIntValue RightHeaderOdd
     {
-      this.c7()[16] = value;
-    }
-
-    [SpecialName]
-    public UIntValue RightHeaderEven()
-    {
-      return (UIntValue) this.c7()[8];
-    }
-
-    [SpecialName]
-    public void RightHeaderEven(UIntValue value)
-    {
-      this.c7()[8] = value;
-    }
-
-    [SpecialName]
-    public UIntValue RightHeaderFirst()
-    {
-      return (UIntValue) this.c7()[9];
-    }
-
-    [SpecialName]
-    public void RightHeaderFirst(UIntValue value)
-    {
-      this.c7()[9] = value;
-    }
-
-    [SpecialName]
-    public UIntValue RightHeaderOdd()
-    {
-      return (UIntValue) this.c7()[7];
-    }
-
-    [SpecialName]
-    public void RightHeaderOdd(UIntValue value)
-    {
-      this.c7()[7] = value;
+        get
+        {
+          return (UIntValue) this.c7()[7];
+        }
+        set
+        {
+          this.c7()[7] = value;
+        }
     }
   }
 
@@ -1375,15 +1396,16 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public StringValue AltText()
+    public StringValue AltText
     {
-      return (StringValue) this.c7()[9];
-    }
-
-    [SpecialName]
-    public void AltText(StringValue value)
-    {
-      this.c7()[9] = value;
+        get
+        {
+          return (StringValue) this.c7()[9];
+        }
+        set
+        {
+          this.c7()[9] = value;
+        }
     }
 
     [SpecialName]
@@ -1399,76 +1421,82 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public BoolValue AutoFill()
+    public BoolValue AutoFill
     {
-      return (BoolValue) this.c7()[5];
+        get
+        {
+          return (BoolValue) this.c7()[5];
+        }
+        set
+        {
+          this.c7()[5] = value;
+        }
     }
 
     [SpecialName]
-    public void AutoFill(BoolValue value)
+    public BoolValue AutoLine
     {
-      this.c7()[5] = value;
+        get
+        {
+          return (BoolValue) this.c7()[6];
+        }
+        set
+        {
+          this.c7()[6] = value;
+        }
     }
 
     [SpecialName]
-    public BoolValue AutoLine()
+    public BoolValue AutoPict
     {
-      return (BoolValue) this.c7()[6];
+        get
+        {
+          return (BoolValue) this.c7()[7];
+        }
+        set
+        {
+          this.c7()[7] = value;
+        }
     }
 
     [SpecialName]
-    public void AutoLine(BoolValue value)
+    public BoolValue Dde
     {
-      this.c7()[6] = value;
+        get
+        {
+          // Slot 10 is "dde", which comes after the two string slots 8 and 9.
+          return (BoolValue) this.c7()[10];
+        }
+        set
+        {
+          this.c7()[10] = value;
+        }
     }
 
     [SpecialName]
-    public BoolValue AutoPict()
+    public BoolValue DefaultSize
     {
-      return (BoolValue) this.c7()[7];
+        get
+        {
+          return (BoolValue) this.c7()[1];
+        }
+        set
+        {
+          this.c7()[1] = value;
+        }
     }
 
     [SpecialName]
-    public void AutoPict(BoolValue value)
+    public BoolValue Disabled
     {
-      this.c7()[7] = value;
-    }
-
-    [SpecialName]
-    public BoolValue Dde()
-    {
-      // Slot 10 is "dde", which comes after the two string slots 8 and 9.
-      return (BoolValue) this.c7()[10];
-    }
-
-    [SpecialName]
-    public void Dde(BoolValue value)
-    {
-      this.c7()[10] = value;
-    }
-
-    [SpecialName]
-    public BoolValue DefaultSize()
-    {
-      return (BoolValue) this.c7()[1];
-    }
-
-    [SpecialName]
-    public void DefaultSize(BoolValue value)
-    {
-      this.c7()[1] = value;
-    }
-
-    [SpecialName]
-    public BoolValue Disabled()
-    {
-      return (BoolValue) this.c7()[3];
-    }
-
-    [SpecialName]
-    public void Disabled(BoolValue value)
-    {
-      this.c7()[3] = value;
+        get
+        {
+          return (BoolValue) this.c7()[3];
+        }
+        set
+        {
+          this.c7()[3] = value;
+        }
     }
 
     [SpecialName]
@@ -1484,22 +1512,23 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    internal override int Id()
+    internal override int Code()
     {
       return 11369;
     }
 
     [SpecialName]
-    public StringValue Id()
+    public new StringValue Id
     {
+        get
+        {
       // Slot 11 is the namespace 19 "id", the last attribute.
-      return (StringValue) this.c7()[11];
-    }
-
-    [SpecialName]
-    public void Id(StringValue value)
-    {
-      this.c7()[11] = value;
+          return (StringValue) this.c7()[11];
+        }
+        set
+        {
+          this.c7()[11] = value;
+        }
     }
 
     [SpecialName]
@@ -1509,27 +1538,29 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public BoolValue Locked()
+    public BoolValue Locked
     {
-      return (BoolValue) this.c7()[0];
+        get
+        {
+          return (BoolValue) this.c7()[0];
+        }
+        set
+        {
+          this.c7()[0] = value;
+        }
     }
 
     [SpecialName]
-    public void Locked(BoolValue value)
+    public StringValue Macro
     {
-      this.c7()[0] = value;
-    }
-
-    [SpecialName]
-    public StringValue Macro()
-    {
-      return (StringValue) this.c7()[8];
-    }
-
-    [SpecialName]
-    public void Macro(StringValue value)
-    {
-      this.c7()[8] = value;
+        get
+        {
+          return (StringValue) this.c7()[8];
+        }
+        set
+        {
+          this.c7()[8] = value;
+        }
     }
 
     [SpecialName]
@@ -1559,26 +1590,28 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     }
 
     [SpecialName]
-    public BoolValue Print()
+    public BoolValue Print
     {
-      return (BoolValue) this.c7()[2];
+        get
+        {
+          return (BoolValue) this.c7()[2];
+        }
+        set
+        {
+          this.c7()[2] = value;
+        }
     }
 
     [SpecialName]
-    public void Print(BoolValue value)
+    public BoolValue UiObject
     {
-      this.c7()[2] = value;
-    }
-
-    [SpecialName]
-    public BoolValue UiObject()
-    {
-      return (BoolValue) this.c7()[4];
-    }
-
-    [SpecialName]
-    public void UiObject(BoolValue value)
-    {
-      this.c7()[4] = value;
+        get
+        {
+          return (BoolValue) this.c7()[4];
+        }
+        set
+        {
+          this.c7()[4] = value;
+        }
     }
   }

@@ -22,76 +22,90 @@ internal class DataRow
 
 	private HyperlinkInfo hyperlink;
 
-	public string Key()
+	public string Key
 	{
-		return this.key;
+	    get
+	    {
+    		return this.key;
+    	}
+	    set
+	    {
+    		this.key = value;
+    	}
 	}
 
-	public void Key(string A_0)
+	public uint? Ordinal
 	{
-		this.key = A_0;
-	}
-
-	public uint? Ordinal()
-	{
-		return this.ordinal;
-	}
-
-	public void Ordinal(uint? A_0)
-	{
-		this.ordinal = A_0;
+	    get
+	    {
+    		return this.ordinal;
+    	}
+	    set
+	    {
+    		this.ordinal = value;
+    	}
 	}
 
 	/// <summary>
 	/// Visibility and locking are nullable, so callers must treat null as unset and not as false.
 	/// </summary>
-	public bool? IsVisible()
+	public bool? IsVisible
 	{
-		return this.isVisible;
+	    get
+	    {
+    		return this.isVisible;
+    	}
+	    set
+	    {
+    		this.isVisible = value;
+    	}
 	}
 
-	public void IsVisible(bool? A_0)
+	public bool? IsLocked
 	{
-		this.isVisible = A_0;
+	    get
+	    {
+    		return this.isLocked;
+    	}
+	    set
+	    {
+    		this.isLocked = value;
+    	}
 	}
 
-	public bool? IsLocked()
+	public string Label
 	{
-		return this.isLocked;
+	    get
+	    {
+    		return this.label;
+    	}
+	    set
+	    {
+    		this.label = value;
+    	}
 	}
 
-	public void IsLocked(bool? A_0)
+	public string Description
 	{
-		this.isLocked = A_0;
+	    get
+	    {
+    		return this.description;
+    	}
+	    set
+	    {
+    		this.description = value;
+    	}
 	}
 
-	public string Label()
+	public HyperlinkInfo Hyperlink
 	{
-		return this.label;
-	}
-
-	public void Label(string A_0)
-	{
-		this.label = A_0;
-	}
-
-	public string Description()
-	{
-		return this.description;
-	}
-
-	public void Description(string A_0)
-	{
-		this.description = A_0;
-	}
-
-	public HyperlinkInfo Hyperlink()
-	{
-		return this.hyperlink;
-	}
-
-	public void Hyperlink(HyperlinkInfo A_0)
-	{
-		this.hyperlink = A_0;
+	    get
+	    {
+    		return this.hyperlink;
+    	}
+	    set
+	    {
+    		this.hyperlink = value;
+    	}
 	}
 }

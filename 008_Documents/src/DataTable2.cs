@@ -11,37 +11,43 @@ internal class DataTable2 : List<DataRow>
 
 	private uint? footerRow;
 
-	public uint? HeaderRow()
+	public uint? HeaderRow
 	{
-		return this.headerRow;
-	}
-
-	public void HeaderRow(uint? A_0)
-	{
-		this.headerRow = A_0;
+	    get
+	    {
+    		return this.headerRow;
+    	}
+	    set
+	    {
+    		this.headerRow = value;
+    	}
 	}
 
 	/// <summary>
 	/// Returns the stored list itself, so callers edit these headers in place; it stays null until
 	/// a list is set.
 	/// </summary>
-	public List<string> Headers()
+	public List<string> Headers
 	{
-		return this.headers;
+	    get
+	    {
+    		return this.headers;
+    	}
+	    set
+	    {
+    		this.headers = value;
+    	}
 	}
 
-	public void Headers(List<string> A_0)
+	public uint? FooterRow
 	{
-		this.headers = A_0;
-	}
-
-	public uint? FooterRow()
-	{
-		return this.footerRow;
-	}
-
-	public void FooterRow(uint? A_0)
-	{
-		this.footerRow = A_0;
+	    get
+	    {
+    		return this.footerRow;
+    	}
+	    set
+	    {
+    		this.footerRow = value;
+    	}
 	}
 }

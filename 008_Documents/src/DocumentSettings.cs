@@ -6,31 +6,111 @@ internal class DocumentSettings
 {
     public bool? SkipLinkValues { get; set; }
 
-    public string Alias { get; set; }
+    private string alias;
+
+    public string Alias()
+    {
+        return this.alias;
+    }
+
+    public void SetAlias(string value)
+    {
+        this.alias = value;
+    }
 
     public string ScrollMode { get; set; }
 
-    public string Suffix { get; set; }
+    private string suffix;
+
+    public string Suffix()
+    {
+        return this.suffix;
+    }
+
+    public void SetSuffix(string value)
+    {
+        this.suffix = value;
+    }
 
     public string ActiveCell { get; set; }
 
-    public string Pattern { get; set; }
+    private string pattern;
 
-    public OrderKind? Interval { get; set; }
+    public string Pattern()
+    {
+        return this.pattern;
+    }
 
-    public string Hint { get; set; }
+    public void SetPattern(string value)
+    {
+        this.pattern = value;
+    }
 
-    public string Placeholder { get; set; }
+    private OrderKind? interval;
+
+    public OrderKind? Interval()
+    {
+        return this.interval;
+    }
+
+    public void SetInterval(OrderKind? value)
+    {
+        this.interval = value;
+    }
+
+    private string hint;
+
+    public string Hint()
+    {
+        return this.hint;
+    }
+
+    public void SetHint(string value)
+    {
+        this.hint = value;
+    }
+
+    private string placeholder;
+
+    public string Placeholder()
+    {
+        return this.placeholder;
+    }
+
+    public void SetPlaceholder(string value)
+    {
+        this.placeholder = value;
+    }
 
     public bool? ProtectStructure { get; set; }
 
     public bool? ShowNotes { get; set; }
 
-    public bool? IsSearchable { get; set; }
+    private bool? isSearchable;
+
+    public bool? IsSearchable()
+    {
+        return this.isSearchable;
+    }
+
+    public void SetIsSearchable(bool? value)
+    {
+        this.isSearchable = value;
+    }
 
     public string HorizontalScrollBar { get; set; }
 
-    public string Template { get; set; }
+    private string template;
+
+    public string Template()
+    {
+        return this.template;
+    }
+
+    public void SetTemplate(string value)
+    {
+        this.template = value;
+    }
 
     public string Tabs { get; set; }
 
@@ -52,13 +132,53 @@ internal class DocumentSettings
     /// </summary>
     public float? Ratio { get; set; }
 
-    public Level3? Unit { get; set; }
+    private Level3? unit;
 
-    public string Note { get; set; }
+    public Level3? Unit()
+    {
+        return this.unit;
+    }
 
-    public string Tooltip { get; set; }
+    public void SetUnit(Level3? value)
+    {
+        this.unit = value;
+    }
 
-    public float? Scale { get; set; }
+    private string note;
+
+    public string Note()
+    {
+        return this.note;
+    }
+
+    public void SetNote(string value)
+    {
+        this.note = value;
+    }
+
+    private string tooltip;
+
+    public string Tooltip()
+    {
+        return this.tooltip;
+    }
+
+    public void SetTooltip(string value)
+    {
+        this.tooltip = value;
+    }
+
+    private float? scale;
+
+    public float? Scale()
+    {
+        return this.scale;
+    }
+
+    public void SetScale(float? value)
+    {
+        this.scale = value;
+    }
 
     public string MaxWidth { get; set; }
 
@@ -66,9 +186,29 @@ internal class DocumentSettings
 
     public string VerticalScroll { get; set; }
 
-    public Toggle5? Orientation { get; set; }
+    private Toggle5? orientation;
+
+    public Toggle5? Orientation()
+    {
+        return this.orientation;
+    }
+
+    public void SetOrientation(Toggle5? value)
+    {
+        this.orientation = value;
+    }
 
     public string VerticalScrollBar { get; set; }
 
-    public string Destination { get; set; }
+    private string destination;
+
+    public string Destination()
+    {
+        return this.destination;
+    }
+
+    public void SetDestination(string value)
+    {
+        this.destination = value;
+    }
 }

@@ -18,53 +18,63 @@ internal class HyperlinkInfo
 
 	private string tooltip;
 
-	public string Address()
+	public string Address
 	{
-		return this.address;
+	    get
+	    {
+    		return this.address;
+    	}
+	    set
+	    {
+    		this.address = value;
+    	}
 	}
 
-	public void Address(string A_0)
+	public bool? IsExternal
 	{
-		this.address = A_0;
+	    get
+	    {
+    		return this.isExternal;
+    	}
+	    set
+	    {
+    		this.isExternal = value;
+    	}
 	}
 
-	public bool? IsExternal()
+	public uint? Column
 	{
-		return this.isExternal;
+	    get
+	    {
+    		return this.column;
+    	}
+	    set
+	    {
+    		this.column = value;
+    	}
 	}
 
-	public void IsExternal(bool? A_0)
+	public bool? Visited
 	{
-		this.isExternal = A_0;
+	    get
+	    {
+    		return this.visited;
+    	}
+	    set
+	    {
+    		this.visited = value;
+    	}
 	}
 
-	public uint? Column()
+	public string Tooltip
 	{
-		return this.column;
-	}
-
-	public void Column(uint? A_0)
-	{
-		this.column = A_0;
-	}
-
-	public bool? Visited()
-	{
-		return this.visited;
-	}
-
-	public void Visited(bool? A_0)
-	{
-		this.visited = A_0;
-	}
-
-	public string Tooltip()
-	{
-		return this.tooltip;
-	}
-
-	public void Tooltip(string A_0)
-	{
-		this.tooltip = A_0;
+	    get
+	    {
+    		return this.tooltip;
+    	}
+	    set
+	    {
+    		this.tooltip = value;
+    	}
 	}
 }

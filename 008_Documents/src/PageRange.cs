@@ -3,7 +3,27 @@
 /// </summary>
 internal class PageRange
 {
-    public int? From { get; set; }
+    private int? from;
 
-    public int? To { get; set; }
+    public int? From()
+    {
+        return this.from;
+    }
+
+    public void SetFrom(int? value)
+    {
+        this.from = value;
+    }
+
+    private int? to;
+
+    public int? To()
+    {
+        return this.to;
+    }
+
+    public void SetTo(int? value)
+    {
+        this.to = value;
+    }
 }

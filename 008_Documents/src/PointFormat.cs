@@ -6,11 +6,51 @@ using Valrozo.Documents.Drawing.Charts;
 /// </summary>
 internal class PointFormat
 {
-    public int? Index { get; set; }
+    private int? index;
 
-    public ShapeProperties Shape { get; set; }
+    public int? Index()
+    {
+        return this.index;
+    }
 
-    public Marker Marker { get; set; }
+    public void SetIndex(int? value)
+    {
+        this.index = value;
+    }
 
-    public DataLabel DataLabel { get; set; }
+    private ShapeProperties shape;
+
+    public ShapeProperties Shape()
+    {
+        return this.shape;
+    }
+
+    public void SetShape(ShapeProperties value)
+    {
+        this.shape = value;
+    }
+
+    private Marker marker;
+
+    public Marker Marker()
+    {
+        return this.marker;
+    }
+
+    public void SetMarker(Marker value)
+    {
+        this.marker = value;
+    }
+
+    private DataLabel dataLabel;
+
+    public DataLabel DataLabel()
+    {
+        return this.dataLabel;
+    }
+
+    public void SetDataLabel(DataLabel value)
+    {
+        this.dataLabel = value;
+    }
 }

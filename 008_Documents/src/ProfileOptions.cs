@@ -4,31 +4,101 @@
 /// </summary>
 internal class ProfileOptions
 {
-    public bool? IsEnabled { get; set; }
+    private bool? isEnabled;
+
+    public bool? IsEnabled()
+    {
+        return this.isEnabled;
+    }
+
+    public void SetIsEnabled(bool? value)
+    {
+        this.isEnabled = value;
+    }
 
     public Level6? Level { get; set; }
 
-    public string Title { get; set; }
+    private string title;
 
-    public string Description { get; set; }
+    public string Title()
+    {
+        return this.title;
+    }
+
+    public void SetTitle(string value)
+    {
+        this.title = value;
+    }
+
+    private string description;
+
+    public string Description()
+    {
+        return this.description;
+    }
+
+    public void SetDescription(string value)
+    {
+        this.description = value;
+    }
 
     public bool? IsFormatted { get; set; }
 
-    public OrderKind? Kind { get; set; }
+    private OrderKind? kind;
+
+    public OrderKind? Kind()
+    {
+        return this.kind;
+    }
+
+    public void SetKind(OrderKind? value)
+    {
+        this.kind = value;
+    }
 
     public string Format { get; set; }
 
     public string DataType { get; set; }
 
-    public bool? IsLocked { get; set; }
+    private bool? isLocked;
+
+    public bool? IsLocked()
+    {
+        return this.isLocked;
+    }
+
+    public void SetIsLocked(bool? value)
+    {
+        this.isLocked = value;
+    }
 
     public bool? IsStrikethrough { get; set; }
 
     public bool? IsItalic { get; set; }
 
-    public bool? IsHidden { get; set; }
+    private bool? isHidden;
+
+    public bool? IsHidden()
+    {
+        return this.isHidden;
+    }
+
+    public void SetIsHidden(bool? value)
+    {
+        this.isHidden = value;
+    }
 
     public bool? NoBackground { get; set; }
 
-    public string Notes { get; set; }
+    private string notes;
+
+    public string Notes()
+    {
+        return this.notes;
+    }
+
+    public void SetNotes(string value)
+    {
+        this.notes = value;
+    }
 }

@@ -19,53 +19,63 @@ internal class RangeBounds2
 
 	private Marker end;
 
-	public bool? Visible()
+	public bool? Visible
 	{
-		return this.visible;
+	    get
+	    {
+    		return this.visible;
+    	}
+	    set
+	    {
+    		this.visible = value;
+    	}
 	}
 
-	public void Visible(bool? A_0)
+	public bool? Expanded
 	{
-		this.visible = A_0;
+	    get
+	    {
+    		return this.expanded;
+    	}
+	    set
+	    {
+    		this.expanded = value;
+    	}
 	}
 
-	public bool? Expanded()
+	public uint? Level
 	{
-		return this.expanded;
+	    get
+	    {
+    		return this.level;
+    	}
+	    set
+	    {
+    		this.level = value;
+    	}
 	}
 
-	public void Expanded(bool? A_0)
+	internal Marker Start
 	{
-		this.expanded = A_0;
+	    get
+	    {
+    		return this.start;
+    	}
+	    set
+	    {
+    		this.start = value;
+    	}
 	}
 
-	public uint? Level()
+	internal Marker End
 	{
-		return this.level;
-	}
-
-	public void Level(uint? A_0)
-	{
-		this.level = A_0;
-	}
-
-	internal Marker Start()
-	{
-		return this.start;
-	}
-
-	internal void Start(Marker A_0)
-	{
-		this.start = A_0;
-	}
-
-	internal Marker End()
-	{
-		return this.end;
-	}
-
-	internal void End(Marker A_0)
-	{
-		this.end = A_0;
+	    get
+	    {
+    		return this.end;
+    	}
+	    set
+	    {
+    		this.end = value;
+    	}
 	}
 }

@@ -9,7 +9,17 @@ internal class ReportFilter
 
     public string Span { get; set; }
 
-    public string Keyword { get; set; }
+    private string keyword;
+
+    public string Keyword()
+    {
+        return this.keyword;
+    }
+
+    public void SetKeyword(string value)
+    {
+        this.keyword = value;
+    }
 
     public string TypeName { get; set; }
 }

@@ -3,25 +3,85 @@
 /// </summary>
 internal class ReportSettings
 {
-    public bool? IsActive { get; set; }
+    private bool? isActive;
+
+    public bool? IsActive()
+    {
+        return this.isActive;
+    }
+
+    public void SetIsActive(bool? value)
+    {
+        this.isActive = value;
+    }
 
     public bool? IsSelected { get; set; }
 
-    public long? Size { get; set; }
+    private long? size;
 
-    public string Caption { get; set; }
+    public long? Size()
+    {
+        return this.size;
+    }
+
+    public void SetSize(long? value)
+    {
+        this.size = value;
+    }
+
+    private string caption;
+
+    public string Caption()
+    {
+        return this.caption;
+    }
+
+    public void SetCaption(string value)
+    {
+        this.caption = value;
+    }
 
     public OrderKind? Kind { get; set; }
 
     public long? LeftColumn { get; set; }
 
-    public bool? IsExpired { get; set; }
+    private bool? isExpired;
 
-    public long? Length { get; set; }
+    public bool? IsExpired()
+    {
+        return this.isExpired;
+    }
+
+    public void SetIsExpired(bool? value)
+    {
+        this.isExpired = value;
+    }
+
+    private long? length;
+
+    public long? Length()
+    {
+        return this.length;
+    }
+
+    public void SetLength(long? value)
+    {
+        this.length = value;
+    }
 
     public long? FrozenColumn { get; set; }
 
-    public long? Total { get; set; }
+    private long? total;
+
+    public long? Total()
+    {
+        return this.total;
+    }
+
+    public void SetTotal(long? value)
+    {
+        this.total = value;
+    }
 
     /// <summary>
     /// Reference type, so null here means no stamp was set.

@@ -3,7 +3,27 @@
 /// </summary>
 internal class SchedulePair
 {
-    public OrderKind? Period { get; set; }
+    private OrderKind? period;
 
-    public Ordinal9? Step { get; set; }
+    public OrderKind? Period()
+    {
+        return this.period;
+    }
+
+    public void SetPeriod(OrderKind? value)
+    {
+        this.period = value;
+    }
+
+    private Ordinal9? step;
+
+    public Ordinal9? Step()
+    {
+        return this.step;
+    }
+
+    public void SetStep(Ordinal9? value)
+    {
+        this.step = value;
+    }
 }

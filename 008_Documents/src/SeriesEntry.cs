@@ -3,7 +3,17 @@
 /// </summary>
 internal class SeriesEntry
 {
-    public PlaceholderElement Target { get; set; }
+    private PlaceholderElement target;
+
+    public PlaceholderElement Target()
+    {
+        return this.target;
+    }
+
+    public void SetTarget(PlaceholderElement value)
+    {
+        this.target = value;
+    }
 
     public uint? Index { get; set; }
 }

@@ -31,106 +31,126 @@ internal class SheetProtection2
 
 	private bool? deleteRows;
 
-	public bool? LockCells()
+	public bool? LockCells
 	{
-		return this.lockCells;
+	    get
+	    {
+    		return this.lockCells;
+    	}
+	    set
+	    {
+    		this.lockCells = value;
+    	}
 	}
 
-	public void LockCells(bool? A_0)
+	public bool? HideFormulas
 	{
-		this.lockCells = A_0;
+	    get
+	    {
+    		return this.hideFormulas;
+    	}
+	    set
+	    {
+    		this.hideFormulas = value;
+    	}
 	}
 
-	public bool? HideFormulas()
+	public bool? SelectLockedCells
 	{
-		return this.hideFormulas;
+	    get
+	    {
+    		return this.selectLockedCells;
+    	}
+	    set
+	    {
+    		this.selectLockedCells = value;
+    	}
 	}
 
-	public void HideFormulas(bool? A_0)
+	public bool? FormatCells
 	{
-		this.hideFormulas = A_0;
+	    get
+	    {
+    		return this.formatCells;
+    	}
+	    set
+	    {
+    		this.formatCells = value;
+    	}
 	}
 
-	public bool? SelectLockedCells()
+	public bool? FormatColumns
 	{
-		return this.selectLockedCells;
+	    get
+	    {
+    		return this.formatColumns;
+    	}
+	    set
+	    {
+    		this.formatColumns = value;
+    	}
 	}
 
-	public void SelectLockedCells(bool? A_0)
+	public bool? FormatRows
 	{
-		this.selectLockedCells = A_0;
+	    get
+	    {
+    		return this.formatRows;
+    	}
+	    set
+	    {
+    		this.formatRows = value;
+    	}
 	}
 
-	public bool? FormatCells()
+	public bool? InsertRows
 	{
-		return this.formatCells;
-	}
-
-	public void FormatCells(bool? A_0)
-	{
-		this.formatCells = A_0;
-	}
-
-	public bool? FormatColumns()
-	{
-		return this.formatColumns;
-	}
-
-	public void FormatColumns(bool? A_0)
-	{
-		this.formatColumns = A_0;
-	}
-
-	public bool? FormatRows()
-	{
-		return this.formatRows;
-	}
-
-	public void FormatRows(bool? A_0)
-	{
-		this.formatRows = A_0;
-	}
-
-	public bool? InsertRows()
-	{
-		return this.insertRows;
-	}
-
-	public void InsertRows(bool? A_0)
-	{
-		this.insertRows = A_0;
+	    get
+	    {
+    		return this.insertRows;
+    	}
+	    set
+	    {
+    		this.insertRows = value;
+    	}
 	}
 
 	/// <summary>
 	/// Callers must check for null before adding to this list.
 	/// </summary>
-	public List<string> Exceptions()
+	public List<string> Exceptions
 	{
-		return this.exceptions;
+	    get
+	    {
+    		return this.exceptions;
+    	}
+	    set
+	    {
+    		this.exceptions = value;
+    	}
 	}
 
-	public void Exceptions(List<string> A_0)
+	public bool? InsertColumns
 	{
-		this.exceptions = A_0;
+	    get
+	    {
+    		return this.insertColumns;
+    	}
+	    set
+	    {
+    		this.insertColumns = value;
+    	}
 	}
 
-	public bool? InsertColumns()
+	public bool? DeleteRows
 	{
-		return this.insertColumns;
-	}
-
-	public void InsertColumns(bool? A_0)
-	{
-		this.insertColumns = A_0;
-	}
-
-	public bool? DeleteRows()
-	{
-		return this.deleteRows;
-	}
-
-	public void DeleteRows(bool? A_0)
-	{
-		this.deleteRows = A_0;
+	    get
+	    {
+    		return this.deleteRows;
+    	}
+	    set
+	    {
+    		this.deleteRows = value;
+    	}
 	}
 }

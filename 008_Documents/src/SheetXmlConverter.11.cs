@@ -877,8 +877,8 @@ internal partial class SheetXmlConverter
         // be reused: ShowGridLines carries AutoPageBreaks and ShowHeadings carries FitToPage.
         // Swapping these two assignments would swap the flags in the saved file.
         ViewOptions viewOptions = new ViewOptions();
-        viewOptions.ShowGridLines = from.AutoPageBreaks;
-        viewOptions.ShowHeadings = from.FitToPage;
+        viewOptions.ShowGridLines(from.AutoPageBreaks);
+        viewOptions.ShowHeadings(from.FitToPage);
         PageSetupNode pageSetupNode = new PageSetupNode();
         to.a(new XmlNode[] { pageSetupNode });
         WriteSheetToggles(viewOptions, pageSetupNode);

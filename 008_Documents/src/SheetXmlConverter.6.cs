@@ -197,20 +197,20 @@ internal partial class SheetXmlConverter {
       target.SetChild(colBreaksElement);
       WritePageBreaks(source.ColumnBreaks(), colBreaksElement);
     }
-    if (source.Margins() != null) {
+    if (source.Margins != null) {
       PageMarginsElement2 marginsElement = new PageMarginsElement2();
       target.SetChild(marginsElement);
-      WritePageMargins(source.Margins(), marginsElement);
+      WritePageMargins(source.Margins, marginsElement);
     }
     if (source.PrintSettings() != null) {
       PrintOptionsElement printOptionsElement = new PrintOptionsElement();
       target.SetChild(printOptionsElement);
       WritePrintOptions(source.PrintSettings(), printOptionsElement);
     }
-    if (source.PageLayout() != null) {
+    if (source.PageLayout != null) {
       PageSetupElement pageSetupElement = new PageSetupElement();
       target.SetChild(pageSetupElement);
-      WritePageSetup(source.PageLayout(), pageSetupElement);
+      WritePageSetup(source.PageLayout, pageSetupElement);
     }
     if (source.HeaderAndFooter() != null) {
       HeaderFooterElement headerFooterElement = new HeaderFooterElement();
@@ -312,13 +312,13 @@ internal partial class SheetXmlConverter {
         break;
 
       case "pageMargins":
-        target.SetMargins(new Valrozo.Documents.Spreadsheets.PageMargins());
-        ReadPageMargins((PageMarginsElement2) item, target.Margins());
+        target.Margins = new Valrozo.Documents.Spreadsheets.PageMargins();
+        ReadPageMargins((PageMarginsElement2) item, target.Margins);
         break;
 
       case "pageSetup":
-        target.SetPageLayout(new Valrozo.Documents.Spreadsheets.PageSetup());
-        ReadPageSetup((PageSetupElement) item, target.PageLayout());
+        target.PageLayout = new Valrozo.Documents.Spreadsheets.PageSetup();
+        ReadPageSetup((PageSetupElement) item, target.PageLayout);
         break;
 
       case "pane":

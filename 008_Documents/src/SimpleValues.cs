@@ -1075,9 +1075,12 @@ internal class StringValue : ChildElement
         return this.Text;
     }
 
-    public string Value()
+    public string Value
     {
-        return this.Text;
+        get
+        {
+            return this.Text;
+        }
     }
 
     public void SetValue(string value)

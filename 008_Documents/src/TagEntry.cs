@@ -3,7 +3,17 @@
 /// </summary>
 internal class TagEntry
 {
-    public string Name { get; set; }
+    private string name;
+
+    public string Name()
+    {
+        return this.name;
+    }
+
+    public void SetName(string value)
+    {
+        this.name = value;
+    }
 
     public OrderKind? Kind { get; set; }
 }

@@ -3,7 +3,27 @@
 /// </summary>
 internal class TextOptions
 {
-    public string Id { get; set; }
+    private string id;
 
-    public bool? Enabled { get; set; }
+    public string Id()
+    {
+        return this.id;
+    }
+
+    public void SetId(string value)
+    {
+        this.id = value;
+    }
+
+    private bool? enabled;
+
+    public bool? Enabled()
+    {
+        return this.enabled;
+    }
+
+    public void SetEnabled(bool? value)
+    {
+        this.enabled = value;
+    }
 }

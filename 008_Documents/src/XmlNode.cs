@@ -1118,3 +1118,35 @@ internal abstract partial class XmlNode
         }
     }
 }
+
+/// <summary>
+/// The method spellings of the element properties that some converters call (ChildElements(),
+/// LocalName(), Name()…); the properties of XmlNode stay the ones most callers use.
+/// </summary>
+internal static class NodeSpellings
+{
+    public static IEnumerable<XmlNode> ChildElements(this XmlNode node)
+    {
+        return node.ChildElements;
+    }
+
+    public static IEnumerable<XmlNode> ChildNodes(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static bool IsNil(this XmlNode node)
+    {
+        return node.IsNil;
+    }
+
+    public static string LocalName(this XmlNode node)
+    {
+        return node.LocalName;
+    }
+
+    public static string Name(this XmlNode node)
+    {
+        return node.Name;
+    }
+}

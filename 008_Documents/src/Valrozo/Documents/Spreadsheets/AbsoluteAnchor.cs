@@ -10,8 +10,7 @@ namespace Valrozo.Documents.Spreadsheets
     {
         private Point2D position;
 
-        public Point2D Position() { return position; }
-        public void Position(Point2D A_0) { position = A_0; }
+        public Point2D Position { get { return position; } set { position = value; } }
 
 
         /// <summary>

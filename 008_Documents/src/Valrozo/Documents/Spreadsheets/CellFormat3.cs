@@ -19,95 +19,83 @@ namespace Valrozo.Documents.Spreadsheets
         /// Gets or sets the cell border.
         /// </summary>
         /// <value>The cell border.</value>
-        public CellBorder Border
+        public CellBorder Border()
         {
-            get
-            {
-                return _cellBorder;
-            }
-            set
-            {
-                _cellBorder = value;
-            }
+            return _cellBorder;
+        }
+
+        public void a(CellBorder value)
+        {
+            _cellBorder = value;
         }
         /// <summary>
         /// Gets or sets the cell protection.
         /// </summary>
         /// <value>The cell protection.</value>
-        internal BoolPair Protection
+        // Protection and NumberFormat are internal while the other parts are public, so code
+        // outside the assembly cannot read or set them.
+        internal BoolPair Protection()
         {
-            // Protection and NumberFormat are internal while the other parts are public, so code
-            // outside the assembly cannot read or set them.
-            get
-            {
-                return _cellProtection;
-            }
-            set
-            {
-                _cellProtection = value;
-            }
+            return _cellProtection;
+        }
+
+        internal void a(BoolPair value)
+        {
+            _cellProtection = value;
         }
         /// <summary>
         /// Gets or sets the fill.
         /// </summary>
         /// <value>The fill.</value>
-        public Fill FillStyle
+        public Fill FillStyle()
         {
-            get
-            {
-                return _fill;
-            }
-            // Parts are held by reference; sharing one object between formats means a change
-            // through one format appears in the others.
-            set
-            {
-                _fill = value;
-            }
+            return _fill;
+        }
+
+        // Parts are held by reference; sharing one object between formats means a change
+        // through one format appears in the others.
+        public void a(Fill value)
+        {
+            _fill = value;
         }
         /// <summary>
         /// Gets or sets the numbering format.
         /// </summary>
         /// <value>The numbering format.</value>
-        internal NumberingFormat NumberFormat
+        internal NumberingFormat NumberFormat()
         {
-            get
-            {
-                return _numberingFormat;
-            }
-            set
-            {
-                _numberingFormat = value;
-            }
+            return _numberingFormat;
+        }
+
+        internal void a(NumberingFormat value)
+        {
+            _numberingFormat = value;
         }
         /// <summary>
         /// Gets or sets the alignment.
         /// </summary>
         /// <value>The alignment.</value>
-        public Alignment TextAlignment
+        public Alignment TextAlignment()
         {
-            get
-            {
-                return _alignment;
-            }
-            set
-            {
-                _alignment = value;
-            }
+            return _alignment;
+        }
+
+        public void a(Alignment value)
+        {
+            _alignment = value;
         }
         /// <summary>
         /// Gets or sets the font.
         /// </summary>
         /// <value>The font.</value>
-        public Font FontStyle
+        public Font FontStyle()
         {
-            get
-            {
-                return _font;
-            }
-            set
-            {
-                _font = value;
-            }
+            return _font;
+        }
+
+        public void a(Font value)
+        {
+            _font = value;
         }
     }
 }

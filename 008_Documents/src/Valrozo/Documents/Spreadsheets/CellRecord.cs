@@ -28,21 +28,13 @@ namespace Valrozo.Documents.Spreadsheets
         /// </summary>
         private SheetOptions options;
 
-        public System.Nullable<bool> IsMerged() { return isMerged; }
-        public void IsMerged(System.Nullable<bool> A_0) { isMerged = A_0; }
-        public System.Nullable<DrawAspect> HorizontalAlign() { return horizontalAlign; }
-        public void HorizontalAlign(System.Nullable<DrawAspect> A_0) { horizontalAlign = A_0; }
-        public string Address() { return address; }
-        public void Address(string A_0) { address = A_0; }
-        public string Formula() { return formula; }
-        public void Formula(string A_0) { formula = A_0; }
-        public System.Nullable<Toggle3> VerticalAlign() { return verticalAlign; }
-        public void VerticalAlign(System.Nullable<Toggle3> A_0) { verticalAlign = A_0; }
-        public string Format() { return format; }
-        public void Format(string A_0) { format = A_0; }
-        public System.Nullable<uint> Index() { return index; }
-        public void Index(System.Nullable<uint> A_0) { index = A_0; }
-        public SheetOptions Options() { return options; }
-        public void Options(SheetOptions A_0) { options = A_0; }
+        public System.Nullable<bool> IsMerged { get { return isMerged; } set { isMerged = value; } }
+        public System.Nullable<DrawAspect> HorizontalAlign { get { return horizontalAlign; } set { horizontalAlign = value; } }
+        public string Address { get { return address; } set { address = value; } }
+        public string Formula { get { return formula; } set { formula = value; } }
+        public System.Nullable<Toggle3> VerticalAlign { get { return verticalAlign; } set { verticalAlign = value; } }
+        public string Format { get { return format; } set { format = value; } }
+        public System.Nullable<uint> Index { get { return index; } set { index = value; } }
+        public SheetOptions Options { get { return options; } set { options = value; } }
     }
 }

@@ -16,13 +16,9 @@ namespace Valrozo.Documents.Spreadsheets
         private string key;
         private System.Nullable<bool> isReadOnly;
 
-        public System.Nullable<bool> IsEnabled() { return isEnabled; }
-        public void IsEnabled(System.Nullable<bool> A_0) { isEnabled = A_0; }
-        public System.Nullable<bool> IsDirty() { return isDirty; }
-        public void IsDirty(System.Nullable<bool> A_0) { isDirty = A_0; }
-        public string Key() { return key; }
-        public void Key(string A_0) { key = A_0; }
-        public System.Nullable<bool> IsReadOnly() { return isReadOnly; }
-        public void IsReadOnly(System.Nullable<bool> A_0) { isReadOnly = A_0; }
+        public System.Nullable<bool> IsEnabled { get { return isEnabled; } set { isEnabled = value; } }
+        public System.Nullable<bool> IsDirty { get { return isDirty; } set { isDirty = value; } }
+        public string Key { get { return key; } set { key = value; } }
+        public System.Nullable<bool> IsReadOnly { get { return isReadOnly; } set { isReadOnly = value; } }
     }
 }

@@ -46,46 +46,26 @@ namespace Valrozo.Documents.Spreadsheets
         private System.Nullable<uint> flags;
 
         /// <summary>
-        /// Accessors are method pairs, not properties: the getter takes no arguments and the
-        /// overload with one argument sets the value.
+        /// Accessors are read-write properties.
         /// </summary>
-        public System.Nullable<uint> Left() { return left; }
-        public void Left(System.Nullable<uint> A_0) { left = A_0; }
-        public System.Nullable<uint> Top() { return top; }
-        public void Top(System.Nullable<uint> A_0) { top = A_0; }
-        public System.Nullable<uint> Right() { return right; }
-        public void Right(System.Nullable<uint> A_0) { right = A_0; }
-        public System.Nullable<uint> Bottom() { return bottom; }
-        public void Bottom(System.Nullable<uint> A_0) { bottom = A_0; }
-        public System.Nullable<uint> ColumnSpan() { return columnSpan; }
-        public void ColumnSpan(System.Nullable<uint> A_0) { columnSpan = A_0; }
-        public System.Nullable<uint> RowSpan() { return rowSpan; }
-        public void RowSpan(System.Nullable<uint> A_0) { rowSpan = A_0; }
-        public string Label() { return label; }
-        public void Label(string A_0) { label = A_0; }
-        public System.Nullable<uint> Width() { return width; }
-        public void Width(System.Nullable<uint> A_0) { width = A_0; }
-        public System.Nullable<uint> Height() { return height; }
-        public void Height(System.Nullable<uint> A_0) { height = A_0; }
-        public System.Nullable<uint> OffsetX() { return offsetX; }
-        public void OffsetX(System.Nullable<uint> A_0) { offsetX = A_0; }
-        public System.Nullable<uint> OffsetY() { return offsetY; }
-        public void OffsetY(System.Nullable<uint> A_0) { offsetY = A_0; }
-        public System.Nullable<uint> ExtentX() { return extentX; }
-        public void ExtentX(System.Nullable<uint> A_0) { extentX = A_0; }
-        public System.Nullable<uint> ExtentY() { return extentY; }
-        public void ExtentY(System.Nullable<uint> A_0) { extentY = A_0; }
-        public System.Nullable<uint> ChildOffsetX() { return childOffsetX; }
-        public void ChildOffsetX(System.Nullable<uint> A_0) { childOffsetX = A_0; }
-        public System.Nullable<uint> ChildOffsetY() { return childOffsetY; }
-        public void ChildOffsetY(System.Nullable<uint> A_0) { childOffsetY = A_0; }
-        public System.Nullable<uint> ChildExtentX() { return childExtentX; }
-        public void ChildExtentX(System.Nullable<uint> A_0) { childExtentX = A_0; }
-        public System.Nullable<uint> ChildExtentY() { return childExtentY; }
-        public void ChildExtentY(System.Nullable<uint> A_0) { childExtentY = A_0; }
-        public System.Nullable<uint> RotationAngle() { return rotationAngle; }
-        public void RotationAngle(System.Nullable<uint> A_0) { rotationAngle = A_0; }
-        public System.Nullable<uint> Flags() { return flags; }
-        public void Flags(System.Nullable<uint> A_0) { flags = A_0; }
+        public System.Nullable<uint> Left { get { return left; } set { left = value; } }
+        public System.Nullable<uint> Top { get { return top; } set { top = value; } }
+        public System.Nullable<uint> Right { get { return right; } set { right = value; } }
+        public System.Nullable<uint> Bottom { get { return bottom; } set { bottom = value; } }
+        public System.Nullable<uint> ColumnSpan { get { return columnSpan; } set { columnSpan = value; } }
+        public System.Nullable<uint> RowSpan { get { return rowSpan; } set { rowSpan = value; } }
+        public string Label { get { return label; } set { label = value; } }
+        public System.Nullable<uint> Width { get { return width; } set { width = value; } }
+        public System.Nullable<uint> Height { get { return height; } set { height = value; } }
+        public System.Nullable<uint> OffsetX { get { return offsetX; } set { offsetX = value; } }
+        public System.Nullable<uint> OffsetY { get { return offsetY; } set { offsetY = value; } }
+        public System.Nullable<uint> ExtentX { get { return extentX; } set { extentX = value; } }
+        public System.Nullable<uint> ExtentY { get { return extentY; } set { extentY = value; } }
+        public System.Nullable<uint> ChildOffsetX { get { return childOffsetX; } set { childOffsetX = value; } }
+        public System.Nullable<uint> ChildOffsetY { get { return childOffsetY; } set { childOffsetY = value; } }
+        public System.Nullable<uint> ChildExtentX { get { return childExtentX; } set { childExtentX = value; } }
+        public System.Nullable<uint> ChildExtentY { get { return childExtentY; } set { childExtentY = value; } }
+        public System.Nullable<uint> RotationAngle { get { return rotationAngle; } set { rotationAngle = value; } }
+        public System.Nullable<uint> Flags { get { return flags; } set { flags = value; } }
     }
 }

@@ -12,9 +12,7 @@ namespace Valrozo.Documents.Spreadsheets
         private System.Nullable<bool> lockText;
         private System.Nullable<bool> lockAspect;
 
-        public System.Nullable<bool> LockText() { return lockText; }
-        public void LockText(System.Nullable<bool> A_0) { lockText = A_0; }
-        public System.Nullable<bool> LockAspect() { return lockAspect; }
-        public void LockAspect(System.Nullable<bool> A_0) { lockAspect = A_0; }
+        public System.Nullable<bool> LockText { get { return lockText; } set { lockText = value; } }
+        public System.Nullable<bool> LockAspect { get { return lockAspect; } set { lockAspect = value; } }
     }
 }

@@ -107,377 +107,329 @@ namespace Valrozo.Documents.Spreadsheets
         /// Gets or sets the index.
         /// </summary>
         /// <value>The index.</value>
-        public uint? Index
+        // Each property of this class is nullable, and null means not given rather than false
+        // or zero; setters store values with no checks.
+        public uint? Index()
         {
-            // Each property of this class is nullable, and null means not given rather than false
-            // or zero; setters store values with no checks.
-            get
-            {
-                return _index;
-            }
-            set
-            {
-                _index = value;
-            }
+            return _index;
+        }
+
+        public void SetIndex(uint? value)
+        {
+            _index = value;
         }
         /// <summary>
         /// Gets or sets the locked flag.
         /// </summary>
         /// <value>The locked flag.</value>
-        public bool? Locked
+        public bool? Locked()
         {
-            get
-            {
-                return _locked;
-            }
-            set
-            {
-                _locked = value;
-            }
+            return _locked;
+        }
+
+        public void SetLocked(bool? value)
+        {
+            _locked = value;
         }
         /// <summary>
         /// Gets or sets the hidden flag.
         /// </summary>
         /// <value>The hidden flag.</value>
-        public bool? Hidden
+        public bool? Hidden()
         {
-            get
-            {
-                return _hidden;
-            }
-            set
-            {
-                _hidden = value;
-            }
+            return _hidden;
+        }
+
+        public void SetHidden(bool? value)
+        {
+            _hidden = value;
         }
         /// <summary>
         /// Gets or sets the identifier.
         /// </summary>
         /// <value>The identifier.</value>
-        public Guid? Identifier
+        // Guid? keeps no identifier apart from Guid.Empty.
+        public Guid? Identifier()
         {
-            // Guid? keeps no identifier apart from Guid.Empty.
-            get
-            {
-                return _identifier;
-            }
-            set
-            {
-                _identifier = value;
-            }
+            return _identifier;
+        }
+
+        public void SetIdentifier(Guid? value)
+        {
+            _identifier = value;
         }
         /// <summary>
         /// Gets or sets the printable flag.
         /// </summary>
         /// <value>The printable flag.</value>
-        public bool? Printable
+        // Printable and Printed are two independent flags; neither setter reads or changes the
+        // other.
+        public bool? Printable()
         {
-            // Printable and Printed are two independent flags; neither setter reads or changes the
-            // other.
-            get
-            {
-                return _printable;
-            }
-            set
-            {
-                _printable = value;
-            }
+            return _printable;
+        }
+
+        public void SetPrintable(bool? value)
+        {
+            _printable = value;
         }
         /// <summary>
         /// Gets or sets the visible flag.
         /// </summary>
         /// <value>The visible flag.</value>
-        public bool? Visible
+        // Visible and Hidden are stored separately and are not kept consistent by this class,
+        // so both may be true at once.
+        public bool? Visible()
         {
-            // Visible and Hidden are stored separately and are not kept consistent by this class,
-            // so both may be true at once.
-            get
-            {
-                return _visible;
-            }
-            set
-            {
-                _visible = value;
-            }
+            return _visible;
+        }
+
+        public void SetVisible(bool? value)
+        {
+            _visible = value;
         }
         /// <summary>
         /// Gets or sets the auto fill flag.
         /// </summary>
         /// <value>The auto fill flag.</value>
-        public bool? AutoFill
+        public bool? AutoFill()
         {
-            get
-            {
-                return _autoFill;
-            }
-            set
-            {
-                _autoFill = value;
-            }
+            return _autoFill;
+        }
+
+        public void SetAutoFill(bool? value)
+        {
+            _autoFill = value;
         }
         /// <summary>
         /// Gets or sets the index of the row.
         /// </summary>
         /// <value>The index of the row.</value>
-        public uint? RowIndex
+        // Row and column indexes are unsigned, so negative values cannot be stored, but no
+        // upper limit is checked.
+        public uint? RowIndex()
         {
-            // Row and column indexes are unsigned, so negative values cannot be stored, but no
-            // upper limit is checked.
-            get
-            {
-                return _rowIndex;
-            }
-            set
-            {
-                _rowIndex = value;
-            }
+            return _rowIndex;
+        }
+
+        public void SetRowIndex(uint? value)
+        {
+            _rowIndex = value;
         }
         /// <summary>
         /// Gets or sets the resizable flag.
         /// </summary>
         /// <value>The resizable flag.</value>
-        public bool? Resizable
+        public bool? Resizable()
         {
-            get
-            {
-                return _resizable;
-            }
-            set
-            {
-                _resizable = value;
-            }
+            return _resizable;
+        }
+
+        public void SetResizable(bool? value)
+        {
+            _resizable = value;
         }
         /// <summary>
         /// Gets or sets the caption.
         /// </summary>
         /// <value>The caption.</value>
-        public string Caption
+        public string Caption()
         {
-            get
-            {
-                return _caption;
-            }
-            // The caption is stored as given; null and empty strings are both accepted and kept
-            // distinct.
-            set
-            {
-                _caption = value;
-            }
+            return _caption;
+        }
+
+        // The caption is stored as given; null and empty strings are both accepted and kept
+        // distinct.
+        public void SetCaption(string value)
+        {
+            _caption = value;
         }
         /// <summary>
         /// Gets or sets the selectable flag.
         /// </summary>
         /// <value>The selectable flag.</value>
-        public bool? Selectable
+        public bool? Selectable()
         {
-            get
-            {
-                return _selectable;
-            }
-            set
-            {
-                _selectable = value;
-            }
+            return _selectable;
+        }
+
+        public void SetSelectable(bool? value)
+        {
+            _selectable = value;
         }
         /// <summary>
         /// Gets or sets the movable flag.
         /// </summary>
         /// <value>The movable flag.</value>
-        public bool? Movable
+        public bool? Movable()
         {
-            get
-            {
-                return _movable;
-            }
-            set
-            {
-                _movable = value;
-            }
+            return _movable;
+        }
+
+        public void SetMovable(bool? value)
+        {
+            _movable = value;
         }
         /// <summary>
         /// Gets or sets the anchor.
         /// </summary>
         /// <value>The anchor.</value>
-        public ObjectAnchor? Anchor
+        // A null anchor means none was given, which differs from the enum's default member.
+        public ObjectAnchor? Anchor()
         {
-            // A null anchor means none was given, which differs from the enum's default member.
-            get
-            {
-                return _anchor;
-            }
-            set
-            {
-                _anchor = value;
-            }
+            return _anchor;
+        }
+
+        public void SetAnchor(ObjectAnchor? value)
+        {
+            _anchor = value;
         }
         /// <summary>
         /// Gets or sets the filled flag.
         /// </summary>
         /// <value>The filled flag.</value>
-        public bool? Filled
+        public bool? Filled()
         {
-            get
-            {
-                return _filled;
-            }
-            set
-            {
-                _filled = value;
-            }
+            return _filled;
+        }
+
+        public void SetFilled(bool? value)
+        {
+            _filled = value;
         }
         /// <summary>
         /// Gets or sets the editable flag.
         /// </summary>
         /// <value>The editable flag.</value>
-        public bool? Editable
+        public bool? Editable()
         {
-            get
-            {
-                return _editable;
-            }
-            set
-            {
-                _editable = value;
-            }
+            return _editable;
+        }
+
+        public void SetEditable(bool? value)
+        {
+            _editable = value;
         }
         /// <summary>
         /// Gets or sets the display type.
         /// </summary>
         /// <value>The display type.</value>
-        public ObjectDisplayType? DisplayType
+        public ObjectDisplayType? DisplayType()
         {
-            get
-            {
-                return _displayType;
-            }
-            set
-            {
-                _displayType = value;
-            }
+            return _displayType;
+        }
+
+        public void SetDisplayType(ObjectDisplayType? value)
+        {
+            _displayType = value;
         }
         /// <summary>
         /// Gets or sets the enabled flag.
         /// </summary>
         /// <value>The enabled flag.</value>
-        public bool? Enabled
+        public bool? Enabled()
         {
-            get
-            {
-                return _enabled;
-            }
-            set
-            {
-                _enabled = value;
-            }
+            return _enabled;
+        }
+
+        public void SetEnabled(bool? value)
+        {
+            _enabled = value;
         }
         /// <summary>
         /// Gets or sets the printed flag.
         /// </summary>
         /// <value>The printed flag.</value>
-        public bool? Printed
+        public bool? Printed()
         {
-            get
-            {
-                return _printed;
-            }
-            set
-            {
-                _printed = value;
-            }
+            return _printed;
+        }
+
+        public void SetPrinted(bool? value)
+        {
+            _printed = value;
         }
         /// <summary>
         /// Gets or sets the fixed flag.
         /// </summary>
         /// <value>The fixed flag.</value>
-        public bool? Fixed
+        public bool? Fixed()
         {
-            get
-            {
-                return _fixed;
-            }
-            set
-            {
-                _fixed = value;
-            }
+            return _fixed;
+        }
+
+        public void SetFixed(bool? value)
+        {
+            _fixed = value;
         }
         /// <summary>
         /// Gets or sets the index of the column.
         /// </summary>
         /// <value>The index of the column.</value>
-        public uint? ColumnIndex
+        public uint? ColumnIndex()
         {
-            get
-            {
-                return _columnIndex;
-            }
-            set
-            {
-                _columnIndex = value;
-            }
+            return _columnIndex;
+        }
+
+        public void SetColumnIndex(uint? value)
+        {
+            _columnIndex = value;
         }
         /// <summary>
         /// Gets or sets the first row.
         /// </summary>
         /// <value>The first row.</value>
-        public uint? FirstRow
+        // FirstRow is not checked against LastRow, so a first row after the last row is stored
+        // unchanged.
+        public uint? FirstRow()
         {
-            // FirstRow is not checked against LastRow, so a first row after the last row is stored
-            // unchanged.
-            get
-            {
-                return _firstRow;
-            }
-            set
-            {
-                _firstRow = value;
-            }
+            return _firstRow;
+        }
+
+        public void SetFirstRow(uint? value)
+        {
+            _firstRow = value;
         }
         /// <summary>
         /// Gets or sets the last row.
         /// </summary>
         /// <value>The last row.</value>
-        public uint? LastRow
+        public uint? LastRow()
         {
-            get
-            {
-                return _lastRow;
-            }
-            set
-            {
-                _lastRow = value;
-            }
+            return _lastRow;
+        }
+
+        public void SetLastRow(uint? value)
+        {
+            _lastRow = value;
         }
         /// <summary>
         /// Gets or sets the offset.
         /// </summary>
         /// <value>The offset.</value>
-        public int? Offset
+        // Offset and Size are signed, unlike the index fields, so negative values can be
+        // stored and are not rejected here.
+        public int? Offset()
         {
-            // Offset and Size are signed, unlike the index fields, so negative values can be
-            // stored and are not rejected here.
-            get
-            {
-                return _offset;
-            }
-            set
-            {
-                _offset = value;
-            }
+            return _offset;
+        }
+
+        public void SetOffset(int? value)
+        {
+            _offset = value;
         }
         /// <summary>
         /// Gets or sets the size.
         /// </summary>
         /// <value>The size.</value>
-        public int? Size
+        public int? Size()
         {
-            get
-            {
-                return _size;
-            }
-            set
-            {
-                _size = value;
-            }
+            return _size;
+        }
+
+        public void SetSize(int? value)
+        {
+            _size = value;
         }
     }
 }

@@ -17,16 +17,11 @@ namespace Valrozo.Documents.Spreadsheets
         private ShapeProperties properties;
         private ShapeStyle style;
 
-        public string Name() { return this.name; }
-        public void Name(string A_0) { name = A_0; }
-        public System.Nullable<bool> IsVisible() { return isVisible; }
-        public void IsVisible(System.Nullable<bool> A_0) { isVisible = A_0; }
-        public ShapeContainer Fill() { return fill; }
-        public void Fill(ShapeContainer A_0) { fill = A_0; }
-        public ShapeProperties Properties() { return properties; }
-        public void Properties(ShapeProperties A_0) { properties = A_0; }
-        public ShapeStyle Style() { return style; }
-        public void Style(ShapeStyle A_0) { style = A_0; }
+        public string Name { get { return this.name; } set { name = value; } }
+        public System.Nullable<bool> IsVisible { get { return isVisible; } set { isVisible = value; } }
+        public ShapeContainer Fill { get { return fill; } set { fill = value; } }
+        public ShapeProperties Properties { get { return properties; } set { properties = value; } }
+        public ShapeStyle Style { get { return style; } set { style = value; } }
 
         /// <summary>
         /// The context arrives as object and is cast twice; anything that is not an

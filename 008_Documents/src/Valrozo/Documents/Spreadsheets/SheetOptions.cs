@@ -31,34 +31,21 @@ namespace Valrozo.Documents.Spreadsheets
         /// </summary>
         private RangeBounds2 geometry;
 
-        public string Description() { return description; }
-        public void Description(string A_0) { description = A_0; }
-        public System.Nullable<bool> IsHidden() { return isHidden; }
-        public void IsHidden(System.Nullable<bool> A_0) { isHidden = A_0; }
-        public System.Nullable<bool> IsLocked() { return isLocked; }
-        public void IsLocked(System.Nullable<bool> A_0) { isLocked = A_0; }
-        public System.Nullable<bool> IsPrinted() { return isPrinted; }
-        public void IsPrinted(System.Nullable<bool> A_0) { isPrinted = A_0; }
-        public System.Nullable<bool> HasBorder() { return hasBorder; }
-        public void HasBorder(System.Nullable<bool> A_0) { hasBorder = A_0; }
-        public System.Nullable<bool> ShowGridlines() { return showGridlines; }
-        public void ShowGridlines(System.Nullable<bool> A_0) { showGridlines = A_0; }
-        public System.Nullable<bool> ShowHeaders() { return showHeaders; }
-        public void ShowHeaders(System.Nullable<bool> A_0) { showHeaders = A_0; }
-        public string Caption() { return caption; }
-        public void Caption(string A_0) { caption = A_0; }
-        public System.Nullable<bool> IsSelected() { return isSelected; }
-        public void IsSelected(System.Nullable<bool> A_0) { isSelected = A_0; }
-        public string Comment() { return comment; }
-        public void Comment(string A_0) { comment = A_0; }
-        public System.Nullable<bool> IsDefault() { return isDefault; }
-        public void IsDefault(System.Nullable<bool> A_0) { isDefault = A_0; }
-        public System.Nullable<bool> IsVisible() { return isVisible; }
-        public void IsVisible(System.Nullable<bool> A_0) { isVisible = A_0; }
+        public string Description { get { return description; } set { description = value; } }
+        public System.Nullable<bool> IsHidden { get { return isHidden; } set { isHidden = value; } }
+        public System.Nullable<bool> IsLocked { get { return isLocked; } set { isLocked = value; } }
+        public System.Nullable<bool> IsPrinted { get { return isPrinted; } set { isPrinted = value; } }
+        public System.Nullable<bool> HasBorder { get { return hasBorder; } set { hasBorder = value; } }
+        public System.Nullable<bool> ShowGridlines { get { return showGridlines; } set { showGridlines = value; } }
+        public System.Nullable<bool> ShowHeaders { get { return showHeaders; } set { showHeaders = value; } }
+        public string Caption { get { return caption; } set { caption = value; } }
+        public System.Nullable<bool> IsSelected { get { return isSelected; } set { isSelected = value; } }
+        public string Comment { get { return comment; } set { comment = value; } }
+        public System.Nullable<bool> IsDefault { get { return isDefault; } set { isDefault = value; } }
+        public System.Nullable<bool> IsVisible { get { return isVisible; } set { isVisible = value; } }
         /// <summary>
         /// May return null when no geometry has been assigned.
         /// </summary>
-        public RangeBounds2 Geometry() { return geometry; }
-        public void Geometry(RangeBounds2 A_0) { geometry = A_0; }
+        public RangeBounds2 Geometry { get { return geometry; } set { geometry = value; } }
     }
 }

@@ -128,383 +128,335 @@ namespace Valrozo.Documents.Spreadsheets
         /// Gets or sets the zoom scale.
         /// </summary>
         /// <value>The zoom scale.</value>
-        public uint? ZoomScale
+        // Every property of this class is nullable; null means the setting was never given,
+        // which is distinct from false or zero, so callers must not treat a missing value as
+        // off.
+        public uint? ZoomScale()
         {
-            // Every property of this class is nullable; null means the setting was never given,
-            // which is distinct from false or zero, so callers must not treat a missing value as
-            // off.
-            get
-            {
-                return _zoomScale;
-            }
-            // The setter stores any value without a range check, so a zoom of zero or any large
-            // unsigned value is kept exactly as given.
-            set
-            {
-                _zoomScale = value;
-            }
+            return _zoomScale;
+        }
+
+        // The setter stores any value without a range check, so a zoom of zero or any large
+        // unsigned value is kept exactly as given.
+        public void SetZoomScale(uint? value)
+        {
+            _zoomScale = value;
         }
         /// <summary>
         /// Gets or sets the show grid lines flag.
         /// </summary>
         /// <value>The show grid lines flag.</value>
-        public bool? ShowGridLines
+        public bool? ShowGridLines()
         {
-            get
-            {
-                return _showGridLines;
-            }
-            // A null here leaves grid line display undecided rather than hidden; only an explicit
-            // false records that grid lines are switched off.
-            set
-            {
-                _showGridLines = value;
-            }
+            return _showGridLines;
+        }
+
+        // A null here leaves grid line display undecided rather than hidden; only an explicit
+        // false records that grid lines are switched off.
+        public void SetShowGridLines(bool? value)
+        {
+            _showGridLines = value;
         }
         /// <summary>
         /// Gets or sets the show row column headers flag.
         /// </summary>
         /// <value>The show row column headers flag.</value>
-        public bool? ShowRowColHeaders
+        public bool? ShowRowColHeaders()
         {
-            get
-            {
-                return _showRowColHeaders;
-            }
-            set
-            {
-                _showRowColHeaders = value;
-            }
+            return _showRowColHeaders;
+        }
+
+        public void SetShowRowColHeaders(bool? value)
+        {
+            _showRowColHeaders = value;
         }
         /// <summary>
         /// Gets or sets the show formulas flag.
         /// </summary>
         /// <value>The show formulas flag.</value>
-        public bool? ShowFormulas
+        public bool? ShowFormulas()
         {
-            get
-            {
-                return _showFormulas;
-            }
-            set
-            {
-                _showFormulas = value;
-            }
+            return _showFormulas;
+        }
+
+        public void SetShowFormulas(bool? value)
+        {
+            _showFormulas = value;
         }
         /// <summary>
         /// Gets or sets the view id.
         /// </summary>
         /// <value>The view id.</value>
-        public Guid? ViewId
+        // Guid? keeps a missing view identifier apart from Guid.Empty, so an all-zero
+        // identifier and no identifier are two different states.
+        public Guid? ViewId()
         {
-            // Guid? keeps a missing view identifier apart from Guid.Empty, so an all-zero
-            // identifier and no identifier are two different states.
-            get
-            {
-                return _viewId;
-            }
-            set
-            {
-                _viewId = value;
-            }
+            return _viewId;
+        }
+
+        public void SetViewId(Guid? value)
+        {
+            _viewId = value;
         }
         /// <summary>
         /// Gets or sets the show ruler flag.
         /// </summary>
         /// <value>The show ruler flag.</value>
-        public bool? ShowRuler
+        public bool? ShowRuler()
         {
-            get
-            {
-                return _showRuler;
-            }
-            set
-            {
-                _showRuler = value;
-            }
+            return _showRuler;
+        }
+
+        public void SetShowRuler(bool? value)
+        {
+            _showRuler = value;
         }
         /// <summary>
         /// Gets or sets the show zeros flag.
         /// </summary>
         /// <value>The show zeros flag.</value>
-        public bool? ShowZeros
+        public bool? ShowZeros()
         {
-            get
-            {
-                return _showZeros;
-            }
-            set
-            {
-                _showZeros = value;
-            }
+            return _showZeros;
+        }
+
+        public void SetShowZeros(bool? value)
+        {
+            _showZeros = value;
         }
         /// <summary>
         /// Gets or sets the right to left flag.
         /// </summary>
         /// <value>The right to left flag.</value>
-        public bool? RightToLeft
+        public bool? RightToLeft()
         {
-            get
-            {
-                return _rightToLeft;
-            }
-            set
-            {
-                _rightToLeft = value;
-            }
+            return _rightToLeft;
+        }
+
+        public void SetRightToLeft(bool? value)
+        {
+            _rightToLeft = value;
         }
         /// <summary>
         /// Gets or sets the tab selected flag.
         /// </summary>
         /// <value>The tab selected flag.</value>
-        public bool? TabSelected
+        public bool? TabSelected()
         {
-            get
-            {
-                return _tabSelected;
-            }
-            set
-            {
-                _tabSelected = value;
-            }
+            return _tabSelected;
+        }
+
+        public void SetTabSelected(bool? value)
+        {
+            _tabSelected = value;
         }
         /// <summary>
         /// Gets or sets the zoom scale normal.
         /// </summary>
         /// <value>The zoom scale normal.</value>
-        public uint? ZoomScaleNormal
+        // This is stored apart from ZoomScale, and neither setter reads or changes the other,
+        // so setting one leaves the other as it was.
+        public uint? ZoomScaleNormal()
         {
-            // This is stored apart from ZoomScale, and neither setter reads or changes the other,
-            // so setting one leaves the other as it was.
-            get
-            {
-                return _zoomScaleNormal;
-            }
-            set
-            {
-                _zoomScaleNormal = value;
-            }
+            return _zoomScaleNormal;
+        }
+
+        public void SetZoomScaleNormal(uint? value)
+        {
+            _zoomScaleNormal = value;
         }
         /// <summary>
         /// Gets or sets the show outline symbols flag.
         /// </summary>
         /// <value>The show outline symbols.</value>
-        public bool? ShowOutlineSymbols
+        public bool? ShowOutlineSymbols()
         {
-            get
-            {
-                return _showOutlineSymbols;
-            }
-            set
-            {
-                _showOutlineSymbols = value;
-            }
+            return _showOutlineSymbols;
+        }
+
+        public void SetShowOutlineSymbols(bool? value)
+        {
+            _showOutlineSymbols = value;
         }
         /// <summary>
         /// Gets or sets the show white space flag.
         /// </summary>
         /// <value>The show white space flag.</value>
-        public bool? ShowWhiteSpace
+        public bool? ShowWhiteSpace()
         {
-            get
-            {
-                return _showWhiteSpace;
-            }
-            set
-            {
-                _showWhiteSpace = value;
-            }
+            return _showWhiteSpace;
+        }
+
+        public void SetShowWhiteSpace(bool? value)
+        {
+            _showWhiteSpace = value;
         }
         /// <summary>
         /// Gets or sets the show page breaks flag.
         /// </summary>
         /// <value>The show page breaks flag.</value>
-        public bool? ShowPageBreaks
+        public bool? ShowPageBreaks()
         {
-            get
-            {
-                return _showPageBreaks;
-            }
-            set
-            {
-                _showPageBreaks = value;
-            }
+            return _showPageBreaks;
+        }
+
+        public void SetShowPageBreaks(bool? value)
+        {
+            _showPageBreaks = value;
         }
         /// <summary>
         /// Gets or sets the show guides flag.
         /// </summary>
         /// <value>The show guides flag.</value>
-        public bool? ShowGuides
+        public bool? ShowGuides()
         {
-            get
-            {
-                return _showGuides;
-            }
-            set
-            {
-                _showGuides = value;
-            }
+            return _showGuides;
+        }
+
+        public void SetShowGuides(bool? value)
+        {
+            _showGuides = value;
         }
         /// <summary>
         /// Gets or sets the protected flag.
         /// </summary>
         /// <value>The protected flag.</value>
-        public bool? Protected
+        // Storing this flag has no effect on the other settings here; nothing in this class
+        // ties it to Published or Visible.
+        public bool? Protected()
         {
-            // Storing this flag has no effect on the other settings here; nothing in this class
-            // ties it to Published or Visible.
-            get
-            {
-                return _protected;
-            }
-            set
-            {
-                _protected = value;
-            }
+            return _protected;
+        }
+
+        public void SetProtected(bool? value)
+        {
+            _protected = value;
         }
         /// <summary>
         /// Gets or sets the published flag.
         /// </summary>
         /// <value>The published flag.</value>
-        public bool? Published
+        public bool? Published()
         {
-            get
-            {
-                return _published;
-            }
-            set
-            {
-                _published = value;
-            }
+            return _published;
+        }
+
+        public void SetPublished(bool? value)
+        {
+            _published = value;
         }
         /// <summary>
         /// Gets or sets the state of the sheet.
         /// </summary>
         /// <value>The state of the sheet.</value>
-        public SheetStateType? SheetState
+        // SheetState and Visible are two separate fields and are never kept in step by this
+        // class, so a caller may set values that disagree.
+        public SheetStateType? SheetState()
         {
-            // SheetState and Visible are two separate fields and are never kept in step by this
-            // class, so a caller may set values that disagree.
-            get
-            {
-                return _sheetState;
-            }
-            set
-            {
-                _sheetState = value;
-            }
+            return _sheetState;
+        }
+
+        public void SetSheetState(SheetStateType? value)
+        {
+            _sheetState = value;
         }
         /// <summary>
         /// Gets or sets the sheet name.
         /// </summary>
         /// <value>The sheet name.</value>
-        public string SheetName
+        public string SheetName()
         {
-            get
-            {
-                return _sheetName;
-            }
-            // The name is stored as given, with no trimming, length limit or duplicate check, and
-            // null is accepted.
-            set
-            {
-                _sheetName = value;
-            }
+            return _sheetName;
+        }
+
+        // The name is stored as given, with no trimming, length limit or duplicate check, and
+        // null is accepted.
+        public void SetSheetName(string value)
+        {
+            _sheetName = value;
         }
         /// <summary>
         /// Gets or sets the view mode.
         /// </summary>
         /// <value>The view mode.</value>
-        public SheetViewType? ViewMode
+        public SheetViewType? ViewMode()
         {
-            get
-            {
-                return _viewMode;
-            }
-            set
-            {
-                _viewMode = value;
-            }
+            return _viewMode;
+        }
+
+        public void SetViewMode(SheetViewType? value)
+        {
+            _viewMode = value;
         }
         /// <summary>
         /// Gets or sets the visible flag.
         /// </summary>
         /// <value>The visible flag.</value>
-        public bool? Visible
+        public bool? Visible()
         {
-            get
-            {
-                return _visible;
-            }
-            // Like the other flags, null leaves visibility unspecified rather than hidden.
-            set
-            {
-                _visible = value;
-            }
+            return _visible;
+        }
+
+        // Like the other flags, null leaves visibility unspecified rather than hidden.
+        public void SetVisible(bool? value)
+        {
+            _visible = value;
         }
         /// <summary>
         /// Gets or sets the frozen pane.
         /// </summary>
         /// <value>The frozen pane.</value>
-        public Pane FrozenPane
+        // Reference-typed settings are held by reference, so changing the assigned object
+        // later also changes what this holder returns.
+        public Pane FrozenPane()
         {
-            // Reference-typed settings are held by reference, so changing the assigned object
-            // later also changes what this holder returns.
-            get
-            {
-                return _frozenPane;
-            }
-            set
-            {
-                _frozenPane = value;
-            }
+            return _frozenPane;
+        }
+
+        public void SetFrozenPane(Pane value)
+        {
+            _frozenPane = value;
         }
         /// <summary>
         /// Gets or sets the selection.
         /// </summary>
         /// <value>The selection.</value>
-        public Selection2 Selection
+        public Selection2 Selection()
         {
-            get
-            {
-                return _selection;
-            }
-            set
-            {
-                _selection = value;
-            }
+            return _selection;
+        }
+
+        public void SetSelection(Selection2 value)
+        {
+            _selection = value;
         }
         /// <summary>
         /// Gets or sets the row breaks.
         /// </summary>
         /// <value>The row breaks.</value>
-        public PageBreaks RowBreaks
+        // Row and column breaks are separate fields of the same type; storing one object in
+        // both makes later changes show in both.
+        public PageBreaks RowBreaks()
         {
-            // Row and column breaks are separate fields of the same type; storing one object in
-            // both makes later changes show in both.
-            get
-            {
-                return _rowBreaks;
-            }
-            set
-            {
-                _rowBreaks = value;
-            }
+            return _rowBreaks;
+        }
+
+        public void SetRowBreaks(PageBreaks value)
+        {
+            _rowBreaks = value;
         }
         /// <summary>
         /// Gets or sets the column breaks.
         /// </summary>
         /// <value>The column breaks.</value>
-        public PageBreaks ColumnBreaks
+        public PageBreaks ColumnBreaks()
         {
-            get
-            {
-                return _columnBreaks;
-            }
-            set
-            {
-                _columnBreaks = value;
-            }
+            return _columnBreaks;
+        }
+
+        public void SetColumnBreaks(PageBreaks value)
+        {
+            _columnBreaks = value;
         }
         /// <summary>
         /// Gets or sets the page margins.
@@ -527,16 +479,14 @@ namespace Valrozo.Documents.Spreadsheets
         /// Gets or sets the print options.
         /// </summary>
         /// <value>The print options.</value>
-        public PrintOptions PrintSettings
+        public PrintOptions PrintSettings()
         {
-            get
-            {
-                return _printSettings;
-            }
-            set
-            {
-                _printSettings = value;
-            }
+            return _printSettings;
+        }
+
+        public void SetPrintSettings(PrintOptions value)
+        {
+            _printSettings = value;
         }
         /// <summary>
         /// Gets or sets the page setup.
@@ -557,32 +507,28 @@ namespace Valrozo.Documents.Spreadsheets
         /// Gets or sets the header footer.
         /// </summary>
         /// <value>The header footer.</value>
-        public HeaderFooter HeaderAndFooter
+        public HeaderFooter HeaderAndFooter()
         {
-            get
-            {
-                return _headerAndFooter;
-            }
-            set
-            {
-                _headerAndFooter = value;
-            }
+            return _headerAndFooter;
+        }
+
+        public void SetHeaderAndFooter(HeaderFooter value)
+        {
+            _headerAndFooter = value;
         }
         /// <summary>
         /// Gets or sets the auto filter.
         /// </summary>
         /// <value>The auto filter.</value>
-        public AutoFilter AutoFilter
+        // A null auto filter means none was given; this class never creates one.
+        public AutoFilter AutoFilter()
         {
-            // A null auto filter means none was given; this class never creates one.
-            get
-            {
-                return _autoFilter;
-            }
-            set
-            {
-                _autoFilter = value;
-            }
+            return _autoFilter;
+        }
+
+        public void SetAutoFilter(AutoFilter value)
+        {
+            _autoFilter = value;
         }
     }
 }
