@@ -1,285 +1,293 @@
 using System;
 using System.Text;
-
 namespace Valrozo.Documents.Spreadsheets.Formats {
 
 /// <summary>
-/// Reads little-endian values from a byte source at a position in the source's absolute
-/// positions. A read that would run past the end returns null (or null array) and leaves the
-/// position where it was; a peek reads at an offset from the position without moving it.
+/// Reads little-endian values from a ByteSource at an absolute position. A read that runs past the
+/// end of the source returns null and leaves the position where it was. The position after a read
+/// is the end position of the segment served, so reads across the gaps of a MultiSegmentSource
+/// (the headers of CONTINUE records) skip them.
 /// </summary>
 internal class RecordReader
 {
-    private readonly ByteSource source;
-    private ulong position;
+	private ByteSource source;
+	private ulong position;
 
-    public RecordReader(ByteSource source)
-    {
-        this.source = source;
-        this.position = (ulong)source.GetStartPosition();
-        MultiSegmentSource segments = source as MultiSegmentSource;
-        if (segments != null)
-        {
-            segments.SetOwner(this);
-        }
-    }
+	public RecordReader(ByteSource source)
+	{
+		this.source = source;
+		this.position = (ulong)source.GetStartPosition();
+		MultiSegmentSource segments = source as MultiSegmentSource;
+		if (segments != null)
+		{
+			segments.SetOwner(this);
+		}
+	}
 
-    public RecordReader(byte[] data, long offset, long length)
-        : this(new SingleSegmentSource(data, offset, length, 0L))
-    {
-    }
+	/// <summary>
+	/// Reads length bytes of data from offset on; positions run from 0.
+	/// </summary>
+	public RecordReader(byte[] data, long offset, long length)
+		: this(new SingleSegmentSource(data, offset, length, 0L))
+	{
+	}
 
-    #region Position
+	public ByteSource GetSource()
+	{
+		return this.source;
+	}
 
-    public ulong GetPosition()
-    {
-        return this.position;
-    }
+	public ByteSource f()
+	{
+		return this.source;
+	}
 
-    public ulong GetOffset()
-    {
-        return this.position;
-    }
+	public ulong GetPosition()
+	{
+		return this.position;
+	}
 
-    public ulong i()
-    {
-        return this.position;
-    }
+	public ulong GetOffset()
+	{
+		return this.position;
+	}
 
-    public void SetPosition(ulong value)
-    {
-        this.position = value;
-    }
+	public ulong i()
+	{
+		return this.position;
+	}
 
-    /// <summary>Moves to the position.</summary>
-    public void ab(ulong value)
-    {
-        this.position = value;
-    }
+	public void SetPosition(ulong value)
+	{
+		this.position = value;
+	}
 
-    /// <summary>The position just after the last byte.</summary>
-    public ulong ag()
-    {
-        return (ulong)this.source.GetEndPosition();
-    }
+	public void ab(ulong value)
+	{
+		this.position = value;
+	}
 
-    public ByteSource GetSource()
-    {
-        return this.source;
-    }
+	/// <summary>The position just past the last byte of the source.</summary>
+	public ulong ag()
+	{
+		return (ulong)(this.source.GetStartPosition() + this.source.GetLength());
+	}
 
-    public ByteSource f()
-    {
-        return this.source;
-    }
+	/// <summary>True when count bytes can be read from the position.</summary>
+	public bool f(ulong count)
+	{
+		return this.source.HasBytes((long)this.position, count);
+	}
 
-    /// <summary>True when the given number of bytes follow the position.</summary>
-    public bool f(ulong count)
-    {
-        return this.source.HasBytes((long)this.position, count);
-    }
+	/// <summary>True when count bytes can be read; available tells how many can.</summary>
+	public bool a(ulong count, out ulong available)
+	{
+		return this.source.TryGetAvailable((long)this.position, count, out available);
+	}
 
-    /// <summary>True when the bytes follow the position; else how many do.</summary>
-    public bool a(ulong count, out ulong available)
-    {
-        return this.source.TryGetAvailable((long)this.position, count, out available);
-    }
+	private ByteSegment Peek(ulong offset, ulong count)
+	{
+		if (count == 0 || !this.source.HasBytes((long)this.position, offset + count))
+		{
+			return null;
+		}
+		return this.source.GetSegment((long)this.position, (long)(offset + count));
+	}
 
-    #endregion
+	private byte[] PeekBytes(ulong offset, ulong count)
+	{
+		ByteSegment segment = this.Peek(offset, count);
+		if (segment == null)
+		{
+			return null;
+		}
+		byte[] bytes = new byte[count];
+		Buffer.BlockCopy(segment.GetData(), (int)(segment.GetOffset() + (long)offset), bytes, 0, (int)count);
+		return bytes;
+	}
 
-    #region Raw bytes
+	public byte[] ReadBytes(ulong count)
+	{
+		if (count == 0)
+		{
+			return new byte[0];
+		}
+		ByteSegment segment = this.Peek(0, count);
+		if (segment == null)
+		{
+			return null;
+		}
+		byte[] bytes = new byte[count];
+		Buffer.BlockCopy(segment.GetData(), (int)segment.GetOffset(), bytes, 0, (int)count);
+		this.position = (ulong)segment.GetEndPosition();
+		return bytes;
+	}
 
-    private byte[] Peek(ulong offset, ulong count)
-    {
-        long at = (long)(this.position + offset);
-        if (!this.source.HasBytes(at, count))
-        {
-            return null;
-        }
-        byte[] bytes = new byte[count];
-        for (ulong i = 0; i < count; i++)
-        {
-            bytes[i] = this.source.GetByteAt(at + (long)i);
-        }
-        return bytes;
-    }
+	public byte[] ReadBytes(int count)
+	{
+		return this.ReadBytes((ulong)count);
+	}
 
-    private byte[] Take(ulong count)
-    {
-        byte[] bytes = this.Peek(0, count);
-        if (bytes != null)
-        {
-            this.position += count;
-        }
-        return bytes;
-    }
+	public byte[] aa(ulong count)
+	{
+		return this.ReadBytes(count);
+	}
 
-    public byte[] ReadBytes(ulong count)
-    {
-        return this.Take(count);
-    }
+	public sbyte[] ReadSBytes(ulong count)
+	{
+		byte[] bytes = this.ReadBytes(count);
+		if (bytes == null)
+		{
+			return null;
+		}
+		sbyte[] result = new sbyte[bytes.Length];
+		Buffer.BlockCopy(bytes, 0, result, 0, bytes.Length);
+		return result;
+	}
 
-    public byte[] aa(ulong count)
-    {
-        return this.Take(count);
-    }
+	public byte? ReadByte()
+	{
+		byte[] bytes = this.ReadBytes(1UL);
+		return bytes == null ? null : new byte?(bytes[0]);
+	}
 
-    public sbyte[] ReadSBytes(ulong count)
-    {
-        byte[] bytes = this.Take(count);
-        if (bytes == null)
-        {
-            return null;
-        }
-        sbyte[] values = new sbyte[bytes.Length];
-        Buffer.BlockCopy(bytes, 0, values, 0, bytes.Length);
-        return values;
-    }
+	public byte? ak()
+	{
+		return this.ReadByte();
+	}
 
-    public byte? PeekByte(ulong offset)
-    {
-        byte[] bytes = this.Peek(offset, 1);
-        return bytes == null ? (byte?)null : bytes[0];
-    }
+	public sbyte? ReadSByte()
+	{
+		byte? value = this.ReadByte();
+		return value.HasValue ? new sbyte?((sbyte)value.Value) : null;
+	}
 
-    #endregion
+	public sbyte? ReadSByteBits()
+	{
+		return this.ReadSByte();
+	}
 
-    #region Numbers
+	public short? ReadInt16()
+	{
+		byte[] bytes = this.ReadBytes(2UL);
+		return bytes == null ? null : new short?(BitConverter.ToInt16(bytes, 0));
+	}
 
-    public byte? ReadByte()
-    {
-        byte[] bytes = this.Take(1);
-        return bytes == null ? (byte?)null : bytes[0];
-    }
+	public ushort? ReadUInt16()
+	{
+		byte[] bytes = this.ReadBytes(2UL);
+		return bytes == null ? null : new ushort?(BitConverter.ToUInt16(bytes, 0));
+	}
 
-    /// <summary>Reads a byte (the flag byte that opens a continued string segment).</summary>
-    public byte? ak()
-    {
-        return this.ReadByte();
-    }
+	public int? ReadInt32()
+	{
+		byte[] bytes = this.ReadBytes(4UL);
+		return bytes == null ? null : new int?(BitConverter.ToInt32(bytes, 0));
+	}
 
-    public sbyte? ReadSByte()
-    {
-        byte? value = this.ReadByte();
-        return value.HasValue ? (sbyte?)(sbyte)value.Value : null;
-    }
+	/// <summary>The 32-bit value at the position, without moving.</summary>
+	public int? r()
+	{
+		byte[] bytes = this.PeekBytes(0UL, 4UL);
+		return bytes == null ? null : new int?(BitConverter.ToInt32(bytes, 0));
+	}
 
-    public sbyte? ReadSByteBits()
-    {
-        return this.ReadSByte();
-    }
+	public int? ReadInteger()
+	{
+		return this.ReadInt32();
+	}
 
-    public short? ReadInt16()
-    {
-        byte[] bytes = this.Take(2);
-        return bytes == null ? (short?)null : BitConverter.ToInt16(bytes, 0);
-    }
+	public uint? ReadUInt32()
+	{
+		byte[] bytes = this.ReadBytes(4UL);
+		return bytes == null ? null : new uint?(BitConverter.ToUInt32(bytes, 0));
+	}
 
-    public ushort? ReadUInt16()
-    {
-        byte[] bytes = this.Take(2);
-        return bytes == null ? (ushort?)null : BitConverter.ToUInt16(bytes, 0);
-    }
+	public long? ReadInt64()
+	{
+		byte[] bytes = this.ReadBytes(8UL);
+		return bytes == null ? null : new long?(BitConverter.ToInt64(bytes, 0));
+	}
 
-    /// <summary>The 16-bit value at the position, without moving (a version or a property id).</summary>
-    public ushort? x()
-    {
-        return this.t(0);
-    }
+	public long? ReadLong()
+	{
+		return this.ReadInt64();
+	}
 
-    public int? ReadInt32()
-    {
-        byte[] bytes = this.Take(4);
-        return bytes == null ? (int?)null : BitConverter.ToInt32(bytes, 0);
-    }
+	public ulong? ReadUInt64()
+	{
+		byte[] bytes = this.ReadBytes(8UL);
+		return bytes == null ? null : new ulong?(BitConverter.ToUInt64(bytes, 0));
+	}
 
-    public int? ReadInteger()
-    {
-        return this.ReadInt32();
-    }
+	public ulong? c()
+	{
+		return this.ReadUInt64();
+	}
 
-    public int? r()
-    {
-        return this.ReadInt32();
-    }
+	public double? ReadDouble()
+	{
+		byte[] bytes = this.ReadBytes(8UL);
+		return bytes == null ? null : new double?(BitConverter.ToDouble(bytes, 0));
+	}
 
-    public uint? ReadUInt32()
-    {
-        byte[] bytes = this.Take(4);
-        return bytes == null ? (uint?)null : BitConverter.ToUInt32(bytes, 0);
-    }
+	/// <summary>Reads count single-byte characters.</summary>
+	public string ReadString(ulong count)
+	{
+		byte[] bytes = this.ReadBytes(count);
+		return bytes == null ? null : Encoding.ASCII.GetString(bytes);
+	}
 
-    public long? ReadInt64()
-    {
-        byte[] bytes = this.Take(8);
-        return bytes == null ? (long?)null : BitConverter.ToInt64(bytes, 0);
-    }
+	/// <summary>Reads count UTF-16 characters.</summary>
+	public string u(ulong count)
+	{
+		byte[] bytes = this.ReadBytes(count * 2UL);
+		return bytes == null ? null : Encoding.Unicode.GetString(bytes);
+	}
 
-    public long? ReadLong()
-    {
-        return this.ReadInt64();
-    }
+	/// <summary>The byte offset bytes ahead, without moving.</summary>
+	public byte? PeekByte(ulong offset)
+	{
+		byte[] bytes = this.PeekBytes(offset, 1UL);
+		return bytes == null ? null : new byte?(bytes[0]);
+	}
 
-    public ulong? ReadUInt64()
-    {
-        byte[] bytes = this.Take(8);
-        return bytes == null ? (ulong?)null : BitConverter.ToUInt64(bytes, 0);
-    }
+	public byte? e()
+	{
+		return this.PeekByte(0UL);
+	}
 
-    public ulong? c()
-    {
-        return this.ReadUInt64();
-    }
+	public byte? c(int offset)
+	{
+		return this.PeekByte((ulong)offset);
+	}
 
-    /// <summary>The byte at the offset from the position, without moving.</summary>
-    public byte? c(ulong offset)
-    {
-        return this.PeekByte(offset);
-    }
+	/// <summary>The 16-bit value offset bytes ahead, without moving.</summary>
+	public ushort? ReadUInt16(ulong offset)
+	{
+		byte[] bytes = this.PeekBytes(offset, 2UL);
+		return bytes == null ? null : new ushort?(BitConverter.ToUInt16(bytes, 0));
+	}
 
-    /// <summary>The byte at the position, without moving.</summary>
-    public byte? e()
-    {
-        return this.PeekByte(0);
-    }
+	public ushort? t(ulong offset)
+	{
+		return this.ReadUInt16(offset);
+	}
 
-    /// <summary>The 16-bit signed value at the position, without moving (a record type).</summary>
-    public short? z()
-    {
-        byte[] bytes = this.Peek(0, 2);
-        return bytes == null ? (short?)null : BitConverter.ToInt16(bytes, 0);
-    }
+	public ushort? v(int offset)
+	{
+		return this.ReadUInt16((ulong)offset);
+	}
 
-    /// <summary>The 16-bit value at the offset from the position, without moving.</summary>
-    public ushort? t(ulong offset)
-    {
-        byte[] bytes = this.Peek(offset, 2);
-        return bytes == null ? (ushort?)null : BitConverter.ToUInt16(bytes, 0);
-    }
+	public ushort? x()
+	{
+		return this.ReadUInt16(0UL);
+	}
 
-    public ushort? v(ulong offset)
-    {
-        return this.t(offset);
-    }
-
-    #endregion
-
-    #region Text
-
-    /// <summary>Reads the bytes as ASCII text; a closing zero is dropped.</summary>
-    public string ReadString(ulong count)
-    {
-        byte[] bytes = this.Take(count);
-        return bytes == null ? null : Encoding.ASCII.GetString(bytes).TrimEnd('\0');
-    }
-
-    /// <summary>Reads the number of UTF-16 characters; a closing zero is dropped.</summary>
-    public string u(ulong characters)
-    {
-        byte[] bytes = this.Take(characters * 2);
-        return bytes == null ? null : Encoding.Unicode.GetString(bytes).TrimEnd('\0');
-    }
-
-    #endregion
+	public short? z()
+	{
+		ushort? value = this.ReadUInt16(0UL);
+		return value.HasValue ? new short?((short)value.Value) : null;
+	}
 }
 }

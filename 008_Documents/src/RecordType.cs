@@ -10,5 +10,22 @@ internal enum RecordType : ushort
 	Type13 = 13,
 	Type15 = 15,
 	Type16,
-	Type29 = 29
+	Type29 = 29,
+	Multiply = Type1,
+	GT = Type2,
+	NE = Type3,
+	Division = Type6,
+	Power = Type7,
+	Concatenation = Type10,
+	Intersection = Type11,
+	PercentSign = Type13,
+	LeftParenthesis = Type15,
+	RightParenthesis = Type16,
+	ListSeparator = Type29,
+	Expression = 4,
+	Lt_Div = 5,
+	EQ = 8,
+	GE = 9,
+	Add = 12,
+	Subtract = 14
 }
