@@ -309,4 +309,13 @@ internal class ITableStylesWriter : CompositeSchemaElement {
         get => (StringValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+
+    // The converters' accessors: a(count/name/pivot), b(table); g(), b(), c() read name, pivot, table.
+    public void a(UIntValue value) { Count = value; }
+    public void a(StringValue value) { Name = value; }
+    public void a(BoolValue value) { Pivot = value; }
+    public void b(BoolValue value) { Table = value; }
+    public StringValue g() => Name;
+    public BoolValue b() => Pivot;
+    public BoolValue c() => Table;
 }

@@ -55,6 +55,13 @@ internal class ITableStylesReader : CompositeSchemaElement {
         get => (UIntValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+
+    // The converters' accessors: a(count), a/b(the default table/pivot style); b(), c() read them.
+    public void a(UIntValue value) { Count = value; }
+    public void a(StringValue value) { DefaultTableStyle = value; }
+    public void b(StringValue value) { DefaultPivotStyle = value; }
+    public StringValue b() => DefaultTableStyle;
+    public StringValue c() => DefaultPivotStyle;
 }
 
 /// <summary>
@@ -101,6 +108,14 @@ internal class ITableStyleElementWriter : ContainerElement {
         get => (EnumConverter<TableStyleElement2>)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+
+    // The converters' accessors: a(dxfId), b(size), a(type); a(), b(), c() read type, dxfId, size.
+    public void a(UIntValue value) { DxfId = value; }
+    public void b(UIntValue value) { Size = value; }
+    public void a(EnumConverter<TableStyleElement2> value) { Type = value; }
+    public EnumConverter<TableStyleElement2> a() => Type;
+    public UIntValue b() => DxfId;
+    public UIntValue c() => Size;
 }
 
 /// <summary>
@@ -152,4 +167,16 @@ internal class ITableStyleInfoWriter : ContainerElement {
         get => (StringValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+
+    // The converters' accessors, one letter per attribute and direction.
+    public void a(StringValue value) { Name = value; }
+    public void c(BoolValue value) { ShowColumnStripes = value; }
+    public void d(BoolValue value) { ShowFirstColumn = value; }
+    public void a(BoolValue value) { ShowLastColumn = value; }
+    public void b(BoolValue value) { ShowRowStripes = value; }
+    public StringValue c() => Name;
+    public BoolValue j() => ShowColumnStripes;
+    public BoolValue g() => ShowFirstColumn;
+    public BoolValue a() => ShowLastColumn;
+    public BoolValue b() => ShowRowStripes;
 }

@@ -288,6 +288,12 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         get { return this.c7(); }
     }
 
+    /// <summary>True when an attribute is set (the converters' spelling of HasAttributes).</summary>
+    internal bool c3()
+    {
+        return this.HasAttributes;
+    }
+
     internal bool HasAttributes
     {
         get
@@ -951,9 +957,10 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         throw new InvalidOperationException(Messages.NotImplemented);
     }
 
+    /// <summary>True when the element has children (leaf elements override it with false).</summary>
     public virtual bool IsNil
     {
-        get { return false; }
+        get { return this.HasChildNodes(); }
     }
 
     public virtual void Reset()
