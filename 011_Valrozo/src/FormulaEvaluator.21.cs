@@ -163,7 +163,7 @@ internal partial class FormulaEvaluator : IDisposable
         expression = expression.ToUpper(CultureInfo.InvariantCulture);
         if (expression.IndexOf('!') > -1)
         {
-            SymbolTables tables = this.GetContext(this.CurrentNode);
+            SymbolTables tables = GetContext(this.CurrentNode);
             if ((tables.MethodNames != null) && (tables.MethodNames.Count > 0))
             {
                 try
@@ -229,7 +229,7 @@ internal partial class FormulaEvaluator : IDisposable
 
     internal string ProcessTemplate(string expression)
     {
-        if (this.IsNullOrEmpty(expression))
+        if (IsNullOrEmpty(expression))
         {
             return expression;
         }

@@ -8,7 +8,7 @@ internal partial class FormulaEvaluator : IDisposable
 		int count = 0;
 		string emptyText = this.delimiter + this.delimiter;
 		this.Normalize(ref args);
-		string[] names = FormulaEvaluator.SplitNames(args);
+		string[] names = this.SplitNames(args);
 		for (int i = 0; i < names.Length; i++)
 		{
 			string name = names[i];
@@ -62,7 +62,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string ResolveName(string args)
 	{
-		string[] parts = FormulaEvaluator.SplitNames(args);
+		string[] parts = this.SplitNames(args);
 		if (parts.GetLength(0) != 2)
 		{
 			return this.ErrorMessages[this.NumErrorIndex];
@@ -83,7 +83,7 @@ internal partial class FormulaEvaluator : IDisposable
 		for (int i = 0; i < cellCount; i++)
 		{
 			string expression = cells[i] + criteria;
-			expression = FormulaEvaluator.ProcessTemplate(expression);
+			expression = this.ProcessTemplate(expression);
 			if (Evaluate2(expression) == this.TrueText)
 			{
 				matches++;
@@ -94,13 +94,13 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string Covariance(string args)
 	{
-		string[] parts = FormulaEvaluator.SplitNames(args);
+		string[] parts = this.SplitNames(args);
 		if (parts.GetLength(0) != 2)
 		{
 			return this.ErrorMessages[this.NumErrorIndex];
 		}
-		double[] ys = FormulaEvaluator.ParseNumericValues(parts[0]);
-		double[] xs = FormulaEvaluator.ParseNumericValues(parts[1]);
+		double[] ys = this.ParseNumericValues(parts[0]);
+		double[] xs = this.ParseNumericValues(parts[1]);
 		int count = xs.GetLength(0);
 		if (count <= 0 || count != ys.GetLength(0))
 		{
@@ -126,7 +126,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string ComputePeriods2(string args)
 	{
-		string[] values = FormulaEvaluator.SplitNames(args);
+		string[] values = this.SplitNames(args);
 		int count = values.GetLength(0);
 		if (count != 3)
 		{
@@ -160,7 +160,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string FormatShortDate(string args)
 	{
-		string[] values = FormulaEvaluator.SplitNames(args);
+		string[] values = this.SplitNames(args);
 		int count = values.GetLength(0);
 		if (count != 3)
 		{
@@ -251,7 +251,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string CalculateDayCount(string args)
 	{
-		string[] values = FormulaEvaluator.SplitNames(args);
+		string[] values = this.SplitNames(args);
 		int count = values.GetLength(0);
 		if (count != 2 && count != 3)
 		{
@@ -310,7 +310,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string ComputeDecliningRate(string args)
 	{
-		string[] values = FormulaEvaluator.SplitNames(args);
+		string[] values = this.SplitNames(args);
 		int count = values.GetLength(0);
 		if (count != 5 && count != 4)
 		{
@@ -360,7 +360,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string ComputeAccumulatedDepreciation(string args)
 	{
-		string[] values = FormulaEvaluator.SplitNames(args);
+		string[] values = this.SplitNames(args);
 		int count = values.GetLength(0);
 		if (count != 5 && count != 4)
 		{
@@ -418,7 +418,7 @@ internal partial class FormulaEvaluator : IDisposable
 
 	public string ComputeVariance(string args)
 	{
-		double[] values = FormulaEvaluator.ParseNumericValues(args);
+		double[] values = this.ParseNumericValues(args);
 		int count = values.GetLength(0);
 		if (count <= 0)
 		{

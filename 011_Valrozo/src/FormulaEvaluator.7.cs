@@ -363,7 +363,7 @@ internal partial class FormulaEvaluator : IDisposable
 		}
 		num7 = str3.Substring(0, num6).LastIndexOf('!');
 		previousNode = this.CurrentNode;
-		symbolTables = this.GetContext(this.CurrentNode);
+		symbolTables = GetContext(this.CurrentNode);
 		if (num7 > -1)
 		{
 			this.CurrentNode = (IDocumentWriter)symbolTables.NestedNames[str3.Substring(0, num7 + 1)];
