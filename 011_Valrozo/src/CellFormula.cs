@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Reflection;
 
 [DefaultMember("Item")]
-internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatable, CellRange, IColumnProvider, IValueConverter {
+internal partial class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatable, CellRange, IColumnProvider, IValueConverter {
     /// <summary>
     /// Событие срабатывает при изменении индекса.
     /// </summary>
@@ -19,9 +19,11 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     /// </summary>
     public event ChangeHandler RangeChanged;
 
-    event ChangeHandler IRangeEvents.RangeChanged {
-        add { RangeChanged += value; }
-        remove { RangeChanged -= value; }
+    void IRangeEvents.AddChanged(ChangeHandler value) {
+        RangeChanged += value;
+    }
+    void IRangeEvents.RemoveChanged(ChangeHandler value) {
+        RangeChanged -= value;
     }
 
     private Document2 document;
@@ -143,16 +145,16 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
             SetRange(sheet.ParseExpression(reference));
     }
 
-    public CellRange GetOwnerRange() {
-        return GetReferencedRange().GetOwnerRange();
+    public CellRange Copy() {
+        return GetReferencedRange().Copy();
     }
 
-    public CommentCore GetComment() {
-        return GetReferencedRange().GetComment();
+    public CommentCore AddComment() {
+        return GetReferencedRange().AddComment();
     }
 
-    public void ClearValues() {
-        GetReferencedRange().ClearValues();
+    public void ClearContents() {
+        GetReferencedRange().ClearContents();
     }
 
     public void ClearFormats() {
@@ -162,16 +164,16 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     /// <summary>
     /// Рисует рамку вокруг диапазона.
     /// </summary>
-    public void SetBorder() {
-        SetBorder(BorderStyle.Around);
+    public void ClearComments() {
+        ApplyBorder(BorderStyle.Style1);
     }
 
     /// <summary>
     /// Устанавливает рамку для диапазона.
     /// </summary>
     /// <param name="border">Положение линии рамки.</param>
-    public void SetBorder(BorderStyle border) {
-        SetBorder(border, Alignment2.Thin);
+    public void ApplyBorder(BorderStyle border) {
+        ApplyBorder(border, Alignment2.Index64);
     }
 
     /// <summary>
@@ -179,8 +181,8 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     /// </summary>
     /// <param name="border">Положение линии рамки.</param>
     /// <param name="lineStyle">Стиль линии рамки.</param>
-    public void SetBorder(BorderStyle border, Alignment2 lineStyle) {
-        GetReferencedRange().SetBorder(border, lineStyle);
+    public void ApplyBorder(BorderStyle border, Alignment2 lineStyle) {
+        GetReferencedRange().ApplyBorder(border, lineStyle);
     }
 
     /// <summary>
@@ -188,30 +190,30 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     /// </summary>
     /// <param name="border">Положение линии рамки.</param>
     /// <param name="color">Цвет рамки.</param>
-    public void SetBorder(BorderStyle border, Color color) {
+    public void ApplyBorder(BorderStyle border, Color color) {
         Alignment2 size = document.GetLineStyle(color);
-        SetBorder(border, size);
+        ApplyBorder(border, size);
     }
 
-    public void SetBorderLines() {
-        SetBorderLines(BorderStyle.Around);
+    public void ClearBorders() {
+        ApplyOutline(BorderStyle.Style1);
     }
 
-    public void SetBorderLines(BorderStyle border) {
-        SetBorderLines(border, Alignment2.Thin);
+    public void ApplyOutline(BorderStyle border) {
+        ApplyOutline(border, Alignment2.Index64);
     }
 
-    public void SetBorderLines(BorderStyle border, Alignment2 lineStyle) {
-        GetReferencedRange().SetBorderLines(border, lineStyle);
+    public void ApplyOutline(BorderStyle border, Alignment2 lineStyle) {
+        GetReferencedRange().ApplyOutline(border, lineStyle);
     }
 
-    public void SetBorderLines(BorderStyle border, Color color) {
+    public void ApplyOutline(BorderStyle border, Color color) {
         Alignment2 size = document.GetLineStyle(color);
-        SetBorderLines(border, size);
+        ApplyOutline(border, size);
     }
 
-    public void ClearAll() {
-        GetReferencedRange().ClearAll();
+    public void ClearOutline() {
+        GetReferencedRange().ClearOutline();
     }
 
     public void Clear() {
@@ -243,7 +245,7 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         if (size != 0) {
             size--;
             Worksheet sheet = (Worksheet)r.document.GetSheets().GetAt(size);
-            sheet.GetThemePalette().Add(r);
+            sheet.GetThemePalette().AddEntry(r);
             r.worksheet = sheet;
         }
         return r;
@@ -336,7 +338,7 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     /// </summary>
     public FormulaToken[] GetTokens() {
         FormulaToken[] Vs = new FormulaToken[1];
-        int xf = document.GetSupBooks().GetInternalIndex();
+        int xf = document.GetSupBooks().GetOrAddSelf();
         int ex = document.AddExternSheet(xf, 65534, 65534);
         Vs[0] = MemberFactory.Instance.CreateWithKind(TokenKind3.NameX, ex, Index);
         return Vs;
@@ -584,12 +586,12 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         GetReferencedRange().SetMinimumValue(value);
     }
 
-    public CommentCore GetNote() {
-        return GetReferencedRange().GetNote();
+    public CommentCore Comment() {
+        return GetReferencedRange().Comment();
     }
 
-    public ElementList GetElements() {
-        return GetReferencedRange().GetElements();
+    public ElementList Elements() {
+        return GetReferencedRange().Elements();
     }
 
     int CellRange.Count {
@@ -599,40 +601,40 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         }
     }
 
-    public IWorksheetProperties GetProperties() {
-        return GetReferencedRange().GetProperties();
+    public IWorksheetProperties Properties() {
+        return GetReferencedRange().Properties();
     }
 
-    public DateTime GetDateValue() {
-        return GetReferencedRange().GetDateValue();
+    public DateTime DateValue() {
+        return GetReferencedRange().DateValue();
     }
 
-    public void SetDateValue(DateTime value) {
-        GetReferencedRange().SetDateValue(value);
+    public void DateValue(DateTime value) {
+        GetReferencedRange().DateValue(value);
     }
 
-    public string GetNoteText() {
-        return GetReferencedRange().GetNoteText();
+    public string GetAddress() {
+        return GetReferencedRange().GetAddress();
     }
 
-    public CellRange GetFirstCell() {
-        return GetReferencedRange().GetFirstCell();
+    public CellRange GetEntireRow() {
+        return GetReferencedRange().GetEntireRow();
     }
 
-    public CellRange GetLastCell() {
-        return GetReferencedRange().GetLastCell();
+    public CellRange GetEntireColumn() {
+        return GetReferencedRange().GetEntireColumn();
     }
 
     public CellRange GetCurrentRegion() {
         return GetReferencedRange().GetCurrentRegion();
     }
 
-    public string GetStyleName() {
-        return GetReferencedRange().GetStyleName();
+    public string GetFormulaR1C1() {
+        return GetReferencedRange().GetFormulaR1C1();
     }
 
-    public void SetStyleName(string value) {
-        GetReferencedRange().SetStyleName(value);
+    public void SetFormulaR1C1(string value) {
+        GetReferencedRange().SetFormulaR1C1(value);
     }
 
     public string GetNumberFormat() {
@@ -643,28 +645,28 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         GetReferencedRange().SetNumberFormat(value);
     }
 
-    public string GetToolTip() {
-        return GetReferencedRange().GetToolTip();
+    public string GetFormulaArray() {
+        return GetReferencedRange().GetFormulaArray();
     }
 
-    public void SetToolTip(string value) {
-        GetReferencedRange().SetToolTip(value);
+    public void SetFormulaArray(string value) {
+        GetReferencedRange().SetFormulaArray(value);
     }
 
-    public string GetTitle() {
-        return GetReferencedRange().GetTitle();
+    public string GetHtmlText() {
+        return GetReferencedRange().GetHtmlText();
     }
 
-    public void SetTitle(string value) {
-        GetReferencedRange().SetTitle(value);
+    public void SetHtmlText(string value) {
+        GetReferencedRange().SetHtmlText(value);
     }
 
-    public bool GetWrapText() {
-        return GetReferencedRange().GetWrapText();
+    public bool IsFormulaHidden() {
+        return GetReferencedRange().IsFormulaHidden();
     }
 
-    public void SetWrapText(bool value) {
-        GetReferencedRange().SetWrapText(value);
+    public void SetFormulaHidden(bool value) {
+        GetReferencedRange().SetFormulaHidden(value);
     }
 
     public DateTime GetDateTimeValue() {
@@ -775,8 +777,8 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         GetReferencedRange().SetAlignment(value);
     }
 
-    public HyperlinkCollection GetHyperlinks() {
-        return GetReferencedRange().GetHyperlinks();
+    public HyperlinkCollection GetStyle() {
+        return GetReferencedRange().GetStyle();
     }
 
     public CellFormat3 GetFormat() {
@@ -926,9 +928,9 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
             string text = record.Key();
             record.FlagZeroFive2(MetadataRecord.IsKnownKey(value));
             record.Key(value);
-            document.GetNameTable().SetModified(true);
+            document.GetNameTable().SetSuspended(true);
             if (worksheet != null)
-                GetWorksheet().GetThemePalette().Rename(this, text);
+                GetWorksheet().GetThemePalette().RenameEntry(this, text);
         }
     }
 
@@ -1001,7 +1003,7 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
             return null;
         if (contents.Length >= 1) {
             try {
-                x = CellRange2.ParsePackedAddress(contents[0]);
+                x = CellRange2.ParseCellAddress(contents[0]);
                 y = x;
             } catch (ArgumentException) {
                 return null;
@@ -1009,7 +1011,7 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         }
         if (contents.Length == 2) {
             try {
-                y = CellRange2.ParsePackedAddress(contents[1]);
+                y = CellRange2.ParseCellAddress(contents[1]);
             } catch (ArgumentException) {
                 return null;
             }
@@ -1030,10 +1032,10 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         if ((object)GetArea() == (object)value) {
             return;
         }
-        int row = value.Top() + 1;
-        int column = value.Left() + 1;
-        int index = value.Bottom() + 1;
-        int num = value.Right() + 1;
+        int row = value.Top + 1;
+        int column = value.Left + 1;
+        int index = value.Bottom + 1;
+        int num = value.Right + 1;
         string str2 = CellRange2.FormatAddressFull(column, row, false, true);
         string str3 = CellRange2.FormatAddressFull(num, index, false, true);
         string content = GetFormula();
@@ -1048,10 +1050,10 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         SetFormula(string.Format("{0}:{1}:{2}", str2, str3, idDest));
     }
 
-    public IWorksheetPart GetPart()
-        => GetReferencedRange().GetPart();
+    public IWorksheetPart GetWorksheetPart()
+        => GetReferencedRange().GetWorksheetPart();
 
-    public int GetStartRow() {
+    public int FirstRow() {
         CellRange cell = GetReferencedRange();
         return cell?.GetRowStart() ?? -1;
     }
@@ -1060,12 +1062,12 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         return GetReferencedRange().GetColumnCount();
     }
 
-    public double GetWidth() {
-        return GetReferencedRange().GetWidth();
+    public double GetRowHeight() {
+        return GetReferencedRange().GetRowHeight();
     }
 
-    public void SetWidth(double value) {
-        GetReferencedRange().SetWidth(value);
+    public void SetRowHeight(double value) {
+        GetReferencedRange().SetRowHeight(value);
     }
 
     public CellRange[] GetRows() {
@@ -1081,25 +1083,25 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         return worksheet.GetSheetName();
     }
 
-    string CellRange.GetCaption() {
-        return GetReferencedRange().GetCaption();
+    string CellRange.GetNumberFormat() {
+        return GetReferencedRange().GetNumberFormat();
     }
 
-    void CellRange.SetCaption(string value) {
-        GetReferencedRange().SetCaption(value);
+    void CellRange.SetNumberFormat(string value) {
+        GetReferencedRange().SetNumberFormat(value);
     }
 
-    Worksheet CellRange.GetOwnerSheet() {
+    Worksheet CellRange.GetWorksheet() {
         CellRange cell = GetReferencedRange();
-        return cell?.GetOwnerSheet();
+        return cell?.GetWorksheet();
     }
 
-    public string GetTextValue() {
-        return GetReferencedRange().GetTextValue();
+    string CellRange.GetValueText() {
+        return GetReferencedRange().GetValueText();
     }
 
-    public void SetTextValue(string value) {
-        GetReferencedRange().SetTextValue(value);
+    void CellRange.SetValueText(string value) {
+        GetReferencedRange().SetValueText(value);
     }
 
     public TimeSpan GetTimeValue() {
@@ -1156,12 +1158,12 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
         SetFormulaCore(value, true);
     }
 
-    public Step GetValidation() {
-        return GetReferencedRange().GetValidation();
+    public Step GetStep() {
+        return GetReferencedRange().GetStep();
     }
 
-    public void SetValidation(Step value) {
-        GetReferencedRange().SetValidation(value);
+    public void SetStep(Step value) {
+        GetReferencedRange().SetStep(value);
     }
 
     public bool IsShown() {
@@ -1178,14 +1180,14 @@ internal class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IActivatabl
     public Worksheet GetWorksheet()
         => worksheet;
 
-    public bool GetAutoFit() {
-        return GetReferencedRange().GetAutoFit();
+    public bool IsHidden() {
+        return GetReferencedRange().IsHidden();
     }
 
-    public void SetAutoFit(bool value) {
-        GetReferencedRange().SetAutoFit(value);
+    public void SetHidden(bool value) {
+        GetReferencedRange().SetHidden(value);
     }
 
-    public string NumberFormatText()
+    public string ToFormulaString()
         => GetNumberFormat();
 }

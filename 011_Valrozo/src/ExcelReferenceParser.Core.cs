@@ -295,6 +295,11 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		return this.a(formula, this.a5, sheet, typeStates, depth, sheetAliases, flags, row, column);
 	}
 
+	internal FormulaToken[] Parse(string formula, Worksheet sheet, Hashtable typeStates, int depth, Hashtable sheetAliases, FontFlags flags, int row, int column)
+	{
+		return this.b(formula, sheet, typeStates, depth, sheetAliases, flags, row, column);
+	}
+
 	/// <summary>The formula of a shared formula (SHRFMLA) with its first cell at <paramref name="row"/>, <paramref name="column"/>: relative references.</summary>
 	internal FormulaToken[] ParseDefinition(string formula, int row, int column, Worksheet sheet)
 	{
@@ -480,6 +485,16 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	internal string ToFormulaText(FormulaToken[] tokens)
 	{
 		return this.a(tokens, 0, 0, false);
+	}
+
+	internal string ToText(FormulaToken[] tokens)
+	{
+		return this.a(tokens, 0, 0, false);
+	}
+
+	internal string ToDisplayText(FormulaToken[] tokens, int row, int column, bool r1c1)
+	{
+		return this.a(tokens, row, column, r1c1);
 	}
 
 	internal string b(FormulaToken[] tokens)

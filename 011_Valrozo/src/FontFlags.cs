@@ -22,4 +22,9 @@ internal enum FontFlags
 	g = Flag32,
 	// The flag an operator sets for its operands: a reference operand is taken as a value.
 	BaseFlag = Flag16,
+	// A defined name's formula (CellFormula): the second parameter column of the class table, references
+	// kept as references; an array name adds the array table.
+	Names = a,
+	References = b,
+	Array = f,
 }

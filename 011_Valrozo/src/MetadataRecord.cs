@@ -69,7 +69,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
     public override object Clone()
     {
         MetadataRecord copy = (MetadataRecord)base.Clone();
-        copy.Items = DeepCopyHelper.DeepCloneValueArray(items);
+        copy.Items(DeepCopyHelper.DeepCloneValueArray(items));
         return copy;
     }
 
@@ -86,7 +86,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
     {
         int length = HeaderSize;
         var encoding = Encoding.Unicode;
-        if (!FlagZeroFive2)
+        if (!FlagZeroFive2())
         {
             length += encoding.GetByteCount(key) + 1;
         }
@@ -155,7 +155,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
         WriteHeader(accessor, offset);
         offset += HeaderSize;
 
-        if (!FlagZeroFive2)
+        if (!FlagZeroFive2())
         {
             accessor.WriteStringRef(ref offset, key);
         }
@@ -245,7 +245,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
         try
         {
-            Items = ExcelReferenceParser.DecodeTokens(accessor, position, payloadSize, out position, context);
+            Items(ExcelReferenceParser.DecodeTokens(accessor, position, payloadSize, out position, context));
         }
         catch (Exception)
         {
@@ -305,26 +305,24 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
     public new ushort PayloadSize => payloadSize;
 
-    public FormulaToken[] Items
+    public FormulaToken[] Items()
     {
-        get
+        return items;
+    }
+
+    public void Items(FormulaToken[] value)
+    {
+        items = value;
+        if (value != null)
         {
-            return items;
+            int size;
+            encodedItems = ExcelReferenceParser.EncodeTokens(value, out size, SerializationContext.Long);
+            payloadSize = (ushort)size;
         }
-        set
+        else
         {
-            items = value;
-            if (value != null)
-            {
-                int size;
-                encodedItems = ExcelReferenceParser.EncodeTokens(value, out size, SerializationContext.Long);
-                payloadSize = (ushort)size;
-            }
-            else
-            {
-                payloadSize = 0;
-                encodedItems = null;
-            }
+            payloadSize = 0;
+            encodedItems = null;
         }
     }
 
@@ -371,28 +369,24 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
     public byte SubtitleLength => subtitleLength;
 
-    public ushort Extra
+    public ushort Extra()
     {
-        get
-        {
-            return extra;
-        }
-        set
-        {
-            extra = value;
-        }
+        return extra;
     }
 
-    public bool FlagZeroFive2
+    public void Extra(ushort value)
     {
-        get
-        {
-            return flagZeroFive;
-        }
-        set
-        {
-            flagZeroFive = value;
-        }
+        extra = value;
+    }
+
+    public bool FlagZeroFive2()
+    {
+        return flagZeroFive;
+    }
+
+    public void FlagZeroFive2(bool value)
+    {
+        flagZeroFive = value;
     }
 
     public bool FlagZeroFour
@@ -407,52 +401,44 @@ internal class MetadataRecord : RecordBase2, ICloneable
         }
     }
 
-    public bool FlagZeroThree
+    public bool FlagZeroThree()
     {
-        get
-        {
-            return flagZeroThree;
-        }
-        set
-        {
-            flagZeroThree = value;
-        }
+        return flagZeroThree;
     }
 
-    public bool FlagZeroTwo
+    public void FlagZeroThree(bool value)
     {
-        get
-        {
-            return flagZeroTwo;
-        }
-        set
-        {
-            flagZeroTwo = value;
-        }
+        flagZeroThree = value;
     }
 
-    public bool FlagZeroOne2
+    public bool FlagZeroTwo()
     {
-        get
-        {
-            return flagZeroOne;
-        }
-        set
-        {
-            flagZeroOne = value;
-        }
+        return flagZeroTwo;
     }
 
-    public bool FlagZeroZero2
+    public void FlagZeroTwo(bool value)
     {
-        get
-        {
-            return flagZeroZero;
-        }
-        set
-        {
-            flagZeroZero = value;
-        }
+        flagZeroTwo = value;
+    }
+
+    public bool FlagZeroOne2()
+    {
+        return flagZeroOne;
+    }
+
+    public void FlagZeroOne2(bool value)
+    {
+        flagZeroOne = value;
+    }
+
+    public bool FlagZeroZero2()
+    {
+        return flagZeroZero;
+    }
+
+    public void FlagZeroZero2(bool value)
+    {
+        flagZeroZero = value;
     }
 
     public byte Tag
@@ -484,27 +470,25 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
     internal override int GetFixedSize() => HeaderSize;
 
-    public string Key
+    public string Key()
     {
-        get
+        return key;
+    }
+
+    public void Key(string value)
+    {
+        key = value;
+        if (IsKnownKey(key))
         {
-            return key;
+            keyLength = 1;
         }
-        set
+        else if (key != null)
         {
-            key = value;
-            if (IsKnownKey(key))
-            {
-                keyLength = 1;
-            }
-            else if (key != null)
-            {
-                keyLength = (byte)key.Length;
-            }
-            else
-            {
-                keyLength = 0;
-            }
+            keyLength = (byte)key.Length;
+        }
+        else
+        {
+            keyLength = 0;
         }
     }
 

@@ -12,7 +12,7 @@ namespace Valrozo {
                     // the settings cover it from the start.
                     if (view == null) {
                         Worksheet worksheet = range.GetCellStore();
-                        RecordHeader header = (RecordHeader)RecordFactory2.Create(RecordKind2.Header);
+                        RecordHeader header = (RecordHeader)RecordFactory2.Create(RecordKind2.DataValidation);
                         ItemCollection7 items = worksheet.GetHitTester().CreateCollection(header);
                         RecordTable3 table = (RecordTable3)RecordFactory2.Create(RecordKind2.Table);
                         view = items.Lookup(table);

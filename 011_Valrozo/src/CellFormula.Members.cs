@@ -1,0 +1,33 @@
+/// <summary>
+/// The members of a defined name under the names its callers use.
+/// </summary>
+internal partial class CellFormula
+{
+	internal string cb() { return GetName(); }
+	internal string GetDisplayName() { return GetName(); }
+	internal int e6() { return Index; }
+	internal int GetIndex() { return Index; }
+	internal MetadataRecord b6() { return GetRecord(); }
+	internal void a(MetadataRecord value) { SetRecord(value); }
+	internal void a(SerializationContext context) { PrepareTokens(context); }
+	internal void a(FormulaToken[] tokens) { SetTokens(tokens); }
+	internal void a(ItemCollection2 items) { ApplyOptions(items); }
+	/// <summary>The sheet of the names of a worksheet moved to another position.</summary>
+	internal void a(int sheetIndex) { SetSheetIndex(sheetIndex); }
+	internal void c(int index) { SetIndex(index); }
+	internal void a(int index, bool notify) { SetIndex(index, notify); }
+	internal Worksheet a5() { return GetWorksheet(); }
+	internal Worksheet GetSheet() { return GetWorksheet(); }
+	internal Document2 a6() { return GetDocument(); }
+	internal Document2 GetWorkbook() { return GetDocument(); }
+	internal bool bg() { return IsBuiltIn(); }
+	internal bool cj() { return IsFunction(); }
+	internal bool eu() { return IsLocal(); }
+	internal bool IsVisible() { return IsShown(); }
+	internal CellRange c4() { return GetReferencedRange(); }
+	internal CellRange GetRange() { return GetReferencedRange(); }
+	internal void SetRefersTo(CellRange range) { SetRange(range); }
+	internal string fm() { return GetScopeName(); }
+	internal string fb() { return GetFormula(); }
+	internal string GetReference() { return GetFormula(); }
+}

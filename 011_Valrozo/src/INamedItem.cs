@@ -1,0 +1,6 @@
+/// <summary>
+/// A defined name of the workbook (CellFormula).
+/// </summary>
+internal interface INamedItem
+{
+}
