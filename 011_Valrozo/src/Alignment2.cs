@@ -182,4 +182,8 @@ internal enum Alignment2
 	b5 = Index2,
 	ce = Index1,
 	cg = Index5,
+	None = Index0,
+	Default = Index64,
+	Automatic = Index64,
+	Auto = 65,
 }

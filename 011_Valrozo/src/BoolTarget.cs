@@ -2,7 +2,7 @@
 /// 0x00E0 XF [MS-XLS 2.4.353]: a cell or style format: font, number format, protection, parent style,
 /// alignment, which attribute groups it sets, borders and fill.
 /// </summary>
-internal class BoolTarget : RecordBase2
+internal partial class BoolTarget : RecordBase2
 {
 	/// <summary>Whether the record formats cells or is the format of a style (fStyle).</summary>
 	internal enum Kind

@@ -62,7 +62,7 @@ internal class CellFormat4 : ProxyWrapper, ICommentSettings
 		return other.GetStore() == this.GetStore();
 	}
 
-	public override int GetHashCode4()
+	public override int GetHashCode()
 	{
 		return this.kind.GetHashCode() ^ this.GetVisible().GetHashCode() ^ this.GetOwner().GetHashCode() ^ this.GetStore().GetHashCode();
 	}

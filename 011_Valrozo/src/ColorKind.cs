@@ -8,4 +8,7 @@ internal enum ColorKind
 	Kind2 = 2, 
 	b = Kind1,
 	c = Kind2,
+	Indexed = Kind0,
+	Argb = Kind1,
+	Theme = Kind2,
 }

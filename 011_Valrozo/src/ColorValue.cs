@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal class ColorValue
+internal partial class ColorValue
 {
     internal delegate void ChangedCallback();
 

@@ -29,4 +29,11 @@ internal interface ISheetFormat : ICellFormat
 	BorderStyle GetAnchorItem();
 	void SetAnchorItem(BorderStyle value);
 	Document2 GetDocument();
+	/// <summary>Sets the bottom line style; <see cref="SetSelection"/> sets the diagonal one.</summary>
+	void SetSelectionBorder(BorderStyle value);
+	void ApplySelection(BorderStyle value);
+	void ApplyHover(BorderStyle value);
+	/// <summary>Brackets a change made through a side (<see cref="CellFormat4"/>), so the format notifies once.</summary>
+	void BeginUpdate();
+	void EndUpdate();
 }

@@ -20,7 +20,7 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
     internal virtual void EnsureLoaded() {
     }
     public override void Reset() {
-        base.AddRef();
+        base.Reset();
     }
     public void ResetLayout() {
         CellStyleKey key = Model.Alignment();
@@ -42,7 +42,7 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
         return copy;
     }
     public override void Refresh() {
-        base.Resume();
+        base.Refresh();
         if (this.GetRefCount() == 0)
             CommitDocument();
     }
@@ -105,6 +105,15 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
             return;
         AddRef();
         Model.SetSelection(value);
+        ((ReferenceCounted)this).Resume();
+    }
+    void ISheetFormat.SetSelectionBorder(BorderStyle value) {
+        this.SetSelection(value);
+    }
+    void ISheetFormat.BeginUpdate() {
+        AddRef();
+    }
+    void ISheetFormat.EndUpdate() {
         ((ReferenceCounted)this).Resume();
     }
     void ISheetFormat.ApplySelection(BorderStyle value) {

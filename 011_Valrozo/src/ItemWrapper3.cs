@@ -87,7 +87,7 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 				font = (FontItem)GetFactory().Unshare(font, false);
 			}
 		}
-		base.AddRef();
+		base.Reset();
 	}
 
 	public ItemWrapper3 Copy(Document2 document, object owner, IDictionary indexMap)
@@ -103,9 +103,9 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 		return wrapper;
 	}
 
-	public override void Save()
+	public override void Refresh()
 	{
-		base.Resume();
+		base.Refresh();
 		if (GetRefCount() == 0 && cacheEnabled)
 		{
 			Document2 document = GetFactory();

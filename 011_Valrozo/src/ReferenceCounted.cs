@@ -8,6 +8,12 @@ internal class ReferenceCounted : IDisposableResource, IValueConverter
 
 	public virtual void AddRef()
 	{
+		this.Reset();
+	}
+
+	/// <summary>Begins a change: the count goes up. Subclasses hook in here and call the base.</summary>
+	public virtual void Reset()
+	{
 		this.refCount++;
 	}
 
@@ -17,6 +23,12 @@ internal class ReferenceCounted : IDisposableResource, IValueConverter
 	}
 
 	public virtual void Resume()
+	{
+		this.Refresh();
+	}
+
+	/// <summary>Ends a change: the count goes down. Subclasses hook in here and call the base.</summary>
+	public virtual void Refresh()
 	{
 		if (this.refCount > 0)
 		{

@@ -116,7 +116,7 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
     public override void Reset() {
         if (this.readOnly) throw new ReadOnlyHyperlinkException();
 
-        base.AddRef();
+        base.Reset();
     }
 
     // Выполняет подготовку фрагмента для добавления текста.

@@ -125,6 +125,14 @@ internal enum Stage : int
 	f = Value5,
 	g = Value6,
 	h = Value7,
+	General = Value0,
+	Left = Value1,
+	Center = Value2,
+	Right = Value3,
+	Fill = Value4,
+	Justify = Value5,
+	CenterAcrossSelection = Value6,
+	Distributed = Value7,
 }
 
 internal enum Category : int

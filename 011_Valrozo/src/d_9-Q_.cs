@@ -89,6 +89,11 @@ internal enum Step : int
 	Value3 = 3,
 	Value4 = 4,
 	c = Value2,
+	Top = Value0,
+	Center = Value1,
+	Bottom = Value2,
+	Justify = Value3,
+	Distributed = Value4,
 }
 
 /// <summary>

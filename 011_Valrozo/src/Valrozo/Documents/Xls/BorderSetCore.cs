@@ -32,6 +32,8 @@ namespace Valrozo.Documents.Xls
         [System.Runtime.CompilerServices.SpecialName]
         ICommentSettings GetItem(Style style);
 
+        ICommentSettings a(Style style);
+
         [System.Runtime.CompilerServices.SpecialName]
         BorderStyle LineStyle();
 
