@@ -589,22 +589,22 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.context = A_0;
     }
 
-    bool IArchiveWriter.IsWritten()
+    bool IArchiveWriter.a()
     {
         return this.IsValid();
     }
 
-    int IArchiveWriter.GetDefaultIndex()
+    int IArchiveWriter.b()
     {
         return this.GetDefaultIndex();
     }
 
-    long IArchiveWriter.GetDefaultOffset()
+    long IArchiveWriter.c()
     {
         return this.GetDefaultOffset();
     }
 
-    RecordKind2 IArchiveWriter.GetOpcode()
+    RecordKind2 IArchiveWriter.d()
     {
         return this.GetOpcode();
     }

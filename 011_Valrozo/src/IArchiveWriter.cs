@@ -10,8 +10,15 @@ internal interface IArchiveWriter
 
 	int SetContext(SerializationContext context);
 
-	[SpecialName]
-	bool IsWritten();
+	/// <summary>Whether the item keeps its data once written (a record that does not is released by the writer).</summary>
+	bool a();
+
+	int b();
+
+	/// <summary>The item's offset in its stream, or -1.</summary>
+	long c();
+
+	RecordKind2 d();
 
 	[SpecialName]
 	void SetOffset(long value);

@@ -283,6 +283,16 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		return RecordKind2.fu;
 	}
 
+	long IArchiveWriter.c()
+	{
+		return this.GetAnchor();
+	}
+
+	RecordKind2 IArchiveWriter.d()
+	{
+		return this.GetRecordKind();
+	}
+
 	IEnumerator IEnumerable.GetEnumerator()
 	{
 		return GetEnumerator();

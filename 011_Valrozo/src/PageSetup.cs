@@ -866,9 +866,9 @@ internal class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
         get { return false; }
     }
 
-    bool IArchiveWriter.IsReadOnly
+    bool IArchiveWriter.a()
     {
-        get { return this.IsReadOnly; }
+        return this.IsReadOnly;
     }
 
     public ProtectionKind GetOrientation()
@@ -1015,7 +1015,7 @@ internal class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
         return 0;
     }
 
-    int IArchiveWriter.GetReserved()
+    int IArchiveWriter.b()
     {
         return this.GetReserved();
     }
@@ -1129,7 +1129,7 @@ internal class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
         return -1;
     }
 
-    long IArchiveWriter.GetOffset()
+    long IArchiveWriter.c()
     {
         return this.GetOffset();
     }
@@ -1163,7 +1163,7 @@ internal class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
         return RecordKind2.PageSetup;
     }
 
-    RecordKind2 IArchiveWriter.GetItemKind()
+    RecordKind2 IArchiveWriter.d()
     {
         return this.GetItemKind();
     }

@@ -8,7 +8,7 @@ using System.Text;
 /// payload. A record reads and writes its payload in ReadFields and WriteFields; this class frames
 /// it, decrypts it when read from an encrypted stream and encrypts it when written.
 /// </summary>
-internal abstract class RecordBase2 : ICloneable
+internal abstract partial class RecordBase2 : ICloneable
 {
 	/// <summary>
 	/// The largest payload of one record; longer data continues in CONTINUE records.

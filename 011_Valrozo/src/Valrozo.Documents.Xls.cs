@@ -1927,4 +1927,49 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
             this.useSmoothing = value;
         }
     }
+
+    void FillCore.a(Color value)
+    {
+        this.BackColor(value);
+    }
+
+    void FillCore.b(Color value)
+    {
+        this.ForeColor(value);
+    }
+
+    void FillCore.a(global::Direction value)
+    {
+        this.SourceKind(value);
+    }
+
+    void FillCore.a(GradientColorCode value)
+    {
+        this.Mode(value);
+    }
+
+    void FillCore.c(Phase value)
+    {
+        this.ShapeKind(value);
+    }
+
+    void FillCore.b(ColorStyleKind value)
+    {
+        this.ColorStyle(value);
+    }
+
+    void FillCore.b(double value)
+    {
+        this.LeftStop(value);
+    }
+
+    void FillCore.a(bool value)
+    {
+        this.UseSmoothing(value);
+    }
+
+    void FillCore.b(Image image, string name)
+    {
+        this.SetPreviewImage(image, name);
+    }
 }

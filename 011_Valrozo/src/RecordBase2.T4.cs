@@ -1,0 +1,37 @@
+/// <summary>
+/// A record is an item of the record lists the sheets and the workbook write (<see cref="ItemCollection2"/>,
+/// <see cref="ObjectWriter.WriteList"/>): its size, stream offset and kind.
+/// </summary>
+internal abstract partial class RecordBase2 : IArchiveWriter
+{
+	int IArchiveWriter.SetContext(SerializationContext context)
+	{
+		return this.GetSize(context);
+	}
+
+	bool IArchiveWriter.a()
+	{
+		return this.t();
+	}
+
+	/// <summary>A record stands alone: it is no item of an indexed block.</summary>
+	int IArchiveWriter.b()
+	{
+		return -1;
+	}
+
+	long IArchiveWriter.c()
+	{
+		return this.StreamOffset;
+	}
+
+	RecordKind2 IArchiveWriter.d()
+	{
+		return this.GetKind();
+	}
+
+	void IArchiveWriter.SetOffset(long value)
+	{
+		this.a(value);
+	}
+}
