@@ -9,4 +9,5 @@ internal enum FillMode
 	a = Fill0,
 	b = Fill1,
 	c = Fill2,
+	None = Fill0,
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// Alignment has a getter and a setter. Density, BackColor and Justification have setters only.
+/// The fill of a cell format: the pattern (Density), its colour (Fore, index Alignment), the colour behind it
+/// (Back, index Justification) and a gradient (ColorList).
 /// </summary>
 internal interface IBorderStyle
 {
@@ -10,4 +11,9 @@ internal interface IBorderStyle
 	void Density(CellStyleKey value);
 	void BackColor(System.Drawing.Color value);
 	void Justification(Alignment2 value);
+	System.Drawing.Color BackColor();
+	CellStyleKey Density();
+	Alignment2 Justification();
+	/// <summary>The gradient of a gradient fill.</summary>
+	Valrozo.Documents.Xls.IColorCollection ColorList();
 }

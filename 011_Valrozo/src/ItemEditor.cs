@@ -643,4 +643,25 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
             current = System.Threading.Interlocked.CompareExchange<System.EventHandler>(ref changed, (System.EventHandler)System.Delegate.Remove(previous, value), previous);
         }while ((object)current != (object)previous);
     }
+    public IVisualElement GetVisual() {
+        return this.Layout();
+    }
+    public IVisualElement GetFont() {
+        return this.Layout();
+    }
+    public IVisualElement e5() {
+        return this.Layout();
+    }
+    public IBorderStyle HasFlagsCD() {
+        return this.Navigator();
+    }
+    public bool e6() {
+        return this.OnDisposing();
+    }
+    public void e7(bool value) {
+        this.AllVisible(value);
+    }
+    public void Activate() {
+        this.AddRef();
+    }
 }

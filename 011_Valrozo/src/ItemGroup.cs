@@ -792,4 +792,88 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
     {
         return FindIndex();
     }
+
+    public IVisualElement GetVisual()
+    {
+        return this.Layout();
+    }
+
+    public IVisualElement GetFont()
+    {
+        return this.Layout();
+    }
+
+    public IVisualElement e5()
+    {
+        return this.Layout();
+    }
+
+    public IBorderStyle HasFlagsCD()
+    {
+        return this.Navigator();
+    }
+
+    public bool e6()
+    {
+        return this.OnDisposing();
+    }
+
+    public void e7(bool value)
+    {
+        this.AllVisible(value);
+    }
+
+    public bool Resizable()
+    {
+        bool first = false;
+        bool isFirst = true;
+        for (int i = 0; i < items.Count; i++)
+        {
+            CellRange cell = items[i] as CellRange;
+            if (isFirst)
+            {
+                first = cell.LayoutView().Resizable();
+                isFirst = false;
+            }
+            else if (cell.LayoutView().Resizable() != first)
+                return false;
+        }
+        return first;
+    }
+
+    public void Resizable(bool A_0)
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            CellRange cell = items[i] as CellRange;
+            cell.LayoutView().Resizable(A_0);
+        }
+    }
+
+    public string Hint()
+    {
+        string first = null;
+        bool isFirst = true;
+        for (int i = 0; i < items.Count; i++)
+        {
+            CellRange cell = items[i] as CellRange;
+            if (isFirst)
+            {
+                first = cell.LayoutView().Hint();
+                isFirst = false;
+            }
+            else if (cell.LayoutView().Hint() != first)
+                return null;
+        }
+        return first;
+    }
+
+    public void Hint(string A_0)
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            CellRange cell = items[i] as CellRange;
+            cell.LayoutView().Hint(A_0);
+        }
+    }
 }

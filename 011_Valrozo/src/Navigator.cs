@@ -78,6 +78,11 @@ internal class Navigator : IBorderStyle
 		this.OnChanged();
 	}
 
+	public IColorCollection ColorList()
+	{
+		return this.model.GetGradient();
+	}
+
 	public CellStyleKey Density()
 	{
 		return this.model.Alignment();

@@ -2,7 +2,7 @@ using System;
 namespace Valrozo {
     namespace Documents {
         namespace Xls {
-            internal class WrappedItemProxy : ReferenceCounted, IWorksheetProperties {
+            internal partial class WrappedItemProxy : ReferenceCounted, IWorksheetProperties {
                 private CellView2 view;
                 private CellView2 savedView;
                 private CellRange2 range;
@@ -21,31 +21,31 @@ namespace Valrozo {
                     this.view = view;
                     this.range = range;
                 }
-                public override void Attach() {
+                public override void Reset() {
                     // Only the first attach makes a copy. Later attaches share that copy, so the
                     // edits of all holders stay with this range and leave the shared settings
                     // alone.
                     if (this.GetRefCount() == 0) {
                         // The copy is built from the same host and content, so it starts equal to
                         // the shared settings before this range is added to it.
-                        CellView2 copy = new CellView2(view.Host, view.Content);
+                        CellView2 copy = new CellView2(view.Host(), view.Content());
                         copy.AddBlock(range);
                         savedView = view;
                         view = copy;
                     }
-                    base.AddRef();
+                    base.Reset();
                 }
-                public override void Detach() {
+                public override void Refresh() {
                     // The count is dropped first, so the merge below runs only when the last
                     // holder detaches.
-                    base.Resume();
+                    base.Refresh();
                     if (this.GetRefCount() != 0) {
                         return;
                     }
                     // The private copy is handed back to the host's pool. The pool may return an
                     // equal instance it already holds, so view is reassigned to whatever comes
                     // back.
-                    view = view.Host.GetOrAdd(view);
+                    view = view.Host().GetOrAdd(view);
                     // Only when the pooled settings are a different object does the range go back
                     // to the previously shared settings. If the pool returned the same object, it
                     // already covers this range.
@@ -57,7 +57,7 @@ namespace Valrozo {
                 }
                 public Alignment4 Mode {
                     get {
-                        return view.Mode;
+                        return view.Mode();
                     }
                     set {
                         // Writing an equal mode is skipped, so it takes no reference and leaves
@@ -68,85 +68,85 @@ namespace Valrozo {
                         // The change is bracketed by AddRef and Resume, so the reference count is
                         // back where it was when the setter returns.
                         AddRef();
-                        view.Mode = value;
+                        view.Mode(value);
                         // An enabled flag is kept only with the Left2 mode. Setting any other mode
                         // turns IsEnabled off in the same reference bracket.
-                        if (view.IsEnabled && value != Alignment4.Left2) {
-                            view.IsEnabled = false;
+                        if (view.IsEnabled() && value != Alignment4.Left2) {
+                            view.IsEnabled(false);
                         }
                         Resume();
                     }
                 }
                 public OwnerContext Layout {
                     get {
-                        return view.Context;
+                        return view.Context();
                     }
                 }
                 public FileKind Style {
                     get {
-                        return view.Style;
+                        return view.Style();
                     }
                     set {
                         if (Style != value) {
                             AddRef();
-                            view.Style = value;
+                            view.Style(value);
                             Resume();
                         }
                     }
                 }
                 public CellRange Target {
                     get {
-                        return view.Target;
+                        return view.Target();
                     }
                     set {
                         // Targets are compared by reference, so an equal but distinct range object
                         // is still written.
                         if ((object)Target != (object)value) {
                             AddRef();
-                            view.Target = value;
+                            view.Target(value);
                             Resume();
                         }
                     }
                 }
                 public string Title {
                     get {
-                        return view.Title;
+                        return view.Title();
                     }
                     set {
                         if (this.Title != value) {
                             AddRef();
-                            view.Subtitle = value;
+                            view.Subtitle(value);
                             Resume();
                         }
                     }
                 }
                 public string Subtitle {
                     get {
-                        return view.Subtitle;
+                        return view.Subtitle();
                     }
                     set {
                         if (this.Subtitle != value) {
                             AddRef();
-                            view.Title = value;
+                            view.Title(value);
                             Resume();
                         }
                     }
                 }
                 public AlertStyleKind Alignment {
                     get {
-                        return view.Alignment;
+                        return view.Alignment();
                     }
                     set {
                         if (this.Alignment != value) {
                             AddRef();
-                            view.Alignment = value;
+                            view.Alignment(value);
                             Resume();
                         }
                     }
                 }
                 public DateTime Timestamp {
                     get {
-                        return view.Timestamp;
+                        return view.Timestamp();
                     }
                     set {
                         // An unset timestamp (DateTime.MinValue) is always written, even when the
@@ -154,186 +154,186 @@ namespace Valrozo {
                         // differs.
                         if (Timestamp != value || this.Timestamp == DateTime.MinValue) {
                             AddRef();
-                            view.Date = value;
+                            view.Date(value);
                             Resume();
                         }
                     }
                 }
                 public string Caption {
                     get {
-                        return view.Caption;
+                        return view.Caption();
                     }
                     set {
                         if (this.Caption != value) {
                             AddRef();
-                            view.Caption = value;
+                            view.Caption(value);
                             Resume();
                         }
                     }
                 }
                 public bool IsVisible {
                     get {
-                        return view.IsVisible;
+                        return view.IsVisible();
                     }
                     set {
                         if (IsVisible != value) {
                             AddRef();
-                            view.IsVisible = value;
+                            view.IsVisible(value);
                             Resume();
                         }
                     }
                 }
                 public bool IsEnabled {
                     get {
-                        return view.IsEnabled;
+                        return view.IsEnabled();
                     }
                     set {
                         if (IsEnabled != value) {
                             AddRef();
-                            view.IsEnabled = value;
+                            view.IsEnabled(value);
                             Resume();
                         }
                     }
                 }
                 public bool IsReadOnly {
                     get {
-                        return view.IsReadOnly;
+                        return view.IsReadOnly();
                     }
                     set {
                         if (this.IsReadOnly != value) {
-                            view.IsReadOnly = value;
+                            view.IsReadOnly(value);
                         }
                     }
                 }
                 public bool IsSelected {
                     get {
-                        return view.IsSelected;
+                        return view.IsSelected();
                     }
                     set {
                         if (IsSelected != value) {
-                            view.IsSelected = value;
+                            view.IsSelected(value);
                         }
                     }
                 }
                 public bool IsExpanded {
                     get {
-                        return view.IsExpanded;
+                        return view.IsExpanded();
                     }
                     set {
                         if (this.IsExpanded != value) {
                             AddRef();
-                            view.IsExpanded = value;
+                            view.IsExpanded(value);
                             Resume();
                         }
                     }
                 }
                 public string[] Tags {
                     get {
-                        return view.Tags;
+                        return view.Tags();
                     }
                     set {
                         // Tags are written without an equality check, so every assignment takes a
                         // reference and writes the array.
                         AddRef();
-                        view.Tags = value;
+                        view.Tags(value);
                         Resume();
                     }
                 }
                 public object Payload {
                     get {
-                        return view.HostObject;
+                        return view.HostObject();
                     }
                 }
                 public int Priority {
                     get {
-                        return view.Priority;
+                        return view.Priority();
                     }
                     set {
                         if (Priority != value) {
-                            view.Index = value;
+                            view.Index(value);
                         }
                     }
                 }
                 public string Label {
                     get {
-                        return view.Label;
+                        return view.Label();
                     }
                     set {
                         if (this.Label != value) {
                             AddRef();
-                            view.Label = value;
+                            view.Label(value);
                             Resume();
                         }
                     }
                 }
                 public string Description {
                     get {
-                        return view.Description;
+                        return view.Description();
                     }
                     set {
                         if (Description != value) {
                             AddRef();
-                            view.Description = value;
+                            view.Description(value);
                             Resume();
                         }
                     }
                 }
                 public int Weight {
                     get {
-                        return view.Weight;
+                        return view.Weight();
                     }
                     set {
                         if (this.Weight != value) {
-                            view.Weight = value;
+                            view.Weight(value);
                         }
                     }
                 }
                 public DateTime Deadline {
                     get {
-                        return view.Deadline;
+                        return view.Deadline();
                     }
                     set {
                         // The check reads Timestamp, not Deadline, so an unset Timestamp forces
                         // the write whatever Deadline holds.
                         if (this.Deadline != value || Timestamp == DateTime.MinValue) {
                             AddRef();
-                            view.Timestamp = value;
+                            view.Timestamp(value);
                             Resume();
                         }
                     }
                 }
                 public string Note {
                     get {
-                        return view.Note;
+                        return view.Note();
                     }
                     set {
                         if (Note != value) {
                             AddRef();
-                            view.Note = value;
+                            view.Note(value);
                             Resume();
                         }
                     }
                 }
                 public bool IsLocked {
                     get {
-                        return view.IsLocked;
+                        return view.IsLocked();
                     }
                     set {
                         if (IsLocked != value) {
                             AddRef();
-                            view.IsLocked = value;
+                            view.IsLocked(value);
                             Resume();
                         }
                     }
                 }
                 public bool IsHidden {
                     get {
-                        return view.IsHidden;
+                        return view.IsHidden();
                     }
                     set {
                         if (IsHidden != value) {
                             AddRef();
-                            view.IsHidden = value;
+                            view.IsHidden(value);
                             Resume();
                         }
                     }

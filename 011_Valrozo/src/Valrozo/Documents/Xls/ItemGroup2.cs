@@ -8,7 +8,7 @@ namespace Valrozo.Documents.Xls
     /// every cell agrees and a fixed default when any cell differs; each setter writes the value to
     /// every cell in order.
     /// </summary>
-    internal class ItemGroup2 : ProxyWrapper, IVisualElement
+    internal partial class ItemGroup2 : ProxyWrapper, IVisualElement
     {
         private ArrayList cells;
 
@@ -55,10 +55,10 @@ namespace Valrozo.Documents.Xls
                     // compared against it.
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Enabled;
+                        value = range.LayoutView().GetVisual().Enabled();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Enabled != value)
+                    else if (range.LayoutView().GetVisual().Enabled() != value)
                     {
                         // A mismatch returns false at once, so false can mean all off, mixed, or
                         // empty; true only means every cell is on.
@@ -73,7 +73,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Enabled = value;
+                    range.LayoutView().GetVisual().Enabled(value);
                 }
             }
         }
@@ -92,10 +92,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Kind;
+                        value = range.LayoutView().GetVisual().Kind();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Kind != value)
+                    else if (range.LayoutView().GetVisual().Kind() != value)
                     {
                         // Stops at the first cell that differs; the remaining cells are not read.
                         return Alignment2.Default;
@@ -109,7 +109,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Kind = value;
+                    range.LayoutView().GetVisual().Kind(value);
                 }
             }
         }
@@ -128,10 +128,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Title;
+                        value = range.LayoutView().GetVisual().Title();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Title != value)
+                    else if (range.LayoutView().GetVisual().Title() != value)
                     {
                         return null;
                     }
@@ -144,7 +144,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Title = value;
+                    range.LayoutView().GetVisual().Title(value);
                 }
             }
         }
@@ -171,10 +171,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Selected;
+                        value = range.LayoutView().GetVisual().Selected();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Selected != value)
+                    else if (range.LayoutView().GetVisual().Selected() != value)
                     {
                         return false;
                     }
@@ -187,7 +187,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Selected = value;
+                    range.LayoutView().GetVisual().Selected(value);
                 }
             }
         }
@@ -204,10 +204,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Expanded;
+                        value = range.LayoutView().GetVisual().Expanded();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Expanded != value)
+                    else if (range.LayoutView().GetVisual().Expanded() != value)
                     {
                         return false;
                     }
@@ -220,7 +220,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Expanded = value;
+                    range.LayoutView().GetVisual().Expanded(value);
                 }
             }
         }
@@ -237,10 +237,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Pinned;
+                        value = range.LayoutView().GetVisual().Pinned();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Pinned != value)
+                    else if (range.LayoutView().GetVisual().Pinned() != value)
                     {
                         return false;
                     }
@@ -253,7 +253,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Pinned = value;
+                    range.LayoutView().GetVisual().Pinned(value);
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     // Each cell receives the color through SetTint, so reading Tint back goes
                     // through Kind and the palette and may not return the same Color.
-                    range.LayoutView().GetVisual().SetTint(value);
+                    range.LayoutView().GetVisual().Tint(value);
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace Valrozo.Documents.Xls
         /// The explicit interface method routes through the Tint setter, so both paths write to
         /// every cell.
         /// </summary>
-        void IVisualElement.SetTint(Color value)
+        void IVisualElement.Tint(Color value)
         {
             this.Tint = value;
         }
@@ -306,10 +306,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Weight;
+                        value = range.LayoutView().GetVisual().Weight();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Weight != value)
+                    else if (range.LayoutView().GetVisual().Weight() != value)
                     {
                         return 0.0;
                     }
@@ -322,7 +322,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Weight = value;
+                    range.LayoutView().GetVisual().Weight(value);
                 }
             }
         }
@@ -339,10 +339,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Hidden;
+                        value = range.LayoutView().GetVisual().Hidden();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Hidden != value)
+                    else if (range.LayoutView().GetVisual().Hidden() != value)
                     {
                         return false;
                     }
@@ -355,7 +355,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Hidden = value;
+                    range.LayoutView().GetVisual().Hidden(value);
                 }
             }
         }
@@ -372,10 +372,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Required;
+                        value = range.LayoutView().GetVisual().Required();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Required != value)
+                    else if (range.LayoutView().GetVisual().Required() != value)
                     {
                         return false;
                     }
@@ -388,7 +388,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Required = value;
+                    range.LayoutView().GetVisual().Required(value);
                 }
             }
         }
@@ -405,10 +405,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Focused;
+                        value = range.LayoutView().GetVisual().Focused();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Focused != value)
+                    else if (range.LayoutView().GetVisual().Focused() != value)
                     {
                         return false;
                     }
@@ -421,7 +421,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Focused = value;
+                    range.LayoutView().GetVisual().Focused(value);
                 }
             }
         }
@@ -439,10 +439,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Alignment;
+                        value = range.LayoutView().GetVisual().Alignment();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Alignment != value)
+                    else if (range.LayoutView().GetVisual().Alignment() != value)
                     {
                         return Direction2.None2;
                     }
@@ -455,7 +455,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Alignment = value;
+                    range.LayoutView().GetVisual().Alignment(value);
                 }
             }
         }
@@ -473,10 +473,10 @@ namespace Valrozo.Documents.Xls
                     CellRange range = this.cells[i] as CellRange;
                     if (first)
                     {
-                        value = range.LayoutView().GetVisual().Anchor;
+                        value = range.LayoutView().GetVisual().Anchor();
                         first = false;
                     }
-                    else if (range.LayoutView().GetVisual().Anchor != value)
+                    else if (range.LayoutView().GetVisual().Anchor() != value)
                     {
                         return FillMode.None;
                     }
@@ -489,7 +489,7 @@ namespace Valrozo.Documents.Xls
                 for (int i = 0; i < count; i++)
                 {
                     CellRange range = this.cells[i] as CellRange;
-                    range.LayoutView().GetVisual().Anchor = value;
+                    range.LayoutView().GetVisual().Anchor(value);
                 }
             }
         }
