@@ -17,18 +17,18 @@ internal class CellRangeObject : ProxyWrapper, a78
     {
         get
         {
-            return worksheet.GetRangeAccess().GetCellByBounds((int)anchor.EndCode + 1, anchor.StartCode + 1, (int)anchor.MappedValue + 1, anchor.StartCode + 1);
+            return worksheet.GetRangeAccess().GetCellByBounds((int)anchor.EndCode() + 1, anchor.StartCode() + 1, (int)anchor.MappedValue() + 1, anchor.StartCode() + 1);
         }
         set
         {
-            anchor.StartCode = (ushort)(value.FirstColumn() - 1);
-            anchor.EndCode = (ushort)(value.FirstRow() - 1);
-            anchor.MappedValue = (ushort)(value.GetRowStart() - 1);
+            anchor.StartCode((ushort)(value.FirstColumn() - 1));
+            anchor.EndCode((ushort)(value.FirstRow() - 1));
+            anchor.MappedValue((ushort)(value.GetRowStart() - 1));
         }
     }
     public int FirstRow
     {
-        get { return anchor.StartCode; }
+        get { return anchor.StartCode(); }
     }
     private void LoadWorksheet()
     {
@@ -60,16 +60,16 @@ internal class CellRangeObject : ProxyWrapper, a78
     public CellRangeObject(OwnerContext context, object target, CellRange range) : this(context, target)
     {
         anchor = new RangeTableRecord.RangeEntry();
-        anchor.StartCode = (ushort)(range.FirstColumn() - 1);
-        anchor.EndCode = (ushort)(range.FirstRow() - 1);
-        anchor.MappedValue = (ushort)(range.GetRowStart() - 1);
+        anchor.StartCode((ushort)(range.FirstColumn() - 1));
+        anchor.EndCode((ushort)(range.FirstRow() - 1));
+        anchor.MappedValue((ushort)(range.GetRowStart() - 1));
     }
     public CellRangeObject(OwnerContext context, object target, int firstIndex, int lastIndex, int column) : this(context, target)
     {
         anchor = new RangeTableRecord.RangeEntry();
-        anchor.StartCode = (ushort)(column - 1);
-        anchor.EndCode = (ushort)(firstIndex - 1);
-        anchor.MappedValue = (ushort)(lastIndex - 1);
+        anchor.StartCode((ushort)(column - 1));
+        anchor.EndCode((ushort)(firstIndex - 1));
+        anchor.MappedValue((ushort)(lastIndex - 1));
     }
     public CellRangeObject(OwnerContext context, object target, RangeTableRecord.RangeEntry entry) : this(context, target)
     {

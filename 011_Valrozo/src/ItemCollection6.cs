@@ -19,11 +19,16 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		{
 			throw new ArgumentNullException("value");
 		}
-		if (this.IndexOfArea(item.Area) < 0)
+		if (this.IndexOfArea(item.Area()) < 0)
 		{
 			return;
 		}
 		base.List.Add(item);
+	}
+
+	internal RangeReference ItemAt(int index)
+	{
+		return (RangeReference)base.List[index];
 	}
 
 	public RangeReference CreateItemFor(CellRange range)
@@ -58,19 +63,19 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 			{
 				RangeReference item = (RangeReference)enumerator.Current;
 				Document2 current = ((CellBuilder)base.GetTag()).ai().hl();
-				RangeListRecord.RangeEntry range = item.Range;
-				if (range.FirstIndex > current.by())
+				RangeListRecord.RangeEntry range = item.Range();
+				if (range.FirstIndex() > current.by())
 				{
 					removed.Add(item);
 					continue;
 				}
-				if (range.LastIndex > current.aw() - 1)
+				if (range.LastIndex() > current.aw() - 1)
 				{
-					range.LastIndex = (ushort)(current.aw() - 1);
+					range.LastIndex((ushort)(current.aw() - 1));
 				}
-				if (range.Stride > current.aw() - 1)
+				if (range.Stride() > current.aw() - 1)
 				{
-					range.Stride = (ushort)(current.aw() - 1);
+					range.Stride((ushort)(current.aw() - 1));
 				}
 			}
 		}
@@ -120,7 +125,7 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		for (int i = 0; i < count; i++)
 		{
 			RangeReference item = this[i];
-			if (item.Area.dy() == key)
+			if (item.Area().FirstRow() == key)
 			{
 				return item;
 			}
@@ -135,7 +140,7 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		int count = this.Count;
 		for (int i = 0; i < count; i++)
 		{
-			CellRange itemArea = this[i].Area;
+			CellRange itemArea = this[i].Area();
 			if (itemArea.FirstRow() == key && itemArea.FirstColumn() == column)
 			{
 				return i;
@@ -160,11 +165,11 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		{
 			throw new ArgumentNullException(Module.Decode("", 12));
 		}
-		RangeListRecord.RangeEntry[] ranges = record.Ranges;
+		RangeListRecord.RangeEntry[] ranges = record.Ranges();
 		for (int i = 0; i < ranges.Length; i++)
 		{
 			RangeListRecord.RangeEntry range = ranges[i];
-			if (range.LastIndex >= this.document.aw())
+			if (range.LastIndex() >= this.document.aw())
 			{
 				continue;
 			}
@@ -185,10 +190,10 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		for (int i = 0; i < count; i++)
 		{
 			RangeReference item = items[i] as RangeReference;
-			ranges[i] = item.Range;
+			ranges[i] = item.Range();
 		}
 		RangeListRecord record = (RangeListRecord)RecordFactory2.Create(RecordKind2.c8);
-		record.Ranges = ranges;
+		record.Ranges(ranges);
 		return record;
 	}
 
@@ -304,7 +309,7 @@ internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
 		{
 			throw new ArgumentNullException(Module.Decode("", 16));
 		}
-		if (this.IndexOfArea(item.Area) < 0)
+		if (this.IndexOfArea(item.Area()) < 0)
 		{
 			return;
 		}

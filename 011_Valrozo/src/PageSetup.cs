@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 
-internal class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
+internal partial class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
 {
     internal const double DefaultScale = 1;
     internal const double DefaultMarginTop = 0.75;

@@ -350,4 +350,8 @@ internal partial class Worksheet
 	}
 
 	#endregion
+
+	/// <summary>The vertical page breaks, which the page setup holds.</summary>
+	internal PageBreakList GetPageBreaks() { return this.Header.b6(); }
+	internal PageBreakList b6() { return this.GetPageBreaks(); }
 }

@@ -20,7 +20,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.record.Range().GetRow();
+				return this.record.Range().FirstIndex();
 			}
 		}
 
@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.record.Range().GetEndColumn();
+				return this.record.Range().Stride();
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.record.Range().GetStartColumn();
+				return this.record.Range().LastIndex();
 			}
 		}
 	}

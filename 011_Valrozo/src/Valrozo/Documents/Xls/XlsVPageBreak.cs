@@ -18,7 +18,7 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellRange.GetOwnerProxy().a();
+        return cellRange.Anchor.StartCode();
       }
     }
 
@@ -26,7 +26,7 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellRange.GetOwnerProxy().d();
+        return cellRange.Anchor.MappedValue();
       }
     }
 
@@ -34,7 +34,7 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellRange.GetOwnerProxy().b();
+        return cellRange.Anchor.EndCode();
       }
     }
   }

@@ -1,0 +1,9 @@
+/// <summary>
+/// The style of a horizontal page break (<see cref="RangeReference.Style"/>): the members carry their position; a
+/// break starts with <see cref="b"/> and nothing sets another.
+/// </summary>
+internal enum asr
+{
+	a = 0,
+	b = 1,
+}
