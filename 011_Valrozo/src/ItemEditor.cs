@@ -20,7 +20,7 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
     internal virtual void EnsureLoaded() {
     }
     public override void Reset() {
-        base.AddRef();
+        base.Reset();
     }
     public void ResetLayout() {
         CellStyleKey key = Model.Alignment();
@@ -42,7 +42,7 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
         return copy;
     }
     public override void Refresh() {
-        base.Resume();
+        base.Refresh();
         if (this.GetRefCount() == 0)
             CommitDocument();
     }
@@ -105,6 +105,15 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
             return;
         AddRef();
         Model.SetSelection(value);
+        ((ReferenceCounted)this).Resume();
+    }
+    void ISheetFormat.SetSelectionBorder(BorderStyle value) {
+        this.SetSelection(value);
+    }
+    void ISheetFormat.BeginUpdate() {
+        AddRef();
+    }
+    void ISheetFormat.EndUpdate() {
         ((ReferenceCounted)this).Resume();
     }
     void ISheetFormat.ApplySelection(BorderStyle value) {
@@ -633,5 +642,26 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
             previous = current;
             current = System.Threading.Interlocked.CompareExchange<System.EventHandler>(ref changed, (System.EventHandler)System.Delegate.Remove(previous, value), previous);
         }while ((object)current != (object)previous);
+    }
+    public IVisualElement GetVisual() {
+        return this.Layout();
+    }
+    public IVisualElement GetFont() {
+        return this.Layout();
+    }
+    public IVisualElement e5() {
+        return this.Layout();
+    }
+    public IBorderStyle HasFlagsCD() {
+        return this.Navigator();
+    }
+    public bool e6() {
+        return this.OnDisposing();
+    }
+    public void e7(bool value) {
+        this.AllVisible(value);
+    }
+    public void Activate() {
+        this.AddRef();
     }
 }
