@@ -63,6 +63,11 @@ internal class ByteArrayValue:BinaryValue
     data=value;
   }
 
+  public Byte[] a()
+  {
+    return data;
+  }
+
   public override Byte[] GetBytes()
   {
     return this.GetByteArray();

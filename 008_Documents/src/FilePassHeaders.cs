@@ -83,7 +83,7 @@ internal class EncryptionInfo3 : SizedRecord
 /// The RC4 stream cipher of the CryptoAPI encryption headers (algorithm id 0x6801), as a
 /// SymmetricAlgorithm: encrypting and decrypting are the same key stream.
 /// </summary>
-internal class AesCipher : SymmetricAlgorithm
+internal class AesCipher : SymmetricAlgorithm, ISymmetricCipher
 {
 	public AesCipher()
 	{

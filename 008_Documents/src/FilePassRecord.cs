@@ -63,6 +63,20 @@ internal class FilePassRecord : SizedRecord
 		writer.Write(Verifier);
 	}
 
+	/// <summary>
+	/// The hash algorithm (a) and the key size in bits (e: the field read as SaltSize is the
+	/// header's KeySize), as the password verifier spells them.
+	/// </summary>
+	public HashAlgorithm a()
+	{
+		return this.GetHashAlgorithm();
+	}
+
+	public UInt32Field e
+	{
+		get { return this.SaltSize; }
+	}
+
 	public HashAlgorithm GetHashAlgorithm()
 	{
 		switch (this.HashAlgorithmId.Value().Value)

@@ -34,7 +34,7 @@ internal class PasswordVerifier
         saltValue = hashAlgorithm.Hash;
         if (hashSize == 5u)
         {
-            byte[] array = new byte[128];
+            byte[] array = new byte[16];
             ByteArrayUtil.a(saltValue, 0, 5, array, 0);
             return array;
         }

@@ -30,6 +30,25 @@ internal class VerifierBlock : SizedRecord
       this.Digest = new ByteArrayValue(reader, 32ul);
   }
 
+  /// <summary>
+  /// The encrypted verifier (a), the encrypted verifier hash (b) and the salt (c), as the password
+  /// verifier spells them.
+  /// </summary>
+  public ByteArrayValue a
+  {
+    get { return this.Verifier; }
+  }
+
+  public ByteArrayValue b
+  {
+    get { return this.Digest; }
+  }
+
+  public ByteArrayValue c
+  {
+    get { return this.Salt; }
+  }
+
   public override void ReadBody(RecordReader reader)
   {
   }
