@@ -1185,6 +1185,11 @@ internal class GuidValue : StoredValue
 
   #region Accessors
 
+  public Guid? a()
+  {
+    return this.GetGuid();
+  }
+
   public Guid? GetGuid()
   {
     return this._value;
@@ -1289,6 +1294,11 @@ internal class Int32Value : StoredValue
   }
 
   #region Accessors
+
+  public Int32? a()
+  {
+    return this.GetInt32();
+  }
 
   public Int32? GetInt32()
   {

@@ -437,11 +437,6 @@ internal class auc : UnknownRecord
 {
 }
 
-/// <summary>USERBVIEW (0x01A9).</summary>
-internal class SheetMetadataRecord : UnknownRecord
-{
-}
-
 /// <summary>STARTBLOCK (0x0852).</summary>
 internal class RecordAttributes : UnknownRecord
 {

@@ -146,6 +146,11 @@ internal class VariableString : SizedRecord
     {
         return this.Text();
     }
+
+    public string a()
+    {
+        return this.Text();
+    }
     /// <summary>
     /// A zero length ends the read before the flag byte. This mirrors Render, which writes no flag
     /// for empty text.

@@ -580,3 +580,82 @@ internal class kd : BiffRecordSpecification
 		writer.Write(this.Data.GetByteArray());
 	}
 }
+
+/// <summary>
+/// USERBVIEW (0x01A9): a custom view of the workbook: the active sheet, the view's id (efm), the
+/// window's position (efn, efo) and size (efp, efq), the tab ratio, the display flags (efk), the
+/// personal-view flag (efy), the merge interval and the view's name (egl).
+/// </summary>
+internal class SheetMetadataRecord : BiffRecordSpecification
+{
+	[FieldId(2UL)]
+	public Int32Value Unused;
+	[FieldId(3UL)]
+	public BitField TabId;
+	[FieldId(4UL)]
+	public BitField Reserved;
+	[FieldId(5UL)]
+	public GuidValue efm;
+	[FieldId(6UL)]
+	public Int32Value efn;
+	[FieldId(7UL)]
+	public Int32Value efo;
+	[FieldId(8UL)]
+	public Int32Value efp;
+	[FieldId(9UL)]
+	public Int32Value efq;
+	[FieldId(10UL)]
+	public BitField TabRatio;
+	[FieldId(11UL)]
+	public BitField efk;
+	[FieldId(12UL)]
+	public BitFlag efy;
+	[FieldId(13UL)]
+	public BitField MoreFlags;
+	[FieldId(14UL)]
+	public BitField MergeInterval;
+	[FieldId(15UL)]
+	public VariableString egl;
+
+	public override void ReadBody(RecordReader reader)
+	{
+		this.RecordType = new BitField(reader);
+		this.RecordSize = new BitField(reader);
+		this.Unused = new Int32Value(reader);
+		this.TabId = new BitField(reader);
+		this.Reserved = new BitField(reader);
+		this.efm = new GuidValue(reader);
+		this.efn = new Int32Value(reader);
+		this.efo = new Int32Value(reader);
+		this.efp = new Int32Value(reader);
+		this.efq = new Int32Value(reader);
+		this.TabRatio = new BitField(reader);
+		this.efk = new BitField(reader);
+		this.MoreFlags = new BitField(reader);
+		byte personal;
+		this.MoreFlags.GetBits(out personal, 1, 1);
+		this.efy = new BitFlag(personal);
+		this.MergeInterval = new BitField(reader);
+		this.egl = new VariableString(reader);
+	}
+
+	public override void Render(RecordStreamWriter writer)
+	{
+		writer.Write(this.RecordType);
+		writer.Write(this.RecordSize);
+		writer.Write(this.Unused);
+		writer.Write(this.TabId);
+		writer.Write(this.Reserved);
+		writer.Write(this.efm);
+		writer.Write(this.efn);
+		writer.Write(this.efo);
+		writer.Write(this.efp);
+		writer.Write(this.efq);
+		writer.Write(this.TabRatio);
+		writer.Write(this.efk);
+		this.MoreFlags.SetBits((uint)this.efy.Value.GetValueOrDefault(), 1, 1);
+		writer.Write(this.MoreFlags);
+		writer.Write(this.MergeInterval);
+		this.egl.Render(writer);
+	}
+}

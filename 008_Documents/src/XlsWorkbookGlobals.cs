@@ -363,9 +363,9 @@ internal class ul
 				SharedStringTable table = this.Strings();
 				table.UniqueCount = new Int32Value(new int?(table.Entries.Count));
 				table.TotalCount = new Int32Value(new int?(Math.Max(table.Entries.Count, this.CountStringCells())));
+				long start = context.fsk.GetOffset();
 				table.WriteTo(context.fsk);
-				// EXTSST: the strings per bucket, without bucket positions.
-				context.Write(new BiffRecord((short)0xFF, 2, new byte[] { 0xFF, 0x00, 0x02, 0x00, 0x08, 0x00 }, 0L, 0L, 6L));
+				context.Write(ExtSst(table, start));
 				break;
 			case 0x00FF:
 				break;
@@ -374,6 +374,59 @@ internal class ul
 				break;
 			}
 		}
+	}
+
+	/// <summary>
+	/// EXTSST: for the first string of each bucket, its stream position and its offset in the SST
+	/// or CONTINUE record it starts in. The strings are laid out as SharedStringTable.WriteTo
+	/// writes them from start: a record holds 8228 bytes with its header; a string that runs past
+	/// that goes on in a CONTINUE record after a repeated flag byte, and a string whose header
+	/// does not fit in what is left starts a CONTINUE record.
+	/// </summary>
+	private static BiffRecord ExtSst(SharedStringTable table, long start)
+	{
+		int count = table.Entries.Count;
+		int bucket = Math.Max(8, (count + 1023) / 1024);
+		MemoryStream body = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(body);
+		writer.Write((ushort)bucket);
+		long record = start;
+		long position = start + 12L;
+		for (int i = 0; i < count; i++)
+		{
+			if (i % bucket == 0)
+			{
+				writer.Write((uint)position);
+				writer.Write((ushort)(position - record));
+				writer.Write((ushort)0);
+			}
+			MemoryStream entry = new MemoryStream();
+			table.Entries[i].Render(new RecordWriter(entry));
+			long end = position + entry.Length;
+			long remaining = 8228L - (end - record);
+			if (remaining < 0L)
+			{
+				do
+				{
+					record += 8228L;
+					end += 5L;
+				}
+				while (end - record - 8228L > 0L);
+			}
+			else if ((remaining == 0L && i < count - 1) || (remaining > 0L && i + 1 < count && remaining < table.Entries[i + 1].ComputeSize()))
+			{
+				record = end;
+				end += 4L;
+			}
+			position = end;
+		}
+		byte[] bytes = body.ToArray();
+		byte[] data = new byte[4 + bytes.Length];
+		data[0] = 0xFF;
+		data[2] = (byte)bytes.Length;
+		data[3] = (byte)(bytes.Length >> 8);
+		bytes.CopyTo(data, 4);
+		return new BiffRecord((short)0xFF, bytes.Length, data, 0L, 0L, data.Length);
 	}
 
 	private IEnumerable<BiffRecord> ListOf(int type)

@@ -79,4 +79,42 @@ public class XlsWorkbookTests
         Assert.Equal("Data: A1=String:x, B1=Numeric:1.5, C1=Formula:SUM(B1:B2), B2=Numeric:2 | Other: B3=String:second", Cells(new WorkbookPart(path)));
         File.Delete(path);
     }
+
+    private const string ExtSst = "import olefile,struct,sys; d=olefile.OleFileIO(sys.argv[1]).openstream('Workbook').read(); p=0\nwhile struct.unpack('<H',d[p:p+2])[0]!=0xFF: p+=4+struct.unpack('<H',d[p+2:p+4])[0]\nl=struct.unpack('<H',d[p+2:p+4])[0]; b=d[p+4:p+4+l]; o=[str(struct.unpack('<H',b[:2])[0])]\nfor k in range(2,l,8):\n ib,cb=struct.unpack('<IH',b[k:k+6]); c,f=struct.unpack('<HB',d[ib:ib+3]); o.append('%X:%s'%(struct.unpack('<H',d[ib-cb:ib-cb+2])[0],d[ib+3:ib+3+c].decode('latin-1')))\nprint(' '.join(o))";
+
+    /// <summary>
+    /// EXTSST points at the first string of every bucket of eight, in the SST record or in the
+    /// CONTINUE record it starts in.
+    /// </summary>
+    [Fact]
+    public void WritesStringBucketPositions()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
+        WorkbookPart book = new WorkbookPart(1);
+        for (int i = 0; i < 3000; i++)
+        {
+            book.g()[0].l().GetRows().AddTextEvent(i, 0, "s" + i.ToString("D4"));
+        }
+        book.SaveToFile(path);
+        string[] buckets = Python(ExtSst, path).Split(' ');
+        File.Delete(path);
+        Assert.Equal("8", buckets[0]);
+        Assert.Equal(Enumerable.Range(0, 375).Select(i => "s" + (i * 8).ToString("D4")), buckets.Skip(1).Select(b => b.Substring(b.IndexOf(':') + 1)));
+        Assert.Equal(new[] { "3C:", "FC:" }, buckets.Skip(1).Select(b => b.Substring(0, 3)).Distinct().OrderBy(b => b));
+    }
+
+    /// <summary>A title outside code page 1252 is written in Unicode, so LibreOffice reads it back.</summary>
+    [Fact]
+    public void WritesTitleOutsideWesternCodePage()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        WorkbookPart book = new WorkbookPart(1);
+        book.GetSummaryInformation().Properties["Title"] = new PropertyValue(2, "Title", "\u0416\u0451\u043b\u0442\u044b\u0439 \u03c0");
+        book.SaveToFile(Path.Combine(dir, "t.xls"));
+        Process.Start(new ProcessStartInfo("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "\" \"" + Path.Combine(dir, "t.xls") + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+        string core = Python("import zipfile,sys; print(zipfile.ZipFile(sys.argv[1]).read('docProps/core.xml').decode())", Path.Combine(dir, "t.xlsx"));
+        Directory.Delete(dir, true);
+        Assert.Contains("<dc:title>\u0416\u0451\u043b\u0442\u044b\u0439 \u03c0</dc:title>", core);
+    }
 }

@@ -8,7 +8,8 @@ namespace Valrozo.Documents.Spreadsheets
 	/// <summary>
 	/// Writes a property set stream (MS-OLEPS) of one section from values keyed by name. Each
 	/// value is written by its id, with a type chosen from its CLR type; values of other types
-	/// are left out. Strings are written in the code page of property 1, by default 1252.
+	/// are left out. Strings are written in the code page of property 1, by default 1252 (1200 when
+	/// a string does not fit in 1252).
 	/// </summary>
 	internal class PropertySetWriter
 	{
@@ -50,7 +51,9 @@ namespace Valrozo.Documents.Spreadsheets
 			}
 			if (!values.ContainsKey(1))
 			{
-				values[1] = (short)1252;
+				// The code page read is not kept by the property names, so it is chosen anew:
+				// 1252 when every string is written in it as it is, else Unicode (1200).
+				values[1] = (short)(Array.TrueForAll(new List<object>(values.Values).ToArray(), FitsWestern) ? 1252 : 1200);
 			}
 			int codePage = (ushort)(short)values[1];
 
@@ -95,6 +98,22 @@ namespace Valrozo.Documents.Spreadsheets
 			}
 			writer.Write(body.ToArray());
 			writer.Flush();
+		}
+
+		private static bool FitsWestern(object value)
+		{
+			object[] items = value as object[];
+			if (items != null)
+			{
+				return Array.TrueForAll(items, FitsWestern);
+			}
+			string text = value as string;
+			if (text == null)
+			{
+				return true;
+			}
+			Encoding western = Encoding.GetEncoding(1252);
+			return western.GetString(western.GetBytes(text)) == text;
 		}
 
 		private static bool CanWrite(object value)
