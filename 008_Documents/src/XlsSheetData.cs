@@ -226,6 +226,8 @@ internal partial class PageSetupSource
 		long index = -1L;
 		long defaultWidth = 0L;
 		List<long> blocks = new List<long>();
+		bool dropped = false;
+		bool drawn = false;
 		for (int i = 0; i <= this.records.Count; i++)
 		{
 			if (i == this.cellTable)
@@ -244,6 +246,22 @@ internal partial class PageSetupSource
 				break;
 			}
 			BiffRecord next = this.records[i];
+			// With drawings added, the sheet's own (empty) drawing gives way to the one made
+			// anew, which goes in front of the window settings.
+			if (context.Drawings != null && (next.ac() == 0x00EC || (next.ac() == 0x003C && dropped)))
+			{
+				dropped = true;
+				continue;
+			}
+			dropped = false;
+			if (next.ac() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
+			{
+				foreach (BiffRecord record in context.Drawings.SheetRecords(this))
+				{
+					context.Write(record);
+				}
+				drawn = true;
+			}
 			switch (next.ac())
 			{
 			case 0x020B:

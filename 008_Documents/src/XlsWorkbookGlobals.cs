@@ -334,9 +334,35 @@ internal class ul
 	public void cs(Filter2 context)
 	{
 		HashSet<int> written = new HashSet<int>();
+		// Drawings added to the sheets make the drawing group anew, in the place of the one read
+		// (with its CONTINUE records), or in front of the shared strings.
+		context.Drawings = DrawingLayout.Create(this.document);
+		bool group = false;
+		bool replaced = false;
 		foreach (BiffRecord record in this.records)
 		{
 			int type = record.ac();
+			if (context.Drawings != null)
+			{
+				if (replaced && type == 0x003C)
+				{
+					continue;
+				}
+				replaced = false;
+				if (type == 0x00EB || (type == 0x00FC && !group))
+				{
+					foreach (BiffRecord item in context.Drawings.GroupRecords())
+					{
+						context.Write(item);
+					}
+					group = true;
+					replaced = type == 0x00EB;
+					if (replaced)
+					{
+						continue;
+					}
+				}
+			}
 			switch (type)
 			{
 			case 0x0085:
@@ -827,6 +853,9 @@ internal class Filter2 : IDisposable
 {
 	public BinaryDocument fsj;
 	public RecordWriter fsk;
+
+	/// <summary>The drawings the save writes, or null when no drawing object was added.</summary>
+	public DrawingLayout Drawings;
 	private readonly List<long> sheetEntries = new List<long>();
 	private readonly List<long> sheetStarts = new List<long>();
 

@@ -88,4 +88,45 @@ public class XlsSheetSettingsTests
             return output;
         }
     }
+
+    /// <summary>
+    /// Comments and pictures made by LibreOffice (Data/sheet.fods, Data/pic.fods) read back, and
+    /// the ones written to a new workbook reach xlrd and LibreOffice.
+    /// </summary>
+    [Fact]
+    public void ReadsAndWritesCommentsAndPictures()
+    {
+        CommentSource note = new WorkbookPart(Fixture("sheet.xls")).GetSheets()[0].GetData().GetNoteRecords().Single();
+        Assert.Equal("0 3 Ann note text", note.GetRow() + " " + note.GetColumn() + " " + note.GetAuthor() + " " + note.Text);
+        PictureSource picture = new WorkbookPart(Fixture("pic.xls")).GetSheets()[0].GetPictures().Single();
+        Assert.Equal("image/png 0 1 4 3", picture.GetId() + " " + picture.GetRow() + " " + picture.GetColumn() + " " + picture.GetHeight() + " " + picture.GetWidth());
+        byte[] png = picture.GetBitmap();
+        using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(png)))
+        {
+            Assert.Equal("4x3", image.Width + "x" + image.Height);
+        }
+
+        WorkbookPart book = new WorkbookPart(2);
+        book.GetSheets()[1].GetData().GetRows().AddTextEvent(1, 1, "x");
+        book.GetSheets()[1].GetData().a(1U, 1U, "Bob", "first note");
+        book.GetSheets()[1].GetData().a(4U, 0U, "Cy", "second");
+        using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(png)))
+        {
+            book.GetSheets()[0].a(2, 1, 6, 3, image);
+        }
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, "out.xls");
+        book.SaveToFile(path);
+        WorkbookPart read = new WorkbookPart(path);
+        Assert.Equal("Bob:first note|Cy:second", string.Join("|", read.GetSheets()[1].GetData().GetNoteRecords().Select(n => n.GetAuthor() + ":" + n.Text)));
+        Assert.Equal("2 1 6 3", string.Join(" ", read.GetSheets()[0].GetPictures().Select(p => p.GetRow() + " " + p.GetColumn() + " " + p.GetHeight() + " " + p.GetWidth())));
+        Assert.Equal("[((1, 1), 'first note', 'Bob'), ((4, 0), 'second', 'Cy')]", Run("/usr/bin/python3", "-c \"import xlrd,sys; s=xlrd.open_workbook(sys.argv[1],formatting_info=True).sheet_by_index(1); print(sorted((k,v.text,v.author) for k,v in s.cell_note_map.items()))\" \"" + path + "\"").Trim());
+        Run("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "\" \"" + path + "\"");
+        string parts = Run("unzip", "-l \"" + Path.Combine(dir, "out.xlsx") + "\"");
+        string comments = Run("unzip", "-p \"" + Path.Combine(dir, "out.xlsx") + "\" xl/comments*.xml");
+        Directory.Delete(dir, true);
+        Assert.Contains("xl/media/image1.png", parts);
+        Assert.Contains("first note", comments);
+    }
 }
