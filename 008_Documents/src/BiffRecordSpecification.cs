@@ -314,6 +314,17 @@ internal abstract class BiffRecordSpecification : AnnotatedRecord
 		this.SetNullableByIndex(index, name, value);
 	}
 
+	/// <summary>The field of the name (b) and its setter (a), as DocumentInfo spells them.</summary>
+	public Nullable<T> b<T>(string name) where T : struct
+	{
+		return this.GetNullableByName<T>(name);
+	}
+
+	public void a<T>(string name, Nullable<T> value) where T : struct
+	{
+		this.SetNullableByName(name, value);
+	}
+
 	public void AssignTokens(ByteSegment[] value)
 	{
 		this.SetTokens(value);

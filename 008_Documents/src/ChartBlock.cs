@@ -47,6 +47,28 @@ class ChartBlock
 
 	public BiffRecord EndRecord;
 
+	// The series axes (l), the layout record (m) and the data table (n), and the parser (a), as
+	// the chart format writer spells them.
+	public List<SeriesBlock> l
+	{
+		get { return this.SeriesList; }
+	}
+
+	public BiffRecord m
+	{
+		get { return this.FutureRecord; }
+	}
+
+	public AliasDirective n
+	{
+		get { return this.Alias; }
+	}
+
+	public static ChartBlock a(BiffRecord first, IdFilterEnumerator reader)
+	{
+		return Parse(first, reader);
+	}
+
 	/// <summary>
 	/// Tests only the record type code; reader position is untouched.
 	/// </summary>

@@ -23,6 +23,70 @@ class DataFormatBlock
 
 	public List<Extent2> Extents;
 
+	// The records and parts under the letters the writers use: IFmtRecord (fax), Tick (fay),
+	// FontX (faz), the axis lines (h), AreaFormat (fba), GELFRAME (fbb), SHAPEPROPS (fbc) and
+	// TEXTPROPS (fbd).
+	public BiffRecord fax
+	{
+		get { return this.DataFormatRecord; }
+	}
+
+	public BiffRecord fay
+	{
+		get { return this.DataFormatFlagsRecord; }
+	}
+
+	public BiffRecord faz
+	{
+		get { return this.DataFormatLinkRecord; }
+	}
+
+	public List<Extent2> h
+	{
+		get { return this.Extents; }
+	}
+
+	public BiffRecord fba
+	{
+		get { return this.DataFormatEndRecord; }
+	}
+
+	public InitializerNode fbb
+	{
+		get { return this.DataFormatPlotArea; }
+	}
+
+	public List<Attribute2> fbc
+	{
+		get { return this.DataFormatMarkers; }
+	}
+
+	public ItemSequence fbd
+	{
+		get { return this.DataFormatSize; }
+	}
+
+	/// <summary>The start check and the parser, as the axis nodes spell them.</summary>
+	public static bool g(BiffRecord record)
+	{
+		return IsDataFormatStart(record);
+	}
+
+	public static bool IsKnownFutureBiff12(BiffRecord record)
+	{
+		return IsDataFormatStart(record);
+	}
+
+	public static bool a(BiffRecord first, IdFilterEnumerator reader, out DataFormatBlock result)
+	{
+		return TryParse(first, reader, out result);
+	}
+
+	public static bool TryLex_AttachmentLite(BiffRecord first, IdFilterEnumerator reader, out DataFormatBlock result)
+	{
+		return TryParse(first, reader, out result);
+	}
+
 	public static bool IsDataFormatStart(BiffRecord record)
 	{
 		return record.ac() == 4174 || record.ac() == 4126 || record.ac() == 4134 || record.ac() == 4129;

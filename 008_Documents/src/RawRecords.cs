@@ -437,11 +437,6 @@ internal class auc : UnknownRecord
 {
 }
 
-/// <summary>STARTBLOCK (0x0852).</summary>
-internal class RecordAttributes : UnknownRecord
-{
-}
-
 namespace Valrozo.Documents.Spreadsheets.Formats
 {
     /// <summary>AUTOFILTER (0x009E).</summary>

@@ -960,7 +960,7 @@ using PatternFill = Valrozo.Documents.Spreadsheets.PatternFill;
                 foreach (CustomSheetSource source in sheet.GetData().GetCustomSheetViews())
                 {
                     WorksheetOptions options = new WorksheetOptions();
-                    options.ViewId = source.GetViewId();
+                    options.SetViewId(source.GetViewId());
                     // Custom view margins are created if any margin or print setup record exists.
                     // Individual values may still be null.
                     if ((source.GetLeftMarginRecord() != null) || (source.GetRightMarginRecord() != null) || (source.GetTopMarginRecord() != null) || (source.GetBottomMarginRecord() != null) || (source.GetPrintSetup() != null))

@@ -88,7 +88,7 @@ internal class SpreadsheetStyleMapper2
         {
             FormulaCellRecord formula = new FormulaCellRecord(new BiffRecord(RecordFactory2.a.dh(6)));
             formula.d();
-            List<Token2> tokens = FormulaConverter.ConvertText(cell.Formula, indexer.WorkbookPart());
+            List<Token2> tokens = FormulaConverter.ConvertText(cell.Formula, indexer.WorkbookPart);
             formula.c().b.a = tokens;
             formula.c(new ushort?(row));
             formula.a(new ushort?(column));
@@ -383,7 +383,7 @@ internal class SpreadsheetStyleMapper2
         // The record's style index is mapped through the mapper rather than copied, and the row is
         // tied to the current workbook's style sheet so the index can be resolved later.
         row.StyleIndex = new int?((int)mapper.MapStyleIndex(styleIndex));
-        row.StyleSheet = mapper.CurrentWorkbook().StyleSheeet;
+        row.StyleSheet = mapper.CurrentWorkbook.StyleSheeet;
     }
 
     public static void WriteRow(Valrozo.Documents.Spreadsheets.Row row, Column2 record, StyleIndexer indexer)

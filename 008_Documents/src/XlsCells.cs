@@ -427,6 +427,12 @@ internal class Column2 : BiffRecord
 		this.SetBits(this.Row().Flags, customFormat, 7, 1);
 	}
 
+	/// <summary>The row's XF index, as the style indexer sets it.</summary>
+	public void a(ushort xf)
+	{
+		this.k(new ushort?(xf));
+	}
+
 	/// <summary>The row's XF index (bits 0-11 of the second flag word).</summary>
 	public ushort? k()
 	{

@@ -106,10 +106,10 @@ internal class lw : BiffRecordSpecification
 		{
 			new FieldDescriptor("RecordType", "RecordType", 0, typeof(BitField), v => this.RecordType = (BitField)v, () => this.RecordType),
 			new FieldDescriptor("RecordSize", "RecordSize", 1, typeof(BitField), v => this.RecordSize = (BitField)v, () => this.RecordSize),
-			new FieldDescriptor("vers", "vers", 2, typeof(BitField), v => this.Version = (BitField)v, () => this.Version),
-			new FieldDescriptor("dt", "dt", 3, typeof(BitField), v => this.DocType = (BitField)v, () => this.DocType),
-			new FieldDescriptor("rupBuild", "rupBuild", 4, typeof(BitField), v => this.Build = (BitField)v, () => this.Build),
-			new FieldDescriptor("rupYear", "rupYear", 5, typeof(BitField), v => this.Year = (BitField)v, () => this.Year),
+			new FieldDescriptor("Version", "vers", 2, typeof(BitField), v => this.Version = (BitField)v, () => this.Version),
+			new FieldDescriptor("DocumentType", "dt", 3, typeof(BitField), v => this.DocType = (BitField)v, () => this.DocType),
+			new FieldDescriptor("Build", "rupBuild", 4, typeof(BitField), v => this.Build = (BitField)v, () => this.Build),
+			new FieldDescriptor("Year", "rupYear", 5, typeof(BitField), v => this.Year = (BitField)v, () => this.Year),
 			new FieldDescriptor("bfh", "bfh", 6, typeof(UInt32Field), v => this.HistoryFlags = (UInt32Field)v, () => this.HistoryFlags),
 			new FieldDescriptor("sfo", "sfo", 7, typeof(UInt32Field), v => this.LowestVersion = (UInt32Field)v, () => this.LowestVersion)
 		});

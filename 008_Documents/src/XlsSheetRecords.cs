@@ -659,3 +659,47 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 		this.egl.Render(writer);
 	}
 }
+
+/// <summary>
+/// STARTBLOCK (0x0852): the record header (rt, grbitFrt), then the kind of the chart object whose
+/// future records follow (eer), its context (ees) and its two instance numbers (eet, eeu).
+/// </summary>
+internal class RecordAttributes : BiffRecordSpecification
+{
+	[FieldId(2UL)]
+	public BitField FrtType;
+	[FieldId(3UL)]
+	public BitField FrtFlags;
+	[FieldId(4UL)]
+	public BitField eer;
+	[FieldId(5UL)]
+	public BitField ees;
+	[FieldId(6UL)]
+	public BitField eet;
+	[FieldId(7UL)]
+	public BitField eeu;
+
+	public override void ReadBody(RecordReader reader)
+	{
+		this.RecordType = new BitField(reader);
+		this.RecordSize = new BitField(reader);
+		this.FrtType = new BitField(reader);
+		this.FrtFlags = new BitField(reader);
+		this.eer = new BitField(reader);
+		this.ees = new BitField(reader);
+		this.eet = new BitField(reader);
+		this.eeu = new BitField(reader);
+	}
+
+	public override void Render(RecordStreamWriter writer)
+	{
+		writer.Write(this.RecordType);
+		writer.Write(this.RecordSize);
+		writer.Write(this.FrtType);
+		writer.Write(this.FrtFlags);
+		writer.Write(this.eer);
+		writer.Write(this.ees);
+		writer.Write(this.eet);
+		writer.Write(this.eeu);
+	}
+}

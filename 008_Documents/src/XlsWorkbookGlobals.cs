@@ -856,6 +856,21 @@ internal class Filter2 : IDisposable
 
 	/// <summary>The drawings the save writes, or null when no drawing object was added.</summary>
 	public DrawingLayout Drawings;
+
+	/// <summary>The chart objects being written, innermost last (see IDataSetView).</summary>
+	public List<IDataSetView> fsm = new List<IDataSetView>();
+
+	/// <summary>An object's records begin.</summary>
+	public void a(IDataSetView view)
+	{
+		this.fsm.Add(view);
+	}
+
+	/// <summary>The innermost object's records end.</summary>
+	public void b()
+	{
+		this.fsm.RemoveAt(this.fsm.Count - 1);
+	}
 	private readonly List<long> sheetEntries = new List<long>();
 	private readonly List<long> sheetStarts = new List<long>();
 

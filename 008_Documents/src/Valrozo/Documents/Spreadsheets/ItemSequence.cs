@@ -8,6 +8,11 @@ namespace Valrozo.Documents.Spreadsheets
 
         public BiffRecord Prefix;
 
+        /// <summary>The two records under the letters the writers use (in declaration order).</summary>
+        public BiffRecord ffq { get { return this.Suffix; } }
+
+        public BiffRecord ffr { get { return this.Prefix; } }
+
         /// <summary>
         /// Prefix comes before suffix, whatever order the fields are declared in.
         /// </summary>

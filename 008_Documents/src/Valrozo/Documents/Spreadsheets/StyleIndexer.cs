@@ -35,6 +35,18 @@ namespace Valrozo.Documents.Spreadsheets
         private WorkbookPart workbookPart;
 
         public Stylesheet2 Stylesheet { get { return stylesheet; } set { stylesheet = value; } }
+
+        /// <summary>The document whose cells, rows and columns are indexed.</summary>
+        public void Detect(SpreadsheetDocument document)
+        {
+            this.Document = document;
+        }
+
+        /// <summary>The binary workbook the indexes are written to (its shared strings among them).</summary>
+        public void Arrange(WorkbookPart workbookPart)
+        {
+            this.WorkbookPart = workbookPart;
+        }
         public SpreadsheetDocument Document { get { return document; } set { document = value; } }
         public WorkbookPart WorkbookPart { get { return workbookPart; } set { workbookPart = value; } }
 
