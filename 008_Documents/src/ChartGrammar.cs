@@ -281,13 +281,93 @@ internal static class ChartBlocks
 	}
 }
 
+/// <summary>
+/// The base of the object writers: the records of the object (Body), the EndBlock when its
+/// StartBlock was written, then its End record, with the object open in the writer stack of the
+/// save context meanwhile.
+/// </summary>
+internal abstract class ChartObjectWriter : IDataSetView
+{
+	private bool isSealed;
+	private bool isDirty;
+
+	public abstract Level12 GetTypeIds();
+
+	/// <summary>The context and instance numbers of the object's StartBlock.</summary>
+	protected virtual ushort BlockContext()
+	{
+		return 0;
+	}
+
+	protected virtual ushort BlockInstance()
+	{
+		return 0;
+	}
+
+	protected abstract IEnumerable<BiffRecord> Body(Filter2 filter);
+
+	protected abstract BiffRecord EndRecord();
+
+	public IEnumerable<BiffRecord> EnumerateEntryChunks(Filter2 filter)
+	{
+		filter.a(this);
+		foreach (BiffRecord record in this.Body(filter))
+		{
+			if (record != null)
+			{
+				yield return record;
+			}
+		}
+		if (this.IsSealed() && !this.IsDirty())
+		{
+			yield return this.CreateCursorChunk(filter);
+			this.SetIsDirty(true);
+		}
+		yield return this.EndRecord();
+		filter.b();
+	}
+
+	public IEnumerable<BiffRecord> aw(Filter2 filter)
+	{
+		return this.EnumerateEntryChunks(filter);
+	}
+
+	public BiffRecord CreateIconChunk(Filter2 filter)
+	{
+		return ChartBlocks.Start(this.GetTypeIds(), this.BlockContext(), this.BlockInstance());
+	}
+
+	public BiffRecord CreateCursorChunk(Filter2 filter)
+	{
+		return ChartBlocks.End(this.GetTypeIds());
+	}
+
+	public bool IsSealed()
+	{
+		return this.isSealed;
+	}
+
+	public void SetIsSealed(bool value)
+	{
+		this.isSealed = value;
+	}
+
+	public bool IsDirty()
+	{
+		return this.isDirty;
+	}
+
+	public void SetIsDirty(bool value)
+	{
+		this.isDirty = value;
+	}
+}
+
 /// <summary>The writer of an ATTACHEDLABEL (a title, an axis title or a data label).</summary>
-internal class Children : IDataSetView
+internal class Children : ChartObjectWriter
 {
 	private readonly AttachedLabel label;
 	private object owner;
-	private bool isSealed;
-	private bool isDirty;
 
 	public Children(AttachedLabel label)
 	{
@@ -310,26 +390,19 @@ internal class Children : IDataSetView
 		return this.owner;
 	}
 
-	public IEnumerable<BiffRecord> aw(Filter2 filter)
+	public override Level12 GetTypeIds()
 	{
-		return this.EnumerateEntryChunks(filter);
+		return Level12.Value2;
 	}
 
-	public IEnumerable<BiffRecord> EnumerateEntryChunks(Filter2 filter)
+	protected override IEnumerable<BiffRecord> Body(Filter2 filter)
 	{
-		filter.a(this);
 		AttachedLabel label = this.label;
 		yield return label.Header;
 		yield return label.TextRecord;
 		yield return label.PosRecord;
-		if (label.FontRecord != null)
-		{
-			yield return label.FontRecord;
-		}
-		if (label.FormatRecord != null)
-		{
-			yield return label.FormatRecord;
-		}
+		yield return label.FontRecord;
+		yield return label.FormatRecord;
 		foreach (BiffRecord record in label.FrameFormat.Records())
 		{
 			yield return record;
@@ -341,18 +414,9 @@ internal class Children : IDataSetView
 				yield return record;
 			}
 		}
-		if (label.AlignRecord != null)
-		{
-			yield return label.AlignRecord;
-		}
-		if (label.EndRecord != null)
-		{
-			yield return label.EndRecord;
-		}
-		if (label.EndBlockRecord != null)
-		{
-			yield return label.EndBlockRecord;
-		}
+		yield return label.AlignRecord;
+		yield return label.EndRecord;
+		yield return label.EndBlockRecord;
 		if (label.ShapeAnchor != null)
 		{
 			foreach (BiffRecord record in ChartBlocks.Of(label.ShapeAnchor.EnumerateParts()))
@@ -367,58 +431,19 @@ internal class Children : IDataSetView
 				yield return node;
 			}
 		}
-		if (this.IsSealed() && !this.IsDirty())
-		{
-			yield return this.CreateCursorChunk(filter);
-			this.SetIsDirty(true);
-		}
-		yield return label.ValueRecord;
-		filter.b();
 	}
 
-	public Level12 GetTypeIds()
+	protected override BiffRecord EndRecord()
 	{
-		return Level12.Value2;
-	}
-
-	public BiffRecord CreateIconChunk(Filter2 filter)
-	{
-		return ChartBlocks.Start(this.GetTypeIds(), 0, 0);
-	}
-
-	public BiffRecord CreateCursorChunk(Filter2 filter)
-	{
-		return ChartBlocks.End(this.GetTypeIds());
-	}
-
-	public bool IsSealed()
-	{
-		return this.isSealed;
-	}
-
-	public void SetIsSealed(bool value)
-	{
-		this.isSealed = value;
-	}
-
-	public bool IsDirty()
-	{
-		return this.isDirty;
-	}
-
-	public void SetIsDirty(bool value)
-	{
-		this.isDirty = value;
+		return this.label.ValueRecord;
 	}
 }
 
 /// <summary>The writer of a FRAME (the border and fill of a label, legend, plot area or chart).</summary>
-internal class ResourceInfoBlock : IDataSetView
+internal class ResourceInfoBlock : ChartObjectWriter
 {
 	private readonly ChartTextBlock frame;
 	private IDataSetView owner;
-	private bool isSealed;
-	private bool isDirty;
 
 	public ResourceInfoBlock(ChartTextBlock frame)
 	{
@@ -436,14 +461,13 @@ internal class ResourceInfoBlock : IDataSetView
 		return this.owner;
 	}
 
-	public IEnumerable<BiffRecord> aw(Filter2 filter)
+	public override Level12 GetTypeIds()
 	{
-		return this.EnumerateEntryChunks(filter);
+		return Level12.Value7;
 	}
 
-	public IEnumerable<BiffRecord> EnumerateEntryChunks(Filter2 filter)
+	protected override IEnumerable<BiffRecord> Body(Filter2 filter)
 	{
-		filter.a(this);
 		yield return this.frame.FrameRecord;
 		yield return this.frame.BeginRecord;
 		yield return this.frame.LineFormat;
@@ -459,48 +483,11 @@ internal class ResourceInfoBlock : IDataSetView
 		{
 			yield return this.frame.ShapeProperties.Target;
 		}
-		if (this.IsSealed() && !this.IsDirty())
-		{
-			yield return this.CreateCursorChunk(filter);
-			this.SetIsDirty(true);
-		}
-		yield return this.frame.EndRecord;
-		filter.b();
 	}
 
-	public Level12 GetTypeIds()
+	protected override BiffRecord EndRecord()
 	{
-		return Level12.Value7;
-	}
-
-	public BiffRecord CreateIconChunk(Filter2 filter)
-	{
-		return ChartBlocks.Start(this.GetTypeIds(), 0, 0);
-	}
-
-	public BiffRecord CreateCursorChunk(Filter2 filter)
-	{
-		return ChartBlocks.End(this.GetTypeIds());
-	}
-
-	public bool IsSealed()
-	{
-		return this.isSealed;
-	}
-
-	public void SetIsSealed(bool value)
-	{
-		this.isSealed = value;
-	}
-
-	public bool IsDirty()
-	{
-		return this.isDirty;
-	}
-
-	public void SetIsDirty(bool value)
-	{
-		this.isDirty = value;
+		return this.frame.EndRecord;
 	}
 }
 
@@ -508,12 +495,10 @@ internal class ResourceInfoBlock : IDataSetView
 /// The writer of a data table (DAT: Dat, Begin, its LEGEND, End). Its legend's StartBlock says
 /// that the legend belongs to a data table (ResourceNode checks for this type).
 /// </summary>
-internal class SectionEmitter : IDataSetView
+internal class SectionEmitter : ChartObjectWriter
 {
 	private readonly AliasDirective table;
 	private readonly ResourceNode legend;
-	private bool isSealed;
-	private bool isDirty;
 
 	public SectionEmitter(AliasDirective table)
 	{
@@ -525,9 +510,13 @@ internal class SectionEmitter : IDataSetView
 		}
 	}
 
-	public IEnumerable<BiffRecord> EnumerateEntryChunks(Filter2 filter)
+	public override Level12 GetTypeIds()
 	{
-		filter.a(this);
+		return Level12.Value6;
+	}
+
+	protected override IEnumerable<BiffRecord> Body(Filter2 filter)
+	{
 		yield return this.table.Keyword;
 		yield return this.table.Name;
 		if (this.legend != null)
@@ -537,47 +526,10 @@ internal class SectionEmitter : IDataSetView
 				yield return record;
 			}
 		}
-		if (this.IsSealed() && !this.IsDirty())
-		{
-			yield return this.CreateCursorChunk(filter);
-			this.SetIsDirty(true);
-		}
-		yield return this.table.Terminator;
-		filter.b();
 	}
 
-	public Level12 GetTypeIds()
+	protected override BiffRecord EndRecord()
 	{
-		return Level12.Value6;
-	}
-
-	public BiffRecord CreateIconChunk(Filter2 filter)
-	{
-		return ChartBlocks.Start(this.GetTypeIds(), 0, 0);
-	}
-
-	public BiffRecord CreateCursorChunk(Filter2 filter)
-	{
-		return ChartBlocks.End(this.GetTypeIds());
-	}
-
-	public bool IsSealed()
-	{
-		return this.isSealed;
-	}
-
-	public void SetIsSealed(bool value)
-	{
-		this.isSealed = value;
-	}
-
-	public bool IsDirty()
-	{
-		return this.isDirty;
-	}
-
-	public void SetIsDirty(bool value)
-	{
-		this.isDirty = value;
+		return this.table.Terminator;
 	}
 }

@@ -299,6 +299,28 @@ internal class ResourceDirectory : IDataSetView
   }
 
   /// <summary>
+  /// Adds a series whose values are the cells the reference names (such as Sheet1!$A$1:$A$3),
+  /// from the series template of the chart.
+  /// </summary>
+  public void bg(string values)
+  {
+    int count = this.Entries().Count;
+    this.AddNamedEntry(null);
+    if (this.Entries().Count == count)
+    {
+      return;
+    }
+    List<Token2> formula = FormulaConverter.ConvertText(values, this.Context().GetWorkbookPart());
+    int cells = 0;
+    ExternalArea3DToken area = formula.Count == 1 ? formula[0] as ExternalArea3DToken : null;
+    if (area != null)
+    {
+      cells = (System.Math.Abs(area.j.Value.GetValueOrDefault() - area.g.Value.GetValueOrDefault()) + 1) * (System.Math.Abs(area.f.Value.GetValueOrDefault() - area.e.Value.GetValueOrDefault()) + 1);
+    }
+    this.Entries()[count].SetValues(formula, (ushort)cells);
+  }
+
+  /// <summary>
   /// Writes the body in a fixed order: series values, title records, info block, entries, dialogs,
   /// menus, icon groups, sheet properties, links, chart end, data items, manifest, languages,
   /// frames, data resource, size records and frame list. Reordering these changes the written

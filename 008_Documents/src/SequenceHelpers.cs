@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
+using Record = Valrozo.Documents.Spreadsheets.Formats.BiffRecord;
 
 internal static partial class SequenceHelpers
 {

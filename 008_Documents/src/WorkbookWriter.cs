@@ -472,7 +472,7 @@ internal partial class WorkbookWriter : IDisposable
         }
     }
 
-    private static ChartPart InsertSurfaceChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertSurfaceChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         SurfaceChart chart = (SurfaceChart)cs.Chart.PlotArea.Chart;
 
@@ -480,7 +480,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -491,7 +491,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertRadarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertRadarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         RadarChart chart = (RadarChart)cs.Chart.PlotArea.Chart;
 
@@ -499,7 +499,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -509,7 +509,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertAreaChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertAreaChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         AreaChart chart = (AreaChart)cs.Chart.PlotArea.Chart;
 
@@ -517,7 +517,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -527,7 +527,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertBarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertBarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         BarChart chart = (BarChart)cs.Chart.PlotArea.Chart;
 
@@ -542,7 +542,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -582,14 +582,14 @@ internal partial class WorkbookWriter : IDisposable
         }
     }
 
-    private static ChartPart InsertLineChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertLineChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         LineChart chart = (LineChart)cs.Chart.PlotArea.Chart;
         ChartKind shapeType = ChartKind.e;
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -599,7 +599,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertPieChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertPieChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         PieChart chart = (PieChart)cs.Chart.PlotArea.Chart;
 
@@ -607,7 +607,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {

@@ -136,10 +136,11 @@ internal class DrawingShape
 	public string Text;
 	public byte[] Picture;
 	public bool Jpeg;
+	public ChartSheetSource Chart;
 
 	public bool IsComment
 	{
-		get { return this.Picture == null; }
+		get { return this.Picture == null && this.Chart == null; }
 	}
 
 	public byte[] Anchor()
@@ -197,7 +198,7 @@ internal class DrawingLayout
 			layout.maximum = id * 1024 + shapes.Count;
 			foreach (DrawingShape shape in shapes)
 			{
-				if (!shape.IsComment)
+				if (shape.Picture != null)
 				{
 					layout.pictures.Add(shape.Picture);
 					layout.jpeg.Add(shape.Jpeg);
@@ -276,7 +277,7 @@ internal class DrawingLayout
 	/// for a comment then the text box (MSODRAWING, TXO and the text in CONTINUE records), and at
 	/// the end the NOTE of each comment.
 	/// </summary>
-	public IEnumerable<BiffRecord> SheetRecords(PageSetupSource sheet)
+	public IEnumerable<BiffRecord> SheetRecords(PageSetupSource sheet, Filter2 context)
 	{
 		int id = this.drawings[sheet];
 		List<DrawingShape> shapes = sheet.GetShapes();
@@ -285,7 +286,7 @@ internal class DrawingLayout
 		int picture = this.PictureIndex(sheet);
 		for (int i = 0; i < shapes.Count; i++)
 		{
-			containers.Add(ShapeContainer(shapes[i], first + 1 + i, shapes[i].IsComment ? 0 : picture++));
+			containers.Add(ShapeContainer(shapes[i], first + 1 + i, shapes[i].Picture == null ? 0 : picture++));
 		}
 		int length = 40 + 8 + 48;
 		foreach (byte[] container in containers)
@@ -318,6 +319,13 @@ internal class DrawingLayout
 				yield return record;
 			}
 			yield return Obj(shape, i + 1);
+			if (shape.Chart != null)
+			{
+				foreach (BiffRecord record in shape.Chart.Records(context))
+				{
+					yield return record;
+				}
+			}
 			if (shape.IsComment)
 			{
 				foreach (BiffRecord record in OfficeArt.BiffRecords(0x00EC, OfficeArt.Record(0, 0, OfficeArt.ClientTextbox, new byte[0])))
@@ -349,20 +357,23 @@ internal class DrawingLayout
 			{
 				break;
 			}
-			index += drawing.Key.GetShapes().FindAll(s => !s.IsComment).Count;
+			index += drawing.Key.GetShapes().FindAll(s => s.Picture != null).Count;
 		}
 		return index;
 	}
 
 	/// <summary>
 	/// The shape container of a comment (a text box, hidden, filled in the tooltip colour; its
-	/// text box record last) or of a picture (a picture frame showing the stored picture).
+	/// text box record last), of a picture (a picture frame showing the stored picture) or of a
+	/// chart (a host control).
 	/// </summary>
 	private static byte[] ShapeContainer(DrawingShape shape, int spid, int picture)
 	{
-		byte[] sp = OfficeArt.Record(2, shape.IsComment ? 0xCA : 0x4B, OfficeArt.Sp, OfficeArt.Concat(BitConverter.GetBytes(spid), BitConverter.GetBytes(0x0A00)));
+		byte[] sp = OfficeArt.Record(2, shape.IsComment ? 0xCA : shape.Chart != null ? 0xC9 : 0x4B, OfficeArt.Sp, OfficeArt.Concat(BitConverter.GetBytes(spid), BitConverter.GetBytes(0x0A00)));
 		byte[] properties = shape.IsComment
 			? OfficeArt.Properties(0x0080, 0, 0x0085, 2, 0x0087, 1, 0x00BF, 0x00080008, 0x0181, 0x08000050, 0x0183, 0x08000050, 0x01BF, 0x00100010, 0x0201, 0x08000040, 0x023F, 0x00030003, 0x03BF, 0x00020002)
+			: shape.Chart != null
+			? OfficeArt.Properties(0x007F, 0x01040104, 0x00BF, 0x00080008, 0x0181, 0x0800004E, 0x0183, 0x0800004D, 0x01BF, 0x00110010, 0x01C0, 0x0800004D, 0x01FF, 0x00080008, 0x023F, 0x00020000, 0x03BF, 0x00080000)
 			: OfficeArt.Properties(0x007F, 0x00800080, 0x4104, picture, 0x01BF, 0x00100000, 0x03BF, 0x00080000);
 		return OfficeArt.Record(0x0F, 0, OfficeArt.SpContainer, OfficeArt.Concat(sp, properties, shape.Anchor(),
 			OfficeArt.Record(0, 0, OfficeArt.ClientData, new byte[0]),
@@ -376,11 +387,14 @@ internal class DrawingLayout
 		BinaryWriter writer = new BinaryWriter(data);
 		writer.Write((ushort)0x0015);
 		writer.Write((ushort)0x0012);
-		writer.Write((ushort)(shape.IsComment ? 0x0019 : 0x0008));
+		writer.Write((ushort)(shape.IsComment ? 0x0019 : shape.Chart != null ? 0x0005 : 0x0008));
 		writer.Write((ushort)id);
 		writer.Write((ushort)(shape.IsComment ? 0x4011 : 0x6011));
 		writer.Write(new byte[12]);
-		if (shape.IsComment)
+		if (shape.Chart != null)
+		{
+		}
+		else if (shape.IsComment)
 		{
 			writer.Write((ushort)0x000D);
 			writer.Write((ushort)0x0016);

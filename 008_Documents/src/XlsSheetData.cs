@@ -256,7 +256,7 @@ internal partial class PageSetupSource
 			dropped = false;
 			if (next.ac() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
 			{
-				foreach (BiffRecord record in context.Drawings.SheetRecords(this))
+				foreach (BiffRecord record in context.Drawings.SheetRecords(this, context))
 				{
 					context.Write(record);
 				}

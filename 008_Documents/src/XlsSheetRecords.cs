@@ -582,16 +582,16 @@ internal class kd : BiffRecordSpecification
 }
 
 /// <summary>
-/// USERBVIEW (0x01A9): a custom view of the workbook: the active sheet, the view's id (efm), the
-/// window's position (efn, efo) and size (efp, efq), the tab ratio, the display flags (efk), the
-/// personal-view flag (efy), the merge interval and the view's name (egl).
+/// USERBVIEW (0x01A9): a custom view of the workbook: the active sheet (efk), the view's id
+/// (efm), the window's position (efn, efo) and size (efp, efq), the tab ratio, the display flags
+/// with the maximized flag (efy), the merge interval and the view's name (egl).
 /// </summary>
 internal class SheetMetadataRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public Int32Value Unused;
 	[FieldId(3UL)]
-	public BitField TabId;
+	public BitField efk;
 	[FieldId(4UL)]
 	public BitField Reserved;
 	[FieldId(5UL)]
@@ -607,7 +607,7 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 	[FieldId(10UL)]
 	public BitField TabRatio;
 	[FieldId(11UL)]
-	public BitField efk;
+	public BitField Flags;
 	[FieldId(12UL)]
 	public BitFlag efy;
 	[FieldId(13UL)]
@@ -622,7 +622,7 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 		this.RecordType = new BitField(reader);
 		this.RecordSize = new BitField(reader);
 		this.Unused = new Int32Value(reader);
-		this.TabId = new BitField(reader);
+		this.efk = new BitField(reader);
 		this.Reserved = new BitField(reader);
 		this.efm = new GuidValue(reader);
 		this.efn = new Int32Value(reader);
@@ -630,11 +630,11 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 		this.efp = new Int32Value(reader);
 		this.efq = new Int32Value(reader);
 		this.TabRatio = new BitField(reader);
-		this.efk = new BitField(reader);
+		this.Flags = new BitField(reader);
+		byte maximized;
+		this.Flags.GetBits(out maximized, 7, 1);
+		this.efy = new BitFlag(maximized);
 		this.MoreFlags = new BitField(reader);
-		byte personal;
-		this.MoreFlags.GetBits(out personal, 1, 1);
-		this.efy = new BitFlag(personal);
 		this.MergeInterval = new BitField(reader);
 		this.egl = new VariableString(reader);
 	}
@@ -644,7 +644,7 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 		writer.Write(this.RecordType);
 		writer.Write(this.RecordSize);
 		writer.Write(this.Unused);
-		writer.Write(this.TabId);
+		writer.Write(this.efk);
 		writer.Write(this.Reserved);
 		writer.Write(this.efm);
 		writer.Write(this.efn);
@@ -652,8 +652,8 @@ internal class SheetMetadataRecord : BiffRecordSpecification
 		writer.Write(this.efp);
 		writer.Write(this.efq);
 		writer.Write(this.TabRatio);
-		writer.Write(this.efk);
-		this.MoreFlags.SetBits((uint)this.efy.Value.GetValueOrDefault(), 1, 1);
+		this.Flags.SetBits((uint)this.efy.Value.GetValueOrDefault(), 7, 1);
+		writer.Write(this.Flags);
 		writer.Write(this.MoreFlags);
 		writer.Write(this.MergeInterval);
 		this.egl.Render(writer);

@@ -59,4 +59,47 @@ public class ChartRecordTests
         Assert.Equal("1025 1033 104F 1026 1051 100D 1027 852 89D 853 1034", string.Join(" ", written));
         Assert.Empty(filter.fsm);
     }
+
+    /// <summary>
+    /// A column chart and a pie chart made from their templates, with series over sheet cells,
+    /// reach LibreOffice as charts over those cells.
+    /// </summary>
+    [Fact]
+    public void WritesChartsThatLibreOfficeReads()
+    {
+        WorkbookPart book = new WorkbookPart(1);
+        MidiTrack cells = book.GetSheets()[0].GetData().GetRows();
+        for (int i = 0; i < 3; i++)
+        {
+            cells.AddValueEvent(i, 0, i + 1);
+            cells.AddValueEvent(i, 1, 3 - i);
+        }
+        book.GetSheets()[0].d("Data");
+        ChartObjectPart column = book.GetSheets()[0].a(1, 3, 15, 9, ChartKind.c);
+        column.d().flh.bg("Data!$A$1:$A$3");
+        column.d().flh.bg("Data!$B$1:$B$3");
+        book.GetSheets()[0].a(16, 3, 30, 9, ChartKind.h).d().flh.bg("Data!$A$1:$A$3");
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, "charts.xls");
+        book.SaveToFile(path);
+        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "\" \"" + path + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+        string charts = Unzip(Path.Combine(dir, "charts.xlsx"), "xl/charts/chart*.xml");
+        Directory.Delete(dir, true);
+        Assert.Contains("<c:barChart>", charts);
+        Assert.Contains("<c:pieChart>", charts);
+        Assert.Contains("Data!$A$1:$A$3", charts);
+        Assert.Contains("Data!$B$1:$B$3", charts);
+    }
+
+    private static string Unzip(string zip, string part)
+    {
+        System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("unzip", "-p \"" + zip + "\" \"" + part + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+        using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
 }
