@@ -446,3 +446,19 @@ internal class ExtraDataRecord : SizedRecord
     writer.WriteRecord(this.Unused);
   }
 }
+
+/// <summary>A row index field (RwU: 16 bits) of a record.</summary>
+internal class RowIndex : BitField
+{
+  public RowIndex(RecordReader reader) : base(reader)
+  {
+  }
+}
+
+/// <summary>A column index field (ColU: 16 bits) of a record.</summary>
+internal class ColumnIndex : BitField
+{
+  public ColumnIndex(RecordReader reader) : base(reader)
+  {
+  }
+}

@@ -1,3 +1,5 @@
+using BoxHeader = BinaryDocument;
+
 internal class SizedBlock : SizedRecord
 {
     [FieldId(1UL)]
