@@ -25,6 +25,18 @@ internal partial class PageSetupSource
 		{
 			BiffRecord record = source.Current;
 			short type = record.ac();
+			// The substream of an embedded chart (its BOF to its EOF) is kept as it is.
+			if (type == 0x0809 && this.records.Count > 0)
+			{
+				this.records.Add(record);
+				for (int depth = 1; depth > 0 && source.MoveNext(); )
+				{
+					short inner = source.Current.ac();
+					depth += inner == 0x0809 ? 1 : inner == 0x000A ? -1 : 0;
+					this.records.Add(source.Current);
+				}
+				continue;
+			}
 			if (type == 0x0208)
 			{
 				Column2 row = new Column2(record);
@@ -228,6 +240,7 @@ internal partial class PageSetupSource
 		List<long> blocks = new List<long>();
 		bool dropped = false;
 		bool drawn = false;
+		int nested = 0;
 		for (int i = 0; i <= this.records.Count; i++)
 		{
 			if (i == this.cellTable)
@@ -246,6 +259,12 @@ internal partial class PageSetupSource
 				break;
 			}
 			BiffRecord next = this.records[i];
+			if (nested > 0 || (next.ac() == 0x0809 && i > 0))
+			{
+				nested += next.ac() == 0x0809 ? 1 : next.ac() == 0x000A ? -1 : 0;
+				context.Write(next);
+				continue;
+			}
 			// With drawings added, the sheet's own (empty) drawing gives way to the one made
 			// anew, which goes in front of the window settings.
 			if (context.Drawings != null && (next.ac() == 0x00EC || (next.ac() == 0x003C && dropped)))

@@ -27,24 +27,36 @@ internal partial class PageSetupSource
 
 	private const short SetupType = 0x00A1;
 
-	/// <summary>The indexes of the records of the sheet itself, custom view blocks left out.</summary>
+	/// <summary>
+	/// The indexes of the records of the sheet itself: custom view blocks and the substreams of
+	/// embedded charts left out.
+	/// </summary>
 	private IEnumerable<int> SheetRecordIndexes()
 	{
 		bool view = false;
+		int nested = 0;
 		for (int i = 0; i < this.records.Count; i++)
 		{
 			short type = this.records[i].ac();
+			if (type == 0x0809 && i > 0)
+			{
+				nested++;
+			}
 			if (type == 0x01AA)
 			{
 				view = true;
 			}
-			if (!view)
+			if (!view && nested == 0)
 			{
 				yield return i;
 			}
 			if (type == 0x01AB)
 			{
 				view = false;
+			}
+			if (type == 0x000A && nested > 0)
+			{
+				nested--;
 			}
 		}
 	}

@@ -58,6 +58,14 @@ public class ChartRecordTests
         }
         Assert.Equal("1025 1033 104F 1026 1051 100D 1027 852 89D 853 1034", string.Join(" ", written));
         Assert.Empty(filter.fsm);
+
+        // Saved again, the sheet keeps the chart's substream as it was, its EOF included.
+        string saved = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
+        new WorkbookPart(path).SaveToFile(saved);
+        List<BiffRecord> again = new WorkbookPart(saved).GetSheets()[0].GetData().GetRecords();
+        File.Delete(saved);
+        Func<List<BiffRecord>, string> chartStream = list => types(list.Skip(list.FindIndex(1, r => r.ac() == 0x0809)).Take(list.FindLastIndex(r => r.ac() == 0x000A) - list.FindIndex(1, r => r.ac() == 0x0809) + 1));
+        Assert.Equal(chartStream(records), chartStream(again));
     }
 
     /// <summary>
