@@ -462,3 +462,19 @@ internal class ColumnIndex : BitField
   {
   }
 }
+
+namespace Valrozo.Documents.Spreadsheets.Formats
+{
+  /// <summary>
+  /// The drawing selection (OfficeArtFDGSL) of an MSODRAWINGSELECTION record: its header, the
+  /// number of shapes selected, the selection kind, the shape with the focus and the selected
+  /// shapes, kept as bytes.
+  /// </summary>
+  internal class SelectionRecord : OfficeArtBlock
+  {
+    /// <summary>Reads the record that the size of the BIFF record around it holds.</summary>
+    public SelectionRecord(RecordReader reader, ushort size) : base(reader, reader.GetPosition() + size)
+    {
+    }
+  }
+}
