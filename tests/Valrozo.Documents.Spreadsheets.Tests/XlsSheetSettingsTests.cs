@@ -61,6 +61,12 @@ public class XlsSheetSettingsTests
         book.GetSheets()[1].a(5U);
         sheet.a(true);
         sheet.b((short)400);
+        using (System.Drawing.Bitmap background = new System.Drawing.Bitmap(3, 2))
+        {
+            background.SetPixel(0, 0, System.Drawing.Color.Red);
+            background.SetPixel(2, 1, System.Drawing.Color.Blue);
+            sheet.a(background);
+        }
         string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         string path = Path.Combine(dir, "out.xls");
@@ -69,6 +75,10 @@ public class XlsSheetSettingsTests
         Assert.Equal("0.25 0.5 1.25 1.5 75 0", read.GetLeftMargin() + " " + read.GetRightMargin() + " " + read.GetTopMargin() + " " + read.GetBottomMargin() + " " + read.GetScale() + " " + read.Setup.GetPortrait());
         Assert.Equal("http://example.org/ docs|Sheet1!B2 ", string.Join("|", read.Hyperlinks.GetItems().Select(l => l.GetHyperlink() + " " + l.GetDescription())));
         Assert.Equal("True 400", read.GetZeroHeight() + " " + read.GetDefaultRowHeight());
+        using (System.Drawing.Bitmap background = (System.Drawing.Bitmap)read.GetBackgroundPicture())
+        {
+            Assert.Equal("3x2 FFFF0000 FF0000FF", background.Width + "x" + background.Height + " " + background.GetPixel(0, 0).ToArgb().ToString("X") + " " + background.GetPixel(2, 1).ToArgb().ToString("X"));
+        }
 
         Run("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "\" \"" + path + "\"");
         string xml = Run("unzip", "-p \"" + Path.Combine(dir, "out.xlsx") + "\" xl/worksheets/sheet2.xml xl/worksheets/_rels/sheet2.xml.rels");
