@@ -64,6 +64,11 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		return this.DeepCopy(target);
 	}
 
+	/// <summary>A change needs no preparing; <see cref="IDisposableResource.Resume"/> validates it.</summary>
+	void IDisposableResource.AddRef()
+	{
+	}
+
 	void IDisposableResource.Resume()
 	{
 		this.Validate();

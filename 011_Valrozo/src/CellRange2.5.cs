@@ -178,7 +178,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         BoundStub stub = new BoundStub(this.RowStore(), ed());
         stub.AssignBounds(A_1, A_3);
         IVisualElement target = stub.LayoutView().Layout();
-        ((IDisposableResource)target).m();
+        ((IDisposableResource)target).AddRef();
         target.Enabled(A_0.Enabled());
         target.Kind(A_0.Kind());
         target.Title(A_0.Title());

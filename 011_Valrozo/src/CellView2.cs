@@ -133,6 +133,10 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
     {
     }
 
+    void IDisposableResource.AddRef()
+    {
+    }
+
     private void LoadRegions(RecordTable3 source)
     {
         Bounds[] items = source.Records();

@@ -15,4 +15,11 @@ internal enum ChartType
 	d = Type3,
 	e = Type4,
 	f = Type5,
+	/// <summary>The type of a property value (<see cref="NamedItem.ValueKind"/>).</summary>
+	Boolean = Type0,
+	Date = Type1,
+	Float = Type2,
+	Int = Type3,
+	String = Type4,
+	Unsigned = Type5,
 }

@@ -173,7 +173,7 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         return new Font(this.Title(), A_0, style, System.Drawing.GraphicsUnit.Point, this.charSet);
     }
 
-    public override int GetHashCode3()
+    public override int GetHashCode()
     {
         return this.settings.GetHashCode();
     }

@@ -3,5 +3,8 @@
 /// </summary>
 internal interface IDisposableResource
 {
+	/// <summary>Begins a change that <see cref="Resume"/> ends.</summary>
+	void AddRef();
+
 	void Resume();
 }

@@ -876,4 +876,9 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
             cell.LayoutView().Hint(A_0);
         }
     }
+
+    void IDisposableResource.AddRef()
+    {
+        this.Activate();
+    }
 }

@@ -1,6 +1,6 @@
 using System;
 
-internal class NamedItem : ValueHolder
+internal partial class NamedItem : ValueHolder
 {
    private readonly ColumnKind owner;
 

@@ -83,7 +83,7 @@ class NodeCollection : NamedItemCollection, IElementWriter
         {
             latsD = item;
 
-            selsectorsA = Math.Max(selsectorsA, latsD.BaseFlags());
+            selsectorsA = Math.Max(selsectorsA, latsD.BaseFlags);
         }
 
         return selsectorsA + 1;

@@ -54,6 +54,10 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 	public void Resume()
 	{
 	}
+	void IDisposableResource.AddRef()
+	{
+		this.Start();
+	}
 	public IVisualElement Fetch(int A_0)
 	{
 		CellRange[] cells = range.GetCells();

@@ -31,6 +31,11 @@ namespace Valrozo.Documents.Xls
             
         }
 
+        void IDisposableResource.AddRef()
+        {
+            this.Refresh();
+        }
+
         public Font GetFont()
         {
             // Reads only the first cell, so with mixed fonts the result reflects that cell alone;

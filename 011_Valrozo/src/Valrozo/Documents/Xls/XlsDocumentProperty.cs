@@ -15,7 +15,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return (bool)this.property.Value();
+				return (bool)this.property.Value;
 			}
 			set
 			{
@@ -63,7 +63,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.property.Name();
+				return this.property.Name;
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.property.Value();
+				return this.property.Value;
 			}
 			set
 			{
