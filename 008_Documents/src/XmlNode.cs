@@ -288,6 +288,12 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         get { return this.c7(); }
     }
 
+    /// <summary>True when an attribute is set (the converters' spelling of HasAttributes).</summary>
+    internal bool c3()
+    {
+        return this.HasAttributes;
+    }
+
     internal bool HasAttributes
     {
         get
@@ -465,6 +471,9 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     {
         get { return this.parent; }
     }
+
+    /// <summary>The part whose root this element is (set by the part), else null.</summary>
+    internal object OwnerPart { get; set; }
 
     internal List<XmlNode> Children
     {
@@ -948,9 +957,10 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         throw new InvalidOperationException(Messages.NotImplemented);
     }
 
+    /// <summary>True when the element has children (leaf elements override it with false).</summary>
     public virtual bool IsNil
     {
-        get { return false; }
+        get { return this.HasChildNodes(); }
     }
 
     public virtual void Reset()
@@ -1113,5 +1123,37 @@ internal abstract partial class XmlNode
         {
             writer.WriteAttributeString("mc", "Ignorable", NamespaceTable.GetUri(31), this.compatibility.d().Text ?? string.Empty);
         }
+    }
+}
+
+/// <summary>
+/// The method spellings of the element properties that some converters call (ChildElements(),
+/// LocalName(), Name()…); the properties of XmlNode stay the ones most callers use.
+/// </summary>
+internal static class NodeSpellings
+{
+    public static IEnumerable<XmlNode> ChildElements(this XmlNode node)
+    {
+        return node.ChildElements;
+    }
+
+    public static IEnumerable<XmlNode> ChildNodes(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static bool IsNil(this XmlNode node)
+    {
+        return node.IsNil;
+    }
+
+    public static string LocalName(this XmlNode node)
+    {
+        return node.LocalName;
+    }
+
+    public static string Name(this XmlNode node)
+    {
+        return node.Name;
     }
 }
