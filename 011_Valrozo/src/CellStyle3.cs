@@ -114,7 +114,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 255, 255, 204), Color.Empty);
         font = new CellFont(new ColorValue(ColorKind.c, 1));
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 178, 178, 178), BorderStyle.b);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 178, 178, 178), global::BorderStyle.b);
         CellStyle3.presets[num] = new StyleEntry(fill, font, border);
         num++;
         font = new CellFont((ColorValue)Color.FromArgb(255, 255, 0, 0));
@@ -130,14 +130,14 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         CellStyle3.presets[num] = new StyleEntry(null, font);
         num++;
         font = new CellFont(new ColorValue(ColorKind.c, 3), 0xF, FontStyle.Bold);
-        border = new CellBorder(new ColorValue(ColorKind.c, 4), BorderStyle.a, BorderStyle.a, BorderStyle.a, BorderStyle.f);
+        border = new CellBorder(new ColorValue(ColorKind.c, 4), global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.f);
         CellStyle3.presets[num] = new StyleEntry(null, font, border);
         num++;
         font = new CellFont(new ColorValue(ColorKind.c, 3), 0xD, FontStyle.Bold);
-        border = new CellBorder(new ColorValue(ColorKind.c, 4, 0.499984740745262), BorderStyle.a, BorderStyle.a, BorderStyle.a, BorderStyle.f);
+        border = new CellBorder(new ColorValue(ColorKind.c, 4, 0.499984740745262), global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.f);
         CellStyle3.presets[num] = new StyleEntry(null, font, border);
         num++;
-        border = new CellBorder(new ColorValue(ColorKind.c, 4, 0.3999755851924192), BorderStyle.a, BorderStyle.a, BorderStyle.a, BorderStyle.c);
+        border = new CellBorder(new ColorValue(ColorKind.c, 4, 0.3999755851924192), global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.c);
         CellStyle3.presets[num] = new StyleEntry(null, new CellFont(new ColorValue(ColorKind.c, 3), FontStyle.Bold), border);
         num++;
         font = new CellFont(new ColorValue(ColorKind.c, 3), FontStyle.Bold);
@@ -145,30 +145,30 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 255, 204, 153), Color.Empty);
         font = new CellFont((ColorValue)Color.FromArgb(255, 63, 63, 118));
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 127, 127, 127), BorderStyle.b);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 127, 127, 127), global::BorderStyle.b);
         CellStyle3.presets[num] = new StyleEntry(fill, font, border);
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 242, 242, 242), Color.Empty);
         font = new CellFont((ColorValue)Color.FromArgb(255, 63, 63, 63), FontStyle.Bold);
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 63, 63, 63), BorderStyle.b);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 63, 63, 63), global::BorderStyle.b);
         CellStyle3.presets[num] = new StyleEntry(fill, font, border);
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 242, 242, 242), Color.Empty);
         font = new CellFont((ColorValue)Color.FromArgb(255, 250, 125, 0), FontStyle.Bold);
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 127, 127, 127), BorderStyle.b);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 127, 127, 127), global::BorderStyle.b);
         CellStyle3.presets[num] = new StyleEntry(fill, font, border);
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 165, 165, 165), Color.Empty);
         font = new CellFont(new ColorValue(ColorKind.c, 0), FontStyle.Bold);
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 63, 63, 63), BorderStyle.g);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 63, 63, 63), global::BorderStyle.g);
         CellStyle3.presets[num] = new StyleEntry(fill, font, border);
         num++;
         font = new CellFont((ColorValue)Color.FromArgb(255, 250, 125, 0));
-        border = new CellBorder((ColorValue)Color.FromArgb(255, 255, 128, 1), BorderStyle.a, BorderStyle.a, BorderStyle.a, BorderStyle.g);
+        border = new CellBorder((ColorValue)Color.FromArgb(255, 255, 128, 1), global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.g);
         CellStyle3.presets[num] = new StyleEntry(null, font, border);
         num++;
         font = new CellFont(new ColorValue(ColorKind.c, 1), FontStyle.Bold);
-        border = new CellBorder(new ColorValue(ColorKind.c, 4), BorderStyle.a, BorderStyle.a, BorderStyle.b, BorderStyle.g);
+        border = new CellBorder(new ColorValue(ColorKind.c, 4), global::BorderStyle.a, global::BorderStyle.a, global::BorderStyle.b, global::BorderStyle.g);
         CellStyle3.presets[num] = new StyleEntry(null, font, border);
         num++;
         fill = new CellFormat(CellStyleKey.ab, Color.FromArgb(255, 198, 239, 206), Color.Empty);
@@ -600,6 +600,11 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     public int Index()
     {
         return this.Model.cf();
+    }
+
+    internal int s()
+    {
+        return this.Index();
     }
 
     public bool HasMatch()

@@ -12,6 +12,11 @@ internal partial class ComponentCollection
 	internal bool c(string name) { return this.ContainsStyle(name); }
 	internal bool Contains(string name) { return this.ContainsStyle(name); }
 	internal CellStyle3 Find(int index) { return this.FindByIndex(index); }
+	internal CellView Find(string name) { return this.GetItem(name); }
+	internal static bool a(CellView first, CellView second) { return ComponentCollection.AreEqual(first, second); }
+
+	/// <summary>The cell format (XF) at <paramref name="index"/> of the workbook the styles belong to.</summary>
+	internal CellFormat5 GetFormat(int index) { return this.document.GetCellFormats()[index]; }
 	internal CellView CreateStyle(string name) { return this.Add(name); }
 	internal void AddStyle(CellView style) { this.Add(style); }
 	internal void InsertStyle(int index, CellView style) { this.AddAt(index, style); }

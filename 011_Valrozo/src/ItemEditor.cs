@@ -456,7 +456,7 @@ internal class ItemEditor : ReferenceCounted, ISheetFormat, ICountable, CellView
         int code = 18;
         EnsureLoaded();
         int styleIndex = Model.GetStyleReference().GetIndex();
-        CellStyle3 style = OwnerDocument.GetStyles().GetItem(styleIndex);
+        CellStyle3 style = OwnerDocument.GetStyles().Find(styleIndex);
         if (style == null)
             throw new System.ArgumentNullException(Module.Decode("", code), Module.Decode("", code));
         return style.Name();

@@ -70,6 +70,12 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 		this.cacheEnabled = cacheEnabled;
 	}
 
+	/// <summary>Begins a change (<see cref="ReferenceCounted.AddRef"/>).</summary>
+	internal void m()
+	{
+		this.AddRef();
+	}
+
 	public override void Reset()
 	{
 		if (GetRefCount() == 0)
