@@ -56,7 +56,7 @@ internal class BackrefRule : ValueFormatter
 		return iStartIndex;
 	}
 
-	internal override TokenKind2 Kind{get{return TokenKind2.sut_AMPM; }}
+	internal override TokenKind2 Kind() { return TokenKind2.sut_AMPM; }
 	static BackrefRule()
 	{
 		MinLengthFormat=AMPMFormat.Length;

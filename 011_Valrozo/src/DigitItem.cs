@@ -14,7 +14,7 @@ internal abstract class DigitItem : MarkedFormatter
 	{
 		int iDecimalPlacesInStringValue=SplitLastDigit(ref dValue);
 
-		return FormatDigit(dValue, iDecimalPlacesInStringValue,isShowThousendSeparator);
+		return FormatNumber(dValue, iDecimalPlacesInStringValue,isShowThousendSeparator);
 	}
 
 	internal int SplitLastDigit(ref double dValue)
@@ -59,5 +59,33 @@ internal abstract class DigitItem : MarkedFormatter
 
 	protected DigitItem()
 	{
+	}
+
+	/// <summary>Formats the digit <paramref name="decmalCount"/> of a value; a token may show nothing instead.</summary>
+	internal virtual string FormatNumber(double dValue, int decmalCount, bool isShowThousendSeparator)
+	{
+		return FormatDigit(dValue, decmalCount, isShowThousendSeparator);
+	}
+
+	/// <summary>The character of the digit placeholder.</summary>
+	internal virtual char Symbol()
+	{
+		return this.Marker();
+	}
+
+	internal override char Marker()
+	{
+		return this.Symbol();
+	}
+
+	/// <summary>Whether the digit carries the sign (<see cref="ShowSign"/>).</summary>
+	internal bool e()
+	{
+		return this.ShowSign;
+	}
+
+	internal void b(bool value)
+	{
+		this.ShowSign = value;
 	}
 }

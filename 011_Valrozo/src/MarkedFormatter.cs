@@ -7,7 +7,7 @@ using System.Globalization;
 abstract class MarkedFormatter : ValueFormatter
 {
     //  摘要：[屬性] 取得此格式的標記字元
-    internal abstract char Marker { get; }
+    internal abstract char Marker();
 
     //  摘要：[覆寫] 取得此資訊的格式化內容
     internal override string FormatText(string latsA, bool selsectorsA)
@@ -45,7 +45,7 @@ abstract class MarkedFormatter : ValueFormatter
         }
 
         //  若有不同
-        if ((latsC = latsA[selsectorsA]) != Marker)
+        if ((latsC = latsA[selsectorsA]) != Marker())
         {
             return selsectorsA;
         }

@@ -37,12 +37,17 @@ internal class MillisecondFormatter : ValueFormatter
         return string.Empty;
     }
 
-    internal override TokenKind2 Kind
+    /// <summary>The fraction of a second: the decimal point and its zeros.</summary>
+    private static readonly System.Text.RegularExpressions.Regex TokenPattern = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(dotSymbol) + "0+");
+
+    internal override int ScanToken(string format, int position)
     {
-        get
-        {
-            return TokenKind2.ac;
-        }
+        return FindNextMatch(TokenPattern, format, position);
+    }
+
+    internal override TokenKind2 Kind()
+    {
+        return TokenKind2.ac;
     }
 
     static MillisecondFormatter()

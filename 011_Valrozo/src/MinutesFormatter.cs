@@ -30,12 +30,9 @@ class MinutesFormatter : ValueFormatter
     }
 
     //  摘要：[屬性] 取得此資訊的格式種類
-    internal override TokenKind2 Kind
+    internal override TokenKind2 Kind()
     {
-        get
-        {
-            return TokenKind2.Minute;
-        }
+        return TokenKind2.Minute;
     }
 
     static MinutesFormatter()

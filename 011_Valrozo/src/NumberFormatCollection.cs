@@ -57,11 +57,11 @@ internal class NumberFormatCollection : ObservableList {
         if (formatter == null) {
             throw new FormatException(Module.Decode("Valrozo.Documents.IMyz", num));
         }
-        return formatter.Section();
+        return formatter.Section;
     }
 
     internal Level GetKindFromText(string text) {
-        return this.GetSectionAt(3).Section();
+        return this.GetSectionAt(3).Section;
     }
 
     private NumberFormatter SelectFormatter(double value) {
@@ -69,7 +69,7 @@ internal class NumberFormatCollection : ObservableList {
             int count = this.Count;
             for (int i = 0; i < count; i++) {
                 NumberFormatter formatter = this.GetFormatter(i);
-                bool conditional = formatter.HasCondition();
+                bool conditional = formatter.HasCondition;
                 if (!conditional || formatter.IsConditionMatch(value)) {
                     return formatter;
                 }
@@ -98,7 +98,7 @@ internal class NumberFormatCollection : ObservableList {
             return this.GetFormatter(3);
         }
         NumberFormatter formatter = this.GetFormatter(last);
-        if (formatter.Section() == Level.Text) {
+        if (formatter.Section == Level.Text) {
             return formatter;
         }
         return this.GetFormatter(0);
@@ -116,7 +116,7 @@ internal class NumberFormatCollection : ObservableList {
             return this.GetFormatter(2);
         }
         NumberFormatter formatter = this.GetFormatter(2);
-        if (formatter.Section() != Level.Text) {
+        if (formatter.Section != Level.Text) {
             return formatter;
         }
         return this.GetFormatter(0);
@@ -139,7 +139,7 @@ internal class NumberFormatCollection : ObservableList {
             }
         }
         this.InnerList.Add(new NumberFormatter(this.GetOwner(), this, section));
-        if (this.GetFormatter(0).HasCondition()) {
+        if (this.GetFormatter(0).HasCondition) {
             if (this.Count > 3) {
                 throw new FormatException(Module.Decode("Valrozo.Documents.IMyz", num));
             }

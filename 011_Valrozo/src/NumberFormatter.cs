@@ -389,7 +389,7 @@ internal class NumberFormatter : ProxyWrapper
 		digitCount++;
 		if (grouping && text.Length > 0 && index != start && digitCount == 4)
 		{
-			AddText(builder, forward, Owner.n());
+			AddText(builder, forward, Owner().n());
 			digitCount = 1;
 		}
 		AddText(builder, forward, text);
@@ -469,7 +469,7 @@ internal class NumberFormatter : ProxyWrapper
 		int last = integerEnd - 1;
 		for (int index = 0; index < last; index++)
 		{
-			if (GetItem(index).Kind != TokenKind2.y)
+			if (GetItem(index).Kind() != TokenKind2.y)
 			{
 				continue;
 			}
@@ -484,7 +484,7 @@ internal class NumberFormatter : ProxyWrapper
 	private void ResolveMonthOrMinute(int index)
 	{
 		ValueFormatter item = GetItem(index);
-		if (item.Kind != TokenKind2.e)
+		if (item.Kind() != TokenKind2.e)
 		{
 			throw new ArgumentException("Grouping characters are not correctly aligned in section.");
 		}
@@ -511,7 +511,7 @@ internal class NumberFormatter : ProxyWrapper
 		for (int index = 0; index < count; index++)
 		{
 			ValueFormatter item = GetItem(index);
-			if (!ContainsKind(search, item.Kind))
+			if (!ContainsKind(search, item.Kind()))
 			{
 				return false;
 			}
@@ -528,7 +528,7 @@ internal class NumberFormatter : ProxyWrapper
 		for (int index = 0; index < count; index++)
 		{
 			ValueFormatter item = (ValueFormatter)clone.items[index];
-			TokenKind2 kind = item.Kind;
+			TokenKind2 kind = item.Kind();
 			if (kind == TokenKind2.q)
 			{
 				clone.condition = (ComparisonParser)item;
@@ -607,7 +607,7 @@ internal class NumberFormatter : ProxyWrapper
 				current += ItemCount;
 			}
 			ValueFormatter item = GetItem(current);
-			if (item.Kind == TokenKind2.c)
+			if (item.Kind() == TokenKind2.c)
 			{
 				return (HourToken)item;
 			}
@@ -624,7 +624,7 @@ internal class NumberFormatter : ProxyWrapper
 		int step = forward ? 1 : (-1);
 		while (index >= 0 && index < count)
 		{
-			TokenKind2 kind = GetItem(index).Kind;
+			TokenKind2 kind = GetItem(index).Kind();
 			if (Array.IndexOf(stopKinds, kind) != NotFound)
 			{
 				return NotFound;
@@ -803,7 +803,7 @@ internal class NumberFormatter : ProxyWrapper
 			LocaleToken first = items[0] as LocaleToken;
 			if (first != null)
 			{
-				useLongDate = first.IsPrivateUse;
+				useLongDate = first.IsPrivateUse();
 			}
 		}
 	}
@@ -837,7 +837,7 @@ internal class NumberFormatter : ProxyWrapper
 		for (int index = 0; index < count; index++)
 		{
 			ValueFormatter item = GetItem(index);
-			TokenKind2 kind = item.Kind;
+			TokenKind2 kind = item.Kind();
 			if (kind == TokenKind2.e)
 			{
 				ResolveMonthOrMinute(index);
@@ -915,7 +915,7 @@ internal class NumberFormatter : ProxyWrapper
 		int count = ItemCount;
 		for (int index = 0; index < count; index++)
 		{
-			if (GetItem(index).Kind == TokenKind2.v)
+			if (GetItem(index).Kind() == TokenKind2.v)
 			{
 				value *= 100.0;
 			}
@@ -943,12 +943,12 @@ internal class NumberFormatter : ProxyWrapper
 		while (index < count)
 		{
 			ValueFormatter item = GetItem(index);
-			if (item.Kind == TokenKind2.z)
+			if (item.Kind() == TokenKind2.z)
 			{
 				int start = index;
 				string text = string.Empty;
 				index++;
-				while (index < count && Array.IndexOf(MillisecondDigitKinds, GetItem(index).Kind) != NotFound)
+				while (index < count && Array.IndexOf(MillisecondDigitKinds, GetItem(index).Kind()) != NotFound)
 				{
 					text += GetItem(index).Text;
 					index++;
@@ -973,7 +973,7 @@ internal class NumberFormatter : ProxyWrapper
 		for (int position = 0; position < count; position++)
 		{
 			ValueFormatter token = GetItem(position);
-			if (token.Kind == TokenKind2.g)
+			if (token.Kind() == TokenKind2.g)
 			{
 				((SecondToken)token).SetUseRounding(false);
 			}
@@ -1009,7 +1009,7 @@ internal class NumberFormatter : ProxyWrapper
 			{
 				return CultureInfo.CurrentCulture;
 			}
-			return locale.Culture;
+			return locale.Culture();
 		}
 	}
 

@@ -189,4 +189,20 @@ internal class NumberParts
         get { return m_dNumerator; }
         set { m_dNumerator = value; }
     }
+
+    /// <summary>The fraction nearest to a value with at most <paramref name="maximumDigits"/> digits in its denominator.</summary>
+    internal static NumberParts a(double value, int maximumDigits)
+    {
+        return ApproximateFraction(value, maximumDigits);
+    }
+
+    internal double c()
+    {
+        return this.Numerator;
+    }
+
+    internal double a()
+    {
+        return this.Denominator;
+    }
 }

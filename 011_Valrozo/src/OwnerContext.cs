@@ -51,6 +51,12 @@ internal partial class OwnerContext : IContextProvider
 		return this.GetDefaultSeparator();
 	}
 
+	/// <summary>The digit group separator of numbers: that of the current culture.</summary>
+	internal string n()
+	{
+		return CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator;
+	}
+
 	/// <summary>Name of the default font.</summary>
 	internal string m()
 	{

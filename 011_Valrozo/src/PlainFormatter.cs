@@ -20,20 +20,14 @@ class PlainFormatter : MarkedFormatter
         return latsA.ToString(selsectorsB);
     }
 
-    internal override char Marker
+    internal override char Marker()
     {
-        get
-        {
-            return MarkerChar;
-        }
+        return MarkerChar;
     }
 
     //  摘要：[屬性] 取得此資訊的格式種類
-    internal override TokenKind2 Kind
+    internal override TokenKind2 Kind()
     {
-        get
-        {
-            return TokenKind2.Cell;
-        }
+        return TokenKind2.Cell;
     }
 }

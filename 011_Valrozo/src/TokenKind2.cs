@@ -63,4 +63,10 @@ internal enum TokenKind2
 	ab = Token27,
 	ac = Token28,
 	ad = Token29,
+	/// <summary>The readable names some tokens use: the section separator, elapsed minutes, AM/PM, the text placeholder, the space digit.</summary>
+	Separator = Token1,
+	Minute = Token5,
+	sut_AMPM = Token8,
+	Cell = Token17,
+	sued_MitCent = Token20,
 }

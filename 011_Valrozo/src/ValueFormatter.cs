@@ -20,7 +20,7 @@ abstract class ValueFormatter : ICloneable
     internal abstract int ScanToken(string latsA, int selsectorsA);
 
     //  摘要：[屬性] 取得此資訊的格式種類
-    internal abstract TokenKind2 Kind { get; }
+    internal abstract TokenKind2 Kind();
 
     //  摘要：[覆寫] 取得此資訊的格式化內容
     internal virtual string FormatNumber(ref double latsA)

@@ -34,6 +34,7 @@ internal enum Level : int
 	a = Value0,
 	c = Value2,
 	d = Value3,
+	Text = Value2,
 }
 
 internal enum Mode : int
