@@ -265,7 +265,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>The formatting view of the cell.</summary>
 	internal CellView GetView(long key)
 	{
-		return this.worksheet.hl().ay().a(this.GetStyleIndex(key));
+		return new ItemEditor(this.worksheet.hl(), this.GetStyleIndex(key));
 	}
 
 	internal IVisualElement GetFont(long key)
@@ -305,7 +305,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Text in a cell, added to the shared string table.</summary>
 	internal void b(int row, int column, string text, int style)
 	{
-		int index = this.worksheet.hl().ar().c(text);
+		int index = this.worksheet.hl().ar().FindOrAddIndex(text, true);
 		this.b(row, column, style, index);
 	}
 

@@ -27,4 +27,20 @@ internal partial class ComponentCollection
 	{
 		return this.Merge(source, mode, out indexMap, out formatMap);
 	}
+
+	/// <summary>The built-in styles every workbook starts with (STYLE records): Normal, Comma, Comma [0], Currency, Currency [0], Percent.</summary>
+	internal void PopulateDefaults(Document2 document)
+	{
+		int[] formats = new int[] { 0, 16, 17, 18, 19, 20 };
+		int[] ids = new int[] { 0, 3, 6, 4, 7, 5 };
+		for (int i = 0; i < formats.Length; i++)
+		{
+			FlagSet record = (FlagSet)RecordFactory2.Create(RecordKind2.fj);
+			record.a((ushort)formats[i]);
+			record.a(true);
+			record.b((byte)ids[i]);
+			record.a((byte)0xFF);
+			this.Add(record);
+		}
+	}
 }

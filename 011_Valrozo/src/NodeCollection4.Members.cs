@@ -15,4 +15,17 @@ internal partial class NodeCollection4
 	internal IVisualElement a(IVisualElement font) { return this.Resolve(font); }
 	internal Dictionary<int, int> a(NodeCollection4 source) { return this.BuildIdMap(source); }
 	internal Dictionary<int, int> a(ICollection<int> indexes, NodeCollection4 source) { return this.BuildIdMapFrom(indexes, source); }
+
+	/// <summary>Fonts are shared by their settings, which edits change: the lookup is built again from the table.</summary>
+	internal void ResetCache()
+	{
+		this.records.Clear();
+		foreach (FontItem font in this.InnerList)
+		{
+			if (!this.records.Contains(font))
+			{
+				this.records.Add(font, font);
+			}
+		}
+	}
 }

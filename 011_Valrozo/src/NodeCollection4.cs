@@ -209,7 +209,7 @@ internal partial class NodeCollection4 : ObservableList
 
         m = (FontProperties)RecordFactory2.Create(RecordKind2.cw);
         m.a(this.GetOwnerBase().m());
-        m.a((ushort)FontItem.ToPointSize(this.GetOwnerBase().ab()));
+        m.a((ushort)FontItem.Weight(this.GetOwnerBase().ab()));
 
         this.AddNode(this.GetOwnerBase().a(this, m));
         m = (FontProperties)m.Clone();

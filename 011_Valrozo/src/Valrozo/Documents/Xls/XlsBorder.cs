@@ -15,7 +15,7 @@ namespace Valrozo.Documents.Xls
     public Color Color
     {
       get => _border.GetTint();
-      set => _border.SetValue(value);
+      set => _border.SetTint(value);
     }
 
     public XlsCellBorderType LineStyle

@@ -25,14 +25,14 @@ namespace Valrozo.Documents.Xls
 
     public Color Color
     {
-      get => _borders.d1();
-      set => _borders.c(value);
+      get => _borders.LineColor();
+      set => _borders.LineColor(value);
     }
 
     public XlsCellBorderType LineStyle
     {
-      get => (XlsCellBorderType) _borders.d2();
-      set => _borders.l((BorderStyle) value);
+      get => (XlsCellBorderType) _borders.LineStyle();
+      set => _borders.LineStyle((BorderStyle) value);
     }
 
     /// <summary>

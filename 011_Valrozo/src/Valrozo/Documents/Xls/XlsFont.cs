@@ -17,7 +17,7 @@ namespace Valrozo.Documents.Xls
     public Color Color
     {
       get => _font.Tint();
-      set => _font.Kind(value);
+      set => _font.Tint(value);
     }
 
     public bool Bold

@@ -26,7 +26,7 @@ namespace Valrozo.Documents.Xls
       {
         if (borders == null)
         {
-          borders = new XlsBorders(cellView.Handle);
+          borders = new XlsBorders(cellView.Handle());
         }
 
         return borders;
@@ -37,12 +37,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.BorderColor;
+        return cellView.BorderColor();
       }
 
       set
       {
-        cellView.BorderColor = value;
+        cellView.BorderColor(value);
       }
     }
 
@@ -50,12 +50,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return (XlsFillPatternType)cellView.Alignment;
+        return (XlsFillPatternType)cellView.Alignment();
       }
 
       set
       {
-        cellView.Alignment = (CellStyleKey)value;
+        cellView.Alignment((CellStyleKey)value);
       }
     }
 
@@ -65,7 +65,7 @@ namespace Valrozo.Documents.Xls
       {
         if (font == null)
         {
-          font = new XlsFont(cellView.Layout);
+          font = new XlsFont(cellView.Layout());
         }
 
         return font;
@@ -76,12 +76,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Visible;
+        return cellView.Visible();
       }
 
       set
       {
-        cellView.Visible = value;
+        cellView.Visible(value);
       }
     }
 
@@ -89,12 +89,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return (XlsHorizontalAlignment)cellView.Dock;
+        return (XlsHorizontalAlignment)cellView.Dock();
       }
 
       set
       {
-        cellView.Dock = (Stage)value;
+        cellView.Dock((Stage)value);
       }
     }
 
@@ -102,12 +102,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Resizable;
+        return cellView.Resizable();
       }
 
       set
       {
-        cellView.Resizable = value;
+        cellView.Resizable(value);
       }
     }
 
@@ -115,12 +115,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Collapsible;
+        return cellView.Collapsible();
       }
 
       set
       {
-        cellView.Collapsible = value;
+        cellView.Collapsible(value);
       }
     }
 
@@ -128,12 +128,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Label;
+        return cellView.Label();
       }
 
       set
       {
-        cellView.Label = value;
+        cellView.Label(value);
       }
     }
 
@@ -141,12 +141,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.ShadowColor;
+        return cellView.ShadowColor();
       }
 
       set
       {
-        cellView.ShadowColor = value;
+        cellView.ShadowColor(value);
       }
     }
 
@@ -154,12 +154,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Order;
+        return cellView.Order();
       }
 
       set
       {
-        cellView.Order = value;
+        cellView.Order(value);
       }
     }
 
@@ -167,12 +167,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Pinned;
+        return cellView.Pinned();
       }
 
       set
       {
-        cellView.Pinned = value;
+        cellView.Pinned(value);
       }
     }
 
@@ -180,12 +180,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return (XlsVerticalAlignment)cellView.Mode;
+        return (XlsVerticalAlignment)cellView.Mode();
       }
 
       set
       {
-        cellView.Mode = (Step)value;
+        cellView.Mode((Step)value);
       }
     }
 
@@ -193,12 +193,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Hidden;
+        return cellView.Hidden();
       }
 
       set
       {
-        cellView.Hidden = value;
+        cellView.Hidden(value);
       }
     }
 
@@ -206,7 +206,7 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return cellView.Title;
+        return cellView.Title();
       }
     }
   }
