@@ -390,6 +390,11 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         return (this.flags & RecordFlags.Hidden) != 0;
     }
 
+    public void i(bool A_0)
+    {
+        this.SetHidden(A_0);
+    }
+
     public void SetHidden(bool A_0)
     {
         if (A_0)

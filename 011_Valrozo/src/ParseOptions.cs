@@ -4,4 +4,5 @@
 internal enum ParseOptions
 {
 	None = 0, 
+	Default = None,
 }
