@@ -350,7 +350,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	{
 		return record.aq();
 	}
-	BorderStyle ICellProperties.Outline()
+	BorderStyle ICellProperties.BorderLine()
 	{
 		return this.Outline();
 	}
@@ -408,7 +408,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	{
 		return linkStyle;
 	}
-	ICellStyle2 ICellProperties.LinkStyle()
+	ICellStyle2 ICellProperties.Style()
 	{
 		return this.LinkStyle();
 	}
@@ -543,7 +543,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 			record.d(value);
 		}
 	}
-	void ICellProperties.Indented(bool value)
+	void ICellProperties.IsLocked(bool value)
 	{
 		this.Indented(value);
 	}
@@ -681,7 +681,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	{
 		record.l(value);
 	}
-	void ISheetRange.Vertical(bool value)
+	void ISheetRange.SetVertical(bool value)
 	{
 		this.Vertical(value);
 	}
@@ -821,7 +821,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		value = CellFormat4.Align(value);
 		patternColor.SetIndex(value);
 	}
-	void ICellProperties.SetPatternIndex(Alignment2 value)
+	void ICellProperties.OutlineIndex(Alignment2 value)
 	{
 		this.PatternIndex(value);
 	}
@@ -837,7 +837,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	{
 		patternColor.SetColor(value, document);
 	}
-	void ICellProperties.SetPatternColor(Color value)
+	void ICellProperties.OutlineColor(Color value)
 	{
 		this.PatternColor(value);
 	}
@@ -870,7 +870,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 			record.b(document.el().d(value));
 		}
 	}
-	void ICellProperties.SetDisplayText(string value)
+	void ICellProperties.FormulaText(string value)
 	{
 		this.DisplayText(value);
 	}
@@ -901,7 +901,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		value = CellFormat4.Align(value);
 		indentColor.SetIndex(value);
 	}
-	void ICellProperties.SetIndentIndex(Alignment2 value)
+	void ICellProperties.ShadeIndex(Alignment2 value)
 	{
 		this.IndentIndex(value);
 	}
@@ -917,7 +917,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	{
 		indentColor.SetColor(value, document);
 	}
-	void ICellProperties.SetIndentColor(Color value)
+	void ICellProperties.ShadeColor(Color value)
 	{
 		this.IndentColor(value);
 	}

@@ -28,4 +28,9 @@ internal interface ISheetRange : ICellProperties
 
 	[SpecialName]
 	ColorValue IndentFormat();
+
+	/// <summary>Colours the conditional format (<see cref="CellFormat2"/>) keeps beside the ones above.</summary>
+	ColorValue BorderFormat();
+	ColorValue TextFormat();
+	ColorValue AlignFormat();
 }

@@ -214,5 +214,13 @@ namespace Valrozo.Documents.Xls
 
         [System.Runtime.CompilerServices.SpecialName]
         void Layout(Direction2 value);
+    
+        /// <summary>Members the conditional format (<see cref="CellFormat2"/>) implements beside the ones above.</summary>
+        Alignment2 FontIndex();
+        Color FontColor();
+        Color BorderColor();
+        void IsLarge(bool value);
+        void Merged(bool value);
+        void Bold(bool value);
     }
 }
