@@ -83,4 +83,22 @@ internal class BoundWrapper : ItemEditor, CellView
 
         this.OwnerDocument = this.sheet.f0();
     }
+
+    /// <summary>How many changes are open (<see cref="ReferenceCounted.GetRefCount"/>).</summary>
+    internal int a9()
+    {
+        return this.GetRefCount();
+    }
+
+    /// <summary>Tells the listeners the cell's format changed.</summary>
+    internal void t()
+    {
+        this.RaiseChanged();
+    }
+
+    /// <summary>The cell took another format: the editor shows that one.</summary>
+    internal void c(int index)
+    {
+        this.SelectItem(index);
+    }
 }

@@ -236,7 +236,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		this.a((RecordBase2)buffer);
 	}
 
-	internal void SetFormula(string formula)
+	public void SetFormula(string formula)
 	{
 		this.SetFormula(formula, null, false);
 	}

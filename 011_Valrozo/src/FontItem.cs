@@ -622,6 +622,12 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         }
     }
 
+    /// <summary>Position of the font in the workbook's font table.</summary>
+    internal int GetIndex()
+    {
+        return this.CacheIndex();
+    }
+
     int CellStyle2.Sequence()
     {
         return this.CacheIndex();

@@ -4,5 +4,7 @@
 internal enum ToggleMode
 {
 	Mode0,
-	Mode1
+	Mode1,
+	Off = Mode0,
+	On = Mode1,
 }

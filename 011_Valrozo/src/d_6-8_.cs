@@ -78,6 +78,7 @@ internal enum Tier : int
 	Backward = 0,
 	Forward = 1,
 	Standard = 2,
+	Above = Backward,
 }
 
 /// <summary>
