@@ -317,8 +317,8 @@ internal class ay5 : RecordBase2
 	}
 }
 
-/// <summary>0x00FF EXTSST.</summary>
-internal class aod : RecordBase2
+/// <summary>0x00FF EXTSST, under the name RecordFactory2 creates it by (ChunkIndex).</summary>
+internal class aod : ChunkIndex
 {
 	public aod()
 	{
