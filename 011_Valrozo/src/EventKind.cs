@@ -26,4 +26,10 @@ internal enum EventKind
 	Event20,
 	Event21,
 	t = Event19,
+	// The OBJ subrecord types [MS-XLS 2.5.x Ft*] that ElementList2 reads by name: ftEnd, ftNts, ftLbsData (whose
+	// length field does not count its data), ftCmo.
+	Status = Event0,
+	Note = Event13,
+	Continue = Event19,
+	Line = Event21,
 }
