@@ -43,11 +43,11 @@ internal class BitFlagRecord : Record
         : base(parent, data, offset)
     {
     }
-    internal override int GetSize(SerializationContext context)
+    internal override int GetRecordSize(SerializationContext context)
     {
         return 8;
     }
-    public override void Write(Stream stream, int offset, ArrayList first, ArrayList second)
+    public override void WriteBody(Stream stream, int offset, ArrayList first, ArrayList second)
     {
         Record.a(stream, this.version);
         Record.a(ref this.bits, this.inherited, 0);
@@ -66,7 +66,7 @@ internal class BitFlagRecord : Record
         this.wp = 8;
         return;
     }
-    public override void Read(Stream stream)
+    public override void ReadBody(Stream stream)
     {
         this.version = Record.d(stream);
         this.bits = Record.b(stream);

@@ -115,7 +115,7 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 		return BitConverter.ToUInt32(array, 0);
 	}
 
-	public override void WriteImageData(Stream stream, int offset, ArrayList list1, ArrayList list2)
+	public override void WriteBody(Stream stream, int offset, ArrayList list1, ArrayList list2)
 	{
 		if ((int)w() == 0)
 		{
@@ -176,7 +176,7 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 		return 0;
 	}
 
-	internal override void ReleaseStreams()
+	internal override void CloseBuffer()
 	{
 		if (bitmapStream != null)
 		{
@@ -185,7 +185,7 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 		}
 	}
 
-	public override void LoadFromStream(Stream stream)
+	public override void ReadBody(Stream stream)
 	{
 		if (stream == null)
 		{

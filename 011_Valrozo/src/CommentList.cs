@@ -70,7 +70,7 @@ internal class CommentList : ContainerNode
 		}
 		buffer = (this.Item(imageName) as CaptureBuffer);
 		exists = (buffer != null);
-		encoder = this.CreateFooter;
+		encoder = this.CreateFooter();
 		if (buffer != null)
 		{
 			uint id = buffer.n();
@@ -106,13 +106,13 @@ internal class CommentList : ContainerNode
 		return this.AddChild(buffer);
 	}
 
-	public override RecordKind2 CreateHeader
+	public override RecordKind2 CreateHeader()
 	{
-		get { return RecordKind2.c5; }
+		return RecordKind2.c5;
 	}
 
-	public override ImageEncoder CreateFooter
+	public override ImageEncoder CreateFooter()
 	{
-		get { return this.GetDocumentSettings().a8(); }
+		return this.GetDocumentSettings().a8();
 	}
 }

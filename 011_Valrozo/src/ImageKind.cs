@@ -6,4 +6,5 @@ internal enum ImageKind
 	Kind0 = 0, 
 	Kind254 = 254, 
 	Kind255 = 255, 
+	Emf = Kind0,
 }

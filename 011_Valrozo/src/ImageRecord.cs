@@ -245,8 +245,8 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
   /// <summary>
   /// Возвращает глубокую копию объекта.
   /// </summary>      
-  protected override object CloneRecord() {
-    ImageRecord copy = (ImageRecord)base.CloneRecord();
+  protected override object CreateCopy() {
+    ImageRecord copy = (ImageRecord)base.CreateCopy();
 
     copy.mPictureData = DeepCopyHelper.CopyByteArray(mPictureData);
     if (bgPicturesForWorkSheet != null) {

@@ -48,7 +48,7 @@ internal class LayoutRecord : Record
 	{
 	}
 
-	internal override INT GetRecordLength(SerializationContext iDocument)
+	internal override INT GetRecordSize(SerializationContext iDocument)
 	{
 		if(this.isCompact)
 		{
@@ -57,7 +57,7 @@ internal class LayoutRecord : Record
 		return FullLength;
 	}
 
-	public override void Write(Stream stream, INT position, ArrayList colSerializedXF, ArrayList colSerializedFont)
+	public override void WriteBody(Stream stream, INT position, ArrayList colSerializedXF, ArrayList colSerializedFont)
 	{	
 		DWORD unionA = 0;
 		DWORD unionB = 0;
@@ -90,7 +90,7 @@ internal class LayoutRecord : Record
 		Record.a(stream, unionA);
 	}
 
-	public override void Read(Stream stream)
+	public override void ReadBody(Stream stream)
 	{
 		DWORD unionA;
 		DWORD unionB = 0;
@@ -123,81 +123,139 @@ internal class LayoutRecord : Record
 		this.sizeY = (INT)((UINT)RecordBase2.a(unionB, HighMask) >> HighShift);
 	}
 
-	public INT SizeY
+	public INT SizeY()
 	{
-		get { return this.sizeY; }
-		set { this.sizeY = value; }
+		return this.sizeY;
 	}
 
-	public INT SizeX
+	public void SizeY(INT value)
 	{
-		get { return this.sizeX; }
-		set { this.sizeX = value; }
+		this.sizeY = value;
 	}
 
-	public BOOL IsVisible
+	public INT SizeX()
 	{
-		get { return !this.isHidden; }
-		set { this.isHidden = !value; }
+		return this.sizeX;
 	}
 
-	public BOOL IsCompact
+	public void SizeX(INT value)
 	{
-		get { return this.isCompact; }
-		set { this.isCompact = value; }
+		this.sizeX = value;
 	}
 
-	public BOOL IsUnlocked
+	public BOOL IsVisible()
 	{
-		get { return !this.isLocked; }
-		set { this.isLocked = !value; }
+		return !this.isHidden;
 	}
 
-	public INT FirstIndex
+	public void IsVisible(BOOL value)
 	{
-		get { return (INT)RecordBase2.a(this.indices, LowMask); }
-		set { RecordBase2.a(ref this.indices, LowMask, (UINT)value); }
+		this.isHidden = !value;
 	}
 
-	public INT SecondIndex
+	public BOOL IsCompact()
 	{
-		get { return (INT)((UINT)RecordBase2.a(this.indices, HighMask) >> HighShift); }
-		set { RecordBase2.a(ref this.indices, HighMask, (UINT)(value << HighShift)); }
+		return this.isCompact;
 	}
 
-	public BOOL IsMarked
+	public void IsCompact(BOOL value)
 	{
-		get { return this.isMarked; }
-		set { this.isMarked = value; }
+		this.isCompact = value;
 	}
 
-	public WORD Flags
+	public BOOL IsUnlocked()
 	{
-		get { return this.flags; }
-		set { this.flags = value; }
+		return !this.isLocked;
 	}
 
-	public INT RangeStart
+	public void IsUnlocked(BOOL value)
 	{
-		get { return (INT)RecordBase2.a(this.range, LowMask); }
-		set { RecordBase2.a(ref this.range, LowMask, (UINT)value); }
+		this.isLocked = !value;
 	}
 
-	public INT RangeEnd
+	public INT FirstIndex()
 	{
-		get { return (INT)((UINT)RecordBase2.a(this.range, HighMask) >> HighShift); }
-		set { RecordBase2.a(ref this.range, HighMask, (UINT)(value << HighShift)); }
+		return (INT)RecordBase2.a(this.indices, LowMask);
 	}
 
-	public INT OffsetY
+	public void FirstIndex(INT value)
 	{
-		get { return this.offsetY; }
-		set { this.offsetY = value; }
+		RecordBase2.a(ref this.indices, LowMask, (UINT)value);
 	}
 
-	public INT OffsetX
+	public INT SecondIndex()
 	{
-		get { return this.offsetX; }
-		set { this.offsetX = value; }
+		return (INT)((UINT)RecordBase2.a(this.indices, HighMask) >> HighShift);
 	}
+
+	public void SecondIndex(INT value)
+	{
+		RecordBase2.a(ref this.indices, HighMask, (UINT)(value << HighShift));
+	}
+
+	public BOOL IsMarked()
+	{
+		return this.isMarked;
+	}
+
+	public void IsMarked(BOOL value)
+	{
+		this.isMarked = value;
+	}
+
+	public WORD Flags()
+	{
+		return this.flags;
+	}
+
+	public void Flags(WORD value)
+	{
+		this.flags = value;
+	}
+
+	public INT RangeStart()
+	{
+		return (INT)RecordBase2.a(this.range, LowMask);
+	}
+
+	public void RangeStart(INT value)
+	{
+		RecordBase2.a(ref this.range, LowMask, (UINT)value);
+	}
+
+	public INT RangeEnd()
+	{
+		return (INT)((UINT)RecordBase2.a(this.range, HighMask) >> HighShift);
+	}
+
+	public void RangeEnd(INT value)
+	{
+		RecordBase2.a(ref this.range, HighMask, (UINT)(value << HighShift));
+	}
+
+	public INT OffsetY()
+	{
+		return this.offsetY;
+	}
+
+	public void OffsetY(INT value)
+	{
+		this.offsetY = value;
+	}
+
+	public INT OffsetX()
+	{
+		return this.offsetX;
+	}
+
+	public void OffsetX(INT value)
+	{
+		this.offsetX = value;
+	}
+
+	// The short names of the setters, in their declaration order.
+	internal void a(BOOL value) { this.IsVisible(value); }
+	internal void a(INT value) { this.SizeY(value); }
+	internal void d(INT value) { this.SecondIndex(value); }
+	internal void h(INT value) { this.OffsetX(value); }
 }

@@ -182,6 +182,16 @@ internal class PictureRecord : Record
         return attributes;
     }
 
+    public void SetChannelByte(byte value)
+    {
+        attributes = value;
+    }
+
+    public void SetRevision(int value)
+    {
+        i(value);
+    }
+
     public byte GetOptions()
     {
         return options;
@@ -271,9 +281,9 @@ internal class PictureRecord : Record
         }
     }
 
-    protected override object Clone()
+    protected override object CreateCopy()
     {
-        PictureRecord copy = (PictureRecord) base.Clone();
+        PictureRecord copy = (PictureRecord) base.CreateCopy();
         if (childObject != null)
         {
             copy.childObject = childObject.b(copy);

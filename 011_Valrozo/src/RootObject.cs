@@ -32,6 +32,11 @@ internal class RootObject : ItemBase, ICloneable
         this.items.Add(record);
     }
 
+    public void AddRecord(Record record)
+    {
+        this.Add(record);
+    }
+
     #region 接口实现
 
     public object Clone()
@@ -150,6 +155,11 @@ internal class RootObject : ItemBase, ICloneable
     public ArrayList GetItemList()
     {
         return this.items;
+    }
+
+    public ArrayList GetRecords()
+    {
+        return this.GetItemList();
     }
 
     internal virtual int GetStartOffset()

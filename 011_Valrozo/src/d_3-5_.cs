@@ -41,6 +41,7 @@ internal enum Mode : int
 	Value0 = 0,
 	Value255 = 255,
 	Value1 = 1,
+	Default = Value0,
 }
 
 /// <summary>
@@ -203,4 +204,8 @@ internal enum CommandId : int
 	aa = SpContainer,
 	ab = Spgr,
 	ac = SpgrContainer,
+	BlipEmf = 61466,
+	PictureStore = BStoreContainer,
+	DrawingGroup = Dgg,
+	Properties = Opt,
 }

@@ -167,7 +167,7 @@ namespace Valrozo.Documents.Xls
 		private void LoadFrame(FrameElement A_0)
 		{
 			frame = (FrameElement)A_0.Clone();
-			BitFlagRecord flags = ((ArrayList)frame.b())[1] as BitFlagRecord;
+			BitFlagRecord flags = frame.b()[1] as BitFlagRecord;
 			if (flags != null)
 			{
 				styleId = flags.Version();
@@ -281,7 +281,7 @@ namespace Valrozo.Documents.Xls
 				memoryStream.Position = 8L;
 				memoryStream.Read(array, 0, num);
 				record.b(array);
-				((IIndexedSetter)record).a(num);
+				((IIndexedSetter)record).SetIndex(num);
 				A_0.AddItem((IArchiveWriter)record);
 				return;
 			}
@@ -303,7 +303,7 @@ namespace Valrozo.Documents.Xls
 				memoryStream.Position = num2 + 8;
 				memoryStream.Read(array2, 0, num4);
 				record.b(array2);
-				((IIndexedSetter)record).a(num4);
+				((IIndexedSetter)record).SetIndex(num4);
 				num2 = num3;
 				A_0.AddItem((IArchiveWriter)record);
 				A_0.CopyFromList(items);

@@ -118,6 +118,16 @@ namespace Valrozo.Documents.Xls
 			return record;
 		}
 
+		internal static Record Create(Record A_0, Stream A_1)
+		{
+			return Read(A_0, A_1);
+		}
+
+		internal static Record a(CommandId A_0)
+		{
+			return Create(A_0);
+		}
+
 		internal static Record Create(CommandId A_0)
 		{
 			Record result = (Record)prototypes[(int)A_0];

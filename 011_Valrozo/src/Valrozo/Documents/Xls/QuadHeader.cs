@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Xls
         {
         }
 
-        internal override Int32 GetHeaderSize(SerializationContext context)
+        internal override Int32 GetRecordSize(SerializationContext context)
         {
             return HeaderSize;
         }

@@ -1,0 +1,45 @@
+using System;
+using System.Collections;
+using System.IO;
+
+/// <summary>
+/// 0xF009 OfficeArtFSPGR [MS-ODRAW 2.2.38]: the coordinate system of a group, a rectangle of four
+/// 32-bit values (left, top, right, bottom).
+/// </summary>
+internal class GroupRecord : Record
+{
+	private const int BodySize = 16;
+
+	private int left;
+	private int top;
+	private int right;
+	private int bottom;
+
+	public GroupRecord(Record parent)
+		: base(parent)
+	{
+		this.i(1);
+	}
+
+	internal override int GetRecordSize(SerializationContext context)
+	{
+		return BodySize;
+	}
+
+	public override void WriteBody(Stream stream, int position, ArrayList offsets, ArrayList records)
+	{
+		this.wp = BodySize;
+		Record.a(stream, this.left);
+		Record.a(stream, this.top);
+		Record.a(stream, this.right);
+		Record.a(stream, this.bottom);
+	}
+
+	public override void ReadBody(Stream stream)
+	{
+		this.left = Record.d(stream);
+		this.top = Record.d(stream);
+		this.right = Record.d(stream);
+		this.bottom = Record.d(stream);
+	}
+}
