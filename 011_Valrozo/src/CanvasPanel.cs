@@ -98,7 +98,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		{
 			if (items[i] is ObjectBuilder)
 			{
-				LineFormat line = (items[i] as ObjectBuilder).a().b()[0] as LineFormat;
+				LineFormat line = (items[i] as ObjectBuilder).a().Items()[0] as LineFormat;
 				LoadLayout(line.i());
 				return;
 			}
@@ -181,7 +181,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		Worksheet source = this.e4().u();
 		CellRange range = worksheet.GetRangeByPoint(area.Y, area.X);
-		CanvasPanel panel = (CanvasPanel)range.w();
+		CanvasPanel panel = (CanvasPanel)range.AddComment();
 		panel.CopyFrom(this, null);
 		panel.IsSelected = IsSelected;
 
@@ -297,7 +297,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		record.Text(Caption);
 		record.IsEnabled(IsSelected);
 		record.Checksum(checksum);
-		bqw.u().a(record);
+		bqw.u().RegisterSpan(record);
 	}
 
 	internal void AddHeaderSection(AttributeList properties)
@@ -328,7 +328,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		if (fk() != null)
 		{
-			line = fk().b()[0] as LineFormat;
+			line = fk().Items()[0] as LineFormat;
 			builder.b((RecordBase2)fk());
 		}
 		else
@@ -499,4 +499,81 @@ internal class CanvasPanel : PropertyStore, CommentCore
 			top = value - 1;
 		}
 	}
+
+	#region The comment (CommentCore)
+
+	/// <summary>The author.</summary>
+	string CommentCore.Label()
+	{
+		return Caption;
+	}
+
+	public int Sequence()
+	{
+		return Left;
+	}
+
+	public void Sequence(int value)
+	{
+		Left = value;
+	}
+
+	public int Weight()
+	{
+		return Top;
+	}
+
+	public void Weight(int value)
+	{
+		Top = value;
+	}
+
+	bool CommentCore.IsVisible()
+	{
+		return IsSelected;
+	}
+
+	void CommentCore.IsVisible(bool value)
+	{
+		IsSelected = value;
+	}
+
+	int CommentCore.ec()
+	{
+		return Left;
+	}
+
+	int CommentCore.ee()
+	{
+		return Top;
+	}
+
+	/// <summary>The text.</summary>
+	string CommentCore.p()
+	{
+		return Label();
+	}
+
+	IWorksheetPart CommentCore.o()
+	{
+		return Storage();
+	}
+
+	/// <summary>The comment, whose text <see cref="SetText"/> sets.</summary>
+	internal CanvasPanel GetHeader()
+	{
+		return this;
+	}
+
+	internal new void SetText(string value)
+	{
+		SetLabel(value);
+	}
+
+	internal IWorksheetPart GetTextBody()
+	{
+		return Storage();
+	}
+
+	#endregion
 }

@@ -31,4 +31,7 @@ internal enum CommandId2
 	h = Command8,
 	u = Command17,
 	w = Command0,
+	Picture = Command13,
+	Update = Command4,
+	None = Command0,
 }

@@ -68,7 +68,7 @@ internal class CommentList : ContainerNode
 		{
 			throw new ArgumentException("strImageName");
 		}
-		buffer = (this.Item(imageName) as CaptureBuffer);
+		buffer = (this[imageName] as CaptureBuffer);
 		exists = (buffer != null);
 		encoder = this.CreateFooter();
 		if (buffer != null)

@@ -26,4 +26,10 @@ internal enum EventKind
 	Event20,
 	Event21,
 	t = Event19,
+	Status = Event0,
+	Shape = Event8,
+	Note = Event13,
+	Continue = Event19,
+	Key = Event19,
+	Line = Event21,
 }

@@ -33,8 +33,8 @@ public ExtendedRequest(OwnerContext owner, object source, Record[] records, int 
 	Initialize();
 }
 
-public override IDeepCopyable CreateCopy(object owner, Hashtable copied, IDictionary map, bool deep) {
-		ExtendedRequest copy = (ExtendedRequest)base.CreateCopy(owner, copied, map, deep);
+public override IDeepCopyable Copy(object owner, Hashtable copied, IDictionary map, bool deep) {
+		ExtendedRequest copy = (ExtendedRequest)base.Copy(owner, copied, map, deep);
 	copy.options = (OptionSet2)options.Clone();
 	return copy;
 }
@@ -44,7 +44,7 @@ private void Initialize() {
 	ei().a(true);
 }
 
-internal override void GetOwnerProxy() {
+internal override void InitializeAppearance() {
 	if (bqv != null) {
 		return;
 	}
@@ -59,7 +59,7 @@ internal override void ImportOptions(ObjectBuilder builder, ControlSite site) {
 		throw new ArgumentNullException(Module.Decode("qjI 33%\u000e8\"++wxw()d`a foo7,x%\"wfS", 2));
 }
 base.ImportOptions(builder, site);
-ArrayList arrayList = fk().b();
+ArrayList arrayList = fk().Items();
 for (int i = 0; i < arrayList.Count; i++) {
 	Element2 element = (Element2)arrayList[i];
 	if (element.l() != EventKind.t) {
@@ -83,7 +83,7 @@ attributes.j(2);
 return attributes;
 }
 
-internal override void EmitRequest(RenderContext context) {
+internal override void BuildContent(RenderContext context) {
 		FrameElement frame = new FrameElement(context);
 new LayoutRecord(frame);
 ObjectBuilder builder = new ObjectBuilder(frame);

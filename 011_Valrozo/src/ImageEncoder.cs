@@ -261,6 +261,16 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         return this._namedObjectCount;
     }
 
+    internal int a(Image image, Flavor flavor, string name)
+    {
+        return this.AddImage(image, flavor, name);
+    }
+
+    internal void a(uint id, bool removeIfUnused)
+    {
+        this.RemoveImage(id, removeIfUnused);
+    }
+
     internal void RemoveImage(uint id, bool removeIfUnused)
     {
         if (id < 1u || (long)id > _pictures.Count)
@@ -291,7 +301,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
             ContainerNode container = _frameEncoder.GetContainer(sheet);
             for (int j = 0; j < container.Count; j++)
             {
-                CaptureBuffer buffer = container.Item(j) as CaptureBuffer;
+                CaptureBuffer buffer = container[j] as CaptureBuffer;
                 if (buffer == null || buffer.GetImageId() <= id)
                 {
                     continue;

@@ -254,7 +254,7 @@ internal class PropertyStore : ChartLayoutCore
         }
         return runs;
     }
-    internal override AttributeList GetOrCreateInfo(Record record)
+    internal override AttributeList GetAttributes(Record record)
     {
         AttributeList list = this.y;
         if (this.bqp || this.y == null)

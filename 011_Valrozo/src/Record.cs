@@ -172,6 +172,10 @@ internal abstract class Record : ICloneable, IDisposable
 
 	private void WriteHeader(Stream stream)
 	{
+		if (this.commandId == 0)
+		{
+			this.commandId = Valrozo.Documents.Xls.ElementFactory.GetId(this);
+		}
 		Record.a(stream, (ushort)(this.version | (this.instance << 4)));
 		Record.a(stream, (ushort)this.commandId);
 		Record.a(stream, this.wp);

@@ -276,7 +276,7 @@ internal class ShapeCollection : ContainerNode, IDocumentCollection2
 		int count = Count - 1;
 		while (count >= 0)
 		{
-			ChartLayoutCore item = (ChartLayoutCore)(object)Item(count);
+			ChartLayoutCore item = (ChartLayoutCore)(object)this[count];
 			if (item.Top > maxRow || item.Bottom > maxRow || item.Right > maxColumn || item.Left > maxColumn)
 			{
 				item.ResetPosition();

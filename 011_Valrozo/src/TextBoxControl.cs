@@ -54,7 +54,7 @@ internal class TextBoxControl : PropertyStore, IControlContainer
         this.a(CommandId2.u);
         this.bqp = true;
     }
-    internal override void ConfigureDefaults()
+    internal override void InitializeAppearance()
     {
         this.bqv = (BitFlagRecord)ElementFactory.a(CommandId.z);
         ((Record)this.bqv).i(ObjectFlags);
@@ -62,7 +62,7 @@ internal class TextBoxControl : PropertyStore, IControlContainer
         this.bqv.SetPersistent(true);
         this.bqv.SetDefault(true);
     }
-    internal override void WriteObjectData(RenderContext A_0)
+    internal override void BuildContent(RenderContext A_0)
     {
         if (A_0 == null)
         {
@@ -73,7 +73,7 @@ internal class TextBoxControl : PropertyStore, IControlContainer
         LineFormat lo_Font = null;
         if (this.fk() != null)
         {
-            lo_Font = this.fk().b()[0] as LineFormat;
+            lo_Font = this.fk().Items()[0] as LineFormat;
             lo_Ft.b(this.fk());
         }
         else

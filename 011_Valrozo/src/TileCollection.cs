@@ -47,7 +47,7 @@ class TileCollection : ObservableList, ITileList
         }
         if (((CellRange2)range).IsSingleCell())
         {
-            return GetOrCreateTile(range.dy(), range.FirstColumn());
+            return GetOrCreateTile(range.FirstRow(), range.FirstColumn());
         }
         return null;
     }
@@ -187,6 +187,41 @@ class TileCollection : ObservableList, ITileList
     public void SetRebuildNeeded(bool value)
     {
         rebuildNeeded = value;
+    }
+
+    /// <summary>Asks for the index by cell to be built again (a comment moved).</summary>
+    internal void a(bool value)
+    {
+        SetRebuildNeeded(value);
+    }
+
+    /// <summary>The comment of a cell, or null.</summary>
+    internal CommentCore a(int row, int column)
+    {
+        return this[row, column];
+    }
+
+    /// <summary>Adds a comment that is not in the list yet.</summary>
+    internal void a(CommentCore tile)
+    {
+        if (!InnerList.Contains(tile))
+        {
+            AddTile(tile);
+        }
+    }
+
+    internal void d(CommentCore tile)
+    {
+        a(tile);
+    }
+
+    /// <summary>Takes a comment out of the list; its shape stays in the drawing.</summary>
+    internal void c(CommentCore tile)
+    {
+        if (InnerList.Contains(tile))
+        {
+            List.Remove((Object)tile);
+        }
     }
 
     IEnumerator IEnumerable.GetEnumerator()

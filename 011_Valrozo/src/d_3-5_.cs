@@ -156,6 +156,7 @@ internal enum Flavor : int
 	Value0 = 0,
 	Value6 = 6,
 	b = Value0,
+	Auto = Value0,
 }
 
 /// <summary>

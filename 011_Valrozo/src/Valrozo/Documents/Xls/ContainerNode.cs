@@ -86,7 +86,7 @@ namespace Valrozo.Documents.Xls
 				{
 					continue;
 				}
-				ArrayList arrayList2 = ((ObjectBuilder)arrayList[i]).a().b();
+				ArrayList arrayList2 = ((ObjectBuilder)arrayList[i]).a().Items();
 				for (int j = 0; j < arrayList2.Count; j++)
 				{
 					if (!(arrayList2[j] is LineFormat))
@@ -347,7 +347,7 @@ namespace Valrozo.Documents.Xls
 				while (i < count)
 				{
 					IDeepCopyable item = (IDeepCopyable)list[i];
-					if (item.s() == A_0)
+					if (item.GetName() == A_0)
 					{
 						return item;
 					}

@@ -134,8 +134,22 @@ namespace Valrozo.Documents.Xls
 			if (result != null)
 			{
 				result = (Record)result.Clone();
+				result.a(A_0);
 			}
 			return result;
+		}
+
+		/// <summary>The record type of a record made with its constructor: the id its kind is registered under.</summary>
+		internal static CommandId GetId(Record record)
+		{
+			foreach (DictionaryEntry entry in prototypes)
+			{
+				if (entry.Value.GetType() == record.GetType() && (int)entry.Key != 65535)
+				{
+					return (CommandId)(int)entry.Key;
+				}
+			}
+			return record.w();
 		}
 
 		private static void RegisterPrototypes()

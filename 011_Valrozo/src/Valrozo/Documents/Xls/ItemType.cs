@@ -41,5 +41,10 @@ namespace Valrozo.Documents.Xls
         i = Type8,
         u = Type20,
         z = Type25,
+        Chart = Type5,
+        TextBox = Type6,
+        Picture = Type8,
+        CheckBox = Type11,
+        Comment = Type25,
     }
 }

@@ -570,6 +570,18 @@ namespace Valrozo.Documents.Xls
 			isVisible = value;
 		}
 
+		/// <summary>The line colour (the short name callers use).</summary>
+		internal void b(Color value)
+		{
+			SetBorderColor(value);
+		}
+
+		/// <summary>The line's back colour.</summary>
+		internal void a(Color value)
+		{
+			SetFillColor(value);
+		}
+
 		public double LineWidth()
 		{
 			return lineWidth;
