@@ -114,7 +114,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			mergeDown = System.Xml.XmlConvert.ToInt32(reader.Value);
 		}
-		ApplyMerge(sheet, row - 1, column - 1, mergeAcross, mergeDown, styleIndex);
+		ApplyMergedRange(sheet, row - 1, column - 1, mergeAcross, mergeDown, styleIndex);
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
 			SetCellValue(sheet, row, column, reader.Value, styleIndex);
@@ -252,11 +252,11 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
-			panel.set_Caption(reader.Value);
+			panel.Caption = reader.Value;
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
-			panel.set_IsSelected(System.Xml.XmlConvert.ToBoolean(reader.Value));
+			panel.IsSelected = System.Xml.XmlConvert.ToBoolean(reader.Value);
 		}
 		((ChartLayoutCore)panel).Apply(CommandId2.Update);
 		reader.MoveToElement();

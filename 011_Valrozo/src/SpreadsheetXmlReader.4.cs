@@ -73,7 +73,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
                 ReadHeaderFooter(reader, worksheet);
 
             if (reader.LocalName == Module.Decode("", 0) && reader.NamespaceURI == Module.Decode("", 0))
-                ReadLayout(reader, worksheet);
+                ReadPageLayout(reader, worksheet);
 
             if (reader.LocalName == Module.Decode("", 0) && reader.NamespaceURI == Module.Decode("", 0))
                 ReadDoubleValues(reader, worksheet);

@@ -69,8 +69,8 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 				runs.Entries.Add(text.Length, font.CacheIndex);
 				text += xml.Value;
 			}
-			if (xml.NodeType == XmlNodeType.Element) { font = a(xml, font.CreateCopy(fonts), xml.LocalName, false); }
-			if (xml.NodeType == XmlNodeType.EndElement) { font = a(xml, font.CreateCopy(fonts), xml.LocalName, true); }
+			if (xml.NodeType == XmlNodeType.Element) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, false); }
+			if (xml.NodeType == XmlNodeType.EndElement) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, true); }
 			xml.Read();
 		}
 		runs.Label = text;
@@ -150,8 +150,8 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		while (xml.NodeType != XmlNodeType.EndElement)
 		{
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadStyleAttributes(xml, format); }
-			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { d(xml, format); }
-			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { c(xml, format); }
+			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadFontElement(xml, format); }
+			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadInterior(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadAliasedAttribute(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadBooleanFlags(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadRowContent(xml, format); }

@@ -124,8 +124,8 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (!done)
 			throw new XlsEngineFailure();
 
-		FinalizeDocument(document);
-		this.ResolveNames(document);
+		ResolveCellFormulas(document);
+		this.ResolveDescriptorFormulas(document);
 		document.SetPrintInRows(r);
 		document.SetPrintInColumns(c);
 	}
@@ -161,7 +161,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 				ReadNames(reader, sheet.GetThemeColors(), sheet.GetIndex() + 1);
 
 			if (reader.LocalName == "settings" && reader.NamespaceURI == xmlTableNs)
-				ReadSheetOptions(reader, sheet);
+				ReadWorksheetOptions(reader, sheet);
 
 			reader.Skip();
 		}

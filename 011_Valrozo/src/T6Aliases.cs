@@ -1,0 +1,2 @@
+// The names that stand for one type in the XML readers.
+global using arw = PatternStyle;
