@@ -503,9 +503,19 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	#region The comment (CommentCore)
 
 	/// <summary>The author.</summary>
-	string CommentCore.Label()
+	string ISheetItem.Label()
 	{
 		return Caption;
+	}
+
+	void ISheetItem.Label(string value)
+	{
+		Caption = value;
+	}
+
+	void ISheetItem.IsEnabled(bool value)
+	{
+		SetIsEnabled(value);
 	}
 
 	public int Sequence()
@@ -528,14 +538,69 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		Top = value;
 	}
 
-	bool CommentCore.IsVisible()
+	bool ISheetItem.IsVisible()
 	{
 		return IsSelected;
 	}
 
-	void CommentCore.IsVisible(bool value)
+	void ISheetItem.IsVisible(bool value)
 	{
 		IsSelected = value;
+	}
+
+	ColumnKind2 IStyledNode.GetColumnKind()
+	{
+		return Mode();
+	}
+
+	void IStyledNode.SetColumnKind(ColumnKind2 value)
+	{
+		SetMode(value);
+	}
+
+	bool IStyledNode.GetLinked()
+	{
+		return IsEnabled();
+	}
+
+	void IStyledNode.SetLinked(bool value)
+	{
+		SetIsEnabled(value);
+	}
+
+	IWorksheetPart IStyledNode.GetPart()
+	{
+		return Storage();
+	}
+
+	string IStyledNode.GetFormatCode()
+	{
+		return Label();
+	}
+
+	void IStyledNode.SetFormatCode(string value)
+	{
+		SetLabel(value);
+	}
+
+	Pattern IStyledNode.GetPattern()
+	{
+		return Source();
+	}
+
+	void IStyledNode.SetPattern(Pattern value)
+	{
+		SetSource(value);
+	}
+
+	Precision IStyledNode.GetPrecision()
+	{
+		return Format();
+	}
+
+	void IStyledNode.SetPrecision(Precision value)
+	{
+		SetFormat(value);
 	}
 
 	int CommentCore.ec()

@@ -10,4 +10,5 @@ internal enum ColumnKind2
 	Kind1 = 1,
 	Kind3 = 3,
 	e = Kind1,
+	Mixed = -2,
 }

@@ -1,27 +1,12 @@
 /// <summary>
 /// A cell comment as the comment collections and the public comment reach it: the comment shape
-/// (<see cref="CanvasPanel"/>) or the comments of a range (<see cref="CompositeNode"/>). The cell is
-/// <see cref="ec"/> (column) and <see cref="ee"/> (row), both 1-based.
+/// (<see cref="CanvasPanel"/>) or the comments of a range (<see cref="CompositeNode"/>). Its
+/// <see cref="ISheetItem"/> members are the author (Label), the automatic size, the cell (Sequence the
+/// column, Weight the row), the visibility; the cell is also <see cref="ec"/> (column) and
+/// <see cref="ee"/> (row), both 1-based.
 /// </summary>
-internal interface CommentCore
+internal interface CommentCore : IDeepCopyable, ISheetItem
 {
-	/// <summary>The author.</summary>
-	string Label();
-
-	bool IsEnabled();
-
-	int Sequence();
-
-	void Sequence(int value);
-
-	bool IsVisible();
-
-	void IsVisible(bool value);
-
-	int Weight();
-
-	void Weight(int value);
-
 	int ec();
 
 	int ee();

@@ -13,16 +13,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int j = 0; j < this.range.GetCells().Length; j++)
         {
-            CommentCore comment = this.range.GetCells()[j].GetComment();
+            CommentCore comment = this.range.GetCells()[j].Comment();
             if (comment == null)
             {
                 continue;
             }
-            ((IDeepCopyable)comment).Refresh();
+            ((IDeepCopyable)comment).Reset();
         }
     }
 
-    void IDeepCopyable.Refresh()
+    void IDeepCopyable.Reset()
     {
         this.Refresh();
     }
@@ -31,12 +31,12 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            CommentCore comment = this.range.GetCells()[i].GetComment();
+            CommentCore comment = this.range.GetCells()[i].Comment();
             if (comment == null)
             {
                 continue;
             }
-            ((IDeepCopyable)comment).AdjustRange(A_0, A_1);
+            ((IDeepCopyable)comment).MoveTo(A_0, A_1);
         }
     }
 
@@ -47,16 +47,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                text = ((IDeepCopyable)array[i].GetComment()).GetLabel();
+                text = ((IStyledNode)array[i].Comment()).GetFormatCode();
                 flag = false;
             }
-            else if (text != ((IDeepCopyable)array[i].GetComment()).GetLabel())
+            else if (text != ((IStyledNode)array[i].Comment()).GetFormatCode())
             {
                 return null;
             }
@@ -69,14 +69,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         CellRange[] array = this.range.GetCells();
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
-                ((IDeepCopyable)array[i].GetComment()).SetLabel(A_0);
+                ((IStyledNode)array[i].Comment()).SetFormatCode(A_0);
             }
         }
     }
 
-    void IDeepCopyable.SetLabel(string A_0)
+    void IStyledNode.SetFormatCode(string A_0)
     {
         this.SetLabel(A_0);
     }
@@ -88,14 +88,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
                 if (flag)
                 {
-                    text = array[i].GetComment().Label();
+                    text = array[i].Comment().Label();
                     flag = false;
                 }
-                else if (text != array[i].GetComment().Label())
+                else if (text != array[i].Comment().Label())
                 {
                     return null;
                 }
@@ -115,16 +115,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag2 = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag2)
             {
-                flag = array[i].GetComment().IsEnabled();
+                flag = array[i].Comment().IsEnabled();
                 flag2 = false;
             }
-            else if (flag != array[i].GetComment().IsEnabled())
+            else if (flag != array[i].Comment().IsEnabled())
             {
                 return false;
             }
@@ -136,7 +136,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((ISheetItem)this.range.GetCells()[i].GetItem()).IsEnabled(A_0);
+            ((ISheetItem)this.range.GetCells()[i].Comment()).IsEnabled(A_0);
         }
     }
 
@@ -147,16 +147,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().Sequence();
+                result = array[i].Comment().Sequence();
                 flag = false;
             }
-            else if (result != array[i].GetComment().Sequence())
+            else if (result != array[i].Comment().Sequence())
             {
                 return int.MinValue;
             }
@@ -180,16 +180,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().GetStyle();
+                result = array[i].Comment().GetColumnKind();
                 flag = false;
             }
-            else if (result != array[i].GetComment().GetStyle())
+            else if (result != array[i].Comment().GetColumnKind())
             {
                 return ColumnKind2.Mixed;
             }
@@ -201,7 +201,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((IStyledNode)this.range.GetCells()[i].GetItem()).SetStyle(A_0);
+            ((IStyledNode)this.range.GetCells()[i].Comment()).SetColumnKind(A_0);
         }
     }
 
@@ -212,14 +212,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
                 if (flag)
                 {
-                    result = ((IDeepCopyable)array[i].GetComment()).GetDepth();
+                    result = ((IDeepCopyable)array[i].Comment()).GetLeft();
                     flag = false;
                 }
-                else if (result != ((IDeepCopyable)array[i].GetComment()).GetDepth())
+                else if (result != ((IDeepCopyable)array[i].Comment()).GetLeft())
                 {
                     return int.MinValue;
                 }
@@ -232,16 +232,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            CommentCore comment = this.range.GetCells()[i].GetComment();
+            CommentCore comment = this.range.GetCells()[i].Comment();
             if (comment == null)
             {
                 continue;
             }
-            ((IDeepCopyable)comment).SetDepth(A_0);
+            ((IDeepCopyable)comment).SetLeft(A_0);
         }
     }
 
-    void IDeepCopyable.SetDepth(int A_0)
+    void IDeepCopyable.SetLeft(int A_0)
     {
         this.SetDepth(A_0);
     }
@@ -263,14 +263,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
                 if (flag)
                 {
-                    result = ((IDeepCopyable)array[i].GetComment()).GetOwnerProxy();
+                    result = ((IDeepCopyable)array[i].Comment()).GetOwnerProxy();
                     flag = false;
                 }
-                else if (result != ((IDeepCopyable)array[i].GetComment()).GetOwnerProxy())
+                else if (result != ((IDeepCopyable)array[i].Comment()).GetOwnerProxy())
                 {
                     return false;
                 }
@@ -283,7 +283,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((IDeepCopyable)this.range.GetCells()[i].GetItem()).SetActive(A_0);
+            ((IDeepCopyable)this.range.GetCells()[i].Comment()).SetVisible(A_0);
         }
     }
 
@@ -294,16 +294,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().GetHidden();
+                result = array[i].Comment().GetLinked();
                 flag = false;
             }
-            else if (result != array[i].GetComment().GetHidden())
+            else if (result != array[i].Comment().GetLinked())
             {
                 return false;
             }
@@ -315,7 +315,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((IStyledNode)this.range.GetCells()[i].GetItem()).SetHidden(A_0);
+            ((IStyledNode)this.range.GetCells()[i].Comment()).SetLinked(A_0);
         }
     }
 
@@ -326,16 +326,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().IsVisible();
+                result = array[i].Comment().IsVisible();
                 flag = false;
             }
-            else if (result != array[i].GetComment().IsVisible())
+            else if (result != array[i].Comment().IsVisible())
             {
                 return false;
             }
@@ -347,7 +347,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            this.range.GetCells()[i].GetItem().IsVisible(A_0);
+            this.range.GetCells()[i].Comment().IsVisible(A_0);
         }
     }
 
@@ -358,14 +358,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
                 if (flag)
                 {
-                    result = ((IDeepCopyable)array[i].GetComment()).GetOffset();
+                    result = ((IDeepCopyable)array[i].Comment()).GetWidth();
                     flag = false;
                 }
-                else if (result != ((IDeepCopyable)array[i].GetComment()).GetOffset())
+                else if (result != ((IDeepCopyable)array[i].Comment()).GetWidth())
                 {
                     return int.MinValue;
                 }
@@ -379,14 +379,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         CellRange[] array = this.range.GetCells();
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
-                ((IDeepCopyable)array[i].GetComment()).SetOffset(A_0);
+                ((IDeepCopyable)array[i].Comment()).SetWidth(A_0);
             }
         }
     }
 
-    void IDeepCopyable.SetOffset(int A_0)
+    void IDeepCopyable.SetWidth(int A_0)
     {
         this.SetOffset(A_0);
     }
@@ -403,16 +403,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                text = ((IDeepCopyable)array[i].GetComment()).GetName();
+                text = ((IDeepCopyable)array[i].Comment()).GetName();
                 flag = false;
             }
-            else if (text != ((IDeepCopyable)array[i].GetComment()).GetName())
+            else if (text != ((IDeepCopyable)array[i].Comment()).GetName())
             {
                 return null;
             }
@@ -425,9 +425,9 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         CellRange[] array = this.range.GetCells();
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
-                ((IDeepCopyable)array[i].GetComment()).SetName(A_0);
+                ((IDeepCopyable)array[i].Comment()).SetName(A_0);
             }
         }
     }
@@ -449,16 +449,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().Weight();
+                result = array[i].Comment().Weight();
                 flag = false;
             }
-            else if (result != array[i].GetComment().Weight())
+            else if (result != array[i].Comment().Weight())
             {
                 return int.MinValue;
             }
@@ -492,16 +492,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().GetAlignment();
+                result = array[i].Comment().GetPattern();
                 flag = false;
             }
-            else if (result != array[i].GetComment().GetAlignment())
+            else if (result != array[i].Comment().GetPattern())
             {
                 return Pattern.Mixed;
             }
@@ -513,7 +513,7 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((IStyledNode)this.range.GetCells()[i].GetItem()).SetAlignment(A_0);
+            ((IStyledNode)this.range.GetCells()[i].Comment()).SetPattern(A_0);
         }
     }
 
@@ -524,16 +524,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().GetSpacing();
+                result = array[i].Comment().GetHeight();
                 flag = false;
             }
-            else if (result != array[i].GetComment().GetSpacing())
+            else if (result != array[i].Comment().GetHeight())
             {
                 return int.MinValue;
             }
@@ -545,14 +545,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            if (this.range.GetCells()[i].GetComment() != null)
+            if (this.range.GetCells()[i].Comment() != null)
             {
-                ((IDeepCopyable)this.range.GetCells()[i].GetComment()).SetSpacing(A_0);
+                ((IDeepCopyable)this.range.GetCells()[i].Comment()).SetHeight(A_0);
             }
         }
     }
 
-    void IDeepCopyable.SetSpacing(int A_0)
+    void IDeepCopyable.SetHeight(int A_0)
     {
         this.SetSpacing(A_0);
     }
@@ -564,16 +564,16 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() == null)
+            if (array[i].Comment() == null)
             {
                 continue;
             }
             if (flag)
             {
-                result = array[i].GetComment().GetBrush();
+                result = array[i].Comment().GetPrecision();
                 flag = false;
             }
-            else if (result != array[i].GetComment().GetBrush())
+            else if (result != array[i].Comment().GetPrecision())
             {
                 return Precision.Ones;
             }
@@ -585,11 +585,11 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            ((IStyledNode)this.range.GetCells()[i].GetItem()).SetBrush(A_0);
+            ((IStyledNode)this.range.GetCells()[i].Comment()).SetPrecision(A_0);
         }
     }
 
-    void IStyledNode.SetBrush(Precision A_0)
+    void IStyledNode.SetPrecision(Precision A_0)
     {
         this.SetBrush(A_0);
     }
@@ -601,14 +601,14 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
         bool flag = true;
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComment() != null)
+            if (array[i].Comment() != null)
             {
                 if (flag)
                 {
-                    result = array[i].GetComment().GetIndex();
+                    result = array[i].Comment().GetTop();
                     flag = false;
                 }
-                else if (result != array[i].GetComment().GetIndex())
+                else if (result != array[i].Comment().GetTop())
                 {
                     return int.MinValue;
                 }
@@ -621,9 +621,9 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
     {
         for (int i = 0; i < this.range.GetCells().Length; i++)
         {
-            if (this.range.GetCells()[i].GetComment() != null)
+            if (this.range.GetCells()[i].Comment() != null)
             {
-                ((IDeepCopyable)this.range.GetCells()[i].GetComment()).SetIndex(A_0);
+                ((IDeepCopyable)this.range.GetCells()[i].Comment()).SetTop(A_0);
             }
         }
     }

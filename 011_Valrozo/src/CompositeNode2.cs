@@ -27,7 +27,7 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     private void AttachCell(int row, int column)
     {
-        IWorksheetProperties child = this._range.GetWorksheet().GetRangeByPoint(row, column).GetProperties();
+        IWorksheetProperties child = this._range.GetWorksheet().GetRangeByPoint(row, column).Properties();
         ((IDisposableResource)child).AddRef();
         this._nodes.Add(child);
     }
@@ -103,12 +103,12 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
     {
         // The first cell sets the value to match, so the block must contain at least one cell or
         // the index fails. The loop then compares that cell with itself, which always matches.
-        T value = getter(this._range.GetCells()[0].GetProperties());
+        T value = getter(this._range.GetCells()[0].Properties());
         CellRange[] cells = this._range.GetCells();
         for (int i = 0; i < cells.Length; i++)
         {
             // The first mismatch returns the mixed value at once without reading the rest.
-            if (!EqualityComparer<T>.Default.Equals(getter(cells[i].GetProperties()), value))
+            if (!EqualityComparer<T>.Default.Equals(getter(cells[i].Properties()), value))
                 return mixedValue;
         }
         return value;
@@ -248,11 +248,11 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         {
             // The target is reported only when the block has one common caption equal to the first
             // cell's; otherwise, or when the first cell has no target, it is null.
-            CellRange target = this._range.GetCells()[0].GetProperties().Target;
+            CellRange target = this._range.GetCells()[0].Properties().Target;
             if (target == null)
                 return null;
             // Caption is null for mixed captions, so a mismatch here also yields null.
-            if (this.Caption == this._range.GetCells()[0].GetProperties().Caption)
+            if (this.Caption == this._range.GetCells()[0].Properties().Caption)
                 return target;
             return null;
         }
@@ -301,14 +301,14 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
             // Unlike the other getters, this walks rows and columns through GetCell, from the
             // first row to GetRowStart and from the first column to GetColumnEnd, and returns null
             // as soon as one caption differs.
-            string caption = this._range.GetCell(this._range.FirstRow(), this._range.FirstColumn()).GetProperties().Caption;
+            string caption = this._range.GetCell(this._range.FirstRow(), this._range.FirstColumn()).Properties().Caption;
             int lastRow = this._range.GetRowStart();
             for (int row = this._range.FirstRow(); row <= lastRow; row++)
             {
                 int lastColumn = this._range.GetColumnEnd();
                 for (int column = this._range.FirstColumn(); column <= lastColumn; column++)
                 {
-                    if (this._range.GetCell(row, column).GetProperties().Caption != caption)
+                    if (this._range.GetCell(row, column).Properties().Caption != caption)
                         return null;
                 }
             }
@@ -353,10 +353,10 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         {
             // Tags follow the same rule as Target: the first cell's array counts only when
             // captions are common and match it.
-            string[] tags = this._range.GetCells()[0].GetProperties().Tags;
+            string[] tags = this._range.GetCells()[0].Properties().Tags;
             if (tags == null)
                 return null;
-            if (this.Caption == this._range.GetCells()[0].GetProperties().Caption)
+            if (this.Caption == this._range.GetCells()[0].Properties().Caption)
                 return tags;
             return null;
         }

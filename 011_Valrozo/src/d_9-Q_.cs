@@ -19,6 +19,7 @@ internal enum Sign2 : int
 
 internal enum Pattern : int
 {
+	Mixed = -2,
 	Value0 = 0,
 	Value1 = 1,
 	Value2 = 2,
@@ -128,13 +129,18 @@ internal enum Tone : int
 
 internal interface ISheetItem : IStyledNode
 {
-	string Label { get; set; }
+	string Label();
+	void Label(string value);
 
-	bool IsEnabled { get; set; }
+	bool IsEnabled();
+	void IsEnabled(bool value);
 
-	int Sequence { get; set; }
+	int Sequence();
+	void Sequence(int value);
 
-	bool IsVisible { get; set; }
+	bool IsVisible();
+	void IsVisible(bool value);
 
-	int Weight { get; set; }
+	int Weight();
+	void Weight(int value);
 }
