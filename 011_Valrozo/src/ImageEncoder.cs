@@ -138,7 +138,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int i = 0; i < sheets.Count; i++)
         {
             SheetBase sheet = sheets.GetAt(i) as SheetBase;
-            ContainerNode container = frameEncoder.GetContainer(sheet);
+            ContainerNode container = frameEncoder.Create(sheet);
             if (container.CountNodes() == 0)
             {
                 continue;
@@ -298,7 +298,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int i = 0; i < sheets.Count; i++)
         {
             SheetBase sheet = sheets.GetAt(i) as SheetBase;
-            ContainerNode container = _frameEncoder.GetContainer(sheet);
+            ContainerNode container = _frameEncoder.Create(sheet);
             for (int j = 0; j < container.Count; j++)
             {
                 CaptureBuffer buffer = container[j] as CaptureBuffer;
@@ -383,7 +383,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int index = 0; index < sheets.Count; index++)
         {
             SheetBase sheet = sheets.GetAt(index) as SheetBase;
-            ContainerNode container = _frameEncoder.GetContainer(sheet);
+            ContainerNode container = _frameEncoder.Create(sheet);
             if (container != null && container.Count > 0)
             {
                 return true;

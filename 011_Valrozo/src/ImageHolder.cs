@@ -68,7 +68,7 @@ internal class ImageHolder : nb
 		this.z(233);
 	}
 
-	public override void WritePixels(SerializationContext context)
+	public override void Save(SerializationContext context)
 	{
 		this.p(true);
 		BitmapData bitmapData = this.bitmap.LockBits(new Rectangle(0, 0, this.bitmap.Width, this.bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
@@ -100,7 +100,7 @@ internal class ImageHolder : nb
 		this.wp = totalLength > this.e ? this.e : totalLength;
 		int headerEnd = this.WriteHeader();
 		this.a(headerEnd, pixels, 0, this.wp - headerEnd);
-		base.WritePixels(context);
+		base.Save(context);
 		if (totalLength > this.e)
 		{
 			int written = this.wp - headerEnd;
@@ -123,9 +123,9 @@ internal class ImageHolder : nb
 		return 8 + this.HeaderLength;
 	}
 
-	public override void BuildBitmap()
+	public override void Finish()
 	{
-		base.BuildBitmap();
+		base.Finish();
 		this.a8();
 		int stride = 3 * this.imageWidth;
 		int padding = stride % 4;

@@ -179,6 +179,68 @@ internal abstract class ItemBase : RecordBase2
 		return new Continuation(this);
 	}
 
+	#region The short names of the record kinds
+
+	/// <summary>The most data the first record holds.</summary>
+	internal int e
+	{
+		get { return this.GetMinimumSize(); }
+	}
+
+	internal new void p(bool value)
+	{
+		this.SetModified(value);
+	}
+
+	internal void a(int offset, byte[] data, int dataOffset, int count)
+	{
+		this.CopyToData(offset, data, dataOffset, count);
+	}
+
+	/// <summary>Writes a 16-bit value into the payload at <paramref name="offset"/>.</summary>
+	internal void a(int offset, ushort value)
+	{
+		this.EnsurePayload(offset + 2);
+		BitConverter.GetBytes(value).CopyTo(this.cqe, offset);
+	}
+
+	/// <summary>Writes a 32-bit value into the payload at <paramref name="offset"/>.</summary>
+	internal void g(int offset, int value)
+	{
+		this.EnsurePayload(offset + 4);
+		BitConverter.GetBytes(value).CopyTo(this.cqe, offset);
+	}
+
+	private void EnsurePayload(int length)
+	{
+		length = Math.Max(length, this.wp);
+		if (this.cqe == null || this.cqe.Length < length)
+		{
+			byte[] payload = new byte[length];
+			if (this.cqe != null)
+			{
+				this.cqe.CopyTo(payload, 0);
+			}
+			this.cqe = payload;
+		}
+	}
+
+	/// <summary>Makes the whole data (see <see cref="Finish"/>) the payload the kinds read.</summary>
+	internal void a8()
+	{
+		if (this.content != null)
+		{
+			this.cqe = this.content;
+		}
+	}
+
+	internal Continuation o()
+	{
+		return this.GetContinuation();
+	}
+
+	#endregion
+
 	protected object CreateCopy()
 	{
 		ItemBase copy = (ItemBase)base.Clone();
@@ -213,6 +275,16 @@ internal abstract class ItemBase : RecordBase2
 				offset += length;
 				count -= length;
 			}
+		}
+
+		internal void a(byte[] data, int offset, int count)
+		{
+			this.Append(data, offset, count);
+		}
+
+		internal int g()
+		{
+			return this.GetLength();
 		}
 
 		/// <summary>The payload length plus the CONTINUE records with their headers.</summary>

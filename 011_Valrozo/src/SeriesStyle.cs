@@ -70,6 +70,14 @@ internal class SeriesStyle : ICellStyle2, ICloneable
     int ICellStyle2.Rotation() => this.Spacing;
 
     bool ICellStyle2.EndCap() => this.IsEnabled;
+
+    void ICellStyle2.FillColor(Color value) => this.FillColor = value;
+
+    void ICellStyle2.Rotation(int value) => this.Rotation = value;
+
+    void ICellStyle2.Spacing(int value) => this.Spacing = value;
+
+    void ICellStyle2.IsEnabled(bool value) => this.IsEnabled = value;
     #endregion
 
     #region 静态方法

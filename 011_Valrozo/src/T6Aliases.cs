@@ -1,2 +1,0 @@
-// The names that stand for one type in the XML readers.
-global using arw = PatternStyle;
