@@ -1,26 +1,28 @@
 using System;
 
 /// <summary>
-/// A subrecord of an OBJ record (ElementList2) [MS-XLS 2.4.181]: its type (ft), its length (cb) and its data.
+/// A subrecord of an OBJ record (<see cref="ElementList2"/>) [MS-XLS 2.4.181]: its type (ft), the
+/// length of its data (cb) and the data, kept as bytes.
 /// </summary>
 internal class Element2 : ICloneable
 {
-	private EventKind kind;
-	private ushort length;
+	protected EventKind kind;
+	protected ushort length;
 	protected byte[] data;
-
-	public Element2()
-	{
-		this.data = new byte[0];
-	}
 
 	public Element2(EventKind kind, ushort length, byte[] data)
 	{
 		this.kind = kind;
 		this.length = length;
-		this.data = data;
+		this.data = data ?? new byte[0];
 	}
 
+	protected Element2(EventKind kind, byte[] data)
+		: this(kind, (ushort)data.Length, data)
+	{
+	}
+
+	/// <summary>The subrecord type.</summary>
 	internal EventKind l()
 	{
 		return this.kind;
@@ -31,16 +33,24 @@ internal class Element2 : ICloneable
 		return this.length;
 	}
 
-	internal virtual int GetSize(SerializationContext context)
+	/// <summary>The written size: the 4-byte header and the data.</summary>
+	internal int GetSize(SerializationContext context)
 	{
-		return 4 + this.data.Length;
+		return 4 + this.GetData().Length;
 	}
 
-	internal virtual void Write(BinaryAccessor accessor, int offset)
+	internal void Write(BinaryAccessor accessor, int offset)
 	{
-		accessor.WriteUInt16(offset, (ushort)this.kind);
-		accessor.WriteUInt16(offset + 2, this.length);
-		accessor.WriteByteRange(offset + 4, this.data, 0, this.data.Length);
+		byte[] bytes = this.GetData();
+		accessor.WriteInt16(offset, (short)this.kind);
+		accessor.WriteInt16(offset + 2, (short)bytes.Length);
+		accessor.WriteByteRange(offset + 4, bytes, 0, bytes.Length);
+	}
+
+	/// <summary>The data as written.</summary>
+	protected virtual byte[] GetData()
+	{
+		return this.data;
 	}
 
 	public virtual object Clone()

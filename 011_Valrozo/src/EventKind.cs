@@ -29,7 +29,9 @@ internal enum EventKind
 	// The OBJ subrecord types [MS-XLS 2.5.x Ft*] that ElementList2 reads by name: ftEnd, ftNts, ftLbsData (whose
 	// length field does not count its data), ftCmo.
 	Status = Event0,
+	Shape = Event8,
 	Note = Event13,
 	Continue = Event19,
+	Key = Event19,
 	Line = Event21,
 }

@@ -1,7 +1,8 @@
-/// <summary>An OBJ subrecord that no class reads: kept as its bytes.</summary>
+/// <summary>An OBJ subrecord that is kept as read.</summary>
 internal class GenericElement : Element2
 {
-	public GenericElement(EventKind kind, ushort length, byte[] data) : base(kind, length, data)
+	public GenericElement(EventKind kind, ushort length, byte[] data)
+		: base(kind, length, data)
 	{
 	}
 }

@@ -118,14 +118,38 @@ namespace Valrozo.Documents.Xls
 			return record;
 		}
 
+		internal static Record Create(Record A_0, Stream A_1)
+		{
+			return Read(A_0, A_1);
+		}
+
+		internal static Record a(CommandId A_0)
+		{
+			return Create(A_0);
+		}
+
 		internal static Record Create(CommandId A_0)
 		{
 			Record result = (Record)prototypes[(int)A_0];
 			if (result != null)
 			{
 				result = (Record)result.Clone();
+				result.a(A_0);
 			}
 			return result;
+		}
+
+		/// <summary>The record type of a record made with its constructor: the id its kind is registered under.</summary>
+		internal static CommandId GetId(Record record)
+		{
+			foreach (DictionaryEntry entry in prototypes)
+			{
+				if (entry.Value.GetType() == record.GetType() && (int)entry.Key != 65535)
+				{
+					return (CommandId)(int)entry.Key;
+				}
+			}
+			return record.w();
 		}
 
 		private static void RegisterPrototypes()
