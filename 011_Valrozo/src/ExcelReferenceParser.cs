@@ -66,7 +66,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         }
         if (this.a5.d8())
             throw new ChartStateException(Module.Decode("", 16) + text);
-        this.a5.fw().c(text);
+        this.a5.fw().Find(text);
         return CreateWithContext(ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags)), text, this.a5);
     }
 
@@ -75,7 +75,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         int argumentCount;
         string name = this.ResolveIndexed(text, position);
         Document2 document = book;
-        int functionIndex = document.c9().a(name, out argumentCount);
+        int functionIndex = document.c9().IndexOfName(name, out argumentCount);
         return this.ParseCustomFunction(functionCode, text, position, functionIndex, argumentCount, book, sheet, sheetAliases, flags, row, column);
     }
 

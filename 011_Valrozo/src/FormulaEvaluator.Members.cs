@@ -192,6 +192,9 @@ internal partial class FormulaEvaluator : IDisposable
 
 	int StackCapacity() { return maxIterations; }
 
+	/// <summary>Starts a new calculation generation.</summary>
+	internal void w() { IncrementVersion(); }
+
 	#endregion
 
 	#region Contexts and references

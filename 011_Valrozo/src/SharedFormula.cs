@@ -40,10 +40,10 @@ internal class SharedFormula : ProxyWrapper, abo, IValueConverter
     {
         if (this.GetTargetProxy() == -1)
         {
-            return this.document.fw().a(this.GetFormulaIndex()).cb();
+            return this.document.fw().NotifyEntries(this.GetFormulaIndex()).cb();
         }
-        CacheNode node = this.document.c9().a(this.GetTargetProxy());
-        return node.ag().b(this.GetFormulaIndex()).l();
+        CacheNode node = this.document.c9()[this.GetTargetProxy()];
+        return node.GetNames()[this.GetFormulaIndex()].GetTargetProxy();
     }
 
     internal int GetFormulaIndex()

@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Xls
             hashtable = new Hashtable();
             while (columnNo < document.fw().Count)
             {
-                item = document.fw().a(columnNo);
+                item = document.fw().NotifyEntries(columnNo);
                 if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
                 {
                     hashtable.Add((item.fm() + "\n" + item.cb()).ToUpper(), item.fb().Replace("\n", ""));
@@ -50,7 +50,7 @@ namespace Valrozo.Documents.Xls
             string key = string.Format("{0},{1},{2}", rowNo, firstRecord, firstColunm);
             if (nodes.ContainsKey(key))
                 return;
-            CellNode node = new CellNode(firstRecord, firstColunm, grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm).b7());
+            CellNode node = new CellNode(firstRecord, firstColunm, grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm).ToFormulaString());
             nodes.Add(key, node);
             CellRange2 range = grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm) as CellRange2;
             if (range == null)
@@ -61,12 +61,12 @@ namespace Valrozo.Documents.Xls
                 if (tokens[index] is CellRef)
                 {
                     CellRef cellRef = (CellRef)tokens[index];
-                    int recordNo = cellRef.Row() + 1;
-                    int columnNo = cellRef.Column() + 1;
+                    int recordNo = cellRef.Row + 1;
+                    int columnNo = cellRef.Column + 1;
                     key = string.Format("{0},{1},{2}", rowNo, recordNo, columnNo);
                     if (nodes.ContainsKey(key))
                         continue;
-                    if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).b5() == null)
+                    if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).GetFormulaR1C1() == null)
                         continue;
                     this.CollectNodes(grid, rowNo, recordNo, columnNo, nodes);
                     node.Dependents()[key] = key;
@@ -81,7 +81,7 @@ namespace Valrozo.Documents.Xls
                             key = string.Format("{0},{1},{2}", rowNo, recordNo, columnNo);
                             if (nodes.ContainsKey(key))
                                 continue;
-                            if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).b5() == null)
+                            if (grid.Separator().GetRangeAccess().GetCell(recordNo, columnNo).GetFormulaR1C1() == null)
                                 continue;
                             node.Dependents()[key] = key;
                             this.CollectNodes(grid, rowNo, recordNo, columnNo, nodes);
@@ -93,14 +93,14 @@ namespace Valrozo.Documents.Xls
 
         internal void Recalculate(int index, string name)
         {
-            this.GetItems().a(index).SetAllowEdit(false);
-            this.GetItems().a(index).formatter.w();
-            SheetGrid grid = (SheetGrid)this.GetItems().a(index);
+            this.GetItems().GetItemAt(index).SetAllowEdit(false);
+            this.GetItems().GetItemAt(index).formatter.w();
+            SheetGrid grid = (SheetGrid)this.GetItems().GetItemAt(index);
             Dictionary<string, CellNode> nodes = new Dictionary<string, CellNode>();
-            int recordNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).dr();
+            int recordNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).FirstRow();
             while (recordNo1 <= grid.Separator().GetRangeAccess().GetCellByName(name).GetRowStart())
             {
-                int columnNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).dp();
+                int columnNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).FirstColumn();
                 for (; columnNo1 <= grid.Separator().GetRangeAccess().GetCellByName(name).GetColumnEnd(); ++columnNo1)
                 {
                     object obj;

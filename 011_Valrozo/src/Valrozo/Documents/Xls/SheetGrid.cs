@@ -35,7 +35,7 @@ namespace Valrozo.Documents.Xls
 
         public int RowCount()
         {
-            return this.Separator().a6().d2().GetLength(0);
+            return this.Separator().a6().GetRows().GetLength(0);
         }
 
         public int ColumnCount()
@@ -45,10 +45,10 @@ namespace Valrozo.Documents.Xls
 
         public override object GetCell(int firstRecord, int firstColunm)
         {
-            object cellValue = this.Separator().GetRangeByPoint(firstRecord, firstColunm).b7();
+            object cellValue = this.Separator().GetRangeByPoint(firstRecord, firstColunm).ToFormulaString();
             if (cellValue != null)
                 return cellValue.ToString();
-            cellValue = this.Separator().GetRangeByPoint(firstRecord, firstColunm).d7();
+            cellValue = this.Separator().GetRangeByPoint(firstRecord, firstColunm).GetValueText();
             if (cellValue == null)
                 return cellValue;
             return cellValue.ToString();
@@ -68,7 +68,7 @@ namespace Valrozo.Documents.Xls
                         "\t",
                         column.ToString(),
                         "\t",
-                        this.Separator().GetRangeByPoint(row, column).d7(),
+                        this.Separator().GetRangeByPoint(row, column).GetValueText(),
                         "\t"
                     }));
                 }
@@ -80,14 +80,14 @@ namespace Valrozo.Documents.Xls
                         "\t",
                         column.ToString(),
                         "\t",
-                        this.Separator().GetRangeByPoint(row, column).d7(),
+                        this.Separator().GetRangeByPoint(row, column).GetValueText(),
                         "\t"
                     }));
                 }
                 this.Separator().GetRangeByPoint(row, column).ApplyNumber(result);
             }
             else if (DateTime.TryParse(value.ToString(), out result1))
-                this.Separator().GetRangeByPoint(row, column).by(result1);
+                this.Separator().GetRangeByPoint(row, column).DateValue(result1);
             else
                 this.Separator().GetRangeByPoint(row, column).SetNameRecursive(value.ToString());
         }

@@ -56,7 +56,7 @@ namespace Valrozo.Documents.Xls
 		private CellRange GetCell()
 		{
 			CellRange range = options.h();
-			return range.ed().t(range.GetRowStart(), range.FirstColumn() + offset - 1);
+			return range.GetWorksheet().t(range.GetRowStart(), range.FirstColumn() + offset - 1);
 		}
 
 		public Operation GetOperation()
@@ -68,18 +68,18 @@ namespace Valrozo.Documents.Xls
 		{
 			operation = value;
 			CellRange cell;
-			Document2 document = (cell = GetCell()).ed().hl();
+			Document2 document = (cell = GetCell()).GetWorksheet().hl();
 			string text = document.cf();
 			if (value != 0)
 			{
 				bool previous = document.d8();
 				document.g(false);
-				cell.b6(string.Format(Module.Decode("", 14), (int)value, text, rangeName));
+				cell.SetFormulaR1C1(string.Format(Module.Decode("", 14), (int)value, text, rangeName));
 				document.g(previous);
 			}
 			else
 			{
-				cell.d8(string.Empty);
+				cell.SetValueText(string.Empty);
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace Valrozo.Documents.Xls
 		public void SetCustomValue(string value)
 		{
 			customValue = value;
-			GetCell().d8(value);
+			GetCell().SetValueText(value);
 		}
 	}
 }
