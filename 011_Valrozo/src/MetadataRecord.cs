@@ -238,7 +238,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
             key = accessor.ReadFixedString(ref position, keyLength);
         }
 
-        if (FlagZeroFive2 && key.Length == 1 && key[0] < KeyNames.Length)
+        if (FlagZeroFive2() && key.Length == 1 && key[0] < KeyNames.Length)
         {
             key = KeyNames[key[0]];
         }

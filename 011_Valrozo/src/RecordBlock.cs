@@ -77,7 +77,27 @@ internal class RecordBlock : RecordBase, CellAddress, INamed {
     }
 
     int CellAddress.LeftValue() {
+        return Format();
+    }
+
+    int CellAddress.RightValue() {
         return Revision();
+    }
+
+    void CellAddress.ShortValue(ushort value) {
+        SetChecksum(value);
+    }
+
+    RecordKind2 CellAddress.Kind() {
+        return GetKind();
+    }
+
+    RecordKind2 CellAddress.ek() {
+        return GetKind();
+    }
+
+    RecordKind2 CellAddress.GetKind() {
+        return GetKind();
     }
 
     public void SetRevision(int value) {

@@ -302,7 +302,7 @@ internal class RecordFactory2
 		else if (RecordFactory2.prototypes.ContainsKey(0))
 		{
 			BlobRecord blob = (BlobRecord)RecordFactory2.prototypes[0];
-			blob.Position = id;
+			blob.Position(id);
 			cloneable = blob;
 		}
 		if (cloneable == null)

@@ -146,7 +146,7 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
         }
     }
 
-    void IWorksheetCollection.a(CellAddress cell)
+    void IWorksheetCollection.Append(CellAddress cell)
     {
         Merge(cell);
     }
@@ -166,8 +166,8 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
             throw new ArgumentOutOfRangeException("");
         }
 
-        s = cell.e();
-        t = cell.g();
+        s = cell.RightValue();
+        t = cell.LeftValue();
         u = cell.ShortValue();
 
         if (entries == null || entries.Count == 0) // this is the first cell
@@ -178,8 +178,8 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
             }
             PackedEntry w = ToEntry((FloatingValue)cell);
             entries.Add(w);
-            leftValue = cell.g(); // set the XFIndex.
-            lastColumn = rightValue = cell.e(); // set the lastColumnIndex to the same column value.
+            leftValue = cell.LeftValue(); // set the XFIndex.
+            lastColumn = rightValue = cell.RightValue(); // set the lastColumnIndex to the same column value.
             return;
         }
 
@@ -342,7 +342,7 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
         return tmp;
     }
 
-    CellAddress[] IWorksheetCollection.a(int column)
+    CellAddress[] IWorksheetCollection.GetAddresses(int column)
     {
         return Split(column);
     }

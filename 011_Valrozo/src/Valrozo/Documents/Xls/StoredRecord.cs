@@ -91,7 +91,7 @@ namespace Valrozo.Documents.Xls
 			return FormulaToken.AreEqual(other.tokens, tokens);
 		}
 
-		public override int GetMinSize()
+		internal override int GetMinSize()
 		{
 			return Top().GetHashCode() ^ Depth().GetHashCode() ^ Weight().GetHashCode() ^ Offset().GetHashCode();
 		}
