@@ -523,6 +523,15 @@ internal abstract class RecordBase2 : ICloneable
 		return index;
 	}
 
+	/// <summary>Writes <paramref name="text"/> as an XLUnicodeString (count, wide flag, UTF-16 characters) and moves the offset past it.</summary>
+	internal static void b(byte[] buffer, ref int offset, string text)
+	{
+		BitConverter.GetBytes((ushort)text.Length).CopyTo(buffer, offset);
+		buffer[offset + 2] = 1;
+		Encoding.Unicode.GetBytes(text, 0, text.Length, buffer, offset + 3);
+		offset += 3 + 2 * text.Length;
+	}
+
 	/// <summary>The length of a string written as an XLUnicodeString.</summary>
 	internal int a(string text, bool unicode)
 	{
