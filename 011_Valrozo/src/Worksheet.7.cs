@@ -178,7 +178,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                     double number = ((IMeasurable)cell).IsFraction();
                     int styleIndex = cell.ShortValue();
                     int formatIndex = workbook.Formats().GetFormat(styleIndex).NumberFormatIndex();
-                    SymbolEntry numberFormat = workbook.NumberFormats().GetFormat(formatIndex);
+                    SymbolEntry numberFormat = workbook.NumberFormats().GetByIndex(formatIndex);
                     if (numberFormat.Metadata() == Level.Empty2)
                         value = DateTime.FromOADate(number);
                     else
