@@ -59,6 +59,9 @@ internal class TableColumnsElement : CompositeSchemaElement {
         get => (UIntValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+
+    /// <summary>Count under the converter's spelling.</summary>
+    public void a(UIntValue value) { Count = value; }
 }
 
 /// <summary>
@@ -81,7 +84,7 @@ internal class Extension : CompositeSchemaElement {
         ns == 0 && name == "uri" ? new StringValue() : base.CreateAttributeElement(ns, name);
 
     internal override XmlNode CreateChildElement(byte ns, string name) =>
-        ((ns == 53) && (name == "table")) ? new Table() : null;
+        ((ns == 53) && (name == "table")) ? new X14TableElement() : null;
 
     internal override bool IsSupportedIn(Options options) =>
         (3 & (int)options) > 0;

@@ -71,6 +71,7 @@ internal class CellElement : CompositeSchemaElement
             switch (localName)
             {
                 case "f": return new CellFormulaElement();
+                case "is": return new InlineStringNode();
                 case "v": return new CellValueElement();
             }
         }

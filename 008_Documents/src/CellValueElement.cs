@@ -4,8 +4,8 @@
 /// </summary>
 internal class CellValueElement : OpenXmlLeafTextElement
 {
-    private static readonly string[] attributeNames = {  };
-    private static readonly byte[] attributeNamespaces = {  };
+    private static readonly string[] attributeNames = { "space" };
+    private static readonly byte[] attributeNamespaces = { 1 };
 
     public CellValueElement()
     {
@@ -36,8 +36,35 @@ internal class CellValueElement : OpenXmlLeafTextElement
         get { return attributeNamespaces; }
     }
 
+    internal override ChildElement CreateChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 1 && localName == "space")
+        {
+            return new EnumConverter<ColumnWidthMode>();
+        }
+        return base.CreateChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<CellValueElement>(deep);
+    }
+
+    /// <summary>Sets the text.</summary>
+    public void b(string text)
+    {
+        this.SetText(text);
+    }
+
+    /// <summary>The text.</summary>
+    public string x()
+    {
+        return this.Text;
+    }
+
+    /// <summary>Sets xml:space.</summary>
+    public void a(EnumConverter<ColumnWidthMode> value)
+    {
+        this.Attributes[0] = value;
     }
 }

@@ -1,12 +1,8 @@
 /// <summary>
-/// The colBreaks element (ColumnBreaks of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
+/// The colBreaks element (ColumnBreaks of SpreadsheetML, namespace 22).
 /// </summary>
-internal class ColBreaksElement : CompositeSchemaElement
+internal class ColBreaksElement : PageBreakBase
 {
-    private static readonly string[] attributeNames = { "count", "manualBreakCount" };
-    private static readonly byte[] attributeNamespaces = { 0, 0 };
-
     public ColBreaksElement()
     {
     }
@@ -29,36 +25,6 @@ internal class ColBreaksElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "colBreaks"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 22; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
-    {
-        for (int i = 0; i < attributeNames.Length; i++)
-        {
-            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
-            {
-                switch (i)
-                {
-                    case 0: case 1: return new UIntValue();
-                }
-            }
-        }
-        return base.CreateAttribute(namespaceId, localName);
     }
 
     public override XmlNode CloneNode(bool deep)

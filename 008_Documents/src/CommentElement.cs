@@ -6,6 +6,8 @@ internal class CommentElement : CompositeSchemaElement
 {
     private static readonly string[] attributeNames = { "ref", "authorId", "guid", "shapeId" };
     private static readonly byte[] attributeNamespaces = { 0, 0, 0, 0 };
+    private static readonly string[] childNames = { "text", "commentPr" };
+    private static readonly byte[] childNamespaces = { 22, 22 };
 
     public CommentElement()
     {
@@ -44,6 +46,16 @@ internal class CommentElement : CompositeSchemaElement
     internal override byte[] AttributeFlags
     {
         get { return attributeNamespaces; }
+    }
+
+    internal override string[] ChildNames
+    {
+        get { return childNames; }
+    }
+
+    internal override byte[] ChildKinds
+    {
+        get { return childNamespaces; }
     }
 
     internal override ChildElement CreateAttribute(byte namespaceId, string localName)
@@ -106,5 +118,17 @@ internal class CommentElement : CompositeSchemaElement
     {
         get { return this.Attributes[3] as UIntValue; }
         set { this.Attributes[3] = value; }
+    }
+
+    public RichTextElement CommentText
+    {
+        get { return this.GetElement<RichTextElement>(0); }
+        set { this.SetElement(0, value); }
+    }
+
+    public CommentPropertiesElement CommentProperties
+    {
+        get { return this.GetElement<CommentPropertiesElement>(1); }
+        set { this.SetElement(1, value); }
     }
 }

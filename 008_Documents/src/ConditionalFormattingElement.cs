@@ -105,4 +105,11 @@ internal class ConditionalFormattingElement : CompositeSchemaElement
         get { return (ElementList<StringValue>)GetAttributes()[1]; }
         set { GetAttributes()[1] = value; }
     }
+
+    /// <summary>SqRef under the name the converter uses.</summary>
+    public ElementList<StringValue> SequenceOfReferences
+    {
+        get { return this.SqRef; }
+        set { this.SqRef = value; }
+    }
 }

@@ -173,6 +173,13 @@ internal class ConditionalFormattingRuleElement : CompositeSchemaElement
         set { GetAttributes()[1] = value; }
     }
 
+    /// <summary>DxfId under the name the converter uses.</summary>
+    public UIntValue FormatId
+    {
+        get { return this.DxfId; }
+        set { this.DxfId = value; }
+    }
+
     public override string ElementName
     {
         get { return "cfRule"; }

@@ -26,6 +26,18 @@ internal class RichTextTextXml : OpenXmlLeafTextElement {
     internal override int TypeId => 11150;
     public override string LocalName => "t";
     internal override byte NamespaceIndex => 22;
+
+    // xml:space (namespace 1) is the one attribute; it keeps leading and trailing spaces.
+    private static byte[] _spaceNamespaces = new byte[] { 1 };
+    private static string[] _spaceAttributes = new string[] { "space" };
+
+    internal override byte[] AttributeFlags => _spaceNamespaces;
+    internal override string[] AttributeNames => _spaceAttributes;
+
+    internal override ChildElement CreateChild(byte ns, string name) =>
+        ns == 1 && name == "space" ? new EnumConverter<ColumnWidthMode>() : base.CreateChild(ns, name);
+
+    public void SetSpace(EnumConverter<ColumnWidthMode> value) => GetAttributeValues()[0] = value;
 }
 
 /// <summary>

@@ -60,6 +60,12 @@ internal class EnumConverter<T> : SimpleValue<T> where T : struct
         return new EnumConverter<T>(value);
     }
 
+    /// <summary>Sets the value (the converters' setter spelling).</summary>
+    public void c(T value)
+    {
+        this.SetValue(value);
+    }
+
     private static void BuildTables()
     {
         if (byToken != null)

@@ -68,6 +68,10 @@ internal class FilterColumnElement : CompositeSchemaElement
         {
             switch (localName)
             {
+                case "customFilters": return new CustomFiltersElement();
+                case "dynamicFilter": return new DynamicFilter2();
+                case "filters": return new FiltersElement();
+                case "iconFilter": return new IconFilterElement();
                 case "top10": return new Top10Element();
             }
         }

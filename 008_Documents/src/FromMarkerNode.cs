@@ -1,12 +1,8 @@
 /// <summary>
-/// The from element (FromMarker of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
+/// The from element (the start marker of a sheet object anchor, namespace 22).
 /// </summary>
-internal class FromMarkerNode : CompositeSchemaElement
+internal class FromMarkerNode : MarkerBase
 {
-    private static readonly string[] attributeNames = {  };
-    private static readonly byte[] attributeNamespaces = {  };
-
     public FromMarkerNode()
     {
     }
@@ -29,21 +25,6 @@ internal class FromMarkerNode : CompositeSchemaElement
     public override string ElementName
     {
         get { return "from"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 22; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -54,7 +54,7 @@ internal class GradientFillElement2 : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: return new StringValue();
+                    case 0: return new EnumConverter<InterpolationKind>();
                     case 1: case 2: case 3: case 4: case 5: return new DoubleValue2();
                 }
             }
@@ -110,9 +110,15 @@ internal class GradientFillElement2 : CompositeSchemaElement
     }
 
     /// <summary>The type attribute.</summary>
-    public StringValue a()
+    public EnumConverter<InterpolationKind> a()
     {
-        return this.Attributes[0] as StringValue;
+        return this.Attributes[0] as EnumConverter<InterpolationKind>;
+    }
+
+    /// <summary>Sets type.</summary>
+    public void a(EnumConverter<InterpolationKind> value)
+    {
+        this.Attributes[0] = value;
     }
 
     /// <summary>The degree attribute.</summary>

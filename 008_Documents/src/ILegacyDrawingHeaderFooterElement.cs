@@ -65,4 +65,16 @@ internal class ILegacyDrawingHeaderFooterElement : CompositeSchemaElement
     {
         return this.CloneElement<ILegacyDrawingHeaderFooterElement>(deep);
     }
+
+    /// <summary>Sets id.</summary>
+    public void a(StringValue value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The id attribute.</summary>
+    public StringValue a()
+    {
+        return this.Attributes[0] as StringValue;
+    }
 }

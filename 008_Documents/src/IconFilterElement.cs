@@ -1,34 +1,19 @@
 /// <summary>
-/// The top10 element (Top10 of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
+/// The iconFilter element (IconFilter of SpreadsheetML, namespace 22): the icon set and the icon
+/// index a filter column matches.
 /// </summary>
-internal class IconFilterElement : CompositeSchemaElement
+internal class IconFilterElement : ContainerElement
 {
-    private static readonly string[] attributeNames = { "top", "percent", "val", "filterVal" };
-    private static readonly byte[] attributeNamespaces = { 0, 0, 0, 0 };
+    private static readonly string[] attributeNames = { "iconSet", "iconId" };
+    private static readonly byte[] attributeNamespaces = { 0, 0 };
 
     public IconFilterElement()
     {
     }
 
-    public IconFilterElement(params XmlNode[] children)
-        : base(children)
-    {
-    }
-
-    public IconFilterElement(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
-    {
-    }
-
-    public IconFilterElement(string outerXml)
-        : base(outerXml)
-    {
-    }
-
     public override string ElementName
     {
-        get { return "top10"; }
+        get { return "iconFilter"; }
     }
 
     internal override byte NamespaceId
@@ -46,7 +31,7 @@ internal class IconFilterElement : CompositeSchemaElement
         get { return attributeNamespaces; }
     }
 
-    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    internal override ChildElement CreateChild(byte namespaceId, string localName)
     {
         for (int i = 0; i < attributeNames.Length; i++)
         {
@@ -54,12 +39,12 @@ internal class IconFilterElement : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: case 1: return new BoolValue();
-                    case 2: case 3: return new DoubleValue2();
+                    case 0: return new EnumConverter<IconSetType3>();
+                    case 1: return new UIntValue();
                 }
             }
         }
-        return base.CreateAttribute(namespaceId, localName);
+        return base.CreateChild(namespaceId, localName);
     }
 
     public override XmlNode CloneNode(bool deep)
@@ -67,15 +52,27 @@ internal class IconFilterElement : CompositeSchemaElement
         return this.CloneElement<IconFilterElement>(deep);
     }
 
-    /// <summary>The top attribute.</summary>
-    public BoolValue a()
+    /// <summary>Sets iconId.</summary>
+    public void a(UIntValue value)
     {
-        return this.Attributes[0] as BoolValue;
+        this.Attributes[1] = value;
     }
 
-    /// <summary>The val attribute.</summary>
-    public DoubleValue2 b()
+    /// <summary>Sets iconSet.</summary>
+    public void a(EnumConverter<IconSetType3> value)
     {
-        return this.Attributes[2] as DoubleValue2;
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The iconId attribute.</summary>
+    public UIntValue a()
+    {
+        return this.Attributes[1] as UIntValue;
+    }
+
+    /// <summary>The iconSet attribute.</summary>
+    public EnumConverter<IconSetType3> b()
+    {
+        return this.Attributes[0] as EnumConverter<IconSetType3>;
     }
 }

@@ -1,12 +1,8 @@
 /// <summary>
-/// The to element (ToMarker of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
+/// The to element (the end marker of a sheet object anchor, namespace 22).
 /// </summary>
-internal class MarkerElement : CompositeSchemaElement
+internal class MarkerElement : MarkerBase
 {
-    private static readonly string[] attributeNames = {  };
-    private static readonly byte[] attributeNamespaces = {  };
-
     public MarkerElement()
     {
     }
@@ -29,34 +25,6 @@ internal class MarkerElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "to"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 22; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
-    {
-        if (namespaceId == 22)
-        {
-            switch (localName)
-            {
-                case "col": return new MarkerColumnIndex();
-                case "row": return new MarkerRowIndex();
-            }
-        }
-        return base.CreateNamespacedChild(namespaceId, localName);
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -1,28 +1,14 @@
 /// <summary>
-/// The row element (ExternalRow of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
+/// The row element (the row index of a marker, namespace 18): its text is the value.
 /// </summary>
-internal class MarkerRowIndex : CompositeSchemaElement
+internal class MarkerRowIndex : OpenXmlLeafTextElement
 {
-    private static readonly string[] attributeNames = { "r" };
-    private static readonly byte[] attributeNamespaces = { 0 };
-
     public MarkerRowIndex()
     {
     }
 
-    public MarkerRowIndex(params XmlNode[] children)
-        : base(children)
-    {
-    }
-
-    public MarkerRowIndex(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
-    {
-    }
-
-    public MarkerRowIndex(string outerXml)
-        : base(outerXml)
+    public MarkerRowIndex(string text)
+        : base(text)
     {
     }
 
@@ -33,32 +19,7 @@ internal class MarkerRowIndex : CompositeSchemaElement
 
     internal override byte NamespaceId
     {
-        get { return 22; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
-    {
-        for (int i = 0; i < attributeNames.Length; i++)
-        {
-            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
-            {
-                switch (i)
-                {
-                    case 0: return new UIntValue();
-                }
-            }
-        }
-        return base.CreateAttribute(namespaceId, localName);
+        get { return 18; }
     }
 
     public override XmlNode CloneNode(bool deep)

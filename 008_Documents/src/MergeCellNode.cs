@@ -63,4 +63,15 @@ class MergeCellNode : ContainerElement
 
 	private static byte[] __attrPrefixes = { (byte)0 };
 	private static string[] __attrLocalNames = { "ref" };
+
+	/// <summary>Reference under the converter's spellings.</summary>
+	public void a(StringValue value)
+	{
+		this.Reference = value;
+	}
+
+	public StringValue a()
+	{
+		return this.Reference;
+	}
 }

@@ -95,4 +95,10 @@ class MergeCellsElement : CompositeSchemaElement
 
 	private static byte[] __attrPrefixes = { (byte)0 };
 	private static string[] __attrLocalNames = { "count" };
+
+	/// <summary>Count under the converter's spelling.</summary>
+	public void a(UIntValue value)
+	{
+		this.Count = value;
+	}
 }

@@ -54,7 +54,7 @@ internal class RgbColorNode : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: return new StringValue();
+                    case 0: return new CellFormatElement();
                 }
             }
         }
@@ -66,9 +66,15 @@ internal class RgbColorNode : CompositeSchemaElement
         return this.CloneElement<RgbColorNode>(deep);
     }
 
-    /// <summary>The rgb attribute.</summary>
-    public StringValue a()
+    /// <summary>Sets rgb (ARGB hex).</summary>
+    public void a(CellFormatElement value)
     {
-        return this.Attributes[0] as StringValue;
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The rgb attribute.</summary>
+    public CellFormatElement a()
+    {
+        return this.Attributes[0] as CellFormatElement;
     }
 }

@@ -85,21 +85,21 @@ internal class ScenariosElement : CompositeSchemaElement
         this.Attributes[2] = value;
     }
 
-    /// <summary>The show attribute.</summary>
-    public UIntValue a()
+    /// <summary>The sqref attribute.</summary>
+    public ElementList<StringValue> a()
     {
-        return this.Attributes[1] as UIntValue;
+        return this.Attributes[2] as ElementList<StringValue>;
+    }
+
+    /// <summary>The current attribute.</summary>
+    public UIntValue b()
+    {
+        return this.Attributes[0] as UIntValue;
     }
 
     /// <summary>The show attribute.</summary>
     public UIntValue c()
     {
         return this.Attributes[1] as UIntValue;
-    }
-
-    /// <summary>The sqref attribute.</summary>
-    public ElementList<StringValue> b()
-    {
-        return this.Attributes[2] as ElementList<StringValue>;
     }
 }

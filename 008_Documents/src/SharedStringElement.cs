@@ -1,30 +1,29 @@
-/// <summary>
-/// The si element (SharedStringItem of SpreadsheetML, namespace 22); its attribute
-/// accessors carry the converters' names.
-/// </summary>
-internal class SharedStringElement : CompositeSchemaElement
-{
-    private static readonly string[] attributeNames = {  };
-    private static readonly byte[] attributeNamespaces = {  };
+using System.Collections.Generic;
 
+/// <summary>
+/// The si element: one shared string (text, runs and phonetic runs, as RichTextBase builds
+/// them).
+/// </summary>
+internal class SharedStringElement : RichTextBase
+{
     public SharedStringElement()
     {
     }
 
-    public SharedStringElement(params XmlNode[] children)
-        : base(children)
+    public SharedStringElement(IEnumerable<XmlNode> childElements) : base(childElements)
     {
     }
 
-    public SharedStringElement(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
+    public SharedStringElement(string outerXml) : base(outerXml)
     {
     }
 
-    public SharedStringElement(string outerXml)
-        : base(outerXml)
+    public SharedStringElement(params XmlNode[] childElements) : base(childElements)
     {
     }
+
+    public override XmlNode CloneElement(bool deep)
+         => CloneImpl<SharedStringElement>(deep);
 
     public override string ElementName
     {
@@ -34,20 +33,5 @@ internal class SharedStringElement : CompositeSchemaElement
     internal override byte NamespaceId
     {
         get { return 22; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    public override XmlNode CloneNode(bool deep)
-    {
-        return this.CloneElement<SharedStringElement>(deep);
     }
 }

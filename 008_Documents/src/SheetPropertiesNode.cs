@@ -69,6 +69,7 @@ internal class SheetPropertiesNode : CompositeSchemaElement
             switch (localName)
             {
                 case "outlinePr": return new OutlinePropertiesNode();
+                case "pageSetUpPr": return new PageSetupNode();
                 case "tabColor": return new TabColorNode();
             }
         }

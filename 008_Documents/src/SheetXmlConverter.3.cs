@@ -523,7 +523,7 @@ internal partial class SheetXmlConverter
         }
         if (element.c() != null && element.c().au())
         {
-            options.SetLocked(new int?(element.c().a()));
+            options.SetZoom(new int?(element.c().a()));
         }
     }
 
@@ -617,11 +617,11 @@ internal partial class SheetXmlConverter
         }
         if (element.s() != null && element.s().au())
         {
-            options.SetBorderSpec(new uint?(element.s().a()));
+            options.SetIndent(new uint?(element.s().a()));
         }
         if (element.q() != null && element.q().au())
         {
-            options.SetBorderSpec(new Mode3?((Mode3)element.q().a()));
+            options.SetFillPattern(new Mode3?((Mode3)element.q().a()));
         }
         if (element.n() != null && element.n().au())
         {
@@ -633,11 +633,11 @@ internal partial class SheetXmlConverter
         }
         if (element.t() != null && element.t().au())
         {
-            options.SetItalic(new uint?(element.t().a()));
+            options.SetRotation(new uint?(element.t().a()));
         }
         if (element.j() != null && element.j().au())
         {
-            options.SetBorderSpec(new bool?(element.j().a()));
+            options.SetStrikethrough(new bool?(element.j().a()));
         }
         if (element.g() != null && element.g().au())
         {
@@ -653,11 +653,11 @@ internal partial class SheetXmlConverter
         }
         if (element.c() != null && element.c().au())
         {
-            options.SetBold(new uint?(element.c().a()));
+            options.SetPrecision(new uint?(element.c().a()));
         }
         if (element.b() != null && element.b().au())
         {
-            options.SetBorderSpec(new double?(element.b().a()));
+            options.SetScale(new double?(element.b().a()));
         }
         if (element.o() != null && element.o().au())
         {

@@ -202,7 +202,7 @@ internal partial class SheetXmlConverter {
             formula.SetVisible(new System.Nullable<bool>(element.a().a()));
         }
         if (element.u() != null && element.u().au()) {
-            formula.SetCategory(new System.Nullable<bool>(element.u().a()));
+            formula.SetEnabled(new System.Nullable<bool>(element.u().a()));
         }
         if (element.q() != null && element.q().au()) {
             formula.SetRequired(new System.Nullable<bool>(element.q().a()));
@@ -214,7 +214,7 @@ internal partial class SheetXmlConverter {
             formula.SetSelected(new System.Nullable<bool>(element.s().a()));
         }
         if (element.g() != null && element.g().au()) {
-            formula.SetCategory(new System.Nullable<Quadrant3>((Quadrant3)element.g().a()));
+            formula.SetFieldKind(new System.Nullable<Quadrant3>((Quadrant3)element.g().a()));
         }
         if (element.n() != null && element.n().au()) {
             formula.SetHidden(new System.Nullable<bool>(element.n().a()));
@@ -232,7 +232,7 @@ internal partial class SheetXmlConverter {
             formula.SetTooltip(element.p().a());
         }
         if (element.t() != null && element.t().au()) {
-            formula.SetCategory(new System.Nullable<int>((int)element.t().a()));
+            formula.SetPriority(new System.Nullable<int>((int)element.t().a()));
         }
         if (element.r() != null && element.r().au()) {
             formula.SetCategory(new System.Nullable<Toggle>((Toggle)element.r().a()));

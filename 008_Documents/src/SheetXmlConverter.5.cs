@@ -379,7 +379,7 @@ internal partial class SheetXmlConverter
         }
         if (fromComment.Wrapped != null && fromComment.Wrapped.HasValue)
         {
-            toModel.SetHorizontalAlignment(new bool?(fromComment.Wrapped.Value));
+            toModel.SetWrapped(new bool?(fromComment.Wrapped.Value));
         }
         if (fromComment.HorizontalAlignment != null && fromComment.HorizontalAlignment.HasValue)
         {
@@ -387,7 +387,7 @@ internal partial class SheetXmlConverter
         }
         if (fromComment.VerticalAlignment != null && fromComment.VerticalAlignment.HasValue)
         {
-            toModel.SetHorizontalAlignment(new TextVerticalAlignmentType?((TextVerticalAlignmentType)fromComment.VerticalAlignment.Value));
+            toModel.SetVerticalAlignment(new TextVerticalAlignmentType?((TextVerticalAlignmentType)fromComment.VerticalAlignment.Value));
         }
         if (fromComment.Justified != null && fromComment.Justified.HasValue)
         {

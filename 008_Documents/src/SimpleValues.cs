@@ -1040,6 +1040,12 @@ internal class StringValue : ChildElement
         return new StringValue(value);
     }
 
+    /// <summary>The text of a value (the converters' static reading spelling).</summary>
+    public static string b(StringValue value)
+    {
+        return value.a();
+    }
+
     public static StringValue Create(string value)
     {
         return new StringValue(value);

@@ -41,4 +41,16 @@ internal class StyleReference
 	{
 		this.scheme = A_0;
 	}
+
+	/// <summary>The index setter under the spelling the converter uses.</summary>
+	public void Appearance(uint? A_0)
+	{
+		this.Index(A_0);
+	}
+
+	/// <summary>The scheme setter under the spelling the converter uses.</summary>
+	public void Appearance(Quarter? A_0)
+	{
+		this.Scheme(A_0);
+	}
 }

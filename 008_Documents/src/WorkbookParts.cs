@@ -199,6 +199,12 @@ internal class DrawingPart : ElementContainer2
     public DrawingAnchorsNode i() { return (DrawingAnchorsNode)this.Root; }
 
     public void a(DrawingAnchorsNode root) { this.Root = root; }
+
+    public DrawingAnchorsNode RootElement
+    {
+        get { return (DrawingAnchorsNode)this.Root; }
+        set { this.Root = value; }
+    }
 }
 
 /// <summary>A chart part.</summary>

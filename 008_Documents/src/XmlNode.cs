@@ -710,6 +710,21 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         this.InsertChild(value, position);
     }
 
+    /// <summary>
+    /// Puts a typed child at its place of the child name table, in place of an earlier child of
+    /// that place; a child the table does not name is appended.
+    /// </summary>
+    public void SetChild<T>(T node) where T : XmlNode
+    {
+        int index = this.ChildIndex(node);
+        if (index < 0)
+        {
+            this.AppendChild(node);
+            return;
+        }
+        this.SetElement(index, node);
+    }
+
     internal T a<T>(byte index) where T : XmlNode
     {
         return this.GetElement<T>(index);
@@ -1140,6 +1155,21 @@ internal static class NodeSpellings
     public static IEnumerable<XmlNode> ChildNodes(this XmlNode node)
     {
         return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> Children(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> GetChildNodes(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> GetChildElements(this XmlNode node)
+    {
+        return node.ChildElements;
     }
 
     public static bool IsNil(this XmlNode node)
