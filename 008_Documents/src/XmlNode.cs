@@ -246,14 +246,36 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         return this.Schema.LocalName;
     }
 
+    /// <summary>
+    /// True for the few element classes that serve the same content in more than one namespace
+    /// (spPr of a chart, a drawing shape or a theme): they stand in their parent's namespace.
+    /// </summary>
+    internal virtual bool FollowsParentNamespace
+    {
+        get { return false; }
+    }
+
+    /// <summary>The namespace the element stands in: its own, or its parent's (see above).</summary>
+    internal byte ContextNamespaceId
+    {
+        get
+        {
+            if (this.FollowsParentNamespace && this.parent != null)
+            {
+                return this.parent.ContextNamespaceId;
+            }
+            return this.Schema.NamespaceId;
+        }
+    }
+
     internal virtual string Prefix
     {
-        get { return NamespaceTable.GetPrefix(this.Schema.NamespaceId); }
+        get { return NamespaceTable.GetPrefix(this.ContextNamespaceId); }
     }
 
     internal virtual string NamespaceUri
     {
-        get { return NamespaceTable.GetUri(this.Schema.NamespaceId); }
+        get { return NamespaceTable.GetUri(this.ContextNamespaceId); }
     }
 
     #endregion
@@ -644,7 +666,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             return -1;
         }
         string localName = child.Schema.LocalName;
-        byte namespaceId = child.Schema.NamespaceId;
+        byte namespaceId = child.FollowsParentNamespace ? this.ContextNamespaceId : child.Schema.NamespaceId;
         for (int i = 0; i < names.Length; i++)
         {
             if (names[i] == localName && (namespaces == null || i >= namespaces.Length || namespaces[i] == namespaceId))

@@ -1,0 +1,116 @@
+/// <summary>
+/// The hslClr element (HslColor, namespace 10); its accessors carry the
+/// converters' names.
+/// </summary>
+internal class HslColorElement : CompositeSchemaElement
+{
+    private static readonly string[] attributeNames = { "hue", "sat", "lum" };
+    private static readonly byte[] attributeNamespaces = { 0, 0, 0 };
+    private static readonly string[] childNames = { "tint", "shade", "comp", "inv", "gray", "alpha", "alphaOff", "alphaMod", "hue", "hueOff", "hueMod", "sat", "satOff", "satMod", "lum", "lumOff", "lumMod", "red", "redOff", "redMod", "green", "greenOff", "greenMod", "blue", "blueOff", "blueMod", "gamma", "invGamma" };
+    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10 };
+
+    public HslColorElement()
+    {
+    }
+
+    public HslColorElement(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public HslColorElement(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public HslColorElement(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "hslClr"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 10; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override string[] ChildNames
+    {
+        get { return childNames; }
+    }
+
+    internal override byte[] ChildKinds
+    {
+        get { return childNamespaces; }
+    }
+
+    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: case 1: case 2: return new IntConverter();
+                }
+            }
+        }
+        return base.CreateAttribute(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<HslColorElement>(deep);
+    }
+
+    /// <summary>Sets hue.</summary>
+    public void a(IntConverter value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>Sets sat.</summary>
+    public void c(IntConverter value)
+    {
+        this.Attributes[1] = value;
+    }
+
+    /// <summary>Sets lum.</summary>
+    public void b(IntConverter value)
+    {
+        this.Attributes[2] = value;
+    }
+
+    /// <summary>The hue attribute.</summary>
+    public IntConverter b()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
+
+    /// <summary>The sat attribute.</summary>
+    public IntConverter a()
+    {
+        return this.Attributes[1] as IntConverter;
+    }
+
+    /// <summary>The lum attribute.</summary>
+    public IntConverter c()
+    {
+        return this.Attributes[2] as IntConverter;
+    }
+}

@@ -1,0 +1,99 @@
+/// <summary>
+/// The cNvPicPr element (NonVisualPictureDrawingProperties, namespace 18); its accessors carry the
+/// converters' names.
+/// </summary>
+internal class PictureDrawingPropertiesElement : CompositeSchemaElement
+{
+    private static readonly string[] attributeNames = { "preferRelativeResize" };
+    private static readonly byte[] attributeNamespaces = { 0 };
+    private static readonly string[] childNames = { "picLocks", "extLst" };
+    private static readonly byte[] childNamespaces = { 10, 10 };
+
+    public PictureDrawingPropertiesElement()
+    {
+    }
+
+    public PictureDrawingPropertiesElement(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public PictureDrawingPropertiesElement(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public PictureDrawingPropertiesElement(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "cNvPicPr"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 18; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override string[] ChildNames
+    {
+        get { return childNames; }
+    }
+
+    internal override byte[] ChildKinds
+    {
+        get { return childNamespaces; }
+    }
+
+    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: return new BoolValue();
+                }
+            }
+        }
+        return base.CreateAttribute(namespaceId, localName);
+    }
+
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "picLocks": return new FontStyleTarget();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<PictureDrawingPropertiesElement>(deep);
+    }
+
+    /// <summary>The preferRelativeResize attribute.</summary>
+    public BoolValue PreferRelativeResize
+    {
+        get { return this.Attributes[0] as BoolValue; }
+        set { this.Attributes[0] = value; }
+    }
+}

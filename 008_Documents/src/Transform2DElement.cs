@@ -1,0 +1,142 @@
+/// <summary>
+/// The xfrm element (Transform2D, namespace 10); its accessors carry the
+/// converters' names.
+/// </summary>
+internal class Transform2DElement : CompositeSchemaElement
+{
+    private static readonly string[] attributeNames = { "rot", "flipH", "flipV" };
+    private static readonly byte[] attributeNamespaces = { 0, 0, 0 };
+    private static readonly string[] childNames = { "off", "ext" };
+    private static readonly byte[] childNamespaces = { 10, 10 };
+
+    public Transform2DElement()
+    {
+    }
+
+    public Transform2DElement(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public Transform2DElement(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public Transform2DElement(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "xfrm"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 10; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override string[] ChildNames
+    {
+        get { return childNames; }
+    }
+
+    internal override byte[] ChildKinds
+    {
+        get { return childNamespaces; }
+    }
+
+    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: return new IntConverter();
+                    case 1: case 2: return new BoolValue();
+                }
+            }
+        }
+        return base.CreateAttribute(namespaceId, localName);
+    }
+
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "off": return new Point2DSource();
+                case "ext": return new Size2DXml();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<Transform2DElement>(deep);
+    }
+
+    /// <summary>Sets rot.</summary>
+    public void a(IntConverter value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>Sets flipH.</summary>
+    public void b(BoolValue value)
+    {
+        this.Attributes[1] = value;
+    }
+
+    /// <summary>Sets flipV.</summary>
+    public void a(BoolValue value)
+    {
+        this.Attributes[2] = value;
+    }
+
+    /// <summary>The rot attribute.</summary>
+    public IntConverter a()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
+
+    /// <summary>The flipH attribute.</summary>
+    public BoolValue g()
+    {
+        return this.Attributes[1] as BoolValue;
+    }
+
+    /// <summary>The flipV attribute.</summary>
+    public BoolValue c()
+    {
+        return this.Attributes[2] as BoolValue;
+    }
+
+    /// <summary>Sets the off child.</summary>
+    public void a(Point2DSource value)
+    {
+        this.SetElement(0, value);
+    }
+
+    /// <summary>Sets the ext child.</summary>
+    public void a(Size2DXml value)
+    {
+        this.SetElement(1, value);
+    }
+}
