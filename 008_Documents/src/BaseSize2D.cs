@@ -1,5 +1,5 @@
 /// <summary>
-/// Base of the elements that share the content of ChildExtents (namespace 10);
+/// Base of the elements that share the content of Extents (namespace 10);
 /// its accessors carry the converters' names.
 /// </summary>
 internal abstract class BaseSize2D : ContainerElement

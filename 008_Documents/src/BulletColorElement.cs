@@ -2,11 +2,8 @@
 /// The buClr element (BulletColor, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class BulletColorElement : CompositeSchemaElement
+internal class BulletColorElement : ColorChoiceBase
 {
-    private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "schemeClr", "prstClr" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10, 10 };
-
     public BulletColorElement()
     {
     }
@@ -29,21 +26,6 @@ internal class BulletColorElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "buClr"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -2,11 +2,8 @@
 /// The dk2 element (Dark2Color, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ColorContainerNode : CompositeSchemaElement
+internal class ColorContainerNode : ColorBase2
 {
-    private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "prstClr" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10 };
-
     public ColorContainerNode()
     {
     }
@@ -29,21 +26,6 @@ internal class ColorContainerNode : CompositeSchemaElement
     public override string ElementName
     {
         get { return "dk2"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

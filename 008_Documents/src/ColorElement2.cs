@@ -2,11 +2,8 @@
 /// The dk1 element (Dark1Color, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ColorElement2 : CompositeSchemaElement
+internal class ColorElement2 : ColorBase2
 {
-    private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "prstClr" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10 };
-
     public ColorElement2()
     {
     }
@@ -29,21 +26,6 @@ internal class ColorElement2 : CompositeSchemaElement
     public override string ElementName
     {
         get { return "dk1"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -2,11 +2,8 @@
 /// The fgClr element (ForegroundColor, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ColorModelTarget : CompositeSchemaElement
+internal class ColorModelTarget : ColorChoiceBase
 {
-    private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "schemeClr", "prstClr" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10, 10 };
-
     public ColorModelTarget()
     {
     }
@@ -29,21 +26,6 @@ internal class ColorModelTarget : CompositeSchemaElement
     public override string ElementName
     {
         get { return "fgClr"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -1107,7 +1107,7 @@ internal partial class DrawingMapper
 	/// The position is written as an integer exactly as stored, with no scaling or range check
 	/// applied here.
 	/// </summary>
-	public static void WriteGradientStop(Valrozo.Documents.Drawing.GradientStop source, GradientStopElement target)
+	public static void WriteGradientStop(Valrozo.Documents.Drawing.GradientStop source, GradientStopXml target)
 	{
 		if (source.Position.HasValue)
 		{
@@ -1124,7 +1124,7 @@ internal partial class DrawingMapper
 	/// A position is copied only when the attribute is present. The last color child sets
 	/// ColorModel.
 	/// </summary>
-	public static void ReadGradientStop(GradientStopElement source, Valrozo.Documents.Drawing.GradientStop target)
+	public static void ReadGradientStop(GradientStopXml source, Valrozo.Documents.Drawing.GradientStop target)
 	{
 		if (source.Position() != null && source.Position().HasValue())
 		{
@@ -1201,7 +1201,7 @@ internal partial class DrawingMapper
 	{
 		foreach (Valrozo.Documents.Drawing.GradientStop stop in source)
 		{
-			GradientStopElement gs = new GradientStopElement();
+			GradientStopXml gs = new GradientStopXml();
 
 			WriteGradientStop(stop, gs);
 
@@ -1223,7 +1223,7 @@ internal partial class DrawingMapper
 			{
 				Valrozo.Documents.Drawing.GradientStop gs = new Valrozo.Documents.Drawing.GradientStop();
 
-				ReadGradientStop((GradientStopElement)node, gs);
+				ReadGradientStop((GradientStopXml)node, gs);
 
 				target.Add(gs);
 			}

@@ -2,13 +2,8 @@
 /// The fillRef element (FillReference, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class FillRefElement : CompositeSchemaElement
+internal class FillRefElement : StyleMatrixRefElement
 {
-    private static readonly string[] attributeNames = { "idx" };
-    private static readonly byte[] attributeNamespaces = { 0 };
-    private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "schemeClr", "prstClr" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10, 10 };
-
     public FillRefElement()
     {
     }
@@ -31,46 +26,6 @@ internal class FillRefElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "fillRef"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
-    }
-
-    internal override ChildElement CreateAttribute(byte namespaceId, string localName)
-    {
-        for (int i = 0; i < attributeNames.Length; i++)
-        {
-            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
-            {
-                switch (i)
-                {
-                    case 0: return new UIntValue();
-                }
-            }
-        }
-        return base.CreateAttribute(namespaceId, localName);
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -39,7 +39,7 @@ internal class FlatTextNode : ContainerElement
             {
                 switch (i)
                 {
-                    case 0: return new LongConverter();
+                    case 0: return new LongConverter2();
                 }
             }
         }
@@ -49,5 +49,17 @@ internal class FlatTextNode : ContainerElement
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<FlatTextNode>(deep);
+    }
+
+    /// <summary>Sets z.</summary>
+    public void SetValueAttribute(LongConverter2 value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The z attribute.</summary>
+    public LongConverter2 ValueAttribute()
+    {
+        return this.Attributes[0] as LongConverter2;
     }
 }

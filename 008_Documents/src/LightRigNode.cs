@@ -120,4 +120,10 @@ internal class LightRigNode : CompositeSchemaElement
     {
         this.SetElement(0, value);
     }
+
+    /// <summary>The rot child.</summary>
+    public RotationNode b()
+    {
+        return this.GetElement<RotationNode>(0);
+    }
 }

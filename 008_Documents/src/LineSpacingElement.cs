@@ -2,11 +2,8 @@
 /// The lnSpc element (LineSpacing, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class LineSpacingElement : CompositeSchemaElement
+internal class LineSpacingElement : SpacingElement
 {
-    private static readonly string[] childNames = { "spcPct", "spcPts" };
-    private static readonly byte[] childNamespaces = { 10, 10 };
-
     public LineSpacingElement()
     {
     }
@@ -29,21 +26,6 @@ internal class LineSpacingElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "lnSpc"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

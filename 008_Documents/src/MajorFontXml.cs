@@ -2,11 +2,8 @@
 /// The majorFont element (MajorFont, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class MajorFontXml : CompositeSchemaElement
+internal class MajorFontXml : FontCollectionXml
 {
-    private static readonly string[] childNames = { "latin", "ea", "cs", "font", "extLst" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10 };
-
     public MajorFontXml()
     {
     }
@@ -29,21 +26,6 @@ internal class MajorFontXml : CompositeSchemaElement
     public override string ElementName
     {
         get { return "majorFont"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

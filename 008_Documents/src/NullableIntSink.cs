@@ -2,11 +2,8 @@
 /// The tint element (Tint, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class NullableIntSink : ContainerElement
+internal class NullableIntSink : NullableIntTarget
 {
-    private static readonly string[] attributeNames = { "val" };
-    private static readonly byte[] attributeNamespaces = { 0 };
-
     public NullableIntSink()
     {
     }
@@ -16,50 +13,8 @@ internal class NullableIntSink : ContainerElement
         get { return "tint"; }
     }
 
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override ChildElement CreateChild(byte namespaceId, string localName)
-    {
-        for (int i = 0; i < attributeNames.Length; i++)
-        {
-            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
-            {
-                switch (i)
-                {
-                    case 0: return new IntConverter();
-                }
-            }
-        }
-        return base.CreateChild(namespaceId, localName);
-    }
-
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<NullableIntSink>(deep);
-    }
-
-    /// <summary>Sets val.</summary>
-    public void a(IntConverter value)
-    {
-        this.Attributes[0] = value;
-    }
-
-    /// <summary>The val attribute.</summary>
-    public IntConverter a()
-    {
-        return this.Attributes[0] as IntConverter;
     }
 }

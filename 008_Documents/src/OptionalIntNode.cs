@@ -2,11 +2,8 @@
 /// The satMod element (SaturationModulation, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class OptionalIntNode : ContainerElement
+internal class OptionalIntNode : NullableIntTarget
 {
-    private static readonly string[] attributeNames = { "val" };
-    private static readonly byte[] attributeNamespaces = { 0 };
-
     public OptionalIntNode()
     {
     }
@@ -14,36 +11,6 @@ internal class OptionalIntNode : ContainerElement
     public override string ElementName
     {
         get { return "satMod"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] AttributeNames
-    {
-        get { return attributeNames; }
-    }
-
-    internal override byte[] AttributeFlags
-    {
-        get { return attributeNamespaces; }
-    }
-
-    internal override ChildElement CreateChild(byte namespaceId, string localName)
-    {
-        for (int i = 0; i < attributeNames.Length; i++)
-        {
-            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
-            {
-                switch (i)
-                {
-                    case 0: return new IntConverter();
-                }
-            }
-        }
-        return base.CreateChild(namespaceId, localName);
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -109,8 +109,8 @@ internal class PathGradientSource : CompositeSchemaElement
     }
 
     /// <summary>The fillToRect child.</summary>
-    public RectangleSource b()
+    public RectangleTarget b()
     {
-        return this.GetElement<RectangleSource>(0);
+        return this.GetElement<RectangleTarget>(0);
     }
 }

@@ -117,15 +117,21 @@ internal class PathSource : CompositeSchemaElement
     }
 
     /// <summary>The h attribute.</summary>
-    public LongConverter2 j()
+    public LongConverter2 b()
     {
         return this.Attributes[1] as LongConverter2;
     }
 
     /// <summary>The fill attribute.</summary>
-    public EnumConverter<ColorEffect> b()
+    public EnumConverter<ColorEffect> c()
     {
         return this.Attributes[2] as EnumConverter<ColorEffect>;
+    }
+
+    /// <summary>The stroke attribute.</summary>
+    public BoolValue j()
+    {
+        return this.Attributes[3] as BoolValue;
     }
 
     /// <summary>The extrusionOk attribute.</summary>

@@ -1,6 +1,6 @@
 /// <summary>
-/// The fillToRect element (FillToRectangle, namespace 10); its accessors carry the
-/// converters' names.
+/// The fillToRect element (FillToRectangle of DrawingML, namespace 10) with its edges kept as text;
+/// its accessors carry the converters' names.
 /// </summary>
 internal class RectangleSource : ContainerElement
 {
@@ -39,7 +39,7 @@ internal class RectangleSource : ContainerElement
             {
                 switch (i)
                 {
-                    case 0: case 1: case 2: case 3: return new IntConverter();
+                    case 0: case 1: case 2: case 3: return new StringValue();
                 }
             }
         }
@@ -51,27 +51,51 @@ internal class RectangleSource : ContainerElement
         return this.CloneElement<RectangleSource>(deep);
     }
 
-    /// <summary>The l attribute.</summary>
-    public IntConverter g()
+    /// <summary>Sets b.</summary>
+    public void d(StringValue value)
     {
-        return this.Attributes[0] as IntConverter;
+        this.Attributes[3] = value;
     }
 
-    /// <summary>The t attribute.</summary>
-    public IntConverter a()
+    /// <summary>Sets l.</summary>
+    public void b(StringValue value)
     {
-        return this.Attributes[1] as IntConverter;
+        this.Attributes[0] = value;
     }
 
-    /// <summary>The r attribute.</summary>
-    public IntConverter c()
+    /// <summary>Sets r.</summary>
+    public void c(StringValue value)
     {
-        return this.Attributes[2] as IntConverter;
+        this.Attributes[2] = value;
+    }
+
+    /// <summary>Sets t.</summary>
+    public void a(StringValue value)
+    {
+        this.Attributes[1] = value;
     }
 
     /// <summary>The b attribute.</summary>
-    public IntConverter b()
+    public StringValue b()
     {
-        return this.Attributes[3] as IntConverter;
+        return this.Attributes[3] as StringValue;
+    }
+
+    /// <summary>The l attribute.</summary>
+    public StringValue g()
+    {
+        return this.Attributes[0] as StringValue;
+    }
+
+    /// <summary>The r attribute.</summary>
+    public StringValue c()
+    {
+        return this.Attributes[2] as StringValue;
+    }
+
+    /// <summary>The t attribute.</summary>
+    public StringValue a()
+    {
+        return this.Attributes[1] as StringValue;
     }
 }

@@ -2,11 +2,8 @@
 /// The spDef element (ShapeDefault, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ShapeDefaultXml : CompositeSchemaElement
+internal class ShapeDefaultXml : ShapeDefinitionElement
 {
-    private static readonly string[] childNames = { "spPr", "bodyPr", "lstStyle", "style", "extLst" };
-    private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10 };
-
     public ShapeDefaultXml()
     {
     }
@@ -29,21 +26,6 @@ internal class ShapeDefaultXml : CompositeSchemaElement
     public override string ElementName
     {
         get { return "spDef"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -2,11 +2,8 @@
 /// The spcAft element (SpaceAfter, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class SpaceAfterElement : CompositeSchemaElement
+internal class SpaceAfterElement : SpacingElement
 {
-    private static readonly string[] childNames = { "spcPct", "spcPts" };
-    private static readonly byte[] childNamespaces = { 10, 10 };
-
     public SpaceAfterElement()
     {
     }
@@ -29,21 +26,6 @@ internal class SpaceAfterElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "spcAft"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

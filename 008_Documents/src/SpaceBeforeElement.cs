@@ -2,11 +2,8 @@
 /// The spcBef element (SpaceBefore, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class SpaceBeforeElement : CompositeSchemaElement
+internal class SpaceBeforeElement : SpacingElement
 {
-    private static readonly string[] childNames = { "spcPct", "spcPts" };
-    private static readonly byte[] childNamespaces = { 10, 10 };
-
     public SpaceBeforeElement()
     {
     }
@@ -29,21 +26,6 @@ internal class SpaceBeforeElement : CompositeSchemaElement
     public override string ElementName
     {
         get { return "spcBef"; }
-    }
-
-    internal override byte NamespaceId
-    {
-        get { return 10; }
-    }
-
-    internal override string[] ChildNames
-    {
-        get { return childNames; }
-    }
-
-    internal override byte[] ChildKinds
-    {
-        get { return childNamespaces; }
     }
 
     public override XmlNode CloneNode(bool deep)

@@ -139,4 +139,16 @@ internal class Transform2DElement : CompositeSchemaElement
     {
         this.SetElement(1, value);
     }
+
+    /// <summary>The off child.</summary>
+    public Point2DSource b()
+    {
+        return this.GetElement<Point2DSource>(0);
+    }
+
+    /// <summary>The ext child.</summary>
+    public Size2DXml j()
+    {
+        return this.GetElement<Size2DXml>(1);
+    }
 }

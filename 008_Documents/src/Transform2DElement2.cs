@@ -153,4 +153,28 @@ internal class Transform2DElement2 : CompositeSchemaElement
     {
         this.SetElement(1, value);
     }
+
+    /// <summary>The off child.</summary>
+    public Point2DSource b()
+    {
+        return this.GetElement<Point2DSource>(0);
+    }
+
+    /// <summary>The chExt child.</summary>
+    public ChildExtentsXml g()
+    {
+        return this.GetElement<ChildExtentsXml>(3);
+    }
+
+    /// <summary>The chOff child.</summary>
+    public ChildOffsetXml j()
+    {
+        return this.GetElement<ChildOffsetXml>(2);
+    }
+
+    /// <summary>The ext child.</summary>
+    public Size2DXml o()
+    {
+        return this.GetElement<Size2DXml>(1);
+    }
 }

@@ -82,5 +82,15 @@ internal abstract class WriteContext
         plotArea.ValueAxis.CrossingAxis = plotArea.SecondaryValueAxis.AxisId;
     }
 
-    public Entity ChartState { get; set; }
+    private Entity chartState;
+
+    public Entity ChartState()
+    {
+        return this.chartState;
+    }
+
+    public void SetChartState(Entity value)
+    {
+        this.chartState = value;
+    }
 }

@@ -1,0 +1,59 @@
+/// <summary>
+/// The spcPts element (SpacingPoints, namespace 10); its accessors carry the
+/// converters' names.
+/// </summary>
+internal class SpacingPointsElement : ContainerElement
+{
+    private static readonly string[] attributeNames = { "val" };
+    private static readonly byte[] attributeNamespaces = { 0 };
+
+    public SpacingPointsElement()
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "spcPts"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 10; }
+    }
+
+    internal override string[] AttributeNames
+    {
+        get { return attributeNames; }
+    }
+
+    internal override byte[] AttributeFlags
+    {
+        get { return attributeNamespaces; }
+    }
+
+    internal override ChildElement CreateChild(byte namespaceId, string localName)
+    {
+        for (int i = 0; i < attributeNames.Length; i++)
+        {
+            if (attributeNames[i] == localName && attributeNamespaces[i] == namespaceId)
+            {
+                switch (i)
+                {
+                    case 0: return new IntConverter();
+                }
+            }
+        }
+        return base.CreateChild(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<SpacingPointsElement>(deep);
+    }
+
+    /// <summary>Sets val.</summary>
+    public void SetVal(IntConverter value)
+    {
+        this.Attributes[0] = value;
+    }
+}
