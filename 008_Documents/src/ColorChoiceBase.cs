@@ -2,7 +2,7 @@
 /// Base of the elements that share the content of BackgroundColor (namespace 10);
 /// its accessors carry the converters' names.
 /// </summary>
-internal abstract class ColorChoiceBase : CompositeSchemaElement
+internal abstract class ColorChoiceBase : ColorBase2
 {
     private static readonly string[] childNames = { "scrgbClr", "srgbClr", "hslClr", "sysClr", "schemeClr", "prstClr" };
     private static readonly byte[] childNamespaces = { 10, 10, 10, 10, 10, 10 };

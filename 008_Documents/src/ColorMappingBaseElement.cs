@@ -140,4 +140,30 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
 
     public EnumConverter<ColorSchemeIndexValue> FolHlink() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[11]; }
     public void FolHlink(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[11] = value; }
+
+    // The colour slots under the Get/Set spellings the theme writer uses.
+    public EnumConverter<ColorSchemeIndexValue> GetAccent1() { return this.Accent1(); }
+    public void SetAccent1(EnumConverter<ColorSchemeIndexValue> value) { this.Accent1(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetAccent2() { return this.Accent2(); }
+    public void SetAccent2(EnumConverter<ColorSchemeIndexValue> value) { this.Accent2(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetAccent3() { return this.Accent3(); }
+    public void SetAccent3(EnumConverter<ColorSchemeIndexValue> value) { this.Accent3(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetAccent4() { return this.Accent4(); }
+    public void SetAccent4(EnumConverter<ColorSchemeIndexValue> value) { this.Accent4(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetAccent5() { return this.Accent5(); }
+    public void SetAccent5(EnumConverter<ColorSchemeIndexValue> value) { this.Accent5(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetAccent6() { return this.Accent6(); }
+    public void SetAccent6(EnumConverter<ColorSchemeIndexValue> value) { this.Accent6(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetBackground1() { return this.Bg1(); }
+    public void SetBackground1(EnumConverter<ColorSchemeIndexValue> value) { this.Bg1(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetBackground2() { return this.Bg2(); }
+    public void SetBackground2(EnumConverter<ColorSchemeIndexValue> value) { this.Bg2(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetText1() { return this.Tx1(); }
+    public void SetText1(EnumConverter<ColorSchemeIndexValue> value) { this.Tx1(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetText2() { return this.Tx2(); }
+    public void SetText2(EnumConverter<ColorSchemeIndexValue> value) { this.Tx2(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetHyperlink() { return this.Hlink(); }
+    public void SetHyperlink(EnumConverter<ColorSchemeIndexValue> value) { this.Hlink(value); }
+    public EnumConverter<ColorSchemeIndexValue> GetFollowedHyperlink() { return this.FolHlink(); }
+    public void SetFollowedHyperlink(EnumConverter<ColorSchemeIndexValue> value) { this.FolHlink(value); }
 }

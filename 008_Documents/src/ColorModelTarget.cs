@@ -2,24 +2,9 @@
 /// The fgClr element (ForegroundColor, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ColorModelTarget : ColorChoiceBase
+internal class ColorModelTarget : ColorModelSource
 {
     public ColorModelTarget()
-    {
-    }
-
-    public ColorModelTarget(params XmlNode[] children)
-        : base(children)
-    {
-    }
-
-    public ColorModelTarget(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
-    {
-    }
-
-    public ColorModelTarget(string outerXml)
-        : base(outerXml)
     {
     }
 

@@ -146,11 +146,6 @@ internal partial class DrawingMapper
         DrawingMapper.WriteRotation(source, target);
     }
 
-    internal static void a(RotationNode source, Rotation target)
-    {
-        DrawingMapper.ReadRotation(source, target);
-    }
-
     internal static void WriteHexColor(RgbColorModelHex source, HexColorXml target)
     {
         DrawingMapper.WriteRgbColorModelHex(source, target);

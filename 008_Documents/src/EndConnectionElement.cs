@@ -2,7 +2,7 @@
 /// The endCxn element (EndConnection, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class EndConnectionElement : RectBaseElement
+internal class EndConnectionElement : RectangleElementModel
 {
     public EndConnectionElement()
     {

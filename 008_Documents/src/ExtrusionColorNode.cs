@@ -2,24 +2,9 @@
 /// The extrusionClr element (ExtrusionColor, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class ExtrusionColorNode : ColorChoiceBase
+internal class ExtrusionColorNode : ColorNode
 {
     public ExtrusionColorNode()
-    {
-    }
-
-    public ExtrusionColorNode(params XmlNode[] children)
-        : base(children)
-    {
-    }
-
-    public ExtrusionColorNode(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
-    {
-    }
-
-    public ExtrusionColorNode(string outerXml)
-        : base(outerXml)
     {
     }
 

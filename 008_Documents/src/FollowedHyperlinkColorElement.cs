@@ -2,24 +2,9 @@
 /// The folHlink element (FollowedHyperlinkColor, namespace 10); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class FollowedHyperlinkColorElement : ColorBase2
+internal class FollowedHyperlinkColorElement : ColorModelSource
 {
     public FollowedHyperlinkColorElement()
-    {
-    }
-
-    public FollowedHyperlinkColorElement(params XmlNode[] children)
-        : base(children)
-    {
-    }
-
-    public FollowedHyperlinkColorElement(System.Collections.Generic.IEnumerable<XmlNode> children)
-        : base(children)
-    {
-    }
-
-    public FollowedHyperlinkColorElement(string outerXml)
-        : base(outerXml)
     {
     }
 

@@ -77,4 +77,16 @@ internal class GradientStopXml : CompositeSchemaElement
     {
         return this.CloneElement<GradientStopXml>(deep);
     }
+
+    /// <summary>Sets pos.</summary>
+    public void SetPosition(IntConverter value)
+    {
+        this.Attributes[0] = value;
+    }
+
+    /// <summary>The pos attribute.</summary>
+    public IntConverter Position()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
 }

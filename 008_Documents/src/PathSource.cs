@@ -117,19 +117,19 @@ internal class PathSource : CompositeSchemaElement
     }
 
     /// <summary>The h attribute.</summary>
-    public LongConverter2 b()
+    public LongConverter2 j()
     {
         return this.Attributes[1] as LongConverter2;
     }
 
     /// <summary>The fill attribute.</summary>
-    public EnumConverter<ColorEffect> c()
+    public EnumConverter<ColorEffect> b()
     {
         return this.Attributes[2] as EnumConverter<ColorEffect>;
     }
 
     /// <summary>The stroke attribute.</summary>
-    public BoolValue j()
+    public BoolValue c()
     {
         return this.Attributes[3] as BoolValue;
     }

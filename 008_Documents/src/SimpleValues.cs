@@ -1040,10 +1040,15 @@ internal class StringValue : ChildElement
         return new StringValue(value);
     }
 
-    /// <summary>The text of a value (the converters' static reading spelling).</summary>
+    /// <summary>The text of a value, or null for no value (the converters' static reading spellings).</summary>
     public static string b(StringValue value)
     {
-        return value.a();
+        return value == null ? null : value.a();
+    }
+
+    public static string GetValue(StringValue value)
+    {
+        return value == null ? null : value.a();
     }
 
     public static StringValue Create(string value)

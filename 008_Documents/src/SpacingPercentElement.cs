@@ -56,4 +56,10 @@ internal class SpacingPercentElement : ContainerElement
     {
         this.Attributes[0] = value;
     }
+
+    /// <summary>The val attribute.</summary>
+    public IntConverter GetVal()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
 }

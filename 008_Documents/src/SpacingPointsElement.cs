@@ -56,4 +56,10 @@ internal class SpacingPointsElement : ContainerElement
     {
         this.Attributes[0] = value;
     }
+
+    /// <summary>The val attribute.</summary>
+    public IntConverter GetVal()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
 }

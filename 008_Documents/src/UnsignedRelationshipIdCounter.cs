@@ -84,4 +84,14 @@ internal class UnsignedRelationshipIdCounter
 	{
 		CurrentValue = LastValue;
 	}
+
+
+
+	/// <summary>
+	/// NextRelationshipId under the spelling the drawing writers use.
+	/// </summary>
+	public string NextId()
+	{
+		return NextRelationshipId();
+	}
 } //class UnsignedRelationshipIdCounter

@@ -1194,6 +1194,12 @@ internal static class NodeSpellings
         return node.ChildElements;
     }
 
+    /// <summary>The text content (the method spelling of Value).</summary>
+    public static string Value(this XmlNode node)
+    {
+        return node.Value;
+    }
+
     public static bool IsNil(this XmlNode node)
     {
         return node.IsNil;
