@@ -79,10 +79,10 @@ internal class BlipNode : CompositeSchemaElement
         return this.CloneElement<BlipNode>(deep);
     }
 
-    /// <summary>Sets link.</summary>
+    /// <summary>Sets embed.</summary>
     public void b(StringValue value)
     {
-        this.Attributes[1] = value;
+        this.Attributes[0] = value;
     }
 
     /// <summary>Sets link.</summary>

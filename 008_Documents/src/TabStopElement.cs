@@ -65,9 +65,21 @@ internal class TabStopElement : ContainerElement
     }
 
     /// <summary>The pos attribute.</summary>
+    public IntConverter EmailAttribute()
+    {
+        return this.Attributes[0] as IntConverter;
+    }
+
+    /// <summary>The pos attribute.</summary>
     public IntConverter b()
     {
         return this.Attributes[0] as IntConverter;
+    }
+
+    /// <summary>The algn attribute.</summary>
+    public EnumConverter<Alignment3> BirthdayAttribute()
+    {
+        return this.Attributes[1] as EnumConverter<Alignment3>;
     }
 
     /// <summary>The algn attribute.</summary>
