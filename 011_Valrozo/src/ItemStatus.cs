@@ -17,4 +17,9 @@ internal enum ItemStatus
 	e = Status4,
 	f = Status5,
 	g = Status6,
+	Number = Status1,
+	Defined = Status1,
+	Text = Status2,
+	Boolean = Status3,
+	Error = Status4,
 }
