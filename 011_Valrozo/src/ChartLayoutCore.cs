@@ -217,6 +217,12 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 		}
 	}
 
+	/// <summary>The text of the shape; null for the kinds without text.</summary>
+	internal virtual RichTextDocument GetTextArea()
+	{
+		return null;
+	}
+
 	/// <summary>Takes a record of the shape container that the shape kind reads (the text of a text box).</summary>
 	internal virtual void WriteTo(Record record, ControlSite site)
 	{

@@ -20,11 +20,11 @@ internal class ChartPartWriter : ElementSerializer
             throw new ArgumentNullException("chart");
         }
         DocumentPackage lo_Book = A_0.PackageContext();
-        int ln_SerialNumber = lo_Book.Revision() + 1;
-        lo_Book.Revision(ln_SerialNumber);
+        int ln_SerialNumber = lo_Book.Revision + 1;
+        lo_Book.Revision = ln_SerialNumber;
         return string.Format(ChartPathFormat, ln_SerialNumber);
     }
-    internal override void WriteChartPart(XmlWriter A_0, ChartLayoutCore A_1, CommentsWriter A_2)
+    internal override void WriteNode(XmlWriter A_0, ChartLayoutCore A_1, CommentsWriter A_2)
     {
         if (A_0 == null)
         {
@@ -73,10 +73,10 @@ internal class ChartPartWriter : ElementSerializer
         lo_XmlWriter.Flush();
         lo_ChartWriter.Flush();
         string lo_SafeUri = InteropHelpers.TrimFirstCharacter(lo_ChartUri);
-        lo_Book.Storage().b(lo_SafeUri, lo_ChartContent, true, FileAttributes.Archive);
+        lo_Book.Storage.b(lo_SafeUri, lo_ChartContent, true, FileAttributes.Archive);
         string lo_DrawingUri = A_0.CommentRelations().c();
         A_0.CommentRelations().a(lo_DrawingUri, new Descriptor(lo_ChartUri, ChartPathFormat));
-        lo_Book.ResourcePaths()[lo_ChartUri] = ChartPathFormat;
+        lo_Book.ResourcePaths[lo_ChartUri] = ChartPathFormat;
         return lo_DrawingUri;
     }
     private void WriteAnchor(XmlWriter A_0, ChartCore A_1, string A_2, CommentsWriter A_3)

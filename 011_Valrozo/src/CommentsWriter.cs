@@ -273,7 +273,7 @@ class CommentsWriter
 		
 		string key, new_part_id;
 		key = NextUniqueName();
-		new_part_id = DrawingRelations.GenerateKey();
+		new_part_id = DrawingRelations().GenerateKey();
 		drawingRelations.SetItem(new_part_id, new Descriptor('/' + key, Module.Decode("", 10)));
 		package.ResourcePaths['/' + key] = Module.Decode("", 10);
 		
@@ -314,14 +314,14 @@ class CommentsWriter
 			writer_stream.Flush();
 			
 			package.Storage.AddOrReplaceEntry(part, writer_stream, true, FileAttributes.Archive);
-			DrawingRelations.SetItem(drawingRelId, new Descriptor('/' + part, Module.Decode("", 4)));
+			DrawingRelations().SetItem(drawingRelId, new Descriptor('/' + part, Module.Decode("", 4)));
 			package.ResourcePaths['/' + part] = Module.Decode("", 4);
 		}
 	}
 
 	internal void WriteDefaultVml(SheetBase sheet)
 	{
-		WriteVmlShapes(sheet, DrawingRelations, legacyDrawingRelId, Module.Decode("", 3), Module.Decode("", 3));
+		WriteVmlShapes(sheet, DrawingRelations(), legacyDrawingRelId, Module.Decode("", 3), Module.Decode("", 3));
 	}
 
 	internal void WriteVmlShapes(SheetBase sheet, ItemRegistry relations, string relationId, string contentType, string relationType)
@@ -381,7 +381,7 @@ class CommentsWriter
 			stream.Flush();
 			package.Storage.AddOrReplaceEntry(part_id, stream, true, FileAttributes.Archive);
 			
-			DrawingRelations.SetItem(vmlRelId, new Descriptor('/' + part_id, Module.Decode("", 10)));
+			DrawingRelations().SetItem(vmlRelId, new Descriptor('/' + part_id, Module.Decode("", 10)));
 			WriteRelationFile(vmlRelations, part_id);
 			return;
 		}
@@ -408,8 +408,8 @@ class CommentsWriter
 		xw.Flush();
 		package.Storage.AddOrReplaceEntry(shared_id, ms, true, FileAttributes.Archive);
 		package.AddEntry(shared_id, Module.Decode("", 17));
-		part_id = DrawingRelations.GenerateKey();
-		DrawingRelations.SetItem(part_id, new Descriptor('/' + shared_id, Module.Decode("", 17)));
+		part_id = DrawingRelations().GenerateKey();
+		DrawingRelations().SetItem(part_id, new Descriptor('/' + shared_id, Module.Decode("", 17)));
 		
 		ItemRegistry main_rel = new ItemRegistry();
 		main_part_id = main_rel.GenerateKey();
@@ -541,7 +541,7 @@ class CommentsWriter
 			writer.Flush();
 			stream.Flush();
 			package.Storage.AddOrReplaceEntry(part_id, stream, true, FileAttributes.Archive);
-			DrawingRelations.SetItem(commentsRelId, new Descriptor('/' + part_id, Module.Decode("", 19)));
+			DrawingRelations().SetItem(commentsRelId, new Descriptor('/' + part_id, Module.Decode("", 19)));
 			return;
 		}
 		
@@ -648,31 +648,25 @@ class CommentsWriter
 		set { legacyDrawingRelId = value; }
 	}
 	
-	internal ItemRegistry CommentRelations
+	internal ItemRegistry CommentRelations()
 	{
-		get
-		{
 			if (commentRelations == null)
 				commentRelations = new ItemRegistry();
 			
 			return commentRelations;
-		}
 	}
 	
-	internal ItemRegistry VmlRelations
+	internal ItemRegistry VmlRelations()
 	{
-		get
-		{
 			if (vmlRelations == null)
 				vmlRelations = new ItemRegistry();
 			
 			return vmlRelations;
-		}
 	}
 	
-	internal DocumentPackage PackageContext
+	internal DocumentPackage PackageContext()
 	{
-		get { return package; }
+		return package;
 	}
 	
 	internal string ActivePath
@@ -681,15 +675,12 @@ class CommentsWriter
 		set { activePath = value; }
 	}
 	
-	internal ItemRegistry DrawingRelations
+	internal ItemRegistry DrawingRelations()
 	{
-		get
-		{
 			if (drawingRelations == null)
 				drawingRelations = new ItemRegistry();
 			
 			return drawingRelations;
-		}
 	}
 
 	internal string ItemPath

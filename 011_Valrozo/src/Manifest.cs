@@ -45,5 +45,5 @@ internal class Manifest
         else throw new ArgumentNullException();
     }
 
-    public List<ArchiveEntry> Entries { get { return this.m_names; } }
+    public List<ArchiveEntry> Entries() { return this.m_names; }
 }

@@ -105,7 +105,7 @@ internal class PageSerializer : ElementSerializer {
 
         ItemRegistry registry = commentsWriter.CommentRelations();
 
-        string path = "/" + commentsWriter.PackageContext().GetPartName((int)buffer.GetIndex() - 1);
+        string path = "/" + commentsWriter.PackageContext().GetPageNameAt((int)buffer.GetIndex() - 1);
         string key = registry.FindKey(path);
 
         if (key == null) {

@@ -302,6 +302,11 @@ internal class PropertyStore : ChartLayoutCore
     {
         return this.store;
     }
+
+    internal override RichTextDocument GetTextArea()
+    {
+        return (RichTextDocument)this.Storage();
+    }
     public bool IsEnabled()
     {
         return this.isEnabled;

@@ -4,7 +4,7 @@ using System.Xml;
 
 internal class ReportItemWriter : ElementSerializer
 {
-	internal override void WriteItem(XmlWriter writer, ChartLayoutCore item, CommentsWriter comments)
+	internal override void WriteNode(XmlWriter writer, ChartLayoutCore item, CommentsWriter comments)
 	{
 		if (writer == null)
 		{

@@ -131,6 +131,73 @@ internal class ItemRegistry : IEnumerable
 		}
 	}
 
+	#region The names callers use for the indexer and the key
+
+	/// <summary>Sets the relationship with the given id.</summary>
+	public void Add(string key, Descriptor descriptor)
+	{
+		this[key] = descriptor;
+	}
+
+	public void SetItem(string key, Descriptor descriptor)
+	{
+		this[key] = descriptor;
+	}
+
+	public void a(string key, Descriptor descriptor)
+	{
+		this[key] = descriptor;
+	}
+
+	public void Register(string key, Descriptor descriptor)
+	{
+		this[key] = descriptor;
+	}
+
+	/// <summary>The relationship with the given id, or null.</summary>
+	public Descriptor GetDescriptor(string key)
+	{
+		return this[key];
+	}
+
+	public Descriptor GetById(string key)
+	{
+		return this[key];
+	}
+
+	public Descriptor GetByKey(string key)
+	{
+		return this[key];
+	}
+
+	public Descriptor GetItem(string key)
+	{
+		return this[key];
+	}
+
+	public Descriptor Lookup(string key)
+	{
+		return this[key];
+	}
+
+	public Descriptor d(string key)
+	{
+		return this[key];
+	}
+
+	public string c()
+	{
+		return this.GenerateKey();
+	}
+
+	/// <summary>The part the relationships belong to.</summary>
+	public void SetSourcePath(string path)
+	{
+		this.Name = path;
+	}
+
+	#endregion
+
 	private IDictionary items = new Hashtable();
 
 	private string name;

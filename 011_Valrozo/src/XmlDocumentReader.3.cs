@@ -397,9 +397,9 @@ internal partial class XmlDocumentReader
             {
                 string relationId = reader.Value;
                 CommentsWriter comments = sheet.GetCommentsWriter();
-                ItemRegistry relations = comments.DrawingRelations;
+                ItemRegistry relations = comments.DrawingRelations();
                 Descriptor descriptor = relations.GetItem(relationId);
-                DocumentPackage package = comments.PackageContext;
+                DocumentPackage package = comments.PackageContext();
                 ZipEntry entry = package.OpenEntry(descriptor, path);
                 Stream stream = new MemoryStream();
                 ((MemoryStream)entry.DataStream).WriteTo(stream);
