@@ -17,5 +17,6 @@ internal enum ColorIndex2
 	Index14 = 14,
 	Index15 = 15,
 	Index16 = 16,
-	Index256 = 256
+	Index256 = 256,
+	End = Index0
 }

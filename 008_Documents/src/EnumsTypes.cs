@@ -264,7 +264,10 @@ enum ObjectFlags
     Record086A = 2154,
     Record1002Alt = 4098,
     Record089E = 2206,
-    Record0033Alt = 51
+    Record0033Alt = 51,
+    h = Record0809,
+    n = Record0085,
+    cn = Record000A
 }
 
 enum Level2
@@ -506,7 +509,50 @@ enum ColumnIndex2
     Column24,
     Column25,
     Column26,
-    Column27
+    Column27,
+    None = Column0,
+    Not = Column1,
+    Positive = Column2,
+    Invert = Column3,
+    Negate = Column4,
+    Add = Column5,
+    Subtract = Column6,
+    Multiply = Column7,
+    Divide = Column8,
+    TrueDivide = Column9,
+    Percentage = Column10,
+    Concatenate = Column11,
+    BitwiseOr = Column12,
+    Xor = Column13,
+    LeftShift = Column14,
+    RightShift = Column15,
+    Power = Column16,
+    FloorDivide = Column17,
+    LessThan = Column18,
+    LessThanOrEqual = Column19,
+    GreaterThan = Column20,
+    GreaterThanOrEqual = Column21,
+    Equal = Column22,
+    NotEqual = Column23,
+    In = Column24,
+    NotIn = Column25,
+    IsNot = Column26,
+    Is = Column27,
+    c = Column2,
+    e = Column4,
+    f = Column5,
+    g = Column6,
+    h = Column7,
+    i = Column8,
+    k = Column10,
+    l = Column11,
+    q = Column16,
+    s = Column18,
+    t = Column19,
+    u = Column20,
+    v = Column21,
+    w = Column22,
+    x = Column23
 }
 
 enum Flag
@@ -998,7 +1044,13 @@ enum Unit
     Unit5,
     Unit6,
     Unit7,
-    Unit8
+    Unit8,
+    String = Unit0,
+    Numeric = Unit1,
+    Bool = Unit2,
+    Blank = Unit3,
+    Formula = Unit4,
+    Shared = Unit5
 }
 
 enum ContentKind
