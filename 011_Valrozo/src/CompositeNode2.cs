@@ -6,7 +6,7 @@ using System.Drawing;
 /// Exposes one cell block through the shared property interface: getters report the value every
 /// cell shares, and setters push a value into each collected cell's property holder.
 /// </summary>
-internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
+internal partial class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 {
     private CellRange _range;
     private List<IWorksheetProperties> _nodes = new List<IWorksheetProperties>();
@@ -16,13 +16,13 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         _range = range;
     }
 
-    public override void Flush()
+    public override void Reset()
     {
         // Cell holders are collected only on the first reference; later references just raise the
         // count, so each holder is added and referenced once per attach cycle.
         if (this.GetRefCount() == 0)
             this.ForEachCell(this.AttachCell);
-        base.AddRef();
+        base.Reset();
     }
 
     private void AttachCell(int row, int column)
@@ -32,11 +32,11 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         this._nodes.Add(child);
     }
 
-    public override void Reset()
+    public override void Refresh()
     {
         // The count is dropped first so that only the release that brings it to zero frees the
         // collected holders; an earlier release returns and keeps them.
-        base.Resume();
+        base.Refresh();
         if (this.GetRefCount() != 0)
             return;
         int count = this._nodes.Count;
@@ -116,87 +116,87 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     private void ApplyMode(IWorksheetProperties node, object value)
     {
-        node.Mode = (Alignment4)value;
+        node.Mode((Alignment4)value);
     }
 
     private void ApplyStyle(IWorksheetProperties node, object value)
     {
-        node.Style = (FileKind)value;
+        node.Style((FileKind)value);
     }
 
     private void ApplyTarget(IWorksheetProperties node, object value)
     {
-        node.Target = value as CellRange;
+        node.Target(value as CellRange);
     }
 
     private void ApplyTitle(IWorksheetProperties node, object value)
     {
-        node.Title = value as string;
+        node.Title(value as string);
     }
 
     private void ApplySubtitle(IWorksheetProperties node, object value)
     {
-        node.Subtitle = value as string;
+        node.Subtitle(value as string);
     }
 
     private void ApplyAlignment(IWorksheetProperties node, object value)
     {
-        node.Alignment = (AlertStyleKind)value;
+        node.Alignment((AlertStyleKind)value);
     }
 
     private void ApplyDeadline(IWorksheetProperties node, object value)
     {
-        node.Deadline = (DateTime)value;
+        node.Deadline((DateTime)value);
     }
 
     private void ApplyCaption(IWorksheetProperties node, object value)
     {
-        node.Caption = value as string;
+        node.Caption(value as string);
     }
 
     private void ApplyVisible(IWorksheetProperties node, object value)
     {
-        node.IsVisible = (bool)value;
+        node.IsVisible((bool)value);
     }
 
     private void ApplyEnabled(IWorksheetProperties node, object value)
     {
-        node.IsEnabled = (bool)value;
+        node.IsEnabled((bool)value);
     }
 
     private void ApplyReadOnly(IWorksheetProperties node, object value)
     {
-        node.IsReadOnly = (bool)value;
+        node.IsReadOnly((bool)value);
     }
 
     private void ApplySelected(IWorksheetProperties node, object value)
     {
-        node.IsSelected = (bool)value;
+        node.IsSelected((bool)value);
     }
 
     private void ApplyExpanded(IWorksheetProperties node, object value)
     {
-        node.IsExpanded = (bool)value;
+        node.IsExpanded((bool)value);
     }
 
     private void ApplyTags(IWorksheetProperties node, object value)
     {
-        node.Tags = (string[])value;
+        node.Tags((string[])value);
     }
 
     private void ApplyWeight(IWorksheetProperties node, object value)
     {
-        node.Weight = (int)value;
+        node.Weight((int)value);
     }
 
     private void ApplyLabel(IWorksheetProperties node, object value)
     {
-        node.Label = value as string;
+        node.Label(value as string);
     }
 
     private void ApplyDescription(IWorksheetProperties node, object value)
     {
-        node.Description = value as string;
+        node.Description(value as string);
     }
 
     private void ApplyLevel(IWorksheetProperties node, object value)
@@ -206,39 +206,39 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     private void ApplyTimestamp(IWorksheetProperties node, object value)
     {
-        node.Timestamp = (DateTime)value;
+        node.Timestamp((DateTime)value);
     }
 
     private void ApplyNote(IWorksheetProperties node, object value)
     {
-        node.Note = value as string;
+        node.Note(value as string);
     }
 
     private void ApplyLocked(IWorksheetProperties node, object value)
     {
-        node.IsLocked = (bool)value;
+        node.IsLocked((bool)value);
     }
 
     private void ApplyHidden(IWorksheetProperties node, object value)
     {
-        node.IsHidden = (bool)value;
+        node.IsHidden((bool)value);
     }
 
     public Alignment4 Mode
     {
         // Down is what a block with differing modes reports.
-        get { return this.GetCommonValue(p => p.Mode, Alignment4.Down); }
+        get { return this.GetCommonValue(p => p.Mode(), Alignment4.Down); }
         set { this.ApplyToNodes(this.ApplyMode, value); }
     }
 
     public OwnerContext Owner
     {
-        get { return (OwnerContext)this._range.GetOwner(); }
+        get { return (OwnerContext)this._range.GetOwnerProxy(); }
     }
 
     public FileKind Style
     {
-        get { return this.GetCommonValue(p => p.Style, FileKind.Alpha); }
+        get { return this.GetCommonValue(p => p.Style(), FileKind.Alpha); }
         set { this.ApplyToNodes(this.ApplyStyle, value); }
     }
 
@@ -248,11 +248,11 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         {
             // The target is reported only when the block has one common caption equal to the first
             // cell's; otherwise, or when the first cell has no target, it is null.
-            CellRange target = this._range.GetCells()[0].Properties().Target;
+            CellRange target = this._range.GetCells()[0].Properties().Target();
             if (target == null)
                 return null;
             // Caption is null for mixed captions, so a mismatch here also yields null.
-            if (this.Caption == this._range.GetCells()[0].Properties().Caption)
+            if (this.Caption == this._range.GetCells()[0].Properties().Caption())
                 return target;
             return null;
         }
@@ -261,19 +261,19 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     public string Title
     {
-        get { return this.GetCommonValue(p => p.Title, null); }
+        get { return this.GetCommonValue(p => p.Title(), null); }
         set { this.ApplyToNodes(this.ApplyTitle, value); }
     }
 
     public string Subtitle
     {
-        get { return this.GetCommonValue(p => p.Subtitle, null); }
+        get { return this.GetCommonValue(p => p.Subtitle(), null); }
         set { this.ApplyToNodes(this.ApplySubtitle, value); }
     }
 
     public AlertStyleKind Alignment
     {
-        get { return this.GetCommonValue(p => p.Alignment, AlertStyleKind.Named); }
+        get { return this.GetCommonValue(p => p.Alignment(), AlertStyleKind.Named); }
         set { this.ApplyToNodes(this.ApplyAlignment, value); }
     }
 
@@ -284,15 +284,10 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
     /// </summary>
     public DateTime Timestamp
     {
-        get { return this.GetCommonValue(p => p.Timestamp, DateTime.MinValue); }
+        get { return this.GetCommonValue(p => p.Timestamp(), DateTime.MinValue); }
         set { this.ApplyToNodes(this.ApplyDeadline, value); }
     }
 
-    DateTime IWorksheetProperties.Timestamp
-    {
-        get { return this.Timestamp; }
-        set { this.Deadline = value; }
-    }
 
     public string Caption
     {
@@ -301,14 +296,14 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
             // Unlike the other getters, this walks rows and columns through GetCell, from the
             // first row to GetRowStart and from the first column to GetColumnEnd, and returns null
             // as soon as one caption differs.
-            string caption = this._range.GetCell(this._range.FirstRow(), this._range.FirstColumn()).Properties().Caption;
+            string caption = this._range.GetCell(this._range.FirstRow(), this._range.FirstColumn()).Properties().Caption();
             int lastRow = this._range.GetRowStart();
             for (int row = this._range.FirstRow(); row <= lastRow; row++)
             {
                 int lastColumn = this._range.GetColumnEnd();
                 for (int column = this._range.FirstColumn(); column <= lastColumn; column++)
                 {
-                    if (this._range.GetCell(row, column).Properties().Caption != caption)
+                    if (this._range.GetCell(row, column).Properties().Caption() != caption)
                         return null;
                 }
             }
@@ -319,31 +314,31 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     public bool IsVisible
     {
-        get { return this.GetCommonValue(p => p.IsVisible, false); }
+        get { return this.GetCommonValue(p => p.IsVisible(), false); }
         set { this.ApplyToNodes(this.ApplyVisible, value); }
     }
 
     public bool IsEnabled
     {
-        get { return this.GetCommonValue(p => p.IsEnabled, false); }
+        get { return this.GetCommonValue(p => p.IsEnabled(), false); }
         set { this.ApplyToNodes(this.ApplyEnabled, value); }
     }
 
     public bool IsReadOnly
     {
-        get { return this.GetCommonValue(p => p.IsReadOnly, false); }
+        get { return this.GetCommonValue(p => p.IsReadOnly(), false); }
         set { this.ApplyToNodes(this.ApplyReadOnly, value); }
     }
 
     public bool IsSelected
     {
-        get { return this.GetCommonValue(p => p.IsSelected, false); }
+        get { return this.GetCommonValue(p => p.IsSelected(), false); }
         set { this.ApplyToNodes(this.ApplySelected, value); }
     }
 
     public bool IsExpanded
     {
-        get { return this.GetCommonValue(p => p.IsExpanded, false); }
+        get { return this.GetCommonValue(p => p.IsExpanded(), false); }
         set { this.ApplyToNodes(this.ApplyExpanded, value); }
     }
 
@@ -353,10 +348,10 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
         {
             // Tags follow the same rule as Target: the first cell's array counts only when
             // captions are common and match it.
-            string[] tags = this._range.GetCells()[0].Properties().Tags;
+            string[] tags = this._range.GetCells()[0].Properties().Tags();
             if (tags == null)
                 return null;
-            if (this.Caption == this._range.GetCells()[0].Properties().Caption)
+            if (this.Caption == this._range.GetCells()[0].Properties().Caption())
                 return tags;
             return null;
         }
@@ -372,7 +367,7 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
     {
         // Priority and Weight use int.MinValue as the mixed value, which a real common value of
         // int.MinValue cannot be told apart from.
-        get { return this.GetCommonValue(p => p.Priority, int.MinValue); }
+        get { return this.GetCommonValue(p => p.Priority(), int.MinValue); }
     }
 
     /// <summary>
@@ -386,26 +381,21 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     public string Label
     {
-        get { return this.GetCommonValue(p => p.Label, null); }
+        get { return this.GetCommonValue(p => p.Label(), null); }
         set { this.ApplyToNodes(this.ApplyLabel, value); }
     }
 
     public string Description
     {
-        get { return this.GetCommonValue(p => p.Description, null); }
+        get { return this.GetCommonValue(p => p.Description(), null); }
         set { this.ApplyToNodes(this.ApplyDescription, value); }
     }
 
     public int Weight
     {
-        get { return this.GetCommonValue(p => p.Weight, int.MinValue); }
+        get { return this.GetCommonValue(p => p.Weight(), int.MinValue); }
     }
 
-    int IWorksheetProperties.Weight
-    {
-        get { return this.Weight; }
-        set { this.SetWeight(value); }
-    }
 
     public void SetLevel(int value)
     {
@@ -414,31 +404,26 @@ internal class CompositeNode2 : ReferenceCounted, IWorksheetProperties
 
     public DateTime Deadline
     {
-        get { return this.GetCommonValue(p => p.Deadline, DateTime.MinValue); }
+        get { return this.GetCommonValue(p => p.Deadline(), DateTime.MinValue); }
         set { this.ApplyToNodes(this.ApplyTimestamp, value); }
     }
 
-    DateTime IWorksheetProperties.Deadline
-    {
-        get { return this.Deadline; }
-        set { this.Timestamp = value; }
-    }
 
     public string Note
     {
-        get { return this.GetCommonValue(p => p.Note, null); }
+        get { return this.GetCommonValue(p => p.Note(), null); }
         set { this.ApplyToNodes(this.ApplyNote, value); }
     }
 
     public bool IsLocked
     {
-        get { return this.GetCommonValue(p => p.IsLocked, false); }
+        get { return this.GetCommonValue(p => p.IsLocked(), false); }
         set { this.ApplyToNodes(this.ApplyLocked, value); }
     }
 
     public bool IsHidden
     {
-        get { return this.GetCommonValue(p => p.IsHidden, false); }
+        get { return this.GetCommonValue(p => p.IsHidden(), false); }
         set { this.ApplyToNodes(this.ApplyHidden, value); }
     }
 

@@ -125,7 +125,7 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
 
     UncompressedSize = (int)mPictureData.Length;
 
-    HashingStream mStreamZ = new HashingStream(mStream, CryptoMode.Compress, false);
+    HashingStream mStreamZ = new HashingStream(mStream, CryptoMode.Default, false);
     int i = 0;
     byte[] mData = new byte[BufferLength];
     mPictureData.Position = 0;

@@ -106,8 +106,8 @@ internal class LayoutRecord : Record
 		{
 			this.flags = Record.c(stream);
 
-			this.isHidden = RecordBase2.a(this.flags, 0);
-			this.isLocked = RecordBase2.a(this.flags, 1);
+			this.isHidden = RecordBase2.GetBit(this.flags, 0);
+			this.isLocked = RecordBase2.GetBit(this.flags, 1);
 
 			this.indices = Record.b(stream);
 			unionA = Record.b(stream);

@@ -43,8 +43,8 @@ internal class RecordList2 : ReferenceCounted, ElementList {
         return cellProperties;
     }
 
-    public override void Load() {
-        base.AddRef();
+    public override void Reset() {
+        base.Reset();
         if (this.GetRefCount() == 1) {
             this.EnsureCursor();
             this._reader.Reset();
@@ -81,8 +81,8 @@ internal class RecordList2 : ReferenceCounted, ElementList {
         this._cursor.a((CellRange)this._reader);
     }
 
-    public override void Close() {
-        base.Resume();
+    public override void Refresh() {
+        base.Refresh();
         if (this.GetRefCount() == 0) {
             this._cursor = this.GetKeyedItems().AddItem(this._cursor);
         }
