@@ -76,7 +76,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	/// <param name="text">The text.</param>
 	public CanvasPanel(OwnerContext owner, object parent, string text) : this(owner, parent)
 	{
-		Storage().Caption(text);
+		Storage().Caption = text;
 	}
 
 	/// <summary>
@@ -261,10 +261,10 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		if (record != null)
 		{
-			Caption = record.Text();
-			top = record.Id();
-			left = record.Sequence();
-			IsSelected = record.IsEnabled();
+			Caption = record.Text;
+			top = record.Id;
+			left = record.Sequence;
+			IsSelected = record.IsEnabled;
 		}
 	}
 
@@ -292,11 +292,11 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	private void WriteTextRecord(ushort checksum)
 	{
 		TextRecord record = (TextRecord)RecordFactory2.Create(RecordKind2.dq);
-		record.Id((ushort)top);
-		record.Sequence((ushort)left);
-		record.Text(Caption);
-		record.IsEnabled(IsSelected);
-		record.Checksum(checksum);
+		record.Id = (ushort)top;
+		record.Sequence = (ushort)left;
+		record.Text = Caption;
+		record.IsEnabled = IsSelected;
+		record.Checksum = checksum;
 		bqw.u().RegisterSpan(record);
 	}
 

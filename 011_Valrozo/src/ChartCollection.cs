@@ -121,11 +121,11 @@ internal class ChartCollection : ObservableList, IChartCollection
 	private void OnItemMoved(object A_0, IndexEventArgs A_1)
 	{
 		IRangeCollection ranges = (IRangeCollection)A_0;
-		int index = A_1.Length();
+		int index = A_1.Length;
 		ChartSeries chart = ranges.a(index) as ChartSeries;
 		if (chart != null)
 		{
-			int target = A_1.Offset();
+			int target = A_1.Offset;
 			this.MoveRelative(chart, target);
 		}
 	}

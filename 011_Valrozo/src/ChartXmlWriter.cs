@@ -29,7 +29,7 @@ internal class ChartXmlWriter
 	private static void WriteGradientFill(XmlWriter writer, FillCore fill, Document2 document)
 	{
 		PatternFill patternFill = (PatternFill)fill;
-		RecordCollection brushes = patternFill.CompositeBrushes;
+		RecordCollection brushes = patternFill.CompositeBrushes();
 		StyleWriter2 styleWriter = new StyleWriter2();
 		styleWriter.b(writer, brushes, document);
 	}
@@ -83,13 +83,13 @@ internal class ChartXmlWriter
 				ChartXmlWriter.WriteGradientFill(writer, (FillCore)fill, package.Source);
 				return;
 			case Direction.b:
-				ChartXmlWriter.WriteBorderStyle(writer, fill.BackColor, false, fill.a(), false, fill.o(), package.Source);
+				ChartXmlWriter.WriteBorderStyle(writer, fill.BackColor(), false, fill.a(), false, fill.o(), package.Source);
 				return;
 			case Direction.c:
 				ChartXmlWriter.WriteImage(writer, fill.p(), package, registry, false);
 				return;
 			case Direction.d:
-				ChartXmlWriter.WriteColorValue(writer, fill.BackColor, false, package.Source);
+				ChartXmlWriter.WriteColorValue(writer, fill.BackColor(), false, package.Source);
 				return;
 			case Direction.e:
 				ChartXmlWriter.WritePatternImage(writer, (FillCore)fill, package, registry);
@@ -234,12 +234,12 @@ internal class ChartXmlWriter
 			throw new ArgumentException(Module.Decode("", num));
 		}
 		writer.WriteStartElement(elementName, Module.Decode("", num));
-		string enabledValue = element.Enabled ? Module.Decode("\u00CC\u000F\u001C\u0004\u001D\u0001|\u00158\u00017\u001E", num) : Module.Decode("", num);
-		string selectedValue = element.Selected ? Module.Decode("\u00CC\u000F\u0013\u0004\u001D\u0001|\u00168\u0017\u0017\f\u0016\u0010|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num) : Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00158\u00017\u001E", num);
+		string enabledValue = element.Enabled() ? Module.Decode("\u00CC\u000F\u001C\u0004\u001D\u0001|\u00158\u00017\u001E", num) : Module.Decode("", num);
+		string selectedValue = element.Selected() ? Module.Decode("\u00CC\u000F\u0013\u0004\u001D\u0001|\u00168\u0017\u0017\f\u0016\u0010|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num) : Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00158\u00017\u001E", num);
 		CellStyle2 cellStyle = element as CellStyle2;
 		if (cellStyle != null)
 		{
-			string styleName = cellStyle.Self.af();
+			string styleName = cellStyle.Self().af();
 			if (styleName != null)
 			{
 				writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0010\u0001\u0002\r\u0015|\u0016\r\u0005", num), styleName);
@@ -247,23 +247,23 @@ internal class ChartXmlWriter
 		}
 		writer.WriteAttributeString(Module.Decode("", num), enabledValue);
 		writer.WriteAttributeString(Module.Decode("", num), selectedValue);
-		if (element.Hidden)
+		if (element.Hidden())
 		{
 			writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0004\u001D\u0001|\u0016\r\u0005", num), Module.Decode("\u00CC\u000F\u0013\u0004\u001D\u0001|\u0016\r\u0005", num));
 		}
-		int weight = (int)(element.Weight * 100d);
+		int weight = (int)(element.Weight() * 100d);
 		writer.WriteAttributeString(Module.Decode("", num), weight.ToString());
-		if (element.Alignment != Direction2.Horizontal)
+		if (element.Alignment() != Direction2.Horizontal)
 		{
-			string alignment = element.Alignment == Direction2.Both2 ? Module.Decode("", num) : Module.Decode("", num);
+			string alignment = element.Alignment() == Direction2.Both2 ? Module.Decode("", num) : Module.Decode("", num);
 			writer.WriteAttributeString(Module.Decode("", num), alignment);
 		}
 		int offset = 0;
-		if (element.Required)
+		if (element.Required())
 		{
 			offset = -25000;
 		}
-		if (element.Focused)
+		if (element.Focused())
 		{
 			offset = 30000;
 		}
@@ -271,20 +271,20 @@ internal class ChartXmlWriter
 		{
 			writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0010\u0001\u0002\r\u0015|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), offset.ToString());
 		}
-		if (!element.IsLocked)
+		if (!element.IsLocked())
 		{
 			writer.WriteStartElement(Module.Decode("", num), Module.Decode("", num));
-			ChartXmlWriter.WriteFont(writer, element.Kind, document);
+			ChartXmlWriter.WriteFont(writer, element.Kind(), document);
 			writer.WriteEndElement();
 		}
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num), Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num));
-		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title);
+		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title());
 		writer.WriteEndElement();
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num), Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num));
-		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title);
+		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title());
 		writer.WriteEndElement();
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num), Module.Decode("\u00CC\u000F\u0013\u001A\u0015\f", num));
-		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title);
+		writer.WriteAttributeString(Module.Decode("\u00CC\u000F\u0013\u0016\u0001\u0012\u0007|\u00168\u0017\u00187\u001A\u0018<\u000B\u001A\f", num), element.Title());
 		writer.WriteEndElement();
 		writer.WriteEndElement();
 	}

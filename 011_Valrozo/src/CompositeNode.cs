@@ -477,12 +477,12 @@ internal partial class CompositeNode : ProxyWrapper, CommentCore
 
     public string GetText()
     {
-        return CreateValueAccessor().Name();
+        return CreateValueAccessor().Name;
     }
 
     public void SetText(string A_0)
     {
-        CreateValueAccessor().Caption(A_0);
+        CreateValueAccessor().Caption = A_0;
     }
 
     public Pattern GetAlignment()

@@ -57,16 +57,16 @@ internal class DocumentXmlWriter : IXmlWritable
 		if (value == null)
 			throw new ArgumentNullException(Module.Decode("", 6));
 
-		if (value.Kind() == ItemStatus.Text)
-			return value.Text();
-		if (value.Kind() == ItemStatus.Number)
-			return value.Number().ToString();
-		if (value.Kind() == ItemStatus.Error)
-			return value.Level().ToString();
-		if (value.Kind() != ItemStatus.Boolean)
+		if (value.Kind == ItemStatus.Text)
+			return value.Text;
+		if (value.Kind == ItemStatus.Number)
+			return value.Number.ToString();
+		if (value.Kind == ItemStatus.Error)
+			return value.Level.ToString();
+		if (value.Kind != ItemStatus.Boolean)
 			throw new ArgumentException(Module.Decode("", 6));
 
-		if (value.IsEnabled())
+		if (value.IsEnabled)
 			return Module.Decode("", 6);
 		return Module.Decode("", 6);
 	}
@@ -325,7 +325,7 @@ internal class DocumentXmlWriter : IXmlWritable
 			throw new ArgumentNullException(Module.Decode("", 7));
 
 		writer.WriteStartElement(Module.Decode("", 7), Module.Decode("", 7), null);
-		string kind = attrArraySSN[(int)value.Body()];
+		string kind = attrArraySSN[(int)value.Body];
 		string text = this.Format(value);
 		writer.WriteAttributeString(Module.Decode("", 7), Module.Decode("", 7), null, kind);
 		writer.WriteAttributeString(Module.Decode("", 7), Module.Decode("", 7), null, text);
@@ -534,14 +534,14 @@ internal class DocumentXmlWriter : IXmlWritable
 			if (link != null)
 			{
 				string target;
-				if (link.LinkType() == AlignmentKind2.Local)
-					target = Module.Decode("", 8) + link.Target();
+				if (link.LinkType == AlignmentKind2.Local)
+					target = Module.Decode("", 8) + link.Target;
 				else
-					target = link.Target();
+					target = link.Target;
 				writer.WriteAttributeString(Module.Decode("", 8), Module.Decode("", 8), null, target);
 
-				if (link.Address() != null && link.Address().Length != 0)
-					writer.WriteAttributeString(Module.Decode("", 8), Module.Decode("", 8), null, link.Address());
+				if (link.Address != null && link.Address.Length != 0)
+					writer.WriteAttributeString(Module.Decode("", 8), Module.Decode("", 8), null, link.Address);
 			}
 
 			int styleIndex = store.GetStyleIndex(key);
@@ -744,7 +744,7 @@ internal class DocumentXmlWriter : IXmlWritable
 			if (view != null && view.OnDisposing())
 				writer.WriteAttributeString(Module.Decode("", 18), Module.Decode("", 18), null, Module.Decode("", 18));
 
-			if (runs.Count() != 0)
+			if (runs.Count != 0)
 			{
 				writer.WriteAttributeString(Module.Decode("", 18), null, null, Module.Decode("", 18));
 				this.WriteRichText(writer, runs, value, sheet.GetDocument().GetFonts(), store.GetFont(key));
@@ -841,7 +841,7 @@ internal class DocumentXmlWriter : IXmlWritable
 		if (setup == null)
 			throw new ArgumentNullException(Module.Decode("", 17));
 
-		double margin = isHeader ? setup.Offset() : setup.Weight();
+		double margin = isHeader ? setup.Offset : setup.Weight;
 		bool customMargin = margin != 0.5;
 		string text = isHeader ? setup.Level() : setup.GetFooterText();
 		bool hasText = text != null && text.Length > 0;
@@ -902,16 +902,16 @@ internal class DocumentXmlWriter : IXmlWritable
 		Position2 orientation = setup.Pen();
 		writer.WriteStartElement(Module.Decode("", 15), Module.Decode("", 15), null);
 
-		if (!setup.ShowLegend())
-			writer.WriteAttributeString(Module.Decode("", 15), Module.Decode("", 15), null, setup.Depth().ToString());
+		if (!setup.ShowLegend)
+			writer.WriteAttributeString(Module.Decode("", 15), Module.Decode("", 15), null, setup.Depth.ToString());
 
 		if (orientation != Position2.Default)
 			writer.WriteAttributeString(Module.Decode("", 15), Module.Decode("", 15), null, orientation.ToString());
 
-		if (setup.IsVisible())
+		if (setup.IsVisible)
 			writer.WriteAttributeString(Module.Decode("", 15), Module.Decode("", 15), null, Module.Decode("", 15));
 
-		if (setup.IsEnabled())
+		if (setup.IsEnabled)
 			writer.WriteAttributeString(Module.Decode("", 15), Module.Decode("", 15), null, Module.Decode("", 15));
 
 		writer.WriteEndElement();
@@ -924,8 +924,8 @@ internal class DocumentXmlWriter : IXmlWritable
 		if (merge == null)
 			throw new ArgumentNullException(Module.Decode("", 10));
 
-		int down = merge.Bottom() - merge.Top();
-		int across = merge.Right() - merge.Left();
+		int down = merge.Bottom - merge.Top;
+		int across = merge.Right - merge.Left;
 		writer.WriteAttributeString(Module.Decode("", 10), Module.Decode("", 10), null, down.ToString());
 		writer.WriteAttributeString(Module.Decode("", 10), Module.Decode("", 10), null, across.ToString());
 	}
@@ -999,10 +999,10 @@ internal class DocumentXmlWriter : IXmlWritable
 			throw new ArgumentNullException(Module.Decode("", 12));
 
 		writer.WriteStartElement(Module.Decode("", 12), Module.Decode("", 12), null);
-		double left = setup.Minimum();
-		double right = setup.Opacity();
-		double bottom = setup.Maximum();
-		double top = setup.Scale();
+		double left = setup.Minimum;
+		double right = setup.Opacity;
+		double bottom = setup.Maximum;
+		double top = setup.Scale;
 
 		if (left != 0.75)
 			writer.WriteAttributeString(Module.Decode("", 12), Module.Decode("", 12), null, XmlConvert.ToString(left));
@@ -1086,8 +1086,8 @@ internal class DocumentXmlWriter : IXmlWritable
 		int paperSize = (int)((PageSetup)setup).GetPaperSize();
 		writer.WriteStartElement(Module.Decode("", 16), Module.Decode("", 16), null);
 
-		if (setup.Rotation() != 1)
-			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.Rotation().ToString());
+		if (setup.Rotation != 1)
+			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.Rotation.ToString());
 
 		if (setup.GetPaperBinCode() <= 32767)
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.GetPaperBinCode().ToString());
@@ -1102,25 +1102,25 @@ internal class DocumentXmlWriter : IXmlWritable
 			if (setup.GetFitHeight() != 1)
 				this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.GetFitHeight().ToString());
 		}
-		else if (setup.Step() != 100)
+		else if (setup.Step != 100)
 		{
-			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.Step().ToString());
+			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), setup.Step.ToString());
 		}
 
 		if (setup.PrintsGridLines())
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16));
-		if (setup.ShowTitle())
+		if (setup.ShowTitle)
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16));
-		if (setup.IsLinked())
+		if (setup.IsLinked)
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16));
 		if (setup.IsDraft())
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16));
 
-		if (setup.Gradient() != FillMode2.Linear)
-			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), MarkerNames[(int)setup.Gradient()]);
+		if (setup.Gradient != FillMode2.Linear)
+			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), MarkerNames[(int)setup.Gradient]);
 
-		if (setup.Pattern() != 0)
-			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), DataKindNames[(int)setup.Pattern()]);
+		if (setup.Pattern != 0)
+			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16), DataKindNames[(int)setup.Pattern]);
 
 		if (setup.GetOrientation() == ProtectionKind.Full)
 			this.WriteOption(writer, Module.Decode("", 16), Module.Decode("", 16));
@@ -1154,7 +1154,7 @@ internal class DocumentXmlWriter : IXmlWritable
 		if (text.Length == 0)
 			throw new ArgumentNullException(Module.Decode("", 5));
 
-		SortedList<int, int> runs = buffer.Entries();
+		SortedList<int, int> runs = buffer.Entries;
 		IList<int> fontIndexes = runs.Values;
 		IList<int> offsets = runs.Keys;
 		int start = offsets[0];

@@ -828,9 +828,9 @@ internal class DocumentXmlWriter2
         }
         writer.WriteStartElement("", "");
         ChartXmlWriter.WriteTextElement(writer, "", direction);
-        ExportFormat type = errorBar.Mode();
+        ExportFormat type = errorBar.Mode;
         ChartXmlWriter.WriteTextElement(writer, "", type.ToString().ToLower());
-        EnumValueType valueType = (EnumValueType)errorBar.Status();
+        EnumValueType valueType = (EnumValueType)errorBar.Status;
         ChartXmlWriter.WriteTextElement(writer, "", valueType.ToString());
         ChartXmlWriter.WriteNamedFlag(writer, "", !errorBar.GetTargetProxy());
         if (valueType == EnumValueType.cust)
@@ -838,18 +838,18 @@ internal class DocumentXmlWriter2
             if (type == ExportFormat.Both || type == ExportFormat.Minus)
             {
                 writer.WriteStartElement("", "");
-                this.WriteRangeReference(writer, errorBar.Secondary());
+                this.WriteRangeReference(writer, errorBar.Secondary);
                 writer.WriteEndElement();
             }
             if (type == ExportFormat.Plus || type == ExportFormat.Both)
             {
                 writer.WriteStartElement("", "");
-                this.WriteRangeReference(writer, errorBar.Primary());
+                this.WriteRangeReference(writer, errorBar.Primary);
                 writer.WriteEndElement();
             }
         }
-        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(errorBar.Level()));
-        StyleDescriptor style = errorBar.Binder();
+        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(errorBar.Level));
+        StyleDescriptor style = errorBar.Binder;
         if (style != null && !style.IsEnabled)
         {
             writer.WriteStartElement("", "");
@@ -1589,11 +1589,11 @@ internal class DocumentXmlWriter2
         {
             CommentsWriter comments = chart.GetCommentsWriter();
             ItemRegistry extras = chart.GetExtras();
-            string drawingId = comments.LegacyDrawingRelId();
+            string drawingId = comments.LegacyDrawingRelId;
             if (drawingId == null)
             {
                 drawingId = extras.GenerateKey();
-                comments.LegacyDrawingRelId(drawingId);
+                comments.LegacyDrawingRelId = drawingId;
                 extras.Register(drawingId, null);
             }
             chart.GetCommentsWriter().WriteVmlShapes(chart, extras, drawingId, "", "");
@@ -1740,43 +1740,43 @@ internal class DocumentXmlWriter2
             throw new ArgumentNullException("trendline");
         }
         writer.WriteStartElement("", "");
-        string name = trendline.DisplayName();
-        if (name != null && !trendline.IsAuto())
+        string name = trendline.DisplayName;
+        if (name != null && !trendline.IsAuto)
         {
             writer.WriteElementString("", "", name);
         }
-        StyleDescriptor style = trendline.BinderRef();
+        StyleDescriptor style = trendline.BinderRef;
         if (style != null && !style.IsEnabled)
         {
             writer.WriteStartElement("", "");
-            ChartXmlWriter.WriteProperties(writer, trendline.BinderRef(), document);
+            ChartXmlWriter.WriteProperties(writer, trendline.BinderRef, document);
             writer.WriteEndElement();
         }
-        ChartXmlWriter.WriteTextElement(writer, "", TypeRegistry.Instance.FindKey((int)trendline.Mode()));
+        ChartXmlWriter.WriteTextElement(writer, "", TypeRegistry.Instance.FindKey((int)trendline.Mode));
         string parameterName = null;
-        if (trendline.Mode() == IValueNode.Polynomial)
+        if (trendline.Mode == IValueNode.Polynomial)
         {
             parameterName = "";
         }
-        else if (trendline.Mode() == IValueNode.MovingAverage)
+        else if (trendline.Mode == IValueNode.MovingAverage)
         {
             parameterName = "";
         }
         if (parameterName != null)
         {
-            ChartXmlWriter.WriteTextElement(writer, parameterName, trendline.Level().ToString());
+            ChartXmlWriter.WriteTextElement(writer, parameterName, trendline.Level.ToString());
         }
-        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Limit()));
-        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Value()));
-        if (!trendline.IsUndefined())
+        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Limit));
+        ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Value));
+        if (!trendline.IsUndefined)
         {
-            ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Ratio()));
+            ChartXmlWriter.WriteTextElement(writer, "", XmlConvert.ToString(trendline.Ratio));
         }
-        ChartXmlWriter.WriteNamedFlag(writer, "", trendline.Enabled());
-        ChartXmlWriter.WriteNamedFlag(writer, "", trendline.Locked());
-        if (trendline.Enabled() || trendline.Locked())
+        ChartXmlWriter.WriteNamedFlag(writer, "", trendline.Enabled);
+        ChartXmlWriter.WriteNamedFlag(writer, "", trendline.Locked);
+        if (trendline.Enabled || trendline.Locked)
         {
-            this.WriteTrendlineLabel(writer, trendline.Link());
+            this.WriteTrendlineLabel(writer, trendline.Link);
         }
         writer.WriteEndElement();
     }

@@ -97,9 +97,9 @@ internal class EncryptedArchiveWriter
         try
         {
             CryptoBuilder builder = new CryptoBuilder();
-            builder.RecordOffset(131075);
-            builder.RecordCount(36);
-            BinaryRecordHeader header = builder.Metadata();
+            builder.RecordOffset = 131075;
+            builder.RecordCount = 36;
+            BinaryRecordHeader header = builder.Metadata;
             header.SetVersion(36);
             header.SetSequence(26126);
             header.SetKind(HashAlgorithmId);
@@ -108,18 +108,18 @@ internal class EncryptedArchiveWriter
             header.SetOffset(0);
             header.SetLength(0);
             header.SetLabel(Module.Decode("226FDB15-C17E-4f5e-A670-214E53C84536", 11));
-            DigestBlock block = builder.Payload();
-            block.Body(numArray1);
-            block.InitVector(this.Encrypt(numArray2, rgbIv));
+            DigestBlock block = builder.Payload;
+            block.Body = numArray1;
+            block.InitVector = this.Encrypt(numArray2, rgbIv);
             byte[] numArray3 = sha1.ComputeHash(numArray2);
             int num = numArray3.Length % EncryptedArchiveWriter.BlockSize;
-            block.Checksum(numArray3.Length);
+            block.Checksum = numArray3.Length;
             if (num != 0)
             {
                 byte[] bytes = new byte[EncryptedArchiveWriter.BlockSize - num];
                 numArray3 = StreamIO.a(numArray3, bytes);
             }
-            block.Trailer(this.Encrypt(numArray3, rgbIv));
+            block.Trailer = this.Encrypt(numArray3, rgbIv);
             builder.a((Stream)stream);
         }
         finally

@@ -22,7 +22,7 @@ internal class EncryptedPayload
 
     public bool TryOpen(string password)
     {
-        DigestBlock digest = cryptoInfo.Payload();
+        DigestBlock digest = cryptoInfo.Payload;
         key = DeriveKey(password, digest);
         return key != null;
     }
@@ -133,10 +133,10 @@ internal class EncryptedPayload
 
     private byte[] DeriveKey(string password, DigestBlock digest)
     {
-        byte[] salt = digest.Body();
+        byte[] salt = digest.Body;
         byte[] derivedKey = StreamIO.a(password, salt, 16);
-        byte[] verifier = Decrypt(digest.InitVector(), derivedKey);
-        byte[] verifierHash = Decrypt(digest.Trailer(), derivedKey);
+        byte[] verifier = Decrypt(digest.InitVector, derivedKey);
+        byte[] verifierHash = Decrypt(digest.Trailer, derivedKey);
         byte[] computedHash = new SHA1CryptoServiceProvider().ComputeHash(verifier);
         return RecordBase2.b(computedHash, 0, verifierHash, 0, computedHash.Length) ? derivedKey : null;
     }

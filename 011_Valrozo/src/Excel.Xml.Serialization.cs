@@ -219,21 +219,21 @@ internal partial class XmlModelReader {
                     _item.SetHasEditor(true);
                     editor = _item.GetEditor();
                 }
-                editor.Mode((ExportFormat)ExportFormatRegistry.Instance.Parse(format));
+                editor.Mode = (ExportFormat)ExportFormatRegistry.Instance.Parse(format);
             } else if (key == Module.Decode("", 2)) {
                 string status = XmlHelper.ReadAttributeText(_reader);
                 EnumValueType value = (EnumValueType)FormatRegistry.Instance.Parse(status);
-                editor.Status((ErrorBarTypeCode)value);
+                editor.Status = (ErrorBarTypeCode)value;
             } else if (key == Module.Decode("", 2)) {
-                editor.IsEnabled(!XmlHelper.ReadBoolElement(_reader));
+                editor.IsEnabled = !XmlHelper.ReadBoolElement(_reader);
             } else if (key == Module.Decode("", 2)) {
-                editor.Secondary(ReadReference(_reader, document));
+                editor.Secondary = ReadReference(_reader, document);
             } else if (key == Module.Decode("", 2)) {
-                editor.Primary(ReadReference(_reader, document));
+                editor.Primary = ReadReference(_reader, document);
             } else if (key == Module.Decode("", 2)) {
-                editor.Level(XmlHelper.ReadDoubleElement(_reader));
+                editor.Level = XmlHelper.ReadDoubleElement(_reader);
             } else if (key == Module.Decode("", 2)) {
-                ResolvedServices services = new ResolvedServices(editor.Binder(), null, null);
+                ResolvedServices services = new ResolvedServices(editor.Binder, null, null);
                 XmlHelper.ReadContainer(_reader, services, package, _registry);
             } else {
                 _reader.Skip();

@@ -32,7 +32,7 @@ class ImageElementReader : XmlElementReaderBase
 		if(descriptor == null)
 			throw new XmlException();
 
-		fileName = DocumentPackage.CombinePath(html, descriptor.Key());
+		fileName = DocumentPackage.CombinePath(html, descriptor.Key);
 		image = sheet.Workbook().Package().LoadImage(fileName);
 		sheet.Pictures().Replace(objectName, image, -1, false);
 

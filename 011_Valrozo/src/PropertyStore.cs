@@ -168,7 +168,7 @@ internal class PropertyStore : ChartLayoutCore
         {
             throw new ArgumentNullException(Module.Decode("", 6));
         }
-        this.Storage().Caption(string.Empty);
+        this.Storage().Caption = string.Empty;
         this.ReadHeader(list.GetFirstHeader());
         string text = list.BuildText();
         byte[] runs = list.ToBytes();
@@ -180,7 +180,7 @@ internal class PropertyStore : ChartLayoutCore
     private void LoadText(string text, byte[] runs, ControlSite site)
     {
         SortedIntMap map = new SortedIntMap();
-        map.Label(text);
+        map.Label = text;
         if (runs != null)
         {
             int count = runs.Length / 8;
@@ -325,11 +325,11 @@ internal class PropertyStore : ChartLayoutCore
     }
     public string Label()
     {
-        return this.Storage().Name();
+        return this.Storage().Name;
     }
     public void SetLabel(string value)
     {
-        this.Storage().Caption(value);
+        this.Storage().Caption = value;
     }
     public Pattern Source()
     {

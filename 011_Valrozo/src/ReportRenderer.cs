@@ -492,7 +492,7 @@ internal class ReportRenderer
     {
         var format = sheet.GetRangeMap().a(entry);
         var bounds = GetEntryBounds(sheet, entry, firstRow, firstColumn, rows, columns);
-        var range = sheet.GetRangeByPoint(entry.Top() + 1, entry.Left() + 1);
+        var range = sheet.GetRangeByPoint(entry.Top + 1, entry.Left + 1);
 
         if (bounds.Height > 0 && bounds.Width > 0)
         {
@@ -755,16 +755,16 @@ internal class ReportRenderer
     /// </summary>
     private Rectangle GetEntryBounds(Worksheet sheet, RectangleTable.RectangleEntry entry, int firstRow, int firstColumn, GridAxis rows, GridAxis columns)
     {
-        int y = rows.a(entry.Top()),
-            x = columns.a(entry.Left());
+        int y = rows.a(entry.Top),
+            x = columns.a(entry.Left);
 
         y -= rows.a(firstRow - 1);
         x -= columns.a(firstColumn - 1);
 
-        int h = rows.a(entry.Top() + 1, entry.Bottom() + 1),
-            w = columns.a(entry.Left() + 1, entry.Right() + 1);
+        int h = rows.a(entry.Top + 1, entry.Bottom + 1),
+            w = columns.a(entry.Left + 1, entry.Right + 1);
 
-        sheet.GetRangeByPoint(entry.Top() + 1, entry.Left() + 1);
+        sheet.GetRangeByPoint(entry.Top + 1, entry.Left + 1);
 
         return new Rectangle(x, y, w, h);
     }

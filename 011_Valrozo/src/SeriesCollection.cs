@@ -116,7 +116,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
             while (num5 < count)
             {
                 ParameterItem parameter = items.a(num5);
-                if (parameter.Offset() == A_0.an().a())
+                if (parameter.Offset == A_0.an().a())
                 {
                     parameter.AttachLink(A_0);
                     return;
@@ -424,7 +424,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         if (current.ek() != aey.bq)
             throw new ArgumentOutOfRangeException(Module.Decode("$?;9", 2));
 
-        int length = ((UShortField2) current).Value();
+        int length = ((UShortField2) current).Value;
         A_1++;
         current = (RecordBase2) A_0[A_1];
 

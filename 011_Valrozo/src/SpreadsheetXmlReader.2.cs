@@ -127,22 +127,22 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			string part;
 			if (ExcelReferenceParser.TryParseLink(target, false, out part, out part, out part) || cellFactory.TryParseFull(target, false, out part, out part, out part, out part, out part))
 			{
-				link.LinkType(AlignmentKind2.Internal);
+				link.LinkType = AlignmentKind2.Internal;
 			}
 			else if (target.StartsWith(Module.Decode("", seed)))
 			{
-				link.LinkType(AlignmentKind2.Email);
+				link.LinkType = AlignmentKind2.Email;
 			}
 			else if (target.StartsWith(Module.Decode("", seed)) || target.IndexOf(Module.Decode("", seed)) != -1)
 			{
-				link.LinkType(AlignmentKind2.Url);
+				link.LinkType = AlignmentKind2.Url;
 			}
 			else
 			{
-				link.LinkType(AlignmentKind2.File);
+				link.LinkType = AlignmentKind2.File;
 			}
 			link.ApplyTarget(target, false);
-			link.Address(tooltip);
+			link.Address = tooltip;
 		}
 		reader.MoveToElement();
 		if (!reader.IsEmptyElement)

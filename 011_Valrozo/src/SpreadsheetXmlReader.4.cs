@@ -160,7 +160,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
             if (reader.LocalName == Module.Decode("", 7) && reader.NamespaceURI == Module.Decode("", 7))
             {
                 reader.Read();
-                setup.Step(XmlConvert.ToInt32(reader.Value));
+                setup.Step = XmlConvert.ToInt32(reader.Value);
                 reader.Skip();
             }
 
@@ -168,10 +168,10 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
                 setup.SetGridlines(true);
 
             if (reader.LocalName == Module.Decode("", 7) && reader.NamespaceURI == Module.Decode("", 7))
-                setup.ShowTitle(true);
+                setup.ShowTitle = true;
 
             if (reader.LocalName == Module.Decode("", 7) && reader.NamespaceURI == Module.Decode("", 7))
-                setup.IsLinked(true);
+                setup.IsLinked = true;
 
             if (reader.LocalName == Module.Decode("", 7) && reader.NamespaceURI == Module.Decode("", 7))
                 setup.SetBlackAndWhite(true);
@@ -181,7 +181,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
                 reader.Read();
                 int markerIndex = Array.IndexOf<string>(DocumentXmlWriter.MarkerNames, reader.Value);
                 if (markerIndex != -1)
-                    ((PageSetup)setup).Gradient((FillMode2)markerIndex);
+                    ((PageSetup)setup).Gradient = (FillMode2)markerIndex;
                 reader.Skip();
             }
 
@@ -190,7 +190,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
                 reader.Read();
                 int kindIndex = Array.IndexOf<string>(DocumentXmlWriter.DataKindNames, reader.Value);
                 if (kindIndex != -1)
-                    ((PageSetup)setup).Pattern((ConfigMode)kindIndex);
+                    ((PageSetup)setup).Pattern = (ConfigMode)kindIndex;
                 reader.Skip();
             }
 

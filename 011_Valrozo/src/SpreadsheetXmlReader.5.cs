@@ -66,7 +66,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			if (xml.NodeType == XmlNodeType.Text)
 			{
 				font = (FontItem)fonts.Resolve(font);
-				runs.Entries.Add(text.Length, font.CacheIndex);
+				runs.Entries.Add(text.Length, font.CacheIndex());
 				text += xml.Value;
 			}
 			if (xml.NodeType == XmlNodeType.Element) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, false); }
@@ -81,15 +81,15 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (xml == null) throw new ArgumentNullException(Module.Decode("", 9));
 		if (font == null) throw new ArgumentNullException(Module.Decode("", 9));
 
-		font.Color = Color.Black;
-		font.Size = 10d;
+		font.Color(Color.Black);
+		font.Size(10d);
 		int count = xml.AttributeCount;
 		for (int i = 0; i < count; i++)
 		{
 			xml.MoveToAttribute(i);
-			if (xml.LocalName == Module.Decode("", 9)) { font.Color = ParseColor(xml.Value); }
-			if (xml.LocalName == Module.Decode("", 9)) { font.Size = XmlConvert.ToInt32(xml.Value); }
-			if (xml.LocalName == Module.Decode("", 9)) { font.FamilyName = xml.Value; }
+			if (xml.LocalName == Module.Decode("", 9)) { font.Color(ParseColor(xml.Value)); }
+			if (xml.LocalName == Module.Decode("", 9)) { font.Size(XmlConvert.ToInt32(xml.Value)); }
+			if (xml.LocalName == Module.Decode("", 9)) { font.FamilyName(xml.Value); }
 		}
 		xml.MoveToElement();
 		return font;

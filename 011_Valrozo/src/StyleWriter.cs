@@ -51,9 +51,9 @@ internal class StyleWriter
 		{
 			writer.WriteStartElement("÷È");
 			Bookmark bookmark = bookmarks.a(i);
-			writer.WriteAttributeString("÷Ä", bookmark.Name());
-			writer.WriteAttributeString("÷Â", bookmark.Owner().PageInfo().c().ToString());
-			WriteModeAttribute(writer, bookmark.Mode());
+			writer.WriteAttributeString("÷Ä", bookmark.Name);
+			writer.WriteAttributeString("÷Â", bookmark.Owner.PageInfo().c().ToString());
+			WriteModeAttribute(writer, bookmark.Mode);
 			writer.WriteAttributeString("÷À", "÷¶躼ㄾ");
 			writer.WriteAttributeString("÷®", "÷¤袦脨");
 			writer.WriteEndElement();
@@ -77,7 +77,7 @@ internal class StyleWriter
 		for (int count = sections.Count; index < count; index++)
 		{
 			Section section = sections.a(index);
-			if (section.Kind() == kind)
+			if (section.Kind == kind)
 			{
 				list.Add(index);
 			}
@@ -122,7 +122,7 @@ internal class StyleWriter
 
 	private static void WritePageEntries(XmlWriter writer, Section section)
 	{
-		SortedList<object, int> entries = IndexPageEntries(section.PageInfo());
+		SortedList<object, int> entries = IndexPageEntries(section.PageInfo);
 		if (entries.Count <= 0)
 		{
 			return;
@@ -138,7 +138,7 @@ internal class StyleWriter
 			xmlWriter.WriteAttributeString(name, value.ToString());
 			writer.WriteEndElement();
 		}
-		WriteRowFlags(writer, section.Mode());
+		WriteRowFlags(writer, section.Mode);
 		writer.WriteEndElement();
 	}
 
@@ -152,15 +152,15 @@ internal class StyleWriter
 		{
 			throw new ArgumentNullException("÷௞");
 		}
-		TextAlign kind = section.Kind();
+		TextAlign kind = section.Kind;
 		writer.WriteStartElement("÷\u0b66");
 		if (kind != 0 && kind != TextAlign.b)
 		{
-			writer.WriteAttributeString("÷௬", amm.a.a((int)section.Kind()));
+			writer.WriteAttributeString("÷௬", amm.a.a((int)section.Kind));
 		}
-		XmlBoolWriter.b(writer, "÷௰", section.Number(), 0);
+		XmlBoolWriter.b(writer, "÷௰", section.Number, 0);
 		writer.WriteAttributeString("÷౮", "÷౮爬౮梲ࡸ઺，ᄾ");
-		WriteModeFlags(writer, section.Mode());
+		WriteModeFlags(writer, section.Mode);
 		if (kind == TextAlign.b)
 		{
 			WriteSectionOptions(writer, section);

@@ -44,8 +44,8 @@ internal class WorkbookElementWriter : XmlStyleWriter
 		}
 		IVisualElement element = part.Fetch(0);
 		writer.WriteStartElement(Module.Decode("", key));
-		writer.WriteAttributeString(Module.Decode("", key), element.Title);
-		double weight = element.Weight * 20.0;
+		writer.WriteAttributeString(Module.Decode("", key), element.Title());
+		double weight = element.Weight() * 20.0;
 		writer.WriteAttributeString(Module.Decode("", key), weight.ToString());
 		writer.WriteAttributeString(Module.Decode("", key), Module.Decode("", key));
 		writer.WriteString(name);

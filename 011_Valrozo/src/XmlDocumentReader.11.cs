@@ -25,15 +25,15 @@ internal partial class XmlDocumentReader {
             if (an < 10) {
                 an = 10;
             }
-            A_1.Step(an);
+            A_1.Step = an;
         } else {
-            A_1.Step(100);
+            A_1.Step = 100;
         }
         if (A_0.MoveToAttribute("MaxRecordLength")) {
             try {
-                A_1.Depth(System.Xml.XmlConvert.ToInt32(A_0.Value));
+                A_1.Depth = System.Xml.XmlConvert.ToInt32(A_0.Value);
             } catch {
-                A_1.Depth(1);
+                A_1.Depth = 1;
             }
         }
         if (A_0.MoveToAttribute("ShowGraphics")) {
@@ -61,19 +61,19 @@ internal partial class XmlDocumentReader {
             }
         }
         if (A_0.MoveToAttribute("GridLineColorIndex")) {
-            A_1.ShowTitle(System.Xml.XmlConvert.ToBoolean(A_0.Value));
+            A_1.ShowTitle = System.Xml.XmlConvert.ToBoolean(A_0.Value);
         }
         if (A_0.MoveToAttribute("AutoSizeRow")) {
-            A_1.IsLinked(System.Xml.XmlConvert.ToBoolean(A_0.Value));
+            A_1.IsLinked = System.Xml.XmlConvert.ToBoolean(A_0.Value);
         }
         if (A_0.MoveToAttribute("Orientation")) {
-            ((PageSetup)A_1).Gradient(this.ParseOrientation(A_0.Value));
+            ((PageSetup)A_1).Gradient = this.ParseOrientation(A_0.Value);
         }
         if (A_0.MoveToAttribute("SnapToGrid")) {
-            A_1.ShowLegend(!System.Xml.XmlConvert.ToBoolean(A_0.Value));
+            A_1.ShowLegend = !System.Xml.XmlConvert.ToBoolean(A_0.Value);
         }
         if (A_0.MoveToAttribute("DefaultColumnWidth")) {
-            ((PageSetup)A_1).Pattern(this.ParseValueKind(A_0.Value));
+            ((PageSetup)A_1).Pattern = this.ParseValueKind(A_0.Value);
         }
         if (A_0.MoveToAttribute("ShowFormulas")) {
             ((PageSetup)A_1).SetPaperBin((int)System.Xml.XmlConvert.ToUInt32(A_0.Value));

@@ -202,13 +202,13 @@ internal partial class XmlDocumentReader {
         }
 
         sheet = null;
-        kind = descriptor.Value();
+        kind = descriptor.Value;
         if (kind == "worksheet") {
             sheet = this.documentContext.cn().c(name);
         } else if (kind == "chartsheet") {
             sheet = (SheetBase)this.documentContext.ez().c(name);
         } else {
-            throw new XmlException("不明な種類：" + descriptor.Value());
+            throw new XmlException("不明な種類：" + descriptor.Value);
         }
 
         sheet.a(new CommentsWriter(package, descriptor, physicalRoot));

@@ -205,7 +205,7 @@ internal partial class XmlDocumentReader
         ItemRegistry registry = A_1.DrawingRelations();
         Descriptor descriptor = registry.d(A_0);
         registry.Remove(A_0);
-        string workbookFolder = Path.GetDirectoryName(A_1.SourcePart().p()).Replace('\\', '/');
+        string workbookFolder = Path.GetDirectoryName(A_1.SourcePart.p()).Replace('\\', '/');
         return System.Text.Encoding.Unicode.GetString(A_1.PackageContext().a(descriptor, workbookFolder, true));
     }
 

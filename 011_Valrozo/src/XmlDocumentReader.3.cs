@@ -313,7 +313,7 @@ internal partial class XmlDocumentReader
 
             DataBinding binding;
             bool isEmptyElement = reader.IsEmptyElement;
-            binding = sheet.DataBinding;
+            binding = sheet.DataBinding();
 
             #region Attributes
 

@@ -150,8 +150,8 @@ internal partial class XmlDocumentReader {
             name = reader.Value;
         }
         owner = this.ParseUnit(ownerText);
-        key.Owner(owner);
-        key.Name(name);
+        key.Owner = owner;
+        key.Name = name;
     }
 
     private byte ReadByteAttribute(XmlReader reader) {
@@ -187,7 +187,7 @@ internal partial class XmlDocumentReader {
         if (descriptor == null) {
             throw new XmlException();
         }
-        descriptor.Key();
+        descriptor.Key;
         package = series.PackageContext.GetPackage();
         path = series.PackageContext.GetPart().GetPath();
         DocumentPackage.SplitFileName(path, out folder);
@@ -256,7 +256,7 @@ internal partial class XmlDocumentReader {
         pathKey = DocumentPackage.SplitPathKey(resolvedPath);
         registry = package.GetIndexFor(pathKey);
         new XmlModelReader().ReadItem(partReader, series, registry);
-        package.Storage().Remove(path);
+        package.Storage.Remove(path);
         items.Remove(key);
     }
 

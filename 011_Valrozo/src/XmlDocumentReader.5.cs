@@ -318,7 +318,7 @@ partial class XmlDocumentReader
                     if (reader.MoveToAttribute("ss", "Type"))
                     {
                         type = reader.Value;
-                        property.CellCollectionAccess.a(name).a(this.ReadEmbeddedText(type, property.g6()));
+                        property.CellCollectionAccess().a(name).a(this.ReadEmbeddedText(type, property.g6()));
 
                         reader.MoveToElement();
                         reader.Skip();

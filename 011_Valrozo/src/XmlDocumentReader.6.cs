@@ -24,27 +24,27 @@ internal partial class XmlDocumentReader
                 view.AddFromRectangle(areas[index]);
         }
         if (reader.MoveToAttribute("attribute2"))
-            view.Alignment = ParseDirection(reader.Value);
+            view.Alignment(ParseDirection(reader.Value));
         if (reader.MoveToAttribute("attribute3"))
-            view.IsVisible = XmlConvert.ToBoolean(reader.Value);
+            view.IsVisible(XmlConvert.ToBoolean(reader.Value));
         if (reader.MoveToAttribute("attribute4"))
-            view.Subtitle = reader.Value;
+            view.Subtitle(reader.Value);
         if (reader.MoveToAttribute("attribute5"))
-            view.Style = ParseValueKind2(reader.Value);
+            view.Style(ParseValueKind2(reader.Value));
         if (reader.MoveToAttribute("attribute6"))
-            view.Title = reader.Value;
+            view.Title(reader.Value);
         if (reader.MoveToAttribute("attribute7"))
-            view.Mode = ParseChannelKind(reader.Value);
+            view.Mode(ParseChannelKind(reader.Value));
         if (reader.MoveToAttribute("attribute8"))
-            view.Label = reader.Value;
+            view.Label(reader.Value);
         if (reader.MoveToAttribute("attribute9"))
-            view.Description = reader.Value;
+            view.Description(reader.Value);
         if (reader.MoveToAttribute("attribute10"))
-            view.IsExpanded = XmlConvert.ToBoolean(reader.Value);
+            view.IsExpanded(XmlConvert.ToBoolean(reader.Value));
         if (reader.MoveToAttribute("attribute11"))
-            view.IsLocked = XmlConvert.ToBoolean(reader.Value);
+            view.IsLocked(XmlConvert.ToBoolean(reader.Value));
         if (reader.MoveToAttribute("attribute12"))
-            view.IsHidden = XmlConvert.ToBoolean(reader.Value);
+            view.IsHidden(XmlConvert.ToBoolean(reader.Value));
         reader.MoveToElement();
         if (!reader.IsEmptyElement)
         {

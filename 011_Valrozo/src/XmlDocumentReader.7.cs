@@ -315,7 +315,7 @@ internal partial class XmlDocumentReader
             }
 
             Descriptor descriptor = registry.Lookup(id);
-            string path = descriptor.Key();
+            string path = descriptor.Key;
             if (path.StartsWith(Module.Decode("", 11)))
             {
                 path = path.Substring(Module.Decode("", 11).Length);

@@ -58,9 +58,9 @@ internal partial class XmlDocumentReader
 		{
 			format.d(true);
 			TypedValue value = format.l();
-			value.Kind(ItemStatus.c);
-			value.Body(Message2.None2);
-			value.Text(reader.Value);
+			value.Kind = ItemStatus.c;
+			value.Body = Message2.None2;
+			value.Text = reader.Value;
 			reader.Skip();
 		}
 	}
@@ -269,10 +269,10 @@ internal partial class XmlDocumentReader
 				}
 				else
 				{
-					num = map.Label().Length;
+					num = map.Label.Length;
 					reader.Read();
 					string text = reader.Value.Replace(Module.Decode("玟柆柟訋柟", 14), string.Empty);
-					map.Label(map.Label() + text);
+					map.Label = map.Label + text;
 					reader.Skip();
 				}
 			}
@@ -284,7 +284,7 @@ internal partial class XmlDocumentReader
 		reader.Skip();
 		if (num2 >= 0 && num >= 0)
 		{
-			map.SetEntry(num, map.Label().Length - 1, num2);
+			map.SetEntry(num, map.Label.Length - 1, num2);
 		}
 	}
 

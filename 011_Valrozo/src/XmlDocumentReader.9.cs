@@ -124,13 +124,13 @@ internal partial class XmlDocumentReader
         {
             Bounds bounds = this.ParseArea(reader.Value);
             CellRange range = worksheet.GetRangeByBounds(bounds.Top + 1, bounds.Left + 1, bounds.Bottom + 1, bounds.Right + 1);
-            hyperlink.Range(range);
+            hyperlink.Range = range;
             range = worksheet.GetRangeByPoint(bounds.Top + 1, bounds.Left + 1);
-            hyperlink.Location(range.d3());
+            hyperlink.Location = range.d3();
         }
         if (reader.MoveToAttribute(Module.Decode("", 12)))
         {
-            hyperlink.Address(reader.Value);
+            hyperlink.Address = reader.Value;
         }
         if (reader.MoveToAttribute(Module.Decode("", 12)))
         {
@@ -140,22 +140,22 @@ internal partial class XmlDocumentReader
         {
             string relationshipId = reader.Value;
             Descriptor descriptor = relationships.d(relationshipId);
-            string target = Uri.UnescapeDataString(descriptor.Key());
+            string target = Uri.UnescapeDataString(descriptor.Key);
             if (target.StartsWith(Module.Decode("", 12)))
             {
                 target = target.Remove(0, Module.Decode("", 12).Length);
             }
             if (target.StartsWith(Module.Decode("", 12)))
             {
-                hyperlink.LinkType(AlignmentKind2.d);
+                hyperlink.LinkType = AlignmentKind2.d;
             }
             else if (target.StartsWith(Module.Decode("", 12)) || target.IndexOf(Module.Decode("", 12)) != -1)
             {
-                hyperlink.LinkType(AlignmentKind2.b);
+                hyperlink.LinkType = AlignmentKind2.b;
             }
             else
             {
-                hyperlink.LinkType(AlignmentKind2.c);
+                hyperlink.LinkType = AlignmentKind2.c;
             }
             hyperlink.ApplyTarget(target, false);
             hyperlink.SetTooltip(tooltip);
@@ -163,12 +163,12 @@ internal partial class XmlDocumentReader
         }
         else
         {
-            hyperlink.LinkType(AlignmentKind2.e);
+            hyperlink.LinkType = AlignmentKind2.e;
             hyperlink.ApplyTarget(tooltip, false);
         }
-        if (hyperlink.Location() == string.Empty && reader.MoveToAttribute(Module.Decode("", 12)))
+        if (hyperlink.Location == string.Empty && reader.MoveToAttribute(Module.Decode("", 12)))
         {
-            hyperlink.Location(reader.Value);
+            hyperlink.Location = reader.Value;
         }
         hyperlinks.AddHyperlink(hyperlink);
     }
@@ -213,22 +213,22 @@ internal partial class XmlDocumentReader
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {
-            entries.Mode((Tone) Array.IndexOf<string>(bbx.ak, reader.Value));
+            entries.Mode = (Tone) Array.IndexOf<string>(bbx.ak, reader.Value);
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {
-            entries.Pinned(System.Xml.XmlConvert.ToBoolean(reader.Value));
+            entries.Pinned = System.Xml.XmlConvert.ToBoolean(reader.Value);
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {
-            entries.Visible(!System.Xml.XmlConvert.ToBoolean(reader.Value));
+            entries.Visible = !System.Xml.XmlConvert.ToBoolean(reader.Value);
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {
-            entries.Enabled(!System.Xml.XmlConvert.ToBoolean(reader.Value));
+            entries.Enabled = !System.Xml.XmlConvert.ToBoolean(reader.Value);
         }
         reader.MoveToElement();
-        IList<IDisplayTarget> targets = entries.Entries();
+        IList<IDisplayTarget> targets = entries.Entries;
         if (reader.IsEmptyElement)
         {
             reader.Read();
@@ -350,7 +350,7 @@ internal partial class XmlDocumentReader
         string relationId = reader.Value;
         CommentsWriter writer = sheet.g6();
         writer.a(sheet, relationId);
-        writer.CommentsRelId(relationId);
+        writer.CommentsRelId = relationId;
         reader.MoveToElement();
         reader.Skip();
     }
@@ -375,7 +375,7 @@ internal partial class XmlDocumentReader
         }
         string relationId = reader.Value;
         CommentsWriter writer = sheet.g6();
-        writer.VmlRelId(relationId);
+        writer.VmlRelId = relationId;
         writer.a(sheet, relationId);
         reader.MoveToElement();
         reader.Skip();

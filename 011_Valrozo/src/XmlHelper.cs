@@ -34,7 +34,7 @@ internal partial class XmlHelper {
         if (code < 0) {
             code = GradientColorCode.b;
         } else if (code != GradientColorCode.c) {
-            target.BackColor.CopyFrom(vertices[0].e(), true);
+            target.BackColor().CopyFrom(vertices[0].e(), true);
             target.a().CopyFrom(vertices[1].e(), true);
             ((FillCore) target).a(Direction.Default2);
             ((FillCore) target).a(code);
@@ -48,22 +48,22 @@ internal partial class XmlHelper {
     internal static void ApplyStyleProperties(CellStyle2 style, OptionalSettings settings) {
         if (settings != null) {
             if (settings.FirstFlag.HasValue) {
-                style.Enabled = settings.FirstFlag.Value;
+                style.Enabled(settings.FirstFlag.Value);
             }
             if (settings.SecondFlag.HasValue) {
-                style.Selected = settings.SecondFlag.Value;
+                style.Selected(settings.SecondFlag.Value);
             }
             if (settings.Ratio.HasValue) {
-                ((IVisualElement) style).Weight = (double) settings.Ratio.Value;
+                ((IVisualElement) style).Weight((double) settings.Ratio.Value);
             }
             if (settings.Label != null) {
-                style.Title = settings.Label;
+                style.Title(settings.Label);
             }
             if (settings.ThirdFlag.HasValue) {
-                style.Hidden = settings.ThirdFlag.Value;
+                style.Hidden(settings.ThirdFlag.Value);
             }
             if (settings.Note != null) {
-                style.Self.b(settings.Note);
+                style.Self().b(settings.Note);
             }
         }
     }
@@ -493,22 +493,22 @@ internal partial class XmlHelper {
         }
         ApplyStyleProperties((CellStyle2) node, settings);
         if (reader.MoveToAttribute("w")) {
-            node.Enabled = XmlConvert.ToBoolean(reader.Value);
+            node.Enabled(XmlConvert.ToBoolean(reader.Value));
         }
         if (reader.MoveToAttribute("hasCustomProp")) {
-            node.Selected = XmlConvert.ToBoolean(reader.Value);
+            node.Selected(XmlConvert.ToBoolean(reader.Value));
         }
         if (reader.MoveToAttribute("algn")) {
-            node.Hidden = reader.Value != "ctr";
+            node.Hidden(reader.Value != "ctr");
         }
         if (reader.MoveToAttribute("compoundLineStyle")) {
-            ((IVisualElement) node).Weight = int.Parse(reader.Value) / 100.0;
+            ((IVisualElement) node).Weight(int.Parse(reader.Value) / 100.0);
         }
         if (reader.MoveToAttribute("cap")) {
             if (reader.Value == Module.Decode("", 8)) {
-                node.Alignment = Direction2.Both2;
+                node.Alignment(Direction2.Both2);
             } else if (reader.Value == "rnd") {
-                node.Alignment = Direction2.Horizontal;
+                node.Alignment(Direction2.Horizontal);
             }
         }
         reader.MoveToElement();
@@ -525,7 +525,7 @@ internal partial class XmlHelper {
             string localName = reader.LocalName;
             if (localName == Module.Decode("", 8)) {
                 if (reader.MoveToAttribute("p")) {
-                    node.Title = reader.Value;
+                    node.Title(reader.Value);
                     reader.MoveToElement();
                 }
                 reader.Skip();

@@ -130,7 +130,7 @@ internal abstract class XmlObjectReader : XmlElementReaderBase
         reader.MoveToElement();
         var text = reader.ReadElementContentAsString();
         var part = store.Storage();
-        _ = part.Name().Length;
+        _ = part.Name.Length;
         part.Add(text, element);
     }
     internal override bool ReadContent(System.Xml.XmlReader reader, ChartLayoutCore layout, ItemRegistry registry, string path)

@@ -103,7 +103,7 @@ internal class XmlWriterHelper
         this.WriteItemMode(Writer, Module.Decode("", Index), Axis.Padding());
         this.WriteColorMode(Writer, Axis);
         Writer.WriteStartElement(Module.Decode("", Index), Module.Decode("", Index));
-        ChartXmlWriter.WriteFont(Writer, Axis.Font(), Package.Source());
+        ChartXmlWriter.WriteFont(Writer, Axis.Font(), Package.Source);
         Writer.WriteEndElement();
         this.WriteLinkedId(Writer, Axis);
         Value = Module.Decode("", Index);
