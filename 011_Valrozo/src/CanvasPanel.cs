@@ -76,7 +76,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	/// <param name="text">The text.</param>
 	public CanvasPanel(OwnerContext owner, object parent, string text) : this(owner, parent)
 	{
-		Storage().Caption(text);
+		Storage().Caption = text;
 	}
 
 	/// <summary>
@@ -98,7 +98,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		{
 			if (items[i] is ObjectBuilder)
 			{
-				LineFormat line = (items[i] as ObjectBuilder).a().b()[0] as LineFormat;
+				LineFormat line = (items[i] as ObjectBuilder).a().Items()[0] as LineFormat;
 				LoadLayout(line.i());
 				return;
 			}
@@ -181,7 +181,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		Worksheet source = this.e4().u();
 		CellRange range = worksheet.GetRangeByPoint(area.Y, area.X);
-		CanvasPanel panel = (CanvasPanel)range.w();
+		CanvasPanel panel = (CanvasPanel)range.AddComment();
 		panel.CopyFrom(this, null);
 		panel.IsSelected = IsSelected;
 
@@ -261,10 +261,10 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		if (record != null)
 		{
-			Caption = record.Text();
-			top = record.Id();
-			left = record.Sequence();
-			IsSelected = record.IsEnabled();
+			Caption = record.Text;
+			top = record.Id;
+			left = record.Sequence;
+			IsSelected = record.IsEnabled;
 		}
 	}
 
@@ -292,12 +292,12 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	private void WriteTextRecord(ushort checksum)
 	{
 		TextRecord record = (TextRecord)RecordFactory2.Create(RecordKind2.dq);
-		record.Id((ushort)top);
-		record.Sequence((ushort)left);
-		record.Text(Caption);
-		record.IsEnabled(IsSelected);
-		record.Checksum(checksum);
-		bqw.u().a(record);
+		record.Id = (ushort)top;
+		record.Sequence = (ushort)left;
+		record.Text = Caption;
+		record.IsEnabled = IsSelected;
+		record.Checksum = checksum;
+		bqw.u().RegisterSpan(record);
 	}
 
 	internal void AddHeaderSection(AttributeList properties)
@@ -328,7 +328,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		if (fk() != null)
 		{
-			line = fk().b()[0] as LineFormat;
+			line = fk().Items()[0] as LineFormat;
 			builder.b((RecordBase2)fk());
 		}
 		else
@@ -499,4 +499,146 @@ internal class CanvasPanel : PropertyStore, CommentCore
 			top = value - 1;
 		}
 	}
+
+	#region The comment (CommentCore)
+
+	/// <summary>The author.</summary>
+	string ISheetItem.Label()
+	{
+		return Caption;
+	}
+
+	void ISheetItem.Label(string value)
+	{
+		Caption = value;
+	}
+
+	void ISheetItem.IsEnabled(bool value)
+	{
+		SetIsEnabled(value);
+	}
+
+	public int Sequence()
+	{
+		return Left;
+	}
+
+	public void Sequence(int value)
+	{
+		Left = value;
+	}
+
+	public int Weight()
+	{
+		return Top;
+	}
+
+	public void Weight(int value)
+	{
+		Top = value;
+	}
+
+	bool ISheetItem.IsVisible()
+	{
+		return IsSelected;
+	}
+
+	void ISheetItem.IsVisible(bool value)
+	{
+		IsSelected = value;
+	}
+
+	ColumnKind2 IStyledNode.GetColumnKind()
+	{
+		return Mode();
+	}
+
+	void IStyledNode.SetColumnKind(ColumnKind2 value)
+	{
+		SetMode(value);
+	}
+
+	bool IStyledNode.GetLinked()
+	{
+		return IsEnabled();
+	}
+
+	void IStyledNode.SetLinked(bool value)
+	{
+		SetIsEnabled(value);
+	}
+
+	IWorksheetPart IStyledNode.GetPart()
+	{
+		return Storage();
+	}
+
+	string IStyledNode.GetFormatCode()
+	{
+		return Label();
+	}
+
+	void IStyledNode.SetFormatCode(string value)
+	{
+		SetLabel(value);
+	}
+
+	Pattern IStyledNode.GetPattern()
+	{
+		return Source();
+	}
+
+	void IStyledNode.SetPattern(Pattern value)
+	{
+		SetSource(value);
+	}
+
+	Precision IStyledNode.GetPrecision()
+	{
+		return Format();
+	}
+
+	void IStyledNode.SetPrecision(Precision value)
+	{
+		SetFormat(value);
+	}
+
+	int CommentCore.ec()
+	{
+		return Left;
+	}
+
+	int CommentCore.ee()
+	{
+		return Top;
+	}
+
+	/// <summary>The text.</summary>
+	string CommentCore.p()
+	{
+		return Label();
+	}
+
+	IWorksheetPart CommentCore.o()
+	{
+		return Storage();
+	}
+
+	/// <summary>The comment, whose text <see cref="SetText"/> sets.</summary>
+	internal CanvasPanel GetHeader()
+	{
+		return this;
+	}
+
+	internal new void SetText(string value)
+	{
+		SetLabel(value);
+	}
+
+	internal IWorksheetPart GetTextBody()
+	{
+		return Storage();
+	}
+
+	#endregion
 }

@@ -26,4 +26,12 @@ internal enum EventKind
 	Event20,
 	Event21,
 	t = Event19,
+	// The OBJ subrecord types [MS-XLS 2.5.x Ft*] that ElementList2 reads by name: ftEnd, ftNts, ftLbsData (whose
+	// length field does not count its data), ftCmo.
+	Status = Event0,
+	Shape = Event8,
+	Note = Event13,
+	Continue = Event19,
+	Key = Event19,
+	Line = Event21,
 }

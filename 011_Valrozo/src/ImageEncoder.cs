@@ -138,7 +138,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int i = 0; i < sheets.Count; i++)
         {
             SheetBase sheet = sheets.GetAt(i) as SheetBase;
-            ContainerNode container = frameEncoder.GetContainer(sheet);
+            ContainerNode container = frameEncoder.Create(sheet);
             if (container.CountNodes() == 0)
             {
                 continue;
@@ -261,6 +261,16 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         return this._namedObjectCount;
     }
 
+    internal int a(Image image, Flavor flavor, string name)
+    {
+        return this.AddImage(image, flavor, name);
+    }
+
+    internal void a(uint id, bool removeIfUnused)
+    {
+        this.RemoveImage(id, removeIfUnused);
+    }
+
     internal void RemoveImage(uint id, bool removeIfUnused)
     {
         if (id < 1u || (long)id > _pictures.Count)
@@ -288,10 +298,10 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int i = 0; i < sheets.Count; i++)
         {
             SheetBase sheet = sheets.GetAt(i) as SheetBase;
-            ContainerNode container = _frameEncoder.GetContainer(sheet);
+            ContainerNode container = _frameEncoder.Create(sheet);
             for (int j = 0; j < container.Count; j++)
             {
-                CaptureBuffer buffer = container.Item(j) as CaptureBuffer;
+                CaptureBuffer buffer = container[j] as CaptureBuffer;
                 if (buffer == null || buffer.GetImageId() <= id)
                 {
                     continue;
@@ -373,7 +383,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         for (int index = 0; index < sheets.Count; index++)
         {
             SheetBase sheet = sheets.GetAt(index) as SheetBase;
-            ContainerNode container = _frameEncoder.GetContainer(sheet);
+            ContainerNode container = _frameEncoder.Create(sheet);
             if (container != null && container.Count > 0)
             {
                 return true;

@@ -66,11 +66,11 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			if (xml.NodeType == XmlNodeType.Text)
 			{
 				font = (FontItem)fonts.Resolve(font);
-				runs.Entries.Add(text.Length, font.CacheIndex);
+				runs.Entries.Add(text.Length, font.CacheIndex());
 				text += xml.Value;
 			}
-			if (xml.NodeType == XmlNodeType.Element) { font = a(xml, font.CreateCopy(fonts), xml.LocalName, false); }
-			if (xml.NodeType == XmlNodeType.EndElement) { font = a(xml, font.CreateCopy(fonts), xml.LocalName, true); }
+			if (xml.NodeType == XmlNodeType.Element) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, false); }
+			if (xml.NodeType == XmlNodeType.EndElement) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, true); }
 			xml.Read();
 		}
 		runs.Label = text;
@@ -81,15 +81,15 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (xml == null) throw new ArgumentNullException(Module.Decode("", 9));
 		if (font == null) throw new ArgumentNullException(Module.Decode("", 9));
 
-		font.Color = Color.Black;
-		font.Size = 10d;
+		font.Color(Color.Black);
+		font.Size(10d);
 		int count = xml.AttributeCount;
 		for (int i = 0; i < count; i++)
 		{
 			xml.MoveToAttribute(i);
-			if (xml.LocalName == Module.Decode("", 9)) { font.Color = ParseColor(xml.Value); }
-			if (xml.LocalName == Module.Decode("", 9)) { font.Size = XmlConvert.ToInt32(xml.Value); }
-			if (xml.LocalName == Module.Decode("", 9)) { font.FamilyName = xml.Value; }
+			if (xml.LocalName == Module.Decode("", 9)) { font.Color(ParseColor(xml.Value)); }
+			if (xml.LocalName == Module.Decode("", 9)) { font.Size(XmlConvert.ToInt32(xml.Value)); }
+			if (xml.LocalName == Module.Decode("", 9)) { font.FamilyName(xml.Value); }
 		}
 		xml.MoveToElement();
 		return font;
@@ -150,8 +150,8 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		while (xml.NodeType != XmlNodeType.EndElement)
 		{
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadStyleAttributes(xml, format); }
-			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { d(xml, format); }
-			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { c(xml, format); }
+			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadFontElement(xml, format); }
+			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadInterior(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadAliasedAttribute(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadBooleanFlags(xml, format); }
 			if (xml.LocalName == Module.Decode("", 5) && xml.NamespaceURI == Module.Decode("", 5)) { ReadRowContent(xml, format); }

@@ -34,6 +34,7 @@ internal enum Level : int
 	a = Value0,
 	c = Value2,
 	d = Value3,
+	Text = Value2,
 }
 
 internal enum Mode : int
@@ -41,6 +42,7 @@ internal enum Mode : int
 	Value0 = 0,
 	Value255 = 255,
 	Value1 = 1,
+	Default = Value0,
 }
 
 /// <summary>
@@ -155,6 +157,7 @@ internal enum Flavor : int
 	Value0 = 0,
 	Value6 = 6,
 	b = Value0,
+	Auto = Value0,
 }
 
 /// <summary>
@@ -203,4 +206,8 @@ internal enum CommandId : int
 	aa = SpContainer,
 	ab = Spgr,
 	ac = SpgrContainer,
+	BlipEmf = 61466,
+	PictureStore = BStoreContainer,
+	DrawingGroup = Dgg,
+	Properties = Opt,
 }
