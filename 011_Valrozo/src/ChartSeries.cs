@@ -237,11 +237,11 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 			return;
 		}
 		MarkerStyle marker = (MarkerStyle)RecordFactory2.Create(RecordKind2.Marker);
-		if (GetKind() == RecordKind.Bubble)
+		if (GetKind() == ChartKinds.Bubble)
 		{
 			marker.SetValues(new ushort[] { 1, 2, 3, 4 });
 		}
-		else if (GetKind() == RecordKind.Bubble3D)
+		else if (GetKind() == ChartKinds.Bubble3D)
 		{
 			marker.SetValues(new ushort[] { 1, 2, 3, 4, 5 });
 		}
@@ -402,22 +402,22 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 		}
 		else if (ActiveUnit.Binder() == null)
 		{
-			ActiveUnit.SetBinder(new Counter(Owner(), ActiveUnit, BindingMode.Linked));
+			ActiveUnit.SetBinder(new Counter(Owner(), ActiveUnit, BindingMode.c));
 		}
 		if (Array.IndexOf(AreaChartKinds, GetKind()) != -1)
 		{
 			((AxisCore)GetPrimaryProfile()).SetColorMode(ColorMode.Fill);
 		}
-		if (kind == RecordKind.HighLow || kind == RecordKind.OpenHighLowClose)
+		if (kind == ChartKinds.HighLow || kind == ChartKinds.OpenHighLowClose)
 		{
 			ApplyDefaultStyles();
-			if (kind == RecordKind.OpenHighLowClose)
+			if (kind == ChartKinds.OpenHighLowClose)
 			{
 				Cache.GetFormat().SetKey(CellStyleKey.Hidden);
 				TitleBox.GetFormat().SetKey(CellStyleKey.Hidden);
 			}
 		}
-		else if (kind == RecordKind.SurfaceWireframe || kind == RecordKind.Surface || kind == RecordKind.SurfaceContour)
+		else if (kind == ChartKinds.SurfaceWireframe || kind == ChartKinds.Surface || kind == ChartKinds.SurfaceContour)
 		{
 			ResetStyles();
 		}

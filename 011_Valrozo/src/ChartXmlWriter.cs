@@ -131,24 +131,24 @@ internal class ChartXmlWriter
 			return;
 		}
 		writer.WriteStartElement(Module.Decode("", num), Module.Decode("", num));
-		if (source.b())
+		if (source.IsEnabled())
 		{
-			if (!source.c().u() && (int)source.c().ab() != 0)
+			if (!source.Events().u() && (int)source.Events().ab() != 0)
 			{
-				IFillHost fill = source.a() as IFillHost;
+				IFillHost fill = source.Fill() as IFillHost;
 				if (fill != null)
 				{
 					ChartXmlWriter.WriteItem(writer, fill, package, registry);
 				}
 			}
-			else if ((int)source.c().ab() == 0)
+			else if ((int)source.Events().ab() == 0)
 			{
 				writer.WriteElementString(Module.Decode("", num), Module.Decode("", num), string.Empty);
 			}
 		}
-		if (source.g())
+		if (source.IsVisible())
 		{
-			StyleDescriptor descriptor = source.h();
+			StyleDescriptor descriptor = source.Style();
 			if (!descriptor.IsEnabled)
 			{
 				ChartXmlWriter.WriteProperties(writer, descriptor, flag, package.Source);

@@ -668,6 +668,22 @@ class CommentsWriter
 	{
 		return package;
 	}
+
+	// The callers' names of the members above.
+	internal DocumentPackage o() { return this.PackageContext(); }
+	internal void a(Worksheet sheet, string relationId, string basePath) { this.ApplyRelationship(sheet, relationId, basePath); }
+	internal ItemRegistry a(SheetBase sheet, string relationId) { return this.LoadDrawingRelations(sheet, relationId); }
+	internal void b(Worksheet sheet) { this.LoadCommentsPart(sheet); }
+
+	/// <summary>The relationship id of the sheet part in the workbook part.</summary>
+	internal void b(string relationId) { this.sheetRelationId = relationId; }
+	internal string SheetRelationId() { return this.sheetRelationId; }
+
+	/// <summary>The visibility state the workbook part gives the sheet.</summary>
+	internal void c(string state) { this.sheetState = state; }
+	internal string SheetState() { return this.sheetState; }
+
+	string sheetRelationId, sheetState;
 	
 	internal string ActivePath
 	{

@@ -18,6 +18,12 @@ internal class DocumentView : ProxyWrapper
 		private IntervalRecord interval;
 
 		private Counter counter;
+
+		/// <summary>The category (or date) axis of the group [AXIS kind 0].</summary>
+		private PageRenderer fmt;
+
+		/// <summary>The value axis of the group [AXIS kind 1].</summary>
+		private ChartControl g;
 		
 		public DocumentView(OwnerContext context, object target): this(context, target, true) {
 		}
@@ -42,12 +48,12 @@ internal class DocumentView : ProxyWrapper
 				fmt.o(false);
 			}
 			if (g != null) {
-				fmt.p(false);
-				fmt.o(false);
+				g.p(false);
+				g.o(false);
 			}
 			if (counter != null) {
-				fmt.p(false);
-				fmt.o(false);
+				counter.p(false);
+				counter.o(false);
 			}
 		}
 		

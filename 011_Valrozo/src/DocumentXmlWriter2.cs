@@ -339,7 +339,7 @@ internal class DocumentXmlWriter2
         this.WriteCategoriesAs(writer, series, "");
         this.WriteSeriesValuesAs(writer, series, "");
         this.WriteDataSource(writer, series.GetBubbleSizeRange(), series.GetBubbleSizes(), "");
-        if (series.GetKind() == RecordKind.Bubble3D)
+        if (series.GetKind() == ChartKinds.Bubble3D)
         {
             ChartXmlWriter.WriteTextElement(writer, "", "");
         }
@@ -1069,109 +1069,109 @@ internal class DocumentXmlWriter2
         }
         switch (series.GetKind())
         {
-            case RecordKind.Bar1:
-            case RecordKind.Bar2:
-            case RecordKind.Bar3:
-            case RecordKind.Bar4:
-            case RecordKind.Bar5:
-            case RecordKind.Bar6:
+            case ChartKinds.Bar1:
+            case ChartKinds.Bar2:
+            case ChartKinds.Bar3:
+            case ChartKinds.Bar4:
+            case ChartKinds.Bar5:
+            case ChartKinds.Bar6:
                 return this.WriteBarChart(writer, chart, series);
 
-            case RecordKind.Bar3D1:
-            case RecordKind.Bar3D2:
-            case RecordKind.Bar3D3:
-            case RecordKind.Bar3D4:
-            case RecordKind.Bar3D5:
-            case RecordKind.Bar3D6:
-            case RecordKind.Bar3D7:
-            case RecordKind.Bar3D8:
-            case RecordKind.Bar3D9:
-            case RecordKind.Bar3D10:
-            case RecordKind.Bar3D11:
-            case RecordKind.Bar3D12:
-            case RecordKind.Bar3D13:
-            case RecordKind.Bar3D14:
-            case RecordKind.Bar3D15:
-            case RecordKind.Bar3D16:
-            case RecordKind.Bar3D17:
-            case RecordKind.Bar3D18:
-            case RecordKind.Bar3D19:
-            case RecordKind.Bar3D20:
-            case RecordKind.Bar3D21:
-            case RecordKind.Bar3D22:
-            case RecordKind.Bar3D23:
-            case RecordKind.Bar3D24:
-            case RecordKind.Bar3D25:
-            case RecordKind.Bar3D26:
-            case RecordKind.Bar3D27:
-            case RecordKind.Bar3D28:
+            case ChartKinds.Bar3D1:
+            case ChartKinds.Bar3D2:
+            case ChartKinds.Bar3D3:
+            case ChartKinds.Bar3D4:
+            case ChartKinds.Bar3D5:
+            case ChartKinds.Bar3D6:
+            case ChartKinds.Bar3D7:
+            case ChartKinds.Bar3D8:
+            case ChartKinds.Bar3D9:
+            case ChartKinds.Bar3D10:
+            case ChartKinds.Bar3D11:
+            case ChartKinds.Bar3D12:
+            case ChartKinds.Bar3D13:
+            case ChartKinds.Bar3D14:
+            case ChartKinds.Bar3D15:
+            case ChartKinds.Bar3D16:
+            case ChartKinds.Bar3D17:
+            case ChartKinds.Bar3D18:
+            case ChartKinds.Bar3D19:
+            case ChartKinds.Bar3D20:
+            case ChartKinds.Bar3D21:
+            case ChartKinds.Bar3D22:
+            case ChartKinds.Bar3D23:
+            case ChartKinds.Bar3D24:
+            case ChartKinds.Bar3D25:
+            case ChartKinds.Bar3D26:
+            case ChartKinds.Bar3D27:
+            case ChartKinds.Bar3D28:
                 return this.WriteBar3DChart(writer, chart, series);
 
-            case RecordKind.Line1:
-            case RecordKind.Line2:
-            case RecordKind.Line3:
-            case RecordKind.Line4:
-            case RecordKind.Line5:
-            case RecordKind.Line6:
+            case ChartKinds.Line1:
+            case ChartKinds.Line2:
+            case ChartKinds.Line3:
+            case ChartKinds.Line4:
+            case ChartKinds.Line5:
+            case ChartKinds.Line6:
                 return this.WriteLineChart(writer, chart, series);
 
-            case RecordKind.Line3D:
+            case ChartKinds.Line3D:
                 return this.WriteLine3DChart(writer, chart, series);
 
-            case RecordKind.Pie1:
-            case RecordKind.Pie2:
+            case ChartKinds.Pie1:
+            case ChartKinds.Pie2:
                 return this.WritePieChart(writer, chart, series);
 
-            case RecordKind.Pie3D1:
-            case RecordKind.Pie3D2:
+            case ChartKinds.Pie3D1:
+            case ChartKinds.Pie3D2:
                 return this.WritePie3DChart(writer, chart, series);
 
-            case RecordKind.OfPie1:
-            case RecordKind.OfPie2:
+            case ChartKinds.OfPie1:
+            case ChartKinds.OfPie2:
                 return this.WriteOfPieChart(writer, chart, series);
 
-            case RecordKind.Scatter1:
-            case RecordKind.Scatter2:
-            case RecordKind.Scatter3:
-            case RecordKind.Scatter4:
-            case RecordKind.Scatter5:
+            case ChartKinds.Scatter1:
+            case ChartKinds.Scatter2:
+            case ChartKinds.Scatter3:
+            case ChartKinds.Scatter4:
+            case ChartKinds.Scatter5:
                 return this.WriteScatterChart(writer, chart, series);
 
-            case RecordKind.Area1:
-            case RecordKind.Area2:
-            case RecordKind.Area3:
+            case ChartKinds.Area1:
+            case ChartKinds.Area2:
+            case ChartKinds.Area3:
                 return this.WriteAreaChart(writer, chart, series);
 
-            case RecordKind.Area3D1:
-            case RecordKind.Area3D2:
-            case RecordKind.Area3D3:
+            case ChartKinds.Area3D1:
+            case ChartKinds.Area3D2:
+            case ChartKinds.Area3D3:
                 return this.WriteArea3DChart(writer, chart, series);
 
-            case RecordKind.Doughnut1:
-            case RecordKind.Doughnut2:
+            case ChartKinds.Doughnut1:
+            case ChartKinds.Doughnut2:
                 return this.WriteDoughnutChart(writer, chart, series);
 
-            case RecordKind.Radar1:
-            case RecordKind.Radar2:
-            case RecordKind.Radar3:
+            case ChartKinds.Radar1:
+            case ChartKinds.Radar2:
+            case ChartKinds.Radar3:
                 return this.WriteRadarChart(writer, chart, series);
 
-            case RecordKind.Surface3D1:
-            case RecordKind.Surface3D2:
+            case ChartKinds.Surface3D1:
+            case ChartKinds.Surface3D2:
                 return this.WriteSurface3DChart(writer, chart, series);
 
-            case RecordKind.Surface1:
-            case RecordKind.Surface2:
+            case ChartKinds.Surface1:
+            case ChartKinds.Surface2:
                 return this.WriteSurfaceChart(writer, chart, series);
 
-            case RecordKind.Bubble:
-            case RecordKind.Bubble3D:
+            case ChartKinds.Bubble:
+            case ChartKinds.Bubble3D:
                 return this.WriteBubbleChart(writer, chart, series);
 
-            case RecordKind.Stock1:
-            case RecordKind.Stock2:
-            case RecordKind.Stock3:
-            case RecordKind.Stock4:
+            case ChartKinds.Stock1:
+            case ChartKinds.Stock2:
+            case ChartKinds.Stock3:
+            case ChartKinds.Stock4:
                 return this.WriteStockChart(writer, chart, series);
         }
         return 0;
@@ -1241,7 +1241,7 @@ internal class DocumentXmlWriter2
         }
         writer.WriteStartElement("", "");
         string pieType;
-        if (series.GetKind() == RecordKind.OfPie1)
+        if (series.GetKind() == ChartKinds.OfPie1)
         {
             pieType = "yes";
         }
@@ -1721,8 +1721,8 @@ internal class DocumentXmlWriter2
         }
         switch (series.GetKind())
         {
-            case RecordKind.Surface1:
-            case RecordKind.Surface2:
+            case ChartKinds.Surface1:
+            case ChartKinds.Surface2:
                 ChartXmlWriter.WriteTextElement(writer, "", "");
                 break;
         }

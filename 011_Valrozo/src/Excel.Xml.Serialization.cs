@@ -109,7 +109,7 @@ internal partial class XmlModelReader {
 
         _reader.Read();
         List<SeriesItem> items = new List<SeriesItem>();
-        SeriesItem item = ReadAndCollect(_reader, _series, RecordKind.ItemList, _registry, items);
+        SeriesItem item = ReadAndCollect(_reader, _series, ChartKinds.ItemList, _registry, items);
         ChartKindNames kindNames = _reader.NodeType != XmlNodeType.EndElement ? item.GetDefinition().GetKindNames() : null;
         while (_reader.NodeType != XmlNodeType.EndElement) {
             if (_reader.NodeType != XmlNodeType.Element) {

@@ -1,0 +1,15 @@
+internal partial class XmlModelReader
+{
+	/// <summary>The string table a piece of this reader took its element names and messages from, by offset. The table is not part of
+	/// the sources, so each entry stays hidden like the <see cref="Module.Decode"/> literals of the other pieces.</summary>
+	private static class atp
+	{
+		internal static class cw
+		{
+			internal static string a(int offset)
+			{
+				return Module.Decode(string.Empty, offset);
+			}
+		}
+	}
+}
