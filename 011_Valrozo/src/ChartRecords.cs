@@ -49,7 +49,7 @@ internal static class ChartRecords
 	/// <summary>The payload of a kept record, at least size bytes long (zero-filled).</summary>
 	internal static byte[] Payload(RecordBase2 record, int size)
 	{
-		byte[] data = record == null ? null : record.a4();
+		byte[] data = record == null ? null : GetBytes(record);
 		if (data == null)
 			return new byte[size];
 		if (data.Length < size)
@@ -64,9 +64,7 @@ internal static class ChartRecords
 	/// <summary>A kept record of the given id whose payload is data.</summary>
 	internal static RecordBase2 WithPayload(int id, byte[] data)
 	{
-		RecordBase2 record = RecordFactory2.Create(id);
-		record.b(data);
-		return record;
+		return Build(id, data);
 	}
 
 	internal static ushort U16(byte[] data, int offset)
@@ -100,6 +98,50 @@ internal static class ChartRecords
 		int v = U16(data, offset);
 		v = value ? v | (1 << bit) : v & ~(1 << bit);
 		U16(data, offset, v);
+	}
+
+	/// <summary>The payload of any record: the kept bytes, or what the record writes.</summary>
+	internal static byte[] GetBytes(RecordBase2 record)
+	{
+		byte[] raw = record.a4();
+		if (raw != null)
+			return (byte[])raw.Clone();
+		byte[] buffer = new byte[RecordBase2.MaxPayload + 4];
+		Valrozo.Documents.Xls.SerializationContext context = Valrozo.Documents.Xls.SerializationContext.Default2;
+		record.WriteFields(new ByteBuffer(buffer), 0, context);
+		int size = Math.Min(record.GetSize(context), buffer.Length);
+		byte[] data = new byte[Math.Max(size, 0)];
+		Buffer.BlockCopy(buffer, 0, data, 0, data.Length);
+		return data;
+	}
+
+	/// <summary>Gives a record the payload data: kept as bytes, or read by the record.</summary>
+	internal static void SetBytes(RecordBase2 record, byte[] data)
+	{
+		if (record.a4() != null)
+		{
+			record.b(data);
+			return;
+		}
+		record.ReadFields(new ByteBuffer(data), 0, data.Length, Valrozo.Documents.Xls.SerializationContext.Default2);
+	}
+
+	/// <summary>A record of the given id with the payload data.</summary>
+	internal static RecordBase2 Build(int id, byte[] data)
+	{
+		RecordBase2 record = RecordFactory2.Create(id);
+		if (record.a4() != null || IsKept(record))
+			record.b(data);
+		else
+			record.ReadFields(new ByteBuffer(data), 0, data.Length, Valrozo.Documents.Xls.SerializationContext.Default2);
+		return record;
+	}
+
+	/// <summary>Whether the record class keeps its payload as bytes (it does not override the field slots).</summary>
+	internal static bool IsKept(RecordBase2 record)
+	{
+		System.Reflection.MethodInfo method = record.GetType().GetMethod("ReadFields", new Type[] { typeof(BinaryAccessor), typeof(int), typeof(int), typeof(Valrozo.Documents.Xls.SerializationContext) });
+		return method == null || method.DeclaringType == typeof(RecordBase2);
 	}
 
 	internal static object CloneRecord(object record)

@@ -631,6 +631,16 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         get { return (SeriesItem) this.List[A_0]; }
     }
 
+    public SeriesItem e(int A_0)
+    {
+        return this[A_0];
+    }
+
+    public SeriesItem GetSeries(int A_0)
+    {
+        return this[A_0];
+    }
+
     internal int CurrentIndex()
     {
         return this.currentIndex;
