@@ -291,15 +291,15 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 		{
 			throw new ArgumentNullException(Module.Decode("", 3));
 		}
-		ChartArea area = series.GetLayout().GetArea();
+		ChartArea area = series.GetPoints().GetOwnerProxy();
 		AttributeList2 attributes = area.GetAttributes();
 		StyleDescriptor style = attributes.GetStyle();
 		style.LineStyle = ChartLinePatternCode.None;
 		style.FillPattern = ChartLayerKind.None;
-		attributes.GetOptions().SetValue((ushort)0);
+		attributes.SetExplosion(0);
 		ConfigRecord3 config = attributes.GetConfig();
-		config.Kind = AxisKind.Value;
-		config.Limit = 60;
+		config.Kind(AxisKind.Kind0);
+		config.Limit(60);
 	}
 
 	public void ApplySeriesKind(RecordKind kind)

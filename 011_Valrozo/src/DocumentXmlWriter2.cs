@@ -243,43 +243,25 @@ internal class DocumentXmlWriter2
             throw new ArgumentNullException("chart");
         }
         AttributeList2 format = series.GetFormat();
-        Defaults shape = format.GetBarShape();
-        AccessMode extent = format.GetShapeExtent();
+        // The taper (none, to each top, to the maximum) and the riser (rectangle, ellipse) of the 3-D bars.
+        Defaults taper = format.GetBarShape();
+        AccessMode riser = format.GetShapeExtent();
+        bool toMaximum = taper == Defaults.c;
         string attributeValue = null;
-        switch (shape)
+        if (taper == Defaults.a)
         {
-            case Defaults.Cylinder:
-                if (extent == AccessMode.ToMaximum)
-                {
-                    attributeValue = "left";
-                }
-                else
-                {
-                    attributeValue = "";
-                }
-                break;
-
-            case Defaults.Cone:
-                if (extent == AccessMode.ToMaximum)
-                {
-                    attributeValue = "right";
-                }
-                else
-                {
-                    attributeValue = "";
-                }
-                break;
-
-            case Defaults.Pyramid:
-                if (extent == AccessMode.ToMaximum)
-                {
-                    attributeValue = "inside";
-                }
-                else
-                {
-                    attributeValue = "";
-                }
-                break;
+            if (riser == AccessMode.b)
+            {
+                attributeValue = "";
+            }
+        }
+        else if (riser == AccessMode.b)
+        {
+            attributeValue = toMaximum ? "right" : "";
+        }
+        else
+        {
+            attributeValue = toMaximum ? "inside" : "";
         }
         ChartXmlWriter.WriteTextElement(writer, "", attributeValue);
     }
@@ -308,7 +290,7 @@ internal class DocumentXmlWriter2
             ChartXmlWriter.WriteTextElement(writer, "", "true");
         }
         string sizeRepresents;
-        if (options.GetSizeRepresents() == IntValue.Area)
+        if (options.GetSizeRepresents() == IntValue.Value1)
         {
             sizeRepresents = "yes";
         }
@@ -612,9 +594,9 @@ internal class DocumentXmlWriter2
         {
             throw new ArgumentNullException("labels");
         }
-        ChartXmlWriter.WriteObjectBody(writer, labels.GetFrame(), chart, false);
+        ChartXmlWriter.WriteObjectBody(writer, labels.Border(), chart, false);
         this.WriteTextProperties(writer, labels, chart.GetDocument());
-        FunctionKind position = labels.GetPosition();
+        FunctionKind position = labels.Function();
         if (position != FunctionKind.Default)
         {
             ChartXmlWriter.WriteTextElement(writer, "", LabelPositionNames.Instance.FindKey((int)position));
@@ -627,7 +609,7 @@ internal class DocumentXmlWriter2
         {
             ChartXmlWriter.WriteTextElement(writer, "", "");
         }
-        if (labels.ShowCategoryName())
+        if (labels.ShowCategory())
         {
             ChartXmlWriter.WriteTextElement(writer, "", "");
         }
@@ -643,7 +625,7 @@ internal class DocumentXmlWriter2
         {
             ChartXmlWriter.WriteTextElement(writer, "", "");
         }
-        string separator = labels.GetSeparator();
+        string separator = labels.Caption();
         if (separator != null)
         {
             writer.WriteElementString("", "", separator);
@@ -985,7 +967,7 @@ internal class DocumentXmlWriter2
             ChartXmlWriter.WriteTextElement(writer, "", "");
         }
         ChartKindNames options = series.GetFormat().GetGroupOptions();
-        if (options.HasHighLowLines() && options.GetLineKind() == NodeType2.HighLow)
+        if (options.HasHighLowLines() && options.GetLineKind() == NodeType2.b)
         {
             writer.WriteElementString("", "", string.Empty);
         }
@@ -1202,7 +1184,7 @@ internal class DocumentXmlWriter2
         writer.WriteStartElement("", "");
         ChartXmlWriter.WriteTextElement(writer, "", MarkerStyleNames.Instance.FindKey((int)format.GetMarkerStyle()));
         ChartXmlWriter.WriteTextElement(writer, "", format.GetMarkerSize().ToString());
-        if (!format.GetMarkerFill().IsEmpty())
+        if (!format.IsMarkerFillEmpty())
         {
             writer.WriteStartElement("", "");
             Document2 document = series.GetDocument();
@@ -1624,7 +1606,7 @@ internal class DocumentXmlWriter2
             index++;
         }
         ChartKindNames options = chart.GetPrimaryView().GetItem(0);
-        if (options.HasHighLowLines() && options.GetLineKind() == NodeType2.HighLow)
+        if (options.HasHighLowLines() && options.GetLineKind() == NodeType2.b)
         {
             writer.WriteElementString("", "", string.Empty);
         }

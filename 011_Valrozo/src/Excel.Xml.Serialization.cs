@@ -251,7 +251,7 @@ internal partial class XmlModelReader {
         }
 
         ChartKindNames kindNames = _item.GetSeries().GetPrimaryView().FindKindNames(_item.GetIndex());
-        kindNames.SetNodeType(NodeType2.Default);
+        kindNames.SetNodeType(NodeType2.Type0);
         _reader.Skip();
     }
 

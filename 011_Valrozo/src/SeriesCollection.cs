@@ -97,7 +97,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         if (A_1 == null)
             throw new ArgumentNullException(Module.Decode("", 10));
 
-        ((SeriesItem) this.List[A_1.e()]).a(A_0, A_1);
+        ((SeriesItem) this.List[A_1.RightValue()]).a(A_0, A_1);
     }
 
     public void ApplyRule(ChartOptions A_0)
@@ -133,7 +133,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         int num2 = this.List.Count;
         while (num < num2)
         {
-            ((SeriesItem) this.List[num]).a8().a(A_0);
+            ((SeriesItem) this.List[num]).a8().Accept(A_0);
             num++;
         }
     }
@@ -160,7 +160,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         {
             SeriesItem item = (SeriesItem) this.List[num];
             item.b(0);
-            item.a8().u();
+            item.a8().Reset();
             num++;
         }
     }
@@ -433,7 +433,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
             CellAddress address = (CellAddress) current;
             A_1++;
             current = (RecordBase2) A_0[A_1];
-            if (address.e() < this.Count)
+            if (address.RightValue() < this.Count)
             {
                 this.ApplyAddress(length, address);
             }
@@ -564,7 +564,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         int num = 0;
         while (num < this.Count)
         {
-            AttributeList2 num2 = ((SeriesItem) this.List[num]).a8().j().u();
+            AttributeList2 num2 = ((SeriesItem) this.List[num]).a8().GetOwnerProxy().u();
             num2.a(A_0);
             num2.a(A_1);
             num++;
@@ -629,6 +629,12 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
     public SeriesItem this[int A_0]
     {
         get { return (SeriesItem) this.List[A_0]; }
+    }
+
+    /// <summary>A new series of the given chart type, put in a chart group of that type.</summary>
+    public SeriesItem d(RecordKind A_0)
+    {
+        return this.AddData(A_0);
     }
 
     public SeriesItem e(int A_0)

@@ -280,7 +280,7 @@ internal partial class XmlModelReader {
             name = reader.LocalName;
             if (name != null && name == Module.Decode("", 1)) {
                 position = XmlHelper.ReadIntElement(reader);
-                labels = item.a8().a(position).s();
+                labels = item.a8().Item(position).s();
             }
             else {
                 documentReader = item.al().a3().y();
@@ -313,7 +313,7 @@ internal partial class XmlModelReader {
                 ReadPropertyValue(reader, item);
             }
             else {
-                labels = item.a8().j().s();
+                labels = item.a8().GetOwnerProxy().s();
                 documentReader = item.al().a3().y();
                 ReadProperties(reader, labels, documentReader);
             }
@@ -387,29 +387,29 @@ internal partial class XmlModelReader {
                         case 0: {
                                 string text = XmlHelper.ReadAttributeText(reader);
                                 aab kind = (aab)a8w.a.a(text);
-                                labels.a((FunctionKind)kind);
+                                labels.Function((FunctionKind)kind);
                                 break;
                             }
                         case 1:
-                            labels.am(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowLegendKey(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 2:
-                            labels.ap(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowValue(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 3:
-                            labels.al(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowCategory(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 4:
-                            labels.an(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowSeriesName(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 5:
-                            labels.ak(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowPercent(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 6:
-                            labels.ao(XmlHelper.ReadBoolElement(reader));
+                            labels.ShowBubbleSize(XmlHelper.ReadBoolElement(reader));
                             break;
                         case 7:
-                            labels.q(reader.ReadElementContentAsString());
+                            labels.Caption(reader.ReadElementContentAsString());
                             break;
                         case 8:
                             ReadBlock(reader, labels as IDocumentNode, documentReader);
@@ -452,7 +452,7 @@ internal partial class XmlModelReader {
                 }
                 if (name == Module.Decode("", 11)) {
                     position = int.Parse(XmlHelper.ReadAttributeText(reader));
-                    area = item.a8().a(position);
+                    area = item.a8().Item(position);
                 }
                 else if (name == Module.Decode("", 11)) {
                     if (area != null) {

@@ -104,7 +104,7 @@ internal partial class XmlModelReader
 			{
 				string text = XmlHelper.ReadAttributeText(reader);
 				Anchor anchor = (Anchor)DefaultValueRegistry.Instance.Get(text);
-				item.ao().aq().a((Component)anchor);
+				item.ao().aq().a(anchor);
 				break;
 			}
 			case 6:
