@@ -57,6 +57,12 @@ internal abstract class ChildElement
         return this.au();
     }
 
+    /// <summary>True when the value is set (the VML converters' spelling of IsSet).</summary>
+    public bool IsDefined()
+    {
+        return this.IsSet();
+    }
+
     public bool IsSet()
     {
         return this.au();
@@ -180,6 +186,17 @@ internal static class ValueSpellings
     }
 
     public static string Value(this StringValue value)
+    {
+        return value.a();
+    }
+
+    /// <summary>The value of a boolean attribute (the VML converters' spellings).</summary>
+    public static bool ToBoolean(this SimpleValue<bool> value)
+    {
+        return value.a();
+    }
+
+    public static bool GetBoolean(this SimpleValue<bool> value)
     {
         return value.a();
     }
