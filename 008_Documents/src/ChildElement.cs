@@ -201,6 +201,11 @@ internal static class ValueSpellings
         return value.a();
     }
 
+    public static bool b(this SimpleValue<bool> value)
+    {
+        return value.a();
+    }
+
     /// <summary>The text of a text element (the method spelling of TextElement.Text).</summary>
     public static string Text(this TextElement element)
     {

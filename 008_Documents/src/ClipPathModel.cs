@@ -51,6 +51,12 @@ internal class ClipPathModel : ContainerElement
         return this.CloneElement<ClipPathModel>(deep);
     }
 
+    /// <summary>Sets v.</summary>
+    public void SetText(StringValue value)
+    {
+        this.Attributes[0] = value;
+    }
+
     /// <summary>The v attribute.</summary>
     public StringValue TextAttribute()
     {

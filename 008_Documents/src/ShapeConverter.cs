@@ -1,6 +1,13 @@
 using System;
 using Valrozo.Documents.Spreadsheets;
 
+using AnchorLockInfo = StyleSource;
+using BorderBottomInfo = TextStyleValues;
+using BorderLeftInfo = BoxStyleValues;
+using BorderRightInfo = FrameStyleValues;
+using BorderTopInfo = FontStyleValues;
+using WrapInfo = FullStyleValues;
+
 /// <summary>
 /// Maps shape and control models to legacy vector-markup elements and back. Each writer emits only
 /// the values that are set, and each reader assigns only the values it finds, so fields the source

@@ -141,4 +141,29 @@ internal class ShapeNodeWriterThree
 	{
 		ShapeNodeWriterThree.Read((StyleTarget)A_0, (StyleValues)A_1);
 	}
+
+	// The Write and Read pairs under the converters' letter.
+	public static void a(StyleSource A_0, AnchorLockModel A_1) { Write(A_0, A_1); }
+
+	public static void a(AnchorLockModel A_0, StyleSource A_1) { Read(A_0, A_1); }
+
+	public static void a(TextStyleValues A_0, BorderBottomModel A_1) { Write(A_0, A_1); }
+
+	public static void a(BorderBottomModel A_0, TextStyleValues A_1) { Read(A_0, A_1); }
+
+	public static void a(BoxStyleValues A_0, BorderLeftModel A_1) { Write(A_0, A_1); }
+
+	public static void a(BorderLeftModel A_0, BoxStyleValues A_1) { Read(A_0, A_1); }
+
+	public static void a(FrameStyleValues A_0, BorderRightModel A_1) { Write(A_0, A_1); }
+
+	public static void a(BorderRightModel A_0, FrameStyleValues A_1) { Read(A_0, A_1); }
+
+	public static void a(FullStyleValues A_0, WrapModel A_1) { Write(A_0, A_1); }
+
+	public static void a(WrapModel A_0, FullStyleValues A_1) { Read(A_0, A_1); }
+
+	public static void a(FontStyleValues A_0, BorderTopModel A_1) { Write(A_0, A_1); }
+
+	public static void a(BorderTopModel A_0, FontStyleValues A_1) { Read(A_0, A_1); }
 }
