@@ -1,10 +1,12 @@
+extern alias barcodes;
+
 using System.IO;
 using System.Reflection;
 
 namespace Valrozo.Documents.Spreadsheets
 {
     /// <summary>
-    /// Each overload builds a new LicenseChecker and hands the call straight to it, so no state is
+    /// Each overload builds a new LicenseLoader and hands the call straight to it, so no state is
     /// kept between validations.
     /// </summary>
     public sealed class LicenseManager
@@ -15,12 +17,12 @@ namespace Valrozo.Documents.Spreadsheets
 
         public void ValidateLicense(string file)
         {
-            new LicenseChecker().b(file);
+            new barcodes::LicenseLoader().LoadLicense(file);
         }
 
         public void ValidateLicense(Stream stream)
         {
-            new LicenseChecker().a(stream);
+            new barcodes::LicenseLoader().ValidateLicense(stream);
         }
 
         /// <summary>
@@ -28,12 +30,12 @@ namespace Valrozo.Documents.Spreadsheets
         /// </summary>
         public void ValidateLicense()
         {
-            new LicenseChecker().i();
+            new barcodes::LicenseLoader().LoadDefaultLicense();
         }
 
         public void ValidateLicense(string licenseFile, Assembly assembly)
         {
-            new LicenseChecker().b(licenseFile, assembly);
+            new barcodes::LicenseLoader().LoadLicense(licenseFile, assembly);
         }
     }
 }

@@ -1,3 +1,5 @@
+extern alias barcodes;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -690,12 +692,12 @@ namespace Valrozo.Documents.Spreadsheets
         }
 
         /// <summary>
-        /// Runs only when LicenseChecker reports no license. Adds at most one sheet named TRIAL,
+        /// Runs only when LicenseLoader reports no license. Adds at most one sheet named TRIAL,
         /// matched without regard to case, so saving repeatedly does not stack more notices.
         /// </summary>
         private void AddTrialSheet()
         {
-            if (!LicenseChecker.IsLicensed())
+            if (!barcodes::LicenseLoader.IsLicensed())
             {
                 var found = false;
                 for (var i = 0; i < this.Workbook.Sheets.Count; i++)
