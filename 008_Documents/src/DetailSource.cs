@@ -312,4 +312,65 @@ internal class DetailSource
     {
         this.field28 = value;
     }
+
+    // The stroke's sub-strokes (o:bottom, o:column, o:left, o:right, o:top).
+    private BottomBorder3 bottomStroke;
+
+    private ExtendedOptions columnStroke;
+
+    private RecordExtension leftStroke;
+
+    private AuditRecord rightStroke;
+
+    private DefaultHandler2 topStroke;
+
+    public BottomBorder3 b()
+    {
+        return this.bottomStroke;
+    }
+
+    public void a(BottomBorder3 value)
+    {
+        this.bottomStroke = value;
+    }
+
+    public ExtendedOptions t()
+    {
+        return this.columnStroke;
+    }
+
+    public void a(ExtendedOptions value)
+    {
+        this.columnStroke = value;
+    }
+
+    public RecordExtension v()
+    {
+        return this.leftStroke;
+    }
+
+    public void a(RecordExtension value)
+    {
+        this.leftStroke = value;
+    }
+
+    public AuditRecord m()
+    {
+        return this.rightStroke;
+    }
+
+    public void a(AuditRecord value)
+    {
+        this.rightStroke = value;
+    }
+
+    public DefaultHandler2 o()
+    {
+        return this.topStroke;
+    }
+
+    public void a(DefaultHandler2 value)
+    {
+        this.topStroke = value;
+    }
 }
