@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using System.IO.Packaging;
 using Valrozo.Documents;
+using Valrozo.Documents.Spreadsheets;
 
 /// <summary>
 /// Provides utility functions relative to the package.
