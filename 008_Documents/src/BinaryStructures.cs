@@ -21,6 +21,14 @@ internal abstract class Ref8 : SizedRecord
   {
   }
 
+  protected Ref8(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn)
+  {
+    this.FirstRow = new BitField(firstRow);
+    this.LastRow = new BitField(lastRow);
+    this.FirstColumn = new BitField(firstColumn);
+    this.LastColumn = new BitField(lastColumn);
+  }
+
   public override void ReadBody(RecordReader reader)
   {
     this.FirstRow = new BitField(reader);
@@ -44,12 +52,20 @@ internal class FeatureEntry : Ref8
   public FeatureEntry(RecordReader reader) : base(reader)
   {
   }
+
+  public FeatureEntry(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn) : base(firstRow, lastRow, firstColumn, lastColumn)
+  {
+  }
 }
 
 /// <summary>One merged range (Ref8).</summary>
 internal class MergeRange : Ref8
 {
   public MergeRange(RecordReader reader) : base(reader)
+  {
+  }
+
+  public MergeRange(ushort firstRow, ushort lastRow, ushort firstColumn, ushort lastColumn) : base(firstRow, lastRow, firstColumn, lastColumn)
   {
   }
 }
@@ -428,5 +444,37 @@ internal class ExtraDataRecord : SizedRecord
     writer.Write(this.Tint);
     writer.Write(this.ColorValue);
     writer.WriteRecord(this.Unused);
+  }
+}
+
+/// <summary>A row index field (RwU: 16 bits) of a record.</summary>
+internal class RowIndex : BitField
+{
+  public RowIndex(RecordReader reader) : base(reader)
+  {
+  }
+}
+
+/// <summary>A column index field (ColU: 16 bits) of a record.</summary>
+internal class ColumnIndex : BitField
+{
+  public ColumnIndex(RecordReader reader) : base(reader)
+  {
+  }
+}
+
+namespace Valrozo.Documents.Spreadsheets.Formats
+{
+  /// <summary>
+  /// The drawing selection (OfficeArtFDGSL) of an MSODRAWINGSELECTION record: its header, the
+  /// number of shapes selected, the selection kind, the shape with the focus and the selected
+  /// shapes, kept as bytes.
+  /// </summary>
+  internal class SelectionRecord : OfficeArtBlock
+  {
+    /// <summary>Reads the record that the size of the BIFF record around it holds.</summary>
+    public SelectionRecord(RecordReader reader, ushort size) : base(reader, reader.GetPosition() + size)
+    {
+    }
   }
 }

@@ -4,6 +4,7 @@ using System.IO;
 
 using Valrozo.Documents.Drawing;
 using Valrozo.Documents.Spreadsheets;
+using PatternFill = Valrozo.Documents.Spreadsheets.PatternFill;
 
 	#region SpreadsheetConverter
     /// <summary>
@@ -959,7 +960,7 @@ using Valrozo.Documents.Spreadsheets;
                 foreach (CustomSheetSource source in sheet.GetData().GetCustomSheetViews())
                 {
                     WorksheetOptions options = new WorksheetOptions();
-                    options.ViewId = source.GetViewId();
+                    options.SetViewId(source.GetViewId());
                     // Custom view margins are created if any margin or print setup record exists.
                     // Individual values may still be null.
                     if ((source.GetLeftMarginRecord() != null) || (source.GetRightMarginRecord() != null) || (source.GetTopMarginRecord() != null) || (source.GetBottomMarginRecord() != null) || (source.GetPrintSetup() != null))

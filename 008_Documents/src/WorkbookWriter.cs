@@ -3,6 +3,7 @@ using Valrozo.Documents.Spreadsheets;
 using System.Drawing;
 using System.IO;
 using Valrozo.Documents.Drawing.Charts;
+using OrientationType = Valrozo.Documents.Spreadsheets.OrientationType;
 
 internal partial class WorkbookWriter : IDisposable
 {
@@ -471,7 +472,7 @@ internal partial class WorkbookWriter : IDisposable
         }
     }
 
-    private static ChartPart InsertSurfaceChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertSurfaceChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         SurfaceChart chart = (SurfaceChart)cs.Chart.PlotArea.Chart;
 
@@ -479,7 +480,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -490,7 +491,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertRadarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertRadarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         RadarChart chart = (RadarChart)cs.Chart.PlotArea.Chart;
 
@@ -498,7 +499,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -508,7 +509,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertAreaChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertAreaChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         AreaChart chart = (AreaChart)cs.Chart.PlotArea.Chart;
 
@@ -516,7 +517,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -526,7 +527,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertBarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertBarChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         BarChart chart = (BarChart)cs.Chart.PlotArea.Chart;
 
@@ -541,7 +542,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -581,14 +582,14 @@ internal partial class WorkbookWriter : IDisposable
         }
     }
 
-    private static ChartPart InsertLineChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertLineChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         LineChart chart = (LineChart)cs.Chart.PlotArea.Chart;
         ChartKind shapeType = ChartKind.e;
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -598,7 +599,7 @@ internal partial class WorkbookWriter : IDisposable
         return obj;
     }
 
-    private static ChartPart InsertPieChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
+    private static ChartObjectPart InsertPieChart(SheetSource xlsWorksheet, Drawing drawing, ChartSpace cs)
     {
         PieChart chart = (PieChart)cs.Chart.PlotArea.Chart;
 
@@ -606,7 +607,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {

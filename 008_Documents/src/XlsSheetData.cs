@@ -9,7 +9,7 @@ using Valrozo.Documents.Spreadsheets;
 /// goes where the rows stood (after DIMENSIONS in a sheet without rows), INDEX and DIMENSIONS are
 /// written from the cell table, and EOF closes the sheet.
 /// </summary>
-internal class PageSetupSource
+internal partial class PageSetupSource
 {
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
@@ -25,6 +25,18 @@ internal class PageSetupSource
 		{
 			BiffRecord record = source.Current;
 			short type = record.ac();
+			// The substream of an embedded chart (its BOF to its EOF) is kept as it is.
+			if (type == 0x0809 && this.records.Count > 0)
+			{
+				this.records.Add(record);
+				for (int depth = 1; depth > 0 && source.MoveNext(); )
+				{
+					short inner = source.Current.ac();
+					depth += inner == 0x0809 ? 1 : inner == 0x000A ? -1 : 0;
+					this.records.Add(source.Current);
+				}
+				continue;
+			}
 			if (type == 0x0208)
 			{
 				Column2 row = new Column2(record);
@@ -226,6 +238,9 @@ internal class PageSetupSource
 		long index = -1L;
 		long defaultWidth = 0L;
 		List<long> blocks = new List<long>();
+		bool dropped = false;
+		bool drawn = false;
+		int nested = 0;
 		for (int i = 0; i <= this.records.Count; i++)
 		{
 			if (i == this.cellTable)
@@ -244,6 +259,28 @@ internal class PageSetupSource
 				break;
 			}
 			BiffRecord next = this.records[i];
+			if (nested > 0 || (next.ac() == 0x0809 && i > 0))
+			{
+				nested += next.ac() == 0x0809 ? 1 : next.ac() == 0x000A ? -1 : 0;
+				context.Write(next);
+				continue;
+			}
+			// With drawings added, the sheet's own (empty) drawing gives way to the one made
+			// anew, which goes in front of the window settings.
+			if (context.Drawings != null && (next.ac() == 0x00EC || (next.ac() == 0x003C && dropped)))
+			{
+				dropped = true;
+				continue;
+			}
+			dropped = false;
+			if (next.ac() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
+			{
+				foreach (BiffRecord record in context.Drawings.SheetRecords(this, context))
+				{
+					context.Write(record);
+				}
+				drawn = true;
+			}
 			switch (next.ac())
 			{
 			case 0x020B:
@@ -311,7 +348,7 @@ internal class PageSetupSource
 /// One sheet of the workbook as the converters see it: its sheet entry (BoundSheet: name and
 /// state) and its substream (Source).
 /// </summary>
-internal class SheetSource
+internal partial class SheetSource
 {
 	public WorkbookPart Owner { get; set; }
 

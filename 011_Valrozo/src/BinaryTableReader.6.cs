@@ -390,6 +390,11 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         return (this.flags & RecordFlags.Hidden) != 0;
     }
 
+    public void i(bool A_0)
+    {
+        this.SetHidden(A_0);
+    }
+
     public void SetHidden(bool A_0)
     {
         if (A_0)
@@ -589,22 +594,22 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         this.context = A_0;
     }
 
-    bool IArchiveWriter.IsWritten()
+    bool IArchiveWriter.a()
     {
         return this.IsValid();
     }
 
-    int IArchiveWriter.GetDefaultIndex()
+    int IArchiveWriter.b()
     {
         return this.GetDefaultIndex();
     }
 
-    long IArchiveWriter.GetDefaultOffset()
+    long IArchiveWriter.c()
     {
         return this.GetDefaultOffset();
     }
 
-    RecordKind2 IArchiveWriter.GetOpcode()
+    RecordKind2 IArchiveWriter.d()
     {
         return this.GetOpcode();
     }

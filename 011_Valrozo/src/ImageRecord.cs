@@ -125,7 +125,7 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
 
     UncompressedSize = (int)mPictureData.Length;
 
-    HashingStream mStreamZ = new HashingStream(mStream, CryptoMode.Compress, false);
+    HashingStream mStreamZ = new HashingStream(mStream, CryptoMode.Default, false);
     int i = 0;
     byte[] mData = new byte[BufferLength];
     mPictureData.Position = 0;
@@ -245,8 +245,8 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
   /// <summary>
   /// Возвращает глубокую копию объекта.
   /// </summary>      
-  protected override object CloneRecord() {
-    ImageRecord copy = (ImageRecord)base.CloneRecord();
+  protected override object CreateCopy() {
+    ImageRecord copy = (ImageRecord)base.CreateCopy();
 
     copy.mPictureData = DeepCopyHelper.CopyByteArray(mPictureData);
     if (bgPicturesForWorkSheet != null) {

@@ -70,6 +70,12 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 		this.cacheEnabled = cacheEnabled;
 	}
 
+	/// <summary>Begins a change (<see cref="ReferenceCounted.AddRef"/>).</summary>
+	internal void m()
+	{
+		this.AddRef();
+	}
+
 	public override void Reset()
 	{
 		if (GetRefCount() == 0)
@@ -87,7 +93,7 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 				font = (FontItem)GetFactory().Unshare(font, false);
 			}
 		}
-		base.AddRef();
+		base.Reset();
 	}
 
 	public ItemWrapper3 Copy(Document2 document, object owner, IDictionary indexMap)
@@ -103,9 +109,9 @@ internal class ItemWrapper3 : ReferenceCounted, CellStyle2
 		return wrapper;
 	}
 
-	public override void Save()
+	public override void Refresh()
 	{
-		base.Resume();
+		base.Refresh();
 		if (GetRefCount() == 0 && cacheEnabled)
 		{
 			Document2 document = GetFactory();

@@ -114,7 +114,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			mergeDown = System.Xml.XmlConvert.ToInt32(reader.Value);
 		}
-		ApplyMerge(sheet, row - 1, column - 1, mergeAcross, mergeDown, styleIndex);
+		ApplyMergedRange(sheet, row - 1, column - 1, mergeAcross, mergeDown, styleIndex);
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
 			SetCellValue(sheet, row, column, reader.Value, styleIndex);
@@ -127,22 +127,22 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			string part;
 			if (ExcelReferenceParser.TryParseLink(target, false, out part, out part, out part) || cellFactory.TryParseFull(target, false, out part, out part, out part, out part, out part))
 			{
-				link.LinkType(AlignmentKind2.Internal);
+				link.LinkType = AlignmentKind2.Internal;
 			}
 			else if (target.StartsWith(Module.Decode("", seed)))
 			{
-				link.LinkType(AlignmentKind2.Email);
+				link.LinkType = AlignmentKind2.Email;
 			}
 			else if (target.StartsWith(Module.Decode("", seed)) || target.IndexOf(Module.Decode("", seed)) != -1)
 			{
-				link.LinkType(AlignmentKind2.Url);
+				link.LinkType = AlignmentKind2.Url;
 			}
 			else
 			{
-				link.LinkType(AlignmentKind2.File);
+				link.LinkType = AlignmentKind2.File;
 			}
 			link.ApplyTarget(target, false);
-			link.Address(tooltip);
+			link.Address = tooltip;
 		}
 		reader.MoveToElement();
 		if (!reader.IsEmptyElement)
@@ -252,11 +252,11 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
-			panel.set_Caption(reader.Value);
+			panel.Caption = reader.Value;
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
-			panel.set_IsSelected(System.Xml.XmlConvert.ToBoolean(reader.Value));
+			panel.IsSelected = System.Xml.XmlConvert.ToBoolean(reader.Value);
 		}
 		((ChartLayoutCore)panel).Apply(CommandId2.Update);
 		reader.MoveToElement();
