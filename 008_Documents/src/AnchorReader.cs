@@ -7,7 +7,7 @@ using System;
 /// non-null model members, and each Deserialize fills the model from the child elements it
 /// recognises. Unrecognised children are skipped without error.
 /// </summary>
-internal class AnchorReader
+internal partial class AnchorReader
 {
 	/// <summary>
 	/// Children are appended in a fixed order: extent, then the drawing object, then client data.

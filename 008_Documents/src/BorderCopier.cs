@@ -270,7 +270,7 @@ internal class BorderCopier
 	/// <summary>
 	/// Numeric fields go through LongConverter, so the model values are 64-bit.
 	/// </summary>
-	public static void CopyFillToWriter(ReportSettings source, FillElement target)
+	public static void CopyFillToWriter(ReportSettings source, DiagramElement target)
 	{
 		if (source.IsActive().HasValue)
 		{
@@ -317,7 +317,7 @@ internal class BorderCopier
 	/// <summary>
 	/// Reads fill attributes, then the optional relation table child.
 	/// </summary>
-	public static void ReadFillFromWriter(FillElement source, ReportSettings target)
+	public static void ReadFillFromWriter(DiagramElement source, ReportSettings target)
 	{
 		if (source.ActiveAttribute() != null && source.ActiveAttribute().IsSet())
 		{
@@ -1052,7 +1052,7 @@ internal class BorderCopier
 		}
 	}
 
-	public static void CopyTabStopToWriter(ContactRecord2 source, TabStopElement target)
+	public static void CopyTabStopToWriter(ContactRecord2 source, RelationElement target)
 	{
 		if (source.FirstName() != null)
 		{
@@ -1072,7 +1072,7 @@ internal class BorderCopier
 		}
 	}
 
-	public static void ReadTabStopFromWriter(TabStopElement source, ContactRecord2 target)
+	public static void ReadTabStopFromWriter(RelationElement source, ContactRecord2 target)
 	{
 		if (source.FirstNameAttribute() != null && source.FirstNameAttribute().IsSet())
 		{
@@ -1180,7 +1180,7 @@ internal class BorderCopier
 	/// <summary>
 	/// Writes shape-level attributes only; no child elements are produced here.
 	/// </summary>
-	public static void CopyShapeToWriter(OrderRecord source, ShapeElement target)
+	public static void CopyShapeToWriter(OrderRecord source, ShapeDefaultsElement target)
 	{
 		if (source.IsRequired().HasValue)
 		{
@@ -1227,7 +1227,7 @@ internal class BorderCopier
 	/// <summary>
 	/// Reads shape attributes, then dispatches each known child element to its own reader.
 	/// </summary>
-	public static void ReadShapeFromWriter(ShapeElement source, OrderRecord target)
+	public static void ReadShapeFromWriter(ShapeDefaultsElement source, OrderRecord target)
 	{
 		if (source.RequiredAttribute() != null && source.RequiredAttribute().IsSet())
 		{

@@ -186,14 +186,14 @@ internal class DocumentSettings
 
     public string VerticalScroll { get; set; }
 
-    private Toggle5? orientation;
+    private string orientation;
 
-    public Toggle5? Orientation()
+    public string Orientation()
     {
         return this.orientation;
     }
 
-    public void SetOrientation(Toggle5? value)
+    public void SetOrientation(string value)
     {
         this.orientation = value;
     }
@@ -210,5 +210,209 @@ internal class DocumentSettings
     public void SetDestination(string value)
     {
         this.destination = value;
+    }
+
+    private string _backDepth;
+
+    public string BackDepth()
+    {
+        return this._backDepth;
+    }
+
+    public void SetBackDepth(string value)
+    {
+        this._backDepth = value;
+    }
+
+    private string _brightness;
+
+    public string Brightness()
+    {
+        return this._brightness;
+    }
+
+    public void SetBrightness(string value)
+    {
+        this._brightness = value;
+    }
+
+    private string _color;
+
+    public string Color()
+    {
+        return this._color;
+    }
+
+    public void SetColor(string value)
+    {
+        this._color = value;
+    }
+
+    private string _diffusity;
+
+    public string Diffusity()
+    {
+        return this._diffusity;
+    }
+
+    public void SetDiffusity(string value)
+    {
+        this._diffusity = value;
+    }
+
+    private string _edge;
+
+    public string Edge()
+    {
+        return this._edge;
+    }
+
+    public void SetEdge(string value)
+    {
+        this._edge = value;
+    }
+
+    private string _facet;
+
+    public string Facet()
+    {
+        return this._facet;
+    }
+
+    public void SetFacet(string value)
+    {
+        this._facet = value;
+    }
+
+    private bool? _hasColor;
+
+    public bool? HasColor()
+    {
+        return this._hasColor;
+    }
+
+    public void SetHasColor(bool? value)
+    {
+        this._hasColor = value;
+    }
+
+    private bool? _isAutoRotated;
+
+    public bool? IsAutoRotated()
+    {
+        return this._isAutoRotated;
+    }
+
+    public void SetIsAutoRotated(bool? value)
+    {
+        this._isAutoRotated = value;
+    }
+
+    private bool? _isLocked;
+
+    public bool? IsLocked()
+    {
+        return this._isLocked;
+    }
+
+    public void SetIsLocked(bool? value)
+    {
+        this._isLocked = value;
+    }
+
+    private bool? _isOn;
+
+    public bool? IsOn()
+    {
+        return this._isOn;
+    }
+
+    public void SetIsOn(bool? value)
+    {
+        this._isOn = value;
+    }
+
+    private bool? _isPrimaryHarsh;
+
+    public bool? IsPrimaryHarsh()
+    {
+        return this._isPrimaryHarsh;
+    }
+
+    public void SetIsPrimaryHarsh(bool? value)
+    {
+        this._isPrimaryHarsh = value;
+    }
+
+    private bool? _isSecondaryHarsh;
+
+    public bool? IsSecondaryHarsh()
+    {
+        return this._isSecondaryHarsh;
+    }
+
+    public void SetIsSecondaryHarsh(bool? value)
+    {
+        this._isSecondaryHarsh = value;
+    }
+
+    private string _origin;
+
+    public string Origin()
+    {
+        return this._origin;
+    }
+
+    public void SetOrigin(string value)
+    {
+        this._origin = value;
+    }
+
+    private Toggle5? _projection;
+
+    public Toggle5? Projection()
+    {
+        return this._projection;
+    }
+
+    public void SetProjection(Toggle5? value)
+    {
+        this._projection = value;
+    }
+
+    private float? _shininess;
+
+    public float? Shininess()
+    {
+        return this._shininess;
+    }
+
+    public void SetShininess(float? value)
+    {
+        this._shininess = value;
+    }
+
+    private string _skew;
+
+    public string Skew()
+    {
+        return this._skew;
+    }
+
+    public void SetSkew(string value)
+    {
+        this._skew = value;
+    }
+
+    private float? _specularity;
+
+    public float? Specularity()
+    {
+        return this._specularity;
+    }
+
+    public void SetSpecularity(float? value)
+    {
+        this._specularity = value;
     }
 }

@@ -44,14 +44,14 @@ internal class ProfileOptions
 
     public bool? IsFormatted { get; set; }
 
-    private OrderKind? kind;
+    private Level6? kind;
 
-    public OrderKind? Kind()
+    public Level6? Kind()
     {
         return this.kind;
     }
 
-    public void SetKind(OrderKind? value)
+    public void SetKind(Level6? value)
     {
         this.kind = value;
     }
@@ -100,5 +100,89 @@ internal class ProfileOptions
     public void SetNotes(string value)
     {
         this.notes = value;
+    }
+
+    private string _angle;
+
+    public string Angle()
+    {
+        return this._angle;
+    }
+
+    public void SetAngle(string value)
+    {
+        this._angle = value;
+    }
+
+    private string _gap;
+
+    public string Gap()
+    {
+        return this._gap;
+    }
+
+    public void SetGap(string value)
+    {
+        this._gap = value;
+    }
+
+    private bool? _hasAccentBar;
+
+    public bool? HasAccentBar()
+    {
+        return this._hasAccentBar;
+    }
+
+    public void SetHasAccentBar(bool? value)
+    {
+        this._hasAccentBar = value;
+    }
+
+    private bool? _hasBorder;
+
+    public bool? HasBorder()
+    {
+        return this._hasBorder;
+    }
+
+    public void SetHasBorder(bool? value)
+    {
+        this._hasBorder = value;
+    }
+
+    private bool? _isAutoPlaced;
+
+    public bool? IsAutoPlaced()
+    {
+        return this._isAutoPlaced;
+    }
+
+    public void SetIsAutoPlaced(bool? value)
+    {
+        this._isAutoPlaced = value;
+    }
+
+    private bool? _isMinusX;
+
+    public bool? IsMinusX()
+    {
+        return this._isMinusX;
+    }
+
+    public void SetIsMinusX(bool? value)
+    {
+        this._isMinusX = value;
+    }
+
+    private OrderKind? _schedule;
+
+    public OrderKind? Schedule()
+    {
+        return this._schedule;
+    }
+
+    public void SetSchedule(OrderKind? value)
+    {
+        this._schedule = value;
     }
 }

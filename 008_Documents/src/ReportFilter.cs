@@ -22,4 +22,52 @@ internal class ReportFilter
     }
 
     public string TypeName { get; set; }
+
+    private string _fillColor;
+
+    public string FillColor()
+    {
+        return this._fillColor;
+    }
+
+    public void SetFillColor(string value)
+    {
+        this._fillColor = value;
+    }
+
+    private OrderKind? _mode;
+
+    public OrderKind? Mode()
+    {
+        return this._mode;
+    }
+
+    public void SetMode(OrderKind? value)
+    {
+        this._mode = value;
+    }
+
+    private string _shadowColor;
+
+    public string ShadowColor()
+    {
+        return this._shadowColor;
+    }
+
+    public void SetShadowColor(string value)
+    {
+        this._shadowColor = value;
+    }
+
+    private string _strokeColor;
+
+    public string StrokeColor()
+    {
+        return this._strokeColor;
+    }
+
+    public void SetStrokeColor(string value)
+    {
+        this._strokeColor = value;
+    }
 }

@@ -87,4 +87,64 @@ internal class ReportSettings
     /// Reference type, so null here means no stamp was set.
     /// </summary>
     public StampHolder Stamp { get; set; }
+
+    private bool? _isOn;
+
+    public bool? IsOn()
+    {
+        return this._isOn;
+    }
+
+    public void SetIsOn(bool? value)
+    {
+        this._isOn = value;
+    }
+
+    private OrderKind? _mode;
+
+    public OrderKind? Mode()
+    {
+        return this._mode;
+    }
+
+    public void SetMode(OrderKind? value)
+    {
+        this._mode = value;
+    }
+
+    private long? _offset;
+
+    public long? Offset()
+    {
+        return this._offset;
+    }
+
+    public void SetOffset(long? value)
+    {
+        this._offset = value;
+    }
+
+    private StampHolder _relationTable;
+
+    public StampHolder RelationTable()
+    {
+        return this._relationTable;
+    }
+
+    public void SetRelationTable(StampHolder value)
+    {
+        this._relationTable = value;
+    }
+
+    private long? _width;
+
+    public long? Width()
+    {
+        return this._width;
+    }
+
+    public void SetWidth(long? value)
+    {
+        this._width = value;
+    }
 }

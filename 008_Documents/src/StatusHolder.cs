@@ -4,4 +4,16 @@
 internal class StatusHolder
 {
     public OrderKind? Kind { get; set; }
+
+    private OrderKind? _mode;
+
+    public OrderKind? Mode()
+    {
+        return this._mode;
+    }
+
+    public void SetMode(OrderKind? value)
+    {
+        this._mode = value;
+    }
 }

@@ -16,4 +16,16 @@ internal class TagEntry
     }
 
     public OrderKind? Kind { get; set; }
+
+    private OrderKind? _mode;
+
+    public OrderKind? Mode()
+    {
+        return this._mode;
+    }
+
+    public void SetMode(OrderKind? value)
+    {
+        this._mode = value;
+    }
 }

@@ -10,7 +10,17 @@ internal class FilterState {
     {
         this.flag = value;
     }
-    public string Text { get; set; }
+    private string text;
+
+    public string Text()
+    {
+        return this.text;
+    }
+
+    public void Text(string value)
+    {
+        this.text = value;
+    }
     public FilterState() {
     }
 }
@@ -731,7 +741,17 @@ internal class OrderRecord {
     }
 }
 internal class NoteRecord {
-    public string Text { get; set; }
+    private string text;
+
+    public string Text()
+    {
+        return this.text;
+    }
+
+    public void SetText(string value)
+    {
+        this.text = value;
+    }
     private OrderKind? created;
 
     public OrderKind? Created()

@@ -1214,4 +1214,10 @@ internal static class NodeSpellings
     {
         return node.Name;
     }
+
+    /// <summary>Appends the nodes as children (the spelling of a(params XmlNode[]) in the VML copiers).</summary>
+    public static void AppendChildren(this XmlNode node, params XmlNode[] children)
+    {
+        node.a(children);
+    }
 }
