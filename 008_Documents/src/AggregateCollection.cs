@@ -169,6 +169,8 @@ internal class TablePart : ContainerElement {
         get => (StringValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+    /// <summary>Sets the relationship id (the writer's spelling).</summary>
+    public void a(StringValue value) { Id = value; }
 }
 
 internal class TableParts : CompositeSchemaElement {
@@ -206,6 +208,8 @@ internal class TableParts : CompositeSchemaElement {
         get => (UIntValue)GetAttributeValues()[0];
         set => GetAttributeValues()[0] = value;
     }
+    /// <summary>Sets the count (the writer's spelling).</summary>
+    public void a(UIntValue value) { Count = value; }
 }
 
 /// <summary>

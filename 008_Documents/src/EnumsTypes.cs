@@ -839,7 +839,10 @@ enum Option
 {
     Option0,
     Option1,
-    Option2
+    Option2,
+    a = Option0,
+    b = Option1,
+    c = Option2
 }
 
 enum MarkerSymbol

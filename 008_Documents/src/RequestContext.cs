@@ -25,7 +25,7 @@ internal class MessageMapper
         return;
     }
 
-    public static void ImportText(TextHolder holder, Document document)
+    public static void ExportText(TextHolder holder, Document document)
     {
         // A null Text skips the write entirely, so the document keeps whatever value it already
         // had. An empty string is not null and is still written.
@@ -35,7 +35,7 @@ internal class MessageMapper
         }
     }
 
-    public static void ExportText(Document document, TextHolder holder)
+    public static void ImportText(Document document, TextHolder holder)
     {
         // The value is read only when it exists and au() returns true. Otherwise the holder's Text
         // is left untouched rather than set to null.

@@ -9,7 +9,7 @@ using BorderTopInfo = FontStyleValues;
 using WrapInfo = FullStyleValues;
 
 /// <summary>
-/// A VML shape (v:shape): the attributes it shares with a shape type, two of its own, and its
+/// A VML shape (v:shape): the attributes it shares with a shape type, three of its own, and its
 /// child parts (fill, stroke, text box, client data...), each null until set. The accessors carry
 /// the shape converter's letters.
 /// </summary>
@@ -17,6 +17,7 @@ internal class Shape2 : ContextBase
 {
     private string fab;
     private string faa;
+    private string fz;
     private FilterState partR;
     private DocumentSettings partI;
     private ProfileOptions partJ;
@@ -43,24 +44,37 @@ internal class Shape2 : ContextBase
     private BorderBottomInfo partD;
     private SpreadsheetCellStyle partQ;
 
+    /// <summary>The equation XML (equationxml).</summary>
     public string ab()
     {
         return this.fab;
     }
 
-    public void c(string value)
+    public void b(string value)
     {
         this.fab = value;
     }
 
+    /// <summary>The shape type reference (type, "#" and the id of a shape type).</summary>
     public string aa()
     {
         return this.faa;
     }
 
-    public void b(string value)
+    public new void a(string value)
     {
         this.faa = value;
+    }
+
+    /// <summary>The base64 graphics data (o:gfxdata).</summary>
+    public string z()
+    {
+        return this.fz;
+    }
+
+    public void c(string value)
+    {
+        this.fz = value;
     }
 
     public FilterState r()

@@ -329,6 +329,9 @@ class SpreadsheetCellStyle
 
   public Level4Alt? GetFill() { return this.fill; }
 
+  /// <summary>The script language (x:ScriptLanguage), as the shape converter reads it.</summary>
+  public Level4Alt? @as() { return this.fill; }
+
   public void SetBorderStyle(Level4Alt? A_0) { this.fill = A_0; }
 
   public bool? GetIsDirty() { return this.isDirty; }

@@ -205,7 +205,7 @@ internal class SpreadsheetWriter : System.IDisposable
             SheetXmlConverter.WriteShapeLayouts(worksheet.LegacyVmlDrawing, vmlPart, context);
         }
         if (worksheet.Tables != null && worksheet.Tables.Count > 0) {
-            var tableParts = new b5m();
+            var tableParts = new TableParts();
             tableParts.a(UIntValue.a((uint)worksheet.Tables.Count));
             worksheetPart.r().a(new XmlNode[] { tableParts });
             foreach (Table table in worksheet.Tables) {
@@ -213,7 +213,7 @@ internal class SpreadsheetWriter : System.IDisposable
                 var tablePart = worksheetPart.n<bpr>(tableId);
                 tablePart.a(new TableElement());
                 SheetXmlConverter.WriteTable(table, tablePart.a());
-                var tablePartElement = new bll();
+                var tablePartElement = new TablePart();
                 tablePartElement.a(StringValue.a(tableId));
                 tableParts.a(new XmlNode[] { tablePartElement });
             }
@@ -280,7 +280,7 @@ internal class SpreadsheetWriter : System.IDisposable
             shapeType.a(new System.Nullable<int>((int)worksheet.LegacyVmlDrawing.dgr.c()));
             var stroke = new ItemRecord2();
             stroke.IsLocked = new System.Nullable<bool>(true);
-            stroke.IsDefault = new System.Nullable<Direction2>(Direction2.b);
+            stroke.Status = new System.Nullable<Direction2>(Direction2.b);
             shapeType.SetValidator(stroke);
             var path = new DetailSource();
             path.a(new System.Nullable<Option>(Option.c));
@@ -341,7 +341,7 @@ internal class SpreadsheetWriter : System.IDisposable
         textBox.b("mso-direction-alt:auto");
         shape.a(textBox);
         var path = new ItemRecord2();
-        path.IsDefault = new System.Nullable<Direction2>(Direction2.a);
+        path.Status = new System.Nullable<Direction2>(Direction2.a);
         shape.a(path);
     }
 

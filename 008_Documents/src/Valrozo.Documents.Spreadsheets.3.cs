@@ -765,6 +765,11 @@ internal class NoteRecord {
     }
     public NoteRecord() {
     }
+
+    /// <summary>The writer's spellings: a(OrderKind?) sets the extension mode, a(string) the data.</summary>
+    public void a(OrderKind? value) { SetCreated(value); }
+
+    public void a(string value) { SetText(value); }
 }
 internal class ContainerRecord {
     private OrderKind? updated;
@@ -813,4 +818,9 @@ internal class ContainerRecord {
     }
     public ContainerRecord() {
     }
+
+    /// <summary>The writer's spellings: a(OrderKind?) sets the extension mode, a(NoteRecord) the id map.</summary>
+    public void a(OrderKind? value) { SetUpdated(value); }
+
+    public void a(NoteRecord value) { SetNote(value); }
 }

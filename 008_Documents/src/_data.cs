@@ -149,6 +149,11 @@ class TextCell
     internal void SetText(string A_0) { text = A_0; }
     internal RichText GetRichTextValue() { return richTextValue; }
     internal void SetRichTextValue(RichText A_0) { richTextValue = A_0; }
+
+    // The shared-string resolver's spellings of the accessors above.
+    internal string a() { return text; }
+    internal void a(string A_0) { text = A_0; }
+    internal void a(RichText A_0) { richTextValue = A_0; }
 }
 
 class ListItem

@@ -146,6 +146,12 @@ namespace Valrozo.Documents.Drawing {
             this.ContentType = package.ContentType;
         }
 
+        /// <summary>The readers' spelling of LoadFrom.</summary>
+        internal void a(ImageData package)
+        {
+            LoadFrom(package);
+        }
+
         /// <summary>
         /// Gets the underlying image data stream.
         /// </summary>
