@@ -131,7 +131,7 @@ internal class BufferResizer : RecordBase2
 		int size = 8;
 		foreach (object entry in this.j())
 		{
-			string text = entry as string ?? ((SortedIntMap)entry).Label;
+			string text = entry as string ?? ((SortedIntMap)entry).Label();
 			byte[] runs = entry is SortedIntMap ? ((SortedIntMap)entry).ToBytes() : null;
 			size += 3 + (runs != null ? 2 + runs.Length : 0) + (IsWide(text) ? 2 : 1) * text.Length;
 		}
@@ -176,7 +176,7 @@ internal class BufferResizer : RecordBase2
 		Write(current, BitConverter.GetBytes(strings.Length));
 		for (int n = 0; n < strings.Length; n++)
 		{
-			string text = strings[n] as string ?? ((SortedIntMap)strings[n]).Label;
+			string text = strings[n] as string ?? ((SortedIntMap)strings[n]).Label();
 			byte[] runs = strings[n] is SortedIntMap ? ((SortedIntMap)strings[n]).ToBytes() : null;
 			bool wide = IsWide(text);
 			int charSize = wide ? 2 : 1;

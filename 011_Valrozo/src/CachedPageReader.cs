@@ -5,20 +5,14 @@ internal class CachedPageReader : RichTextDocument, EditSession
 	private long cellKey;
 	private Worksheet worksheet;
 
-	IContextProvider IContextProvider.GetOwnerProxy
+	IContextProvider IContextProvider.GetOwnerProxy()
 	{
-		get
-		{
-			return Context;
-		}
+		return Context();
 	}
 
-	IContextProvider IContextProvider.GetTargetProxy
+	IContextProvider IContextProvider.GetTargetProxy()
 	{
-		get
-		{
-			return (IContextProvider)this.GetTargetProxy;
-		}
+		return (IContextProvider)this.GetTargetProxy();
 	}
 
 	public CachedPageReader(OwnerContext context, object sheet, long key) : base(context, (object)((Worksheet)sheet).GetWorkbook())
@@ -53,7 +47,7 @@ internal class CachedPageReader : RichTextDocument, EditSession
 			}
 			else
 			{
-				DisplayOptions2 options = CacheRuntime.GetStyleTable();
+				DisplayOptions2 options = base.document.GetSharedStrings();
 				int styleIndex = worksheet.GetCellStyleIndex(cellKey);
 				if (options.GetUseCount(styleIndex) == 1)
 				{
@@ -80,19 +74,16 @@ internal class CachedPageReader : RichTextDocument, EditSession
 		{
 			return;
 		}
-		DisplayOptions2 options = CacheRuntime.GetStyleTable();
+		DisplayOptions2 options = base.document.GetSharedStrings();
 		object entry = (base.Buffer.Count() > 0) ? (object)base.Buffer : base.Buffer.Label();
 		int styleIndex = options.Intern(entry);
 		worksheet.ApplyCellEdit(cellKey, styleIndex);
 	}
 
-	public override FontItem Caption
+	public override FontItem Caption()
 	{
-		get
-		{
-			int styleIndex = worksheet.GetCellByOffset(cellKey).GetStyleIndex();
-			return (object)CacheRuntime.GetFonts().Lookup(styleIndex) as FontItem;
-		}
+		int styleIndex = worksheet.GetCellByOffset(cellKey).GetStyleIndex();
+		return (object)base.document.GetFonts().GetAt(styleIndex) as FontItem;
 	}
 
 	public int ItemCount

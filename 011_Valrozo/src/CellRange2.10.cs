@@ -258,14 +258,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			this.InitWriter();
 		}
-		this.output.m();
-		((IWorksheetPart)this.output).Caption(A_0);
+		this.output.AddRef();
+		this.output.Caption = A_0;
 		if (this.GetDisplayText() != Module.Decode("", 17))
 		{
 			this.ApplyName(Module.Decode("", 17));
 		}
-		this.output.b();
-		this.output.n();
+		this.output.Finish();
 		this.ey();
 	}
 

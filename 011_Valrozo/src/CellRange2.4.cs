@@ -264,7 +264,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				ReadRecord((CellBuffer)a10, A_0, ref A_1);
 				return;
 			}
-			if (aey == RecordKind2.Blank)
+			if (aey == RecordKind2.e2)
 			{
 				FormatBlank((RecordBlock)a10);
 				return;

@@ -1,9 +1,14 @@
+using System.Collections;
+
 /// <summary>
 /// Members of <see cref="CellStore"/> that the cell ranges call: storing a cell record where its address says, finding
 /// the formula cells of a row, the array formulas, and the used rows and columns of a part of the sheet.
 /// </summary>
 internal partial class CellStore
 {
+	/// <summary>The FORMULA record read last, which a STRING record that follows it belongs to.</summary>
+	private CellAddress lastFormula;
+
 	/// <summary>Stores a cell record at the row and column it carries.</summary>
 	internal void a(RecordBase2 record, bool keepRange)
 	{
@@ -36,6 +41,50 @@ internal partial class CellStore
 	internal void a(long key, string text)
 	{
 		this.worksheet.SetCellText(CellStore.RowOf(key), CellStore.ColumnOf(key), text, false);
+	}
+
+	/// <summary>
+	/// Reads the cell blocks of the sheet through the INDEX record's DBCELL offsets; false when the stream does not
+	/// hold them where the INDEX says (the records are then read one by one).
+	/// </summary>
+	internal bool a(LayoutInfo index, RecordReader reader, bool remap, Hashtable map)
+	{
+		return this.rows.LoadFromStream(index, reader, remap, this.worksheet.hl().ar(), this.worksheet);
+	}
+
+	/// <summary>
+	/// Reads one record of the sheet's cell table: a ROW goes to its row block, an ARRAY or TABLE to the row of its
+	/// first cell, a STRING after the FORMULA it belongs to, a cell record where its address says.
+	/// </summary>
+	internal void a(RecordReader reader, bool remap, Hashtable map, IBlockWriter writer)
+	{
+		RecordBase2 record = reader.ReadEntryWith(writer);
+		switch (record.ek())
+		{
+			case RecordKind2.e0:
+				this.worksheet.WriteRows((Header)record, remap);
+				return;
+			case RecordKind2.a:
+				this.a((StoredRecord)record);
+				return;
+			case RecordKind2.fi:
+				if (this.lastFormula != null)
+				{
+					int sheetIndex = this.worksheet.GetCurrentIndex();
+					this.rows.GetOrCreateCell(this.lastFormula.LeftValue(), sheetIndex, true, this.worksheet.hl().GetFormat())
+						.WriteStringRecord(this.lastFormula.RightValue(), ((CellNote)record).GetText(), sheetIndex);
+				}
+				return;
+		}
+		CellAddress cell = record as CellAddress;
+		if (cell == null)
+		{
+			this.worksheet.AddNode(record, remap, map);
+			return;
+		}
+		this.worksheet.AddNode(record, remap, map);
+		this.a(record, false);
+		this.lastFormula = record.ek() == RecordKind2.Merged ? cell : null;
 	}
 
 	internal void b(int row, int column, int style) { this.SetStyle(row, column, style); }

@@ -32,6 +32,7 @@ internal partial class Document2
 	private const int BoundSheetId = 0x0085;
 	private const int SstId = 0x00FC;
 	private const int ExternSheetId = 0x0017;
+	private const int ContinueId = 0x003C;
 
 	/// <summary>BOF dt of the globals substream ([MS-XLS] 2.4.21).</summary>
 	private const int GlobalsKind = 0x0005;
@@ -109,14 +110,32 @@ internal partial class Document2
 	{
 		List<FileEntry> sheets = new List<FileEntry>();
 		RecordReader reader = new RecordReader(book);
+		// The globals' BOF; a BIFF5 or BIFF7 one sets how the reader reads strings.
+		reader.ReadRecord();
+		BufferResizer strings = null;
 		while (!reader.IsAtEnd())
 		{
-			RecordBase2 record = reader.ReadRecord();
+			if (reader.PeekRecord() == RecordKind2.ExternalBook)
+			{
+				this.supBooks.Load(reader, null);
+				continue;
+			}
+			RecordBase2 record = reader.ReadEntry();
 			int id = (int)record.GetKind();
 			if (id == Document2.EofId)
 			{
 				break;
 			}
+			if (id == Document2.ContinueId)
+			{
+				// The shared strings run on in the CONTINUE records that follow the SST.
+				if (strings != null)
+				{
+					strings.AddContinuation(record.a4());
+				}
+				continue;
+			}
+			strings = null;
 			switch (id)
 			{
 				case Document2.FontId:
@@ -135,7 +154,8 @@ internal partial class Document2
 					sheets.Add((FileEntry)record);
 					break;
 				case Document2.SstId:
-					this.sharedStrings.Block = (BufferResizer)record;
+					strings = (BufferResizer)record;
+					this.sharedStrings.Block = strings;
 					break;
 				case Document2.ExternSheetId:
 					this.externSheets = (RecordTable)record;

@@ -4,20 +4,14 @@ internal class PageCollection : EditSession
 {
 	private CellRange range;
 
-	IContextProvider IContextProvider.GetOwnerProxy
+	IContextProvider IContextProvider.GetOwnerProxy()
 	{
-		get
-		{
-			return GetStore;
-		}
+		return GetStore;
 	}
 
-	IContextProvider IContextProvider.GetTargetProxy
+	IContextProvider IContextProvider.GetTargetProxy()
 	{
-		get
-		{
-			return (IContextProvider)Backing;
-		}
+		return (IContextProvider)Backing;
 	}
 
 	private PageCollection()
@@ -40,7 +34,7 @@ internal class PageCollection : EditSession
 		{
 			if (cells[i].IsUniform())
 			{
-				cells[i].GetPart().Add(name, element);
+				cells[i].GetWorksheetPart().Add(name, element);
 			}
 		}
 	}
@@ -56,7 +50,7 @@ internal class PageCollection : EditSession
 		{
 			if (cells[i].IsUniform())
 			{
-				((CachedPageReader)(object)cells[i].GetPart()).Resume();
+				((CachedPageReader)(object)cells[i].GetWorksheetPart()).Resume();
 			}
 		}
 	}
@@ -73,7 +67,7 @@ internal class PageCollection : EditSession
 		{
 			if (cells[i].IsUniform())
 			{
-				cells[i].GetPart().Finish();
+				cells[i].GetWorksheetPart().Finish();
 			}
 		}
 	}
@@ -103,14 +97,14 @@ internal class PageCollection : EditSession
 		{
 			return null;
 		}
-		IVisualElement first = cells[0].GetPart().Fetch(index);
+		IVisualElement first = cells[0].GetWorksheetPart().Fetch(index);
 		for (int i = 1; i < count; i++)
 		{
 			if (!cells[i].IsUniform())
 			{
 				return null;
 			}
-			if ((object)first != (object)cells[i].GetPart().Fetch(index))
+			if ((object)first != (object)cells[i].GetWorksheetPart().Fetch(index))
 			{
 				return null;
 			}
@@ -123,7 +117,7 @@ internal class PageCollection : EditSession
 		CellRange[] cells = range.GetCells();
 		for (int i = 0; i < cells.Length; i++)
 		{
-			cells[i].GetPart().Assign(first, second, element);
+			cells[i].GetWorksheetPart().Assign(first, second, element);
 		}
 	}
 
@@ -131,7 +125,7 @@ internal class PageCollection : EditSession
 	{
 		get
 		{
-			return (OwnerContext)(object)range.GetContext();
+			return (OwnerContext)(object)range.GetOwnerProxy();
 		}
 	}
 
@@ -151,7 +145,7 @@ internal class PageCollection : EditSession
 				{
 					return false;
 				}
-				if (!cells[i].GetPart().IsReady)
+				if (!cells[i].GetWorksheetPart().IsReady)
 				{
 					return false;
 				}
@@ -182,14 +176,14 @@ internal class PageCollection : EditSession
 			{
 				return null;
 			}
-			string first = cells[0].GetPart().Caption;
+			string first = cells[0].GetWorksheetPart().Caption;
 			for (int i = 1; i < count; i++)
 			{
 				if (!cells[i].IsUniform())
 				{
 					return null;
 				}
-				if (first != cells[i].GetPart().Caption)
+				if (first != cells[i].GetWorksheetPart().Caption)
 				{
 					return null;
 				}
@@ -208,14 +202,14 @@ internal class PageCollection : EditSession
 			{
 				return null;
 			}
-			string first = cells[0].GetName();
+			string first = cells[0].GetWorksheetPart().Name;
 			if (first == null)
 			{
 				return first;
 			}
 			for (int i = 1; i < count; i++)
 			{
-				if (first != cells[i].GetName())
+				if (first != cells[i].GetWorksheetPart().Name)
 				{
 					return null;
 				}
@@ -231,8 +225,44 @@ internal class PageCollection : EditSession
 			CellRange[] cells = range.GetCells();
 			for (int i = 0; i < cells.Length; i++)
 			{
-				cells[i].GetPart().Caption = value;
+				cells[i].GetWorksheetPart().Caption = value;
 			}
 		}
+	}
+
+	void IWorksheetPart.Add(string name, IVisualElement element)
+	{
+		this.Broadcast(name, element);
+	}
+
+	IVisualElement IWorksheetPart.Fetch(int index)
+	{
+		return this.GetItem(index);
+	}
+
+	void IWorksheetPart.Assign(int row, int column, IVisualElement element)
+	{
+		this.SetItem(row, column, element);
+	}
+
+	string IWorksheetPart.Caption
+	{
+		get { return this.SharedName; }
+		set { this.Rename = value; }
+	}
+
+	string IWorksheetPart.Name
+	{
+		get { return this.Identifier; }
+	}
+
+	void IDisposableResource.AddRef()
+	{
+		this.Touch();
+	}
+
+	void IDisposableResource.Resume()
+	{
+		this.Reset();
 	}
 }

@@ -30,6 +30,12 @@ internal abstract partial class RecordBase2 : IArchiveWriter
 		return this.GetKind();
 	}
 
+	/// <summary>The offset of the record in its stream: where it was read, or where the list it is written in laid it out.</summary>
+	internal long a3()
+	{
+		return this.StreamOffset;
+	}
+
 	void IArchiveWriter.SetOffset(long value)
 	{
 		this.a(value);

@@ -414,4 +414,14 @@ internal enum RecordKind2
 	ErrorBar = Code4187,
 	BarShape = Code4191,
 	AxisGroup = Code4197,
+	// Readable names the cell and sheet code uses.
+	ExternalBook = Code430,
+	Embedded = Code519,
+	Plain = Code545,
+	Extended = Code189,
+	ExtendedWide = Code190,
+	Placeholder = Code29,
+	PageSetup = Code161,
+	// 0x0202, the INTEGER cell of BIFF2, which the cell reader does not take.
+	Unsupported = 514,
 }

@@ -135,46 +135,46 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
     public override bool Equals(object obj) {
         RecordTable3 other = (obj as RecordTable3);
         if ((other != null)) {
-            if ((other.Path != Path)) {
+            if ((other.Path() != Path())) {
                 return false;
             }
-            if ((other.Kind != this.Kind)) {
+            if ((other.Kind() != this.Kind())) {
                 return false;
             }
-            if ((other.Visible != this.Visible)) {
+            if ((other.Visible() != this.Visible())) {
                 return false;
             }
-            if ((other.Title != this.Title)) {
+            if ((other.Title() != this.Title())) {
                 return false;
             }
-            if ((other.Hidden != this.Hidden)) {
+            if ((other.Hidden() != this.Hidden())) {
                 return false;
             }
-            if ((other.Name != Name)) {
+            if ((other.Name() != Name())) {
                 return false;
             }
-            if ((other.Role != Role)) {
+            if ((other.Role() != Role())) {
                 return false;
             }
-            if ((other.ReadOnly != this.ReadOnly)) {
+            if ((other.ReadOnly() != this.ReadOnly())) {
                 return false;
             }
-            if ((other.Description != Description)) {
+            if ((other.Description() != Description())) {
                 return false;
             }
-            if ((!FormulaToken.a(other.PrimaryBlocks, PrimaryBlocks))) {
+            if ((!FormulaToken.a(other.PrimaryBlocks(), PrimaryBlocks()))) {
                 return false;
             }
-            if ((other.Locked != this.Locked)) {
+            if ((other.Locked() != this.Locked())) {
                 return false;
             }
-            if ((other.Enabled != Enabled)) {
+            if ((other.Enabled() != Enabled())) {
                 return false;
             }
-            if ((other.Phase != Phase)) {
+            if ((other.Phase() != Phase())) {
                 return false;
             }
-            return FormulaToken.a(other.SecondaryBlocks, this.SecondaryBlocks);
+            return FormulaToken.a(other.SecondaryBlocks(), this.SecondaryBlocks());
         }
         return false;
     }
@@ -208,16 +208,16 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         if ((secondaryBlocks != null)) {
             secondaryCount = secondaryBlocks.Length;
         }
-        bool hiddenValue = this.Hidden;
+        bool hiddenValue = this.Hidden();
         int hash0 = hiddenValue.GetHashCode();
-        bool visibleValue = this.Visible;
+        bool visibleValue = this.Visible();
         int hash1 = (hash0 ^ visibleValue.GetHashCode());
-        bool readOnlyValue = this.ReadOnly;
+        bool readOnlyValue = this.ReadOnly();
         int hash2 = (hash1 ^ readOnlyValue.GetHashCode());
-        bool lockedValue = this.Locked;
+        bool lockedValue = this.Locked();
         int hash3 = (hash2 ^ lockedValue.GetHashCode());
-        bool enabledValue = Enabled;
-        return (((((((((((((hash3 ^ enabledValue.GetHashCode()) ^ Role.GetHashCode()) ^ Phase.GetHashCode()) ^ this.Kind.GetHashCode()) ^ Name.GetHashCode()) ^ Path.GetHashCode()) ^ Description.GetHashCode()) ^ this.Title.GetHashCode()) ^ primaryCount.GetHashCode()) ^ secondaryCount.GetHashCode()) ^ this.RecordCount.GetHashCode())));
+        bool enabledValue = Enabled();
+        return (((((((((((((hash3 ^ enabledValue.GetHashCode()) ^ Role().GetHashCode()) ^ Phase().GetHashCode()) ^ this.Kind().GetHashCode()) ^ Name().GetHashCode()) ^ Path().GetHashCode()) ^ Description().GetHashCode()) ^ this.Title().GetHashCode()) ^ primaryCount.GetHashCode()) ^ secondaryCount.GetHashCode()) ^ this.RecordCount().GetHashCode())));
     }
     
     internal override int GetSize(SerializationContext context) {
@@ -284,10 +284,10 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         this.locked = this.f(2, 2);
         this.enabled = this.f(2, 3);
         int offset = 4;
-        this.Name = this.FromStoredText(this.a(ref offset, out this.nameUnicode));
-        this.Path = this.FromStoredText(this.a(ref offset, out this.pathUnicode));
-        this.Description = this.FromStoredText(this.a(ref offset, out this.descriptionUnicode));
-        this.Title = this.FromStoredText(this.a(ref offset, out this.titleUnicode));
+        this.Name(this.FromStoredText(this.a(ref offset, out this.nameUnicode)));
+        this.Path(this.FromStoredText(this.a(ref offset, out this.pathUnicode)));
+        this.Description(this.FromStoredText(this.a(ref offset, out this.descriptionUnicode)));
+        this.Title(this.FromStoredText(this.a(ref offset, out this.titleUnicode)));
         ushort primaryLength = this.q(offset);
         offset = (offset + 4);
         byte[] primaryData = this.e(offset, primaryLength);
@@ -312,158 +312,124 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
         }
     }
     
-    public Bounds[] Records {
-        get {
+    public Bounds[] Records() {
             return ((Bounds[])(records.ToArray(typeof(Bounds))));
-        }
-        set {
+    }
+    public void Records(Bounds[] value) {
             records.Clear();
             if ((value != null)) {
                 records.AddRange(value);
             }
             this.recordCount = (ushort)records.Count;
-        }
     }
     
-    public ushort RecordCount {
-        get {
+    public ushort RecordCount() {
             return this.recordCount;
-        }
     }
     
-    public FileKind Kind {
-        get {
+    public FileKind Kind() {
             return ((FileKind)((RecordBase2.a(this.flags, 15728640u) >> 20)));
-        }
-        set {
+    }
+    public void Kind(FileKind value) {
             RecordBase2.a(ref this.flags, 15728640u, (((uint)(value))) << 20);
-        }
     }
     
-    public Alignment4 Role {
-        get {
+    public Alignment4 Role() {
             return ((Alignment4)(RecordBase2.a(this.flags, 15u)));
-        }
-        set {
+    }
+    public void Role(Alignment4 value) {
             RecordBase2.a(ref this.flags, 15u, (((uint)(value))));
-        }
     }
     
-    public string Title {
-        get {
+    public string Title() {
             return this.title;
-        }
-        set {
+    }
+    public void Title(string value) {
             this.title = value;
-        }
     }
     
-    public string Path {
-        get {
+    public string Path() {
             return this.path;
-        }
-        set {
+    }
+    public void Path(string value) {
             this.path = value;
-        }
     }
     
-    public AlertStyleKind Phase {
-        get {
+    public AlertStyleKind Phase() {
             return ((AlertStyleKind)((RecordBase2.a(this.flags, 112u) >> 4)));
-        }
-        set {
+    }
+    public void Phase(AlertStyleKind value) {
             RecordBase2.a(ref this.flags, 112u, (((uint)(value))) << 4);
-        }
     }
     
-    public FormulaToken[] PrimaryBlocks {
-        get {
+    public FormulaToken[] PrimaryBlocks() {
             return this.primaryBlocks;
-        }
-        set {
+    }
+    public void PrimaryBlocks(FormulaToken[] value) {
             this.primaryBlocks = value;
-        }
     }
     
-    public bool Visible {
-        get {
+    public bool Visible() {
             return this.visible;
-        }
-        set {
+    }
+    public void Visible(bool value) {
             this.visible = value;
-        }
     }
     
-    public bool Enabled {
-        get {
+    public bool Enabled() {
             return this.enabled;
-        }
-        set {
+    }
+    public void Enabled(bool value) {
             this.enabled = value;
-        }
     }
     
-    public bool Locked {
-        get {
+    public bool Locked() {
             return this.locked;
-        }
-        set {
+    }
+    public void Locked(bool value) {
             this.locked = value;
-        }
     }
     
-    public bool Hidden {
-        get {
+    public bool Hidden() {
             return this.hidden;
-        }
-        set {
+    }
+    public void Hidden(bool value) {
             this.hidden = value;
-        }
     }
     
-    public bool ReadOnly {
-        get {
+    public bool ReadOnly() {
             return this.readOnly;
-        }
-        set {
+    }
+    public void ReadOnly(bool value) {
             this.readOnly = value;
-        }
     }
     
     internal override int GetFixedSize(){
             return 12;
         }
     
-    public uint Flags {
-        get {
+    public uint Flags() {
             return this.flags;
-        }
     }
     
-    public string Description {
-        get {
+    public string Description() {
             return this.description;
-        }
-        set {
+    }
+    public void Description(string value) {
             this.description = value;
-        }
     }
     
-    public string Name {
-        get {
+    public string Name() {
             return this.name;
-        }
-        set {
+    }
+    public void Name(string value) {
             this.name = value;
-        }
     }
     
-    public FormulaToken[] SecondaryBlocks {
-        get {
+    public FormulaToken[] SecondaryBlocks() {
             return this.secondaryBlocks;
-        }
-        set {
+    }
+    public void SecondaryBlocks(FormulaToken[] value) {
             this.secondaryBlocks = value;
-        }
     }
 }

@@ -36,6 +36,12 @@ internal class ReferenceCounted : IDisposableResource, IValueConverter
 		}
 	}
 
+	/// <summary>Ends a change made through a part's own members; the parts that keep their text elsewhere hook in here.</summary>
+	public virtual void Finish()
+	{
+		this.Resume();
+	}
+
 	internal int GetRefCount()
 	{
 		return this.refCount;

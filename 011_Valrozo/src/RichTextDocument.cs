@@ -146,7 +146,7 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
     }
 
     // Выполняет окончание добавления текста в фрагменте.
-    void IWorksheetPart.Complete() {
+    void Complete() {
         this.GetOwnerProxy();
     }
 
@@ -389,8 +389,8 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
         return this.Buffer.Count() > 0;
     }
 
-    bool IWorksheetPart.HasText() {
-        return this.HasContent();
+    bool IWorksheetPart.IsReady {
+        get { return this.HasContent(); }
     }
 
     // Возвращает родительский объект фрагмента.
@@ -403,8 +403,9 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
         return this.BuildText();
     }
 
-    string IWorksheetPart.Caption() {
-        return this.GetText();
+    string IWorksheetPart.Caption {
+        get { return this.GetText(); }
+        set { this.Caption(value); }
     }
 
     // Возвращает ширину и высоту фрагмента.
@@ -437,8 +438,8 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
         return this.Buffer.Label();
     }
 
-    string IWorksheetPart.Name() {
-        return this.RawText();
+    string IWorksheetPart.Name {
+        get { return this.RawText(); }
     }
 
     // Задает текст фрагмента.

@@ -13,11 +13,11 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		CellRange[] cells = range.GetCells();
 		for (int i = 0, o = cells.Length; i < o; i++)
 		{
-			if (cells[i].GetBinding() == null)
+			if (cells[i].Comment() == null)
 			{
 				continue;
 			}
-			cells[i].GetBinding().GetPart().Add(A_0, A_1);
+			cells[i].Comment().o().Add(A_0, A_1);
 		}
 	}
 	public void Flush()
@@ -28,11 +28,11 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		CellRange[] cells = range.GetCells();
 		for (int i = 0, o = cells.Length; i < o; i++)
 		{
-			if (cells[i].GetBinding() == null)
+			if (cells[i].Comment() == null)
 			{
 				continue;
 			}
-			cells[i].GetBinding().GetPart().Reset();
+			cells[i].Comment().o().Reset();
 		}
 	}
 	void IWorksheetPart.Reset()
@@ -44,11 +44,11 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		CellRange[] cells = range.GetCells();
 		for (int i = 0, o = cells.Length; i < o; i++)
 		{
-			if (cells[i].GetBinding() == null)
+			if (cells[i].Comment() == null)
 			{
 				continue;
 			}
-			cells[i].GetBinding().GetPart().Start();
+			cells[i].Comment().o().AddRef();
 		}
 	}
 	public void Resume()
@@ -65,17 +65,17 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		IVisualElement j = null;
 		for (int i = 0, o = cells.Length; i < o; i++)
 		{
-			if (cells[i].GetBinding() == null)
+			if (cells[i].Comment() == null)
 			{
 				continue;
 			}
 			if (first)
 			{
-				j = cells[i].GetBinding().GetPart().Fetch(A_0);
+				j = cells[i].Comment().o().Fetch(A_0);
 				first = false;
 				continue;
 			}
-			if (!object.Equals(j, cells[i].GetBinding().GetPart().Fetch(A_0)))
+			if (!object.Equals(j, cells[i].Comment().o().Fetch(A_0)))
 			{
 				return null;
 			}
@@ -87,11 +87,11 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		CellRange[] cells = range.GetCells();
 		for (int i = 0, o = cells.Length; i < o; i++)
 		{
-			if (cells[i].GetBinding() == null)
+			if (cells[i].Comment() == null)
 			{
 				continue;
 			}
-			cells[i].GetBinding().GetPart().Assign(A_0, A_1, A_2);
+			cells[i].Comment().o().Assign(A_0, A_1, A_2);
 		}
 	}
 	private void Bind()
@@ -111,17 +111,17 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 			bool j = false;
 			for (int i = 0, o = cells.Length; i < o; i++)
 			{
-				if (cells[i].GetBinding() == null)
+				if (cells[i].Comment() == null)
 				{
 					continue;
 				}
 				if (first)
 				{
-					j = cells[i].GetBinding().GetPart().IsActive;
+					j = cells[i].Comment().o().IsReady;
 					first = false;
 					continue;
 				}
-				if (j != cells[i].GetBinding().GetPart().IsActive)
+				if (j != cells[i].Comment().o().IsReady)
 				{
 					return false;
 				}
@@ -138,17 +138,17 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 			string j = null;
 			for (int i = 0, o = cells.Length; i < o; i++)
 			{
-				if (cells[i].GetBinding() == null)
+				if (cells[i].Comment() == null)
 				{
 					continue;
 				}
 				if (first)
 				{
-					j = cells[i].GetBinding().GetPart().Caption;
+					j = cells[i].Comment().o().Caption;
 					first = false;
 					continue;
 				}
-				if (j != cells[i].GetBinding().GetPart().Caption)
+				if (j != cells[i].Comment().o().Caption)
 				{
 					return null;
 				}
@@ -160,7 +160,7 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 			CellRange[] cells = range.GetCells();
 			for (int i = 0, o = cells.Length; i < o; i++)
 			{
-				cells[i].GetSource().GetPart().Caption = value;
+				cells[i].AddComment().o().Caption = value;
 			}
 		}
 	}
@@ -173,17 +173,17 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 			string j = null;
 			for (int i = 0, o = cells.Length; i < o; i++)
 			{
-				if (cells[i].GetBinding() == null)
+				if (cells[i].Comment() == null)
 				{
 					continue;
 				}
 				if (first)
 				{
-					j = cells[i].GetBinding().GetPart().Name;
+					j = cells[i].Comment().o().Name;
 					first = false;
 					continue;
 				}
-				if (j != cells[i].GetBinding().GetPart().Name)
+				if (j != cells[i].Comment().o().Name)
 				{
 					return null;
 				}
@@ -197,5 +197,16 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 		{
 			return this.Description;
 		}
+	}
+	bool IWorksheetPart.IsReady
+	{
+		get
+		{
+			return this.IsActive;
+		}
+	}
+	void IWorksheetPart.Finish()
+	{
+		this.Flush();
 	}
 }

@@ -106,7 +106,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// </summary>
 	internal virtual int ResolveIndex(RecordReader reader, int index, ControlSite site, bool append, Hashtable map, IBlockWriter writer)
 	{
-		RecordBase2 record = reader.ReadRecord();
+		RecordBase2 record = reader.ReadEntryWith(writer);
 		if (record == null)
 		{
 			return -1;
@@ -295,6 +295,10 @@ internal abstract partial class SheetBase : ProxyWrapper
 		return this.viewsReady;
 	}
 
+	internal bool gl() { return this.IsMaterializing(); }
+	internal bool hy() { return this.IsMaterialized(); }
+	internal bool g4() { return this.AreViewsReady(); }
+
 	/// <summary>An Office Open XML sheet part has been read: its parts are built from what was read.</summary>
 	internal void q()
 	{
@@ -311,6 +315,9 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		return this.modified;
 	}
+
+	/// <summary>Whether the sheet was changed: its kept records are then no longer built into parts.</summary>
+	internal bool hc() { return this.IsModified(); }
 
 	#endregion
 
@@ -506,6 +513,8 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		this.vmlContent = value;
 	}
+
+	internal TileCollection hw() { return this.GetTiles(); }
 
 	internal TileCollection GetTiles()
 	{

@@ -99,14 +99,11 @@ internal class SortedIntMap : ICloneable, IComparable
     /// <summary>
     /// Gets the number of entries.
     /// </summary>
-    public int Count
+    public int Count()
     {
-        get
-        {
             if (dictionaryKeyValue == null)
                 return 0;
             return dictionaryKeyValue.Count;
-        }
     }
 
     internal SortedList<int, int> RawEntries
@@ -117,10 +114,14 @@ internal class SortedIntMap : ICloneable, IComparable
     /// <summary>
     /// Gets or sets the label.
     /// </summary>
-    public string Label
+    public string Label()
     {
-        get { return cachedKey; }
-        set { cachedKey = value; }
+        return cachedKey;
+    }
+
+    public void Label(string value)
+    {
+        cachedKey = value;
     }
 
     #endregion
@@ -268,7 +269,7 @@ internal class SortedIntMap : ICloneable, IComparable
         ret = string.CompareOrdinal(hkey.cachedKey, cachedKey);
         if (ret != 0)
             return ret;
-        if (Count == 0 && hkey.Count == 0)
+        if (Count() == 0 && hkey.Count() == 0)
             return 0;
         this.Normalize();
         hkey.Normalize();
@@ -394,7 +395,7 @@ internal class SortedIntMap : ICloneable, IComparable
     public int GetSerializedSize()
     {
         Normalize();
-        int count = Count;
+        int count = Count();
         if (count > 0)
             hashType |= TableFlags.Compressed;
         return count * 4;
@@ -528,7 +529,7 @@ internal class SortedIntMap : ICloneable, IComparable
     public static SortedIntMap FromLabel(string label)
     {
         SortedIntMap map = new SortedIntMap();
-        map.Label = label;
+        map.Label(label);
         return map;
     }
 
@@ -539,7 +540,7 @@ internal class SortedIntMap : ICloneable, IComparable
     /// <returns>The label.</returns>
     public static string ToLabel(SortedIntMap map)
     {
-        return map.Label;
+        return map.Label();
     }
 
     /// <summary>
@@ -580,7 +581,7 @@ internal class SortedIntMap : ICloneable, IComparable
             CheckRange(length, read_index + 4);
             read_index += 4;
         }
-        Label = encode_string(bytes, number_of_items, isUnicode, ref read_index);
+        Label(encode_string(bytes, number_of_items, isUnicode, ref read_index));
         if (entryCount > 0)
             read_entries(bytes, read_index, entryCount);
 
@@ -660,7 +661,7 @@ internal class SortedIntMap : ICloneable, IComparable
     private byte[] build_bytes()
     {
         Normalize();
-        int count = Count;
+        int count = Count();
         if (count == 0)
             return null;
         byte[] bytes = new byte[count * 4];
@@ -672,7 +673,7 @@ internal class SortedIntMap : ICloneable, IComparable
     {
         if (normalize)
             Normalize();
-        int count = Count;
+        int count = Count();
         if (count == 0)
             return 0;
         if (bytes == null)
@@ -775,11 +776,11 @@ internal class SortedIntMap : ICloneable, IComparable
     {
         if (dictionary == null)
             throw new ArgumentNullException(Module.Decode("", 10));
-        if (Count <= 0)
+        if (Count() <= 0)
             return;
         IList<int> values = dictionaryKeyValue.Values;
         IList<int> keys = dictionaryKeyValue.Keys;
-        int count = Count;
+        int count = Count();
         for (int iter = 0; iter < count; iter++)
         {
             int key = keys[iter];

@@ -39,7 +39,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		base.t(true);
 		if (bjv != null)
 		{
-			bjv.b(this);
+			bjv.LoadCommentsPart(this);
 		}
 		else if (!hc())
 		{

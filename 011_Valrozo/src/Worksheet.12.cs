@@ -26,7 +26,7 @@ internal partial class Worksheet
 			return;
 		}
 
-		bjp.a(ZipFileHeader.CompressionMethod2.Buffered);
+		GetBof().CompressionMethod = ZipFileHeader.CompressionMethod2.Buffered;
 		records.AddItem((IArchiveWriter)bjp);
 
 		LayoutInfo index = null;

@@ -42,6 +42,12 @@ internal interface IWorksheetPart : IContextProvider, IDisposableResource
 	string Caption { get; set; }
 
 	string Name { get; }
+
+	/// <summary>Whether the part holds text in its own runs.</summary>
+	bool IsReady { get; }
+
+	/// <summary>Ends a change and gives the part's text back to what holds it.</summary>
+	void Finish();
 }
 
 internal enum Rank : int

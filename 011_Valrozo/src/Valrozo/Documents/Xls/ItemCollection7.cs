@@ -272,14 +272,14 @@ namespace Valrozo.Documents.Xls
       }
       if (this.deferred)
       {
-        var parser = this.Factory.el();
+        var parser = this.Factory().el();
         var num2 = 0;
         var count2 = this.entries.Count;
         while (num2 < count2)
         {
           var record = (RecordTable3)this.entries[num2];
-          parser.b(record.PrimaryBlocks, indices);
-          parser.b(record.SecondaryBlocks, indices);
+          parser.b(record.PrimaryBlocks(), indices);
+          parser.b(record.SecondaryBlocks(), indices);
           num2++;
         }
       }
@@ -303,14 +303,14 @@ namespace Valrozo.Documents.Xls
       }
       if (this.deferred)
       {
-        var parser = this.Factory.el();
+        var parser = this.Factory().el();
         var num2 = 0;
         var count2 = this.entries.Count;
         while (num2 < count2)
         {
           var record = (RecordTable3)this.entries[num2];
-          parser.a(record.PrimaryBlocks, map);
-          parser.a(record.SecondaryBlocks, map);
+          parser.a(record.PrimaryBlocks(), map);
+          parser.a(record.SecondaryBlocks(), map);
           num2++;
         }
       }
@@ -366,17 +366,13 @@ namespace Valrozo.Documents.Xls
 
     public ArrayList Entries => this.entries;
 
-    public bool Enabled
-    {
-      get => this.header.Visible;
-      set => this.header.Visible = value;
-    }
+    public bool Enabled() => this.header.Visible;
 
-    public bool Pinned
-    {
-      get => this.header.Locked;
-      set => this.header.Locked = value;
-    }
+    public void Enabled(bool value) => this.header.Visible = value;
+
+    public bool Pinned() => this.header.Locked;
+
+    public void Pinned(bool value) => this.header.Locked = value;
 
     public CellView2 this[int index]
     {
@@ -392,22 +388,18 @@ namespace Valrozo.Documents.Xls
 
     public NodeCollection3 GetTargetProxy() => this.backend;
 
-    public int Position
-    {
-      get => this.header.Rank;
-      set => this.header.Rank = value;
-    }
+    public int Position() => this.header.Rank;
 
-    public int Depth
-    {
-      get => this.header.Level;
-      set => this.header.Level = value;
-    }
+    public void Position(int value) => this.header.Rank = value;
 
-    public RecordHeader Header => this.header;
+    public int Depth() => this.header.Level;
 
-    public Document2 Factory => this.backend.Container;
+    public void Depth(int value) => this.header.Level = value;
 
-    public Worksheet Serializer => this.backend.Backend;
+    public RecordHeader Header() => this.header;
+
+    public Document2 Factory() => this.backend.Container;
+
+    public Worksheet Serializer() => this.backend.Backend;
   }
 }
