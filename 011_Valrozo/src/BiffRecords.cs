@@ -740,39 +740,12 @@ internal class a28 : RecordBase2
 	}
 }
 
-/// <summary>0x0010 DELTA.</summary>
-internal class r7 : RecordBase2
-{
-	public r7()
-	{
-		this.z(0x0010);
-	}
-}
-
-/// <summary>0x000F REFMODE.</summary>
-internal class vg : RecordBase2
-{
-	public vg()
-	{
-		this.z(0x000F);
-	}
-}
-
 /// <summary>0x000E PRECISION.</summary>
 internal class ajs : RecordBase2
 {
 	public ajs()
 	{
 		this.z(0x000E);
-	}
-}
-
-/// <summary>0x000C CALCCOUNT.</summary>
-internal class d8 : RecordBase2
-{
-	public d8()
-	{
-		this.z(0x000C);
 	}
 }
 

@@ -35,7 +35,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		LoadFrom(records, ref index);
 	}
 
-	void IDisposableResource.Suspend()
+	void IDisposableResource.AddRef()
 	{
 		this.Suspend();
 	}
@@ -64,17 +64,12 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		return this.DeepCopy(target);
 	}
 
-	/// <summary>A change needs no preparing; <see cref="IDisposableResource.Resume"/> validates it.</summary>
-	void IDisposableResource.AddRef()
-	{
-	}
-
 	void IDisposableResource.Resume()
 	{
 		this.Validate();
 	}
 
-	public override bool Convert(object obj)
+	public override bool Equals(object obj)
 	{
 		CellFormat2 other = obj as CellFormat2;
 		if (other == null)
@@ -113,11 +108,11 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		{
 			return false;
 		}
-		if (SeriesStyle.ValuesDiffer(linkStyle, null))
+		if (linkStyle != null)
 		{
 			return false;
 		}
-		if (SeriesStyle.ValuesDiffer(other.linkStyle, null))
+		if (other.linkStyle != null)
 		{
 			return false;
 		}

@@ -149,6 +149,12 @@ internal class DisplayOptions
 		items.Add(this.italicRecord.Clone());
 	}
 
+	internal int a(System.Collections.IList records, int index) { return this.LoadItems(records, index); }
+	internal void a(ItemCollection2 items) { this.CopyTo(items); }
+
+	/// <summary>Whether references read R1C1 (REFMODE).</summary>
+	internal bool u() { return this.IsHidden(); }
+
 	public new Sign2 GetTargetProxy()
 	{
 		return this.colorRecord.GetMode();
@@ -201,11 +207,11 @@ internal class DisplayOptions
 
 	public bool IsItalic()
 	{
-		return this.italicRecord.Value() == 1;
+		return this.italicRecord.Value == 1;
 	}
 
 	public void SetItalic(bool value)
 	{
-		this.italicRecord.Value((ushort)(value ? 1 : 0));
+		this.italicRecord.Value = (ushort)(value ? 1 : 0);
 	}
 }

@@ -141,8 +141,8 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 
 		clone._block = (BufferResizer)DeepCopyHelper.CloneOrNull(_block);
 		clone._counts = OwnerContext.a(owner.fd(), owner.fs());
-		clone._counts.ClearAt(_counts.Size());
-		_counts.CopyTo2(0, clone._counts, 0, _counts.Size());
+		clone._counts.ClearAt(_counts.Size);
+		_counts.CopyTo2(0, clone._counts, 0, _counts.Size);
 
 		return clone;
 	}
@@ -244,9 +244,9 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 				return _index[entry];
 			}
 
-			if (entry.Count == 0 && _index.ContainsKey(entry.Label))
+			if (entry.Count() == 0 && _index.ContainsKey(entry.Label()))
 			{
-				result = _index[entry.Label];
+				result = _index[entry.Label()];
 			}
 
 			return result;
@@ -261,7 +261,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 				continue;
 			}
 
-			if (entry.Count == 0 && item is string && entry.Label == (string)item)
+			if (entry.Count() == 0 && item is string && entry.Label() == (string)item)
 			{
 				return i;
 			}
@@ -342,7 +342,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 		{
 			object item = _materialized ? _items[i] : entries[i];
 			SortedIntMap entry = item as SortedIntMap;
-			string label = entry is not null ? entry.Label : (string)item;
+			string label = entry is not null ? entry.Label() : (string)item;
 			if (label == name)
 			{
 				result.Add(i, null);
@@ -519,7 +519,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 	{
 		int offset = index * 4;
 		int end = offset + 4;
-		if (end > _counts.Size())
+		if (end > _counts.Size)
 		{
 			_counts.ClearAt(end);
 		}
@@ -544,7 +544,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 		for (int i = 0; i < total; i++)
 		{
 			SortedIntMap entry = this[i];
-			if (entry.Label.StartsWith(prefix))
+			if (entry.Label().StartsWith(prefix))
 			{
 				result.Add(i);
 			}
@@ -566,7 +566,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 	public void EnsureCapacity()
 	{
 		int size = TotalCount * 4;
-		if (_counts.Size() < size)
+		if (_counts.Size < size)
 		{
 			_counts.ClearAt(size);
 			_counts.Commit();
@@ -607,7 +607,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 			SortedIntMap entry = item as SortedIntMap;
 			if (entry is null)
 			{
-				_scratch.Label = (string)item;
+				_scratch.Label((string)item);
 				entry = _scratch;
 			}
 

@@ -15,6 +15,20 @@ internal partial class Document2
 	/// <summary>The ranges whose formula could not be read again.</summary>
 	private ArrayList formulaErrors = new ArrayList();
 
+	/// <summary>The calculation settings the sheets write after their INDEX (iteration, reference style, ...).</summary>
+	private DisplayOptions calculation;
+
+	internal DisplayOptions ff()
+	{
+		if (this.calculation == null)
+		{
+			this.calculation = new DisplayOptions(this.Owner(), this);
+		}
+		return this.calculation;
+	}
+
+	internal DisplayOptions cj() { return this.ff(); }
+
 	internal int GetMaxRows() { return this.RowCount(); }
 	internal int MaxRows() { return this.RowCount(); }
 	internal int GetMaxColumns() { return this.ColumnCount(); }

@@ -197,7 +197,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
     }
 
-    internal void CopyEntriesInto(EntryCollection2 cols, System.Collections.IDictionary name_Index_Table, System.Collections.IDictionary names, CopyFlags flags, Hashtable names_to_inserted)
+    internal void CopyEntriesInto(EntryCollection2 cols, System.Collections.IDictionary name_Index_Table, System.Collections.IDictionary names, CopyFlags2 flags, Hashtable names_to_inserted)
     {
         if (cols == null)
         {

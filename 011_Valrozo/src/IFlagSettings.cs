@@ -6,31 +6,31 @@ using System.Runtime.CompilerServices;
 internal interface IFlagSettings
 {
 	[SpecialName]
-	bool GetEnabled();
+	bool IsBold();
 
 	[SpecialName]
-	void SetEnabled(bool value);
+	void SetBold(bool value);
 
 	[SpecialName]
-	double GetOpacity();
+	double Opacity();
 
 	[SpecialName]
 	void SetOpacity(double value);
 
 	[SpecialName]
-	int GetLevel();
+	int LineWidth();
 
 	[SpecialName]
-	void SetLevel(int value);
+	void SetLineWidth(int value);
 
 	[SpecialName]
-	bool GetLocked();
+	bool IsHidden();
 
 	[SpecialName]
-	void SetLocked(bool value);
+	void SetHiddenState(bool value);
 
 	[SpecialName]
-	bool GetHidden();
+	bool IsItalic();
 
 	[SpecialName]
 	void SetHidden(bool value);

@@ -58,6 +58,12 @@ internal class InvalidStateException : XlsDocumentEngineException
 	internal InvalidStateException() { }
 }
 
+/// <summary>A record other than the one a reader expects stands where it reads.</summary>
+internal class abw : XlsDocumentEngineException
+{
+	internal abw(RecordKind2 kind) : base("Unexpected record 0x" + ((int)kind).ToString("X4") + ".") { }
+}
+
 internal class InvalidCfbException : XlsDocumentEngineException
 {
 	internal InvalidCfbException() { }

@@ -108,7 +108,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4161] = new StateFlags();
 		RecordFactory2.prototypes[2135] = new f();
 		RecordFactory2.prototypes[433] = new CellRecord();
-		RecordFactory2.prototypes[12] = new d8();
+		RecordFactory2.prototypes[12] = new WidthRecord();
 		RecordFactory2.prototypes[61] = new iq();
 		RecordFactory2.prototypes[161] = new ConfigRecord();
 		RecordFactory2.prototypes[523] = new LayoutInfo();
@@ -141,7 +141,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4149] = new awc();
 		RecordFactory2.prototypes[4103] = new ExtendedRecord();
 		RecordFactory2.prototypes[4117] = new a55();
-		RecordFactory2.prototypes[15] = new vg();
+		RecordFactory2.prototypes[15] = new HiddenRecord();
 		RecordFactory2.prototypes[14] = new ajs();
 		RecordFactory2.prototypes[178] = new lw();
 		RecordFactory2.prototypes[177] = new StyleSettings();
@@ -206,7 +206,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[22] = new a1k();
 		RecordFactory2.prototypes[224] = new BoolTarget();
 		RecordFactory2.prototypes[4148] = new zq();
-		RecordFactory2.prototypes[16] = new r7();
+		RecordFactory2.prototypes[16] = new OpacityRecord();
 		RecordFactory2.prototypes[85] = new al5();
 		RecordFactory2.prototypes[80] = new awl();
 		RecordFactory2.prototypes[60] = new BinaryRecord();

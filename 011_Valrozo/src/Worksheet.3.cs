@@ -231,7 +231,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 sheetMap = new Hashtable();
                 sheetMap.Add(gh(), source.gh());
             }
-            this.Shapes.CopyEntriesInto(source.Shapes, sheetMap, indexMap, CopyFlags.d, itemMap);
+            this.Shapes.CopyEntriesInto(source.Shapes, sheetMap, indexMap, CopyFlags2.d, itemMap);
             IRowSet sourceItems = source.hl().fw();
             ItemCollection items = this.hl().fw();
             for (int index = 0, count = sourceItems.Count; index < count; ++index)

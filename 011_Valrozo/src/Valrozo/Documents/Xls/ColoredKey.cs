@@ -29,5 +29,10 @@ namespace Valrozo.Documents.Xls
             get { return this.tint; }
             set { this.tint = value; }
         }
+
+        Color IColored.GetTint()
+        {
+            return this.tint;
+        }
     }
 }
