@@ -446,3 +446,35 @@ internal class ExtraDataRecord : SizedRecord
     writer.WriteRecord(this.Unused);
   }
 }
+
+/// <summary>A row index field (RwU: 16 bits) of a record.</summary>
+internal class RowIndex : BitField
+{
+  public RowIndex(RecordReader reader) : base(reader)
+  {
+  }
+}
+
+/// <summary>A column index field (ColU: 16 bits) of a record.</summary>
+internal class ColumnIndex : BitField
+{
+  public ColumnIndex(RecordReader reader) : base(reader)
+  {
+  }
+}
+
+namespace Valrozo.Documents.Spreadsheets.Formats
+{
+  /// <summary>
+  /// The drawing selection (OfficeArtFDGSL) of an MSODRAWINGSELECTION record: its header, the
+  /// number of shapes selected, the selection kind, the shape with the focus and the selected
+  /// shapes, kept as bytes.
+  /// </summary>
+  internal class SelectionRecord : OfficeArtBlock
+  {
+    /// <summary>Reads the record that the size of the BIFF record around it holds.</summary>
+    public SelectionRecord(RecordReader reader, ushort size) : base(reader, reader.GetPosition() + size)
+    {
+    }
+  }
+}

@@ -580,3 +580,126 @@ internal class kd : BiffRecordSpecification
 		writer.Write(this.Data.GetByteArray());
 	}
 }
+
+/// <summary>
+/// USERBVIEW (0x01A9): a custom view of the workbook: the active sheet (efk), the view's id
+/// (efm), the window's position (efn, efo) and size (efp, efq), the tab ratio, the display flags
+/// with the maximized flag (efy), the merge interval and the view's name (egl).
+/// </summary>
+internal class SheetMetadataRecord : BiffRecordSpecification
+{
+	[FieldId(2UL)]
+	public Int32Value Unused;
+	[FieldId(3UL)]
+	public BitField efk;
+	[FieldId(4UL)]
+	public BitField Reserved;
+	[FieldId(5UL)]
+	public GuidValue efm;
+	[FieldId(6UL)]
+	public Int32Value efn;
+	[FieldId(7UL)]
+	public Int32Value efo;
+	[FieldId(8UL)]
+	public Int32Value efp;
+	[FieldId(9UL)]
+	public Int32Value efq;
+	[FieldId(10UL)]
+	public BitField TabRatio;
+	[FieldId(11UL)]
+	public BitField Flags;
+	[FieldId(12UL)]
+	public BitFlag efy;
+	[FieldId(13UL)]
+	public BitField MoreFlags;
+	[FieldId(14UL)]
+	public BitField MergeInterval;
+	[FieldId(15UL)]
+	public VariableString egl;
+
+	public override void ReadBody(RecordReader reader)
+	{
+		this.RecordType = new BitField(reader);
+		this.RecordSize = new BitField(reader);
+		this.Unused = new Int32Value(reader);
+		this.efk = new BitField(reader);
+		this.Reserved = new BitField(reader);
+		this.efm = new GuidValue(reader);
+		this.efn = new Int32Value(reader);
+		this.efo = new Int32Value(reader);
+		this.efp = new Int32Value(reader);
+		this.efq = new Int32Value(reader);
+		this.TabRatio = new BitField(reader);
+		this.Flags = new BitField(reader);
+		byte maximized;
+		this.Flags.GetBits(out maximized, 7, 1);
+		this.efy = new BitFlag(maximized);
+		this.MoreFlags = new BitField(reader);
+		this.MergeInterval = new BitField(reader);
+		this.egl = new VariableString(reader);
+	}
+
+	public override void Render(RecordStreamWriter writer)
+	{
+		writer.Write(this.RecordType);
+		writer.Write(this.RecordSize);
+		writer.Write(this.Unused);
+		writer.Write(this.efk);
+		writer.Write(this.Reserved);
+		writer.Write(this.efm);
+		writer.Write(this.efn);
+		writer.Write(this.efo);
+		writer.Write(this.efp);
+		writer.Write(this.efq);
+		writer.Write(this.TabRatio);
+		this.Flags.SetBits((uint)this.efy.Value.GetValueOrDefault(), 7, 1);
+		writer.Write(this.Flags);
+		writer.Write(this.MoreFlags);
+		writer.Write(this.MergeInterval);
+		this.egl.Render(writer);
+	}
+}
+
+/// <summary>
+/// STARTBLOCK (0x0852): the record header (rt, grbitFrt), then the kind of the chart object whose
+/// future records follow (eer), its context (ees) and its two instance numbers (eet, eeu).
+/// </summary>
+internal class RecordAttributes : BiffRecordSpecification
+{
+	[FieldId(2UL)]
+	public BitField FrtType;
+	[FieldId(3UL)]
+	public BitField FrtFlags;
+	[FieldId(4UL)]
+	public BitField eer;
+	[FieldId(5UL)]
+	public BitField ees;
+	[FieldId(6UL)]
+	public BitField eet;
+	[FieldId(7UL)]
+	public BitField eeu;
+
+	public override void ReadBody(RecordReader reader)
+	{
+		this.RecordType = new BitField(reader);
+		this.RecordSize = new BitField(reader);
+		this.FrtType = new BitField(reader);
+		this.FrtFlags = new BitField(reader);
+		this.eer = new BitField(reader);
+		this.ees = new BitField(reader);
+		this.eet = new BitField(reader);
+		this.eeu = new BitField(reader);
+	}
+
+	public override void Render(RecordStreamWriter writer)
+	{
+		writer.Write(this.RecordType);
+		writer.Write(this.RecordSize);
+		writer.Write(this.FrtType);
+		writer.Write(this.FrtFlags);
+		writer.Write(this.eer);
+		writer.Write(this.ees);
+		writer.Write(this.eet);
+		writer.Write(this.eeu);
+	}
+}

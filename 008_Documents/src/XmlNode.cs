@@ -246,14 +246,36 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         return this.Schema.LocalName;
     }
 
+    /// <summary>
+    /// True for the few element classes that serve the same content in more than one namespace
+    /// (spPr of a chart, a drawing shape or a theme): they stand in their parent's namespace.
+    /// </summary>
+    internal virtual bool FollowsParentNamespace
+    {
+        get { return false; }
+    }
+
+    /// <summary>The namespace the element stands in: its own, or its parent's (see above).</summary>
+    internal byte ContextNamespaceId
+    {
+        get
+        {
+            if (this.FollowsParentNamespace && this.parent != null)
+            {
+                return this.parent.ContextNamespaceId;
+            }
+            return this.Schema.NamespaceId;
+        }
+    }
+
     internal virtual string Prefix
     {
-        get { return NamespaceTable.GetPrefix(this.Schema.NamespaceId); }
+        get { return NamespaceTable.GetPrefix(this.ContextNamespaceId); }
     }
 
     internal virtual string NamespaceUri
     {
-        get { return NamespaceTable.GetUri(this.Schema.NamespaceId); }
+        get { return NamespaceTable.GetUri(this.ContextNamespaceId); }
     }
 
     #endregion
@@ -644,7 +666,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             return -1;
         }
         string localName = child.Schema.LocalName;
-        byte namespaceId = child.Schema.NamespaceId;
+        byte namespaceId = child.FollowsParentNamespace ? this.ContextNamespaceId : child.Schema.NamespaceId;
         for (int i = 0; i < names.Length; i++)
         {
             if (names[i] == localName && (namespaces == null || i >= namespaces.Length || namespaces[i] == namespaceId))
@@ -708,6 +730,21 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
         }
         this.InsertChild(value, position);
+    }
+
+    /// <summary>
+    /// Puts a typed child at its place of the child name table, in place of an earlier child of
+    /// that place; a child the table does not name is appended.
+    /// </summary>
+    public void SetChild<T>(T node) where T : XmlNode
+    {
+        int index = this.ChildIndex(node);
+        if (index < 0)
+        {
+            this.AppendChild(node);
+            return;
+        }
+        this.SetElement(index, node);
     }
 
     internal T a<T>(byte index) where T : XmlNode
@@ -1140,6 +1177,27 @@ internal static class NodeSpellings
     public static IEnumerable<XmlNode> ChildNodes(this XmlNode node)
     {
         return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> Children(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> GetChildNodes(this XmlNode node)
+    {
+        return node.ChildNodes;
+    }
+
+    public static IEnumerable<XmlNode> GetChildElements(this XmlNode node)
+    {
+        return node.ChildElements;
+    }
+
+    /// <summary>The text content (the method spelling of Value).</summary>
+    public static string Value(this XmlNode node)
+    {
+        return node.Value;
     }
 
     public static bool IsNil(this XmlNode node)

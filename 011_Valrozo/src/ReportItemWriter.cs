@@ -4,7 +4,7 @@ using System.Xml;
 
 internal class ReportItemWriter : ElementSerializer
 {
-	internal override void WriteItem(XmlWriter writer, ChartLayoutCore item, CommentsWriter comments)
+	internal override void WriteNode(XmlWriter writer, ChartLayoutCore item, CommentsWriter comments)
 	{
 		if (writer == null)
 		{
@@ -186,8 +186,8 @@ internal class ReportItemWriter : ElementSerializer
 		int start = 0;
 		Document2 host = document.GetHost();
 		NodeCollection4 nodes = host.GetNodes();
-		string text = buffer.Label();
-		int count = buffer.Count();
+		string text = buffer.Label;
+		int count = buffer.Count;
 		IVisualElement node = null;
 		for (int index = 0; index < count; index++)
 		{
