@@ -119,7 +119,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         return false;
     }
     private void AppendEntry(int offset, CellAddress entry) {
-        ((IWorksheetCollection)RecordFactory2.ReadRecord(buffer, offset, GetContext())).Add(entry);
+        ((IWorksheetCollection)RecordFactory2.ReadRecord(buffer, offset, GetContext())).Append(entry);
     }
     private void WriteNodes(int offset, RecordBase2[] nodes) {
         for (int i = 0; i < nodes.Length; i++) {
@@ -338,23 +338,23 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         if (entry.GetKind() == existing.GetKind()) {
             if (incoming == null) {
                 IWorksheetCollection collection = CreateCollection(entry.GetKind());
-                collection.Add(existing);
-                collection.Add(entry);
+                collection.Append(existing);
+                collection.Append(entry);
                 entries[index] = collection;
                 return true;
             }
-            incoming.Add(existing);
+            incoming.Append(existing);
             entries[index] = incoming;
             return true;
         }
         if (incoming != null && incoming.Entries() == existing.GetKind()) {
-            incoming.Add(existing);
+            incoming.Append(existing);
             entries[index] = incoming;
             return true;
         }
         if (current != null && current.Entries() == entry.GetKind()) {
             merged = true;
-            current.Add(entry);
+            current.Append(entry);
         }
         return merged;
     }

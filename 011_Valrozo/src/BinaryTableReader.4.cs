@@ -286,8 +286,8 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
 		{
 			return;
 		}
-		reference.Row(row);
-		((CellRef)reference).Column(column);
+		reference.Row = row;
+		((CellRef)reference).Column = column;
 		cell.Entries(tokens);
 		int length = ((RecordBase2)cell).GetSize(GetContext()) + 4;
 		InsertNode(offset, length, length, (RecordBase2)cell, sheetIndex);

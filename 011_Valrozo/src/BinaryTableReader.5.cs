@@ -202,7 +202,7 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
         RecordBase2 record = RecordFactory2.ReadRecord(buffer, offset, this.GetContext());
         IWorksheetCollection collection = (IWorksheetCollection)(object)record;
         int originalSize = record.a(this.GetContext()) + 4;
-        CellAddress[] items = collection.a(index);
+        CellAddress[] items = collection.GetAddresses(index);
         int count = items.Length;
         int newSize = 0;
         for (int i = 0; i < count; i++) {

@@ -85,9 +85,9 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
             {
                 continue;
             }
-            int index = reference.Index() - 1;
+            int index = reference.Index - 1;
             int mapped = A_1.Contains(index) ? (int) A_1[index] : index;
-            reference.Index((UInt16) (mapped + 1));
+            reference.Index = (UInt16) (mapped + 1);
             changed = true;
         }
         return changed;
@@ -116,7 +116,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
             if (token is FixupEntry)
             {
                 FixupEntry fixup = (FixupEntry) token;
-                UInt16 nameIndex = fixup.gf();
+                UInt16 nameIndex = fixup.Value();
                 if (A_2.l((int) nameIndex))
                 {
                     continue;
@@ -127,7 +127,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
                     name = (string) A_1[name];
                 }
                 int newIndex = A_3.d(name);
-                fixup.gg((UInt16) newIndex);
+                fixup.Value((UInt16) newIndex);
                 changed = true;
             }
             else
@@ -137,9 +137,9 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
                 {
                     continue;
                 }
-                int index = reference.Index() - 1;
+                int index = reference.Index - 1;
                 int mapped = A_4.Contains(index) ? (int) A_4[index] : index;
-                reference.Index((UInt16) (mapped + 1));
+                reference.Index = (UInt16) (mapped + 1);
                 changed = true;
             }
         }
@@ -243,8 +243,8 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
             this.maxOffset = A_0.a();
         }
         this.headerFlags = (Header.HeaderFlags) A_0.r();
-        this.maxSize = A_0.g();
-        this.sectionIndex = A_0.o();
+        this.maxSize = (ushort)A_0.g();
+        this.sectionIndex = (ushort)A_0.o();
     }
 
     private void PatchHeaderFields(Header A_0, Hashtable A_1)
@@ -287,14 +287,14 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
                 continue;
             }
             FixupEntry fixup = (FixupEntry) token;
-            UInt16 nameIndex = fixup.gf();
+            UInt16 nameIndex = fixup.Value();
             string name = A_2.e((int) nameIndex);
             if (A_1 != null && A_1.Contains(name))
             {
                 name = (string) A_1[name];
             }
             int newIndex = A_3.d(name);
-            fixup.gg((UInt16) newIndex);
+            fixup.Value((UInt16) newIndex);
             changed = true;
         }
         return changed;
@@ -332,7 +332,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         {
             return 0;
         }
-        return this.buffer.Size();
+        return this.buffer.Size;
     }
 
     private bool IsDirty()

@@ -8,7 +8,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
 		if (writer == null)
 			throw new ArgumentNullException(Module.Decode("", 11));
 		ByteBuffer output = (ByteBuffer)scratch;
-		byte[] bytes = output.GetBuffer();
+		byte[] bytes = output.GetBuffer;
 		if (cipher == null) {
 			buffer.WriteTo(writer, 0, Size, bytes);
 			return Size;
@@ -201,7 +201,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
 		ArrayList result = new ArrayList();
 		if (buffer == null || Size <= 0 || limit < minOffset || start > maxOffset)
 			return result;
-		SetSearchOptions(false, document.GetSettings().GetFormat());
+		SetSearchOptions(false, document.Owner().ai());
 		bool found;
 		int position = Locate(start, out found);
 		while (position < Size)  {

@@ -4,7 +4,7 @@ using System;
 /// 0x007D COLINFO [MS-XLS 2.4.53]: a run of columns with the same width (1/256 of a character),
 /// XF and options (hidden, custom width, best fit, outline level, collapsed).
 /// </summary>
-internal class CellData : RecordBase2, IComparable
+internal class CellData : RecordBase2, IComparable, CellHandle
 {
 	private const int RecordSize = 12;
 	private const ushort Hidden = 0x0001;
@@ -139,6 +139,21 @@ internal class CellData : RecordBase2, IComparable
 	{
 		this.options = 0;
 	}
+
+	#endregion
+
+	#region The column run as a format handle: its cell format, last column, collapsed, hidden, outline level
+
+	ushort CellHandle.Level() { return this.format; }
+	void CellHandle.SetLevel(ushort value) { this.format = value; }
+	ushort CellHandle.MaxSize() { return this.lastColumn; }
+	void CellHandle.SetMaxSize(ushort value) { this.lastColumn = value; }
+	bool CellHandle.IsCollapsed() { return (this.options & Collapsed) != 0; }
+	void CellHandle.SetCollapsed(bool value) { this.b(value); }
+	bool CellHandle.IsHidden() { return this.l(); }
+	void CellHandle.SetHidden(bool value) { this.a(value); }
+	ushort CellHandle.SectionIndex() { return (ushort)this.h(); }
+	void CellHandle.SetSectionIndex(ushort value) { this.a(value); }
 
 	#endregion
 }

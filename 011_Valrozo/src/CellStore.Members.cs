@@ -88,6 +88,13 @@ internal partial class CellStore
 	}
 
 	internal void b(int row, int column, int style) { this.SetStyle(row, column, style); }
+
+	/// <summary>Removes the record and the range object of a cell.</summary>
+	internal void e(int row, int column)
+	{
+		this.SetCell(row, column, null);
+		this.ranges.Remove(CellRange2.ToLinearIndex(column, row));
+	}
 	internal StoredRecord FindStored(int row, int column) { return this.i(row, column); }
 
 	/// <summary>Last row that holds a cell in the columns from <paramref name="firstColumn"/> to <paramref name="lastColumn"/>.</summary>

@@ -29,6 +29,17 @@ internal partial class Document2
 
 	internal DisplayOptions cj() { return this.ff(); }
 
+	/// <summary>The XF records of the cell formats, by index.</summary>
+	internal IList ft()
+	{
+		ArrayList records = new ArrayList(this.cellFormats.Count);
+		for (int i = 0; i < this.cellFormats.Count; i++)
+		{
+			records.Add(this.cellFormats[i].GetRecord());
+		}
+		return records;
+	}
+
 	internal int GetMaxRows() { return this.RowCount(); }
 	internal int MaxRows() { return this.RowCount(); }
 	internal int GetMaxColumns() { return this.ColumnCount(); }

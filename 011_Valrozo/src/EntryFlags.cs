@@ -16,4 +16,12 @@ internal enum EntryFlags
 	d = Flag32,
 	e = Flag16,
 	f = Flag1,
+	// What a search compares, as the cell ranges' searches test the letters: formula results and numbers for
+	// a number; formulas, constant text, errors and formula string results for a text.
+	FormulaResults = Flag32,
+	Numbers = Flag16,
+	Formulas = Flag2,
+	Constants = Flag4,
+	Errors = Flag1,
+	Notes = Flag8,
 }

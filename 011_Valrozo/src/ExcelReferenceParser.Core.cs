@@ -451,6 +451,12 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 
 	#region Tokens to text
 
+	/// <summary>The formula of a FORMULA record, in A1 notation, without the equals sign.</summary>
+	internal string Format(CellBuffer cell)
+	{
+		return this.a(cell.GetTokens(), ((DataRecordBase)cell).LeftValue(), ((DataRecordBase)cell).RightValue(), false);
+	}
+
 	/// <summary>The text of a formula (without '=') as it stands in the cell at <paramref name="row"/>, <paramref name="column"/>.</summary>
 	internal string a(FormulaToken[] tokens, int row, int column, bool r1c1)
 	{
@@ -475,6 +481,20 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 			text.Append(parts[i]);
 		}
 		return text.ToString();
+	}
+
+	/// <summary>
+	/// The text of a formula as a sheet shows it; the tokens write numbers with the parser's own number format, so
+	/// the format, the two options and the sheet the callers pass give the same text.
+	/// </summary>
+	internal string a(FormulaToken[] tokens, int row, int column, bool r1c1, NumberFormatInfo format, bool local, bool display, Worksheet sheet)
+	{
+		return this.a(tokens, row, column, r1c1);
+	}
+
+	internal string b(FormulaToken[] tokens, int row, int column, bool r1c1, NumberFormatInfo format, bool local, bool display, Worksheet sheet)
+	{
+		return this.a(tokens, row, column, r1c1);
 	}
 
 	internal string FormatTokens(FormulaToken[] tokens, int row, int column, bool r1c1)
@@ -665,17 +685,18 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 
 	internal static bool a(FormulaToken[] tokens, int[] map) { return ShiftTokens(tokens, map); }
 
-	internal void b(FormulaToken[] tokens, int[] map)
+	internal bool b(FormulaToken[] tokens, int[] map)
 	{
-		ShiftTokens(tokens, map);
+		return ShiftTokens(tokens, map);
 	}
 
-	/// <summary>Moves the EXTERNSHEET indexes of the tokens that <paramref name="map"/> holds (old index to new).</summary>
-	internal void a(FormulaToken[] tokens, IDictionary map)
+	/// <summary>Moves the EXTERNSHEET indexes of the tokens that <paramref name="map"/> holds (old index to new); true when one moved.</summary>
+	internal bool a(FormulaToken[] tokens, IDictionary map)
 	{
+		bool changed = false;
 		if (tokens == null)
 		{
-			return;
+			return false;
 		}
 		for (int i = 0; i < tokens.Length; i++)
 		{
@@ -683,8 +704,10 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 			if (index >= 0 && map.Contains(index))
 			{
 				SetSheetReference(tokens[i], (int)map[index]);
+				changed = true;
 			}
 		}
+		return changed;
 	}
 
 	private static int GetSheetReference(FormulaToken token)

@@ -87,6 +87,10 @@ internal partial class OwnerContext : IContextProvider
 		return 512;
 	}
 
+	internal int GetIndex() { return this.ai(); }
+	internal int l() { return this.ai(); }
+	internal int GetDefaults() { return this.ai(); }
+
 	/// <summary>Options of how sheets are written.</summary>
 	internal TextAlignment h()
 	{

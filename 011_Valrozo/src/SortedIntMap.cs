@@ -124,6 +124,8 @@ internal class SortedIntMap : ICloneable, IComparable
         cachedKey = value;
     }
 
+    internal string GetText() { return this.Label(); }
+
     #endregion
 
     #region Methods

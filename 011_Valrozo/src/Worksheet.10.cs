@@ -253,7 +253,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				base.f.Add(record);
 			}
 			RecordHeader header = (RecordHeader)record;
-			header.Hidden(false);
+			header.Hidden = false;
 			if (lastColumnIndex < 0)
 			{
 				lastColumnIndex = base.f.Count - 1;

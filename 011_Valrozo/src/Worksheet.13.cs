@@ -130,14 +130,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private void CreateNumberCell(int row, int column, double value, int offset)
 	{
 		DoubleRecord2 record = (DoubleRecord2)ApplyCellStyle(RecordKind2.Dirty, row, column, offset);
-		record.Value(value);
+		record.Value = value;
 		AssignRecord(column, row, record);
 	}
 
 	private void CreateCell(int row, int column, double value)
 	{
 		FloatingValue number = (FloatingValue)CreateStyledCell(RecordKind2.Ephemeral, row, column);
-		number.Value(value);
+		number.Value = value;
 		AssignRecord(column, row, number);
 	}
 

@@ -11,7 +11,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private ArrayList FindOrAddBucket(System.Collections.IDictionary A_0, RecordHeader A_1) {
 		if (A_0 == null) throw new ArgumentNullException(Module.Decode("pt_276", 13));
 		if (A_1 == null) throw new ArgumentNullException(Module.Decode("pt_278", 13));
-		foreach (RecordHeader bp in A_0.Keys) if (A_1.c(bp)) return (ArrayList)A_0[bp];
+		foreach (RecordHeader bp in A_0.Keys) if (A_1.Equals(bp)) return (ArrayList)A_0[bp];
 		System.Collections.ArrayList br = new ArrayList(); A_0.Add(A_1.Clone(), br); return br;
 	}
 	private CellRange ResolveNeighbor(ArrayValue A_0, byte A_1, bool A_2) { int bp = 1; if (A_0 == null) throw new ArgumentNullException(Module.Decode("pt_280", bp)); if (A_0.b() == A_1) { if (A_2 == A_0.a()) return this.GetRangeAccess().GetCell(A_0.LeftValue() + 1, A_0.RightValue() + 1); } return null; }
@@ -20,7 +20,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		if (A_0 == null) throw new ArgumentNullException(Module.Decode("pt_279", 12));
 		CellAddress br = (CellAddress)A_0;
 		if (A_2) {
-			if (A_0 is DoubleRecord2) bp = ((DoubleRecord2)A_0).IsFraction();
+			if (A_0 is DoubleRecord2) bp = ((DoubleRecord2)A_0).Value;
 			if (A_0 is FloatingValue) bp = ((FloatingValue)A_0).ComputeValue();
 		}
 		if (A_3 && A_0 is CellBuffer) bp = ((CellBuffer)A_0).f();

@@ -211,11 +211,11 @@ internal partial class CellRow : ICloneable, IDisposable {
 		if (reader == null) {
 			throw new ArgumentNullException(Module.Decode("", 4));
 		}
-		Stream stream = reader.Stream;
+		Stream stream = reader.Stream();
 		long startPosition = stream.Position;
-		_ = reader.Reader;
-		BinaryAccessor decoder = reader.Decoder;
-		byte[] buffer = reader.Buffer;
+		_ = reader.Reader();
+		BinaryAccessor decoder = reader.Decoder();
+		byte[] buffer = reader.Buffer();
 		WordArrayRecord block = (WordArrayRecord)RecordFactory2.Create(RecordKind2.b7);
 		bool ok = true;
 		int[] offsets = layout.h();
@@ -236,7 +236,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 			}
 			stream.Read(buffer, 4, size);
 			block.y(size);
-			block.ReadFrom(decoder, 4, size, SerializationContext.Default2);
+			block.Read(decoder, 4, size, SerializationContext.Default2);
 			((RecordBase2)block).a((long)offset);
 			ok = ReadBlock(block, reader, append, options, sheet);
 		}
@@ -289,7 +289,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 			throw new ArgumentNullException(Module.Decode("", 2));
 		}
 		ArrayList result = new ArrayList();
-		int firstColumn = range.FirstColumn - 1;
+		int firstColumn = range.FirstColumn() - 1;
 		int lastColumn = range.GetColumnEnd() - 1;
 		if (this.cells == null) {
 			return result;
@@ -314,7 +314,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 			throw new ArgumentException(Module.Decode("", 10), Module.Decode("", 10));
 		}
 		ArrayList result = new ArrayList();
-		int firstColumn = range.FirstColumn - 1;
+		int firstColumn = range.FirstColumn() - 1;
 		int lastColumn = range.GetColumnEnd() - 1;
 		if (this.cells == null) {
 			return result;
@@ -357,7 +357,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		if (matchA) {
 			code = (int)ExcelReferenceParser.e()[name];
 		}
-		int firstColumn = range.FirstColumn - 1;
+		int firstColumn = range.FirstColumn() - 1;
 		int lastColumn = range.GetColumnEnd() - 1;
 		if (this.cells == null) {
 			return result;
@@ -587,9 +587,9 @@ internal partial class CellRow : ICloneable, IDisposable {
 			return true;
 		}
 		long headerPosition = block.a3() - block.GetTag();
-		byte[] buffer = reader.Buffer;
-		BinaryAccessor decoder = reader.Decoder;
-		Stream stream = reader.Stream;
+		byte[] buffer = reader.Buffer();
+		BinaryAccessor decoder = reader.Decoder();
+		Stream stream = reader.Stream();
 		long dataPosition = headerPosition + sizes[0] + 16L + 4L;
 		int size = 0;
 		for (int i = 1; i < count; i++) {
@@ -687,8 +687,8 @@ internal partial class CellRow : ICloneable, IDisposable {
 	}
 
 	public void ApplyEntry(Document2 document, RecordBlock2 entry) {
-		int first = entry.Width;
-		int last = entry.Position;
+		int first = entry.Top();
+		int last = entry.Height();
 		for (int i = first; i <= last; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell != null) {
