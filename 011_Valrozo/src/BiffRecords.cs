@@ -596,12 +596,41 @@ internal class bae : RecordBase2
 	}
 }
 
-/// <summary>0x0081 WSBOOL.</summary>
+/// <summary>0x0081 WSBOOL [MS-XLS 2.4.351]: the sheet's outline and fit-to-page options.</summary>
 internal class bdc : RecordBase2
 {
+	/// <summary>fShowAutoBreaks, fRowSumsBelow, fColSumsRight and fDspGuts set: what a new sheet has.</summary>
+	private ushort options = 0x04C1;
+
 	public bdc()
 	{
 		this.z(0x0081);
+	}
+
+	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
+	{
+		this.wp = 2;
+		accessor.WriteUInt16(offset, this.options);
+	}
+
+	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
+	{
+		this.options = accessor.ReadUInt16(offset);
+	}
+
+	internal override int GetFixedSize()
+	{
+		return 2;
+	}
+
+	internal bool GetOption(int bit)
+	{
+		return (this.options & (1 << bit)) != 0;
+	}
+
+	internal void SetOption(int bit, bool value)
+	{
+		this.options = value ? (ushort)(this.options | (1 << bit)) : (ushort)(this.options & ~(1 << bit));
 	}
 }
 

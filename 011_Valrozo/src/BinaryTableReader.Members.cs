@@ -78,6 +78,26 @@ internal partial class BinaryTableReader
 		return part;
 	}
 
+	internal void a(Header header, bool bounds)
+	{
+		this.LoadHeader(header, bounds);
+	}
+
+	/// <summary>The ROW record of the row at <paramref name="row"/> (0-based), as the row's fields give it.</summary>
+	internal Header CreateHeader(int row)
+	{
+		Header header = new Header();
+		header.Assign(row, Math.Max(this.minOffset, 0), this.maxOffset < 0 ? 0 : this.maxOffset + 1, this.maxSize, (int)this.headerFlags, this.sectionIndex);
+		return header;
+	}
+
+	/// <summary>Bytes the row's cell records take, their headers included.</summary>
+	internal int GetRecordsSize()
+	{
+		this.Prepare();
+		return this.Size;
+	}
+
 	/// <summary>Gives the row its own cell format (the ROW record's XF, with fGhostDirty).</summary>
 	internal void c(ushort style)
 	{

@@ -294,7 +294,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	public void AddTable(StoredRecord table, int index)
 	{
-		FormulaToken token = h8.ced.a(TokenKind3.Numeric, table.Depth(), table.Top());
+		FormulaToken token = CellRecordFactory.Instance.CreateWithKind(TokenKind3.Numeric, table.Depth(), table.Top());
 		FormulaToken[] tokens = new FormulaToken[] { token };
 		CellBuffer buffer = (CellBuffer)RecordFactory2.Create(RecordKind2.Merged);
 		buffer.a(tokens);

@@ -89,6 +89,68 @@ internal partial class CellStore
 
 	internal void b(int row, int column, int style) { this.SetStyle(row, column, style); }
 
+	/// <summary>
+	/// Adds the cell table for writing ([MS-XLS] 2.1.7.20.5): blocks of 32 rows, each its ROW records, then the rows'
+	/// cell records, then a DBCELL; <paramref name="positions"/> takes the stream position of each DBCELL, counted
+	/// from the start of the records already in <paramref name="records"/>.
+	/// </summary>
+	internal void a(ItemCollection2 records, ArrayList positions)
+	{
+		this.Flush();
+		int first = this.rows.FirstIndex;
+		int last = this.rows.LastIndex;
+		if (first < 0)
+		{
+			return;
+		}
+		int position = 0;
+		foreach (IArchiveWriter item in records)
+		{
+			position += 4 + item.SetContext(SerializationContext.Default2);
+		}
+		for (int start = first / 32 * 32; start <= last; start += 32)
+		{
+			ArrayList blockRows = new ArrayList();
+			ArrayList indexes = new ArrayList();
+			for (int row = start; row < start + 32 && row <= last; row++)
+			{
+				BinaryTableReader cells = this.rows.Cells.b(row);
+				if (cells != null)
+				{
+					blockRows.Add(cells);
+					indexes.Add(row);
+				}
+			}
+			if (blockRows.Count == 0)
+			{
+				continue;
+			}
+			int blockStart = position;
+			for (int i = 0; i < blockRows.Count; i++)
+			{
+				Header header = ((BinaryTableReader)blockRows[i]).CreateHeader((int)indexes[i]);
+				records.AddItem(header);
+				position += 4 + header.GetSize(SerializationContext.Default2);
+			}
+			ushort[] steps = new ushort[blockRows.Count];
+			int previous = blockStart + 20;
+			for (int i = 0; i < blockRows.Count; i++)
+			{
+				BinaryTableReader cells = (BinaryTableReader)blockRows[i];
+				steps[i] = (ushort)(position - previous);
+				previous = position;
+				records.AddItem(cells);
+				position += cells.GetRecordsSize();
+			}
+			WordArrayRecord dbCell = (WordArrayRecord)RecordFactory2.Create(RecordKind2.b7);
+			dbCell.SetTag(position - blockStart);
+			dbCell.SetWords(steps);
+			records.AddItem(dbCell);
+			positions.Add(position);
+			position += 4 + dbCell.GetSize(SerializationContext.Default2);
+		}
+	}
+
 	/// <summary>Removes the record and the range object of a cell.</summary>
 	internal void e(int row, int column)
 	{

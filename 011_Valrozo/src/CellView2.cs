@@ -100,7 +100,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
     private FormulaToken[] CreateDateTokens(DateTime value)
     {
         double serial = value.ToOADate();
-        NumberItem item = (NumberItem)DocumentFactory.cef.a(TokenKind3.bu, serial);
+        NumberItem item = (NumberItem)DocumentFactory.Instance.CreateNumber(TokenKind3.bu, serial);
         item.a(serial);
         return new FormulaToken[] { item };
     }

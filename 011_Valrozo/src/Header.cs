@@ -85,6 +85,17 @@ internal class Header : RecordBase2
 		this.format = accessor.ReadUInt16(offset + 12);
 	}
 
+	/// <summary>Sets the whole record: row, first and past-last used column, height, options and XF word (as <see cref="r"/> gives them) and XF.</summary>
+	internal void Assign(int row, int firstColumn, int lastColumn, int height, int flags, int format)
+	{
+		this.row = row;
+		this.firstColumn = (ushort)firstColumn;
+		this.lastColumn = (ushort)lastColumn;
+		this.height = (ushort)height;
+		this.options = (ushort)(flags & 0xFFFF);
+		this.format = (ushort)((format & 0x0FFF) | ((flags >> 16) & 0xF000));
+	}
+
 	/// <summary>The row (0-based).</summary>
 	public int q()
 	{

@@ -88,6 +88,13 @@ internal partial class OwnerContext : IContextProvider
 	}
 
 	internal int GetIndex() { return this.ai(); }
+	internal int GetMode() { return this.ai(); }
+
+	/// <summary>Checks that a range belongs to a sheet still in its workbook.</summary>
+	internal void c(CellRange range)
+	{
+		((CellRange2)range).CheckValid();
+	}
 	internal int l() { return this.ai(); }
 	internal int GetDefaults() { return this.ai(); }
 

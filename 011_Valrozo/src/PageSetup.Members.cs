@@ -4,6 +4,9 @@ internal partial class PageSetup
 	/// <summary>The horizontal page breaks (HORIZONTALPAGEBREAKS, [MS-XLS] 2.4.122).</summary>
 	private ItemCollection6 rowBreaks;
 
+	/// <summary>The printer settings (PLS, [MS-XLS] 2.4.201), kept as read.</summary>
+	internal ChildSettings Settings;
+
 	/// <summary>The vertical page breaks (VERTICALPAGEBREAKS, [MS-XLS] 2.4.350).</summary>
 	private PageBreakList columnBreaks;
 

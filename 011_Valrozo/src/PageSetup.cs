@@ -470,7 +470,7 @@ internal partial class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
         ByteBuffer raw = (ByteBuffer)(object)buffer;
         if (cipher != null)
             cipher.ApplyKeystream(buffer, 4, result, (long)(position + 4));
-        buffer.WriteTo(writer, 0, result, raw.GetBuffer());
+        buffer.WriteTo(writer, 0, result, raw.GetBuffer);
         return result;
     }
 
@@ -652,7 +652,7 @@ internal partial class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
     {
         if (value < 1)
         {
-            if (!Sheet.GetSettings().IsLenient())
+            if (!Sheet.Workbook().IgnoreErrors())
                 throw new ArgumentOutOfRangeException(Module.Decode("", 18));
             value = 1;
         }

@@ -4,5 +4,8 @@
 internal enum ProtectionKind
 {
 	Kind1 = 1,
-	Kind2
+	Kind2,
+	// The page order of SETUP fLeftToRight: down, then over; over, then down.
+	Off = Kind1,
+	On = Kind2
 }

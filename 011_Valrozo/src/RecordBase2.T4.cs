@@ -30,6 +30,12 @@ internal abstract partial class RecordBase2 : IArchiveWriter
 		return this.GetKind();
 	}
 
+	/// <summary>The payload length in the given format.</summary>
+	internal int SerializedSize(SerializationContext context)
+	{
+		return this.GetSize(context);
+	}
+
 	/// <summary>The offset of the record in its stream: where it was read, or where the list it is written in laid it out.</summary>
 	internal long a3()
 	{

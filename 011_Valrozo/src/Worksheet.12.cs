@@ -16,7 +16,7 @@ internal partial class Worksheet
 
 		if (!hy())
 		{
-			records.CopyFromList((IList)base.f);
+			b(records);
 			return;
 		}
 
@@ -52,7 +52,7 @@ internal partial class Worksheet
 		records.AddItem((IArchiveWriter)Header);
 
 		if (aqv != null)
-			aqv.a(records);
+			aqv.CopyTo(records);
 
 		t(records);
 		al5 zoom = (al5)RecordFactory2.Create(RecordKind2.cc);
@@ -158,7 +158,7 @@ internal partial class Worksheet
 			return;
 
 		for (int index = 0, count = CellValues.Count; index < count; index++)
-			CellValues.GetNodeAt(index).a(records);
+			CellValues.GetNodeAt(index).Save(records);
 	}
 
 	private void SaveMerges(ItemCollection2 records)
@@ -174,7 +174,7 @@ internal partial class Worksheet
 		for (int index = 0, count = Merges.Count; index < count; index++)
 		{
 			Entry2 entry = (Entry2)RecordFactory2.Create(RecordKind2.ev);
-			Region2 region = Merges.a(index);
+			Region2 region = Merges[index];
 			entry.a(region.Key);
 			entry.a(region);
 			records.AddItem((IArchiveWriter)entry);
@@ -224,7 +224,7 @@ internal partial class Worksheet
 
 			CellData record = (CellData)current.Clone();
 			if (first != last)
-				record.d(next.i());
+				record.d((ushort)next.i());
 
 			record.SetSectionIndex((ushort)SnapDown((int)record.k()));
 			records.AddItem((IArchiveWriter)record);
@@ -282,7 +282,7 @@ internal partial class Worksheet
 	private void FillRegionFormula(StoredRecord region)
 	{
 		Refresh();
-		FormulaToken token = h8.ced.a(TokenKind3.Numeric, region.Depth(), region.Top());
+		FormulaToken token = CellRecordFactory.Instance.CreateWithKind(TokenKind3.Numeric, region.Depth(), region.Top());
 		int lastColumn = region.Offset();
 		int lastRow = region.Weight();
 		int firstColumn = region.Depth();

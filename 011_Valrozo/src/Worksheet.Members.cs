@@ -55,4 +55,30 @@ internal partial class Worksheet
 	{
 		this.Refresh();
 	}
+
+	void IActivatable.GetColumns()
+	{
+		this.Refresh();
+	}
+
+	object IValueConverter.Convert(object owner)
+	{
+		return this.Clone4(owner, true);
+	}
+
+	/// <summary>The SORT records, which stand after the column information.</summary>
+	internal ArrayList e()
+	{
+		if (this.bands == null)
+		{
+			this.bands = new ArrayList();
+		}
+		return this.bands;
+	}
+
+	/// <summary>A sheet of an Office Open XML package reads its part before its cells move.</summary>
+	internal void a(DocumentPackage package)
+	{
+		this.Refresh();
+	}
 }

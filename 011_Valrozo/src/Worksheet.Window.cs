@@ -1,3 +1,5 @@
+using System.Collections;
+
 /// <summary>
 /// The sheet's window options (WINDOW2): whether the sheet is selected and active, gridlines, headings, zero values,
 /// frozen panes and the tab colour. The readers set them and the writers read them through one record.
@@ -10,7 +12,8 @@ internal partial class Worksheet
 	{
 		if (this.window == null)
 		{
-			this.window = (LayoutNode)RecordFactory2.Create(RecordKind2.Code574);
+			ArrayList kept = this.Kept(Worksheet.Window2Id);
+			this.window = kept.Count > 0 ? (LayoutNode)kept[0] : (LayoutNode)RecordFactory2.Create(RecordKind2.Code574);
 		}
 		return this.window;
 	}

@@ -71,6 +71,9 @@ internal enum Position2 : int
 	Value2 = 2,
 	Value1 = 1,
 	b = Value1,
+	// The orientation of SETUP fPortrait: cleared, set.
+	Normal = Value1,
+	Rotated = Value2,
 }
 
 internal enum Tier : int
