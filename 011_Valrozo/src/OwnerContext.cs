@@ -87,6 +87,17 @@ internal partial class OwnerContext : IContextProvider
 		return 512;
 	}
 
+	internal int GetIndex() { return this.ai(); }
+	internal int GetMode() { return this.ai(); }
+
+	/// <summary>Checks that a range belongs to a sheet still in its workbook.</summary>
+	internal void c(CellRange range)
+	{
+		((CellRange2)range).CheckValid();
+	}
+	internal int l() { return this.ai(); }
+	internal int GetDefaults() { return this.ai(); }
+
 	/// <summary>Options of how sheets are written.</summary>
 	internal TextAlignment h()
 	{
