@@ -25,7 +25,7 @@ internal class Accent2ColorElement : ColorBase2
 
     #region Public properties
 
-    internal override int Code { get { return 10152; } }
+    internal override int Code() { return 10152; }
     public override string AccentName { get { return "accent2"; } }
     internal override byte Rank { get { return 10; } }
 

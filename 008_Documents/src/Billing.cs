@@ -50,4 +50,14 @@ internal class Billing
 	{
 		hint = A_0;
 	}
+
+	// The copier's letters for the accessors above (the v:textbox attributes id, inset, singleclick and style, in that order).
+	public string b() { return this.label; }
+	public string d() { return this.tooltip; }
+	public bool? a() { return this.enabled; }
+	public string c() { return this.hint; }
+	public void c(string A_0) { this.label = A_0; }
+	public void a(string A_0) { this.tooltip = A_0; }
+	public void a(bool? A_0) { this.enabled = A_0; }
+	public void b(string A_0) { this.hint = A_0; }
 }

@@ -99,4 +99,22 @@ internal class CellSet
 	{
 		fifthFlag = A_0;
 	}
+
+	// The copier's letters for the accessors above (the v:textpath attributes, in the schema's alphabetical order).
+	public bool? a() { return this.firstFlag; }
+	public bool? f() { return this.secondFlag; }
+	public string e() { return this.firstText; }
+	public bool? h() { return this.thirdFlag; }
+	public string b() { return this.secondText; }
+	public string g() { return this.thirdText; }
+	public bool? c() { return this.fourthFlag; }
+	public bool? d() { return this.fifthFlag; }
+	public void d(bool? A_0) { this.firstFlag = A_0; }
+	public void a(bool? A_0) { this.secondFlag = A_0; }
+	public void b(string A_0) { this.firstText = A_0; }
+	public void c(bool? A_0) { this.thirdFlag = A_0; }
+	public void c(string A_0) { this.secondText = A_0; }
+	public void a(string A_0) { this.thirdText = A_0; }
+	public void e(bool? A_0) { this.fourthFlag = A_0; }
+	public void b(bool? A_0) { this.fifthFlag = A_0; }
 }

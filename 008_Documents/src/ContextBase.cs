@@ -60,56 +60,6 @@ internal abstract class ContextBase
     private bool? fa9;
     private bool? fag;
     private string fbk;
-    private string _text1;
-    private bool? _flag1;
-    private bool? _flag2;
-    private string _text2;
-    private string _text3;
-    private string _text4;
-    private string _text5;
-    private string _text6;
-    private bool? _flag3;
-    private bool? _flag4;
-    private string _text7;
-    private bool? _flag5;
-    private bool? _flag6;
-    private string _text8;
-    private string _text9;
-    private long? _number1;
-    private long? _number2;
-    private long? _number3;
-    private bool? _flag7;
-    private string _text10;
-    private string _text11;
-    private bool? _flag8;
-    private bool? _flag9;
-    private bool? _flag10;
-    private bool? _flag11;
-    private float? _ratio;
-    private bool? _flag12;
-    private string _text12;
-    private string _text13;
-    private ToggleState3? _sizingMode;
-    private bool? _flag13;
-    private string _label;
-    private Step? _colorMode2;
-    private bool? _flag14;
-    private bool? _flag15;
-    private bool? _flag16;
-    private int? _integer;
-    private string _text14;
-    private bool? _flag17;
-    private bool? _flag18;
-    private Step? _colorMode3;
-    private long? _number4;
-    private string _text15;
-    private bool? _flag19;
-    private string _text16;
-    private string _text17;
-    private string _text18;
-    private bool? _flag20;
-    private bool? _flag21;
-    private string _text19;
 
     public string @as()
     {
@@ -653,501 +603,531 @@ internal abstract class ContextBase
 
     public string GetText1()
     {
-        return this._text1;
+        return this.fas;
     }
 
     public void SetText1(string value)
     {
-        this._text1 = value;
+        this.fas = value;
     }
 
     public bool? GetFlag1()
     {
-        return this._flag1;
+        return this.fbp;
     }
 
     public void SetFlag1(bool? value)
     {
-        this._flag1 = value;
+        this.fbp = value;
     }
 
     public bool? GetFlag2()
     {
-        return this._flag2;
+        return this.fba;
     }
 
     public void SetFlag2(bool? value)
     {
-        this._flag2 = value;
+        this.fba = value;
     }
 
     public string GetText2()
     {
-        return this._text2;
+        return this.fbo;
     }
 
     public void SetText2(string value)
     {
-        this._text2 = value;
+        this.fbo = value;
     }
 
     public string GetText3()
     {
-        return this._text3;
+        return this.fa5;
     }
 
     public void SetText3(string value)
     {
-        this._text3 = value;
+        this.fa5 = value;
     }
 
     public string GetText4()
     {
-        return this._text4;
+        return this.fbd;
     }
 
     public void SetText4(string value)
     {
-        this._text4 = value;
+        this.fbd = value;
     }
 
     public string GetText5()
     {
-        return this._text5;
+        return this.fbb;
     }
 
     public void SetText5(string value)
     {
-        this._text5 = value;
+        this.fbb = value;
     }
 
     public string GetText6()
     {
-        return this._text6;
+        return this.fal;
     }
 
     public void SetText6(string value)
     {
-        this._text6 = value;
+        this.fal = value;
     }
 
     public bool? GetFlag3()
     {
-        return this._flag3;
+        return this.faw;
     }
 
     public void SetFlag3(bool? value)
     {
-        this._flag3 = value;
+        this.faw = value;
     }
 
     public bool? GetFlag4()
     {
-        return this._flag4;
+        return this.fbh;
     }
 
     public void SetFlag4(bool? value)
     {
-        this._flag4 = value;
+        this.fbh = value;
     }
 
     public string GetText7()
     {
-        return this._text7;
+        return this.faz;
     }
 
     public void SetText7(string value)
     {
-        this._text7 = value;
+        this.faz = value;
     }
 
     public bool? GetFlag5()
     {
-        return this._flag5;
+        return this.fam;
     }
 
     public void SetFlag5(bool? value)
     {
-        this._flag5 = value;
+        this.fam = value;
     }
 
     public bool? GetFlag6()
     {
-        return this._flag6;
+        return this.fap;
     }
 
     public void SetFlag6(bool? value)
     {
-        this._flag6 = value;
+        this.fap = value;
     }
 
     public string GetText8()
     {
-        return this._text8;
+        return this.fbc;
     }
 
     public void SetText8(string value)
     {
-        this._text8 = value;
+        this.fbc = value;
     }
 
     public string GetText9()
     {
-        return this._text9;
+        return this.fau;
     }
 
     public void SetText9(string value)
     {
-        this._text9 = value;
+        this.fau = value;
     }
 
     public long? GetNumber1()
     {
-        return this._number1;
+        return this.fa4;
     }
 
     public void SetNumber1(long? value)
     {
-        this._number1 = value;
+        this.fa4 = value;
     }
 
     public long? GetNumber2()
     {
-        return this._number2;
+        return this.fav;
     }
 
     public void SetNumber2(long? value)
     {
-        this._number2 = value;
+        this.fav = value;
     }
 
     public long? GetNumber3()
     {
-        return this._number3;
+        return this.fa1;
     }
 
     public void SetNumber3(long? value)
     {
-        this._number3 = value;
+        this.fa1 = value;
     }
 
     public bool? GetFlag7()
     {
-        return this._flag7;
+        return this.fbm;
     }
 
     public void SetFlag7(bool? value)
     {
-        this._flag7 = value;
+        this.fbm = value;
     }
 
     public string GetText10()
     {
-        return this._text10;
+        return this.fbg;
     }
 
     public void SetText10(string value)
     {
-        this._text10 = value;
+        this.fbg = value;
     }
 
     public string GetText11()
     {
-        return this._text11;
+        return this.fai;
     }
 
     public void SetText11(string value)
     {
-        this._text11 = value;
+        this.fai = value;
     }
 
     public bool? GetFlag8()
     {
-        return this._flag8;
+        return this.fa8;
     }
 
     public void SetFlag8(bool? value)
     {
-        this._flag8 = value;
+        this.fa8 = value;
     }
 
     public bool? GetFlag9()
     {
-        return this._flag9;
+        return this.faf;
     }
 
     public void SetFlag9(bool? value)
     {
-        this._flag9 = value;
+        this.faf = value;
     }
 
     public bool? GetFlag10()
     {
-        return this._flag10;
+        return this.fat;
     }
 
     public void SetFlag10(bool? value)
     {
-        this._flag10 = value;
+        this.fat = value;
     }
 
     public bool? GetFlag11()
     {
-        return this._flag11;
+        return this.fa0;
     }
 
     public void SetFlag11(bool? value)
     {
-        this._flag11 = value;
+        this.fa0 = value;
     }
 
     public float? GetRatio()
     {
-        return this._ratio;
+        return this.fa3;
     }
 
     public void SetRatio(float? value)
     {
-        this._ratio = value;
+        this.fa3 = value;
     }
 
     public bool? GetFlag12()
     {
-        return this._flag12;
+        return this.far;
     }
 
     public void SetFlag12(bool? value)
     {
-        this._flag12 = value;
+        this.far = value;
     }
 
     public string GetText12()
     {
-        return this._text12;
+        return this.fac;
     }
 
     public void SetText12(string value)
     {
-        this._text12 = value;
+        this.fac = value;
     }
 
     public string GetText13()
     {
-        return this._text13;
+        return this.fa7;
     }
 
     public void SetText13(string value)
     {
-        this._text13 = value;
+        this.fa7 = value;
     }
 
     public ToggleState3? GetSizingMode()
     {
-        return this._sizingMode;
+        return this.fbs;
     }
 
     public void SetSizingMode(ToggleState3? value)
     {
-        this._sizingMode = value;
+        this.fbs = value;
     }
 
     public bool? GetFlag13()
     {
-        return this._flag13;
+        return this.faq;
     }
 
     public void SetFlag13(bool? value)
     {
-        this._flag13 = value;
-    }
-
-    public string GetLabel()
-    {
-        return this._label;
-    }
-
-    public void SetLabel(string value)
-    {
-        this._label = value;
+        this.faq = value;
     }
 
     public Step? GetColorMode2()
     {
-        return this._colorMode2;
+        return this.fad;
     }
 
     public void SetColorMode2(Step? value)
     {
-        this._colorMode2 = value;
+        this.fad = value;
     }
 
     public bool? GetFlag14()
     {
-        return this._flag14;
+        return this.fak;
     }
 
     public void SetFlag14(bool? value)
     {
-        this._flag14 = value;
+        this.fak = value;
     }
 
     public bool? GetFlag15()
     {
-        return this._flag15;
+        return this.fan;
     }
 
     public void SetFlag15(bool? value)
     {
-        this._flag15 = value;
+        this.fan = value;
     }
 
     public bool? GetFlag16()
     {
-        return this._flag16;
+        return this.fay;
     }
 
     public void SetFlag16(bool? value)
     {
-        this._flag16 = value;
+        this.fay = value;
     }
 
     public int? GetInteger()
     {
-        return this._integer;
+        return this.faj;
     }
 
     public void SetInteger(int? value)
     {
-        this._integer = value;
+        this.faj = value;
     }
 
     public string GetText14()
     {
-        return this._text14;
+        return this.fa2;
     }
 
     public void SetText14(string value)
     {
-        this._text14 = value;
+        this.fa2 = value;
     }
 
     public bool? GetFlag17()
     {
-        return this._flag17;
+        return this.fbf;
     }
 
     public void SetFlag17(bool? value)
     {
-        this._flag17 = value;
+        this.fbf = value;
     }
 
     public bool? GetFlag18()
     {
-        return this._flag18;
+        return this.fax;
     }
 
     public void SetFlag18(bool? value)
     {
-        this._flag18 = value;
+        this.fax = value;
     }
 
     public Step? GetColorMode3()
     {
-        return this._colorMode3;
+        return this.fbi;
     }
 
     public void SetColorMode3(Step? value)
     {
-        this._colorMode3 = value;
+        this.fbi = value;
     }
 
     public long? GetNumber4()
     {
-        return this._number4;
+        return this.fa6;
     }
 
     public void SetNumber4(long? value)
     {
-        this._number4 = value;
+        this.fa6 = value;
     }
 
     public string GetText15()
     {
-        return this._text15;
+        return this.fbl;
     }
 
     public void SetText15(string value)
     {
-        this._text15 = value;
+        this.fbl = value;
     }
 
     public bool? GetFlag19()
     {
-        return this._flag19;
+        return this.fao;
     }
 
     public void SetFlag19(bool? value)
     {
-        this._flag19 = value;
+        this.fao = value;
     }
 
     public string GetText16()
     {
-        return this._text16;
+        return this.fae;
     }
 
     public void SetText16(string value)
     {
-        this._text16 = value;
+        this.fae = value;
     }
 
     public string GetText17()
     {
-        return this._text17;
+        return this.fbr;
     }
 
     public void SetText17(string value)
     {
-        this._text17 = value;
+        this.fbr = value;
     }
 
     public string GetText18()
     {
-        return this._text18;
+        return this.fbe;
     }
 
     public void SetText18(string value)
     {
-        this._text18 = value;
+        this.fbe = value;
     }
 
     public bool? GetFlag20()
     {
-        return this._flag20;
+        return this.fa9;
     }
 
     public void SetFlag20(bool? value)
     {
-        this._flag20 = value;
+        this.fa9 = value;
     }
 
     public bool? GetFlag21()
     {
-        return this._flag21;
+        return this.fag;
     }
 
     public void SetFlag21(bool? value)
     {
-        this._flag21 = value;
+        this.fag = value;
     }
 
     public string GetText19()
     {
-        return this._text19;
+        return this.fbk;
     }
 
     public void SetText19(string value)
     {
-        this._text19 = value;
+        this.fbk = value;
+    }
+
+    public SimpleValueWrapper GetWrappedValue()
+    {
+        return this.fbq;
+    }
+
+    public void SetWrappedValue(SimpleValueWrapper value)
+    {
+        this.fbq = value;
+    }
+
+    public Mode3d? GetHorizontalAlign()
+    {
+        return this.fbj;
+    }
+
+    public void SetHorizontalAlign(Mode3d? value)
+    {
+        this.fbj = value;
+    }
+
+    public FourStepKind? GetConnectorType()
+    {
+        return this.fbn;
+    }
+
+    public void SetConnectorType(FourStepKind? value)
+    {
+        this.fbn = value;
+    }
+
+    public Step? GetColorMode1()
+    {
+        return this.fah;
+    }
+
+    public void SetColorMode1(Step? value)
+    {
+        this.fah = value;
     }
 }

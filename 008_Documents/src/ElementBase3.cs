@@ -24,6 +24,12 @@ internal abstract class ElementBase3 : CompositeSchemaElement
     {
     }
 
+    /// <summary>A new element bound to the part it is the root of.</summary>
+    protected ElementBase3(Entity part)
+    {
+        this.container = part;
+    }
+
     private Entity container;
 
     /// <summary>Loads this element from the part and becomes the part's root.</summary>

@@ -90,4 +90,14 @@ internal class ExportSettings {
     public void SetStyle(ContactRecord value) {
         style = value;
     }
+
+    // The frame reader's letters for the setters above, in the order it reads them.
+    public void a(System.Nullable<Step> value) { SetWidth(value); }
+    public void b(string value) { SetTitle(value); }
+    public void a(System.Nullable<bool> value) { SetIsVisible(value); }
+    public void a(string value) { SetLabel(value); }
+    public void c(System.Nullable<Step> value) { SetHeight(value); }
+    public void b(System.Nullable<Step> value) { SetOffset(value); }
+    public void a(System.Nullable<Level2> value) { SetAlignment(value); }
+    public void a(ContactRecord value) { SetStyle(value); }
 }

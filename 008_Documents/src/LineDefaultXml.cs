@@ -23,7 +23,7 @@ internal class LineDefaultXml : ShapeDefinitionElement
     /// Either low option bit is enough: 2 gives 3 &amp; 2 = 2, while 4 gives 0.
     /// </summary>
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10242; }
-    public override string LocalName() { return "lnDef"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int TypeId { get { return 10242; } }
+    public override string LocalName { get { return "lnDef"; } }
+    internal override byte NamespaceId { get { return 10; } }
 }

@@ -435,7 +435,7 @@ internal partial class PropertyCopier {
     /// Extended counterpart of CopySourceToTarget, using the same present-only rules and the same
     /// converters, plus one binary value and one nested string value.
     /// </summary>
-    public static void CopyExtendedSourceToTarget(ExtendedSource source, ExtendedTarget target) {
+    public static void CopyExtendedSourceToTarget(Shape2 source, ExtendedTarget target) {
         if (source.@as() != null) {
             target.f(StringValue.a(source.@as()));
         }

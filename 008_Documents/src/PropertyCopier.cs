@@ -400,13 +400,13 @@ internal partial class PropertyCopier
             switch (attrib.e()) {
                 case "fill":
                     // A new ContactRecord is assigned before each copy. This gives
-                    // CopyCellFormatting a fresh object to fill through to.Style(). When several
+                    // ReadCellFormatting a fresh object to fill through to.Style(). When several
                     // fill children are present, each replaces the one before, so the last one
                     // wins.
                     to.a(new ContactRecord());
                     // The cast assumes every fill node is a CellTarget. Any other node type throws
                     // InvalidCastException here.
-                    CopyCellFormatting((CellTarget)attrib, to.Style());
+                    ReadCellFormatting((CellTarget)attrib, to.Style());
                     continue;
             }
         }

@@ -1,3 +1,7 @@
+// A shape type keeps its wrap (w10:wrap) and anchor lock (w10:anchorlock) in the holders a shape uses.
+using QueueSettings = FullStyleValues;
+using SessionState = StyleSource;
+
 /// <summary>
 /// Holds one reference per related object, about twenty in all, with no logic beyond plain get and
 /// set. Every field starts null, since the constructor assigns nothing, so a reader must check for

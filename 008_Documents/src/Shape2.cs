@@ -77,6 +77,38 @@ internal class Shape2 : ContextBase
         this.fz = value;
     }
 
+    // The descriptive spellings of the copier pieces: Label is the type, Extra1 the gfxdata and
+    // Extra2 the equation XML.
+    public string GetLabel()
+    {
+        return this.faa;
+    }
+
+    public void SetLabel(string value)
+    {
+        this.faa = value;
+    }
+
+    public string GetExtra1()
+    {
+        return this.fz;
+    }
+
+    public void SetExtra1(string value)
+    {
+        this.fz = value;
+    }
+
+    public string GetExtra2()
+    {
+        return this.fab;
+    }
+
+    public void SetExtra2(string value)
+    {
+        this.fab = value;
+    }
+
     public FilterState r()
     {
         return this.partR;

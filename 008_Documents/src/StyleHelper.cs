@@ -3,7 +3,7 @@
 /// </summary>
 internal class StyleHelper
 {
-	public static void Apply(ExtendedSource A_0, string A_1)
+	public static void Apply(Shape2 A_0, string A_1)
 	{
 	}
 

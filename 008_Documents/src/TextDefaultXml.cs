@@ -23,7 +23,7 @@ internal class TextDefaultXml : ShapeDefinitionElement
     /// Either low option bit is enough: 1 gives 3 &amp; 1 = 1, while 8 gives 0.
     /// </summary>
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
-    internal override int TypeId() { return 10243; }
-    public override string LocalName() { return "txDef"; }
-    internal override byte NamespaceId() { return 10; }
+    internal override int TypeId { get { return 10243; } }
+    public override string LocalName { get { return "txDef"; } }
+    internal override byte NamespaceId { get { return 10; } }
 }

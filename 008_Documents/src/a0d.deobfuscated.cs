@@ -6,7 +6,7 @@ internal partial class PropertyCopier
     /// was, so calling this on an already populated target merges rather than replaces. The target
     /// is never cleared first.
     /// </summary>
-    public static void WriteCommonFields(ExtendedTarget source, ExtendedSource target)
+    public static void WriteCommonFields(ExtendedTarget source, Shape2 target)
     {
         // Two checks are needed: the attribute object may be missing entirely, and a present
         // attribute may still hold no defined value. Reading the value without the second check

@@ -123,9 +123,7 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 if (CommentProperties == null) CommentProperties = new TextStyle();
 
-                // The value is passed to SetHorizontalAlignment, so it shares the slot that
-                // TextHorizontalAlignment uses.
-                CommentProperties.SetHorizontalAlignment(value);
+                CommentProperties.SetVerticalAlignment(value);
             }
         }
 

@@ -81,7 +81,7 @@ namespace Valrozo.Documents.Spreadsheets {
             return true;
         }
         
-        internal override XmlFragment ToXmlElement(SerializationContext context) {
+        internal override XmlFragment ToXmlElement(WriteContext context) {
             return null;
         }
         

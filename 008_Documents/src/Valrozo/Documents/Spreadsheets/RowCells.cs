@@ -160,7 +160,7 @@ namespace Valrozo.Documents.Spreadsheets
 					throw new System.ArgumentOutOfRangeException("columnIndex");
 				}
 
-				return CellDictionary.FirstOrDefault(columnIndex).Value;
+				return CellDictionary.FirstOrDefault((UInt32)columnIndex).Value;
 			}
 			set
 			{
