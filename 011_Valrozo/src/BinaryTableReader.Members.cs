@@ -78,6 +78,14 @@ internal partial class BinaryTableReader
 		return part;
 	}
 
+	/// <summary>Takes another row's height, cell format and options.</summary>
+	internal void CopyFrom(BinaryTableReader source)
+	{
+		this.maxSize = source.maxSize;
+		this.sectionIndex = source.sectionIndex;
+		this.headerFlags = source.headerFlags;
+	}
+
 	internal void a(Header header, bool bounds)
 	{
 		this.LoadHeader(header, bounds);

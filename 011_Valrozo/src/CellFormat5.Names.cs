@@ -7,6 +7,7 @@ internal partial class CellFormat5
 	internal VertexList ay() { return this.GetList(); }
 
 	internal int cf() { return this.GetIndex(); }
+	internal int Id() { return this.GetIndex(); }
 	internal int GetItemIndex() { return this.GetIndex(); }
 	internal int GetStyleId() { return this.GetIndex(); }
 	internal int GetCount() { return this.GetIndex(); }

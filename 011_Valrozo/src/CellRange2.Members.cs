@@ -41,6 +41,30 @@ internal partial class CellRange2
 	}
 
 	internal void SetLastRow(int row) { this.g(row); }
+	internal int GetRowOrigin() { return this.dr(); }
+	internal void AttachRecord(CellBuffer record) { this.StoreRecord(record); }
+
+	/// <summary>The validation of the range's first cell, or null.</summary>
+	internal CellView2 GetLink()
+	{
+		return this.engine.GetHitTester().FindSlotByCoords(this.dr(), this.dp());
+	}
+
+	internal void AttachLink(CellView2 view) { this.AttachView(view); }
+
+	/// <summary>Copies the hyperlinks of another cell to this one.</summary>
+	internal void ApplyStyle(HyperlinkCollection links)
+	{
+		HyperlinkCollection target = this.engine.GetCellEditor();
+		for (int i = 0; i < links.Count; i++)
+		{
+			Hyperlink copy = (Hyperlink)links[i].Convert(target);
+			copy.Range = this;
+			target.AddHyperlink(copy);
+		}
+	}
+	internal int GetColumnOrigin() { return this.dp(); }
+	internal Worksheet GetParent() { return this.engine; }
 	internal void SetFirstColumn(int column) { this.l(column); }
 
 	/// <summary>Forgets what was read for the old bounds.</summary>

@@ -151,6 +151,86 @@ internal partial class CellStore
 		}
 	}
 
+	/// <summary>
+	/// A copy of the cell records of <paramref name="source"/>, at their own rows and columns, for a copy into
+	/// <paramref name="target"/> that may overlap it; <paramref name="bounds"/> is the source area (0-based).
+	/// </summary>
+	internal CellRow CopyRegion(CellRange target, CellRange source, out System.Drawing.Rectangle bounds)
+	{
+		bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn() - 1, source.FirstRow() - 1, source.GetColumnEnd() - 1, source.GetRowStart() - 1);
+		CellRow copy = new CellRow(this.worksheet.hl().by(), this.worksheet);
+		int capacity = this.worksheet.hl().Owner().ai();
+		for (int row = bounds.Top; row <= bounds.Bottom; row++)
+		{
+			BinaryTableReader cells = this.rows.Cells.b(row);
+			if (cells == null)
+			{
+				continue;
+			}
+			BinaryTableReader part = cells.c(bounds.Left, bounds.Right, capacity);
+			if (part != null)
+			{
+				copy.SetCell(row, part);
+			}
+		}
+		return copy;
+	}
+
+	/// <summary>Takes the cell records of <paramref name="source"/> out, moved by the offsets, as rows of their own.</summary>
+	internal CellRow ArrangeFrame(CellRange2 source, int rowOffset, int columnOffset, ref int lastRow, ref int lastColumn)
+	{
+		System.Drawing.Rectangle bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn() - 1, source.FirstRow() - 1, source.GetColumnEnd() - 1, source.GetRowStart() - 1);
+		this.ResetIndex();
+		return this.rows.ExtractRegion(bounds, rowOffset, columnOffset, ref lastRow, ref lastColumn);
+	}
+
+	/// <summary>
+	/// Stores a copy of another cell's record at <paramref name="key"/>: its cell format moved by
+	/// <paramref name="formats"/>, its string (<paramref name="text"/>) taken into this workbook's string table.
+	/// </summary>
+	internal void SaveTo(CellAddress cell, string text, IDictionary formats, long key, Document2 source, IDictionary names, PrintFlags flags)
+	{
+		CellAddress copy = (CellAddress)((RecordBase2)cell).Clone();
+		int format = copy.ShortValue();
+		if (formats != null && formats.Contains(format))
+		{
+			copy.ShortValue((ushort)(int)formats[format]);
+		}
+		CellRecord2 label = copy as CellRecord2;
+		if (label != null && text != null)
+		{
+			label.a(this.worksheet.hl().ar().c(text));
+		}
+		this.SetCell(key, copy);
+	}
+
+	/// <summary>The cell formats moved (old index to new).</summary>
+	internal void d(IDictionary map) { this.rows.ApplyDefinitions(map); }
+
+	/// <summary>The shared strings moved (old index to new).</summary>
+	internal void ResetProperties(IDictionary map) { this.rows.ApplyMap(map); }
+
+	/// <summary>The defined names were renumbered (old index to new): the formulas follow.</summary>
+	internal void AddProperties(Document2 document, IDictionary map) { this.rows.ApplyToContext(document, map); }
+
+	/// <summary>The defined names were sorted into a new order: the formulas follow.</summary>
+	internal void ResetIndexes(Document2 document, int[] order) { this.rows.ApplyIndexList(document, order); }
+
+	/// <summary>The sheet references moved (new index at the old one): the formulas follow.</summary>
+	internal void InsertIndexes(int[] indexes) { this.rows.ApplyIndices(indexes); }
+
+	/// <summary>The cell formats moved (new index at the old one).</summary>
+	internal void RemoveIndexes(int[] indexes) { this.rows.CopyValues(indexes); }
+
+	/// <summary>The shared strings were compacted (new index at each old position).</summary>
+	internal void AppendItems(ArrayList offsets) { this.rows.ApplyList(offsets); }
+
+	/// <summary>Cells moved from <paramref name="source"/> to <paramref name="target"/>: the formulas that refer to them follow.</summary>
+	internal void DrawOverlay(int first, int count, System.Drawing.Rectangle source, int mode, System.Drawing.Rectangle target)
+	{
+		this.rows.ApplyRegion(first, count, source, mode, target);
+	}
+
 	/// <summary>Removes the record and the range object of a cell.</summary>
 	internal void e(int row, int column)
 	{

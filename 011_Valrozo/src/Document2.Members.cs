@@ -29,6 +29,14 @@ internal partial class Document2
 
 	internal DisplayOptions cj() { return this.ff(); }
 
+	/// <summary>The collection of all sheets, where a copied sheet registers.</summary>
+	internal ItemCollection5 Registry() { return this.GetSheets(); }
+
+	/// <summary>The arguments a row's cell records are made with: the default cell format, the block size and the heap.</summary>
+	internal int GetVersion() { return this.bo(); }
+	internal int GetMode() { return this.Owner().ai(); }
+	internal System.IntPtr GetOptions() { return this.fd(); }
+
 	/// <summary>The XF records of the cell formats, by index.</summary>
 	internal IList ft()
 	{

@@ -6,7 +6,7 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
     private ArrayList items = null;
     private Document2 document = null;
 
-    public ItemGroup(CellRange A_0) : base((OwnerContext)A_0.j(), A_0)
+    public ItemGroup(CellRange A_0) : base((OwnerContext)A_0.GetOwnerProxy(), A_0)
     {
         items = new ArrayList();
         items.AddRange(A_0.GetCells());

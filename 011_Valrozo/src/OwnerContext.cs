@@ -90,6 +90,15 @@ internal partial class OwnerContext : IContextProvider
 	internal int GetIndex() { return this.ai(); }
 	internal int GetMode() { return this.ai(); }
 
+	/// <summary>The height of a row without a height of its own, in twips.</summary>
+	internal int MaxSize() { return 255; }
+
+	/// <summary>A page setup for a sheet.</summary>
+	internal PageSetup GetPageSettings(SheetBase sheet)
+	{
+		return new CellBuilder(this, sheet);
+	}
+
 	/// <summary>Checks that a range belongs to a sheet still in its workbook.</summary>
 	internal void c(CellRange range)
 	{
@@ -290,6 +299,19 @@ internal partial class OwnerContext : IContextProvider
 	internal CellRange2 CreateRange(object sheet, int firstColumn, int firstRow, int lastColumn, int lastRow)
 	{
 		return this.a(sheet, firstColumn, firstRow, lastColumn, lastRow);
+	}
+
+	/// <summary>A range of one cell (1-based).</summary>
+	internal CellRange2 CreateRange(object sheet, int column, int row)
+	{
+		return this.a(sheet, column, row, column, row);
+	}
+
+	/// <summary>The range of the cell a cell record stands for.</summary>
+	internal CellRange2 CreateRange(object sheet, RecordBase2 record, bool keep)
+	{
+		CellAddress cell = (CellAddress)record;
+		return this.a(sheet, cell.RightValue() + 1, cell.LeftValue() + 1, cell.RightValue() + 1, cell.LeftValue() + 1);
 	}
 
 	/// <summary>A block of conditional formatting read from a CONDFMT record and its CF records.</summary>

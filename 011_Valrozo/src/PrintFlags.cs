@@ -16,5 +16,7 @@ internal enum PrintFlags
 	Merged = 1,
 	Styles = 2,
 	a = All,
+	// What copying a cell's format copies.
+	Formatting = Styles,
 	g = None,
 }

@@ -62,7 +62,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentException();
 		}
-		CellNote note = (CellNote)GetChrome().a(519);
+		CellNote note = (CellNote)GetChrome().GetOrCreate(519);
 		note.a(text);
 		double bwf = CellBuffer.bwf;
 		StoreCellValue(row, column, bwf, note);

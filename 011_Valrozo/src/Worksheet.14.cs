@@ -731,6 +731,6 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	[System.Runtime.CompilerServices.SpecialName]
 	internal CellRange[] GetRangeIndexes()
 	{
-		return GetAllCells().GetIndexRanges();
+		return GetAllCells().GetRows();
 	}
 }

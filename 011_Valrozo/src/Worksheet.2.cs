@@ -110,7 +110,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
         objClone.cells = DeepCopyHelper.DeepCloneNodeArray(cells);
         objClone.CellValues = (NodeCollection3)DeepCopyHelper.TransformOrNull(CellValues, objClone);
-        objClone.Shapes = new EntryCollection2(GetWorkbook(), this);
+        objClone.Shapes = new EntryCollection2(Owner(), this);
         objClone.Header = Header.CloneFor(objClone);
         objClone.Protection = (ChangeLog)DeepCopyHelper.TransformOrNull(Protection, objClone);
         objClone.dataBinding = dataBinding.CloneFor(objClone);

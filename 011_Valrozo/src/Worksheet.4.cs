@@ -360,7 +360,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (range == null) {
             return new CachedPageReader(GetOwner(), this, A_0);
         }
-        return (CachedPageReader)range.GetReader();
+        return (CachedPageReader)range.GetWorksheetPart();
     }
 
     private void CreateHelper() {

@@ -36,7 +36,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
     private RecordBase2 ApplyCellStyle(RecordKind2 kind, int column, int row, int styleIndex)
     {
-        CellAddress cell = (CellAddress)GetChrome().IntToKind((int)kind);
+        CellAddress cell = (CellAddress)GetChrome().GetOrCreate((int)kind);
         cell.LeftValue(column - 1);
         cell.RightValue(row - 1);
         cell.SetChecksum((ushort)styleIndex);

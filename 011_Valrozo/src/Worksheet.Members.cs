@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 
@@ -65,6 +66,81 @@ internal partial class Worksheet
 	{
 		return this.Clone4(owner, true);
 	}
+
+	/// <summary>A validation equal to one already kept takes its areas.</summary>
+	private void MergeNodes(RecordTable3 existing, RecordTable3 node)
+	{
+		existing.AddItems(node.Records());
+	}
+
+	/// <summary>The default font changed: the standard widths and heights follow it.</summary>
+	private void OnDefaultFontChanged(object sender, EventArgs e)
+	{
+		this.go();
+	}
+
+	private void a(object sender, EventArgs e)
+	{
+		this.OnDefaultFontChanged(sender, e);
+	}
+
+	/// <summary>Scrolls the window so that <paramref name="row"/> is its top row.</summary>
+	internal void ScrollBy(int row)
+	{
+		this.SetScrollOffsetY(row);
+	}
+
+	/// <summary>The size of a cell's text in its font, in points; the rotation of its format turns it.</summary>
+	private SizeF MeasureCellContent(long key, bool vertical, RichTextDocument document, bool wrap)
+	{
+		CellAddress cell = this.cellStore.l(key);
+		if (cell == null)
+		{
+			return SizeF.Empty;
+		}
+		int rotation;
+		FontItem font = this.ResolveOwner(cell, out rotation);
+		string text = this.GetDisplayText(CellRange2.GetRowPart(key), CellRange2.LowWord(key));
+		SizeF size = font.MeasureTextSize(text ?? string.Empty);
+		if (rotation != 0)
+		{
+			float extent = this.MeasureRotated(size, rotation, vertical);
+			return vertical ? new SizeF(size.Width, extent) : new SizeF(extent, size.Height);
+		}
+		return size;
+	}
+
+	/// <summary>The default cell format, whose font the column widths are measured in.</summary>
+	internal CellFormat5 Descriptor()
+	{
+		return base.k.ay().a(base.k.bo());
+	}
+
+	/// <summary>Whether the next entry of a sorted list is <paramref name="value"/>; the position moves past it.</summary>
+	private static bool ConsumeIndex(System.Collections.Generic.List<int> list, ref int position, int value)
+	{
+		if (list == null || position >= list.Count || list[position] != value)
+		{
+			return false;
+		}
+		position++;
+		return true;
+	}
+
+	/// <summary>The width of a column, in the units <see cref="GetRowIndex"/> gives it.</summary>
+	private void SetRowValue(int column, int width)
+	{
+		this.ApplyColumnWidthPixels(column, width);
+	}
+
+	/// <summary>A blank cell.</summary>
+	internal void a(int row, int column) { this.SetBlank(row, column); }
+
+	/// <summary>An error value typed as text ("#N/A", ...).</summary>
+	internal void c(int row, int column, string text, bool parse) { this.SetErrorValue(row, column, text); }
+
+	/// <summary>A hidden column shown again takes a width.</summary>
+	private void LinkRows(int column, double width) { this.ApplyColumnWidth(column, width); }
 
 	/// <summary>The SORT records, which stand after the column information.</summary>
 	internal ArrayList e()

@@ -85,12 +85,12 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     internal void RegisterSpan(TextRecord span)
     {
         Refresh();
-        int key = span.Checksum();
+        int key = span.Checksum;
         bool isNew = spansByKey == null;
         if (!isNew && spansByKey.Contains(key))
         {
             TextRecord previous = (TextRecord)spansByKey.Get(key);
-            long previousPosition = CellRange2.ToLinearIndex((int)previous.Sequence(), (int)previous.Id());
+            long previousPosition = CellRange2.ToLinearIndex((int)previous.Sequence, (int)previous.Id);
             spansByPosition.Remove(previousPosition);
         }
         else if (isNew)
@@ -99,7 +99,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             spansByPosition = new LookupTable();
         }
         spansByKey.Set(key, span);
-        long position = CellRange2.ToLinearIndex((int)span.Sequence(), (int)span.Id());
+        long position = CellRange2.ToLinearIndex((int)span.Sequence, (int)span.Id);
         spansByPosition.Set(position, span);
     }
     internal void SubscribeRefresh()
@@ -139,7 +139,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (width > 255d)
             width = 255d;
         else if (width == 0d)
-            width = UnitConversion.Instance.CellSize().Width;
+            width = UnitConversion.Instance.CellSize.Width;
         ApplyColumnWidth(column, width);
     }
     internal void ApplyFrameHeight(int row)
@@ -169,14 +169,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
         if (size.Height == 0f)
         {
-            SizeF charSize = (Workbook.Styles().GetStyle(Module.Decode("", 14)).GetFont() as ItemWrapper3).Wrapped().MeasureText('0'.ToString());
+            SizeF charSize = (Workbook.Styles().GetStyle(Module.Decode("", 14)).GetFont() as ItemWrapper3).Wrapped().MeasureTextSize('0'.ToString());
             size.Height = charSize.Height;
         }
 
         double height = UnitConversion.Instance.FromBaseUnit((double)size.Height, MeasureUnit.Point);
         if (height > 409.5)
             height = 409.5;
-        (UsedRange().GetCell(row, firstColumn) as CellRange2).ApplyHeight(height, false);
+        (UsedRange().GetCell(row, firstColumn) as CellRange2).a(height, false);
     }
     private CellRow ArrangeFrames(CellRange source, CellRange target, ref int rowIndex, ref int columnIndex, CellStore store)
     {

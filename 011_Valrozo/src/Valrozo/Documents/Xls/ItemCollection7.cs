@@ -398,8 +398,8 @@ namespace Valrozo.Documents.Xls
 
     public RecordHeader Header() => this.header;
 
-    public Document2 Factory() => this.backend.Container;
+    public Document2 Factory() => this.backend.Container();
 
-    public Worksheet Serializer() => this.backend.Backend;
+    public Worksheet Serializer() => this.backend.Backend();
   }
 }
