@@ -96,6 +96,36 @@ internal class BoundWrapper : ItemEditor, CellView
         this.RaiseChanged();
     }
 
+    /// <summary>The format under edit.</summary>
+    internal CellFormat5 n()
+    {
+        this.EnsureLoaded();
+        return this.Model;
+    }
+
+    /// <summary>The number format text of the format under edit.</summary>
+    internal string GetLabel()
+    {
+        return this.Label();
+    }
+
+    /// <summary>The name of the style the format is based on.</summary>
+    internal string GetTitle()
+    {
+        return this.Title();
+    }
+
+    /// <summary>The formula is hidden when the sheet is protected.</summary>
+    internal bool IsHidden()
+    {
+        return this.Visible();
+    }
+
+    internal bool cz()
+    {
+        return this.Locked();
+    }
+
     /// <summary>The cell took another format: the editor shows that one.</summary>
     internal void c(int index)
     {

@@ -110,12 +110,12 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int sheetIndex = sheet.IndexOfSheet(engine.GetName());
         if (!IsSingleCell())
         {
-            token = AreaTokenFactory.Instance.Create(TokenKind3.Area3D, sheetIndex, TopRow() - 1, LeftColumn() - 1,
+            token = ElementFactory2.Instance.CreateArea(TokenKind3.Area3D, sheetIndex, TopRow() - 1, LeftColumn() - 1,
                                                      GetRowStart() - 1, GetColumnEnd() - 1, (byte) 0, (byte) 0);
         }
         else
         {
-            token = RangeFactory.Instance.Create(TokenKind3.Reference3D, sheetIndex, TopRow() - 1, LeftColumn() - 1,
+            token = RangeFactory.Instance.CreateWithKind(TokenKind3.Reference3D, sheetIndex, TopRow() - 1, LeftColumn() - 1,
                                                  (byte) 0);
         }
         FormulaToken[] tokens = new FormulaToken[1];
@@ -153,7 +153,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             if (GetCurrentState() == CellKind.Percent)
             {
                 DoubleRecord2 record = (DoubleRecord2) this.GetRecord();
-                return record.IsFraction();
+                return ((IMeasurable) record).IsFraction();
             }
             if (GetCurrentState() == CellKind.Empty)
             {
@@ -492,7 +492,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     public SizeF MeasureText(string text)
     {
         this.CheckDisposed();
-        return (this.LayoutView().Layout() as ItemWrapper3).Wrapped().Measure(text);
+        return (this.LayoutView().Layout() as ItemWrapper3).Wrapped().MeasureString(text);
     }
 
     public void Refresh()

@@ -7,6 +7,8 @@ using System.Reflection;
 internal class CursorRecordSet : ObservableList, IValueConverter, ICursorStore
 {
     internal const string CursorMarkerName = "_SX_DB_CUR";
+    /// <summary>A cache stream is named by its stream id in four hexadecimal digits ([MS-XLS] 2.1.7.2).</summary>
+    private const string StreamNameFormat = "X4";
 
     public CursorRecordSet(OwnerContext owner, object parent) : base(owner, parent)
     {
@@ -27,7 +29,7 @@ internal class CursorRecordSet : ObservableList, IValueConverter, ICursorStore
         CursorItem item;
         if (range == null)
         {
-            throw new ArgumentNullException(InternalData.NumericValueRef);
+            throw new ArgumentNullException(nameof(range));
         }
         item = new CursorItem(GetOwner(), this, range);
         Register(item);
@@ -43,21 +45,21 @@ internal class CursorRecordSet : ObservableList, IValueConverter, ICursorStore
     {
         if (tree == null)
         {
-            throw new ArgumentNullException(InternalData.DateValueRef);
+            throw new ArgumentNullException(nameof(tree));
         }
         Clear();
-        if (!tree.a(InternalData.TextField))
+        if (!tree.Contains(CursorMarkerName))
         {
             return;
         }
-        IResourceTree folder = tree.g(InternalData.TextField);
+        IResourceTree folder = tree.OpenTree(CursorMarkerName);
         try
         {
-            string[] names = folder.d();
+            string[] names = folder.StreamNames();
             for (int i = 0; i < names.Length; i++)
             {
                 string name = names[i];
-                ArchiveStream entryStream = folder.h(name);
+                ArchiveStream entryStream = folder.OpenStream(name);
                 try
                 {
                     RecordReader reader = new RecordReader((Stream) entryStream);
@@ -87,22 +89,22 @@ internal class CursorRecordSet : ObservableList, IValueConverter, ICursorStore
     {
         if (tree == null)
         {
-            throw new ArgumentNullException(InternalData.OleObject);
+            throw new ArgumentNullException(nameof(tree));
         }
         int count = Count;
         if (count == 0)
         {
             return;
         }
-        IResourceTree folder = tree.c(InternalData.TextField);
+        IResourceTree folder = tree.CreateTree(CursorMarkerName);
         try
         {
             for (int i = 0; i < count; i++)
             {
                 CursorItem item = (CursorItem) List[i];
                 ushort id = item.s();
-                string name = id.ToString(InternalData.BooleanField);
-                ArchiveStream entryStream = folder.d(name);
+                string name = id.ToString(StreamNameFormat);
+                ArchiveStream entryStream = folder.CreateStream(name);
                 try
                 {
                     ItemCollection2 items = new ItemCollection2();
@@ -133,7 +135,7 @@ internal class CursorRecordSet : ObservableList, IValueConverter, ICursorStore
     {
         if (index < 0 || index >= Count)
         {
-            throw new ArgumentOutOfRangeException(InternalData.DateValueRef);
+            throw new ArgumentOutOfRangeException(nameof(index));
         }
         return (CursorItem) List[index];
     }

@@ -43,7 +43,7 @@ internal class DocumentCollection : ObservableList, IDocumentCollection
 		}
 		List.Add(document);
 		document.Initialize();
-		((SheetBase)document.GetSheets()[0]).Activate();
+		((SheetBase)document.GetSheets().GetItemAt(0)).Activate();
 		return document;
 	}
 
@@ -89,7 +89,7 @@ internal class DocumentCollection : ObservableList, IDocumentCollection
 		}
 		Document2 document = GetOwnerBase().CreateDocument(this, names.Length, GetOwner().GetDefaultContext());
 		for(Int32 i = 0; i < names.Length; i++)
-		{ document.GetSheets()[i].SetName(names[i]);
+		{ document.GetSheets().GetItem(i).SetName(names[i]);
 		}
 		List.Add(document);
 		document.Initialize();
@@ -129,7 +129,7 @@ internal class DocumentCollection : ObservableList, IDocumentCollection
 				stream.Position = position;
 				if(isCompound)
 				{	using(CompoundFile compoundFile = GetOwnerBase().OpenCompoundFile(stream))
-					{	if(!EncryptedPayload.IsValidArchive(compoundFile.Storage()))
+					{	if(!EncryptedPayload.IsValidArchive(compoundFile.Storage))
 						{ kind = RecordKind3.Binary;
 						}
 						else

@@ -306,8 +306,8 @@ internal class ElementEditor : ProxyWrapper, IConfigurable
 		records.Add(record);
 		this.WriteReferences(records, useSecondary);
 		collection = this.series.GetCollection();
-		AddHeader(records, this.style, seriesIndex, collection.CurrentIndex);
-		collection.SetCurrentIndex(collection.CurrentIndex + 1);
+		AddHeader(records, this.style, seriesIndex, collection.CurrentIndex());
+		collection.SetCurrentIndex(collection.CurrentIndex() + 1);
 		parentRecord = (ShortRecord)RecordFactory2.Create(RecordKind2.SeriesParent);
 		parentRecord.Value = (ushort)(seriesIndex + 1);
 		records.Add(parentRecord);
@@ -332,10 +332,10 @@ internal class ElementEditor : ProxyWrapper, IConfigurable
 			throw new ArgumentNullException("records");
 		}
 		seriesRecord = (SixFieldRecord)RecordFactory2.Create(RecordKind2.Series);
-		seriesRecord.SetFirstKind(SixFieldRecord.OptionCode.Second);
-		seriesRecord.SetSecondKind(SixFieldRecord.OptionCode.Second);
-		seriesRecord.SetThirdKind(SixFieldRecord.OptionCode.Second);
-		seriesRecord.SetCount((ushort)count);
+		seriesRecord.FirstKind = SixFieldRecord.OptionCode.Second;
+		seriesRecord.SecondKind = SixFieldRecord.OptionCode.Second;
+		seriesRecord.ThirdKind = SixFieldRecord.OptionCode.Second;
+		seriesRecord.SecondValue = (ushort)count;
 		records.Add(seriesRecord);
 	}
 

@@ -8,4 +8,7 @@ internal enum ErrorBarTypeCode
 	Code1 = 1, 
 	Code3 = 3, 
 	Code5 = 5, 
+	/// <summary>The SERAUXERRBAR sertm values the error-bar model names: 2 fixed value, 4 custom ranges.</summary>
+	Fixed = Code2,
+	Custom = Code4,
 }

@@ -5,5 +5,9 @@ internal enum ExportFormat
 {
 	Format0,
 	Format1,
-	Format2
+	Format2,
+	/// <summary>The error-bar directions, in the order of the XLSX errBarType values their names are written as.</summary>
+	Both = Format0,
+	Minus = Format1,
+	Plus = Format2
 }

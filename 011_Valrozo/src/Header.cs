@@ -4,7 +4,7 @@ using System;
 /// 0x0208 ROW [MS-XLS 2.4.221]: the row, its first and past-last used column, its height, the
 /// options (outline level, collapsed, zero height, custom height, formatted) and the row's XF.
 /// </summary>
-internal class Header : RecordBase2
+internal class Header : RecordBase2, CellHandle
 {
 	/// <summary>The options word (low 16 bits) and the XF word (high 16 bits) as one value.</summary>
 	[Flags]
@@ -162,6 +162,18 @@ internal class Header : RecordBase2
 	{
 		this.SetOption(HeaderFlags.b, value);
 	}
+
+	ushort CellHandle.Level() { return (ushort)this.o(); }
+	void CellHandle.SetLevel(ushort value) { this.e(value); }
+	ushort CellHandle.MaxSize() { return this.lastColumn; }
+	void CellHandle.SetMaxSize(ushort value) { this.lastColumn = value; }
+	bool CellHandle.IsCollapsed() { return (this.options & (int)HeaderFlags.b) != 0; }
+	void CellHandle.SetCollapsed(bool value) { this.SetCollapsed(value); }
+	/// <summary>Zero height (fDyZero).</summary>
+	bool CellHandle.IsHidden() { return (this.options & (int)HeaderFlags.g) != 0; }
+	void CellHandle.SetHidden(bool value) { this.SetOption(HeaderFlags.g, value); }
+	ushort CellHandle.SectionIndex() { return this.height; }
+	void CellHandle.SetSectionIndex(ushort value) { this.SetSectionIndex(value); }
 
 	private void SetOption(HeaderFlags mask, bool value)
 	{

@@ -12,6 +12,9 @@ internal interface IItemCollection : CellRange
 
 	void Remove(CellRange item);
 
+	/// <summary>Add, under the name the range builders call.</summary>
+	void b(CellRange item);
+
 	[SpecialName]
 	CellRange Item(int index);
 }

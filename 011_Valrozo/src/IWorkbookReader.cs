@@ -8,4 +8,7 @@ internal interface IWorkbookReader
 
 	/// <summary>Number of cells.</summary>
 	int Version();
+
+	/// <summary>The same areas in another workbook, the sheets looked up by name in the map.</summary>
+	CellRange Read(object owner, System.Collections.Hashtable names, Document2 document);
 }

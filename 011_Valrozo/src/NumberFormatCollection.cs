@@ -60,6 +60,15 @@ internal class NumberFormatCollection : ObservableList {
         return formatter.Section;
     }
 
+    /// <summary>The section that formats a value (the first whose condition holds).</summary>
+    internal NumberFormatter GetSection(double value) {
+        NumberFormatter formatter = this.SelectFormatter(value);
+        if (formatter == null) {
+            throw new FormatException(Module.Decode("Valrozo.Documents.IMyz", 17));
+        }
+        return formatter;
+    }
+
     internal Level GetKindFromText(string text) {
         return this.GetSectionAt(3).Section;
     }

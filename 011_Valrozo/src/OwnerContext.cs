@@ -94,6 +94,12 @@ internal partial class OwnerContext : IContextProvider
 	internal int MaxSize() { return 255; }
 
 	/// <summary>A page setup for a sheet.</summary>
+	/// <summary>An empty range of several areas of a sheet.</summary>
+	internal IItemCollection GetItemCollection(Worksheet sheet)
+	{
+		return new CellRangeList(sheet);
+	}
+
 	internal PageSetup GetPageSettings(SheetBase sheet)
 	{
 		return new CellBuilder(this, sheet);

@@ -144,7 +144,7 @@ internal class Section : IValueConverter, ISectionState
 			}
 			else
 			{
-				result = entry.Key;
+				result = entry.Key();
 			}
 			return result;
 		}

@@ -66,6 +66,11 @@ internal class SymbolEntry : ProxyWrapper, IIndexed, IValueConverter
     return (object) copy;
   }
 
+  public Level a(double value)
+  {
+    return this.GetValue(value);
+  }
+
   public Level GetValue(double value)
   {
     this.EnsureFormat();
@@ -104,7 +109,7 @@ internal class SymbolEntry : ProxyWrapper, IIndexed, IValueConverter
   public int Scale()
   {
     this.EnsureFormat();
-    return this.format.GetFormatKind(0).GetScale();
+    return this.format.GetSection(0).Scale;
   }
 
   [SpecialName]
@@ -117,7 +122,7 @@ internal class SymbolEntry : ProxyWrapper, IIndexed, IValueConverter
   public Level Metadata()
   {
     this.EnsureFormat();
-    return this.format.GetFormatKind(0).GetMetadata();
+    return this.format.GetSection(0).Section;
   }
 
   [SpecialName]
@@ -130,21 +135,21 @@ internal class SymbolEntry : ProxyWrapper, IIndexed, IValueConverter
   public bool IsNumeric()
   {
     this.EnsureFormat();
-    return this.format.GetFormatKind(0).IsNumeric();
+    return this.format.GetSection(0).HasDecimalPoint;
   }
 
   [SpecialName]
   public bool IsVisible()
   {
     this.EnsureFormat();
-    return this.format.GetFormatKind(0).IsVisible();
+    return this.format.GetSection(0).HasTrailingItems;
   }
 
   [SpecialName]
   public bool IsEditable()
   {
     this.EnsureFormat();
-    return this.format.GetFormatKind(0).IsEditable();
+    return this.format.GetSection(0).IsScientific;
   }
 
   [SpecialName]

@@ -157,4 +157,16 @@ internal partial class Worksheet
 	{
 		this.Refresh();
 	}
+
+	/// <summary>An empty range of several areas of this sheet.</summary>
+	internal IItemCollection eh() { return this.GetRenderSettings(); }
+
+	/// <summary>The areas of both ranges as one range.</summary>
+	internal CellRange Union(CellRange first, CellRange second)
+	{
+		IItemCollection union = this.GetRenderSettings();
+		union.Add(first);
+		union.Add(second);
+		return union;
+	}
 }

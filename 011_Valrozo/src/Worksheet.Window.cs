@@ -18,6 +18,33 @@ internal partial class Worksheet
 		return this.window;
 	}
 
+	/// <summary>
+	/// Freezes the panes above and left of the range's first cell (PANE x and y, WINDOW2 fFrozen and
+	/// fFrozenNoSplit); at the first cell the panes are unfrozen.
+	/// </summary>
+	internal void e(CellRange range)
+	{
+		this.Refresh();
+		int column = range.FirstColumn() - 1;
+		int row = range.FirstRow() - 1;
+		bool frozen = row > 0 || column > 0;
+		if (!frozen)
+		{
+			this.Comments = null;
+		}
+		else
+		{
+			if (this.Comments == null)
+			{
+				this.InitializeStyles();
+			}
+			this.Comments.SetOffset0(column);
+			this.Comments.SetOffset2(row);
+		}
+		this.GetWindow().k(frozen);
+		this.GetWindow().f(frozen);
+	}
+
 	internal LayoutNode gw() { return this.GetWindow(); }
 	internal LayoutNode GetPaneLayout() { return this.GetWindow(); }
 	internal LayoutNode GetSelectionState() { return this.GetWindow(); }
