@@ -211,12 +211,32 @@ internal abstract class AxisCore : ProxyWrapper, IDocumentState
 			WriteLine(records, MajorGridKind, this.majorGrid.ak());
 		if (this.minorGrid != null)
 			WriteLine(records, MinorGridKind, this.minorGrid.ak());
-		if (this.wallsLine != null)
-			WriteLine(records, WallsKind, this.wallsLine);
-		if (this.walls != null)
-			this.walls.a(records);
+		ItemCollection2 items = records as ItemCollection2;
+		if (this.chart == null || !this.chart.WritesWallsOf(this, items))
+		{
+			if (this.wallsLine != null)
+				WriteLine(records, WallsKind, this.wallsLine);
+			if (this.walls != null)
+				this.walls.a(records);
+		}
 		ChartRecords.AddClones(records, this.kept);
 		ChartRecords.AddEnd(records);
+	}
+
+	/// <summary>Hands the walls (or floor) read with the axis to the chart, which keeps them from now on; false when the axis has none.</summary>
+	internal bool TakeWalls(out StyleDescriptor line, out EventSink area)
+	{
+		line = this.wallsLine;
+		area = this.walls;
+		this.wallsLine = null;
+		this.walls = null;
+		return line != null || area != null;
+	}
+
+	/// <summary>The axis group of the axis.</summary>
+	internal DocumentView GetOwnerView()
+	{
+		return this.view;
 	}
 
 	private static void WriteLine(IList records, int which, StyleDescriptor style)

@@ -9,4 +9,11 @@ internal enum ChannelInfo
 	Info7 = 7, 
 	Info3 = 3, 
 	Info2 = 2, 
+	// The legend positions [MS-XLS 2.4.152 Legend] under the names the chart pieces use.
+	Bottom = Info0,
+	Corner = Info1,
+	Top = Info2,
+	Right = Info3,
+	Left = Info4,
+	None = Info7,
 }

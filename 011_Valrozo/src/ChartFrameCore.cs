@@ -74,6 +74,11 @@ internal class ChartFrameCore : ProxyWrapper, IRowSource, IValueConverter
 		}
 	}
 
+	public void Write(IList records)
+	{
+		this.a(records);
+	}
+
 	/// <summary>Writes the FRAME block.</summary>
 	public void a(IList records)
 	{

@@ -46,8 +46,8 @@ internal class ChartKindNames : ProxyWrapper, IValueConverter
 	private byte[] type;
 	private byte[] chart3D;
 	private ArrayList legend;
-	private ArrayList upBars;
-	private ArrayList downBars;
+	private ContentNode upBars;
+	private ContentNode downBars;
 	private SortedList lines = new SortedList();
 	private AttributeList2 defaultFormat;
 	private ArrayList layout = new ArrayList();
@@ -145,11 +145,11 @@ internal class ChartKindNames : ProxyWrapper, IValueConverter
 				case DropBarId:
 					if (this.upBars == null)
 					{
-						this.upBars = TakeBlock(records, ref index);
+						this.upBars = new ContentNode(Owner(), this, records, ref index);
 						this.layout.Add(DropBarsToken);
 					}
 					else
-						this.downBars = TakeBlock(records, ref index);
+						this.downBars = new ContentNode(Owner(), this, records, ref index);
 					break;
 				case ChartLineId:
 					pendingLine = ChartRecords.U16(ChartRecords.Payload(item, 2), 0);
@@ -236,9 +236,9 @@ internal class ChartKindNames : ProxyWrapper, IValueConverter
 					break;
 				case DropBarsToken:
 					if (this.upBars != null)
-						ChartRecords.AddClones(records, this.upBars);
+						this.upBars.Write(records);
 					if (this.downBars != null)
-						ChartRecords.AddClones(records, this.downBars);
+						this.downBars.Write(records);
 					break;
 				case LinesToken:
 					foreach (DictionaryEntry pair in this.lines)
@@ -294,8 +294,8 @@ internal class ChartKindNames : ProxyWrapper, IValueConverter
 		copy.type = (byte[])this.type.Clone();
 		copy.chart3D = this.chart3D == null ? null : (byte[])this.chart3D.Clone();
 		copy.legend = ChartRecords.CloneList(this.legend);
-		copy.upBars = ChartRecords.CloneList(this.upBars);
-		copy.downBars = ChartRecords.CloneList(this.downBars);
+		copy.upBars = this.upBars == null ? null : this.upBars.Duplicate(copy);
+		copy.downBars = this.downBars == null ? null : this.downBars.Duplicate(copy);
 		copy.lines = new SortedList();
 		foreach (DictionaryEntry pair in this.lines)
 			copy.lines[pair.Key] = ((StyleDescriptor)pair.Value).Duplicate(copy);
@@ -796,21 +796,22 @@ internal class ChartKindNames : ProxyWrapper, IValueConverter
 	{
 		if (this.upBars != null)
 			return;
-		this.upBars = NewDropBar();
-		this.downBars = NewDropBar();
+		this.upBars = new ContentNode(Owner(), this);
+		this.downBars = new ContentNode(Owner(), this);
 	}
 
-	private ArrayList NewDropBar()
+	/// <summary>The up bars of the group, made when the group has none.</summary>
+	public ContentNode GetUpBars()
 	{
-		ArrayList block = new ArrayList();
-		byte[] gap = new byte[2];
-		ChartRecords.U16(gap, 0, 150);
-		block.Add(ChartRecords.Build(DropBarId, gap));
-		ChartRecords.AddBegin(block);
-		new StyleDescriptor(Owner(), this).SaveToList(block);
-		new EventSink(Owner(), this).a(block);
-		ChartRecords.AddEnd(block);
-		return block;
+		this.EnsureDropBars();
+		return this.upBars;
+	}
+
+	/// <summary>The down bars of the group, made when the group has none.</summary>
+	public ContentNode GetDownBars()
+	{
+		this.EnsureDropBars();
+		return this.downBars;
 	}
 
 	/// <summary>Whether the group has no 3-D view.</summary>

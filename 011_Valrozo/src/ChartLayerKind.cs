@@ -8,4 +8,5 @@ internal enum ChartLayerKind
 	Layer0 = 0, 
 	Layer2 = 2, 
 	a = Unset,
+	None = Unset,
 }

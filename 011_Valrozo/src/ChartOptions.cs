@@ -212,6 +212,18 @@ internal class ChartOptions : ChartFontHost, IDocumentNode, DataLabelsRecord, IV
 			this.WriteRecord(records, item);
 	}
 
+	/// <summary>Writes the block of a title: only a title that has a text, or takes it from a cell, is written.</summary>
+	public void WriteTo(IList records)
+	{
+		if (this.text != null || (this.reference != null && this.reference.GetCategory() == DataBlock.BlockCategory.Third))
+			this.b(records);
+	}
+
+	public void ApplyIndices(int[] map)
+	{
+		this.a(map);
+	}
+
 	/// <summary>Adds one record of the block to the output.</summary>
 	internal virtual void WriteRecord(IList records, RecordBase2 item)
 	{

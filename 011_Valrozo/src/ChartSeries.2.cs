@@ -7,8 +7,8 @@ int count = b7.Count;
 for (int i = 0; i < count; i++)
 {
 CellRange range = bh
-? source.GetCellByBounds(source.dy() + i, source.FirstColumn(), source.dy() + i, source.GetColumnEnd())
-: source.GetCellByBounds(source.dy(), source.FirstColumn() + i, source.GetRowStart(), source.FirstColumn() + i);
+? source.GetCellByBounds(source.FirstRow() + i, source.FirstColumn(), source.FirstRow() + i, source.GetColumnEnd())
+: source.GetCellByBounds(source.FirstRow(), source.FirstColumn() + i, source.GetRowStart(), source.FirstColumn() + i);
 if (mode == Module.Decode("", 7) && i % 2 == 1)
 {
 SeriesItem previous = GetMonitor().e(i - 1);
@@ -24,10 +24,10 @@ if (header == null)
 {
 continue;
 }
-start += bh ? header.dy() : header.FirstColumn();
+start += bh ? header.FirstRow() : header.FirstColumn();
 string address = bh
 ? source.GetCellByBounds(start + i, header.FirstColumn(), start + i, header.GetColumnEnd()).SheetQualifiedRange()
-: source.GetCellByBounds(header.dy(), start + i, header.GetRowStart(), start + i).SheetQualifiedRange();
+: source.GetCellByBounds(header.FirstRow(), start + i, header.GetRowStart(), start + i).SheetQualifiedRange();
 item.en(Module.Decode("", 7) + address);
 }
 }
@@ -64,7 +64,7 @@ if (range == null)
 throw new ArgumentNullException(Module.Decode("", 4));
 }
 string kindName = ChartKindNames.a(kind);
-int needed = bh ? range.GetRowStart() - range.dy() + 1 : range.GetColumnEnd() - range.FirstColumn() + 1;
+int needed = bh ? range.GetRowStart() - range.FirstRow() + 1 : range.GetColumnEnd() - range.FirstColumn() + 1;
 if (needed < 2 && kindName == Module.Decode("", 4))
 {
 return false;
@@ -111,7 +111,7 @@ public bool IsSmoothed()
 {
 return GetLeadInfo().@as();
 }
-bool ISheetSettings.AsSmoothed()
+bool ISheetSettings.AutoFit()
 {
 return IsSmoothed();
 }
@@ -120,7 +120,7 @@ public void SetSmoothed(bool value)
 {
 GetLeadInfo().r(value);
 }
-void ISheetSettings.ApplySmoothed(bool value)
+void ISheetSettings.AutoFit(bool value)
 {
 SetSmoothed(value);
 }
@@ -159,7 +159,7 @@ bny.c().a(Alignment2.j);
 }
 return bny;
 }
-ChartFrameCore ISheetSettings.AsDataLabels()
+ChartFrameCore ISheetSettings.Frame()
 {
 return GetDataLabels();
 }
@@ -187,7 +187,7 @@ public string GetDataSourceName()
 {
 return GetData().Name();
 }
-string ISheetSettings.AsDataSourceName()
+string ISheetSettings.Name()
 {
 return GetDataSourceName();
 }
@@ -196,7 +196,7 @@ public void SetDataSourceName(string value)
 {
 b8.Name(value);
 }
-void ISheetSettings.ApplyDataSourceName(string value)
+void ISheetSettings.Name(string value)
 {
 SetDataSourceName(value);
 }
@@ -209,7 +209,7 @@ aq();
 }
 return b8;
 }
-IStyleSheet ISheetSettings.AsData()
+IStyleSheet ISheetSettings.StyleSheet()
 {
 return GetData();
 }
@@ -224,7 +224,7 @@ public RecordKind GetKind()
 ap();
 return bnz;
 }
-RecordKind ISheetSettings.AsKind()
+RecordKind ISheetSettings.Kind()
 {
 return GetKind();
 }
@@ -233,7 +233,7 @@ public void SetKind2(RecordKind value)
 {
 b(value, false);
 }
-void ISheetSettings.ApplyKind(RecordKind value)
+void ISheetSettings.Kind(RecordKind value)
 {
 SetKind2(value);
 }
@@ -246,7 +246,7 @@ bn = ao();
 }
 return bn;
 }
-CellRange ISheetSettings.AsContainer()
+CellRange ISheetSettings.DataRange()
 {
 return GetContainer();
 }
@@ -260,7 +260,7 @@ bn = value;
 b(kind);
 }
 }
-void ISheetSettings.ApplyContainer(CellRange value)
+void ISheetSettings.DataRange(CellRange value)
 {
 SetContainer(value);
 }
@@ -269,7 +269,7 @@ public ChartLegend GetLegend()
 {
 return boa;
 }
-ChartLegend ISheetSettings.AsLegend()
+ChartLegend ISheetSettings.Legend()
 {
 return GetLegend();
 }
@@ -290,7 +290,7 @@ public int GetPointCount()
 {
 return GetLeadInfo().ey();
 }
-int ISheetSettings.AsPointCount()
+int ISheetSettings.StartIndex()
 {
 return GetPointCount();
 }
@@ -299,7 +299,7 @@ public void SetPointCount(int value)
 {
 GetLeadInfo().b(value);
 }
-void ISheetSettings.ApplyPointCount(int value)
+void ISheetSettings.StartIndex(int value)
 {
 SetPointCount(value);
 }
@@ -318,7 +318,7 @@ public PageOrientation GetPalette()
 {
 return bl.b();
 }
-PageOrientation ISheetSettings.AsPalette()
+PageOrientation ISheetSettings.Orientation()
 {
 return GetPalette();
 }
@@ -332,7 +332,7 @@ public int GetSeriesIndex()
 {
 return GetLeadInfo().a7();
 }
-int ISheetSettings.AsSeriesIndex()
+int ISheetSettings.Gap()
 {
 return GetSeriesIndex();
 }
@@ -341,7 +341,7 @@ public void SetSeriesIndex(int value)
 {
 GetLeadInfo().v(value);
 }
-void ISheetSettings.ApplySeriesIndex(int value)
+void ISheetSettings.Gap(int value)
 {
 SetSeriesIndex(value);
 }
@@ -358,7 +358,7 @@ bu = new AxisModel(h7(), (object)this, false);
 }
 return bu;
 }
-AxisModel ISheetSettings.AsTitleBox()
+AxisModel ISheetSettings.Axis()
 {
 return GetTitleBox();
 }
@@ -372,7 +372,7 @@ public int GetSeriesValue()
 {
 return GetLeadInfo().ay();
 }
-int ISheetSettings.AsSeriesValue()
+int ISheetSettings.Depth()
 {
 return GetSeriesValue();
 }
@@ -381,7 +381,7 @@ public void SetSeriesValue(int value)
 {
 GetLeadInfo().e(value);
 }
-void ISheetSettings.ApplySeriesValue(int value)
+void ISheetSettings.Overlap(int value)
 {
 SetSeriesValue(value);
 }
@@ -403,7 +403,7 @@ public bool IsActive()
 {
 return bd;
 }
-bool ISheetSettings.AsActive()
+bool ISheetSettings.Stacked()
 {
 return IsActive();
 }
@@ -421,7 +421,7 @@ throw new NotSupportedException(Module.Decode("", 7));
 bd = value;
 boa = value ? new ChartLegend(h7(), (object)this) : null;
 }
-void ISheetSettings.ApplyActive(bool value)
+void ISheetSettings.Stacked(bool value)
 {
 SetActive(value);
 }
@@ -435,7 +435,7 @@ public bool IsHighlighted()
 {
 return be;
 }
-bool ISheetSettings.AsHighlighted()
+bool ISheetSettings.Rotated()
 {
 return IsHighlighted();
 }
@@ -448,7 +448,7 @@ be = value;
 bw = value ? new ChartShadow(h7(), this) : null;
 }
 }
-void ISheetSettings.ApplyHighlighted(bool value)
+void ISheetSettings.Rotated(bool value)
 {
 SetHighlighted(value);
 }
@@ -457,7 +457,7 @@ public bool HasGrid()
 {
 return b0 != null;
 }
-bool ISheetSettings.AsGrid()
+bool ISheetSettings.Varied()
 {
 return HasGrid();
 }
@@ -469,7 +469,7 @@ if (value != HasGrid())
 b0 = value ? new ChartGrid(h7(), (object)this, GetKind()) : null;
 }
 }
-void ISheetSettings.ApplyGrid(bool value)
+void ISheetSettings.Varied(bool value)
 {
 SetGrid(value);
 }
@@ -483,7 +483,7 @@ public double GetScale()
 {
 return bq;
 }
-double ISheetSettings.AsScale()
+double ISheetSettings.Ratio()
 {
 return GetScale();
 }
@@ -492,7 +492,7 @@ public void SetScale(double value)
 {
 bq = value;
 }
-void ISheetSettings.ApplyScale(double value)
+void ISheetSettings.Ratio(double value)
 {
 SetScale(value);
 }
@@ -501,7 +501,7 @@ public int GetSeriesSize()
 {
 return GetLeadInfo().az();
 }
-int ISheetSettings.AsSeriesSize()
+int ISheetSettings.Elevation()
 {
 return GetSeriesSize();
 }
@@ -510,7 +510,7 @@ public void SetSeriesSize(int value)
 {
 GetLeadInfo().l(value);
 }
-void ISheetSettings.ApplySeriesSize(int value)
+void ISheetSettings.Elevation(int value)
 {
 SetSeriesSize(value);
 }
@@ -691,7 +691,7 @@ public bool IsFrozen2()
 {
 return bh;
 }
-bool ISheetSettings.AsFrozen()
+bool ISheetSettings.Plotted()
 {
 return IsFrozen2();
 }
@@ -713,7 +713,7 @@ if (count != 0)
 ai();
 }
 }
-void ISheetSettings.ApplyFrozen(bool value)
+void ISheetSettings.Plotted(bool value)
 {
 SetFrozen(value);
 }
@@ -742,7 +742,7 @@ public ChartShadow GetShadow()
 {
 return bw;
 }
-ChartShadow ISheetSettings.AsShadow()
+ChartShadow ISheetSettings.Shadow()
 {
 return GetShadow();
 }

@@ -42,12 +42,12 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return Transceiver;
     }
 
-    BackgroundNode ISheetSettings.AsTransceiver()
+    BackgroundNode ISheetSettings.Background()
     {
         return this.GetTransceiver();
     }
 
-    public override PageSetup GetBaseTransceiver()
+    public override PageSetup GetGridModel()
     {
         return Transceiver;
     }
@@ -57,7 +57,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.FirstSeries().au();
     }
 
-    int ISheetSettings.AsSignalLevel()
+    int ISheetSettings.Rotation()
     {
         return this.GetSignalLevel();
     }
@@ -67,7 +67,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         this.FirstSeries().n(value);
     }
 
-    void ISheetSettings.n(int value)
+    void ISheetSettings.Rotation(int value)
     {
         this.SetSignalLevel(value);
     }
@@ -77,7 +77,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return Grid;
     }
 
-    ChartFrameCore ISheetSettings.AsSession()
+    ChartFrameCore ISheetSettings.PlotFrame()
     {
         return this.GetSession();
     }
@@ -92,8 +92,8 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         if (Antenna == null)
         {
             Antenna = RecordFactory2.Create(RecordKind2.bc) as IntervalRecord;
-            Antenna.Version((ushort)2);
-            Antenna.Kind((ushort)2);
+            Antenna.Version = (ushort)2;
+            Antenna.Kind = (ushort)2;
         }
         return Antenna;
     }
@@ -110,7 +110,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.RadarGate.i();
     }
 
-    bool ISheetSettings.AsLockEngaged()
+    bool ISheetSettings.Perspective()
     {
         return this.IsLockEngaged();
     }
@@ -120,7 +120,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         this.RadarGate.b(value);
     }
 
-    void ISheetSettings.n(bool value)
+    void ISheetSettings.Perspective(bool value)
     {
         this.SetLockEngaged(value);
     }
@@ -152,7 +152,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return ActiveUnit.Binder();
     }
 
-    Counter ISheetSettings.AsScanner()
+    Counter ISheetSettings.Counts()
     {
         return this.GetScanner();
     }
@@ -162,7 +162,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return ActiveUnit.GetOwnerProxy();
     }
 
-    IChartSettings ISheetSettings.AsActiveConfig()
+    IChartSettings ISheetSettings.PrimarySettings()
     {
         return this.GetActiveConfig();
     }
@@ -179,7 +179,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.FirstSeries().eg();
     }
 
-    bool ISheetSettings.AsSignalEnabled()
+    bool ISheetSettings.RightAngles()
     {
         return this.IsSignalEnabled();
     }
@@ -189,7 +189,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         this.FirstSeries().b(value);
     }
 
-    void ISheetSettings.q(bool value)
+    void ISheetSettings.RightAngles(bool value)
     {
         this.SetSignalEnabled(value);
     }
@@ -199,7 +199,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.FirstSeries().dn();
     }
 
-    int ISheetSettings.AsStepCount()
+    int ISheetSettings.HeightPercent()
     {
         return this.GetStepCount();
     }
@@ -209,7 +209,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         this.FirstSeries().k(value);
     }
 
-    void ISheetSettings.q(int value)
+    void ISheetSettings.HeightPercent(int value)
     {
         this.SetStepCount(value);
     }
@@ -249,7 +249,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return PairedUnit.GetOwnerProxy();
     }
 
-    IChartSettings ISheetSettings.AsPairedConfig()
+    IChartSettings ISheetSettings.SecondarySettings()
     {
         return this.GetPairedConfig();
     }
@@ -269,7 +269,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return Monitor;
     }
 
-    SeriesCollection ISheetSettings.AsMonitor()
+    SeriesCollection ISheetSettings.Series()
     {
         return this.GetMonitor();
     }
@@ -291,7 +291,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return true;
     }
 
-    bool ISheetSettings.AsNotDisabled()
+    bool ISheetSettings.Smooth()
     {
         return this.IsNotDisabled();
     }
@@ -302,7 +302,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
             this.RadarGate.c(!value);
     }
 
-    void ISheetSettings.ApplyEnabledFlag(bool value)
+    void ISheetSettings.Smooth(bool value)
     {
         this.SetEnabledFlag(value);
     }
@@ -378,7 +378,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.FirstSeries().cj();
     }
 
-    bool ISheetSettings.AsCached()
+    bool ISheetSettings.Wireframe()
     {
         return this.IsCached();
     }
@@ -388,7 +388,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         this.FirstSeries().q(value);
     }
 
-    void ISheetSettings.ApplyCached(bool value)
+    void ISheetSettings.Wireframe(bool value)
     {
         this.SetCached(value);
     }
@@ -398,7 +398,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return PrimaryRange;
     }
 
-    double ISheetSettings.AsPrimaryRange()
+    double ISheetSettings.Zoom()
     {
         return this.GetPrimaryRange();
     }
@@ -408,7 +408,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         PrimaryRange = value;
     }
 
-    void ISheetSettings.ApplyPrimaryRange(double value)
+    void ISheetSettings.Zoom(double value)
     {
         this.SetPrimaryRange(value);
     }
@@ -418,7 +418,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return this.SecondaryRange;
     }
 
-    double ISheetSettings.AsSecondaryRange()
+    double ISheetSettings.Tilt()
     {
         return this.GetSecondaryRange();
     }
@@ -433,7 +433,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
         return TertiaryRange;
     }
 
-    double ISheetSettings.AsTertiaryRange()
+    double ISheetSettings.Spin()
     {
         return this.GetTertiaryRange();
     }

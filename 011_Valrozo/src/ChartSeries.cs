@@ -31,7 +31,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 		}
 	}
 
-	public override void WriteBody(ItemCollection2 items)
+	public void WriteBody(ItemCollection2 items)
 	{
 		if (items == null)
 		{
@@ -454,7 +454,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 		}
 	}
 
-	internal override void DrawSeries(int left, int top, Rectangle bounds, int level, Rectangle clip)
+	internal override void DrawOverlay(int left, int top, Rectangle bounds, int level, Rectangle clip)
 	{
 		Monitor.LayoutAll(left, top, bounds, level, clip);
 	}
@@ -465,7 +465,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 		((AxisCore)GetActiveConfig()).SetColorMode(ColorMode.Both);
 	}
 
-	public override void ReadFrom(int[] values)
+	public override void InsertIndexes(int[] values)
 	{
 		if (Monitor != null)
 		{

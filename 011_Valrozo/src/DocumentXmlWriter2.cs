@@ -478,7 +478,7 @@ internal class DocumentXmlWriter2
         writer.WriteEndElement();
         XmlBoolWriter boolWriter = new XmlBoolWriter(chart.GetDocument());
         boolWriter.WriteOptions(writer, chart.GetTransceiver(), new DefaultStringResources());
-        boolWriter.WritePart(writer, chart.GetBaseTransceiver());
+        boolWriter.WritePart(writer, chart.GetGridModel());
         writer.WriteStartElement("");
         writer.WriteAttributeString("", "", relationId);
         writer.WriteEndElement();

@@ -111,6 +111,19 @@ internal class EventSink : ProxyWrapper, IValueConverter
 		this.record.SetVisible(false);
 	}
 
+	public void SetKey(CellStyleKey value)
+	{
+		this.a(value);
+	}
+
+	/// <summary>Sets the foreground colour to a palette index; the format stops being automatic.</summary>
+	public void a(Alignment2 index)
+	{
+		this.record.SetBackIndex(index);
+		this.record.SetVisible(false);
+		this.Bind();
+	}
+
 	/// <summary>The foreground colour.</summary>
 	public ColorValue n()
 	{

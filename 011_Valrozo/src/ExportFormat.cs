@@ -1,9 +1,9 @@
 /// <summary>
-/// Values 0 to 2 by position.
+/// The directions error bars are drawn in, by position; the XML writer writes the lower-case names.
 /// </summary>
 internal enum ExportFormat
 {
-	Format0,
-	Format1,
-	Format2
+	Both,
+	Plus,
+	Minus
 }

@@ -1,8 +1,8 @@
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Accessors pair by name. Some members, such as StartIndex, Overlap, Stacked and Rotated, have
-/// only a setter here, and Frame, Legend, Axis and Series have only a getter.
+/// Accessors pair by name; Depth and Overlap are the getter and setter of one value. Frame, Legend, Axis and Series have
+/// only a getter.
 /// </summary>
 internal interface ISheetSettings : IWorksheetPart2
 {
@@ -40,6 +40,9 @@ internal interface ISheetSettings : IWorksheetPart2
 	ChartLegend Legend();
 
 	[SpecialName]
+	int StartIndex();
+
+	[SpecialName]
 	void StartIndex(int value);
 
 	[SpecialName]
@@ -64,7 +67,13 @@ internal interface ISheetSettings : IWorksheetPart2
 	void Overlap(int value);
 
 	[SpecialName]
+	bool Stacked();
+
+	[SpecialName]
 	void Stacked(bool value);
+
+	[SpecialName]
+	bool Rotated();
 
 	[SpecialName]
 	void Rotated(bool value);
@@ -118,6 +127,9 @@ internal interface ISheetSettings : IWorksheetPart2
 	Counter Counts();
 
 	[SpecialName]
+	PageRenderer AsPrimaryProfile();
+
+	[SpecialName]
 	IChartSettings PrimarySettings();
 
 	[SpecialName]
@@ -133,6 +145,9 @@ internal interface ISheetSettings : IWorksheetPart2
 	void HeightPercent(int value);
 
 	[SpecialName]
+	PageRenderer AsSecondaryProfile();
+
+	[SpecialName]
 	IChartSettings SecondarySettings();
 
 	[SpecialName]
@@ -143,6 +158,9 @@ internal interface ISheetSettings : IWorksheetPart2
 
 	[SpecialName]
 	void Smooth(bool value);
+
+	[SpecialName]
+	AxisModel AsResultCache();
 
 	[SpecialName]
 	bool Wireframe();

@@ -160,6 +160,18 @@ class ItemTable : ProxyWrapper, IIndexable
 		return result;
 	}
 
+	public ItemEntry Item(Int32 index) {
+		return this[index];
+	}
+
+	public ItemEntry a(Int32 index) {
+		return this[index];
+	}
+
+	public void e(Int32 index) {
+		this.RemoveAt(index);
+	}
+
 	public ItemEntry this[Int32 index] {
 		get {
 			if (!this.series.IsAttached() && index >= this.GetOwnerProxy())

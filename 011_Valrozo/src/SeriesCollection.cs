@@ -421,14 +421,14 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
             throw new ArgumentNullException(Module.Decode("$?;9", 2));
 
         RecordBase2 current = (RecordBase2) A_0[A_1];
-        if (current.ek() != aey.bq)
+        if (current.ek() != RecordKind2.AxisGroup)
             throw new ArgumentOutOfRangeException(Module.Decode("$?;9", 2));
 
         int length = ((UShortField2) current).Value;
         A_1++;
         current = (RecordBase2) A_0[A_1];
 
-        while ((current.ek() == RecordKind2.Dirty) || (current.ek() == RecordKind2.Locked) || (current.ek() == aey.g))
+        while ((current.ek() == RecordKind2.Dirty) || (current.ek() == RecordKind2.Locked) || (current.ek() == RecordKind2.g))
         {
             CellAddress address = (CellAddress) current;
             A_1++;
@@ -635,6 +635,18 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
     public SeriesItem d(RecordKind A_0)
     {
         return this.AddData(A_0);
+    }
+
+    /// <summary>The object the collection belongs to.</summary>
+    internal object ex()
+    {
+        return this.GetTag();
+    }
+
+    /// <summary>Writes the data labels of the series.</summary>
+    public void WriteData(ItemCollection2 A_0)
+    {
+        this.WriteDetails(A_0);
     }
 
     public SeriesItem e(int A_0)

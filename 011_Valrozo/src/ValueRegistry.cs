@@ -32,5 +32,10 @@ internal class ValueRegistry
 
 		return "";
 	}
+
+	internal string a(int value)
+	{
+		return FindKey(value);
+	}
 }
 #endregion

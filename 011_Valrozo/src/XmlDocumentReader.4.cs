@@ -227,7 +227,7 @@ internal partial class XmlDocumentReader {
             } else if (name == Module.Decode("", 11)) {
                 this.ReadDoubleAttributes(reader, (IChartOptions)series.GetTransceiver());
             } else if (name == Module.Decode("", 11)) {
-                this.ReadProperties(reader, series.GetBaseTransceiver());
+                this.ReadProperties(reader, series.GetGridModel());
             } else if (name == Module.Decode("", 11)) {
                 this.ReadNamedItem(reader, series);
             } else if (name == Module.Decode("", 11)) {
