@@ -10,7 +10,17 @@ internal class FilterState {
     {
         this.flag = value;
     }
-    public string Text { get; set; }
+    private string text;
+
+    public string Text()
+    {
+        return this.text;
+    }
+
+    public void Text(string value)
+    {
+        this.text = value;
+    }
     public FilterState() {
     }
 }
@@ -731,7 +741,17 @@ internal class OrderRecord {
     }
 }
 internal class NoteRecord {
-    public string Text { get; set; }
+    private string text;
+
+    public string Text()
+    {
+        return this.text;
+    }
+
+    public void SetText(string value)
+    {
+        this.text = value;
+    }
     private OrderKind? created;
 
     public OrderKind? Created()
@@ -745,6 +765,11 @@ internal class NoteRecord {
     }
     public NoteRecord() {
     }
+
+    /// <summary>The writer's spellings: a(OrderKind?) sets the extension mode, a(string) the data.</summary>
+    public void a(OrderKind? value) { SetCreated(value); }
+
+    public void a(string value) { SetText(value); }
 }
 internal class ContainerRecord {
     private OrderKind? updated;
@@ -793,4 +818,9 @@ internal class ContainerRecord {
     }
     public ContainerRecord() {
     }
+
+    /// <summary>The writer's spellings: a(OrderKind?) sets the extension mode, a(NoteRecord) the id map.</summary>
+    public void a(OrderKind? value) { SetUpdated(value); }
+
+    public void a(NoteRecord value) { SetNote(value); }
 }
