@@ -55,11 +55,11 @@ internal class ChartCollection : ObservableList, IChartCollection
 		{
 			throw new ArgumentNullException(Module.Decode("2?;g;Jl;gd=|LuS4FqO*\u007f4", 11));
 		}
-		if (A_0.d() == null || A_0.d().Length == 0)
+		if (((IWorksheetPart2)A_0).Name() == null || ((IWorksheetPart2)A_0).Name().Length == 0)
 		{
-			((IWorksheetPart2)A_0).e(ObservableList.NextUniqueName(base.List, Module.Decode("2?;g;Jl;gd=|LuS4FqO*\u007f4", 11)));
+			((IWorksheetPart2)A_0).Name(ObservableList.NextUniqueName(base.List, Module.Decode("2?;g;Jl;gd=|LuS4FqO*\u007f4", 11)));
 		}
-		this.chartsByName.Add(A_0.d(), A_0);
+		this.chartsByName.Add(((IWorksheetPart2)A_0).Name(), A_0);
 		ChartSeries chart = A_0 as ChartSeries;
 		chart.at(base.Count);
 		chart.el(new ChangeHandler(this.OnNameChanged));

@@ -73,7 +73,7 @@ internal class ChartPartWriter : ElementSerializer
         lo_XmlWriter.Flush();
         lo_ChartWriter.Flush();
         string lo_SafeUri = InteropHelpers.TrimFirstCharacter(lo_ChartUri);
-        lo_Book.Storage.b(lo_SafeUri, lo_ChartContent, true, FileAttributes.Archive);
+        lo_Book.Storage.AddOrReplaceEntry(lo_SafeUri, lo_ChartContent, true, FileAttributes.Archive);
         string lo_DrawingUri = A_0.CommentRelations().c();
         A_0.CommentRelations().a(lo_DrawingUri, new Descriptor(lo_ChartUri, ChartPathFormat));
         lo_Book.ResourcePaths[lo_ChartUri] = ChartPathFormat;

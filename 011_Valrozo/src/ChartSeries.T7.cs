@@ -840,6 +840,18 @@ internal partial class ChartSeries
 		return kind >= ChartKinds.ColumnClustered && kind < ChartKinds.Combination;
 	}
 
+	/// <summary>Drops a chart group that no series uses any more; the groups drawn after it move up.</summary>
+	internal void SetBaseBinding(ChartKindNames group)
+	{
+		ListPair pair = this.ActiveUnit.GetTargetProxy();
+		if (group == null || pair == null)
+		{
+			return;
+		}
+		int slot = group.ev();
+		pair.Rebalance(slot, slot, group.GetStore() == pair.PrimaryList());
+	}
+
 	internal void a(ChartGrid grid)
 	{
 		this.b0 = grid;

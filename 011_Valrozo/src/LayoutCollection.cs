@@ -147,6 +147,16 @@ internal class LayoutCollection : ObservableList, IElementList
 		}
 	}
 
+	public ParameterItem a(int L_0)
+	{
+		return this[L_0];
+	}
+
+	public ParameterItem ItemAt(int L_0)
+	{
+		return this[L_0];
+	}
+
 	public ParameterItem this[int L_0]
 	{
 		get

@@ -299,7 +299,7 @@ internal class ReportRenderer
         stringFormat.LineAlignment = GetVerticalAlignment(format);
         stringFormat.Trimming = StringTrimming.None;
 
-        var text = range.bz();
+        var text = range.GetValueText();
         text = StackText(text, format.Order());
         var font = layout.GetFont();
 
@@ -475,9 +475,9 @@ internal class ReportRenderer
         GetAdjacentSides(side, out var first, out var second);
 
         int startX = dx, endX = dx, startY = dy, endY = dy;
-        var row = range.dy();
+        var row = range.FirstRow();
         var column = range.FirstColumn();
-        var sheet = range.ed();
+        var sheet = range.GetWorksheet();
 
         ComputeJoin(sheet, row, column, -dx, -dy, ref startX, ref startY, false, borders, second, first, true);
         ComputeJoin(sheet, row, column, -dx, -dy, ref endX, ref endY, false, borders, first, second, false);
@@ -532,12 +532,12 @@ internal class ReportRenderer
         GetAdjacentSides(side, out var first, out var second);
 
         int startX = dx, endX = dx, startY = dy, endY = dy;
-        var row = range.dy() + dy;
+        var row = range.FirstRow() + dy;
         var column = range.FirstColumn() + dx;
-        var neighbour = range.ed().GetRangeByPoint(row, column).Format();
+        var neighbour = range.GetWorksheet().GetRangeByPoint(row, column).Format();
 
-        ComputeJoin(range.ed(), row, column, dx, dy, ref startX, ref startY, true, neighbour, second, first, true);
-        ComputeJoin(range.ed(), row, column, dx, dy, ref endX, ref endY, true, neighbour, first, second, false);
+        ComputeJoin(range.GetWorksheet(), row, column, dx, dy, ref startX, ref startY, true, neighbour, second, first, true);
+        ComputeJoin(range.GetWorksheet(), row, column, dx, dy, ref endX, ref endY, true, neighbour, first, second, false);
 
         g.DrawLine(pen, x1 + startX, y1 + startY, x2 + endX, y2 + endY);
     }
@@ -554,7 +554,7 @@ internal class ReportRenderer
 
         var matrix = new Matrix();
         var angle = ToRotationAngle(format.Order());
-        var size = range.ed().a(range, false, true);
+        var size = range.GetWorksheet().a(range, false, true);
 
         double a = bounds.X, b = bounds.Y;
 
@@ -584,7 +584,7 @@ internal class ReportRenderer
     /// </summary>
     private Rectangle GetTextBounds(CellRange range, Rectangle bounds, GridAxis columns, int firstColumn, BoundStub neighbour)
     {
-        if (range.HasUnsetCells() || range.ee())
+        if (range.HasUnsetCells() || range.IsHidden())
         {
             return bounds;
         }
@@ -594,10 +594,10 @@ internal class ReportRenderer
             return bounds;
         }
 
-        var row = range.dy();
+        var row = range.FirstRow();
         var start = range.FirstColumn();
         var column = start;
-        var sheet = range.ed();
+        var sheet = range.GetWorksheet();
         var lastColumn = sheet.hz().aw();
         var size = sheet.a(range, false, false);
         var width = columns.b(start);
@@ -735,7 +735,7 @@ internal class ReportRenderer
                         return StringAlign.Near;
                     }
 
-                    var document = range.ed().hl();
+                    var document = range.GetWorksheet().hl();
                     var entry = document.fj().a(format.Level());
 
                     return entry.GetValue(range.GetAverageValue()) == Level.Text ? StringAlign.Near : StringAlign.Far;

@@ -311,7 +311,7 @@ internal class ShapeCollection : ContainerNode, IDocumentCollection2
 	[SpecialName]
 	public override RecordKind2 CreateHeader()
 	{
-		return RecordKind2.ShapeGroup;
+		return RecordKind2.Code236;
 	}
 
 	[SpecialName]

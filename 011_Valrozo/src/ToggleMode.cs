@@ -7,4 +7,7 @@ internal enum ToggleMode
 	Mode1,
 	Off = Mode0,
 	On = Mode1,
+	// The image kinds of the sheet renderer: a bitmap, or a metafile (EMF).
+	Bitmap = Mode0,
+	Metafile = Mode1,
 }

@@ -1,0 +1,4 @@
+/// <summary>A chart's collection of series (<see cref="SeriesCollection"/>); nothing reads a member through it.</summary>
+internal interface ISeriesCollection
+{
+}
