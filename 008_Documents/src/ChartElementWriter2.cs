@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal class ChartElementWriter2 : CompositeSchemaElement {
+internal partial class ChartElementWriter2 : CompositeSchemaElement {
     public ChartElementWriter2() {
     }
 

@@ -195,10 +195,10 @@ internal partial class ChartSerializer
                     }
                     break;
                 case "yVal":
-                    series.YValues = new Valrozo.Documents.Drawing.Charts.NumberDataSource();
-                    // YValues is cast to NumberDataSource because the property's declared type is
-                    // wider. The object was created just above, so the cast always holds.
-                    ReadNumberDataSource((YValuesElement)node, (Valrozo.Documents.Drawing.Charts.NumberDataSource)series.YValues);
+                    Valrozo.Documents.Drawing.Charts.NumberDataSource yValues = new Valrozo.Documents.Drawing.Charts.NumberDataSource();
+                    ReadNumberDataSource((YValuesElement)node, yValues);
+                    // As for the scatter series, only the reference formula is stored for the Y values.
+                    series.YValues = yValues.NumberReference.Formula;
                     break;
                 case "bubbleSize":
                     series.BubbleSize = new Valrozo.Documents.Drawing.Charts.NumberDataSource();

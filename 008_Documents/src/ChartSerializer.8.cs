@@ -3,6 +3,9 @@ using System;
 using System.Collections.Generic;
 using Valrozo.Documents.Drawing;
 using Valrozo.Documents.Drawing.Charts;
+using Marker = Valrozo.Documents.Drawing.Charts.Marker;
+using PageMargins = Valrozo.Documents.Drawing.Charts.PageMargins;
+using PageSetup = Valrozo.Documents.Drawing.Charts.PageSetup;
 
 internal partial class ChartSerializer
 {

@@ -2,7 +2,7 @@
 /// The chart element (ChartReference, namespace 11); its accessors carry the
 /// converters' names.
 /// </summary>
-internal class DataElement : ContainerElement
+internal class DataElement : ChartBase
 {
     private static readonly string[] attributeNames = { "id" };
     private static readonly byte[] attributeNamespaces = { 19 };

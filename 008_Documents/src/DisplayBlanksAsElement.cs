@@ -45,6 +45,10 @@ internal class DisplayBlanksAsElement : ContainerElement {
         c7()[0] = A_0;
     }
 
+    public void SetVal(EnumConverter<EmptyCellMode> A_0) {
+        Val(A_0);
+    }
+
     private static byte[] attributeTypeCodes = new byte[1];
     private static string[] attributeNames = new string[] { "val" };
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a single optional name string.
 /// </summary>
-internal class NameContainer
+internal partial class NameContainer
 {
     public string Name { get; set; }
 

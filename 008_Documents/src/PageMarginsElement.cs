@@ -1,4 +1,4 @@
-internal class PageMarginsElement : ContainerElement {
+internal partial class PageMarginsElement : ContainerElement {
     internal override ChildElement CreateChild(byte A_0, string A_1) {
         // All six margin attributes use code 0 and parse as DoubleValue2. Other names go to the
         // base class.

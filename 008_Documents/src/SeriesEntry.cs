@@ -16,4 +16,15 @@ internal class SeriesEntry
     }
 
     public uint? Index { get; set; }
+
+    /// <summary>The index under the pivot-source serializer's name (c:fmtId).</summary>
+    public uint? FormatId()
+    {
+        return this.Index;
+    }
+
+    public void SetFormatId(uint? value)
+    {
+        this.Index = value;
+    }
 }

@@ -6,4 +6,15 @@ using Valrozo.Documents.Drawing.Charts;
 internal class StringPointContainer
 {
     public StringPoint Point { get; set; }
+
+    /// <summary>The point under the serializer's letter.</summary>
+    public StringPoint a()
+    {
+        return this.Point;
+    }
+
+    public void a(StringPoint value)
+    {
+        this.Point = value;
+    }
 }

@@ -1,0 +1,68 @@
+/// <summary>
+/// The dispUnitsLbl element (DisplayUnitsLabel, namespace 11); its accessors carry the
+/// converters' names.
+/// </summary>
+internal class DisplayUnitsLabelParent : CompositeSchemaElement
+{
+    private static readonly string[] childNames = { "layout", "tx", "spPr", "txPr" };
+    private static readonly byte[] childNamespaces = { 11, 11, 11, 11 };
+
+    public DisplayUnitsLabelParent()
+    {
+    }
+
+    public DisplayUnitsLabelParent(params XmlNode[] children)
+        : base(children)
+    {
+    }
+
+    public DisplayUnitsLabelParent(System.Collections.Generic.IEnumerable<XmlNode> children)
+        : base(children)
+    {
+    }
+
+    public DisplayUnitsLabelParent(string outerXml)
+        : base(outerXml)
+    {
+    }
+
+    public override string ElementName
+    {
+        get { return "dispUnitsLbl"; }
+    }
+
+    internal override byte NamespaceId
+    {
+        get { return 11; }
+    }
+
+    internal override string[] ChildNames
+    {
+        get { return childNames; }
+    }
+
+    internal override byte[] ChildKinds
+    {
+        get { return childNamespaces; }
+    }
+
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 11)
+        {
+            switch (localName)
+            {
+                case "layout": return new LayoutElement();
+                case "tx": return new ChartTextElement();
+                case "spPr": return new ShapePropertiesElement();
+                case "txPr": return new TextBodyElement2();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
+    public override XmlNode CloneNode(bool deep)
+    {
+        return this.CloneElement<DisplayUnitsLabelParent>(deep);
+    }
+}
