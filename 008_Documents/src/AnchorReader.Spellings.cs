@@ -87,6 +87,9 @@ internal partial class AnchorReader
 
 	internal static void WriteAnchorBase(Valrozo.Documents.Spreadsheets.Anchor instance, IOneCellAnchorElement element, ExcelWritingContext context) => Serialize(instance, element, context);
 	internal static void WriteAnchorBase(Valrozo.Documents.Spreadsheets.Anchor instance, ITwoCellAnchorElement element, ExcelWritingContext context) => Serialize(instance, element, context);
+	// The anchors pass themselves: their own overloads write the markers before the shared content.
+	internal static void WriteAnchorBase(Valrozo.Documents.Spreadsheets.OneCellAnchor instance, IOneCellAnchorElement element, ExcelWritingContext context) => Serialize(instance, element, context);
+	internal static void WriteAnchorBase(Valrozo.Documents.Spreadsheets.TwoCellAnchor instance, ITwoCellAnchorElement element, ExcelWritingContext context) => Serialize(instance, element, context);
 	internal static void WriteDrawing(Valrozo.Documents.Spreadsheets.PictureShape instance, PictureShapeXml picture, ExcelWritingContext context) => Serialize(instance, picture, context);
 	internal static void WriteDrawing(Valrozo.Documents.Spreadsheets.Shape instance, ShapeXml element, WriteContext context) => Serialize(instance, element, context);
 }
