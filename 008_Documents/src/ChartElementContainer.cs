@@ -105,7 +105,7 @@ internal class ChartElementContainer : CompositeSchemaElement
     /// <summary>Sets the ser child.</summary>
     public void a(PieSeriesElement value)
     {
-        this.SetElement(2, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the ofPieType child.</summary>
@@ -123,7 +123,7 @@ internal class ChartElementContainer : CompositeSchemaElement
     /// <summary>Sets the serLines child.</summary>
     public void a(SeriesLinesElement value)
     {
-        this.SetElement(9, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the varyColors child.</summary>

@@ -83,7 +83,7 @@ internal class LegendElement : CompositeSchemaElement
     /// <summary>Sets the legendEntry child.</summary>
     public void a(LegendEntryNode value)
     {
-        this.SetElement(1, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the legendPos child.</summary>

@@ -72,7 +72,7 @@ internal class Line3DChartElement : CompositeSchemaElement
     /// <summary>Sets the axId child.</summary>
     public void a(AxisIdElement value)
     {
-        this.SetElement(6, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the dLbls child.</summary>
@@ -102,7 +102,7 @@ internal class Line3DChartElement : CompositeSchemaElement
     /// <summary>Sets the ser child.</summary>
     public void a(LineChartSeriesElement value)
     {
-        this.SetElement(2, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the varyColors child.</summary>

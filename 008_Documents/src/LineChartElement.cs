@@ -74,7 +74,7 @@ internal class LineChartElement : CompositeSchemaElement
     /// <summary>Sets the axId child.</summary>
     public void a(AxisIdElement value)
     {
-        this.SetElement(9, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the marker child.</summary>
@@ -110,7 +110,7 @@ internal class LineChartElement : CompositeSchemaElement
     /// <summary>Sets the ser child.</summary>
     public void a(LineChartSeriesElement value)
     {
-        this.SetElement(2, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the smooth child.</summary>

@@ -66,6 +66,6 @@ internal class MultiLevelLevel : CompositeSchemaElement
     /// <summary>Sets the pt child.</summary>
     public void a(StringPointElement value)
     {
-        this.SetElement(0, value);
+        this.AppendChild(value);
     }
 }

@@ -74,7 +74,7 @@ internal class Pie3DChartElement : CompositeSchemaElement
     /// <summary>Sets the ser child.</summary>
     public void a(PieSeriesElement value)
     {
-        this.SetElement(1, value);
+        this.AppendChild(value);
     }
 
     /// <summary>Sets the varyColors child.</summary>
