@@ -46,6 +46,18 @@ internal class AudioSourceType : CompositeSchemaElement
         get { return childNamespaces; }
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "ext": return new Size2DXml();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<AudioSourceType>(deep);

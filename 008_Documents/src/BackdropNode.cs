@@ -55,6 +55,7 @@ internal class BackdropNode : CompositeSchemaElement
                 case "anchor": return new Point3DNode();
                 case "norm": return new Vector3DSource();
                 case "up": return new Vector3DElementXml();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

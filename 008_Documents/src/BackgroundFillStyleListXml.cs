@@ -53,6 +53,11 @@ internal class BackgroundFillStyleListXml : CompositeSchemaElement
             switch (localName)
             {
                 case "gradFill": return new GradientFillElement();
+                case "noFill": return new NoFillElement();
+                case "solidFill": return new SolidFillElement();
+                case "blipFill": return new BlipFillElement();
+                case "pattFill": return new PatternFillElement2();
+                case "grpFill": return new FillStyleElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

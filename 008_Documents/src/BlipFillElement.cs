@@ -83,6 +83,7 @@ internal class BlipFillElement : CompositeSchemaElement
                 case "blip": return new BlipNode();
                 case "srcRect": return new RectangleElement();
                 case "tile": return new TileNode();
+                case "stretch": return new StretchElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

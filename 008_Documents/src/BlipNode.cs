@@ -74,6 +74,21 @@ internal class BlipNode : CompositeSchemaElement
         return base.CreateAttribute(namespaceId, localName);
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "blur": return new BlurNode();
+                case "fillOverlay": return new FillOverlayElement();
+                case "tint": return new NullableIntSink();
+                case "extLst": return new AudioSourceType();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<BlipNode>(deep);

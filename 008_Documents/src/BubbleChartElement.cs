@@ -59,6 +59,7 @@ internal class BubbleChartElement : CompositeSchemaElement
                 case "showNegBubbles": return new BooleanValueNodeI();
                 case "sizeRepresents": return new SizeRepresentsElement();
                 case "axId": return new AxisIdElement();
+                case "bubble3D": return new Bubble3DElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -64,6 +64,7 @@ internal class ChartSpaceElement : CompositeSchemaElement
                 case "txPr": return new TextBodyElement2();
                 case "externalData": return new ExternalDataElement();
                 case "printSettings": return new PrintSettingsElement();
+                case "userShapes": return new ChartBaseNode();
             }
         }
         if (namespaceId == 46)

@@ -91,6 +91,7 @@ internal class ColorSchemeElement : CompositeSchemaElement
                 case "accent6": return new Accent6ColorElement();
                 case "hlink": return new ColorModelSource2();
                 case "folHlink": return new FollowedHyperlinkColorElement();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

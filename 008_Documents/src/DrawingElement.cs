@@ -90,6 +90,9 @@ internal class DrawingElement : CompositeSchemaElement
                 case "effectDag": return new EffectDagElement();
                 case "scene3d": return new Scene3DNode();
                 case "sp3d": return new Shape3DNode();
+                case "noFill": return new NoFillElement();
+                case "grpFill": return new FillStyleElement();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -58,6 +58,7 @@ internal class DrawingXmlElement : CompositeSchemaElement
                 case "graphicFrame": return new GraphicFrameElement();
                 case "cxnSp": return new XmlShapeObjectElement();
                 case "pic": return new PictureShapeXml();
+                case "grpSp": return new DrawingXmlElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -69,6 +69,26 @@ internal abstract class EffectContainerElement : CompositeSchemaElement
         return base.CreateAttribute(namespaceId, localName);
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "blur": return new BlurNode();
+                case "fillOverlay": return new FillOverlayElement();
+                case "glow": return new GlowElement();
+                case "innerShdw": return new InnerShadowTarget();
+                case "outerShdw": return new EffectProperties();
+                case "prstShdw": return new PresetShadowTarget();
+                case "reflection": return new ReflectionNode();
+                case "softEdge": return new SoftEdgeElement();
+                case "tint": return new NullableIntSink();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     /// <summary>Sets type.</summary>
     public void SetContainerType(EnumConverter<TreeLayout> value)
     {

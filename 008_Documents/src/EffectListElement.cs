@@ -57,6 +57,9 @@ internal class EffectListElement : CompositeSchemaElement
                 case "innerShdw": return new InnerShadowTarget();
                 case "outerShdw": return new EffectProperties();
                 case "prstShdw": return new PresetShadowTarget();
+                case "blur": return new BlurNode();
+                case "reflection": return new ReflectionNode();
+                case "softEdge": return new SoftEdgeElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

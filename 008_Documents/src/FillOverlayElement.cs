@@ -83,6 +83,8 @@ internal class FillOverlayElement : CompositeSchemaElement
                 case "gradFill": return new GradientFillElement();
                 case "blipFill": return new BlipFillElement();
                 case "pattFill": return new PatternFillElement2();
+                case "noFill": return new NoFillElement();
+                case "grpFill": return new FillStyleElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

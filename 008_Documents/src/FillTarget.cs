@@ -69,6 +69,19 @@ internal abstract class FillTarget : CompositeSchemaElement
         return base.CreateAttribute(namespaceId, localName);
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "snd": return new EffectList2();
+                case "extLst": return new AudioSourceType();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     /// <summary>Sets id.</summary>
     public void c(StringValue value)
     {

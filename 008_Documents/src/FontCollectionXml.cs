@@ -51,6 +51,7 @@ internal abstract class FontCollectionXml : CompositeSchemaElement
                 case "ea": return new EastAsianFontElement();
                 case "cs": return new ComplexScriptFontElement();
                 case "font": return new SupplementalFontElement();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -81,6 +81,7 @@ internal class FontSchemeXml : CompositeSchemaElement
             {
                 case "majorFont": return new MajorFontXml();
                 case "minorFont": return new MinorFontXml();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -53,6 +53,7 @@ internal class FormatReferenceElement : CompositeSchemaElement
             switch (localName)
             {
                 case "fmtId": return new FormatIdElement();
+                case "name": return new FormatReferenceValue();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

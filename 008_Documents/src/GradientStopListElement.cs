@@ -46,6 +46,18 @@ internal class GradientStopListElement : CompositeSchemaElement
         get { return childNamespaces; }
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "gs": return new GradientStopXml();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<GradientStopListElement>(deep);

@@ -73,6 +73,23 @@ internal class GradientStopXml : CompositeSchemaElement
         return base.CreateAttribute(namespaceId, localName);
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "scrgbClr": return new PercentageColorXml();
+                case "srgbClr": return new HexColorXml();
+                case "hslClr": return new HslColorElement();
+                case "sysClr": return new SystemColorElement();
+                case "schemeClr": return new SchemeColorNode();
+                case "prstClr": return new PresetColorSource();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<GradientStopXml>(deep);

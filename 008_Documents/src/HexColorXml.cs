@@ -81,6 +81,11 @@ internal class HexColorXml : CompositeSchemaElement
             switch (localName)
             {
                 case "alpha": return new IntNode();
+                case "tint": return new NullableIntSink();
+                case "shade": return new ShadeNode();
+                case "satMod": return new OptionalIntNode();
+                case "lumOff": return new IntElementNode();
+                case "lumMod": return new IntAttributeNode();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

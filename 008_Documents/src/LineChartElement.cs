@@ -61,6 +61,7 @@ internal class LineChartElement : CompositeSchemaElement
                 case "marker": return new BooleanValueNodeH();
                 case "smooth": return new SmoothElement();
                 case "axId": return new AxisIdElement();
+                case "hiLowLines": return new HighLowLinesElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -63,6 +63,8 @@ internal class LineChartSeriesElement : CompositeSchemaElement
                 case "cat": return new CategoryAxisDataElement();
                 case "val": return new ValuesElement();
                 case "smooth": return new SmoothElement();
+                case "pictureOptions": return new PictureOptionsElement();
+                case "dPt": return new DataPointElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

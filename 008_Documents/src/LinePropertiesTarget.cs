@@ -85,6 +85,9 @@ internal abstract class LinePropertiesTarget : CompositeSchemaElement
                 case "miter": return new MiterSource();
                 case "headEnd": return new LineEndSource();
                 case "tailEnd": return new LineEndElement();
+                case "round": return new RoundJoin();
+                case "bevel": return new BevelShape();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -62,6 +62,7 @@ internal class ListStyleElement : CompositeSchemaElement
                 case "lvl8pPr": return new Level8ParagraphPropertiesNode();
                 case "lvl9pPr": return new Level9ParagraphPropertiesNode();
                 case "extLst": return new Level1ParagraphPropertiesNode();
+                case "lvl1pPr": return new Level1ParagraphPropertiesNode();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -49,6 +49,7 @@ internal abstract class NumberDataContent : CompositeSchemaElement
             {
                 case "formatCode": return new FormatCodeElement();
                 case "pt": return new NumericPointElement();
+                case "ptCount": return new PointCountElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

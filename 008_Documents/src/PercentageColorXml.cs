@@ -73,6 +73,23 @@ internal class PercentageColorXml : CompositeSchemaElement
         return base.CreateAttribute(namespaceId, localName);
     }
 
+    internal override XmlNode CreateNamespacedChild(byte namespaceId, string localName)
+    {
+        if (namespaceId == 10)
+        {
+            switch (localName)
+            {
+                case "tint": return new NullableIntSink();
+                case "shade": return new ShadeNode();
+                case "alpha": return new IntNode();
+                case "satMod": return new OptionalIntNode();
+                case "lumOff": return new IntElementNode();
+                case "lumMod": return new IntAttributeNode();
+            }
+        }
+        return base.CreateNamespacedChild(namespaceId, localName);
+    }
+
     public override XmlNode CloneNode(bool deep)
     {
         return this.CloneElement<PercentageColorXml>(deep);

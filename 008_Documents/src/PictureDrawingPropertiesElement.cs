@@ -80,6 +80,7 @@ internal class PictureDrawingPropertiesElement : CompositeSchemaElement
             switch (localName)
             {
                 case "picLocks": return new FontStyleTarget();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -55,6 +55,7 @@ internal class PrintSettingsElement : CompositeSchemaElement
                 case "headerFooter": return new ChartElementWriter2();
                 case "pageMargins": return new PageMarginsElement();
                 case "pageSetup": return new PageSetupElement2();
+                case "legacyDrawingHF": return new TextElement2();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -53,6 +53,7 @@ internal class RunNode : CompositeSchemaElement
             switch (localName)
             {
                 case "rPr": return new RunPropertiesElement();
+                case "t": return new TextNode();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

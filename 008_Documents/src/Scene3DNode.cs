@@ -55,6 +55,7 @@ internal class Scene3DNode : CompositeSchemaElement
                 case "camera": return new CameraNode();
                 case "lightRig": return new LightRigNode();
                 case "backdrop": return new BackdropNode();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

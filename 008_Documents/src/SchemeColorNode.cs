@@ -84,6 +84,7 @@ internal class SchemeColorNode : CompositeSchemaElement
                 case "satMod": return new OptionalIntNode();
                 case "lumOff": return new IntElementNode();
                 case "lumMod": return new IntAttributeNode();
+                case "alpha": return new IntNode();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -53,6 +53,7 @@ internal class SeriesTextElement : CompositeSchemaElement
             switch (localName)
             {
                 case "strRef": return new StringReferenceElement();
+                case "v": return new NumericValueElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -84,6 +84,7 @@ internal class Shape3DNode : CompositeSchemaElement
                 case "bevelB": return new BevelBottomNode();
                 case "extrusionClr": return new ExtrusionColorNode();
                 case "contourClr": return new ColorNode();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -51,6 +51,7 @@ internal abstract class ShapeDefinitionElement : CompositeSchemaElement
                 case "bodyPr": return new BodyPropertiesElement();
                 case "lstStyle": return new ListStyleElement();
                 case "style": return new ShapeStyleElement();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -80,6 +80,7 @@ internal class ShapeDrawingPropertiesElement : CompositeSchemaElement
             switch (localName)
             {
                 case "spLocks": return new ShapeLocksNode();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

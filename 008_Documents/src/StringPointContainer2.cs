@@ -48,6 +48,7 @@ internal abstract class StringPointContainer2 : CompositeSchemaElement
             switch (localName)
             {
                 case "pt": return new StringPointElement();
+                case "ptCount": return new PointCountElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

@@ -55,6 +55,7 @@ internal class ThemeElementsXml : CompositeSchemaElement
                 case "clrScheme": return new ColorSchemeElement();
                 case "fontScheme": return new FontSchemeXml();
                 case "fmtScheme": return new FormatSchemeXml();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

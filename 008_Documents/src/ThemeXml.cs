@@ -83,6 +83,7 @@ internal class ThemeXml : CompositeSchemaElement
                 case "objectDefaults": return new ObjectDefaultsXml();
                 case "extraClrSchemeLst": return new ExtraColorSchemeListXml();
                 case "custClrLst": return new CustomColorListNode();
+                case "extLst": return new AudioSourceType();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);
