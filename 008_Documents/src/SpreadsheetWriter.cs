@@ -160,6 +160,7 @@ internal class SpreadsheetWriter : System.IDisposable
     private void WriteWorksheet(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context, string relationshipId, Worksheet worksheet) {
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
+        context.MinColumn = context.MinRow = context.MaxColumn = context.MaxRow = null;
         var worksheetPart = workbookPart.n<bfq>(relationshipId);
         var worksheetElement = new IElementContainer();
         var ignorable = new bvd();

@@ -62,6 +62,9 @@ internal class WorkbookSource : IDisposable
     {
         WorkbookSource source = new WorkbookSource(package);
         source.documentType = type;
+        // Mono's Package loads its relationships on the first CreateRelationship only after it has
+        // made the empty .rels part, and then fails to parse it; loading them first avoids that.
+        package.GetRelationships();
         return source;
     }
 
@@ -237,7 +240,9 @@ internal class WorkbookSource : IDisposable
         {
             return null;
         }
-        ExportSettings2 workbook = this.d3<ExportSettings2>(ContentTypeOf(this.documentType), "rId" + (this.parts.Count + 1).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        // The writer numbers the other package relationships rId1, rId2...; the workbook part takes
+        // an id outside that sequence, as OPC libraries do for the parts they add themselves.
+        ExportSettings2 workbook = this.d3<ExportSettings2>(ContentTypeOf(this.documentType), "R" + Guid.NewGuid().ToString("N").Substring(0, 16));
         return workbook;
     }
 
