@@ -178,11 +178,14 @@ namespace Valrozo.Documents.Spreadsheets
             return c(fontId) ? new Font(fontId.Value, this) : (fonts.Count > 0 ? new Font(0, this) : null);
         }
 
-        /// <summary>The number format with the id, linked to it; null when the style sheet has none.</summary>
+        /// <summary>
+        /// The number format with the id, linked to it: the style sheet's own, else the built-in
+        /// one; null when neither has the id.
+        /// </summary>
         public NumberingFormat d(int? numberFormatId)
         {
             NumberingFormat format;
-            if (numberFormatId.HasValue && numberingFormats.TryGet((uint)numberFormatId.Value, out format))
+            if (numberFormatId.HasValue && (numberingFormats.TryGet((uint)numberFormatId.Value, out format) || NumberFormatTable.Default.TryGetFormatById((uint)numberFormatId.Value, out format)))
                 return new NumberingFormat((uint)numberFormatId.Value, format);
             return null;
         }
@@ -255,6 +258,9 @@ namespace Valrozo.Documents.Spreadsheets
 
         public int a(NumberingFormat format)
         {
+            uint builtInId;
+            if (NumberFormatTable.Default.TryGetFormatId(format.FormatCode, out builtInId))
+                return (int)builtInId;
             foreach (NumberingFormat existing in numberingFormats)
             {
                 if (existing.MatchesFormat(format))
