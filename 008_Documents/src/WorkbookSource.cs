@@ -14,6 +14,8 @@ internal class WorkbookSource : IDisposable
     private const string WorkbookRelationshipType = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument";
 
     private Package package;
+    private MemoryStream buffer;
+    private Stream target;
     private Level5 documentType;
     private readonly List<a2l> parts = new List<a2l>();
     private readonly Dictionary<Uri, Entity> loaded = new Dictionary<Uri, Entity>();
@@ -48,9 +50,21 @@ internal class WorkbookSource : IDisposable
         return Create(Package.Open(path, FileMode.Create, FileAccess.ReadWrite), type);
     }
 
+    /// <summary>
+    /// A package needs a stream it can read and seek; for any other (such as a web response) the
+    /// package is built in memory and copied to the stream when it is closed.
+    /// </summary>
     public static WorkbookSource a(Stream stream, Level5 type)
     {
-        return Create(Package.Open(stream, FileMode.Create, FileAccess.ReadWrite), type);
+        if (stream.CanRead && stream.CanSeek)
+        {
+            return Create(Package.Open(stream, FileMode.Create, FileAccess.ReadWrite), type);
+        }
+        MemoryStream buffer = new MemoryStream();
+        WorkbookSource source = Create(Package.Open(buffer, FileMode.Create, FileAccess.ReadWrite), type);
+        source.buffer = buffer;
+        source.target = stream;
+        return source;
     }
 
     public static WorkbookSource a(Package package, Level5 type)
@@ -306,6 +320,7 @@ internal class WorkbookSource : IDisposable
         }
         this.package.Close();
         this.package = null;
+        this.CopyBuffer();
     }
 
     public void Dispose()
@@ -314,6 +329,16 @@ internal class WorkbookSource : IDisposable
         {
             this.package.Close();
             this.package = null;
+            this.CopyBuffer();
+        }
+    }
+
+    private void CopyBuffer()
+    {
+        if (this.buffer != null)
+        {
+            this.buffer.WriteTo(this.target);
+            this.buffer = null;
         }
     }
 
