@@ -459,6 +459,7 @@ namespace Valrozo.Documents.Spreadsheets
                     {
                         reader.ReadDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception2)
                 {
@@ -495,6 +496,7 @@ namespace Valrozo.Documents.Spreadsheets
                     {
                         reader2.ReadDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception4)
                 {
