@@ -55,7 +55,8 @@ internal class FileSharingElement : CompositeSchemaElement
                 switch (i)
                 {
                     case 0: return new BoolValue();
-                    case 1: case 2: case 3: return new StringValue();
+                    case 1: case 3: return new StringValue();
+                    case 2: return new CellFormatElement();
                     case 4: case 5: return new Base64Value();
                     case 6: return new UIntValue();
                 }
@@ -79,6 +80,12 @@ internal class FileSharingElement : CompositeSchemaElement
     public void a(StringValue value)
     {
         this.Attributes[1] = value;
+    }
+
+    /// <summary>Sets reservationPassword (hex).</summary>
+    public void a(CellFormatElement value)
+    {
+        this.Attributes[2] = value;
     }
 
     /// <summary>Sets algorithmName.</summary>

@@ -54,7 +54,8 @@ internal class ProtectedRangeXml : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: case 1: case 6: case 7: return new StringValue();
+                    case 0: return new CellFormatElement();
+                    case 1: case 6: case 7: return new StringValue();
                     case 2: case 3: return new Base64Value();
                     case 4: return new UIntValue();
                     case 5: return new ElementList<StringValue>();
@@ -69,8 +70,14 @@ internal class ProtectedRangeXml : CompositeSchemaElement
         return this.CloneElement<ProtectedRangeXml>(deep);
     }
 
-    /// <summary>Sets password.</summary>
+    /// <summary>Sets name.</summary>
     public void c(StringValue value)
+    {
+        this.Attributes[6] = value;
+    }
+
+    /// <summary>Sets password (hex).</summary>
+    public void a(CellFormatElement value)
     {
         this.Attributes[0] = value;
     }
