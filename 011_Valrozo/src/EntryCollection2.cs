@@ -407,6 +407,11 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
     }
 
+    internal CellFormula b(int index)
+    {
+        return this[index];
+    }
+
     CellFormula IRowSet.NotifyEntries(int index)
     {
         return this[index];

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 
 [DefaultMember("Item")]
-internal class ItemCollection : ObservableList, IRowSet
+internal partial class ItemCollection : ObservableList, IRowSet
 {
     private Document2 document;
     private bool suspended;
@@ -198,7 +198,7 @@ internal class ItemCollection : ObservableList, IRowSet
         return this.itemsByKey.Contains(A_0);
     }
 
-    bool IRowSet.b(string A_0)
+    bool IRowSet.ContainsName(string A_0)
     {
         return this.ContainsKey(A_0);
     }

@@ -87,6 +87,12 @@ internal partial class OwnerContext : IContextProvider
 		return 512;
 	}
 
+	/// <summary>Whether a sheet's used area keeps its empty edge rows and columns.</summary>
+	internal bool i()
+	{
+		return true;
+	}
+
 	internal int GetIndex() { return this.ai(); }
 	internal int GetMode() { return this.ai(); }
 

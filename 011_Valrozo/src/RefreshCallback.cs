@@ -19,6 +19,11 @@ internal class RefreshCallback : IRefreshable
 		this.count = count;
 	}
 
+	void IRefreshable.Refresh()
+	{
+		this.a();
+	}
+
 	public void a()
 	{
 		BinaryTableReader reader = null;

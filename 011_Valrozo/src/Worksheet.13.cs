@@ -137,7 +137,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private void CreateCell(int row, int column, double value)
 	{
 		FloatingValue number = (FloatingValue)CreateStyledCell(RecordKind2.Ephemeral, row, column);
-		number.Value = value;
+		number.SetValue(value);
 		AssignRecord(column, row, number);
 	}
 

@@ -136,9 +136,11 @@ internal interface IRowSet : IEnumerable
 
 	int Count { get; }
 
-	CellFormula this[int index] { get; }
+	CellFormula NotifyEntries(int index);
 
-	Worksheet Parts { get; }
+	bool ContainsName(string name);
+
+	Worksheet Parts();
 }
 
 internal enum Style : int

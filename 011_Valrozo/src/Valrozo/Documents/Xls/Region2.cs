@@ -31,6 +31,18 @@ namespace Valrozo.Documents.Xls
 			this.AddRectangles(other.GetRectangles());
 		}
 
+		/// <summary>Takes the cells out of the region.</summary>
+		internal void a(Rectangle[] cells)
+		{
+			this.AddRectangleArray(cells);
+		}
+
+		/// <summary>Adds the cells (rectangles) to the region.</summary>
+		internal void c(System.Collections.IList cells)
+		{
+			this.AddRectangleList(cells);
+		}
+
 		public new Region2 Clone()
 		{
 			return base.Clone() as Region2;

@@ -1,0 +1,31 @@
+using System.Drawing;
+
+/// <summary>Token array moves the sheet calls (cell records keep their formulas as token arrays).</summary>
+internal partial class ExcelReferenceParser
+{
+	/// <summary>The tokens moved by <paramref name="rows"/> and <paramref name="columns"/> (a copied array formula).</summary>
+	internal FormulaToken[] a(FormulaToken[] tokens, int rows, int columns)
+	{
+		FormulaToken[] moved = new FormulaToken[tokens.Length];
+		for (int i = 0; i < tokens.Length; i++)
+		{
+			moved[i] = tokens[i].MoveClamped(rows, columns, this.a5);
+		}
+		return moved;
+	}
+
+	/// <summary>
+	/// The tokens of a formula of the sheet <paramref name="sheetIndex"/> at <paramref name="row"/>, <paramref name="column"/>
+	/// after the cells of <paramref name="source"/> on <paramref name="sourceSheet"/> moved to <paramref name="target"/> on <paramref name="targetSheet"/>.
+	/// </summary>
+	internal FormulaToken[] a(FormulaToken[] tokens, int sheetIndex, int sourceSheet, Rectangle source, int targetSheet, Rectangle target, int row, int column)
+	{
+		FormulaToken[] moved = new FormulaToken[tokens.Length];
+		for (int i = 0; i < tokens.Length; i++)
+		{
+			bool changed;
+			moved[i] = tokens[i].CloneWithValue(sheetIndex, row, column, sourceSheet, source, targetSheet, target, out changed, this.a5);
+		}
+		return moved;
+	}
+}

@@ -1,0 +1,15 @@
+/// <summary>The shifts of the names' references under the names the sheet calls them by (see <c>ShiftReferences</c>).</summary>
+internal partial class ItemCollection
+{
+	/// <summary>Columns were inserted on the sheet.</summary>
+	internal void a(int index, int count, string sheet) { this.UpdateSlot(index, count, sheet); }
+
+	/// <summary>Rows were inserted on the sheet.</summary>
+	internal void b(int index, int count, string sheet) { this.InsertPath(index, count, sheet); }
+
+	/// <summary>Columns were deleted from the sheet.</summary>
+	internal void b(int index, string sheet, int count) { this.InsertNamedAt(index, sheet, count); }
+
+	/// <summary>Rows were deleted from the sheet.</summary>
+	internal void a(int index, string sheet, int count) { this.UpdateNamedAt(index, sheet, count); }
+}

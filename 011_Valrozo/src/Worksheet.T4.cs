@@ -1,0 +1,104 @@
+using System;
+using System.Collections;
+using System.Drawing;
+
+/// <summary>Members of <see cref="Worksheet"/> its pieces call and that no piece holds: the defaults taken from the owner, the zoom, and the copy and move of a range of cells.</summary>
+internal partial class Worksheet
+{
+	private int zoom = 100;
+
+	/// <summary>The standard column width, in characters (DEFCOLWIDTH).</summary>
+	internal void b(double width)
+	{
+		this.zoomFactor = width;
+	}
+
+	/// <summary>The default row height, in points (DEFAULTROWHEIGHT).</summary>
+	internal void c(double height)
+	{
+		this.Header.SetCurrentIndex((int)Math.Round(height * 20d));
+	}
+
+	/// <summary>Whether the used area keeps its empty edge rows and columns (see <see cref="IterateRange"/>).</summary>
+	internal void g(bool value)
+	{
+		this.isEnabled2 = value;
+	}
+
+	/// <summary>The zoom of the sheet's window, in percent.</summary>
+	internal int gq()
+	{
+		return this.zoom;
+	}
+
+	internal void az(int value)
+	{
+		this.zoom = value;
+	}
+
+	internal void CopyRange(CellRange target, CellRange source, PrintFlags flags, bool move)
+	{
+		this.a(target, source, flags, move, null);
+	}
+
+	internal void a(CellRange target, CellRange source, PrintFlags flags, bool move)
+	{
+		this.a(target, source, flags, move, null);
+	}
+
+	/// <summary>
+	/// Copies the cells of <paramref name="source"/> to the area of its size whose first cell is the first cell of
+	/// <paramref name="target"/>; a move then empties the source cells outside that area. <paramref name="before"/>
+	/// runs first (it empties the rows a deletion removes).
+	/// </summary>
+	internal void a(CellRange target, CellRange source, PrintFlags flags, bool move, IRefreshable before)
+	{
+		if (source == null)
+		{
+			throw new ArgumentNullException("source");
+		}
+		if (target == null)
+		{
+			throw new ArgumentNullException("target");
+		}
+		this.Refresh();
+		if (before != null)
+		{
+			before.Refresh();
+		}
+		int top = source.FirstRow();
+		int left = source.FirstColumn();
+		int bottom = source.GetRowStart();
+		int right = source.GetColumnEnd();
+		int targetTop = target.FirstRow();
+		int targetLeft = target.FirstColumn();
+		Worksheet sheet = target.GetWorksheet();
+		CellRange area = sheet.GetRangeAccess().GetCellByBounds(targetTop, targetLeft, targetTop + bottom - top, targetLeft + right - left);
+		((CellRange2)source).GetWorksheet().ApplyRangeOptions((CellRange2)source, (CellRange2)area, flags);
+		if (!move)
+		{
+			return;
+		}
+		Rectangle moved = Rectangle.FromLTRB(targetLeft, targetTop, targetLeft + right - left + 1, targetTop + bottom - top + 1);
+		for (int row = top; row <= bottom; row++)
+		{
+			for (int column = left; column <= right; column++)
+			{
+				if (sheet == this && moved.Contains(column, row))
+				{
+					continue;
+				}
+				this.cellStore.e(row, column);
+			}
+		}
+	}
+}
+
+internal partial class Worksheet
+{
+	/// <summary>A name of the workbook changed (its formula, or its index from the event's first to its second value): the sheet is written again.</summary>
+	private void OnValueChanged(object sender, TileEventArgs e)
+	{
+		this.MarkModified();
+	}
+}
