@@ -20,6 +20,10 @@ internal class BoundStub : CellRange2, IPairHandler {
 			cursor.c(fn());
 	}
 
+	internal CellView bl() {
+		return this.LayoutView();
+	}
+
 	void IPairHandler.Handle(int row, int column) {
 		AssignBounds(row, column);
 	}

@@ -117,7 +117,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	private void DispatchEvent(object A_0, TileEventArgs A_1)
 	{
-		((IRangeEvents)A_0).AttachHandler(new CellFormula.ChangeHandler(OnContentChanged));
+		((IRangeEvents)A_0).AddChanged(new CellFormula.ChangeHandler(OnContentChanged));
 		if (A_0 is CellFormula)
 		{
 			ApplyStyle((CellFormula)A_0, A_1);

@@ -186,7 +186,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			throw new System.ArgumentNullException(Module.Decode("佻", key));
 		}
-		format = this.ColumnStore().a(this, view);
+		view.AddBlock(this);
 	}
 
 	/// <summary>

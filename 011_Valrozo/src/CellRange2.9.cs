@@ -58,7 +58,7 @@ internal partial class CellRange2
 		{
 			return false;
 		}
-		return dx().c();
+		return dx().IsReady;
 	}
 
 	public bool HasFlaggedCells()

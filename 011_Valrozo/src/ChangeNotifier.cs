@@ -11,11 +11,9 @@ internal class ChangeNotifier : ProxyWrapper, IRangeEvents, IValueConverter
 
     public event CellFormula.ChangeHandler IDChanged;
 
-    event CellFormula.ChangeHandler IRangeEvents.IDChanged
-    {
-        add { IDChanged += value; }
-        remove { IDChanged -= value; }
-    }
+    void IRangeEvents.AddChanged(CellFormula.ChangeHandler value) { IDChanged += value; }
+
+    void IRangeEvents.RemoveChanged(CellFormula.ChangeHandler value) { IDChanged -= value; }
 
     public ChangeNotifier(OwnerContext parent, object owner, RecordPacket referred, int localSheetId) : base(parent, owner)
     {
@@ -55,6 +53,11 @@ internal class ChangeNotifier : ProxyWrapper, IRangeEvents, IValueConverter
 
         if (referenced == null)
             throw new ArgumentNullException(Module.Decode("", 3));
+    }
+
+    internal int GetSheetId()
+    {
+        return this.Index;
     }
 
     public int Index

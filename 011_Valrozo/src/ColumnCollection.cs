@@ -365,4 +365,10 @@ internal class ColumnCollection : ObservableList
     {
         get { return references; }
     }
+
+    internal Hashtable a(ColumnCollection other) { return this.Merge(other); }
+
+    internal CacheNode a(int index) { return this[index]; }
+
+    internal int c(string path) { return this.AddExternalSheet(path); }
 }

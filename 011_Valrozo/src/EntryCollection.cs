@@ -34,7 +34,7 @@ internal class EntryCollection : LookupTable, IEntryLookup
 
     public INameProvider2 AddEntry(INameProvider2 A_0)
     {
-        this.Add(A_0.a(), A_0);
+        this.Add(A_0.GetLabel(), A_0);
         return A_0;
     }
 
@@ -84,7 +84,7 @@ internal class EntryCollection : LookupTable, IEntryLookup
 
     public INameProvider2 GetEntryByName(string A_0)
     {
-        return this.c(A_0);
+        return (INameProvider2)this.c(A_0);
     }
 
     public INameProvider2 GetEntry(int A_0)

@@ -407,6 +407,11 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
     }
 
+    public CellFormula d(string name)
+    {
+        return this[name];
+    }
+
     internal CellFormula b(int index)
     {
         return this[index];

@@ -28,4 +28,10 @@ internal partial class ExcelReferenceParser
 		}
 		return moved;
 	}
+
+	/// <summary>The text of a formula (see the four-argument form); <paramref name="local"/> is the sheets' own spelling, which the tokens do not use.</summary>
+	internal string a(FormulaToken[] tokens, int row, int column, bool r1c1, bool local)
+	{
+		return this.a(tokens, row, column, r1c1);
+	}
 }

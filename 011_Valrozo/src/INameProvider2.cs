@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 internal interface INameProvider2
 {
 	[SpecialName]
-	string GetName();
+	string GetLabel();
 
 	[SpecialName]
 	string GetValue();

@@ -13,3 +13,18 @@ internal partial class ItemCollection
 	/// <summary>Rows were deleted from the sheet.</summary>
 	internal void a(int index, string sheet, int count) { this.UpdateNamedAt(index, sheet, count); }
 }
+
+internal partial class ItemCollection
+{
+	/// <summary>The index of the name, or -1.</summary>
+	internal int a(string name) { return this.Find(name); }
+}
+
+internal partial class ItemCollection
+{
+	/// <summary>The workbook name of that name, or null.</summary>
+	public CellFormula d(string name) { return this.GetByKey(name); }
+
+	/// <summary>Adds a name; <paramref name="bound"/> tells whether the collection's change events run.</summary>
+	internal void a(CellFormula formula, bool bound) { this.AppendItem(formula, bound); }
+}

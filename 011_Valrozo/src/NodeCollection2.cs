@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValueConverter
+internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValueConverter, IEnumerable
 {
 	private Document2 document;
 	private bool nameIndexEnabled;
@@ -517,11 +517,11 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 	private void OnItemMoved(object sender, IndexEventArgs e)
 	{
 		IRangeCollection collection = (IRangeCollection)sender;
-		int length = e.Length();
+		int length = e.Length;
 		Worksheet sheet = collection.a(length) as Worksheet;
 		if (sheet != null)
 		{
-			int offset = e.Offset();
+			int offset = e.Offset;
 			this.MoveNodeTo(sheet, offset);
 		}
 	}
@@ -602,12 +602,12 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			return;
 		}
-		if (this.nameIndex.Contains(e.Payload()))
+		if (this.nameIndex.Contains(e.Payload))
 		{
 			throw new ArgumentException(Module.Decode("", 11));
 		}
-		this.nameIndex.Remove((string)e.Source());
-		this.nameIndex[(string)e.Payload()] = sender;
+		this.nameIndex.Remove((string)e.Source);
+		this.nameIndex[(string)e.Payload] = sender;
 	}
 
 	public void MoveNodeTo(Worksheet sheet, int newPosition)

@@ -20,6 +20,26 @@ internal class NodeCollection3 : ObservableList
         this.LoadNodes(records, ref index);
     }
 
+    /// <summary>The data validations read from a sheet's kept records, from <paramref name="index"/> on.</summary>
+    public NodeCollection3(OwnerContext owner, object tag, ItemCollection8 records, ref int index) : this(owner, tag, NodeCollection3.ToList(records), ref index)
+    {
+    }
+
+    private static List<RecordBase2> ToList(ItemCollection8 records)
+    {
+        List<RecordBase2> list = new List<RecordBase2>(records.Count);
+        foreach (RecordBase2 record in records)
+        {
+            list.Add(record);
+        }
+        return list;
+    }
+
+    internal ItemCollection7 CreateCollection(RecordHeader header)
+    {
+        return this.GetOrAddNode(header);
+    }
+
     public ItemCollection7 AddNode(ItemCollection7 node)
     {
         RecordHeader key = node.Header();

@@ -292,8 +292,8 @@ internal class ObservableList : CollectionBase, IList, IContextProvider, IValueC
 
 	internal static void RenameKeys(Hashtable table, ErrorDetail detail)
 	{
-		string text = (string)detail.Source();
-		string obj = (string)detail.Payload();
+		string text = (string)detail.Source;
+		string obj = (string)detail.Payload;
 		if (!table.Contains(text))
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("", 3) + text);

@@ -244,6 +244,11 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
         return start;
     }
 
+    internal int a(IList values, int start)
+    {
+        return this.InsertFromList(values, start);
+    }
+
     public void RemoveHyperlinkAt(int value)
     {
         {

@@ -140,7 +140,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Takes the sheet dimensions of a DIMENSIONS record.</summary>
 	internal virtual void ApplyState(SensorRecord state)
 	{
-		this.z = Math.Max(this.z, state.GetLastRow());
+		this.z = Math.Max(this.z, state.GetLengthValue());
 	}
 
 	internal virtual void ClearState(ControlSite site, bool disposing)
@@ -186,7 +186,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		if (this.shapes != null)
 		{
-			this.shapes.MoveAnchors(column, row, bounds, flags, clip);
+			this.shapes.PaintItems(column, row, bounds, flags, clip);
 		}
 	}
 
@@ -230,6 +230,16 @@ internal abstract partial class SheetBase : ProxyWrapper
 		this.visibility = source.visibility;
 		this.tabColor = source.tabColor;
 		this.rightToLeft = source.rightToLeft;
+	}
+
+	/// <summary>Copies the settings another sheet has as a sheet, and its drawings when the flags hold <see cref="CopyFlags2.Flag1"/>.</summary>
+	internal void a(SheetBase source, Hashtable sheetMap, Hashtable indexMap, IDictionary nameMap, CopyFlags2 flags, System.Collections.Generic.Dictionary<int, int> rowMap)
+	{
+		this.CopyFrom(source);
+		if ((flags & CopyFlags2.Flag1) != 0 && source.shapes != null)
+		{
+			this.shapes = (ShapeCollection)source.shapes.Convert(this);
+		}
 	}
 
 	/// <summary>Drops the parts the flags name.</summary>
@@ -564,7 +574,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		if (this.properties == null)
 		{
-			this.properties = new NodeCollection(this.Owner(), this);
+			this.properties = new NodeCollection();
 		}
 		return this.properties;
 	}

@@ -207,7 +207,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             CellBuffer buffer = (CellBuffer)cell;
             FormulaToken[] tokens = buffer.GetTokens();
             if (!IsSingleReference(tokens))
-                value = FormatValues(cell.GetColumnNumber(), cell.GetRowNumber(), tokens, false, workbook.ReferenceParser());
+                value = FormatValues(cell.LeftValue(), cell.RightValue(), tokens, false, workbook.ReferenceParser());
             else
                 value = GetCellText(buffer);
         }
@@ -328,7 +328,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (token.GetTokenKind() != TokenKind3.Numeric)
             return false;
         CellRecord3 reference = token as CellRecord3;
-        return cellStore.GetRows().TestFlag(reference.Row(), reference.Column());
+        return cellStore.GetRows().TestFlag(reference.Row, reference.Column);
     }
 
     internal bool IsReferenceRange(int column, int row)

@@ -102,3 +102,30 @@ internal partial class Worksheet
 		this.MarkModified();
 	}
 }
+
+internal partial class Worksheet
+{
+	/// <summary>Fits the height of a row to its cells.</summary>
+	internal void ae(int row) { this.ApplyFrameHeight(row); }
+
+	/// <summary>Fits the width of a column to its cells.</summary>
+	internal void ad(int column) { this.ApplyFrameWidth(column); }
+
+	/// <summary>Whether the cell holds a record.</summary>
+	internal bool d(int row, int column) { return this.HasCell(row, column); }
+}
+
+internal partial class Worksheet
+{
+	/// <summary>The number of SELECTION records the window needs: one a pane (PANE splits it in two or four).</summary>
+	private int GetFrameCount()
+	{
+		if (this.Comments == null)
+		{
+			return 1;
+		}
+		bool columns = this.Comments.GetOffset0() != 0;
+		bool rows = this.Comments.GetOffset2() != 0;
+		return columns && rows ? 4 : (columns || rows ? 2 : 1);
+	}
+}

@@ -128,6 +128,9 @@ internal interface IRowSet : IEnumerable
 
 	CellFormula FindPath(string name, string path);
 
+	/// <summary>The name of that name, or null.</summary>
+	CellFormula d(string name);
+
 	void Remove(string name);
 
 	void RemoveAt(int index);

@@ -102,7 +102,7 @@ namespace Valrozo.Documents.Xls
 
     private void OnInserted(object sender, ItemChangedEventArgs e)
     {
-      CacheNode node = (CacheNode)e.Value();
+      CacheNode node = (CacheNode)e.Value;
       if (node.aa())
         return;
 

@@ -9,10 +9,10 @@ namespace Valrozo.Documents.Xls
     internal interface IEntryLookup
     {
         /// <summary>
-        /// Add takes a name and returns the new entry. ContainsKey lets callers check for a
+        /// a takes a name and returns the new entry. ContainsKey lets callers check for a
         /// duplicate first.
         /// </summary>
-        INameProvider2 Add(string name);
+        INameProvider2 a(string name);
 
         bool ContainsKey(string name);
 

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+
+/// <summary>Members of <see cref="CellRange2"/> the sheet calls under names no piece holds.</summary>
+internal partial class CellRange2
+{
+	internal void SetDate(DateTime value) { this.SetDateTimeValue(value); }
+
+	internal void SetTime(TimeSpan value) { this.SetTimeSpan(value); }
+
+	/// <summary>The array formulas and tables whose area meets the range (as keys).</summary>
+	internal Hashtable GetMergeMap() { return this.e8(); }
+
+	/// <summary>The sheet reuses the range for the same area: its cached cells are read again.</summary>
+	internal void Reactivate() { this.ClearCache(); }
+}
