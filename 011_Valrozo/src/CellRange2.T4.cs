@@ -14,3 +14,9 @@ internal partial class CellRange2
 	/// <summary>The sheet reuses the range for the same area: its cached cells are read again.</summary>
 	internal void Reactivate() { this.ClearCache(); }
 }
+
+internal partial class CellRange2
+{
+	/// <summary>The merged area the range lies in, or null.</summary>
+	private RectangleTable.RectangleEntry a() { return this.GetMergedArea(); }
+}

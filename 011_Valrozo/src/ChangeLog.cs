@@ -265,27 +265,69 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 
 	private void Remove(int index, int count, bool rows)
 	{
-		int end = index + count - 1;
 		for (int i = this.ranges.Count - 1; i >= 0; i--)
 		{
 			Rectangle r = this.ranges[i];
 			int first = rows ? r.Top : r.Left;
 			int last = rows ? r.Bottom : r.Right;
-			if (first >= index && last <= end)
+			if (!ChangeLog.Delete(ref first, ref last, index, count))
 			{
 				this.ranges.RemoveAt(i);
 				continue;
 			}
-			if (first > end)
-			{
-				first -= count;
-				last -= count;
-			}
-			else if (last >= index)
-			{
-				last -= Math.Min(last, end) - Math.Max(first, index) + 1;
-			}
 			this.ranges[i] = rows ? Rectangle.FromLTRB(r.Left, first, r.Right, last) : Rectangle.FromLTRB(first, r.Top, last, r.Bottom);
 		}
+	}
+
+	/// <summary>The span <paramref name="first"/>..<paramref name="last"/> after <paramref name="count"/> rows or columns from <paramref name="index"/> were deleted; false when none of it is left.</summary>
+	private static bool Delete(ref int first, ref int last, int index, int count)
+	{
+		int end = index + count - 1;
+		first = first < index ? first : (first > end ? first - count : index);
+		last = last < index ? last : (last > end ? last - count : index - 1);
+		return last >= first;
+	}
+
+	/// <summary>An area (0-based) after rows were inserted or deleted at <paramref name="index"/> (0-based); null when it is gone or pushed off the sheet.</summary>
+	internal static RectangleTable.RectangleEntry a(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
+	{
+		return ChangeLog.Shift(entry, index, delete, count, true, document.by() - 1);
+	}
+
+	/// <summary>An area (0-based) after columns were inserted or deleted.</summary>
+	internal static RectangleTable.RectangleEntry b(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
+	{
+		return ChangeLog.Shift(entry, index, delete, count, false, document.aw() - 1);
+	}
+
+	private static RectangleTable.RectangleEntry Shift(RectangleTable.RectangleEntry entry, int index, bool delete, int count, bool rows, int limit)
+	{
+		Rectangle r = entry.ToRectangle();
+		int first = rows ? r.Top : r.Left;
+		int last = rows ? r.Bottom : r.Right;
+		if (delete)
+		{
+			if (!ChangeLog.Delete(ref first, ref last, index, count))
+			{
+				return null;
+			}
+		}
+		else
+		{
+			if (first >= index)
+			{
+				first += count;
+			}
+			if (last >= index)
+			{
+				last += count;
+			}
+			if (first > limit)
+			{
+				return null;
+			}
+			last = Math.Min(last, limit);
+		}
+		return rows ? new RectangleTable.RectangleEntry(first, last, r.Left, r.Right) : new RectangleTable.RectangleEntry(r.Top, r.Bottom, first, last);
 	}
 }

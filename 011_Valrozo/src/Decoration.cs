@@ -33,7 +33,7 @@ internal partial class Decoration : ICommentSettings, System.ICloneable {
     public void SetTint(System.Drawing.Color value) {
         store.SetArgb(value);
     }
-    void ICommentSettings.SetValue(System.Drawing.Color value) {
+    void ICommentSettings.SetTint(System.Drawing.Color value) {
         this.SetTint(value);
     }
     public BorderStyle GetOwner() {

@@ -370,13 +370,13 @@ internal class EntryCollection2 : ObservableList, IRowSet
                 if (names_to_inserted.Contains(index))
                 {
                     var inserted = (int)names_to_inserted[index];
-                    token.gg((ushort)inserted);
+                    token.Value((ushort)inserted);
                 }
             }
             else
             {
                 index = target.d(name);
-                token.gg((ushort)index);
+                token.Value((ushort)index);
             }
         }
     }

@@ -8,8 +8,6 @@ internal interface IWorksheetPart2 : IContextProvider
 	void Update();
 	void Unload();
 	IRowCollection Rows();
-	ko Options();
-	bbu Settings();
 	bool IsActive();
 	void IsActive(bool value);
 	bool IsReadOnly();
@@ -20,7 +18,6 @@ internal interface IWorksheetPart2 : IContextProvider
 	void Alignment(Alignment2 value);
 	void TabColor(System.Drawing.Color value);
 	int Index();
-	aqi Info();
 	EntryFlag State();
 	void State(EntryFlag value);
 	Document2 Document();

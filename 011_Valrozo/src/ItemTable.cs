@@ -172,6 +172,7 @@ class ItemTable : ProxyWrapper, IIndexable
 		this.RemoveAt(index);
 	}
 
+	[System.Runtime.CompilerServices.IndexerName("Entry")]
 	public ItemEntry this[Int32 index] {
 		get {
 			if (!this.series.IsAttached() && index >= this.GetOwnerProxy())

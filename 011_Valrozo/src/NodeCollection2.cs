@@ -666,11 +666,11 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		get
 		{
 			ArrayList innerList = this.InnerList;
-			bool first = ((IWorksheetPart2)innerList[0]).be();
+			bool first = ((IWorksheetPart2)innerList[0]).IsActive();
 			for (int index = 1; index < innerList.Count; index++)
 			{
 				IWorksheetPart2 part = (IWorksheetPart2)innerList[index];
-				if (part.be() != first || !first)
+				if (part.IsActive() != first || !first)
 				{
 					return false;
 				}
@@ -683,7 +683,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 			for (int index = 0; index < innerList.Count; index++)
 			{
 				IWorksheetPart2 part = (IWorksheetPart2)innerList[index];
-				part.v(value);
+				part.IsActive(value);
 			}
 		}
 	}

@@ -65,9 +65,9 @@ internal class PercentLabels
 		return this.labels;
 	}
 
-	IList<IDisplayTarget> IListEntries.Entries()
+	IList<IDisplayTarget> IListEntries.Entries
 	{
-		return this.Labels();
+		get { return this.Labels(); }
 	}
 
 	public Tone Source()
@@ -75,9 +75,9 @@ internal class PercentLabels
 		return this.mode;
 	}
 
-	Tone IListEntries.Mode()
+	Tone IListEntries.Mode
 	{
-		return this.Source();
+		set { this.Mode(value); }
 	}
 
 	public void Mode(Tone value)
@@ -94,9 +94,9 @@ internal class PercentLabels
 		return this.pinned;
 	}
 
-	bool IListEntries.Enabled()
+	bool IListEntries.Pinned
 	{
-		return this.Visible2();
+		set { this.Pinned(value); }
 	}
 
 	public void Pinned(bool value)
@@ -109,9 +109,16 @@ internal class PercentLabels
 		return this.highlighted;
 	}
 
-	bool IListEntries.Highlighted()
+	bool IListEntries.Visible
 	{
-		return this.Highlighted();
+		get { return this.Highlighted(); }
+		set { this.Visible(value); }
+	}
+
+	bool IListEntries.Enabled
+	{
+		get { return this.Visible(); }
+		set { this.Enabled(value); }
 	}
 
 	public void Visible(bool value)

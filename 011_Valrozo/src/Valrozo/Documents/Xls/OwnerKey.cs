@@ -70,9 +70,14 @@ namespace Valrozo.Documents.Xls
             set { this.owner = value; }
         }
 
-        SortOrder2 IDisplayTarget.GetOwner()
+        void IDisplayTarget.Owner(SortOrder2 value)
         {
-            return this.Owner;
+            this.Owner = value;
+        }
+
+        void IDisplayTarget.Name(string value)
+        {
+            this.Name = value;
         }
 
         public string Name
