@@ -10,4 +10,9 @@ internal enum Alignment3
 	a = Mode1,
 	b = Mode2,
 	d = Mode4,
+	/// <summary>No variant: the cells of a range differ.</summary>
+	None = 0,
+	Reverse = Mode4,
+	/// <summary>A fifth variant, which neither the linear nor the centre gradients take.</summary>
+	Center = 5,
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal class ColorControl : ReferenceCounted, IColorCollection, IDisposableResource
+internal partial class ColorControl : ReferenceCounted, IColorCollection, IDisposableResource
 {
     private PatternFill fill;
 
@@ -20,13 +20,13 @@ internal class ColorControl : ReferenceCounted, IColorCollection, IDisposableRes
         fill = bindingList;
     }
 
-    public override void Release()
+    public override void Reset()
     {
         if (GetRefCount() == 0)
         {
             fill = fill.Duplicate(((ProxyWrapper)fill).GetTargetProxy());
         }
-        base.AddRef();
+        base.Reset();
     }
 
     public int HasDifferent(IColorCollection other)
@@ -34,9 +34,9 @@ internal class ColorControl : ReferenceCounted, IColorCollection, IDisposableRes
         return fill.HasDifferent(other);
     }
 
-    public override void BackColor()
+    public override void Refresh()
     {
-        base.Resume();
+        base.Refresh();
         if (GetRefCount() == 0)
         {
             ((CellFormat5)((ProxyWrapper)fill).GetTargetProxy()).GetParent().Refresh();
@@ -113,7 +113,7 @@ internal class ColorControl : ReferenceCounted, IColorCollection, IDisposableRes
         get { return fill.PrimaryPalette(); }
     }
 
-    Alignment2 IColorCollection.GetColorIndex()
+    Alignment2 IColorCollection.Alignment()
     {
         return ColorIndex;
     }

@@ -51,14 +51,14 @@ internal partial class ColorListView : ProxyWrapper, IColorCollection
     public void Apply()
     {
       foreach (CellRange cell in this.cells)
-        cell.LayoutView().HasFlagsCD().ColorList().Release();
+        cell.LayoutView().HasFlagsCD().ColorList().Recalculate();
     }
 
     /// <summary>
     /// Explicit interface member routed through Apply, so releasing the view releases every cell's
     /// palette.
     /// </summary>
-    void IColorCollection.Release()
+    void IColorCollection.Recalculate()
     {
       this.Apply();
     }

@@ -2,4 +2,5 @@
 internal partial class ColorValue
 {
 	internal void a(ColorValue source, bool notify) { this.CopyFrom(source, notify); }
+	internal void Assign(ColorValue source, bool notify) { this.CopyFrom(source, notify); }
 }

@@ -16,4 +16,10 @@ internal partial class Document2
 			}
 		}
 	}
+
+	/// <summary>The workbook's colour palette (<see cref="GetColor"/>), which the workbook holds itself.</summary>
+	internal Document2 GetPalette()
+	{
+		return this;
+	}
 }

@@ -33,4 +33,8 @@ internal interface ISheetRange : ICellProperties
 	ColorValue BorderFormat();
 	ColorValue TextFormat();
 	ColorValue AlignFormat();
+	/// <summary>The pattern colour and the font colour, as a table style element sets them (<see cref="SettingsApplier"/>).</summary>
+	ColorValue NumberFormat();
+	ColorValue FontStyleFormat();
+	void SetCustomized(bool value);
 }

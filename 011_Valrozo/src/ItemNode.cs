@@ -42,6 +42,11 @@ internal class ItemNode : ProxyWrapper, BorderSetCore
 		return this.items[position];
 	}
 
+	internal ICommentSettings GetDecoration(Style style)
+	{
+		return this.GetItem(style);
+	}
+
 	public ICommentSettings a(Style style)
 	{
 		return this.GetItem(style);

@@ -28,9 +28,9 @@ internal class NodeCollection3 : ObservableList
     private static List<RecordBase2> ToList(ItemCollection8 records)
     {
         List<RecordBase2> list = new List<RecordBase2>(records.Count);
-        foreach (RecordBase2 record in records)
+        for (int i = 0; i < records.Count; i++)
         {
-            list.Add(record);
+            list.Add((RecordBase2)((IList)records)[i]);
         }
         return list;
     }

@@ -351,6 +351,12 @@ internal partial class OwnerContext : IContextProvider
 		return new CanvasPanel(this, shapes, initDefaults);
 	}
 
+	/// <summary>A comment shape for the XML readers, which set its attributes next.</summary>
+	internal ChartLayoutCore c(ShapeCollection shapes)
+	{
+		return this.CreateCanvas(shapes, true);
+	}
+
 	internal TextBoxControl CreateTextBox(ShapeCollection shapes)
 	{
 		return new TextBoxControl(this, shapes);

@@ -181,7 +181,7 @@ internal class ParameterItem : ProxyWrapper, IParameterItem
                     break;
 
                 case RecordKind2.a4:
-                    this.style = new StyleDescriptor(base.Owner, this, (ExtendedRecord) a);
+                    this.style = new StyleDescriptor(base.Owner(), this, (ExtendedRecord) a);
                     break;
 
                 case RecordKind2.bm:
@@ -200,7 +200,7 @@ internal class ParameterItem : ProxyWrapper, IParameterItem
                     if (flag)
                     {
                         int version = this.series.bt().GetVersion();
-                        ai = new ItemEntry(base.Owner, table, version, nm, ref num);
+                        ai = new ItemEntry(base.Owner(), table, version, nm, ref num);
                         num = num - 1;
                     }
                     break;
@@ -305,7 +305,7 @@ internal class ParameterItem : ProxyWrapper, IParameterItem
     {
         if (flag && this.link == null)
         {
-            this.link = new ChartOptions(base.Owner, this);
+            this.link = new ChartOptions(base.Owner(), this);
             this.link.m(true);
             return;
         }

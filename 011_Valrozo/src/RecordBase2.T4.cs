@@ -46,4 +46,10 @@ internal abstract partial class RecordBase2 : IArchiveWriter
 	{
 		this.a(value);
 	}
+
+	/// <summary>Whether two byte arrays of the same length hold the same bytes.</summary>
+	internal static bool AreArraysEqual(byte[] first, byte[] second)
+	{
+		return first.Length == second.Length && RecordBase2.AreArraysEqual(first, 0, second, 0, first.Length);
+	}
 }

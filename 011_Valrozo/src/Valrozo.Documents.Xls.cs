@@ -1245,7 +1245,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
         this.ResetPattern();
     }
 
-    void IColorCollection.a()
+    void IColorCollection.Recalculate()
     {
         this.ResetPattern();
     }
@@ -1456,7 +1456,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
         return this.PrimaryPalette();
     }
 
-    Alignment2 IColorCollection.c()
+    Alignment2 IColorCollection.Alignment()
     {
         return this.PrimaryPalette();
     }
@@ -1527,7 +1527,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
         return this.SecondaryColor();
     }
 
-    Color IColorCollection.e()
+    Color IColorCollection.ForeColor()
     {
         return this.SecondaryColor();
     }
@@ -1547,7 +1547,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
         return this.SecondaryPalette();
     }
 
-    Alignment2 IColorCollection.f()
+    Alignment2 IColorCollection.Justification()
     {
         return this.SecondaryPalette();
     }

@@ -15,6 +15,8 @@ internal enum Phase : int
 	Value5 = 5,
 	e = Value4,
 	f = Value5,
+	/// <summary>The gradient from the centre (a path).</summary>
+	Path = Value5,
 }
 
 internal enum Toggle : int

@@ -222,5 +222,12 @@ namespace Valrozo.Documents.Xls
         void IsLarge(bool value);
         void Merged(bool value);
         void Bold(bool value);
+        /// <summary>Members a table style element sets (<see cref="SettingsApplier"/>): the fill pattern and its flag, bold, italic, strikeout, the bottom border.</summary>
+        void Fill(CellStyleKey value);
+        void Patterned(bool value);
+        void IndentColor(bool value);
+        void Emphasized(bool value);
+        void Hidden(bool value);
+        void Outline(BorderStyle value);
     }
 }

@@ -24,14 +24,29 @@ namespace Valrozo.Documents.Xls
         [System.Runtime.CompilerServices.SpecialName]
         void BackColor(Color value);
 
+        /// <summary>Clears the pattern.</summary>
+        void Recalculate();
+
+        [System.Runtime.CompilerServices.SpecialName]
+        Alignment2 Alignment();
+
         [System.Runtime.CompilerServices.SpecialName]
         void Alignment(Alignment2 value);
+
+        [System.Runtime.CompilerServices.SpecialName]
+        Color ForeColor();
 
         [System.Runtime.CompilerServices.SpecialName]
         void ForeColor(Color value);
 
         [System.Runtime.CompilerServices.SpecialName]
+        Alignment2 Justification();
+
+        [System.Runtime.CompilerServices.SpecialName]
         void Justification(Alignment2 value);
+
+        /// <summary>The colour of the pattern's background, as <see cref="PaintSurface"/> gives its foreground.</summary>
+        ColorValue d();
 
         [System.Runtime.CompilerServices.SpecialName]
         ColorValue PaintSurface();

@@ -7,5 +7,8 @@ namespace Valrozo.Documents.Xls
     {
         [System.Runtime.CompilerServices.SpecialName]
         ColorValue BackColor();
+
+        /// <summary>The colour of the pattern's foreground, as <see cref="BackColor"/> gives its background.</summary>
+        ColorValue a();
     }
 }
