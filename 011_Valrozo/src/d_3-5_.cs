@@ -15,6 +15,8 @@ internal enum Phase : int
 	Value5 = 5,
 	e = Value4,
 	f = Value5,
+	/// <summary>The gradient from the centre (a path).</summary>
+	Path = Value5,
 }
 
 internal enum Toggle : int
@@ -128,6 +130,9 @@ internal interface IRowSet : IEnumerable
 
 	CellFormula FindPath(string name, string path);
 
+	/// <summary>The name of that name, or null.</summary>
+	CellFormula d(string name);
+
 	void Remove(string name);
 
 	void RemoveAt(int index);
@@ -136,9 +141,11 @@ internal interface IRowSet : IEnumerable
 
 	int Count { get; }
 
-	CellFormula this[int index] { get; }
+	CellFormula NotifyEntries(int index);
 
-	Worksheet Parts { get; }
+	bool ContainsName(string name);
+
+	Worksheet Parts();
 }
 
 internal enum Style : int
