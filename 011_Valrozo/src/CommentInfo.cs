@@ -1,8 +1,8 @@
 /// <summary>
-/// Items exposes a list, and RemoveAt removes an entry by index.
+/// Items exposes a list, and SelectPalette fills it with the preset scale of that many colours.
 /// </summary>
 internal interface CommentInfo
 {
-	void RemoveAt(int index);
+	void SelectPalette(int index);
 	System.Collections.Generic.IList<IColored> Items();
 }

@@ -29,10 +29,10 @@ internal class MapEnumerator : IDictionaryEnumerator
 
 	public bool MoveNext()
 	{
-		int num = rows.LastIndex();
+		int num = rows.LastIndex;
 		if (rowIndex < 0)
 		{
-			rowIndex = rows.FirstIndex();
+			rowIndex = rows.FirstIndex;
 			itemIndex = 0;
 			if (rowIndex < 0)
 			{
@@ -42,7 +42,7 @@ internal class MapEnumerator : IDictionaryEnumerator
 			{
 				return false;
 			}
-			BinaryTableReader first = rows.Cells().GetAt(rowIndex);
+			BinaryTableReader first = rows.Cells.GetAt(rowIndex);
 			while (first == null || first.GetRecordLimit() <= 0)
 			{
 				if (rowIndex > num)
@@ -50,11 +50,11 @@ internal class MapEnumerator : IDictionaryEnumerator
 					return true;
 				}
 				rowIndex++;
-				first = rows.Cells().GetAt(rowIndex);
+				first = rows.Cells.GetAt(rowIndex);
 			}
 			return true;
 		}
-		BinaryTableReader row = rows.Cells().GetAt(rowIndex);
+		BinaryTableReader row = rows.Cells.GetAt(rowIndex);
 		itemIndex = row.NextRecordOffset(itemIndex);
 		if (itemIndex < row.GetRecordLimit())
 		{
@@ -65,8 +65,8 @@ internal class MapEnumerator : IDictionaryEnumerator
 
 	private bool AdvanceRow()
 	{
-		int num = rows.LastIndex();
-		ItemList2 cells = rows.Cells();
+		int num = rows.LastIndex;
+		ItemList2 cells = rows.Cells;
 		rowIndex++;
 		while (rowIndex <= num)
 		{
@@ -83,7 +83,7 @@ internal class MapEnumerator : IDictionaryEnumerator
 
 	public void Reset()
 	{
-		rowIndex = rows.FirstIndex() - 1;
+		rowIndex = rows.FirstIndex - 1;
 		itemIndex = 0;
 		AdvanceRow();
 	}
@@ -96,13 +96,13 @@ internal class MapEnumerator : IDictionaryEnumerator
 			{
 				return null;
 			}
-			BinaryTableReader row = rows.Cells().GetAt(rowIndex);
+			BinaryTableReader row = rows.Cells.GetAt(rowIndex);
 			if (row == null)
 			{
 				return new DictionaryEntry(null, null);
 			}
 			CellAddress address = (CellAddress)row.GetNode(itemIndex);
-			return new DictionaryEntry(CellRange2.ToLinearIndex(address.GetRow() + 1, address.GetColumn() + 1), address);
+			return new DictionaryEntry(CellRange2.ToLinearIndex(address.LeftValue() + 1, address.RightValue() + 1), address);
 		}
 	}
 
@@ -114,9 +114,9 @@ internal class MapEnumerator : IDictionaryEnumerator
 			{
 				throw new CryptoException();
 			}
-			BinaryTableReader row = rows.Cells().GetAt(rowIndex);
+			BinaryTableReader row = rows.Cells.GetAt(rowIndex);
 			CellAddress address = (CellAddress)row.GetNode(itemIndex);
-			return new DictionaryEntry(CellRange2.ToLinearIndex(address.GetRow() + 1, address.GetColumn() + 1), address);
+			return new DictionaryEntry(CellRange2.ToLinearIndex(address.LeftValue() + 1, address.RightValue() + 1), address);
 		}
 	}
 

@@ -89,7 +89,7 @@ internal class ObjectWriter : IDisposable
 		int num = 0;
 		for (int count = items.Count; num < count; num++)
 		{
-			IArchiveWriter entry = items.b(num);
+			IArchiveWriter entry = items.GetItem(num);
 			position += entry.WriteTo(writer, buffer, encryptor, position);
 			if (!entry.a() && entry is RecordBase)
 			{

@@ -12,7 +12,7 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 	public SyncedItemList(IListHost host)
 	{
 		this.host = host;
-		Sync(GetLegend().Items(), this);
+		Sync(GetLegend().Items, this);
 	}
 
 	private void AddWrappers(int count, IList<IColored> source)
@@ -20,7 +20,7 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 		int start = items.Count;
 		for (int i = 0; i < count; i++)
 		{
-			IItemBinder binder = new ItemWrapper(source[start + i], this);
+			IItemBinder binder = new ItemWrapper((IDisplayTarget)source[start + i], this);
 			items.Add(binder as IColored);
 		}
 	}
@@ -28,13 +28,15 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 	public void Suspend()
 	{
 		host.m();
-		Sync(GetLegend().Items(), this);
+		Sync(GetLegend().Items, this);
 	}
+
+	void IDisposableResource.AddRef() => this.Suspend();
 
 	public void Resume()
 	{
 		host.n();
-		Sync(GetLegend().Items(), this);
+		Sync(GetLegend().Items, this);
 	}
 
 	private ColorScaleLegend GetLegend()
@@ -54,14 +56,14 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 		Resume();
 	}
 
-	void CommentInfo.a(int index)
+	void CommentInfo.SelectPalette(int index)
 	{
 		RemoveFromSource(index);
 	}
 
 	private void RebindItems(int count)
 	{
-		IList<IColored> legendItems = GetLegend().Items();
+		IList<IColored> legendItems = GetLegend().Items;
 		for (int i = 0; i < count; i++)
 		{
 			IItemBinder binder = items[i] as IItemBinder;

@@ -56,7 +56,7 @@ namespace Valrozo.Documents.Xls
 		private CellRange GetCell()
 		{
 			CellRange range = options.h();
-			return range.GetWorksheet().t(range.GetRowStart(), range.FirstColumn() + offset - 1);
+			return range.GetWorksheet().GetRangeByPoint(range.GetRowStart(), range.FirstColumn() + offset - 1);
 		}
 
 		public Operation GetOperation()

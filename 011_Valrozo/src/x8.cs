@@ -1,0 +1,98 @@
+/// <summary>
+/// The base of a writer that puts data into a record longer than one record holds (<see cref="ItemBase"/>),
+/// such as <see cref="BlockWriter"/>. A subclass writes the data of the current record with <c>fnw.a(fnu, ...)</c>
+/// and <c>d(count)</c>; <c>f()</c> begins a continuing record and <c>d()</c> ends it: the first record's data
+/// stays the payload of <see cref="fnw"/>, each continuing record goes to its continueRecords, with the kind
+/// given to <c>b(kind)</c>.
+/// </summary>
+internal abstract class x8
+{
+	/// <summary>The record the data goes to.</summary>
+	protected readonly ItemBase fnw;
+
+	/// <summary>The write position in the data of the current record.</summary>
+	protected int fnu;
+
+	/// <summary>The most data a continuing record holds after its header.</summary>
+	protected int fnt;
+
+	private RecordKind2 nextKind = RecordKind2.b1;
+
+	private byte[] first;
+
+	private bool open;
+
+	protected x8(ItemBase owner)
+	{
+		this.fnw = owner;
+		this.fnt = this.ChunkSize();
+	}
+
+	/// <summary>Writes the data; returns the number of continuing records begun.</summary>
+	public abstract int Write(byte[] buffer, int offset, int count);
+
+	/// <summary>The most data one record holds.</summary>
+	public virtual int ChunkSize()
+	{
+		return 8224;
+	}
+
+	/// <summary>The kind of the first record.</summary>
+	protected void a(RecordKind2 kind)
+	{
+		this.fnw.SetRecordType((int)kind);
+	}
+
+	/// <summary>The kind of the continuing records.</summary>
+	protected void b(RecordKind2 kind)
+	{
+		this.nextKind = kind;
+	}
+
+	/// <summary>Whether <paramref name="count"/> more bytes overflow the current record.</summary>
+	protected bool b(int count)
+	{
+		return this.fnu + count > 8224;
+	}
+
+	protected void d(int count)
+	{
+		this.fnu += count;
+	}
+
+	/// <summary>Begins a continuing record.</summary>
+	protected void f()
+	{
+		if (this.first == null)
+		{
+			byte[] data = this.fnw.a4();
+			this.first = new byte[this.fnu];
+			if (data != null)
+			{
+				System.Buffer.BlockCopy(data, 0, this.first, 0, System.Math.Min(this.fnu, data.Length));
+			}
+		}
+		this.fnw.b(null);
+		this.fnu = 0;
+		this.open = true;
+	}
+
+	/// <summary>Ends the continuing record begun by <see cref="f"/>.</summary>
+	protected void d()
+	{
+		if (!this.open)
+		{
+			return;
+		}
+		byte[] data = new byte[this.fnu];
+		System.Buffer.BlockCopy(this.fnw.a4(), 0, data, 0, this.fnu);
+		BinaryRecord record = new BinaryRecord();
+		record.SetRecordType((int)this.nextKind);
+		record.a(data);
+		record.a(data.Length);
+		this.fnw.continueRecords.Add(record);
+		this.fnw.b(this.first);
+		this.fnu = this.first.Length;
+		this.open = false;
+	}
+}
