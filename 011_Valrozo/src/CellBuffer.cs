@@ -36,7 +36,7 @@ internal class CellBuffer : DataRecordBase
 	internal override int GetSize(SerializationContext context)
 	{
 		this.Encode(context);
-		int size = 20 + this.formula.Length;
+		int size = 22 + this.formula.Length;
 		if (context == SerializationContext.Long)
 		{
 			size += 4;
