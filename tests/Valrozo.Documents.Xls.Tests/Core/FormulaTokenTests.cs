@@ -1,0 +1,58 @@
+using System;
+using Valrozo.Documents.Xls;
+using Xunit;
+
+// J3 layer: formula tokens (ptgs) to BIFF8 bytes and text, and the parser on formula text.
+public class FormulaTokenTests
+{
+	private static byte[] Bytes(string hex)
+	{
+		return Array.ConvertAll(hex.Split(' '), x => Convert.ToByte(x, 16));
+	}
+
+	private static ExcelReferenceParser Parser()
+	{
+		OwnerContext owner = new OwnerContext();
+		return new Document2(owner, owner, SerializationContext.Default2, 0).el();
+	}
+
+	// [MS-XLS] 2.5.198: each token reads its fields after the kind byte and writes the same bytes
+	// back; references, numbers and strings give their text, the area's colon is a hidden string.
+	[Theory]
+	[InlineData(typeof(CellRef), "44 00 00 00 C0", "A1")]
+	[InlineData(typeof(CellRef), "24 01 00 01 00", "$B$2")]
+	[InlineData(typeof(CellRef), "24 02 00 03 80", "$D3")]
+	[InlineData(typeof(GridSpan), "25 00 00 01 00 00 C0 01 C0", "A1B2")]
+	[InlineData(typeof(SerialDateItem), "1E 07 00", "7")]
+	[InlineData(typeof(NumberItem), "1F 00 00 00 00 00 00 F8 3F", "1.5")]
+	[InlineData(typeof(ElementNode), "17 02 00 61 62", "\"ab\"")]
+	[InlineData(typeof(FunctionFactory), "22 02 04 00", "")]
+	[InlineData(typeof(StringConcatOperator), "03", "")]
+	public void TokenBytesRoundTripWithText(Type type, string hex, string text)
+	{
+		byte[] bytes = Bytes(hex);
+		FormulaToken token = (FormulaToken)Activator.CreateInstance(type, true);
+		int offset = 1;
+		token.Read(new ByteBuffer(bytes), ref offset, SerializationContext.Default2);
+		token.SetKind((TokenKind3)bytes[0]);
+		Assert.Equal(bytes.Length, offset);
+		Assert.Equal(bytes, token.Serialize(SerializationContext.Default2));
+		Assert.Equal(text, token.FormatText(Parser(), 0, 0, false));
+	}
+
+	// Formula text: a number parses, encodes as ptgNum and reads back as text. The token registry
+	// is empty (its seven entry names are the same hidden string, so the first duplicate stops the
+	// registration) and the reference patterns' group names are hidden, so a reference fails.
+	[Fact]
+	public void NumberParsesAndReferenceStopsAtHiddenNames()
+	{
+		ExcelReferenceParser parser = Parser();
+		FormulaToken[] tokens = parser.d("=1.5");
+		int size;
+		Assert.Equal(Bytes("1F 00 00 00 00 00 00 F8 3F"), ExcelReferenceParser.EncodeTokens(tokens, out size, SerializationContext.Default2));
+		Assert.Equal("1.5", parser.ToFormulaText(tokens));
+		Assert.Equal(0, TokenRegistry2.Instance.factoryByKey.Count);
+		Assert.Throws<ArgumentException>(() => parser.d("=A1"));
+		Assert.Throws<ArgumentException>(() => ExcelReferenceParser.DecodeTokens(new ByteBuffer(Bytes("44 00 00 00 C0")), 0, 5, out size, SerializationContext.Default2));
+	}
+}

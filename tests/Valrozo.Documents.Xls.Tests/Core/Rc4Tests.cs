@@ -1,0 +1,29 @@
+using System;
+using Xunit;
+
+// J7 BIFF8 RC4 encryption ([MS-OFFCRYPTO] 2.3.6): the password check and the keystream, rekeyed
+// every 1024 bytes, as msoffcrypto-tool computes them (its own test vector).
+public class Rc4Tests
+{
+	private static readonly byte[] Salt = { 0xe8, 0x77, 0x2c, 0x1d, 0x91, 0xc5, 0x6a, 0x37, 0x96, 0x47, 0x61, 0xb2, 0x80, 0x18, 0x32, 0x17 };
+	private static readonly byte[] Verifier = { 0xc9, 0xe9, 0x97, 0xd4, 0x54, 0x97, 0x3d, 0x31, 0x0b, 0xb1, 0xba, 0x70, 0x14, 0x26, 0x83, 0x7e };
+	private static readonly byte[] VerifierHash = { 0xb1, 0xde, 0x17, 0x8f, 0x07, 0xe9, 0x89, 0xc4, 0x4d, 0xae, 0x5e, 0x4c, 0xf9, 0x6a, 0xc4, 0x07 };
+
+	[Fact]
+	public void PasswordAndKeystreamMatchMsoffcrypto()
+	{
+		Assert.False(new AesEncryptor().Initialize(Salt, Verifier, VerifierHash, "password2"));
+		AesEncryptor rc4 = new AesEncryptor();
+		Assert.True(rc4.Initialize(Salt, Verifier, VerifierHash, "password1"));
+		byte[] stream = new byte[3072];
+		rc4.ApplyKeystreamBytes(stream, 0, stream.Length, 0);
+		byte[] middle = new byte[100];
+		rc4.ApplyKeystreamBytes(middle, 0, middle.Length, 1000);
+		string expected = Tool.Python("from msoffcrypto.method.rc4 import _makekey;"
+			+ "from cryptography.hazmat.primitives.ciphers import Cipher, algorithms;"
+			+ "print(b''.join(Cipher(algorithms.ARC4(_makekey('password1', bytes.fromhex('" + BitConverter.ToString(Salt).Replace("-", "")
+			+ "'), b)), mode=None).encryptor().update(bytes(1024)) for b in range(3)).hex())");
+		Assert.StartsWith(BitConverter.ToString(stream).Replace("-", "").ToLowerInvariant(), expected.Trim());
+		Assert.Equal(BitConverter.ToString(stream, 1000, 100), BitConverter.ToString(middle));
+	}
+}
