@@ -37,5 +37,20 @@ internal class ValueRegistry
 	{
 		return FindKey(value);
 	}
+
+	internal int a(string key)
+	{
+		return System.Convert.ToInt32(entries[key]);
+	}
+
+	internal int Parse(string key)
+	{
+		return a(key);
+	}
+
+	internal int Convert(string key)
+	{
+		return a(key);
+	}
 }
 #endregion
