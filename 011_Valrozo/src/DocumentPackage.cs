@@ -647,7 +647,7 @@ internal class DocumentPackage : ContentWriter
 		for (int i = 0, count = sheets.Count; i < count; i++)
 		{
 			SheetBase sheet = (SheetBase)sheets.GetAt(i);
-			CommentsWriter writer = sheet.GetComments();
+			CommentsWriter writer = sheet.GetCommentsWriter();
 			if (writer == null)
 				continue;
 			string id = writer.ActivePath;
@@ -712,7 +712,7 @@ internal class DocumentPackage : ContentWriter
 		{
 			this.archive.Remove(path);
 			ZipEntry entry = this.archive.CreateEntry(path, null, false, FileAttributes.Archive);
-			chart.Comments = new CommentsWriter(this, entry);
+			chart.SetComments(new CommentsWriter(this, entry));
 		}
 		chart.Comments.WriteAll(chart);
 	}
@@ -1063,7 +1063,7 @@ internal class DocumentPackage : ContentWriter
 		{
 			this.archive.Remove(path);
 			ZipEntry entry = this.archive.CreateEntry(path, null, false, FileAttributes.Archive);
-			sheet.Comments = new CommentsWriter(this, entry);
+			sheet.SetComments(new CommentsWriter(this, entry));
 		}
 		sheet.Comments.WriteCommentsPackage(sheet, styleMap, records);
 	}
@@ -1172,6 +1172,10 @@ internal class DocumentPackage : ContentWriter
 				return null;
 			return this.archive.GetEntry(CombinePath(folder, descriptor.Key));
 		}
+	}
+	internal ZipEntry OpenEntry(Descriptor descriptor, string folder)
+	{
+		return this[descriptor, folder];
 	}
 	internal Dictionary<string, object> PendingFiles
 	{

@@ -394,6 +394,11 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
     #endregion
 
     #region Property
+    internal ArrayList GetItems()
+    {
+        return this.GetTargetProxy();
+    }
+
     internal ArrayList GetTargetProxy()
     {
         return _pictures;

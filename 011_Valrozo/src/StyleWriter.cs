@@ -52,7 +52,7 @@ internal class StyleWriter
 			writer.WriteStartElement("÷È");
 			Bookmark bookmark = bookmarks.a(i);
 			writer.WriteAttributeString("÷Ä", bookmark.Name);
-			writer.WriteAttributeString("÷Â", bookmark.Owner.PageInfo().c().ToString());
+			writer.WriteAttributeString("÷Â", ((System.Collections.IList)container.ai()).IndexOf(bookmark.Owner).ToString());
 			WriteModeAttribute(writer, bookmark.Mode);
 			writer.WriteAttributeString("÷À", "÷¶躼ㄾ");
 			writer.WriteAttributeString("÷®", "÷¤袦脨");
@@ -191,6 +191,11 @@ internal class StyleWriter
 			WriteSection(writer, section);
 		}
 		writer.WriteEndElement();
+	}
+
+	internal static void WriteContainer(XmlWriter writer, Container container)
+	{
+		c(writer, container);
 	}
 
 	internal static void c(XmlWriter writer, Container container)

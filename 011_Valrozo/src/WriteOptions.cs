@@ -5,4 +5,5 @@ internal enum WriteOptions
 {
 	Option0 = 0, 
 	Option1 = 1, 
+	Full = Option1,
 }

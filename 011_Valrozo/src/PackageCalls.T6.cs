@@ -1,0 +1,32 @@
+using System.Collections;
+using System.Drawing;
+
+/// <summary>
+/// The members the XLSX and SpreadsheetML readers and writers call on classes of other tracks under their own
+/// names, each the member of that class it stands for.
+/// </summary>
+internal static class PackageCalls
+{
+	/// <summary>The password a password handler gave.</summary>
+	internal static string GetValue(this PathBuilder request) { return request.Status; }
+
+	/// <summary>Whether a password handler cancelled.</summary>
+	internal static bool IsCanceled(this PathBuilder request) { return request.IsActive; }
+
+	internal static ZipEntry GetEntryAt(this ZipArchive archive, int index) { return archive[index]; }
+
+	internal static Image GetImage(this IImageHolder holder) { return holder.GetSignature(); }
+
+	/// <summary>Whether a worksheet stands as it was read (its part is kept as it was).</summary>
+	internal static bool IsUnmodified(this Worksheet sheet) { return !sheet.IsModified(); }
+
+	/// <summary>The drawing anchors of a worksheet's shapes.</summary>
+	internal static TileCollection GetDrawingTiles(this Worksheet sheet) { return sheet.GetTiles(); }
+
+	/// <summary>A table column's id, name, label, custom formula and totals-row function.</summary>
+	internal static void a(this SubtotalFormula column, int id) { column.SetOffset(id); }
+	internal static void b(this SubtotalFormula column, string name) { column.SetRangeName(name); }
+	internal static void c(this SubtotalFormula column, string label) { column.SetTag(label); }
+	internal static void a(this SubtotalFormula column, string formula) { column.SetCustomValue(formula); }
+	internal static void a(this SubtotalFormula column, Operation function) { column.SetOperation(function); }
+}
