@@ -308,7 +308,7 @@ internal class ChartXmlWriter
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B[C~i\u0015\u0010\u001B", num), Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B[C~i\u0015\u0010\u001B", num));
 		ChartXmlWriter.WriteCellContent(writer, (IVisualElement)sheet, Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B[C~i\u0015\u0010\u001B", num), document);
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B[C~i\u0015\u0010\u001B", num), Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B[C~i\u0015\u0010\u001B", num));
-		writer.WriteString(sheet.Name);
+		writer.WriteString(sheet.Name());
 		writer.WriteEndElement();
 		writer.WriteEndElement();
 		writer.WriteEndElement();
@@ -514,6 +514,11 @@ internal class ChartXmlWriter
 		writer.WriteEndElement();
 	}
 
+	internal static void WriteItem(XmlWriter writer, IStyleSheet sheet, DocumentPackage package, ItemRegistry registry)
+	{
+		ChartXmlWriter.WriteTemplateElement(writer, sheet, package.Source, registry);
+	}
+
 	internal static void WriteTemplateElement(XmlWriter writer, IStyleSheet sheet, Document2 document, ItemRegistry registry)
 	{
 		int num = 16;
@@ -525,7 +530,7 @@ internal class ChartXmlWriter
 		{
 			throw new ArgumentNullException(Module.Decode("\u00CC\u000F\u000E\u0010\u001A\u0015\u001C", num));
 		}
-		string name = sheet.Name;
+		string name = sheet.Name();
 		if (name == null || name.Length <= 0)
 		{
 			return;
@@ -533,7 +538,7 @@ internal class ChartXmlWriter
 		DocumentPackage package = document.a3();
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B|V\u0019\u0012\u0006G\u0011\u0014", num), Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B|V\u0019\u0012\u0006G\u0011\u0014", num));
 		ChartXmlWriter.WriteStyleSheetGroup(writer, sheet, document);
-		ChartXmlWriter.WriteObjectContent(writer, (IRowSource)sheet.Border, package, registry, false);
+		ChartXmlWriter.WriteObjectContent(writer, (IRowSource)sheet.Border(), package, registry, false);
 		writer.WriteEndElement();
 	}
 

@@ -523,7 +523,7 @@ internal class DocumentXmlWriter2
         writer.WriteEndElement();
         writer.WriteEndElement();
         writer.WriteEndElement();
-        ElementSerializer.WriteAnchor(writer, "", "", 0, 0, 0, 0);
+        ElementSerializer.a(writer, "", "", 0, 0, 0, 0);
         writer.WriteStartElement("", "");
         writer.WriteStartElement("", "");
         writer.WriteAttributeString("", "");

@@ -8,4 +8,5 @@ internal enum EnumValueType
 	Type1 = 1, 
 	Type3 = 3, 
 	Type5 = 5, 
+	cust = Type4,
 }

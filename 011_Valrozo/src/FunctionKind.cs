@@ -4,6 +4,7 @@
 internal enum FunctionKind
 {
 	Function0,
+	Default = Function0,
 	Function1,
 	Function2,
 	Function3,

@@ -12,4 +12,6 @@ internal enum IValueNode
 	a = AtStart,
 	c = Inside,
 	e = Outside,
+	Polynomial = AtStart,
+	MovingAverage = Outside,
 }

@@ -30,3 +30,13 @@ internal static class PackageCalls
 	internal static void a(this SubtotalFormula column, string formula) { column.SetCustomValue(formula); }
 	internal static void a(this SubtotalFormula column, Operation function) { column.SetOperation(function); }
 }
+
+/// <summary>The members the XML readers call on the colour and drawing model under their own names.</summary>
+internal static class ColorCalls
+{
+	/// <summary>The colour a colour value stands for in a workbook (its palette and theme).</summary>
+	internal static Color b(this ColorValue value, Document2 document) { return value.ToColor(document); }
+
+	/// <summary>The second colour of a pattern fill.</summary>
+	internal static ColorValue a(this IFillHost fill) { return ((PatternFill)fill).SecondaryFill(); }
+}

@@ -654,6 +654,11 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         return this[A_0];
     }
 
+    public SeriesItem GetItem(int A_0)
+    {
+        return this[A_0];
+    }
+
     public SeriesItem GetSeries(int A_0)
     {
         return this[A_0];

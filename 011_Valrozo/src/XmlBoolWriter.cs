@@ -276,10 +276,11 @@ internal class XmlBoolWriter
 
 	#region Workbook parts
 	/// <summary>
-	/// Writes the workbook part: the parts kept from reading before and after the sheets, the sheets with their
-	/// relationship ids and the attributes kept for each, the defined names and the pivot caches.
+	/// Writes the workbook part: the parts kept from reading before and after the sheets, the workbook views (the
+	/// attributes kept for each, the active and first shown sheet in the first), the sheets with their relationship
+	/// ids and the pivot caches.
 	/// </summary>
-	internal void WriteWorkbook(XmlTextWriter writer, MemoryStream head, MemoryStream tail, List<Dictionary<string, string>> sheetAttributes,
+	internal void WriteWorkbook(XmlTextWriter writer, MemoryStream head, MemoryStream tail, List<Dictionary<string, string>> views,
 		ItemRegistry relations, Dictionary<CursorItem, string> records, Stream cache)
 	{
 		const int key = 2;
@@ -289,6 +290,24 @@ internal class XmlBoolWriter
 		writer.WriteAttributeString(Module.Decode("", key), Module.Decode("", key), null, Module.Decode("", key));
 		WriteRaw(writer, head);
 		writer.WriteStartElement(Module.Decode("", key));
+		int viewCount = views != null && views.Count > 0 ? views.Count : 1;
+		for (int i = 0; i < viewCount; i++)
+		{
+			writer.WriteStartElement(Module.Decode("", key));
+			if (i == 0)
+			{
+				writer.WriteAttributeString(Module.Decode("", key), this.document.GetActiveSheetIndex().ToString());
+				writer.WriteAttributeString(Module.Decode("", key), this.document.GetFirstVisibleSheet().ToString());
+			}
+			if (views != null && i < views.Count)
+			{
+				foreach (KeyValuePair<string, string> attribute in views[i])
+					writer.WriteAttributeString(attribute.Key, attribute.Value);
+			}
+			writer.WriteEndElement();
+		}
+		writer.WriteEndElement();
+		writer.WriteStartElement(Module.Decode("", key));
 		for (int i = 0; i < sheets.Count; i++)
 		{
 			SheetBase sheet = (SheetBase)sheets.GetAt(i);
@@ -297,11 +316,6 @@ internal class XmlBoolWriter
 			writer.WriteAttributeString(Module.Decode("", key), (i + 1).ToString());
 			if (sheet.GetVisibility() != EntryFlag.None)
 				writer.WriteAttributeString(Module.Decode("", key), Module.Decode("", key));
-			if (sheetAttributes != null && i < sheetAttributes.Count && sheetAttributes[i] != null)
-			{
-				foreach (KeyValuePair<string, string> attribute in sheetAttributes[i])
-					writer.WriteAttributeString(attribute.Key, attribute.Value);
-			}
 			CommentsWriter part = sheet.GetCommentsWriter();
 			if (part != null && part.ActivePath != null)
 				writer.WriteAttributeString(Module.Decode("", key), Module.Decode("", key), Module.Decode("", key), part.ActivePath);

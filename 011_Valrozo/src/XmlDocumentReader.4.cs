@@ -38,7 +38,7 @@ internal partial class XmlDocumentReader {
             styleIndex = (int)styleIndexes[XmlConvert.ToInt32(reader.Value)];
         }
         if (reader.MoveToAttribute(Module.Decode("", 16))) {
-            kind = this.ParseEnumValue(reader.Value);
+            kind = ParseEnumValue(reader.Value);
         }
         reader.MoveToElement();
         if (!reader.IsEmptyElement) {

@@ -126,7 +126,7 @@ internal partial class XmlDocumentReader
 		{
 			int num = XmlConvert.ToInt32(reader.Value);
 			CellFormat cellFormat = (CellFormat)cellFormats[num];
-			this.ApplyCellFormat(cellFormat, format);
+			ApplyCellFormat(cellFormat, format);
 		}
 		if (reader.MoveToAttribute(Module.Decode("柫枭柔", 9)))
 		{

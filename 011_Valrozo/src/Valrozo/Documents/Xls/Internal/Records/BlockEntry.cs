@@ -8,7 +8,7 @@ namespace Valrozo.Documents.Xls.Internal.Records
 	/// percent (0 to 100000), and the tint and shade applied to the colour (-1 for none). Twelve bytes stand for it
 	/// in a stored gradient: the colour's ARGB value, the position and the opacity.
 	/// </summary>
-	internal class BlockEntry
+	internal partial class BlockEntry
 	{
 		private ColorValue color;
 		private int position;
