@@ -60,7 +60,7 @@ internal class Bar3DChartElement : CompositeSchemaElement
                 case "gapDepth": return new GapDepthNode();
                 case "shape": return new ShapeElement2();
                 case "axId": return new AxisIdElement();
-                case "gapWidth": return new GapDepthBase();
+                case "gapWidth": return new GapWidthElement();
             }
         }
         return base.CreateNamespacedChild(namespaceId, localName);

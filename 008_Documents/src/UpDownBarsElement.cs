@@ -52,7 +52,7 @@ internal class UpDownBarsElement : CompositeSchemaElement
         {
             switch (localName)
             {
-                case "gapWidth": return new GapDepthBase();
+                case "gapWidth": return new GapWidthElement();
                 case "upBars": return new UpDownBarNode();
                 case "downBars": return new DownBarNode();
             }

@@ -7,10 +7,17 @@ using System.Xml;
 namespace Valrozo.Documents.Drawing.Charts
 {
 	/// <summary>
-	/// Line chart drawn in 3-D, with a gap depth between the series.
+	/// Line chart drawn in 3-D, with a gap depth between the series; a new instance starts with standard
+	/// grouping and no varying colours.
 	/// </summary>
 	public class Line3DChart : BaseChart<LineChartSeries>
 	{
+		public Line3DChart()
+		{
+			Grouping = GroupingType.Standard;
+			VaryColors = false;
+		}
+
 		public GroupingType? Grouping { get; set; }
 		public ChartLines DropLines { get; set; }
 		public int? GapDepth { get; set; }

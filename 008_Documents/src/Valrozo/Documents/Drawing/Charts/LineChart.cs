@@ -7,10 +7,17 @@ using System.Xml;
 namespace Valrozo.Documents.Drawing.Charts
 {
 	/// <summary>
-	/// Flat line chart; the series carry their own markers and smoothing.
+	/// Flat line chart; a new instance starts with standard grouping and no varying colours (the
+	/// grouping element is required).
 	/// </summary>
 	public class LineChart : BaseChart<LineChartSeries>
 	{
+		public LineChart()
+		{
+			Grouping = GroupingType.Standard;
+			VaryColors = false;
+		}
+
 		public GroupingType? Grouping { get; set; }
 		public ChartLines DropLines { get; set; }
 		public ChartLines HighLowLines { get; set; }
