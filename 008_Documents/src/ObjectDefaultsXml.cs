@@ -76,4 +76,9 @@ internal class ObjectDefaultsXml : CompositeSchemaElement
 
     public TextDefaultXml TextDefault() { return this.a<TextDefaultXml>(2); }
     public void TextDefault(TextDefaultXml value) { this.a<TextDefaultXml>(2, value); }
+
+    // The theme writer's spelling: each default goes to its own place (spDef, lnDef, txDef).
+    public void a(ShapeDefaultXml value) { this.ShapeDefaults(value); }
+    public void a(LineDefaultXml value) { this.LineDefault(value); }
+    public void a(TextDefaultXml value) { this.TextDefault(value); }
 }
