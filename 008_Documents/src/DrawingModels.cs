@@ -125,20 +125,29 @@ internal class ChartDrawing : Valrozo.Documents.Drawing.DrawableObject
     set { chartSpace = value ; }
   }
 
-  private int id ;
-
+  /// <summary>The frame's cNvPr id (0 while the frame has none).</summary>
   public int Id
   {
-    get { return id ; }
-    set { id = value ; }
+    get { return nonVisualProperties != null && nonVisualProperties.CommonProperties != null ? nonVisualProperties.CommonProperties.Id.GetValueOrDefault ( ) : 0 ; }
+    set { this.CommonProperties ( ).Id = value ; }
   }
 
-  private string referenceId ;
-
+  /// <summary>The frame's cNvPr name (held as Description, which is written as name, as for shapes).</summary>
   public string ReferenceId
   {
-    get { return referenceId ; }
-    set { referenceId = value ; }
+    get { return nonVisualProperties != null && nonVisualProperties.CommonProperties != null ? nonVisualProperties.CommonProperties.Description : null ; }
+    set { this.CommonProperties ( ).Description = value ; }
+  }
+
+  private CommonProperties CommonProperties ( )
+  {
+    // New properties come with the (empty) frame locks, whose element the frame's non-visual
+    // properties require next to cNvPr.
+    if ( nonVisualProperties == null )
+      nonVisualProperties = new GraphicFrameProperties { Locks = new GraphicFrameLocking ( ) } ;
+    if ( nonVisualProperties.CommonProperties == null )
+      nonVisualProperties.CommonProperties = new CommonProperties ( ) ;
+    return nonVisualProperties.CommonProperties ;
   }
 
   public Valrozo.Documents.Drawing.Charts.ChartSpace c ( ) { return chartSpace ; }
