@@ -1,7 +1,7 @@
 /// <summary>
 /// Unpacks one 32-bit flags word into six single bits (0 to 5) and a 26-bit remainder.
 /// </summary>
-internal class EncryptionFlags : SizedRecord
+internal partial class EncryptionFlags : SizedRecord
 {
   [FieldPosition(1)]
   [FieldId(5)]

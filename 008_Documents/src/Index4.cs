@@ -65,5 +65,8 @@ internal enum Index4
     Sixtyone = 61,
     Sixtytwo = 62,
     Sixtythree = 63,
-    Sixtyfour = 64
+    Sixtyfour = 64,
+    // Names of the widths the pivot view's flag fields use: one bit, and the six bits left unused.
+    Standard = One,
+    Hidden = Six
 }

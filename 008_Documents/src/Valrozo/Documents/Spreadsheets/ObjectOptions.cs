@@ -5,7 +5,7 @@ namespace Valrozo.Documents.Spreadsheets
     /// <summary>
     /// Represents the object options.
     /// </summary>
-    internal class ObjectOptions
+    internal partial class ObjectOptions
     {
         /// <summary>
         /// The index.

@@ -12,7 +12,7 @@ namespace Valrozo.Documents.Spreadsheets
     /// <summary>
     ///     Represents a spreadsheet that is an xml spreadsheetml file.
     /// </summary>
-    public class SpreadsheetDocument
+    public partial class SpreadsheetDocument
     {
         private CoreFileProperties coreFileProperties;
         private SpreadsheetDocumentType documentType;

@@ -1,0 +1,61 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+/// <summary>
+/// Salts and iterated password hashes of ECMA-376 (workbook protection and agile encryption):
+/// SHA-512 over the salt and the UTF-16LE password, then spinCount rounds over the 32-bit
+/// little-endian round number and the previous hash.
+/// </summary>
+internal static class CryptoUtilities
+{
+    public static byte[] GenerateSalt()
+    {
+        byte[] salt = new byte[16];
+        using (RandomNumberGenerator random = RandomNumberGenerator.Create())
+        {
+            random.GetBytes(salt);
+        }
+        return salt;
+    }
+
+    public static byte[] HashPassword(string password, byte[] salt, uint spinCount)
+    {
+        using (HashAlgorithm hash = new SHA512Managed())
+        {
+            return HashPassword(password, salt, spinCount, hash);
+        }
+    }
+
+    public static byte[] HashPassword(string password, byte[] salt, uint spinCount, HashAlgorithm hash)
+    {
+        byte[] value = hash.ComputeHash(Concat(salt, Encoding.Unicode.GetBytes(password)));
+        for (uint i = 0; i < spinCount; i++)
+        {
+            value = hash.ComputeHash(Concat(BitConverter.GetBytes(i), value));
+        }
+        return value;
+    }
+
+    public static byte[] Concat(byte[] first, byte[] second)
+    {
+        byte[] result = new byte[first.Length + second.Length];
+        Buffer.BlockCopy(first, 0, result, 0, first.Length);
+        Buffer.BlockCopy(second, 0, result, first.Length, second.Length);
+        return result;
+    }
+
+    /// <summary>
+    /// Cuts a value to length bytes, or fills it up to length with the pad byte (the 0x36 of
+    /// derived keys and initialisation vectors).
+    /// </summary>
+    public static byte[] Fit(byte[] value, int length, byte pad)
+    {
+        byte[] result = new byte[length];
+        for (int i = 0; i < length; i++)
+        {
+            result[i] = i < value.Length ? value[i] : pad;
+        }
+        return result;
+    }
+}
