@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Valrozo.Documents.Spreadsheets;
+using Xunit;
+
+/// <summary>
+/// Open (J5) and save (J6) of .xls workbooks through the public document: what the model reads is
+/// what python3-xlrd reads, and a saved file is a compound file that xlrd, catdoc's xls2csv and
+/// LibreOffice read, with the TRIAL sheet of the unlicensed path.
+/// </summary>
+public class XlsDocumentTests
+{
+    private static string Fixture(string name)
+    {
+        return Path.Combine(Path.GetDirectoryName(typeof(XlsDocumentTests).Assembly.Location), "Data", name);
+    }
+
+    private static string Run(string file, string arguments)
+    {
+        ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        using (Process process = Process.Start(info))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            process.StandardError.ReadToEnd();
+            process.WaitForExit();
+            return output.Trim();
+        }
+    }
+
+    private const string Xlrd = "import xlrd,sys; b=xlrd.open_workbook(sys.argv[1]); print(' | '.join(s.name+': '+', '.join(xlrd.cellname(r,c)+'='+str(s.cell_value(r,c)) for r in range(s.nrows) for c in range(s.ncols) if s.cell_value(r,c)!='') for s in b.sheets()))";
+
+    private static string Values(SpreadsheetDocument document)
+    {
+        return string.Join(" | ", document.Workbook.Worksheets.Cast<Worksheet>().Select(sheet => sheet.Name + ": " + string.Join(", ",
+            Enumerable.Range(0, 3).SelectMany(row => Enumerable.Range(0, 3).Select(column => sheet.Cells[row, column]))
+                .Where(cell => cell.Formula != null || cell.DataType != null)
+                .Select(cell => cell.CellReference + "=" + (cell.Formula != null ? "=" + cell.Formula : cell.Number.HasValue ? cell.Number.Value.ToString() : cell.Text)))));
+    }
+
+    /// <summary>
+    /// Each way of opening an .xls file gives the LibreOffice workbook's sheets, texts, numbers and
+    /// formula; the values are the ones xlrd reads (xlrd gives the formula's cached result).
+    /// </summary>
+    [Fact]
+    public void OpensLibreOfficeWorkbook()
+    {
+        string path = Fixture("book.xls");
+        Assert.Equal("Data: A1=x, B1=1.5, C1=3.5, A2=y, B2=2.0, C2=1.0 | Other: A1=second", Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + path + "\""));
+        string expected = "Data: A1=x, B1=1.5, C1==SUM(B1:B2), A2=y, B2=2, C2=1 | Other: A1=second";
+        Assert.Equal(expected, Values(SpreadsheetDocument.Open(path)));
+        Assert.Equal(expected, Values(SpreadsheetDocument.Open(path, SpreadsheetFormatType.Excel2003)));
+        Assert.Equal(expected, Values(new SpreadsheetDocument(path, SpreadsheetFormatType.Excel2003)));
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.LoadExcel2003File(path);
+        Assert.Equal(expected, Values(document));
+    }
+
+    /// <summary>
+    /// A new workbook saved as .xls: a compound file whose cells xlrd and xls2csv read, whose
+    /// formula LibreOffice computes, with the TRIAL sheet last; the stream overload writes the
+    /// same workbook.
+    /// </summary>
+    [Fact]
+    public void SavesWorkbookThatOtherReadersRead()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, "out.xls");
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        Worksheet sheet = document.Workbook.Worksheets[0];
+        sheet["A1"].Text = "x";
+        sheet["B2"].Number = 1.5;
+        sheet["C1"].Formula = "SUM(B2)";
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+
+        Assert.StartsWith(path + ": Composite Document File V2", Run("file", "\"" + path + "\""));
+        Assert.Equal("Sheet1: A1=x, C1=0.0, B2=1.5 | TRIAL: A1=Valrozo Spreadsheet Trial", Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + path + "\""));
+        Assert.StartsWith("\"x\",,\"0\"", Run("xls2csv", "\"" + path + "\""));
+        Run("libreoffice", "-env:UserInstallation=file://" + dir + "/profile --headless --convert-to csv --outdir \"" + dir + "\" \"" + path + "\"");
+        Assert.Equal("x,,1.5\n,1.5,", File.ReadAllText(Path.Combine(dir, "out.csv")).Trim());
+
+        using (FileStream stream = File.Create(Path.Combine(dir, "stream.xls")))
+        {
+            document.Save(stream, SpreadsheetFormatType.Excel2003);
+        }
+        Assert.Equal(Values(document), Values(SpreadsheetDocument.Open(Path.Combine(dir, "stream.xls"))));
+        Directory.Delete(dir, true);
+    }
+}
