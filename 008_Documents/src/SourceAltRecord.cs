@@ -611,4 +611,10 @@ internal class SourceAltRecord
     {
         this._clip = value;
     }
+
+    /// <summary>Sets insetpen, under the letter of the copier from the element.</summary>
+    public void q(bool? value)
+    {
+        this._insetpen = value;
+    }
 }

@@ -613,4 +613,10 @@ internal class SourceReader
     {
         return this._endangle;
     }
+
+    /// <summary>Sets hrnoshade, under the letter of the copier from the element.</summary>
+    public void c(bool? value)
+    {
+        this._hrnoshade = value;
+    }
 }

@@ -611,4 +611,10 @@ internal class SourceRecord
     {
         this._arcsize = value;
     }
+
+    /// <summary>Sets preferrelative, under the letter of the copier from the element.</summary>
+    public void o(bool? value)
+    {
+        this._preferrelative = value;
+    }
 }

@@ -719,4 +719,10 @@ internal class SourceRecord3
     {
         this._gfxdata = value;
     }
+
+    /// <summary>Sets hrstd, under the letter of the copier from the element.</summary>
+    public void e(bool? value)
+    {
+        this._hrstd = value;
+    }
 }
