@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 /// <summary>
 /// Represents image and object storage of Microsoft Excel file.
 /// </summary>
-internal class ImageEncoder : ProxyWrapper, IValueConverter
+internal partial class ImageEncoder : ProxyWrapper, IValueConverter
 {
     #region Field
     private ArrayList _shapeRecords;
@@ -394,6 +394,11 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
     #endregion
 
     #region Property
+    internal ArrayList GetItems()
+    {
+        return this.GetTargetProxy();
+    }
+
     internal ArrayList GetTargetProxy()
     {
         return _pictures;

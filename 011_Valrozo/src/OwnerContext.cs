@@ -87,6 +87,12 @@ internal partial class OwnerContext : IContextProvider
 		return 512;
 	}
 
+	/// <summary>Whether a sheet's used area keeps its empty edge rows and columns.</summary>
+	internal bool i()
+	{
+		return true;
+	}
+
 	internal int GetIndex() { return this.ai(); }
 	internal int GetMode() { return this.ai(); }
 
@@ -343,6 +349,12 @@ internal partial class OwnerContext : IContextProvider
 	internal CanvasPanel CreateCanvas(ShapeCollection shapes, bool initDefaults)
 	{
 		return new CanvasPanel(this, shapes, initDefaults);
+	}
+
+	/// <summary>A comment shape for the XML readers, which set its attributes next.</summary>
+	internal ChartLayoutCore c(ShapeCollection shapes)
+	{
+		return this.CreateCanvas(shapes, true);
 	}
 
 	internal TextBoxControl CreateTextBox(ShapeCollection shapes)
