@@ -6,7 +6,7 @@ using System.IO;
 /// that stand before it in the sheet's substream ([MS-XLS] 2.1.7.20.5): PRINTHEADERS, PRINTGRIDLINES, GRIDSET, GUTS,
 /// DEFAULTROWHEIGHT, WSBOOL and the page breaks. A chart sheet writes none of them.
 /// </summary>
-internal class CellBuilder : PageSetup
+internal partial class CellBuilder : PageSetup
 {
 	private WordRecord printHeaders;
 	private IndexRecord printGridlines;

@@ -120,7 +120,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         token = tokens[0];
         if (token is SerialDateItem)
         {
-            return DateTime.FromOADate((double)((SerialDateItem)token).b());
+            return DateTime.FromOADate((double)((SerialDateItem)token).Value);
         }
         if (token is NumberItem)
         {
@@ -628,7 +628,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         {
             return null;
         }
-        parts = node.b().Split(new char[1]);
+        parts = node.Text().Split(new char[1]);
         if (parts == null)
         {
             return null;

@@ -11,7 +11,7 @@ using System.IO;
 /// <c>IsEnabled()</c> and <c>b(bool)</c> read and set the shadow (frame type 4); as an <see cref="IRowSource"/> the frame always
 /// has an area and a line.
 /// </remarks>
-internal class ChartFrameCore : ProxyWrapper, IRowSource, IValueConverter
+internal partial class ChartFrameCore : ProxyWrapper, IRowSource, IValueConverter
 {
 	private const int FrameId = 0x1032;
 	private const int GelFrameId = 0x1066;

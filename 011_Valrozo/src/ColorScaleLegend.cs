@@ -45,6 +45,8 @@ internal class ColorScaleLegend : CommentInfo
 
     void CommentInfo.SelectPalette(int palette) => this.SelectPalette(palette);
 
+    IList<IColored> CommentInfo.Items() => this.Items;
+
     private void ApplyPalette(int palette)
     {
         this.Items.Clear();

@@ -22,4 +22,10 @@ internal partial class Document2
 	{
 		return this;
 	}
+
+	/// <summary>Whether the workbook is an XML (OOXML) one, whose validation lists may refer to other sheets.</summary>
+	internal bool fe()
+	{
+		return this.GetFormat() == SerializationContext.Long;
+	}
 }

@@ -31,4 +31,7 @@ internal enum OperatorKind
 	m = Operator12,
 	p = Operator15,
 	q = Operator16,
+	/// <summary>The RTF writer's control words: the document's opening group and its close (the pairs before them open and close the font and colour tables, bold, italic, underline and a group).</summary>
+	BeginDocument = Operator13,
+	EndDocument = Operator14,
 }

@@ -80,8 +80,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool AutoFirstPageNumber
 		{
-			get => this._innerObject.ShowLegend();
-			set => this._innerObject.ShowLegend(value);
+			get => this._innerObject.ShowLegend;
+			set => this._innerObject.ShowLegend = value;
 		}
 
 		/// <summary>
@@ -89,8 +89,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool BlackAndWhite
 		{
-			get => this._innerObject.ShowTitle();
-			set => this._innerObject.ShowTitle(value);
+			get => this._innerObject.ShowTitle;
+			set => this._innerObject.ShowTitle = value;
 		}
 
 		/// <summary>
@@ -98,7 +98,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double BottomMargin
 		{
-			get => this._innerObject.Scale();
+			get => this._innerObject.Scale;
 			set => this._innerObject.SetZoom(value);
 		}
 
@@ -107,7 +107,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public string CenterFooter
 		{
-			get => this._innerObject.Name();
+			get => this._innerObject.Name;
 			set => this._innerObject.SetHeaderCenter(value);
 		}
 
@@ -125,8 +125,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool CenterHorizontally
 		{
-			get => this._innerObject.IsVisible();
-			set => this._innerObject.IsVisible(value);
+			get => this._innerObject.IsVisible;
+			set => this._innerObject.IsVisible = value;
 		}
 
 		/// <summary>
@@ -134,8 +134,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool CenterVertically
 		{
-			get => this._innerObject.IsEnabled();
-			set => this._innerObject.IsEnabled(value);
+			get => this._innerObject.IsEnabled;
+			set => this._innerObject.IsEnabled = value;
 		}
 
 		/// <summary>
@@ -143,7 +143,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public int Copies
 		{
-			get => this._innerObject.Rotation();
+			get => this._innerObject.Rotation;
 			set => this._innerObject.SetPaperKind(value);
 		}
 
@@ -152,8 +152,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool Draft
 		{
-			get => this._innerObject.IsLinked();
-			set => this._innerObject.IsLinked(value);
+			get => this._innerObject.IsLinked;
+			set => this._innerObject.IsLinked = value;
 		}
 
 		/// <summary>
@@ -161,8 +161,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public int FirstPageNumber
 		{
-			get => this._innerObject.Depth();
-			set => this._innerObject.Depth(value);
+			get => this._innerObject.Depth;
+			set => this._innerObject.Depth = value;
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double FooterMargin
 		{
-			get => this._innerObject.Offset();
+			get => this._innerObject.Offset;
 			set => this._innerObject.SetLeftMargin(value);
 		}
 
@@ -179,7 +179,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double HeaderMargin
 		{
-			get => this._innerObject.Weight();
+			get => this._innerObject.Weight;
 			set => this._innerObject.SetRightMargin(value);
 		}
 
@@ -206,7 +206,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double LeftMargin
 		{
-			get => this._innerObject.Opacity();
+			get => this._innerObject.Opacity;
 			set => this._innerObject.SetTopMargin(value);
 		}
 
@@ -242,8 +242,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public XlsPrintCommentsType PrintComments
 		{
-			get => (XlsPrintCommentsType)this._innerObject.Gradient();
-			set => this._innerObject.Gradient((FillMode2)value);
+			get => (XlsPrintCommentsType)this._innerObject.Gradient;
+			set => this._innerObject.Gradient = (FillMode2)value;
 		}
 
 		/// <summary>
@@ -251,8 +251,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public XlsPrintErrorsType PrintErrors
 		{
-			get => (XlsPrintErrorsType)this._innerObject.Pattern();
-			set => this._innerObject.Pattern((ConfigMode)value);
+			get => (XlsPrintErrorsType)this._innerObject.Pattern;
+			set => this._innerObject.Pattern = (ConfigMode)value;
 		}
 
 		/// <summary>
@@ -260,8 +260,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool PrintNotes
 		{
-			get => this._innerObject.IsHidden();
-			set => this._innerObject.IsHidden(value);
+			get => this._innerObject.IsHidden;
+			set => this._innerObject.IsHidden = value;
 		}
 
 		/// <summary>
@@ -287,7 +287,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public string RightHeader
 		{
-			get => this._innerObject.Format();
+			get => this._innerObject.Format;
 			set => this._innerObject.SetFooterRight(value);
 		}
 
@@ -297,7 +297,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double RightMargin
 		{
-			get => this._innerObject.Minimum();
+			get => this._innerObject.Minimum;
 			set => this._innerObject.SetBottomMargin(value);
 		}
 
@@ -306,7 +306,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public double TopMargin
 		{
-			get => this._innerObject.Maximum();
+			get => this._innerObject.Maximum;
 			set => this._innerObject.SetPageScale(value);
 		}
 
@@ -315,8 +315,8 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public int Zoom
 		{
-			get => this._innerObject.Step();
-			set => this._innerObject.Step(value);
+			get => this._innerObject.Step;
+			set => this._innerObject.Step = value;
 		}
 
 		#endregion

@@ -23,11 +23,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return (XlsValidationAllowType)m_validation.Mode;
+				return (XlsValidationAllowType)m_validation.Mode();
 			}
 			set
 			{
-				m_validation.Mode = (Alignment4)(value);
+				m_validation.Mode((Alignment4)(value));
 			}
 		}
 
@@ -38,11 +38,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return (XlsOperatorType)m_validation.Style;
+				return (XlsOperatorType)m_validation.Style();
 			}
 			set
 			{
-				m_validation.Style = (FileKind)(value);
+				m_validation.Style((FileKind)(value));
 			}
 		}
 
@@ -53,11 +53,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Title;
+				return m_validation.Title();
 			}
 			set
 			{
-				m_validation.Title = value;
+				m_validation.Title(value);
 			}
 		}
 
@@ -68,11 +68,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Subtitle;
+				return m_validation.Subtitle();
 			}
 			set
 			{
-				m_validation.Subtitle = value;
+				m_validation.Subtitle(value);
 			}
 		}
 
@@ -83,11 +83,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return (XlsValidationAlertStyle)m_validation.Alignment;
+				return (XlsValidationAlertStyle)m_validation.Alignment();
 			}
 			set
 			{
-				m_validation.Alignment = (AlertStyleKind)(value);
+				m_validation.Alignment((AlertStyleKind)(value));
 			}
 		}
 
@@ -98,11 +98,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Timestamp;
+				return m_validation.Timestamp();
 			}
 			set
 			{
-				m_validation.Deadline = value;
+				m_validation.Deadline(value);
 			}
 		}
 
@@ -113,11 +113,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Caption;
+				return m_validation.Caption();
 			}
 			set
 			{
-				m_validation.Caption = value;
+				m_validation.Caption(value);
 			}
 		}
 
@@ -128,11 +128,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.IsVisible;
+				return m_validation.IsVisible();
 			}
 			set
 			{
-				m_validation.IsVisible = value;
+				m_validation.IsVisible(value);
 			}
 		}
 
@@ -143,11 +143,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Tags;
+				return m_validation.Tags();
 			}
 			set
 			{
-				m_validation.Tags = value;
+				m_validation.Tags(value);
 			}
 		}
 
@@ -158,11 +158,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Label;
+				return m_validation.Label();
 			}
 			set
 			{
-				m_validation.Label = value;
+				m_validation.Label(value);
 			}
 		}
 
@@ -173,11 +173,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Description;
+				return m_validation.Description();
 			}
 			set
 			{
-				m_validation.Description = value;
+				m_validation.Description(value);
 			}
 		}
 
@@ -188,11 +188,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Deadline;
+				return m_validation.Deadline();
 			}
 			set
 			{
-				m_validation.Timestamp = value;
+				m_validation.Timestamp(value);
 			}
 		}
 
@@ -203,11 +203,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.Note;
+				return m_validation.Note();
 			}
 			set
 			{
-				m_validation.Note = value;
+				m_validation.Note(value);
 			}
 		}
 
@@ -218,11 +218,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.IsLocked;
+				return m_validation.IsLocked();
 			}
 			set
 			{
-				m_validation.IsLocked = value;
+				m_validation.IsLocked(value);
 			}
 		}
 
@@ -233,11 +233,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return m_validation.IsHidden;
+				return m_validation.IsHidden();
 			}
 			set
 			{
-				m_validation.IsHidden = value;
+				m_validation.IsHidden(value);
 			}
 		}
 	}
