@@ -6,6 +6,7 @@ internal partial class NodeCollection2
 	internal Worksheet GetAt(int index) { return this[index]; }
 	internal Worksheet d(string name) { return this[name]; }
 	internal Worksheet FindByName(string name) { return this[name]; }
+	internal Worksheet FindSheet(string name) { return this[name]; }
 	internal Worksheet c() { return this.AddDefault(); }
 	internal Worksheet c(string name) { return this.AddWithName(name); }
 	internal Worksheet c(int index) { return this.CloneAt(index); }

@@ -77,6 +77,19 @@ internal class PageCollection : EditSession
 		this.Flush();
 	}
 
+	/// <summary>Drops the formatting runs of the cells' texts.</summary>
+	void IWorksheetPart.b()
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0; i < cells.Length; i++)
+		{
+			if (cells[i].IsUniform())
+			{
+				cells[i].GetWorksheetPart().b();
+			}
+		}
+	}
+
 	public void Dispose()
 	{
 	}

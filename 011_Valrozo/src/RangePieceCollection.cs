@@ -244,6 +244,11 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
         return start;
     }
 
+    internal Hyperlink a(int index)
+    {
+        return this[index];
+    }
+
     internal int a(IList values, int start)
     {
         return this.InsertFromList(values, start);

@@ -145,6 +145,10 @@ internal class RichTextDocument : ReferenceCounted, IWorksheetPart {
         }
     }
 
+    void IWorksheetPart.b() {
+        this.GetOwnerProxy();
+    }
+
     // Выполняет окончание добавления текста в фрагменте.
     void Complete() {
         this.GetOwnerProxy();

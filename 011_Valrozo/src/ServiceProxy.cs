@@ -39,6 +39,19 @@ internal class ServiceProxy : ProxyWrapper, IWorksheetPart
 	{
 		this.RefreshAll();
 	}
+
+	/// <summary>Drops the formatting runs of the comments of the cells.</summary>
+	void IWorksheetPart.b()
+	{
+		CellRange[] cells = range.GetCells();
+		for (int i = 0; i < cells.Length; i++)
+		{
+			if (cells[i].Comment() != null)
+			{
+				cells[i].Comment().o().b();
+			}
+		}
+	}
 	public void Start()
 	{
 		CellRange[] cells = range.GetCells();

@@ -129,3 +129,9 @@ internal partial class Worksheet
 		return columns && rows ? 4 : (columns || rows ? 2 : 1);
 	}
 }
+
+internal partial class Worksheet
+{
+	/// <summary>All the cells of the sheet as one range.</summary>
+	internal CellRange d1() { return this.GetRangeAccess(); }
+}

@@ -48,6 +48,9 @@ internal interface IWorksheetPart : IContextProvider, IDisposableResource
 
 	/// <summary>Ends a change and gives the part's text back to what holds it.</summary>
 	void Finish();
+
+	/// <summary>Drops the formatting runs of the text; the text stays.</summary>
+	void b();
 }
 
 internal enum Rank : int

@@ -45,7 +45,7 @@ namespace Valrozo.Documents.Xls
     public string Note
     {
       get => _impl.p();
-      set => ((IStyledNode) _impl).q(value);
+      set => ((IStyledNode) _impl).SetFormatCode(value);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.formula.GetValue();
+				return System.Convert.ToString(this.formula.GetValue());
 			}
 			set
 			{

@@ -24,14 +24,14 @@ namespace Valrozo.Documents.Xls
     /// </summary>
     public void SetFont(int startPos, int endPos, XlsFont font) => _richText.Assign(startPos, endPos, font.GetFontCore());
 
-    public bool IsFormatted => _richText.c();
+    public bool IsFormatted => _richText.IsReady;
 
-    public string RtfText => _richText.Caption();
+    public string RtfText => _richText.Caption;
 
     public string Text
     {
-      get => _richText.Name();
-      set => _richText.Caption(value);
+      get => _richText.Name;
+      set => _richText.Caption = value;
     }
   }
 }

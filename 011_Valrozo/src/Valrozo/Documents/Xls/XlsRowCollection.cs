@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Xls
           throw new System.ArgumentOutOfRangeException(Module.Decode("", 15));
         }
 
-        return new XlsRow(index, range.ed().d1().dj(range.dr() + index, range.dp(), range.dr() + index, range.GetColumnEnd()));
+        return new XlsRow(index, range.ed().d1().GetCellByBounds(range.dr() + index, range.dp(), range.dr() + index, range.GetColumnEnd()));
       }
     }
 
@@ -38,7 +38,7 @@ namespace Valrozo.Documents.Xls
     {
       for (int position = 0; position <= range.GetRowStart() - range.dr(); position++)
       {
-        yield return new XlsRow(position, range.ed().d1().dj(range.dr() + position, range.dp(), range.dr() + position, range.GetColumnEnd()));
+        yield return new XlsRow(position, range.ed().d1().GetCellByBounds(range.dr() + position, range.dp(), range.dr() + position, range.GetColumnEnd()));
       }
     }
 
