@@ -20,3 +20,9 @@ internal partial class CellRange2
 	/// <summary>The merged area the range lies in, or null.</summary>
 	private RectangleTable.RectangleEntry a() { return this.GetMergedArea(); }
 }
+
+internal partial class CellRange2
+{
+	/// <summary>The range an address or a name gives on the range's sheet.</summary>
+	internal CellRange GetRange(string address) { return this.ResolveRange(address, false); }
+}

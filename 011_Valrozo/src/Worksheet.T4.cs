@@ -135,3 +135,9 @@ internal partial class Worksheet
 	/// <summary>All the cells of the sheet as one range.</summary>
 	internal CellRange d1() { return this.GetRangeAccess(); }
 }
+
+internal partial class Worksheet
+{
+	/// <summary>All the cells of the sheet, in which an address is resolved (<see cref="CellRange2.GetRange"/>).</summary>
+	internal CellRange2 GetCells() { return (CellRange2)this.GetAllCells(); }
+}

@@ -13,11 +13,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.labels.IsCategoryNameShown();
+				return this.labels.ShowCategory();
 			}
 			set
 			{
-				this.labels.SetCategoryNameShown(value);
+				this.labels.ShowCategory(value);
 			}
 		}
 
@@ -25,11 +25,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.labels.IsLegendKeyShown();
+				return this.labels.ShowLegendKey();
 			}
 			set
 			{
-				this.labels.SetLegendKeyShown(value);
+				this.labels.ShowLegendKey(value);
 			}
 		}
 
@@ -37,11 +37,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.labels.IsPercentageShown();
+				return this.labels.ShowPercent();
 			}
 			set
 			{
-				this.labels.SetPercentageShown(value);
+				this.labels.ShowPercent(value);
 			}
 		}
 
@@ -49,11 +49,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return this.labels.IsValueShown();
+				return this.labels.ShowValue();
 			}
 			set
 			{
-				this.labels.SetValueShown(value);
+				this.labels.ShowValue(value);
 			}
 		}
 
@@ -61,11 +61,11 @@ namespace Valrozo.Documents.Xls
 		{
 			get
 			{
-				return (XlsLabelPositionType)this.labels.GetPosition();
+				return (XlsLabelPositionType)this.labels.Function();
 			}
 			set
 			{
-				this.labels.SetPosition((FunctionKind)value);
+				this.labels.Function((FunctionKind)value);
 			}
 		}
 

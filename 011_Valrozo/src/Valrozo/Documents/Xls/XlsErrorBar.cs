@@ -11,7 +11,7 @@ namespace Valrozo.Documents.Xls
 
     internal XlsErrorBar(ElementEditor errorBar) => _errorBar = errorBar;
 
-    public XlsChartBorder Border => new XlsChartBorder(_errorBar.Binder());
+    public XlsChartBorder Border => new XlsChartBorder(_errorBar.Binder);
 
     /// <summary>
     /// The getter and setter use core methods with different names, so they must be kept in step
@@ -20,25 +20,25 @@ namespace Valrozo.Documents.Xls
     public bool HasCap
     {
       get => _errorBar.GetTargetProxy();
-      set => _errorBar.IsEnabled(value);
+      set => _errorBar.IsEnabled = value;
     }
 
     public XlsErrorBarDisplayType DisplayType
     {
-      get => (XlsErrorBarDisplayType) _errorBar.Mode();
-      set => _errorBar.Mode((ExportFormat) value);
+      get => (XlsErrorBarDisplayType) _errorBar.Mode;
+      set => _errorBar.Mode = (ExportFormat) value;
     }
 
     public Double NumberValue
     {
-      get => _errorBar.Level();
-      set => _errorBar.Level(value);
+      get => _errorBar.Level;
+      set => _errorBar.Level = value;
     }
 
     public XlsErrorBarType Type
     {
-      get => (XlsErrorBarType) _errorBar.Status();
-      set => _errorBar.Status((ErrorBarTypeCode) value);
+      get => (XlsErrorBarType) _errorBar.Status;
+      set => _errorBar.Status = (ErrorBarTypeCode) value;
     }
   }
 }
