@@ -148,8 +148,6 @@ namespace Valrozo.Documents.Xls
 
     public bool HasDataTable
     {
-      // HasDataTable's getter and the Walls property both read a3, so the same core object is read
-      // for both.
       get => _chart.a3();
       set => _chart.g(value);
     }
@@ -225,6 +223,6 @@ namespace Valrozo.Documents.Xls
 
     public XlsSeriesCollection Series => new XlsSeriesCollection(_chart.a1());
 
-    public XlsWalls Walls => new XlsWalls(_chart.a3());
+    public XlsWalls Walls => new XlsWalls(_chart.ae().GetResultCache());
   }
 }
