@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-internal class CursorView : CellFormat5
+internal partial class CursorView : CellFormat5
 {
 	private FontItem font;
 
@@ -8,8 +8,8 @@ internal class CursorView : CellFormat5
 		: base(format.GetOwner2(), ((ProxyWrapper)format).GetTargetProxy())
 	{
 		format.AttachView(this);
-		font = base.GetOwner2().GetFont(format.GetStringValue());
-		((ProxyWrapper)this).SetIndex(-1);
+		font = format.GetFont();
+		this.SetIndex(-1);
 		GetNamedStyle();
 		Assign(format);
 	}
