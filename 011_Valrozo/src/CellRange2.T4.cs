@@ -26,3 +26,10 @@ internal partial class CellRange2
 	/// <summary>The range an address or a name gives on the range's sheet.</summary>
 	internal CellRange GetRange(string address) { return this.ResolveRange(address, false); }
 }
+
+internal partial class CellRange2
+{
+	object IWorkbookReader.j() { return this.RowStore(); }
+
+	Worksheet IWorkbookReader.ed() { return this.GetWorksheet(); }
+}

@@ -12,7 +12,7 @@ internal class FillNameRegistry : ValueRegistry
 	{
 		foreach (object value in Enum.GetValues(names))
 		{
-			int code = Convert.ToInt32(value);
+			int code = System.Convert.ToInt32(value);
 			if (code > 0)
 			{
 				string words = Regex.Replace(Enum.GetName(names, value), "(?<=[a-z0-9])(?=[A-Z])", "_");

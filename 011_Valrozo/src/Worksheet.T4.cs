@@ -141,3 +141,19 @@ internal partial class Worksheet
 	/// <summary>All the cells of the sheet, in which an address is resolved (<see cref="CellRange2.GetRange"/>).</summary>
 	internal CellRange2 GetCells() { return (CellRange2)this.GetAllCells(); }
 }
+
+internal partial class Worksheet
+{
+	/// <summary>The range an address or a formula of areas gives on the sheet.</summary>
+	internal CellRange ParseRange(string text) { return this.ParseExpression(text); }
+
+	/// <summary>Whether the sheet holds shapes (pictures, charts, controls) to draw.</summary>
+	internal bool gk() { return this.GetShapes().Count > 0; }
+
+	/// <summary>The size of the text of the range's first cell in its font (points), turned by its format's rotation.</summary>
+	internal SizeF a(CellRange range, bool vertical, bool wrap)
+	{
+		long key = CellRange2.ToLinearIndex(range.FirstColumn(), range.FirstRow());
+		return this.MeasureCellContent(key, vertical, new RichTextDocument(this.Owner(), this, false, true), wrap);
+	}
+}
