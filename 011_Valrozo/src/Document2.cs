@@ -69,7 +69,7 @@ internal partial class Document2 : ProxyWrapper
 		: this(owner, parent, SerializationContext.Default2, 0)
 	{
 		this.PopulateDefaults();
-		new SpreadsheetXmlReader(this, reader, options);
+		new SpreadsheetXmlReader(owner, this).ReadSpreadsheet(reader, this);
 	}
 
 	private void CreateParts()

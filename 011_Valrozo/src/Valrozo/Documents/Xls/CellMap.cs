@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Valrozo.Documents.Xls
 {
-    class CellMap : ItemArchive
+    partial class CellMap : ItemArchive
     {
         private Document2 document;
         
