@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 /// <summary>
 /// Represents image and object storage of Microsoft Excel file.
 /// </summary>
-internal partial class ImageEncoder : ProxyWrapper, IValueConverter
+internal class ImageEncoder : ProxyWrapper, IValueConverter
 {
     #region Field
     private ArrayList _shapeRecords;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-internal partial class KeyedItemList : ObservableList, IValueConverter {
+internal class KeyedItemList : ObservableList, IValueConverter {
 	private Hashtable lookup;
 
 	public KeyedItemList(OwnerContext owner, object parent)

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Valrozo.Documents.Xls
 {
-    partial class CellMap : ItemArchive
+    class CellMap : ItemArchive
     {
         private Document2 document;
         
