@@ -4,4 +4,7 @@ using System.Drawing;
 internal interface IColored
 {
 	Color GetTint();
+
+	/// <summary>Sets the colour.</summary>
+	void a(Color value);
 }

@@ -15,6 +15,11 @@ internal class ItemWrapper : IItemBinder, IColored
 	{
 		return this.ReadTint();
 	}
+
+	void IColored.a(System.Drawing.Color value)
+	{
+		this.WriteTint(value);
+	}
 	
 	[System.Runtime.CompilerServices.SpecialName]
 	public void WriteTint(System.Drawing.Color A_0)

@@ -183,8 +183,8 @@ internal partial class XmlDocumentReader
 			throw new XmlException();
 		}
 		int index = int.Parse(reader.Value);
-		CanvasPanel panel = (CanvasPanel)sheet.FindRangeByName(rangeName).bu();
-		panel.set_Caption(names[index]);
+		CanvasPanel panel = (CanvasPanel)sheet.FindRangeByName(rangeName).Comment();
+		panel.Caption = names[index];
 		if (reader.IsEmptyElement)
 		{
 			return;
@@ -201,7 +201,7 @@ internal partial class XmlDocumentReader
 		reader.Read();
 		SortedIntMap map = this.FindElement(reader, Module.Decode("", 0));
 		reader.Read();
-		panel.a(map);
+		panel.AppendEntry(map);
 		reader.Read();
 	}
 

@@ -34,5 +34,10 @@ namespace Valrozo.Documents.Xls
         {
             return this.tint;
         }
+
+        void IColored.a(Color value)
+        {
+            this.tint = value;
+        }
     }
 }
