@@ -66,7 +66,7 @@ internal partial class XmlDocumentReader
                         entries[id] = handler;
                 }
                 ChartLayoutCore layout = handler.ReadObject(reader, sheet);
-                layout.i(id);
+                layout.p((uint)id);
                 layout.p(true);
                 if (!items.ContainsKey(name))
                 {
