@@ -688,21 +688,26 @@ internal class ad9 : RecordBase2
 	}
 }
 
-/// <summary>0x0042 CODEPAGE.</summary>
+/// <summary>0x0042 CODEPAGE; made in memory it gives 1200, the code page of BIFF8 strings.</summary>
 internal class cg : RecordBase2
 {
 	public cg()
 	{
 		this.z(0x0042);
+		this.b(new byte[] { 0xB0, 0x04 });
 	}
 }
 
-/// <summary>0x003D WINDOW1.</summary>
+/// <summary>
+/// 0x003D WINDOW1; made in memory it holds a window at 0,0 of 0x4000 by 0x2000 twips showing the tabs and
+/// scroll bars (0x38), the first sheet active and selected, and a tab ratio of 600.
+/// </summary>
 internal class iq : RecordBase2
 {
 	public iq()
 	{
 		this.z(0x003D);
+		this.b(new byte[] { 0, 0, 0, 0, 0, 0x40, 0, 0x20, 0x38, 0, 0, 0, 0, 0, 1, 0, 0x58, 0x02 });
 	}
 }
 

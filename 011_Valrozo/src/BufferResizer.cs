@@ -59,9 +59,10 @@ internal class BufferResizer : RecordBase2
 		return this.total;
 	}
 
+	/// <summary>The number of unique strings; the record's count while its CONTINUE records are still being added.</summary>
 	internal uint h()
 	{
-		return (uint)this.j().Length;
+		return this.pieces != null ? (uint)this.unique : (uint)this.j().Length;
 	}
 
 	/// <summary>The stream position and the offset in its record where string <paramref name="index"/> was written.</summary>
