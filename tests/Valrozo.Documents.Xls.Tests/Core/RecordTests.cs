@@ -59,4 +59,48 @@ public class RecordTests
 		Assert.Equal(2, ids.FindAll(id => id == 0x0006).Count);
 		Assert.Equal(new[] { "041E", "041E" }, changed);
 	}
+
+	// SST [MS-XLS 2.4.265] past 8224 bytes: the workbook reader asks the count before it adds the CONTINUE
+	// records; the strings split over them read whole, and the record writes the same records again.
+	[Fact]
+	public void SharedStringsRunOverContinueRecords()
+	{
+		System.Text.StringBuilder csv = new System.Text.StringBuilder();
+		for (int i = 0; i < 3000; i++)
+		{
+			csv.Append("s" + i + "_" + new string('x', i % 40) + "\n");
+		}
+		byte[] data = WorkbookStream(csv.ToString());
+		MemoryStream input = new MemoryStream(data);
+		BinaryReader reader = new BinaryReader(input);
+		BufferResizer strings = null;
+		int start = 0, end = 0;
+		while (end == 0)
+		{
+			int position = (int)input.Position;
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]);
+			int id = BitConverter.ToUInt16(data, position);
+			if (id == 0x00FC)
+			{
+				strings = (BufferResizer)record;
+				start = position;
+				Assert.Equal(3000u, strings.h());
+			}
+			else if (id == 0x003C && strings != null)
+			{
+				strings.AddContinuation(record.a4());
+			}
+			else if (strings != null)
+			{
+				end = position;
+			}
+		}
+		object[] entries = strings.j();
+		Assert.Equal(new object[] { "s0_", "s2999_" + new string('x', 39) }, new[] { entries[0], entries[2999] });
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		Assert.Equal(end - start, strings.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
+		writer.Flush();
+		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
+	}
 }
