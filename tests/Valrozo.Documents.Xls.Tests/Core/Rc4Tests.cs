@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Xunit;
 
 // J7 BIFF8 RC4 encryption ([MS-OFFCRYPTO] 2.3.6): the password check and the keystream, rekeyed
@@ -25,5 +26,60 @@ public class Rc4Tests
 			+ "'), b)), mode=None).encryptor().update(bytes(1024)) for b in range(3)).hex())");
 		Assert.StartsWith(BitConverter.ToString(stream).Replace("-", "").ToLowerInvariant(), expected.Trim());
 		Assert.Equal(BitConverter.ToString(stream, 1000, 100), BitConverter.ToString(middle));
+	}
+
+	// A workbook written with a FILEPASS and its records encrypted (the record writer with the RC4 writer,
+	// BOUNDSHEET offsets laid out before) opens in msoffcrypto-tool with the password and reads in xlrd.
+	[Fact]
+	public void EncryptedWorkbookOpensInMsoffcrypto()
+	{
+		byte[] data = RecordTests.WorkbookStream("1,a,2.5\n");
+		MemoryStream input = new MemoryStream(data);
+		BinaryReader reader = new BinaryReader(input);
+		AesEncryptor rc4 = new AesEncryptor();
+		rc4.Setup(Salt, "secret");
+		ItemCollection2 records = new ItemCollection2();
+		FileEntry sheet = null;
+		while (input.Position < input.Length)
+		{
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]);
+			records.AddItem(record);
+			if (record is FileEntry)
+			{
+				sheet = (FileEntry)record;
+			}
+			else if (record is ZipFileHeader && records.Count == 1)
+			{
+				records.AddItem(rc4.BuildAuthTag());
+			}
+			else if (record is ZipFileHeader)
+			{
+				sheet.ExtraHeader = (ZipFileHeader)record;
+			}
+		}
+		records.Save();
+		MemoryStream book = new MemoryStream();
+		using (ObjectWriter writer = new ObjectWriter(book, false))
+		{
+			writer.WriteList(records, rc4);
+		}
+		string path = Path.GetTempFileName();
+		using (CompoundFile file = new CompoundFile())
+		{
+			using (ArchiveStream stream = file.Storage.CreateStream("Workbook"))
+			{
+				byte[] bytes = book.ToArray();
+				stream.Write(bytes, 0, bytes.Length);
+			}
+			using (FileStream output = File.Create(path))
+			{
+				file.SaveTo(output);
+			}
+		}
+		string read = Tool.Python("import msoffcrypto,xlrd,io;f=msoffcrypto.OfficeFile(open('" + path + "','rb'));"
+			+ "f.load_key(password='secret');o=io.BytesIO();f.decrypt(o);"
+			+ "print(f.is_encrypted(), xlrd.open_workbook(file_contents=o.getvalue()).sheet_by_index(0).row_values(0))");
+		File.Delete(path);
+		Assert.Contains("True [1.0, 'a', 2.5]", read);
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 // J6 record layer: the Workbook stream of a file LibreOffice writes, read record by record.
 public class RecordTests
 {
-	private static byte[] WorkbookStream(string csv)
+	internal static byte[] WorkbookStream(string csv)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "xlsrec" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
