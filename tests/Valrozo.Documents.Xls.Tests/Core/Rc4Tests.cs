@@ -29,7 +29,8 @@ public class Rc4Tests
 	}
 
 	// A workbook written with a FILEPASS and its records encrypted (the record writer with the RC4 writer,
-	// BOUNDSHEET offsets laid out before) opens in msoffcrypto-tool with the password and reads in xlrd.
+	// BOUNDSHEET offsets laid out before) opens in msoffcrypto-tool with the password and reads in xlrd;
+	// the record reader, given the FILEPASS keys and the password, reads the shared strings back.
 	[Fact]
 	public void EncryptedWorkbookOpensInMsoffcrypto()
 	{
@@ -81,5 +82,25 @@ public class Rc4Tests
 			+ "print(f.is_encrypted(), xlrd.open_workbook(file_contents=o.getvalue()).sheet_by_index(0).row_values(0))");
 		File.Delete(path);
 		Assert.Contains("True [1.0, 'a', 2.5]", read);
+
+		book.Position = 0;
+		reader = new BinaryReader(book);
+		AesEncryptor decryptor = null;
+		object[] strings = null;
+		while (strings == null)
+		{
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), decryptor, new byte[8228]);
+			if (record is AuthenticatedHeader)
+			{
+				KeyBundle keys = ((AuthenticatedHeader)record).a();
+				decryptor = new AesEncryptor();
+				Assert.True(decryptor.Initialize(keys.a(), keys.b(), keys.c(), "secret"));
+			}
+			else if (record is BufferResizer)
+			{
+				strings = ((BufferResizer)record).j();
+			}
+		}
+		Assert.Equal(new object[] { "a" }, strings);
 	}
 }
