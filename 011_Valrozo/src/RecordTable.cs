@@ -105,6 +105,7 @@ internal class RecordTable : RecordBase
 
     public override void Restore()
     {
+        this.recordCount = this.q(0);
     }
 
     public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)

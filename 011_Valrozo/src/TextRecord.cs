@@ -96,7 +96,7 @@ internal class TextRecord : RecordBase2
 		wp = offset - start;
 		if (wp % 2 != 0)
 		{
-			accessor.WriteByte(wp, (byte)0);
+			accessor.WriteByte(offset, (byte)0);
 			wp++;
 		}
 	}
@@ -112,7 +112,7 @@ internal class TextRecord : RecordBase2
 		if (textLength > 0)
 		{
 			int bytesRead;
-			text = accessor.ReadEncodedString(10, textLength, out bytesRead, false);
+			text = accessor.ReadEncodedString(offset + 10, textLength, out bytesRead, false);
 		}
 	}
 
