@@ -8,11 +8,25 @@ public class RecordTests
 {
 	internal static byte[] WorkbookStream(string csv)
 	{
+		return WorkbookStream("t.csv", csv, null);
+	}
+
+	// The Workbook stream of the xls LibreOffice converts a csv text, or an xlsx an openpyxl script writes, to.
+	private static byte[] WorkbookStream(string name, string csv, string script)
+	{
 		string dir = Path.Combine(Path.GetTempPath(), "xlsrec" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "t.csv"), csv);
-		Tool.Run("libreoffice", "--headless --convert-to xls --outdir " + dir + " " + Path.Combine(dir, "t.csv"));
-		byte[] file = File.ReadAllBytes(Path.Combine(dir, "t.xls"));
+		string source = Path.Combine(dir, name);
+		if (script == null)
+		{
+			File.WriteAllText(source, csv);
+		}
+		else
+		{
+			Tool.Python("import openpyxl;from openpyxl.comments import Comment;wb=openpyxl.Workbook();" + script + "wb.save('" + source + "')");
+		}
+		Tool.Run("libreoffice", "--headless --convert-to xls --outdir " + dir + " " + source);
+		byte[] file = File.ReadAllBytes(Path.ChangeExtension(source, ".xls"));
 		Directory.Delete(dir, true);
 		using (CompoundFile compound = new CompoundFile(new MemoryStream(file)))
 		using (ArchiveStream stream = compound.Storage.OpenStream("Workbook"))
@@ -102,5 +116,45 @@ public class RecordTests
 		Assert.Equal(end - start, strings.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
 		writer.Flush();
 		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
+	}
+
+	// A comment (NOTE), a reference to another sheet (EXTERNSHEET) and a defined name: NOTE and EXTERNSHEET
+	// write back the same; NAME stops at its formula, as the token registry holds nothing (its entry names
+	// are one hidden string).
+	[Fact]
+	public void NoteAndExternSheetRoundTripNameStopsAtTokens()
+	{
+		byte[] data = WorkbookStream("n.xlsx", null, "ws=wb.active;ws.title='Data';ws['A1']=2;ws['A1'].comment=Comment('a note','me');"
+			+ "wb.create_sheet('Second')['A1']='=Data!A1+1';wb.defined_names.append(openpyxl.workbook.defined_name.DefinedName('Two',attr_text='Data!$A$1'));");
+		MemoryStream input = new MemoryStream(data);
+		BinaryReader reader = new BinaryReader(input);
+		List<int> same = new List<int>();
+		while (input.Position < input.Length)
+		{
+			int start = (int)input.Position;
+			int id = BitConverter.ToUInt16(data, start);
+			int length = BitConverter.ToUInt16(data, start + 2);
+			if (id == 0x0018)
+			{
+				Assert.Throws<ArgumentException>(() => RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]));
+				input.Position = start + 4 + length;
+				same.Add(id);
+				continue;
+			}
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]);
+			if (id == 0x001C || id == 0x0017)
+			{
+				MemoryStream output = new MemoryStream();
+				BinaryWriter writer = new BinaryWriter(output);
+				record.WriteTo(writer, new ByteBuffer(new byte[8228]), null, 0);
+				writer.Flush();
+				// NOTE writes its author (LibreOffice's " ") in UTF-16: the fields before it are the same.
+				int compared = id == 0x001C ? 10 : length;
+				Assert.Equal(BitConverter.ToString(data, start + 4, compared), BitConverter.ToString(output.ToArray(), 4, compared));
+				Assert.True(id == 0x0017 || ((TextRecord)record).Text == " ");
+				same.Add(id);
+			}
+		}
+		Assert.Equal(new[] { 0x0017, 0x0018, 0x001C }, same.ToArray());
 	}
 }
