@@ -1,6 +1,7 @@
 // BIFF records that the engine keeps as read [MS-XLS 2.4]: nothing reads or sets their fields, so
 // each keeps its payload bytes (RecordBase2.ReadFields) and writes them back unchanged
-// (RecordBase2.WriteFields). The comment gives the record's id and name.
+// (RecordBase2.WriteFields). The comment gives the record's id and name. HEADER, FOOTER, HCENTER and
+// VCENTER, which the page setup reads and sets, take the fields of their base (TextItem, FlagItem).
 
 /// <summary>0x1067 BOPPOPCUSTOM.</summary>
 internal class aam : RecordBase2
@@ -578,8 +579,8 @@ internal class abg : RecordBase2
 	}
 }
 
-/// <summary>0x0084 VCENTER.</summary>
-internal class adh : RecordBase2
+/// <summary>0x0084 VCENTER: its flag (<see cref="FlagItem"/>).</summary>
+internal class adh : FlagItem
 {
 	public adh()
 	{
@@ -587,8 +588,8 @@ internal class adh : RecordBase2
 	}
 }
 
-/// <summary>0x0083 HCENTER.</summary>
-internal class bae : RecordBase2
+/// <summary>0x0083 HCENTER: its flag (<see cref="FlagItem"/>).</summary>
+internal class bae : FlagItem
 {
 	public bae()
 	{
@@ -747,8 +748,8 @@ internal class a1k : RecordBase2
 	}
 }
 
-/// <summary>0x0015 FOOTER.</summary>
-internal class xo : RecordBase2
+/// <summary>0x0015 FOOTER: its text (<see cref="TextItem"/>).</summary>
+internal class xo : TextItem
 {
 	public xo()
 	{
@@ -756,8 +757,8 @@ internal class xo : RecordBase2
 	}
 }
 
-/// <summary>0x0014 HEADER.</summary>
-internal class bda : RecordBase2
+/// <summary>0x0014 HEADER: its text (<see cref="TextItem"/>).</summary>
+internal class bda : TextItem
 {
 	public bda()
 	{

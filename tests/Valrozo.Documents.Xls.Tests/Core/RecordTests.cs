@@ -38,7 +38,7 @@ public class RecordTests
 	}
 
 	// Each record is read to its end and written back to the same bytes; BOUNDSHEET takes its sheet's
-	// position from the sheet when saved, and FORMAT writes its name in UTF-16.
+	// position from the sheet when saved, FORMAT, HEADER and FOOTER write their text in UTF-16.
 	[Fact]
 	public void LibreOfficeRecordsReadAndWriteBack()
 	{
@@ -67,11 +67,15 @@ public class RecordTests
 			{
 				changed.Add(id.ToString("X4"));
 			}
+			if (id == 0x0014)
+			{
+				Assert.Equal("&C&\"Times New Roman,Regular\"&12&A", ((TextItem)record).Text);
+			}
 		}
 		Assert.Equal(0x0809, ids[0]);
 		Assert.Equal(0x000A, ids[ids.Count - 1]);
 		Assert.Equal(2, ids.FindAll(id => id == 0x0006).Count);
-		Assert.Equal(new[] { "041E", "041E" }, changed);
+		Assert.Equal(new[] { "041E", "041E", "0014", "0015" }, changed);
 	}
 
 	// SST [MS-XLS 2.4.265] past 8224 bytes: the workbook reader asks the count before it adds the CONTINUE
