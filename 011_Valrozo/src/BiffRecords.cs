@@ -1,7 +1,8 @@
 // BIFF records that the engine keeps as read [MS-XLS 2.4]: nothing reads or sets their fields, so
 // each keeps its payload bytes (RecordBase2.ReadFields) and writes them back unchanged
-// (RecordBase2.WriteFields). The comment gives the record's id and name. HEADER, FOOTER, HCENTER and
-// VCENTER, which the page setup reads and sets, take the fields of their base (TextItem, FlagItem).
+// (RecordBase2.WriteFields). The comment gives the record's id and name. HEADER, FOOTER, HCENTER,
+// VCENTER and the four margins, which the page setup reads and sets, take the fields of their base
+// (TextItem, FlagItem, NumericItem).
 
 /// <summary>0x1067 BOPPOPCUSTOM.</summary>
 internal class aam : RecordBase2
@@ -793,8 +794,8 @@ internal class a39 : RecordBase2
 	}
 }
 
-/// <summary>0x0026 LEFTMARGIN.</summary>
-internal class be0 : RecordBase2
+/// <summary>0x0026 LEFTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class be0 : NumericItem
 {
 	public be0()
 	{
@@ -802,8 +803,8 @@ internal class be0 : RecordBase2
 	}
 }
 
-/// <summary>0x0027 RIGHTMARGIN.</summary>
-internal class fe : RecordBase2
+/// <summary>0x0027 RIGHTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class fe : NumericItem
 {
 	public fe()
 	{
@@ -811,8 +812,8 @@ internal class fe : RecordBase2
 	}
 }
 
-/// <summary>0x0028 TOPMARGIN.</summary>
-internal class anh : RecordBase2
+/// <summary>0x0028 TOPMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class anh : NumericItem
 {
 	public anh()
 	{
@@ -820,8 +821,8 @@ internal class anh : RecordBase2
 	}
 }
 
-/// <summary>0x0029 BOTTOMMARGIN.</summary>
-internal class anl : RecordBase2
+/// <summary>0x0029 BOTTOMMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class anl : NumericItem
 {
 	public anl()
 	{
