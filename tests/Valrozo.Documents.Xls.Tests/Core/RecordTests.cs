@@ -67,9 +67,18 @@ public class RecordTests
 			{
 				changed.Add(id.ToString("X4"));
 			}
+			// The page setup reads HEADER as text, the margins as numbers and HCENTER as a flag.
 			if (id == 0x0014)
 			{
 				Assert.Equal("&C&\"Times New Roman,Regular\"&12&A", ((TextItem)record).Text);
+			}
+			else if (id == 0x0028)
+			{
+				Assert.Equal(BitConverter.ToDouble(data, start + 4), ((NumericItem)record).Value);
+			}
+			else if (id == 0x0083)
+			{
+				Assert.Equal(BitConverter.ToUInt16(data, start + 4), ((FlagItem)record).Value);
 			}
 		}
 		Assert.Equal(0x0809, ids[0]);
