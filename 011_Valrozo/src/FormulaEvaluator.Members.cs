@@ -190,6 +190,12 @@ internal partial class FormulaEvaluator : IDisposable
 		isVisible = value;
 	}
 
+	/// <summary>Whether a changed cell recalculates its dependents (ExpandName); off, the calculation is suspended.</summary>
+	internal void SetAutoUpdate(bool value)
+	{
+		isLocked = !value;
+	}
+
 	int StackCapacity() { return maxIterations; }
 
 	/// <summary>Starts a new calculation generation.</summary>

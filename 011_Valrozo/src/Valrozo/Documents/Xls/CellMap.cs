@@ -45,6 +45,18 @@ namespace Valrozo.Documents.Xls
             return h;
         }
 
+        /// <summary>The evaluator, whose recalculation of a changed cell's dependents the caller holds off (SetAutoUpdate).</summary>
+        internal FormulaEvaluator GetSettings()
+        {
+            return this.GetLinker();
+        }
+
+        /// <summary>Recalculates every formula of every sheet.</summary>
+        internal void RecalculateAll()
+        {
+            this.RefreshItems();
+        }
+
         private void CollectNodes(SheetGrid grid, int rowNo, int firstRecord, int firstColunm, Dictionary<string, CellNode> nodes)
         {
             string key = string.Format("{0},{1},{2}", rowNo, firstRecord, firstColunm);

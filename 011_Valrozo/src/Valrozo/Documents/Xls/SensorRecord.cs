@@ -96,6 +96,12 @@ namespace Valrozo.Documents.Xls
         {
             high = value;
         }
+        /// <summary>The last row of the sheet (rwMac less one), -1 for an empty sheet.</summary>
+        internal int GetLastRow()
+        {
+            return this.length - 1;
+        }
+
         public int GetLengthValue()
         {
             return length;
