@@ -100,16 +100,6 @@ internal partial class KeyedItemList : ObservableList, IValueConverter {
 		}
 	}
 
-	/// <summary>The first conditional format over one of the areas (<see cref="FindFirstHit"/>).</summary>
-	internal Cursor a(Rectangle[] rectangles) {
-		return FindFirstHit(rectangles);
-	}
-
-	/// <summary>Takes the areas out of the conditional formats (<see cref="RemoveMatching"/>).</summary>
-	internal void Update(Rectangle[] rectangles) {
-		RemoveMatching(rectangles);
-	}
-
 	public void Remove(Cursor item) {
 		List.Remove(item);
 		lookup.Remove(item);

@@ -93,12 +93,5 @@ namespace Valrozo.Documents.Xls
 			customValue = value;
 			GetCell().SetValueText(value);
 		}
-
-		// The names the table reader sets the column's attributes by.
-		internal void a(int value) { this.SetOffset(value); }
-		internal void b(string value) { this.SetRangeName(value); }
-		internal void c(string value) { this.SetTag(value); }
-		internal void a(string value) { this.SetCustomValue(value); }
-		internal void a(Operation value) { this.SetOperation(value); }
 	}
 }
