@@ -12,4 +12,10 @@ internal enum AlignmentKind2
 	c = Kind2,
 	d = Kind3,
 	e = Kind4,
+	// The kinds of a hyperlink's target.
+	Url = Kind1,
+	File = Kind2,
+	Email = Kind3,
+	Internal = Kind4,
+	Local = Kind4,
 }

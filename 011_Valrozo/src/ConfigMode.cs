@@ -7,4 +7,8 @@ internal enum ConfigMode
 	Mode1 = 1, 
 	Mode2 = 2, 
 	Mode3 = 3, 
+	Compatible = Mode0,
+	Strict = Mode1,
+	Default = Mode2,
+	Extended = Mode3,
 }

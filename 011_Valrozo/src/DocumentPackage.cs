@@ -1173,6 +1173,14 @@ internal class DocumentPackage : ContentWriter
 			return this.archive.GetEntry(CombinePath(folder, descriptor.Key));
 		}
 	}
+	internal void b(ImageFormat format)
+	{
+		this.StoreImage(format);
+	}
+	internal XmlDocumentReader y()
+	{
+		return this.Serializer;
+	}
 	internal ZipEntry OpenEntry(Descriptor descriptor, string folder)
 	{
 		return this[descriptor, folder];

@@ -266,7 +266,7 @@ internal partial class XmlModelReader {
 
         bool isEmpty = _reader.IsEmptyElement;
         _reader.Read();
-        XmlDocumentReader documentReader = _series.GetDocument().GetPackage().Serializer();
+        XmlDocumentReader documentReader = _series.GetDocument().GetPackage().Serializer;
         if (!isEmpty) {
             while (_reader.NodeType != XmlNodeType.EndElement) {
                 if (_reader.NodeType != XmlNodeType.Element) {

@@ -33,7 +33,7 @@ class ImageElementReader : XmlElementReaderBase
 			throw new XmlException();
 
 		fileName = DocumentPackage.CombinePath(html, descriptor.Key);
-		image = sheet.Workbook().Package().LoadImage(fileName);
+		image = sheet.Workbook().GetPackage().LoadImage(fileName);
 		sheet.Pictures().Replace(objectName, image, -1, false);
 
 		reader.Skip();

@@ -8,5 +8,6 @@ internal enum LineStyle2
 	Identifier = 2,
 	Text2 = 3,
 	Number = 4,
-	Symbol = 6
+	Symbol = 6,
+	Solid = Empty2
 }

@@ -5,6 +5,8 @@ internal class LookupRegistry : ValueRegistry
 {
 	internal static LookupRegistry Instance = new LookupRegistry();
 
+	private LookupTable table;
+
 	private LookupRegistry()
 	{
 		table = new LookupTable(2);

@@ -37,6 +37,10 @@ internal static class ColorCalls
 	/// <summary>The colour a colour value stands for in a workbook (its palette and theme).</summary>
 	internal static Color b(this ColorValue value, Document2 document) { return value.ToColor(document); }
 
+	/// <summary>A font's family name.</summary>
+	internal static string af(this FontItem font) { return font.Title(); }
+	internal static void b(this FontItem font, string name) { font.FamilyName(name); }
+
 	/// <summary>The second colour of a pattern fill.</summary>
 	internal static ColorValue a(this IFillHost fill) { return ((PatternFill)fill).SecondaryFill(); }
 }

@@ -180,7 +180,7 @@ internal class PropertyStore : ChartLayoutCore
     private void LoadText(string text, byte[] runs, ControlSite site)
     {
         SortedIntMap map = new SortedIntMap();
-        map.Label = text;
+        map.Label(text);
         if (runs != null)
         {
             int count = runs.Length / 8;

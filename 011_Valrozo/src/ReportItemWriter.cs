@@ -186,8 +186,8 @@ internal class ReportItemWriter : ElementSerializer
 		int start = 0;
 		Document2 host = document.GetHost();
 		NodeCollection4 nodes = host.GetNodes();
-		string text = buffer.Label;
-		int count = buffer.Count;
+		string text = buffer.Label();
+		int count = buffer.Count();
 		IVisualElement node = null;
 		for (int index = 0; index < count; index++)
 		{

@@ -58,9 +58,9 @@ internal class ShapeReader : XmlElementReaderBase
 
         reader.Read();
         Worksheet sheet = item.GetParentSheet() as Worksheet;
-        if (sheet == null && item.Workbook().Worksheets().Count > 0)
+        if (sheet == null && item.Workbook().GetWorksheets().Count > 0)
         {
-            sheet = item.Workbook().Worksheets().GetAt(0);
+            sheet = item.Workbook().GetWorksheets().GetAt(0);
         }
 
         while (reader.NodeType != XmlNodeType.EndElement)

@@ -73,7 +73,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			if (xml.NodeType == XmlNodeType.EndElement) { font = ApplyFontToken(xml, font.CreateCopy(fonts), xml.LocalName, true); }
 			xml.Read();
 		}
-		runs.Label = text;
+		runs.Label(text);
 		return text;
 	}
 	private FontItem ReadCellValue(XmlReader xml, FontItem font)

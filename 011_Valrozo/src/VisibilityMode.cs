@@ -4,5 +4,7 @@
 internal enum VisibilityMode
 {
 	Mode0,
-	Mode1
+	Mode1,
+	Visible = Mode0,
+	Hidden = Mode1
 }

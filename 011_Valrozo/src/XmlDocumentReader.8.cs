@@ -269,10 +269,10 @@ internal partial class XmlDocumentReader
 				}
 				else
 				{
-					num = map.Label.Length;
+					num = map.Label().Length;
 					reader.Read();
 					string text = reader.Value.Replace(Module.Decode("玟柆柟訋柟", 14), string.Empty);
-					map.Label = map.Label + text;
+					map.Label(map.Label() + text);
 					reader.Skip();
 				}
 			}
@@ -284,7 +284,7 @@ internal partial class XmlDocumentReader
 		reader.Skip();
 		if (num2 >= 0 && num >= 0)
 		{
-			map.SetEntry(num, map.Label.Length - 1, num2);
+			map.SetEntry(num, map.Label().Length - 1, num2);
 		}
 	}
 

@@ -477,7 +477,7 @@ internal partial class XmlHelper {
             if (localName == "ln") {
                 ReadStyleNode(reader, node, document, settings);
             } else if (localName == "refStyle") {
-                node.Name = node.Name + reader.ReadElementString();
+                node.Name(node.Name() + reader.ReadElementString());
             } else {
                 reader.Skip();
             }
@@ -811,6 +811,42 @@ internal partial class XmlHelper {
         }
         reader.Read();
     }
+    /// <summary>Reads an RGB colour (its hex value) and the alpha, tint and shade its children give, each in thousandths of a percent (-1 for none).</summary>
+    private static Color ReadRgbColor(XmlReader reader, out int alpha, out int tint, out int shade) {
+        const int key = 25;
+        alpha = -1;
+        tint = -1;
+        shade = -1;
+        int argb = 0;
+        if (reader.MoveToAttribute(Module.Decode("", key))) {
+            argb = int.Parse(reader.Value, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        reader.MoveToElement();
+        if (reader.IsEmptyElement) {
+            reader.Read();
+        } else {
+            reader.Read();
+            while (reader.NodeType != XmlNodeType.EndElement) {
+                if (reader.NodeType != XmlNodeType.Element) {
+                    reader.Read();
+                    continue;
+                }
+                string localName = reader.LocalName;
+                if (localName == Module.Decode("", key)) {
+                    alpha = ReadIntElement(reader);
+                } else if (localName == Module.Decode("", key)) {
+                    tint = ReadIntElement(reader);
+                } else if (localName == Module.Decode("", key)) {
+                    shade = ReadIntElement(reader);
+                } else {
+                    reader.Skip();
+                }
+            }
+            reader.Read();
+        }
+        int opacity = alpha < 0 ? 255 : alpha * 255 / 100000;
+        return Color.FromArgb(opacity, Color.FromArgb(argb));
+    }
     internal static Color ReadColorValue(XmlReader reader) {
         int alpha;
         int tint;
@@ -837,7 +873,7 @@ internal partial class XmlHelper {
             if (localName == Module.Decode("", 3)) {
                 ReadStyleSection(reader, node, package.Serializer);
             } else if (localName == "gradFill") {
-                ChartFrameCore frame = node.Border;
+                ChartFrameCore frame = node.Border();
                 IWorkbookLink link = new ResolvedServices(frame.ai(), frame.c(), frame.a() as IFillHost);
                 ReadContainer(reader, link, package, registry);
             } else {

@@ -4,6 +4,8 @@ namespace Valrozo.Documents.Xls
     {
         None,
         Primary,
-        Secondary
+        Secondary,
+        Circle = Primary,
+        Dot = Secondary
     }
 }
