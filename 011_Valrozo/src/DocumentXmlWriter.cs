@@ -312,7 +312,7 @@ internal class DocumentXmlWriter : IXmlWritable
 		this.WriteWorkbook(writer, document);
 	}
 
-	void IXmlWritable.Write(XmlWriter writer, Document2 document)
+	void IXmlWritable.WriteXml(XmlWriter writer, Document2 document)
 	{
 		this.WriteDocument(writer, document);
 	}
@@ -744,7 +744,7 @@ internal class DocumentXmlWriter : IXmlWritable
 			if (view != null && view.OnDisposing())
 				writer.WriteAttributeString(Module.Decode("", 18), Module.Decode("", 18), null, Module.Decode("", 18));
 
-			if (runs.Count != 0)
+			if (runs.Count() != 0)
 			{
 				writer.WriteAttributeString(Module.Decode("", 18), null, null, Module.Decode("", 18));
 				this.WriteRichText(writer, runs, value, sheet.GetDocument().GetFonts(), store.GetFont(key));
@@ -782,7 +782,7 @@ internal class DocumentXmlWriter : IXmlWritable
 			throw new ArgumentNullException(Module.Decode("", 11));
 
 		writer.WriteStartElement(Module.Decode("", 11), Module.Decode("", 11), null);
-		int activeSheet = document.GetActiveSheet().GetSheetIndex();
+		int activeSheet = document.GetActiveSheet().GetIndex();
 		if (activeSheet > 0)
 		{
 			this.WriteOption(writer, Module.Decode("", 11), Module.Decode("", 11), activeSheet.ToString());

@@ -5,7 +5,7 @@ using System;
 /// zeros, the default grid colour, right to left, outline symbols, whether the sheet is selected and shown, page
 /// break preview; the top left cell, the grid colour and the zooms. The active pane (of PANE) is kept beside them.
 /// </summary>
-internal class LayoutNode : RecordBase2
+internal partial class LayoutNode : RecordBase2
 {
 	private const int RecordSize = 18;
 

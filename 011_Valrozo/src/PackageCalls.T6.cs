@@ -23,6 +23,9 @@ internal static class PackageCalls
 	/// <summary>The drawing anchors of a worksheet's shapes.</summary>
 	internal static TileCollection GetDrawingTiles(this Worksheet sheet) { return sheet.GetTiles(); }
 
+	/// <summary>The cell format (XF) of a row or column.</summary>
+	internal static int GetLevel(this CellHandle handle) { return handle.Level(); }
+
 	/// <summary>A table column's id, name, label, custom formula and totals-row function.</summary>
 	internal static void a(this SubtotalFormula column, int id) { column.SetOffset(id); }
 	internal static void b(this SubtotalFormula column, string name) { column.SetRangeName(name); }
@@ -43,4 +46,17 @@ internal static class ColorCalls
 
 	/// <summary>The second colour of a pattern fill.</summary>
 	internal static ColorValue a(this IFillHost fill) { return ((PatternFill)fill).SecondaryFill(); }
+}
+
+/// <summary>The members the drawing text readers call on a text node under their own names.</summary>
+internal static class StyledNodeCalls
+{
+	internal static IWorksheetPart Storage(this IStyledNode node) { return node.GetPart(); }
+	internal static void SetIsEnabled(this IStyledNode node, bool value) { node.SetLinked(value); }
+	internal static void SetMode(this IStyledNode node, ColumnKind2 value) { node.SetColumnKind(value); }
+	internal static void SetFormat(this IStyledNode node, Precision value) { node.SetPrecision(value); }
+	internal static void SetSource(this IStyledNode node, Pattern value) { node.SetPattern(value); }
+
+	/// <summary>Drops the text runs that repeat the font of the run before them.</summary>
+	internal static void Compact(this SortedIntMap runs) { runs.Normalize(); }
 }

@@ -112,7 +112,7 @@ internal class ReportRenderer
     {
         // 获取截取范围的行高和列宽
         var rows = new GridAxis(new GridAxis.te(sheet.s));
-        var columns = new GridAxis(new GridAxis.te(sheet.k));
+        var columns = new GridAxis(new GridAxis.te(sheet.GetRowIndex));
 
         var h = rows.a(firstRow, lastRow);
         var w = columns.a(firstColumn, lastColumn);
