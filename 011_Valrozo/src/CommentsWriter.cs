@@ -671,6 +671,9 @@ class CommentsWriter
 
 	// The callers' names of the members above.
 	internal DocumentPackage o() { return this.PackageContext(); }
+	internal DocumentPackage GetPackage() { return this.PackageContext(); }
+	internal ZipEntry GetPart() { return this.SourcePart; }
+	internal ItemRegistry GetRelations() { return this.DrawingRelations(); }
 	internal void a(Worksheet sheet, string relationId, string basePath) { this.ApplyRelationship(sheet, relationId, basePath); }
 	internal ItemRegistry a(SheetBase sheet, string relationId) { return this.LoadDrawingRelations(sheet, relationId); }
 	internal void b(Worksheet sheet) { this.LoadCommentsPart(sheet); }

@@ -1173,6 +1173,17 @@ internal class DocumentPackage : ContentWriter
 			return this.archive.GetEntry(CombinePath(folder, descriptor.Key));
 		}
 	}
+	/// <summary>The bytes of the part a relationship points at; the part is dropped from the package when it is taken.</summary>
+	internal byte[] a(Descriptor descriptor, string folder, bool take)
+	{
+		ZipEntry entry = this[descriptor, folder];
+		if (entry == null)
+			return null;
+		byte[] data = ((MemoryStream)entry.DataStream).ToArray();
+		if (take)
+			this.archive.Remove(entry.FileName);
+		return data;
+	}
 	internal void b(ImageFormat format)
 	{
 		this.StoreImage(format);

@@ -15,6 +15,10 @@ internal static class PackageCalls
 
 	internal static ZipEntry GetEntryAt(this ZipArchive archive, int index) { return archive[index]; }
 
+	/// <summary>The path of a package part.</summary>
+	internal static string GetPath(this ZipEntry entry) { return entry.FileName; }
+	internal static string p(this ZipEntry entry) { return entry.FileName; }
+
 	internal static Image GetImage(this IImageHolder holder) { return holder.GetSignature(); }
 
 	/// <summary>Whether a worksheet stands as it was read (its part is kept as it was).</summary>
@@ -59,4 +63,12 @@ internal static class StyledNodeCalls
 
 	/// <summary>Drops the text runs that repeat the font of the run before them.</summary>
 	internal static void Compact(this SortedIntMap runs) { runs.Normalize(); }
+}
+
+/// <summary>The members the drawing readers call on a sheet's shapes under their own names.</summary>
+internal static class ShapeCalls
+{
+	internal static ShapeCollection Drawings(this Worksheet sheet) { return sheet.GetShapes(); }
+	internal static void Add(this ShapeCollection shapes, CaptureBuffer picture) { shapes.AddShape(picture); }
+	internal static IControlContainer bw(this ShapeCollection shapes) { return shapes.GetEnumerator2(); }
 }

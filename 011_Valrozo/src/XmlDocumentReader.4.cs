@@ -187,7 +187,6 @@ internal partial class XmlDocumentReader {
         if (descriptor == null) {
             throw new XmlException();
         }
-        descriptor.Key;
         package = series.PackageContext.GetPackage();
         path = series.PackageContext.GetPart().GetPath();
         DocumentPackage.SplitFileName(path, out folder);

@@ -1,0 +1,26 @@
+/// <summary>
+/// The members of <see cref="Worksheet"/> the SpreadsheetML 2003 reader and writer call: the default row height
+/// (DEFAULTROWHEIGHT, in points), the standard column width (DEFCOLWIDTH, in the unit of the column widths), the
+/// protection and the tab colour.
+/// </summary>
+internal partial class Worksheet
+{
+	internal double GetDefaultRowHeight() { return this.cp(); }
+
+	internal void SetDefaultRowHeight(double points) { this.Header.SetCurrentIndex((int)(points * 20)); }
+
+	/// <summary>Whether the default row height was set apart from the default font.</summary>
+	internal void SetCustomRowHeight(bool value) { this.Header.SetIndexDirty(value); }
+
+	internal double GetDefaultColumnWidth() { return this.bo(); }
+
+	internal double GetStandardWidth() { return this.bo(); }
+
+	internal void SetDefaultColumnWidth(double width) { this.zoomFactor = width; }
+
+	internal bool IsProtected() { return this.IsSheetProtected(); }
+
+	internal void SetProtected(bool value) { this.sheetProtected = value; }
+
+	internal Alignment2 GetTabColorIndex() { return this.GetBaseBinding(); }
+}
