@@ -72,3 +72,33 @@ internal static class ShapeCalls
 	internal static void Add(this ShapeCollection shapes, CaptureBuffer picture) { shapes.AddShape(picture); }
 	internal static IControlContainer bw(this ShapeCollection shapes) { return shapes.GetEnumerator2(); }
 }
+
+/// <summary>The cell formats (XF) as the SpreadsheetML 2003 reader reaches them.</summary>
+internal static class CellFormatCalls
+{
+	/// <summary>The workbook's cell format at an index.</summary>
+	internal static CellFormat5 GetAt(this ComponentCollection styles, int index)
+	{
+		return ((Document2)styles.FindAncestor(typeof(Document2))).GetStyleList().GetAt(index);
+	}
+
+	/// <summary>The workbook's default cell format.</summary>
+	internal static CellFormat5 GetDefault(this VertexList formats)
+	{
+		Document2 document = (Document2)formats.FindAncestor(typeof(Document2));
+		return formats.GetAt(document.GetDefaultStyleIndex());
+	}
+
+	/// <summary>The default cell format of a worksheet's cells: the workbook's.</summary>
+	internal static CellFormat5 GetDefaultStyle(this Worksheet sheet)
+	{
+		Document2 document = sheet.GetDocument();
+		return document.GetStyleList().GetAt(document.GetDefaultStyleIndex());
+	}
+
+	/// <summary>A hyperlink on a range.</summary>
+	internal static Hyperlink Add(this HyperlinkCollection links, CellRange range) { return links.CreateHyperlink(range); }
+
+	/// <summary>The index of a cell format in the workbook.</summary>
+	internal static int GetPosition(this CellFormat5 format) { return format.cf(); }
+}

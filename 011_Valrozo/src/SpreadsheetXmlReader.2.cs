@@ -24,7 +24,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		ICommentSettings border = format.GetBorders().GetItem((Style)index);
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{
-			border.SetValue(ParseColor(reader.Value));
+			border.SetTint(ParseColor(reader.Value));
 		}
 		if (reader.MoveToAttribute(Module.Decode("", seed), Module.Decode("", seed)))
 		{

@@ -26,7 +26,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (reader.MoveToAttribute(Module.Decode("\u0007\u0014", key), Module.Decode("\u0007\u0014", key)))
 		{
-			element.Kind(ParseColor(reader.Value));
+			element.Tint(ParseColor(reader.Value));
 		}
 		if (reader.MoveToAttribute(Module.Decode(".$!\u000b>", key), Module.Decode(".$!\u000b>", key)))
 		{
