@@ -21,6 +21,9 @@ internal static class PackageCalls
 
 	internal static Image GetImage(this IImageHolder holder) { return holder.GetSignature(); }
 
+	/// <summary>Writes an encryption info stream.</summary>
+	internal static void a(this CryptoBuilder builder, System.IO.Stream stream) { builder.Write(stream); }
+
 	/// <summary>Whether a worksheet stands as it was read (its part is kept as it was).</summary>
 	internal static bool IsUnmodified(this Worksheet sheet) { return !sheet.IsModified(); }
 

@@ -9,6 +9,62 @@ internal partial class XmlModelReader
 		return reader.ReadElementContentAsString();
 	}
 
+	/// <summary>Reads a series' marker (its symbol and size).</summary>
+	private void ReadItemValues(XmlReader reader, SeriesItem item)
+	{
+		this.ReadAxisSettings(reader, item);
+	}
+
+	/// <summary>
+	/// Reads a trendline of a series: its name, type, order or period, forecasts, intercept and whether the R-squared
+	/// value and the equation show.
+	/// </summary>
+	private void ReadRecords(XmlReader reader, SeriesItem item, ItemRegistry registry)
+	{
+		const int key = 27;
+		ParameterItem trendline = item.GetTrendlines().AddAtEnd();
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Skip();
+				continue;
+			}
+			string name = reader.LocalName;
+			if (name == Module.Decode("", key))
+			{
+				trendline.DisplayName = reader.ReadElementContentAsString();
+				trendline.IsAuto = false;
+			}
+			else if (name == Module.Decode("", key))
+				trendline.Mode = (IValueNode)TypeRegistry.Instance.a(XmlHelper.ReadAttributeText(reader));
+			else if (name == Module.Decode("", key) || name == Module.Decode("", key))
+				trendline.Level = XmlHelper.ReadIntElement(reader);
+			else if (name == Module.Decode("", key))
+				trendline.Limit = XmlHelper.ReadDoubleElement(reader);
+			else if (name == Module.Decode("", key))
+				trendline.Value = XmlHelper.ReadDoubleElement(reader);
+			else if (name == Module.Decode("", key))
+			{
+				trendline.Ratio = XmlHelper.ReadDoubleElement(reader);
+				trendline.IsUndefined = false;
+			}
+			else if (name == Module.Decode("", key))
+				trendline.Enabled = XmlHelper.ReadBoolElement(reader);
+			else if (name == Module.Decode("", key))
+				trendline.Locked = XmlHelper.ReadBoolElement(reader);
+			else
+				reader.Skip();
+		}
+		reader.Read();
+	}
+
 	/// <summary>Reads a shape guide: the value of its formula ("val n").</summary>
 	private static object ReadScalar(XmlReader reader)
 	{
