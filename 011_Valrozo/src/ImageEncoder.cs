@@ -175,6 +175,11 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
         return (FormatInfo)_imageInfoes[FormatKind.PngStreamed];
     }
 
+    internal PictureRecord a(int id)
+    {
+        return this.GetImage(id);
+    }
+
     internal PictureRecord GetImage(int id)
     {
         return (PictureRecord)_pictures[id - 1];

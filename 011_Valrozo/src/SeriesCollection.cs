@@ -479,6 +479,11 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         this.RemoveRange(A_0);
     }
 
+    internal void a(Dictionary<int, int> A_0)
+    {
+        this.ReorderByIndex(A_0);
+    }
+
     internal void ReorderByIndex(Dictionary<int, int> A_0)
     {
         int num2 = this.Count;

@@ -384,6 +384,43 @@ internal class XmlElementParser
     /// <param name="table">Таблица.</param>
     /// <param name="formatting">Настройки чтения и записи.</param>
     /// <param name="version">Версия целевого формата документа.</param>
+    /// <summary>Reads a value axis: what all axes have, then its major and minor units.</summary>
+    public void ReadBlock(XmlReader reader, ChartControl axis, ItemRegistry formatting, RecordKind version)
+    {
+        if (reader == null)
+            throw new ArgumentNullException("reader");
+        if (axis == null)
+            throw new ArgumentNullException("axis");
+        if (reader.LocalName != Module.Decode("", 29))
+        {
+            throw new XmlException(Module.Decode("", 29));
+        }
+        reader.Read();
+        ReadTableContent(reader, axis, formatting, version);
+        while (reader.NodeType != XmlNodeType.EndElement)
+        {
+            if (reader.NodeType != XmlNodeType.Element)
+            {
+                reader.Skip();
+                continue;
+            }
+            string name = reader.LocalName;
+            if (name == Module.Decode("", 29))
+            {
+                axis.SetMajorUnit(XmlHelper.ReadDoubleElement(reader));
+            }
+            else if (name == Module.Decode("", 29))
+            {
+                axis.SetMinorUnit(XmlHelper.ReadDoubleElement(reader));
+            }
+            else
+            {
+                reader.Skip();
+            }
+        }
+        reader.Read();
+    }
+
     public void ReadNode(XmlReader reader, PageRenderer table, ItemRegistry formatting, RecordKind version)
     {
         if (reader == null)

@@ -9,6 +9,78 @@ internal partial class XmlModelReader
 		return reader.ReadElementContentAsString();
 	}
 
+	/// <summary>
+	/// Reads the 3-D view of a chart (rotation, elevation, height and depth in percent, right-angled axes and
+	/// perspective) into a CHART3D record.
+	/// </summary>
+	private ServoConfig ReadValue(XmlReader reader, ChartSeries series)
+	{
+		const int key = 28;
+		ServoConfig view = (ServoConfig)RecordFactory2.Create((RecordKind2)ChartKindNames.Chart3DId);
+		view.SetSmooth(true);
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return view;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Skip();
+				continue;
+			}
+			string name = reader.LocalName;
+			if (name == Module.Decode("", key))
+				view.SetTilt((short)XmlHelper.ReadIntElement(reader));
+			else if (name == Module.Decode("", key))
+			{
+				view.SetStepSize((ushort)XmlHelper.ReadIntElement(reader));
+				view.SetSmooth(false);
+			}
+			else if (name == Module.Decode("", key))
+				view.SetAngle((ushort)XmlHelper.ReadIntElement(reader));
+			else if (name == Module.Decode("", key))
+				view.SetSpeed((ushort)XmlHelper.ReadIntElement(reader));
+			else if (name == Module.Decode("", key))
+				view.SetHomed(!XmlHelper.ReadBoolElement(reader));
+			else if (name == Module.Decode("", key))
+				view.SetAcceleration((ushort)(XmlHelper.ReadIntElement(reader) / 2));
+			else
+				reader.Skip();
+		}
+		reader.Read();
+		return view;
+	}
+
+	/// <summary>Sets a chart's 3-D view from the CHART3D record read, when the chart part had one.</summary>
+	private static void WriteValue(ChartSeries series, ServoConfig view)
+	{
+		if (view == null)
+			return;
+		series.SetSeriesIndex(view.GetTilt());
+		series.SetSmoothed(view.GetSmooth());
+		if (!view.GetSmooth())
+			series.SetSeriesSize(view.GetStepSize());
+		series.SetStepCount(view.GetAngle());
+		series.SetPointCount(view.GetSpeed());
+		series.SetSignalEnabled(!view.GetHomed());
+		series.SetSignalLevel(view.GetAcceleration());
+	}
+
+	/// <summary>Reads a series of a line chart group (also the series of a stock chart).</summary>
+	private SeriesItem ReadTypedEntry(XmlReader reader, ChartSeries chart, RecordKind kind, ItemRegistry registry)
+	{
+		return this.ReadEntry(reader, chart, kind, registry);
+	}
+
+	/// <summary>Reads the shape properties of a series.</summary>
+	private void ReadSection(XmlReader reader, SeriesItem item, ItemRegistry registry)
+	{
+		this.ReadSection2(reader, item, registry);
+	}
+
 	/// <summary>Reads a series' marker (its symbol and size).</summary>
 	private void ReadItemValues(XmlReader reader, SeriesItem item)
 	{
