@@ -184,6 +184,12 @@ internal class BitFlagRecord : Record
     {
         return this.bits;
     }
+    /// <summary>The shape type (the record's instance).</summary>
+    public int Kind()
+    {
+        return this.y();
+    }
+
     public int Version()
     {
         return this.version;

@@ -123,7 +123,7 @@ partial class XmlDocumentReader
 
                 if (reader.MoveToAttribute("hyperlink"))
                 {
-                    value.Kind = this.ParseMode(reader.Value);
+                    value.Body = this.ParseMode(reader.Value);
                 }
 
                 if (reader.MoveToAttribute("xlink:href"))
