@@ -105,3 +105,39 @@ internal static class CellFormatCalls
 	/// <summary>The index of a cell format in the workbook.</summary>
 	internal static int GetPosition(this CellFormat5 format) { return format.cf(); }
 }
+
+/// <summary>
+/// The members the SpreadsheetML 2003 writer reads a conditional format's formatting (<see cref="CellFormat2"/>,
+/// over CF) by: whether it sets italic, strikeout, a fill and borders; its pattern and pattern colour; the colour
+/// and style of its left border and the colour of its top border; the comparison of a cell-value rule.
+/// </summary>
+internal static class CellPropertiesCalls
+{
+	internal static bool HasItalic(this ICellProperties format) { return ((CellFormat2)format).Bold(); }
+	internal static bool HasStrikeout(this ICellProperties format) { return ((CellFormat2)format).Shadowed(); }
+	internal static bool HasFill(this ICellProperties format) { return ((CellFormat2)format).Hidden(); }
+	internal static bool HasBorders(this ICellProperties format) { return ((CellFormat2)format).Flagged(); }
+	internal static CellStyleKey FillPattern(this ICellProperties format) { return ((CellFormat2)format).DataKind(); }
+	internal static Color GetPatternColor(this ICellProperties format) { return ((CellFormat2)format).PatternColor(); }
+	internal static Color GetRightColor(this ICellProperties format) { return ((CellFormat2)format).BorderColor(); }
+	internal static BorderStyle GetRightStyle(this ICellProperties format) { return ((CellFormat2)format).Outline(); }
+	internal static Color GetBottomColor(this ICellProperties format) { return ((CellFormat2)format).FontColor(); }
+	internal static AlignmentKind GetQualifier(this ICellProperties format) { return ((CellFormat2)format).Alignment(); }
+}
+
+/// <summary>The comments and borders as the SpreadsheetML 2003 writer reaches them.</summary>
+internal static class CommentCalls
+{
+	/// <summary>The comment of a cell, if any.</summary>
+	internal static CommentCore Find(this CommentList comments, int row, int column)
+	{
+		Worksheet sheet = (Worksheet)comments.FindAncestor(typeof(Worksheet));
+		return sheet.GetTiles().a(row, column);
+	}
+
+	internal static string GetText(this ISheetItem comment) { return ((CommentCore)comment).p(); }
+
+	internal static IWorksheetPart GetContent(this ISheetItem comment) { return ((CommentCore)comment).o(); }
+
+	internal static ICommentSettings GetBorder(this BorderSetCore borders, Style side) { return borders.GetItem(side); }
+}
