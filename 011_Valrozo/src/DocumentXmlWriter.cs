@@ -1295,7 +1295,7 @@ internal class DocumentXmlWriter : IXmlWritable
 			throw new ArgumentNullException(Module.Decode("", 11));
 
 		writer.WriteStartElement(Module.Decode("", 11), Module.Decode("", 11), null);
-		bool hasParent = format.GetSelection() && format.GetParentId() != 0;
+		bool hasParent = format.IsCellFormat() && format.GetParentId() != 0;
 
 		string id;
 		if (format.GetStyleId() == 0)
@@ -1354,7 +1354,7 @@ internal class DocumentXmlWriter : IXmlWritable
 		{
 			CellFormat5 format = styles.GetAt(i);
 			int parentId = format.GetParentId();
-			if (format.GetSelection() && parentId > format.GetStyleId())
+			if (format.IsCellFormat() && parentId > format.GetStyleId())
 				deferred.Add(format);
 			else
 				this.WriteStyle(writer, format);

@@ -141,3 +141,11 @@ internal static class CommentCalls
 
 	internal static ICommentSettings GetBorder(this BorderSetCore borders, Style side) { return borders.GetItem(side); }
 }
+
+/// <summary>The defined names of a workbook or sheet as the XML readers and writers reach them.</summary>
+internal static class NameCalls
+{
+	internal static CellFormula NotifyEntries(this IRowSet names, int index) { return (CellFormula)((System.Collections.IList)names)[index]; }
+
+	internal static CellFormula d(this IRowSet names, string name) { return names.Find(name); }
+}

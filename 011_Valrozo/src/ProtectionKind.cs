@@ -7,5 +7,7 @@ internal enum ProtectionKind
 	Kind2,
 	// The page order of SETUP fLeftToRight: down, then over; over, then down.
 	Off = Kind1,
-	On = Kind2
+	On = Kind2,
+	Full = Kind2,
+	Active = Kind2
 }

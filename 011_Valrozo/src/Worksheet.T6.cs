@@ -1,7 +1,7 @@
 /// <summary>
 /// The members of <see cref="Worksheet"/> the SpreadsheetML 2003 reader and writer call: the default row height
 /// (DEFAULTROWHEIGHT, in points), the standard column width (DEFCOLWIDTH, in the unit of the column widths), the
-/// protection and the tab colour.
+/// protection, the tab colour and the zoom.
 /// </summary>
 internal partial class Worksheet
 {
@@ -23,4 +23,11 @@ internal partial class Worksheet
 	internal void SetProtected(bool value) { this.sheetProtected = value; }
 
 	internal Alignment2 GetTabColorIndex() { return this.GetBaseBinding(); }
+
+	/// <summary>The zoom of the sheet's window in percent (SCL as read, else 100).</summary>
+	internal int GetZoom()
+	{
+		System.Collections.ArrayList zoom = this.Kept(0x00A0);
+		return zoom.Count == 0 ? 100 : ((TitleElement)zoom[0]).GetPercent();
+	}
 }

@@ -74,6 +74,7 @@ internal enum Position2 : int
 	// The orientation of SETUP fPortrait: cleared, set.
 	Normal = Value1,
 	Rotated = Value2,
+	Default = Normal,
 }
 
 internal enum Tier : int
