@@ -149,3 +149,19 @@ internal static class NameCalls
 
 	internal static CellFormula d(this IRowSet names, string name) { return names.Find(name); }
 }
+
+/// <summary>The sheet parts the SpreadsheetML 2003 reader sets under its own names.</summary>
+internal static class SheetPartCalls
+{
+	/// <summary>The header text of the page setup.</summary>
+	internal static void o(this CellBuilder setup, string text) { ((PageSetup)setup).SetHeaderText(text); }
+
+	/// <summary>The footer text of the page setup.</summary>
+	internal static void n(this CellBuilder setup, string text) { ((PageSetup)setup).Text(text); }
+
+	/// <summary>The comments of a sheet, by cell.</summary>
+	internal static TileCollection GetPanels(this Worksheet sheet) { return sheet.GetTiles(); }
+
+	/// <summary>The comment of a cell, made when the cell has none.</summary>
+	internal static CommentCore GetAt(this TileCollection comments, int row, int column) { return comments.GetOrCreateTile(row, column); }
+}

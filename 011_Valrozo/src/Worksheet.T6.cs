@@ -1,7 +1,7 @@
 /// <summary>
 /// The members of <see cref="Worksheet"/> the SpreadsheetML 2003 reader and writer call: the default row height
 /// (DEFAULTROWHEIGHT, in points), the standard column width (DEFCOLWIDTH, in the unit of the column widths), the
-/// protection, the tab colour and the zoom.
+/// protection, the tab colour, the panes' selections and the zoom.
 /// </summary>
 internal partial class Worksheet
 {
@@ -23,6 +23,13 @@ internal partial class Worksheet
 	internal void SetProtected(bool value) { this.sheetProtected = value; }
 
 	internal Alignment2 GetTabColorIndex() { return this.GetBaseBinding(); }
+
+	/// <summary>The selections of the window's panes (SELECTION records).</summary>
+	internal System.Collections.ArrayList GetPaneSelections()
+	{
+		this.Refresh();
+		return this.dirtyFrames;
+	}
 
 	/// <summary>The zoom of the sheet's window in percent (SCL as read, else 100).</summary>
 	internal int GetZoom()

@@ -56,15 +56,20 @@ internal class XmlBoolWriter
 		}
 	}
 
-	/// <summary>The attribute names of the flags of a protected range or sheet, in the order of <see cref="g3"/>.</summary>
+	/// <summary>The attribute names of the format parts a copy or paste operation takes, in the order of <see cref="g3"/>.</summary>
 	internal static readonly string[] g4 = new string[]
 	{
 		Module.Decode("", 9), Module.Decode("", 9), Module.Decode("", 9), Module.Decode("", 9), Module.Decode("", 9),
 		Module.Decode("", 9), Module.Decode("", 9)
 	};
 
-	/// <summary>The flags named by <see cref="g4"/>.</summary>
-	internal static readonly int[] g3 = new int[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40 };
+	/// <summary>The format parts named by <see cref="g4"/>.</summary>
+	internal static readonly Valrozo.Documents.Xls.CellFormat3[] g3 = new Valrozo.Documents.Xls.CellFormat3[]
+	{
+		Valrozo.Documents.Xls.CellFormat3.Number, Valrozo.Documents.Xls.CellFormat3.Alignment, Valrozo.Documents.Xls.CellFormat3.Font,
+		Valrozo.Documents.Xls.CellFormat3.Border, Valrozo.Documents.Xls.CellFormat3.Fill, Valrozo.Documents.Xls.CellFormat3.Protection,
+		Valrozo.Documents.Xls.CellFormat3.Style
+	};
 
 	private readonly Document2 document;
 

@@ -1,0 +1,15 @@
+/// <summary>The cell address parsers the XLSX reader calls: an A1 address to its 1-based row and column.</summary>
+internal partial class CellRange2
+{
+	internal static void ParseCellAddress(string address, out int row, out int column)
+	{
+		long key = CellRange2.ParseCellAddress(address);
+		row = CellRange2.GetRowPart(key);
+		column = (int)(key & 0xFFFFFFFFL);
+	}
+
+	internal static void a(string address, out int row, out int column)
+	{
+		CellRange2.ParseCellAddress(address, out row, out column);
+	}
+}
