@@ -1,4 +1,7 @@
-/// <summary>The cell address parsers the XLSX reader calls: an A1 address to its 1-based row and column.</summary>
+/// <summary>
+/// The members the XLSX reader calls on a range: the cell address parsers (an A1 address to its 1-based row and
+/// column) and the array formula of a range.
+/// </summary>
 internal partial class CellRange2
 {
 	internal static void ParseCellAddress(string address, out int row, out int column)
@@ -11,5 +14,10 @@ internal partial class CellRange2
 	internal static void a(string address, out int row, out int column)
 	{
 		CellRange2.ParseCellAddress(address, out row, out column);
+	}
+
+	internal void a(StoredRecord record, int index)
+	{
+		this.AddTable(record, index);
 	}
 }

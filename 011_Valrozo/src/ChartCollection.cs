@@ -36,6 +36,11 @@ internal class ChartCollection : ObservableList, IChartCollection
 		return this.CreateWithOptions(A_0, ControlSite.a, false, null, null);
 	}
 
+	public ISheetSettings c(string A_0)
+	{
+		return this.CreateNamed(A_0);
+	}
+
 	public ISheetSettings CreateNamed(string A_0)
 	{
 		ChartSeries chart = new ChartSeries(this.GetOwner(), this);

@@ -51,8 +51,11 @@ internal static class ColorCalls
 	internal static string af(this FontItem font) { return font.Title(); }
 	internal static void b(this FontItem font, string name) { font.FamilyName(name); }
 
-	/// <summary>The second colour of a pattern fill.</summary>
-	internal static ColorValue a(this IFillHost fill) { return ((PatternFill)fill).SecondaryFill(); }
+	/// <summary>The first colour of a pattern fill (the second is its back colour).</summary>
+	internal static ColorValue a(this IFillHost fill) { return ((PatternFill)fill).GetTargetProxy(); }
+
+	/// <summary>The first colour of a fill (the second is its paint surface).</summary>
+	internal static ColorValue d(this IColorCollection fill) { return ((PatternFill)fill).GetTargetProxy(); }
 }
 
 /// <summary>The members the drawing text readers call on a text node under their own names.</summary>
@@ -164,4 +167,17 @@ internal static class SheetPartCalls
 
 	/// <summary>The comment of a cell, made when the cell has none.</summary>
 	internal static CommentCore GetAt(this TileCollection comments, int row, int column) { return comments.GetOrCreateTile(row, column); }
+}
+
+/// <summary>The formula records the XLSX reader fills under its own names.</summary>
+internal static class FormulaRecordCalls
+{
+	/// <summary>The tokens of an array formula (ARRAY).</summary>
+	internal static void Payload(this StoredRecord record, FormulaToken[] tokens) { record.Entries(tokens); }
+}
+
+/// <summary>The workbook of a worksheet, as the XLSX reader names it.</summary>
+internal static class WorkbookCalls
+{
+	internal static Document2 GetWorkbookGlobals(this Worksheet sheet) { return sheet.GetDocument(); }
 }

@@ -3,6 +3,12 @@ using System.Drawing;
 
 internal class SeriesStyle : ICellStyle2, ICloneable
 {
+    /// <summary>Whether two styles are the same (both missing, or equal).</summary>
+    internal static bool ValuesEqual(SeriesStyle first, SeriesStyle second)
+    {
+        return object.Equals(first, second);
+    }
+
     private static readonly Color DefaultFillColor = Color.FromArgb(0xFF, 0x63, 0x8E, 0xC6);
 
     private Color fillColor;
