@@ -88,6 +88,12 @@ internal class RecordList2 : ReferenceCounted, ElementList {
         }
     }
 
+    /// <summary>The number of rules of the range's block.</summary>
+    internal int j() {
+        this.EnsureCursor();
+        return this._cursor.Count;
+    }
+
     public CellFormat2 GetEntryAt(int index) {
         return this._cursor.e(index) as CellFormat2;
     }

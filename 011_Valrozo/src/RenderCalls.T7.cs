@@ -10,3 +10,16 @@ internal static class RenderCalls
 	/// <summary>The palette index of the grid colour.</summary>
 	internal static Alignment2 gv(this Worksheet sheet) { return (Alignment2)sheet.GetSelectionState().GetGridColor(); }
 }
+
+/// <summary>The members the conditional format list of a range (<see cref="RecordList2"/>) calls on the range.</summary>
+internal static class RangeReaderCalls
+{
+	/// <summary>Brings the range up to date with its sheet.</summary>
+	internal static void Reset(this IWorkbookReader range) { ((CellBase)range).Refresh(); }
+
+	/// <summary>The context of the range's sheet.</summary>
+	internal static OwnerContext j(this IWorkbookReader range) { return ((CellRange2)range).ed().Owner(); }
+
+	/// <summary>The range's sheet.</summary>
+	internal static Worksheet ed(this IWorkbookReader range) { return ((CellRange2)range).ed(); }
+}
