@@ -6,12 +6,16 @@ using Valrozo.Documents.Spreadsheets;
 /// <summary>
 /// A password-protected Office Open XML file (MS-OFFCRYPTO 2.3.4.10-15): a compound file whose
 /// EncryptionInfo stream describes the encryption and whose EncryptedPackage stream holds the
-/// encrypted zip package. Agile (XML) encryption with a password key encryptor is decrypted.
+/// encrypted zip package. Agile (XML) encryption with a password key encryptor and standard
+/// (binary header, AES) encryption are decrypted.
 /// </summary>
 internal class EncryptedDocument
 {
   // The package is encrypted in segments of this many bytes, each with its own IV.
   private const int SegmentSize = 4096;
+
+  // The fixed number of hash rounds of standard encryption (MS-OFFCRYPTO 2.3.4.7).
+  private const int StandardSpinCount = 50000;
 
   private byte[] encryptionInfo;
 
@@ -34,7 +38,10 @@ internal class EncryptedDocument
   /// </summary>
   public byte[] Decrypt(string password)
   {
-    XmlEncryptionInfo info = EncryptionInfo.Create(new MemoryStream(this.encryptionInfo, 0, this.encryptionInfo.Length, false, true)) as XmlEncryptionInfo;
+    EncryptionInfo header = EncryptionInfo.Create(new MemoryStream(this.encryptionInfo, 0, this.encryptionInfo.Length, false, true));
+    if (header is BinaryEncryptionInfoA)
+      return DecryptStandard((BinaryEncryptionInfoA)header, password ?? string.Empty, this.encryptedPackage);
+    XmlEncryptionInfo info = header as XmlEncryptionInfo;
     if (info == null)
       throw new NotSupportedException();
     KeyData keyData = info.Descriptor.keyData;
@@ -74,5 +81,45 @@ internal class EncryptedDocument
       }
     }
     return result;
+  }
+
+  /// <summary>
+  /// Standard encryption: the key is the salted password hash, iterated 50000 times, hashed with
+  /// block 0 and widened through the 0x36/0x5c pads to the key size; the verifier and the whole
+  /// package are decrypted with it in ECB mode. A wrong password throws CryptographicException.
+  /// </summary>
+  private static byte[] DecryptStandard(BinaryEncryptionInfoA info, string password, byte[] data)
+  {
+    FilePassRecord header = info.KeyInfo;
+    byte[] key;
+    using (HashAlgorithm hash = header.GetHashAlgorithm())
+    {
+      byte[] value = hash.ComputeHash(PasswordKeyEncryptor.Concat(info.Verifier.c.a(), System.Text.Encoding.Unicode.GetBytes(password)));
+      for (int i = 0; i < StandardSpinCount; i++)
+        value = hash.ComputeHash(PasswordKeyEncryptor.Concat(BitConverter.GetBytes(i), value));
+      value = hash.ComputeHash(PasswordKeyEncryptor.Concat(value, BitConverter.GetBytes(0)));
+      byte[] inner = new byte[64];
+      byte[] outer = new byte[64];
+      for (int i = 0; i < 64; i++)
+      {
+        inner[i] = (byte)(0x36 ^ (i < value.Length ? value[i] : 0));
+        outer[i] = (byte)(0x5c ^ (i < value.Length ? value[i] : 0));
+      }
+      key = ByteArrayUtil.a(PasswordKeyEncryptor.Concat(hash.ComputeHash(inner), hash.ComputeHash(outer)), (int)(header.e.a().Value / 8), (byte)0);
+      using (SymmetricAlgorithm cipher = header.GetCipher())
+      using (ICryptoTransform transform = cipher.CreateDecryptor(key, null))
+      {
+        byte[] verifier = transform.TransformFinalBlock(info.Verifier.a.a(), 0, info.Verifier.a.a().Length);
+        byte[] verifierHash = transform.TransformFinalBlock(info.Verifier.b.a(), 0, info.Verifier.b.a().Length);
+        if (!ByteArrayUtil.a(verifierHash, hash.ComputeHash(verifier), hash.HashSize / 8))
+          throw new CryptographicException("The password is not correct.");
+        long length = BitConverter.ToInt64(data, 0);
+        int count = data.Length - 8;
+        byte[] plain = transform.TransformFinalBlock(data, 8, count - count % (cipher.BlockSize / 8));
+        byte[] result = new byte[length];
+        Array.Copy(plain, result, length);
+        return result;
+      }
+    }
   }
 }

@@ -59,11 +59,16 @@ public class PropertiesAndVmlTests
         Assert.Equal("Bob", comment.Author);
     }
 
-    /// <summary>Data/encrypted.xlsx: a LibreOffice book (a,1 / b,2) under agile encryption, password "secret".</summary>
-    [Fact]
-    public void EncryptedPackageOpensWithItsPassword()
+    /// <summary>
+    /// A LibreOffice book (a,1 / b,2) under agile (SHA-512, AES-256) and under standard (AES-128)
+    /// encryption, password "secret"; both fixtures decrypt to it with python3-msoffcrypto-tool.
+    /// </summary>
+    [Theory]
+    [InlineData("encrypted.xlsx")]
+    [InlineData("encrypted-standard.xlsx")]
+    public void EncryptedPackageOpensWithItsPassword(string file)
     {
-        string path = Path.Combine("Data", "encrypted.xlsx");
+        string path = Path.Combine("Data", file);
         Worksheet sheet = SpreadsheetDocument.Open(path, "secret").Workbook.Worksheets[0];
         Assert.Equal("a", sheet["A1"].Text);
         Assert.Equal(2.0, sheet["B2"].Number);
