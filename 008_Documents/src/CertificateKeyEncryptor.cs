@@ -29,4 +29,13 @@ internal partial class CertificateKeyEncryptor : KeyEncryptorBase
         break;
     }
   }
+
+  /// <summary>
+  /// A certificate-protected key opens only with the recipient's private key, which no caller
+  /// hands in (documents are opened by password), so this key encryptor is not supported.
+  /// </summary>
+  public override string Decrypt(string key)
+  {
+    throw new System.NotSupportedException();
+  }
 }

@@ -26,6 +26,14 @@ internal class EncryptionFlags : SizedRecord
   [FieldId(6)]
   public UInt32Field HighFlags;
 
+  /// <summary>
+  /// The AES bit (5) as the layout-A reader spells it: set, the verifier digest is 32 bytes.
+  /// </summary>
+  public BitFlag a
+  {
+    get { return this.FlagBit5; }
+  }
+
   public EncryptionFlags(RecordReader reader)
     : base(reader)
   {
