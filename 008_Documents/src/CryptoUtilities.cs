@@ -4,8 +4,9 @@ using System.Text;
 
 /// <summary>
 /// Salt and password hash of workbook protection (ECMA-376): SHA-512 over the salt and the
-/// UTF-16LE password, then spinCount rounds over the 32-bit little-endian round number and the
-/// previous hash.
+/// UTF-16LE password, then spinCount rounds over the previous hash followed by the 32-bit
+/// little-endian round number (the order OOXML protection uses; agile encryption puts the round
+/// number first).
 /// </summary>
 internal static class CryptoUtilities
 {
@@ -26,7 +27,7 @@ internal static class CryptoUtilities
             byte[] value = hash.ComputeHash(Concat(salt, Encoding.Unicode.GetBytes(password)));
             for (uint i = 0; i < spinCount; i++)
             {
-                value = hash.ComputeHash(Concat(BitConverter.GetBytes(i), value));
+                value = hash.ComputeHash(Concat(value, BitConverter.GetBytes(i)));
             }
             return value;
         }

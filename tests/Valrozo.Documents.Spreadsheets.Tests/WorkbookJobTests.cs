@@ -1,0 +1,203 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Valrozo.Documents.Spreadsheets;
+using Xunit;
+
+/// <summary>
+/// The workbook jobs through the public model: a new workbook from the template (J1), CSV (J7),
+/// XLSX saved (J3) and opened (J4) with the sheet model (J2), combined workbooks (J14) and
+/// workbook protection (J9). Saved files are checked with unzip, xmllint and python3-openpyxl.
+/// </summary>
+public class WorkbookJobTests
+{
+    private static string TempFile(string extension)
+    {
+        return Path.Combine(Path.GetTempPath(), "xlsx-" + Guid.NewGuid().ToString("N") + extension);
+    }
+
+    private static string Run(string file, string arguments)
+    {
+        using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            string error = process.StandardError.ReadToEnd();
+            process.WaitForExit();
+            Assert.True(process.ExitCode == 0, file + " " + arguments + ": " + output + error);
+            return output;
+        }
+    }
+
+    private static string Python(string script, string argument)
+    {
+        string file = TempFile(".py");
+        File.WriteAllText(file, script);
+        return Run("/usr/bin/python3", "\"" + file + "\" \"" + argument + "\"").Trim();
+    }
+
+    private static string Openpyxl(string path, string expression)
+    {
+        return Python("import openpyxl,sys\nwb=openpyxl.load_workbook(sys.argv[1])\nprint(" + expression + ")\n", path);
+    }
+
+    private static string Part(string path, string name)
+    {
+        return Run("unzip", "-p \"" + path + "\" " + name);
+    }
+
+    [Fact]
+    public void NewWorkbookHasTheTemplateSheets()
+    {
+        Assert.Equal(new[] { "Sheet1", "Sheet2", "Sheet3" }, SpreadsheetDocument.Create().Workbook.Worksheets.Select(sheet => sheet.Name));
+        Assert.Equal(new[] { "Sheet1", "Sheet2" }, SpreadsheetDocument.Create(2).Workbook.Worksheets.Select(sheet => sheet.Name));
+        Assert.Equal(3, new Workbook().Worksheets.Count);
+        Assert.Throws<ArgumentOutOfRangeException>(() => SpreadsheetDocument.Create(-1));
+    }
+
+    [Fact]
+    public void CsvIsWrittenQuotedAndReadBack()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.Workbook.Worksheets[0]["A1"].Text = "a";
+        document.Workbook.Worksheets[0]["B1"].Text = "b,c";
+        document.Workbook.Worksheets[0]["A2"].Text = "q\"r";
+        string path = TempFile(".csv");
+        document.Save(path, SpreadsheetFormatType.Csv);
+        Assert.Equal("a,\"b,c\",\n\"q\"\"r\",\n", File.ReadAllText(path));
+
+        File.WriteAllText(path, "x,\"y\"\n");
+        SpreadsheetDocument read = new SpreadsheetDocument(path, SpreadsheetFormatType.Csv);
+        Assert.Equal("Sheet1", read.Workbook.Worksheets.Single().Name);
+        Assert.Equal("x", read.Workbook.Worksheets[0]["A1"].Text);
+        Assert.Equal("y", read.Workbook.Worksheets[0]["B1"].Text);
+        // Open keeps the template's sheets and puts the data after them.
+        Assert.Equal("Sheet4", SpreadsheetDocument.Open(path, SpreadsheetFormatType.Csv).Workbook.Worksheets.Last().Name);
+    }
+
+    [Fact]
+    public void SavedXlsxIsValidAndReadsBack()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        Worksheet sheet = document.Workbook.Worksheets[0];
+        sheet["A1"].Text = "x";
+        sheet["B2"].Number = 1.5;
+        sheet["C1"].Formula = "SUM(B2)";
+        string path = TempFile(".xlsx");
+        document.Save(path);
+
+        Run("unzip", "-tq \"" + path + "\"");
+        string dir = path + ".d";
+        Run("unzip", "-q \"" + path + "\" -d \"" + dir + "\"");
+        foreach (string part in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+            Run("xmllint", "--noout \"" + part + "\"");
+        Assert.Equal("['Sheet1', 'Sheet2', 'Sheet3', 'TRIAL'] x 1.5 =SUM(B2)", Openpyxl(path, "wb.sheetnames, wb['Sheet1']['A1'].value, wb['Sheet1']['B2'].value, wb['Sheet1']['C1'].value"));
+        // Each sheet has its own used range.
+        Assert.Equal("A1:C2 A1", Openpyxl(path, "wb['Sheet1'].dimensions, wb['TRIAL'].dimensions").Replace("A1:A1", "A1"));
+
+        SpreadsheetDocument read = SpreadsheetDocument.Open(path);
+        Assert.Equal(new[] { "Sheet1", "Sheet2", "Sheet3", "TRIAL" }, read.Workbook.Worksheets.Select(s => s.Name));
+        Assert.Equal("x", read.Workbook.Worksheets[0]["A1"].Text);
+        Assert.Equal(1.5, read.Workbook.Worksheets[0]["B2"].Number);
+        Assert.Equal("SUM(B2)", read.Workbook.Worksheets[0]["C1"].Formula);
+        Assert.Equal("x", new SpreadsheetDocument(path).Workbook.Worksheets[0]["A1"].Text);
+
+        // Unlicensed, every save adds the TRIAL sheet once (J16).
+        document.Save(TempFile(".xlsx"));
+        Assert.Equal("Valrozo Spreadsheet Trial", document.Workbook.Worksheets.Single(s => s.Name == "TRIAL")["A1"].Text);
+    }
+
+    [Fact]
+    public void CombinedSheetsKeepDistinctNames()
+    {
+        Workbook book = SpreadsheetDocument.Create(1).Workbook;
+        Workbook other = SpreadsheetDocument.Create(1).Workbook;
+        other.Worksheets[0]["A1"].Text = "moved";
+        book.Combine(other);
+        Assert.Equal(new[] { "Sheet1", "Sheet1(1)" }, book.Worksheets.Select(s => s.Name));
+        Assert.Equal("moved", book.Worksheets[1]["A1"].Text);
+    }
+
+    [Fact]
+    public void OpensLibreOfficeXlsx()
+    {
+        string dir = Directory.CreateDirectory(TempFile("")).FullName;
+        File.WriteAllText(Path.Combine(dir, "data.csv"), "name,val\nfoo,3.5\n");
+        Run("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "\" \"" + Path.Combine(dir, "data.csv") + "\"");
+        SpreadsheetDocument document = SpreadsheetDocument.Open(Path.Combine(dir, "data.xlsx"));
+        Worksheet sheet = document.Workbook.Worksheets.Single();
+        Assert.Equal("data", sheet.Name);
+        Assert.Equal("name val foo 3.5", string.Join(" ", sheet["A1"].Text, sheet["B1"].Text, sheet["A2"].Text, sheet["B2"].Number));
+    }
+
+    /// <summary>The sheet model (J2) round-trips through a saved file, as openpyxl reads it too.</summary>
+    [Fact]
+    public void SheetModelRoundTrips()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        Worksheet sheet = document.Workbook.Worksheets.Add("Data");
+        sheet["A1"].Text = "t";
+        sheet["A1"].CellFormat.Font.Bold = true;
+        sheet["B1"].Number = 2;
+        sheet["B1"].CellFormat.FormatCode = "0.00%";
+        sheet["C1"].Boolean = true;
+        sheet["D1"].DateTime = new DateTime(2020, 1, 2);
+        sheet.Merge(4, 0, 5, 1);
+        sheet.Columns[0].Width = 20;
+        sheet.InsertComment("A1", "hello", "me");
+        sheet.Hyperlinks = new Hyperlinks();
+        sheet.Hyperlinks.Add("A2", "http://example.com/", "tip");
+        sheet.PageSetup = new PageSetup();
+        sheet.PageSetup.Orientation = OrientationType.Landscape;
+        sheet.SheetProtection.Sheet = true;
+        sheet.AutoFilter = new AutoFilter();
+        sheet.AutoFilter.Reference = "A1:D3";
+        DataValidation validation = new DataValidation();
+        validation.Type = DataValidationType.Whole;
+        validation.Operator = DataValidationOperatorType.Between;
+        validation.Formula1 = "1";
+        validation.Formula2 = "9";
+        validation.SequenceOfReferences = new System.Collections.Generic.List<string> { "F1:F5" };
+        sheet.DataValidations = new DataValidations();
+        sheet.DataValidations.Add(validation);
+        string path = TempFile(".xlsx");
+        document.Save(path);
+
+        Assert.Equal("t True 2 0.00% True 2020-01-02 00:00:00 A5:B6 20.0 hello http://example.com/ landscape True A1:D3 F1:F5",
+            Openpyxl(path, "*(lambda s: (s['A1'].value, s['A1'].font.b, s['B1'].value, s['B1'].number_format, s['C1'].value, s['D1'].value, s.merged_cells.ranges[0].coord, s.column_dimensions['A'].width, s['A1'].comment.text, s['A2'].hyperlink.target, s.page_setup.orientation, s.protection.sheet, s.auto_filter.ref, s.data_validations.dataValidation[0].sqref))(wb['Data'])"));
+
+        Worksheet read = SpreadsheetDocument.Open(path).Workbook.Worksheets["Data"];
+        Assert.Equal(true, read["A1"].CellFormat.Font.Bold);
+        Assert.Equal("0.00%", read["B1"].CellFormat.FormatCode);
+        Assert.Equal(new DateTime(2020, 1, 2), read["D1"].DateTime);
+        Assert.Equal("A5:B6", read.MergeCells.Single().Reference);
+        Assert.Equal("hello", read.Comments.Single().CommentText.Text);
+        Assert.Equal("http://example.com/", read.Hyperlinks.Single().Location);
+        Assert.Equal(OrientationType.Landscape, read.PageSetup.Orientation);
+        Assert.Equal("F1:F5", read.DataValidations.Single().SequenceOfReferences.Single());
+    }
+
+    /// <summary>The password hash is ECMA-376's iterated SHA-512, as Python's hashlib computes it.</summary>
+    [Fact]
+    public void WorkbookProtectionStoresTheIteratedHash()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.Workbook.Protect("secret", true);
+        // The legacy hex password goes to its own attribute, not to an algorithm name.
+        document.Workbook.WorkbookProtection.WorkbookPassword = "CC3D";
+        string path = TempFile(".xlsx");
+        document.Save(path);
+        string workbook = Part(path, "xl/workbook.xml");
+        Assert.Contains("spinCount=\"100000\"", workbook);
+        Assert.Contains("readOnlyRecommended=\"1\"", workbook);
+        Assert.Contains("<x:workbookProtection workbookPassword=\"CC3D\" />", workbook);
+        Assert.Equal("CC3D", SpreadsheetDocument.Open(path).Workbook.WorkbookProtection.WorkbookPassword);
+        Assert.Equal("True", Python("import hashlib,base64,re,sys,zipfile\n" +
+            "x=zipfile.ZipFile(sys.argv[1]).read('xl/workbook.xml').decode()\n" +
+            "v=lambda n: re.search(n+'=\"([^\"]+)\"',x).group(1)\n" +
+            "h=hashlib.sha512(base64.b64decode(v('saltValue'))+'secret'.encode('utf-16-le')).digest()\n" +
+            "for i in range(100000): h=hashlib.sha512(h+i.to_bytes(4,'little')).digest()\n" +
+            "print(base64.b64encode(h).decode()==v('hashValue'))\n", path));
+        Assert.Throws<ArgumentNullException>(() => document.Workbook.Protect(""));
+    }
+}
