@@ -2,13 +2,16 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Valrozo.Documents.Spreadsheets;
 using Xunit;
 
 /// <summary>
 /// The workbook jobs through the public model: a new workbook from the template (J1), CSV (J7),
-/// XLSX saved (J3) and opened (J4) with the sheet model (J2), combined workbooks (J14) and
-/// workbook protection (J9). Saved files are checked with unzip, xmllint and python3-openpyxl.
+/// XLSX saved (J3) and opened (J4) with the sheet model (J2), combined workbooks (J14), workbook
+/// protection (J9) and the download from a page (J15). Saved files are checked with unzip, xmllint
+/// and python3-openpyxl.
 /// </summary>
 public class WorkbookJobTests
 {
@@ -199,5 +202,55 @@ public class WorkbookJobTests
             "for i in range(100000): h=hashlib.sha512(h+i.to_bytes(4,'little')).digest()\n" +
             "print(base64.b64encode(h).decode()==v('hashValue'))\n", path));
         Assert.Throws<ArgumentNullException>(() => document.Workbook.Protect(""));
+    }
+
+    /// <summary>
+    /// A handler page served by the xsp4 stand-in (stubs/AspNetHost) on 127.0.0.1 sends the
+    /// workbook as an attachment (J15).
+    /// </summary>
+    [Fact]
+    public void WorkbookIsDownloadedFromPage()
+    {
+        string bin = Path.GetDirectoryName(typeof(WorkbookJobTests).Assembly.Location);
+        string site = Directory.CreateDirectory(TempFile("")).FullName;
+        Directory.CreateDirectory(Path.Combine(site, "bin"));
+        foreach (string file in new[] { "AspNetHost.exe", "Valrozo.Documents.Spreadsheets.dll", "Valrozo.Documents.Xls.dll", "Valrozo.Barcodes.dll" })
+            File.Copy(Path.Combine(bin, file), Path.Combine(site, "bin", file));
+        File.WriteAllText(Path.Combine(site, "download.ashx"), "<%@ WebHandler Language=\"C#\" Class=\"Download\" %>\n" +
+            "public class Download : System.Web.IHttpHandler {\n" +
+            "    public bool IsReusable { get { return false; } }\n" +
+            "    public void ProcessRequest(System.Web.HttpContext context) {\n" +
+            "        Valrozo.Documents.Spreadsheets.Workbook book = Valrozo.Documents.Spreadsheets.SpreadsheetDocument.Create().Workbook;\n" +
+            "        book.Worksheets[0][\"A1\"].Text = \"web\";\n" +
+            "        book.Save(\"/reports/book.xlsx\", context.Response);\n    }\n}\n");
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        using (Process host = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(site, "bin", "AspNetHost.exe") + "\" \"" + site + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+        {
+            try
+            {
+                host.StandardOutput.ReadLine();
+                string path = TempFile(".xlsx");
+                // Response.Flush makes System.Web switch to chunked transfer, whose end the stand-in
+                // host does not frame, so curl reports error 56 after it has the whole body: its exit
+                // code is not checked, the headers and the file are.
+                string headers;
+                using (Process curl = Process.Start(new ProcessStartInfo("curl", "-s -D - -o \"" + path + "\" http://127.0.0.1:" + port + "/download.ashx") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    headers = curl.StandardOutput.ReadToEnd();
+                    curl.WaitForExit();
+                }
+                Assert.Contains("Content-Type: Application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", headers);
+                Assert.Contains("Content-Disposition: Attachment; filename=book.xlsx;", headers);
+                Run("unzip", "-tq \"" + path + "\"");
+                Assert.Equal("web", Openpyxl(path, "wb['Sheet1']['A1'].value"));
+            }
+            finally
+            {
+                host.Kill();
+            }
+        }
     }
 }
