@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Valrozo.Documents.Drawing.Charts;
 using Valrozo.Documents.Spreadsheets;
 using Xunit;
 
@@ -87,5 +88,35 @@ public class XlsDocumentTests
         }
         Assert.Equal(Values(document), Values(SpreadsheetDocument.Open(Path.Combine(dir, "stream.xls"))));
         Directory.Delete(dir, true);
+    }
+
+    /// <summary>
+    /// A comment, a picture and a column chart over Sheet1!A1:A3 saved as .xls (J10, J11) reach
+    /// LibreOffice: converted to xlsx, the chart, the comment text and the picture are there.
+    /// </summary>
+    [Fact]
+    public void SavesCommentPictureAndChart()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        Worksheet sheet = document.Workbook.Worksheets[0];
+        sheet["A1"].Number = 1;
+        sheet["A2"].Number = 3;
+        sheet["A3"].Number = 2;
+        sheet.InsertComment("B1", "a note", "me");
+        sheet.AddPicture(5, 1, 0, 3, 0, 9, 0, 0, 0, 0, new Valrozo.Documents.Drawing.Picture(new System.Drawing.Bitmap(8, 8)));
+        ChartSpace chart = new ChartSpace();
+        BarChart bars = new BarChart();
+        bars.BarDirection = BarDirectionType.Column;
+        bars.Serieses.Add(new BarChartSeries { Values = "Sheet1!$A$1:$A$3" });
+        chart.Chart.PlotArea.Chart = bars;
+        sheet.Drawings.Add(new TwoCellAnchor(1, 3, 12, 9), chart);
+        document.Save(Path.Combine(dir, "draw.xls"), SpreadsheetFormatType.Excel2003);
+
+        Run("libreoffice", "-env:UserInstallation=file://" + dir + "/profile --headless --convert-to xlsx --outdir \"" + dir + "\" \"" + Path.Combine(dir, "draw.xls") + "\"");
+        string parts = Run("/usr/bin/python3", "-c \"import zipfile,sys,re; z=zipfile.ZipFile(sys.argv[1]); n=z.namelist(); print(' '.join(re.findall('<c:barChart>|<c:f>[^<]*</c:f>', z.read('xl/charts/chart1.xml').decode())+re.findall('a note', z.read('xl/comments1.xml').decode())+[x for x in n if x.startswith('xl/media/')]))\" \"" + Path.Combine(dir, "draw.xlsx") + "\"");
+        Directory.Delete(dir, true);
+        Assert.Equal("<c:barChart> <c:f>Sheet1!$A$1:$A$3</c:f> a note xl/media/image1.png", parts);
     }
 }
