@@ -241,6 +241,13 @@ using PatternFill = Valrozo.Documents.Spreadsheets.PatternFill;
                 CellFormatPart record3 = reader.GetDocument().Directory.GetCellFormats().GetItems()[j];
                 Valrozo.Documents.Spreadsheets.CellFormat format2 = new Valrozo.Documents.Spreadsheets.CellFormat(1);
                 SpreadsheetStyleMapper2.ReadCellFormat(record3, format2, readerHelper);
+                // The font id read is a position in the file's font list; FormatMap gives the
+                // font's position in the model's list, which keeps the fonts it held first.
+                int fontIndex;
+                if (format2.FontId.HasValue && readerHelper.FormatMap.TryGetValue(format2.FontId.Value, out fontIndex))
+                {
+                    format2.FontId = new int?(fontIndex);
+                }
                 // Style formats and cell formats come from the same file list. They are split into
                 // two model lists, each with its own map keyed by the file index j, so a given j
                 // appears in only one of the maps.

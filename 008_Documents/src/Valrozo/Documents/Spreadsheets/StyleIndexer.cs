@@ -70,10 +70,35 @@ namespace Valrozo.Documents.Spreadsheets
 
         public UInt16 CellFormatIndex(CellFormat cellFormat)
         {
+            cellFormat = InStylesheet(cellFormat);
             Int32 formatIndex = Stylesheet.a(cellFormat);
             // Cell format indices follow every entry in the b() list, e.g. with 1 entry there,
             // format 0 is written as 1.
             return (UInt16)(formatIndex + Stylesheet.b().Count);
+        }
+
+        /// <summary>
+        /// A format of the document's style sheet as a format of this indexer's style sheet, which
+        /// is the one written: its font, fill, border and number format get this style sheet's
+        /// ids for equal entries. The document's format is left as it is.
+        /// </summary>
+        private CellFormat InStylesheet(CellFormat cellFormat)
+        {
+            if (cellFormat == null || cellFormat.Stylesheet == Stylesheet)
+            {
+                return cellFormat;
+            }
+            CellFormat local = cellFormat.Copy();
+            local.Stylesheet = Stylesheet;
+            local.FormatId = cellFormat.FormatId;
+            local.FontId = Stylesheet.a(cellFormat.Font);
+            local.FillId = Stylesheet.a(cellFormat.Fill);
+            local.BorderId = Stylesheet.a(cellFormat.Border);
+            if (cellFormat.NumberingFormat != null)
+            {
+                local.NumberFormatId = Stylesheet.a(cellFormat.NumberingFormat);
+            }
+            return local;
         }
 
         public UInt32 SharedStringIndex(String text)
