@@ -119,4 +119,24 @@ public class XlsDocumentTests
         Directory.Delete(dir, true);
         Assert.Equal("<c:barChart> <c:f>Sheet1!$A$1:$A$3</c:f> a note xl/media/image1.png", parts);
     }
+
+    private const string Styles = "import xlrd,sys; b=xlrd.open_workbook(sys.argv[1],formatting_info=True); s=b.sheet_by_index(0); x=[b.xf_list[s.cell_xf_index(0,c)] for c in (0,1)]; print('; '.join('%d %d %s %s'%(b.font_list[f.font_index].weight,b.font_list[f.font_index].height//20,b.colour_map.get(f.background.pattern_colour_index) if f.background.fill_pattern else None,b.format_map[f.format_key].format_str) for f in x))";
+
+    /// <summary>
+    /// The bold 14-point font and red fill of A1 and the 0.000 number format of B1 (a LibreOffice
+    /// file) are read into the model and written back as they were.
+    /// </summary>
+    [Fact]
+    public void KeepsCellStyles()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Open(Fixture("sty.xls"));
+        CellFormat bold = document.Workbook.Worksheets[0]["A1"].CellFormat;
+        Assert.Equal("True 14 255 0.000", bold.Font.Bold + " " + bold.Font.FontSize + " " + bold.Fill.PatternFill.ForegroundColor.Red + " " + document.Workbook.Worksheets[0]["B1"].CellFormat.FormatCode);
+        string path = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+        string styles = Run("/usr/bin/python3", "-c \"" + Styles + "\" \"" + path + "\"");
+        File.Delete(path);
+        Assert.Equal(Run("/usr/bin/python3", "-c \"" + Styles + "\" \"" + Fixture("sty.xls") + "\""), styles);
+        Assert.Equal("700 14 (255, 0, 0) General; 400 10 None 0.000", styles);
+    }
 }
