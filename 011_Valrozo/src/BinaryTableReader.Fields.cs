@@ -189,8 +189,17 @@ internal partial class BinaryTableReader
 		BinaryTableReader copy = (BinaryTableReader)this.MemberwiseClone();
 		if (this.buffer != null)
 		{
-			copy.buffer = this.buffer.Duplicate();
+			copy.buffer = this.CopyBytes(0, this.Size);
 		}
+		return copy;
+	}
+
+	/// <summary>A new buffer holding <paramref name="count"/> bytes of this one from <paramref name="offset"/> (Duplicate gives an empty buffer of the same kind).</summary>
+	private BinaryAccessor CopyBytes(int offset, int count)
+	{
+		BinaryAccessor copy = this.buffer.Duplicate();
+		copy.ClearAt(Math.Max(count, 1));
+		this.buffer.CopyTo2(offset, copy, 0, count);
 		return copy;
 	}
 }

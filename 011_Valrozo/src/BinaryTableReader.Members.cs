@@ -68,8 +68,7 @@ internal partial class BinaryTableReader
 			return null;
 		}
 		BinaryTableReader part = (BinaryTableReader)this.MemberwiseClone();
-		part.buffer = this.buffer.Duplicate();
-		part.buffer.SetRange(0, span.X, span.Y - span.X);
+		part.buffer = this.CopyBytes(span.X, span.Y - span.X);
 		part.Size = span.Y - span.X;
 		part.minOffset = spanStart;
 		part.maxOffset = spanEnd;

@@ -152,22 +152,23 @@ internal partial class CellStore
 	}
 
 	/// <summary>
-	/// A copy of the cell records of <paramref name="source"/>, at their own rows and columns, for a copy into
-	/// <paramref name="target"/> that may overlap it; <paramref name="bounds"/> is the source area (0-based).
+	/// A copy of the cell records of <paramref name="source"/>, at their own rows and columns (the row blocks 0-based),
+	/// for a copy into <paramref name="target"/> that may overlap it; <paramref name="bounds"/> is the source area, 1-based
+	/// as the copy compares the cells it reads with it.
 	/// </summary>
 	internal CellRow CopyRegion(CellRange target, CellRange source, out System.Drawing.Rectangle bounds)
 	{
-		bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn() - 1, source.FirstRow() - 1, source.GetColumnEnd() - 1, source.GetRowStart() - 1);
+		bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn(), source.FirstRow(), source.GetColumnEnd(), source.GetRowStart());
 		CellRow copy = new CellRow(this.worksheet.hl().by(), this.worksheet);
 		int capacity = this.worksheet.hl().Owner().ai();
-		for (int row = bounds.Top; row <= bounds.Bottom; row++)
+		for (int row = bounds.Top - 1; row <= bounds.Bottom - 1; row++)
 		{
 			BinaryTableReader cells = this.rows.Cells.b(row);
 			if (cells == null)
 			{
 				continue;
 			}
-			BinaryTableReader part = cells.c(bounds.Left, bounds.Right, capacity);
+			BinaryTableReader part = cells.c(bounds.Left - 1, bounds.Right - 1, capacity);
 			if (part != null)
 			{
 				copy.SetCell(row, part);

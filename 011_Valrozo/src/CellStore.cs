@@ -203,9 +203,22 @@ internal partial class CellStore : ProxyWrapper
 		return this.rows.GetValueKind(row, column, false);
 	}
 
+	/// <summary>
+	/// The value of a cell as text, as a text file holds it: a string cell's string, a formula's string result, else the
+	/// number of a number cell or of a formula's result; null for a cell with none of them.
+	/// </summary>
 	internal string GetText(long key)
 	{
-		return this.rows.GetDisplayText(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.hl().ar());
+		int row = CellStore.RowOf(key);
+		int column = CellStore.ColumnOf(key);
+		DisplayOptions2 strings = this.worksheet.hl().ar();
+		string text = this.rows.GetString(row, column, strings) ?? this.rows.GetDisplayText(row, column, strings);
+		if (text != null)
+		{
+			return text;
+		}
+		double number = this.p(key) ? this.rows.GetDouble(row, column) : this.rows.GetNumber(row, column);
+		return double.IsNaN(number) ? null : number.ToString(CultureInfo.CurrentCulture);
 	}
 
 	internal string GetString(long key)

@@ -162,6 +162,8 @@ internal partial class Document2
 					break;
 			}
 		}
+		// The built-in number formats the file does not list.
+		this.numberFormats.RebuildNames();
 		foreach (FileEntry entry in sheets)
 		{
 			if ((int)entry.EntryKind != Document2.WorksheetKind)

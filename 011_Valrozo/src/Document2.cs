@@ -98,6 +98,7 @@ internal partial class Document2 : ProxyWrapper
 		this.fonts.PopulateDefaults();
 		this.cellFormats.PopulateDefaults(this);
 		this.styles.PopulateDefaults(this);
+		this.numberFormats.RebuildNames();
 	}
 
 	/// <summary>Gives a new workbook its defaults and its first sheets.</summary>
@@ -477,7 +478,8 @@ internal partial class Document2 : ProxyWrapper
 			format.CopyFrom(template);
 		}
 		format.SetStyle(style);
-		return format;
+		// A style has an XF of its own, which the styles' records point at by its index.
+		return style ? this.cellFormats.Append(format) : format;
 	}
 
 	/// <summary>A new cell format with the default settings.</summary>
