@@ -127,16 +127,18 @@ internal class BufferResizer : RecordBase2
 		this.entries = strings.ToArray();
 	}
 
+	/// <summary>
+	/// The bytes the record writes after its header: its own payload and its CONTINUE records with their headers, so
+	/// that a record list lays the records after it out where they are written.
+	/// </summary>
 	internal override int GetSize(SerializationContext context)
 	{
-		int size = 8;
-		foreach (object entry in this.j())
+		int size = -4;
+		foreach (byte[] record in this.Build(0))
 		{
-			string text = entry as string ?? ((SortedIntMap)entry).Label();
-			byte[] runs = entry is SortedIntMap ? ((SortedIntMap)entry).ToBytes() : null;
-			size += 3 + (runs != null ? 2 + runs.Length : 0) + (IsWide(text) ? 2 : 1) * text.Length;
+			size += record.Length;
 		}
-		return Math.Min(size, MaxPayload);
+		return size;
 	}
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)

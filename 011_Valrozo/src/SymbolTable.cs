@@ -55,6 +55,7 @@ internal partial class SymbolTable : ProxyWrapper
     : base(owner, parent)
   {
     this.entries = new GroupedStore<int, SymbolEntry>();
+    this.RebuildNames();
   }
 
   public void Add(RecordData data)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Valrozo.Documents.Xls;
 using Xunit;
 
 // J6 record layer: the Workbook stream of a file LibreOffice writes, read record by record.
@@ -88,7 +89,8 @@ public class RecordTests
 	}
 
 	// SST [MS-XLS 2.4.265] past 8224 bytes: the workbook reader asks the count before it adds the CONTINUE
-	// records; the strings split over them read whole, and the record writes the same records again.
+	// records; the strings split over them read whole, and the record writes the same records again, whose
+	// length it gives the record list that lays out the offsets of the records after it.
 	[Fact]
 	public void SharedStringsRunOverContinueRecords()
 	{
@@ -127,6 +129,7 @@ public class RecordTests
 		MemoryStream output = new MemoryStream();
 		BinaryWriter writer = new BinaryWriter(output);
 		Assert.Equal(end - start, strings.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
+		Assert.Equal(end - start - 4, ((IArchiveWriter)strings).SetContext(SerializationContext.Default2));
 		writer.Flush();
 		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
 	}
