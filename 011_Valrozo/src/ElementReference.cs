@@ -42,9 +42,9 @@ internal class ElementReference : FormulaToken, IRowFormatter
 	public ElementReference(string cellContents, Document2 structure, Worksheet context)
 	{
 		CellFormula nam;
-		if (context.GetThemeColors().Find(cellContents) != null)
+		if (context.GetThemeColors().ContainsName(cellContents))
 		{
-			nam = context.GetThemeColors().Find(cellContents);
+			nam = context.GetThemeColors().d(cellContents);
 		}
 		else if (structure.GetNames().GetByKey(cellContents) != null)
 		{

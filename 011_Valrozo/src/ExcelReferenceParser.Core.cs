@@ -440,7 +440,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	/// <summary>Whether <paramref name="text"/> is a defined name of the sheet or of the workbook.</summary>
 	private bool a(string text, Document2 book, Worksheet sheet)
 	{
-		if (sheet != null && sheet.GetThemeColors().Find(text) != null)
+		if (sheet != null && sheet.GetThemeColors().ContainsName(text))
 		{
 			return true;
 		}
