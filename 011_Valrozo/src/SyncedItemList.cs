@@ -27,7 +27,7 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 
 	public void Suspend()
 	{
-		host.m();
+		((IDisposableResource)host).AddRef();
 		Sync(GetLegend().Items, this);
 	}
 
@@ -35,13 +35,13 @@ internal class SyncedItemList : CommentInfo, IDisposableResource
 
 	public void Resume()
 	{
-		host.n();
+		((IDisposableResource)host).Resume();
 		Sync(GetLegend().Items, this);
 	}
 
 	private ColorScaleLegend GetLegend()
 	{
-		return host.aa().dj() as ColorScaleLegend;
+		return ((ICellProperties)host).Comment() as ColorScaleLegend;
 	}
 
 	private void RemoveLast(int count)
