@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Valrozo.Documents.Xls;
 using Xunit;
 
@@ -172,5 +173,20 @@ public class RecordTests
 			}
 		}
 		Assert.Equal(new[] { 0x0017, 0x0018, 0x001C }, same.ToArray());
+	}
+
+	// A BOF of BIFF5 (version 0x0500) makes the reader take 8-bit strings without the flags byte (LABEL).
+	[Fact]
+	public void Biff5StringsReadWithoutFlagsByte()
+	{
+		MemoryStream stream = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(stream);
+		writer.Write(new ushort[] { 0x0809, 8, 0x0500, 0x0010, 0x0DBB, 0x07CC, 0x0204, 13, 1, 2, 15, 5 }.SelectMany(BitConverter.GetBytes).ToArray());
+		writer.Write(System.Text.Encoding.ASCII.GetBytes("hello"));
+		writer.Flush();
+		stream.Position = 0;
+		RecordReader reader = new RecordReader(stream);
+		reader.ReadRecord();
+		Assert.Equal("hello", ((NullSpan)reader.ReadEntry()).GetText());
 	}
 }
