@@ -113,10 +113,15 @@ internal abstract class ItemBase : RecordBase2
 		return this.recordSize;
 	}
 
+	/// <summary>
+	/// The bytes the record writes after its header: its payload and its CONTINUE records with their headers, so
+	/// that a record list lays the records after it out where they are written (the payload alone is what
+	/// <see cref="RecordBase2.WriteFields"/> writes and gives the header).
+	/// </summary>
 	internal override int GetSize(SerializationContext context)
 	{
 		this.ComputeLength(context);
-		return this.cqe == null ? 0 : this.cqe.Length;
+		return this.cqe == null ? 0 : this.GetContinuation().GetLength();
 	}
 
 	public override int WriteTo(BinaryWriter writer, BinaryAccessor accessor, IStreamWriter encryptor, int offset)

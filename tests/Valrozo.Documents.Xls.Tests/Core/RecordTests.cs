@@ -189,4 +189,46 @@ public class RecordTests
 		reader.ReadRecord();
 		Assert.Equal("hello", ((NullSpan)reader.ReadEntry()).GetText());
 	}
+
+	// A picture's drawing group (MSODRAWINGGROUP) runs over CONTINUE records: read and joined, it writes the
+	// same records again and gives the record list their whole length.
+	[Fact]
+	public void DrawingGroupRunsOverContinueRecords()
+	{
+		byte[] data = WorkbookStream("p.xlsx", null, "import random,PIL.Image,openpyxl.drawing.image as d;random.seed(1);"
+			+ "i=PIL.Image.new('RGB',(200,200));i.putdata([tuple(random.randrange(256) for c in 'rgb') for p in range(40000)]);"
+			+ "i.save('" + Path.GetTempPath() + "xlsrec.png');wb.active.add_image(d.Image('" + Path.GetTempPath() + "xlsrec.png'),'C3');");
+		MemoryStream input = new MemoryStream(data);
+		BinaryReader reader = new BinaryReader(input);
+		ItemBase group = null;
+		int start = 0, end = 0, continued = 0;
+		while (end == 0)
+		{
+			int position = (int)input.Position;
+			int id = BitConverter.ToUInt16(data, position);
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]);
+			if (id == 0x00EB)
+			{
+				group = (ItemBase)record;
+				start = position;
+			}
+			else if (id == 0x003C && group != null)
+			{
+				group.AddContinuation((BinaryRecord)record);
+				continued++;
+			}
+			else if (group != null)
+			{
+				end = position;
+			}
+		}
+		group.Finish();
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		Assert.Equal(end - start, group.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
+		writer.Flush();
+		Assert.True(continued > 1);
+		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
+		Assert.Equal(end - start - 4, ((IArchiveWriter)group).SetContext(SerializationContext.Default2));
+	}
 }
