@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 /// <summary>
 /// Represents image and object storage of Microsoft Excel file.
 /// </summary>
-internal partial class ImageEncoder : ProxyWrapper, IValueConverter
+internal class ImageEncoder : ProxyWrapper, IValueConverter
 {
     #region Field
     private ArrayList _shapeRecords;
@@ -173,6 +173,11 @@ internal partial class ImageEncoder : ProxyWrapper, IValueConverter
             return (FormatInfo)_imageInfoes[kind];
         }
         return (FormatInfo)_imageInfoes[FormatKind.PngStreamed];
+    }
+
+    internal PictureRecord a(int id)
+    {
+        return this.GetImage(id);
     }
 
     internal PictureRecord GetImage(int id)
