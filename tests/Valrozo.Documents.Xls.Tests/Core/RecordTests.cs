@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Valrozo.Documents.Xls;
 using Xunit;
 
 // J6 record layer: the Workbook stream of a file LibreOffice writes, read record by record.
@@ -88,7 +90,8 @@ public class RecordTests
 	}
 
 	// SST [MS-XLS 2.4.265] past 8224 bytes: the workbook reader asks the count before it adds the CONTINUE
-	// records; the strings split over them read whole, and the record writes the same records again.
+	// records; the strings split over them read whole, and the record writes the same records again, whose
+	// length it gives the record list that lays out the offsets of the records after it.
 	[Fact]
 	public void SharedStringsRunOverContinueRecords()
 	{
@@ -127,6 +130,7 @@ public class RecordTests
 		MemoryStream output = new MemoryStream();
 		BinaryWriter writer = new BinaryWriter(output);
 		Assert.Equal(end - start, strings.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
+		Assert.Equal(end - start - 4, ((IArchiveWriter)strings).SetContext(SerializationContext.Default2));
 		writer.Flush();
 		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
 	}
@@ -169,5 +173,62 @@ public class RecordTests
 			}
 		}
 		Assert.Equal(new[] { 0x0017, 0x0018, 0x001C }, same.ToArray());
+	}
+
+	// A BOF of BIFF5 (version 0x0500) makes the reader take 8-bit strings without the flags byte (LABEL).
+	[Fact]
+	public void Biff5StringsReadWithoutFlagsByte()
+	{
+		MemoryStream stream = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(stream);
+		writer.Write(new ushort[] { 0x0809, 8, 0x0500, 0x0010, 0x0DBB, 0x07CC, 0x0204, 13, 1, 2, 15, 5 }.SelectMany(BitConverter.GetBytes).ToArray());
+		writer.Write(System.Text.Encoding.ASCII.GetBytes("hello"));
+		writer.Flush();
+		stream.Position = 0;
+		RecordReader reader = new RecordReader(stream);
+		reader.ReadRecord();
+		Assert.Equal("hello", ((NullSpan)reader.ReadEntry()).GetText());
+	}
+
+	// A picture's drawing group (MSODRAWINGGROUP) runs over CONTINUE records: read and joined, it writes the
+	// same records again and gives the record list their whole length.
+	[Fact]
+	public void DrawingGroupRunsOverContinueRecords()
+	{
+		byte[] data = WorkbookStream("p.xlsx", null, "import random,PIL.Image,openpyxl.drawing.image as d;random.seed(1);"
+			+ "i=PIL.Image.new('RGB',(200,200));i.putdata([tuple(random.randrange(256) for c in 'rgb') for p in range(40000)]);"
+			+ "i.save('" + Path.GetTempPath() + "xlsrec.png');wb.active.add_image(d.Image('" + Path.GetTempPath() + "xlsrec.png'),'C3');");
+		MemoryStream input = new MemoryStream(data);
+		BinaryReader reader = new BinaryReader(input);
+		ItemBase group = null;
+		int start = 0, end = 0, continued = 0;
+		while (end == 0)
+		{
+			int position = (int)input.Position;
+			int id = BitConverter.ToUInt16(data, position);
+			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), new byte[8228]);
+			if (id == 0x00EB)
+			{
+				group = (ItemBase)record;
+				start = position;
+			}
+			else if (id == 0x003C && group != null)
+			{
+				group.AddContinuation((BinaryRecord)record);
+				continued++;
+			}
+			else if (group != null)
+			{
+				end = position;
+			}
+		}
+		group.Finish();
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		Assert.Equal(end - start, group.WriteTo(writer, new ByteBuffer(new byte[8228]), null, start));
+		writer.Flush();
+		Assert.True(continued > 1);
+		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
+		Assert.Equal(end - start - 4, ((IArchiveWriter)group).SetContext(SerializationContext.Default2));
 	}
 }
