@@ -23,3 +23,9 @@ internal static class RangeReaderCalls
 	/// <summary>The range's sheet.</summary>
 	internal static Worksheet ed(this IWorkbookReader range) { return ((CellRange2)range).ed(); }
 }
+
+/// <summary>A reference text of a chart part as a range of the workbook.</summary>
+internal static class ChartReferenceCalls
+{
+	internal static CellRange ParseRange(this Worksheet sheet, string reference) { return sheet.ParseExpression(reference); }
+}

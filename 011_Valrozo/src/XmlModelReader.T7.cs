@@ -75,6 +75,105 @@ internal partial class XmlModelReader
 		return this.ReadEntry(reader, chart, kind, registry);
 	}
 
+	/// <summary>
+	/// Reads the print settings of a chart part into the chart's page setup: the header and footer texts, the page
+	/// margins (in inches), the paper size and the orientation.
+	/// </summary>
+	private void ReadProperties(XmlReader reader, ChartSeries chart, ItemRegistry registry)
+	{
+		const int key = 33;
+		PageSetup setup = chart.GetGridModel();
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Skip();
+				continue;
+			}
+			string name = reader.LocalName;
+			if (name == Module.Decode("", key) && !reader.IsEmptyElement)
+			{
+				reader.Read();
+				while (reader.NodeType != XmlNodeType.EndElement)
+				{
+					if (reader.NodeType == XmlNodeType.Element && reader.LocalName == Module.Decode("", key))
+						setup.SetHeaderText(reader.ReadElementContentAsString());
+					else if (reader.NodeType == XmlNodeType.Element && reader.LocalName == Module.Decode("", key))
+						setup.Text(reader.ReadElementContentAsString());
+					else
+						reader.Skip();
+				}
+				reader.Read();
+			}
+			else if (name == Module.Decode("", key))
+			{
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.SetLeftMargin(XmlConvert.ToDouble(reader.Value));
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.SetRightMargin(XmlConvert.ToDouble(reader.Value));
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.SetTopMargin(XmlConvert.ToDouble(reader.Value));
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.SetBottomMargin(XmlConvert.ToDouble(reader.Value));
+				reader.MoveToElement();
+				reader.Skip();
+			}
+			else if (name == Module.Decode("", key))
+			{
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.Pen((PaperSizeKind)XmlConvert.ToInt32(reader.Value));
+				if (reader.MoveToAttribute(Module.Decode("", key)))
+					setup.Pen((Position2)BrushDecoder.a.a(reader.Value));
+				reader.MoveToElement();
+				reader.Skip();
+			}
+			else
+				reader.Skip();
+		}
+		reader.Read();
+	}
+
+	/// <summary>Reads a legend entry: the series or point it stands for, whether it is deleted, and its text.</summary>
+	private void ReadProperties(XmlReader reader, ChartShadow legend, XmlDocumentReader documentReader)
+	{
+		const int key = 32;
+		ItemEntry entry = null;
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Skip();
+				continue;
+			}
+			string name = reader.LocalName;
+			if (name == Module.Decode("", key))
+			{
+				int index = XmlHelper.ReadIntElement(reader);
+				entry = legend.GetEntries().GetOrAdd(index);
+				entry.a(index);
+			}
+			else if (entry != null && name == Module.Decode("", key))
+				entry.a(XmlHelper.ReadBoolElement(reader));
+			else if (entry != null && name == Module.Decode("", key))
+				this.ReadBlock(reader, (IDocumentNode)entry.GetTextProperties(), documentReader);
+			else
+				reader.Skip();
+		}
+		reader.Read();
+	}
+
 	/// <summary>Reads the shape properties of a series.</summary>
 	private void ReadSection(XmlReader reader, SeriesItem item, ItemRegistry registry)
 	{

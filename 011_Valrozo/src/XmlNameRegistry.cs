@@ -20,7 +20,7 @@ internal class ScaleTextMapper : ValueRegistry
 	}
 }
 
-/// <summary>The names of the page orientations of a sheet.</summary>
+/// <summary>The names of the page orders of a sheet.</summary>
 internal class ValueDecoder : ValueRegistry
 {
 	internal static readonly ValueRegistry a = new ValueDecoder();
@@ -33,7 +33,7 @@ internal class ValueDecoder : ValueRegistry
 	}
 }
 
-/// <summary>The names of the page orders of a sheet.</summary>
+/// <summary>The names of the page orientations of a sheet.</summary>
 internal class BrushDecoder : ValueRegistry
 {
 	internal static readonly ValueRegistry a = new BrushDecoder();
