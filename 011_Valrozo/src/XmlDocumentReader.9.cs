@@ -126,7 +126,7 @@ internal partial class XmlDocumentReader
             CellRange range = worksheet.GetRangeByBounds(bounds.Top + 1, bounds.Left + 1, bounds.Bottom + 1, bounds.Right + 1);
             hyperlink.Range = range;
             range = worksheet.GetRangeByPoint(bounds.Top + 1, bounds.Left + 1);
-            hyperlink.Location = range.d3();
+            hyperlink.Location = range.GetNumberFormat();
         }
         if (reader.MoveToAttribute(Module.Decode("", 12)))
         {
