@@ -181,3 +181,9 @@ internal static class WorkbookCalls
 {
 	internal static Document2 GetWorkbookGlobals(this Worksheet sheet) { return sheet.GetDocument(); }
 }
+
+/// <summary>A chart line's automatic flag, as the chart part reader sets it.</summary>
+internal static class ChartLineCalls
+{
+	internal static void c(this StyleDescriptor line, bool automatic) { line.IsEnabled = automatic; }
+}

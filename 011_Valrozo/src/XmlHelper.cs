@@ -420,6 +420,61 @@ internal partial class XmlHelper {
     internal static void ReadShapeBody(XmlReader reader, StyleDescriptor shape, XmlDocumentReader document) {
         ReadShapeBody(reader, shape, false, document);
     }
+    /// <summary>
+    /// Reads a chart line (LINEFORMAT): its weight from the width (in EMU, 12700 a point), none when it has no fill,
+    /// its colour, and its dash pattern; a line read is no longer automatic.
+    /// </summary>
+    internal static void ReadShapeBody(XmlReader reader, StyleDescriptor shape, bool keepAutomatic, XmlDocumentReader document) {
+        const int key = 35;
+        if (reader.MoveToAttribute(Module.Decode("", key))) {
+            double points = XmlConvert.ToInt64(reader.Value) / 12700.0;
+            shape.FillPattern = points <= 0.25 ? ChartLayerKind.Unset : points <= 1 ? ChartLayerKind.Layer0 : points <= 2 ? ChartLayerKind.Layer1 : ChartLayerKind.Layer2;
+        }
+        reader.MoveToElement();
+        if (!keepAutomatic) {
+            shape.IsEnabled = false;
+        }
+        if (reader.IsEmptyElement) {
+            reader.Read();
+            return;
+        }
+        reader.Read();
+        while (reader.NodeType != XmlNodeType.EndElement) {
+            if (reader.NodeType != XmlNodeType.Element) {
+                reader.Skip();
+                continue;
+            }
+            string localName = reader.LocalName;
+            if (localName == Module.Decode("", key)) {
+                shape.LineStyle = ChartLinePatternCode.None;
+                reader.Skip();
+            } else if (localName == Module.Decode("", key) && !reader.IsEmptyElement) {
+                reader.Read();
+                while (reader.NodeType != XmlNodeType.EndElement) {
+                    if (reader.NodeType == XmlNodeType.Element) {
+                        shape.FillColor = ReadColor(reader, document);
+                    } else {
+                        reader.Skip();
+                    }
+                }
+                reader.Read();
+            } else if (localName == Module.Decode("", key)) {
+                int index = Array.IndexOf(DashNames, ReadAttributeText(reader));
+                if (index >= 0) {
+                    shape.LineStyle = (ChartLinePatternCode)index;
+                }
+            } else {
+                reader.Skip();
+            }
+        }
+        reader.Read();
+    }
+
+    /// <summary>The names of the dash patterns, in <see cref="ChartLinePatternCode"/> order.</summary>
+    private static readonly string[] DashNames = new string[] {
+        Module.Decode("", 36), Module.Decode("", 36), Module.Decode("", 36), Module.Decode("", 36), Module.Decode("", 36),
+        Module.Decode("", 36), Module.Decode("", 36), Module.Decode("", 36), Module.Decode("", 36)
+    };
     private static void SkipLineReference(XmlReader reader, IStyleSheet target) {
         if (reader == null) {
             throw new ArgumentNullException("xmlReader");

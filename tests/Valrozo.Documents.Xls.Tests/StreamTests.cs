@@ -80,4 +80,30 @@ public class StreamTests
 		byte[] decrypted = StreamIO.a(encrypted, new StreamIO.BlockCallback(cipher.b), 16);
 		Assert.Equal(Hex(plain) + "000000000000000000000000", Hex(decrypted));
 	}
+
+	// J7 encrypted packages: the data space map ([MS-OFFCRYPTO] 2.1.6) as its reader and writer lay it out: an
+	// 8-byte header and entry count, each entry's length counting itself, its reference components and its
+	// name as UTF-16 strings after their byte count, padded to 4 bytes.
+	[Fact]
+	public void DataSpaceMapLayoutAndReadBack()
+	{
+		Manifest manifest = new Manifest();
+		ArchiveEntry entry = new ArchiveEntry();
+		entry.b().Add(new IdentifiedName(0, "Pkg"));
+		entry.a("Space");
+		manifest.Entries().Add(entry);
+		MemoryStream stream = new MemoryStream();
+		manifest.Save(stream);
+		byte[] data = stream.ToArray();
+		// 8 + (4 + 4 + (4 + 4 + 6 + 2) + (4 + 10 + 2)) bytes
+		Assert.Equal(48, data.Length);
+		Assert.Equal(8, System.BitConverter.ToInt32(data, 0));
+		Assert.Equal(1, System.BitConverter.ToInt32(data, 4));
+		Assert.Equal(40, System.BitConverter.ToInt32(data, 8));
+		Assert.Equal(6, System.BitConverter.ToInt32(data, 20));
+		stream.Position = 0;
+		Manifest read = new Manifest(stream);
+		Assert.Equal("Space", read.Entries()[0].a());
+		Assert.Equal(data.Length, stream.Position);
+	}
 }
