@@ -1,6 +1,8 @@
 // BIFF records that the engine keeps as read [MS-XLS 2.4]: nothing reads or sets their fields, so
 // each keeps its payload bytes (RecordBase2.ReadFields) and writes them back unchanged
-// (RecordBase2.WriteFields). The comment gives the record's id and name.
+// (RecordBase2.WriteFields). The comment gives the record's id and name. HEADER, FOOTER, HCENTER,
+// VCENTER and the four margins, which the page setup reads and sets, take the fields of their base
+// (TextItem, FlagItem, NumericItem).
 
 /// <summary>0x1067 BOPPOPCUSTOM.</summary>
 internal class aam : RecordBase2
@@ -578,8 +580,8 @@ internal class abg : RecordBase2
 	}
 }
 
-/// <summary>0x0084 VCENTER.</summary>
-internal class adh : RecordBase2
+/// <summary>0x0084 VCENTER: its flag (<see cref="FlagItem"/>).</summary>
+internal class adh : FlagItem
 {
 	public adh()
 	{
@@ -587,8 +589,8 @@ internal class adh : RecordBase2
 	}
 }
 
-/// <summary>0x0083 HCENTER.</summary>
-internal class bae : RecordBase2
+/// <summary>0x0083 HCENTER: its flag (<see cref="FlagItem"/>).</summary>
+internal class bae : FlagItem
 {
 	public bae()
 	{
@@ -688,21 +690,26 @@ internal class ad9 : RecordBase2
 	}
 }
 
-/// <summary>0x0042 CODEPAGE.</summary>
+/// <summary>0x0042 CODEPAGE; made in memory it gives 1200, the code page of BIFF8 strings.</summary>
 internal class cg : RecordBase2
 {
 	public cg()
 	{
 		this.z(0x0042);
+		this.b(new byte[] { 0xB0, 0x04 });
 	}
 }
 
-/// <summary>0x003D WINDOW1.</summary>
+/// <summary>
+/// 0x003D WINDOW1; made in memory it holds a window at 0,0 of 0x4000 by 0x2000 twips showing the tabs and
+/// scroll bars (0x38), the first sheet active and selected, and a tab ratio of 600.
+/// </summary>
 internal class iq : RecordBase2
 {
 	public iq()
 	{
 		this.z(0x003D);
+		this.b(new byte[] { 0, 0, 0, 0, 0, 0x40, 0, 0x20, 0x38, 0, 0, 0, 0, 0, 1, 0, 0x58, 0x02 });
 	}
 }
 
@@ -742,8 +749,8 @@ internal class a1k : RecordBase2
 	}
 }
 
-/// <summary>0x0015 FOOTER.</summary>
-internal class xo : RecordBase2
+/// <summary>0x0015 FOOTER: its text (<see cref="TextItem"/>).</summary>
+internal class xo : TextItem
 {
 	public xo()
 	{
@@ -751,8 +758,8 @@ internal class xo : RecordBase2
 	}
 }
 
-/// <summary>0x0014 HEADER.</summary>
-internal class bda : RecordBase2
+/// <summary>0x0014 HEADER: its text (<see cref="TextItem"/>).</summary>
+internal class bda : TextItem
 {
 	public bda()
 	{
@@ -787,8 +794,8 @@ internal class a39 : RecordBase2
 	}
 }
 
-/// <summary>0x0026 LEFTMARGIN.</summary>
-internal class be0 : RecordBase2
+/// <summary>0x0026 LEFTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class be0 : NumericItem
 {
 	public be0()
 	{
@@ -796,8 +803,8 @@ internal class be0 : RecordBase2
 	}
 }
 
-/// <summary>0x0027 RIGHTMARGIN.</summary>
-internal class fe : RecordBase2
+/// <summary>0x0027 RIGHTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class fe : NumericItem
 {
 	public fe()
 	{
@@ -805,8 +812,8 @@ internal class fe : RecordBase2
 	}
 }
 
-/// <summary>0x0028 TOPMARGIN.</summary>
-internal class anh : RecordBase2
+/// <summary>0x0028 TOPMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class anh : NumericItem
 {
 	public anh()
 	{
@@ -814,8 +821,8 @@ internal class anh : RecordBase2
 	}
 }
 
-/// <summary>0x0029 BOTTOMMARGIN.</summary>
-internal class anl : RecordBase2
+/// <summary>0x0029 BOTTOMMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
+internal class anl : NumericItem
 {
 	public anl()
 	{

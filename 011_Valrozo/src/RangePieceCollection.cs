@@ -244,6 +244,16 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
         return start;
     }
 
+    internal Hyperlink a(int index)
+    {
+        return this[index];
+    }
+
+    internal int a(IList values, int start)
+    {
+        return this.InsertFromList(values, start);
+    }
+
     public void RemoveHyperlinkAt(int value)
     {
         {

@@ -12,7 +12,7 @@ namespace Valrozo.Documents.Spreadsheets
     /// <summary>
     ///     Represents a spreadsheet that is an xml spreadsheetml file.
     /// </summary>
-    public class SpreadsheetDocument
+    public partial class SpreadsheetDocument
     {
         private CoreFileProperties coreFileProperties;
         private SpreadsheetDocumentType documentType;
@@ -459,6 +459,7 @@ namespace Valrozo.Documents.Spreadsheets
                     {
                         reader.ReadDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception2)
                 {
@@ -495,6 +496,7 @@ namespace Valrozo.Documents.Spreadsheets
                     {
                         reader2.ReadDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception4)
                 {
