@@ -13,5 +13,11 @@ internal enum BorderFlags
 	Flag64 = 64,
 	Flag2 = 2,
 	Flag1 = 1,
-	Flag4 = 4
+	Flag4 = 4,
+	// The SXFDB bits as the pivot cache writer names them: all items cached, some unhashed, numbers among the
+	// items, text or other values among them.
+	Top = Flag1,
+	Bottom = Flag2,
+	Left = Flag32,
+	Right = Flag64
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 /// <summary>
 /// A conditional format rule of a range's list (<see cref="RecordList2"/>) by its position: every member reads or
 /// sets the rule at that position of the list's current block, so the proxy stays valid when the block is rebuilt.
+/// A colour scale's legend is handed out wrapped (<see cref="SyncedItemList"/>), so that its changes go through the list.
 /// </summary>
 internal class IListHost : ICellProperties
 {
@@ -20,10 +21,19 @@ internal class IListHost : ICellProperties
 		get { return this.list.GetEntryAt(this.index); }
 	}
 
+	/// <summary>The rule.</summary>
+	internal CellFormat2 aa() { return this.list.GetEntryAt(this.index); }
+
+	/// <summary>Begins a change of the rule.</summary>
+	internal void m() { this.list.AddRef(); }
+
+	/// <summary>Ends a change of the rule.</summary>
+	internal void n() { this.list.Resume(); }
+
 	IContextProvider IContextProvider.GetOwnerProxy() { return this.Target.GetOwnerProxy(); }
 	IContextProvider IContextProvider.GetTargetProxy() { return this.Target.GetTargetProxy(); }
-	void IDisposableResource.AddRef() { this.list.AddRef(); }
-	void IDisposableResource.Resume() { this.list.Resume(); }
+	void IDisposableResource.AddRef() { this.m(); }
+	void IDisposableResource.Resume() { this.n(); }
 
 	Alignment2 ICellProperties.FillIndex() { return this.Target.FillIndex(); }
 	void ICellProperties.IndentIndex(Alignment2 value) { this.Target.IndentIndex(value); }
@@ -35,7 +45,7 @@ internal class IListHost : ICellProperties
 	void ICellProperties.BorderLine(BorderStyle value) { this.Target.BorderLine(value); }
 	void ICellProperties.AlignIndex(Alignment2 value) { this.Target.AlignIndex(value); }
 	void ICellProperties.IndentColor(Color value) { this.Target.IndentColor(value); }
-	CommentInfo ICellProperties.Comment() { return this.Target.Comment(); }
+	CommentInfo ICellProperties.Comment() { return this.Target.Comment() == null ? null : new SyncedItemList(this); }
 	ICellStyle2 ICellProperties.Style() { return this.Target.Style(); }
 	void ICellProperties.DataKind(CellStyleKey value) { this.Target.DataKind(value); }
 	string ICellProperties.Text() { return this.Target.Text(); }
@@ -94,4 +104,10 @@ internal class IListHost : ICellProperties
 	void ICellProperties.IsLarge(bool value) { this.Target.IsLarge(value); }
 	void ICellProperties.Merged(bool value) { this.Target.Merged(value); }
 	void ICellProperties.Bold(bool value) { this.Target.Bold(value); }
+	void ICellProperties.Fill(CellStyleKey value) { this.Target.Fill(value); }
+	void ICellProperties.Patterned(bool value) { this.Target.Patterned(value); }
+	void ICellProperties.IndentColor(bool value) { this.Target.IndentColor(value); }
+	void ICellProperties.Emphasized(bool value) { this.Target.Emphasized(value); }
+	void ICellProperties.Hidden(bool value) { this.Target.Hidden(value); }
+	void ICellProperties.Outline(BorderStyle value) { this.Target.Outline(value); }
 }

@@ -29,3 +29,9 @@ internal static class ChartReferenceCalls
 {
 	internal static CellRange ParseRange(this Worksheet sheet, string reference) { return sheet.ParseExpression(reference); }
 }
+
+/// <summary>The legend of a colour scale rule, as its synced wrapper reaches it.</summary>
+internal static class RuleCalls
+{
+	internal static CommentInfo dj(this CellFormat2 rule) { return rule.Comment(); }
+}

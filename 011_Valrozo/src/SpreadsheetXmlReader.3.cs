@@ -267,7 +267,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			reader.Skip();
 		}
 		CellFormula formula = names.d(Module.Decode(";5!\u001b&", key));
-		Worksheet sheet = names.Parts;
+		Worksheet sheet = names.Parts();
 		if (formula == null || sheet == null)
 		{
 			return;

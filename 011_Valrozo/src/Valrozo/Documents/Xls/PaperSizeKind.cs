@@ -78,5 +78,6 @@ namespace Valrozo.Documents.Xls
         SuperB = 58,
         TabloidExtra = 52,
         a2 = Letter,
+        Default = Letter,
     }
 }
