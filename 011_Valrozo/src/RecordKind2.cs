@@ -394,6 +394,8 @@ internal enum RecordKind2
 	SharedFormula = Code1212,
 	RangeFormula = Code1212,
 	Wrapper = Code2129,
+	// 0x086B DATALABEXTCONTENTS, a future record a chart text block writes as it is, unwrapped (RecordListWriter).
+	Direct = Code2155,
 	ChartBegin = Code4097,
 	Layout = Code4098,
 	Series = Code4099,
