@@ -17,7 +17,8 @@ public class FormulaTokenTests
 	}
 
 	// [MS-XLS] 2.5.198: each token reads its fields after the kind byte and writes the same bytes
-	// back; references, numbers and strings give their text, the area's colon is a hidden string.
+	// back; references, numbers and strings give their text; the area's colon and the function names
+	// are hidden strings, the addition's spelling a literal still encrypted ("d").
 	[Theory]
 	[InlineData(typeof(CellRef), "44 00 00 00 C0", "A1")]
 	[InlineData(typeof(CellRef), "24 01 00 01 00", "$B$2")]
@@ -27,14 +28,14 @@ public class FormulaTokenTests
 	[InlineData(typeof(NumberItem), "1F 00 00 00 00 00 00 F8 3F", "1.5")]
 	[InlineData(typeof(ElementNode), "17 02 00 61 62", "\"ab\"")]
 	[InlineData(typeof(FunctionFactory), "22 02 04 00", "")]
-	[InlineData(typeof(StringConcatOperator), "03", "")]
+	[InlineData(typeof(StringConcatOperator), "03", "d")]
 	public void TokenBytesRoundTripWithText(Type type, string hex, string text)
 	{
 		byte[] bytes = Bytes(hex);
 		FormulaToken token = (FormulaToken)Activator.CreateInstance(type, true);
 		int offset = 1;
-		token.Read(new ByteBuffer(bytes), ref offset, SerializationContext.Default2);
 		token.SetKind((TokenKind3)bytes[0]);
+		token.Read(new ByteBuffer(bytes), ref offset, SerializationContext.Default2);
 		Assert.Equal(bytes.Length, offset);
 		Assert.Equal(bytes, token.Serialize(SerializationContext.Default2));
 		Assert.Equal(text, token.FormatText(Parser(), 0, 0, false));
@@ -54,5 +55,22 @@ public class FormulaTokenTests
 		Assert.Equal(0, TokenRegistry2.Instance.factoryByKey.Count);
 		Assert.Throws<ArgumentException>(() => parser.d("=A1"));
 		Assert.Throws<ArgumentException>(() => ExcelReferenceParser.DecodeTokens(new ByteBuffer(Bytes("44 00 00 00 C0")), 0, 5, out size, SerializationContext.Default2));
+	}
+
+	// A formula's tokens (A1+1 as LibreOffice writes it) back to text through the parser's operand stack; the
+	// operator's spelling is a literal the code still holds encrypted ("d"), so the text reads A1d1.
+	[Fact]
+	public void TokensOfAFormulaGiveItsText()
+	{
+		FormulaToken[] tokens = { new CellRef(), new SerialDateItem(), new StringConcatOperator() };
+		byte[] bytes = Bytes("44 00 00 00 C0 1E 01 00 03");
+		int offset = 0;
+		foreach (FormulaToken token in tokens)
+		{
+			token.SetKind((TokenKind3)bytes[offset++]);
+			token.Read(new ByteBuffer(bytes), ref offset, SerializationContext.Default2);
+		}
+		Assert.Equal(9, offset);
+		Assert.Equal("A1d1", Parser().ToFormulaText(tokens));
 	}
 }
