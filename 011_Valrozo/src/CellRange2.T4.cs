@@ -33,3 +33,9 @@ internal partial class CellRange2
 
 	Worksheet IWorkbookReader.ed() { return this.GetWorksheet(); }
 }
+
+internal partial class CellRange2
+{
+	/// <summary>Stores a number in the cell (<see cref="FillValue"/> of a single cell).</summary>
+	internal void a(double value) { this.SetNumberValue(value); }
+}

@@ -36,22 +36,23 @@ internal partial class Worksheet
 		this.zoom = value;
 	}
 
-	internal void CopyRange(CellRange target, CellRange source, PrintFlags flags, bool move)
+	internal void CopyRange(CellRange target, CellRange source, PrintFlags flags, bool rows)
 	{
-		this.a(target, source, flags, move, null);
+		this.a(target, source, flags, rows, null);
 	}
 
-	internal void a(CellRange target, CellRange source, PrintFlags flags, bool move)
+	internal void a(CellRange target, CellRange source, PrintFlags flags, bool rows)
 	{
-		this.a(target, source, flags, move, null);
+		this.a(target, source, flags, rows, null);
 	}
 
 	/// <summary>
-	/// Copies the cells of <paramref name="source"/> to the area of its size whose first cell is the first cell of
-	/// <paramref name="target"/>; a move then empties the source cells outside that area. <paramref name="before"/>
-	/// runs first (it empties the rows a deletion removes).
+	/// Moves the cells of <paramref name="source"/> to the area of its size whose first cell is the first cell of
+	/// <paramref name="target"/>: they are copied there, then the source cells outside that area are emptied.
+	/// <paramref name="rows"/> tells a shift of rows (the callers that insert and delete rows) from one of columns;
+	/// the cells move the same way. <paramref name="before"/> runs first (it empties the rows a deletion removes).
 	/// </summary>
-	internal void a(CellRange target, CellRange source, PrintFlags flags, bool move, IRefreshable before)
+	internal void a(CellRange target, CellRange source, PrintFlags flags, bool rows, IRefreshable before)
 	{
 		if (source == null)
 		{
@@ -75,10 +76,6 @@ internal partial class Worksheet
 		Worksheet sheet = target.GetWorksheet();
 		CellRange area = sheet.GetRangeAccess().GetCellByBounds(targetTop, targetLeft, targetTop + bottom - top, targetLeft + right - left);
 		((CellRange2)source).GetWorksheet().ApplyRangeOptions((CellRange2)source, (CellRange2)area, flags);
-		if (!move)
-		{
-			return;
-		}
 		Rectangle moved = Rectangle.FromLTRB(targetLeft, targetTop, targetLeft + right - left + 1, targetTop + bottom - top + 1);
 		for (int row = top; row <= bottom; row++)
 		{

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Text;
+using Valrozo.Documents.Xls;
+using Xunit;
+
+// J1, J2, J5. Through the public API a workbook stops at G0: its first sheet looks the default style up by a
+// hidden name ("") that no style has. Below G0 the workbook is given a style under that name, and the sheets,
+// cells and styles are reached through the public types over it.
+public class WorkbookTests
+{
+	private static XlsWorkbook Book()
+	{
+		OwnerContext owner = new OwnerContext();
+		Document2 document = new Document2(owner, owner, SerializationContext.Default2, 0);
+		document.Initialize();
+		document.GetStyles().Add(Module.Decode("", 15));
+		document.GetWorksheets().AddDefault();
+		return new XlsWorkbook(document);
+	}
+
+	// The cells as a text file holds them, a line a row of the used area.
+	private static string Text(XlsWorksheet sheet)
+	{
+		MemoryStream stream = new MemoryStream();
+		sheet.Save(stream, ",", new UTF8Encoding(false));
+		return Encoding.UTF8.GetString(stream.ToArray()).Replace("\r\n", "|").Replace("\n", "|");
+	}
+
+	[Fact]
+	public void PublicWorkbookStopsAtTheHiddenDefaultStyleName()
+	{
+		ArgumentException error = Assert.Throws<ArgumentException>(() => new XlsWorkbook());
+		Assert.Contains("SubscribeRefresh", error.StackTrace);
+	}
+
+	[Fact]
+	public void SheetsAreAddedNamedMovedAndHidden()
+	{
+		XlsWorkbook book = Book();
+		Assert.Equal("0", book.Worksheets[0].Name);
+		book.Worksheets.Add("Two");
+		book.Worksheets.Add("Three");
+		book.Worksheets[2].Move(0);
+		book.Worksheets[1].Visibility = XlsVisibility.Hidden;
+		Assert.Equal(3, book.Worksheets.Count);
+		Assert.Equal(1, book.Worksheets[0].Index);
+		Assert.Equal(XlsVisibility.Hidden, book.Worksheets[1].Visibility);
+	}
+
+	[Fact]
+	public void CellsMoveWithInsertedAndDeletedRowsAndColumns()
+	{
+		XlsWorksheet sheet = Book().Worksheets[0];
+		sheet.SetDouble(1, 1, 1);
+		sheet.SetDouble(2, 1, 2.5);
+		sheet.SetText(2, 2, "x");
+		Assert.Equal(2.5, sheet.GetDouble(2, 1));
+		Assert.Equal("x", sheet.GetString(2, 2));
+		Assert.Equal("1,|2.5,x|", Text(sheet));
+		sheet.InsertRow(1);
+		Assert.Equal("|1,|2.5,x|", Text(sheet));
+		sheet.DeleteRow(2);
+		Assert.Equal("|2.5,x|", Text(sheet));
+		sheet.InsertColumn(1, 1);
+		Assert.Equal("|,2.5,x|", Text(sheet));
+		sheet.DeleteColumn(2);
+		Assert.Equal("x", sheet.GetString(2, 2));
+		Assert.False(sheet.Contains(2, 3));
+		sheet.Replace("x", 7.0);
+		Assert.Equal(7.0, sheet.GetDouble(2, 2));
+	}
+
+	[Fact]
+	public void StyleKeepsItsFillFontAndNumberFormatAndFormatsRows()
+	{
+		XlsWorkbook book = Book();
+		XlsStyle style = book.Styles.Add("Mine");
+		style.BackgroundColor = System.Drawing.Color.Red;
+		style.FillPattern = XlsFillPatternType.Solid;
+		style.NumberFormat = "0.00";
+		style.Font.Bold = true;
+		style.Font.Size = 14;
+		Assert.Equal(System.Drawing.Color.Red.ToArgb(), style.BackgroundColor.ToArgb());
+		Assert.Equal(XlsFillPatternType.Solid, style.FillPattern);
+		Assert.Equal("0.00", style.NumberFormat);
+		Assert.True(style.Font.Bold);
+		Assert.Equal(14, style.Font.Size);
+		book.Worksheets[0].SetDefaultRowStyle(3, style);
+		book.Worksheets[0].SetDefaultColumnStyle(3, style);
+	}
+}
