@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Valrozo.Documents.Xls;
@@ -88,5 +90,22 @@ public class WorkbookTests
 		Assert.Equal(14, style.Font.Size);
 		book.Worksheets[0].SetDefaultRowStyle(3, style);
 		book.Worksheets[0].SetDefaultColumnStyle(3, style);
+	}
+
+	private static string Format(double value, params ValueFormatter[] tokens)
+	{
+		OwnerContext owner = new OwnerContext();
+		return new NumberFormatter(owner, owner, new ArrayList(tokens)).FormatValue(value);
+	}
+
+	// J5 number formats: the tokens of a format turn a number into its text.
+	[Fact]
+	public void NumberFormatTokensWriteNumbers()
+	{
+		NumberFormatInfo culture = CultureInfo.CurrentCulture.NumberFormat;
+		Assert.Equal("1234" + culture.NumberDecimalSeparator + "50", Format(1234.5, new ZeroDigitToken(), new DecimalPointToken(), new ZeroDigitToken(), new ZeroDigitToken()));
+		Assert.Equal("1235", Format(1234.5, new ZeroDigitToken()));
+		Assert.Equal("25%", Format(0.25, new ZeroDigitToken(), new PercentToken()));
+		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
 	}
 }
