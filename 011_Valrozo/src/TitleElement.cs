@@ -1,5 +1,5 @@
 /// <summary>0x00A0 SCL [MS-XLS 2.4.247]: the zoom of a sheet's window as a fraction (numerator, denominator).</summary>
-internal partial class TitleElement : RecordBase2
+internal class TitleElement : RecordBase2
 {
 	private ushort numerator = 1;
 	private ushort denominator = 1;

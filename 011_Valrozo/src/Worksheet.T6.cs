@@ -1,7 +1,7 @@
 /// <summary>
 /// The members of <see cref="Worksheet"/> the SpreadsheetML 2003 reader and writer call: the default row height
 /// (DEFAULTROWHEIGHT, in points), the standard column width (DEFCOLWIDTH, in the unit of the column widths), the
-/// protection, the tab colour, the panes' selections and the zoom.
+/// protection, the tab colour, the panes' selections and split, and the zoom.
 /// </summary>
 internal partial class Worksheet
 {
@@ -31,10 +31,23 @@ internal partial class Worksheet
 		return this.dirtyFrames;
 	}
 
-	/// <summary>The zoom of the sheet's window in percent (SCL as read, else 100).</summary>
-	internal int GetZoom()
+	/// <summary>The zoom of the sheet's window in percent.</summary>
+	internal int GetZoom() { return this.gq(); }
+
+	/// <summary>The horizontal position of the split of the window (PANE x).</summary>
+	internal void u(ushort x)
 	{
-		System.Collections.ArrayList zoom = this.Kept(0x00A0);
-		return zoom.Count == 0 ? 100 : ((TitleElement)zoom[0]).GetPercent();
+		this.Refresh();
+		if (this.Comments == null)
+		{
+			this.InitializeStyles();
+		}
+		this.Comments.SetOffset0(x);
+	}
+
+	/// <summary>The selection records of the window's panes, to which the 2003 reader adds.</summary>
+	internal System.Collections.ArrayList ae()
+	{
+		return this.GetPaneSelections();
 	}
 }
