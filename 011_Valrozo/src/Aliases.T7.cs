@@ -11,3 +11,4 @@ global using LineCap = ColumnKind2;
 global using LegendPositionNames = LegendPositionRegistry;
 global using PresetRegistry = LegendPositionRegistry;
 global using PresetValue = ChannelInfo;
+global using hz = CellFormula;

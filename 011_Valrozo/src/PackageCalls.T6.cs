@@ -187,3 +187,36 @@ internal static class ChartLineCalls
 {
 	internal static void c(this StyleDescriptor line, bool automatic) { line.IsEnabled = automatic; }
 }
+
+/// <summary>Range and region calls of the XLSX reader and the pivot cache writer under their names.</summary>
+internal static class RangeCalls
+{
+	/// <summary>The sheet of a range.</summary>
+	internal static Worksheet ed(this CellRange range) { return range.GetWorksheet(); }
+
+	/// <summary>Adds a format region of a sheet (or takes the equal one it has).</summary>
+	internal static Region2 a(this RegionCollection regions, Region2 region) { return regions.GetOrAddRegion(region); }
+}
+
+/// <summary>A drawing shape's name and alternative text, as the shape reader sets them.</summary>
+internal static class ShapeTextCalls
+{
+	internal static void a(this IDeepCopyable shape, string name) { shape.SetName(name); }
+	internal static void b(this IDeepCopyable shape, string text) { shape.SetText(text); }
+}
+
+/// <summary>The defined names the XLSX reader makes: sheet-local and workbook names, hidden, and their sheet.</summary>
+internal static class DefinedNameCalls
+{
+	/// <summary>A new sheet-local name.</summary>
+	internal static CellFormula a(this IRowSet names, string name) { return names.Find(name); }
+
+	/// <summary>A new workbook name.</summary>
+	internal static CellFormula c(this ItemCollection names, string name) { return names.Remove(name); }
+
+	/// <summary>Whether the name is hidden (NAME fHidden).</summary>
+	internal static void f(this CellFormula name, bool hidden) { name.b6().FlagZeroZero2(hidden); }
+
+	/// <summary>The 1-based index of the sheet a name is local to (NAME itab).</summary>
+	internal static void b(this MetadataRecord record, ushort sheet) { record.Extra(sheet); }
+}
