@@ -97,6 +97,11 @@ internal partial class WorkbookWriter : IDisposable
 
         if (doc.Workbook.Worksheets != null)
         {
+            // Every sheet is named before any is filled, so a formula can refer to a later sheet.
+            for (int i = 0; i < doc.Workbook.Worksheets.Count; i++)
+            {
+                part.g()[i].d(doc.Workbook.Worksheets[i].Name);
+            }
             for (int i = 0; i < doc.Workbook.Worksheets.Count; i++)
             {
                 this.PopulateWorksheet(doc.Workbook.Worksheets[i], part.g()[i], styleIndexer);

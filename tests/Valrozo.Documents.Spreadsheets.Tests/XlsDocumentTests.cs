@@ -60,8 +60,8 @@ public class XlsDocumentTests
 
     /// <summary>
     /// A new workbook saved as .xls: a compound file whose cells xlrd and xls2csv read, whose
-    /// formula LibreOffice computes, with the TRIAL sheet last; the stream overload writes the
-    /// same workbook.
+    /// formula (with a reference to a later sheet) LibreOffice computes, with the TRIAL sheet
+    /// last; the stream overload writes the same workbook.
     /// </summary>
     [Fact]
     public void SavesWorkbookThatOtherReadersRead()
@@ -69,24 +69,25 @@ public class XlsDocumentTests
         string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         string path = Path.Combine(dir, "out.xls");
-        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        SpreadsheetDocument document = SpreadsheetDocument.Create(2);
         Worksheet sheet = document.Workbook.Worksheets[0];
         sheet["A1"].Text = "x";
         sheet["B2"].Number = 1.5;
-        sheet["C1"].Formula = "SUM(B2)";
+        sheet["C1"].Formula = "SUM(B2,Sheet2!A1)";
+        document.Workbook.Worksheets[1]["A1"].Number = 1;
         document.Save(path, SpreadsheetFormatType.Excel2003);
 
         Assert.StartsWith(path + ": Composite Document File V2", Run("file", "\"" + path + "\""));
-        Assert.Equal("Sheet1: A1=x, C1=0.0, B2=1.5 | TRIAL: A1=Valrozo Spreadsheet Trial", Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + path + "\""));
+        Assert.Equal("Sheet1: A1=x, C1=0.0, B2=1.5 | Sheet2: A1=1.0 | TRIAL: A1=Valrozo Spreadsheet Trial", Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + path + "\""));
         Assert.StartsWith("\"x\",,\"0\"", Run("xls2csv", "\"" + path + "\""));
         Run("libreoffice", "-env:UserInstallation=file://" + dir + "/profile --headless --convert-to csv --outdir \"" + dir + "\" \"" + path + "\"");
-        Assert.Equal("x,,1.5\n,1.5,", File.ReadAllText(Path.Combine(dir, "out.csv")).Trim());
+        Assert.Equal("x,,2.5\n,1.5,", File.ReadAllText(Path.Combine(dir, "out.csv")).Trim());
 
         using (FileStream stream = File.Create(Path.Combine(dir, "stream.xls")))
         {
             document.Save(stream, SpreadsheetFormatType.Excel2003);
         }
-        Assert.Equal(Values(document), Values(SpreadsheetDocument.Open(Path.Combine(dir, "stream.xls"))));
+        Assert.Equal(Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + path + "\""), Run("/usr/bin/python3", "-c \"" + Xlrd + "\" \"" + Path.Combine(dir, "stream.xls") + "\""));
         Directory.Delete(dir, true);
     }
 
