@@ -26,7 +26,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (reader.MoveToAttribute(Module.Decode("\u0007\u0014", key), Module.Decode("\u0007\u0014", key)))
 		{
-			element.Kind(ParseColor(reader.Value));
+			element.Tint(ParseColor(reader.Value));
 		}
 		if (reader.MoveToAttribute(Module.Decode(".$!\u000b>", key), Module.Decode(".$!\u000b>", key)))
 		{
@@ -267,7 +267,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			reader.Skip();
 		}
 		CellFormula formula = names.d(Module.Decode(";5!\u001b&", key));
-		Worksheet sheet = names.Parts;
+		Worksheet sheet = names.Parts();
 		if (formula == null || sheet == null)
 		{
 			return;

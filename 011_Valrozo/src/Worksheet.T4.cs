@@ -129,3 +129,31 @@ internal partial class Worksheet
 		return columns && rows ? 4 : (columns || rows ? 2 : 1);
 	}
 }
+
+internal partial class Worksheet
+{
+	/// <summary>All the cells of the sheet as one range.</summary>
+	internal CellRange d1() { return this.GetRangeAccess(); }
+}
+
+internal partial class Worksheet
+{
+	/// <summary>All the cells of the sheet, in which an address is resolved (<see cref="CellRange2.GetRange"/>).</summary>
+	internal CellRange2 GetCells() { return (CellRange2)this.GetAllCells(); }
+}
+
+internal partial class Worksheet
+{
+	/// <summary>The range an address or a formula of areas gives on the sheet.</summary>
+	internal CellRange ParseRange(string text) { return this.ParseExpression(text); }
+
+	/// <summary>Whether the sheet holds shapes (pictures, charts, controls) to draw.</summary>
+	internal bool gk() { return this.GetShapes().Count > 0; }
+
+	/// <summary>The size of the text of the range's first cell in its font (points), turned by its format's rotation.</summary>
+	internal SizeF a(CellRange range, bool vertical, bool wrap)
+	{
+		long key = CellRange2.ToLinearIndex(range.FirstColumn(), range.FirstRow());
+		return this.MeasureCellContent(key, vertical, new RichTextDocument(this.Owner(), this, false, true), wrap);
+	}
+}

@@ -1,0 +1,37 @@
+/// <summary>The members the range renderer (<see cref="ReportRenderer"/>) calls on a worksheet under its own names.</summary>
+internal static class RenderCalls
+{
+	/// <summary>The height of a row in pixels.</summary>
+	internal static int s(this Worksheet sheet, int row) { return sheet.GetRowHeightInPixels(row); }
+
+	/// <summary>Whether the grid has the default colour.</summary>
+	internal static bool gi(this Worksheet sheet) { return sheet.GetSelectionState().UsesDefaultGridColor(); }
+
+	/// <summary>The palette index of the grid colour.</summary>
+	internal static Alignment2 gv(this Worksheet sheet) { return (Alignment2)sheet.GetSelectionState().GetGridColor(); }
+}
+
+/// <summary>The members the conditional format list of a range (<see cref="RecordList2"/>) calls on the range.</summary>
+internal static class RangeReaderCalls
+{
+	/// <summary>Brings the range up to date with its sheet.</summary>
+	internal static void Reset(this IWorkbookReader range) { ((CellBase)range).Refresh(); }
+
+	/// <summary>The context of the range's sheet.</summary>
+	internal static OwnerContext j(this IWorkbookReader range) { return ((CellRange2)range).ed().Owner(); }
+
+	/// <summary>The range's sheet.</summary>
+	internal static Worksheet ed(this IWorkbookReader range) { return ((CellRange2)range).ed(); }
+}
+
+/// <summary>A reference text of a chart part as a range of the workbook.</summary>
+internal static class ChartReferenceCalls
+{
+	internal static CellRange ParseRange(this Worksheet sheet, string reference) { return sheet.ParseExpression(reference); }
+}
+
+/// <summary>The legend of a colour scale rule, as its synced wrapper reaches it.</summary>
+internal static class RuleCalls
+{
+	internal static CommentInfo dj(this CellFormat2 rule) { return rule.Comment(); }
+}
