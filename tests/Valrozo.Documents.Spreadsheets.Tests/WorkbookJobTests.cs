@@ -148,7 +148,6 @@ public class WorkbookJobTests
         sheet.Merge(4, 0, 5, 1);
         sheet.Columns[0].Width = 20;
         sheet.InsertComment("A1", "hello", "me");
-        sheet.Hyperlinks = new Hyperlinks();
         sheet.Hyperlinks.Add("A2", "http://example.com/", "tip");
         sheet.PageSetup = new PageSetup();
         sheet.PageSetup.Orientation = OrientationType.Landscape;

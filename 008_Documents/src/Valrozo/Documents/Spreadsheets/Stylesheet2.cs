@@ -302,6 +302,7 @@ namespace Valrozo.Documents.Spreadsheets
             copy.BorderId = format.BorderId;
             copy.NumberFormatId = format.NumberFormatId;
             copy.FormatId = format.FormatId;
+            copy.Stylesheet = this;
             cellFormats.Add(copy);
             return cellFormats.Count - 1;
         }

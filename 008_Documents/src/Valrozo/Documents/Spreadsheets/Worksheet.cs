@@ -25,6 +25,8 @@ namespace Valrozo.Documents.Spreadsheets
             RowBreaks = new PageBreaks();
             ColumnBreaks = new PageBreaks();
             ConditionalFormattings = new ConditionalFormattings();
+            Hyperlinks = new Hyperlinks();
+            HeaderFooter = new HeaderFooter();
         }
 
         public Cells Cells { get; private set; }
