@@ -121,6 +121,17 @@ public class WorkbookJobTests
         Assert.Equal("moved", book.Worksheets[1]["A1"].Text);
     }
 
+    /// <summary>The constructor reads the format the name suggests, else the other one.</summary>
+    [Fact]
+    public void ConstructorReadsEitherFormatWhateverTheName()
+    {
+        string xls = Path.Combine(Path.GetDirectoryName(typeof(WorkbookJobTests).Assembly.Location), "Data", "book.xls");
+        string renamed = TempFile(".xlsx");
+        File.Copy(xls, renamed);
+        foreach (string path in new[] { xls, renamed })
+            Assert.Equal(new[] { "Data", "Other" }, new SpreadsheetDocument(path).Workbook.Worksheets.Select(s => s.Name));
+    }
+
     [Fact]
     public void OpensLibreOfficeXlsx()
     {

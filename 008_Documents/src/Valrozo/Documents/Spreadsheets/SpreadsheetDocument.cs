@@ -476,8 +476,13 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     using (var converter = new SpreadsheetConverter(filename))
                     {
-                        converter.CreateDocument();
+                        // The converter fills this document, started from the template without
+                        // sheets, as the (path, format) constructor does.
+                        ExcelTemplate.Instance.WriteDocument(this);
+                        this.Workbook.Worksheets.Clear();
+                        converter.ConvertDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception3)
                 {
@@ -513,8 +518,13 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     using (var converter2 = new SpreadsheetConverter(filename))
                     {
-                        converter2.CreateDocument();
+                        // The converter fills this document, started from the template without
+                        // sheets, as the (path, format) constructor does.
+                        ExcelTemplate.Instance.WriteDocument(this);
+                        this.Workbook.Worksheets.Clear();
+                        converter2.ConvertDocument(this);
                     }
+                    return;
                 }
                 catch (Exception exception5)
                 {
