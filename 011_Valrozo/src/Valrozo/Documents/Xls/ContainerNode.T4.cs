@@ -3,11 +3,26 @@ namespace Valrozo.Documents.Xls
 	/// <summary>The shapes of a sheet follow inserted and deleted rows and columns (the sheet calls these).</summary>
 	internal abstract partial class ContainerNode
 	{
-		/// <summary>Whether the shapes allow <paramref name="count"/> rows or columns at <paramref name="index"/> within <paramref name="limit"/>.</summary>
+		/// <summary>
+		/// Whether <paramref name="count"/> rows or columns inserted at <paramref name="index"/> (1-based) leave every shape the
+		/// insertion moves within the sheet's <paramref name="limit"/> rows or columns.
+		/// </summary>
 		internal bool a(int index, int count, bool rows, int limit)
 		{
-			ShapeCollection shapes = this as ShapeCollection;
-			return shapes == null || shapes.HitTest(index, count, rows, limit);
+			foreach (object item in this.InnerList)
+			{
+				ChartLayoutCore shape = item as ChartLayoutCore;
+				if (shape == null)
+				{
+					continue;
+				}
+				int last = rows ? shape.ec() : shape.e5();
+				if (last >= index - 1 && last + count >= limit)
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 
 		/// <summary>Rows or columns were inserted, or (<paramref name="removed"/>) deleted: the shapes' anchors follow.</summary>
