@@ -59,9 +59,10 @@ internal class BufferResizer : RecordBase2
 		return this.total;
 	}
 
+	/// <summary>The number of unique strings; the record's count while its CONTINUE records are still being added.</summary>
 	internal uint h()
 	{
-		return (uint)this.j().Length;
+		return this.pieces != null ? (uint)this.unique : (uint)this.j().Length;
 	}
 
 	/// <summary>The stream position and the offset in its record where string <paramref name="index"/> was written.</summary>
@@ -126,16 +127,18 @@ internal class BufferResizer : RecordBase2
 		this.entries = strings.ToArray();
 	}
 
+	/// <summary>
+	/// The bytes the record writes after its header: its own payload and its CONTINUE records with their headers, so
+	/// that a record list lays the records after it out where they are written.
+	/// </summary>
 	internal override int GetSize(SerializationContext context)
 	{
-		int size = 8;
-		foreach (object entry in this.j())
+		int size = -4;
+		foreach (byte[] record in this.Build(0))
 		{
-			string text = entry as string ?? ((SortedIntMap)entry).Label();
-			byte[] runs = entry is SortedIntMap ? ((SortedIntMap)entry).ToBytes() : null;
-			size += 3 + (runs != null ? 2 + runs.Length : 0) + (IsWide(text) ? 2 : 1) * text.Length;
+			size += record.Length;
 		}
-		return Math.Min(size, MaxPayload);
+		return size;
 	}
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
