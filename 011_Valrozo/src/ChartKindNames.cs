@@ -15,7 +15,7 @@ using System.Collections;
 /// (<c>@as</c>/<c>r</c>), perspective (<c>au</c>/<c>n</c>), right-angle axes (<c>eg</c>/<c>b(bool)</c>), rotation (<c>dn</c>/<c>k</c>) and
 /// clustering (<c>cj</c>/<c>q</c>).
 /// </remarks>
-internal class ChartKindNames : ProxyWrapper, IValueConverter
+internal partial class ChartKindNames : ProxyWrapper, IValueConverter
 {
 	internal const int FormatId = 0x1014;
 	internal const int BarId = 0x1017;
