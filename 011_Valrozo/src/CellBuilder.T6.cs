@@ -1,7 +1,7 @@
 /// <summary>
 /// The print options the XLSX and SpreadsheetML 2003 readers set on a worksheet's page setup: centred on the page
 /// horizontally and vertically (HCENTER, VCENTER), headings and gridlines printed (PRINTHEADERS, PRINTGRIDLINES), the
-/// number of the first page (SETUP iPageStart, fUsePage), automatic page breaks shown and fit to page (WSBOOL).
+/// number of the first page (SETUP iPageStart, fUsePage), automatic page breaks shown, fit to page and where outline summaries stand (WSBOOL).
 /// </summary>
 internal partial class CellBuilder
 {
@@ -56,6 +56,20 @@ internal partial class CellBuilder
 	internal void b(bool value)
 	{
 		this.options.SetOption(8, value);
+		this.NotifyChanged();
+	}
+
+	/// <summary>Whether outline summary rows stand below their detail (WSBOOL fRowSumsBelow).</summary>
+	internal void SetSummaryRowsBelow(bool value)
+	{
+		this.options.SetOption(6, value);
+		this.NotifyChanged();
+	}
+
+	/// <summary>Whether outline summary columns stand right of their detail (WSBOOL fColSumsRight).</summary>
+	internal void SetSummaryColumnsRight(bool value)
+	{
+		this.options.SetOption(7, value);
 		this.NotifyChanged();
 	}
 }

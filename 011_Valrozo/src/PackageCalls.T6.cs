@@ -220,3 +220,10 @@ internal static class DefinedNameCalls
 	/// <summary>The 1-based index of the sheet a name is local to (NAME itab).</summary>
 	internal static void b(this MetadataRecord record, ushort sheet) { record.Extra(sheet); }
 }
+
+/// <summary>The data validations of a sheet, as the XLSX reader adds them.</summary>
+internal static class ValidationCalls
+{
+	/// <summary>The validations under a DVAL header (made when the sheet has none under an equal one).</summary>
+	internal static ItemCollection7 Add(this NodeCollection3 validations, RecordHeader header) { return validations.GetOrAddNode(header); }
+}

@@ -24,17 +24,17 @@ internal partial class XmlDocumentReader
                 view.AddFromRectangle(areas[index]);
         }
         if (reader.MoveToAttribute("attribute2"))
-            view.Alignment(ParseDirection(reader.Value));
+            view.Alignment(ParseValueKind2(reader.Value));
         if (reader.MoveToAttribute("attribute3"))
             view.IsVisible(XmlConvert.ToBoolean(reader.Value));
         if (reader.MoveToAttribute("attribute4"))
             view.Subtitle(reader.Value);
         if (reader.MoveToAttribute("attribute5"))
-            view.Style(ParseValueKind2(reader.Value));
+            view.Style(ParseChannelKind(reader.Value));
         if (reader.MoveToAttribute("attribute6"))
             view.Title(reader.Value);
         if (reader.MoveToAttribute("attribute7"))
-            view.Mode(ParseChannelKind(reader.Value));
+            view.Mode(ParseDirection(reader.Value));
         if (reader.MoveToAttribute("attribute8"))
             view.Label(reader.Value);
         if (reader.MoveToAttribute("attribute9"))

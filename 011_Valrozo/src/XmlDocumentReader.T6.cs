@@ -183,4 +183,47 @@ internal partial class XmlDocumentReader
 		buffer.SetImageId((uint)(int)picture);
 		buffer.SetFileName(part);
 	}
+
+	/// <summary>
+	/// Reads the properties of a worksheet that its page setup keeps: the outline summaries (below the rows, right of
+	/// the columns) and the page setup flags (automatic page breaks, fit to page).
+	/// </summary>
+	private void ReadSection(XmlReader reader, CellBuilder setup)
+	{
+		const int key = 37;
+		reader.MoveToElement();
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Read();
+				continue;
+			}
+			if (reader.LocalName == Module.Decode("", key))
+				this.ReadBoolValue(reader, setup);
+			else if (reader.LocalName == Module.Decode("", key))
+				this.ReadBooleanFlags(reader, setup);
+			else
+				reader.Skip();
+		}
+		reader.Read();
+	}
+
+	/// <summary>Reads where the outline summaries stand: below the detail rows, right of the detail columns.</summary>
+	private void ReadBoolValue(XmlReader reader, CellBuilder setup)
+	{
+		const int key = 38;
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.SetSummaryRowsBelow(XmlConvert.ToBoolean(reader.Value));
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.SetSummaryColumnsRight(XmlConvert.ToBoolean(reader.Value));
+		reader.MoveToElement();
+		reader.Skip();
+	}
 }
