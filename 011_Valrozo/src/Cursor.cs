@@ -9,7 +9,7 @@ using System.Text;
 /// (<see cref="CellFormat2"/>, one CF record each). Areas are kept 0-based with the last row and column
 /// included.
 /// </summary>
-internal class Cursor : ProxyWrapper, IValueConverter
+internal partial class Cursor : ProxyWrapper, IValueConverter
 {
 	private List<Rectangle> areas = new List<Rectangle>();
 	private ArrayList rules = new ArrayList();

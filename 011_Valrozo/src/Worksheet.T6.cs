@@ -35,7 +35,7 @@ internal partial class Worksheet
 	internal int GetZoom() { return this.gq(); }
 
 	/// <summary>The horizontal position of the split of the window (PANE x).</summary>
-	internal void u(ushort x)
+	internal void u(int x)
 	{
 		this.Refresh();
 		if (this.Comments == null)

@@ -315,14 +315,15 @@ internal class BlankDisplayNames : ValueRegistry
 	}
 }
 
-/// <summary>The names of the scroll positions of a sheet's pane.</summary>
+/// <summary>The names of the panes of a sheet's window (the active pane of PANE, 0 to 3).</summary>
 internal sealed class AlignLookup
 {
 	internal enum AlignKind
 	{
 		a,
 		b,
-		c
+		c,
+		d
 	}
 
 	internal static readonly AlignLookup a = new AlignLookup();
@@ -337,6 +338,7 @@ internal sealed class AlignLookup
 			entries.Add(Module.Decode("", key), AlignKind.a);
 			entries.Add(Module.Decode("", key), AlignKind.b);
 			entries.Add(Module.Decode("", key), AlignKind.c);
+			entries.Add(Module.Decode("", key), AlignKind.d);
 		}
 	}
 }
