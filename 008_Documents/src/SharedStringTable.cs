@@ -201,7 +201,7 @@ internal class SharedStringTable : BiffRecordSpecification {
         writer.Write(TotalCount);
         writer.Write(UniqueCount);
         for (int i = 0; i < Entries.Count; i++) {
-            writer.CurrentMark();
+            StreamRange start = writer.CurrentMark();
             Entries[i].Render(writer);
             StreamRange current = writer.CurrentMark();
             // A negative remainder means the entry just rendered spilled over the current record's
@@ -209,12 +209,21 @@ internal class SharedStringTable : BiffRecordSpecification {
             long remaining = 8228L - (current.GetOffset() - mark.GetOffset());
             if (remaining < 0L) {
                 long overflow = Math.Abs(remaining);
+                // Where the entry's characters start: after its header, and in a Continue record
+                // after the repeated encoding flag.
+                long characters = start.GetOffset() + Entries[i].ComputeSize();
                 do {
+                    // A string of two-byte characters is split between two characters, one byte
+                    // before the limit where the limit would cut a character.
+                    long split = mark.GetOffset() + 8224L + 2L + 2L;
+                    if (Entries[i].IsUnicode.a() == 1 && (split - characters) % 2L != 0L) {
+                        split--;
+                    }
                     // The bytes past the limit are moved 5 bytes later. This leaves room for a
                     // Continue header of 4 bytes plus 1 byte repeating the entry's encoding flag.
                     // The current record is then closed with its size at the limit.
-                    writer.WriteRange(mark.GetOffset() + 8224L + 2L + 2L, current.GetOffset(), 5);
-                    writer.GetStream().Seek(mark.GetOffset() + 8224L + 2L + 2L, SeekOrigin.Begin);
+                    writer.WriteRange(split, current.GetOffset(), 5);
+                    writer.GetStream().Seek(split, SeekOrigin.Begin);
                     writer.WriteSizedRecordAlias(this, mark);
                     mark = writer.CreateMark("Continue");
                     // Record type 60 is the Continue record; its size is written as 0 here and set
@@ -224,6 +233,7 @@ internal class SharedStringTable : BiffRecordSpecification {
                     writer.Write(Entries[i].IsUnicode);
                     writer.GetStream().Seek(current.GetOffset() + 5L, SeekOrigin.Begin);
                     current = writer.CurrentMark();
+                    characters = mark.GetOffset() + 5L;
                     // The loop repeats while the moved tail still exceeds one record's limit.
                     overflow = current.GetOffset() - mark.GetOffset() - 8228L;
                 } while (overflow > 0L);

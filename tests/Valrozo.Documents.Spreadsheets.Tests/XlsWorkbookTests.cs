@@ -103,6 +103,22 @@ public class XlsWorkbookTests
         Assert.Equal(new[] { "3C:", "FC:" }, buckets.Skip(1).Select(b => b.Substring(0, 3)).Distinct().OrderBy(b => b));
     }
 
+    /// <summary>
+    /// A string of two-byte characters that runs over a record is split between two characters
+    /// (the limit cut one in half), so xlrd and the reader get it whole.
+    /// </summary>
+    [Fact]
+    public void SplitsLongUnicodeStringBetweenCharacters()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
+        WorkbookPart book = new WorkbookPart(1);
+        book.g()[0].l().GetRows().AddTextEvent(0, 0, new string('\u0436', 10000) + "end");
+        book.SaveToFile(path);
+        Assert.Equal("10003 end", Python("import xlrd,sys; v=xlrd.open_workbook(sys.argv[1]).sheet_by_index(0).cell_value(0,0); print(len(v), v[-3:])", path));
+        Assert.Equal(10003, new WorkbookPart(path).GetSheets()[0].GetCells().First().GetValue().ToString().Length);
+        File.Delete(path);
+    }
+
     /// <summary>A title outside code page 1252 is written in Unicode, so LibreOffice reads it back.</summary>
     [Fact]
     public void WritesTitleOutsideWesternCodePage()
