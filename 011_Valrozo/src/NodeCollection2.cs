@@ -36,17 +36,17 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 
 	public Worksheet AddClone(Worksheet source)
 	{
-		return this.CloneNode(source, CopyFlags2.Bit1);
+		return this.CloneNode(source, CopyFlags2.All);
 	}
 
 	public void CopyFrom(NodeCollection2 other)
 	{
-		this.CopyItemsFrom(other, CopyFlags2.Bit1);
+		this.CopyItemsFrom(other, CopyFlags2.All);
 	}
 
 	public Worksheet CloneAt(int index)
 	{
-		return this.CloneAtIndex(index, CopyFlags2.Bit1);
+		return this.CloneAtIndex(index, CopyFlags2.All);
 	}
 
 	public Worksheet CloneNode(Worksheet source, CopyFlags2 flags)
@@ -82,13 +82,13 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			sheets[i] = this.AddRenamed(other[i].gh(), nameMap);
 		}
-		if ((flags & CopyFlags2.Bit8) != 0)
+		if ((flags & CopyFlags2.Flag2) != 0)
 		{
 			for (int i = 0; i < count; i++)
 			{
-				sheets[i].CopyFrom(other[i], styleMap, nameMap, mapFormatIds, CopyFlags2.Bit8, idMap, externMap, sheetMap);
+				sheets[i].CopyFrom(other[i], styleMap, nameMap, mapFormatIds, CopyFlags2.Flag2, idMap, externMap, sheetMap);
 			}
-			flags &= ~CopyFlags2.Bit1;
+			flags &= ~CopyFlags2.Flag2;
 		}
 		for (int i = 0; i < count; i++)
 		{

@@ -51,6 +51,22 @@ public class WorkbookTests
 	}
 
 	[Fact]
+	public void SheetCopyHoldsTheCellsOfItsSource()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDouble(1, 1, 2.5);
+		sheet.SetText(2, 2, "x");
+		XlsWorksheet copy = book.Worksheets.AddCopy(0);
+		Assert.Equal(2, book.Worksheets.Count);
+		Assert.Equal("01", copy.Name);
+		Assert.Equal(2.5, copy.GetDouble(1, 1));
+		Assert.Equal("x", copy.GetString(2, 2));
+		copy.SetDouble(1, 1, 3);
+		Assert.Equal(2.5, sheet.GetDouble(1, 1));
+	}
+
+	[Fact]
 	public void CellsMoveWithInsertedAndDeletedRowsAndColumns()
 	{
 		XlsWorksheet sheet = Book().Worksheets[0];
