@@ -48,6 +48,11 @@ public class WorkbookTests
 		Assert.Equal(3, book.Worksheets.Count);
 		Assert.Equal(1, book.Worksheets[0].Index);
 		Assert.Equal(XlsVisibility.Hidden, book.Worksheets[1].Visibility);
+		book.Worksheets[2].Select();
+		book.Worksheets.Remove("Two");
+		Assert.Equal(2, book.Worksheets.Count);
+		Assert.Null(book.Worksheets["Two"]);
+		Assert.Equal(0, book.Worksheets["Three"].Index);
 	}
 
 	[Fact]
