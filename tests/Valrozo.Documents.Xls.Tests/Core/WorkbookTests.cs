@@ -48,6 +48,27 @@ public class WorkbookTests
 		Assert.Equal(3, book.Worksheets.Count);
 		Assert.Equal(1, book.Worksheets[0].Index);
 		Assert.Equal(XlsVisibility.Hidden, book.Worksheets[1].Visibility);
+		book.Worksheets[2].Select();
+		book.Worksheets.Remove("Two");
+		Assert.Equal(2, book.Worksheets.Count);
+		Assert.Null(book.Worksheets["Two"]);
+		Assert.Equal(0, book.Worksheets["Three"].Index);
+	}
+
+	[Fact]
+	public void SheetCopyHoldsTheCellsOfItsSource()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDouble(1, 1, 2.5);
+		sheet.SetText(2, 2, "x");
+		XlsWorksheet copy = book.Worksheets.AddCopy(0);
+		Assert.Equal(2, book.Worksheets.Count);
+		Assert.Equal("01", copy.Name);
+		Assert.Equal(2.5, copy.GetDouble(1, 1));
+		Assert.Equal("x", copy.GetString(2, 2));
+		copy.SetDouble(1, 1, 3);
+		Assert.Equal(2.5, sheet.GetDouble(1, 1));
 	}
 
 	[Fact]
