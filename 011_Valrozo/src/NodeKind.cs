@@ -7,4 +7,6 @@ internal enum NodeKind
 	Kind1 = 1, 
 	Kind2 = 2, 
 	b = Kind1,
+	// A page break set by hand (the default kind of a break is b).
+	Manual = Kind2,
 }

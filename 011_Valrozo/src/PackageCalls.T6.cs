@@ -227,3 +227,9 @@ internal static class ValidationCalls
 	/// <summary>The validations under a DVAL header (made when the sheet has none under an equal one).</summary>
 	internal static ItemCollection7 Add(this NodeCollection3 validations, RecordHeader header) { return validations.GetOrAddNode(header); }
 }
+
+/// <summary>The merged area a cell starts, as the SpreadsheetML 2003 writer looks it up.</summary>
+internal static class MergeCalls
+{
+	internal static RectangleTable.RectangleEntry GetEntry(this ChangeLog merges, System.Drawing.Rectangle cell) { return merges.FindEntry(cell); }
+}
