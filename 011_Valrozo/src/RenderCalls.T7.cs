@@ -24,12 +24,6 @@ internal static class RangeReaderCalls
 	internal static Worksheet ed(this IWorkbookReader range) { return ((CellRange2)range).ed(); }
 }
 
-/// <summary>A reference text of a chart part as a range of the workbook.</summary>
-internal static class ChartReferenceCalls
-{
-	internal static CellRange ParseRange(this Worksheet sheet, string reference) { return sheet.ParseExpression(reference); }
-}
-
 /// <summary>The legend of a colour scale rule, as its synced wrapper reaches it.</summary>
 internal static class RuleCalls
 {
