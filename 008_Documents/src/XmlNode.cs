@@ -1034,6 +1034,11 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         return this.Finish<T>(deep);
     }
 
+    internal T CopyAs<T>(bool deep) where T : XmlNode, new()
+    {
+        return this.Finish<T>(deep);
+    }
+
     internal T CloneImp<T>(bool deep) where T : XmlNode, new()
     {
         return this.Finish<T>(deep);
