@@ -48,6 +48,12 @@ internal abstract class BaseFontModel : ContainerElement
         this.Attributes[0] = value;
     }
 
+    /// <summary>Sets panose.</summary>
+    public void c(StringValue value)
+    {
+        this.Attributes[1] = value;
+    }
+
     /// <summary>Sets pitchFamily.</summary>
     public void b(SByteConverter value)
     {

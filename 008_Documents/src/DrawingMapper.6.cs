@@ -833,7 +833,7 @@ internal partial class DrawingMapper
 		}
 		if (source.Panose != null)
 		{
-			target.a(CellFormatElement.a(source.Panose));
+			target.c(CellFormatElement.a(source.Panose));
 		}
 		if (source.PitchFamily != null)
 		{

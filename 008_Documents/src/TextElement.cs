@@ -64,7 +64,7 @@ internal abstract class TextElement : ContainerElement {
                     // Once RawText is non-empty, later text runs go through CreateChildNode like
                     // elements do.
                     if (string.IsNullOrEmpty(this.RawText)) {
-                        if (reader.NodeType == System.Xml.XmlNodeType.Text || reader.NodeType == System.Xml.XmlNodeType.CDATA || reader.NodeType == System.Xml.XmlNodeType.SignificantWhitespace) {
+                        if (reader.NodeType == System.Xml.XmlNodeType.Text || reader.NodeType == System.Xml.XmlNodeType.CDATA || reader.NodeType == System.Xml.XmlNodeType.SignificantWhitespace || reader.NodeType == System.Xml.XmlNodeType.Whitespace) {
                             this.SetRawText(reader.Value);
                             textIndex = count;
                             textType = reader.NodeType;
@@ -101,6 +101,7 @@ internal abstract class TextElement : ContainerElement {
                         content = TextContent.CreateCData(this.RawText);
                         break;
                     case System.Xml.XmlNodeType.SignificantWhitespace:
+                    case System.Xml.XmlNodeType.Whitespace:
                         content = TextContent.CreateSignificantWhitespace(this.RawText);
                         break;
                 }

@@ -123,6 +123,11 @@ internal partial class SheetXmlConverter {
 						break;
 					}
 					var drawingPart = parent.OwnerPart().GetPartById(drawing.Id.Value) as DrawingPart;
+					if (drawingPart != null && drawingPart.RootElement != null) {
+						// References inside the anchors resolve against the drawing part.
+						exporter.Resolver = drawingPart;
+						ReadDrawings(drawingPart.RootElement, element.Drawings, exporter);
+					}
 					break;
 				case "headerFooter":
 					element.HeaderFooter = new HeaderFooter();
@@ -705,6 +710,36 @@ internal partial class SheetXmlConverter {
 			if (domElement.RightHeaderOdd.HasValue) {
 				element.Flags = domElement.RightHeaderOdd.Value;
 			}
+		}
+	}
+
+	/// <summary>
+	/// The reverse of WriteDrawings: each two-cell, one-cell or absolute anchor becomes a drawing;
+	/// any other child of the drawing part is skipped.
+	/// </summary>
+	public static void ReadDrawings(DrawingAnchorsNode domElement, Drawings element, SpreadsheetExporter exporter) {
+		foreach (XmlNode child in domElement) {
+			Anchor anchor;
+			switch (child.e()) {
+				case "twoCellAnchor":
+					var twoCellAnchor = new TwoCellAnchor();
+					AnchorReader.a((ITwoCellAnchorElement)child, twoCellAnchor, exporter);
+					anchor = twoCellAnchor;
+					break;
+				case "oneCellAnchor":
+					var oneCellAnchor = new OneCellAnchor();
+					AnchorReader.a((IOneCellAnchorElement)child, oneCellAnchor, exporter);
+					anchor = oneCellAnchor;
+					break;
+				case "absoluteAnchor":
+					var absoluteAnchor = new AbsoluteAnchor();
+					AnchorReader.a((IAbsoluteAnchorElement)child, absoluteAnchor, exporter);
+					anchor = absoluteAnchor;
+					break;
+				default:
+					continue;
+			}
+			element.Add(new Drawing { Anchor = anchor, DrawingObject = anchor.DrawingObject });
 		}
 	}
 

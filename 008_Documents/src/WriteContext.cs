@@ -25,6 +25,8 @@ internal abstract class WriteContext
             plotArea.SeriesAxis.AxisId = new int?(axisIds.NextValue());
         if (plotArea.Chart != null)
         {
+            // The ids are given anew, so those read with the chart go first.
+            plotArea.Chart.AxisIds.Clear();
             if (plotArea.CategoryAxis != null)
             {
                 int? axisId = plotArea.CategoryAxis.AxisId;

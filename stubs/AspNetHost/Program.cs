@@ -120,6 +120,29 @@ namespace AspNetHost
 
     public static class Program
     {
+        /// <summary>The data of a chunked body: hex size lines, each chunk closed by CRLF, up to size 0.</summary>
+        private static byte[] Unchunk(byte[] body)
+        {
+            MemoryStream data = new MemoryStream();
+            int i = 0;
+            while (i < body.Length)
+            {
+                int end = i;
+                while (end + 1 < body.Length && (body[end] != 13 || body[end + 1] != 10))
+                    end++;
+                string line = System.Text.Encoding.ASCII.GetString(body, i, end - i).Trim();
+                i = end + 2;
+                if (line.Length == 0)
+                    continue;
+                int size = Convert.ToInt32(line.Split(';')[0], 16);
+                if (size == 0)
+                    break;
+                data.Write(body, i, size);
+                i += size;
+            }
+            return data.ToArray();
+        }
+
         public static void Main(string[] args)
         {
             string root = Path.GetFullPath(args[0]);
@@ -154,6 +177,13 @@ namespace AspNetHost
                     {
                         if (string.Equals(header.Key, "Content-Length", StringComparison.OrdinalIgnoreCase))
                             continue;
+                        // After Response.Flush System.Web frames the body in chunks; it is sent whole
+                        // with its length instead.
+                        if (string.Equals(header.Key, "Transfer-Encoding", StringComparison.OrdinalIgnoreCase))
+                        {
+                            response.Body = Unchunk(response.Body);
+                            continue;
+                        }
                         if (string.Equals(header.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
                             context.Response.ContentType = header.Value;
                         else

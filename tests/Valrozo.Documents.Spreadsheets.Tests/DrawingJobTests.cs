@@ -83,6 +83,34 @@ public class DrawingJobTests
         var read = (ChartSpace)frame.DrawingObject.GetType().GetProperty("Chart").GetValue(frame.DrawingObject);
         var readBar = Assert.IsType<BarChart>(read.Chart.PlotArea.Chart);
         Assert.Equal(new[] { "Sheet1!$A$1:$A$3", "Sheet1!$A$1:$A$2" }, readBar.Serieses.Select(s => s.Values));
+        // Saved again, the chart still names its two axes once.
+        back.Save(file);
+        xml.LoadXml(Part(file, "xl/charts/chart1.xml"));
+        Assert.Equal(2, xml.SelectNodes("//c:barChart/c:axId", ns).Count);
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void ChartSheetIsWrittenAndReadBack()
+    {
+        var doc = SpreadsheetDocument.Create(1);
+        doc.Workbook.Worksheets[0]["A1"].Number = 1;
+        var chart = new ChartSpace();
+        var pie = new PieChart();
+        pie.Serieses.Add(new PieChartSeries { Index = 0, Order = 0, Values = "Sheet1!$A$1:$A$1" });
+        chart.Chart.PlotArea.Chart = pie;
+        var sheet = doc.Workbook.Chartsheets.Add();
+        sheet.Drawings.Add(new Valrozo.Documents.Spreadsheets.Drawing(new TwoCellAnchor(0, 0, 20, 10), chart));
+        string file = Path.GetTempFileName() + ".xlsx";
+        doc.Save(file);
+
+        Assert.Equal("Sheet2", sheet.Name);
+        Assert.Contains("sheetView workbookViewId=\"0\"", Part(file, "xl/chartsheets/sheet1.xml"));
+        var info = new System.Diagnostics.ProcessStartInfo("/usr/bin/python3", "-c \"import openpyxl,sys; s=openpyxl.load_workbook(sys.argv[1])['Sheet2']; print(type(s).__name__, len(s._charts))\" \"" + file + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+        using (var python = System.Diagnostics.Process.Start(info))
+            Assert.Equal("Chartsheet 1", python.StandardOutput.ReadToEnd().Trim());
+        var back = SpreadsheetDocument.Open(file).Workbook.Chartsheets.Single();
+        Assert.IsType<ChartDrawing>(back.Drawings.Single().DrawingObject);
         File.Delete(file);
     }
 
@@ -105,6 +133,7 @@ public class DrawingJobTests
         Assert.Equal(png, PartBytes(file, "xl/media/image1.png"));
         Assert.Contains("<xdr:pic>", Part(file, "xl/drawings/drawing1.xml"));
         Assert.Contains("r:embed=", Part(file, "xl/drawings/drawing1.xml"));
+        Assert.Contains("<xdr:spPr", Part(file, "xl/drawings/drawing1.xml"));
         var back = SpreadsheetDocument.Open(file);
         Assert.IsType<PictureShape>(back.Workbook.Worksheets[0].Drawings.Single().DrawingObject);
         File.Delete(file);
@@ -118,7 +147,7 @@ public class DrawingJobTests
         "<a:accent5><a:srgbClr val=\"4BACC6\"/></a:accent5><a:accent6><a:srgbClr val=\"F79646\"/></a:accent6><a:hlink><a:srgbClr val=\"0000FF\"/></a:hlink>" +
         "<a:folHlink><a:srgbClr val=\"800080\"/></a:folHlink></a:clrScheme>" +
         "<a:fontScheme name=\"Fonts\"><a:majorFont><a:latin typeface=\"Cambria\"/><a:ea typeface=\"\"/><a:cs typeface=\"\"/></a:majorFont>" +
-        "<a:minorFont><a:latin typeface=\"Calibri\"/><a:ea typeface=\"\"/><a:cs typeface=\"\"/></a:minorFont></a:fontScheme>" +
+        "<a:minorFont><a:latin typeface=\"Calibri\" panose=\"020F0502020204030204\"/><a:ea typeface=\"\"/><a:cs typeface=\"\"/></a:minorFont></a:fontScheme>" +
         "<a:fmtScheme name=\"Formats\"><a:fillStyleLst><a:solidFill><a:srgbClr val=\"4F81BD\"/></a:solidFill>" +
         "<a:gradFill rotWithShape=\"1\"><a:gsLst><a:gs pos=\"0\"><a:srgbClr val=\"4F81BD\"><a:tint val=\"50000\"/></a:srgbClr></a:gs>" +
         "<a:gs pos=\"100000\"><a:srgbClr val=\"4F81BD\"><a:shade val=\"30000\"/></a:srgbClr></a:gs></a:gsLst><a:lin ang=\"16200000\" scaled=\"1\"/></a:gradFill>" +
@@ -164,6 +193,7 @@ public class DrawingJobTests
         Assert.Equal(2, xml.SelectNodes("//a:fillStyleLst/a:gradFill/a:gsLst/a:gs", ns).Count);
         Assert.Equal(3, xml.SelectNodes("//a:bgFillStyleLst/*", ns).Count);
         Assert.NotNull(xml.SelectSingleNode("//a:lnStyleLst/a:ln[3]/a:round", ns));
+        Assert.Equal("Calibri 020F0502020204030204", string.Join(" ", xml.SelectNodes("//a:minorFont/a:latin/@*", ns).Cast<System.Xml.XmlNode>().Select(a => a.Value)));
         File.Delete(file);
         File.Delete(saved);
     }

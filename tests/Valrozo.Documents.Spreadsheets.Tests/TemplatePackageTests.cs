@@ -10,7 +10,7 @@ public class TemplatePackageTests
     public void TemplateResourcesOpenAsWorkbookPackage()
     {
         var package = new AssemblyResourcePackage(typeof(CellAddress).Assembly, "Valrozo.Documents.Spreadsheets.Resources.Excel2010");
-        var office = package.GetRelationships().Single();
+        var office = package.GetRelationships().Single(r => r.RelationshipType.EndsWith("/officeDocument"));
         Assert.Equal("http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument", office.RelationshipType);
         var workbookUri = System.IO.Packaging.PackUriHelper.ResolvePartUri(new Uri("/", UriKind.Relative), office.TargetUri);
         var workbook = package.GetPart(workbookUri);

@@ -86,8 +86,10 @@ public class WorkbookJobTests
         sheet["A1"].Text = "x";
         sheet["B2"].Number = 1.5;
         sheet["C1"].Formula = "SUM(B2)";
+        document.ExtendedFileProperties.Company = "C";
         string path = TempFile(".xlsx");
         document.Save(path);
+        Assert.Contains("Company>C</", Part(path, "docProps/app.xml"));
 
         Run("unzip", "-tq \"" + path + "\"");
         string dir = path + ".d";
@@ -142,6 +144,12 @@ public class WorkbookJobTests
         Worksheet sheet = document.Workbook.Worksheets.Single();
         Assert.Equal("data", sheet.Name);
         Assert.Equal("name val foo 3.5", string.Join(" ", sheet["A1"].Text, sheet["B1"].Text, sheet["A2"].Text, sheet["B2"].Number));
+
+        // A comment as LibreOffice writes it (a blank author, rich-text runs) is read.
+        sheet.InsertComment("A1", "a note", "me");
+        document.Save(Path.Combine(dir, "note.xlsx"));
+        Run("libreoffice", "--headless --convert-to xlsx --outdir \"" + dir + "/out\" \"" + dir + "/note.xlsx\"");
+        Assert.Equal("A1 a note", string.Join(" ", SpreadsheetDocument.Open(dir + "/out/note.xlsx").Workbook.Worksheets[0].Comments.Select(c => c.Reference + " " + c.CommentText.GetPlainText())));
     }
 
     /// <summary>The sheet model (J2) round-trips through a saved file, as openpyxl reads it too.</summary>
@@ -243,15 +251,7 @@ public class WorkbookJobTests
             {
                 host.StandardOutput.ReadLine();
                 string path = TempFile(".xlsx");
-                // Response.Flush makes System.Web switch to chunked transfer, whose end the stand-in
-                // host does not frame, so curl reports error 56 after it has the whole body: its exit
-                // code is not checked, the headers and the file are.
-                string headers;
-                using (Process curl = Process.Start(new ProcessStartInfo("curl", "-s -D - -o \"" + path + "\" http://127.0.0.1:" + port + "/download.ashx") { UseShellExecute = false, RedirectStandardOutput = true }))
-                {
-                    headers = curl.StandardOutput.ReadToEnd();
-                    curl.WaitForExit();
-                }
+                string headers = Run("curl", "-s -D - -o \"" + path + "\" http://127.0.0.1:" + port + "/download.ashx");
                 Assert.Contains("Content-Type: Application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", headers);
                 Assert.Contains("Content-Disposition: Attachment; filename=book.xlsx;", headers);
                 Run("unzip", "-tq \"" + path + "\"");

@@ -25,7 +25,10 @@ namespace Valrozo.Documents.Spreadsheets
 			Chartsheet sheet = new Chartsheet();
 			sheet.Workbook = this.Workbook;
 
+			// A chart sheet needs one view (sheetViews is required) and, like a worksheet, a name.
+			sheet.ChartsheetViews = new ChartsheetViews { new ChartsheetView { WorkbookViewId = 0 } };
 			base.Add(sheet);
+			sheet.Name = GenerateNewSheetName();
 			return sheet;
 		}
 	}

@@ -326,6 +326,7 @@ namespace Valrozo.Documents.Spreadsheets
         {
             PictureShape shape = new PictureShape();
             shape.Picture = picture;
+            shape.ShapeProperties = new Valrozo.Documents.Drawing.ShapeProperties();
             TwoCellAnchor anchor = new TwoCellAnchor();
             anchor.FromMarker = new Marker
             {
