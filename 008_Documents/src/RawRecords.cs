@@ -442,5 +442,13 @@ namespace Valrozo.Documents.Spreadsheets.Formats
     /// <summary>AUTOFILTER (0x009E).</summary>
     internal class AnchorBodyRecord : UnknownRecord
     {
+        public AnchorBodyRecord()
+        {
+        }
+
+        // The anchor record of a shape reads its body with this one.
+        public AnchorBodyRecord(RecordReader reader) : base(reader)
+        {
+        }
     }
 }
