@@ -210,7 +210,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 	}
 
-	internal void SetColumnHidden(int index, bool hidden)
+	/// <summary>Shows (<paramref name="visible"/>) or hides a column: its COLINFO record takes the hidden bit; a column shown again with no width gets the default width.</summary>
+	internal void SetColumnHidden(int index, bool visible)
 	{
 		Refresh();
 		if (index < 0 || index > k.aw())
@@ -226,11 +227,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			column.e((ushort)k.bo());
 			cells[index] = column;
 		}
-		else if (hidden && column.k() == 0)
+		else if (visible && column.k() == 0)
 		{
 			LinkRows(index, bo());
 		}
-		column.b(!hidden);
+		column.a(!visible);
 	}
 
 	internal void SetColumnLocked(int index, bool locked)

@@ -154,3 +154,18 @@ internal partial class Worksheet
 		return this.MeasureCellContent(key, vertical, new RichTextDocument(this.Owner(), this, false, true), wrap);
 	}
 }
+
+internal partial class Worksheet
+{
+	/// <summary>Empties every cell of the used area (values, formulas and comments); the cells keep their formats (<c>XlsWorksheet.ClearData</c>).</summary>
+	internal void ClearData()
+	{
+		this.Refresh();
+		CellRange2 used = this.UsedRange() as CellRange2;
+		if (used != null && used.FirstRow() > 0 && used.FirstColumn() > 0)
+		{
+			used.ClearContents();
+		}
+		this.ClearIndex();
+	}
+}

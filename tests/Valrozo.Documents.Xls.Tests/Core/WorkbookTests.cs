@@ -72,6 +72,31 @@ public class WorkbookTests
 	}
 
 	[Fact]
+	public void RowsAndColumnsAreSizedHiddenAndEmptied()
+	{
+		XlsWorksheet sheet = Book().Worksheets[0];
+		sheet.SetColumnWidth(2, 20);
+		sheet.SetRowHeight(2, 30);
+		Assert.Equal(20.0, sheet.GetColumnWidth(2));
+		Assert.Equal(30.0, sheet.GetRowHeight(2));
+		sheet.ShowRow(5, false);
+		sheet.ShowColumn(5, false);
+		Assert.False(sheet.IsRowVisible(5));
+		Assert.True(sheet.IsRowVisible(6));
+		Assert.False(sheet.IsColumnVisible(5));
+		Assert.True(sheet.IsColumnVisible(6));
+		sheet.ShowColumn(5, true);
+		Assert.True(sheet.IsColumnVisible(5));
+		sheet.SetBoolean(1, 1, true);
+		sheet.SetText(1, 2, "x");
+		Assert.True(sheet.GetBoolean(1, 1));
+		// TRUE is a hidden string (""); the rows given a height or hidden belong to the used area.
+		Assert.Equal(",x|||||", Text(sheet));
+		sheet.ClearData();
+		Assert.Equal("|||||", Text(sheet));
+	}
+
+	[Fact]
 	public void CellsMoveWithInsertedAndDeletedRowsAndColumns()
 	{
 		XlsWorksheet sheet = Book().Worksheets[0];

@@ -86,7 +86,7 @@ namespace Valrozo.Documents.Xls
 		/// <summary>
 		/// Removes all data from the worksheet.
 		/// </summary>
-		public void ClearData() => this._sheet.ClearIndex();
+		public void ClearData() => this._sheet.ClearData();
 
 		/// <summary>
 		/// Gets a value that indicates whether the specified cell exists in the worksheet.
