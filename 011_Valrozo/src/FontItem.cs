@@ -75,6 +75,7 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         item.disposed = this.disposed;
         item.cacheIndex = -1;
         item.settings = (FontProperties) this.settings.Clone();
+        item.SyncColor();
         return item;
     }
 
@@ -307,6 +308,9 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
     {
         FontItem item = this.MemberwiseClone() as FontItem;
         item.settings = this.settings.Clone() as FontProperties;
+        // A colour of its own: the shared one would write a colour change into this font's record.
+        item.InitializeColor();
+        item.SyncColor();
         return item;
     }
 

@@ -265,7 +265,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
         objFormat = document.Styles().GetFormat(iIndex);
 
-        return objFormat.GetFont().GetIndex();
+        // The rows and columns take a cell format of the style (an XF whose parent is the style's XF).
+        return objFormat.Derive().GetIndex();
     }
 
     internal Image RenderImage(int iFirstRow, int iFirstColumn, int iLastRow, int iLastColumn)

@@ -134,8 +134,21 @@ public class WorkbookTests
 		Assert.Equal("0.00", style.NumberFormat);
 		Assert.True(style.Font.Bold);
 		Assert.Equal(14, style.Font.Size);
-		book.Worksheets[0].SetDefaultRowStyle(3, style);
-		book.Worksheets[0].SetDefaultColumnStyle(3, style);
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDefaultRowStyle(3, style);
+		sheet.SetDefaultColumnStyle(3, style);
+		style.Font.Color = System.Drawing.Color.Blue;
+		Assert.Equal(System.Drawing.Color.Blue.ToArgb(), style.Font.Color.ToArgb());
+		Assert.NotEqual(System.Drawing.Color.Blue.ToArgb(), book.Styles[0].Font.Color.ToArgb());
+		// A number in the styled row takes a cell format (XF) whose parent is the style's format.
+		sheet.SetDouble(3, 1, 1.5);
+		Document2 document = sheet.GetCore().hl();
+		CellFormat5 format = document.GetCellFormats()[sheet.GetCore().GridCoreAccess().GetStyleIndex(3, 1)];
+		Assert.True(format.IsCellFormat());
+		CellFormat5 parent = document.GetCellFormats()[format.GetParentIndex()];
+		Assert.False(parent.IsCellFormat());
+		Assert.Equal(format.Level(), parent.Level());
+		Assert.Equal(format.GetFontIndex(), parent.GetFontIndex());
 	}
 
 	private static string Format(double value, params ValueFormatter[] tokens)
