@@ -13,6 +13,8 @@ using System.IO;
 /// </remarks>
 internal partial class ChartFrameCore : ProxyWrapper, IRowSource, IValueConverter
 {
+	private Stream layout;
+
 	private const int FrameId = 0x1032;
 	private const int GelFrameId = 0x1066;
 
@@ -205,26 +207,15 @@ internal partial class ChartFrameCore : ProxyWrapper, IRowSource, IValueConverte
 		return this.fill != null;
 	}
 
-	/// <summary>The kept records of the frame (fill effects, shape properties, layout) as one stream of BIFF records.</summary>
+	/// <summary>The layout element of an XML chart part, kept as read.</summary>
 	public Stream GetStream()
 	{
-		if (this.kept.Count == 0)
-			return null;
-		MemoryStream stream = new MemoryStream();
-		BinaryWriter writer = new BinaryWriter(stream);
-		foreach (object item in this.kept)
-		{
-			RecordBase2 record = item as RecordBase2;
-			if (record == null)
-				continue;
-			byte[] data = record.a4() ?? new byte[0];
-			writer.Write((ushort)record.ek());
-			writer.Write((ushort)data.Length);
-			writer.Write(data);
-		}
-		writer.Flush();
-		stream.Position = 0;
-		return stream;
+		return this.layout;
+	}
+
+	public void a(Stream value)
+	{
+		this.layout = value;
 	}
 
 	FillCore IRowSource.Fill()

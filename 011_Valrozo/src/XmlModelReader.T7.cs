@@ -174,6 +174,18 @@ internal partial class XmlModelReader
 		reader.Read();
 	}
 
+	/// <summary>Reads a line chart group.</summary>
+	private void ReadItemSet(XmlReader reader, ChartSeries chart, ItemRegistry registry, System.Collections.Generic.Dictionary<int, int> indexMap)
+	{
+		this.ReadFormulaCell(reader, chart, registry, indexMap);
+	}
+
+	/// <summary>Reads a 3-D line chart group.</summary>
+	private void ReadItemGroup(XmlReader reader, ChartSeries chart, ItemRegistry registry, System.Collections.Generic.Dictionary<int, int> indexMap)
+	{
+		this.ReadFormulaGroup(reader, chart, registry, indexMap);
+	}
+
 	/// <summary>Reads the shape properties of a series.</summary>
 	private void ReadSection(XmlReader reader, SeriesItem item, ItemRegistry registry)
 	{
