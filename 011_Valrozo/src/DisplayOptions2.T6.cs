@@ -7,4 +7,7 @@ internal partial class DisplayOptions2
 
 	/// <summary>Points the worksheets' string cells at the table read from a package, through the index map.</summary>
 	internal void Load(IDictionary indexMap) { this.SaveItems(indexMap); }
+
+	/// <summary>Makes room for the use counts of the strings read.</summary>
+	internal void j() { this.EnsureCapacity(); }
 }

@@ -77,6 +77,10 @@ internal static class ShapeCalls
 	internal static ShapeCollection Drawings(this Worksheet sheet) { return sheet.GetShapes(); }
 	internal static void Add(this ShapeCollection shapes, CaptureBuffer picture) { shapes.AddShape(picture); }
 	internal static IControlContainer bw(this ShapeCollection shapes) { return shapes.GetEnumerator2(); }
+	internal static ShapeCollection GetDrawings(this Worksheet sheet) { return sheet.GetShapes(); }
+
+	/// <summary>A new chart shape ("Chart n") on the sheet.</summary>
+	internal static TextBoxBase CreateChart(this ShapeCollection shapes) { return shapes.GetItems(); }
 }
 
 /// <summary>The cell formats (XF) as the SpreadsheetML 2003 reader reaches them.</summary>
