@@ -237,3 +237,9 @@ internal static class MergeCalls
 {
 	internal static RectangleTable.RectangleEntry GetEntry(this ChangeLog merges, System.Drawing.Rectangle cell) { return merges.FindEntry(cell); }
 }
+
+/// <summary>The value of a sheet's named entry, as the 2003 reader sets it.</summary>
+internal static class NamedEntryCalls
+{
+	internal static void a(this INameProvider2 entry, string value) { entry.SetValue(value); }
+}

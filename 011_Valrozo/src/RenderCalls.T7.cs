@@ -29,3 +29,13 @@ internal static class RuleCalls
 {
 	internal static CommentInfo dj(this CellFormat2 rule) { return rule.Comment(); }
 }
+
+/// <summary>The text of a text box and its font, as the control reader sets a caption.</summary>
+internal static class TextBoxCalls
+{
+	/// <summary>The text of the text box.</summary>
+	internal static RichTextDocument f(this PropertyStore textBox) { return textBox.Store(); }
+
+	/// <summary>The font of a text.</summary>
+	internal static IVisualElement di(this RichTextDocument text) { return text.Caption(); }
+}

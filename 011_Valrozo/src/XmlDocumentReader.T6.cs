@@ -226,4 +226,22 @@ internal partial class XmlDocumentReader
 		reader.MoveToElement();
 		reader.Skip();
 	}
+
+	/// <summary>Reads a font of the styles and adds it to the workbook's fonts.</summary>
+	private void ReadProperties(XmlReader reader, NodeCollection4 fonts)
+	{
+		this.ReadReference(reader, (List<int>)null);
+	}
+
+	/// <summary>Reads the page setup of a chart sheet: its paper size and orientation.</summary>
+	private void ReadProperties(XmlReader reader, PageSetup setup)
+	{
+		const int key = 39;
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.Pen((PaperSizeKind)XmlConvert.ToInt32(reader.Value));
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.Pen((Position2)BrushDecoder.a.a(reader.Value));
+		reader.MoveToElement();
+		reader.Skip();
+	}
 }
