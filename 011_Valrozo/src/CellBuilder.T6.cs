@@ -72,4 +72,12 @@ internal partial class CellBuilder
 		this.options.SetOption(7, value);
 		this.NotifyChanged();
 	}
+
+	/// <summary>The relationship id of the printer settings part the page setup refers to, kept as read.</summary>
+	private string printerSettings;
+
+	internal void b(string relationId)
+	{
+		this.printerSettings = relationId;
+	}
 }

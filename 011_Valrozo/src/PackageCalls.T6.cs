@@ -243,3 +243,19 @@ internal static class NamedEntryCalls
 {
 	internal static void a(this INameProvider2 entry, string value) { entry.SetValue(value); }
 }
+
+/// <summary>The workbook's font lookups made ready before the 2003 reader adds the fonts of a text's runs.</summary>
+internal static class FontCacheCalls
+{
+	internal static void Prepare(this Document2 document) { document.CommitFonts(); }
+}
+
+/// <summary>A theme offset given in millimetres as a number of pixels, as the theme reader reads it.</summary>
+internal static class MeasureCalls
+{
+	internal static int GetPixPerColum(this DisplayOptions2 display, string millimetres, bool vertical)
+	{
+		double value = double.Parse(millimetres, System.Globalization.CultureInfo.InvariantCulture);
+		return (int)UnitConversion.Instance.ConvertUnits(value, MeasureUnit.Millimeter, MeasureUnit.Pixel);
+	}
+}
