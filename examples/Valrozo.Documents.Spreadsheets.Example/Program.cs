@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using Valrozo.Documents.Spreadsheets;
 
-// Creates a workbook from the template, fills and formats a sheet, saves it as .xlsx and .csv,
-// then opens the .xlsx again and prints what it holds, in the folder given (default: current).
+// Creates a workbook from the template, fills and formats a sheet, saves it as .xlsx, .csv and .xls,
+// then opens the .xlsx and the .xls again and prints what it holds, in the folder given (default: current).
 class Program
 {
 	static void Main(string[] args)
@@ -29,9 +29,11 @@ class Program
 		string xlsx = Path.Combine(folder, "prices.xlsx");
 		document.Save(xlsx);
 		document.Save(Path.Combine(folder, "prices.csv"), SpreadsheetFormatType.Csv);
+		string xls = Path.Combine(folder, "prices.xls");
+		document.Save(xls, SpreadsheetFormatType.Excel2003);
 
-		SpreadsheetDocument read = SpreadsheetDocument.Open(xlsx);
-		foreach (Worksheet worksheet in read.Workbook.Worksheets)
+		foreach (string path in new[] { xlsx, xls })
+		foreach (Worksheet worksheet in SpreadsheetDocument.Open(path).Workbook.Worksheets)
 		{
 			Console.WriteLine("{0}:", worksheet.Name);
 			foreach (Cell cell in worksheet.VisitCells())
