@@ -77,6 +77,10 @@ internal static class ShapeCalls
 	internal static ShapeCollection Drawings(this Worksheet sheet) { return sheet.GetShapes(); }
 	internal static void Add(this ShapeCollection shapes, CaptureBuffer picture) { shapes.AddShape(picture); }
 	internal static IControlContainer bw(this ShapeCollection shapes) { return shapes.GetEnumerator2(); }
+	internal static ShapeCollection GetDrawings(this Worksheet sheet) { return sheet.GetShapes(); }
+
+	/// <summary>A new chart shape ("Chart n") on the sheet.</summary>
+	internal static TextBoxBase CreateChart(this ShapeCollection shapes) { return shapes.GetItems(); }
 }
 
 /// <summary>The cell formats (XF) as the SpreadsheetML 2003 reader reaches them.</summary>
@@ -232,4 +236,26 @@ internal static class ValidationCalls
 internal static class MergeCalls
 {
 	internal static RectangleTable.RectangleEntry GetEntry(this ChangeLog merges, System.Drawing.Rectangle cell) { return merges.FindEntry(cell); }
+}
+
+/// <summary>The value of a sheet's named entry, as the 2003 reader sets it.</summary>
+internal static class NamedEntryCalls
+{
+	internal static void a(this INameProvider2 entry, string value) { entry.SetValue(value); }
+}
+
+/// <summary>The workbook's font lookups made ready before the 2003 reader adds the fonts of a text's runs.</summary>
+internal static class FontCacheCalls
+{
+	internal static void Prepare(this Document2 document) { document.CommitFonts(); }
+}
+
+/// <summary>A theme offset given in millimetres as a number of pixels, as the theme reader reads it.</summary>
+internal static class MeasureCalls
+{
+	internal static int GetPixPerColum(this DisplayOptions2 display, string millimetres, bool vertical)
+	{
+		double value = double.Parse(millimetres, System.Globalization.CultureInfo.InvariantCulture);
+		return (int)UnitConversion.Instance.ConvertUnits(value, MeasureUnit.Millimeter, MeasureUnit.Pixel);
+	}
 }

@@ -72,6 +72,31 @@ public class WorkbookTests
 	}
 
 	[Fact]
+	public void RowsAndColumnsAreSizedHiddenAndEmptied()
+	{
+		XlsWorksheet sheet = Book().Worksheets[0];
+		sheet.SetColumnWidth(2, 20);
+		sheet.SetRowHeight(2, 30);
+		Assert.Equal(20.0, sheet.GetColumnWidth(2));
+		Assert.Equal(30.0, sheet.GetRowHeight(2));
+		sheet.ShowRow(5, false);
+		sheet.ShowColumn(5, false);
+		Assert.False(sheet.IsRowVisible(5));
+		Assert.True(sheet.IsRowVisible(6));
+		Assert.False(sheet.IsColumnVisible(5));
+		Assert.True(sheet.IsColumnVisible(6));
+		sheet.ShowColumn(5, true);
+		Assert.True(sheet.IsColumnVisible(5));
+		sheet.SetBoolean(1, 1, true);
+		sheet.SetText(1, 2, "x");
+		Assert.True(sheet.GetBoolean(1, 1));
+		// TRUE is a hidden string (""); the rows given a height or hidden belong to the used area.
+		Assert.Equal(",x|||||", Text(sheet));
+		sheet.ClearData();
+		Assert.Equal("|||||", Text(sheet));
+	}
+
+	[Fact]
 	public void CellsMoveWithInsertedAndDeletedRowsAndColumns()
 	{
 		XlsWorksheet sheet = Book().Worksheets[0];
@@ -109,8 +134,21 @@ public class WorkbookTests
 		Assert.Equal("0.00", style.NumberFormat);
 		Assert.True(style.Font.Bold);
 		Assert.Equal(14, style.Font.Size);
-		book.Worksheets[0].SetDefaultRowStyle(3, style);
-		book.Worksheets[0].SetDefaultColumnStyle(3, style);
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDefaultRowStyle(3, style);
+		sheet.SetDefaultColumnStyle(3, style);
+		style.Font.Color = System.Drawing.Color.Blue;
+		Assert.Equal(System.Drawing.Color.Blue.ToArgb(), style.Font.Color.ToArgb());
+		Assert.NotEqual(System.Drawing.Color.Blue.ToArgb(), book.Styles[0].Font.Color.ToArgb());
+		// A number in the styled row takes a cell format (XF) whose parent is the style's format.
+		sheet.SetDouble(3, 1, 1.5);
+		Document2 document = sheet.GetCore().hl();
+		CellFormat5 format = document.GetCellFormats()[sheet.GetCore().GridCoreAccess().GetStyleIndex(3, 1)];
+		Assert.True(format.IsCellFormat());
+		CellFormat5 parent = document.GetCellFormats()[format.GetParentIndex()];
+		Assert.False(parent.IsCellFormat());
+		Assert.Equal(format.Level(), parent.Level());
+		Assert.Equal(format.GetFontIndex(), parent.GetFontIndex());
 	}
 
 	private static string Format(double value, params ValueFormatter[] tokens)
