@@ -139,8 +139,14 @@ internal partial class CellStore
 				BinaryTableReader cells = (BinaryTableReader)blockRows[i];
 				steps[i] = (ushort)(position - previous);
 				previous = position;
-				records.AddItem(cells);
-				position += cells.GetRecordsSize();
+				int size = cells.GetRecordsSize();
+				// A row with no cells (a height, a hidden row, a row format) has its ROW record only: an empty block
+				// would still count a record header in the layout of the stream (BOUNDSHEET offsets).
+				if (size > 0)
+				{
+					records.AddItem(cells);
+				}
+				position += size;
 			}
 			WordArrayRecord dbCell = (WordArrayRecord)RecordFactory2.Create(RecordKind2.b7);
 			dbCell.SetTag(position - blockStart);

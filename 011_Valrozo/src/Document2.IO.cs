@@ -173,6 +173,8 @@ internal partial class Document2
 			book.Position = entry.EntryId;
 			Worksheet sheet = this.worksheets.AddNewNode(new RecordReader(book), ControlSite.Default, true, null, null);
 			sheet.en(entry.EntryName);
+			// hsState: visible, hidden or very hidden.
+			sheet.a(entry.EntryFlags);
 		}
 	}
 
@@ -244,6 +246,7 @@ internal partial class Document2
 			Worksheet sheet = this.worksheets[i];
 			FileEntry entry = (FileEntry)RecordFactory2.Create(Document2.BoundSheetId);
 			entry.EntryName = sheet.GetName();
+			entry.EntryFlags = sheet.bm();
 			entry.EntryKind = (FileEntry.EntryKind2)Document2.WorksheetKind;
 			entry.ExtraHeader = sheet.GetBof();
 			records.AddItem(entry);

@@ -234,13 +234,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		column.a(!visible);
 	}
 
+	/// <summary>Shows (<paramref name="locked"/> true) or hides a row: the ROW record's zero-height bit (fDyZero).</summary>
 	internal void SetColumnLocked(int index, bool locked)
 	{
 		if (index < 1 || index > k.by())
 		{
 			throw new ArgumentOutOfRangeException("rowIndex");
 		}
-		GetSnapshot(index - 1, true).i(!locked);
+		((CellHandle)GetSnapshot(index - 1, true)).SetHidden(!locked);
 	}
 
 	internal FloatingValue GetOrCreateNumber(int row, int column, double value)

@@ -30,7 +30,7 @@ internal partial class Worksheet
 	internal bool i(int row)
 	{
 		BinaryTableReader record = this.GetSnapshot(row - 1, false);
-		return record == null || !record.IsHidden();
+		return record == null || !((CellHandle)record).IsHidden();
 	}
 
 	/// <summary>Selects the sheet's tab, or clears the selection.</summary>

@@ -96,6 +96,57 @@ public class WorkbookTests
 		Assert.Equal("|||||", Text(sheet));
 	}
 
+	// The records of the Workbook stream of a saved workbook: (offset, id, body).
+	private static System.Collections.Generic.List<Tuple<int, int, byte[]>> Records(XlsWorkbook book)
+	{
+		MemoryStream output = new MemoryStream();
+		book.Save(output);
+		output.Position = 0;
+		byte[] data;
+		using (CompoundFile file = new CompoundFile(output))
+		using (ArchiveStream stream = file.Storage.OpenStream("Workbook"))
+		{
+			data = new byte[stream.Length];
+			stream.Read(data, 0, data.Length);
+		}
+		var records = new System.Collections.Generic.List<Tuple<int, int, byte[]>>();
+		for (int offset = 0; offset + 4 <= data.Length;)
+		{
+			int id = BitConverter.ToUInt16(data, offset), length = BitConverter.ToUInt16(data, offset + 2);
+			byte[] body = new byte[length];
+			Array.Copy(data, offset + 4, body, 0, length);
+			records.Add(Tuple.Create(offset, id, body));
+			offset += 4 + length;
+		}
+		return records;
+	}
+
+	[Fact]
+	public void SavedSheetsKeepTheirOffsetsVisibilityAndHiddenRows()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDouble(1, 1, 1);
+		sheet.SetRowHeight(2, 30);
+		sheet.ShowRow(5, false);
+		book.Worksheets.Add("S2").Visibility = XlsVisibility.Hidden;
+		var records = Records(book);
+		var sheets = records.FindAll(r => r.Item2 == 0x85);
+		Assert.Equal(2, sheets.Count);
+		foreach (var entry in sheets)
+		{
+			// Each BOUNDSHEET points at the BOF of its sheet.
+			int position = BitConverter.ToInt32(entry.Item3, 0);
+			Assert.Contains(records, r => r.Item1 == position && r.Item2 == 0x809);
+		}
+		Assert.Equal(0, sheets[0].Item3[4]);
+		Assert.Equal(1, sheets[1].Item3[4]);
+		// ROW records: row 2 (index 1) 30 points high, row 5 (index 4) with fDyZero.
+		var rows = records.FindAll(r => r.Item2 == 0x208);
+		Assert.Equal(600, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 1).Item3, 6));
+		Assert.NotEqual(0, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 4).Item3, 12) & 0x20);
+	}
+
 	[Fact]
 	public void CellsMoveWithInsertedAndDeletedRowsAndColumns()
 	{
