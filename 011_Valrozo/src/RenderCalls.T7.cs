@@ -24,14 +24,18 @@ internal static class RangeReaderCalls
 	internal static Worksheet ed(this IWorkbookReader range) { return ((CellRange2)range).ed(); }
 }
 
-/// <summary>A reference text of a chart part as a range of the workbook.</summary>
-internal static class ChartReferenceCalls
-{
-	internal static CellRange ParseRange(this Worksheet sheet, string reference) { return sheet.ParseExpression(reference); }
-}
-
 /// <summary>The legend of a colour scale rule, as its synced wrapper reaches it.</summary>
 internal static class RuleCalls
 {
 	internal static CommentInfo dj(this CellFormat2 rule) { return rule.Comment(); }
+}
+
+/// <summary>The text of a text box and its font, as the control reader sets a caption.</summary>
+internal static class TextBoxCalls
+{
+	/// <summary>The text of the text box.</summary>
+	internal static RichTextDocument f(this PropertyStore textBox) { return textBox.Store(); }
+
+	/// <summary>The font of a text.</summary>
+	internal static IVisualElement di(this RichTextDocument text) { return text.Caption(); }
 }

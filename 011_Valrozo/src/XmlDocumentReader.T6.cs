@@ -183,4 +183,65 @@ internal partial class XmlDocumentReader
 		buffer.SetImageId((uint)(int)picture);
 		buffer.SetFileName(part);
 	}
+
+	/// <summary>
+	/// Reads the properties of a worksheet that its page setup keeps: the outline summaries (below the rows, right of
+	/// the columns) and the page setup flags (automatic page breaks, fit to page).
+	/// </summary>
+	private void ReadSection(XmlReader reader, CellBuilder setup)
+	{
+		const int key = 37;
+		reader.MoveToElement();
+		if (reader.IsEmptyElement)
+		{
+			reader.Read();
+			return;
+		}
+		reader.Read();
+		while (reader.NodeType != XmlNodeType.EndElement)
+		{
+			if (reader.NodeType != XmlNodeType.Element)
+			{
+				reader.Read();
+				continue;
+			}
+			if (reader.LocalName == Module.Decode("", key))
+				this.ReadBoolValue(reader, setup);
+			else if (reader.LocalName == Module.Decode("", key))
+				this.ReadBooleanFlags(reader, setup);
+			else
+				reader.Skip();
+		}
+		reader.Read();
+	}
+
+	/// <summary>Reads where the outline summaries stand: below the detail rows, right of the detail columns.</summary>
+	private void ReadBoolValue(XmlReader reader, CellBuilder setup)
+	{
+		const int key = 38;
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.SetSummaryRowsBelow(XmlConvert.ToBoolean(reader.Value));
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.SetSummaryColumnsRight(XmlConvert.ToBoolean(reader.Value));
+		reader.MoveToElement();
+		reader.Skip();
+	}
+
+	/// <summary>Reads a font of the styles and adds it to the workbook's fonts.</summary>
+	private void ReadProperties(XmlReader reader, NodeCollection4 fonts)
+	{
+		this.ReadReference(reader, (List<int>)null);
+	}
+
+	/// <summary>Reads the page setup of a chart sheet: its paper size and orientation.</summary>
+	private void ReadProperties(XmlReader reader, PageSetup setup)
+	{
+		const int key = 39;
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.Pen((PaperSizeKind)XmlConvert.ToInt32(reader.Value));
+		if (reader.MoveToAttribute(Module.Decode("", key)))
+			setup.Pen((Position2)BrushDecoder.a.a(reader.Value));
+		reader.MoveToElement();
+		reader.Skip();
+	}
 }
