@@ -59,6 +59,10 @@ internal partial class CellBuilder
 		this.NotifyChanged();
 	}
 
+	/// <summary>Whether outline summary rows stand below their detail (WSBOOL fRowSumsBelow); the flag element of the
+	/// sheet properties that the XLSX reader reads with a single attribute.</summary>
+	internal void d(bool value) { this.SetSummaryRowsBelow(value); }
+
 	/// <summary>Whether outline summary rows stand below their detail (WSBOOL fRowSumsBelow).</summary>
 	internal void SetSummaryRowsBelow(bool value)
 	{

@@ -50,4 +50,15 @@ internal partial class Worksheet
 	{
 		return this.GetPaneSelections();
 	}
+
+	/// <summary>
+	/// The bounds of the used columns (DIMENSIONS colMic and colMac); the 2003 table reader sets them to the width of
+	/// the sheet before it reads the table's columns and rows, which track only the used rows.
+	/// </summary>
+	internal void SetFirstIndex(int column) { this.SetFirstColumn(column); }
+
+	internal void SetLastIndex(int column) { this.SetLastColumn(column); }
+
+	/// <summary>The workbook, whose file format bounds the sheet's rows and columns.</summary>
+	internal Document2 GetLimits() { return base.k; }
 }
