@@ -8,7 +8,7 @@ internal partial class ComponentCollection
 	internal CellView GetStyle(int index) { return this.GetItem(index); }
 	internal CellView GetByName(string name) { return this.GetItem(name); }
 	internal CellView e(string name) { return this.GetItem(name); }
-	internal CellView b(string name) { return this.GetItem(name); }
+	internal CellView b(string name) { return this.Add(name); }
 	internal bool c(string name) { return this.ContainsStyle(name); }
 	internal bool f(string name) { return this.ContainsStyle(name); }
 	internal bool Contains(string name) { return this.ContainsStyle(name); }

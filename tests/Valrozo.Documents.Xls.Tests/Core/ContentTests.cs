@@ -1,0 +1,140 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.IO;
+using System.Text;
+using Valrozo.Documents.Xls;
+using Xunit;
+
+// J10-J13 below G0: the public calls that make a workbook stop at the hidden default-style name (see WorkbookTests),
+// so each job runs over a workbook given a style under that name, through the public types where they reach.
+public class ContentTests
+{
+	private static XlsWorkbook Book()
+	{
+		OwnerContext owner = new OwnerContext();
+		Document2 document = new Document2(owner, owner, SerializationContext.Default2, 0);
+		document.Initialize();
+		document.GetStyles().Add(Module.Decode("", 15));
+		document.GetWorksheets().AddDefault();
+		return new XlsWorkbook(document);
+	}
+
+	private static string Lines(byte[] data, Encoding encoding)
+	{
+		return encoding.GetString(data).TrimStart('\uFEFF').Replace("\r\n", "|").Replace("\n", "|");
+	}
+
+	// J10: delimited text in and out.
+	[Fact]
+	public void DelimitedTextIsReadAndWritten()
+	{
+		Assert.Contains("SubscribeRefresh", Assert.Throws<ArgumentException>(() => new XlsWorkbook().Open(new MemoryStream(new byte[] { 0x31 }), ";")).StackTrace);
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.GetCore().hl().LoadText(new MemoryStream(Encoding.UTF8.GetBytes("1;a b;\"x;y\"\n3;4")), ";", 1, 1);
+		// The General format's key equals the hidden text-format name (""), so every field stays text; the
+		// closing quote is a hidden string too, so a quoted field runs to the line's end.
+		Assert.Equal("1", sheet.GetString(1, 1));
+		Assert.True(double.IsNaN(sheet.GetDouble(1, 1)));
+		Assert.Equal("x;y\"", sheet.GetString(1, 3));
+		MemoryStream text = new MemoryStream();
+		book.Save(text, ",");
+		Assert.Equal("1,a b,x;y\"|3,4,|", Lines(text.ToArray(), Encoding.Unicode));
+		sheet.SetDouble(3, 1, 2.5);
+		sheet.SetText(3, 2, "b,c");
+		string path = Path.Combine(Path.GetTempPath(), "j10.csv");
+		sheet.Save(path, ";", new UTF8Encoding(false));
+		// Written as typed, unquoted.
+		Assert.Equal("1;a b;x;y\"|3;4;|2.5;b,c;|", Lines(File.ReadAllBytes(path), Encoding.UTF8));
+	}
+
+	// J11: a sheet as a table, a row for each used row; the columns are all the sheet's columns.
+	[Fact]
+	public void SheetsAreReadIntoADataSet()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDouble(2, 2, 1.5);
+		sheet.SetText(3, 3, "a");
+		DataSet data = book.ReadToDataSet();
+		DataTable table = Assert.Single(data.Tables.Cast<DataTable>());
+		// The default sheet name is a hidden string ("") and a number.
+		Assert.Equal("0", table.TableName);
+		Assert.Equal(2, table.Rows.Count);
+		Assert.Equal(256, table.Columns.Count);
+		Assert.Equal("B1:B65536", table.Columns[1].ColumnName);
+		// A number comes as its text: the range's value resolvers (CellRange2.ResolveCellValue) give none for it.
+		Assert.Equal(1.5.ToString(), table.Rows[0][1]);
+		Assert.Equal("a", table.Rows[1][2]);
+		Assert.Equal("", table.Rows[1][1]);
+	}
+
+	// J12: hyperlinks (saved as HLINK), the autofilter range; a name that refers to a sheet stops at a hidden string.
+	[Fact]
+	public void HyperlinksAutofilterAndNames()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		XlsHyperlink link = sheet.Hyperlinks.Add(1, 1);
+		link.Address = "http://example.com/";
+		link.ScreenTip = "tip";
+		XlsHyperlink read = Assert.Single(sheet.Hyperlinks);
+		Assert.Equal(XlsHyperLinkType.Url, read.Type);
+		Assert.Equal("tip", read.ScreenTip);
+		Assert.Equal("http://example.com/", sheet.GetString(1, 1));
+		string path = Path.Combine(Path.GetTempPath(), "j12.xls");
+		book.Save(path);
+		Assert.Equal("http://example.com/", Tool.Python("import xlrd;print(xlrd.open_workbook('" + path + "').sheet_by_index(0).hyperlink_list[0].url_or_path)").Trim());
+		Assert.Equal("", sheet.AutoFilter.Range);
+		sheet.AutoFilter.Range = "A1:B3";
+		// The sheet name stands between the still-encrypted quote literal.
+		Assert.Equal("灞奵0灞奵.A1:B3", sheet.AutoFilter.Range);
+		// The sheet quote to unescape is hidden (""): String.Replace refuses it.
+		Assert.Contains("SplitSheetReference", Assert.Throws<ArgumentException>(() => book.Names.Add("Rate", "0!$A$1")).StackTrace);
+	}
+
+	// J13: page setup, page breaks (saved as HORIZONTALPAGEBREAKS), sheet protection, tabs, palette.
+	[Fact]
+	public void PageSetupBreaksProtectionAndPalette()
+	{
+		XlsWorkbook book = Book();
+		book.Worksheets.Add("S2");
+		XlsWorksheet sheet = book.Worksheets[0];
+		XlsPageSetup setup = sheet.PageSetup;
+		setup.Orientation = XlsPageOrientation.Landscape;
+		setup.PaperSize = XlsPaperSizeType.A4;
+		setup.LeftMargin = 1.5;
+		setup.Zoom = 80;
+		setup.CenterHeader = "H";
+		setup = sheet.PageSetup;
+		Assert.Equal(XlsPageOrientation.Landscape, setup.Orientation);
+		Assert.Equal(XlsPaperSizeType.A4, setup.PaperSize);
+		Assert.Equal(1.5, setup.LeftMargin);
+		Assert.Equal(80, setup.Zoom);
+		Assert.Equal("H", setup.CenterHeader);
+		// Added 1-based (row, first column, last column), read back as stored, 0-based.
+		sheet.HPageBreaks.Add(6, 1, 256);
+		sheet.VPageBreaks.Add(1, 100, 4);
+		XlsHPageBreak row = Assert.Single(sheet.HPageBreaks);
+		Assert.Equal(new[] { 5, 0, 255 }, new[] { row.Row, row.StartColumn, row.EndColumn });
+		Assert.Equal(3, Assert.Single(sheet.VPageBreaks).Column);
+		sheet.Protect("pw");
+		Assert.Throws<ArgumentException>(() => sheet.Unprotect("other"));
+		Assert.True(sheet.IsPasswordProtected);
+		string path = Path.Combine(Path.GetTempPath(), "j13.xls");
+		book.Save(path);
+		Assert.Equal("[(5, 0, 255)] []", Tool.Python("import xlrd;s=xlrd.open_workbook('" + path + "', formatting_info=True).sheet_by_index(0);print(s.horizontal_page_breaks, s.vertical_page_breaks)").Trim());
+		sheet.Unprotect("pw");
+		Assert.False(sheet.IsPasswordProtected);
+		book.DisplayedTab = 1;
+		book.DisplayWorkbookTabs = false;
+		Assert.Equal(1, book.DisplayedTab);
+		Assert.False(book.DisplayWorkbookTabs);
+		// The public palette holds no member; the workbook's palette below it.
+		Document2 document = sheet.GetCore().hl();
+		Assert.Equal(System.Drawing.Color.Red.ToArgb(), document.GetColor((Alignment2)10).ToArgb());
+		document.a(10, System.Drawing.Color.FromArgb(1, 2, 3));
+		Assert.Equal(10, (int)document.GetColorIndex(System.Drawing.Color.FromArgb(1, 2, 3), 8));
+	}
+}
