@@ -171,8 +171,10 @@ internal partial class Document2
 				continue;
 			}
 			book.Position = entry.EntryId;
-			Worksheet sheet = this.worksheets.AddNewNode(new RecordReader(book), ControlSite.Default, true, null, null);
+			// Named before it joins the list, which registers it by name; its formats are the file's own (no remapping).
+			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, null);
 			sheet.en(entry.EntryName);
+			this.worksheets.AddNode(sheet);
 			// hsState: visible, hidden or very hidden.
 			sheet.a(entry.EntryFlags);
 		}

@@ -145,6 +145,12 @@ public class WorkbookTests
 		var rows = records.FindAll(r => r.Item2 == 0x208);
 		Assert.Equal(600, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 1).Item3, 6));
 		Assert.NotEqual(0, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 4).Item3, 12) & 0x20);
+		// J6 open: the saved file (it holds the style G0 looks up) reads back with its sheets and cells.
+		string path = Path.GetTempFileName();
+		book.Save(path);
+		XlsWorkbook read = new XlsWorkbook(path);
+		Assert.Equal(1, read.Worksheets[0].GetDouble(1, 1));
+		Assert.Equal("S2", read.Worksheets[1].Name);
 	}
 
 	[Fact]
