@@ -159,7 +159,7 @@ internal partial class CollectionHelpers
                 return this.GetValueEnumerator();
             }
 
-            public override bool Contains2(T1 value)
+            public override bool Contains(T1 value)
             {
                 return this.owner.Contains(this.key, value);
             }
@@ -183,7 +183,7 @@ internal partial class CollectionHelpers
                 return this.owner.GetKeysEnumerator();
             }
 
-            public override bool ContainsKey(T0 value)
+            public override bool Contains(T0 value)
             {
                 return this.owner.ContainsKey(value);
             }
@@ -223,7 +223,7 @@ internal partial class CollectionHelpers
                 }
             }
 
-            public override bool Contains3(T1 value)
+            public override bool Contains(T1 value)
             {
                 using (IEnumerator<T1> enumerator = this.GetEnumerator())
                 {
@@ -263,13 +263,13 @@ internal partial class CollectionHelpers
                 }
             }
 
-            public override bool Contains4(ICollection<T1> collection)
+            public override bool Contains(ICollection<T1> collection)
             {
                 if (collection == null)
                 {
                     return false;
                 }
-                T1[] items = Sequences.ToArray<T1>(collection);
+                T1[] items = Sequences.GetArray<T1>(collection);
                 using (IEnumerator<ICollection<T1>> enumerator = this.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -344,7 +344,7 @@ internal partial class CollectionHelpers
                 }
             }
 
-            public override bool Contains5(KeyValuePair<T0, T1> item)
+            public override bool Contains(KeyValuePair<T0, T1> item)
             {
                 return this.owner.GetCollection(item.Key).Contains(item.Value);
             }

@@ -8,7 +8,7 @@ internal partial class CollectionHelpers
 	internal static partial class Sequences
 	{
 		/// <summary>The items of a sequence as an array.</summary>
-		private static T[] GetArray<T>(IEnumerable<T> items)
+		internal static T[] GetArray<T>(IEnumerable<T> items)
 		{
 			return new List<T>(items).ToArray();
 		}
