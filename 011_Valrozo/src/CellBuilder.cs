@@ -62,6 +62,10 @@ internal partial class CellBuilder : PageSetup
 				return true;
 			case 0x001A:
 				this.columnBreaks = (RangeTableRecord)item;
+				for (int i = 0; this.ai() != null && i < this.columnBreaks.Entries().Length; i++)
+				{
+					this.b6().Add(new CellRangeObject(this.Owner(), this.ai(), this.columnBreaks.Entries()[i]));
+				}
 				return true;
 		}
 		return base.ApplyItem(item);
@@ -95,9 +99,9 @@ internal partial class CellBuilder : PageSetup
 		{
 			result += this.GetItems().WriteTo(writer, buffer, cipher, position + result);
 		}
-		if (this.ai() != null && this.columnBreaks != null)
+		if (this.ai() != null && this.ColumnBreaks() != null)
 		{
-			result += this.columnBreaks.WriteTo(writer, buffer, cipher, position + result);
+			result += this.ColumnBreaks().WriteTo(writer, buffer, cipher, position + result);
 		}
 		return result;
 	}
@@ -113,9 +117,9 @@ internal partial class CellBuilder : PageSetup
 		{
 			result += this.GetItems().SetContext(context) + 4;
 		}
-		if (this.ai() != null && this.columnBreaks != null)
+		if (this.ai() != null && this.ColumnBreaks() != null)
 		{
-			result += this.columnBreaks.GetSize(context) + 4;
+			result += this.ColumnBreaks().GetSize(context) + 4;
 		}
 		return result;
 	}
@@ -130,10 +134,28 @@ internal partial class CellBuilder : PageSetup
 		{
 			this.GetItems().SaveTo(items);
 		}
-		if (this.ai() != null && this.columnBreaks != null)
+		if (this.ai() != null && this.ColumnBreaks() != null)
 		{
-			items.AddItem(this.columnBreaks);
+			items.AddItem(this.ColumnBreaks());
 		}
+	}
+
+	/// <summary>VERTICALPAGEBREAKS: the breaks of the sheet's list (read ones and added ones), or the record as read.</summary>
+	private RangeTableRecord ColumnBreaks()
+	{
+		PageBreakList list = this.b6();
+		if (list.Count == 0)
+		{
+			return this.columnBreaks;
+		}
+		RangeTableRecord.RangeEntry[] entries = new RangeTableRecord.RangeEntry[list.Count];
+		for (int i = 0; i < entries.Length; i++)
+		{
+			entries[i] = list.a(i).Anchor;
+		}
+		this.columnBreaks = this.columnBreaks ?? (RangeTableRecord)RecordFactory2.Create(0x001A);
+		this.columnBreaks.Entries(entries);
+		return this.columnBreaks;
 	}
 
 	/// <summary>A copy for another sheet.</summary>

@@ -894,12 +894,12 @@ internal partial class PageSetup : ProxyWrapper, IChartOptions, IArchiveWriter
 
     public Position2 Pen()
     {
-        return !PrintOptions.Flag1 ? Position2.Normal : Position2.Rotated;
+        return PrintOptions.Flag1 ? Position2.Normal : Position2.Rotated;
     }
 
     public void Pen(Position2 value)
     {
-        PrintOptions.Flag1 = value == Position2.Rotated;
+        PrintOptions.Flag1 = value != Position2.Rotated;
         PrintOptions.IsValid = false;
         PrintOptions.Flag6 = false;
         this.NotifyChanged();

@@ -71,7 +71,7 @@ internal enum Position2 : int
 	Value2 = 2,
 	Value1 = 1,
 	b = Value1,
-	// The orientation of SETUP fPortrait: cleared, set.
+	// The page orientation: portrait (SETUP fPortrait set), landscape (fPortrait cleared).
 	Normal = Value1,
 	Rotated = Value2,
 	Default = Normal,

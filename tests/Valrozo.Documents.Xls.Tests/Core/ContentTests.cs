@@ -102,6 +102,7 @@ public class ContentTests
 		book.Worksheets.Add("S2");
 		XlsWorksheet sheet = book.Worksheets[0];
 		XlsPageSetup setup = sheet.PageSetup;
+		Assert.Equal(XlsPageOrientation.Portrait, book.Worksheets[1].PageSetup.Orientation);
 		setup.Orientation = XlsPageOrientation.Landscape;
 		setup.PaperSize = XlsPaperSizeType.A4;
 		setup.LeftMargin = 1.5;
@@ -124,7 +125,9 @@ public class ContentTests
 		Assert.True(sheet.IsPasswordProtected);
 		string path = Path.Combine(Path.GetTempPath(), "j13.xls");
 		book.Save(path);
-		Assert.Equal("[(5, 0, 255)] []", Tool.Python("import xlrd;s=xlrd.open_workbook('" + path + "', formatting_info=True).sheet_by_index(0);print(s.horizontal_page_breaks, s.vertical_page_breaks)").Trim());
+		Assert.Equal("[(5, 0, 255)] [(3, 0, 99)]", Tool.Python("import xlrd;s=xlrd.open_workbook('" + path + "', formatting_info=True).sheet_by_index(0);print(s.horizontal_page_breaks, s.vertical_page_breaks)").Trim());
+		// SETUP: A4 (9), 80 %, fPortrait (bit 1) cleared for landscape; the untouched sheet stays portrait.
+		Assert.Equal("(9, 80, 0) (9, 100, 2)", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i==0xa1:\n  a=struct.unpack('<HHHHHH',d[o+4:o+16]);r.append(str((a[0],a[1],a[5]&2)))\n o+=4+l\nprint(' '.join(r))").Trim());
 		sheet.Unprotect("pw");
 		Assert.False(sheet.IsPasswordProtected);
 		book.DisplayedTab = 1;
