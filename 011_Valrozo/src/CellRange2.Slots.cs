@@ -163,7 +163,7 @@ internal partial class CellRange2
 		this.l();
 		if (this.IsSingleCell())
 		{
-			return new Valrozo.Documents.Xls.WrappedItemProxy(this, null);
+			return new Valrozo.Documents.Xls.WrappedItemProxy(this, this.BuildKey());
 		}
 		return new CompositeNode2(this);
 	}

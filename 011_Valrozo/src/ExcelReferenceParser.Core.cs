@@ -579,10 +579,11 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		return output.ToArray();
 	}
 
+	/// <summary>The bytes of the tokens; none (null) for a formula that is not set, as the records that store one or two formulas expect.</summary>
 	internal static byte[] a(FormulaToken[] tokens, SerializationContext context)
 	{
 		int size;
-		return EncodeTokens(tokens, out size, context);
+		return tokens == null ? null : EncodeTokens(tokens, out size, context);
 	}
 
 	/// <summary>The tokens of <paramref name="length"/> bytes at <paramref name="offset"/>, then the values of their array constants; <paramref name="end"/> is past both.</summary>

@@ -70,9 +70,10 @@ public class ContentTests
 		Assert.Equal("", table.Rows[1][1]);
 	}
 
-	// J12: hyperlinks (saved as HLINK), the autofilter range; a name that refers to a sheet stops at a hidden string.
+	// J12: hyperlinks (saved as HLINK), the autofilter range, validation (saved as DV), rich text; comments and names
+	// stop at hidden strings.
 	[Fact]
-	public void HyperlinksAutofilterAndNames()
+	public void HyperlinksAutofilterValidationRichTextCommentsAndNames()
 	{
 		XlsWorkbook book = Book();
 		XlsWorksheet sheet = book.Worksheets[0];
@@ -83,14 +84,39 @@ public class ContentTests
 		Assert.Equal(XlsHyperLinkType.Url, read.Type);
 		Assert.Equal("tip", read.ScreenTip);
 		Assert.Equal("http://example.com/", sheet.GetString(1, 1));
-		string path = Path.Combine(Path.GetTempPath(), "j12.xls");
-		book.Save(path);
-		Assert.Equal("http://example.com/", Tool.Python("import xlrd;print(xlrd.open_workbook('" + path + "').sheet_by_index(0).hyperlink_list[0].url_or_path)").Trim());
 		Assert.Equal("", sheet.AutoFilter.Range);
 		sheet.AutoFilter.Range = "A1:B3";
 		// The sheet name stands between the still-encrypted quote literal.
 		Assert.Equal("灞奵0灞奵.A1:B3", sheet.AutoFilter.Range);
-		// The sheet quote to unescape is hidden (""): String.Replace refuses it.
+		// Validation: the internal range settings under the public type (no public call hands one out).
+		XlsValidation rule = new XlsValidation(sheet.GetCore().GetRangeByBounds(2, 2, 3, 2).Properties());
+		rule.AllowType = XlsValidationAllowType.List;
+		rule.Operator = XlsOperatorType.Equal;
+		rule.ErrorMessage = "bad";
+		rule.ShowError = true;
+		XlsValidation cell = new XlsValidation(sheet.GetCore().GetRangeByPoint(3, 2).Properties());
+		Assert.Equal(new object[] { XlsValidationAllowType.List, XlsOperatorType.Equal, "bad", true }, new object[] { cell.AllowType, cell.Operator, cell.ErrorMessage, cell.ShowError });
+		// Formulas stop at the token registry: its seven type names are hidden (""), so the second one fails to
+		// register and no token kind is known.
+		Assert.Contains("CreateFromToken", Assert.Throws<ArgumentException>(() => cell.Formula1 = "1").StackTrace);
+		// Rich text: the runs keep their fonts; the RTF lacks its control words (hidden), a character comes as its code.
+		sheet.SetText(4, 1, "abcdef");
+		XlsRichText text = new XlsRichText(sheet.GetCore().GetRangeByPoint(4, 1).GetWorksheetPart());
+		XlsStyle bold = book.Styles.Add("Bold");
+		bold.Font.Bold = true;
+		text.SetFont(1, 3, bold.Font);
+		Assert.True(text.IsFormatted);
+		Assert.Equal(new[] { false, true, true, false }, new[] { text.GetFont(0).Bold, text.GetFont(1).Bold, text.GetFont(3).Bold, text.GetFont(4).Bold });
+		Assert.EndsWith(";}\\red0\\green0\\blue0;\\f2\\fs2097\\f1\\fs209899100\\f2\\fs20101102", text.RtfText);
+		string path = Path.Combine(Path.GetTempPath(), "j12.xls");
+		book.Save(path);
+		Assert.Equal("http://example.com/", Tool.Python("import xlrd;print(xlrd.open_workbook('" + path + "').sheet_by_index(0).hyperlink_list[0].url_or_path)").Trim());
+		// DV of B2 and B3: list (3), operator equal (2), error message shown, its text "bad".
+		Assert.Equal("2 3 2 True True", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i==0x1be: r.append(d[o+4:o+4+l])\n o+=4+l\nf=struct.unpack('<I',r[0][:4])[0];print(len(r),f&15,(f>>20)&15,bool(f&0x80000),b'bad' in r[1])").Trim());
+		// Comments: the note's drawing takes a fill whose preset pictures are looked up by hidden names in an empty
+		// registry, so the fill's type cannot start.
+		Assert.Throws<TypeInitializationException>(() => sheet.GetCore().GetRangeByPoint(2, 3).AddComment());
+		// Names: the sheet quote to unescape is hidden (""): String.Replace refuses it.
 		Assert.Contains("SplitSheetReference", Assert.Throws<ArgumentException>(() => book.Names.Add("Rate", "0!$A$1")).StackTrace);
 	}
 
