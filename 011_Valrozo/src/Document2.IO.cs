@@ -231,6 +231,19 @@ internal partial class Document2
 		bof.CompressionMethod = (ZipFileHeader.CompressionMethod2)Document2.GlobalsKind;
 		records.AddItem(bof);
 		records.AddItem(RecordFactory2.Create(Document2.CodePageId));
+		// The workbook's protection: WINDOWPROTECT, PROTECT (structure) and PASSWORD (its hash).
+		if (this.protectWindows || this.protectStructure)
+		{
+			RecordBase2 windows = RecordFactory2.Create(0x0019);
+			windows.b(new byte[] { this.protectWindows ? (byte)1 : (byte)0, 0 });
+			records.AddItem(windows);
+			RecordBase2 structure = RecordFactory2.Create(0x0012);
+			structure.b(new byte[] { this.protectStructure ? (byte)1 : (byte)0, 0 });
+			records.AddItem(structure);
+			UInt16Field password = (UInt16Field)RecordFactory2.Create(0x0013);
+			password.Value(this.protectionHash);
+			records.AddItem(password);
+		}
 		records.AddItem(RecordFactory2.Create(Document2.Window1Id));
 		this.fonts.VisitNodes(records);
 		this.numberFormats.Save(records);

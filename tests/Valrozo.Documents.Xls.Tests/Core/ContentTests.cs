@@ -149,11 +149,16 @@ public class ContentTests
 		sheet.Protect("pw");
 		Assert.Throws<ArgumentException>(() => sheet.Unprotect("other"));
 		Assert.True(sheet.IsPasswordProtected);
+		book.Protect(XlsProtectionType.Windows, "pw");
 		string path = Path.Combine(Path.GetTempPath(), "j13.xls");
 		book.Save(path);
 		Assert.Equal("[(5, 0, 255)] [(3, 0, 99)]", Tool.Python("import xlrd;s=xlrd.open_workbook('" + path + "', formatting_info=True).sheet_by_index(0);print(s.horizontal_page_breaks, s.vertical_page_breaks)").Trim());
 		// SETUP: A4 (9), 80 %, fPortrait (bit 1) cleared for landscape; the untouched sheet stays portrait.
 		Assert.Equal("(9, 80, 0) (9, 100, 2)", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i==0xa1:\n  a=struct.unpack('<HHHHHH',d[o+4:o+16]);r.append(str((a[0],a[1],a[5]&2)))\n o+=4+l\nprint(' '.join(r))").Trim());
+		// Protection: the workbook's windows (WINDOWPROTECT 1, PROTECT 0) and the first sheet (PROTECT 1), with the
+		// hash of "pw" (PASSWORD 0xCF75, as [MS-XLS] 2.2.9 computes it).
+		Assert.Equal("25:0100 18:0000 19:75cf 18:0100 19:75cf", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i in (0x12,0x13,0x19): r.append('%d:%s'%(i,d[o+4:o+4+l].hex()))\n o+=4+l\nprint(' '.join(r))").Trim());
+		book.Unprotect("pw");
 		sheet.Unprotect("pw");
 		Assert.False(sheet.IsPasswordProtected);
 		book.DisplayedTab = 1;
