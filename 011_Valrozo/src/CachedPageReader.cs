@@ -67,9 +67,9 @@ internal class CachedPageReader : RichTextDocument, EditSession
 		GC.SuppressFinalize(this);
 	}
 
-	public override void Finish()
+	public override void Refresh()
 	{
-		base.Finish();
+		base.Refresh();
 		if (this.GetRefCount() != 0)
 		{
 			return;
