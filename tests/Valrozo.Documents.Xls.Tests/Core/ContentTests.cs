@@ -33,8 +33,8 @@ public class ContentTests
 		XlsWorkbook book = Book();
 		XlsWorksheet sheet = book.Worksheets[0];
 		sheet.GetCore().hl().LoadText(new MemoryStream(Encoding.UTF8.GetBytes("1;a b;\"x;y\"\n3;4")), ";", 1, 1);
-		// The General format's key equals the hidden text-format name (""), so every field stays text; the
-		// closing quote is a hidden string too, so a quoted field runs to the line's end.
+		// A field is kept as raw text when the cell's number-format key equals a hidden name: both are "" here, so
+		// every field stays text. The closing quote is a hidden string too, so a quoted field runs to the line's end.
 		Assert.Equal("1", sheet.GetString(1, 1));
 		Assert.True(double.IsNaN(sheet.GetDouble(1, 1)));
 		Assert.Equal("x;y\"", sheet.GetString(1, 3));
