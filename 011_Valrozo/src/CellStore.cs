@@ -226,9 +226,12 @@ internal partial class CellStore : ProxyWrapper
 		return this.rows.GetString(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.hl().ar());
 	}
 
+	/// <summary>The number of a number cell or a formula's cached number; double.MinValue when the cell holds none.</summary>
 	internal double GetNumber(long key)
 	{
-		return this.rows.GetNumber(CellStore.RowOf(key), CellStore.ColumnOf(key));
+		int row = CellStore.RowOf(key), column = CellStore.ColumnOf(key);
+		double number = this.p(key) ? this.rows.GetDouble(row, column) : this.rows.GetNumber(row, column);
+		return double.IsNaN(number) ? double.MinValue : number;
 	}
 
 	internal DateTime GetDateTime(long key)

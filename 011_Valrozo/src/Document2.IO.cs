@@ -171,8 +171,10 @@ internal partial class Document2
 				continue;
 			}
 			book.Position = entry.EntryId;
-			Worksheet sheet = this.worksheets.AddNewNode(new RecordReader(book), ControlSite.Default, true, null, null);
+			// The sheet takes its name before the collection registers it by name.
+			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, null);
 			sheet.en(entry.EntryName);
+			this.worksheets.AddNode(sheet);
 			// hsState: visible, hidden or very hidden.
 			sheet.a(entry.EntryFlags);
 		}
@@ -252,6 +254,8 @@ internal partial class Document2
 			records.AddItem(entry);
 			sheets.Add(sheet);
 		}
+		// MSODRAWINGGROUP: the picture store of the sheets' drawings.
+		this.GetImageEncoder().Build(records, RecordKind2.Code235);
 		this.sharedStrings.SaveTo(records);
 		records.AddItem(RecordFactory2.Create(Document2.EofId));
 		foreach (Worksheet sheet in sheets)

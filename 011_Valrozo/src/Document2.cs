@@ -865,7 +865,7 @@ internal partial class Document2 : ProxyWrapper
 	{
 		if (this.images == null)
 		{
-			this.images = new ImageEncoder(this.Owner(), this, null);
+			this.images = new ImageEncoder(this.Owner(), this, new ShapeFrameEncoder());
 		}
 		return this.images;
 	}

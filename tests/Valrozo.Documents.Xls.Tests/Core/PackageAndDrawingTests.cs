@@ -1,0 +1,148 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Xml;
+using Valrozo.Documents.Xls;
+using Xunit;
+
+// J8, J9, J14, J15 below G0 (a workbook given a style under the hidden default name), each up to where a hidden
+// name stops it; what the code computes there is asserted.
+public class PackageAndDrawingTests
+{
+	private static XlsWorkbook Book()
+	{
+		OwnerContext owner = new OwnerContext();
+		Document2 document = new Document2(owner, owner, SerializationContext.Default2, 0);
+		document.Initialize();
+		document.GetStyles().Add(Module.Decode("", 15));
+		document.GetWorksheets().AddDefault();
+		return new XlsWorkbook(document);
+	}
+
+	// The bytes of BIFF records as a workbook stream holds them.
+	private static byte[] Bytes(ItemCollection2 records)
+	{
+		records.Save();
+		MemoryStream stream = new MemoryStream();
+		using (ObjectWriter writer = new ObjectWriter(stream, false))
+		{
+			writer.WriteList(records, null);
+		}
+		return stream.ToArray();
+	}
+
+	// An XML part as the writer writes it, less its declaration.
+	private static string Part(Action<XmlTextWriter> write)
+	{
+		MemoryStream stream = new MemoryStream();
+		XmlTextWriter writer = new XmlTextWriter(new StreamWriter(stream));
+		write(writer);
+		writer.Flush();
+		string text = Encoding.UTF8.GetString(stream.ToArray());
+		return text.Substring(text.IndexOf("?>") + 2);
+	}
+
+	// J8. Saving the package stops at the styles part, whose path is hidden ("", its first character is read);
+	// opening a package (made by openpyxl) stops at the content types part, whose hidden name finds no entry.
+	// The part writer writes the cells' values under the hidden (empty) element and attribute names.
+	[Fact]
+	public void XlsxPackageStopsAtHiddenPartNamesAndItsSheetPartHoldsTheValues()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		sheet.SetDouble(1, 1, 2.5);
+		sheet.SetText(1, 2, "x");
+		book.Version = XlsFileFormat.SpreadsheetML2007;
+		MemoryStream output = new MemoryStream();
+		Assert.Throws<IndexOutOfRangeException>(() => book.Save(output));
+		Assert.Equal(0, output.Length);
+		string path = Path.GetTempFileName();
+		Tool.Python("import openpyxl; b=openpyxl.Workbook(); b.active['A1']=2.5; b.save('" + path + "')");
+		NotSupportedException error = Assert.Throws<NotSupportedException>(() => Book().Open(new MemoryStream(File.ReadAllBytes(path))));
+		Assert.Contains("LoadIndexes", error.StackTrace);
+		File.Delete(path);
+		Document2 document = sheet.GetCore().hl();
+		XmlBoolWriter writer = new XmlBoolWriter(document);
+		Assert.Equal("< =\"\"><>< =\"1\">< =\"A1\" =\"15\"><>2.5</></>< =\"B1\" =\"15\" =\"\"><>0</></></></></>",
+			Part(w => writer.WriteWorksheet(w, document.GetWorksheets()[0], null, null, null)));
+		Assert.Equal("< =\"1\" =\"1\"><><>x</></></>", Part(writer.WriteSharedStrings));
+	}
+
+	// J9. The 2003 reader's static tables add their hidden attribute names ("") as keys twice, so the reader's type
+	// does not initialize; the automatic sniff, whose marker is hidden too, takes any other text for such XML.
+	[Fact]
+	public void SpreadsheetMl2003ReaderStopsAtItsHiddenAttributeNames()
+	{
+		byte[] xml = Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><?mso-application progid=\"Excel.Sheet\"?>" +
+			"<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet/></Workbook>");
+		TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => Book().Open(new MemoryStream(xml), XlsOpenType.SpreadsheetML));
+		Assert.Equal("SpreadsheetXmlReader", error.TypeName);
+		Assert.IsType<ArgumentException>(error.InnerException);
+		error = Assert.Throws<TypeInitializationException>(() => Book().Open(new MemoryStream(Encoding.UTF8.GetBytes("1,2\r\n3,4\r\n"))));
+		Assert.Equal("SpreadsheetXmlReader", error.TypeName);
+	}
+
+	// J14. A picture goes into the workbook's BLIP store, which MSODRAWINGGROUP writes with the PNG of the image.
+	// Saving the sheet's drawing stops at the preset fill pictures, looked up under hidden names ("" + n) in a
+	// registry the sources leave empty.
+	[Fact]
+	public void PictureGoesIntoTheBlipStoreAndTheDrawingStopsAtTheHiddenFillPictures()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		Bitmap image = new Bitmap(4, 3);
+		image.SetPixel(1, 2, Color.Red);
+		XlsPicture picture = sheet.Pictures.Add(2, 2, image);
+		Assert.Equal("Picture 1", picture.Name);
+		Assert.Equal(1, picture.Id);
+		Assert.Equal(XlsShapeType.Picture, picture.ShapeType);
+		Assert.Equal(4, picture.Width);
+		ItemCollection2 records = new ItemCollection2();
+		sheet.GetCore().hl().GetImageEncoder().Build(records, RecordKind2.Code235);
+		byte[] group = Bytes(records);
+		Assert.Equal(0xEB, BitConverter.ToUInt16(group, 0));
+		Assert.Equal(0xF000, BitConverter.ToUInt16(group, 6));
+		string text = Encoding.GetEncoding(28591).GetString(group);
+		int png = text.IndexOf("PNG") - 1;
+		// The FBSE before the blip names the PNG (btWin32 6).
+		Assert.Equal(6, group[text.IndexOf("\u0007\u00F0") + 6]);
+		using (Bitmap read = new Bitmap(new MemoryStream(group, png, group.Length - png)))
+		{
+			Assert.Equal(new Size(4, 3), read.Size);
+			Assert.Equal(Color.Red.ToArgb(), read.GetPixel(1, 2).ToArgb());
+		}
+		TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => book.Save(new MemoryStream()));
+		Assert.Equal("PatternFill", error.TypeName);
+	}
+
+	// J15. A chart sheet made a pie chart writes its chart substream: a chart BOF, CHART, the PIE record, balanced
+	// BEGIN/END blocks, EOF. (No public member hands out the chart sheets; their collection is made here.)
+	[Fact]
+	public void PieChartSheetWritesItsChartSubstream()
+	{
+		XlsWorkbook book = Book();
+		Document2 document = book.Worksheets[0].GetCore().hl();
+		XlsChartSheet chart = new XlsChartSheetCollection(document.GetCharts()).Add("C1");
+		chart.ChartType = XlsChartType.Pie;
+		Assert.Equal(XlsChartType.Pie, chart.ChartType);
+		ItemCollection2 records = new ItemCollection2();
+		chart.GetHandle().ApplyOptions(records);
+		byte[] data = Bytes(records);
+		Assert.Equal(0x809, BitConverter.ToUInt16(data, 0));
+		Assert.Equal(0x20, BitConverter.ToUInt16(data, 6));
+		StringBuilder ids = new StringBuilder();
+		int depth = 0;
+		for (int offset = 0; offset < data.Length; offset += 4 + BitConverter.ToUInt16(data, offset + 2))
+		{
+			int id = BitConverter.ToUInt16(data, offset);
+			depth += id == 0x1033 ? 1 : id == 0x1034 ? -1 : 0;
+			Assert.True(depth >= 0);
+			ids.Append(id.ToString("X4")).Append(' ');
+		}
+		Assert.Equal(0, depth);
+		Assert.Contains("1002 1033 ", ids.ToString());
+		Assert.Contains(" 1019 ", ids.ToString());
+		Assert.EndsWith("000A ", ids.ToString());
+	}
+}
