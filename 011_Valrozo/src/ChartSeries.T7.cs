@@ -1056,6 +1056,12 @@ internal partial class ChartSeries
 		return this.name;
 	}
 
+	/// <summary>The BOF of the chart substream, whose offset the chart sheet's BOUNDSHEET takes.</summary>
+	internal ZipFileHeader GetBof()
+	{
+		return this.headerRecord;
+	}
+
 	public string gh()
 	{
 		return this.GetName();

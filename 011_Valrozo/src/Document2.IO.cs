@@ -40,6 +40,9 @@ internal partial class Document2
 	/// <summary>BOUNDSHEET dt of a worksheet ([MS-XLS] 2.4.28).</summary>
 	private const int WorksheetKind = 0x00;
 
+	/// <summary>BOUNDSHEET dt of a chart sheet.</summary>
+	private const int ChartKind = 0x02;
+
 	/// <summary>A workbook read from a stream in the given format (see <see cref="DetectFormat"/>).</summary>
 	internal Document2(OwnerContext owner, object parent, Stream stream, string password, SerializationContext format)
 		: this(owner, parent, format, 0)
@@ -254,6 +257,15 @@ internal partial class Document2
 			records.AddItem(entry);
 			sheets.Add(sheet);
 		}
+		for (int i = 0; i < this.charts.Count; i++)
+		{
+			ChartSeries chart = (ChartSeries)this.charts.GetByIndex(i);
+			FileEntry entry = (FileEntry)RecordFactory2.Create(Document2.BoundSheetId);
+			entry.EntryName = chart.GetName();
+			entry.EntryKind = (FileEntry.EntryKind2)Document2.ChartKind;
+			entry.ExtraHeader = chart.GetBof();
+			records.AddItem(entry);
+		}
 		// MSODRAWINGGROUP: the picture store of the sheets' drawings.
 		this.GetImageEncoder().Build(records, RecordKind2.Code235);
 		this.sharedStrings.SaveTo(records);
@@ -261,6 +273,10 @@ internal partial class Document2
 		foreach (Worksheet sheet in sheets)
 		{
 			sheet.ApplyOptions(records);
+		}
+		for (int i = 0; i < this.charts.Count; i++)
+		{
+			((ChartSeries)this.charts.GetByIndex(i)).ApplyOptions(records);
 		}
 		records.Save();
 		using (ObjectWriter writer = new ObjectWriter(book, false))

@@ -116,24 +116,38 @@ public class PackageAndDrawingTests
 		Assert.Equal("PatternFill", error.TypeName);
 	}
 
-	// J15. A chart sheet made a pie chart writes its chart substream: a chart BOF, CHART, the PIE record, balanced
-	// BEGIN/END blocks, EOF. (No public member hands out the chart sheets; their collection is made here.)
+	// J15. A chart sheet made a pie chart is saved as a chart substream (a chart BOF, CHART, the PIE record, balanced
+	// BEGIN/END blocks, EOF) that its BOUNDSHEET (type chart) points at. No public member hands out the chart sheets:
+	// their collection is made here over the workbook's charts.
 	[Fact]
-	public void PieChartSheetWritesItsChartSubstream()
+	public void PieChartSheetIsSavedAsAChartSubstream()
 	{
 		XlsWorkbook book = Book();
-		Document2 document = book.Worksheets[0].GetCore().hl();
-		XlsChartSheet chart = new XlsChartSheetCollection(document.GetCharts()).Add("C1");
+		XlsChartSheet chart = new XlsChartSheetCollection(book.Worksheets[0].GetCore().hl().GetCharts()).Add("C1");
 		chart.ChartType = XlsChartType.Pie;
 		Assert.Equal(XlsChartType.Pie, chart.ChartType);
-		ItemCollection2 records = new ItemCollection2();
-		chart.GetHandle().ApplyOptions(records);
-		byte[] data = Bytes(records);
-		Assert.Equal(0x809, BitConverter.ToUInt16(data, 0));
-		Assert.Equal(0x20, BitConverter.ToUInt16(data, 6));
+		string path = Path.GetTempFileName();
+		book.Save(path);
+		Assert.Contains("named 'C1' (type 0x02 = Chart)", Tool.Python("import xlrd; xlrd.open_workbook('" + path + "', verbosity=1)"));
+		byte[] data;
+		using (CompoundFile file = new CompoundFile(new MemoryStream(File.ReadAllBytes(path))))
+		using (ArchiveStream stream = file.Storage.OpenStream("Workbook"))
+		{
+			data = new byte[stream.Length];
+			stream.Read(data, 0, data.Length);
+		}
+		File.Delete(path);
+		int offset = 0;
+		while (BitConverter.ToUInt16(data, offset) != 0x85 || data[offset + 9] != 2)
+		{
+			offset += 4 + BitConverter.ToUInt16(data, offset + 2);
+		}
+		offset = BitConverter.ToInt32(data, offset + 4);
+		Assert.Equal(0x809, BitConverter.ToUInt16(data, offset));
+		Assert.Equal(0x20, BitConverter.ToUInt16(data, offset + 6));
 		StringBuilder ids = new StringBuilder();
 		int depth = 0;
-		for (int offset = 0; offset < data.Length; offset += 4 + BitConverter.ToUInt16(data, offset + 2))
+		for (; offset < data.Length; offset += 4 + BitConverter.ToUInt16(data, offset + 2))
 		{
 			int id = BitConverter.ToUInt16(data, offset);
 			depth += id == 0x1033 ? 1 : id == 0x1034 ? -1 : 0;
