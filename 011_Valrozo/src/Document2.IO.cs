@@ -40,6 +40,9 @@ internal partial class Document2
 	/// <summary>BOUNDSHEET dt of a worksheet ([MS-XLS] 2.4.28).</summary>
 	private const int WorksheetKind = 0x00;
 
+	/// <summary>BOUNDSHEET dt of a chart sheet.</summary>
+	private const int ChartKind = 0x02;
+
 	/// <summary>A workbook read from a stream in the given format (see <see cref="DetectFormat"/>).</summary>
 	internal Document2(OwnerContext owner, object parent, Stream stream, string password, SerializationContext format)
 		: this(owner, parent, format, 0)
@@ -171,7 +174,7 @@ internal partial class Document2
 				continue;
 			}
 			book.Position = entry.EntryId;
-			// Named before it joins the list, which registers it by name; its formats are the file's own (no remapping).
+			// The sheet takes its name before the collection registers it by name.
 			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, null);
 			sheet.en(entry.EntryName);
 			this.worksheets.AddNode(sheet);
@@ -267,11 +270,26 @@ internal partial class Document2
 			records.AddItem(entry);
 			sheets.Add(sheet);
 		}
+		for (int i = 0; i < this.charts.Count; i++)
+		{
+			ChartSeries chart = (ChartSeries)this.charts.GetByIndex(i);
+			FileEntry entry = (FileEntry)RecordFactory2.Create(Document2.BoundSheetId);
+			entry.EntryName = chart.GetName();
+			entry.EntryKind = (FileEntry.EntryKind2)Document2.ChartKind;
+			entry.ExtraHeader = chart.GetBof();
+			records.AddItem(entry);
+		}
+		// MSODRAWINGGROUP: the picture store of the sheets' drawings.
+		this.GetImageEncoder().Build(records, RecordKind2.Code235);
 		this.sharedStrings.SaveTo(records);
 		records.AddItem(RecordFactory2.Create(Document2.EofId));
 		foreach (Worksheet sheet in sheets)
 		{
 			sheet.ApplyOptions(records);
+		}
+		for (int i = 0; i < this.charts.Count; i++)
+		{
+			((ChartSeries)this.charts.GetByIndex(i)).ApplyOptions(records);
 		}
 		records.Save();
 		using (ObjectWriter writer = new ObjectWriter(book, false))
