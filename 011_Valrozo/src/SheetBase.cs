@@ -18,7 +18,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>The records read for the sheet and kept as they are until it is materialized.</summary>
 	internal ItemCollection8 f = new ItemCollection8();
 
-	/// <summary>Whether a record of the sheet's settings block has been kept in <see cref="f"/>.</summary>
+	/// <summary>Whether the record being read has already been kept in <see cref="f"/> (where a part starts at it).</summary>
 	internal bool d;
 
 	/// <summary>The Office Open XML part of the sheet, which reads the sheet's content when it is materialized.</summary>
@@ -60,6 +60,8 @@ internal abstract partial class SheetBase : ProxyWrapper
 		: this(owner, parent)
 	{
 		this.k.SetLoading(true);
+		// Held as being materialized while read: a part looked up on the way builds nothing before its records are kept.
+		this.t(true);
 		try
 		{
 			int section = 0;
@@ -70,6 +72,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 		}
 		finally
 		{
+			this.t(false);
 			this.k.SetLoading(false);
 		}
 	}
@@ -123,13 +126,17 @@ internal abstract partial class SheetBase : ProxyWrapper
 			return index;
 		}
 		this.AddNode(record, append, map);
+		if (!this.d)
+		{
+			this.f.Add(record);
+		}
+		this.d = false;
 		return index;
 	}
 
-	/// <summary>Keeps a record read for the sheet; the kinds overrides sort records into their parts.</summary>
+	/// <summary>Sorts a record read into the sheet's parts (overrides); the reader keeps in <see cref="f"/> each one not kept here.</summary>
 	internal virtual void AddNode(RecordBase2 record, bool remap, Hashtable map)
 	{
-		this.f.Add(record);
 	}
 
 	/// <summary>Builds the sheet's parts from its kept records; nothing to do for the base.</summary>

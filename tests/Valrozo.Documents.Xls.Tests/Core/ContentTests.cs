@@ -111,6 +111,7 @@ public class ContentTests
 		string path = Path.Combine(Path.GetTempPath(), "j12.xls");
 		book.Save(path);
 		Assert.Equal("http://example.com/ [(1, 700), (4, 400)]", Tool.Python("import xlrd;b=xlrd.open_workbook('" + path + "',formatting_info=True);s=b.sheet_by_index(0);print(s.hyperlink_list[0].url_or_path,[(c,b.font_list[f].weight) for c,f in s.rich_text_runlist_map[(3,0)]])").Trim());
+		Assert.Equal("http://example.com/", Assert.Single(new XlsWorkbook(path).Worksheets[0].Hyperlinks).Address);
 		// DV of B2 and B3: list (3), operator equal (2), error message shown, its text "bad".
 		Assert.Equal("2 3 2 True True", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i==0x1be: r.append(d[o+4:o+4+l])\n o+=4+l\nf=struct.unpack('<I',r[0][:4])[0];print(len(r),f&15,(f>>20)&15,bool(f&0x80000),b'bad' in r[1])").Trim());
 		// Comments: the note's drawing takes a fill whose preset pictures are looked up by hidden names in an empty
@@ -158,6 +159,9 @@ public class ContentTests
 		// Protection: the workbook's windows (WINDOWPROTECT 1, PROTECT 0) and the first sheet (PROTECT 1), with the
 		// hash of "pw" (PASSWORD 0xCF75, as [MS-XLS] 2.2.9 computes it).
 		Assert.Equal("25:0100 18:0000 19:75cf 18:0100 19:75cf", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i in (0x12,0x13,0x19): r.append('%d:%s'%(i,d[o+4:o+4+l].hex()))\n o+=4+l\nprint(' '.join(r))").Trim());
+		// J6 open: the sheet's page setup and breaks come back.
+		XlsWorksheet reopened = new XlsWorkbook(path).Worksheets[0];
+		Assert.Equal(new object[] { XlsPageOrientation.Landscape, XlsPaperSizeType.A4, 5 }, new object[] { reopened.PageSetup.Orientation, reopened.PageSetup.PaperSize, Assert.Single(reopened.HPageBreaks).Row });
 		book.Unprotect("pw");
 		sheet.Unprotect("pw");
 		Assert.False(sheet.IsPasswordProtected);
