@@ -326,7 +326,7 @@ internal partial class ChartSeries
 	/// <summary>Keeps the substream from its BOF to its EOF; records of nested substreams are kept with it.</summary>
 	internal override int ResolveIndex(RecordReader reader, int index, ControlSite site, bool append, Hashtable map, IBlockWriter writer)
 	{
-		RecordBase2 record = reader.ReadRecord();
+		RecordBase2 record = reader.ReadEntryWith(writer);
 		if (record == null)
 		{
 			return -1;

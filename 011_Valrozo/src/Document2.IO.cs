@@ -108,7 +108,7 @@ internal partial class Document2
 		this.ReadBiff(book);
 	}
 
-	/// <summary>Reads the globals substream, then the substream of each worksheet it lists.</summary>
+	/// <summary>Reads the globals substream, then the substream of each worksheet and chart sheet it lists.</summary>
 	private void ReadBiff(Stream book)
 	{
 		List<FileEntry> sheets = new List<FileEntry>();
@@ -169,11 +169,19 @@ internal partial class Document2
 		this.numberFormats.RebuildNames();
 		foreach (FileEntry entry in sheets)
 		{
+			book.Position = entry.EntryId;
+			if ((int)entry.EntryKind == Document2.ChartKind)
+			{
+				ChartSeries chart = new ChartSeries(this.Owner(), this.charts, new RecordReader(book), ControlSite.Default, false, null, null);
+				chart.en(entry.EntryName);
+				this.charts.Add(chart);
+				chart.a(entry.EntryFlags);
+				continue;
+			}
 			if ((int)entry.EntryKind != Document2.WorksheetKind)
 			{
 				continue;
 			}
-			book.Position = entry.EntryId;
 			// The sheet takes its name before the collection registers it by name.
 			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, null);
 			sheet.en(entry.EntryName);

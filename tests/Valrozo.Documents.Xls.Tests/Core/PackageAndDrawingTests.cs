@@ -129,6 +129,10 @@ public class PackageAndDrawingTests
 		string path = Path.GetTempFileName();
 		book.Save(path);
 		Assert.Contains("named 'C1' (type 0x02 = Chart)", Tool.Python("import xlrd; xlrd.open_workbook('" + path + "', verbosity=1)"));
+		// J6 open: the chart sheet comes back by its name; the substream checked below is the reopened book's, saved again.
+		XlsWorkbook reopened = new XlsWorkbook(path);
+		Assert.Equal("C1", Assert.Single(new XlsChartSheetCollection(reopened.Worksheets[0].GetCore().hl().GetCharts())).Name);
+		reopened.Save(path);
 		byte[] data;
 		using (CompoundFile file = new CompoundFile(new MemoryStream(File.ReadAllBytes(path))))
 		using (ArchiveStream stream = file.Storage.OpenStream("Workbook"))
