@@ -33,6 +33,7 @@ internal partial class Document2
 	private const int SstId = 0x00FC;
 	private const int ExternSheetId = 0x0017;
 	private const int ContinueId = 0x003C;
+	private const int MsoDrawingGroupId = 0x00EB;
 
 	/// <summary>BOF dt of the globals substream ([MS-XLS] 2.4.21).</summary>
 	private const int GlobalsKind = 0x0005;
@@ -116,6 +117,7 @@ internal partial class Document2
 		// The globals' BOF; a BIFF5 or BIFF7 one sets how the reader reads strings.
 		reader.ReadRecord();
 		BufferResizer strings = null;
+		RootObject drawings = null;
 		while (!reader.IsAtEnd())
 		{
 			if (reader.PeekRecord() == RecordKind2.ExternalBook)
@@ -136,9 +138,21 @@ internal partial class Document2
 				{
 					strings.AddContinuation(record.a4());
 				}
+				// So does the drawing group.
+				if (drawings != null)
+				{
+					drawings.AddContinuation((BinaryRecord)record);
+				}
 				continue;
 			}
 			strings = null;
+			if (drawings != null)
+			{
+				// MSODRAWINGGROUP: the picture store of the sheets' drawings, joined with its CONTINUE records.
+				drawings.Finish();
+				this.GetImageEncoder().Load(drawings);
+				drawings = null;
+			}
 			switch (id)
 			{
 				case Document2.FontId:
@@ -159,6 +173,9 @@ internal partial class Document2
 				case Document2.SstId:
 					strings = (BufferResizer)record;
 					this.sharedStrings.Block = strings;
+					break;
+				case Document2.MsoDrawingGroupId:
+					drawings = (RootObject)record;
 					break;
 				case Document2.ExternSheetId:
 					this.externSheets = (RecordTable)record;

@@ -112,6 +112,41 @@ public class PackageAndDrawingTests
 			Assert.Equal(new Size(4, 3), read.Size);
 			Assert.Equal(Color.Red.ToArgb(), read.GetPixel(1, 2).ToArgb());
 		}
+		// J6 open: a workbook holding this drawing group (set after the globals' BOF of a saved book, its sheet's
+		// offset moved on) reads the picture back into the store.
+		MemoryStream saved = new MemoryStream();
+		Book().Save(saved);
+		byte[] data;
+		using (CompoundFile file = new CompoundFile(new MemoryStream(saved.ToArray())))
+		using (ArchiveStream stream = file.Storage.OpenStream("Workbook"))
+		{
+			data = new byte[stream.Length];
+			stream.Read(data, 0, data.Length);
+		}
+		int bof = 4 + BitConverter.ToUInt16(data, 2);
+		for (int offset = 0; BitConverter.ToUInt16(data, offset) != 0x0A; offset += 4 + BitConverter.ToUInt16(data, offset + 2))
+		{
+			if (BitConverter.ToUInt16(data, offset) == 0x85)
+			{
+				Array.Copy(BitConverter.GetBytes(BitConverter.ToInt32(data, offset + 4) + group.Length), 0, data, offset + 4, 4);
+			}
+		}
+		string path = Path.GetTempFileName();
+		using (CompoundFile file = new CompoundFile())
+		{
+			using (ArchiveStream stream = file.Storage.CreateStream("Workbook"))
+			{
+				stream.Write(data, 0, bof);
+				stream.Write(group, 0, group.Length);
+				stream.Write(data, bof, data.Length - bof);
+			}
+			using (FileStream output = File.Create(path))
+			{
+				file.SaveTo(output);
+			}
+		}
+		Assert.Single(new XlsWorkbook(path).Worksheets[0].GetCore().hl().GetImageEncoder().GetItems());
+		File.Delete(path);
 		TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => book.Save(new MemoryStream()));
 		Assert.Equal("PatternFill", error.TypeName);
 	}
