@@ -205,6 +205,7 @@ internal partial class Document2
 			this.worksheets.AddNode(sheet);
 			// hsState: visible, hidden or very hidden.
 			sheet.a(entry.EntryFlags);
+			sheet.ReadProtection();
 		}
 	}
 

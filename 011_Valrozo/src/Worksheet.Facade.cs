@@ -40,9 +40,35 @@ internal partial class Worksheet
 	/// <summary>The kind of sheet (BOUNDSHEET dt): 0, a worksheet; chart sheets are <see cref="ChartSeries"/>.</summary>
 	internal int b9() { return 0; }
 
+	/// <summary>Takes the protection of a sheet read from the PROTECT (fLock) and PASSWORD records it keeps.</summary>
+	internal void ReadProtection()
+	{
+		foreach (RecordBase2 record in this.Kept(ProtectId, PasswordId))
+		{
+			if ((int)record.ek() == ProtectId)
+			{
+				this.sheetProtected = record.a4()[0] != 0;
+			}
+			else
+			{
+				this.sheetPasswordHash = ((UInt16Field)record).Value();
+			}
+		}
+	}
+
+	/// <summary>Drops the protection records read: the protection set since is saved.</summary>
+	private void DropKeptProtection()
+	{
+		foreach (RecordBase2 record in this.Kept(ProtectId, ScenarioProtectId, ObjectProtectId, PasswordId))
+		{
+			this.entries.Remove(record);
+		}
+	}
+
 	/// <summary>Protects the sheet, with a password when one is given.</summary>
 	internal void h(string password)
 	{
+		this.DropKeptProtection();
 		this.sheetProtected = true;
 		this.sheetPasswordHash = string.IsNullOrEmpty(password) ? (ushort)0 : Document2.HashPassword(password);
 	}
@@ -54,6 +80,7 @@ internal partial class Worksheet
 		{
 			throw new ArgumentException(Module.Decode("", 6));
 		}
+		this.DropKeptProtection();
 		this.sheetProtected = false;
 		this.sheetPasswordHash = 0;
 	}

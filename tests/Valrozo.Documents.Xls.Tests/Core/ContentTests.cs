@@ -159,9 +159,13 @@ public class ContentTests
 		// Protection: the workbook's windows (WINDOWPROTECT 1, PROTECT 0) and the first sheet (PROTECT 1), with the
 		// hash of "pw" (PASSWORD 0xCF75, as [MS-XLS] 2.2.9 computes it).
 		Assert.Equal("25:0100 18:0000 19:75cf 18:0100 19:75cf", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i in (0x12,0x13,0x19): r.append('%d:%s'%(i,d[o+4:o+4+l].hex()))\n o+=4+l\nprint(' '.join(r))").Trim());
-		// J6 open: the sheet's page setup and breaks come back.
-		XlsWorksheet reopened = new XlsWorkbook(path).Worksheets[0];
-		Assert.Equal(new object[] { XlsPageOrientation.Landscape, XlsPaperSizeType.A4, 5 }, new object[] { reopened.PageSetup.Orientation, reopened.PageSetup.PaperSize, Assert.Single(reopened.HPageBreaks).Row });
+		// J6 open: the sheet's page setup, breaks and protection come back; unprotected, it is saved so.
+		XlsWorkbook reread = new XlsWorkbook(path);
+		XlsWorksheet reopened = reread.Worksheets[0];
+		Assert.Equal(new object[] { XlsPageOrientation.Landscape, XlsPaperSizeType.A4, 5, true }, new object[] { reopened.PageSetup.Orientation, reopened.PageSetup.PaperSize, Assert.Single(reopened.HPageBreaks).Row, reopened.IsPasswordProtected });
+		reopened.Unprotect("pw");
+		reread.Save(path + "2");
+		Assert.False(new XlsWorkbook(path + "2").Worksheets[0].IsPasswordProtected);
 		book.Unprotect("pw");
 		sheet.Unprotect("pw");
 		Assert.False(sheet.IsPasswordProtected);
