@@ -24,20 +24,12 @@ internal static class CryptoUtilities
     {
         using (HashAlgorithm hash = new SHA512Managed())
         {
-            byte[] value = hash.ComputeHash(Concat(salt, Encoding.Unicode.GetBytes(password)));
+            byte[] value = hash.ComputeHash(PasswordKeyEncryptor.Concat(salt, Encoding.Unicode.GetBytes(password)));
             for (uint i = 0; i < spinCount; i++)
             {
-                value = hash.ComputeHash(Concat(value, BitConverter.GetBytes(i)));
+                value = hash.ComputeHash(PasswordKeyEncryptor.Concat(value, BitConverter.GetBytes(i)));
             }
             return value;
         }
-    }
-
-    private static byte[] Concat(byte[] first, byte[] second)
-    {
-        byte[] result = new byte[first.Length + second.Length];
-        Buffer.BlockCopy(first, 0, result, 0, first.Length);
-        Buffer.BlockCopy(second, 0, result, first.Length, second.Length);
-        return result;
     }
 }
