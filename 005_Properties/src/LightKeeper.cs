@@ -9,7 +9,6 @@ using BrightnessFilter = Valrozo.Imaging.Processing.BrightnessContrastImageFilte
 using BlendOperator = Valrozo.Imaging.Processing.BitmapBlender;
 using GradientMapper = Valrozo.Imaging.Processing.GradientMapEffect;
 using BlurFilter = Valrozo.Imaging.Processing.GaussianBlurEffect;
-using ConvolutionKernel = Valrozo.Imaging.Processing.Convolution3X3Effect;
 using ColorGradient = Valrozo.Imaging.Processing.Gradient;
 using LevelsAdjustment = Valrozo.Imaging.Processing.AutoLevelImageFilter;
 using HistogramEqualizationFilter = Valrozo.Imaging.Processing.HistogramEqualizationEffect;

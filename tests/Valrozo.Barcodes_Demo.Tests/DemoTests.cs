@@ -37,6 +37,18 @@ namespace Valrozo.Barcodes_Demo.Tests
             Assert.Equal(new[] { r, g, b }, Rgb(result, 5));
         }
 
+        [Fact] // J11: Sharpen divides by its kernel sum (40): a flat image keeps its level, a step edge gains contrast
+        public void Sharpen_KeepsFlatAreasAndRaisesEdgeContrast()
+        {
+            var flat = new SharpenKernel().Apply(new RasterImage(3, 3), Solid(3, 3, 100, 100, 100));
+            Assert.Equal(new[] { 100, 100, 100 }, Rgb(flat, 4));
+            var step = Solid(4, 1, 100, 100, 100);
+            step.SetPixel(2, 150, 150, 150);
+            step.SetPixel(3, 150, 150, 150);
+            var sharp = new SharpenKernel().Apply(new RasterImage(4, 1), step);
+            Assert.True(Rgb(sharp, 1)[0] < 100 && Rgb(sharp, 2)[0] > 150, Rgb(sharp, 1)[0] + ", " + Rgb(sharp, 2)[0]);
+        }
+
         [Fact] // J11: weights that sum to 1 keep a grey level
         public void Rec601_KeepsGrey()
         {
