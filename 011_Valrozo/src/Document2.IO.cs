@@ -34,6 +34,7 @@ internal partial class Document2
 	private const int ExternSheetId = 0x0017;
 	private const int ContinueId = 0x003C;
 	private const int MsoDrawingGroupId = 0x00EB;
+	private const int FilePassId = 0x002F;
 
 	/// <summary>BOF dt of the globals substream ([MS-XLS] 2.4.21).</summary>
 	private const int GlobalsKind = 0x0005;
@@ -118,14 +119,16 @@ internal partial class Document2
 		reader.ReadRecord();
 		BufferResizer strings = null;
 		RootObject drawings = null;
+		// The RC4 decryptor of the records after FILEPASS ([MS-XLS] 2.4.117), made from the password.
+		IBlockWriter decryptor = null;
 		while (!reader.IsAtEnd())
 		{
 			if (reader.PeekRecord() == RecordKind2.ExternalBook)
 			{
-				this.supBooks.Load(reader, null);
+				this.supBooks.Load(reader, decryptor);
 				continue;
 			}
-			RecordBase2 record = reader.ReadEntry();
+			RecordBase2 record = reader.ReadEntryWith(decryptor);
 			int id = (int)record.GetKind();
 			if (id == Document2.EofId)
 			{
@@ -180,6 +183,15 @@ internal partial class Document2
 				case Document2.ExternSheetId:
 					this.externSheets = (RecordTable)record;
 					break;
+				case Document2.FilePassId:
+					KeyBundle keys = ((AuthenticatedHeader)record).a();
+					decryptor = new AesEncryptor();
+					if (!decryptor.Initialize(keys.a(), keys.b(), keys.c(), this.password))
+					{
+						// A wrong password: the error an encrypted package gives for one (DocumentPackage.RetryPassword).
+						throw new ArgumentException(Module.Decode("＜", 1));
+					}
+					break;
 			}
 		}
 		// The built-in number formats the file does not list.
@@ -189,7 +201,7 @@ internal partial class Document2
 			book.Position = entry.EntryId;
 			if ((int)entry.EntryKind == Document2.ChartKind)
 			{
-				ChartSeries chart = new ChartSeries(this.Owner(), this.charts, new RecordReader(book), ControlSite.Default, false, null, null);
+				ChartSeries chart = new ChartSeries(this.Owner(), this.charts, new RecordReader(book), ControlSite.Default, false, null, decryptor);
 				chart.en(entry.EntryName);
 				this.charts.Add(chart);
 				chart.a(entry.EntryFlags);
@@ -200,7 +212,7 @@ internal partial class Document2
 				continue;
 			}
 			// The sheet takes its name before the collection registers it by name.
-			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, null);
+			Worksheet sheet = this.Owner().a(this.worksheets, new RecordReader(book), ControlSite.Default, false, null, decryptor);
 			sheet.en(entry.EntryName);
 			this.worksheets.AddNode(sheet);
 			// hsState: visible, hidden or very hidden.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Valrozo.Documents.Xls;
 using Xunit;
 
 // J7 BIFF8 RC4 encryption ([MS-OFFCRYPTO] 2.3.6): the password check and the keystream, rekeyed
@@ -28,17 +29,29 @@ public class Rc4Tests
 		Assert.Equal(BitConverter.ToString(stream, 1000, 100), BitConverter.ToString(middle));
 	}
 
-	// A workbook written with a FILEPASS and its records encrypted (the record writer with the RC4 writer,
-	// BOUNDSHEET offsets laid out before) opens in msoffcrypto-tool with the password and reads in xlrd;
-	// the record reader, given the FILEPASS keys and the password, reads the shared strings back.
+	// J7: a workbook the library saved, written again with a FILEPASS and its records encrypted (the record writer
+	// with the RC4 writer, BOUNDSHEET offsets laid out before), opens in msoffcrypto-tool with the password and
+	// reads in xlrd; the library opens it with the password, and a wrong one ends in the error an encrypted
+	// package gives for it.
 	[Fact]
-	public void EncryptedWorkbookOpensInMsoffcrypto()
+	public void EncryptedWorkbookOpensWithItsPassword()
 	{
-		byte[] data = RecordTests.WorkbookStream("1,a,2.5\n");
-		MemoryStream input = new MemoryStream(data);
+		XlsWorkbook saved = WorkbookTests.Book();
+		saved.Worksheets[0].SetDouble(1, 1, 1);
+		saved.Worksheets[0].SetText(1, 2, "a");
+		saved.Worksheets[0].SetDouble(1, 3, 2.5);
+		MemoryStream input = new MemoryStream();
+		saved.Save(input);
+		using (CompoundFile compound = new CompoundFile(new MemoryStream(input.ToArray())))
+		using (ArchiveStream stream = compound.Storage.OpenStream("Workbook"))
+		{
+			input = new MemoryStream();
+			stream.CopyTo(input);
+			input.Position = 0;
+		}
 		BinaryReader reader = new BinaryReader(input);
 		AesEncryptor rc4 = new AesEncryptor();
-		rc4.Setup(Salt, "secret");
+		rc4.Setup(Salt, "s3cret");
 		ItemCollection2 records = new ItemCollection2();
 		FileEntry sheet = null;
 		while (input.Position < input.Length)
@@ -78,29 +91,12 @@ public class Rc4Tests
 			}
 		}
 		string read = Tool.Python("import msoffcrypto,xlrd,io;f=msoffcrypto.OfficeFile(open('" + path + "','rb'));"
-			+ "f.load_key(password='secret');o=io.BytesIO();f.decrypt(o);"
+			+ "f.load_key(password='s3cret');o=io.BytesIO();f.decrypt(o);"
 			+ "print(f.is_encrypted(), xlrd.open_workbook(file_contents=o.getvalue()).sheet_by_index(0).row_values(0))");
-		File.Delete(path);
 		Assert.Contains("True [1.0, 'a', 2.5]", read);
-
-		book.Position = 0;
-		reader = new BinaryReader(book);
-		AesEncryptor decryptor = null;
-		object[] strings = null;
-		while (strings == null)
-		{
-			RecordBase2 record = RecordFactory2.ReadRecord(reader, new ByteBuffer(new byte[8228]), decryptor, new byte[8228]);
-			if (record is AuthenticatedHeader)
-			{
-				KeyBundle keys = ((AuthenticatedHeader)record).a();
-				decryptor = new AesEncryptor();
-				Assert.True(decryptor.Initialize(keys.a(), keys.b(), keys.c(), "secret"));
-			}
-			else if (record is BufferResizer)
-			{
-				strings = ((BufferResizer)record).j();
-			}
-		}
-		Assert.Equal(new object[] { "a" }, strings);
+		XlsWorksheet opened = new XlsWorkbook(path, "s3cret").Worksheets[0];
+		Assert.Equal(new object[] { 1.0, "a", 2.5 }, new object[] { opened.GetDouble(1, 1), opened.GetString(1, 2), opened.GetDouble(1, 3) });
+		Assert.Contains("ReadBiff", Assert.Throws<ArgumentException>(() => new XlsWorkbook(path, "other")).StackTrace);
+		File.Delete(path);
 	}
 }

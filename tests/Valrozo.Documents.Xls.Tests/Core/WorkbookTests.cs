@@ -11,7 +11,7 @@ using Xunit;
 // cells and styles are reached through the public types over it.
 public class WorkbookTests
 {
-	private static XlsWorkbook Book()
+	internal static XlsWorkbook Book()
 	{
 		OwnerContext owner = new OwnerContext();
 		Document2 document = new Document2(owner, owner, SerializationContext.Default2, 0);
