@@ -77,13 +77,13 @@ public class ContentTests
 	{
 		XlsWorkbook book = Book();
 		XlsWorksheet sheet = book.Worksheets[0];
-		XlsHyperlink link = sheet.Hyperlinks.Add(1, 1);
+		XlsHyperlink link = sheet.Hyperlinks.Add(2, 3);
 		link.Address = "http://example.com/";
 		link.ScreenTip = "tip";
 		XlsHyperlink read = Assert.Single(sheet.Hyperlinks);
 		Assert.Equal(XlsHyperLinkType.Url, read.Type);
 		Assert.Equal("tip", read.ScreenTip);
-		Assert.Equal("http://example.com/", sheet.GetString(1, 1));
+		Assert.Equal("http://example.com/", sheet.GetString(2, 3));
 		Assert.Equal("", sheet.AutoFilter.Range);
 		sheet.AutoFilter.Range = "A1:B3";
 		// The sheet name stands between the still-encrypted quote literal.
@@ -110,8 +110,10 @@ public class ContentTests
 		Assert.EndsWith(";}\\red0\\green0\\blue0;\\f2\\fs2097\\f1\\fs209899100\\f2\\fs20101102", text.RtfText);
 		string path = Path.Combine(Path.GetTempPath(), "j12.xls");
 		book.Save(path);
-		Assert.Equal("http://example.com/ [(1, 700), (4, 400)]", Tool.Python("import xlrd;b=xlrd.open_workbook('" + path + "',formatting_info=True);s=b.sheet_by_index(0);print(s.hyperlink_list[0].url_or_path,[(c,b.font_list[f].weight) for c,f in s.rich_text_runlist_map[(3,0)]])").Trim());
-		Assert.Equal("http://example.com/", Assert.Single(new XlsWorkbook(path).Worksheets[0].Hyperlinks).Address);
+		// The link at C2 with its tooltip (HLINKTOOLTIP: its header, the range C2, the text).
+		Assert.Equal("http://example.com/ 1 2 tip [(1, 700), (4, 400)]", Tool.Python("import xlrd;b=xlrd.open_workbook('" + path + "',formatting_info=True);s=b.sheet_by_index(0);h=s.hyperlink_list[0];print(h.url_or_path,h.frowx,h.fcolx,h.quicktip,[(c,b.font_list[f].weight) for c,f in s.rich_text_runlist_map[(3,0)]])").Trim());
+		XlsHyperlink reread = Assert.Single(new XlsWorkbook(path).Worksheets[0].Hyperlinks);
+		Assert.Equal(new[] { "http://example.com/", "tip" }, new[] { reread.Address, reread.ScreenTip });
 		// DV of B2 and B3: list (3), operator equal (2), error message shown, its text "bad".
 		Assert.Equal("2 3 2 True True", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i==0x1be: r.append(d[o+4:o+4+l])\n o+=4+l\nf=struct.unpack('<I',r[0][:4])[0];print(len(r),f&15,(f>>20)&15,bool(f&0x80000),b'bad' in r[1])").Trim());
 		// Comments: the note's drawing takes a fill whose preset pictures are looked up by hidden names in an empty
