@@ -73,6 +73,28 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void J3_EmptyInputGivesAnEmptyStreamOfItsMethod()
+		{
+			using (var tool = new Tool())
+			{
+				File.WriteAllBytes(tool["f"], Compress(new byte[0], CompressionMethod.Deflated, CompressionLevel.Normal));
+				File.WriteAllBytes(tool["f.bz2"], Compress(new byte[0], CompressionMethod.BZip2, CompressionLevel.Normal));
+				tool.Ok("python3 -c \"import zlib;assert zlib.decompress(open('f','rb').read(),-15)==b''\" && bzip2 -t f.bz2");
+				using (var file = File.Create(tool["empty.zip"]))
+				using (var writer = new ZipWriter(file))
+				{
+					writer.BeginEntry(new EntryReader("a.txt") { CompressionMethod = CompressionMethod.Deflated });
+					writer.BeginEntry(new EntryReader("b.txt") { CompressionMethod = CompressionMethod.Deflated64 });
+					writer.BeginEntry(new EntryReader("c.txt") { CompressionMethod = CompressionMethod.BZip2 });
+					writer.BeginEntry(new EntryReader("d.txt") { CompressionMethod = CompressionMethod.Deflated, Password = "pw" });
+					writer.BeginEntry(new EntryReader("e.txt") { CompressionMethod = CompressionMethod.Deflated, Password = "pw" });
+					writer.Write(Text, 0, Text.Length);
+				}
+				tool.Ok("unzip -P pw -t empty.zip && 7z t -ppw empty.zip");
+			}
+		}
+
+		[Fact]
 		public void J3_BwtHasNoCodec()
 		{
 			Assert.Throws<CompressionException>(() => new CompressedStream(new MemoryStream(), CompressionMethod.BWT, CompressionLevel.Normal));

@@ -68,6 +68,14 @@ namespace Valrozo.Documents.Compression
 				this.inner.Write(buffer, offset, count);
 				return;
 			}
+			byte[] data;
+			int length = this.Compressor().Compress(buffer, offset, count, false, out data);
+			this.inner.Write(data, 0, length);
+			this.wrote = true;
+		}
+
+		private ICompress Compressor()
+		{
 			if (this.compressor == null)
 			{
 				switch (this.method)
@@ -83,10 +91,7 @@ namespace Valrozo.Documents.Compression
 						break;
 				}
 			}
-			byte[] data;
-			int length = this.compressor.Compress(buffer, offset, count, false, out data);
-			this.inner.Write(data, 0, length);
-			this.wrote = true;
+			return this.compressor;
 		}
 
 		public override int Read(byte[] buffer, int offset, int count)
@@ -144,8 +149,9 @@ namespace Valrozo.Documents.Compression
 		}
 
 		/// <summary>
-		/// Writes the end of the compressed data, if any was written, and closes the inner stream
-		/// unless the stream is transient.
+		/// Writes the end of the compressed data unless the stream was read (with nothing written,
+		/// a valid empty stream of the method), and closes the inner stream unless the stream is
+		/// transient.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
@@ -153,11 +159,12 @@ namespace Valrozo.Documents.Compression
 			{
 				try
 				{
-					if (this.compressor != null && this.wrote)
+					if (this.decompressor == null && this.method != CompressionMethod.Stored && this.inner.CanWrite)
 					{
 						byte[] data;
-						int length = this.compressor.Compress(NoData, 0, 0, true, out data);
+						int length = this.Compressor().Compress(NoData, 0, 0, true, out data);
 						this.inner.Write(data, 0, length);
+						this.wrote = true;
 					}
 					// Only written data is flushed: flushing a buffered read stream may lose its place.
 					if (!this.transient)
