@@ -134,6 +134,8 @@ internal static class Bzip2Engine
 		{
 			long start = s.Buffer.Length;
 			s.Buffer.Write(s.next_in, (int)s.next_in_index, (int)s.avail_in);
+			if (!HasSignature(s))
+				return Bzip2BlockState.DataError;
 			long end = FindEnd(s);
 			if (end < 0L)
 			{
@@ -170,6 +172,20 @@ internal static class Bzip2Engine
 			s.Take = 0;
 		}
 		return Bzip2BlockState.StreamEnd;
+	}
+
+	/// <summary>
+	/// Whether the gathered input, as far as it goes, starts with the signature "BZh1" to "BZh9".
+	/// </summary>
+	private static bool HasSignature(Bzip2State s)
+	{
+		byte[] data = s.Buffer.GetBuffer();
+		for (int index = 0; index < Math.Min(s.Buffer.Length, 4L); index++)
+		{
+			if (index < 3 ? data[index] != "BZh"[index] : data[index] < '1' || data[index] > '9')
+				return false;
+		}
+		return true;
 	}
 
 	/// <summary>

@@ -95,6 +95,15 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void J3_BZip2ReportsDataThatIsNotBZip2()
+		{
+			var random = new byte[5000];
+			new Random(6).NextBytes(random);
+			Assert.Throws<CompressionException>(() => Decompress(random, CompressionMethod.BZip2));
+			Assert.Throws<CompressionException>(() => Decompress(Text, CompressionMethod.BZip2));
+		}
+
+		[Fact]
 		public void J3_BwtHasNoCodec()
 		{
 			Assert.Throws<CompressionException>(() => new CompressedStream(new MemoryStream(), CompressionMethod.BWT, CompressionLevel.Normal));
