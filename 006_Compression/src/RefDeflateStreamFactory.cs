@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip.Compression;
 using SharpCompress.Compressors;
@@ -7,7 +6,7 @@ using SharpCompress.Compressors.Deflate64;
 
 /// <summary>
 /// Decompression state of an <see cref="InflateState"/>: SharpZipLib's inflater for method 8,
-/// SharpCompress's Deflate64 decoder fed through a queue for method 9.
+/// SharpCompress's Deflate64 decoder fed from the caller's input for method 9.
 /// </summary>
 internal class DeflateBlock
 {
@@ -19,21 +18,24 @@ internal class DeflateBlock
 	internal int Bits;
 
 	/// <summary>
-	/// Source of the Deflate64 decoder: hands out what was queued and reports whether the
-	/// decoder asked for more.
+	/// Source of the Deflate64 decoder: hands out the caller's input one byte a call and reports
+	/// whether the decoder asked for more. The decoder asks only when it needs more bits, so it
+	/// takes no input past the end of its data, and what it has not taken stays in avail_in.
 	/// </summary>
 	internal sealed class InputQueue : Stream
 	{
-		internal readonly Queue<byte> Bytes = new Queue<byte>();
+		internal InflateState State;
 		internal bool Asked;
 
 		public override int Read(byte[] buffer, int offset, int count)
 		{
 			this.Asked = true;
-			int read = 0;
-			while (read < count && this.Bytes.Count > 0)
-				buffer[offset + read++] = this.Bytes.Dequeue();
-			return read;
+			if (count == 0 || this.State.BlockCount == 0)
+				return 0;
+			buffer[offset] = this.State.Input[this.State.InputOffset++];
+			this.State.BlockCount--;
+			this.State.TotalIn++;
+			return 1;
 		}
 
 		public override bool CanRead { get { return true; } }
@@ -145,11 +147,7 @@ internal static class RefDeflateStreamFactory
 	private static InflateResult Inflate64(InflateState z, DeflateBlock block)
 	{
 		int given = (int)z.BlockCount;
-		for (int index = 0; index < given; index++)
-			block.Queue.Bytes.Enqueue(z.Input[z.InputOffset + index]);
-		z.InputOffset += (uint)given;
-		z.BlockCount = 0;
-		z.TotalIn += (ulong)given;
+		block.Queue.State = z;
 		int produced = 0;
 		while (z.Status > 0)
 		{
@@ -162,14 +160,10 @@ internal static class RefDeflateStreamFactory
 			if (count == 0)
 			{
 				// A decoder that stops without asking for input has reached the end of its data;
-				// what is still queued was not part of it.
+				// the input it did not take was not part of it.
 				if (!block.Queue.Asked)
 				{
 					block.Finished = true;
-					int left = Math.Min(block.Queue.Bytes.Count, given);
-					z.InputOffset -= (uint)left;
-					z.BlockCount = (uint)left;
-					z.TotalIn -= (ulong)left;
 					return InflateResult.StreamEnd;
 				}
 				break;

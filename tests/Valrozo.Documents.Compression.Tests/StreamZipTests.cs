@@ -141,6 +141,33 @@ namespace Valrozo.Documents.Compression.Tests
 			}
 		}
 
+		[Fact]
+		public void J5_ZipReaderReadsZipWriterDeflate64Entries()
+		{
+			var zip = new MemoryStream();
+			using (var writer = new ZipWriter(zip))
+			{
+				writer.BeginEntry(new EntryReader("a.txt") { CompressionMethod = CompressionMethod.Deflated64 });
+				writer.Write(Text, 0, Text.Length);
+				writer.BeginEntry(new EntryReader("b.txt") { CompressionMethod = CompressionMethod.Deflated });
+				writer.Write(Text, 0, Text.Length);
+			}
+			using (var reader = new ZipReader(new MemoryStream(zip.ToArray())))
+			{
+				foreach (string name in new[] { "a.txt", "b.txt" })
+				{
+					Assert.Equal(name, reader.OpenNextEntry().FileName);
+					var copy = new MemoryStream();
+					var buffer = new byte[4096];
+					int n;
+					while ((n = reader.Read(buffer, 0, buffer.Length)) > 0)
+						copy.Write(buffer, 0, n);
+					Assert.Equal(Text, copy.ToArray());
+				}
+				Assert.Null(reader.OpenNextEntry());
+			}
+		}
+
 		[Theory]
 		[InlineData("zip -q -r z.zip d")]
 		[InlineData("zip -q -r - d > z.zip")]
