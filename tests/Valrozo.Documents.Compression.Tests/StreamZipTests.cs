@@ -73,6 +73,37 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void J3_EmptyInputGivesAnEmptyStreamOfItsMethod()
+		{
+			using (var tool = new Tool())
+			{
+				File.WriteAllBytes(tool["f"], Compress(new byte[0], CompressionMethod.Deflated, CompressionLevel.Normal));
+				File.WriteAllBytes(tool["f.bz2"], Compress(new byte[0], CompressionMethod.BZip2, CompressionLevel.Normal));
+				tool.Ok("python3 -c \"import zlib;assert zlib.decompress(open('f','rb').read(),-15)==b''\" && bzip2 -t f.bz2");
+				using (var file = File.Create(tool["empty.zip"]))
+				using (var writer = new ZipWriter(file))
+				{
+					writer.BeginEntry(new EntryReader("a.txt") { CompressionMethod = CompressionMethod.Deflated });
+					writer.BeginEntry(new EntryReader("b.txt") { CompressionMethod = CompressionMethod.Deflated64 });
+					writer.BeginEntry(new EntryReader("c.txt") { CompressionMethod = CompressionMethod.BZip2 });
+					writer.BeginEntry(new EntryReader("d.txt") { CompressionMethod = CompressionMethod.Deflated, Password = "pw" });
+					writer.BeginEntry(new EntryReader("e.txt") { CompressionMethod = CompressionMethod.Deflated, Password = "pw" });
+					writer.Write(Text, 0, Text.Length);
+				}
+				tool.Ok("unzip -P pw -t empty.zip && 7z t -ppw empty.zip");
+			}
+		}
+
+		[Fact]
+		public void J3_BZip2ReportsDataThatIsNotBZip2()
+		{
+			var random = new byte[5000];
+			new Random(6).NextBytes(random);
+			Assert.Throws<CompressionException>(() => Decompress(random, CompressionMethod.BZip2));
+			Assert.Throws<CompressionException>(() => Decompress(Text, CompressionMethod.BZip2));
+		}
+
+		[Fact]
 		public void J3_BwtHasNoCodec()
 		{
 			Assert.Throws<CompressionException>(() => new CompressedStream(new MemoryStream(), CompressionMethod.BWT, CompressionLevel.Normal));
@@ -107,6 +138,33 @@ namespace Valrozo.Documents.Compression.Tests
 				Assert.NotEqual(0, tool.Run("unzip -P wrong -t crypto.zip", out output));
 				WriteZip(tool["aes.zip"], new EntryReader("a.txt") { CompressionMethod = CompressionMethod.Deflated, Password = "pw", EncryptionMethod = ZipEncryptionMethod.WinZipAes });
 				tool.Ok("7z t -ppw aes.zip");
+			}
+		}
+
+		[Fact]
+		public void J5_ZipReaderReadsZipWriterDeflate64Entries()
+		{
+			var zip = new MemoryStream();
+			using (var writer = new ZipWriter(zip))
+			{
+				writer.BeginEntry(new EntryReader("a.txt") { CompressionMethod = CompressionMethod.Deflated64 });
+				writer.Write(Text, 0, Text.Length);
+				writer.BeginEntry(new EntryReader("b.txt") { CompressionMethod = CompressionMethod.Deflated });
+				writer.Write(Text, 0, Text.Length);
+			}
+			using (var reader = new ZipReader(new MemoryStream(zip.ToArray())))
+			{
+				foreach (string name in new[] { "a.txt", "b.txt" })
+				{
+					Assert.Equal(name, reader.OpenNextEntry().FileName);
+					var copy = new MemoryStream();
+					var buffer = new byte[4096];
+					int n;
+					while ((n = reader.Read(buffer, 0, buffer.Length)) > 0)
+						copy.Write(buffer, 0, n);
+					Assert.Equal(Text, copy.ToArray());
+				}
+				Assert.Null(reader.OpenNextEntry());
 			}
 		}
 
