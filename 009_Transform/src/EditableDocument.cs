@@ -125,13 +125,13 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 				int close = -1;
 				for (int i = this.open.Count - 1; i >= 0; i--)
 				{
-					if (Parser.IsScope(this.open[i], tag))
-					{
-						break;
-					}
 					if (Parser.Closes(tag, this.open[i]))
 					{
 						close = i;
+					}
+					if (Parser.IsScope(this.open[i], tag))
+					{
+						break;
 					}
 				}
 				if (close >= 0)

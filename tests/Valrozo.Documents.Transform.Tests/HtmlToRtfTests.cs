@@ -52,6 +52,15 @@ public class HtmlToRtfTests
     }
 
     [Fact]
+    public void CellWithoutEndTagIsClosedByTheNextCell()
+    {
+        string rtf = ToRtf("<table><tr><td>c1<td>c2</tr></table>");
+        Assert.Equal(2, rtf.Split(new[] { @"\cell " }, StringSplitOptions.None).Length - 1);
+        Assert.Contains(@"c1}\cell ", rtf);
+        Assert.Contains(@"c2}\cell ", rtf);
+    }
+
+    [Fact]
     public void UnrtfReadsIt()
     {
         string rtf = ToRtf(Html);
