@@ -361,7 +361,7 @@ internal static class KeywordTable
 		entries[315] = new Entry("listoverridetable", 5994, 0, 0, 0);
 		entries[316] = new Entry("", 0, 0, 0, 0);
 		entries[317] = new Entry("clcbpat", 831, 0, 0, 0);
-		entries[318] = new Entry("nonshppict", 650, 0, 0, 0);
+		entries[318] = new Entry("", 0, 0, 0, 0);
 		entries[319] = new Entry("trftsWidth", 6598, 0, 0, 0);
 		entries[320] = new Entry("brdrthtnmg", 5579, 0, 0, 2);
 		entries[321] = new Entry("pnlvlbody", 7376, 0, 0, 0);

@@ -12,6 +12,10 @@ public class RtfToHtmlTests
         + @"\pard Caf\'e9 {\b bold} {\i italic} {\ul under} {\cf1 red}\u8364? end.\par"
         + @"\trowd\cellx1000\cellx2000\pard\intbl A1\cell B1\cell\row\pard after\par}";
 
+    static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAADCAIAAAA7ljmRAAAAEElEQVR42mP4z8AARww4OQD1MQv13XpUDQAAAABJRU5ErkJggg==");
+
+    static readonly string PngPict = @"{\pict\pngblip\picw4\pich3\picwgoal60\pichgoal45 " + string.Concat(Png.Select(b => b.ToString("x2"))) + "}";
+
     static string ToHtml(string rtf, Action<RtfToHtmlTransform> setup, Encoding read)
     {
         var t = new RtfToHtmlTransform();
@@ -63,9 +67,8 @@ public class RtfToHtmlTests
     [Fact]
     public void PicturesRaiseEventsAndAreSaved()
     {
-        byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAADCAIAAAA7ljmRAAAAEElEQVR42mP4z8AARww4OQD1MQv13XpUDQAAAABJRU5ErkJggg==");
-        string hex = string.Concat(png.Select(b => b.ToString("x2")));
-        string rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\pard Before {\pict\pngblip\picw4\pich3\picwgoal60\pichgoal45 " + hex + @"} after.\par}";
+        byte[] png = Png;
+        string rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\pard Before " + PngPict + @" after.\par}";
         var seen = new System.Collections.Generic.List<RtfPictureDataEvent>();
         string html = ToHtml(rtf, t => t.PictureDataProcessed += (s, e) => { seen.Add(e); e.OutputPicture = true; e.Url = "picture1.png"; }, Encoding.UTF8);
         Assert.Single(seen);
@@ -84,6 +87,31 @@ public class RtfToHtmlTests
             using (var image = System.Drawing.Image.FromFile(files[0]))
                 Assert.Equal(4, image.Width);
             Assert.Contains(Path.GetFileName(files[0]), html);
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
+    }
+
+    [Fact]
+    public void ShapePictureAndItsFallbackGiveOnePicture()
+    {
+        // Word and LibreOffice write each picture twice: in {\*\shppict}, which this reader skips, and in
+        // {\nonshppict}, the copy for readers that do not know shppict.
+        string rtf = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\pard Before {\*\shppict" + PngPict + @"}{\nonshppict" + PngPict + @"} after.\par}";
+        var seen = new System.Collections.Generic.List<RtfPictureDataEvent>();
+        ToHtml(rtf, t => t.PictureDataProcessed += (s, e) => seen.Add(e), Encoding.UTF8);
+        Assert.Single(seen);
+        Assert.Equal(Png, seen[0].Data);
+
+        string dir = Path.Combine(Path.GetTempPath(), "transform-pictures-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        try
+        {
+            string html = ToHtml(rtf, t => { t.OutputPicture = true; t.OutputPictureDirectoryLocation = dir; }, Encoding.UTF8);
+            Assert.Single(Directory.GetFiles(dir));
+            Assert.Single(html.Split(new[] { "<img " }, StringSplitOptions.None).Skip(1));
         }
         finally
         {
