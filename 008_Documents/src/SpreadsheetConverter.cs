@@ -553,13 +553,13 @@ using PatternFill = Valrozo.Documents.Spreadsheets.PatternFill;
                 {
                     ushort? firstColumn = cableRange.FirstColumn.GetValue();
                     ushort? firstRow = cableRange.FirstRow.GetValue();
-                    str = CellAddress.ConvertToCell((int) firstColumn.Value, (int) firstRow.Value);
+                    str = CellAddress.ConvertToCell((int) firstRow.Value, (int) firstColumn.Value);
                 }
                 else
                 {
                     ushort? nullable31 = cableRange.FirstColumn.GetValue();
                     ushort? nullable32 = cableRange.FirstRow.GetValue();
-                    str = CellAddress.ConvertToCell((int) nullable31.Value, (int) nullable32.Value);
+                    str = CellAddress.ConvertToCell((int) nullable32.Value, (int) nullable31.Value);
                 }
                 // Hyperlinks with no target are skipped.
                 if (!string.IsNullOrEmpty(record4.GetHyperlink()))

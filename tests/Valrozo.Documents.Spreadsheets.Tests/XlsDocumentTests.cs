@@ -140,4 +140,17 @@ public class XlsDocumentTests
         Assert.Equal(Run("/usr/bin/python3", "-c \"" + Styles + "\" \"" + Fixture("sty.xls") + "\""), styles);
         Assert.Equal("700 14 (255, 0, 0) General; 400 10 None 0.000", styles);
     }
+
+    /// <summary>
+    /// The hyperlink at A6 of a LibreOffice file (Data/link.fods) is read at A6, where xlrd sees
+    /// it too.
+    /// </summary>
+    [Fact]
+    public void ReadsHyperlinkAtItsCell()
+    {
+        string path = Fixture("link.xls");
+        Assert.Equal("[(5, 0, 'http://example.com/')]", Run("/usr/bin/python3", "-c \"import xlrd,sys; print([(h.frowx,h.fcolx,h.url_or_path) for h in xlrd.open_workbook(sys.argv[1],formatting_info=True).sheet_by_index(0).hyperlink_list])\" \"" + path + "\""));
+        Hyperlink link = SpreadsheetDocument.Open(path).Workbook.Worksheets[0].Hyperlinks.Single();
+        Assert.Equal("A6 http://example.com/", link.Reference + " " + link.Location);
+    }
 }
