@@ -108,7 +108,7 @@ internal class SharedStringTable : BiffRecordSpecification {
                         if (unicodeFlag == 1) {
                             text.Append(Encoding.Unicode.GetString(bytes, 0, bytes.Length));
                         } else {
-                            text.Append(Encoding.ASCII.GetString(bytes, 0, bytes.Length));
+                            text.Append(Latin1.GetString(bytes, 0, bytes.Length));
                         }
                         length -= (ushort)available;
                     }
@@ -130,7 +130,7 @@ internal class SharedStringTable : BiffRecordSpecification {
                 if (unicodeFlag == 1) {
                     text.Append(Encoding.Unicode.GetString(bytes, 0, bytes.Length));
                 } else {
-                    text.Append(Encoding.ASCII.GetString(bytes, 0, bytes.Length));
+                    text.Append(Latin1.GetString(bytes, 0, bytes.Length));
                 }
                 entry.SetName(text.ToString());
             } else {
@@ -305,4 +305,6 @@ internal class SharedStringTable : BiffRecordSpecification {
     private object EntriesValue() {
         return Entries;
     }
+
+    private static readonly Encoding Latin1 = Encoding.GetEncoding("latin1");
 }

@@ -1,6 +1,6 @@
 namespace Valrozo.Documents.Spreadsheets.Formats {
 /// <summary>
-/// A string with a 16-bit length prefix, then a flag byte whose bit 0 chooses UTF-16 (1) or ASCII
+/// A string with a 16-bit length prefix, then a flag byte whose bit 0 chooses UTF-16 (1) or Latin-1
 /// (0), then the characters.
 /// </summary>
 internal class VariableString : SizedRecord
@@ -49,7 +49,7 @@ internal class VariableString : SizedRecord
             {
                 this.EncodingFlag = new BitFlag(new System.Nullable<byte>((byte)0));
                 this.EncodingFlag.a((byte)0, 0, 1);
-                this.Bytes = new ByteArrayValue(System.Text.Encoding.ASCII.GetBytes(value));
+                this.Bytes = new ByteArrayValue(Latin1.GetBytes(value));
             }
             this.Text(value);
             return;
@@ -93,7 +93,7 @@ internal class VariableString : SizedRecord
                 if (singleByte.GetValueOrDefault() == 0 && singleByte.HasValue)
                 {
                     this.Bytes = new ByteArrayValue(reader, (ulong)characterCount);
-                    this.Text(System.Text.Encoding.ASCII.GetString(this.Bytes.GetByteArray()));
+                    this.Text(Latin1.GetString(this.Bytes.GetByteArray()));
                 }
             }
         }
@@ -137,7 +137,7 @@ internal class VariableString : SizedRecord
                 writer.Write(flag);
                 if (this.Text() != null && this.Text().Length >= 0)
                 {
-                    writer.Write(System.Text.Encoding.ASCII.GetBytes(this.Text()));
+                    writer.Write(Latin1.GetBytes(this.Text()));
                 }
             }
         }
@@ -189,9 +189,11 @@ internal class VariableString : SizedRecord
         if (singleByte.GetValueOrDefault() == 0 && singleByte.HasValue)
         {
             this.Bytes = new ByteArrayValue(reader, (ulong)this.LengthPrefix.Value().Value);
-            this.Text(System.Text.Encoding.ASCII.GetString(this.Bytes.GetByteArray()));
+            this.Text(Latin1.GetString(this.Bytes.GetByteArray()));
         }
     }
+
+    private static readonly System.Text.Encoding Latin1 = System.Text.Encoding.GetEncoding("latin1");
 }
 
 internal class PlainVariableString : VariableString

@@ -153,4 +153,15 @@ public class XlsDocumentTests
         Hyperlink link = SpreadsheetDocument.Open(path).Workbook.Worksheets[0].Hyperlinks.Single();
         Assert.Equal("A6 http://example.com/", link.Reference + " " + link.Location);
     }
+
+    /// <summary>
+    /// 8-bit strings of a LibreOffice file (Data/latin.fods) hold Latin-1 characters: the shared
+    /// strings "café" and "ß" and the number format 0" né" read as xlrd reads them.
+    /// </summary>
+    [Fact]
+    public void ReadsLatinTextOfLibreOfficeFile()
+    {
+        Worksheet sheet = SpreadsheetDocument.Open(Fixture("latin.xls")).Workbook.Worksheets[0];
+        Assert.Equal("café ß 0\" né\"", sheet["A1"].Text + " " + sheet["A2"].Text + " " + sheet["A3"].CellFormat.FormatCode);
+    }
 }
