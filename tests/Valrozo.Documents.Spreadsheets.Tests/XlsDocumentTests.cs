@@ -164,4 +164,24 @@ public class XlsDocumentTests
         Worksheet sheet = SpreadsheetDocument.Open(Fixture("latin.xls")).Workbook.Worksheets[0];
         Assert.Equal("café ß 0\" né\"", sheet["A1"].Text + " " + sheet["A2"].Text + " " + sheet["A3"].CellFormat.FormatCode);
     }
+
+    /// <summary>
+    /// A date cell with the custom number format yyyy-mm-dd saved as .xls keeps that format (it is
+    /// not replaced by built-in format 14), as read back and as xlrd reads it.
+    /// </summary>
+    [Fact]
+    public void KeepsCustomDateFormat()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        Cell cell = document.Workbook.Worksheets[0]["A1"];
+        cell.DateTime = new DateTime(2020, 6, 18);
+        cell.CellFormat.FormatCode = "yyyy-mm-dd";
+        string path = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N") + ".xls");
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+        string xlrd = Run("/usr/bin/python3", "-c \"import xlrd,sys; b=xlrd.open_workbook(sys.argv[1],formatting_info=True); s=b.sheet_by_index(0); print(s.cell_value(0,0), b.format_map[b.xf_list[s.cell_xf_index(0,0)].format_key].format_str)\" \"" + path + "\"");
+        Cell read = SpreadsheetDocument.Open(path).Workbook.Worksheets[0]["A1"];
+        File.Delete(path);
+        Assert.Equal("44000.0 yyyy-mm-dd", xlrd);
+        Assert.Equal("2020-06-18 yyyy-mm-dd", read.DateTime.Value.ToString("yyyy-MM-dd") + " " + read.CellFormat.FormatCode);
+    }
 }

@@ -282,7 +282,7 @@ namespace Valrozo.Documents.Spreadsheets
             // plain serial number.
             if (cell.DataType == CellValueType.Date &&
                 (cell.CellFormat.NumberingFormat == null || String.IsNullOrEmpty(cell.CellFormat.NumberingFormat.FormatCode) ||
-                 cell.CellFormat.NumberingFormat.NumberFormatId == 0))
+                 String.Compare(cell.CellFormat.NumberingFormat.FormatCode, "General", true) == 0))
             {
                 cell.CellFormat.NumberFormatId = 14;
                 // The custom format is cleared so that it cannot override the built-in id.
