@@ -31,6 +31,7 @@ internal class TextFlowLayout : FlowBase
         while (true)
         {
             ChainedLayoutStep appendTask = null;
+            RectangleF below = RectangleF.Empty;
 
             //文本字符的个数
             int textLength = tlParam.Text.Length;
@@ -73,20 +74,31 @@ internal class TextFlowLayout : FlowBase
                 }
                 else
                 {
-                    // The next line still fits here. If this pass placed some text, the loop stops
-                    // and the leftover goes back in the result. Empty text also stops the loop.
-                    if (textLength != tlParam.Text.Length //1.已经绘制了一部分
-                        || textLength <= 0)               //或，没有剩余的文本
+                    // The next line still fits here. Empty text stops the loop.
+                    if (textLength <= 0)               //或，没有剩余的文本
                     {
                         break;
                     }
 
-                    // Nothing was placed. A shorter area gets a new page and a retry, but a
-                    // full-height area that holds nothing stops the loop instead of adding pages
-                    // forever.
-                    if (outRect.Height < pageSize.Height)
+                    // If this pass placed some text, the leftover goes on below it on this page.
+                    if (textLength != tlParam.Text.Length) //1.已经绘制了一部分
                     {
-                        currentPage = this.AddPage(currentPage);
+                        below = tlParam.Bounds;
+                    }
+                    // Nothing was placed. A shorter area (a fragment's one-line strip) is passed
+                    // over when a line still fits below it, and gets a new page and a retry
+                    // otherwise, but a full-height area that holds nothing stops the loop instead
+                    // of adding pages forever.
+                    else if (outRect.Height < pageSize.Height)
+                    {
+                        if (outRect.Bottom + TextMeasurer.LineHeight(Context.Font, _state) <= pageSize.Height)
+                        {
+                            below = outRect;
+                        }
+                        else
+                        {
+                            currentPage = this.AddPage(currentPage);
+                        }
                     }
                     else
                     {
@@ -97,9 +109,14 @@ internal class TextFlowLayout : FlowBase
 
             temp = tlParam.Text;  //本次未绘制的文字 
             outRect = this.ResolveRect(param); //重新计算绘制区域
+            if (below != RectangleF.Empty)
+            {
+                // On the same page the rest starts under the area used, down to the page bottom.
+                outRect = new RectangleF(outRect.X, below.Bottom, outRect.Width, currentPage.UnitSize.Height - below.Bottom);
+            }
             LayoutRecord pageOutTask = this.HandleAppendPage(tlParam, param, outRect);
-            // The handler may replace the area for the next pass. An active handler keeps the
-            // recomputed one.
+            // The handler may replace the area for the next pass (a fragment goes on at full width
+            // below its strip). An active handler keeps the recomputed one.
             if (pageOutTask != null)
             {
                 if (!pageOutTask.IsActive)  //不需要中断流程
@@ -260,6 +277,13 @@ internal class TextFlowLayout : FlowBase
 
         TextMeasurer ss = new TextMeasurer();
         StringResult result = ss.GetStringFormat(text, Context.Font, _state, rect.Size);
+        // An area narrower than the page goes on from text before it on its line (a fragment's
+        // strip): a word too wide for it is not cut there, it goes whole to the next line.
+        if (rect.Width < currentPage.UnitSize.Width && result.Lines.Count > 0 && result.Lines[0].Length < text.Length
+            && !char.IsWhiteSpace(text[result.Lines[0].Length]))
+        {
+            result = new StringResult { RemainingText = text, IsFinished = true };
+        }
         // True when the measurement left no text over.
         bool isAppendPage = (result.RemainingText == null || result.RemainingText.Length == 0);
         // Placement is skipped only for an element pinned to its source page that still overflows

@@ -124,6 +124,23 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
+		public void J2_ParagraphOfSeveralFragmentsFlowsOnLineAfterLine()
+		{
+			// Each later fragment starts on the line where the one before ended; its text goes on
+			// below at full width, and the third, taller than that line, stays on the same page.
+			string words = string.Join(" ", Enumerable.Range(1, 300).Select(i => "word" + i)) + " ";
+			PdfDocument document = new PdfDocument();
+			PdfTextParagraph paragraph = new PdfTextParagraph();
+			paragraph.Fragments.Add(new PdfTextFragment("STARTFRAG one ", Helvetica()));
+			paragraph.Fragments.Add(new PdfTextFragment(words, Helvetica()));
+			paragraph.Fragments.Add(new PdfTextFragment("BIGGER tail words", Helvetica(20)));
+			paragraph.Draw(document.Pages.Add());
+			document.Save(F("j2f.pdf"));
+			Assert.Contains("Pages:           1", Run("pdfinfo", F("j2f.pdf")));
+			Assert.Equal("STARTFRAG one " + words + "BIGGER tail words", Words(Run("pdftotext", F("j2f.pdf") + " -")));
+		}
+
+		[Fact]
 		public void J3_TrueTypeIsEmbeddedAsSubset_CjkIsNot()
 		{
 			PdfDocument document = new PdfDocument();
