@@ -1,7 +1,7 @@
 using System.Drawing;
 
 /// <summary>
-/// The transition of the pages of a page setup, and its paper size.
+/// The transition of the pages of a page setup, and the size of its pages inside the margins.
 /// </summary>
 internal partial class PageSetup
 {
@@ -19,8 +19,11 @@ internal partial class PageSetup
 		return transition;
 	}
 
+	/// <summary>
+	/// The size inside the margins, which headers and footers are made as wide as and docked over.
+	/// </summary>
 	internal SizeF g()
 	{
-		return Size;
+		return ContentArea();
 	}
 }

@@ -238,6 +238,9 @@ namespace Valrozo.Documents.Pdf.Tests
 			{
 				Assert.Contains(page % 2 == 1 ? "ODDHDR" : "EVENHDR", Run("pdftotext", "-f " + page + " -l " + page + " " + F("j7.pdf") + " -"));
 			}
+			// The band is drawn at its own width: "ODDHDR" in 8-point Helvetica is 35.104 wide.
+			System.Text.RegularExpressions.Match word = System.Text.RegularExpressions.Regex.Match(Run("pdftotext", "-bbox -f 1 -l 1 " + F("j7.pdf") + " -"), "xMin=\"([\\d.]+)\"[^>]*xMax=\"([\\d.]+)\"[^>]*>ODDHDR<");
+			Assert.Equal(35.104, double.Parse(word.Groups[2].Value) - double.Parse(word.Groups[1].Value), 2);
 			Assert.Contains("/PageMode /UseOutlines", Run("qpdf", "--qdf --object-streams=disable " + F("j7.pdf") + " -"));
 		}
 
