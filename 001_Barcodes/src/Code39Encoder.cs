@@ -147,28 +147,17 @@ internal class Code39Encoder : BarcodeEncoder
 	internal override string TranslateName(string text)
 	{
 		string result=base.TranslateName(text);
-		IDictionaryEnumerator enumerator=EscapeMap.GetEnumerator();
+		string pairs=result;
+		result="";
 
-		try
+		// The pairs are read in one pass from the left, so a character that one pair gives never
+		// forms a pair with the character after it ("/K" then "D" stays "+D").
+		for(int i=0;i<pairs.Length;i++)
 		{
-			while (enumerator.MoveNext())
-			{
-				DictionaryEntry entry = (DictionaryEntry)enumerator.Current;
-
-				// Every occurrence of each pair is replaced, one map entry at a time.
-				result = result.Replace(
-						entry.Key.ToString(),
-						entry.Value.ToString());
-			}
-		}
-		finally
-		{
-			IDisposable dis = enumerator as IDisposable;
-
-			if(dis != null)
-			{
-				dis.Dispose();
-			}
+			object ch=i+1<pairs.Length?EscapeMap[pairs.Substring(i,2)]:null;
+			result+=ch!=null?ch.ToString():pairs[i].ToString();
+			if(ch!=null)
+				i++;
 		}
 
 		return result;

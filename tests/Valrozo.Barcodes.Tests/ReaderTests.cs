@@ -16,6 +16,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.ISMN, "979000000001", "979000000001", "8")]
     [InlineData(BarcodeTypeEnum.Code39Standard, "CODE39", "CODE39", "")]
     [InlineData(BarcodeTypeEnum.Code39Extended, "Code39 ext", "Code39 ext", "")]
+    [InlineData(BarcodeTypeEnum.Code39Extended, "abc+Def", "abc+Def", "")]
     [InlineData(BarcodeTypeEnum.Code93Standard, "CODE93", "CODE93", "")]
     [InlineData(BarcodeTypeEnum.Code93Extended, "Code93e", "Code93e", "")]
     [InlineData(BarcodeTypeEnum.Code128, "Hello128", "Hello128", "")]
