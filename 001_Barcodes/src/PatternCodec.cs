@@ -630,8 +630,8 @@ internal class PatternCodec : TileRenderer
 				return -1;
 		}
 
-		int oddValue = this.GetValue( odd, 7, oddWidest, 0 );
-		int evenValue = this.GetValue( even, 7, evenWidest, 1 );
+		int oddValue = this.GetValue( odd, 7, oddWidest, 1 );
+		int evenValue = this.GetValue( even, 7, evenWidest, 0 );
 		// Characters are numbered in groups by odd-element total: groupSum is the first value of
 		// the group and evenCombinations the count of even patterns per odd pattern. For example,
 		// odd total 13 with oddValue 2 and evenValue 5 gives 2 * 728 + 5 + 183064 = 184525.

@@ -31,6 +31,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.DataBar, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarTruncated, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.DataBarLimited, "1501234567890", "01501234567899", "")]
     [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
