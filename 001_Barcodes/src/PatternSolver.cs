@@ -413,15 +413,15 @@ internal class PatternSolver : TileRenderer
 		int stepY;
 		if (angle == 90 || angle == 270)
 		{
-			// Used only when the segment runs vertically, so toY - fromY is expected to be
-			// nonzero.
+			// Used only when the segment runs vertically. A segment seen on one scan line has
+			// equal ends; the direction is then taken as 1 so that the loop below still ends.
 			double slope = (toX - fromX) / (toY - fromY);
 			double intercept = fromX - fromY * slope;
 			stepX = left ? -1 : 1;
 			stepX *= angle == 90 ? 1 : -1;
 			stepX *= outside ? 1 : -1;
 			stepY = 0;
-			int direction = toY > fromY ? 1 : -1;
+			int direction = (int)toY >= (int)fromY ? 1 : -1;
 			for (int y = (int)fromY; y <= (int)toY; y += direction)
 			{
 				int x = (int)(intercept + y * slope + 0.5);
@@ -438,7 +438,7 @@ internal class PatternSolver : TileRenderer
 			stepY *= angle == 180 ? 1 : -1;
 			stepY *= outside ? 1 : -1;
 			stepX = 0;
-			int direction = toX > fromX ? 1 : -1;
+			int direction = (int)toX >= (int)fromX ? 1 : -1;
 			for (int x = (int)fromX; x <= (int)toX; x += direction)
 			{
 				int y = (int)(intercept + x * slope + 0.5);

@@ -30,6 +30,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.MSI, "1234", "12344", "")]
     [InlineData(BarcodeTypeEnum.DataBar, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarTruncated, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.DataBarTruncated, "0412345678903", "00412345678903", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "1501234567890", "01501234567899", "")]
     [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
