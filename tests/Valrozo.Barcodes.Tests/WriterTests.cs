@@ -88,10 +88,12 @@ public class WriterTests
         }
     }
 
-    [Fact]
-    public void BadCodeDrawsTheErrorImage()
+    [Theory]
+    [InlineData(BarcodeTypeEnum.Postnet, "ABC")]
+    [InlineData(BarcodeTypeEnum.Code39Standard, "lower~")]
+    public void BadCodeDrawsTheErrorImage(BarcodeTypeEnum type, string code)
     {
-        using (BarcodeImage image = new BarcodeImage(new BarcodeObject("ABC", BarcodeTypeEnum.Postnet)))
+        using (BarcodeImage image = new BarcodeImage(new BarcodeObject(code, type)))
         {
             Bitmap bmp = image.Canvas;
             Assert.True(bmp.Height < 30);

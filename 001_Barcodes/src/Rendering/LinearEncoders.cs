@@ -139,6 +139,18 @@ internal static class LinearEncoders
     }
 
     /// <summary>
+    /// Code 39 Standard text: only the 43 characters of the basic set (ZXing's writer would switch
+    /// to full ASCII for any other).
+    /// </summary>
+    internal static string Code39Text(string code)
+    {
+        foreach (char c in code)
+            if ("0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ-. $/+%".IndexOf(c) < 0)
+                throw new BarcodeException("The character is illegal.");
+        return code;
+    }
+
+    /// <summary>
     /// PZN: '-' then the number and its mod-11 check digit (PZN7: 6 digits, weights 2..7; PZN8: 7
     /// digits, weights 1..7), written as Code 39.
     /// </summary>

@@ -41,7 +41,7 @@ namespace Rendering
                     return new ModulePatternRenderer(barcode, LinearEncoders.TwoOfFive(barcode.Code, type.Value == BarcodeTypeEnum.IATA2Of5));
                 case BarcodeTypeEnum.Code39Standard:
                 case BarcodeTypeEnum.Code39Extended:
-                    return new ModulePatternRenderer(barcode, new ZXing.OneD.Code39Writer().encode(barcode.Code));
+                    return new ModulePatternRenderer(barcode, new ZXing.OneD.Code39Writer().encode(type.Value == BarcodeTypeEnum.Code39Standard ? LinearEncoders.Code39Text(barcode.Code) : barcode.Code));
                 case BarcodeTypeEnum.PZN:
                     return new ModulePatternRenderer(barcode, new ZXing.OneD.Code39Writer().encode(LinearEncoders.PznText(barcode.Code)));
                 case BarcodeTypeEnum.Code93Standard:
