@@ -194,7 +194,7 @@ internal class StepBase : RowReaderDecoder
 /// Interleaved 2 of 5 (also ITF-14) and Matrix 2 of 5 decoder. The reader's mask tells which:
 /// ITF is read by ZXing.Net's ITFReader; Matrix 2 of 5 (start: wide bar and five narrow
 /// elements, digits of three bars and three spaces with two wide, stop: wide bar and four narrow
-/// elements) is decoded here and its mod-10 check digit verified.
+/// elements) is decoded here and a last digit that is its mod-10 check digit is dropped.
 /// </summary>
 internal class Interleaved2Of5BarcodeDecoder : RowReaderDecoder
 {
@@ -265,9 +265,11 @@ internal class Interleaved2Of5BarcodeDecoder : RowReaderDecoder
         int sum = 0;
         for (int i = text.Length - 2, weight = 3; i >= 0; i--, weight = 4 - weight)
             sum += (text[i] - '0') * weight;
-        if ((10 - sum % 10) % 10 != text[text.Length - 1] - '0')
-            return null;
-        return new Result(text.Substring(0, text.Length - 1), null,
+        // The check digit is optional (CheckCharacters is off): a last digit that is not the check
+        // of the others is data.
+        if ((10 - sum % 10) % 10 == text[text.Length - 1] - '0')
+            text = text.Substring(0, text.Length - 1);
+        return new Result(text, null,
             new ResultPoint[] { new ResultPoint(starts[0], 0), new ResultPoint(starts[elements - 1] + runs[elements - 1], 0) }, BarcodeFormat.All_1D);
     }
 }

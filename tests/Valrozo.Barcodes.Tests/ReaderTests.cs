@@ -68,6 +68,26 @@ public class ReaderTests
     }
 
     [Fact]
+    public void Matrix2Of5WithoutCheckDigitIsRead()
+    {
+        // "123456" with no check digit, as other makers draw it by default: start, six digits, stop
+        // in 3-px modules ('1' a bar module); the library's writer always adds the check digit.
+        string modules = "1101010110101101001011011001010101101101101101010011010110101";
+        using (Bitmap bmp = new Bitmap(modules.Length * 3 + 60, 100))
+        {
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                for (int i = 0; i < modules.Length; i++)
+                    if (modules[i] == '1')
+                        g.FillRectangle(Brushes.Black, 30 + 3 * i, 10, 3, 80);
+            }
+            using (Matrix2Of5BarcodeReader reader = new Matrix2Of5BarcodeReader(bmp))
+                Assert.Equal("123456", Assert.Single(reader.Read()).Code);
+        }
+    }
+
+    [Fact]
     public void ReaderClassesReadFilesAndStreamsAndRejectOtherTypes()
     {
         string file = Oracle.SavePng(Oracle.Make(BarcodeTypeEnum.EAN13, "590123412345"), "read");
