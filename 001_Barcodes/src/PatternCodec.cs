@@ -351,7 +351,7 @@ internal class PatternCodec : TileRenderer
 			int stepX = forward ? -1 : 1;
 			stepX *= angle == 90 ? 1 : -1;
 			int stepY = 0;
-			int direction = endY > startY ? 1 : -1;
+			int direction = ( int )endY >= ( int )startY ? 1 : -1;
 			for( int y = ( int )startY; y <= ( int )endY; y += direction )
 			{
 				int x = ( int )( intercept + y * slope + 0.5 );
@@ -367,7 +367,7 @@ internal class PatternCodec : TileRenderer
 			int stepY = forward ? -1 : 1;
 			stepY *= angle == 180 ? 1 : -1;
 			int stepX = 0;
-			int direction = endX > startX ? 1 : -1;
+			int direction = ( int )endX >= ( int )startX ? 1 : -1;
 			for( int x = ( int )startX; x <= ( int )endX; x += direction )
 			{
 				int y = ( int )( intercept + x * slope + 0.5 );

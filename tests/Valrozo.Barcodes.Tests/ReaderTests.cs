@@ -33,6 +33,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.DataBarTruncated, "0412345678903", "00412345678903", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "1501234567890", "01501234567899", "")]
+    [InlineData(BarcodeTypeEnum.DataBarLimited, "0011223344556", "00011223344550", "")]
     [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
