@@ -351,7 +351,7 @@ internal class PatternCodec : TileRenderer
 			int stepX = forward ? -1 : 1;
 			stepX *= angle == 90 ? 1 : -1;
 			int stepY = 0;
-			int direction = endY > startY ? 1 : -1;
+			int direction = ( int )endY >= ( int )startY ? 1 : -1;
 			for( int y = ( int )startY; y <= ( int )endY; y += direction )
 			{
 				int x = ( int )( intercept + y * slope + 0.5 );
@@ -367,7 +367,7 @@ internal class PatternCodec : TileRenderer
 			int stepY = forward ? -1 : 1;
 			stepY *= angle == 180 ? 1 : -1;
 			int stepX = 0;
-			int direction = endX > startX ? 1 : -1;
+			int direction = ( int )endX >= ( int )startX ? 1 : -1;
 			for( int x = ( int )startX; x <= ( int )endX; x += direction )
 			{
 				int y = ( int )( intercept + x * slope + 0.5 );
@@ -630,8 +630,8 @@ internal class PatternCodec : TileRenderer
 				return -1;
 		}
 
-		int oddValue = this.GetValue( odd, 7, oddWidest, 0 );
-		int evenValue = this.GetValue( even, 7, evenWidest, 1 );
+		int oddValue = this.GetValue( odd, 7, oddWidest, 1 );
+		int evenValue = this.GetValue( even, 7, evenWidest, 0 );
 		// Characters are numbered in groups by odd-element total: groupSum is the first value of
 		// the group and evenCombinations the count of even patterns per odd pattern. For example,
 		// odd total 13 with oddValue 2 and evenValue 5 gives 2 * 728 + 5 + 183064 = 184525.

@@ -16,6 +16,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.ISMN, "979000000001", "979000000001", "8")]
     [InlineData(BarcodeTypeEnum.Code39Standard, "CODE39", "CODE39", "")]
     [InlineData(BarcodeTypeEnum.Code39Extended, "Code39 ext", "Code39 ext", "")]
+    [InlineData(BarcodeTypeEnum.Code39Extended, "abc+Def", "abc+Def", "")]
     [InlineData(BarcodeTypeEnum.Code93Standard, "CODE93", "CODE93", "")]
     [InlineData(BarcodeTypeEnum.Code93Extended, "Code93e", "Code93e", "")]
     [InlineData(BarcodeTypeEnum.Code128, "Hello128", "Hello128", "")]
@@ -29,7 +30,10 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.MSI, "1234", "12344", "")]
     [InlineData(BarcodeTypeEnum.DataBar, "0950110153000", "00950110153007", "")]
     [InlineData(BarcodeTypeEnum.DataBarTruncated, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.DataBarTruncated, "0412345678903", "00412345678903", "")]
     [InlineData(BarcodeTypeEnum.DataBarLimited, "0950110153000", "00950110153007", "")]
+    [InlineData(BarcodeTypeEnum.DataBarLimited, "1501234567890", "01501234567899", "")]
+    [InlineData(BarcodeTypeEnum.DataBarLimited, "0011223344556", "00011223344550", "")]
     [InlineData(BarcodeTypeEnum.Postnet, "12345", "12345", "")]
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
@@ -62,6 +66,26 @@ public class ReaderTests
         using (BarcodeImage image = new BarcodeImage(barcode))
         using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
             Assert.StartsWith(code, Assert.Single(reader.Read()).Code);
+    }
+
+    [Fact]
+    public void Matrix2Of5WithoutCheckDigitIsRead()
+    {
+        // "123456" with no check digit, as other makers draw it by default: start, six digits, stop
+        // in 3-px modules ('1' a bar module); the library's writer always adds the check digit.
+        string modules = "1101010110101101001011011001010101101101101101010011010110101";
+        using (Bitmap bmp = new Bitmap(modules.Length * 3 + 60, 100))
+        {
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                for (int i = 0; i < modules.Length; i++)
+                    if (modules[i] == '1')
+                        g.FillRectangle(Brushes.Black, 30 + 3 * i, 10, 3, 80);
+            }
+            using (Matrix2Of5BarcodeReader reader = new Matrix2Of5BarcodeReader(bmp))
+                Assert.Equal("123456", Assert.Single(reader.Read()).Code);
+        }
     }
 
     [Fact]
