@@ -88,8 +88,9 @@ internal class Bzip2Decompressor : IDecompress
 				Bzip2BlockState result = Bzip2Engine.Decompress(ref state);
 
 				// Unlike the deflate path, the buffer grows after a call and only while input is
-				// left; a pass that produces nothing ends the loop as StreamEnd.
-				while (result == Bzip2BlockState.Ok || result == Bzip2BlockState.OutputFull)
+				// left; a pass that produces nothing ends the loop as StreamEnd. All the input taken
+				// with the end not found means the data is cut short: the result stays Ok and throws.
+				while ((result == Bzip2BlockState.Ok || result == Bzip2BlockState.OutputFull) && state.avail_in != 0)
 				{
 					state.next_out = this.buffer;
 					state.next_out_index = (uint)(state.total_out - startTotalOut);

@@ -33,21 +33,14 @@ internal sealed class EntryAccessor : ArchiveItem
   protected override void OnStreamLoaded(ArchiveStream archiveStream, Stream output)
   {
     ChecksumStream checksumStream = archiveStream.GetInnerStream() as ChecksumStream;
-    // A nonzero size means data was counted, so the checksum and size trailer is written; a zero
-    // size writes the header instead.
-    if (this.Header.UncompressedSize != 0L)
-    {
-      this.Header.Checksum = (uint) checksumStream.GetChecksum();
-      byte[] bytes1 = BitConverter.GetBytes(this.Header.Checksum);
-      output.Write(bytes1, 0, bytes1.Length);
-      // Only the low 32 bits of the size are written, so 4,294,967,297 bytes is stored as 1.
-      byte[] bytes2 = BitConverter.GetBytes((uint) ((long) this.Header.UncompressedSize & (long) uint.MaxValue));
-      output.Write(bytes2, 0, bytes2.Length);
-    }
-    else
-    {
-      this.Header.WriteHeader(output);
-    }
+    // The compressed stream has ended its data, an empty one too, so the checksum and size
+    // trailer follows.
+    this.Header.Checksum = (uint) checksumStream.GetChecksum();
+    byte[] bytes1 = BitConverter.GetBytes(this.Header.Checksum);
+    output.Write(bytes1, 0, bytes1.Length);
+    // Only the low 32 bits of the size are written, so 4,294,967,297 bytes is stored as 1.
+    byte[] bytes2 = BitConverter.GetBytes((uint) ((long) this.Header.UncompressedSize & (long) uint.MaxValue));
+    output.Write(bytes2, 0, bytes2.Length);
     base.OnStreamLoaded(archiveStream, output);
   }
 

@@ -54,6 +54,19 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void J1_GZipFileWrittenNothingIsAnEmptyGzip()
+		{
+			using (var tool = new Tool())
+			{
+				Write(new GZipFile(new FileCompressedFile(tool["e.gz"]), "e.bin"), new byte[0]);
+				tool.Ok("gzip -t e.gz && test -z \"$(gunzip -c e.gz)\"");
+				var back = new GZipFile(new FileCompressedFile(tool["e.gz"]));
+				Assert.Equal("e.bin", back.Name);
+				Assert.Empty(ReadAll(back.OpenRead(FileShare.Read)));
+			}
+		}
+
+		[Fact]
 		public void J1_GZipFileReadsGzipOutputAndReportsDamage()
 		{
 			using (var tool = new Tool())

@@ -95,12 +95,14 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_BZip2ReportsDataThatIsNotBZip2()
+		public void J3_BZip2ReportsDataThatIsNotBZip2OrCutShort()
 		{
 			var random = new byte[5000];
 			new Random(6).NextBytes(random);
 			Assert.Throws<CompressionException>(() => Decompress(random, CompressionMethod.BZip2));
 			Assert.Throws<CompressionException>(() => Decompress(Text, CompressionMethod.BZip2));
+			byte[] packed = Compress(Text, CompressionMethod.BZip2, CompressionLevel.Normal);
+			Assert.Throws<CompressionException>(() => Decompress(packed.Take(packed.Length / 2).ToArray(), CompressionMethod.BZip2));
 		}
 
 		[Fact]
