@@ -17,7 +17,7 @@ internal class BarPatternSequence : IEnumerable< string >, IEnumerable
 
     /// <summary>
     /// Ten [divisor, value] pairs. This is static, so every instance's Encode writes into the same
-    /// arrays.
+    /// arrays; Encode locks them while it fills and reads them.
     /// </summary>
     private static readonly double[][] codewords;
 
@@ -803,6 +803,9 @@ internal class BarPatternSequence : IEnumerable< string >, IEnumerable
             // binaryData in place.
             int crc = BarPatternSequence.ComputeCrc(this.binaryData);
 
+            lock (BarPatternSequence.codewords)
+            {
+
             for (int num5 = 0; num5 < 10; num5++)
 
             {
@@ -880,6 +883,8 @@ internal class BarPatternSequence : IEnumerable< string >, IEnumerable
                     this.characters[k][1] = array2[(int)BarPatternSequence.codewords[k][1]];
 
                 }
+
+            }
 
             }
 
