@@ -328,7 +328,7 @@ internal class Code11Decoder : TileRenderer
 
 	protected internal override void OnSegmentAdded(WordPlacement placement)
 	{
-		// This test runs first. After a split, the shortened word is also tested for a single
+		// This test runs first. After a split, the shortened word is not tested for a single
 		// check digit.
 		if (HasDoubleCheckDigits(placement.Word()))
 		{
@@ -336,7 +336,7 @@ internal class Code11Decoder : TileRenderer
 			placement.SetLabel(placement.Word().Substring(placement.Word().Length - 2));
 			placement.SetWord(placement.Word().Substring(0, placement.Word().Length - 2));
 		}
-		if (HasSingleCheckDigit(placement.Word()))
+		else if (HasSingleCheckDigit(placement.Word()))
 		{
 			placement.SetIndex(placement.Word().Length - 1);
 			placement.SetLabel(placement.Word().Substring(placement.Word().Length - 1));
