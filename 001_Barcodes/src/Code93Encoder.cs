@@ -26,8 +26,8 @@ internal class Code93Encoder : IEnumerable<string>
 
     internal Code93Encoder(string source)
     {
-        // The two check characters are appended once here, so IsValid and the enumerator both see
-        // the text with them included.
+        // The two check characters are appended once here; the enumerator sees the text with them
+        // included, while IsValid checks only the source part.
         fData = source + GetCheckChar(source);
     }
 
@@ -39,7 +39,7 @@ internal class Code93Encoder : IEnumerable<string>
     {
         const string specials = "-. $/+%";
 
-        foreach (char item in fData)
+        foreach (char item in fData.Substring(0, fData.Length - 2))
         {
             // Lower-case letters fail here even though GetFullWeight folds them to upper case.
             if (!(char.IsUpper(item) || specials.IndexOf(item) != -1 || char.IsDigit(item)))
@@ -143,6 +143,18 @@ internal class Code93Encoder : IEnumerable<string>
                 case "/":
                     result = 40;
                     break;
+                case "\u0001":
+                    result = 43;
+                    break;
+                case "\u0002":
+                    result = 44;
+                    break;
+                case "\u0003":
+                    result = 45;
+                    break;
+                case "\u0004":
+                    result = 46;
+                    break;
             }
         }
 
@@ -182,18 +194,18 @@ internal class Code93Encoder : IEnumerable<string>
                 result = "%";
                 break;
             case 43:
-                // Values 43 to 46 come back as lower-case "a" to "d", and GetFullWeight then folds
-                // those to 10 to 13, not 43 to 46.
-                result = "a";
+                // Values 43 to 46 come back as the control characters "\u0001" to "\u0004", which
+                // GetFullWeight maps back to 43 to 46.
+                result = "\u0001";
                 break;
             case 44:
-                result = "b";
+                result = "\u0002";
                 break;
             case 45:
-                result = "c";
+                result = "\u0003";
                 break;
             case 46:
-                result = "d";
+                result = "\u0004";
                 break;
             default:
                 if (input < 10)
@@ -229,19 +241,19 @@ internal class Code93Encoder : IEnumerable<string>
             item = source[sourceLen];
             weight = GetWeight(item.ToString());
 
-            // The weight is the character's position counted from the right, starting at 1; for
-            // "AB" the sum is 11*1 + 10*2 = 31.
-            temValue += weight * (source.Length - sourceLen);
-            // Collects the plain sum of values, which the combined term on 243 builds on.
-            checksum += weight;
+            // The weight is the character's position counted from the right, starting at 1 and
+            // cycling through 1 to 20; for "AB" the sum is 11*1 + 10*2 = 31.
+            temValue += weight * ((source.Length - sourceLen - 1) % 20 + 1);
+            // The second check weights the data from 2 upward, cycling through 1 to 15.
+            checksum += weight * ((source.Length - sourceLen) % 15 + 1);
 
             sourceLen--;
         }
 
         result += GetWeight((short) (temValue % 47));
-        // Both terms of the second check's weighted sum stand in for the first check character at
-        // weight 1, so the second check covers the first.
-        checksum += temValue + temValue % 47;
+        // The first check character takes weight 1 in the second check's weighted sum, so the
+        // second check covers the first.
+        checksum += temValue % 47;
         result += GetWeight((short) (checksum % 47));
 
         return result;
