@@ -348,11 +348,10 @@ internal class Connector : TileRenderer
 
                 if (counts[i] > 0)
                 {
-                    cells[i].b();
+                    int near = cells[i].b();
                     int row = cells[i].a();
-                    cells[i].e();
-                    int far = cells[i].d();
-                    for (int x = row; x > 0 && this.moduleSize.a6(x, row) < threshold; x--)
+                    int far = cells[i].e();
+                    for (int x = near; x > 0 && this.moduleSize.a6(x, row) < threshold; x--)
                     {
                         cells[i].c(x);
                     }
