@@ -416,7 +416,7 @@ internal partial class ContourFitter : TileRenderer
 
             // The 9-run candidate requires the run before to be under half the window sum. The run
             // after must exceed (sum + runs[start + 8]) / limit, unless it is the last run.
-            if (runs[start - 1] < sum / 2 && (start + 9 == count - 1 || runs[start + 9] > (sum + runs[start + 8]) / limit))
+            if (start + 9 < count && runs[start - 1] < sum / 2 && (start + 9 == count - 1 || runs[start + 9] > (sum + runs[start + 8]) / limit))
             {
                 int codeword = Encode(runs, start, 9, 18, 2788, 2788, 0);
                 if (codeword == 2788)
@@ -441,7 +441,8 @@ internal partial class ContourFitter : TileRenderer
             // that start at start.
             sum -= runs[start] + runs[start + 1];
             start += 2;
-            sum += runs[start + 6] + runs[start + 7];
+            if (start + 8 <= count)
+                sum += runs[start + 6] + runs[start + 7];
         }
 
         // This returns the smallest 8-run sum among the matches, or int.MaxValue when nothing
