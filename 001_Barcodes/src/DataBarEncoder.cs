@@ -141,7 +141,7 @@ internal class DataBarEncoder : IEnumerable<string>
 			// Zeros are inserted after the first digit, not at the front, so the leading digit
 			// stays in place.
 			if (digits.Length < 13)
-				digits.Insert(1, new string('0', 13 - digits.Length));
+				digits.Insert(Math.Min(1, digits.Length), new string('0', 13 - digits.Length));
 
 			if (this.encodingMode == TypeThree)
 				{
