@@ -301,7 +301,7 @@ internal class Ean13Writer : TileRenderer {
         }
         // Runs are regrouped after the scan. Only the group with the most cells survives, and that
         // count becomes the result's usage.
-        base.RebuildLayers(32768L);
+        base.RebuildLayers(this.GetFlags());
         if (this.PrimaryCells().Count != 0)
         {
             int best = 0;
@@ -553,7 +553,7 @@ internal class Ean13Writer : TileRenderer {
             }
             this.CreateRun(x + shiftX, y + shiftY, widths, index + 1, 7, angle, value, true, threshold);
         }
-        base.RebuildLayers(32768L);
+        base.RebuildLayers(this.GetFlags());
         if (this.PrimaryCells().Count != 0)
         {
             int best = 0;
