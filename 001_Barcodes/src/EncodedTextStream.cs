@@ -10,6 +10,8 @@ internal sealed class EncodedTextStream : Stream
 private StringBuilder builder;
 
 private int position;
+
+private Decoder decoder;
 #pragma warning disable 1591
 public EncodedTextStream() : this(16)
 {
@@ -109,8 +111,8 @@ public override bool CanRead
 {
 get
 {
-// Reading is reported as possible only while unread bytes remain; at the end this turns false.
-return this.Position < this.Length;
+// Reading is always supported; Read returns 0 once no unread bytes remain.
+return true;
 }
 }
 
@@ -147,7 +149,7 @@ return (long)this.position;
 }
 set
 {
-if (value < 0L || value > (long)this.builder.Capacity)
+if (value < 0L || value > (long)int.MaxValue)
 {
 throw new ArgumentOutOfRangeException("Position");
 }
@@ -215,12 +217,15 @@ return this.Position;
 
 public override void SetLength(long value)
 {
-if (value < 0L || value > (long)this.builder.Capacity)
+if (value < 0L || value > (long)int.MaxValue)
 {
 throw new ArgumentOutOfRangeException("value");
 }
-// The value is applied as a character count on the builder, not as a byte count.
-this.builder.Length = (int)value;
+// The value is applied as a byte count: the encoded text is cut or padded, then decoded back.
+byte[] bytes = this.encoding.GetBytes(this.builder.ToString());
+Array.Resize(ref bytes, (int)value);
+this.builder.Length = 0;
+this.builder.Append(this.encoding.GetString(bytes));
 }
 
 public override void Write(byte[] buffer, int offset, int count)
@@ -241,9 +246,23 @@ if (buffer.Length - offset < count)
 {
 throw new ArgumentException("(buffer.Length - offset) < count");
 }
-// Only the given slice is decoded and appended; the position advances by the byte count written.
-this.builder.Append(this.encoding.GetString(buffer, offset, count));
-this.position += count;
+// The given slice is decoded, keeping incomplete trailing bytes for the next call, and written at the position.
+if (this.decoder == null)
+{
+this.decoder = this.encoding.GetDecoder();
+}
+char[] chars = new char[this.decoder.GetCharCount(buffer, offset, count)];
+int charCount = this.decoder.GetChars(buffer, offset, count, chars, 0);
+byte[] written = this.encoding.GetBytes(chars, 0, charCount);
+byte[] bytes = this.encoding.GetBytes(this.builder.ToString());
+if (this.position + written.Length > bytes.Length)
+{
+Array.Resize(ref bytes, this.position + written.Length);
+}
+Array.Copy(written, 0, bytes, this.position, written.Length);
+this.builder.Length = 0;
+this.builder.Append(this.encoding.GetString(bytes));
+this.position += written.Length;
 }
 
 public override void Flush()
