@@ -18,6 +18,7 @@ internal class LabelCandidate
     internal LabelCandidate(Candidate candidate)
     {
         markerPosition = candidate.b();
+        overlapCenter = markerPosition;
         marker = candidate;
     }
 
