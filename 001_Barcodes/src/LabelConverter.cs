@@ -69,7 +69,7 @@ internal sealed class LabelConverter : ExpandableObjectConverter {
                 label.Visible = bool.Parse(parts[1].Trim());
                 label.TextAlignment = (global::System.Drawing.StringAlignment) Enum.Parse(typeof(global::System.Drawing.StringAlignment), parts[2], true);
                 TypeConverter floatConverter = TypeDescriptor.GetConverter(typeof(float));
-                label.Space = (float) floatConverter.ConvertFromString(context, culture, parts[3]);
+                label.Space = (float) floatConverter.ConvertFromString(context, CultureInfo.InvariantCulture, parts[3]);
             }
             catch (Exception)
             {
@@ -124,15 +124,15 @@ internal sealed class LabelConverter : ExpandableObjectConverter {
             if (destinationType == typeof(string))
             {
                 // Joins the fields with ", ". The colour and font are written through the
-                // converters with the given culture, but the bool and float use the current
-                // culture.
+                // converters with the given culture, but the bool uses the current culture and
+                // the float the invariant culture.
                 string separator = new string(new char[] { ',' }) + " ";
                 string[] parts = new string[6];
                 int index = 0;
                 parts[index++] = label.Text;
                 parts[index++] = label.Visible.ToString();
                 parts[index++] = global::System.Enum.GetName(typeof(global::System.Drawing.StringAlignment), label.TextAlignment);
-                parts[index++] = label.Space.ToString();
+                parts[index++] = label.Space.ToString(CultureInfo.InvariantCulture);
                 TypeConverter colorConverter = new global::System.Drawing.ColorConverter();
                 parts[index++] = string.Format("[ForeColor:{0}]", (string) colorConverter.ConvertTo(context, culture, label.ForeColor, destinationType));
                 global::System.Drawing.FontConverter fontConverter = new global::System.Drawing.FontConverter();
