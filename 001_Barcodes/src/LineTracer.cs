@@ -149,7 +149,7 @@ class LineTracer : TileRenderer {
     Segment secondCopy=new Segment(second);
     // The measured extent replaces the segment edges on copies, so the original segments passed in
     // stay unchanged.
-    if(firstCopy.GetAngle()==90 || secondCopy.GetAngle()==270) {
+    if(columns) {
       firstCopy.GetEdge().SetTop(minPos);
       firstCopy.GetEdge().SetBottom(maxPos);
       secondCopy.GetEdge().SetTop(minPos);
@@ -283,12 +283,12 @@ class LineTracer : TileRenderer {
           levels.Add(four[3]);
           levels.Add((int)(1d*(four[1]+four[0])/2d+0.5));
         }
-        if(diffs[0]==Math.Abs(four[1]-four[2])) {
+        else if(diffs[0]==Math.Abs(four[1]-four[2])) {
           levels.Add(four[0]);
           levels.Add(four[3]);
           levels.Add((int)(1d*(four[1]+four[2])/2d+0.5));
         }
-        if(diffs[0]==Math.Abs(four[2]-four[3])) {
+        else if(diffs[0]==Math.Abs(four[2]-four[3])) {
           levels.Add(four[0]);
           levels.Add(four[1]);
           levels.Add((int)(1d*(four[2]+four[3])/2d+0.5));
@@ -334,7 +334,9 @@ class LineTracer : TileRenderer {
       // When a full bar exists on only one side, the two nearest full bars on that side serve as
       // references instead.
       if(previous==-1) previous=FindFullBar(rough, next, false);
+      if(previous==-1) previous=next;
       if(next==-1) next=FindFullBar(rough, previous, true);
+      if(next==-1) next=previous;
       // The bar's start is compared with the average start of the surrounding full bars; an
       // ascender shares the full bars' top, so a smaller top offset means 'A'.
       int topOffset=Math.Abs(starts.GetValue(i)*2-starts.GetValue(previous)-starts.GetValue(next));
@@ -404,6 +406,7 @@ class LineTracer : TileRenderer {
     int averageWidth=(int)(totalWidth*1d/merged.Count);
     if(merged.Count<=limit) return merged;
     for(int i=0; i<merged.Count; i++) {
+      if(merged.Count<=limit) break;
       if(averageWidth<=widths.GetValue(i)) continue;
       // The check i>1 means the first two runs are never merged backwards.
       if(i>1 && firsts.GetValue(i)-averageWidth<firsts.GetValue(i-1)) {
