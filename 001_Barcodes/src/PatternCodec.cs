@@ -147,7 +147,7 @@ internal class PatternCodec : TileRenderer
 			widths[ index ] *= modules;
 		}
 
-		for( int index = 0; index < 12; index++ )
+		for( int index = 0; index < 14; index++ )
 		{
 			int quotient = widths[ index ] / total;
 			int remainder = widths[ index ] % total;
@@ -159,7 +159,7 @@ internal class PatternCodec : TileRenderer
 				remainder -= total;
 			}
 
-			if( index < 11 )
+			if( index < 13 )
 				widths[ index + 1 ] += remainder;
 
 			result[ index ] = quotient;
