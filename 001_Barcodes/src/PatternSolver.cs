@@ -422,7 +422,7 @@ internal class PatternSolver : TileRenderer
 			stepX *= outside ? 1 : -1;
 			stepY = 0;
 			int direction = (int)toY >= (int)fromY ? 1 : -1;
-			for (int y = (int)fromY; y <= (int)toY; y += direction)
+			for (int y = (int)fromY; y != (int)toY + direction; y += direction)
 			{
 				int x = (int)(intercept + y * slope + 0.5);
 				int value = this.ReadCharacter(x, stepX, y, stepY, left, outside, context, segment);
@@ -439,7 +439,7 @@ internal class PatternSolver : TileRenderer
 			stepY *= outside ? 1 : -1;
 			stepX = 0;
 			int direction = (int)toX >= (int)fromX ? 1 : -1;
-			for (int x = (int)fromX; x <= (int)toX; x += direction)
+			for (int x = (int)fromX; x != (int)toX + direction; x += direction)
 			{
 				int y = (int)(intercept + x * slope + 0.5);
 				int value = this.ReadCharacter(x, stepX, y, stepY, left, outside, context, segment);
