@@ -172,11 +172,11 @@ internal class RangeIndex {
             inner++;
         }
         int top = half != threshold ? (edge * half - inner * threshold) / (half - threshold) : edge;
-        if (top < 0) {
-            top = 0;
+        if (top < this.rowOrigin) {
+            top = this.rowOrigin;
         }
-        // Stops at the first array row, so the top never moves past the row origin.
-        while (top - this.rowOrigin > 0 && this.rowCounts[top - this.rowOrigin] == 0) {
+        // Moves inward to the first non-empty row, stopping at the last array row.
+        while (top - this.rowOrigin < this.rowCounts.Length - 1 && this.rowCounts[top - this.rowOrigin] == 0) {
             top++;
         }
 
