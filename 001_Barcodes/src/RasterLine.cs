@@ -81,7 +81,7 @@ internal class RasterLine
 		{
 			// With index -1 the distance is turned into a whole step count; with spacing 10, slope
 			// 0 and distance 34, 34/10 - 0.5 = 2.9 truncates to 2. Counts outside 1..30 become -1.
-			result = (int)(distance / spacing * cosine - 0.5);
+			result = (int)(distance / (spacing * cosine) - 0.5);
 			if (result < 1 || result > 30)
 			{
 				result = -1;
