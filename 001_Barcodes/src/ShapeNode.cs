@@ -174,7 +174,7 @@ internal class ShapeNode : TileRenderer
         int best = edges[0];
         for (int k = 1; k < edgeCount; k++)
         {
-            if (Math.Abs(expected - edges[k]) < Math.Abs(best - edges[k]))
+            if (Math.Abs(expected - edges[k]) < Math.Abs(expected - best))
             {
                 best = edges[k];
             }
