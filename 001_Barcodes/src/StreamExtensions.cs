@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 #region Extensions
 
@@ -43,7 +44,7 @@ static class StreamExtensions {
     }
 
     try {
-      using (BinaryReader reader = new BinaryReader(source)) {
+      using (BinaryReader reader = new BinaryReader(source, Encoding.UTF8, true)) {
         const int bufferSize = 4096;  // 4096 = 4 Kb
         byte[] buffer = new byte[bufferSize];
         int byteCount = 0;
@@ -72,7 +73,7 @@ static class StreamExtensions {
     }
 
     try {
-      using (BinaryReader reader = new BinaryReader(source)) {
+      using (BinaryReader reader = new BinaryReader(source, Encoding.UTF8, true)) {
         const int maxByteCount = 4096;  // 4096 = 4 Kb
         int count, overlimit, position = dataOffset;
         // The temporary buffer holds min(4096, length) bytes. For example, a length of 10000 is
