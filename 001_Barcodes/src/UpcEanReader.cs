@@ -94,10 +94,6 @@ internal class UpcEanReader : TileRenderer
 	{
 		// With checking on, a text whose last digit fails the weighted modulo-10 test yields null
 		// instead of a name.
-		if (this.checkDigit && !this.HasValidCheckDigit(text))
-		{
-			return null;
-		}
 		StringBuilder stringBuilder = new StringBuilder();
 		for (int index = 0; index < text.Length; index++)
 		{
@@ -105,6 +101,10 @@ internal class UpcEanReader : TileRenderer
 			// into '0'..'9'.
 			int value = (int)text[index];
 			stringBuilder.Append((char)(48 + value));
+		}
+		if (this.checkDigit && !this.HasValidCheckDigit(stringBuilder.ToString()))
+		{
+			return null;
 		}
 		return stringBuilder.ToString();
 	}
