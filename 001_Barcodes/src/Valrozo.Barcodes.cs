@@ -633,7 +633,7 @@ internal class TernaryCodeScanner : TileRenderer
 				if (match > 0)
 				{
 					this.CreateRun(nFilter, nLine, A_3, nStartBit, width, nLimit, match, true, nTag);
-					if (sum < best)
+					if (sum / 8 < best)
 					{
 						// Returns the smallest module width found, an eighth of the window sum, or
 						// int.MaxValue when no window matched.
@@ -647,7 +647,7 @@ internal class TernaryCodeScanner : TileRenderer
 				if (match2 > 0)
 				{
 					this.CreateRun(nFilter, nLine, A_3, nStartBit, width + 1, nLimit, match2, false, nTag);
-					if (sum < best)
+					if (sum / 8 < best)
 					{
 						best = sum / 8;
 					}
