@@ -328,6 +328,10 @@ namespace Valrozo.Barcodes
 
     internal int GetTopLabelHeight()
     {
+      if (this.GetStyle().TopLabel.Font == null)
+      {
+        return 0;
+      }
       return (int)(this.GetStyle().TopLabel.Font.GetHeight(this.GetVerticalDpi()) + .5);
     }
 
@@ -338,6 +342,10 @@ namespace Valrozo.Barcodes
 
     internal int GetBottomLabelHeight()
     {
+      if (this.GetStyle().BottomLabel.Font == null)
+      {
+        return 0;
+      }
       return (int)(this.GetStyle().BottomLabel.Font.GetHeight(this.GetVerticalDpi()) + .5);
     }
 
@@ -581,6 +589,8 @@ namespace Valrozo.Barcodes
 
     internal float GetWidthRatio()
     {
+      // MeasureArea stores the width room as the height scale and the height room as the width
+      // scale, so each ratio reads the other scale.
       return GetHeightScale() / GetOriginalWidth();
     }
 
