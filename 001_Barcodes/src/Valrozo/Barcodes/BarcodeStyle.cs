@@ -541,6 +541,7 @@ namespace Valrozo.Barcodes {
 			if(!ToleranceMath.AlmostEqual(ComponentHost.a().n(),TextSpace)) writer.a(XmlNodeKind.c,"TextSpace",TextSpace);
 			if(!ToleranceMath.AlmostEqual(ComponentHost.a().s(),SupplementSpace)) writer.a(XmlNodeKind.c,"SupplementSpace",SupplementSpace);
 			if(!ToleranceMath.AlmostEqual(ComponentHost.a().h(),SecondaryBarHeight)) writer.a(XmlNodeKind.c,"SecondaryBarHeight",SecondaryBarHeight);
+			if(!ToleranceMath.AlmostEqual(ComponentHost.a().a3(),AspectRatio)) writer.a(XmlNodeKind.c,"AspectRatio",AspectRatio);
             // Nested objects are compared through Equals against the host default and write their
             // own child element under the given name. TryReadElementFromXml reads them back under
             // the same names.
@@ -719,6 +720,10 @@ namespace Valrozo.Barcodes {
 			if(ComponentHost.a().a1() != this.RotationAngle)sb.AppendFormat("{0}:{1};","RotationAngle",(object)this.RotationAngle);
 			if(ComponentHost.a().a4() != GraphicsUnit)sb.AppendFormat("{0}:{1};","GraphicsUnit",(object)GraphicsUnit);
 			if(!ToleranceMath.AlmostEqual(ComponentHost.a().g(),WideNarrowRatio)) sb.AppendFormat("{0}:{1};","WideNarrowRatio",(object)WideNarrowRatio);
+			if(!ToleranceMath.AlmostEqual(ComponentHost.a().n(),TextSpace)) sb.AppendFormat("{0}:{1};","TextSpace",(object)TextSpace);
+			if(!ToleranceMath.AlmostEqual(ComponentHost.a().s(),SupplementSpace)) sb.AppendFormat("{0}:{1};","SupplementSpace",(object)SupplementSpace);
+			if(!ToleranceMath.AlmostEqual(ComponentHost.a().h(),SecondaryBarHeight)) sb.AppendFormat("{0}:{1};","SecondaryBarHeight",(object)SecondaryBarHeight);
+			if(!ToleranceMath.AlmostEqual(ComponentHost.a().a3(),AspectRatio)) sb.AppendFormat("{0}:{1};","AspectRatio",(object)AspectRatio);
 			// Dimension, Margins, Resolution, labels and border are embedded through their own
 			// text forms. The matching FromString or converter methods read them back.
 			if(!ComponentHost.a().ao().Equals((object)this.Dimension)) sb.AppendFormat("{0}:{1};","Dimension",this.Dimension.ToString());
