@@ -350,9 +350,8 @@ namespace Valrozo.Barcodes
             // label in that branch must be written in lower case to be reachable.
             if (ignoreCase)
             {
-                // ToLower uses the current culture, so the result depends on the thread's culture
-                // settings.
-                value = value.Trim().ToLower();
+                // ToLowerInvariant does not depend on the thread's culture settings.
+                value = value.Trim().ToLowerInvariant();
                 switch (value)
                 {
                     case "supplement":
@@ -453,6 +452,10 @@ namespace Valrozo.Barcodes
                         return DeutschePostIdentcode;
                     case "pzn":
                         return PZN;
+                    case "issn":
+                        return ISSN;
+                    case "ismn":
+                        return ISMN;
                     // Returns the shared Unknown instance rather than throwing; callers test for
                     // it with IsUnknown or by comparing Value.
                     default:
@@ -591,7 +594,7 @@ namespace Valrozo.Barcodes
             if (value == null)
                 throw new ArgumentNullException();
 
-            value = value.ToLower();
+            value = value.ToLowerInvariant();
             switch (value)
             {
                 case "supplement":
@@ -664,6 +667,10 @@ namespace Valrozo.Barcodes
                     return DeutschePostIdentcode;
                 case "pzn":
                     return PZN;
+                case "issn":
+                    return ISSN;
+                case "ismn":
+                    return ISMN;
                 default:
                     return Unknown;
             }
