@@ -79,7 +79,7 @@ namespace Valrozo.Barcodes
             if (destinationType == typeof(string))
             {
                 // Text conversion uses the value's own ToString and ignores the culture.
-                return value.ToString();
+                return value == null ? string.Empty : value.ToString();
             }
 
             // The designer code becomes a call to the BarcodeType(string) constructor with the
