@@ -300,14 +300,14 @@ namespace Valrozo.Barcodes
     public class Thickness : CustomProperty
     {
         /// <summary>
-        /// Empty returns this one shared instance on every access.
+        /// Empty returns a copy of this instance on every access.
         /// </summary>
         private static Thickness s_Empty = new Thickness(0, 0, 0, 0);
 
         /// <summary>
         /// Returns a Thickness structure that is empty (0,0,0,0).
         /// </summary>
-        public static Thickness Empty { get { return Thickness.s_Empty; } }
+        public static Thickness Empty { get { return Thickness.s_Empty.Clone(); } }
         private float bottom;
         private float left;
         private float right;
