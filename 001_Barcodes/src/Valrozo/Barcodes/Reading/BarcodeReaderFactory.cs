@@ -62,9 +62,9 @@ namespace Valrozo.Barcodes.Reading
           return new ISMNBarcodeReader(image);
         case BarcodeTypeEnum.ITF14:
           return new ITF14BarcodeReader(image);
-        // MacroPDF417 has no case in this overload, so it reaches the default branch and throws.
-        // The path overload maps it to PDF417BarcodeReader.
         case BarcodeTypeEnum.PDF417:
+        // Both PDF417 variants share one reader, as in the path overload.
+        case BarcodeTypeEnum.MacroPDF417:
           return new PDF417BarcodeReader(image);
         case BarcodeTypeEnum.EAN8:
           return new EAN8BarcodeReader(image);
@@ -91,7 +91,7 @@ namespace Valrozo.Barcodes.Reading
         case BarcodeTypeEnum.DataBarLimited:
           return new DataBarLimitedBarcodeReader(image);
         default:
-          // The message is only the enum name, e.g. "MacroPDF417".
+          // The message is only the enum name.
           throw new UnsupportedBarcodeReadingException(type.ToString());
       }
     }
@@ -139,7 +139,7 @@ namespace Valrozo.Barcodes.Reading
         case BarcodeTypeEnum.ITF14:
           return new ITF14BarcodeReader(image);
         case BarcodeTypeEnum.PDF417:
-        // Both PDF417 variants share one reader. This case exists only in the path overload.
+        // Both PDF417 variants share one reader.
         case BarcodeTypeEnum.MacroPDF417:
           return new PDF417BarcodeReader(image);
         case BarcodeTypeEnum.EAN8:
