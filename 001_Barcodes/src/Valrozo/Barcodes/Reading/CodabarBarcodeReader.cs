@@ -84,6 +84,7 @@ namespace Valrozo.Barcodes.Reading
         {
           barcode.StartCharacter = ParseStartStopCharacter(barcode.Code[0]);
           kStartIndex = 1;
+          kLength -= 1;
         }
 
         // Only uppercase 'A' to 'D' count as start or stop letters. Any other final character
@@ -93,10 +94,10 @@ namespace Valrozo.Barcodes.Reading
           && last <= 'D')
         {
           barcode.StopCharacter = ParseStartStopCharacter(last);
-          // Subtracts the stop letter, plus the start letter if one was found. For "A1234B",
-          // kStartIndex is 1 and kLength is 6 - 2 = 4, so Code becomes "1234". For "1234B" the
+          // Subtracts the stop letter; a start letter was already subtracted above. For "A1234B",
+          // kStartIndex is 1 and kLength is 6 - 1 - 1 = 4, so Code becomes "1234". For "1234B" the
           // values are 0 and 4, also giving "1234".
-          kLength -= kStartIndex + 1;
+          kLength -= 1;
         }
 
         barcode.Code = barcode.Code.Substring(kStartIndex, kLength);
