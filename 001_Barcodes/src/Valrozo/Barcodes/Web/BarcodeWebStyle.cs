@@ -132,11 +132,11 @@ namespace Valrozo.Barcodes.Web
 				}
 				return global::ComponentHost.a().bft();
 			}
-			// A value equal to the library default returns early. It neither stores the value nor
-			// changes the bit, so the getter keeps returning whatever it returned before.
+			// A value equal to the library default returns early while nothing is stored. Once a
+			// value is stored, the default is stored like any other value.
 			set
 			{
-				if (global::ComponentHost.a().bft() == value)
+				if (global::ComponentHost.a().bft() == value && !this.IsBitSet(ImageFitModeFlag))
 				{
 					return;
 				}
