@@ -69,13 +69,13 @@ namespace Valrozo.Barcodes.Web
 		{
 			get
 			{
-				if (owner.IsBitSet(0L)) return true;
-				if (owner.IsBitSet(1L)) return true;
-				if (owner.IsBitSet(2L)) return true;
-				if (owner.IsBitSet(3L)) return true;
-				if (owner.IsBitSet(4L)) return true;
-				if (owner.IsBitSet(5L)) return true;
-				return owner.IsBitSet(6L);
+				if (owner.IsBitSet(Bit(0))) return false;
+				if (owner.IsBitSet(Bit(1))) return false;
+				if (owner.IsBitSet(Bit(2))) return false;
+				if (owner.IsBitSet(Bit(3))) return false;
+				if (owner.IsBitSet(Bit(4))) return false;
+				if (owner.IsBitSet(Bit(5))) return false;
+				return !owner.IsBitSet(Bit(6));
 			}
 		}
 
@@ -258,7 +258,7 @@ namespace Valrozo.Barcodes.Web
 				// Only settings that differ from the default are kept in view state, so a later
 				// change to the default still shows through.
 				if (ComponentHost.GetStyle().GetFont().Bold==value)
-					return;
+				{ ResetBold(); return; }
 				
 				Owner.ViewState[Key("F_B")]=value;
 				Owner.SetBit(Bit(StateC));
@@ -346,11 +346,11 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				// A single name equal to the default font's name is dropped, just as the boolean
-				// setters drop default values. Any other array, including null or an empty array,
+				// A single name equal to the default font's name is not stored and clears any
+				// stored names. Any other array, including null or an empty array,
 				// is stored and flagged.
 				if ((value!=null) && (value.Length==1) && value[0].Equals(ComponentHost.GetStyle().GetFont().Name))
-					return;
+				{ ResetNames(); return; }
 				
 				Owner.ViewState[Key("F_N")]=value;
 				Owner.SetBit(Bit(StateA));
@@ -383,7 +383,7 @@ namespace Valrozo.Barcodes.Web
 				// default size of 10, a new size of 10.00005 is treated as the default and is not
 				// stored.
 				if (!(Math.Abs(ComponentHost.GetStyle().GetFont().Size - value.Unit.Value) > 0.0001))
-					return;
+				{ ResetSize(); return; }
 			
 				Owner.ViewState[Key("F_S")]=value;
 				Owner.SetBit(Bit(StateB));
@@ -478,8 +478,9 @@ namespace Valrozo.Barcodes.Web
 			if (!Underline) fs &= ~FontStyle.Underline;
 			if (!Strikeout) fs &= ~FontStyle.Strikeout;
 
-			// Only the numeric part of Size is used, as points, whatever its unit type.
-			return new Font(Name, (float)Size.Unit.Value, fs);
+			// Only the numeric part of a unit-typed Size is used, as points; other sizes take the
+			// default font's size.
+			return new Font(Name, (Size.Type==FontSize.AsUnit) ? (float)Size.Unit.Value : ComponentHost.GetStyle().GetFont().Size, fs);
 		}
 		
 		public FontInfo Parse(Font f)
