@@ -108,7 +108,7 @@ namespace Valrozo.Barcodes.Web
         {
             // Nulling the font makes the next Font access build a fresh instance over the same
             // bits.
-            if (this.windoer != null) { this.windoer.Reset(); this.windoer = null; }
+            this.Font.Reset(); this.windoer = null;
         }
 
 
@@ -141,7 +141,7 @@ namespace Valrozo.Barcodes.Web
             get { return this.WrapForeColor() ? (Color)this.wstyle.ViewState[this.WrapToKey("C_C")] : ComponentHost.a().ac().ForeColor; }
             // A value equal to the host default is not stored, so a fresh label keeps reading
             // through to the host.
-            set { if (ComponentHost.a().ac().ForeColor != value) { this.wstyle.ViewState[this.WrapToKey("C_C")] = value; this.wstyle.SetBit(this.WrapToState(pstyle)); } }
+            set { if (ComponentHost.a().ac().ForeColor != value) { this.wstyle.ViewState[this.WrapToKey("C_C")] = value; this.wstyle.SetBit(this.WrapToState(pstyle)); } else this.WrapLabelForeColor_Reset(); }
         }
 
 
@@ -158,7 +158,7 @@ namespace Valrozo.Barcodes.Web
             // Negative values throw. A value within 0.0001 of the host default, for example
             // 2.00005 against 2, is not stored. Only Value is compared, so the unit type plays no
             // part in that check.
-            set { if (value.Value < 0) throw new System.ArgumentOutOfRangeException();  if (Math.Abs(ComponentHost.a().ac().Space - value.Value) > 0.0001) { this.wstyle.ViewState[this.WrapToKey("C_S")] = value; this.wstyle.SetBit(this.WrapToState(pspace)); } }
+            set { if (value.Value < 0) throw new System.ArgumentOutOfRangeException();  if (Math.Abs(ComponentHost.a().ac().Space - value.Value) > 0.0001) { this.wstyle.ViewState[this.WrapToKey("C_S")] = value; this.wstyle.SetBit(this.WrapToState(pspace)); } else this.WrapLabelSpace_Reset(); }
         }
 
 
@@ -189,7 +189,7 @@ namespace Valrozo.Barcodes.Web
         {
             get { return this.wstyle.IsBitSet(this.WrapToState(ptextalignment)) ? (StringAlignment)this.wstyle.ViewState[this.WrapToKey("C_TA")] : ComponentHost.a().y(); }
             // As with ForeColor, a value equal to the host alignment is not written to ViewState.
-            set { if (ComponentHost.a().y() != value) { this.wstyle.ViewState[this.WrapToKey("C_TA")] = value; this.wstyle.SetBit(this.WrapToState(ptextalignment)); } }
+            set { if (ComponentHost.a().y() != value) { this.wstyle.ViewState[this.WrapToKey("C_TA")] = value; this.wstyle.SetBit(this.WrapToState(ptextalignment)); } else this.WrapLabelTextAlignment_Reset(); }
         }
 
 
@@ -220,9 +220,9 @@ namespace Valrozo.Barcodes.Web
         public bool Visible
         {
             get { return this.wstyle.IsBitSet(this.WrapToState(pvisible)) ? (bool)this.wstyle.ViewState[this.WrapToKey("C_V")] : false; }
-            // False is never stored, because false is already the fallback. Only a reset removes a
+            // False is never stored, because false is already the fallback. Setting false removes a
             // stored true.
-            set { if (value) { this.wstyle.ViewState[this.WrapToKey("C_V")] = value; this.wstyle.SetBit(this.WrapToState(pvisible)); } }
+            set { if (value) { this.wstyle.ViewState[this.WrapToKey("C_V")] = value; this.wstyle.SetBit(this.WrapToState(pvisible)); } else this.WrapLabelVisible_Reset(); }
         }
     }
 }
