@@ -518,9 +518,9 @@ namespace Valrozo.Barcodes.WindowsForms
 		/// <param name="filename">The filename.</param>
 		public void Save(string filename)
 		{
-			// Renders barcodeObject_ as it stands; Code and BarcodeType reach it only through
-			// UpdateBarcodeObject, which runs on each paint.
-			using(BarcodeImage img = new BarcodeImage(this.barcodeObject_))
+			// Copies Code and BarcodeType into barcodeObject_ through UpdateBarcodeObject before
+			// rendering.
+			using(BarcodeImage img = new BarcodeImage(this.UpdateBarcodeObject()))
 				img.Save(filename);
 		}
 
@@ -531,7 +531,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		/// <param name="format">Specifies the format of the image.</param>
 		public void Save(string filename, ImageFormat format)
 		{
-			using (BarcodeImage img = new BarcodeImage(this.barcodeObject_))
+			using (BarcodeImage img = new BarcodeImage(this.UpdateBarcodeObject()))
 				img.Save(filename, format);
 		}
 
