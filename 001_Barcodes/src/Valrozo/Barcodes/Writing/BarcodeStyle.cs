@@ -379,7 +379,12 @@ namespace Valrozo.Barcodes.Writing {
           } catch { } 
           break;
         case "BottomLabel":
-          LoadFromXml(reader, reader.LocalName);
+          try {
+            Label label = new Label();
+            label.LoadFromXml(reader, reader.LocalName);
+            using (Label bottomLabel = BottomLabel)
+              BottomLabel = label;
+          } catch { } 
           break;
         case "Border":
           try {
@@ -448,6 +453,8 @@ namespace Valrozo.Barcodes.Writing {
         writer.Write(XmlNamespace.Uri, "GraphicsUnit", GraphicsUnit);
       if (!FloatUtil.AreEqual(StyleDefaults.Instance.WideNarrowRatio, WideNarrowRatio))
         writer.Write(XmlNamespace.Uri, "WideNarrowRatio", WideNarrowRatio);
+      if (!FloatUtil.AreEqual(StyleDefaults.Instance.AspectRatio, AspectRatio))
+        writer.Write(XmlNamespace.Uri, "AspectRatio", AspectRatio);
       if (!FloatUtil.AreEqual(StyleDefaults.Instance.TextSpace, TextSpace))
         writer.Write(XmlNamespace.Uri, "TextSpace", TextSpace);
       if (!FloatUtil.AreEqual(StyleDefaults.Instance.SupplementSpace, SupplementSpace))
