@@ -575,10 +575,10 @@ namespace Valrozo.Barcodes.Writing
       if (_barcodeTypeNames == null)
       {
         #region Build dictionary of barcode names/aliases
-        // Capacity 34 matches the entries 0 to 33. Each key is the lower-cased ToString result for
+        // Capacity 35 matches the entries 0 to 34. Each key is the lower-cased ToString result for
         // one symbology, so a new symbology needs a key here and a case in the switch below to
         // round-trip through XML.
-        Dictionary<string,int> dictionary = new Dictionary<string, int>(34);
+        Dictionary<string,int> dictionary = new Dictionary<string, int>(35);
         dictionary.Add("australiapost", 0);
         dictionary.Add("booklandean", 1);
         dictionary.Add("codabar", 2);
@@ -619,13 +619,14 @@ namespace Valrozo.Barcodes.Writing
         dictionary.Add("matrix2of5", 31);
         dictionary.Add("deutschepostidentcode", 32);
         dictionary.Add("pzn", 33);
+        dictionary.Add("iata2of5", 34);
         #endregion
         _barcodeTypeNames = dictionary;
       }
       int index;
       // No trimming is done here, so a saved value with surrounding white space reads back as
       // Unknown.
-      if (!_barcodeTypeNames.TryGetValue(value.ToLower(), out index)) return Unknown;
+      if (!_barcodeTypeNames.TryGetValue(value.ToLowerInvariant(), out index)) return Unknown;
       switch (index)
       {
         #region Big switch
@@ -669,6 +670,7 @@ namespace Valrozo.Barcodes.Writing
         case 31: return Matrix2Of5;
         case 32: return DeutschePostIdentcode;
         case 33: return PZN;
+        case 34: return IATA2Of5;
         #endregion
         default: return Unknown;
       }
@@ -683,8 +685,7 @@ namespace Valrozo.Barcodes.Writing
     public override string ToString()
     {
       // The returned names are the forms FromString can read back. IntelligentMail and IATA2Of5
-      // fall back to the enum name, and IATA2Of5 has no entry in the FromString table, so it reads
-      // back as Unknown.
+      // fall back to the enum name, which the FromString table also holds for IATA2Of5.
       switch (value)
       {
         #region Big switch
