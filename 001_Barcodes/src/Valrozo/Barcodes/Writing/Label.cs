@@ -22,9 +22,9 @@ namespace Valrozo.Barcodes.Writing
         /// </returns>
         public Label Copy()
         {
-            // This label's own Font object is passed to the new label, and the other values go
+            // A clone of this label's Font is passed to the new label, and the other values go
             // through the validating constructor.
-            return new Label(this.text, this.Visible, this.alignment, this.space, this.foreColor, this.font);
+            return new Label(this.text, this.Visible, this.alignment, this.space, this.foreColor, (Font)this.font.Clone());
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace Valrozo.Barcodes.Writing
 			}
 			if (this.Visible != Barcode.Default.Label.Visible)
 			{
-				writer.WriteAttributeString("Visible", this.Visible.ToString());
+				writer.WriteAttributeString("Visible", XmlConvert.ToString(this.Visible));
 			}
 			// Font.Equals compares the font's family, size, style and unit, not object identity.
 			// An equal but separate Font is therefore not written.
@@ -260,7 +260,7 @@ namespace Valrozo.Barcodes.Writing
 			// the default is not written.
 			if (!this.Space.AlmostEquals(Barcode.Default.Label.Space))
 			{
-				writer.WriteAttributeString("Space", this.Space.ToString());
+				writer.WriteAttributeString("Space", XmlConvert.ToString(this.Space));
 			}
 		}
 
