@@ -267,10 +267,10 @@ namespace Valrozo.Barcodes.Writing
 		{
 			// Unlike Label and Border, all four sides are written every time, even when they are
 			// zero.
-			writer.WriteAttributeString("Left", this.Left.ToString());
-			writer.WriteAttributeString("Right", this.Right.ToString());
-			writer.WriteAttributeString("Top", this.Top.ToString());
-			writer.WriteAttributeString("Bottom", this.Bottom.ToString());
+			writer.WriteAttributeString("Left", XmlConvert.ToString(this.Left));
+			writer.WriteAttributeString("Right", XmlConvert.ToString(this.Right));
+			writer.WriteAttributeString("Top", XmlConvert.ToString(this.Top));
+			writer.WriteAttributeString("Bottom", XmlConvert.ToString(this.Bottom));
 		}
 
 		#endregion
