@@ -335,7 +335,10 @@ internal class BarcodeLayout : IDisposable
     internal int GetTopLabelHeight()
     {
         // スペース部分を除いたテキスト領域を返す
-        return (int)(this.GetStyle().TopLabel.Font.GetHeight(this.GetVerticalDpi()) + 0.5);
+        if (this.GetStyle().TopLabel.Font != null)
+            return (int)(this.GetStyle().TopLabel.Font.GetHeight(this.GetVerticalDpi()) + 0.5);
+
+        return 0;
     }
     internal int GetTopLabelSpace()
     {
