@@ -193,10 +193,10 @@ internal abstract class BarcodeRendererBase : IDisposable
 		availableWidth -= targetLayout.ToWidthPixels(barcode.BarcodeStyle.Margins.Left + barcode.BarcodeStyle.Margins.Right);
 		if (barcode.BarcodeStyle.Border.Visible)
 		{
-			// Border top is subtracted twice and border bottom not at all, and the width line does
-			// the same with border left. Both sides use the thickness values.
-			availableHeight -= targetLayout.GetBorderTop() + targetLayout.GetBorderTop() + targetLayout.GetBorderThicknessTop() + targetLayout.GetBorderThicknessBottom();
-			availableWidth -= targetLayout.GetBorderLeft() + targetLayout.GetBorderLeft() + targetLayout.GetBorderThicknessLeft() + targetLayout.GetBorderThicknessRight();
+			// Border top and bottom are subtracted from the height, and border left and right from
+			// the width. Both sides use the thickness values.
+			availableHeight -= targetLayout.GetBorderTop() + targetLayout.GetBorderBottom() + targetLayout.GetBorderThicknessTop() + targetLayout.GetBorderThicknessBottom();
+			availableWidth -= targetLayout.GetBorderLeft() + targetLayout.GetBorderRight() + targetLayout.GetBorderThicknessLeft() + targetLayout.GetBorderThicknessRight();
 		}
 		// Height goes into the width factor and width into the height factor. Layout code that
 		// reads these factors depends on this pairing.
@@ -370,8 +370,8 @@ internal abstract class BarcodeRendererBase : IDisposable
 				format.Alignment = barcode.BarcodeStyle.TopLabel.TextAlignment;
 				graphics.@as(barcode.BarcodeStyle.TopLabel.Text, barcode.BarcodeStyle.TopLabel.Font, barcode.BarcodeStyle.TopLabel.ForeColor, labelBounds, format);
 			}
-			// The shift after the top label uses the code text height, not the top label height.
-			Translate(target, targetLayout, 0.0, (double)targetLayout.GetTextHeight());
+			// The shift after the top label uses the top label height and its spacing.
+			Translate(target, targetLayout, 0.0, (double)(targetLayout.GetTopLabelHeight() + targetLayout.GetTopLabelSpace()));
 		}
 	}
 
