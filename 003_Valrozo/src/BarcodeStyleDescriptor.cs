@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 
 using Microsoft.ReportingServices.Interfaces;
 
@@ -175,30 +176,29 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                     {
                         switch(i)
                         {
-                        	// Enums, floats and booleans use plain ToString. Floats are therefore
-                        	// written in the current culture, for example 2.5 becomes "2,5" under
-                        	// a comma-decimal culture, while SetText parses them with Single.Parse
-                        	// in the current culture as well. The round trip holds only while the
-                        	// culture stays the same.
+                        	// Enums and booleans use plain ToString. Floats are written in the
+                        	// invariant culture, for example 2.5 stays "2.5" under a comma-decimal
+                        	// culture, and SetText reads the invariant form first, so the round
+                        	// trip holds across cultures.
                         	case 7: { value = Style.ImageFitMode.ToString(); return true; }
                         	case 10: { value = resolutionConverter.ConvertToInvariantString(Style.Resolution); return true; }
-                        	case 13: { value = Style.SupplementSpace.ToString(); return true; }
+                        	case 13: { value = Style.SupplementSpace.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 6: { value = Style.GraphicsUnit.ToString(); return true; }
                         	case 14: { value = Style.TextAlignment.ToString(); return true; }
-                        	case 2: { value = Style.BarHeight.ToString(); return true; }
+                        	case 2: { value = Style.BarHeight.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 9: { value = marginsConverter.ConvertToInvariantString(Style.Margins); return true; }
                         	case 11: { value = Style.RotationAngle.ToString(); return true; }
-                        	case 0: { value = Style.AspectRatio.ToString(); return true; }
-                        	case 12: { value = Style.SecondaryBarHeight.ToString(); return true; }
+                        	case 0: { value = Style.AspectRatio.ToString(CultureInfo.InvariantCulture); return true; }
+                        	case 12: { value = Style.SecondaryBarHeight.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 3: { value = labelConverter.ConvertToInvariantString(Style.TopLabel); return true; }
                         	case 1: { value = colorConverter.ConvertToInvariantString(Style.BackgroundColor); return true; }
                         	case 16: { value = fontConverter.ConvertToInvariantString(Style.TextFont); return true; }
-                        	case 8: { value = Style.ImageHeight.ToString(); return true; }
+                        	case 8: { value = Style.ImageHeight.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 4: { value = dimensionConverter.ConvertToInvariantString(Style.Dimension); return true; }
                         	case 15: { value = colorConverter.ConvertToInvariantString(Style.TextColor); return true; }
-                        	case 19: { value = Style.WideNarrowRatio.ToString(); return true; }
+                        	case 19: { value = Style.WideNarrowRatio.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 18: { value = Style.TextVisible.ToString(); return true; }
-                        	case 17: { value = Style.TextSpace.ToString(); return true; }
+                        	case 17: { value = Style.TextSpace.ToString(CultureInfo.InvariantCulture); return true; }
                         	case 5: { value = colorConverter.ConvertToInvariantString(Style.ForeColor); return true; }
                         }
                     }
@@ -268,7 +268,7 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                             // Single.Parse throws ArgumentNullException on null and
                             // FormatException on empty or non-numeric text. It accepts thousands
                             // separators in the current culture.
-                            case 13: { Style.SupplementSpace = Single.Parse(value); return; }
+                            case 13: { Style.SupplementSpace = ParseSingle(value); return; }
                             case 6: { 
                                     Style.GraphicsUnit = (System.Drawing.GraphicsUnit)System.Enum.Parse(typeof(System.Drawing.GraphicsUnit), value);
                                     return;
@@ -277,7 +277,7 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                                     Style.TextAlignment = (System.Drawing.StringAlignment)System.Enum.Parse(typeof(System.Drawing.StringAlignment), value);
                                     return;
                                 }
-                            case 2: { Style.BarHeight = Single.Parse(value); return; }
+                            case 2: { Style.BarHeight = ParseSingle(value); return; }
                             case 9: {
                                     Style.Margins = (Valrozo.Barcodes.Margins)new MarginsConverter().ConvertFromInvariantString(value);
                                     return;
@@ -286,8 +286,8 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                                     Style.RotationAngle = (Valrozo.Barcodes.RotationAngle)System.Enum.Parse(typeof(Valrozo.Barcodes.RotationAngle), value);
                                     return;
                                 }
-                            case 0: { Style.AspectRatio = Single.Parse(value); return; }
-                            case 12: { Style.SecondaryBarHeight = Single.Parse(value); return; }
+                            case 0: { Style.AspectRatio = ParseSingle(value); return; }
+                            case 12: { Style.SecondaryBarHeight = ParseSingle(value); return; }
                             case 3: { 
                                     Style.TopLabel = (Valrozo.Barcodes.Label)new LabelConverter().ConvertFromInvariantString(value);
                                     return;
@@ -328,7 +328,7 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
 
                                     return; 
                                 }
-                            case 8: { Style.ImageHeight = Single.Parse(value); return; }
+                            case 8: { Style.ImageHeight = ParseSingle(value); return; }
                             case 4: {
                                     Style.Dimension = (Valrozo.Barcodes.Dimension)new DimensionConverter().ConvertFromInvariantString(value);
                                     return;
@@ -337,14 +337,14 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                                     Style.TextColor = (System.Drawing.Color)new System.Drawing.ColorConverter().ConvertFromInvariantString(value);
                                     return; 
                                 }
-                            case 19: { Style.WideNarrowRatio = Single.Parse(value); return; }
+                            case 19: { Style.WideNarrowRatio = ParseSingle(value); return; }
                             case 18: { 
                                     // bool.Parse accepts only "True" or "False" in any case, with
                                     // surrounding white space allowed.
                                     Style.TextVisible = bool.Parse(value); 
                                     return; 
                                 }
-                            case 17: { Style.TextSpace = Single.Parse(value); return; }
+                            case 17: { Style.TextSpace = ParseSingle(value); return; }
                             case 5: { 
                                     Style.ForeColor = (System.Drawing.Color)new System.Drawing.ColorConverter().ConvertFromInvariantString(value);
                                     return;
@@ -355,5 +355,18 @@ internal class BarcodeStyleDescriptor : CustomPropertyStore
                     break;
             }
         }
+    }
+
+    /// <summary>
+    /// Reads a float written in the invariant culture, or else in the current culture.
+    /// </summary>
+    private static float ParseSingle(string value)
+    {
+        float result;
+        if (Single.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+        {
+            return result;
+        }
+        return Single.Parse(value);
     }
 }
