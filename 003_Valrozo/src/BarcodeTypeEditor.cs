@@ -9,8 +9,8 @@ class BarcodeTypeEditor : UITypeEditor
 {
 	private IWindowsFormsEditorService editorService = null;
 	/// <summary>
-	/// Starts from the default type and keeps the last choice between openings of this editor
-	/// instance.
+	/// Starts from the default type and is set to the edited value each time this editor
+	/// opens.
 	/// </summary>
 	private BarcodeType type = BarcodeDefaults.GetInstance().GetBarcodeType();
 
@@ -23,6 +23,8 @@ class BarcodeTypeEditor : UITypeEditor
 	// The method that is called when the editor is opened.
 	public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 	{
+		if (value is BarcodeType) { type = (BarcodeType)value; }
+
 		// Without a context or an edited instance, keep the current type.
 		if (context == null) { return type; }
 
