@@ -12,8 +12,8 @@ class Code93Encoder : IEnumerable<string>
 
     internal Code93Encoder( string value )
     {
-        // The two check characters are appended here, so both IsValid and the enumerator cover
-        // them as well as the caller's text.
+        // The two check characters are appended here, so the enumerator covers them as well as
+        // the caller's text.
         _encoded = value + CalculateChecksum(value);
     }
 
@@ -23,7 +23,7 @@ class Code93Encoder : IEnumerable<string>
     internal bool IsValid()
     {
         // Lowercase letters are rejected here even though ToBarcodeIndex folds them to uppercase.
-        foreach( char c in _encoded )
+        foreach( char c in _encoded.Substring( 0, _encoded.Length - 2 ) )
         {
             if( !char.IsUpper( c ) && !char.IsDigit( c ) && c != ' ' &&
                 c != '-' && c != '$' && c != '/' && c != '+' &&
@@ -62,9 +62,10 @@ class Code93Encoder : IEnumerable<string>
         // The start character maps to index 47, the last table entry.
         yield return _symbolTable[ ToBarcodeIndex( StartChar ) ];
 
-        foreach( char c in _encoded )
+        for( int i = 0; i < _encoded.Length; i++ )
         {
-            yield return _symbolTable[ ToBarcodeIndex( c ) ];
+            char c = _encoded[ i ];
+            yield return _symbolTable[ i >= _encoded.Length - 2 && c >= 'a' && c <= 'd' ? 43 + ( c - 'a' ) : ToBarcodeIndex( c ) ];
         }
 
         yield return _stopCode;
@@ -214,19 +215,20 @@ class Code93Encoder : IEnumerable<string>
         int camelCaseChecksum = 0;
         int checksum = 0;
         string str = "";
-        // Scans right to left, so the last character has weight 1 and each step leftward adds 1.
+        // Scans right to left, so the last character has weight 1 and each step leftward adds 1,
+        // wrapping after 20 for the first check and after 15 for the second.
         for( int i = dataValue.Length - 1; i >= 0; i-- )
         {
             char c = dataValue[ i ];
             int result = ToBarcodeIndex( c.ToString() );
             // For "AB", B (11) has weight 1 and A (10) has weight 2, so this weighted sum is 31.
-            camelCaseChecksum += result * ( dataValue.Length - i );
-            checksum += result;
+            camelCaseChecksum += result * ( ( dataValue.Length - i - 1 ) % 20 + 1 );
+            checksum += result * ( ( dataValue.Length - i ) % 15 + 1 );
         }
         str += ToChar( (short)( camelCaseChecksum % 0x2f ) );
-        // For "AB", the plain sum 21 plus 31 plus 31 % 47 gives 83. The second check character is
+        // For "AB", the second weighted sum 52 plus 31 % 47 gives 83. The second check character is
         // then 83 % 47 = 36, which is "-", after the first character "V" (31).
-        checksum += camelCaseChecksum + camelCaseChecksum % 0x2f;
+        checksum += camelCaseChecksum % 0x2f;
         str += ToChar( (short)( checksum % 0x2f ) );
         return str;
     }
