@@ -67,9 +67,9 @@ internal sealed class LabelConverter : TypeConverter
 					labelSetting.Visible = bool.Parse(valueList[1].Trim());
 					labelSetting.TextAlignment = (StringAlignment)Enum.Parse(typeof(StringAlignment), valueList[2], true);
 					var converter = TypeDescriptor.GetConverter(typeof(float));
-					// Space is parsed with the given culture, so a decimal comma would split the
-					// field and break the comma-based layout.
-					labelSetting.Space = (float)converter.ConvertFromString(context, culture, valueList[3]);
+					// Space is parsed with the invariant culture, so it never carries a decimal comma
+					// that would split the field and break the comma-based layout.
+					labelSetting.Space = (float)converter.ConvertFromString(context, CultureInfo.InvariantCulture, valueList[3]);
 				} 
 				catch {} 
 			}
@@ -137,8 +137,8 @@ internal sealed class LabelConverter : TypeConverter
 			valueList[index++] = label.Text;
 			valueList[index++] = label.Visible.ToString();
 			valueList[index++] = Enum.GetName(typeof(StringAlignment), label.TextAlignment);
-			// The same culture-aware float form is read back by ConvertFrom.
-			valueList[index++] = label.Space.ToString();
+			// The same invariant float form is read back by ConvertFrom.
+			valueList[index++] = label.Space.ToString(CultureInfo.InvariantCulture);
 			
 			var colorConverter = new ColorConverter();
 			// Colour and font are wrapped in brackets so their own commas can be told apart from
