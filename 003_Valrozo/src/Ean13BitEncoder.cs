@@ -16,17 +16,16 @@ internal class Ean13BitEncoder : IEnumerable<string>
 
 	internal Ean13BitEncoder(string EAN)
 	{
-		// The code is always 11 characters long after this. Shorter input is zero-padded to 10 and
-		// given a check digit. Longer input is cut to 11 with no check digit computed.
-		if (EAN.Length < 10)
+		// The code is always 13 characters long after this: the UPC-A digits behind a leading 0.
+		// Shorter input is zero-padded to 12 and given a check digit. Longer input is cut to 12
+		// behind the 0 with no check digit computed.
+		if (EAN.Length < 12)
 		{
-			this.EAN_code = new string('0', 10 - EAN.Length) + EAN;
+			this.EAN_code = new string('0', 12 - EAN.Length) + EAN;
 			this.EAN_code += ComputeCheckDigit(this.EAN_code);
 		}
-		else if (EAN.Length == 10)
-			this.EAN_code = EAN + ComputeCheckDigit(EAN);
 		else
-			this.EAN_code = EAN.Substring(0, 11);
+			this.EAN_code = "0" + EAN.Substring(0, 12);
 	}
 
 	protected static string ComputeCheckDigit(string input)
@@ -78,7 +77,7 @@ internal class Ean13BitEncoder : IEnumerable<string>
 		int digitValue = 0;
 		int bitIndex = this.EAN_code.Length - 2;
 
-		// bitIndex runs from 9 to 4, which reads characters 1 to 6 and parity columns 0 to 5.
+		// bitIndex runs from 11 to 6, which reads characters 1 to 6 and parity columns 0 to 5.
 		for (; bitIndex > this.EAN_code.Length - 8; bitIndex--)
 		{
 			digitValue = ((short)this.EAN_code[this.EAN_code.Length - 1 - bitIndex]) - 48;
@@ -88,7 +87,7 @@ internal class Ean13BitEncoder : IEnumerable<string>
 
 		yield return MIDDLE_POSITION; 
 
-		// bitIndex then runs from 3 to 0, which reads characters 7 to 10.
+		// bitIndex then runs from 5 to 0, which reads characters 7 to 12.
 		for (; bitIndex >= 0; bitIndex--)
 		{
 			digitValue = ((short)this.EAN_code[this.EAN_code.Length - 1 - bitIndex]) - 48;
