@@ -45,7 +45,7 @@ internal class Ean8Barcode : IEnumerable<string>
 
     internal bool IsValid()
     {
-        if (this.fullCode.Length != 7)
+        if (this.fullCode.Length != 8)
         {
             return false;
         }
