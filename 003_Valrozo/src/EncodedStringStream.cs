@@ -176,7 +176,7 @@ internal sealed class EncodedStringStream : Stream
         set
         {
             if (value < 0) { throw new ArgumentOutOfRangeException("Position"); }
-            if (value > this.builder.Capacity) { throw new ArgumentOutOfRangeException("Position"); }
+            if (value > this.encoding.GetMaxByteCount(this.builder.Capacity)) { throw new ArgumentOutOfRangeException("Position"); }
             this.position = (int)value;
         }
     }
