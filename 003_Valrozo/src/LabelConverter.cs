@@ -66,7 +66,7 @@ internal sealed class LabelConverter : System.ComponentModel.ExpandableObjectCon
             // line up with those positions as long as the text itself contains no comma.
             label.Visible = bool.Parse(array[1].Trim());
             label.TextAlignment = (System.Drawing.StringAlignment)System.Enum.Parse(typeof(System.Drawing.StringAlignment), array[2], true);
-            label.Space = (float)System.ComponentModel.TypeDescriptor.GetConverter(typeof(float)).ConvertFromString(context, culture, array[3]);
+            label.Space = (float)System.ComponentModel.TypeDescriptor.GetConverter(typeof(float)).ConvertFromString(context, System.Globalization.CultureInfo.InvariantCulture, array[3]);
 
             }
             catch (System.Exception) {
@@ -153,7 +153,7 @@ internal sealed class LabelConverter : System.ComponentModel.ExpandableObjectCon
             // Enum.GetName gives the member name, which Enum.Parse in ConvertFrom reads back
             // case-insensitively.
             array[num++] = System.Enum.GetName(typeof(System.Drawing.StringAlignment), label.TextAlignment);
-            array[num++] = label.Space.ToString();
+            array[num++] = label.Space.ToString(System.Globalization.CultureInfo.InvariantCulture);
     
             var converter = new System.Drawing.ColorConverter();
     
