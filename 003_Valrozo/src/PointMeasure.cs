@@ -8,7 +8,7 @@ internal class PointMeasure
     private double measure;
     public PointMeasure(double measure) { this.measure = measure; } 
     
-    public double ToTwips() { return measure / 20.0d; } 
+    public double ToPoints() { return measure / 20.0d; } 
     public double ToInches() { return measure / 1440.0d; }
     /// <summary>
     /// The millimetres come from the inch value, so any rounding in the inch conversion carries
