@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 internal static class StreamExtensions
 {
@@ -43,9 +44,9 @@ internal static class StreamExtensions
                 src.Seek(0, SeekOrigin.Begin);
             }
 
-            // Disposing the reader also closes src, so the source is unusable after this call and
-            // the restoring seek would fail on it.
-            using (BinaryReader r = new BinaryReader(src))
+            // The reader leaves src open, so the source stays usable after this call and the
+            // restoring seek can run on it.
+            using (BinaryReader r = new BinaryReader(src, Encoding.UTF8, true))
             {
                 byte[] buffer;
                 int read = 0;
@@ -81,7 +82,7 @@ internal static class StreamExtensions
                 backupPosition = src.Position;
                 src.Seek(srcOffset, SeekOrigin.Begin);
             }
-            using (BinaryReader r = new BinaryReader(src))
+            using (BinaryReader r = new BinaryReader(src, Encoding.UTF8, true))
             {
                 byte[] buffer;
                 int read = 0;
@@ -119,7 +120,7 @@ internal static class StreamExtensions
         }
         finally
         {
-            // Runs after the reader has closed src, so this seek may throw.
+            // Runs after the reader is disposed; src is left open, so this seek restores it.
             if (src.CanSeek)
                 src.Seek(backupPosition, SeekOrigin.Begin);
         }
