@@ -46,10 +46,7 @@ internal sealed partial class StringBuilderStream : Stream
     {
         get
         {
-            // Reports readability only while unread text remains, so an empty or fully read stream
-            // says it cannot read.
-            if (this.Position >= this.Length)
-                return false;
+            // Reading is always supported; an empty or fully read stream simply returns 0 bytes.
             return true;
         }
     }
@@ -169,8 +166,13 @@ internal sealed partial class StringBuilderStream : Stream
         if ((buffer.Length - offset) < count)
             throw new ArgumentException("(buffer.Length - offset) < count");
 
-        // Appends at the end whatever the position, then moves position by count bytes.
-        sb.Append(enc.GetString(buffer, offset, count));
+        // Overwrites from the position, extending the text as needed, then moves position by count bytes.
+        string s = enc.GetString(buffer, offset, count);
+        if (position > sb.Length)
+            sb.Length = position;
+        int overlap = Math.Min(s.Length, sb.Length - position);
+        sb.Remove(position, overlap);
+        sb.Insert(position, s);
         this.position += count;
     }
 }
