@@ -288,9 +288,9 @@ namespace Valrozo.Barcodes
 
             if (ignoreCase)
             {
-                // Lower-casing uses the current culture, and every case label below is written in
+                // Lower-casing uses the invariant culture, and every case label below is written in
                 // lower case. A new label with a capital letter would never match in this branch.
-                switch (value.Trim().ToLower())
+                switch (value.Trim().ToLowerInvariant())
                 {
                     case "australia post":
                     case "australiapost": return BarcodeType.AustraliaPost;
@@ -359,6 +359,8 @@ namespace Valrozo.Barcodes
                     case "matrix2of5": return BarcodeType.Matrix2Of5;
                     case "deutschepostidentcode": return BarcodeType.DeutschePostIdentcode;
                     case "pzn": return BarcodeType.PZN;
+                    case "issn": return BarcodeType.ISSN;
+                    case "ismn": return BarcodeType.ISMN;
                 }
             }
             else
@@ -390,6 +392,7 @@ namespace Valrozo.Barcodes
                     case "Code93Standard": return BarcodeType.Code93Standard;
                     case "DataBar": return BarcodeType.DataBar;
                     case "DataBarLimited": return BarcodeType.DataBarLimited;
+                    case "DataBarTruncated": return BarcodeType.DataBarTruncated;
                     case "DataMatrix": return BarcodeType.DataMatrix;
                     case "EAN 128":
                     case "EAN128": return BarcodeType.EAN128;
@@ -454,9 +457,9 @@ namespace Valrozo.Barcodes
             if (value == null) throw new ArgumentNullException();
 
             // No Trim here, unlike Parse. A value with surrounding spaces maps to Unknown. The
-            // lower-casing uses the current culture, so the result can vary with the thread
+            // lower-casing uses the invariant culture, so the result does not vary with the thread
             // culture.
-            switch (value.ToLower())
+            switch (value.ToLowerInvariant())
             {
                 case "australiapost": return BarcodeType.AustraliaPost;
                 case "booklandean": return BarcodeType.BooklandEAN;
@@ -493,6 +496,9 @@ namespace Valrozo.Barcodes
                 case "supplement": return BarcodeType.Supplement;
                 case "deutschepostidentcode": return BarcodeType.DeutschePostIdentcode;
                 case "pzn": return BarcodeType.PZN;
+                case "issn": return BarcodeType.ISSN;
+                case "ismn": return BarcodeType.ISMN;
+                case "iata2of5": return BarcodeType.IATA2Of5;
             }
 
             return BarcodeType.Unknown;
@@ -590,8 +596,8 @@ namespace Valrozo.Barcodes
             // ToString writes. Any other text, including "qr" or "Code 39", turns this instance
             // into Unknown instead of throwing. A round trip through WriteElementsToXml keeps the
             // type only while ToString and FromString list the same names. IATA2Of5 and ISSN, for
-            // example, fall back to the enum name in ToString and have no case in FromString, so
-            // they read back as Unknown.
+            // example, fall back to the enum name in ToString, and FromString has a case for that
+            // name.
             this._value = BarcodeType.FromString(value)._value;
         }
         /// <summary>
