@@ -241,7 +241,7 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             set
             {
-                _barcode.BarcodeStyle.Equals(value);
+                _barcode.BarcodeStyle=value;
             }
         }
         /// <summary>
@@ -278,9 +278,14 @@ namespace Valrozo.Barcodes.ReportingServices
             }
             internal override bool TryGetText(string name, out string value)
             {
-                // Always reports success, passing on whatever the indexer returns for the name.
+                // Reports success only when the name is stored with a non-null value.
+                if(!_parent.CustomProperties.ContainsKey(name))
+                {
+                    value=null;
+                    return false;
+                }
                 value=_parent.CustomProperties[name];
-                return true;
+                return value!=null;
             }
             internal override void SetText(string name, string value)
             {
