@@ -40,9 +40,9 @@ namespace Valrozo.Barcodes
 		/// </summary>
 		public static Resolution Empty 
 		{
-			// One shared instance with both resolutions at zero. Zero passes ValidateDimension,
+			// A separate copy with both resolutions at zero. Zero passes ValidateDimension,
 			// which rejects only negative values.
-			get { return s_Empty; }
+			get { return s_Empty.Clone(); }
 		}
 
 		#endregion
