@@ -361,6 +361,8 @@ namespace Valrozo.Barcodes
                 writer.WriteAttribute(XmlNames.DefaultNamespace, "GraphicsUnit", GraphicsUnit);
             if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(), WideNarrowRatio))
                 writer.WriteAttribute(XmlNames.DefaultNamespace, "WideNarrowRatio", WideNarrowRatio);
+            if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetAspectRatio(), AspectRatio))
+                writer.WriteAttribute(XmlNames.DefaultNamespace, "AspectRatio", AspectRatio);
             if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetTextSpace(), TextSpace))
                 writer.WriteAttribute(XmlNames.DefaultNamespace, "TextSpace", TextSpace);
             if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(), SupplementSpace))
@@ -581,6 +583,14 @@ namespace Valrozo.Barcodes
                 sb.AppendFormat(@"{0}:{1};", "GraphicsUnit", this.GraphicsUnit);
             if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(), WideNarrowRatio))
                 sb.AppendFormat(@"{0}:{1};", "WideNarrowRatio", this.WideNarrowRatio);
+            if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetAspectRatio(), AspectRatio))
+                sb.AppendFormat(@"{0}:{1};", "AspectRatio", this.AspectRatio);
+            if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetTextSpace(), TextSpace))
+                sb.AppendFormat(@"{0}:{1};", "TextSpace", this.TextSpace);
+            if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetSecondaryBarHeight(), SecondaryBarHeight))
+                sb.AppendFormat(@"{0}:{1};", "SecondaryBarHeight", this.SecondaryBarHeight);
+            if (!FloatComparer.AreEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(), SupplementSpace))
+                sb.AppendFormat(@"{0}:{1};", "SupplementSpace", this.SupplementSpace);
             if (!BarcodeDefaults.GetInstance().GetDimension().Equals(Dimension))
                 sb.AppendFormat(@"{0}:{1};", "Dimension", Dimension.ToString());
             if (!BarcodeDefaults.GetInstance().GetMargins().Equals(Margins))
