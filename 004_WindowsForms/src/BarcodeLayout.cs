@@ -266,6 +266,9 @@ internal int ImageWidthPixels()
 
 internal int TopLabelHeight()
 {
+    if (style.TopLabel.Font == null) {
+        return 0;
+    }
     return (int)(style.TopLabel.Font.GetHeight(EffectiveDpiY()) + 0.5);
 }
 
