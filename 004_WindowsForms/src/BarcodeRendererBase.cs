@@ -276,9 +276,9 @@ internal abstract class BarcodeRendererBase : IDisposable
             format.Alignment = Barcode.BarcodeStyle.TopLabel.TextAlignment;
             painter.a(Barcode.BarcodeStyle.TopLabel.Text, Barcode.BarcodeStyle.TopLabel.Font, Barcode.BarcodeStyle.TopLabel.ForeColor, labelBounds, format);
         }
-        // The surface is shifted down by TextHeight, not by TopLabelHeight. Content after the
-        // label is offset by the text band height.
-        ApplyTranslation(surface, layout, 0f, layout.TextHeight());
+        // The surface is shifted down by TopLabelHeight plus TopLabelSpacing. Content after the
+        // label is offset by the label band height.
+        ApplyTranslation(surface, layout, 0f, layout.TopLabelHeight() + layout.TopLabelSpacing());
     }
 
     /// <summary>
