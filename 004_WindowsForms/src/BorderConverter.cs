@@ -71,7 +71,7 @@ internal sealed class BorderConverter : ExpandableObjectConverter
                 // The search for ']' starts after the tag, so a missing closing bracket gives -1
                 // and a negative Substring length, which throws out of ConvertFrom.
                 int end = text.IndexOf(']', margin + 1);
-                border.Margins = (Margins)marginsConverter.ConvertFromString(text.Substring(margin + "[Margins:".Length, end - margin - "[Margins:".Length));
+                border.Margins = (Margins)marginsConverter.ConvertFromString(context, culture, text.Substring(margin + "[Margins:".Length, end - margin - "[Margins:".Length));
             }
 
             // Checking greater than 0 rather than not -1 works here because a well-formed string
@@ -82,7 +82,7 @@ internal sealed class BorderConverter : ExpandableObjectConverter
             {
                 ThicknessConverter thicknessConverter = new ThicknessConverter();
                 int end = text.IndexOf(']', thickness + 1);
-                border.Thickness = (Thickness)thicknessConverter.ConvertFromString(text.Substring(thickness + "[Thickness:".Length, end - thickness - "[Thickness:".Length));
+                border.Thickness = (Thickness)thicknessConverter.ConvertFromString(context, culture, text.Substring(thickness + "[Thickness:".Length, end - thickness - "[Thickness:".Length));
             }
 
             int color = text.IndexOf("[Color:");
@@ -90,7 +90,7 @@ internal sealed class BorderConverter : ExpandableObjectConverter
             {
                 var colorConverter = new ColorConverter();
                 int end = text.IndexOf(']', color + 1);
-                border.Color = (Color)colorConverter.ConvertFromString(text.Substring(color + "[Color:".Length, end - color - "[Color:".Length));
+                border.Color = (Color)colorConverter.ConvertFromString(context, culture, text.Substring(color + "[Color:".Length, end - color - "[Color:".Length));
             }
 
             return border;
