@@ -265,9 +265,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 			// An empty name reports ArgumentNullException, not ArgumentException.
 			if (String.IsNullOrEmpty(filename)) throw new ArgumentNullException("filename");
 
-			// OpenWrite does not truncate, so writing a shorter file over a longer one leaves
-			// trailing old bytes.
-			using(FileStream fs = File.OpenWrite(filename))
+			using(FileStream fs = File.Create(filename))
 			{
 				SaveAsMetafile(fs, emfType, description);
 			}
@@ -291,11 +289,13 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 				IntPtr hdc = graphics.GetHdc();
 				// The metafile records into the memory stream, and its bytes are copied to the
 				// caller's stream only after drawing ends.
-				Metafile metafile = new Metafile(ms, hdc, emfType, description);
-				graphics.ReleaseHdc();
-				using(BarcodeWriter writer = new BarcodeWriter(metafile))
+				using(Metafile metafile = new Metafile(ms, hdc, emfType, description))
 				{
-					writer.Write(barcode, new Point(0, 0));
+					graphics.ReleaseHdc();
+					using(BarcodeWriter writer = new BarcodeWriter(metafile))
+					{
+						writer.Write(barcode, new Point(0, 0));
+					}
 				}
 				byte[] bytes = ms.ToArray();
 				stream.Write(bytes, 0, bytes.Length);
@@ -343,7 +343,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 			else
 				format = ImageFormat.Bmp;
 
-			using(FileStream fs = File.OpenWrite(filename))
+			using(FileStream fs = File.Create(filename))
 			{
 				Save(fs, format);
 			}
@@ -358,7 +358,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		{
 			if (String.IsNullOrEmpty(filename)) throw new ArgumentNullException("filename");
 
-			using (FileStream fs = File.OpenWrite(filename))
+			using (FileStream fs = File.Create(filename))
 			{
 				Save(fs, format);
 			}
