@@ -46,10 +46,10 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 								break;
 							}
 						}
-						// Every character, gap included, advances one module plus a fixed 4 px
+						// Every character, gap included, advances one module plus a one-module
 						// space.
 						x += moduleWidth;
-						x += 4f;
+						x += moduleWidth;
 						j++;
 					}
 				}
