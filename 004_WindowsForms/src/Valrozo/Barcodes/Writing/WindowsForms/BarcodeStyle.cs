@@ -619,7 +619,15 @@ namespace Valrozo.Barcodes.Writing.WindowsForms {
                     }
                     return true;
                 case 17:
-                    this.LoadFromXml(reader, reader.GetElementName());
+                    try {
+                        var label = new Label();
+                        label.LoadFromXml(reader, reader.GetElementName());
+                        using (var label2 = this.BottomLabel) {
+                            this.BottomLabel = label;
+                        }
+                    }
+                    catch {
+                    }
                     return true;
                 case 18:
                     // A border element that fails to load leaves the current border in place and
