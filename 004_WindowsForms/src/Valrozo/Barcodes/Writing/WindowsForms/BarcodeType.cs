@@ -575,6 +575,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                         {"qr code", (int)BarcodeTypeEnum.QRCode},
                         {"qrcode", (int)BarcodeTypeEnum.QRCode},
                         {"qr", (int)BarcodeTypeEnum.QRCode},
+                        {"iata2of5", (int)BarcodeTypeEnum.IATA2Of5},
                         {"sscc18", (int)BarcodeTypeEnum.SSCC18},
                         {"sscc 18", (int)BarcodeTypeEnum.SSCC18},
                         {"standard 2of5", (int)BarcodeTypeEnum.Standard2Of5},
@@ -608,6 +609,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                 // Unknown.
                 switch (i)
                 {
+                    case (int)BarcodeTypeEnum.IATA2Of5: return s_iata2of5;
                     case (int)BarcodeTypeEnum.AustraliaPost: return s_australiapost;
                     case (int)BarcodeTypeEnum.BooklandEAN: return s_booklandean;
                     case (int)BarcodeTypeEnum.Codabar: return s_codabar;
@@ -707,6 +709,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                         {"QR Code", (int)BarcodeTypeEnum.QRCode},
                         {"QRCode", (int)BarcodeTypeEnum.QRCode},
                         {"QR", (int)BarcodeTypeEnum.QRCode},
+                        {"IATA2Of5", (int)BarcodeTypeEnum.IATA2Of5},
                         {"SSCC18", (int)BarcodeTypeEnum.SSCC18},
                         {"SSCC 18", (int)BarcodeTypeEnum.SSCC18},
                         {"Standard 2Of5", (int)BarcodeTypeEnum.Standard2Of5},
@@ -736,6 +739,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                 // the case-ignoring branch. An unmapped integer reaches the final return Unknown.
                 switch (i)
                 {
+                    case (int)BarcodeTypeEnum.IATA2Of5: return s_iata2of5;
                     case (int)BarcodeTypeEnum.AustraliaPost: return s_australiapost;
                     case (int)BarcodeTypeEnum.BooklandEAN: return s_booklandean;
                     case (int)BarcodeTypeEnum.Codabar: return s_codabar;
@@ -845,6 +849,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                     {"supplement", (int)BarcodeTypeEnum.Supplement},
                     {"matrix2of5", (int)BarcodeTypeEnum.Matrix2Of5},
                     {"deutschepostidentcode", (int)BarcodeTypeEnum.DeutschePostIdentcode},
+                    {"iata2of5", (int)BarcodeTypeEnum.IATA2Of5},
                     {"pzn", (int)BarcodeTypeEnum.PZN}
                 };
             }
@@ -858,6 +863,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 
             switch (i)
             {
+                case (int)BarcodeTypeEnum.IATA2Of5: return s_iata2of5;
                 case (int)BarcodeTypeEnum.AustraliaPost: return s_australiapost;
                 case (int)BarcodeTypeEnum.BooklandEAN: return s_booklandean;
                 case (int)BarcodeTypeEnum.Codabar: return s_codabar;
