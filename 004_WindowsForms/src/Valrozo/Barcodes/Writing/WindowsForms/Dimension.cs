@@ -73,7 +73,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 
         public static Dimension FromString(string value)
         {
-            return (Dimension)new DimensionConverter().ConvertFrom(value);
+            return (Dimension)new DimensionConverter().ConvertFromInvariantString(value);
         }
 
         public static bool operator ==(Dimension left, Dimension right)
