@@ -110,12 +110,7 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 		{
 			get
 			{
-				// CanRead is false once the position reaches the end, so it tracks data remaining
-				// rather than capability.
-				if (Position >= Length)
-				{
-					return false;
-				}
+				// CanRead reports capability; a read at the end simply returns 0.
 				return true;
 			}
 		}
@@ -154,8 +149,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 			}
 			set
 			{
-				// The bound is the builder's character capacity, not the encoded byte length.
-				if (value < 0L || value > builder.Capacity)
+				// The position is a byte offset held in an int.
+				if (value < 0L || value > int.MaxValue)
 				{
 					throw new ArgumentOutOfRangeException("Position");
 				}
@@ -224,12 +219,15 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
 
 		public override void SetLength(long value)
 		{
-			if (value < 0L || value > builder.Capacity)
+			if (value < 0L || value > int.MaxValue)
 			{
 				throw new ArgumentOutOfRangeException("value");
 			}
-			// SetLength counts characters, while Length and Position count encoded bytes.
-			builder.Length = (int)value;
+			// SetLength counts encoded bytes, like Length and Position.
+			byte[] bytes = encoding.GetBytes(builder.ToString());
+			Array.Resize(ref bytes, (int)value);
+			builder.Length = 0;
+			builder.Append(encoding.GetString(bytes));
 		}
 
 		public override void Flush()
