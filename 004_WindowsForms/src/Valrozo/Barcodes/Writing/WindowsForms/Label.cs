@@ -20,9 +20,9 @@ namespace Valrozo.Barcodes.Writing.WindowsForms {
         /// </summary>
         /// <returns>Copy of current label.</returns>
         public Label Copy() {
-            // The copy shares this label's Font object rather than cloning it, as Duplicate does.
-            // Disposing either label disposes the Font the other still holds.
-            return new Label(this.text, this.visible, this.alignment, this.space, this.foreColor, this.font);
+            // The copy gets a clone of this label's Font, as Duplicate does, so disposing either
+            // label leaves the other's font intact.
+            return new Label(this.text, this.visible, this.alignment, this.space, this.foreColor, this.font == null ? null : (Font)this.font.Clone());
         }
 
         /// <summary>
