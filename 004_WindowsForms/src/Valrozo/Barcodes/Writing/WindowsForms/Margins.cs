@@ -25,7 +25,7 @@ namespace Valrozo.Barcodes
 		#region Public Static Properties
 
 		/// <summary>
-		/// Shared by every caller of Empty; all four sides are zero.
+		/// Copied for every caller of Empty; all four sides are zero.
 		/// </summary>
 		private static Margins m_Empty = new Margins(0, 0, 0, 0);
 
@@ -35,7 +35,7 @@ namespace Valrozo.Barcodes
 		/// <value>A <see cref="Valrozo.Barcodes.Writing.WindowsForms.Margins"/> instance that has no margins.</value>
 		public static Margins Empty
 		{
-			get { return m_Empty; }
+			get { return m_Empty.Duplicate(); }
 		}
 
 		#endregion // Public Static Properties
