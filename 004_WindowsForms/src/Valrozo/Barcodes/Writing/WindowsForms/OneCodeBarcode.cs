@@ -198,10 +198,9 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
             {
                 if (destinationType == null)
                     throw new ArgumentNullException("destinationType");
-                // This uses the value's own ToString. A null value throws here before any type
-                // check.
+                // This uses the value's own ToString. A null value yields an empty string.
                 if (destinationType == typeof(string))
-                    return value.ToString();
+                    return value == null ? string.Empty : value.ToString();
                 if (
                     destinationType == typeof(InstanceDescriptor))
                 {
