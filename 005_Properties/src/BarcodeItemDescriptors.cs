@@ -93,8 +93,7 @@ internal class BarcodeItemDescriptors : DescriptorRegistryBase
 	
 
     /// <summary>
-    /// Only fields passed to Register here take part; DisplayStartStopCharacter and the
-    /// AustraliaPost fields are declared but not registered in this list.
+    /// Only fields passed to Register here take part.
     /// </summary>
     internal override void RegisterProperties()
     {
@@ -119,6 +118,10 @@ internal class BarcodeItemDescriptors : DescriptorRegistryBase
 		this.Register(this.MacroPDF417SegmentID);
 		this.Register(this.MacroPDF417FileID);
         this.Register(this.BarcodeStyle);
+        this.Register(this.DisplayStartStopCharacter);
+        this.Register(this.AustraliaPostFormatControlCode);
+        this.Register(this.AustraliaPostSortingCode);
+        this.Register(this.AustraliaPostCustomerInformationField);
     }
 
     /// <summary>
