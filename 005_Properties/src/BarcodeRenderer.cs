@@ -185,6 +185,7 @@ public sealed class BarcodeRenderer : IDisposable
 			// Graphics is used again.
 			_graphics.ReleaseHdc();
 
+			using (_metafile)
 			using (var _renderer = new BarcodeDrawer(_metafile))
 			{
 				_renderer.Render(_Barcode, new Point(0, 0));
