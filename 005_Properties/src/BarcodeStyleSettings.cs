@@ -759,6 +759,10 @@ public class BarcodeStyleSettings : StyleBase, IDisposable
 		{
 			writer.WriteProperty(PropertyCategory.Appearance, "WideNarrowRatio", this.WideNarrowRatio);
 		}
+		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Offset, this.AspectRatio))
+		{
+			writer.WriteProperty(PropertyCategory.Appearance, "AspectRatio", this.AspectRatio);
+		}
 		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Angle, this.TextSpace))
 		{
 			writer.WriteProperty(PropertyCategory.Appearance, "TextSpace", this.TextSpace);
@@ -969,6 +973,22 @@ public class BarcodeStyleSettings : StyleBase, IDisposable
 		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Thickness, this.WideNarrowRatio))
 		{
 			builder.AppendFormat("{0}:{1};", "WideNarrowRatio", this.WideNarrowRatio);
+		}
+		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Offset, this.AspectRatio))
+		{
+			builder.AppendFormat("{0}:{1};", "AspectRatio", this.AspectRatio);
+		}
+		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Angle, this.TextSpace))
+		{
+			builder.AppendFormat("{0}:{1};", "TextSpace", this.TextSpace);
+		}
+		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.Radius, this.SupplementSpace))
+		{
+			builder.AppendFormat("{0}:{1};", "SupplementSpace", this.SupplementSpace);
+		}
+		if (!FloatMath.IsNearlyEqual(ChartSettings.Instance.BarWidth, this.SecondaryBarHeight))
+		{
+			builder.AppendFormat("{0}:{1};", "SecondaryBarHeight", this.SecondaryBarHeight);
 		}
 		if (! ChartSettings.Instance.DefaultPoint.Equals(this.Dimension))
 		{
