@@ -533,7 +533,7 @@ internal class DataBarDecoder : DecoderBase
 			stepX *= outside ? 1 : -1;
 			stepY = 0;
 			directionY = rightY > leftY ? 1 : -1;
-			for (i = (int) leftY; i <= (int) rightY; i += directionY)
+			for (i = (int) leftY; i * directionY <= (int) rightY * directionY; i += directionY)
 			{
 				coordinate = (int) (deltaY + i * deltaX + 0.5);
 				value = parseCode(coordinate, stepX, i, stepY, leftPool, outside, image, pool);
@@ -551,7 +551,7 @@ internal class DataBarDecoder : DecoderBase
 			stepY *= outside ? 1 : -1;
 			stepX = 0;
 			directionX = rightX > leftX ? 1 : -1;
-			for (i = (int) leftX; i <= (int) rightX; i += directionX)
+			for (i = (int) leftX; i * directionX <= (int) rightX * directionX; i += directionX)
 			{
 				coordinate = (int) (deltaY + i * deltaX + 0.5);
 				value = parseCode(i, stepX, coordinate, stepY, leftPool, outside, image, pool);
