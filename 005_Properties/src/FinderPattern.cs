@@ -19,6 +19,7 @@ internal class FinderPattern
 	internal FinderPattern(FinderInfo info)
 	{
 		this.infoPoint = info.k();
+		this.center = this.infoPoint;
 		this.finderInfo = info;
 	}
 
