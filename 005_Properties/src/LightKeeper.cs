@@ -284,6 +284,12 @@ public class ColorGradient {
                 previousGreen = nextGreen;
                 previousBlue = nextBlue;
             }
+            // Entries left over when the segments do not fill the table take the last colour.
+            for (; index < table.Size; index++) {
+                reds[index] = (byte)previousRed;
+                greens[index] = (byte)previousGreen;
+                blues[index] = (byte)previousBlue;
+            }
             return table;
         }
     }
