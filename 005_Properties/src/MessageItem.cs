@@ -35,12 +35,11 @@ public class MessageItem : MatrixBarcodeBase
 	}
 
 	/// <summary>
-	/// Ignores its argument and writes Code128 into the bag, while GetSymbology still reports
-	/// Pdf417.
+	/// Ignores its argument and writes Pdf417 into the bag, matching GetSymbology.
 	/// </summary>
 	public new void SetSymbology(Symbology symbology)
 	{
-		this.properties.SetValue(BarcodeItemDescriptors.Instance().BarcodeType, Symbology.Code128());
+		this.properties.SetValue(BarcodeItemDescriptors.Instance().BarcodeType, Symbology.Pdf417());
 	}
 
 	public bool GetTruncate()
