@@ -20,11 +20,32 @@ public static class PictureBoxHelper
         Rectangle bounds = Rectangle.Empty;
         if (pictureBox.Image != null)
         {
-            // The image is taken as drawn at the control's top-left corner with no scaling or
-            // centering. A 200x80 image gives (0,0,200,80) whatever the control's size.
+            // The image position and size follow the control's SizeMode. In Normal mode a
+            // 200x80 image gives (0,0,200,80) whatever the control's size.
             int left = 0;
             int top = 0;
-            bounds = new Rectangle(left, top, pictureBox.Image.Width, pictureBox.Image.Height);
+            int width = pictureBox.Image.Width;
+            int height = pictureBox.Image.Height;
+            Size client = pictureBox.ClientSize;
+            switch (pictureBox.SizeMode)
+            {
+                case PictureBoxSizeMode.CenterImage:
+                    left = (client.Width - width) / 2;
+                    top = (client.Height - height) / 2;
+                    break;
+                case PictureBoxSizeMode.StretchImage:
+                    width = client.Width;
+                    height = client.Height;
+                    break;
+                case PictureBoxSizeMode.Zoom:
+                    float ratio = Math.Min((float)client.Width / width, (float)client.Height / height);
+                    width = (int)(width * ratio);
+                    height = (int)(height * ratio);
+                    left = (client.Width - width) / 2;
+                    top = (client.Height - height) / 2;
+                    break;
+            }
+            bounds = new Rectangle(left, top, width, height);
         }
         return bounds;
     }
@@ -49,9 +70,10 @@ public static class PictureBoxHelper
         }
         else
         {
-            // Subtracting the image origin turns control coordinates into image coordinates. With
-            // the origin at (0,0), a click at (15,7) maps to (15,7).
-            return new Point(x - bounds.X, y - bounds.Y);
+            // Subtracting the image origin and scaling by the drawn size turns control coordinates
+            // into image coordinates. With the origin at (0,0) and no scaling, a click at (15,7) maps to (15,7).
+            return new Point((x - bounds.X) * pictureBox.Image.Width / bounds.Width,
+                             (y - bounds.Y) * pictureBox.Image.Height / bounds.Height);
         }
     }
 }
