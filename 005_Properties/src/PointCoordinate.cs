@@ -80,9 +80,9 @@ public sealed class PointCoordinate : StyleBase
 
 	public static PointCoordinate Parse(string text)
 	{
-		// Parses with the current culture, so text from ToString may not round-trip where the list
-		// separator is not a comma. Empty or blank text gives null.
-		return (PointCoordinate)new PointCoordinateConverter().ConvertFrom(text);
+		// Parses with the invariant culture, so text from ToString round-trips under any current
+		// culture. Empty or blank text gives null.
+		return (PointCoordinate)new PointCoordinateConverter().ConvertFromInvariantString(text);
 	}
 
 	public static bool AreEqual(PointCoordinate left, PointCoordinate right)
