@@ -187,10 +187,10 @@ internal class ProjectionHistogram {
             else {
                 top = ((outer * level) - (inner * low)) / (level - low);
             }
-            if (top < 0) {
-                top = 0;
+            if (top < this.rowOffset) {
+                top = this.rowOffset;
             }
-            while (((top - this.rowOffset) > 0) && (this.rowCounts[top - this.rowOffset] == 0)) {
+            while (((top - this.rowOffset) < (this.rowCounts.Length - 1)) && (this.rowCounts[top - this.rowOffset] == 0)) {
                 top++;
             }
             outer = this.maxY;
