@@ -102,6 +102,7 @@ internal class RepeatFilter : ImageFilter2, IPixelFormatSource
                 previous.Dispose();
             }
             this.inner.a(result, destination);
+            result.Dispose();
         }
     }
 }
