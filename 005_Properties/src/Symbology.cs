@@ -413,10 +413,9 @@ public sealed class Symbology : StyleBase
 
         if (ignoreCase)
         {
-            // ToLower follows the current culture. Under a culture whose lowercase of "I" is not
-            // "i", names such as "MSI", "ITF14" or "Intelligent Mail" can miss their case and
-            // return None.
-            string lowerName = name.Trim().ToLower();
+            // ToLowerInvariant does not depend on the current culture, so names such as "MSI",
+            // "ITF14" or "Intelligent Mail" match their case under any culture.
+            string lowerName = name.Trim().ToLowerInvariant();
             switch (lowerName)
             {
                 // This branch accepts both the spaced and the compact forms. "code 39", "code39"
@@ -711,7 +710,7 @@ public sealed class Symbology : StyleBase
         }
         // These keys are the lowercased names produced by GetSymbologyName, for example
         // "MacroPDF417" becomes "macropdf417". Deserialize relies on this to read saved types.
-        string lowerName = name.ToLower();
+        string lowerName = name.ToLowerInvariant();
         switch (lowerName)
         {
             case "australiapost":
