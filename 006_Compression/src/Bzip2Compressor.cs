@@ -182,7 +182,7 @@ internal class Bzip2Compressor : ICompress
             while ((_bzipStream.AvailableBytesOut == 0 && _bzipStream.AvailableBytesIn != 0)
                 || result == Bzip2Engine.Bzip2BlockState.FlushOk)
             {
-                if (_bzipStream.AvailableBytesOut == 0 && _bzipStream.AvailableBytesIn != 0)
+                if (_bzipStream.AvailableBytesOut == 0)
                 {
                     bufferSize += 65536;
                     EnsureBufferSize(bufferSize);
