@@ -9,6 +9,7 @@ internal abstract partial class ObjectListBase : IList
 
     private Object[] items;
     private int itemCount;
+    private readonly object syncRoot = new object();
     /// <summary>
     /// Bumped on every change, rollbacks included. Enumerators compare it to detect changes made
     /// during enumeration.
@@ -500,7 +501,7 @@ internal abstract partial class ObjectListBase : IList
     {
         get
         {
-            return items.SyncRoot;
+            return syncRoot;
         }
     }
 
