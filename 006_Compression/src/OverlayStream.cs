@@ -68,6 +68,7 @@ internal class OverlayStream : RandomAccessStream
                 overflowPosition = 0L;
             }
             overflow.SetLength(value - blocks.MemoryLimit);
+            overflowPosition = overflow.Position;
         }
         else
         {
@@ -76,6 +77,7 @@ internal class OverlayStream : RandomAccessStream
             {
                 // The overflow stream is emptied but kept, so later writes reuse it.
                 overflow.SetLength(0L);
+                overflowPosition = overflow.Position;
             }
         }
     }
@@ -103,6 +105,7 @@ internal class OverlayStream : RandomAccessStream
             overflow = new MemoryStream();
             overflowPosition = 0L;
         }
+        blocks.SetLength(blocks.MemoryLimit);
         // An overflow offset beyond the stream's end is zero-filled by MemoryStream on write.
         if (overflowPosition != position - blocks.MemoryLimit)
         {
