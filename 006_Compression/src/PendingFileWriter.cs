@@ -127,8 +127,9 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 
 					#region Output file over-write
 
-					// The temporary file comes from m_Parent, and commit moves it over m_Item.
-					m_TempFile = m_Parent.o();
+					// The temporary file comes from m_Parent, or from m_Item's folder when no parent
+					// was given, and commit moves it over m_Item.
+					m_TempFile = (m_Parent ?? m_Item.ParentFolder_).o();
 
 					return m_TempFile.OpenWrite(true, System.IO.FileShare.None);
 
@@ -245,7 +246,7 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 		}
 
 		internal override bool IsPathRooted(string path) {
-			System.Reflection.MethodInfo gmi = m_Item.GetType().GetMethod("IsPathRooted", System.Reflection.BindingFlags.NonPublic);
+			System.Reflection.MethodInfo gmi = m_Item.GetType().GetMethod("IsPathRooted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			// If the wrapped type has no such method, the path is treated as not rooted.
 			if (gmi == null) {
 				return false;
@@ -255,7 +256,7 @@ internal class PendingFileWriter : Valrozo.Documents.Compression.CompressedFile 
 		}
 
 		internal override bool IsSameAs(Valrozo.Documents.Compression.CompressedItem item) {
-			System.Reflection.MethodInfo gmi = item.GetType().GetMethod("IsSameAs", System.Reflection.BindingFlags.NonPublic);
+			System.Reflection.MethodInfo gmi = item.GetType().GetMethod("IsSameAs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			if (gmi == null) {
 				return false;
 			}
