@@ -134,7 +134,10 @@ internal sealed partial class StringBuilderStream : Stream
 		{
 			throw new ArgumentException("(buffer.Length - offset) < count");
 		}
-		builder.Append(encoding.GetString(buffer, offset, count));
+		for (int i = 0; i < count; i++)
+		{
+			builder.Append((char)buffer[offset + i]);
+		}
 		position += count;
 	}
 
