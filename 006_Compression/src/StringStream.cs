@@ -107,10 +107,7 @@ internal sealed class StringStream : Stream
 	{
 		get
 		{
-			if (this.Position >= this.Length)
-			{
-				return false;
-			}
+			// Reading is always supported; Read returns 0 once no unread bytes remain.
 			return true;
 		}
 	}
@@ -192,7 +189,7 @@ internal sealed class StringStream : Stream
 				return num;
 			}
 			buffer[offset + num] = bytes[this.position];
-			this.Position += 1L;
+			this.position++;
 			num++;
 		}
 		return num;
@@ -251,6 +248,7 @@ internal sealed class StringStream : Stream
 		}
 		// Bytes are decoded and appended at the end regardless of position, so a partial multibyte
 		// sequence in one call is decoded on its own.
+		this.position = this.encoding.GetByteCount(this.builder.ToString());
 		this.builder.Append(this.encoding.GetString(buffer, offset, count));
 		// Advances by the byte count written, matching the byte-based Position.
 		this.position += count;
