@@ -31,7 +31,7 @@ internal sealed class VariableTokens
 
 	public const string SfxFolderTag = "<SfxFolder>";
 
-	internal const string SfxFolderShortKey = "%e";
+	internal const string SfxFolderShortKey = "%x";
 
 	public const string SystemDriveTag = "<SystemDrive>";
 
