@@ -275,9 +275,8 @@ internal sealed class ZipItemHandler {
         CompressedFile incompleteZipFile = null;
         CompressionJob job = null;
         try {
-            // The writing flag is set before any fallible step and is cleared only in
-            // OnWriteStreamClosed. If opening fails after it is set, it stays set and later opens
-            // are refused.
+            // The writing flag is set before any fallible step and is cleared in
+            // OnWriteStreamClosed, or in the handler below if opening fails after it is set.
             this.isOpenForWriting = true;
             // Only a temp file created here is deleted on failure. An existing temp file holds
             // earlier written content and is kept.
@@ -333,6 +332,7 @@ internal sealed class ZipItemHandler {
                 } catch { }
                 this.tempFile = null;
             }
+            this.isOpenForWriting = false;
 
             if (exception is CompressionIOException || exception is System.IO.IOException)
                 throw new CompressedFileIOException(this.archive.ArchiveFile, exception);
@@ -410,10 +410,10 @@ internal sealed class ZipItemHandler {
             throw new ArgumentNullException("endHeader");
 
         int length = 0;
-        // The disk is read after the header is written, so the else branch compares two reads of
-        // the same value.
-        long offset = this.entry.WriteCentralHeader(stream, out length);
+        // The disk is read before the header is written, so the else branch detects a move to a
+        // new disk.
         uint disk = this.archive.CurrentDisk;
+        long offset = this.entry.WriteCentralHeader(stream, out length);
         // The first entry fixes where the central directory starts. Every entry adds its header
         // length to the directory size and counts toward both totals.
         if (endHeader.EntryCount == 0UL) {
@@ -501,6 +501,7 @@ internal sealed class ZipItemHandler {
     public void ExtractTo(CompressionJob job, OutputStream stream) {
         if (stream == null)
             throw new ArgumentNullException("stream");
+        bool written = false;
         try {
             try {
                 // Every entry except a Compatible-encrypted file starts without a data descriptor.
@@ -530,16 +531,17 @@ internal sealed class ZipItemHandler {
                     this.CopyEntryDataTo(job, stream);
                     this.WriteHeaderAndRewind(stream);
                 }
+                written = true;
             } catch (CompressionIOException exception) {
                 throw new CompressedFileIOException(this.archive.ArchiveFile, exception);
             } catch (IOException exception) {
                 throw new CompressedFileIOException(this.archive.ArchiveFile, exception);
             }
         } finally {
-            // The temp file is discarded whether or not writing succeeded. After this, reads come
+            // The temp file is discarded only after writing succeeded. After this, reads come
             // from the archive at the new HeaderOffset.
             try {
-                if (this.tempFile != null) {
+                if (written && this.tempFile != null) {
                     this.tempFile.Delete();
                     this.tempFile = null;
                 }
@@ -580,7 +582,7 @@ internal sealed class ZipItemHandler {
                 child.Rename(value + relativePath);
             }
 
-            this.archive.GetHandler(ZipArchive.GetParentPath(value)).Children.Remove(oldName);
+            this.archive.GetHandler(ZipArchive.GetParentPath(oldName)).Children.Remove(oldName);
             if (this.IsIdle)
                 this.archive.SetState(ArchiveState.Modified);
         } finally {
