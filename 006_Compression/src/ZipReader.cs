@@ -314,6 +314,11 @@ class ZipReader : IDisposable
             byte[] array2 = this.ReadBytes((int)extraLength);
             if (array2.Length == (int)extraLength)
             {
+                // Only the 32-bit placeholder 0xFFFFFFFF sends a size to the Zip64 extra field.
+                if (entry.DataOffset == 0xFFFFFFFFL || entry.UncompressedSize == 0xFFFFFFFFL)
+                {
+                    this.ReadZip64ExtraField(entry, array2);
+                }
                 this.ReadAesExtraField(entry, array2);
             }
             else
