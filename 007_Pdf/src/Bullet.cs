@@ -19,8 +19,8 @@ internal class Bullet : MarkerBase {
 	private string text;
 
 	/// <summary>
-	/// Despite its name, this holds the Font passed to DrawString for the kinds handled by the
-	/// default drawing branch. It is set only through Brush.
+	/// Despite its name, this holds the Font passed to DrawString for the symbol kinds. It is set
+	/// only through Brush.
 	/// </summary>
 	private Font brush;
 
@@ -112,7 +112,9 @@ internal class Bullet : MarkerBase {
 					offset.X += canvas.GetPadding();
 					offset.Y += canvas.GetPadding();
 				}
-				drawable.GetGraphics().DrawString(this.Symbol(), brush, canvas, textBrush, offset);
+				// A text marker is drawn in the font it was made with, a symbol in Brush.
+				bool isText = currentKind == BulletHeadingStyle.Text;
+				drawable.GetGraphics().DrawString(isText ? text : this.Symbol(), isText ? this.GetFont() : brush, canvas, textBrush, offset);
 				break;
 			}
 		}
