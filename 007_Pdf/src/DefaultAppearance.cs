@@ -8,9 +8,8 @@ internal class DefaultAppearance {
         stringBuilder.Append("/");
         stringBuilder.Append(this.GetFontName());
         stringBuilder.Append(" ");
-        // Uses the current culture's ToString, so the decimal separator follows the machine's
-        // locale.
-        stringBuilder.Append(this.fontSize.ToString());
+        // Uses the invariant culture's ToString, so the decimal separator is always a period.
+        stringBuilder.Append(this.fontSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
         stringBuilder.Append(" ");
         stringBuilder.Append("Tf");
         stringBuilder.Append(" ");
