@@ -23,7 +23,7 @@ internal static class EncodingNames
 		case FontEncoding.PdfDocEncoding:
 			return "PDFDocEncoding";
 		case FontEncoding.IdentityH:
-			return "IdentityH";
+			return "Identity-H";
 		default:
 			throw new ArgumentException();
 		}
