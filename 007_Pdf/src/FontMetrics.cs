@@ -14,15 +14,15 @@ internal class FontMetrics : FontDecoder
 
     /// <summary>
     /// The alternation takes the first alternative that matches at the leftmost position, so
-    /// "Courier-Bold" is tried before "Courier" and a name like "Courier-BoldOblique" yields
-    /// "Courier-Bold"; the match also succeeds anywhere inside the base font name.
+    /// longer names are tried before their prefixes and a name like "Courier-BoldOblique" yields
+    /// "Courier-BoldOblique"; the match also succeeds anywhere inside the base font name.
     /// </summary>
-    static Regex standardFontPattern = new Regex("(Courier-Bold)|(Courier-BoldOblique)|(Courier-Oblique)|(Courier)|(Helvetica-Bold)|(Helvetica-BoldOblique)|(Helvetica-Oblique)|(Helvetica)|(Symbol)|(Times-Bold)|(Times-BoldItalic)|(Times-Italic)|(Times-Roman)|(ZapfDingbats)");
+    static Regex standardFontPattern = new Regex("(Courier-BoldOblique)|(Courier-Bold)|(Courier-Oblique)|(Courier)|(Helvetica-BoldOblique)|(Helvetica-Bold)|(Helvetica-Oblique)|(Helvetica)|(Symbol)|(Times-BoldItalic)|(Times-Bold)|(Times-Italic)|(Times-Roman)|(ZapfDingbats)");
     /// <summary>
-    /// "CourierNew" precedes its styled forms, so "CourierNew,Bold" matches as plain "CourierNew";
+    /// Styled forms precede the plain names, so "CourierNew,Bold" matches as "CourierNew,Bold";
     /// every matched value must be a key of windowsFontNames or the lookup throws.
     /// </summary>
-    static Regex windowsFontPattern = new Regex("(CourierNew)|(CourierNew,Italic)|(CourierNew,Bold)|(CourierNew,BoldItalic)|(Arial)|(Arial,Italic)|(Arial,Bold)|(Arial,BoldItalic)|(TimesNewRoman)|(TimesNewRoman,Italic)|(TimesNewRoman,Bold)|(TimesNewRoman,BoldItalic)");
+    static Regex windowsFontPattern = new Regex("(CourierNew,BoldItalic)|(CourierNew,Bold)|(CourierNew,Italic)|(CourierNew)|(Arial,BoldItalic)|(Arial,Bold)|(Arial,Italic)|(Arial)|(TimesNewRoman,BoldItalic)|(TimesNewRoman,Bold)|(TimesNewRoman,Italic)|(TimesNewRoman)");
     static Dictionary<string, string> windowsFontNames = new Dictionary<string, string>();
 
     Dictionary<byte, string> differences = new Dictionary<byte, string>();
