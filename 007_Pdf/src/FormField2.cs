@@ -81,8 +81,8 @@ internal abstract class FormField2 : ControlBase
         if (page is LoadedPage)
         {
             // For loaded pages the Y value is flipped against the page height; with height 800, Y
-            // 100 and height 50 the new Y is 800 - (150 + 50) = 600.
-            PointF point = new PointF(bbox.X, page.Size.Height - (bbox.Bottom + bbox.Height));
+            // 100 and height 50 the new Y is 800 - 150 = 650.
+            PointF point = new PointF(bbox.X, page.Size.Height - bbox.Bottom);
             bbox = new RectangleF(point, bbox.Size);
 
             this.widget.Rectangle = bbox;
@@ -96,7 +96,7 @@ internal abstract class FormField2 : ControlBase
     {
         if (page is LoadedPage)
         {
-            PointF point = new PointF(rect.X, page.Size.Height - (rect.Bottom + rect.Height));
+            PointF point = new PointF(rect.X, page.Size.Height - rect.Bottom);
             rect = new RectangleF(point, rect.Size);
         }
 
