@@ -50,7 +50,7 @@ internal class Annotation3D : AnnotationBase {
     protected override void WriteAppearance() {
         base.WriteAppearance();
         // The 3DD entry refers to the model stream indirectly; building an annotation with only
-        // bounds leaves modelStream null, so writing it will fail.
+        // bounds leaves modelStream null until FileName is set, so writing it before that will fail.
         this.Dictionary.a("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
         if (activation != null) {
             // 3DA is written only when activation settings were assigned.
@@ -81,7 +81,9 @@ internal class Annotation3D : AnnotationBase {
         }
         // Compares against the stored absolute path, so a relative value naming the same file
         // still gets reassigned.
-        if (modelStream.FilePath() != value) {
+        if (modelStream == null) {
+            modelStream = new Model3DStream(value);
+        } else if (modelStream.FilePath() != value) {
             modelStream.FilePath(value);
         }
     }
@@ -169,22 +171,22 @@ internal class CrossSection3D : IColorSpace {
         PdfArray offsetArray;
         if (offset != null) {
             offsetArray = new PdfArray();
-            // Each of the three slots becomes a name; a null slot is written as the name "null"
+            // Each of the three slots becomes a number; a null slot is written as the name "null"
             // rather than left out, so the array always has three entries.
             if (offset[0] == null) {
                 offsetArray.a(0, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(0, (ContentEntry)new PdfName((string)offset[0]));
+                offsetArray.a(0, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[0], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[1] == null) {
                 offsetArray.a(1, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(1, (ContentEntry)new PdfName((string)offset[1]));
+                offsetArray.a(1, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[1], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[2] == null) {
                 offsetArray.a(2, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(2, (ContentEntry)new PdfName((string)offset[2]));
+                offsetArray.a(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
             }
             this.Dictionary().b("O", (ContentEntry)new PdfArray(offsetArray));
         }
@@ -387,6 +389,7 @@ internal class Projection3D : IColorSpace {
         dictionary.a("Type", (ContentEntry)new PdfName("P"));
     }
     protected virtual void WriteDictionary() {
+        this.Dictionary().a("Subtype", (ContentEntry)new PdfName(projectionKind == Flow.a ? "O" : "P"));
         // Any coordinate system other than ResizeMode.a is written as ANF.
         if (this.CoordinateSystem() == ResizeMode.a) {
             this.Dictionary().a("CS", (ContentEntry)new PdfName("XNF"));
