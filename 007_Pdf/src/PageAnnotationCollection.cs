@@ -71,6 +71,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	{
 		// The reference goes in at the same index as the annotation, so the two lists stay
 		// matched.
+		annotation.a((Page)this.page);
 		this.annotationReferences.a(index, new PdfReference(annotation));
 		this.h().Insert(index, annotation);
 	}
