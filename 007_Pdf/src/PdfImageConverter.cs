@@ -42,7 +42,7 @@ internal static class PdfImageConverter
         }
         Image[] images = null;
         // FileMode.Open throws if inFile does not exist.
-        using (FileStream input = new FileStream(inFile, FileMode.Open))
+        using (FileStream input = new FileStream(inFile, FileMode.Open, FileAccess.Read))
         {
             PdfImageConverter.ExtractPageImages(input, out images, pages);
         }
@@ -194,7 +194,7 @@ internal static class PdfImageConverter
         {
             foreach (string path in imagePaths)
             {
-                FileStream input = new FileStream(path, FileMode.Open);
+                FileStream input = new FileStream(path, FileMode.Open, FileAccess.Read);
                 streams.Add(input);
             }
             // CreateNew throws if outFile already exists, so an existing file is never
