@@ -46,6 +46,46 @@ internal class PdfTextExtractor
     }
 
     /// <summary>
+    /// Joins the text of every block between the given begin and end markers.
+    /// </summary>
+    private static string SectionText(string d, string begin, string end)
+    {
+        StringBuilder sb = new StringBuilder();
+        int start = d.IndexOf(begin);
+        while (start >= 0)
+        {
+            int stop = d.IndexOf(end, start + begin.Length);
+            if (stop < 0)
+            {
+                break;
+            }
+            sb.Append(d, start + begin.Length, stop - start - begin.Length);
+            start = d.IndexOf(begin, stop + end.Length);
+        }
+        return sb.ToString();
+    }
+
+    /// <summary>
+    /// Returns every angle-bracket token of the text, in order.
+    /// </summary>
+    private static List<string> CollectTokens(string text)
+    {
+        List<string> tokens = new List<string>();
+        int open = text.IndexOf('<');
+        while (open >= 0)
+        {
+            int close = text.IndexOf('>', open);
+            if (close < 0)
+            {
+                break;
+            }
+            tokens.Add(text.Substring(open + 1, close - open - 1));
+            open = text.IndexOf('<', close);
+        }
+        return tokens;
+    }
+
+    /// <summary>
     /// Reads text from a PDF content stream by parsing its operators.
     /// Characters are decoded according to the subtype of the selected font.
     /// </summary>     
@@ -88,7 +128,7 @@ internal class PdfTextExtractor
                     int beginFs = 0;
                     int endFs = 0;
 
-                    // beginFs ends on the last '/' that comes before the first "Tf" in the window.
+                    // beginFs ends on the last '/' that comes before the "Tf" at the end of the window.
                     // For "/F1 12 Tf" this gives fs = "F1 12 " and fontName = "F1".
                     for (int j = 0; j < cb.Length; j++)
                     {
@@ -96,7 +136,7 @@ internal class PdfTextExtractor
                         {
                             beginFs = j;
                         }
-                        else if ((char)cb[j] == (char)'f' && cb[j - 1] == (char)'T')
+                        else if (j == bufferSize - 2 && (char)cb[j] == (char)'f' && cb[j - 1] == (char)'T')
                         {
                             endFs = j;
                             break;
@@ -318,7 +358,7 @@ internal class PdfTextExtractor
                             s += Environment.NewLine;
                         }
                     }
-                    else if ((int)content[i] == 84 && (int)content[i + 1] == 68 && (int)content[i - 1] == 32)
+                    else if ((int)content[i] == 84 && i + 1 < content.Length && (int)content[i + 1] == 68 && (int)content[i - 1] == 32)
                     {
                         string pdfString = string.Empty;
                         string tempString = string.Empty;
@@ -367,7 +407,7 @@ internal class PdfTextExtractor
                             firstY = secondY;
                         }
                     }
-                    else if ((int)content[i] == 84 && (int)content[i + 1] == 100 && (int)content[i - 1] == 32)
+                    else if ((int)content[i] == 84 && i + 1 < content.Length && (int)content[i + 1] == 100 && (int)content[i - 1] == 32)
                     {
                         string pdfString = string.Empty;
                         string tempString = string.Empty;
@@ -418,7 +458,7 @@ internal class PdfTextExtractor
                     }
 
                     //Tm operator: a smaller horizontal position starts a new line
-                    else if ((int)content[i] == 84 && (int)content[i + 1] == 109 && (int)content[i - 1] == 32)
+                    else if ((int)content[i] == 84 && i + 1 < content.Length && (int)content[i + 1] == 109 && (int)content[i - 1] == 32)
                     {
                         if ((int)content[i + 2] == 10 || (int)content[i + 2] == 13)
                         {
@@ -459,7 +499,7 @@ internal class PdfTextExtractor
                     {
                         // A Tm at the end of a line removes one trailing space, so the line break
                         // added for it does not follow a stray separator.
-                        if ((int)content[i] == 84 && (int)content[i + 1] == 109 && (int)content[i + 2] == 10)
+                        if ((int)content[i] == 84 && i + 1 < content.Length && (int)content[i + 1] == 109 && (int)content[i + 2] == 10)
                         {
                             if ((s.Length > 0) && s[s.Length - 1] == ' ')
                             {
@@ -554,7 +594,7 @@ internal class PdfTextExtractor
                                 Array.Copy(content, rewind + 1, h, 0, 3);
                                 string hh = new string(h);
 
-                                if (hh.IndexOf("Tj") == -1 && hh.IndexOf("TJ") == -1)
+                                if (hh.IndexOf("Tj") == -1 && hh.IndexOf("TJ") == -1 && Array.LastIndexOf(content, (byte)91, i) <= Array.LastIndexOf(content, (byte)93, i))
                                 {
                                     break;
                                 }
@@ -761,7 +801,7 @@ internal class PdfTextExtractor
                             s += Environment.NewLine;
                         }
                     }
-                    else if (content[i] == 84 && content[i + 1] == 68 && content[i - 1] == 32)
+                    else if (content[i] == 84 && i + 1 < content.Length && content[i + 1] == 68 && content[i - 1] == 32)
                     {
                         //TD
                         string pdfString = string.Empty;
@@ -809,7 +849,7 @@ internal class PdfTextExtractor
                             firstY = secondY;
                         }
                     }
-                    else if (content[i] == 84 && content[i + 1] == 100 && content[i - 1] == 32)
+                    else if (content[i] == 84 && i + 1 < content.Length && content[i + 1] == 100 && content[i - 1] == 32)
                     {
                         //Td
                         string pdfString = string.Empty;
@@ -860,7 +900,7 @@ internal class PdfTextExtractor
                     }
 
                     //Tm operator at the end of a line
-                    else if (content[i] == 84 && content[i + 1] == 109 && content[i - 1] == 32 && content[i + 2] == 10)
+                    else if (content[i] == 84 && i + 1 < content.Length && content[i + 1] == 109 && content[i - 1] == 32 && content[i + 2] == 10)
                     {
                         s = s + Environment.NewLine;
                     }
@@ -869,7 +909,7 @@ internal class PdfTextExtractor
                     {
                         // A Tm at the end of a line removes one trailing space before the line
                         // break.
-                        if (content[i] == 84 && content[i + 1] == 109 && content[i + 2] == 10)
+                        if (content[i] == 84 && i + 1 < content.Length && content[i + 1] == 109 && content[i + 2] == 10)
                         {
                             if ((s.Length > 0) && s[s.Length - 1] == ' ')
                             {
@@ -1084,6 +1124,7 @@ internal class PdfTextExtractor
             //Read font map table for this pdf
             List<PdfArray> diff_tables = new List<PdfArray>();
             List<List<string>> tounicode_tables = new List<List<string>>();
+            List<List<string>> tounicode_maps = new List<List<string>>();
 
             ObjectResolver resolver = null;
             if (page is LoadedPage) resolver = (page as LoadedPage).e().ak(); else if (page != null) resolver = (page as HostContext).f().ak();
@@ -1126,10 +1167,9 @@ internal class PdfTextExtractor
                         index2 = range2;
                     }
 
-                    // 11 is the length of "beginbfchar". For "beginbfrange", one extra letter
-                    // remains at the start, but it does no harm because only the <...> tokens are
-                    // read.
-                    string letters = d.Substring(index1 + 11, index2 - index1 - 11);
+                    // The text of every block of the chosen section is joined. Only the <...>
+                    // tokens are read from it.
+                    string letters = range1 > 0 ? SectionText(d, "beginbfrange", "endbfrange") : SectionText(d, "beginbfchar", "endbfchar");
                     List<string> mytounicodetabe = new List<string>();
 
                     var text = letters;
@@ -1155,9 +1195,28 @@ internal class PdfTextExtractor
                             break;
                         }
                     }
-                    // The tables are indexed by font position only when every font has a ToUnicode
-                    // stream. A font without one shifts every later table down by one.
+                    // The tables are indexed by font position. A font without a ToUnicode stream
+                    // gets empty tables.
                     tounicode_tables.Add(mytounicodetabe);
+
+                    // The lookup map holds triples of first code, last code and first destination.
+                    // Every bfchar entry becomes a triple with equal codes, followed by every
+                    // bfrange triple.
+                    List<string> mytounicodemap = new List<string>();
+                    List<string> charTokens = CollectTokens(SectionText(d, "beginbfchar", "endbfchar"));
+                    for (int k = 0; k + 1 < charTokens.Count; k += 2)
+                    {
+                        mytounicodemap.Add(charTokens[k]);
+                        mytounicodemap.Add(charTokens[k]);
+                        mytounicodemap.Add(charTokens[k + 1]);
+                    }
+                    mytounicodemap.AddRange(CollectTokens(SectionText(d, "beginbfrange", "endbfrange")));
+                    tounicode_maps.Add(mytounicodemap);
+                }
+                else
+                {
+                    tounicode_tables.Add(new List<string>());
+                    tounicode_maps.Add(new List<string>());
                 }
             }
 
@@ -1360,24 +1419,26 @@ internal class PdfTextExtractor
 
 
 
-                                    // The table is rebuilt for every character. Even entries
-                                    // become source codes and odd entries become destinations. For
-                                    // example, ["01","0041"] maps 1 to 'A'.
-                                    List<string> mya = tounicode_tables[indexForNumb];
+                                    // The table is rebuilt for every character. Each triple gives
+                                    // a first code, a last code and the destination of the first
+                                    // code. For example, ["01","01","0041"] maps 1 to 'A'.
+                                    List<string> mya = tounicode_maps[indexForNumb];
                                     char[] firstCharM = new char[mya.Count];
                                     char[] secondCharM = new char[mya.Count];
+                                    char[] lastCharM = new char[mya.Count];
 
                                     int firstH = 0;
                                     int secondH = 0;
 
-                                    for (; firstH < mya.Count; firstH += 2)
+                                    for (; firstH + 2 < mya.Count; firstH += 3)
                                     {
                                         firstCharM[secondH] = (char)Convert.ToInt32(Convert.ToUInt64(mya[firstH].ToString(), 16).ToString());
+                                        lastCharM[secondH] = (char)Convert.ToInt32(Convert.ToUInt64(mya[firstH + 1].ToString(), 16).ToString());
                                         secondH++;
                                     }
 
                                     int secondS = 0;
-                                    for (int firstS = 1; firstS < mya.Count; firstS += 2)
+                                    for (int firstS = 2; firstS < mya.Count; firstS += 3)
                                     {
                                         secondCharM[secondS] = (char)Convert.ToInt32(Convert.ToUInt64(mya[firstS].ToString(), 16).ToString());
                                         secondS++;
@@ -1399,9 +1460,9 @@ internal class PdfTextExtractor
                                         dec = string.Empty;
                                         for (int subA = 0; subA < firstCharM.Length; subA++)
                                         {
-                                            if (temp == firstCharM[subA])
+                                            if (temp >= firstCharM[subA] && temp <= lastCharM[subA])
                                             {
-                                                temp = secondCharM[subA];
+                                                temp = (char)(secondCharM[subA] + temp - firstCharM[subA]);
 
                                                 if (temp == 0) { break; }
 
@@ -1419,9 +1480,9 @@ internal class PdfTextExtractor
 
                                         for (int b = 0; b < firstCharM.Length; b++)
                                         {
-                                            if (temp == firstCharM[b])
+                                            if (temp >= firstCharM[b] && temp <= lastCharM[b])
                                             {
-                                                temp = secondCharM[b];
+                                                temp = (char)(secondCharM[b] + temp - firstCharM[b]);
                                                 s += temp.ToString();
                                                 break;
                                             }
@@ -1522,10 +1583,9 @@ internal class PdfTextExtractor
                                         }
                                     }
                                     // In literal strings, byte value N takes the destination in
-                                    // slot N-1. A byte at or beyond the table length is dropped. A
-                                    // byte of 0 underflows the index and makes the catch return "
-                                    // ".
-                                    if (literalText && temp < secondCharN.Length)
+                                    // slot N-1. A byte of 0, or one at or beyond the table length,
+                                    // is dropped.
+                                    if (literalText && temp > 0 && temp < secondCharN.Length)
                                     {
                                         s += secondCharN[temp-1].ToString();
                                     }
