@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Drawing;
+using System.Globalization;
 using Valrozo.Documents.Pdf.Resources;
 
 internal class PdfTextExtractor2 : IDisposable
@@ -242,12 +243,12 @@ internal class PdfTextExtractor2 : IDisposable
                     break;
                 case "Tm":
                     {
-                        float m11 = float.Parse(encoding.GetString(token.a[0]));
-                        float m12 = float.Parse(encoding.GetString(token.a[1]));
-                        float m21 = float.Parse(encoding.GetString(token.a[2]));
-                        float m22 = float.Parse(encoding.GetString(token.a[3]));
-                        float dx = float.Parse(encoding.GetString(token.a[4]));
-                        float dy = float.Parse(encoding.GetString(token.a[5]));
+                        float m11 = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
+                        float m12 = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
+                        float m21 = float.Parse(encoding.GetString(token.a[2]), CultureInfo.InvariantCulture);
+                        float m22 = float.Parse(encoding.GetString(token.a[3]), CultureInfo.InvariantCulture);
+                        float dx = float.Parse(encoding.GetString(token.a[4]), CultureInfo.InvariantCulture);
+                        float dy = float.Parse(encoding.GetString(token.a[5]), CultureInfo.InvariantCulture);
 
                         state.BaseTransform.SetValues(m11, m12, m21, m22, dx, dy);
                         state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
@@ -457,7 +458,6 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                     else
                     {
-                        stack.Pop();
                         index++;
                     }
                     break;
