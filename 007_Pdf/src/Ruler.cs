@@ -32,7 +32,8 @@ internal class Ruler
 	{
 		float result = value;
 		// Probes a span of 1 starting at value. With no hit the value comes back unchanged, and
-		// more than one hit means the set was not kept disjoint.
+		// with several hits the earliest one is used, unless two of them overlap each other,
+		// which means the set was not kept disjoint.
 		Region probe = new Region(value, 1f);
 		Region[] found = FindOverlapping(probe);
 		if (found != null && found.Length == 1)
@@ -42,7 +43,22 @@ internal class Ruler
 		}
 		if (found != null && found.Length > 1)
 		{
-			throw new InvalidOperationException("Invalie regions set");
+			Region earliest = found[0];
+			for (int i = 0; i < found.Length; i++)
+			{
+				for (int j = i + 1; j < found.Length; j++)
+				{
+					if (found[i].Overlaps(found[j]))
+					{
+						throw new InvalidOperationException("Invalie regions set");
+					}
+				}
+				if (found[i].b() < earliest.b())
+				{
+					earliest = found[i];
+				}
+			}
+			return earliest.b();
 		}
 		return result;
 	}
