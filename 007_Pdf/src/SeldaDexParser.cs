@@ -122,12 +122,15 @@ class SeldaDexParser {
                     // STRING
                     if (current == '\\') {
                         this.states.Push(ParserState.Escaped);
+                    } else if (current == '(') {
+                        this.states.Push(ParserState.Literal);
+                        this.buffer.Add((byte)current);
                     } else if (current == ')') {
                         this.states.Pop();
 
-                        // Inside an array the string stays in the array's buffer, so the whole
-                        // array becomes a single operand.
-                        if (this.states.Peek() == ParserState.ArrayToken) {
+                        // Inside an array or an enclosing string the string stays in the buffer,
+                        // so the whole array or outer string becomes a single operand.
+                        if (this.states.Peek() == ParserState.ArrayToken || this.states.Peek() == ParserState.Literal) {
                             this.buffer.Add((byte)current);
                         } else {
                             this.buffer.Add((byte)current);
