@@ -61,7 +61,7 @@ internal class SelectList : FormWidgetBase
 				return (entry as ByteEncoding).h();
 			}
 			PdfArray values = entry as PdfArray;
-			ByteEncoding first = values.c(0) as ByteEncoding;
+			ByteEncoding first = this.a4().d(values.c(0)) as ByteEncoding;
 			return first.h();
 		}
 		else
