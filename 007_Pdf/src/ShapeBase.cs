@@ -71,6 +71,10 @@ internal class ShapeBase : ShapeBaseType
 		this.ReleaseShape(this.quaternaryShape);
 		this.ReleaseShape(this.secondaryShape);
 		this.ReleaseShape(this.tertiaryShape);
+		this.primaryShape = null;
+		this.quaternaryShape = null;
+		this.secondaryShape = null;
+		this.tertiaryShape = null;
 	}
 	/// <summary>
 	/// Maps the anchor kind to the single character the markup and renderer use; any unlisted kind
