@@ -272,7 +272,7 @@ internal class TextFlowLayout : FlowBase
             currentPage = this.AddPage(currentPage);  //添加新页面
             MarginSet baseSize = currentPage.PageInfo.Settings.Margins; //获得新创建页面的绘图基准坐标
             tlParam.Page = currentPage;
-            rect = new RectangleF(rect.X, baseSize.Top, rect.Width, rect.Height);
+            rect = this.ResolveMainRect(currentPage, new RectangleF(rect.X, baseSize.Top, rect.Width, 0));
         }
 
         TextMeasurer ss = new TextMeasurer();
