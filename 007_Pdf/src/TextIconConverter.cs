@@ -47,8 +47,8 @@ internal static class TextIconConverter
     public static TextIcon ParseIconName(string value)
     {
         // Case-insensitive parse that mirrors ToIconName, so every produced name reads back to the
-        // same icon; null throws from ToLower.
-        switch (value.ToLower())
+        // same icon; null throws from ToLowerInvariant.
+        switch (value.ToLowerInvariant())
         {
             case "comment":
                 return TextIcon.Comment;
