@@ -149,7 +149,7 @@ namespace Valrozo.Documents.Pdf
 			this.codeWidth = 9;
 			this.ResetTable();
 			int num2;
-			int num = num2 = 0;
+			int num = num2 = -1;
 			// num2 holds the previous code, whose string is the prefix for the next table entry.
 			while ((num = this.ReadCode()) != LzwCodec.EndOfData)
 			{
@@ -172,13 +172,16 @@ namespace Valrozo.Documents.Pdf
 					{
 						byte[] array = this.table[num];
 						this.Write(array);
-						this.AddEntry(this.table[num2], array[0]);
+						if (num2 >= 0)
+						{
+							this.AddEntry(this.table[num2], array[0]);
+						}
 					}
 					else
 					{
-						// A code above the next free slot cannot be decoded, so decoding stops
-						// quietly and keeps the output written so far.
-						if (num > this.nextCode)
+						// A code above the next free slot, or one with no previous string, cannot be
+						// decoded, so decoding stops quietly and keeps the output written so far.
+						if (num > this.nextCode || num2 < 0)
 						{
 							break;
 						}
