@@ -44,8 +44,8 @@ namespace Valrozo.Documents.Pdf
 			{
 				this.Pages.Add();
 			}
-			// Sections are drawn onto the first page before the document is written, so their
-			// content is in the output.
+			// Sections not drawn by an earlier save are drawn onto the first page before the document is
+			// written, so their content is in the output once.
 			this.Sections.Draw(this.Pages[0]);
             this.document.a(stream);
 		}

@@ -353,20 +353,22 @@ namespace Valrozo.Documents.Pdf
 
 	/// <summary>
 	/// Paragraphs drawn one below the other on the first page, and over later pages, when the
-	/// document is saved.
+	/// document is saved. A later save draws only the paragraphs added since, below the others.
 	/// </summary>
 	public class PdfSectionCollection : PdfParagraphCollection
 	{
+		private int drawn;
+		private LayoutResult previous;
+
 		public void Draw(PdfPage page)
 		{
 			if (page == null)
 			{
 				throw new ArgumentNullException("page");
 			}
-			LayoutResult previous = null;
-			foreach (PdfParagraph paragraph in this)
+			for (; drawn < Count; drawn++)
 			{
-				previous = paragraph.Layout(page.GetImpl(), previous);
+				previous = this[drawn].Layout(page.GetImpl(), previous);
 			}
 		}
 	}
