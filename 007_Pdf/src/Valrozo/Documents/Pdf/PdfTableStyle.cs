@@ -23,11 +23,15 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				// An empty TextStyle is created and wrapped only when impl has none; otherwise the
-				// cached wrapper is returned.
+				// An empty TextStyle is created and wrapped when impl has none; otherwise the
+				// cached wrapper is returned, wrapping the impl style on first read.
 				if (this.impl.i() == null)
 				{
 					this.impl.a(new TextStyle());
+					this.alternateStyle = new PdfTableCellStyle(this.impl.i());
+				}
+				else if (this.alternateStyle == null)
+				{
 					this.alternateStyle = new PdfTableCellStyle(this.impl.i());
 				}
 				return this.alternateStyle;
@@ -95,6 +99,10 @@ namespace Valrozo.Documents.Pdf
 					this.impl.c(new TextStyle());
 					this.defaultStyle = new PdfTableCellStyle(this.impl.h());
 				}
+				else if (this.defaultStyle == null)
+				{
+					this.defaultStyle = new PdfTableCellStyle(this.impl.h());
+				}
 				return this.defaultStyle;
 			}
 			set
@@ -122,6 +130,10 @@ namespace Valrozo.Documents.Pdf
 				if (this.impl.a() == null)
 				{
 					this.impl.b(new TextStyle());
+					this.headerStyle = new PdfTableCellStyle(this.impl.a());
+				}
+				else if (this.headerStyle == null)
+				{
 					this.headerStyle = new PdfTableCellStyle(this.impl.a());
 				}
 				return this.headerStyle;
