@@ -101,7 +101,7 @@ namespace Valrozo.Documents.Pdf
 			// or null, is returned.
 			foreach (PdfFragment fragment in m_fragments)
 			{
-				previousLayout = this.ToLayoutRegion(fragment.Layout(page, previousLayout));
+				previousLayout = this.ToLayoutRegion(fragment.Layout(newPage, previousLayout));
 			}
 			return previousLayout;
 		}
