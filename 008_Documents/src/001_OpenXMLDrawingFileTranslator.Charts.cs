@@ -303,13 +303,15 @@ internal partial class ChartSerializer
                     chart.SeriesLines = new ChartLines();
                     ReadChartLines((SeriesLinesElement)current, chart.SeriesLines, provider);
                     break;
-                // This case has no HasValue check, unlike the 3-D and bubble readers, so
-                // value.Value throws when the element carries no id.
+                // As in the 3-D and bubble readers, an axId that carries no id is skipped.
                 case "axId":
                     {
                         int? value;
                         ReadAxisId((AxisIdElement)current, out value);
-                        chart.AxisIds.Add(value.Value);
+                        if (value.HasValue)
+                        {
+                            chart.AxisIds.Add(value.Value);
+                        }
                         break;
                     }
                 case "ser":
