@@ -747,11 +747,12 @@ internal partial class AnchorReader
 					instance.TextBody = new ChartDrawing();
 					AnchorReader.Deserialize((GraphicFrameElement)childElement, instance.TextBody, context);
 					break;
-				// Unlike the anchor path, no relationship resolution runs after reading this
-				// picture. Its link keeps the raw relationship id.
+				// As in the anchor path, relationship resolution runs after reading this
+				// picture, so its link holds the target URI rather than the raw id.
 				case "pic":
 					instance.PictureDrawing = new Valrozo.Documents.Spreadsheets.PictureShape();
 					AnchorReader.Deserialize((PictureShapeXml)childElement, instance.PictureDrawing, context);
+					AnchorReader.Deserialize(context, instance.PictureDrawing);
 					break;
 				case "cxnSp":
 					instance.Extensions = new ShapeObject();
