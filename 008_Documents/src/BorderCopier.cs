@@ -312,6 +312,15 @@ internal class BorderCopier
 		{
 			target.SetTotal(LongConverter.Create(source.Total().Value));
 		}
+		if (source.RelationTable() != null)
+		{
+			RelationTableElement relationTable = new RelationTableElement();
+			target.AppendChildren(new XmlNode[1]
+			{
+				relationTable
+			});
+			CopyRelationTableToWriter(source.RelationTable(), relationTable);
+		}
 	}
 
 	/// <summary>
@@ -1806,6 +1815,10 @@ internal class BorderCopier
 		if (source.LineStyleAttribute() != null && source.LineStyleAttribute().IsSet())
 		{
 			target.SetLineStyle((Shade2)source.LineStyleAttribute().GetValue());
+		}
+		if (source.MiterLimitAttribute() != null && source.MiterLimitAttribute().IsSet())
+		{
+			target.SetMiterLimit(source.MiterLimitAttribute().GetValue());
 		}
 		if (source.InsetPenAttribute() != null && source.InsetPenAttribute().IsSet())
 		{
