@@ -498,8 +498,9 @@ internal partial class ChartSerializer
                     DrawingMapper.a(item as EffectDagElement, shapeProperties.EffectDag);
                     break;
                 case "xfrm":
-                    // For "xfrm", a new Transform2D is assigned and no child reader is called.
+                    // For "xfrm", a new Transform2D is assigned and filled from the element.
                     shapeProperties.Transform2D = new Transform2D();
+                    DrawingMapper.ReadTransform2D(item as Transform2DElement, shapeProperties.Transform2D);
                     break;
             }
         }
