@@ -500,9 +500,9 @@ internal partial class ChartSerializer
     }
 
     /// <summary>
-    /// Only one Chart and one of each axis kind is kept. If several chart elements or valAx
-    /// elements appear, the last one wins. Every valAx is read into ValueAxis, so
-    /// SecondaryValueAxis is never filled here.
+    /// Only one Chart and one of each axis kind is kept. If several chart elements appear, the
+    /// last one wins. The first valAx is read into ValueAxis and a later one into
+    /// SecondaryValueAxis.
     /// </summary>
     public static void ReadPlotArea(PlotAreaElement openPlotArea, PlotArea plotArea, PictureProvider excel)
     {
@@ -576,8 +576,12 @@ internal partial class ChartSerializer
                     plotArea.Chart = bar3DChart;
                     break;
                 case "valAx":
-                    plotArea.ValueAxis = new ValueAxis();
-                    ReadValueAxis((ValueAxisElement)r, plotArea.ValueAxis, excel);
+                    ValueAxis valueAxis = new ValueAxis();
+                    ReadValueAxis((ValueAxisElement)r, valueAxis, excel);
+                    if (plotArea.ValueAxis == null)
+                        plotArea.ValueAxis = valueAxis;
+                    else
+                        plotArea.SecondaryValueAxis = valueAxis;
                     break;
                 case "surfaceChart":
                     SurfaceChart surfaceChart = new SurfaceChart();
@@ -833,23 +837,23 @@ internal partial class ChartSerializer
     }
 
     /// <summary>
-    /// Children are written in order: varyColors, radarStyle, ser, dLbls, axId. The series
+    /// Children are written in order: radarStyle, varyColors, ser, dLbls, axId. The series
     /// numbering rules are the same as for pie charts.
     /// </summary>
     public static void WriteRadarChart(RadarChart pRadarChart, RadarChartElement openRadarChart, WriteContext excel)
     {
-        if (pRadarChart.VaryColors != null)
-        {
-            VaryColorsElement eVaryColors = new VaryColorsElement();
-            openRadarChart.Append(eVaryColors);
-            WriteFlag(pRadarChart.VaryColors, eVaryColors);
-        }
-
         if (pRadarChart.RadarStyle != null)
         {
             RadarStyleElement eRadarStyle = new RadarStyleElement();
             openRadarChart.Append(eRadarStyle);
             WriteRadarStyle(pRadarChart.RadarStyle, eRadarStyle);
+        }
+
+        if (pRadarChart.VaryColors != null)
+        {
+            VaryColorsElement eVaryColors = new VaryColorsElement();
+            openRadarChart.Append(eVaryColors);
+            WriteFlag(pRadarChart.VaryColors, eVaryColors);
         }
 
         if (pRadarChart.Serieses != null)
