@@ -167,22 +167,22 @@ internal partial class ChartSerializer
                 target.Append(area3DChartSeries);
                 WriteAreaChartSeries(model.Serieses[i], area3DChartSeries, context);
 
-                // The generated index is added after WriteAreaChartSeries has written the series'
-                // own children. With three series where only the second lacks an Index, the values
-                // written are 0, 1 and 2.
+                // The generated index takes the place of any index WriteAreaChartSeries wrote, at
+                // the head of the series. With three series where only the second lacks an Index,
+                // the values written are 0, 1 and 2.
                 if (processed)
                 {
                     var index = new SeriesIndexElement();
                     // The cast from the loop counter cannot go negative because i starts at zero.
                     index.SetVal(new UIntValue((uint)i));
-                    area3DChartSeries.AppendChild(index);
+                    area3DChartSeries.SetChild(index);
                 }
 
                 if (processed2)
                 {
                     var order = new SeriesOrderElement();
                     order.SetVal(new UIntValue((uint)i));
-                    area3DChartSeries.AppendChild(order);
+                    area3DChartSeries.SetChild(order);
                 }
             }
         }
@@ -337,20 +337,20 @@ internal partial class ChartSerializer
                 target.Append(areaChartSeries);
                 WriteAreaChartSeries(model.Serieses[i], areaChartSeries, context);
 
-                // The generated index follows the series' own children. For two series that both
-                // lack an Index, the values written are 0 and 1.
+                // The generated index takes the place of the series' own one, at the head of the
+                // series. For two series that both lack an Index, the values written are 0 and 1.
                 if (processed)
                 {
                     var index = new SeriesIndexElement();
                     index.SetVal(new UIntValue((uint)i));
-                    areaChartSeries.AppendChild(index);
+                    areaChartSeries.SetChild(index);
                 }
 
                 if (processed2)
                 {
                     var order = new SeriesOrderElement();
                     order.SetVal(new UIntValue((uint)i));
-                    areaChartSeries.AppendChild(order);
+                    areaChartSeries.SetChild(order);
                 }
             }
         }
@@ -588,9 +588,9 @@ internal partial class ChartSerializer
                     var errorBars = new ErrorBars();
                     ReadErrorBars((ErrorBarsElement)item, errorBars, pictureProvider);
                     // The error bar direction read from the element decides which model slot is
-                    // filled. Any direction other than X or Y is dropped. A later errBars element
-                    // with the same direction replaces an earlier one.
-                    switch (errorBars.ErrorDirection.Value)
+                    // filled. An errBars with no direction, or one other than X or Y, is dropped. A
+                    // later errBars element with the same direction replaces an earlier one.
+                    switch (errorBars.ErrorDirection)
                     {
                         case ErrorBarDirectionType.X:
                             target.XErrorBars = errorBars;
@@ -609,8 +609,8 @@ internal partial class ChartSerializer
                     var source1 = new NumberDataSource();
                     ReadNumberDataSource((ValuesElement)item, source1);
                     // Only the formula of the number reference is kept in the model, not the data
-                    // source itself.
-                    target.Values = source1.NumberReference.Formula;
+                    // source itself; a val without a numRef leaves no formula.
+                    target.Values = source1.NumberReference != null ? source1.NumberReference.Formula : null;
                     break;
                 case "cat":
                     target.CategoryAxisData = new AxisDataSource();
