@@ -92,8 +92,8 @@ internal class FlagRecord : SizedRecord
     }
 
     /// <summary>
-    /// Each guard stops early and leaves the later fields null. Render reads NameBlock and the
-    /// flags without null checks, so a record that stopped early fails when it is rendered.
+    /// Each guard stops early and leaves the later fields null. Render writes only the marker when
+    /// NameBlock is null, and reads the flags only when an identifier is present.
     /// </summary>
     public override void ReadBody(RecordReader reader)
     {
@@ -201,6 +201,11 @@ internal class FlagRecord : SizedRecord
     /// </summary>
     public override void Render(RecordStreamWriter writer)
     {
+        if (this.NameBlock == null)
+        {
+            writer.Write(this.Marker);
+            return;
+        }
         this.Marker.a(new System.Nullable<uint>((uint)this.NameBlock.GetBytes().Length));
         if (this.Identifier != null && this.Identifier.GetGuid().HasValue)
         {
