@@ -71,8 +71,8 @@ internal class CssStyle
 		{
 			value = text.ToString(colon + 1, text.Length - colon - 1).Trim();
 		}
-		// A name repeated in the text, in any case, makes Add throw.
-		values.Add(name, value);
+		// A name repeated in the text, in any case, keeps the last value.
+		values[name] = value;
 		if (semicolon == -1 || semicolon + 1 == text.Length)
 		{
 			return -1;
