@@ -55,9 +55,9 @@ internal class CsvWriter : IDisposable
                     // their positions.
                     if (cell.Text != null)
                     {
-                        // A value that contains a comma or a quote is wrapped in quotes, and each
-                        // inner quote is doubled. For example, a"b becomes "a""b".
-                        if (cell.Text.Contains(",") || cell.Text.Contains("\""))
+                        // A value that contains a comma, a quote or a line break is wrapped in quotes,
+                        // and each inner quote is doubled. For example, a"b becomes "a""b".
+                        if (cell.Text.Contains(",") || cell.Text.Contains("\"") || cell.Text.Contains("\n") || cell.Text.Contains("\r"))
                         {
                             streamWriter.Write("\"");
                             streamWriter.Write(cell.Text.Replace("\"", "\"\""));
