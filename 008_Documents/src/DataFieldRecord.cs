@@ -147,10 +147,10 @@ internal class DataFieldRecord : BiffRecordSpecification
 
         this.CchName = new BitField(stream);
 
-        // Here the name length is read as an unsigned BitField, so only zero or a missing value
-        // skips the name.
+        // Here the name length is read as an unsigned BitField, so zero, the all-ones 'no name'
+        // marker or a missing value skips the name.
         ushort? cch = this.CchName.Value();
-        if (cch.HasValue && cch.Value > 0)
+        if (cch.HasValue && cch.Value > 0 && cch.Value != 0xFFFF)
             this.StName = new FixedString(stream, (ulong)cch.Value);
     }
 
