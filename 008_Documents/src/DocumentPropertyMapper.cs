@@ -195,6 +195,10 @@ internal class DocumentPropertyMapper
 		{
 			apiPackageProperties.Subject = packageProperties.Subject;
 		}
+		if (packageProperties.Version != null)
+		{
+			apiPackageProperties.Version = packageProperties.Version;
+		}
 	}
 
 
@@ -252,8 +256,7 @@ internal class DocumentPropertyMapper
 		if (apiPackageProperties.Subject != null)
 			packageProperties.Subject = apiPackageProperties.Subject;
 
-		// Version is read here but has no matching line in CopyToPackageProperties, so a version
-		// set in the library does not reach the package API.
+		// Version is read here and written back by the matching line in CopyToPackageProperties.
 		if (apiPackageProperties.Version != null)
 			packageProperties.Version = apiPackageProperties.Version;
 	} //DocumentPropertyMapper.CopyFromPackageProperties
@@ -447,21 +450,21 @@ internal class DocumentPropertyMapper
 				case "DigSig": { packageProperties.DigitalSignature = ((DigitalSignatureProperty)(part)).Content.Text; break; }
 				case "DocSecurity": { packageProperties.DocumentSecurity = ((DocumentSecurityProperty)(part)).Text; break; }
 				case "HiddenSlides": { packageProperties.HiddenSlides = ((HiddenSlidesProperty)(part)).Text; break; }
-				// Boolean.Parse accepts only "True" or "False", ignoring case, and throws on other
-				// text such as "1"; that exception stops the whole read.
-				case "HyperlinksChanged": { packageProperties.HyperlinksChanged = Boolean.Parse(((HyperlinksChangedProperty)(part)).Text); break; }
+				// Booleans accept "1" or "0" as well as "True" or "False", ignoring case, and throw on
+				// other text; that exception stops the whole read.
+				case "HyperlinksChanged": { packageProperties.HyperlinksChanged = ParseBoolean(((HyperlinksChangedProperty)(part)).Text); break; }
 				// Int32.Parse throws on empty or non-numeric text and on values outside the Int32
 				// range, which ends the loop for every later element.
 				case "Lines": { packageProperties.Lines = Int32.Parse(((LinesProperty)(part)).Text); break; }
-				case "LinksUpToDate": { packageProperties.LinksUpToDate = Boolean.Parse(((LinksUpToDateProperty)(part)).Text); break; }
+				case "LinksUpToDate": { packageProperties.LinksUpToDate = ParseBoolean(((LinksUpToDateProperty)(part)).Text); break; }
 				case "Manager": { packageProperties.Manager = ((ManagerProperty)(part)).Text; break; }
 				case "MMClips": { packageProperties.MultimediaClips = Int32.Parse(((MultimediaClipsProperty)(part)).Text); break; }
 				case "Notes": { packageProperties.Notes = Int32.Parse(((NotesProperty)(part)).Text); break; }
 				case "Pages": { packageProperties.Pages = Int32.Parse(((PagesProperty)(part)).Text); break; }
 				case "Paragraphs": { packageProperties.Paragraphs = Int32.Parse(((ParagraphsProperty)(part)).Text); break; }
 				case "PresentationFormat": { packageProperties.PresentationFormat = ((PresentationFormatProperty)(part)).Text; break; }
-				case "ScaleCrop": { packageProperties.ScaleCrop = Boolean.Parse(((ScaleCropProperty)(part)).Text); break; }
-				case "SharedDoc": { packageProperties.SharedDocument = Boolean.Parse(((SharedDocumentProperty)(part)).Text); break; }
+				case "ScaleCrop": { packageProperties.ScaleCrop = ParseBoolean(((ScaleCropProperty)(part)).Text); break; }
+				case "SharedDoc": { packageProperties.SharedDocument = ParseBoolean(((SharedDocumentProperty)(part)).Text); break; }
 				case "Slides": { packageProperties.Slides = Int32.Parse(((SlidesProperty)(part)).Text); break; }
 				case "Template": { packageProperties.Template = ((TemplateProperty)(part)).Text; break; }
 				// TotalTime is parsed as Int64, unlike the other counts, which are parsed as
@@ -470,6 +473,14 @@ internal class DocumentPropertyMapper
 				case "Words": { packageProperties.Words = Int32.Parse(((WordsProperty)(part)).Text); break; }
 			} //switch
 		} //foreach
+	}
+
+	private static bool ParseBoolean(string text)
+	{
+		string value = (text == null) ? null : text.Trim();
+		if (value == "1") return true;
+		if (value == "0") return false;
+		return Boolean.Parse(text);
 	}
 
 	public static void WriteThumbnail(
