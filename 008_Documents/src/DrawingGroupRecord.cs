@@ -52,9 +52,17 @@ internal class DrawingGroupRecord : BiffRecordSpecification
         }
         RecordType = new BitField(bodyReader);
         RecordSize = new BitField(bodyReader);
-        // The declared size of the first record is passed as the length even when continuations
-        // make the joined body longer.
-        DrawingChildren = new DrawingChildList(bodyReader, RecordSize.Value().Value, RecordSize.Value().Value);
+        // The declared size of the first record is extended by the body bytes of every continuation
+        // so the joined body is parsed in full.
+        long childLength = RecordSize.Value().Value;
+        if (multiSource != null)
+        {
+            for (int i = 0; i < Tokens().Length; i++)
+            {
+                childLength += Tokens()[i].GetLength() - 4;
+            }
+        }
+        DrawingChildren = new DrawingChildList(bodyReader, childLength, childLength);
     }
 
     public override void WriteTo(RecordWriter writer)
