@@ -574,10 +574,10 @@ internal partial class DrawingMapper {
                 listStyle.DefaultParagraphProperties = new Valrozo.Documents.Drawing.TextParagraphProperties();
                 ReadParagraphProperties((ParagraphPropertiesBase)(DefaultParagraphPropertiesNode)node, listStyle.DefaultParagraphProperties, provider);
                 break;
-            case "lvl1pPr":
-            // An "extLst" child is read as if it were level 1 paragraph properties, so such a node
-            // replaces any Level1ParagraphProperties read earlier in the same list.
+            // An "extLst" child holds no paragraph properties, so it is skipped.
             case "extLst":
+                break;
+            case "lvl1pPr":
                 listStyle.Level1ParagraphProperties = new Valrozo.Documents.Drawing.TextParagraphProperties();
                 ReadParagraphProperties((ParagraphPropertiesBase)(Level1ParagraphPropertiesNode)node, listStyle.Level1ParagraphProperties, provider);
                 break;
