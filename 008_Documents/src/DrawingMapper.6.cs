@@ -768,12 +768,15 @@ internal partial class DrawingMapper
 			target.Underline = new TextUnderlineType?((TextUnderlineType)source.o().a());
 		}
 		// Font elements each replace their own font slot. Any of the four fill kinds replaces
-		// Fill, so the last fill element wins. ln is not read here even though the writer emits
-		// Outline.
+		// Fill, so the last fill element wins. An ln element replaces Outline.
 		foreach (XmlNode node in source.c8())
 		{
 			switch (node.e())
 			{
+			case "ln":
+				target.Outline = new LineProperties();
+				ReadLineProperties((LineElement)node, target.Outline);
+				break;
 			case "latin":
 				target.LatinFont = new TextFont();
 				ReadTextFont((LatinFontElement)node, target.LatinFont);
