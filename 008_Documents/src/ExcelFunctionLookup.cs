@@ -284,9 +284,9 @@ internal static class ExcelFunctionLookup
                 dictionary.Add("FREQUENCY", 237);
                 dictionary.Add("ADDTOOLBAR", 238);
                 dictionary.Add("DELETETOOLBAR", 239);
-                // This key is mixed case, unlike every other key. Because the input is always
+                // This key is upper case, like every other key. Because the input is always
                 // upper-cased before lookup, the name must be compared in that form.
-                dictionary.Add("CustomFunction", 240);
+                dictionary.Add("CUSTOMFUNCTION", 240);
                 dictionary.Add("RESETTOOLBAR", 241);
                 dictionary.Add("EVALUATE", 242);
                 dictionary.Add("GETTOOLBAR", 243);
