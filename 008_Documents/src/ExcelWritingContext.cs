@@ -53,23 +53,28 @@ internal class ExcelWritingContext : WriteContext
   public uint GetSharedStringIndex(TextCell cell)
   {
     uint index = 0;
+    // A plain text cell is wrapped as rich text first so it can serve as the dictionary key.
+    if (cell.GetRichTextValue() == null)
+      cell.SetRichTextValue(new RichText(cell.GetText()));
     if (cell.GetRichTextValue() != null && this.SharedStrings.TryGetValue(cell.GetRichTextValue(), out index))
       return index;
     // The index is taken before the add, so it equals the position the new element is appended at.
     index = (uint) this.SharedStrings.Count;
-    // Any failure while adding is swallowed and the precomputed index is still returned.
+    // Any failure while adding removes the dictionary entry again and is passed on to the caller.
+    bool added = false;
     try
     {
-      // A plain text cell is wrapped as rich text first so it can serve as the dictionary key.
-      if (cell.GetRichTextValue() == null)
-        cell.SetRichTextValue(new RichText(cell.GetText()));
       this.SharedStrings.Add(cell.GetRichTextValue(), index);
+      added = true;
       SharedStringElement element = new SharedStringElement();
       SheetXmlConverter.WriteRichText(cell.GetRichTextValue(), (RichTextBase) element);
       this.StringTable.a(new XmlNode[1]{ (XmlNode) element });
     }
     catch (Exception)
     {
+      if (added)
+        this.SharedStrings.Remove(cell.GetRichTextValue());
+      throw;
     }
     return index;
   }
