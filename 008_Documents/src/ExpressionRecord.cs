@@ -24,7 +24,7 @@ internal class ExpressionRecord : SizedRecord
 		if (Expression != null && !(Expression.ToString() == string.Empty))
 		{
 			ulong num = 63 - (reader.i() - GetOffset() + 1);
-			if (num > 0)
+			if (reader.i() - GetOffset() + 1 < 63)
 			{
 				PrimaryRange = new ByteArrayValue(reader, num);
 			}
