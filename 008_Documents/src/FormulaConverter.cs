@@ -11,8 +11,8 @@ using System.IO;
 internal class FormulaConverter
 {
     /// <summary>
-    /// No workbook is attached here, so any node that resolves a sheet or a defined name
-    /// dereferences a null lookup; use this only for formulas without sheet references or names.
+    /// No workbook is attached here, so any node that resolves a sheet dereferences a null lookup
+    /// and defined names cannot be resolved; use this only for formulas without sheet references or names.
     /// </summary>
     public static List<Token2> Convert(bgj expression)
     {
@@ -471,7 +471,7 @@ internal class FormulaConverter
             String text = name.ToString();
             Int32 nameIndex = -1;
 
-            if (this.GetSheetLookup().b().d().a(text, out nameIndex))
+            if (this.GetSheetLookup() != null && this.GetSheetLookup().b().d().a(text, out nameIndex))
             {
                 ParenthesesToken nameToken = new ParenthesesToken();
 
@@ -541,9 +541,8 @@ internal class FormulaConverter
 
             token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.b().ToString())));
             // The argument count is written as a byte, so more than 255 arguments wrap around. A
-            // call with no argument array throws here, because bw tolerates a null array but this
-            // line does not.
-            token.d.a(new Nullable<Byte>((Byte)call.c().Length));
+            // call with no argument array is written with a count of zero.
+            token.d.a(new Nullable<Byte>((Byte)(call.c() == null ? 0 : call.c().Length)));
 
             this.GetResults().Add(token);
         }
