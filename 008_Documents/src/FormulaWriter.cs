@@ -106,8 +106,8 @@ internal class FormulaWriter
                 }
                 else if (token is PackedHeaderRecord)
                 {
-                    // Same as the case above, except that a shifted column wraps. Values of 0xff
-                    // or more lose 0x100, so 254 shifted by 2 gives 256, which becomes 0 ("A").
+                    // Same as the case above, except that a shifted column wraps. Values above
+                    // 0xff lose 0x100, so 254 shifted by 2 gives 256, which becomes 0 ("A").
                     PackedHeaderRecord reference = (PackedHeaderRecord) token;
                     int column = reference.Length.Get().Value;
                     bool columnRelative = reference.HasExtension.Get().GetValueOrDefault() > 0;
@@ -115,7 +115,7 @@ internal class FormulaWriter
                     {
                         column += columnOffset;
                     }
-                    if (column >= 0xff)
+                    if (column > 0xff)
                     {
                         column -= 0x100;
                     }
@@ -177,9 +177,9 @@ internal class FormulaWriter
                     {
                         firstColumn += columnOffset;
                     }
-                    // Shifted columns wrap the same way as the single-cell case: 0xff or more
+                    // Shifted columns wrap the same way as the single-cell case: above 0xff
                     // loses 0x100.
-                    if (firstColumn >= 0xff)
+                    if (firstColumn > 0xff)
                     {
                         firstColumn -= 0x100;
                     }
@@ -188,7 +188,7 @@ internal class FormulaWriter
                     {
                         lastColumn += columnOffset;
                     }
-                    if (lastColumn >= 0xff)
+                    if (lastColumn > 0xff)
                     {
                         lastColumn -= 0x100;
                     }
@@ -612,9 +612,9 @@ internal class FormulaWriter
                             case FormulaFunction.StDevA:
                             case FormulaFunction.VarA:
                                 text += "(";
-                                arguments = stack.Pop();
-                                // Pops ArgumentCount operands. At least one is always popped, even
-                                // when the count is 0 or 1.
+                                arguments = call.ArgumentCount.Get().Value > 0 ? stack.Pop() : "";
+                                // Pops ArgumentCount operands. Nothing is popped when the count
+                                // is 0.
                                 for (int i = 1; i < call.ArgumentCount.Get().Value; i++)
                                 {
                                     arguments = stack.Pop() + "," + arguments;
@@ -630,7 +630,7 @@ internal class FormulaWriter
                                 if ((ushort) function == 0xff)
                                 {
                                     text = "(";
-                                    arguments = stack.Pop();
+                                    arguments = call.ArgumentCount.Get().Value > 1 ? stack.Pop() : "";
                                     // The count includes the name operand, so count - 1 arguments
                                     // are popped. The name is popped last and placed in front. For
                                     // example, a count of 3 over "MyFn", "A1", "B1" gives
