@@ -402,9 +402,9 @@ internal static class FunctionNames
   {
     // The match is case-insensitive because the input is lowercased before comparison, so "Sum",
     // "SUM" and "sum" all give Sum. For this reason every case label must be all lowercase, or it
-    // can never match. A null argument throws NullReferenceException from ToLower. Surrounding
+    // can never match. A null argument throws NullReferenceException from ToLowerInvariant. Surrounding
     // spaces are not trimmed, so " sum" is rejected.
-    switch (s.ToLower())
+    switch (s.ToLowerInvariant())
     {
       // The switch compares whole strings, so case order has no effect. For example, "freadln" and
       // "fread" cannot shadow each other.
