@@ -136,18 +136,18 @@ internal class FeatureRecord : BiffRecordSpecification
         array[0] = new FieldDescriptor("RecordType", "RecordType", 0, typeof(BitField), (NotifyEventHandler)RecordTypeValue, (ComputeDelegate)RecordTypeValue);
         array[1] = new FieldDescriptor("RecordSize", "RecordSize", 1, typeof(BitField), (NotifyEventHandler)RecordSizeValue, (ComputeDelegate)RecordSizeValue);
         array[2] = new FieldDescriptor("frtHeader", "frtHeader", 2, typeof(FrtHeader2), (NotifyEventHandler)FrtHeaderValue, (ComputeDelegate)FrtHeaderValue);
-        array[3] = new FieldDescriptor("cref", "cref", 3, typeof(BitField), (NotifyEventHandler)CrefValue, (ComputeDelegate)CrefValue);
-        array[4] = new FieldDescriptor("cbFeatData", "cbFeatData", 4, typeof(UInt32Field), (NotifyEventHandler)CbFeatDataValue, (ComputeDelegate)CbFeatDataValue);
-        array[5] = new FieldDescriptor("reserved3", "reserved3", 5, typeof(BitField), (NotifyEventHandler)Reserved3Value, (ComputeDelegate)Reserved3Value);
-        array[6] = new FieldDescriptor("isf", "isf", 6, typeof(BitField), (NotifyEventHandler)IsfValue, (ComputeDelegate)IsfValue);
-        array[7] = new FieldDescriptor("reserved1", "reserved1", 7, typeof(BitFlag), (NotifyEventHandler)Reserved1Value, (ComputeDelegate)Reserved1Value);
-        array[8] = new FieldDescriptor("reserved2", "reserved2", 8, typeof(UInt32Field), (NotifyEventHandler)Reserved2Value, (ComputeDelegate)Reserved2Value);
+        array[3] = new FieldDescriptor("isf", "isf", 3, typeof(BitField), (NotifyEventHandler)IsfValue, (ComputeDelegate)IsfValue);
+        array[4] = new FieldDescriptor("reserved1", "reserved1", 4, typeof(BitFlag), (NotifyEventHandler)Reserved1Value, (ComputeDelegate)Reserved1Value);
+        array[5] = new FieldDescriptor("reserved2", "reserved2", 5, typeof(UInt32Field), (NotifyEventHandler)Reserved2Value, (ComputeDelegate)Reserved2Value);
+        array[6] = new FieldDescriptor("cref", "cref", 6, typeof(BitField), (NotifyEventHandler)CrefValue, (ComputeDelegate)CrefValue);
+        array[7] = new FieldDescriptor("cbFeatData", "cbFeatData", 7, typeof(UInt32Field), (NotifyEventHandler)CbFeatDataValue, (ComputeDelegate)CbFeatDataValue);
+        array[8] = new FieldDescriptor("reserved3", "reserved3", 8, typeof(BitField), (NotifyEventHandler)Reserved3Value, (ComputeDelegate)Reserved3Value);
         SetAnnotations(array);
     }
 
     /// <summary>
-    /// The read order differs from the descriptor order: isf, reserved1 and reserved2 come straight
-    /// after frtHeader in the stream but are listed last among the descriptors. Render must keep
+    /// The read order matches the descriptor order: isf, reserved1 and reserved2 come straight
+    /// after frtHeader in the stream and among the descriptors. Render must keep
     /// this stream order.
     /// </summary>
     public override void ReadBody(RecordReader reader)
