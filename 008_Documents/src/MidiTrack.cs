@@ -431,14 +431,14 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
         {
             throw new ArgumentException();
         }
-        // This removes keys c+count down to c+1, not c itself; a count of 0 or less removes
+        // This removes keys c+count-1 down to c; a count of 0 or less removes
         // nothing.
         while (count > 0)
         {
-            // Keys are cast to ushort, so c+count above 65535 wraps to a low row.
-            if (this.GetColumns().Remove((ushort)(c + count)))
+            // Keys are cast to ushort, so c+count-1 above 65535 wraps to a low row.
+            if (this.GetColumns().Remove((ushort)(c + count - 1)))
             {
-                this.GetChannels().Remove((ushort)(c + count));
+                this.GetChannels().Remove((ushort)(c + count - 1));
             }
             count--;
         }
