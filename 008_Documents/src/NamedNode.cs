@@ -173,13 +173,17 @@ internal class NamedNode : SizedRecord {
 		{
 			return false;
 		}
-		// Children are compared up to ChildCount, not up to the list length, so the other node's
-		// list must hold at least that many entries.
-		ushort? num5 = ChildCount.Value();
+		// Children are compared up to ChildCount, not up to the list length; an other node whose
+		// list holds fewer entries is not equal.
+		ushort? num5 = ChildCount != null ? ChildCount.Value() : (ushort?)null;
 		if (num5.GetValueOrDefault() > 0 && num5.HasValue && Children != null)
 		{
 			for (int index = 0; index < ChildCount.Value().Value; index++)
 			{
+				if (node.Children == null || index >= node.Children.Count)
+				{
+					return false;
+				}
 				ushort? num6 = Children[index].a.Value();
 				ushort? num7 = node.Children[index].a.Value();
 				if (num6.GetValueOrDefault() == num7.GetValueOrDefault() && num6.HasValue == num7.HasValue)
@@ -211,7 +215,7 @@ internal class NamedNode : SizedRecord {
 				return false;
 			}
 		}
-		int? num12 = DataSize.GetInt32();
+		int? num12 = DataSize != null ? DataSize.GetInt32() : (int?)null;
 		if (num12.GetValueOrDefault() > 0 && num12.HasValue && Payload != null && !Payload.Equals(node.Payload))
 		{
 			return false;
