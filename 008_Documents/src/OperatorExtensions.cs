@@ -151,10 +151,9 @@ internal static class OperatorExtensions
     public static ColumnIndex2 ParseOperator(string name)
     {
         // Matching ignores case, so "LessThan", "lessthan" and "LESSTHAN" all give LessThan; a
-        // null name throws from ToLower before any match. ToLower uses the current culture, so a
-        // name with an "I" can lowercase to a different letter under some cultures and miss its
-        // case.
-        switch (name.ToLower())
+        // null name throws from ToLowerInvariant before any match. ToLowerInvariant ignores the
+        // current culture, so a name lowercases the same way under every culture.
+        switch (name.ToLowerInvariant())
         {
             case "none":
                 return ColumnIndex2.None;
