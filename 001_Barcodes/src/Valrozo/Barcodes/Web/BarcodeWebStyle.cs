@@ -804,6 +804,7 @@ namespace Valrozo.Barcodes.Web
 		}
 		internal void ClearBit(long bit)
 		{
+			this.trackedFlags &= ~bit;
 			this.setFlags &= ~bit;
 		}
 
