@@ -4,6 +4,9 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Globalization;
+using System.IO;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 using System.Windows.Forms;
 using Label = Valrozo.Barcodes.Label;
 using Valrozo.Barcodes;
@@ -51,6 +54,70 @@ public class ControlTests
         Assert.Equal(25f, barcode.BarcodeStyle.BarHeight);
         using (BarcodeImage image = control.GetBarcodeImage())
             Assert.True(image.Canvas.Height > 30);
+    }
+
+    [Fact]
+    public void WinControlSavesTheCodeAndTypeSetBeforeAnyPaint()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "p001-wincontrol-save.png");
+        using (BarcodeWinControl control = new BarcodeWinControl())
+        {
+            control.Code = "Hello128";
+            control.BarcodeType = BarcodeType.Code128;
+            control.Save(file);
+        }
+        Assert.Equal("CODE-128:Hello128", Oracle.Zbar(file));
+    }
+
+    [Fact]
+    public void WebStyleValuesSetBackToTheDefaultReadAsTheDefaultAndSurviveViewState()
+    {
+        BarcodeWebStyle style = new BarcodeWebStyle();
+        ((IStateManager)style).TrackViewState();
+        Assert.True(style.TextFont.IsEmpty);
+        ImageFitMode fit = style.ImageFitMode;
+        Color color = style.TopLabel.ForeColor;
+        Unit space = style.TopLabel.Space;
+        StringAlignment alignment = style.TopLabel.TextAlignment;
+        bool bold = style.TextFont.Bold;
+        FontUnit size = style.TextFont.Size;
+        style.ImageFitMode = fit == ImageFitMode.BestFit ? ImageFitMode.None : ImageFitMode.BestFit;
+        style.TopLabel.ForeColor = color == Color.Red ? Color.Blue : Color.Red;
+        style.TopLabel.Space = new Unit(space.Value + 5);
+        style.TopLabel.TextAlignment = alignment == StringAlignment.Far ? StringAlignment.Near : StringAlignment.Far;
+        style.TopLabel.Visible = true;
+        style.TextFont.Bold = !bold;
+        style.TextFont.Size = new FontUnit(size.Unit.Value + 4);
+        Assert.False(style.TextFont.IsEmpty);
+        style.ImageFitMode = fit;
+        style.TopLabel.ForeColor = color;
+        style.TopLabel.Space = space;
+        style.TopLabel.TextAlignment = alignment;
+        style.TopLabel.Visible = false;
+        style.TextFont.Bold = bold;
+        style.TextFont.Size = size;
+        BarcodeWebStyle loaded = new BarcodeWebStyle();
+        ((IStateManager)loaded).LoadViewState(((IStateManager)style).SaveViewState());
+        foreach (BarcodeWebStyle s in new[] { style, loaded })
+        {
+            Assert.Equal(fit, s.ImageFitMode);
+            Assert.Equal(color, s.TopLabel.ForeColor);
+            Assert.Equal(space, s.TopLabel.Space);
+            Assert.Equal(alignment, s.TopLabel.TextAlignment);
+            Assert.False(s.TopLabel.Visible);
+            Assert.Equal(bold, s.TextFont.Bold);
+            Assert.Equal(size, s.TextFont.Size);
+            Assert.True(s.TextFont.IsEmpty);
+        }
+    }
+
+    [Fact]
+    public void WebControlDrawsWithANamedFontSize()
+    {
+        BarcodeWebControl control = new BarcodeWebControl();
+        control.BarcodeStyle.TextFont.Size = FontUnit.Large;
+        using (BarcodeImage image = control.GetBarcodeImage())
+            Assert.True(image.Canvas.Width > 30);
     }
 
     [Theory]
