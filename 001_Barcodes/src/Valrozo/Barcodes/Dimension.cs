@@ -81,7 +81,7 @@ namespace Valrozo.Barcodes
 
         public static Dimension FromString(string value)
         {
-            return (Dimension)new DimensionConverter().ConvertFrom(value);
+            return (Dimension)new DimensionConverter().ConvertFromInvariantString(value);
         }
 
         /// <summary>
