@@ -71,7 +71,7 @@ internal sealed class BorderConverter : System.ComponentModel.ExpandableObjectCo
 
         // Start is just past "[Margins:"; the length runs up to the bracket, so
         // "[Margins:1,2,3,4]" passes "1,2,3,4".
-        border.Margins = (Valrozo.Barcodes.Margins)marginsConverter.ConvertFromString(text.Substring(num + "[Margins:".Length, num2 - num - "[Margins:".Length));
+        border.Margins = (Valrozo.Barcodes.Margins)marginsConverter.ConvertFromString(context, culture, text.Substring(num + "[Margins:".Length, num2 - num - "[Margins:".Length));
             }
 
             int num3 = text.IndexOf("[Thickness:");
@@ -82,7 +82,7 @@ internal sealed class BorderConverter : System.ComponentModel.ExpandableObjectCo
 
         int num4 = text.IndexOf(']', num3 + 1);
 
-        border.Thickness = (Valrozo.Barcodes.Thickness)thicknessConverter.ConvertFromString(text.Substring(num3 + "[Thickness:".Length, num4 - num3 - "[Thickness:".Length));
+        border.Thickness = (Valrozo.Barcodes.Thickness)thicknessConverter.ConvertFromString(context, culture, text.Substring(num3 + "[Thickness:".Length, num4 - num3 - "[Thickness:".Length));
                     }
 
         int num5 = text.IndexOf("[Color:");
@@ -93,7 +93,7 @@ internal sealed class BorderConverter : System.ComponentModel.ExpandableObjectCo
 
         int num6 = text.IndexOf(']', num5 + 1);
 
-        border.Color = (System.Drawing.Color)colorConverter.ConvertFromString(text.Substring(num5 + "[Color:".Length, num6 - num5 - "[Color:".Length));
+        border.Color = (System.Drawing.Color)colorConverter.ConvertFromString(context, culture, text.Substring(num5 + "[Color:".Length, num6 - num5 - "[Color:".Length));
                     }
 
                 return border;
