@@ -149,4 +149,23 @@ public class ControlTests
         UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(BarcodeType), typeof(UITypeEditor));
         Assert.Equal(UITypeEditorEditStyle.DropDown, editor.GetEditStyle(null));
     }
+
+    [Fact]
+    public void DimensionAndBorderReadTheirInvariantTextUnderACommaCulture()
+    {
+        CultureInfo saved = CultureInfo.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Dimension dimension = new Dimension(0.5f, 0.25f);
+            Assert.Equal(dimension, Dimension.FromString(dimension.ToString()));
+            Border border = new Border(true, new Margins(1.5f, 1, 2, 2), new Thickness(0.5f, 1, 1, 1), Color.Blue);
+            TypeConverter borders = TypeDescriptor.GetConverter(typeof(Border));
+            Assert.Equal(border, borders.ConvertFromInvariantString(borders.ConvertToInvariantString(border)));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = saved;
+        }
+    }
 }
