@@ -18,9 +18,9 @@ namespace Valrozo.Barcodes
 
         public Label Copy()
         {
-            // Copy shares the same Font object, so disposing either label disposes the font for
-            // both. DeepCopy clones the font instead.
-            return new Label(_text,_visible,_alignText,_space,_color,_font);
+            // Copy gets a clone of the Font, as DeepCopy does, so disposing either label leaves
+            // the other's font intact.
+            return new Label(_text,_visible,_alignText,_space,_color,_font == null ? null : (Font)_font.Clone());
         }
 
         /// <summary>
