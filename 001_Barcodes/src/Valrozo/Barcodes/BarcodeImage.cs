@@ -228,6 +228,7 @@ namespace Valrozo.Barcodes
                 // The device context must be released before drawing begins, while the Graphics
                 // object is still alive.
                 g.ReleaseHdc();
+                using(bcgMetafile)
                 using(BarcodeWriter writer = new BarcodeWriter(bcgMetafile))
                     writer.Write(barcode, new Point(0, 0));
                 // The bytes are read after the writer is disposed, so the metafile recording is
