@@ -38,4 +38,19 @@ public class SymbologyTests
             Assert.Equal(7, bars);
         }
     }
+
+    [Fact]
+    public void PostnetBarsScaleWithTheResolution()
+    {
+        // The postal renderer spaces its bars in modules, so 300 dpi draws twice the pixels of 150 dpi.
+        int[] widths = new int[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var postnet = new BarcodeObject("12345", BarcodeTypeEnum.Postnet);
+            postnet.BarcodeStyle.Resolution = new Resolution(150 * (i + 1), 150 * (i + 1));
+            using (var image = new BarcodeImage(postnet))
+                widths[i] = image.Canvas.Width;
+        }
+        Assert.InRange(widths[1] / (double)widths[0], 1.9, 2.1);
+    }
 }
