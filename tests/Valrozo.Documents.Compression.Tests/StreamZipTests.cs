@@ -173,6 +173,7 @@ namespace Valrozo.Documents.Compression.Tests
 		[Theory]
 		[InlineData("zip -q -r z.zip d")]
 		[InlineData("zip -q -r - d > z.zip")]
+		[InlineData("zip -q -fz -0 -r z.zip d")]
 		public void J5_ZipReaderReadsZipOutput(string command)
 		{
 			using (var tool = new Tool())
