@@ -363,10 +363,13 @@ internal class Opt2Block : OfficeArtBlock
   }
 }
 
-/// <summary>The drawing group container of MSODRAWINGGROUP (OfficeArtDggContainer).</summary>
+/// <summary>
+/// The drawing group container of MSODRAWINGGROUP (OfficeArtDggContainer): the size bytes of the
+/// record and the continuations joined to it.
+/// </summary>
 internal class DrawingChildList : OfficeArtBlock
 {
-  public DrawingChildList(RecordReader reader, ushort size, ushort declaredSize) : base(reader)
+  public DrawingChildList(RecordReader reader, long size, long declaredSize) : base(reader, reader.GetPosition() + (ulong)size)
   {
   }
 }
