@@ -121,6 +121,42 @@ public class XlsDocumentTests
         Assert.Equal("<c:barChart> <c:f>Sheet1!$A$1:$A$3</c:f> a note xl/media/image1.png", parts);
     }
 
+    /// <summary>
+    /// A picture whose drawing group runs past one record (8224 bytes) into CONTINUE records is
+    /// saved whole: LibreOffice finds it, and the workbook reader reads its bytes back.
+    /// </summary>
+    [Fact]
+    public void SavesPictureLargerThanOneRecord()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, "big.xls");
+        byte[] png;
+        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(100, 100))
+        using (MemoryStream stream = new MemoryStream())
+        {
+            Random random = new Random(1);
+            for (int x = 0; x < 100; x++)
+            {
+                for (int y = 0; y < 100; y++)
+                {
+                    bitmap.SetPixel(x, y, System.Drawing.Color.FromArgb(random.Next(256), random.Next(256), random.Next(256)));
+                }
+            }
+            bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            png = stream.ToArray();
+        }
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        document.Workbook.Worksheets[0].AddPicture(5, 1, 0, 3, 0, 9, 0, 0, 0, 0, new Valrozo.Documents.Drawing.Picture(png, "image/png"));
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+
+        Assert.Equal(png, new WorkbookPart(path).GetSheets()[0].GetPictures().Single().GetBitmap());
+        Run("libreoffice", "-env:UserInstallation=file://" + dir + "/profile --headless --convert-to xlsx --outdir \"" + dir + "\" \"" + path + "\"");
+        string parts = Run("unzip", "-l \"" + Path.Combine(dir, "big.xlsx") + "\"");
+        Directory.Delete(dir, true);
+        Assert.Contains("xl/media/image1.png", parts);
+    }
+
     private const string Styles = "import xlrd,sys; b=xlrd.open_workbook(sys.argv[1],formatting_info=True); s=b.sheet_by_index(0); x=[b.xf_list[s.cell_xf_index(0,c)] for c in (0,1)]; print('; '.join('%d %d %s %s'%(b.font_list[f.font_index].weight,b.font_list[f.font_index].height//20,b.colour_map.get(f.background.pattern_colour_index) if f.background.fill_pattern else None,b.format_map[f.format_key].format_str) for f in x))";
 
     /// <summary>
