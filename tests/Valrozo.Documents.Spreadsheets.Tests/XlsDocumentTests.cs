@@ -59,6 +59,17 @@ public class XlsDocumentTests
     }
 
     /// <summary>
+    /// Functions called without arguments (ROW(), COLUMN()) in a LibreOffice file
+    /// (Data/func.fods) are written back as text beside the operands around them.
+    /// </summary>
+    [Fact]
+    public void ReadsFunctionsWithoutArguments()
+    {
+        Worksheet sheet = SpreadsheetDocument.Open(Fixture("func.xls")).Workbook.Worksheets[0];
+        Assert.Equal("A1+ROW() SUM(A1,COLUMN())", sheet["B1"].Formula + " " + sheet["C1"].Formula);
+    }
+
+    /// <summary>
     /// A new workbook saved as .xls: a compound file whose cells xlrd and xls2csv read, whose
     /// formula (with a reference to a later sheet) LibreOffice computes, with the TRIAL sheet
     /// last; the stream overload writes the same workbook.
