@@ -1297,7 +1297,7 @@ internal class PdfTextExtractor
                                     {
                                         beginFs = o;
                                     }
-                                    else if ((char)cb[o] == (char)'f' && cb[o - 1] == (char)'T')
+                                    else if (o == bufferSize - 2 && (char)cb[o] == (char)'f' && cb[o - 1] == (char)'T')
                                     {
                                         endFs = o;
                                         break;
