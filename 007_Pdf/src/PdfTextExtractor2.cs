@@ -256,7 +256,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tc":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Tracking = d;
 
@@ -264,7 +264,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tw":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Opacity = d;
 
@@ -272,7 +272,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tz":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Scale = d;
 
@@ -282,7 +282,7 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Leading is scaled by the current text matrix and stored negated, so T*
                         // and the quote operators move down the page.
-                        float leading = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M22;
+                        float leading = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.LineSpacing = leading * -1;
 
@@ -294,7 +294,7 @@ internal class PdfTextExtractor2 : IDisposable
 
                         // The font operand is a name token; Substring(1) drops its leading slash.
                         state.FontFamily = fontName.Substring(1);
-                        state.FontSize = float.Parse(encoding.GetString(token.a[1]));
+                        state.FontSize = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
 
                         break;
                     }
@@ -310,8 +310,8 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Offsets are multiplied by the current matrix scale factors before the
                         // translation is applied.
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         TransformMatrix translation = TransformMatrix.CreateTranslation(tx, ty);
                         state.BaseTransform = state.BaseTransform.Multiply(translation);
@@ -321,8 +321,8 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "TD":
                     {
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         // TD also sets the leading to the vertical offset, as TL would.
                         state.LineSpacing = ty;
@@ -350,8 +350,8 @@ internal class PdfTextExtractor2 : IDisposable
 
                         // The spacing operands are scaled by the matrix factors before they
                         // replace word and character spacing.
-                        float wordSpacing = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float charSpacing = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float wordSpacing = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float charSpacing = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.Opacity = wordSpacing;
                         state.Tracking = charSpacing;
@@ -472,7 +472,7 @@ internal class PdfTextExtractor2 : IDisposable
                         // The number state does not advance the index, so the terminating byte is
                         // handled again by the array state.
                         string s = encoding.GetString(buffer.ToArray());
-                        float f = float.Parse(s);
+                        float f = float.Parse(s, CultureInfo.InvariantCulture);
 
                         if (segment.Count > 0)
                         {
