@@ -61,8 +61,8 @@ internal static class StampNameConverter
     public static StampName ParseStampName(string value)
     {
         // Matching is case-insensitive, so "DRAFT" and "draft" both give Draft; a null value
-        // throws from ToLower before the switch is reached.
-        switch (value.ToLower())
+        // throws from ToLowerInvariant before the switch is reached.
+        switch (value.ToLowerInvariant())
         {
             // Each case is the lower-cased form of the label produced by ToStampLabel, so a label
             // read back always parses to the same member.
