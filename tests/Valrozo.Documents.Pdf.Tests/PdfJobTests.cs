@@ -326,6 +326,33 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
+		public void J11_ReadsNestedStringsKernedArraysAndDecimalsUnderACommaLocale()
+		{
+			// One page whose content stream qpdf gives an xref: a string with balanced parentheses,
+			// a TJ array with spaces between its elements, and decimal operands.
+			string content = "BT /F1 12 Tf 1 0 0 1 72.5 700.25 Tm (Hello (nested) world) Tj 0 -20.5 Td [(Kern) -20 (ing) -600 (works)] TJ 0 -20 Td (Hel) Tj 18.0 0 Td (lo) Tj ET";
+			File.WriteAllText(F("raw.pdf"), "%PDF-1.4\n1 0 obj << /Type /Catalog /Pages 2 0 R >> endobj\n2 0 obj << /Type /Pages /Kids [3 0 R] /Count 1 >> endobj\n"
+				+ "3 0 obj << /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >> endobj\n"
+				+ "4 0 obj << /Type /Font /Subtype /Type1 /BaseFont /Helvetica >> endobj\n5 0 obj << /Length " + content.Length + " >> stream\n" + content
+				+ "\nendstream endobj\ntrailer << /Root 1 0 R /Size 6 >>\n%%EOF\n");
+			Run("qpdf", F("raw.pdf") + " " + F("hand.pdf"));
+			Assert.Equal("Hello (nested) world Kerning works Hello", Words(Run("pdftotext", F("hand.pdf") + " -")));
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				using (PdfTextReader reader = new PdfTextReader(F("hand.pdf")))
+				{
+					Assert.Equal("Hello (nested) world Kerning works Hello", Words(reader.ReadToEnd()));
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void Filters_LzwAndAdler32()
 		{
 			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
