@@ -358,6 +358,9 @@ namespace Valrozo.Documents.Pdf.Tests
 			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
 			byte[] lzw = { 0x80, 0x0B, 0x60, 0x50, 0x22, 0x0C, 0x0C, 0x85, 0x01 };
 			Assert.Equal("-----A---B", Encoding.ASCII.GetString(new LzwCodec().CompressBytes(lzw)));
+			// The same codes without the leading clear code decode the same.
+			byte[] noClear = { 0x16, 0xC0, 0xA0, 0x44, 0x18, 0x19, 0x0A, 0x02 };
+			Assert.Equal("-----A---B", Encoding.ASCII.GetString(new LzwCodec().CompressBytes(noClear)));
 			Assert.Equal(0x11E60398L, Adler32.Compute(Encoding.ASCII.GetBytes("Wikipedia"), 0, 9));
 		}
 	}
