@@ -80,6 +80,9 @@ namespace Valrozo.Documents.Pdf.Tests
 			Assert.Contains("/FlateDecode", File.ReadAllText(F("j1.pdf"), Encoding.GetEncoding(28591)));
 			PdfDocument plain = new PdfDocument();
 			plain.CompressionLevel = PdfCompressionLevel.None;
+			PdfTextParagraph section = new PdfTextParagraph();
+			section.Fragments.Add(new PdfTextFragment("SECTION", Helvetica()));
+			plain.Sections.Add(section);
 			using (MemoryStream stream = new MemoryStream())
 			{
 				// Saving an empty document adds the blank page it needs, which stays in Pages.
@@ -87,6 +90,14 @@ namespace Valrozo.Documents.Pdf.Tests
 				Assert.Single(plain.Pages);
 				Assert.DoesNotContain("/FlateDecode", Encoding.GetEncoding(28591).GetString(stream.ToArray()));
 			}
+			// A second save draws the section no second time, and a section added since once.
+			PdfTextParagraph later = new PdfTextParagraph();
+			later.Fragments.Add(new PdfTextFragment("LATER", Helvetica()));
+			plain.Sections.Add(later);
+			plain.Save(F("j1again.pdf"));
+			string again = File.ReadAllText(F("j1again.pdf"), Encoding.GetEncoding(28591));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(SECTION\) Tj"));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(LATER\) Tj"));
 		}
 
 		[Fact]
