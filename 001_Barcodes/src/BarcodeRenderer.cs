@@ -333,7 +333,8 @@ internal abstract class BarcodeRenderer : IDisposable
 
     internal virtual void DrawBottomLabel(BarcodeCanvas graphics, BarcodeGeometry gk, BarcodeRenderer2 metrics)
     {
-        if (!this.Barcode.BarcodeStyle.BottomLabel.Visible)
+        // A label built without a font takes no room and draws nothing.
+        if (!this.Barcode.BarcodeStyle.BottomLabel.Visible || this.Barcode.BarcodeStyle.BottomLabel.Font == null)
             return;
         RectangleF bounds = gk.GetBounds();
         PointF y = metrics.GetTextPoint(bounds);
@@ -359,9 +360,10 @@ internal abstract class BarcodeRenderer : IDisposable
         using (StringFormat g = new StringFormat())
         {
             g.Alignment = Barcode.BarcodeStyle.TopLabel.TextAlignment;
-            graphics.DrawString(Barcode.BarcodeStyle.TopLabel.Text,
-                Barcode.BarcodeStyle.TopLabel.Font,
-                Barcode.BarcodeStyle.TopLabel.ForeColor, a, g);
+            if (Barcode.BarcodeStyle.TopLabel.Font != null)
+                graphics.DrawString(Barcode.BarcodeStyle.TopLabel.Text,
+                    Barcode.BarcodeStyle.TopLabel.Font,
+                    Barcode.BarcodeStyle.TopLabel.ForeColor, a, g);
         }
         // The geometry moves down by the text height, not by the top label height, to make room
         // below the top label.
