@@ -18,6 +18,8 @@ public class WriterTests
     [InlineData(BarcodeTypeEnum.Code39Standard, "CODE39", "CODE-39:CODE39")]
     [InlineData(BarcodeTypeEnum.PZN, "123456", "CODE-39:-1234562")]
     [InlineData(BarcodeTypeEnum.Code93Standard, "CODE93", "CODE-93:CODE93")]
+    [InlineData(BarcodeTypeEnum.Code93Standard, "4Z", "CODE-93:4Z")]
+    [InlineData(BarcodeTypeEnum.Code93Standard, "CODE93CODE93CODE93X", "CODE-93:CODE93CODE93CODE93X")]
     [InlineData(BarcodeTypeEnum.Code93Extended, "Code93e", "CODE-93:Code93e")]
     [InlineData(BarcodeTypeEnum.Code128, "Hello128", "CODE-128:Hello128")]
     [InlineData(BarcodeTypeEnum.EAN128, "(01)09501101530003", "CODE-128:0109501101530003")]
@@ -86,6 +88,15 @@ public class WriterTests
             Assert.True(Oracle.IsRed(bmp.GetPixel(x, (top + bottom + 1) / 3)));
             Assert.True(Oracle.IsRed(bmp.GetPixel(x, (top + bottom + 1) * 2 / 3)));
         }
+    }
+
+    [Fact]
+    public void LabelsWithoutAFontLeaveTheSymbolReadable()
+    {
+        BarcodeObject barcode = Oracle.Make(BarcodeTypeEnum.EAN13, "590123412345");
+        barcode.BarcodeStyle.TopLabel = new Label("top", true, StringAlignment.Near, 1, Color.Black, null);
+        barcode.BarcodeStyle.BottomLabel = new Label("bottom", true, StringAlignment.Near, 1, Color.Black, null);
+        Assert.Equal("EAN-13:5901234123457", Oracle.Zbar(Oracle.SavePng(barcode, "nofont")));
     }
 
     [Theory]
