@@ -1,5 +1,9 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using Valrozo.Barcodes;
 using Xunit;
@@ -84,6 +88,46 @@ public class ModelTests
         loaded.Load(file);
         Assert.Equal(barcode.GetXml(), loaded.GetXml());
         Assert.Throws<XmlException>(() => loaded.LoadXml(new StringReader("<Other/>")));
+    }
+
+    [Fact]
+    public void StyleKeepsAspectRatioAndSpacesThroughXmlAndText()
+    {
+        BarcodeObject barcode = new BarcodeObject("590123412345", BarcodeTypeEnum.EAN13);
+        barcode.BarcodeStyle.AspectRatio = 2.5f;
+        barcode.BarcodeStyle.TextSpace = 1.5f;
+        barcode.BarcodeStyle.SupplementSpace = 3f;
+        barcode.BarcodeStyle.SecondaryBarHeight = 4f;
+        BarcodeObject loaded = new BarcodeObject();
+        loaded.LoadXml(new StringReader(barcode.GetXml()));
+        Assert.True(barcode.BarcodeStyle.Equals(loaded.BarcodeStyle));
+        Assert.True(barcode.BarcodeStyle.Equals(BarcodeStyle.FromString(barcode.BarcodeStyle.ToString())));
+    }
+
+    [Fact]
+    public void NamesAndConvertersDoNotDependOnTheCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            foreach (BarcodeTypeEnum type in new[] { BarcodeTypeEnum.ITF14, BarcodeTypeEnum.MSI, BarcodeTypeEnum.IntelligentMail, BarcodeTypeEnum.ISSN, BarcodeTypeEnum.ISMN })
+            {
+                BarcodeObject loaded = new BarcodeObject();
+                loaded.LoadXml(new StringReader(new BarcodeObject("123", type).GetXml()));
+                Assert.Equal(type, loaded.BarcodeType.Value);
+                Assert.Equal(type, new BarcodeType(type.ToString()).Value);
+            }
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            TypeConverter converter = TypeDescriptor.GetConverter(typeof(Label));
+            Label label = new Label("Top", true, StringAlignment.Center, 1.5f, Color.Red, new Font("Arial", 8f));
+            Assert.Equal(1.5f, ((Label)converter.ConvertFromString(converter.ConvertToString(label))).Space);
+            Assert.Equal("", TypeDescriptor.GetConverter(typeof(BarcodeType)).ConvertToString(null));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     private static int Run(string file, string arguments)
