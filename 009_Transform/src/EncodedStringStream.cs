@@ -11,6 +11,7 @@ internal sealed class EncodedStringStream : Stream
     private StringBuilder builder;
     private int position;
     private Encoding encoding = Encoding.Unicode;
+    private Decoder decoder;
 
     public EncodedStringStream()
         : this(16)
@@ -109,9 +110,8 @@ internal sealed class EncodedStringStream : Stream
 
     public override bool CanRead
     {
-        // Reading is reported as possible only while unread bytes remain, so an empty or fully
-        // read stream gives false.
-        get { return Position < Length; }
+        // Reading is always supported; Read returns 0 once no unread bytes remain.
+        get { return true; }
     }
 
     public override bool CanSeek
@@ -143,8 +143,7 @@ internal sealed class EncodedStringStream : Stream
             {
                 throw new ArgumentOutOfRangeException("Position");
             }
-            // The bound is the builder's character capacity rather than the byte length.
-            if (value > builder.Capacity)
+            if (value > int.MaxValue)
             {
                 throw new ArgumentOutOfRangeException("Position");
             }
@@ -211,13 +210,15 @@ internal sealed class EncodedStringStream : Stream
         {
             throw new ArgumentOutOfRangeException("value");
         }
-        if (value > builder.Capacity)
+        if (value > int.MaxValue)
         {
             throw new ArgumentOutOfRangeException("value");
         }
-        // Cuts or pads the text by characters, so with UTF-16 a value of 4 leaves 4 characters,
-        // which is 8 bytes.
-        builder.Length = (int)value;
+        // The value counts bytes: the encoded text is cut or padded, then decoded back.
+        byte[] bytes = encoding.GetBytes(builder.ToString());
+        Array.Resize(ref bytes, (int)value);
+        builder.Length = 0;
+        builder.Append(encoding.GetString(bytes));
     }
 
     public override void Flush()
@@ -242,9 +243,23 @@ internal sealed class EncodedStringStream : Stream
         {
             throw new ArgumentException("(buffer.Length - offset) < count");
         }
-        // Bytes are decoded and appended at the end whatever the position, and a multi-byte
-        // sequence split across calls is decoded on its own.
-        builder.Append(encoding.GetString(buffer, offset, count));
-        position += count;
+        // Bytes are decoded, keeping an incomplete trailing sequence for the next call, and written
+        // at the position.
+        if (decoder == null)
+        {
+            decoder = encoding.GetDecoder();
+        }
+        char[] chars = new char[decoder.GetCharCount(buffer, offset, count)];
+        int charCount = decoder.GetChars(buffer, offset, count, chars, 0);
+        byte[] written = encoding.GetBytes(chars, 0, charCount);
+        byte[] bytes = encoding.GetBytes(builder.ToString());
+        if (position + written.Length > bytes.Length)
+        {
+            Array.Resize(ref bytes, position + written.Length);
+        }
+        Array.Copy(written, 0, bytes, position, written.Length);
+        builder.Length = 0;
+        builder.Append(encoding.GetString(bytes));
+        position += written.Length;
     }
 }
