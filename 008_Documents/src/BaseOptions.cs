@@ -217,6 +217,11 @@ internal class BaseOptions
         return this.field19;
     }
 
+    public void SetMiterLimit(decimal? value)
+    {
+        this.field19 = value;
+    }
+
     public bool? IsInsetPen()
     {
         return this.field20;
