@@ -198,7 +198,7 @@ internal partial class ChartSerializer
                     Valrozo.Documents.Drawing.Charts.NumberDataSource yValues = new Valrozo.Documents.Drawing.Charts.NumberDataSource();
                     ReadNumberDataSource((YValuesElement)node, yValues);
                     // As for the scatter series, only the reference formula is stored for the Y values.
-                    series.YValues = yValues.NumberReference.Formula;
+                    series.YValues = yValues.NumberReference != null ? yValues.NumberReference.Formula : null;
                     break;
                 case "bubbleSize":
                     series.BubbleSize = new Valrozo.Documents.Drawing.Charts.NumberDataSource();

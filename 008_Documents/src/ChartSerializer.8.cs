@@ -237,7 +237,7 @@ internal partial class ChartSerializer
                     ReadNumberDataSource((ValuesElement)r, numberDataSource);
                     // Only the formula of the number reference is kept in Values. Anything else
                     // the val element holds is not carried into the series here.
-                    pieChartSeries.Values = numberDataSource.NumberReference.Formula;
+                    pieChartSeries.Values = numberDataSource.NumberReference != null ? numberDataSource.NumberReference.Formula : null;
                     break;
                 case "bubble3D":
                     ReadBubble3D((Bubble3DElement)r, out bool? bData);

@@ -212,7 +212,7 @@ internal partial class ChartSerializer
 					ReadNumberDataSource((ValuesElement)child, numberDataSource);
 					// Only the formula of the number reference is kept from the values element.
 					// Other content read into the temporary source is dropped.
-					series.Values = numberDataSource.NumberReference.Formula;
+					series.Values = numberDataSource.NumberReference != null ? numberDataSource.NumberReference.Formula : null;
 					break;
 				}
 				case "spPr":
@@ -762,7 +762,7 @@ internal partial class ChartSerializer
 					NumberDataSource numberDataSource = new NumberDataSource();
 					ReadNumberDataSource((YValuesElement)child, numberDataSource);
 					// As with radar values, only the reference formula is stored for the Y values.
-					series.YValues = numberDataSource.NumberReference.Formula;
+					series.YValues = numberDataSource.NumberReference != null ? numberDataSource.NumberReference.Formula : null;
 					break;
 				}
 				case "xVal":
