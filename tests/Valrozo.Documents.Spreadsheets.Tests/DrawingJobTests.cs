@@ -197,4 +197,68 @@ public class DrawingJobTests
         File.Delete(file);
         File.Delete(saved);
     }
+
+    /// <summary>
+    /// Chart markup in schema order, read back whole: area series that lack an index get idx and
+    /// order at their head, once; a radar chart names its style before varyColors; a scatter
+    /// chart's two value axes both come back; a val given as numLit and an errBars without errDir
+    /// read without a throw.
+    /// </summary>
+    [Fact]
+    public void ChartChildrenKeepSchemaOrderAndReadBack()
+    {
+        var doc = SpreadsheetDocument.Create();
+        var sheet = doc.Workbook.Worksheets[0];
+        sheet["A1"].Number = 1; sheet["A2"].Number = 2;
+        var area = new AreaChart();
+        area.Serieses.Add(new AreaChartSeries { Index = 0, Order = 0, Values = "Sheet1!$A$1:$A$2" });
+        area.Serieses.Add(new AreaChartSeries { Values = "Sheet1!$A$1:$A$2" });
+        var radar = new RadarChart { RadarStyle = RadarStyleType.Marker, VaryColors = false };
+        radar.Serieses.Add(new RadarChartSeries { Index = 0, Order = 0, Values = "Sheet1!$A$1:$A$2" });
+        var scatter = new ScatterChart();
+        scatter.Serieses.Add(new ScatterChartSeries { Index = 0, Order = 0, YValues = "Sheet1!$A$1:$A$2" });
+        int row = 0;
+        foreach (BaseChart plot in new BaseChart[] { area, radar, scatter })
+        {
+            var chart = new ChartSpace();
+            chart.Chart.PlotArea.Chart = plot;
+            chart.Chart.PlotArea.ValueAxis = new ValueAxis();
+            if (plot is ScatterChart)
+                chart.Chart.PlotArea.SecondaryValueAxis = new ValueAxis();
+            else
+                chart.Chart.PlotArea.CategoryAxis = new CategoryAxis();
+            sheet.Drawings.Add(new Valrozo.Documents.Spreadsheets.Drawing(new TwoCellAnchor(row, 2, row + 8, 9), chart));
+            row += 10;
+        }
+        string file = Path.GetTempFileName();
+        doc.Save(file);
+
+        var xml = new XmlDocument();
+        var ns = new XmlNamespaceManager(xml.NameTable);
+        ns.AddNamespace("c", "http://schemas.openxmlformats.org/drawingml/2006/chart");
+        xml.LoadXml(Part(file, "xl/charts/chart1.xml"));
+        Assert.Equal(new[] { "idx order val", "idx order val" }, xml.SelectNodes("//c:areaChart/c:ser", ns).Cast<System.Xml.XmlNode>().Select(s => string.Join(" ", s.ChildNodes.Cast<System.Xml.XmlNode>().Select(c => c.LocalName))));
+        Assert.Equal("0 1", string.Join(" ", xml.SelectNodes("//c:areaChart/c:ser/c:idx/@val", ns).Cast<System.Xml.XmlNode>().Select(a => a.Value)));
+        xml.LoadXml(Part(file, "xl/charts/chart2.xml"));
+        Assert.Equal("radarStyle varyColors", string.Join(" ", xml.SelectNodes("//c:radarChart/*", ns).Cast<System.Xml.XmlNode>().Take(2).Select(c => c.LocalName)));
+
+        // Values given as numbers rather than a reference, and error bars that name no direction.
+        using (var package = Package.Open(file, FileMode.Open, FileAccess.ReadWrite))
+        {
+            var part = package.GetPart(new System.Uri("/xl/charts/chart1.xml", System.UriKind.Relative));
+            string text = new StreamReader(part.GetStream()).ReadToEnd();
+            text = System.Text.RegularExpressions.Regex.Replace(text, "<c:numRef>.*?</c:numRef>", "<c:numLit><c:ptCount val=\"1\"/><c:pt idx=\"0\"><c:v>5</c:v></c:pt></c:numLit>");
+            text = text.Replace("<c:val>", "<c:errBars><c:errBarType val=\"both\"/><c:errValType val=\"fixedVal\"/></c:errBars><c:val>");
+            using (var writer = new StreamWriter(part.GetStream(FileMode.Create)))
+                writer.Write(text);
+        }
+        var drawings = SpreadsheetDocument.Open(file).Workbook.Worksheets[0].Drawings.ToList();
+        Assert.Equal(3, drawings.Count);
+        var plots = drawings.Select(d => ((ChartSpace)d.DrawingObject.GetType().GetProperty("Chart").GetValue(d.DrawingObject)).Chart.PlotArea).ToList();
+        var readArea = Assert.IsType<AreaChart>(plots[0].Chart);
+        Assert.Equal(new string[] { null, null }, readArea.Serieses.Select(s => s.Values));
+        Assert.NotNull(plots[2].ValueAxis);
+        Assert.NotNull(plots[2].SecondaryValueAxis);
+        File.Delete(file);
+    }
 }
