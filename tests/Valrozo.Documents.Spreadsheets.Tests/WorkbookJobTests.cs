@@ -79,6 +79,17 @@ public class WorkbookJobTests
     }
 
     [Fact]
+    public void CsvQuotesTextWithLineBreak()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.Workbook.Worksheets[0]["A1"].Text = "l1\nl2";
+        document.Workbook.Worksheets[0]["B1"].Text = "b";
+        string path = TempFile(".csv");
+        document.Save(path, SpreadsheetFormatType.Csv);
+        Assert.Equal("\"l1\nl2\",b,\n", File.ReadAllText(path));
+    }
+
+    [Fact]
     public void SavedXlsxIsValidAndReadsBack()
     {
         SpreadsheetDocument document = SpreadsheetDocument.Create();
