@@ -39,6 +39,26 @@ public class PropertiesAndVmlTests
         Assert.Equal("Me", back.CoreFileProperties.Creator);
     }
 
+    /// <summary>app.xml booleans written as 1 or 0 (xsd:boolean) are read.</summary>
+    [Fact]
+    public void NumericBooleansOfExtendedPropertiesAreRead()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "valrozo-app-boolean.xlsx");
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.ExtendedFileProperties.LinksUpToDate = true;
+        document.Save(path);
+
+        using (Package package = Package.Open(path, FileMode.Open, FileAccess.ReadWrite))
+        {
+            PackagePart app = package.GetPart(new Uri("/docProps/app.xml", UriKind.Relative));
+            string text = new StreamReader(app.GetStream()).ReadToEnd();
+            Assert.Contains("LinksUpToDate>true<", text);
+            using (StreamWriter writer = new StreamWriter(app.GetStream(FileMode.Create)))
+                writer.Write(text.Replace("LinksUpToDate>true<", "LinksUpToDate>1<"));
+        }
+        Assert.True(SpreadsheetDocument.Open(path).ExtendedFileProperties.LinksUpToDate);
+    }
+
     [Fact]
     public void CommentGetsNoteShapeInLegacyDrawing()
     {
