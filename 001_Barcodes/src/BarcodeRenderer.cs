@@ -184,11 +184,11 @@ internal abstract class BarcodeRenderer : IDisposable
             Barcode.BarcodeStyle.Margins.Right);
         if (this.Barcode.BarcodeStyle.Border.Visible)
         {
-            // Both the top and the left deductions use the same margin twice, so the bottom and
-            // right margins are not read here.
-            pixelWidth -= metrics.GetBorderTopMargin() + metrics.GetBorderTopMargin() +
+            // The vertical deduction takes the top and bottom margins, the horizontal one the left
+            // and right margins.
+            pixelWidth -= metrics.GetBorderTopMargin() + metrics.GetBorderBottomMargin() +
                 metrics.GetBorderTopThickness() + metrics.GetBorderBottomThickness();
-            pixelHeight -= metrics.GetBorderLeftMargin() + metrics.GetBorderLeftMargin()
+            pixelHeight -= metrics.GetBorderLeftMargin() + metrics.GetBorderRightMargin()
                 + metrics.GetBorderLeftThickness() + metrics.GetBorderRightThickness();
         }
         // These values feed the width and height ratios that DrawContent reads back.
@@ -365,9 +365,9 @@ internal abstract class BarcodeRenderer : IDisposable
                     Barcode.BarcodeStyle.TopLabel.Font,
                     Barcode.BarcodeStyle.TopLabel.ForeColor, a, g);
         }
-        // The geometry moves down by the text height, not by the top label height, to make room
-        // below the top label.
-        Translate(gk, metrics, 0d, metrics.GetTextHeight());
+        // The geometry moves down by the top label height and its spacing, to make room below the
+        // top label.
+        Translate(gk, metrics, 0d, metrics.GetTopLabelHeight() + metrics.GetTopLabelSpacing());
     }
 
     /// <summary>
