@@ -12,13 +12,13 @@ namespace Valrozo.Barcodes
 	public sealed class Resolution : CustomProperty
 	{
 		/// <summary>
-		/// Returns one shared 0 x 0 instance. Use Copy to get one that can be changed on its own.
+		/// Returns a new 0 x 0 instance each time, so changing it leaves later Empty values alone.
 		/// </summary>
 		public static Resolution Empty
 		{
 			get
 			{
-				return s_Empty;
+				return s_Empty.Copy();
 			}
 		}
 
