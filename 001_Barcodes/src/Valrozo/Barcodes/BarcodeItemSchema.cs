@@ -113,6 +113,10 @@ internal class BarcodeItemSchema : ObjectSchema
 		AddProperty(MacroPDF417LastSegment);
 		AddProperty(MacroPDF417SegmentID);
 		AddProperty(MacroPDF417FileID);
+		AddProperty(DisplayStartStopCharacter);
+		AddProperty(AustraliaPostFormatControlCode);
+		AddProperty(AustraliaPostSortingCode);
+		AddProperty(AustraliaPostCustomerInformationField);
 		// BarcodeStyle is registered last, after the symbology-specific settings.
 		AddProperty(BarcodeStyle);
 	}
