@@ -75,7 +75,7 @@ namespace Valrozo.Barcodes
 
 		public static Resolution FromString(string value)
 		{
-			return (Resolution)new ResolutionConverter().ConvertFrom(value);
+			return (Resolution)new ResolutionConverter().ConvertFromInvariantString(value);
 		}
 
 		public static bool operator ==(Resolution left, Resolution right)
