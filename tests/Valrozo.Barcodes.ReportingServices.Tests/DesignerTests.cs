@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ReportDesigner;
@@ -9,6 +10,7 @@ using Microsoft.ReportingServices.RdlObjectModel;
 using Valrozo.Barcodes;
 using Valrozo.Barcodes.ReportingServices;
 using Xunit;
+using Thread = System.Threading.Thread;
 
 public class DesignerTests
 {
@@ -70,6 +72,29 @@ public class DesignerTests
         var back = new BarcodeObject();
         BarcodePropertyMapper.LoadFromBarcode(new BarcodeCustomReportItemDesigner.CustomPropertyBridge(other), back);
         Assert.Equal(barcode.BarcodeStyle, back.BarcodeStyle);
+    }
+
+    [Fact] // J3: float settings keep their invariant text on a server with a decimal comma
+    public void PropertyMapperKeepsInvariantFloatsUnderAnyCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var designer = new BarcodeCustomReportItemDesigner();
+            designer.CustomProperties["BarcodeStyle.BarHeight"] = "0.6";
+            var barcode = new BarcodeObject();
+            BarcodePropertyMapper.LoadFromBarcode(new BarcodeCustomReportItemDesigner.CustomPropertyBridge(designer), barcode);
+            Assert.Equal(0.6f, barcode.BarcodeStyle.BarHeight);
+
+            var other = new BarcodeCustomReportItemDesigner();
+            BarcodePropertyMapper.SaveToBarcode(new BarcodeCustomReportItemDesigner.CustomPropertyBridge(other), barcode);
+            Assert.Equal("0.6", other.CustomProperties["BarcodeStyle.BarHeight"]);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]
