@@ -1,9 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml;
 using Valrozo.Barcodes;
 using Xunit;
@@ -128,6 +131,31 @@ public class ModelTests
         {
             Thread.CurrentThread.CurrentCulture = culture;
         }
+    }
+
+    // The property grid's part: a drop-down that picks the given name, or closes without a pick.
+    private sealed class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService
+    {
+        public string Pick;
+        public IContainer Container => null;
+        public object Instance => this;
+        public PropertyDescriptor PropertyDescriptor => null;
+        public object GetService(Type serviceType) => serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+        public bool OnComponentChanging() => true;
+        public void OnComponentChanged() { }
+        public void DropDownControl(Control control) { if (Pick != null) ((ListBox)control).SelectedItem = Pick; }
+        public void CloseDropDown() { }
+        public DialogResult ShowDialog(Form dialog) => DialogResult.None;
+    }
+
+    [Fact]
+    public void TypeEditorClosedWithoutAPickKeepsTheEditedType()
+    {
+        UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(BarcodeType), typeof(UITypeEditor));
+        DropDown dropDown = new DropDown { Pick = "QRCode" };
+        Assert.Equal(BarcodeType.QRCode, editor.EditValue(dropDown, dropDown, BarcodeType.EAN13));
+        dropDown.Pick = null;
+        Assert.Equal(BarcodeType.Code128, editor.EditValue(dropDown, dropDown, BarcodeType.Code128));
     }
 
     private static int Run(string file, string arguments)
