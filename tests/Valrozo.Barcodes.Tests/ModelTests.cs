@@ -10,6 +10,7 @@ using System.Windows.Forms.Design;
 using System.Xml;
 using Valrozo.Barcodes;
 using Xunit;
+using Label = Valrozo.Barcodes.Label;
 
 public class ModelTests
 {
@@ -156,6 +157,27 @@ public class ModelTests
         Assert.Equal(BarcodeType.QRCode, editor.EditValue(dropDown, dropDown, BarcodeType.EAN13));
         dropDown.Pick = null;
         Assert.Equal(BarcodeType.Code128, editor.EditValue(dropDown, dropDown, BarcodeType.Code128));
+    }
+
+    [Fact]
+    public void TopLabelSitsAboveTheBars()
+    {
+        BarcodeObject barcode = new BarcodeObject("ABC123", BarcodeTypeEnum.Code128);
+        barcode.BarcodeStyle.TextVisible = false;
+        barcode.BarcodeStyle.TopLabel = new Label("TOP", true, StringAlignment.Near, 0, Color.Blue, new Font(FontFamily.GenericSansSerif, 20));
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        {
+            Bitmap bmp = (Bitmap)image.Canvas;
+            int lastLabelRow = -1, firstBarRow = -1;
+            for (int y = 0; y < bmp.Height; y++)
+                for (int x = 0; x < bmp.Width; x++)
+                {
+                    Color c = bmp.GetPixel(x, y);
+                    if (c.B > 150 && c.R < 100 && c.G < 100) lastLabelRow = y;
+                    if (firstBarRow < 0 && c.R < 60 && c.G < 60 && c.B < 60) firstBarRow = y;
+                }
+            Assert.True(lastLabelRow >= 0 && lastLabelRow < firstBarRow, lastLabelRow + " < " + firstBarRow);
+        }
     }
 
     private static int Run(string file, string arguments)
