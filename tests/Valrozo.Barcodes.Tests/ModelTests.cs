@@ -134,6 +134,21 @@ public class ModelTests
         }
     }
 
+    [Fact]
+    public void XmlRoundTripKeepsStartStopFlagAndPostalFields()
+    {
+        CodabarBarcode codabar = new CodabarBarcode("A123B");
+        codabar.DisplayStartStopCharacter = true;
+        CodabarBarcode loadedCodabar = new CodabarBarcode();
+        loadedCodabar.LoadXml(new StringReader(codabar.GetXml()));
+        Assert.True(loadedCodabar.DisplayStartStopCharacter);
+        AustraliaPostBarcode post = new AustraliaPostBarcode("5912345678");
+        post.SetCustomerInformationField("123");
+        AustraliaPostBarcode loadedPost = new AustraliaPostBarcode();
+        loadedPost.LoadXml(new StringReader(post.GetXml()));
+        Assert.Equal("123", loadedPost.AustraliaPostCustomerInformationField);
+    }
+
     // The property grid's part: a drop-down that picks the given name, or closes without a pick.
     private sealed class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService
     {
