@@ -11,6 +11,7 @@ using System.Xml;
 using Valrozo.Barcodes;
 using Xunit;
 using Label = Valrozo.Barcodes.Label;
+using Thread = System.Threading.Thread;
 
 public class ModelTests
 {
@@ -147,6 +148,21 @@ public class ModelTests
         AustraliaPostBarcode loadedPost = new AustraliaPostBarcode();
         loadedPost.LoadXml(new StringReader(post.GetXml()));
         Assert.Equal("123", loadedPost.AustraliaPostCustomerInformationField);
+    }
+
+    [Fact] // the text ToString writes reads back under a culture with ';' lists and decimal commas
+    public void ResolutionReadsItsTextUnderACommaCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(new Resolution(150, 300), Resolution.FromString(new Resolution(150, 300).ToString()));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     // The property grid's part: a drop-down that picks the given name, or closes without a pick.
