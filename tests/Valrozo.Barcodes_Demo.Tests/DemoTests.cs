@@ -89,6 +89,20 @@ namespace Valrozo.Barcodes_Demo.Tests
             }
         }
 
+        [Fact] // J12: a centred or zoomed image is found where the control draws it
+        public void PictureBoxHelper_FollowsTheSizeMode()
+        {
+            using (var pb = new PictureBox { Size = new Size(300, 200), Image = new Bitmap(100, 50) })
+            {
+                pb.SizeMode = PictureBoxSizeMode.CenterImage;
+                Assert.Equal(new Rectangle(100, 75, 100, 50), PictureBoxHelper.GetImageBounds(pb));
+                Assert.Equal(new Point(50, 25), PictureBoxHelper.GetImagePoint(pb, 150, 100));
+                pb.SizeMode = PictureBoxSizeMode.Zoom;
+                Assert.Equal(new Rectangle(0, 25, 300, 150), PictureBoxHelper.GetImageBounds(pb));
+                Assert.Equal(new Point(50, 25), PictureBoxHelper.GetImagePoint(pb, 150, 100));
+            }
+        }
+
         [Fact] // J12: the embedded placeholders load
         public void Resources_AreBitmaps()
         {
