@@ -134,24 +134,25 @@ internal sealed partial class StringBuilderStream : Stream
 		{
 			throw new ArgumentException("(buffer.Length - offset) < count");
 		}
+		if (position > builder.Length)
+		{
+			builder.Length = position;
+		}
 		for (int i = 0; i < count; i++)
 		{
-			builder.Append((char)buffer[offset + i]);
+			if (position + i < builder.Length)
+			{
+				builder[position + i] = (char)buffer[offset + i];
+			}
+			else
+			{
+				builder.Append((char)buffer[offset + i]);
+			}
 		}
 		position += count;
 	}
 
-	public override bool CanRead
-	{
-		get
-		{
-			if (Position >= Length)
-			{
-				return false;
-			}
-			return true;
-		}
-	}
+	public override bool CanRead => true;
 
 	public override bool CanSeek => true;
 
