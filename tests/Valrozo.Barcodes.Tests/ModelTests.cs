@@ -20,6 +20,7 @@ public class ModelTests
     {
         Assert.Equal(BarcodeTypeEnum.QRCode, BarcodeType.Parse("  qr code ").Value);
         Assert.Equal(BarcodeTypeEnum.Unknown, BarcodeType.FromString("code 39").Value);
+        Assert.Equal(BarcodeTypeEnum.DataBarTruncated, BarcodeType.Parse(BarcodeType.DataBarTruncated.ToString(), false).Value);
         Assert.Throws<ArgumentException>(() => new BarcodeType("no such type"));
         string[] names = BarcodeType.GetKnownBarcodeTypeNames();
         Assert.DoesNotContain("Unknown", names);

@@ -558,6 +558,8 @@ namespace Valrozo.Barcodes
                         return DataBar;
                     case "DataBarLimited":
                         return DataBarLimited;
+                    case "DataBarTruncated":
+                        return DataBarTruncated;
                     case "Matrix 2Of5":
                     case "Matrix2Of5":
                         return Matrix2Of5;
