@@ -23,6 +23,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.EAN14, "0950110153000", "0109501101530003", "")]
     [InlineData(BarcodeTypeEnum.Codabar, "123456", "123456", "")]
     [InlineData(BarcodeTypeEnum.Code11, "123-45", "123-45", "5")]
+    [InlineData(BarcodeTypeEnum.Code11, "1234567890", "1234567890", "19")]
     [InlineData(BarcodeTypeEnum.Interleaved2Of5, "12345670", "12345670", "")]
     [InlineData(BarcodeTypeEnum.ITF14, "1540014128876", "15400141288769", "")]
     [InlineData(BarcodeTypeEnum.Matrix2Of5, "123456", "123456", "")]
