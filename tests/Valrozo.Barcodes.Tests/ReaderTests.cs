@@ -39,6 +39,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
     [InlineData(BarcodeTypeEnum.PDF417, "hello pdf417", "hello pdf417", "")]
+    [InlineData(BarcodeTypeEnum.MacroPDF417, "hello pdf417", "hello pdf417", "")]
     [InlineData(BarcodeTypeEnum.DataMatrix, "hello datamatrix 2024", "hello datamatrix 2024", "")]
     [InlineData(BarcodeTypeEnum.DataMatrix, "Grüße", "Grüße", "")]
     public void FactoryReadersReadWhatTheWriterDraws(BarcodeTypeEnum type, string code, string expected, string checksum)
