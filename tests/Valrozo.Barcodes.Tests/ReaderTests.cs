@@ -71,6 +71,27 @@ public class ReaderTests
     }
 
     [Fact]
+    public void IntelligentMailScannedOneDegreeOffSquareIsRead()
+    {
+        BarcodeObject barcode = Oracle.Make(BarcodeTypeEnum.IntelligentMail, "01234567094987654321");
+        barcode.BarcodeStyle.Dimension = new Dimension(0.5f, 0.5f);
+        barcode.BarcodeStyle.BarHeight = 4f;
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        using (Bitmap tilted = new Bitmap(image.Canvas.Width + 200, image.Canvas.Height + 200))
+        {
+            using (Graphics g = Graphics.FromImage(tilted))
+            {
+                g.Clear(Color.White);
+                g.TranslateTransform(tilted.Width / 2f, tilted.Height / 2f);
+                g.RotateTransform(1f);
+                g.DrawImage(image.Canvas, -image.Canvas.Width / 2f, -image.Canvas.Height / 2f, image.Canvas.Width, image.Canvas.Height);
+            }
+            using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(BarcodeTypeEnum.IntelligentMail, tilted))
+                Assert.StartsWith("01234567094987654321", Assert.Single(reader.Read()).Code);
+        }
+    }
+
+    [Fact]
     public void Matrix2Of5WithoutCheckDigitIsRead()
     {
         // "123456" with no check digit, as other makers draw it by default: start, six digits, stop
