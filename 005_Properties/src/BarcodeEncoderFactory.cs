@@ -51,9 +51,9 @@ public sealed class BarcodeEncoderFactory
                 return new Ean8Encoder(image);
             case BarcodeType.v:
                 return new MsiEncoder(image);
-            // Type n is handled by the class named BarcodeReader. In this overload, ab has no
-            // case, so a MacroPDF417 request from an image throws.
+            // Types n and ab are handled by the class named BarcodeReader, as in the content overload.
             case BarcodeType.n:
+            case BarcodeType.ab:
                 return new BarcodeReader(image);
             case BarcodeType.p:
                 return new PostnetEncoder(image);

@@ -345,13 +345,10 @@ internal class LinearBarcodeDecoder : DecoderBase
 				}
 				if (counts[line] > 0)
 				{
-					// The return values of b() and e() are discarded here, and only d() and c()
-					// are used.
-					segments[line].b();
+					int near = segments[line].b();
 					int row = segments[line].d();
-					segments[line].e();
-					int high = segments[line].c();
-					for (int x = row; x > 0; x--)
+					int high = segments[line].e();
+					for (int x = near; x > 0; x--)
 					{
 						if (this.image.a(x, row) >= threshold)
 						{
