@@ -281,7 +281,7 @@ namespace Valrozo.Barcodes.Web
 			set
 			{
 				if (value==ComponentHost.GetStyle().GetFont().Italic)
-					return;
+				{ ResetItalic(); return; }
 				
 				Owner.ViewState[Key("F_I")]=value;
 				Owner.SetBit(Bit(StateD));
@@ -406,7 +406,7 @@ namespace Valrozo.Barcodes.Web
 			set
 			{
 				if (ComponentHost.GetStyle().GetFont().Strikeout==value)
-					return;
+				{ ResetStrikeout(); return; }
 				
 				Owner.ViewState[Key("F_St")]=value;
 				Owner.SetBit(Bit(StateG));
@@ -429,7 +429,7 @@ namespace Valrozo.Barcodes.Web
 			set
 			{
 				if (ComponentHost.GetStyle().GetFont().Underline==value)
-					return;
+				{ ResetUnderline(); return; }
 				
 				Owner.ViewState[Key("F_U")]=value;
 				Owner.SetBit(Bit(StateE));
