@@ -165,7 +165,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().q() == value)
+				if (global::ComponentHost.a().q() == value && !this.IsBitSet(BackgroundColorFlag))
 				{
 					return;
 				}
@@ -194,7 +194,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().aj() == value)
+				if (global::ComponentHost.a().aj() == value && !this.IsBitSet(ForeColorFlag))
 				{
 					return;
 				}
@@ -229,7 +229,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().h() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().h() - value.Value)) <= 0.0001 && !this.IsBitSet(SecondaryBarHeightFlag))
 				{
 					return;
 				}
@@ -261,7 +261,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().s() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().s() - value.Value)) <= 0.0001 && !this.IsBitSet(SupplementSpaceFlag))
 				{
 					return;
 				}
@@ -293,7 +293,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().n() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().n() - value.Value)) <= 0.0001 && !this.IsBitSet(TextSpaceFlag))
 				{
 					return;
 				}
@@ -325,7 +325,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().ar() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().ar() - value.Value)) <= 0.0001 && !this.IsBitSet(ImageHeightFlag))
 				{
 					return;
 				}
@@ -357,7 +357,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().v() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().v() - value.Value)) <= 0.0001 && !this.IsBitSet(32L))
 				{
 					return;
 				}
@@ -389,7 +389,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().k() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().k() - value.Value)) <= 0.0001 && !this.IsBitSet(64))
 				{
 					return;
 				}
@@ -421,7 +421,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().r() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().r() - value.Value)) <= 0.0001 && !this.IsBitSet(144115188075855872))
 				{
 					return;
 				}
@@ -469,7 +469,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().t() == value)
+				if (global::ComponentHost.a().t() == value && !this.IsBitSet(TextVisibleFlag))
 				{
 					return;
 				}
@@ -498,7 +498,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().ax() == value)
+				if (global::ComponentHost.a().ax() == value && !this.IsBitSet(TextColorFlag))
 				{
 					return;
 				}
@@ -521,7 +521,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().y() == value)
+				if (global::ComponentHost.a().y() == value && !this.IsBitSet(TextAlignmentFlag))
 				{
 					return;
 				}
@@ -549,7 +549,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (value == global::ComponentHost.a().a1())
+				if (value == global::ComponentHost.a().a1() && !this.IsBitSet(RotationAngleFlag))
 				{
 					return;
 				}
@@ -569,7 +569,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (value == global::ComponentHost.a().a4())
+				if (value == global::ComponentHost.a().a4() && !this.IsBitSet(GraphicsUnitFlag))
 				{
 					return;
 				}
@@ -633,7 +633,7 @@ namespace Valrozo.Barcodes.Web
 			// Whatever is stored must round-trip through ToString and FromString.
 			set
 			{
-				if (global::ComponentHost.a().ao().Equals(value))
+				if (global::ComponentHost.a().ao().Equals(value) && !this.IsBitSet(DimensionFlag))
 				{
 					return;
 				}
@@ -654,7 +654,7 @@ namespace Valrozo.Barcodes.Web
 			// Margins are stored as a string, like Dimension, and parsed back on every read.
 			set
 			{
-				if (global::ComponentHost.a().a0().Equals(value))
+				if (global::ComponentHost.a().a0().Equals(value) && !this.IsBitSet(281474976710656L))
 				{
 					return;
 				}
@@ -678,7 +678,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().z().Equals(value))
+				if (global::ComponentHost.a().z().Equals(value) && !this.IsBitSet(562949953421312L))
 				{
 					return;
 				}
@@ -708,7 +708,7 @@ namespace Valrozo.Barcodes.Web
 			// 0.0001 default band is stored.
 			set
 			{
-				if (Math.Abs((double)(global::ComponentHost.a().g() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().g() - value.Value)) <= 0.0001 && !this.IsBitSet(1024))
 				{
 					return;
 				}
@@ -736,7 +736,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (Math.Abs((double)(global::ComponentHost.a().a3() - value.Value)) <= 0.0001)
+				if (Math.Abs((double)(global::ComponentHost.a().a3() - value.Value)) <= 0.0001 && !this.IsBitSet(2048))
 				{
 					return;
 				}
