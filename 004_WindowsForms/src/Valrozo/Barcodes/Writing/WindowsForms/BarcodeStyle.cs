@@ -719,6 +719,9 @@ namespace Valrozo.Barcodes.Writing.WindowsForms {
             if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetSecondaryBarHeight(), this.SecondaryBarHeight)) {
                 writer.WriteValue(XmlNamespaces.Default, "SecondaryBarHeight", this.SecondaryBarHeight);
             }
+            if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetAspectRatio(), this.AspectRatio)) {
+                writer.WriteValue(XmlNamespaces.Default, "AspectRatio", this.AspectRatio);
+            }
             if (!DefaultSettings.GetInstance().GetDimension().Equals(this.Dimension)) {
                 this.Dimension.WriteToXml(writer, "Dimension");
             }
@@ -907,6 +910,18 @@ namespace Valrozo.Barcodes.Writing.WindowsForms {
             }
             if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetWideNarrowRatio(), this.WideNarrowRatio)) {
                 text.AppendFormat("WideNarrowRatio:{0};", this.WideNarrowRatio);
+            }
+            if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetTextSpace(), this.TextSpace)) {
+                text.AppendFormat("TextSpace:{0};", this.TextSpace);
+            }
+            if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetSupplementSpace(), this.SupplementSpace)) {
+                text.AppendFormat("SupplementSpace:{0};", this.SupplementSpace);
+            }
+            if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetSecondaryBarHeight(), this.SecondaryBarHeight)) {
+                text.AppendFormat("SecondaryBarHeight:{0};", this.SecondaryBarHeight);
+            }
+            if (!FloatComparer.AreClose(DefaultSettings.GetInstance().GetAspectRatio(), this.AspectRatio)) {
+                text.AppendFormat("AspectRatio:{0};", this.AspectRatio);
             }
             if (!DefaultSettings.GetInstance().GetDimension().Equals(this.Dimension)) {
                 text.AppendFormat("Dimension:{0};", this.Dimension.ToString());
