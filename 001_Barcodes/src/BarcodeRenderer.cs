@@ -184,11 +184,11 @@ internal abstract class BarcodeRenderer : IDisposable
             Barcode.BarcodeStyle.Margins.Right);
         if (this.Barcode.BarcodeStyle.Border.Visible)
         {
-            // Both the top and the left deductions use the same margin twice, so the bottom and
-            // right margins are not read here.
-            pixelWidth -= metrics.GetBorderTopMargin() + metrics.GetBorderTopMargin() +
+            // The vertical deduction takes the top and bottom margins, the horizontal one the left
+            // and right margins.
+            pixelWidth -= metrics.GetBorderTopMargin() + metrics.GetBorderBottomMargin() +
                 metrics.GetBorderTopThickness() + metrics.GetBorderBottomThickness();
-            pixelHeight -= metrics.GetBorderLeftMargin() + metrics.GetBorderLeftMargin()
+            pixelHeight -= metrics.GetBorderLeftMargin() + metrics.GetBorderRightMargin()
                 + metrics.GetBorderLeftThickness() + metrics.GetBorderRightThickness();
         }
         // These values feed the width and height ratios that DrawContent reads back.
@@ -333,7 +333,8 @@ internal abstract class BarcodeRenderer : IDisposable
 
     internal virtual void DrawBottomLabel(BarcodeCanvas graphics, BarcodeGeometry gk, BarcodeRenderer2 metrics)
     {
-        if (!this.Barcode.BarcodeStyle.BottomLabel.Visible)
+        // A label built without a font takes no room and draws nothing.
+        if (!this.Barcode.BarcodeStyle.BottomLabel.Visible || this.Barcode.BarcodeStyle.BottomLabel.Font == null)
             return;
         RectangleF bounds = gk.GetBounds();
         PointF y = metrics.GetTextPoint(bounds);
@@ -359,13 +360,14 @@ internal abstract class BarcodeRenderer : IDisposable
         using (StringFormat g = new StringFormat())
         {
             g.Alignment = Barcode.BarcodeStyle.TopLabel.TextAlignment;
-            graphics.DrawString(Barcode.BarcodeStyle.TopLabel.Text,
-                Barcode.BarcodeStyle.TopLabel.Font,
-                Barcode.BarcodeStyle.TopLabel.ForeColor, a, g);
+            if (Barcode.BarcodeStyle.TopLabel.Font != null)
+                graphics.DrawString(Barcode.BarcodeStyle.TopLabel.Text,
+                    Barcode.BarcodeStyle.TopLabel.Font,
+                    Barcode.BarcodeStyle.TopLabel.ForeColor, a, g);
         }
-        // The geometry moves down by the text height, not by the top label height, to make room
-        // below the top label.
-        Translate(gk, metrics, 0d, metrics.GetTextHeight());
+        // The geometry moves down by the top label height and its spacing, to make room below the
+        // top label.
+        Translate(gk, metrics, 0d, metrics.GetTopLabelHeight() + metrics.GetTopLabelSpacing());
     }
 
     /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Drawing;
+using System.Globalization;
 using Valrozo.Documents.Pdf.Resources;
 
 internal class PdfTextExtractor2 : IDisposable
@@ -242,12 +243,12 @@ internal class PdfTextExtractor2 : IDisposable
                     break;
                 case "Tm":
                     {
-                        float m11 = float.Parse(encoding.GetString(token.a[0]));
-                        float m12 = float.Parse(encoding.GetString(token.a[1]));
-                        float m21 = float.Parse(encoding.GetString(token.a[2]));
-                        float m22 = float.Parse(encoding.GetString(token.a[3]));
-                        float dx = float.Parse(encoding.GetString(token.a[4]));
-                        float dy = float.Parse(encoding.GetString(token.a[5]));
+                        float m11 = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
+                        float m12 = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
+                        float m21 = float.Parse(encoding.GetString(token.a[2]), CultureInfo.InvariantCulture);
+                        float m22 = float.Parse(encoding.GetString(token.a[3]), CultureInfo.InvariantCulture);
+                        float dx = float.Parse(encoding.GetString(token.a[4]), CultureInfo.InvariantCulture);
+                        float dy = float.Parse(encoding.GetString(token.a[5]), CultureInfo.InvariantCulture);
 
                         state.BaseTransform.SetValues(m11, m12, m21, m22, dx, dy);
                         state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
@@ -255,7 +256,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tc":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Tracking = d;
 
@@ -263,7 +264,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tw":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Opacity = d;
 
@@ -271,7 +272,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tz":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]));
+                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
 
                         state.Scale = d;
 
@@ -281,7 +282,7 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Leading is scaled by the current text matrix and stored negated, so T*
                         // and the quote operators move down the page.
-                        float leading = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M22;
+                        float leading = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.LineSpacing = leading * -1;
 
@@ -293,7 +294,7 @@ internal class PdfTextExtractor2 : IDisposable
 
                         // The font operand is a name token; Substring(1) drops its leading slash.
                         state.FontFamily = fontName.Substring(1);
-                        state.FontSize = float.Parse(encoding.GetString(token.a[1]));
+                        state.FontSize = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
 
                         break;
                     }
@@ -309,8 +310,8 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Offsets are multiplied by the current matrix scale factors before the
                         // translation is applied.
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         TransformMatrix translation = TransformMatrix.CreateTranslation(tx, ty);
                         state.BaseTransform = state.BaseTransform.Multiply(translation);
@@ -320,8 +321,8 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "TD":
                     {
-                        float tx = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         // TD also sets the leading to the vertical offset, as TL would.
                         state.LineSpacing = ty;
@@ -349,8 +350,8 @@ internal class PdfTextExtractor2 : IDisposable
 
                         // The spacing operands are scaled by the matrix factors before they
                         // replace word and character spacing.
-                        float wordSpacing = float.Parse(encoding.GetString(token.a[0])) * state.CurrentTransform.M11;
-                        float charSpacing = float.Parse(encoding.GetString(token.a[1])) * state.CurrentTransform.M22;
+                        float wordSpacing = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float charSpacing = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.Opacity = wordSpacing;
                         state.Tracking = charSpacing;
@@ -457,7 +458,6 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                     else
                     {
-                        stack.Pop();
                         index++;
                     }
                     break;
@@ -472,7 +472,7 @@ internal class PdfTextExtractor2 : IDisposable
                         // The number state does not advance the index, so the terminating byte is
                         // handled again by the array state.
                         string s = encoding.GetString(buffer.ToArray());
-                        float f = float.Parse(s);
+                        float f = float.Parse(s, CultureInfo.InvariantCulture);
 
                         if (segment.Count > 0)
                         {

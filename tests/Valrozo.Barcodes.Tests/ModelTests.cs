@@ -1,8 +1,17 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Globalization;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml;
 using Valrozo.Barcodes;
 using Xunit;
+using Label = Valrozo.Barcodes.Label;
+using Thread = System.Threading.Thread;
 
 public class ModelTests
 {
@@ -11,6 +20,7 @@ public class ModelTests
     {
         Assert.Equal(BarcodeTypeEnum.QRCode, BarcodeType.Parse("  qr code ").Value);
         Assert.Equal(BarcodeTypeEnum.Unknown, BarcodeType.FromString("code 39").Value);
+        Assert.Equal(BarcodeTypeEnum.DataBarTruncated, BarcodeType.Parse(BarcodeType.DataBarTruncated.ToString(), false).Value);
         Assert.Throws<ArgumentException>(() => new BarcodeType("no such type"));
         string[] names = BarcodeType.GetKnownBarcodeTypeNames();
         Assert.DoesNotContain("Unknown", names);
@@ -84,6 +94,122 @@ public class ModelTests
         loaded.Load(file);
         Assert.Equal(barcode.GetXml(), loaded.GetXml());
         Assert.Throws<XmlException>(() => loaded.LoadXml(new StringReader("<Other/>")));
+    }
+
+    [Fact]
+    public void StyleKeepsAspectRatioAndSpacesThroughXmlAndText()
+    {
+        BarcodeObject barcode = new BarcodeObject("590123412345", BarcodeTypeEnum.EAN13);
+        barcode.BarcodeStyle.AspectRatio = 2.5f;
+        barcode.BarcodeStyle.TextSpace = 1.5f;
+        barcode.BarcodeStyle.SupplementSpace = 3f;
+        barcode.BarcodeStyle.SecondaryBarHeight = 4f;
+        BarcodeObject loaded = new BarcodeObject();
+        loaded.LoadXml(new StringReader(barcode.GetXml()));
+        Assert.True(barcode.BarcodeStyle.Equals(loaded.BarcodeStyle));
+        Assert.True(barcode.BarcodeStyle.Equals(BarcodeStyle.FromString(barcode.BarcodeStyle.ToString())));
+    }
+
+    [Fact]
+    public void NamesAndConvertersDoNotDependOnTheCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            foreach (BarcodeTypeEnum type in new[] { BarcodeTypeEnum.ITF14, BarcodeTypeEnum.MSI, BarcodeTypeEnum.IntelligentMail, BarcodeTypeEnum.ISSN, BarcodeTypeEnum.ISMN })
+            {
+                BarcodeObject loaded = new BarcodeObject();
+                loaded.LoadXml(new StringReader(new BarcodeObject("123", type).GetXml()));
+                Assert.Equal(type, loaded.BarcodeType.Value);
+                Assert.Equal(type, new BarcodeType(type.ToString()).Value);
+            }
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            TypeConverter converter = TypeDescriptor.GetConverter(typeof(Label));
+            Label label = new Label("Top", true, StringAlignment.Center, 1.5f, Color.Red, new Font("Arial", 8f));
+            Assert.Equal(1.5f, ((Label)converter.ConvertFromString(converter.ConvertToString(label))).Space);
+            Assert.Equal("", TypeDescriptor.GetConverter(typeof(BarcodeType)).ConvertToString(null));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void XmlRoundTripKeepsStartStopFlagAndPostalFields()
+    {
+        CodabarBarcode codabar = new CodabarBarcode("A123B");
+        codabar.DisplayStartStopCharacter = true;
+        CodabarBarcode loadedCodabar = new CodabarBarcode();
+        loadedCodabar.LoadXml(new StringReader(codabar.GetXml()));
+        Assert.True(loadedCodabar.DisplayStartStopCharacter);
+        AustraliaPostBarcode post = new AustraliaPostBarcode("5912345678");
+        post.SetCustomerInformationField("123");
+        AustraliaPostBarcode loadedPost = new AustraliaPostBarcode();
+        loadedPost.LoadXml(new StringReader(post.GetXml()));
+        Assert.Equal("123", loadedPost.AustraliaPostCustomerInformationField);
+    }
+
+    [Fact] // the text ToString writes reads back under a culture with ';' lists and decimal commas
+    public void ResolutionReadsItsTextUnderACommaCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(new Resolution(150, 300), Resolution.FromString(new Resolution(150, 300).ToString()));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    // The property grid's part: a drop-down that picks the given name, or closes without a pick.
+    private sealed class DropDown : ITypeDescriptorContext, IWindowsFormsEditorService
+    {
+        public string Pick;
+        public IContainer Container => null;
+        public object Instance => this;
+        public PropertyDescriptor PropertyDescriptor => null;
+        public object GetService(Type serviceType) => serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+        public bool OnComponentChanging() => true;
+        public void OnComponentChanged() { }
+        public void DropDownControl(Control control) { if (Pick != null) ((ListBox)control).SelectedItem = Pick; }
+        public void CloseDropDown() { }
+        public DialogResult ShowDialog(Form dialog) => DialogResult.None;
+    }
+
+    [Fact]
+    public void TypeEditorClosedWithoutAPickKeepsTheEditedType()
+    {
+        UITypeEditor editor = (UITypeEditor)TypeDescriptor.GetEditor(typeof(BarcodeType), typeof(UITypeEditor));
+        DropDown dropDown = new DropDown { Pick = "QRCode" };
+        Assert.Equal(BarcodeType.QRCode, editor.EditValue(dropDown, dropDown, BarcodeType.EAN13));
+        dropDown.Pick = null;
+        Assert.Equal(BarcodeType.Code128, editor.EditValue(dropDown, dropDown, BarcodeType.Code128));
+    }
+
+    [Fact]
+    public void TopLabelSitsAboveTheBars()
+    {
+        BarcodeObject barcode = new BarcodeObject("ABC123", BarcodeTypeEnum.Code128);
+        barcode.BarcodeStyle.TextVisible = false;
+        barcode.BarcodeStyle.TopLabel = new Label("TOP", true, StringAlignment.Near, 0, Color.Blue, new Font(FontFamily.GenericSansSerif, 20));
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        {
+            Bitmap bmp = (Bitmap)image.Canvas;
+            int lastLabelRow = -1, firstBarRow = -1;
+            for (int y = 0; y < bmp.Height; y++)
+                for (int x = 0; x < bmp.Width; x++)
+                {
+                    Color c = bmp.GetPixel(x, y);
+                    if (c.B > 150 && c.R < 100 && c.G < 100) lastLabelRow = y;
+                    if (firstBarRow < 0 && c.R < 60 && c.G < 60 && c.B < 60) firstBarRow = y;
+                }
+            Assert.True(lastLabelRow >= 0 && lastLabelRow < firstBarRow, lastLabelRow + " < " + firstBarRow);
+        }
     }
 
     private static int Run(string file, string arguments)

@@ -23,6 +23,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.EAN14, "0950110153000", "0109501101530003", "")]
     [InlineData(BarcodeTypeEnum.Codabar, "123456", "123456", "")]
     [InlineData(BarcodeTypeEnum.Code11, "123-45", "123-45", "5")]
+    [InlineData(BarcodeTypeEnum.Code11, "1234567890", "1234567890", "19")]
     [InlineData(BarcodeTypeEnum.Interleaved2Of5, "12345670", "12345670", "")]
     [InlineData(BarcodeTypeEnum.ITF14, "1540014128876", "15400141288769", "")]
     [InlineData(BarcodeTypeEnum.Matrix2Of5, "123456", "123456", "")]
@@ -38,6 +39,7 @@ public class ReaderTests
     [InlineData(BarcodeTypeEnum.Planet, "12345678901", "12345678901", "")]
     [InlineData(BarcodeTypeEnum.QRCode, "hello qr", "hello qr", "")]
     [InlineData(BarcodeTypeEnum.PDF417, "hello pdf417", "hello pdf417", "")]
+    [InlineData(BarcodeTypeEnum.MacroPDF417, "hello pdf417", "hello pdf417", "")]
     [InlineData(BarcodeTypeEnum.DataMatrix, "hello datamatrix 2024", "hello datamatrix 2024", "")]
     [InlineData(BarcodeTypeEnum.DataMatrix, "Grüße", "Grüße", "")]
     public void FactoryReadersReadWhatTheWriterDraws(BarcodeTypeEnum type, string code, string expected, string checksum)
@@ -66,6 +68,27 @@ public class ReaderTests
         using (BarcodeImage image = new BarcodeImage(barcode))
         using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(type, new Bitmap(image.Canvas)))
             Assert.StartsWith(code, Assert.Single(reader.Read()).Code);
+    }
+
+    [Fact]
+    public void IntelligentMailScannedOneDegreeOffSquareIsRead()
+    {
+        BarcodeObject barcode = Oracle.Make(BarcodeTypeEnum.IntelligentMail, "01234567094987654321");
+        barcode.BarcodeStyle.Dimension = new Dimension(0.5f, 0.5f);
+        barcode.BarcodeStyle.BarHeight = 4f;
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        using (Bitmap tilted = new Bitmap(image.Canvas.Width + 200, image.Canvas.Height + 200))
+        {
+            using (Graphics g = Graphics.FromImage(tilted))
+            {
+                g.Clear(Color.White);
+                g.TranslateTransform(tilted.Width / 2f, tilted.Height / 2f);
+                g.RotateTransform(1f);
+                g.DrawImage(image.Canvas, -image.Canvas.Width / 2f, -image.Canvas.Height / 2f, image.Canvas.Width, image.Canvas.Height);
+            }
+            using (IBarcodeReader reader = BarcodeReaderFactory.Instance.CreateBarcodeReader(BarcodeTypeEnum.IntelligentMail, tilted))
+                Assert.StartsWith("01234567094987654321", Assert.Single(reader.Read()).Code);
+        }
     }
 
     [Fact]

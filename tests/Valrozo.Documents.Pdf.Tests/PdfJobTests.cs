@@ -80,6 +80,9 @@ namespace Valrozo.Documents.Pdf.Tests
 			Assert.Contains("/FlateDecode", File.ReadAllText(F("j1.pdf"), Encoding.GetEncoding(28591)));
 			PdfDocument plain = new PdfDocument();
 			plain.CompressionLevel = PdfCompressionLevel.None;
+			PdfTextParagraph section = new PdfTextParagraph();
+			section.Fragments.Add(new PdfTextFragment("SECTION", Helvetica()));
+			plain.Sections.Add(section);
 			using (MemoryStream stream = new MemoryStream())
 			{
 				// Saving an empty document adds the blank page it needs, which stays in Pages.
@@ -87,6 +90,14 @@ namespace Valrozo.Documents.Pdf.Tests
 				Assert.Single(plain.Pages);
 				Assert.DoesNotContain("/FlateDecode", Encoding.GetEncoding(28591).GetString(stream.ToArray()));
 			}
+			// A second save draws the section no second time, and a section added since once.
+			PdfTextParagraph later = new PdfTextParagraph();
+			later.Fragments.Add(new PdfTextFragment("LATER", Helvetica()));
+			plain.Sections.Add(later);
+			plain.Save(F("j1again.pdf"));
+			string again = File.ReadAllText(F("j1again.pdf"), Encoding.GetEncoding(28591));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(SECTION\) Tj"));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(LATER\) Tj"));
 		}
 
 		[Fact]
@@ -326,11 +337,41 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
+		public void J11_ReadsNestedStringsKernedArraysAndDecimalsUnderACommaLocale()
+		{
+			// One page whose content stream qpdf gives an xref: a string with balanced parentheses,
+			// a TJ array with spaces between its elements, and decimal operands.
+			string content = "BT /F1 12 Tf 1 0 0 1 72.5 700.25 Tm (Hello (nested) world) Tj 0 -20.5 Td [(Kern) -20 (ing) -600 (works)] TJ 0 -20 Td (Hel) Tj 18.0 0 Td (lo) Tj ET";
+			File.WriteAllText(F("raw.pdf"), "%PDF-1.4\n1 0 obj << /Type /Catalog /Pages 2 0 R >> endobj\n2 0 obj << /Type /Pages /Kids [3 0 R] /Count 1 >> endobj\n"
+				+ "3 0 obj << /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >> endobj\n"
+				+ "4 0 obj << /Type /Font /Subtype /Type1 /BaseFont /Helvetica >> endobj\n5 0 obj << /Length " + content.Length + " >> stream\n" + content
+				+ "\nendstream endobj\ntrailer << /Root 1 0 R /Size 6 >>\n%%EOF\n");
+			Run("qpdf", F("raw.pdf") + " " + F("hand.pdf"));
+			Assert.Equal("Hello (nested) world Kerning works Hello", Words(Run("pdftotext", F("hand.pdf") + " -")));
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				using (PdfTextReader reader = new PdfTextReader(F("hand.pdf")))
+				{
+					Assert.Equal("Hello (nested) world Kerning works Hello", Words(reader.ReadToEnd()));
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void Filters_LzwAndAdler32()
 		{
 			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
 			byte[] lzw = { 0x80, 0x0B, 0x60, 0x50, 0x22, 0x0C, 0x0C, 0x85, 0x01 };
 			Assert.Equal("-----A---B", Encoding.ASCII.GetString(new LzwCodec().CompressBytes(lzw)));
+			// The same codes without the leading clear code decode the same.
+			byte[] noClear = { 0x16, 0xC0, 0xA0, 0x44, 0x18, 0x19, 0x0A, 0x02 };
+			Assert.Equal("-----A---B", Encoding.ASCII.GetString(new LzwCodec().CompressBytes(noClear)));
 			Assert.Equal(0x11E60398L, Adler32.Compute(Encoding.ASCII.GetBytes("Wikipedia"), 0, 9));
 		}
 	}
