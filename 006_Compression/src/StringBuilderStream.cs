@@ -8,8 +8,6 @@ internal sealed partial class StringBuilderStream : Stream
 
 	private int position;
 
-	private Encoding encoding = Encoding.ASCII;
-
 	public override string ToString()
 	{
 		return builder.ToString();
