@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Valrozo.Documents.Spreadsheets;
 
 using AnchorLockInfo = StyleSource;
@@ -985,36 +986,36 @@ internal class ShapeConverter {
   }
 
   /// <summary>
-  /// decimal.ToString uses the current culture. For example, 1.5 can be written as "1,5" under a
-  /// comma-decimal culture, so reading it back only round-trips when the same culture is in effect.
+  /// decimal.ToString uses the invariant culture, so 1.5 is always written as "1.5" and reads back
+  /// the same under any current culture.
   /// </summary>
   public static void WriteNullableDecimalValue(decimal? value, DecimalModel element) {
     if (value.HasValue) {
-      element.SetText(value.Value.ToString());
+      element.SetText(value.Value.ToString(CultureInfo.InvariantCulture));
     }
   }
 
   /// <summary>
-  /// Null or empty text yields null. Otherwise decimal.Parse runs under the current culture and
+  /// Null or empty text yields null. Otherwise decimal.Parse runs under the invariant culture and
   /// throws FormatException on text it cannot read, such as "abc".
   /// </summary>
   public static void ReadNullableDecimalValue(DecimalModel element, out decimal? value) {
     value = null;
     if (!string.IsNullOrEmpty(element.Text())) {
-      value = decimal.Parse(element.Text());
+      value = decimal.Parse(element.Text(), CultureInfo.InvariantCulture);
     }
   }
 
   public static void WriteNullableDecimalText(decimal? value, DecimalTextModel element) {
     if (value.HasValue) {
-      element.SetText(value.Value.ToString());
+      element.SetText(value.Value.ToString(CultureInfo.InvariantCulture));
     }
   }
 
   public static void ReadNullableDecimalText(DecimalTextModel element, out decimal? value) {
     value = null;
     if (!string.IsNullOrEmpty(element.Text())) {
-      value = decimal.Parse(element.Text());
+      value = decimal.Parse(element.Text(), CultureInfo.InvariantCulture);
     }
   }
 
@@ -1277,7 +1278,7 @@ internal class ShapeConverter {
       WriteBoolDismiss(style.GetIsProtected(), dismiss);
     }
     // Width is written into the element named by DecimalModel. The number is written with the
-    // current culture, as in WriteNullableDecimalValue.
+    // invariant culture, as in WriteNullableDecimalValue.
     if (style.GetWidth().HasValue) {
       DecimalModel accel = new DecimalModel();
       target.a(new XmlNode[] { accel });
