@@ -9,15 +9,15 @@ internal partial class SheetXmlConverter
     {
         if (source.BlackAndWhite != null) target.b(BoolValue.a(source.BlackAndWhite.Value));
         if (source.CellComments != null) target.a(EnumConverter<CellCommentsValue>.b((CellCommentsValue)source.CellComments.Value));
-        // Counts and sizes are written only when positive, because a zero or negative value cannot
-        // be cast to the unsigned attribute meaningfully; such values are dropped instead of being
-        // saved.
+        // Counts and sizes are written only when positive (the first page number and fit values
+        // also when zero), because a negative value cannot be cast to the unsigned attribute
+        // meaningfully; such values are dropped instead of being saved.
         if (source.Copies != null && source.Copies > 0) target.a(UIntValue.a((uint)source.Copies.Value));
         if (source.Draft != null) target.d(BoolValue.a(source.Draft.Value));
         if (source.Errors != null) target.a(EnumConverter<DisplayBlanksAs2>.b((DisplayBlanksAs2)source.Errors.Value));
-        if (source.FirstPageNumber != null && source.FirstPageNumber > 0) target.c(UIntValue.a((uint)source.FirstPageNumber.Value));
-        if (source.FitToHeight != null && source.FitToHeight > 0) target.h(UIntValue.a((uint)source.FitToHeight.Value));
-        if (source.FitToWidth != null && source.FitToWidth > 0) target.b(UIntValue.a((uint)source.FitToWidth.Value));
+        if (source.FirstPageNumber != null && source.FirstPageNumber >= 0) target.c(UIntValue.a((uint)source.FirstPageNumber.Value));
+        if (source.FitToHeight != null && source.FitToHeight >= 0) target.h(UIntValue.a((uint)source.FitToHeight.Value));
+        if (source.FitToWidth != null && source.FitToWidth >= 0) target.b(UIntValue.a((uint)source.FitToWidth.Value));
         if (source.HorizontalDpi != null && source.HorizontalDpi > 0) target.f(UIntValue.a((uint)source.HorizontalDpi.Value));
         if (source.Id != null) target.a(StringValue.a(source.Id));
         if (source.Orientation != null) target.a(EnumConverter<PageOrientation2>.b((PageOrientation2)source.Orientation.Value));
