@@ -479,6 +479,14 @@ internal partial class SheetXmlConverter
         {
             to.FooterRow = from.c().a();
         }
+        if (from.a() != null && from.a().a().Count > 0)
+        {
+            to.Headers = new List<string>();
+            foreach (StringValue header in from.a().a())
+            {
+                to.Headers.Add(header.a());
+            }
+        }
         foreach (XmlNode item in from.c8())
         {
             string localName;
