@@ -33,7 +33,7 @@ internal class SingleSegmentSource : ByteSource
 		if ((position + size) > this.GetLength() + this.GetStartPosition())
 			throw new IndexOutOfRangeException();
 		// The returned segment shares the buffer and is not copied.
-		return new ByteSegment(segment.GetData(), position - this.GetStartPosition(), position, size);
+		return new ByteSegment(segment.GetData(), segment.GetOffset() + (position - this.GetStartPosition()), position, size);
 	}
 	
 	public override byte GetByteAt(long position)
@@ -42,7 +42,7 @@ internal class SingleSegmentSource : ByteSource
 		// length - 1.
 		if ((position + 1) > segment.GetLength() + this.GetStartPosition())
 			throw new IndexOutOfRangeException();
-		return segment.GetData()[position - this.GetStartPosition()];
+		return segment.GetData()[segment.GetOffset() + (position - this.GetStartPosition())];
 	}
 	
 	public override bool HasBytes(long position, ulong count)
