@@ -506,11 +506,11 @@ internal class SpreadsheetStyleMapper2
         {
             int fontId = format.FontId.Value;
             // This is the inverse of the mapping in ReadCellFormat: ids 0 to 3 are written as they
-            // are and ids 5 to 1021 are written one higher (5 becomes 6). Model id 4 and ids of
-            // 1022 or more are written as 0, so such a font does not round-trip.
+            // are and ids 4 to 1021 are written one higher (4 becomes 5). Ids of 1022 or more are
+            // written as 0, so such a font does not round-trip.
             if (fontId < 4)
                 part.c(new ushort?((ushort)fontId));
-            else if (fontId > 4 && fontId < 1022)
+            else if (fontId >= 4 && fontId < 1022)
                 part.c(new ushort?((ushort)(fontId + 1)));
             else
                 part.c(new ushort?((ushort)0));
