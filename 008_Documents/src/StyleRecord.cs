@@ -201,9 +201,9 @@ internal class StyleRecord : BiffRecordSpecification {
     }
 
     private void BuiltInLevelValue(object value) {
-        // The incoming value is unboxed as a byte; any other boxed type throws
-        // InvalidCastException.
-        BuiltInData.SecondFlag = new BitFlag(new byte?((byte)value));
+        // The incoming value is taken as a BitFlag, or else unboxed as a byte; any other boxed
+        // type throws InvalidCastException.
+        BuiltInData.SecondFlag = value is BitFlag ? (BitFlag)value : new BitFlag(new byte?((byte)value));
     }
 
     private object BuiltInLevelValue() {
