@@ -153,10 +153,15 @@ internal abstract class TextElement : ContainerElement {
         }
 
         bool hasInvalidChars = false;
-        // Text is checked one UTF-16 unit at a time, so a surrogate pair counts as invalid and
-        // sends the whole string through EncodeName.
+        // Text is checked one code point at a time, so a valid surrogate pair is read as one
+        // character; any invalid character sends the whole string through EncodeName.
         for (int i = 0; i < this.Text.Length; i++) {
-            if (!IsXmlChar(this.Text[i])) {
+            int c = this.Text[i];
+            if (IsHighSurrogate(c) && i + 1 < this.Text.Length && IsLowSurrogate(this.Text[i + 1])) {
+                c = char.ConvertToUtf32(this.Text[i], this.Text[i + 1]);
+                i++;
+            }
+            if (!IsXmlChar(c)) {
                 hasInvalidChars = true;
                 break;
             }
