@@ -506,10 +506,11 @@ internal abstract class Token2 : SizedRecord
                   break;
                 }
 
-              // Only two ids are listed here, with no third as in the other groups, so the third
-              // falls to the default and throws.
+              // All three ids are listed here, as in the other groups, so none of them falls to
+              // the default.
               case 59:
               case 91:
+              case 123:
                 {
                   ptg = new ExternalArea3DToken(opReader);
                   break;
