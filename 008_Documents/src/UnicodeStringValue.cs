@@ -48,9 +48,9 @@ internal class UnicodeStringValue : BinaryValue
 	{
 		encoding = new UnicodeEncoding();
 		this.SetText(text);
-		// This length is the encoded byte count shifted right by two, so 3 characters (6 bytes)
-		// give 1.
-		base.SetLength((ulong) (this.GetBytes().Length >> 2));
+		// This length is the encoded byte count, so 3 characters (6 bytes)
+		// give 6.
+		base.SetLength((ulong) ((this.GetText() != null) ? (this.GetText().Length * 2) : 0L));
 	}
 	public UnicodeStringValue(string text, bool appendNull)
 	{
