@@ -10,6 +10,8 @@ internal class UnitConverter
 
 	private Graphics graphics;
 
+	private Bitmap fallbackImage;
+
 	private SizeF pageSize = new SizeF(8.43f, 12.75f);
 
 	public Graphics GetGraphics()
@@ -45,8 +47,8 @@ internal class UnitConverter
 		}
 		catch
 		{
-			using Bitmap image = new Bitmap(1, 1);
-			graphics = Graphics.FromImage(image);
+			fallbackImage = new Bitmap(1, 1);
+			graphics = Graphics.FromImage(fallbackImage);
 		}
 		PointF[] array = new PointF[1]
 		{
