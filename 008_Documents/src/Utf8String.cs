@@ -78,7 +78,7 @@ internal class Utf8String : SizedRecord
 			{
 				return null;
 			}
-			if (this.Length.Value() == 4U)
+			if (this.Length.Value() == 4U && Bytes.GetByteArray()[0] == 0)
 			{
 				return string.Empty;
 			}
