@@ -77,17 +77,17 @@ namespace Valrozo.Documents.Drawing {
 		}
 
 		private static string GetContentTypeFromImageFormat(ImageFormat imageFormat) {
-			if (imageFormat == ImageFormat.Bmp)
+			if (ImageFormat.Bmp.Equals(imageFormat))
 				return "image/bmp";
-			if (imageFormat == ImageFormat.Emf)
+			if (ImageFormat.Emf.Equals(imageFormat))
 				return "image/emf";
-			if (imageFormat == ImageFormat.Gif)
+			if (ImageFormat.Gif.Equals(imageFormat))
 				return "image/gif";
-			if (imageFormat == ImageFormat.Jpeg)
+			if (ImageFormat.Jpeg.Equals(imageFormat))
 				return "image/jpg";
-			if (imageFormat == ImageFormat.Png)
+			if (ImageFormat.Png.Equals(imageFormat))
 				return "image/png";
-			if (imageFormat == ImageFormat.Wmf)
+			if (ImageFormat.Wmf.Equals(imageFormat))
 				return "image/wmf";
 			// Any format not listed above, including unknown ones, is reported as bitmap, so the
 			// content type can differ from the bytes actually stored.
@@ -176,8 +176,10 @@ namespace Valrozo.Documents.Drawing {
 
 			// Copies from the current position of the stream, so a stream already read to its end
 			// through GetStream produces an empty file.
+			long position = this.PictureStream.Position;
 			using (FileStream fs = System.IO.File.Create(fileName))
                 StreamCopier.Copy(this.PictureStream, fs);
+			this.PictureStream.Seek(position, SeekOrigin.Begin);
 		}
 		#endregion
 	}
