@@ -43,7 +43,7 @@ namespace Valrozo.Documents.Spreadsheets
                     if (OnPropertyChanged != null) OnPropertyChanged();
                     // The handler is registered on the new colour so that edits made to that
                     // colour object also reach the owner.
-                    if (OnPropertyChanged != null) (_Color as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _Color != null) (_Color as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
