@@ -54,9 +54,10 @@ namespace Valrozo.Documents.Spreadsheets
 		/// <param name="columnIndex">the unsigned integer row index</param>
 		internal Cell(uint rowIndex, uint columnIndex)
 		{
-			// The reference is written to the field directly, and the row index is stored nowhere,
-			// so RowIndex stays null until the cell joins a row or CellReference is set.
+			// The reference is written to the field directly, and the row index is stored so that
+			// RowIndex has a value before the cell joins a row.
 			mCellReference = CellAddress.GetReference(rowIndex, columnIndex);
+			mRowIndex = (int)rowIndex;
 			// Setting ColumnIndex calls InvalidateReference, which clears the reference just
 			// computed; it is rebuilt lazily from RowIndex and ColumnIndex.
 			ColumnIndex = (int)columnIndex;
@@ -67,6 +68,7 @@ namespace Valrozo.Documents.Spreadsheets
 		internal Cell(int rowIndex, int columnIndex)
 		{
 			mCellReference = CellAddress.GetReference(rowIndex, columnIndex);
+			mRowIndex = rowIndex;
 			ColumnIndex = columnIndex;
 
 			CellValue = new TextCell();
@@ -330,9 +332,8 @@ namespace Valrozo.Documents.Spreadsheets
 			get
 			{
 				double value;
-				// TryParse uses the current culture, as ToString does in the setter, so stored
-				// numbers read back only under the same culture settings.
-				if (double.TryParse(CellValue.GetText(), out value))
+				// TryParse uses the invariant culture, as ToString does in the setter.
+				if (double.TryParse(CellValue.GetText(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
 				{
 					return value;
 				}
@@ -343,7 +344,7 @@ namespace Valrozo.Documents.Spreadsheets
 				if (value == null)
 					CellValue.SetText(null);
 				else
-					CellValue.SetText(value.ToString() );
+					CellValue.SetText(value.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) );
 
 				DataType = CellValueType.Number;
 			}
@@ -417,7 +418,7 @@ namespace Valrozo.Documents.Spreadsheets
 				{
 					// Values too large or otherwise invalid for OLE Automation dates also end in
 					// the catch and give null.
-					return FromExcelDate( double.Parse(CellValue.GetText()) );
+					return FromExcelDate( double.Parse(CellValue.GetText(), System.Globalization.CultureInfo.InvariantCulture) );
 				}
 				catch
 				{
@@ -429,7 +430,7 @@ namespace Valrozo.Documents.Spreadsheets
 				if (null == value)
 					CellValue.SetText(null);
 				else
-					CellValue.SetText(ToExcelDate(value.Value).ToString() );
+					CellValue.SetText(ToExcelDate(value.Value).ToString(System.Globalization.CultureInfo.InvariantCulture) );
 
 				DataType = CellValueType.Date;
 			}
@@ -561,8 +562,10 @@ namespace Valrozo.Documents.Spreadsheets
 		public void Clean()
 		{
 			CellValue.SetText(null);
-			// The formula and the rich text value stay in place; only the text and the format
-			// object are cleared.
+			// The text, rich text, formula, style index and format object are cleared.
+			CellValue.SetRichTextValue(null);
+			mCellFormula = null;
+			mStyleIndex = null;
 			mCellFormat = null;
 		}
 
@@ -609,8 +612,10 @@ namespace Valrozo.Documents.Spreadsheets
 			if (source.Text != null )
 			{
 				// Setting Text rebuilds rich text as a single span and sets DataType to String,
-				// overriding the type copied above, and spans are not copied.
+				// so the source type is restored afterwards; spans are not copied.
 				target.Text = source.Text;
+				if (source.DataType != null)
+					target.DataType = source.DataType;
 			}
 		}
 
