@@ -120,7 +120,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _StartBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_StartBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _StartBorder != null) (_StartBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -142,7 +142,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _EndBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_EndBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _EndBorder != null) (_EndBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _LeftBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_LeftBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _LeftBorder != null) (_LeftBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -186,7 +186,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _RightBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_RightBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _RightBorder != null) (_RightBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -208,7 +208,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _TopBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_TopBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _TopBorder != null) (_TopBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -230,7 +230,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _BottomBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_BottomBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _BottomBorder != null) (_BottomBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -252,7 +252,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _DiagonalBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_DiagonalBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _DiagonalBorder != null) (_DiagonalBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -274,7 +274,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _VerticalBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_VerticalBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _VerticalBorder != null) (_VerticalBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
@@ -296,7 +296,7 @@ namespace Valrozo.Documents.Spreadsheets
                 {
                     _HorizontalBorder = value;
                     if (OnPropertyChanged != null) OnPropertyChanged();
-                    if (OnPropertyChanged != null) (_HorizontalBorder as IChangeNotifier).Register(OnPropertyChanged);
+                    if (OnPropertyChanged != null && _HorizontalBorder != null) (_HorizontalBorder as IChangeNotifier).Register(OnPropertyChanged);
                 }
             }
         }
