@@ -291,12 +291,12 @@ namespace Valrozo.Documents.Spreadsheets
             BitFlag bitFlag2 = new BitFlag((byte)0);
             bitFlag2.SetBits(Rotation.Value().Value, 0, 4);
             bitFlag2.SetBits(Indent.Value().Value, 4, 1);
-            bitFlag2.SetBits((byte)0, 5, 1);
-            bitFlag2.SetBits(TextDirection.Value().Value, 6, 2);
+            bitFlag2.SetBits(ShrinkToFit.Value().Value, 5, 1);
             bitFlag2.SetBits((byte)0, 7, 1);
+            bitFlag2.SetBits(TextDirection.Value().Value, 6, 2);
             writer.Write(bitFlag2);
             BitFlag bitFlag3 = new BitFlag((byte)0);
-            bitFlag3.SetBits((byte)0, 0, 2);
+            bitFlag3.SetBits(BorderFlags.Value().Value, 0, 2);
             bitFlag3.SetBits(LeftBorder.Value().Value, 2, 1);
             bitFlag3.SetBits(RightBorder.Value().Value, 3, 1);
             bitFlag3.SetBits(TopBorder.Value().Value, 4, 1);
@@ -329,7 +329,7 @@ namespace Valrozo.Documents.Spreadsheets
             bitField2.SetBits(LeftColor.Value().Value, 0, 7);
             bitField2.SetBits(RightColor.Value().Value, 7, 7);
             bitField2.SetBits(TopColor.Value().Value, 14, 1);
-            bitField2.SetBits((byte)0, 15, 1);
+            bitField2.SetBits(BottomColor.Value().Value, 15, 1);
             writer.Write(bitField2);
         }
     }
