@@ -37,10 +37,15 @@ namespace Valrozo.Documents.Spreadsheets
 
             foreach (KeyValuePair<uint, Column> pair in enumer)
             {
-                // Only the column's own index is incremented; it is stored again under its old
-                // key, so key and ColumnIndex differ by one afterwards.
+                // The column's own index and its key are both incremented, so they still agree
+                // afterwards.
                 pair.Value.ColumnIndex = pair.Value.ColumnIndex == null ? null : (int?)(pair.Value.ColumnIndex + 1);
-                pairs.Add(pair);
+                pairs.Add(new KeyValuePair<uint, Column>(pair.Key + 1, pair.Value));
+            }
+
+            for (int i = 1; i < pairs.Count; i++)
+            {
+                ColumnDictionary.Remove(pairs[i].Key - 1);
             }
 
             // Existing keys are overwritten and new keys added, so a key that is already present
