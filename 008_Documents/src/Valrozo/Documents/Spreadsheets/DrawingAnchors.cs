@@ -172,9 +172,10 @@ namespace Valrozo.Documents.Spreadsheets {
 		/// Constructor
 		/// </summary>
 		public PictureShape() {
-			// Only the outer metadata object is created here; CommonProperties is not set, so the
-			// accessors below depend on it being filled in before they are used.
+			// The metadata object and its CommonProperties are created here, so the accessors
+			// below work at once.
 			NonVisualPictureProperties = new ShapeMetadata();
+			NonVisualPictureProperties.CommonProperties = new CommonProperties();
 		}
 
         /// <summary>Gets / sets the description of the picture</summary>
@@ -275,7 +276,7 @@ namespace Valrozo.Documents.Spreadsheets {
 		/// Constructor
 		/// </summary>
 		public Shape() {
-			// Unlike PictureShape, CommonProperties is created here, so the accessors of a new
+			// As in PictureShape, CommonProperties is created here, so the accessors of a new
 			// shape work at once.
 			PictureMetadata properties = new PictureMetadata();
 			properties.CommonProperties = new CommonProperties();
