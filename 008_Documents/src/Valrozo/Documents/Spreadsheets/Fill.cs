@@ -47,7 +47,8 @@ namespace Valrozo.Documents.Spreadsheets
                     if (_SpreadsheetChanged != null)
                     {
                         _SpreadsheetChanged();
-                        ((IChangeNotifier)_PatternFill).AddSpreadsheetChangedHandler(_SpreadsheetChanged);
+                        if (_PatternFill != null)
+                            ((IChangeNotifier)_PatternFill).AddSpreadsheetChangedHandler(_SpreadsheetChanged);
                     }
                 }
             }
@@ -64,7 +65,8 @@ namespace Valrozo.Documents.Spreadsheets
                     if (_SpreadsheetChanged != null)
                     {
                         _SpreadsheetChanged();
-                        ((IChangeNotifier)_GradientFill).AddSpreadsheetChangedHandler(_SpreadsheetChanged);
+                        if (_GradientFill != null)
+                            ((IChangeNotifier)_GradientFill).AddSpreadsheetChangedHandler(_SpreadsheetChanged);
                     }
                 }
             }
