@@ -40,11 +40,13 @@ namespace Valrozo.Documents.Spreadsheets.Formats
 
 			Items = new List<ExtRecordEntry>();
 
-			// A positive count reads only one entry, whatever its value, so a count of 3 still
-			// loads a single item.
+			// A positive count reads that many entries, one after another.
 			if (this.ItemCount.Value != null && this.ItemCount.Value > 0)
 			{
-				Items.Add(new ExtRecordEntry(reader));
+				for (int i = 0; i < this.ItemCount.Value; i++)
+				{
+					Items.Add(new ExtRecordEntry(reader));
+				}
 			}
 		}
 
