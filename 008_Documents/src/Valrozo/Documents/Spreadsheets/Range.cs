@@ -185,8 +185,13 @@ namespace Valrozo.Documents.Spreadsheets
                     // set together on each cell.
                     cell.StyleIndex = index;
                     cell.Stylesheet = Worksheet.Workbook.StyleSheeet;
+                    // the cell's own cached format is built again from the new index
+                    cell.CellFormat = null;
                 }
             }
+
+            // the cells now carry a new format, so the cached view is rebuilt on next read
+            m_cellFormat = null;
         }
 
         /// <summary>
@@ -430,11 +435,10 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 // The cached format is built once, from a copy of the first existing cell's
                 // format. Later changes to the cells are not reflected until the setter replaces
-                // it.
+                // it or ApplyCellFormat clears it.
                 if (m_cellFormat == null)
                 {
-                    // If no cell exists yet, the cache stays null and this getter returns null. In
-                    // that case ApplyDefaultHyperlinkStyle would dereference null.
+                    // If no cell exists yet, the cache stays null and this getter returns null.
                     foreach (Cell cell in Worksheet.VisitCells(FirstRow, FirstColumn, LastRow, LastColumn))
                     {
                         if (cell != null)
@@ -610,7 +614,14 @@ namespace Valrozo.Documents.Spreadsheets
         public void ApplyDefaultHyperlinkStyle()
         {
             // Both changes go through the CellFormat property, so they act on the RangeCellFormat
-            // wrapper and assume the getter returned a non-null value.
+            // wrapper, so the cells are created first when none exist yet.
+            if (CellFormat == null)
+            {
+                foreach (Cell cell in Worksheet.GetCells(FirstRow, FirstColumn, LastRow, LastColumn))
+                {
+                }
+            }
+
             CellFormat.Font.Color = new Valrozo.Documents.Spreadsheets.ThemeColor()
             {
                 ThemeIndex = 10 /* hyperlink */
