@@ -70,10 +70,9 @@ namespace Valrozo.Documents.Spreadsheets
 				if (other.Text == null && Text != null)
 					return false;
 
-				// Equal texts decide equality at once; differing texts fall through to the run
-				// comparison below.
-				if (other.Text != null && Text != null && string.Compare (other.Text, Text) == 0)
-					return true;
+				// Equal texts decide equality at once; differing texts are unequal.
+				if (other.Text != null && Text != null)
+					return string.Compare (other.Text, Text) == 0;
 
 				// Runs are compared pairwise in order, so the same runs in another order are
 				// unequal.
