@@ -70,6 +70,7 @@ namespace Valrozo.Documents.Spreadsheets
 			// remove cells by ColumnIndex.
 			cell.ColumnIndex = columnIndex;
 			CellDictionary.Add((UInt32)columnIndex, cell);
+			cell.RowCells = this;
 		}
 
 
@@ -179,6 +180,7 @@ namespace Valrozo.Documents.Spreadsheets
 				{
 					CellDictionary.Add((UInt32)value.ColumnIndex.Value, value);
 				}
+				value.RowCells = this;
 			}
 		}
 
@@ -210,6 +212,7 @@ namespace Valrozo.Documents.Spreadsheets
 				{
 					CellDictionary.Add((UInt32)value.ColumnIndex.Value, value);
 				}
+				value.RowCells = this;
 			}
 		}
 
