@@ -42,17 +42,24 @@ namespace Valrozo.Documents.Spreadsheets
             // changed while it is being enumerated.
             List<KeyValuePair<uint, Row>> ss = new List<KeyValuePair<uint, Row>>();
             // Add row
-            ss.Add(new KeyValuePair<uint, Row>((uint)row.RowIndex.Value, row));
+            row.RowIndex = (int)rowIndex;
+            ss.Add(new KeyValuePair<uint, Row>(rowIndex, row));
             // Get all rows
             RowMap<uint, Row>.RowRange evs = RowDictionary.Subsequent(rowIndex, true);
+            List<uint> oldKeys = new List<uint>();
             // Modify
             foreach (KeyValuePair<uint, Row> kvp in evs.Pairs())
             {
                 Row rowInfo = kvp.Value;
-                // The Row object's RowIndex goes up by one, so 4 becomes 5, but the pair keeps the
-                // key it was read with, and that key is what the second loop writes.
+                // The Row object's RowIndex goes up by one, so 4 becomes 5, and the row is written
+                // again under that new key.
                 rowInfo.RowIndex = kvp.Value.RowIndex + 1;
-                ss.Add(kvp);
+                oldKeys.Add(kvp.Key);
+                ss.Add(new KeyValuePair<uint, Row>((uint)rowInfo.RowIndex.Value, rowInfo));
+            }
+            foreach (uint oldKey in oldKeys)
+            {
+                RowDictionary.Remove(oldKey);
             }
             // Add ot set new RowInfos
             foreach (KeyValuePair<uint, Row> kvp in ss)
