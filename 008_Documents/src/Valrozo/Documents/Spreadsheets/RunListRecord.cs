@@ -61,9 +61,10 @@ namespace Valrozo.Documents.Spreadsheets
 			}
 			else
 			{
-				// A null list resets the count but writes no count word, so the output is one word
-				// shorter than for an empty list.
+				// A null list resets the count and writes a zero count word, matching the output
+				// for an empty list.
 				this.cRuns.Value = new ushort?(0);
+				writer.Write(this.cRuns);
 			}
 		}
 
