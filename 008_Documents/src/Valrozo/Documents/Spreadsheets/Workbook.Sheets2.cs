@@ -97,9 +97,12 @@ namespace Valrozo.Documents.Spreadsheets
 
         public virtual void Clear()
         {
+            // Only this collection's sheets are taken out of the flat list; other typed sheets stay.
+            foreach (T sheet in this)
+            {
+                ParentSheets.Remove(sheet);
+            }
             List.Clear();
-            // Clears the whole flat list, including sheets that belong to other typed collections.
-            ParentSheets.Clear();
         }
 
         public virtual Boolean Contains(T sheet)
