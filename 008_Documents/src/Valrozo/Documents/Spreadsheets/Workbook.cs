@@ -851,12 +851,12 @@ namespace Valrozo.Documents.Spreadsheets
 				// Each digit is measured after a leading "0", so the result is the width of digits
 				// 0 to 9 and the widest one is kept.
 				System.Drawing.Region[] regionArray = UnitConverter.Instance.GetGraphics().MeasureCharacterRanges("0" + i.ToString(), font, layoutRect, format2);
-				// layoutRect is overwritten with the measured bounds and becomes the layout box
-				// for the next measurement.
-				layoutRect = regionArray[0].GetBounds(UnitConverter.Instance.GetGraphics());
-				if (layoutRect.Width > num)
+				// The measured bounds are kept separately, so layoutRect stays the same layout box
+				// for every measurement.
+				System.Drawing.RectangleF bounds = regionArray[0].GetBounds(UnitConverter.Instance.GetGraphics());
+				if (bounds.Width > num)
 				{
-					num = layoutRect.Width;
+					num = bounds.Width;
 				}
 			}
 			return num;
