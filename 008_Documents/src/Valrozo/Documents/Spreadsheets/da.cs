@@ -235,8 +235,8 @@ namespace Valrozo.Documents.Spreadsheets
             writer.Write(this.Unused);
             writer.Write(this.DwChecksum);
             // An empty or null text writes cb as zero and stops, so no rgb bytes follow in the
-            // output. Rgb must not be null here, because GetText is called on it directly.
-            if (string.IsNullOrEmpty(this.Rgb.GetText()))
+            // output. A missing Rgb is treated the same way.
+            if (this.Rgb == null || string.IsNullOrEmpty(this.Rgb.GetText()))
             {
                 this.Cb.Value(0);
                 writer.Write(this.Cb);
