@@ -300,6 +300,7 @@ namespace Valrozo.Documents.Spreadsheets
             }
             else
             {
+                writer.Write(new BitFlag(new byte?(0)));
                 this.DefaultNameIndex.Render(writer);
             }
             if (this.FormulaTokens != null)
@@ -523,13 +524,12 @@ namespace Valrozo.Documents.Spreadsheets
             {
                 this.FormulaTokens.Render(writer);
             }
+            // This size counts only the tokens, as Render does.
+            long num2 = writer.GetStream().Position - position2;
             if (this.ExtraData != null)
             {
                 this.ExtraData.Render(writer);
             }
-            // This size counts the tokens plus any trailing data. Render, by contrast, counts only
-            // the tokens.
-            long num2 = writer.GetStream().Position - position2;
             using (new StreamPositionRestorer(writer))
             {
                 writer.GetStream().Seek(position, global::System.IO.SeekOrigin.Begin);
