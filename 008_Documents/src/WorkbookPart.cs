@@ -337,11 +337,12 @@ internal class WorkbookPart
             this.GetWorkbook().Directory.SheetReferences.Initialize();
         }
 
-        // When a reference already exists, index stays the sheet's list position. Otherwise a
+        // When a reference already exists, index becomes the value Find returns. Otherwise a
         // reference is added and index becomes the value Add returns.
         int num = this.GetWorkbook().Directory.SheetReferences.Find(index);
         if (num >= 0)
         {
+            index = num;
             return true;
         }
         num = this.GetWorkbook().Directory.SheetReferences.Add(index);
