@@ -32,7 +32,7 @@ internal partial class XmlEncryptionDescriptor : SizedRecord
       case "MD5":
         return new MD5CryptoServiceProvider();
       case "RIPEMD160":
-        return new Sha1Hasher();
+        return new RIPEMD160Managed();
     }
     throw new NotSupportedException();
   }
