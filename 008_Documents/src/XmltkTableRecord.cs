@@ -37,6 +37,7 @@ internal class XmltkTableRecord : BiffRecordSpecification
 		FrtHeader = new FrtHeader2(reader);
 		ChainByteCount = new UInt32Field(reader);
 		System.Nullable<uint> nullable = ChainByteCount.a();
+		RecordReader tailReader = reader;
 		// A missing or zero count means no chain is read, and XmltkChain stays null.
 		if (nullable.HasValue && nullable.Value > 0)
 		{
@@ -58,16 +59,17 @@ internal class XmltkTableRecord : BiffRecordSpecification
 				MultiSegmentSource set = new MultiSegmentSource(list);
 				RecordReader chainReader = new RecordReader(set);
 				XmltkChain = new TokenChainField(chainReader, ChainByteCount.a().Value);
+				tailReader = chainReader;
 			}
 			else
 			{
 				XmltkChain = new TokenChainField(reader, ChainByteCount.a().Value);
 			}
 		}
-		// Unused is always read from the main reader. When continuations were used, this comes
-		// after the chain was read through the separate chain reader.
-		Unused = new UInt32Field(reader);
-		SetSize((ulong)reader.i() - GetOffset());
+		// Unused is read from the reader that read the chain. When continuations were used, this
+		// is the separate chain reader, positioned just after the chain.
+		Unused = new UInt32Field(tailReader);
+		SetSize((ulong)tailReader.i() - GetOffset());
 	}
 
 	public override void InitializeDefaults()
