@@ -176,19 +176,20 @@ internal class ZipPackage : Package
     protected override PackagePart[] GetPartsCore()
     {
         List<PackagePart> list = new List<PackagePart>(50);
-        // Only files directly in the folder are listed, so parts kept in subfolders are not
-        // returned here.
-        FileInfo[] files = RootDirectory.GetFiles();
+        // Files in the folder and in all of its subfolders are listed.
+        FileInfo[] files = RootDirectory.GetFiles("*", SearchOption.AllDirectories);
+        int rootLength = RootDirectory.FullName.TrimEnd('\\').Length + 1;
         for (int i = 0; i < files.Length; i++)
         {
             FileInfo fileInfo = files[i];
-            if (!IsPartFileName(fileInfo.Name))
+            string name = fileInfo.FullName.Substring(rootLength).Replace('\\', '/');
+            if (!IsPartFileName(name))
             {
                 continue;
             }
 
             // A file named "a.xml" becomes the part name "/a.xml".
-            Uri partURI = new Uri(ToAbsolutePath(fileInfo.Name), UriKind.Relative);
+            Uri partURI = new Uri(ToAbsolutePath(name), UriKind.Relative);
             PackUriHelper.PartUriKey partKey;
             if (PackUriHelper.TryGetPartUriKey(partURI, out partKey))
             {
