@@ -181,8 +181,8 @@ class AssemblyResourcePackage : Package
         if (index > -1)
         {
             String noExt = resourceName.Replace('.', '/');
-            String toURI = noExt.Substring(0, index + 1) + "." + resourceName.Substring(index + 1);
-            return new Uri(toURI);
+            String toURI = noExt.Substring(GetResourcePrefix().Length, index - GetResourcePrefix().Length) + "." + resourceName.Substring(index + 1);
+            return new Uri(toURI, UriKind.Relative);
         }
         else
         {
@@ -199,12 +199,11 @@ class AssemblyResourcePackage : Package
 
     protected override PackagePart[] GetPartsCore()
     {
-        // The array length is the number of mapped resources, while the loop below walks every
-        // prefixed resource.
-        PackagePart[] parts = new AssemblyResourcePart[Mappings.Count];
+        // The array is sized for every prefixed resource and trimmed to the parts created.
+        PackagePart[] parts = new AssemblyResourcePart[Resources.Length];
         int partsIndex = 0;
         String[] manifestResources = Resources;
-        for (int resourceIndex = 0; resourceIndex < manifestResources.Length; ++resourceIndex, ++partsIndex)
+        for (int resourceIndex = 0; resourceIndex < manifestResources.Length; ++resourceIndex)
         {
             String resource = manifestResources[resourceIndex];
             Uri fileLocationUri = GuessPartNameFromResource(resource);
@@ -218,8 +217,9 @@ class AssemblyResourcePackage : Package
             {
                 continue;
             }
-            parts[partsIndex] = new AssemblyResourcePart(this, fileLocationUri, resource, contentType.ToString(), GetAssembly());
+            parts[partsIndex++] = new AssemblyResourcePart(this, fileLocationUri, resource, contentType.ToString(), GetAssembly());
         }
+        Array.Resize(ref parts, partsIndex);
         return parts;
     }
 }
