@@ -480,9 +480,9 @@ internal class CsvReader : System.IDisposable
     // empty worksheet.
     while ( ( csvRow = reader.ReadLine () ) != null )
     {
-      // The split is on every comma with no quote tracking, so a quoted field containing a comma
-      // becomes two cells; only the outer quotes of each resulting piece are removed below.
-      string[] csvCellStringContainer = csvRow.Split ( separators ) ;
+      // The split is on commas outside quotes, so a quoted field containing a comma stays one
+      // cell; only the outer quotes of each resulting piece are removed below.
+      string[] csvCellStringContainer = SplitRow ( csvRow ) ;
       // Rows are numbered from zero in read order, one per physical line, including blank lines,
       // which produce a row with a single empty cell.
       Valrozo.Documents.Spreadsheets.Row excelCurrentRow = excelWorksheet.Rows.AddNew ( rowIndex ) ;
@@ -512,6 +512,28 @@ internal class CsvReader : System.IDisposable
     }
 
     return document ;
+  }
+
+  private string[] SplitRow ( string row )
+  {
+    System.Collections.Generic.List <string> cells = new System.Collections.Generic.List <string> ( ) ;
+    bool inQuotes = false ;
+    int start = 0 ;
+    for ( int i = 0 ; i < row.Length ; ++i )
+    {
+      if ( row[ i ] == '"' )
+      {
+        inQuotes = !inQuotes ;
+      }
+      else if ( !inQuotes && System.Array.IndexOf ( separators , row[ i ] ) >= 0 )
+      {
+        cells.Add ( row.Substring ( start , i - start ) ) ;
+        start = i + 1 ;
+      }
+    }
+
+    cells.Add ( row.Substring ( start ) ) ;
+    return cells.ToArray ( ) ;
   }
 
   #endregion//Методы
