@@ -227,6 +227,10 @@ internal static class PrimalityTester
         FilterContext.ModularReducer reducer = new FilterContext.ModularReducer(value);
         for (int round = 0; round < rounds; round++)
         {
+            if (FilterContext.AreEqual(value, FilterContext.SmallPrimes[round]))
+            {
+                return true;
+            }
             FilterContext witness = reducer.Pow(FilterContext.SmallPrimes[round], odd);
             if (FilterContext.AreEqual(witness, 1u))
             {
