@@ -164,7 +164,7 @@ internal class BacktrackingEnumerator<T> : global::System.Collections.Generic.IE
         return true;
     }
     public void UnreadCurrent() {
-        this.Pushback.AddFirst(this.source.Current);
+        this.Pushback.AddFirst(this.current);
     }
     public void Reset() {
         throw new global::System.NotImplementedException();
