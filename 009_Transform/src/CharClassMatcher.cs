@@ -9,7 +9,7 @@ internal class CharClassMatcher : CharClassBase
     {
         // Repeating the same id keeps the cached range and index, so a run of lookups for one
         // class resumes from where it last stopped.
-        if (id == _recordId)
+        if (id == _recordId && (_ranges != null || id == 1200))
         {
             return true;
         }
