@@ -548,6 +548,6 @@ class CharStreamReader : ChunkReader
 
 	public void SetAtEnd(bool value)
 	{
-		atEnd = false;
+		atEnd = value;
 	}
 }
