@@ -68,13 +68,13 @@ internal static class ElementNames
 	}
 
 	/// <summary>
-	/// The lookup ignores case. A null name throws from ToLower, and an unknown name throws
+	/// The lookup ignores case. A null name throws from ToLowerInvariant, and an unknown name throws
 	/// ArgumentException.
 	/// </summary>
 	public static ElementKind FromName(string name)
 	{
 		string key;
-		if ((key = name.ToLower()) != null)
+		if ((key = name.ToLowerInvariant()) != null)
 		{
 			int num;
 			// The map is built lazily on first use. There is no locking, so concurrent first calls
