@@ -328,6 +328,7 @@ internal class EncodedStreamWriter :
         lineStart = 0;
 
         queue.Clear();
+        encoder.Reset();
 
         if (chunkSource == null && canTruncate)
         {
