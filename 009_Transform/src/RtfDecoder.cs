@@ -49,7 +49,7 @@ internal class RtfDecoder
             for (int i = 0; i < pictureHex.Count; ++i)
                 sb.Append (pictureHex [i]);
             int j = 0;
-            while (j < sb.Length) {
+            while (j + 1 < sb.Length) {
                 int hi = HexValue (sb [j]);
                 int lo = HexValue (sb [j + 1]);
                 // Two hex digits make one byte. For example, 'A' and '0' give 10*16 + 0 = 160.
@@ -387,6 +387,7 @@ internal class RtfDecoder
             } else {
                 switch (c) {
                 case '\0':
+                    ++pos;
                     break;
                 case '\t':
                 case '\n':
