@@ -83,7 +83,7 @@ internal partial class DocumentBuilder : BaseWriter, IDisposable
         {
             short font = Tokenizer.GetPriority();
 
-            if (Tokenizer.GetPriority() != -1 || FontTable[0].Family.NeedsResolution())
+            if (Tokenizer.GetPriority() != -1)
             {
                 // A font with no name, or a Wingdings or Symbol font, is left unwritten and
                 // recorded as -1 so later runs do not treat it as the established initial font.
