@@ -171,7 +171,7 @@ internal partial class DocumentBuilder : BaseWriter, IDisposable
 			}
 			this.WriteFontTable();
 		}
-		while (Depth < targetDepth);
+		while (Depth > targetDepth);
 	}
 
 	public void Flush()
