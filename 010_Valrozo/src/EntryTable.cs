@@ -241,6 +241,10 @@ internal struct EntryTable
 		{
 			if (foundBucket < bucket)
 			{
+				if (node.IsRefCounted())
+				{
+					this.Document.Release(node);
+				}
 				return;
 			}
 			if (foundBucket == bucket)
