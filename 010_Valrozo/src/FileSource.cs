@@ -65,9 +65,9 @@ protected override void Release() {
 /// </summary>
 /// <param name="s">要输出的字符串。</param>
 public void SetText(string s) {
-  // Strings compare by value here, so equal text keeps the current buffer and Depth. EndReached is
-  // reset in both cases so the text can be read again.
-  if (_src != s) {
+  // The buffer and Depth are always rebuilt from the given text, since Clear or an append may have
+  // changed them. EndReached is reset so the text can be read again.
+  {
     _src = s;
 
     _chars = new char[s.Length + 1];
