@@ -121,8 +121,8 @@ internal partial class HtmlWriter2 : BaseWriter, IPictureCursor, IDisposable
     }
 
     /// <summary>
-    /// Returns per-document state to defaults so a later ReadText starts clean. Rule slots and
-    /// mRuleCount are not cleared here, only the key index.
+    /// Returns per-document state to defaults so a later ReadText starts clean. Rule slots are
+    /// not cleared here, only mRuleCount and the key index.
     /// </summary>
     void ResetState()
     {
@@ -132,6 +132,7 @@ internal partial class HtmlWriter2 : BaseWriter, IPictureCursor, IDisposable
         this.mInStyle = false;
         this.mListDepth = 0;
         this.mLevel = 0;
+        this.mRuleCount = 0;
         if (this.mRuleIndex != null)
             this.mRuleIndex.Clear();
         if (this.mStyleSource != null)
@@ -276,7 +277,7 @@ internal partial class HtmlWriter2 : BaseWriter, IPictureCursor, IDisposable
         // Closing an element below the top also closes every element above it. For example, index
         // 2 with 5 elements open closes 3.
         if (index != base.ElementCount - 1)
-            this.CloseElements(base.ElementCount - 1 - index);
+            this.CloseElements(base.ElementCount - index);
         else
             this.CloseElement();
     }
