@@ -158,6 +158,9 @@ public static bool IsProbablePrimeSmall(BigInteger n, Multiplier Level) {
 
   for (int i = 0; i < bi; i++) {
     // Bases are taken from BigInteger.SmallPrimes in order, one per round.
+    if (n == BigInteger.SmallPrimes[i])
+      return true;
+
     BigInteger g = gi.Pow(BigInteger.SmallPrimes[i], u);
 
     if (g == 1u)
