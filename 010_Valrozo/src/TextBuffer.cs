@@ -77,7 +77,7 @@ internal class CharBuffer
 	public int Read(char[] buffer, int offset, int count)
 	{
 		int total = 0;
-		while (count != 0)
+		while (count != 0 && head != null)
 		{
 			int read = head.CopyTo(buffer, offset, count);
 			offset += read;
