@@ -17,7 +17,7 @@ internal class BlockAllocator
             resultOffset += 1024;
         }
 
-        if (this.TryReserve(resultOffset, resultOffset + size, owner))
+        if (this.TryReserve(resultOffset, resultOffset + Math.Max(size - 1, 0), owner))
         {
             return resultOffset;
         }
@@ -62,6 +62,7 @@ internal class BlockAllocator
         {
             // Release starts from the record's first block and only follows consecutive blocks.
             this.ReleaseBlocks(recordAndLength.Value, record);
+            this.recordNumbers.Remove(record);
         }
     }
 
