@@ -67,10 +67,11 @@ internal class HeaderRecord2 : RecordBase {
         this.wp = this.GetFixedSize();
         this.cqe = new byte[this.wp];
         // Flags is written before the flag bits in byte 1, so the bit writes that follow set bits
-        // on top of it.
+        // on top of it. Bit 9 (fLockText of [MS-XLS] TxO) keeps the bit read into flags and is
+        // also set by the flag.
         this.a(0, this.flags); //0
         this.a(1, this.isFlagged, 2); //0
-        this.a(1, this.isFlagged, 1); //0
+        this.a(1, this.isFlagged || (this.flags & 0x0200) != 0, 1); //0
         this.a(2, this.category); //0
         this.a(4, this.checksum); //0
         this.a(8, this.count); //0
