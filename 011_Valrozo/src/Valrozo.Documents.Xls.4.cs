@@ -9,13 +9,13 @@ internal class ExtendedRecord : RecordBase2
     internal const int RecordSize = 12;
 
     [FieldLayout(8, 0, FieldKind.Packed)]
-    private bool enabled;
+    private bool enabled = true;
 
     [FieldLayout(8, 2, FieldKind.Packed)]
     private bool locked;
 
     [FieldLayout(8, 3, FieldKind.Packed)]
-    private bool hidden;
+    private bool hidden = true;
 
     [FieldLayout(0, 4, true)]
     private int value;
@@ -35,7 +35,7 @@ internal class ExtendedRecord : RecordBase2
     public ExtendedRecord()
     {
         // enabled and hidden default to true in every constructor, including the stream one, where
-        // they are set after the base constructor has run.
+        // the field initializers set them before the base constructor reads the stream.
         this.enabled = true;
         this.hidden = true;
         this.z(4103);
@@ -50,8 +50,6 @@ internal class ExtendedRecord : RecordBase2
 
     public ExtendedRecord(Stream stream, out int bytesRead) : base(stream, out bytesRead)
     {
-        this.enabled = true;
-        this.hidden = true;
         this.z(4103);
     }
 
