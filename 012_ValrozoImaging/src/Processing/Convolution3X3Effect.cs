@@ -65,17 +65,18 @@ namespace Valrozo.Imaging.Processing
                     , m10 = Kernel[1, 0], m11 = Kernel[1, 1], m12 = Kernel[1, 2]
                     , m20 = Kernel[2, 0], m21 = Kernel[2, 1], m22 = Kernel[2, 2];
 
-                // Only the overlap of both images is processed, and this width doubles as the row
-                // stride passed to GetPixelColor, so a source wider than the destination is
-                // indexed with the smaller stride.
+                // Only the overlap of both images is processed; the source width is passed to
+                // GetPixelColor as the row stride.
                 int minWidth = Math.Min(source.Width, destination.Width),
                     minHeight = Math.Min(source.Height, destination.Height);
-                // Runs as a linear index over the overlap rows; it only matches destination pixel
-                // positions when the destination width equals minWidth.
+                int srcWidth = source.Width;
+                // Linear destination index, reset at the start of each row using the destination
+                // width.
                 int pixelStart = 0;
                 int red, green, blue;
                 for (int y = 0; y < minHeight; y++)
                 {
+                    pixelStart = y * destination.Width;
                     for (int x = 0; x < minWidth; x++, pixelStart++)
                     {
                         red = 0;
@@ -88,7 +89,7 @@ namespace Valrozo.Imaging.Processing
                         {
                             // Neighbours outside the image are clamped to the nearest edge pixel,
                             // so borders repeat their edge colour.
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y - 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y - 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m00;
                             green += ((newPixel >> 8) & 255) * m00;
                             blue += ((newPixel) & 255) * m00;
@@ -96,7 +97,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m01 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y - 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y - 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m01;
                             green += ((newPixel >> 8) & 255) * m01;
                             blue += ((newPixel) & 255) * m01;
@@ -104,7 +105,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m02 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y - 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y - 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m02;
                             green += ((newPixel >> 8) & 255) * m02;
                             blue += ((newPixel) & 255) * m02;
@@ -112,14 +113,14 @@ namespace Valrozo.Imaging.Processing
 
                         if (m10 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m10;
                             green += ((newPixel >> 8) & 255) * m10;
                             blue += ((newPixel) & 255) * m10;
                         }
                         if(m11 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m11;
                             green += ((newPixel >> 8) & 255) * m11;
                             blue += ((newPixel) & 255) * m11;
@@ -127,7 +128,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m12 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m12;
                             green += ((newPixel >> 8) & 255) * m12;
                             blue += ((newPixel) & 255) * m12;
@@ -135,7 +136,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m20 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y + 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x - 1, y + 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m20;
                             green += ((newPixel >> 8) & 255) * m20;
                             blue += ((newPixel) & 255) * m20;
@@ -143,7 +144,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m21 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y + 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x, y + 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m21;
                             green += ((newPixel >> 8) & 255) * m21;
                             blue += ((newPixel) & 255) * m21;
@@ -151,7 +152,7 @@ namespace Valrozo.Imaging.Processing
 
                         if (m22 != 0)
                         {
-                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y + 1, ref minWidth, ref minHeight);
+                            newPixel = ConvolutionFilterEffect.GetPixelColor(source, x + 1, y + 1, ref srcWidth, ref minHeight);
                             red += ((newPixel >> 16) & 255) * m22;
                             green += ((newPixel >> 8) & 255) * m22;
                             blue += ((newPixel) & 255) * m22;
