@@ -133,7 +133,7 @@ namespace Valrozo.Imaging.Processing
                     int sourceX = x;
                     if (sourceX < 0) { sourceX = 0; } else if (sourceX >= width) { sourceX = width - 1; }
 
-                    index = sourceY * width + sourceX;
+                    index = sourceY * image.Width + sourceX;
                     pixel.Load(image.GetPixel(index));
                     // The factor is 1/255, so channels are scaled to 0..1 floats.
                     imageData[index2] = pixel.GetRed() * 0.003921569f;
@@ -154,8 +154,8 @@ namespace Valrozo.Imaging.Processing
         /// <returns>The destination image.</returns>
         public override RasterImage Apply(RasterImage destination, RasterImage source)
         {
-            // Only the overlap of source and destination is blurred, and minWidth is used as both
-            // the read stride and the write stride.
+            // Only the overlap of source and destination is blurred; each image's own width is used
+            // as its row stride.
             int width = Math.Min(source.Width, destination.Width);
             int height = Math.Min(source.Height, destination.Height);
 
@@ -166,6 +166,7 @@ namespace Valrozo.Imaging.Processing
 
             for (int y = 0; y < height; y++)
             {
+                newPixel = y * destination.Width;
                 for (int x = 0; x < width; x++, newPixel++)
                 {
                     // Skips the 3-pixel padding: output (0,0) reads padded pixel (3,3).
