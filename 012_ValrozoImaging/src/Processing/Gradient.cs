@@ -68,8 +68,8 @@ namespace Valrozo.Imaging.Processing
                 Palette8Bit palette = new Palette8Bit();
                 byte[] reds = palette.Red, greens = palette.Green, blues = palette.Blue;
                 // Each segment gets palette.Length/(count-1) entries, truncated: with 256 entries
-                // and 4 colours that is 85 each, 255 in total, so trailing entries stay unset and
-                // the last colour itself is never written.
+                // and 4 colours that is 85 each, 255 in total; the trailing entries are then filled
+                // with the last colour.
                 int numberOfGradients = list.Count, colorsPerGradient = palette.Length / (numberOfGradients - 1);
                 float ratioStep = 1.0f / colorsPerGradient;
                 int pos = 0;
@@ -104,6 +104,12 @@ namespace Valrozo.Imaging.Processing
                     prevColorR = nextColorR;
                     prevColorG = nextColorG;
                     prevColorB = nextColorB;
+                }
+                for (; pos < palette.Length; pos++)
+                {
+                    reds[pos] = (byte)prevColorR;
+                    greens[pos] = (byte)prevColorG;
+                    blues[pos] = (byte)prevColorB;
                 }
                 return palette;
             }
