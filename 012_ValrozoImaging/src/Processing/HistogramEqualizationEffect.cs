@@ -36,7 +36,7 @@ namespace Valrozo.Imaging.Processing
             {
                 // Cumulative counts scaled to 0..256; the last entry is always 256 when every
                 // pixel is counted.
-                histogram[i] = (histogram[i] << 8) / length;
+                histogram[i] = (int)(((long)histogram[i] << 8) / length);
                 // Blends the equalized curve with identity by ContrastIntensity; 1 gives full
                 // equalization, 0 leaves luma unchanged.
                 histogram[i] = (factor * histogram[i] >> 8) + ((255 - factor) * i >> 8);
