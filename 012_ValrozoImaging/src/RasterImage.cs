@@ -9,7 +9,7 @@ namespace Valrozo.Imaging
 
     public RasterImage()
     {
-      this.Bitmap = new Bitmap(0, 0);
+      this.Bitmap = new Bitmap(1, 1);
     }
 
     public RasterImage(int width, int height)

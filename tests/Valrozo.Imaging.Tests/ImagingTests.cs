@@ -46,7 +46,7 @@ namespace Valrozo.Imaging.Tests
             var clone = img.Clone();
             clone.SetPixel(9, 1, 2, 3);
             Assert.Equal(new[] { 200, 30, 10 }, Rgb(img, 9));
-            Assert.Throws<ArgumentException>(() => new RasterImage());
+            Assert.Equal(1, new RasterImage().PixelsLength);
         }
 
         // J2: dst (10,20,220) blended with src (200,30,10) at Mixture 1 gives each mode's own value.
