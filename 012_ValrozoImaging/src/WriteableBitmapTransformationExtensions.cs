@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 
 namespace Valrozo.Imaging
 {
@@ -23,11 +24,11 @@ namespace Valrozo.Imaging
         /// <returns> 裁剪后的图像。 </returns>
         public static Bitmap Crop(Bitmap bmp, int x, int y, int width, int height)
         {
-            // The result keeps the source pixel format, and matching the resolution keeps
+            // The result keeps the source pixel format unless it is indexed, and matching the resolution keeps
             // DrawImage from rescaling the region by a DPI difference, so pixels copy one to one.
             int imgWidth = bmp.Width;
             int imgHeight = bmp.Height;
-            Bitmap resultBmp = new Bitmap(width, height, bmp.PixelFormat);
+            Bitmap resultBmp = new Bitmap(width, height, DrawablePixelFormat(bmp));
             resultBmp.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
             using (Graphics graphic = Graphics.FromImage(resultBmp))
             {
@@ -74,7 +75,7 @@ namespace Valrozo.Imaging
                 return new Bitmap(1, 1);
             }
             // 创建宽高指定的空白图片，用于存放输出图像的数据。
-            Bitmap destination = new Bitmap(width, height, bmp.PixelFormat);
+            Bitmap destination = new Bitmap(width, height, DrawablePixelFormat(bmp));
             // 对输出图像进行内插处理。
             return Resize(bmp, destination, interpolation);
         }
@@ -154,7 +155,7 @@ namespace Valrozo.Imaging
             RectangleF bounds = graphicsPath.GetBounds(matrix);
             // The cast truncates fractional bounds, so an edge column or row can be lost at odd
             // angles.
-            Bitmap resultBmp = new Bitmap((int)bounds.Width, (int)bounds.Height, bmp.PixelFormat);
+            Bitmap resultBmp = new Bitmap((int)bounds.Width, (int)bounds.Height, DrawablePixelFormat(bmp));
             using (Graphics graphics = Graphics.FromImage(resultBmp))
             {
                 // The translation is set before the rotation, so the rotated content is shifted
@@ -183,6 +184,12 @@ namespace Valrozo.Imaging
             Bitmap target = (Bitmap)bmp.Clone();
             target.RotateFlip(flipMode.ToDrawingRotateFlipType());
             return target;
+        }
+
+        private static PixelFormat DrawablePixelFormat(Bitmap bmp)
+        {
+            // Graphics cannot draw onto indexed bitmaps, so those results use 32bpp ARGB.
+            return (bmp.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : bmp.PixelFormat;
         }
     }
 }
