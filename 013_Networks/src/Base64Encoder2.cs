@@ -42,7 +42,7 @@ internal class Base64Encoder2 : EncoderBase {
 	/// <param name="inputRead">返回时，获取输入数据成功读取的字节数。</param>
 	/// <param name="outputWritten">返回时，获取输出字节成功写入的字节数。</param>
 	/// <param name="shouldReturnNewLine">返回时，获取转换是否已完成。</param>
-	internal sealed override void ProcessBlock(byte[] input, int inputIndex, int inputSize, byte[] output, int outputIndex, int outputSize, bool flush, out int inputRead, out int outputWritten, out bool shouldReturnNewLine) {
+	internal sealed override void ConvertBlock(byte[] input, int inputIndex, int inputSize, byte[] output, int outputIndex, int outputSize, bool flush, out int inputRead, out int outputWritten, out bool shouldReturnNewLine) {
 		if (inputSize != 0) {
 			if (input == null) throw new ArgumentNullException("input");
 			if (inputIndex < 0 || inputIndex >= input.Length) throw new ArgumentOutOfRangeException("inputIndex");
