@@ -325,13 +325,13 @@ internal class Channel : Stream
     {
         // Once m_isConnected is set it stays set. Elapsed time runs from construction, since
         // m_timeStamp is written only there. With a 30 s timeout and 10 s elapsed, the compare
-        // yields true.
+        // yields false.
         if (!m_isConnected)
         {
             DateTime now = DateTime.UtcNow;
             TimeSpan diff = now.Subtract(m_timeStamp);
 
-            m_isConnected = System.TimeSpan.Compare(m_timeout, diff) > 0;
+            m_isConnected = System.TimeSpan.Compare(m_timeout, diff) < 0;
         }
     }
 
