@@ -130,10 +130,10 @@ internal abstract class MimeContainer : MimeEntity, IEnumerable<MimeHeader>
                             section = -1;
                         } else {
                             encoded = endsWithStar;
-                            // The length becomes end - starIndex, with starIndex taken as an
-                            // absolute index. For offset 0 and "title*2*" (star at 5, end 8) this
-                            // keeps 3 bytes.
-                            nameSegment.b(end - starIndex);
+                            // The length becomes starIndex minus the segment offset, keeping only
+                            // the base name. For offset 0 and "title*2*" (star at 5) this keeps
+                            // 5 bytes.
+                            nameSegment.b(starIndex - nameSegment.g());
                         }
                     }
                 }
