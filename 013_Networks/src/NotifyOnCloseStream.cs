@@ -20,6 +20,7 @@ class NotifyOnCloseStream : StreamWrapper
         {
          closed .Invoke ( this , new EventArgs ()  )  ;
         }
+     base.Close ();
     }
    #endregion
  }// end class
