@@ -59,12 +59,14 @@ internal class Pop3Session2 : ConnectionBase
 
 	public void Disconnect()
 	{
-		session.Reconnect();
+		QuitCommand command = (QuitCommand)ProviderFactory.Instance.Create(ProviderType.Quit);
+		command.Load(session);
 	}
 
 	public void DisconnectWithReason(AuthKind reason)
 	{
-		session.Reconnect();
+		QuitCommand command = (QuitCommand)ProviderFactory.Instance.Create(ProviderType.Quit);
+		command.Load(session);
 	}
 
 	public Pop3Mailbox GetMailbox()
