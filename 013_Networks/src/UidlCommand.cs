@@ -8,9 +8,9 @@ internal class UidlCommand : ProviderLoader {
     private static Valrozo.Networks.Pop3.Pop3MessageCollection Parse(EntryList response, string argument) {
         Entry[] entries = response.Items();
         if (entries == null || entries.Length < 2) {
-            // Only traced, without the IsEnabled check, and parsing goes on, so a null entries
-            // array fails on the next index.
+            // Traced without the IsEnabled check, and an empty collection is returned.
             TraceLog<Pop3Trace>.Write("{BF9A2FD1-A446-4A4D-8902-1C314D4D68F5}#0", "Parse", "Invalid server response: invalid size.");
+            return new Valrozo.Networks.Pop3.Pop3MessageCollection();
         }
         Valrozo.Networks.Pop3.Pop3MessageCollection messages = new Valrozo.Networks.Pop3.Pop3MessageCollection();
         if (entries[0].GetRank() != EntryKind.Ok) {
