@@ -255,7 +255,7 @@ namespace Valrozo.Networks.Mail
 				m_DisplayNameEncoding = Encoding.GetEncoding("utf-8");
 			}
 
-			m_EncodedDisplayName = WordEncoder.QuotedPrintableEncode(m_DisplayName, m_DisplayNameEncoding, WordEncoder.GetMimeCharset(displayNameEncoding));
+			m_EncodedDisplayName = WordEncoder.QuotedPrintableEncode(m_DisplayName, m_DisplayNameEncoding, WordEncoder.GetMimeCharset(m_DisplayNameEncoding));
 
 			var builder = new StringBuilder();
 			var position = 0;
