@@ -11,7 +11,7 @@ internal class ListFoldersCommand : ImapCommand
     }
 
     /// <summary>
-    /// Builds one folder per untagged LIST line. Any Status reply whose Result is 0 throws; other
+    /// Builds one folder per untagged LIST line. Any Status reply whose Result is 0 or 2 throws; other
     /// status results are ignored and the folders collected so far are returned.
     /// </summary>
     private Imap4FolderCollection ParseResponse(Job[ ] responses, string request)
@@ -78,7 +78,7 @@ internal class ListFoldersCommand : ImapCommand
                     infCollection.Add(inFolder);
                 }
             }
-            else if (enuResult == AuthStatus.Status && responses[i].Result == 0)
+            else if (enuResult == AuthStatus.Status && (responses[i].Result == 2 || responses[i].Result == 0))
             {
                 // The numeric Result is cast directly to ImapErrorCode, so the status values used
                 // by Job must line up with that enum.
