@@ -18,7 +18,8 @@ internal class ReferenceRecord3 : PropertyBase
 
 	public override void WriteFields(RecordStreamWriter A_0)
 	{
-		// Only the header and the reference are written back.
+		// Only the header and the reference are written back: base.b is the reference peeked, not
+		// a field of its own.
 		base.a.Render(A_0);
 		A_0.Write(Reference);
 	}

@@ -20,7 +20,8 @@ internal class ShapePropertyRecord : PropertyBase
 
 	public override void Write(RecordStreamWriter writer)
 	{
-		// The header is written before the payload, and base.b is omitted.
+		// The header is written before the payload, and base.b is omitted: it is the payload
+		// peeked, not a field of its own.
 		base.a.ap(writer);
 		Payload.Render(writer);
 	}

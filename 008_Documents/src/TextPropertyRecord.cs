@@ -20,7 +20,8 @@ internal class TextPropertyRecord : PropertyBase
 
 	public override void Write(RecordStreamWriter writer)
 	{
-		// Only the header and the payload are written back, base.b is left out.
+		// Only the header and the payload are written back, base.b is left out: it is the payload
+		// peeked, not a field of its own.
 		base.a.ap(writer);
 		Payload.Render(writer);
 	}
