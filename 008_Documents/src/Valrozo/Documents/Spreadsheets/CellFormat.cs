@@ -110,7 +110,8 @@ namespace Valrozo.Documents.Spreadsheets
 					if ( this.changedHandler != null )
 					{
 						this.changedHandler();
-						((IChangeNotifier) this.alignment).a(this.changedHandler);
+						if ( this.alignment != null )
+							((IChangeNotifier) this.alignment).a(this.changedHandler);
 					}
 				}
 			}
@@ -147,7 +148,8 @@ namespace Valrozo.Documents.Spreadsheets
 					if ( this.changedHandler != null )
 					{
 						this.changedHandler();
-						((IChangeNotifier) this.borderPart).a(this.changedHandler);
+						if ( this.borderPart != null )
+							((IChangeNotifier) this.borderPart).a(this.changedHandler);
 					}
 				}
 			}
@@ -179,7 +181,8 @@ namespace Valrozo.Documents.Spreadsheets
 					if ( this.changedHandler != null )
 					{
 						this.changedHandler();
-						((IChangeNotifier) this.fillPart).a(this.changedHandler);
+						if ( this.fillPart != null )
+							((IChangeNotifier) this.fillPart).a(this.changedHandler);
 					}
 				}
 			}
@@ -212,7 +215,8 @@ namespace Valrozo.Documents.Spreadsheets
 					if ( this.changedHandler != null )
 					{
 						this.changedHandler();
-						((IChangeNotifier) this.fontPart).a(this.changedHandler);
+						if ( this.fontPart != null )
+							((IChangeNotifier) this.fontPart).a(this.changedHandler);
 					}
 				}
 			}
