@@ -54,6 +54,18 @@ public class MendsBTests
         Assert.Equal(2, old.RowIndex);
     }
 
+    /// <summary>A cell put or inserted into a row takes that row's index.</summary>
+    [Fact]
+    public void CellPutIntoARowTakesItsRow()
+    {
+        Worksheet sheet = SpreadsheetDocument.Create().Workbook.Worksheets[0];
+        Cell put = new Cell();
+        sheet.Cells[3, 1] = put;
+        Cell inserted = new Cell();
+        sheet.Rows[5].Cells.Insert(2, inserted);
+        Assert.Equal(new[] { "B4", "C6" }, new[] { put.CellReference, inserted.CellReference });
+    }
+
     /// <summary>
     /// The hyperlink style applies to cells not yet made, and the range's format shows a format
     /// applied after it was first read.
