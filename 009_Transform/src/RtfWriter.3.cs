@@ -196,7 +196,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         if (this.isDirty) {
             short font = this.ar.j();
             
-            if (font != -1 || this.fontEntries[0].Value.IsEmpty()) {
+            if (font != -1) {
                 if (this.fontEntries[this.ar.j()].Name == null 
                             || this.fontEntries[this.ar.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
                             || this.fontEntries[this.ar.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {

@@ -65,6 +65,13 @@ public class RtfToHtmlTests
     }
 
     [Fact]
+    public void PlainWithoutFontZeroInTheTable()
+    {
+        // \plain leaves no font set; the table has no \f0 entry.
+        Assert.Contains("<div>Hi</div>", ToHtml(@"{\rtf1\ansi{\fonttbl{\f1 Arial;}}\pard\plain Hi\par}", null, Encoding.GetEncoding(1252)));
+    }
+
+    [Fact]
     public void PicturesRaiseEventsAndAreSaved()
     {
         byte[] png = Png;
