@@ -102,6 +102,16 @@ public class RtfToHtmlTests
     }
 
     [Fact]
+    public void TruncatedPictureDataKeepsItsWholeBytes()
+    {
+        // The last hex digit is cut off, so the data has an odd number of digits.
+        string rtf = @"{\rtf1\ansi\pard Before " + PngPict.Remove(PngPict.Length - 2, 1) + @" after.\par}";
+        var seen = new System.Collections.Generic.List<RtfPictureDataEvent>();
+        Assert.Contains("after.", ToHtml(rtf, t => t.PictureDataProcessed += (s, e) => seen.Add(e), Encoding.UTF8));
+        Assert.Equal(Png.Take(Png.Length - 1), Assert.Single(seen).Data);
+    }
+
+    [Fact]
     public void ShapePictureAndItsFallbackGiveOnePicture()
     {
         // Word and LibreOffice write each picture twice: in {\*\shppict}, which this reader skips, and in
