@@ -40,9 +40,8 @@ class TextBuffer : ChunkReader, ITextSink, IDisposable
 
     public void SetText(string value)
     {
-        // Reallocates only when the string differs; reusing the same text just clears IsFinished
-        // so it can be read again.
-        if (text != value)
+        // The buffer and MaxLength are always rebuilt from the given text, since Reset or an append
+        // may have changed them. IsFinished is cleared so the text can be read again.
         {
             text = value;
             buffer = new char[value.Length + 1];
