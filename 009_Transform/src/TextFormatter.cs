@@ -137,8 +137,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     }
 
     /// <summary>
-    /// Clears per-document flags and the style index. styleIds and styleCount are kept, so slots
-    /// from earlier documents stay taken toward the 128 cap.
+    /// Clears per-document flags, the style count and the style index. styleIds is kept and its
+    /// slots are reused.
     /// </summary>
     private void ResetState()
     {
@@ -148,6 +148,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         hasPendingEnd = false;
         depth = 0;
         this.nesting = 0;
+        this.styleCount = 0;
         if (this.styleIndex != null)
         {
             this.styleIndex.Clear();
@@ -301,7 +302,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         // Closing an element below the top also closes every element above it in one call.
         if (level != vi - 1)
         {
-            this.k(vi - 1 - level);
+            this.k(vi - level);
         }
         else
         {
