@@ -304,6 +304,7 @@ internal class EncodedStreamWriter : TextWriterBase, IPictureDataReader, IPictur
         this.charPos = 0;
         this.lineStart = 0;
         this.byteQueue.Clear();
+        this.encoder.Reset();
         if ((this.sink == null) && this.canTruncate)
         {
             this.stream.Position = this.startPosition;
