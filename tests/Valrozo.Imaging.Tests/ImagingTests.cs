@@ -141,6 +141,11 @@ namespace Valrozo.Imaging.Tests
             var cancelled = new GaussianBlurEffect { IsCancelled = true }.Apply(new RasterImage(7, 7), Dot());
             Assert.Equal(255, Rgb(cancelled, 24)[0]);
             Assert.Equal(0, Rgb(cancelled, 25)[0]);
+            // Images of other widths: each keeps its own row stride.
+            Assert.Equal(13, Rgb(new GaussianBlurEffect().Apply(new RasterImage(9, 7), Dot()), 30)[0]);
+            var corner = Solid(5, 5, 0, 0, 0);
+            corner.SetPixel(18, 255, 255, 255);
+            Assert.Equal(Run(new GaussianBlurEffect(), corner, 18), Rgb(new GaussianBlurEffect().Apply(new RasterImage(5, 5), Dot()), 18));
         }
 
         [Fact] // J9
@@ -159,6 +164,12 @@ namespace Valrozo.Imaging.Tests
             Assert.NotSame(src, clone);
             Assert.Equal(new[] { 200, 30, 10 }, Rgb(clone));
             Assert.Equal(new[] { 1, 2, 3 }, Rgb(dst));
+
+            // Images of other widths: pixel (0,1) stays at (0,1).
+            var rows = Solid(3, 2, 0, 0, 0);
+            rows.SetPixel(3, 200, 30, 10);
+            Assert.Equal(new[] { 200, 30, 10 }, Rgb(new Convolution3X3Effect().Apply(new RasterImage(2, 2), rows), 2));
+            Assert.Equal(new[] { 200, 30, 10 }, Rgb(new Convolution3X3Effect().Apply(new RasterImage(4, 2), rows), 4));
         }
 
         [Fact] // J9, static readers clamp coordinates to the image
@@ -178,6 +189,9 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { 111, 65, 19 }, Run(sepia, Red()));
             var single = new GradientMapEffect(new Gradient(new List<Color> { Color.Red }));
             Assert.Throws<ArgumentException>(() => single.Apply(new RasterImage(1, 1), Red()));
+            // 4 colours: 256 entries do not split evenly, and white still maps to the last colour.
+            var four = new GradientMapEffect(new Gradient(new List<Color> { Color.Black, Color.Red, Color.Lime, Color.Blue }));
+            Assert.Equal(new[] { 0, 0, 255 }, Run(four, Solid(1, 1, 255, 255, 255)));
         }
 
         [Fact] // every filter stops at the shorter image
@@ -230,6 +244,10 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(0, 0).ToArgb());
             var flipY = WriteableBitmapTransformationExtensions.Flip(bmp, FlipMode.Vertical);
             Assert.Equal(Color.Lime.ToArgb(), flipY.GetPixel(10, 39).ToArgb());
+
+            var indexed = new Bitmap(4, 4, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+            indexed.SetResolution(96, 96);
+            Assert.Equal(new Size(2, 2), WriteableBitmapTransformationExtensions.Crop(indexed, 1, 1, 2, 2).Size);
         }
     }
 }
