@@ -190,6 +190,19 @@ public class RecordTests
 		Assert.Equal("hello", ((NullSpan)reader.ReadEntry()).GetText());
 	}
 
+	// A text box's TXO [MS-XLS 2.4.329] with fLockText (bit 9) set, as Excel writes it, writes back the same.
+	[Fact]
+	public void TextObjectKeepsLockText()
+	{
+		byte[] data = new ushort[] { 0x01B6, 18, 0x0212, 0, 0, 0, 0, 6, 16, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray();
+		RecordBase2 record = RecordFactory2.ReadRecord(new BinaryReader(new MemoryStream(data)), new ByteBuffer(new byte[8228]), new byte[8228]);
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		record.WriteTo(writer, new ByteBuffer(new byte[8228]), null, 0);
+		writer.Flush();
+		Assert.Equal(BitConverter.ToString(data), BitConverter.ToString(output.ToArray()));
+	}
+
 	// A picture's drawing group (MSODRAWINGGROUP) runs over CONTINUE records: read and joined, it writes the
 	// same records again and gives the record list their whole length.
 	[Fact]
