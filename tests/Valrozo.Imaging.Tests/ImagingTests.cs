@@ -109,6 +109,10 @@ namespace Valrozo.Imaging.Tests
             var result = new HistogramEqualizationEffect().Apply(new RasterImage(4, 3), img);
             Assert.Equal(new[] { 255, 119, 39 }, Rgb(result, 0));
             Assert.Equal(new[] { 0, 0, 0 }, Rgb(result, 11));
+            // A camera-sized image (9 megapixels) gives the same.
+            var photo = new Bitmap(3000, 3000);
+            using (var g = Graphics.FromImage(photo)) g.Clear(Color.FromArgb(200, 30, 10));
+            Assert.Equal(new[] { 255, 119, 39 }, Run(new HistogramEqualizationEffect(), new RasterImage(photo)));
         }
 
         [Fact] // J7
