@@ -102,7 +102,7 @@ internal class QuotedPrintableEncoder : EncoderBase
 	/// <param name="fullyConsumed">
 	///  <c>true</c> if all input has been consumed and no output is pending; otherwise <c>false</c>.
 	/// </param>
-	internal sealed override void Transform (
+	internal sealed override void ConvertBlock (
 		// input
 		byte[] input, int inputIndex, int inputSize,
 		// output
@@ -427,7 +427,7 @@ internal class QuotedPrintableEncoder : EncoderBase
 		base.Dispose (disposing);
 	}
 	
-	internal sealed override int GetEncodedSize (int length)
+	internal sealed override int GetOutputSize (int length)
 	{
 		// This is a worst-case estimate: every byte becomes =XX, plus 2 bytes of CRLF per started
 		// 76-column line. For example, a length of 10 gives 30 + (106/76)*2 = 32.
