@@ -8,8 +8,7 @@ internal class ListCommand : ProviderLoader {
     private static Valrozo.Networks.Pop3.Pop3MessageCollection Parse(EntryList response, string argument) {
         Entry[] entries = response.Items();
         Valrozo.Networks.Pop3.Pop3MessageCollection messages = new Valrozo.Networks.Pop3.Pop3MessageCollection();
-        // No null or empty check is made, so an empty reply fails when entry 0 is read.
-        if (entries[0].GetRank() != EntryKind.Ok || entries.Length <= 2) {
+        if (entries == null || entries.Length == 0 || entries[0].GetRank() != EntryKind.Ok || entries.Length <= 2) {
             if (TraceLog<Pop3Trace>.IsEnabled()) {
                 TraceLog<Pop3Trace>.Write("{2C4B8D74-609A-4889-8343-C7F1147A8915}#0", "Parse", "Invalid server response:" + response.ToString());
             }
