@@ -65,6 +65,13 @@ public class RtfToHtmlTests
     }
 
     [Fact]
+    public void PlainWithoutFontZeroInTheTable()
+    {
+        // \plain leaves no font set; the table has no \f0 entry.
+        Assert.Contains("<div>Hi</div>", ToHtml(@"{\rtf1\ansi{\fonttbl{\f1 Arial;}}\pard\plain Hi\par}", null, Encoding.GetEncoding(1252)));
+    }
+
+    [Fact]
     public void PicturesRaiseEventsAndAreSaved()
     {
         byte[] png = Png;
@@ -92,6 +99,16 @@ public class RtfToHtmlTests
         {
             Directory.Delete(dir, true);
         }
+    }
+
+    [Fact]
+    public void TruncatedPictureDataKeepsItsWholeBytes()
+    {
+        // The last hex digit is cut off, so the data has an odd number of digits.
+        string rtf = @"{\rtf1\ansi\pard Before " + PngPict.Remove(PngPict.Length - 2, 1) + @" after.\par}";
+        var seen = new System.Collections.Generic.List<RtfPictureDataEvent>();
+        Assert.Contains("after.", ToHtml(rtf, t => t.PictureDataProcessed += (s, e) => seen.Add(e), Encoding.UTF8));
+        Assert.Equal(Png.Take(Png.Length - 1), Assert.Single(seen).Data);
     }
 
     [Fact]
