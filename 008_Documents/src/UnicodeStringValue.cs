@@ -48,8 +48,7 @@ internal class UnicodeStringValue : BinaryValue
 	{
 		encoding = new UnicodeEncoding();
 		this.SetText(text);
-		// This length is the encoded byte count, so 3 characters (6 bytes)
-		// give 6.
+		// This length is the encoded byte count, so 3 characters (6 bytes) give 6.
 		base.SetLength((ulong) ((this.GetText() != null) ? (this.GetText().Length * 2) : 0L));
 	}
 	public UnicodeStringValue(string text, bool appendNull)

@@ -24,8 +24,9 @@ namespace Valrozo.Imaging
         /// <returns> 裁剪后的图像。 </returns>
         public static Bitmap Crop(Bitmap bmp, int x, int y, int width, int height)
         {
-            // The result keeps the source pixel format unless it is indexed, and matching the resolution keeps
-            // DrawImage from rescaling the region by a DPI difference, so pixels copy one to one.
+            // The result keeps the source pixel format unless it is indexed, and matching the
+            // resolution keeps DrawImage from rescaling the region by a DPI difference, so pixels
+            // copy one to one.
             int imgWidth = bmp.Width;
             int imgHeight = bmp.Height;
             Bitmap resultBmp = new Bitmap(width, height, DrawablePixelFormat(bmp));

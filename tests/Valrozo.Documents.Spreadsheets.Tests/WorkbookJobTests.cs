@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Valrozo.Documents.Spreadsheets;
 using Xunit;
 
@@ -273,5 +275,113 @@ public class WorkbookJobTests
                 host.Kill();
             }
         }
+    }
+
+    [Fact]
+    public void TextOutsideTheBasicPlaneIsSavedAsIs()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        document.Workbook.Worksheets[0]["A1"].Text = "Hi, \U0001F600 there";
+        string path = TempFile(".xlsx");
+        document.Save(path);
+
+        Assert.Equal("Hi, \U0001F600 there", SpreadsheetDocument.Open(path).Workbook.Worksheets[0]["A1"].Text);
+        File.Delete(path);
+    }
+
+    [Fact]
+    public void NumbersAndDatesSavedUnderACommaCultureReadBackElsewhere()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create();
+        string path = TempFile(".xlsx");
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            document.Workbook.Worksheets[0]["A1"].Number = 1.5;
+            document.Workbook.Worksheets[0]["A2"].DateTime = new DateTime(2020, 1, 2, 12, 0, 0);
+            document.Save(path);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+
+        Worksheet sheet = SpreadsheetDocument.Open(path).Workbook.Worksheets[0];
+        Assert.Equal(1.5, sheet["A1"].Number);
+        Assert.Equal(new DateTime(2020, 1, 2, 12, 0, 0), sheet["A2"].DateTime);
+        File.Delete(path);
+    }
+
+    /// <summary>A quoted field that holds a comma, as CsvWriter writes it, reads back as one cell.</summary>
+    [Fact]
+    public void CsvQuotedFieldWithCommaIsOneCell()
+    {
+        string path = TempFile(".csv");
+        File.WriteAllText(path, "a,\"b,c\",d\n");
+        Worksheet sheet = new SpreadsheetDocument(path, SpreadsheetFormatType.Csv).Workbook.Worksheets[0];
+        File.Delete(path);
+        Assert.Equal(new[] { "a", "b,c", "d" }, new[] { sheet["A1"].Text, sheet["B1"].Text, sheet["C1"].Text });
+    }
+
+    /// <summary>Two formulas that name the same other sheet both keep it in a saved .xls.</summary>
+    [Fact]
+    public void XlsFormulasNamingOneSheetTwiceKeepIt()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create(2);
+        Worksheet sheet = document.Workbook.Worksheets[0];
+        sheet["A1"].Formula = "Sheet2!A1";
+        sheet["A2"].Formula = "Sheet2!B1";
+        string path = TempFile(".xls");
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+        Worksheet read = SpreadsheetDocument.Open(path).Workbook.Worksheets[0];
+        File.Delete(path);
+        Assert.Equal(new[] { "'Sheet2'!A1", "'Sheet2'!B1" }, new[] { read["A1"].Formula, read["A2"].Formula });
+    }
+
+    /// <summary>A row inserted where one stands takes its place, and the old row moves down one.</summary>
+    [Fact]
+    public void InsertedRowPushesTheRowThereDown()
+    {
+        Rows rows = new Rows();
+        Row old = rows.AddNew(1);
+        Row inserted = new Row();
+        inserted.RowIndex = 1;
+        rows.Insert(1, inserted);
+        Assert.Same(inserted, rows[1]);
+        Assert.Same(old, rows[2]);
+        Assert.Equal(2, old.RowIndex);
+    }
+
+    /// <summary>A cell put or inserted into a row takes that row's index.</summary>
+    [Fact]
+    public void CellPutIntoARowTakesItsRow()
+    {
+        Worksheet sheet = SpreadsheetDocument.Create().Workbook.Worksheets[0];
+        Cell put = new Cell();
+        sheet.Cells[3, 1] = put;
+        Cell inserted = new Cell();
+        sheet.Rows[5].Cells.Insert(2, inserted);
+        Assert.Equal(new[] { "B4", "C6" }, new[] { put.CellReference, inserted.CellReference });
+    }
+
+    /// <summary>
+    /// The hyperlink style applies to cells not yet made, and the range's format shows a format
+    /// applied after it was first read.
+    /// </summary>
+    [Fact]
+    public void RangeFormatFollowsTheCells()
+    {
+        Worksheet sheet = SpreadsheetDocument.Create().Workbook.Worksheets[0];
+        new Range(0, 0, 0, 1, sheet).ApplyDefaultHyperlinkStyle();
+        Assert.Equal(UnderlineType.Single, sheet["B1"].CellFormat.Font.Underline);
+
+        Range range = new Range(1, 0, 1, 0, sheet);
+        sheet["A2"].Text = "x";
+        Assert.Null(range.CellFormat.Alignment.WrapText);
+        CellFormat wrap = new CellFormat();
+        wrap.Alignment.WrapText = true;
+        range.ApplyCellFormat(wrap);
+        Assert.Equal(true, range.CellFormat.Alignment.WrapText);
     }
 }

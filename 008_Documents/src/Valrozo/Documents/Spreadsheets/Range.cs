@@ -614,7 +614,7 @@ namespace Valrozo.Documents.Spreadsheets
         public void ApplyDefaultHyperlinkStyle()
         {
             // Both changes go through the CellFormat property, so they act on the RangeCellFormat
-            // wrapper, so the cells are created first when none exist yet.
+            // wrapper; GetCells creates the cells first when none exist yet.
             if (CellFormat == null)
             {
                 foreach (Cell cell in Worksheet.GetCells(FirstRow, FirstColumn, LastRow, LastColumn))
