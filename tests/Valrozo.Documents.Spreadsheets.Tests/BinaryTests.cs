@@ -8,7 +8,7 @@ using Xunit;
 namespace Valrozo.Documents.Spreadsheets.Tests
 {
     /// <summary>
-    /// The binary layer of the XLS jobs (J5, J6): compound files and record values, checked
+    /// The binary layer of .xls reading and writing: compound files and record values, checked
     /// against Debian's olefile (python3-olefile).
     /// </summary>
     public class BinaryTests

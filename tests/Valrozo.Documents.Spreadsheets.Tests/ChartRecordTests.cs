@@ -7,7 +7,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// The chart record grammar (J10 for .xls): the chart of Data/chart.xls (a column chart LibreOffice
+/// The chart record grammar of .xls charts: the chart of Data/chart.xls (a column chart LibreOffice
 /// made from an xlsx) parses into its parts, and the writers give each part's records back in
 /// order, with a StartBlock and EndBlock around the future records of an object.
 /// </summary>

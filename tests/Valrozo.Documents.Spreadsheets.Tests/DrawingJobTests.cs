@@ -12,7 +12,7 @@ using Path = System.IO.Path;
 using Color = System.Drawing.Color;
 using GradientFill = Valrozo.Documents.Drawing.GradientFill;
 
-/// <summary>J10 charts, J11 pictures and J12 themes: written to .xlsx and read back.</summary>
+/// <summary>Charts, pictures and themes: written to .xlsx and read back.</summary>
 public class DrawingJobTests
 {
     private static byte[] PartBytes(string file, string name)

@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Jobs of the document properties, the legacy (VML) drawing of comments and the password-protected
-/// package: J13, J11 and J8 through the public calls, checked in the saved package's parts.
+/// package through the public calls, checked in the saved package's parts.
 /// </summary>
 public class PropertiesAndVmlTests
 {

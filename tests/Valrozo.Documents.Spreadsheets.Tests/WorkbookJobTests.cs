@@ -10,10 +10,9 @@ using Valrozo.Documents.Spreadsheets;
 using Xunit;
 
 /// <summary>
-/// The workbook jobs through the public model: a new workbook from the template (J1), CSV (J7),
-/// XLSX saved (J3) and opened (J4) with the sheet model (J2), combined workbooks (J14), workbook
-/// protection (J9) and the download from a page (J15). Saved files are checked with unzip, xmllint
-/// and python3-openpyxl.
+/// The workbook jobs through the public model: a new workbook from the template, CSV, XLSX saved
+/// and opened with the sheet model, combined workbooks, workbook protection and the download from
+/// a page. Saved files are checked with unzip, xmllint and python3-openpyxl.
 /// </summary>
 public class WorkbookJobTests
 {
@@ -120,7 +119,7 @@ public class WorkbookJobTests
         Assert.Equal("SUM(B2)", read.Workbook.Worksheets[0]["C1"].Formula);
         Assert.Equal("x", new SpreadsheetDocument(path).Workbook.Worksheets[0]["A1"].Text);
 
-        // Unlicensed, every save adds the TRIAL sheet once (J16).
+        // Unlicensed, every save adds the TRIAL sheet once.
         document.Save(TempFile(".xlsx"));
         Assert.Equal("Valrozo Spreadsheet Trial", document.Workbook.Worksheets.Single(s => s.Name == "TRIAL")["A1"].Text);
     }
@@ -165,7 +164,7 @@ public class WorkbookJobTests
         Assert.Equal("A1 a note", string.Join(" ", SpreadsheetDocument.Open(dir + "/out/note.xlsx").Workbook.Worksheets[0].Comments.Select(c => c.Reference + " " + c.CommentText.GetPlainText())));
     }
 
-    /// <summary>The sheet model (J2) round-trips through a saved file, as openpyxl reads it too.</summary>
+    /// <summary>The sheet model round-trips through a saved file, as openpyxl reads it too.</summary>
     [Fact]
     public void SheetModelRoundTrips()
     {
@@ -237,7 +236,7 @@ public class WorkbookJobTests
 
     /// <summary>
     /// A handler page served by the xsp4 stand-in (stubs/AspNetHost) on 127.0.0.1 sends the
-    /// workbook as an attachment (J15).
+    /// workbook as an attachment.
     /// </summary>
     [Fact]
     public void WorkbookIsDownloadedFromPage()

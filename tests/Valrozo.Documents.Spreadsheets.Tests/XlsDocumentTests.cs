@@ -7,7 +7,7 @@ using Valrozo.Documents.Spreadsheets;
 using Xunit;
 
 /// <summary>
-/// Open (J5) and save (J6) of .xls workbooks through the public document: what the model reads is
+/// Open and save of .xls workbooks through the public document: what the model reads is
 /// what python3-xlrd reads, and a saved file is a compound file that xlrd, catdoc's xls2csv and
 /// LibreOffice read, with the TRIAL sheet of the unlicensed path.
 /// </summary>
@@ -103,7 +103,7 @@ public class XlsDocumentTests
     }
 
     /// <summary>
-    /// A comment, a picture and a column chart over Sheet1!A1:A3 saved as .xls (J10, J11) reach
+    /// A comment, a picture and a column chart over Sheet1!A1:A3 saved as .xls reach
     /// LibreOffice: converted to xlsx, the chart, the comment text and the picture are there.
     /// </summary>
     [Fact]

@@ -7,7 +7,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// The RC4 CryptoAPI key of an encrypted BIFF8 workbook (J8): the FILEPASS header's verifier and
+/// The RC4 CryptoAPI key of an encrypted BIFF8 workbook: the FILEPASS header's verifier and
 /// the stream blocks, made by msoffcrypto-tool's key derivation.
 /// </summary>
 public class XlsEncryptionTests

@@ -9,7 +9,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// The settings of a BIFF8 sheet beside its cells (J5, J6): page setup, margins, header and
+/// The settings of a BIFF8 sheet beside its cells, read and written: page setup, margins, header and
 /// footer, protection, merged cells, hyperlinks, page breaks, default row height, views.
 /// </summary>
 public class XlsSheetSettingsTests

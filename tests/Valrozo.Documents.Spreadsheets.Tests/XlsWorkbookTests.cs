@@ -8,7 +8,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// Reading and writing BIFF8 workbooks below the model (J5, J6): the sheets and cells of a file
+/// Reading and writing BIFF8 workbooks below the model: the sheets and cells of a file
 /// made by LibreOffice, and a written file read back by python3-xlrd.
 /// </summary>
 public class XlsWorkbookTests

@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using Xunit;
 
 /// <summary>
-/// An agile-encrypted package (J8, .xlsx; Data/encrypted.xlsx, password "secret", SHA-512 and
+/// An agile-encrypted package (.xlsx; Data/encrypted.xlsx, password "secret", SHA-512 and
 /// AES-256 as Office writes them): the decrypted package equals python3-msoffcrypto-tool's.
 /// </summary>
 public class XlsxEncryptionTests
