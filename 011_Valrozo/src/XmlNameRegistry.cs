@@ -1,7 +1,7 @@
 using Valrozo.Documents.Xls;
 
 // The name tables the XML readers and writers convert enumeration values with (each name to its value); the names
-// are the product's hidden strings. Registries that callers reach under a second name are aliased in Aliases.T7.cs.
+// are the product's hidden strings. Registries that callers reach under a second name are aliased in DrawingAliases.cs.
 
 /// <summary>The names of a text box's or shape's text overflow and format kinds.</summary>
 internal class ScaleTextMapper : ValueRegistry
