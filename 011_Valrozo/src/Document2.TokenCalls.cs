@@ -1,5 +1,5 @@
 /// <summary>
-/// Members of the workbook that the formula tokens (T5) call.
+/// Members of the workbook that the formula tokens call.
 /// </summary>
 internal partial class Document2
 {

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Drawing;
 
 /// <summary>
-/// The members the XLSX and SpreadsheetML readers and writers call on classes of other tracks under their own
+/// The members the XLSX and SpreadsheetML readers and writers call on other classes under their own
 /// names, each the member of that class it stands for.
 /// </summary>
 internal static class PackageCalls
