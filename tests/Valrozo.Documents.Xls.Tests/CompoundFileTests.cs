@@ -26,7 +26,7 @@ public class CompoundFileTests
 		}
 	}
 
-	// J6 container: streams in sectors and in the mini stream, and a storage, as olefile reads them,
+	// Compound file container: streams in sectors and in the mini stream, and a storage, as olefile reads them,
 	// and as the file reads them back.
 	[Fact]
 	public void SavedFileIsReadByOlefileAndByItself()

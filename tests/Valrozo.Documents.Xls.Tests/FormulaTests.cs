@@ -11,7 +11,7 @@ public class FormulaTests
 		return path;
 	}
 
-	// J4: the evaluator's delimiter is the first character of a hidden string (""), so no evaluator
+	// The evaluator's delimiter is the first character of a hidden string (""), so no evaluator
 	// starts; loading a workbook archive with a sheet starts one, and Load reports the failure as null.
 	[Fact]
 	public void EvaluatorStopsAtItsHiddenDelimiter()
@@ -22,7 +22,7 @@ public class FormulaTests
 		File.Delete(path);
 	}
 
-	// J4 archive: the header (version, sheet count, named values) and the sheets, one text block each,
+	// Workbook archive: the header (version, sheet count, named values) and the sheets, one text block each,
 	// read back as they were written.
 	[Fact]
 	public void ArchiveSheetsReadAndWriteAsText()

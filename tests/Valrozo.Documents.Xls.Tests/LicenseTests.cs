@@ -5,7 +5,7 @@ using Xunit;
 
 public class LicenseTests
 {
-	// J16: a licence whose signature does not verify returns silently and leaves the library
+	// A licence whose signature does not verify returns silently and leaves the library
 	// unlicensed, so a later validation still looks for its file (a licensed state would return first).
 	[Fact]
 	public void UnsignedLicenseLeavesLibraryUnlicensed()

@@ -28,7 +28,7 @@ public class StreamTests
 		return output.ToArray();
 	}
 
-	// J14 compressed blips: a short input gets fixed Huffman codes, a long varied one dynamic codes;
+	// Compressed blips: a short input gets fixed Huffman codes, a long varied one dynamic codes;
 	// a zlib header (0x78 0x9C) is read before the blocks.
 	[Fact]
 	public void InflaterReadsFixedAndDynamicBlocks()
@@ -55,7 +55,7 @@ public class StreamTests
 		return System.BitConverter.ToString(data).Replace("-", "").ToLowerInvariant();
 	}
 
-	// J7 encrypted packages: the standard-encryption key from password and salt, as msoffcrypto-tool
+	// Encrypted packages: the standard-encryption key from password and salt, as msoffcrypto-tool
 	// derives it, and AES blocks (FIPS-197 C.1) run over the data and back.
 	[Fact]
 	public void StandardKeyAndAesBlocks()
@@ -81,7 +81,7 @@ public class StreamTests
 		Assert.Equal(Hex(plain) + "000000000000000000000000", Hex(decrypted));
 	}
 
-	// J7 encrypted packages: the data space map ([MS-OFFCRYPTO] 2.1.6) as its reader and writer lay it out: an
+	// Encrypted packages: the data space map ([MS-OFFCRYPTO] 2.1.6) as its reader and writer lay it out: an
 	// 8-byte header and entry count, each entry's length counting itself, its reference components and its
 	// name as UTF-16 strings after their byte count, padded to 4 bytes.
 	[Fact]

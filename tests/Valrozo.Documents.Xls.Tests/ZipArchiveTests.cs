@@ -4,7 +4,7 @@ using Xunit;
 
 public class ZipArchiveTests
 {
-	// J8 container: the archive the package writes passes unzip's test, and a zip made by zip reads
+	// Zip container: the archive the package writes passes unzip's test, and a zip made by zip reads
 	// back entry by entry.
 	[Fact]
 	public void WrittenArchivePassesUnzipAndZipFileReadsBack()

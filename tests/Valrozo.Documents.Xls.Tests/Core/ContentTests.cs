@@ -6,8 +6,9 @@ using System.Text;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J10-J13 below G0: the public calls that make a workbook stop at the hidden default-style name (see WorkbookTests),
-// so each job runs over a workbook given a style under that name, through the public types where they reach.
+// Text, tables, sheet contents and page setup: the public calls that make a workbook stop at the hidden
+// default-style name (see WorkbookTests), so each case runs over a workbook given a style under that name,
+// through the public types where they reach.
 public class ContentTests
 {
 	private static XlsWorkbook Book()
@@ -25,7 +26,7 @@ public class ContentTests
 		return encoding.GetString(data).TrimStart('\uFEFF').Replace("\r\n", "|").Replace("\n", "|");
 	}
 
-	// J10: delimited text in and out.
+	// Delimited text in and out.
 	[Fact]
 	public void DelimitedTextIsReadAndWritten()
 	{
@@ -49,7 +50,7 @@ public class ContentTests
 		Assert.Equal("1;a b;x;y\"|3;4;|2.5;b,c;|", Lines(File.ReadAllBytes(path), Encoding.UTF8));
 	}
 
-	// J11: a sheet as a table, a row for each used row; the columns are all the sheet's columns.
+	// A sheet as a table, a row for each used row; the columns are all the sheet's columns.
 	[Fact]
 	public void SheetsAreReadIntoADataSet()
 	{
@@ -70,7 +71,7 @@ public class ContentTests
 		Assert.Equal("", table.Rows[1][1]);
 	}
 
-	// J12: hyperlinks (saved as HLINK), the autofilter range, validation (saved as DV), rich text; comments and names
+	// Hyperlinks (saved as HLINK), the autofilter range, validation (saved as DV), rich text; comments and names
 	// stop at hidden strings.
 	[Fact]
 	public void HyperlinksAutofilterValidationRichTextCommentsAndNames()
@@ -123,7 +124,7 @@ public class ContentTests
 		Assert.Contains("SplitSheetReference", Assert.Throws<ArgumentException>(() => book.Names.Add("Rate", "0!$A$1")).StackTrace);
 	}
 
-	// J13: page setup, page breaks (saved as HORIZONTALPAGEBREAKS), sheet protection, tabs, palette.
+	// Page setup, page breaks (saved as HORIZONTALPAGEBREAKS), sheet protection, tabs, palette.
 	[Fact]
 	public void PageSetupBreaksProtectionAndPalette()
 	{
@@ -161,7 +162,7 @@ public class ContentTests
 		// Protection: the workbook's windows (WINDOWPROTECT 1, PROTECT 0) and the first sheet (PROTECT 1), with the
 		// hash of "pw" (PASSWORD 0xCF75, as [MS-XLS] 2.2.9 computes it).
 		Assert.Equal("25:0100 18:0000 19:75cf 18:0100 19:75cf", Tool.Python("import olefile,struct;d=olefile.OleFileIO('" + path + "').openstream('Workbook').read();o=0;r=[]\nwhile o<len(d):\n i,l=struct.unpack('<HH',d[o:o+4])\n if i in (0x12,0x13,0x19): r.append('%d:%s'%(i,d[o+4:o+4+l].hex()))\n o+=4+l\nprint(' '.join(r))").Trim());
-		// J6 open: the sheet's page setup, breaks and protection come back; unprotected, it is saved so.
+		// Opened again: the sheet's page setup, breaks and protection come back; unprotected, it is saved so.
 		XlsWorkbook reread = new XlsWorkbook(path);
 		XlsWorksheet reopened = reread.Worksheets[0];
 		Assert.Equal(new object[] { XlsPageOrientation.Landscape, XlsPaperSizeType.A4, 5, true }, new object[] { reopened.PageSetup.Orientation, reopened.PageSetup.PaperSize, Assert.Single(reopened.HPageBreaks).Row, reopened.IsPasswordProtected });

@@ -2,7 +2,7 @@ using System;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J3 layer: formula tokens (ptgs) to BIFF8 bytes and text, and the parser on formula text.
+// Formula token layer: formula tokens (ptgs) to BIFF8 bytes and text, and the parser on formula text.
 public class FormulaTokenTests
 {
 	private static byte[] Bytes(string hex)

@@ -6,8 +6,8 @@ using System.Xml;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J8, J9, J14, J15 below G0 (a workbook given a style under the hidden default name), each up to where a hidden
-// name stops it; what the code computes there is asserted.
+// XLSX, SpreadsheetML 2003, pictures and charts over a workbook given a style under the hidden default name,
+// each up to where a hidden name stops it; what the code computes there is asserted.
 public class PackageAndDrawingTests
 {
 	private static XlsWorkbook Book()
@@ -43,7 +43,7 @@ public class PackageAndDrawingTests
 		return text.Substring(text.IndexOf("?>") + 2);
 	}
 
-	// J8. Saving the package stops at the styles part, whose path is hidden ("", its first character is read);
+	// XLSX. Saving the package stops at the styles part, whose path is hidden ("", its first character is read);
 	// opening a package (made by openpyxl) stops at the content types part, whose hidden name finds no entry.
 	// The part writer writes the cells' values under the hidden (empty) element and attribute names.
 	[Fact]
@@ -69,7 +69,7 @@ public class PackageAndDrawingTests
 		Assert.Equal("< =\"1\" =\"1\"><><>x</></></>", Part(writer.WriteSharedStrings));
 	}
 
-	// J9. The 2003 reader's static tables add their hidden attribute names ("") as keys twice, so the reader's type
+	// SpreadsheetML. The 2003 reader's static tables add their hidden attribute names ("") as keys twice, so the reader's type
 	// does not initialize; the automatic sniff, whose marker is hidden too, takes any other text for such XML.
 	[Fact]
 	public void SpreadsheetMl2003ReaderStopsAtItsHiddenAttributeNames()
@@ -83,7 +83,7 @@ public class PackageAndDrawingTests
 		Assert.Equal("SpreadsheetXmlReader", error.TypeName);
 	}
 
-	// J14. A picture goes into the workbook's BLIP store, which MSODRAWINGGROUP writes with the PNG of the image.
+	// Pictures. A picture goes into the workbook's BLIP store, which MSODRAWINGGROUP writes with the PNG of the image.
 	// Saving the sheet's drawing stops at the preset fill pictures, looked up under hidden names ("" + n) in a
 	// registry the sources leave empty.
 	[Fact]
@@ -112,7 +112,7 @@ public class PackageAndDrawingTests
 			Assert.Equal(new Size(4, 3), read.Size);
 			Assert.Equal(Color.Red.ToArgb(), read.GetPixel(1, 2).ToArgb());
 		}
-		// J6 open: a workbook holding this drawing group (set after the globals' BOF of a saved book, its sheet's
+		// Opened again: a workbook holding this drawing group (set after the globals' BOF of a saved book, its sheet's
 		// offset moved on) reads the picture back into the store.
 		MemoryStream saved = new MemoryStream();
 		Book().Save(saved);
@@ -151,7 +151,7 @@ public class PackageAndDrawingTests
 		Assert.Equal("PatternFill", error.TypeName);
 	}
 
-	// J15. A chart sheet made a pie chart is saved as a chart substream (a chart BOF, CHART, the PIE record, balanced
+	// Charts. A chart sheet made a pie chart is saved as a chart substream (a chart BOF, CHART, the PIE record, balanced
 	// BEGIN/END blocks, EOF) that its BOUNDSHEET (type chart) points at. No public member hands out the chart sheets:
 	// their collection is made here over the workbook's charts.
 	[Fact]
@@ -164,7 +164,7 @@ public class PackageAndDrawingTests
 		string path = Path.GetTempFileName();
 		book.Save(path);
 		Assert.Contains("named 'C1' (type 0x02 = Chart)", Tool.Python("import xlrd; xlrd.open_workbook('" + path + "', verbosity=1)"));
-		// J6 open: the chart sheet comes back by its name; the substream checked below is the reopened book's, saved again.
+		// Opened again: the chart sheet comes back by its name; the substream checked below is the reopened book's, saved again.
 		XlsWorkbook reopened = new XlsWorkbook(path);
 		Assert.Equal("C1", Assert.Single(new XlsChartSheetCollection(reopened.Worksheets[0].GetCore().hl().GetCharts())).Name);
 		reopened.Save(path);

@@ -3,7 +3,7 @@ using System.IO;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J7 BIFF8 RC4 encryption ([MS-OFFCRYPTO] 2.3.6): the password check and the keystream, rekeyed
+// BIFF8 RC4 encryption ([MS-OFFCRYPTO] 2.3.6): the password check and the keystream, rekeyed
 // every 1024 bytes, as msoffcrypto-tool computes them (its own test vector).
 public class Rc4Tests
 {
@@ -29,7 +29,7 @@ public class Rc4Tests
 		Assert.Equal(BitConverter.ToString(stream, 1000, 100), BitConverter.ToString(middle));
 	}
 
-	// J7: a workbook the library saved, written again with a FILEPASS and its records encrypted (the record writer
+	// A workbook the library saved, written again with a FILEPASS and its records encrypted (the record writer
 	// with the RC4 writer, BOUNDSHEET offsets laid out before), opens in msoffcrypto-tool with the password and
 	// reads in xlrd; the library opens it with the password, and a wrong one ends in the error an encrypted
 	// package gives for it.

@@ -5,7 +5,7 @@ using System.Linq;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J6 record layer: the Workbook stream of a file LibreOffice writes, read record by record.
+// BIFF record layer: the Workbook stream of a file LibreOffice writes, read record by record.
 public class RecordTests
 {
 	internal static byte[] WorkbookStream(string csv)

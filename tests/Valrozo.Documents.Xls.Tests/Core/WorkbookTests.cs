@@ -6,9 +6,9 @@ using System.Text;
 using Valrozo.Documents.Xls;
 using Xunit;
 
-// J1, J2, J5. Through the public API a workbook stops at G0: its first sheet looks the default style up by a
-// hidden name ("") that no style has. Below G0 the workbook is given a style under that name, and the sheets,
-// cells and styles are reached through the public types over it.
+// Workbooks, sheets, cells and styles. Through the public API a workbook stops at its first sheet, which looks the
+// default style up by a hidden name ("") that no style has. Here the workbook is given a style under that name,
+// and the sheets, cells and styles are reached through the public types over it.
 public class WorkbookTests
 {
 	internal static XlsWorkbook Book()
@@ -145,7 +145,7 @@ public class WorkbookTests
 		var rows = records.FindAll(r => r.Item2 == 0x208);
 		Assert.Equal(600, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 1).Item3, 6));
 		Assert.NotEqual(0, BitConverter.ToUInt16(rows.Find(r => BitConverter.ToUInt16(r.Item3, 0) == 4).Item3, 12) & 0x20);
-		// J6 open: the saved file (it holds the style G0 looks up) reads back with its sheets and cells.
+		// Opened again: the saved file (it holds the style the first sheet looks up) reads back with its sheets and cells.
 		string path = Path.GetTempFileName();
 		book.Save(path);
 		XlsWorkbook read = new XlsWorkbook(path);
@@ -214,7 +214,7 @@ public class WorkbookTests
 		return new NumberFormatter(owner, owner, new ArrayList(tokens)).FormatValue(value);
 	}
 
-	// J5 number formats: the tokens of a format turn a number into its text.
+	// Number formats: the tokens of a format turn a number into its text.
 	[Fact]
 	public void NumberFormatTokensWriteNumbers()
 	{
