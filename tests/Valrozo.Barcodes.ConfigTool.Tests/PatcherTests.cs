@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// J5 headless: the patch step of page 3, run on folders laid out as MainForm hands them over (no separator added).
+// Headless: the patch step of page 3, run on folders laid out as MainForm hands them over (no separator added).
 public class PatcherTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "patcher-" + Guid.NewGuid().ToString("N"));

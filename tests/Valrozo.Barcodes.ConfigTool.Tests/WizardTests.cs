@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-// J1-J4, J6, J7: the wizard in-process under Xvfb, driven through its own click handlers.
+// Walking, scope and mode, discovery, file picking, Help and closing: the wizard in-process under Xvfb, driven through its own click handlers.
 public class WizardTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "configtool-" + Guid.NewGuid().ToString("N"));

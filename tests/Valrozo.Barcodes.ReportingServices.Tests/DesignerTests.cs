@@ -74,7 +74,7 @@ public class DesignerTests
         Assert.Equal(barcode.BarcodeStyle, back.BarcodeStyle);
     }
 
-    [Fact] // J3: float settings keep their invariant text on a server with a decimal comma
+    [Fact] // Float settings keep their invariant text on a server with a decimal comma
     public void PropertyMapperKeepsInvariantFloatsUnderAnyCulture()
     {
         CultureInfo culture = Thread.CurrentThread.CurrentCulture;

@@ -23,7 +23,7 @@ namespace Valrozo.Barcodes_Demo.Tests
             return new[] { (int)c.R, c.G, c.B };
         }
 
-        // J11: per-pixel filters on a flat (200,100,50) image; Rec.601 weights sit on red, green, blue
+        // Per-pixel filters on a flat (200,100,50) image; Rec.601 weights sit on red, green, blue
         // in that order, and the Laplacian kernel keeps Factor 1 (a flat area gives 0).
         [Theory]
         [InlineData(typeof(RemoveRedFilter), 0, 100, 50)]
@@ -37,7 +37,7 @@ namespace Valrozo.Barcodes_Demo.Tests
             Assert.Equal(new[] { r, g, b }, Rgb(result, 5));
         }
 
-        [Fact] // J11: Sharpen divides by its kernel sum (40): a flat image keeps its level, a step edge gains contrast
+        [Fact] // Sharpen divides by its kernel sum (40): a flat image keeps its level, a step edge gains contrast
         public void Sharpen_KeepsFlatAreasAndRaisesEdgeContrast()
         {
             var flat = new SharpenKernel().Apply(new RasterImage(3, 3), Solid(3, 3, 100, 100, 100));
@@ -49,14 +49,14 @@ namespace Valrozo.Barcodes_Demo.Tests
             Assert.True(Rgb(sharp, 1)[0] < 100 && Rgb(sharp, 2)[0] > 150, Rgb(sharp, 1)[0] + ", " + Rgb(sharp, 2)[0]);
         }
 
-        [Fact] // J11: weights that sum to 1 keep a grey level
+        [Fact] // Weights that sum to 1 keep a grey level
         public void Rec601_KeepsGrey()
         {
             var result = new Rec601GrayFilter().Apply(new RasterImage(1, 1), Solid(1, 1, 100, 100, 100));
             Assert.Equal(new[] { 100, 100, 100 }, Rgb(result, 0));
         }
 
-        [Fact] // J11: the chained filters end in the vignette: corners darker than the centre
+        [Fact] // The chained filters end in the vignette: corners darker than the centre
         public void LomoAndVintage_DarkenCorners()
         {
             var source = Solid(9, 9, 120, 100, 80);
@@ -76,7 +76,7 @@ namespace Valrozo.Barcodes_Demo.Tests
             Assert.Equal(new[] { 120, 100, 80 }, Rgb(source, 0));
         }
 
-        [Fact] // J12: the image is taken as drawn unscaled at (0,0)
+        [Fact] // The image is taken as drawn unscaled at (0,0)
         public void PictureBoxHelper_MapsClicksOnTheImage()
         {
             using (var pb = new PictureBox { Size = new Size(300, 200) })
@@ -89,7 +89,7 @@ namespace Valrozo.Barcodes_Demo.Tests
             }
         }
 
-        [Fact] // J12: a centred or zoomed image is found where the control draws it
+        [Fact] // A centred or zoomed image is found where the control draws it
         public void PictureBoxHelper_FollowsTheSizeMode()
         {
             using (var pb = new PictureBox { Size = new Size(300, 200), Image = new Bitmap(100, 50) })
@@ -103,7 +103,7 @@ namespace Valrozo.Barcodes_Demo.Tests
             }
         }
 
-        [Fact] // J12: the embedded placeholders load
+        [Fact] // The embedded placeholders load
         public void Resources_AreBitmaps()
         {
             Assert.IsType<Bitmap>(Resources.bar);
