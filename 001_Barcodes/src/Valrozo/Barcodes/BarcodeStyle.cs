@@ -10,30 +10,30 @@ namespace Valrozo.Barcodes {
 		private ImageFitMode _fitMode	= ImageFitMode.Flow;
 		private bool codeTextVisible_ = true;
 		/// <summary>
-		/// Defaults are taken from ComponentHost at construction. WriteElementsToXml and ToString
+		/// Defaults are taken from BarcodeDefaults at construction. WriteElementsToXml and ToString
 		/// compare against those same host values to decide what to emit.
 		/// </summary>
-		private float _width		= ComponentHost.a().v();
-		private float _height		= ComponentHost.a().ar();
-		private float _barHeight		= ComponentHost.a().k();
+		private float _width		= BarcodeDefaults.GetInstance().GetImageWidth();
+		private float _height		= BarcodeDefaults.GetInstance().GetImageHeight();
+		private float _barHeight		= BarcodeDefaults.GetInstance().GetBarHeight();
 
 		private bool _DisplayChecksum;
 		private float _codeTextSpace;
 		private RotationAngle _rotationAngle;
-		private float _wideNarrowRatio = ComponentHost.a().g();
-		private float _secondaryBarHeight = ComponentHost.a().h();
-		private float _supplementSpace = ComponentHost.a().s();
-		private float _aspectRatio = ComponentHost.a().a3();
+		private float _wideNarrowRatio = BarcodeDefaults.GetInstance().GetWideNarrowRatio();
+		private float _secondaryBarHeight = BarcodeDefaults.GetInstance().GetSecondaryBarHeight();
+		private float _supplementSpace = BarcodeDefaults.GetInstance().GetSupplementSpace();
+		private float _aspectRatio = BarcodeDefaults.GetInstance().GetAspectRatio();
 
 
-		private Dimension _Dimension		= new Dimension(ComponentHost.a().ao().X,ComponentHost.a().ao().Y);
+		private Dimension _Dimension		= new Dimension(BarcodeDefaults.GetInstance().GetDimension().X,BarcodeDefaults.GetInstance().GetDimension().Y);
 		private Border _border				= new Border();	
 		private System.Drawing.Font _codeTextFont		= new Font("Arial",8);
 		private System.Drawing.Color _backColor		= ColorPalette.WhiteColor;
 		private System.Drawing.Color _foreColor		= ColorPalette.BlackColor;
-		private System.Drawing.Color _codeTextColor		= ComponentHost.a().ax();	
+		private System.Drawing.Color _codeTextColor		= BarcodeDefaults.GetInstance().GetTextColor();	
 		private StringAlignment _codeTextAlignment	= StringAlignment.Center;
-		private Resolution _resolution	 = new Resolution(ComponentHost.a().z().DpiX,ComponentHost.a().z().DpiY);
+		private Resolution _resolution	 = new Resolution(BarcodeDefaults.GetInstance().GetResolution().DpiX,BarcodeDefaults.GetInstance().GetResolution().DpiY);
 		/// <summary>
 		/// Default margin of 3 on each side.
 		/// </summary>
@@ -507,50 +507,50 @@ namespace Valrozo.Barcodes {
 
 		internal override void WriteElementsToXml(XmlBarcodeWriter writer) {
 		    base.WriteElementsToXml(writer);
-			var imageHeight1 = ComponentHost.a().ar();
-			var imageWidth1 = ComponentHost.a().v();
-			var foreColor1 = ComponentHost.a().aj();
-			var backColor1 = ComponentHost.a().q();
-			var textColor1 = ComponentHost.a().ax();
+			var imageHeight1 = BarcodeDefaults.GetInstance().GetImageHeight();
+			var imageWidth1 = BarcodeDefaults.GetInstance().GetImageWidth();
+			var foreColor1 = BarcodeDefaults.GetInstance().GetForeColor();
+			var backColor1 = BarcodeDefaults.GetInstance().GetBackgroundColor();
+			var textColor1 = BarcodeDefaults.GetInstance().GetTextColor();
 		    var ftc = new System.Drawing.FontConverter();
-		    // Each setting is written only when it differs from the value ComponentHost reports,
+		    // Each setting is written only when it differs from the value BarcodeDefaults reports,
 		    // mostly the same values the field initializers use. A style left at its defaults
 		    // therefore writes no elements, and a reader that skips an element keeps the
 		    // initializer value.
 		    var tc = new System.Drawing.ColorConverter();
-            ImageFitMode imageFit = ComponentHost.a().bft();
+            ImageFitMode imageFit = BarcodeDefaults.GetInstance().GetImageFitMode();
             if(imageFit != ImageFitMode) writer.a(XmlNodeKind.c,"ImageFitMode",this.ImageFitMode);
             // Float settings are compared with ToleranceMath.AlmostEqual rather than ==, so tiny
             // rounding differences from parsing or arithmetic do not count as a change and are not
             // written.
             if(!ToleranceMath.AlmostEqual(ImageWidth,imageWidth1)) writer.a(XmlNodeKind.c,"ImageWidth",ImageWidth);
 			if(!ToleranceMath.AlmostEqual(ImageHeight,imageHeight1))writer.a(XmlNodeKind.c,"ImageHeight",ImageHeight);
-            if(!ToleranceMath.AlmostEqual(BarHeight,ComponentHost.a().k())) writer.a(XmlNodeKind.c,"BarHeight",BarHeight);
+            if(!ToleranceMath.AlmostEqual(BarHeight,BarcodeDefaults.GetInstance().GetBarHeight())) writer.a(XmlNodeKind.c,"BarHeight",BarHeight);
 			// Fonts and colours are stored as invariant-culture strings so that the text read back
 			// by the matching ConvertFromInvariantString calls parses the same way on any machine
 			// culture.
-			if(!ComponentHost.a().am().Equals((object)TextFont)) writer.a(XmlNodeKind.c,"TextFont",ftc.ConvertToInvariantString(TextFont));
-			if(ComponentHost.a().t() != TextVisible) writer.a(XmlNodeKind.c,"TextVisible",TextVisible);
+			if(!BarcodeDefaults.GetInstance().GetTextFont().Equals((object)TextFont)) writer.a(XmlNodeKind.c,"TextFont",ftc.ConvertToInvariantString(TextFont));
+			if(BarcodeDefaults.GetInstance().GetTextVisible() != TextVisible) writer.a(XmlNodeKind.c,"TextVisible",TextVisible);
 			if(!textColor1.Equals((object)TextColor)) writer.a(XmlNodeKind.c,"TextColor",tc.ConvertToInvariantString(TextColor));
-            if(ComponentHost.a().y() != TextAlignment) writer.a(XmlNodeKind.c,"TextAlignment",TextAlignment);
+            if(BarcodeDefaults.GetInstance().GetTextAlignment() != TextAlignment) writer.a(XmlNodeKind.c,"TextAlignment",TextAlignment);
 			if(!backColor1.Equals((object)BackgroundColor)) writer.a(XmlNodeKind.c,"BackgroundColor",tc.ConvertToInvariantString(BackgroundColor));
 			if(!foreColor1.Equals((object)ForeColor)) writer.a(XmlNodeKind.c,"ForeColor",tc.ConvertToInvariantString(ForeColor));
-			if(ComponentHost.a().a1() != this.RotationAngle) writer.a(XmlNodeKind.c,"RotationAngle",this.RotationAngle);
-            if(ComponentHost.a().a4() != GraphicsUnit) writer.a(XmlNodeKind.c,"GraphicsUnit",GraphicsUnit);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().g(),WideNarrowRatio)) writer.a(XmlNodeKind.c,"WideNarrowRatio",WideNarrowRatio);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().n(),TextSpace)) writer.a(XmlNodeKind.c,"TextSpace",TextSpace);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().s(),SupplementSpace)) writer.a(XmlNodeKind.c,"SupplementSpace",SupplementSpace);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().h(),SecondaryBarHeight)) writer.a(XmlNodeKind.c,"SecondaryBarHeight",SecondaryBarHeight);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().a3(),AspectRatio)) writer.a(XmlNodeKind.c,"AspectRatio",AspectRatio);
+			if(BarcodeDefaults.GetInstance().GetRotationAngle() != this.RotationAngle) writer.a(XmlNodeKind.c,"RotationAngle",this.RotationAngle);
+            if(BarcodeDefaults.GetInstance().GetGraphicsUnit() != GraphicsUnit) writer.a(XmlNodeKind.c,"GraphicsUnit",GraphicsUnit);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(),WideNarrowRatio)) writer.a(XmlNodeKind.c,"WideNarrowRatio",WideNarrowRatio);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetTextSpace(),TextSpace)) writer.a(XmlNodeKind.c,"TextSpace",TextSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(),SupplementSpace)) writer.a(XmlNodeKind.c,"SupplementSpace",SupplementSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSecondaryBarHeight(),SecondaryBarHeight)) writer.a(XmlNodeKind.c,"SecondaryBarHeight",SecondaryBarHeight);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetAspectRatio(),AspectRatio)) writer.a(XmlNodeKind.c,"AspectRatio",AspectRatio);
             // Nested objects are compared through Equals against the host default and write their
             // own child element under the given name. TryReadElementFromXml reads them back under
             // the same names.
-            if(this.Dimension != null && !ComponentHost.a().ao().Equals((object)this.Dimension)) this.Dimension.WriteToXml(writer,"Dimension");
-			if(this.Margins != null && !ComponentHost.a().a0().Equals((object)this.Margins)) this.Margins.WriteToXml(writer,"Margins");
-			if(this.Resolution != null && !ComponentHost.a().z().Equals((object)this.Resolution)) this.Resolution.WriteToXml(writer,"Resolution");
-			if(TopLabel != null && !ComponentHost.a().ac().Equals((object)TopLabel)) TopLabel.WriteToXml(writer,"TopLabel");
-			if(BottomLabel != null && !ComponentHost.a().ak().Equals((object)BottomLabel)) BottomLabel.WriteToXml(writer,"BottomLabel");
-            if(this.Border != null && !ComponentHost.a().af().Equals((object)this.Border)) Border.WriteToXml(writer,"Border");
+            if(this.Dimension != null && !BarcodeDefaults.GetInstance().GetDimension().Equals((object)this.Dimension)) this.Dimension.WriteToXml(writer,"Dimension");
+			if(this.Margins != null && !BarcodeDefaults.GetInstance().GetMargins().Equals((object)this.Margins)) this.Margins.WriteToXml(writer,"Margins");
+			if(this.Resolution != null && !BarcodeDefaults.GetInstance().GetResolution().Equals((object)this.Resolution)) this.Resolution.WriteToXml(writer,"Resolution");
+			if(TopLabel != null && !BarcodeDefaults.GetInstance().GetTopLabel().Equals((object)TopLabel)) TopLabel.WriteToXml(writer,"TopLabel");
+			if(BottomLabel != null && !BarcodeDefaults.GetInstance().GetBottomLabel().Equals((object)BottomLabel)) BottomLabel.WriteToXml(writer,"BottomLabel");
+            if(this.Border != null && !BarcodeDefaults.GetInstance().GetBorder().Equals((object)this.Border)) Border.WriteToXml(writer,"Border");
             // DisplayChecksum is written only when true, because false is the value a new instance
             // starts with.
             if(DisplayChecksum) writer.a(XmlNodeKind.c,"DisplayChecksum",DisplayChecksum);
@@ -698,40 +698,40 @@ namespace Valrozo.Barcodes {
 		public override string ToString() {
 			// This uses the same default comparison as WriteElementsToXml, so the string lists
 			// only changed settings and an all-default style gives an empty string.
-			var imageHeight1 = ComponentHost.a().ar();
-			var imageWidth1 = ComponentHost.a().v();
-			var foreColor1 = ComponentHost.a().aj();
-			var backColor1 = ComponentHost.a().q();
-			var textColor1 = ComponentHost.a().ax();
+			var imageHeight1 = BarcodeDefaults.GetInstance().GetImageHeight();
+			var imageWidth1 = BarcodeDefaults.GetInstance().GetImageWidth();
+			var foreColor1 = BarcodeDefaults.GetInstance().GetForeColor();
+			var backColor1 = BarcodeDefaults.GetInstance().GetBackgroundColor();
+			var textColor1 = BarcodeDefaults.GetInstance().GetTextColor();
             var sb = new System.Text.StringBuilder();
 			System.Drawing.FontConverter ftc = new System.Drawing.FontConverter();
 			var labelConverter = new LabelConverter();
 			System.Drawing.ColorConverter tc = new System.Drawing.ColorConverter();
-            if(ComponentHost.a().bft() != this.ImageFitMode) sb.AppendFormat("ImageFitMode:{0};",this.ImageFitMode);
+            if(BarcodeDefaults.GetInstance().GetImageFitMode() != this.ImageFitMode) sb.AppendFormat("ImageFitMode:{0};",this.ImageFitMode);
             if(!ToleranceMath.AlmostEqual(ImageWidth,imageWidth1)) sb.AppendFormat("ImageWidth:{0};",(object)ImageWidth);
             if(!ToleranceMath.AlmostEqual(ImageHeight,imageHeight1))sb.AppendFormat("ImageHeight:{0};",(object)ImageHeight);
-            if(!ToleranceMath.AlmostEqual(BarHeight,ComponentHost.a().k())) sb.AppendFormat("BarHeight:{0};",(object)BarHeight);
-			if(!ComponentHost.a().am().Equals((object)TextFont))sb.AppendFormat("TextFont:{0};",ftc.ConvertToInvariantString(TextFont));
-            if(ComponentHost.a().t() != TextVisible) sb.AppendFormat("TextVisible:{0};",(object)TextVisible);
+            if(!ToleranceMath.AlmostEqual(BarHeight,BarcodeDefaults.GetInstance().GetBarHeight())) sb.AppendFormat("BarHeight:{0};",(object)BarHeight);
+			if(!BarcodeDefaults.GetInstance().GetTextFont().Equals((object)TextFont))sb.AppendFormat("TextFont:{0};",ftc.ConvertToInvariantString(TextFont));
+            if(BarcodeDefaults.GetInstance().GetTextVisible() != TextVisible) sb.AppendFormat("TextVisible:{0};",(object)TextVisible);
 			if(!textColor1.Equals((object)TextColor))sb.AppendFormat("TextColor:{0};",tc.ConvertToInvariantString(TextColor));
-            if(ComponentHost.a().y() != TextAlignment) sb.AppendFormat("{0}:{1};","TextAlignment",(object)TextAlignment);
+            if(BarcodeDefaults.GetInstance().GetTextAlignment() != TextAlignment) sb.AppendFormat("{0}:{1};","TextAlignment",(object)TextAlignment);
 			if(!backColor1.Equals((object)BackgroundColor))sb.AppendFormat("{0}:{1};","BackgroundColor",tc.ConvertToInvariantString(BackgroundColor));
 			if(!foreColor1.Equals((object)ForeColor))sb.AppendFormat("{0}:{1};","ForeColor",tc.ConvertToInvariantString(ForeColor));
-			if(ComponentHost.a().a1() != this.RotationAngle)sb.AppendFormat("{0}:{1};","RotationAngle",(object)this.RotationAngle);
-			if(ComponentHost.a().a4() != GraphicsUnit)sb.AppendFormat("{0}:{1};","GraphicsUnit",(object)GraphicsUnit);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().g(),WideNarrowRatio)) sb.AppendFormat("{0}:{1};","WideNarrowRatio",(object)WideNarrowRatio);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().n(),TextSpace)) sb.AppendFormat("{0}:{1};","TextSpace",(object)TextSpace);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().s(),SupplementSpace)) sb.AppendFormat("{0}:{1};","SupplementSpace",(object)SupplementSpace);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().h(),SecondaryBarHeight)) sb.AppendFormat("{0}:{1};","SecondaryBarHeight",(object)SecondaryBarHeight);
-			if(!ToleranceMath.AlmostEqual(ComponentHost.a().a3(),AspectRatio)) sb.AppendFormat("{0}:{1};","AspectRatio",(object)AspectRatio);
+			if(BarcodeDefaults.GetInstance().GetRotationAngle() != this.RotationAngle)sb.AppendFormat("{0}:{1};","RotationAngle",(object)this.RotationAngle);
+			if(BarcodeDefaults.GetInstance().GetGraphicsUnit() != GraphicsUnit)sb.AppendFormat("{0}:{1};","GraphicsUnit",(object)GraphicsUnit);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(),WideNarrowRatio)) sb.AppendFormat("{0}:{1};","WideNarrowRatio",(object)WideNarrowRatio);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetTextSpace(),TextSpace)) sb.AppendFormat("{0}:{1};","TextSpace",(object)TextSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(),SupplementSpace)) sb.AppendFormat("{0}:{1};","SupplementSpace",(object)SupplementSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSecondaryBarHeight(),SecondaryBarHeight)) sb.AppendFormat("{0}:{1};","SecondaryBarHeight",(object)SecondaryBarHeight);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetAspectRatio(),AspectRatio)) sb.AppendFormat("{0}:{1};","AspectRatio",(object)AspectRatio);
 			// Dimension, Margins, Resolution, labels and border are embedded through their own
 			// text forms. The matching FromString or converter methods read them back.
-			if(!ComponentHost.a().ao().Equals((object)this.Dimension)) sb.AppendFormat("{0}:{1};","Dimension",this.Dimension.ToString());
-			if(!ComponentHost.a().a0().Equals((object)this.Margins)) sb.AppendFormat("{0}:{1};","Margins",this.Margins.ToString());			
-			if(!ComponentHost.a().z().Equals((object)this.Resolution)) sb.AppendFormat("{0}:{1};","Resolution",this.Resolution.ToString());
-			if(!ComponentHost.a().ac().Equals((object)this.TopLabel)) sb.AppendFormat("{0}:{1};","TopLabel",(object)labelConverter.ConvertToInvariantString(TopLabel));
-            if(!ComponentHost.a().ak().Equals((object)BottomLabel)) sb.AppendFormat("{0}:{1};","BottomLabel",(object)labelConverter.ConvertToInvariantString(BottomLabel));
-			if(!ComponentHost.a().af().Equals((object)this.Border)) sb.AppendFormat("{0}:{1};","Border",this.Border.ToString());
+			if(!BarcodeDefaults.GetInstance().GetDimension().Equals((object)this.Dimension)) sb.AppendFormat("{0}:{1};","Dimension",this.Dimension.ToString());
+			if(!BarcodeDefaults.GetInstance().GetMargins().Equals((object)this.Margins)) sb.AppendFormat("{0}:{1};","Margins",this.Margins.ToString());			
+			if(!BarcodeDefaults.GetInstance().GetResolution().Equals((object)this.Resolution)) sb.AppendFormat("{0}:{1};","Resolution",this.Resolution.ToString());
+			if(!BarcodeDefaults.GetInstance().GetTopLabel().Equals((object)this.TopLabel)) sb.AppendFormat("{0}:{1};","TopLabel",(object)labelConverter.ConvertToInvariantString(TopLabel));
+            if(!BarcodeDefaults.GetInstance().GetBottomLabel().Equals((object)BottomLabel)) sb.AppendFormat("{0}:{1};","BottomLabel",(object)labelConverter.ConvertToInvariantString(BottomLabel));
+			if(!BarcodeDefaults.GetInstance().GetBorder().Equals((object)this.Border)) sb.AppendFormat("{0}:{1};","Border",this.Border.ToString());
             if(DisplayChecksum)sb.AppendFormat("{0}:{1}","DisplayChecksum",(object)DisplayChecksum);
 			return sb.ToString();
 		}

@@ -660,12 +660,12 @@ namespace Valrozo.Barcodes
         }
         internal override void WriteElementsToXml(XmlBarcodeWriter writer)
         {
-            // Only values that differ from those of the border returned by ComponentHost.a().af()
+            // Only values that differ from those of the border returned by BarcodeDefaults.GetInstance().GetBorder()
             // are written. Equal values are left out of the XML.
-            if (this._borderVisible != ComponentHost.a().af().Visible) { writer.a(XmlNodeKind.c, "Visible", this._borderVisible); }
-            if (!this.Thickness.Equals(ComponentHost.a().af().Thickness)) { this.Thickness.WriteToXml(writer, "Thickness"); }
-            if (!this.Margins.Equals(ComponentHost.a().af().Margins)) { this.Margins.WriteToXml(writer, "Margins"); }
-            if (this._borderColor != ComponentHost.a().af().Color)
+            if (this._borderVisible != BarcodeDefaults.GetInstance().GetBorder().Visible) { writer.a(XmlNodeKind.c, "Visible", this._borderVisible); }
+            if (!this.Thickness.Equals(BarcodeDefaults.GetInstance().GetBorder().Thickness)) { this.Thickness.WriteToXml(writer, "Thickness"); }
+            if (!this.Margins.Equals(BarcodeDefaults.GetInstance().GetBorder().Margins)) { this.Margins.WriteToXml(writer, "Margins"); }
+            if (this._borderColor != BarcodeDefaults.GetInstance().GetBorder().Color)
             {
                 var converter = new System.Drawing.ColorConverter();
                 // Invariant text, so the value reads back the same under any culture.

@@ -111,39 +111,39 @@ namespace Valrozo.Barcodes
 
         /// <summary>
         /// Each setting is written only when it differs from the defaults returned by
-        /// ComponentHost.a().ac(). Anything left out is taken to be the default when read back.
+        /// BarcodeDefaults.GetInstance().GetTopLabel(). Anything left out is taken to be the default when read back.
         /// </summary>
         internal override void WriteElementsToXml(XmlBarcodeWriter writer)
         {
             var converter = new FontConverter();
             var colorConverter = new ColorConverter();
 
-            if (Text != ComponentHost.a().ac().Text)
+            if (Text != BarcodeDefaults.GetInstance().GetTopLabel().Text)
             {
                 writer.a(XmlNodeKind.c, "Text", Text);
             }
-            if (Visible != ComponentHost.a().ac().Visible)
+            if (Visible != BarcodeDefaults.GetInstance().GetTopLabel().Visible)
             {
                 writer.a(XmlNodeKind.c, "Visible", Visible);
             }
             // Font and ForeColor are stored as invariant-culture strings so the XML reads back the
             // same under any culture.
-            if (!Font.Equals(ComponentHost.a().ac().Font))
+            if (!Font.Equals(BarcodeDefaults.GetInstance().GetTopLabel().Font))
             {
                 writer.a(XmlNodeKind.c, "Font", converter.ConvertToInvariantString(Font));
             }
             var foreColor = ForeColor;
-            if (!foreColor.Equals(ComponentHost.a().ac().ForeColor))
+            if (!foreColor.Equals(BarcodeDefaults.GetInstance().GetTopLabel().ForeColor))
             {
                 writer.a(XmlNodeKind.c, "ForeColor", colorConverter.ConvertToInvariantString(ForeColor));
             }
-            if (TextAlignment != ComponentHost.a().ac().TextAlignment)
+            if (TextAlignment != BarcodeDefaults.GetInstance().GetTopLabel().TextAlignment)
             {
                 writer.a(XmlNodeKind.c, "TextAlignment", TextAlignment);
             }
             // Space is compared with a tolerance, so tiny floating-point differences from the
             // default are not written.
-            if (!ToleranceMath.AlmostEqual(Space, ComponentHost.a().ac().Space))
+            if (!ToleranceMath.AlmostEqual(Space, BarcodeDefaults.GetInstance().GetTopLabel().Space))
             {
                 writer.a(XmlNodeKind.c, "Space", Space);
             }

@@ -223,7 +223,7 @@ namespace Valrozo.Barcodes.Web
                 { 
                     // When unset, the value comes from the component configuration, read on every
                     // access and never stored in ViewState.
-                    return ComponentHost.Instance().DefaultCodabarStartCharacter(); 
+                    return BarcodeDefaults.GetInstance().DefaultCodabarStartCharacter(); 
                 } 
                 else 
                 { 
@@ -251,7 +251,7 @@ namespace Valrozo.Barcodes.Web
             { 
                 if (this.ViewState[StateKey_CodabarStopCharacter] == null) 
                 { 
-                    return ComponentHost.Instance().DefaultCodabarStopCharacter(); 
+                    return BarcodeDefaults.GetInstance().DefaultCodabarStopCharacter(); 
                 } 
                 else 
                 { 
@@ -305,7 +305,7 @@ namespace Valrozo.Barcodes.Web
                 { 
                     // When unset, the value comes from the component configuration, like the
                     // Codabar characters.
-                    return ComponentHost.Instance().DefaultCode128CharacterSet(); 
+                    return BarcodeDefaults.GetInstance().DefaultCode128CharacterSet(); 
                 } 
                 else 
                 { 
@@ -919,7 +919,7 @@ namespace Valrozo.Barcodes.Web
  
             // Configured defaults go in first. Every later assignment overrides them, so this call
             // must stay ahead of the rest.
-            ComponentHost.Instance().AssignDefaultValues(bo); 
+            BarcodeDefaults.GetInstance().AssignDefaultValues(bo); 
  
             // AutoCheckSum is always written, even when false, overriding any configured default.
             bo.AutoCheckSum = AutoCheckSum; 
@@ -933,7 +933,7 @@ namespace Valrozo.Barcodes.Web
  
             // Written only when the value differs from the configured default, so an unset
             // property leaves what AssignDefaultValues put there.
-            if (ComponentHost.Instance().DefaultCodabarStartCharacter() != this.CodabarStartCharacter) 
+            if (BarcodeDefaults.GetInstance().DefaultCodabarStartCharacter() != this.CodabarStartCharacter) 
             { 
                 bo[BarcodeItemSchema.Instance.CodabarStartCharacter] = CodabarStartCharacter; 
             } 

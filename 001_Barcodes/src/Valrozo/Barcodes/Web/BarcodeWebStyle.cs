@@ -130,13 +130,13 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (ImageFitMode)ViewState["B_IFM"];
 				}
-				return global::ComponentHost.a().bft();
+				return global::BarcodeDefaults.GetInstance().GetImageFitMode();
 			}
 			// A value equal to the library default returns early while nothing is stored. Once a
 			// value is stored, the default is stored like any other value.
 			set
 			{
-				if (global::ComponentHost.a().bft() == value && !this.IsBitSet(ImageFitModeFlag))
+				if (global::BarcodeDefaults.GetInstance().GetImageFitMode() == value && !this.IsBitSet(ImageFitModeFlag))
 				{
 					return;
 				}
@@ -161,11 +161,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Color)ViewState["B_BC"];
 				}
-				return global::ComponentHost.a().q();
+				return global::BarcodeDefaults.GetInstance().GetBackgroundColor();
 			}
 			set
 			{
-				if (global::ComponentHost.a().q() == value && !this.IsBitSet(BackgroundColorFlag))
+				if (global::BarcodeDefaults.GetInstance().GetBackgroundColor() == value && !this.IsBitSet(BackgroundColorFlag))
 				{
 					return;
 				}
@@ -188,13 +188,13 @@ namespace Valrozo.Barcodes.Web
 			{
 				if (this.IsBitSet(ForeColorFlag) == false)
 				{
-					return global::ComponentHost.a().aj();
+					return global::BarcodeDefaults.GetInstance().GetForeColor();
 				}
 				return (Color)this.ViewState["B_FC"];
 			}
 			set
 			{
-				if (global::ComponentHost.a().aj() == value && !this.IsBitSet(ForeColorFlag))
+				if (global::BarcodeDefaults.GetInstance().GetForeColor() == value && !this.IsBitSet(ForeColorFlag))
 				{
 					return;
 				}
@@ -218,7 +218,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_SBH"];
 				}
-				return new Unit((double)global::ComponentHost.a().h());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetSecondaryBarHeight());
 			}
 			// Negative sizes are rejected. A value within 0.0001 of the library default counts as
 			// the default and is not stored. For example, 0.00005 against a default of 0 is
@@ -229,7 +229,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().h() - value.Value)) <= 0.0001 && !this.IsBitSet(SecondaryBarHeightFlag))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetSecondaryBarHeight() - value.Value)) <= 0.0001 && !this.IsBitSet(SecondaryBarHeightFlag))
 				{
 					return;
 				}
@@ -253,7 +253,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_SS"];
 				}
-				return new Unit((double)global::ComponentHost.a().s());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetSupplementSpace());
 			}
 			set
 			{
@@ -261,7 +261,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().s() - value.Value)) <= 0.0001 && !this.IsBitSet(SupplementSpaceFlag))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetSupplementSpace() - value.Value)) <= 0.0001 && !this.IsBitSet(SupplementSpaceFlag))
 				{
 					return;
 				}
@@ -285,7 +285,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_TS"];
 				}
-				return new Unit((double)global::ComponentHost.a().n());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetTextSpace());
 			}
 			set
 			{
@@ -293,7 +293,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().n() - value.Value)) <= 0.0001 && !this.IsBitSet(TextSpaceFlag))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetTextSpace() - value.Value)) <= 0.0001 && !this.IsBitSet(TextSpaceFlag))
 				{
 					return;
 				}
@@ -315,7 +315,7 @@ namespace Valrozo.Barcodes.Web
 			{
 				if (this.IsBitSet(ImageHeightFlag) == false)
 				{
-					return new Unit((double)global::ComponentHost.a().ar());
+					return new Unit((double)global::BarcodeDefaults.GetInstance().GetImageHeight());
 				}
 				return (Unit)ViewState["B_IH"];
 			}
@@ -325,7 +325,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().ar() - value.Value)) <= 0.0001 && !this.IsBitSet(ImageHeightFlag))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetImageHeight() - value.Value)) <= 0.0001 && !this.IsBitSet(ImageHeightFlag))
 				{
 					return;
 				}
@@ -349,7 +349,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_IW"];
 				}
-				return new Unit((double)global::ComponentHost.a().v());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetImageWidth());
 			}
 			set
 			{
@@ -357,7 +357,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().v() - value.Value)) <= 0.0001 && !this.IsBitSet(32L))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetImageWidth() - value.Value)) <= 0.0001 && !this.IsBitSet(32L))
 				{
 					return;
 				}
@@ -379,7 +379,7 @@ namespace Valrozo.Barcodes.Web
 			{
 				if (this.IsBitSet(64) == false)
 				{
-					return new Unit((double)global::ComponentHost.a().k());
+					return new Unit((double)global::BarcodeDefaults.GetInstance().GetBarHeight());
 				}
 				return (Unit)ViewState["B_BH"];
 			}
@@ -389,7 +389,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().k() - value.Value)) <= 0.0001 && !this.IsBitSet(64))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetBarHeight() - value.Value)) <= 0.0001 && !this.IsBitSet(64))
 				{
 					return;
 				}
@@ -413,7 +413,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)this.ViewState["B_SH"];
 				}
-				return new Unit((double)global::ComponentHost.a().r());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetMinimumBarWidth());
 			}
 			set
 			{
@@ -421,7 +421,7 @@ namespace Valrozo.Barcodes.Web
 				{
 					throw new ArgumentOutOfRangeException();
 				}
-				if (Math.Abs((double)(global::ComponentHost.a().r() - value.Value)) <= 0.0001 && !this.IsBitSet(144115188075855872))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetMinimumBarWidth() - value.Value)) <= 0.0001 && !this.IsBitSet(144115188075855872))
 				{
 					return;
 				}
@@ -465,11 +465,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (bool)ViewState["B_TV"];
 				}
-				return global::ComponentHost.a().t();
+				return global::BarcodeDefaults.GetInstance().GetTextVisible();
 			}
 			set
 			{
-				if (global::ComponentHost.a().t() == value && !this.IsBitSet(TextVisibleFlag))
+				if (global::BarcodeDefaults.GetInstance().GetTextVisible() == value && !this.IsBitSet(TextVisibleFlag))
 				{
 					return;
 				}
@@ -494,11 +494,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Color)ViewState["B_TC"];
 				}
-				return global::ComponentHost.a().ax();
+				return global::BarcodeDefaults.GetInstance().GetTextColor();
 			}
 			set
 			{
-				if (global::ComponentHost.a().ax() == value && !this.IsBitSet(TextColorFlag))
+				if (global::BarcodeDefaults.GetInstance().GetTextColor() == value && !this.IsBitSet(TextColorFlag))
 				{
 					return;
 				}
@@ -517,11 +517,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (StringAlignment)ViewState["B_TA"];
 				}
-				return global::ComponentHost.a().y();
+				return global::BarcodeDefaults.GetInstance().GetTextAlignment();
 			}
 			set
 			{
-				if (global::ComponentHost.a().y() == value && !this.IsBitSet(TextAlignmentFlag))
+				if (global::BarcodeDefaults.GetInstance().GetTextAlignment() == value && !this.IsBitSet(TextAlignmentFlag))
 				{
 					return;
 				}
@@ -545,11 +545,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (RotationAngle)ViewState["B_RA"];
 				}
-				return global::ComponentHost.a().a1();
+				return global::BarcodeDefaults.GetInstance().GetRotationAngle();
 			}
 			set
 			{
-				if (value == global::ComponentHost.a().a1() && !this.IsBitSet(RotationAngleFlag))
+				if (value == global::BarcodeDefaults.GetInstance().GetRotationAngle() && !this.IsBitSet(RotationAngleFlag))
 				{
 					return;
 				}
@@ -565,11 +565,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (GraphicsUnit)ViewState["B_GU"];
 				}
-				return global::ComponentHost.a().a4();
+				return global::BarcodeDefaults.GetInstance().GetGraphicsUnit();
 			}
 			set
 			{
-				if (value == global::ComponentHost.a().a4() && !this.IsBitSet(GraphicsUnitFlag))
+				if (value == global::BarcodeDefaults.GetInstance().GetGraphicsUnit() && !this.IsBitSet(GraphicsUnitFlag))
 				{
 					return;
 				}
@@ -627,13 +627,13 @@ namespace Valrozo.Barcodes.Web
 				{
 					return Valrozo.Barcodes.Dimension.FromString((string)this.ViewState["B_DS"]);
 				}
-				return global::ComponentHost.a().ao();
+				return global::BarcodeDefaults.GetInstance().GetDimension();
 			}
 			// A Dimension is kept in the bag as its string form and parsed back with FromString.
 			// Whatever is stored must round-trip through ToString and FromString.
 			set
 			{
-				if (global::ComponentHost.a().ao().Equals(value) && !this.IsBitSet(DimensionFlag))
+				if (global::BarcodeDefaults.GetInstance().GetDimension().Equals(value) && !this.IsBitSet(DimensionFlag))
 				{
 					return;
 				}
@@ -649,12 +649,12 @@ namespace Valrozo.Barcodes.Web
 				{
 					return Valrozo.Barcodes.Margins.FromString((string)this.ViewState["B_MR"]);
 				}
-				return global::ComponentHost.a().a0();
+				return global::BarcodeDefaults.GetInstance().GetMargins();
 			}
 			// Margins are stored as a string, like Dimension, and parsed back on every read.
 			set
 			{
-				if (global::ComponentHost.a().a0().Equals(value) && !this.IsBitSet(281474976710656L))
+				if (global::BarcodeDefaults.GetInstance().GetMargins().Equals(value) && !this.IsBitSet(281474976710656L))
 				{
 					return;
 				}
@@ -678,7 +678,7 @@ namespace Valrozo.Barcodes.Web
 			}
 			set
 			{
-				if (global::ComponentHost.a().z().Equals(value) && !this.IsBitSet(562949953421312L))
+				if (global::BarcodeDefaults.GetInstance().GetResolution().Equals(value) && !this.IsBitSet(562949953421312L))
 				{
 					return;
 				}
@@ -702,13 +702,13 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_WNR"];
 				}
-				return new Unit((double)global::ComponentHost.a().g());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetWideNarrowRatio());
 			}
 			// There is no sign check here, unlike the size properties, so any value outside the
 			// 0.0001 default band is stored.
 			set
 			{
-				if (Math.Abs((double)(global::ComponentHost.a().g() - value.Value)) <= 0.0001 && !this.IsBitSet(1024))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetWideNarrowRatio() - value.Value)) <= 0.0001 && !this.IsBitSet(1024))
 				{
 					return;
 				}
@@ -732,11 +732,11 @@ namespace Valrozo.Barcodes.Web
 				{
 					return (Unit)ViewState["B_AR"];
 				}
-				return new Unit((double)global::ComponentHost.a().a3());
+				return new Unit((double)global::BarcodeDefaults.GetInstance().GetAspectRatio());
 			}
 			set
 			{
-				if (Math.Abs((double)(global::ComponentHost.a().a3() - value.Value)) <= 0.0001 && !this.IsBitSet(2048))
+				if (Math.Abs((double)(global::BarcodeDefaults.GetInstance().GetAspectRatio() - value.Value)) <= 0.0001 && !this.IsBitSet(2048))
 				{
 					return;
 				}
@@ -756,7 +756,7 @@ namespace Valrozo.Barcodes.Web
 		/// The field initializer runs before either constructor body. The library default
 		/// resolution is therefore read once per instance.
 		/// </summary>
-		private Resolution defaultResolution = global::ComponentHost.a().z();
+		private Resolution defaultResolution = global::BarcodeDefaults.GetInstance().GetResolution();
 
 		/// <summary>
 		/// Initializes a new instance of the BarcodeWebStyle class with the specified state.

@@ -250,14 +250,14 @@ namespace Valrozo.Barcodes.Web
 			get
 			{
 				if (IsBoldSet()) return (bool)Owner.ViewState[Key("F_B")];
-				return ComponentHost.GetStyle().GetFont().Bold;
+				return BarcodeDefaults.GetInstance().GetFont().Bold;
 			}
 			set
 			{
 				// A value equal to the default font's is not stored and leaves the flag clear.
 				// Only settings that differ from the default are kept in view state, so a later
 				// change to the default still shows through.
-				if (ComponentHost.GetStyle().GetFont().Bold==value)
+				if (BarcodeDefaults.GetInstance().GetFont().Bold==value)
 				{ ResetBold(); return; }
 				
 				Owner.ViewState[Key("F_B")]=value;
@@ -276,11 +276,11 @@ namespace Valrozo.Barcodes.Web
 			get
 			{
 				if (IsItalicSet()) return (bool)Owner.ViewState[Key("F_I")];
-				return ComponentHost.GetStyle().GetFont().Italic;
+				return BarcodeDefaults.GetInstance().GetFont().Italic;
 			}
 			set
 			{
-				if (value==ComponentHost.GetStyle().GetFont().Italic)
+				if (value==BarcodeDefaults.GetInstance().GetFont().Italic)
 				{ ResetItalic(); return; }
 				
 				Owner.ViewState[Key("F_I")]=value;
@@ -342,14 +342,14 @@ namespace Valrozo.Barcodes.Web
 				// With the flag set, a stored null is treated like an unset value and falls back
 				// to the default font's single name.
 				string[] names = (Owner.IsBitSet(Bit(StateA))) ? ((string[])Owner.ViewState[Key("F_N")]) : null;
-				return names ?? new string[]{ComponentHost.GetStyle().GetFont().Name};
+				return names ?? new string[]{BarcodeDefaults.GetInstance().GetFont().Name};
 			}
 			set
 			{
 				// A single name equal to the default font's name is not stored and clears any
 				// stored names. Any other array, including null or an empty array,
 				// is stored and flagged.
-				if ((value!=null) && (value.Length==1) && value[0].Equals(ComponentHost.GetStyle().GetFont().Name))
+				if ((value!=null) && (value.Length==1) && value[0].Equals(BarcodeDefaults.GetInstance().GetFont().Name))
 				{ ResetNames(); return; }
 				
 				Owner.ViewState[Key("F_N")]=value;
@@ -370,7 +370,7 @@ namespace Valrozo.Barcodes.Web
 			{
 				return (Owner.IsBitSet(Bit(StateB))) ? 
 					(FontUnit)Owner.ViewState[Key("F_S")] : 
-					new FontUnit(ComponentHost.GetStyle().GetFont().Size);
+					new FontUnit(BarcodeDefaults.GetInstance().GetFont().Size);
 			}
 			set
 			{
@@ -382,7 +382,7 @@ namespace Valrozo.Barcodes.Web
 				// The unit value is compared with a tolerance of 0.0001. For example, with a
 				// default size of 10, a new size of 10.00005 is treated as the default and is not
 				// stored.
-				if (!(Math.Abs(ComponentHost.GetStyle().GetFont().Size - value.Unit.Value) > 0.0001))
+				if (!(Math.Abs(BarcodeDefaults.GetInstance().GetFont().Size - value.Unit.Value) > 0.0001))
 				{ ResetSize(); return; }
 			
 				Owner.ViewState[Key("F_S")]=value;
@@ -401,11 +401,11 @@ namespace Valrozo.Barcodes.Web
 			get
 			{
 				if (IsStrikeoutSet()) return (bool)Owner.ViewState[Key("F_St")];
-				return ComponentHost.GetStyle().GetFont().Strikeout;
+				return BarcodeDefaults.GetInstance().GetFont().Strikeout;
 			}
 			set
 			{
-				if (ComponentHost.GetStyle().GetFont().Strikeout==value)
+				if (BarcodeDefaults.GetInstance().GetFont().Strikeout==value)
 				{ ResetStrikeout(); return; }
 				
 				Owner.ViewState[Key("F_St")]=value;
@@ -424,11 +424,11 @@ namespace Valrozo.Barcodes.Web
 			get
 			{
 				if (IsUnderlineSet()) return (bool)Owner.ViewState[Key("F_U")];
-				return ComponentHost.GetStyle().GetFont().Underline;
+				return BarcodeDefaults.GetInstance().GetFont().Underline;
 			}
 			set
 			{
-				if (ComponentHost.GetStyle().GetFont().Underline==value)
+				if (BarcodeDefaults.GetInstance().GetFont().Underline==value)
 				{ ResetUnderline(); return; }
 				
 				Owner.ViewState[Key("F_U")]=value;
@@ -480,7 +480,7 @@ namespace Valrozo.Barcodes.Web
 
 			// Only the numeric part of a unit-typed Size is used, as points; other sizes take the
 			// default font's size.
-			return new Font(Name, (Size.Type==FontSize.AsUnit) ? (float)Size.Unit.Value : ComponentHost.GetStyle().GetFont().Size, fs);
+			return new Font(Name, (Size.Type==FontSize.AsUnit) ? (float)Size.Unit.Value : BarcodeDefaults.GetInstance().GetFont().Size, fs);
 		}
 		
 		public FontInfo Parse(Font f)

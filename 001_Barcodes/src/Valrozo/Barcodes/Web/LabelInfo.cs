@@ -138,10 +138,10 @@ namespace Valrozo.Barcodes.Web
         [System.ComponentModel.Description("ForeColor")]
         public Color ForeColor
         {
-            get { return this.WrapForeColor() ? (Color)this.wstyle.ViewState[this.WrapToKey("C_C")] : ComponentHost.a().ac().ForeColor; }
+            get { return this.WrapForeColor() ? (Color)this.wstyle.ViewState[this.WrapToKey("C_C")] : BarcodeDefaults.GetInstance().GetTopLabel().ForeColor; }
             // A value equal to the host default is not stored, so a fresh label keeps reading
             // through to the host.
-            set { if (ComponentHost.a().ac().ForeColor != value) { this.wstyle.ViewState[this.WrapToKey("C_C")] = value; this.wstyle.SetBit(this.WrapToState(pstyle)); } else this.WrapLabelForeColor_Reset(); }
+            set { if (BarcodeDefaults.GetInstance().GetTopLabel().ForeColor != value) { this.wstyle.ViewState[this.WrapToKey("C_C")] = value; this.wstyle.SetBit(this.WrapToState(pstyle)); } else this.WrapLabelForeColor_Reset(); }
         }
 
 
@@ -154,11 +154,11 @@ namespace Valrozo.Barcodes.Web
         [System.ComponentModel.Description("Space")]
         public Unit Space
         {
-            get { return this.wstyle.IsBitSet(this.WrapToState(pspace)) ? (Unit)this.wstyle.ViewState[this.WrapToKey("C_S")] : new Unit((double)ComponentHost.a().ac().Space); }
+            get { return this.wstyle.IsBitSet(this.WrapToState(pspace)) ? (Unit)this.wstyle.ViewState[this.WrapToKey("C_S")] : new Unit((double)BarcodeDefaults.GetInstance().GetTopLabel().Space); }
             // Negative values throw. A value within 0.0001 of the host default, for example
             // 2.00005 against 2, is not stored. Only Value is compared, so the unit type plays no
             // part in that check.
-            set { if (value.Value < 0) throw new System.ArgumentOutOfRangeException();  if (Math.Abs(ComponentHost.a().ac().Space - value.Value) > 0.0001) { this.wstyle.ViewState[this.WrapToKey("C_S")] = value; this.wstyle.SetBit(this.WrapToState(pspace)); } else this.WrapLabelSpace_Reset(); }
+            set { if (value.Value < 0) throw new System.ArgumentOutOfRangeException();  if (Math.Abs(BarcodeDefaults.GetInstance().GetTopLabel().Space - value.Value) > 0.0001) { this.wstyle.ViewState[this.WrapToKey("C_S")] = value; this.wstyle.SetBit(this.WrapToState(pspace)); } else this.WrapLabelSpace_Reset(); }
         }
 
 
@@ -187,9 +187,9 @@ namespace Valrozo.Barcodes.Web
         [System.ComponentModel.Description("TextAlignment")]
         public StringAlignment TextAlignment
         {
-            get { return this.wstyle.IsBitSet(this.WrapToState(ptextalignment)) ? (StringAlignment)this.wstyle.ViewState[this.WrapToKey("C_TA")] : ComponentHost.a().y(); }
+            get { return this.wstyle.IsBitSet(this.WrapToState(ptextalignment)) ? (StringAlignment)this.wstyle.ViewState[this.WrapToKey("C_TA")] : BarcodeDefaults.GetInstance().GetTextAlignment(); }
             // As with ForeColor, a value equal to the host alignment is not written to ViewState.
-            set { if (ComponentHost.a().y() != value) { this.wstyle.ViewState[this.WrapToKey("C_TA")] = value; this.wstyle.SetBit(this.WrapToState(ptextalignment)); } else this.WrapLabelTextAlignment_Reset(); }
+            set { if (BarcodeDefaults.GetInstance().GetTextAlignment() != value) { this.wstyle.ViewState[this.WrapToKey("C_TA")] = value; this.wstyle.SetBit(this.WrapToState(ptextalignment)); } else this.WrapLabelTextAlignment_Reset(); }
         }
 
 

@@ -102,7 +102,7 @@ namespace Valrozo.Barcodes.WindowsForms
 			}
 		}
 
-		string code_ = DefaultValues.Instance().GetCode();
+		string code_ = BarcodeDefaults.GetInstance().GetCode();
 		/// <summary>
 		/// Gets or sets the barcode code.
 		/// </summary>
@@ -161,7 +161,7 @@ namespace Valrozo.Barcodes.WindowsForms
 			{
 				// Each getter falls back to a default when no value has been stored, so reading a
 				// property never adds a key to barcodeObject_.
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStartCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStartCharacter] : DefaultValues.Instance().GetCodabarStartCharacter();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStartCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStartCharacter] : BarcodeDefaults.GetInstance().GetCodabarStartCharacter();
 			}
 			set
 			{
@@ -208,7 +208,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStopCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStopCharacter] : DefaultValues.Instance().GetCodabarStopCharacter();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.CodabarStopCharacter) ? (CodabarStartStopCharacter)barcodeObject_[BarcodeItemSchema.Instance.CodabarStopCharacter] : BarcodeDefaults.GetInstance().GetCodabarStopCharacter();
 			}
 			set
 			{
@@ -230,7 +230,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.Code128CodeSet) ? (Code128CharacterSet)barcodeObject_[BarcodeItemSchema.Instance.Code128CodeSet] : DefaultValues.Instance().GetCode128CharacterSet();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.Code128CodeSet) ? (Code128CharacterSet)barcodeObject_[BarcodeItemSchema.Instance.Code128CodeSet] : BarcodeDefaults.GetInstance().GetCode128CharacterSet();
 			}
 			set
 			{
@@ -253,7 +253,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.DataMatrixEncodingMode) ? (DataMatrixEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.DataMatrixEncodingMode] : DefaultValues.Instance().GetDataMatrixEncodingMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.DataMatrixEncodingMode) ? (DataMatrixEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.DataMatrixEncodingMode] : BarcodeDefaults.GetInstance().GetDataMatrixEncodingMode();
 			}
 			set
 			{
@@ -276,7 +276,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417CompactionMode) ? (PDF417CompactionMode)barcodeObject_[BarcodeItemSchema.Instance.PDF417CompactionMode] : DefaultValues.Instance().GetPDF417CompactionMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417CompactionMode) ? (PDF417CompactionMode)barcodeObject_[BarcodeItemSchema.Instance.PDF417CompactionMode] : BarcodeDefaults.GetInstance().GetPDF417CompactionMode();
 			}
 			set
 			{
@@ -322,7 +322,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417ErrorLevel) ? (PDF417ErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.PDF417ErrorLevel] : DefaultValues.Instance().GetPDF417ErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417ErrorLevel) ? (PDF417ErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.PDF417ErrorLevel] : BarcodeDefaults.GetInstance().GetPDF417ErrorLevel();
 			}
 			set
 			{
@@ -342,7 +342,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Columns) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Columns] : DefaultValues.Instance().GetPDF417Columns();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Columns) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Columns] : BarcodeDefaults.GetInstance().GetPDF417Columns();
 			}
 			set
 			{
@@ -362,7 +362,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Rows) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Rows] : DefaultValues.Instance().GetPDF417Rows();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.PDF417Rows) ? (int)barcodeObject_[BarcodeItemSchema.Instance.PDF417Rows] : BarcodeDefaults.GetInstance().GetPDF417Rows();
 			}
 			set
 			{
@@ -411,7 +411,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeErrorLevel) ? (QRCodeErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.QRCodeErrorLevel] : DefaultValues.Instance().GetQRCodeErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeErrorLevel) ? (QRCodeErrorLevel)barcodeObject_[BarcodeItemSchema.Instance.QRCodeErrorLevel] : BarcodeDefaults.GetInstance().GetQRCodeErrorLevel();
 			}
 			set
 			{
@@ -434,7 +434,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeEncodingMode) ? (QRCodeEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.QRCodeEncodingMode] : DefaultValues.Instance().GetQRCodeEncodingMode();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.QRCodeEncodingMode) ? (QRCodeEncodingMode)barcodeObject_[BarcodeItemSchema.Instance.QRCodeEncodingMode] : BarcodeDefaults.GetInstance().GetQRCodeEncodingMode();
 			}
 			set
 			{
@@ -456,7 +456,7 @@ namespace Valrozo.Barcodes.WindowsForms
 		{
 			get
 			{
-				return barcodeObject_.Contains(BarcodeItemSchema.Instance.AztecErrorLevel) ? (int)barcodeObject_[BarcodeItemSchema.Instance.AztecErrorLevel] : DefaultValues.Instance().GetAztecErrorLevel();
+				return barcodeObject_.Contains(BarcodeItemSchema.Instance.AztecErrorLevel) ? (int)barcodeObject_[BarcodeItemSchema.Instance.AztecErrorLevel] : BarcodeDefaults.GetInstance().GetAztecErrorLevel();
 			}
 			set
 			{
