@@ -75,7 +75,7 @@ internal class BarcodeEncoder : TileRenderer
     }
     internal static TileRenderer[] Create(RenderContext context)
     {
-        return new TileRenderer[] { new BarcodeEncoder(context.bm()) };
+        return new TileRenderer[] { new BarcodeEncoder(context.CheckCharacters) };
     }
     public BarcodeEncoder()
         : this(false)
@@ -114,7 +114,7 @@ internal class BarcodeEncoder : TileRenderer
     }
     internal override void Prepare(RenderContext context)
     {
-        FullAsciiMode = context.bm();
+        FullAsciiMode = context.CheckCharacters;
     }
     internal BarcodeEncoder(bool fullAsciiMode)
     {

@@ -23,7 +23,7 @@ internal class Code11Decoder : TileRenderer
 	{
 		return new TileRenderer[1]
 		{
-			new Code11Decoder(context.bm())
+			new Code11Decoder(context.CheckCharacters)
 		};
 	}
 
@@ -71,7 +71,7 @@ internal class Code11Decoder : TileRenderer
 	internal override void Prepare(RenderContext context)
 	{
 		this.values = new DigitList();
-		this.twoCheckDigits = context.bm();
+		this.twoCheckDigits = context.CheckCharacters;
 		this.quietZoneScale = 1;
 	}
 

@@ -118,7 +118,7 @@ internal class Code39Encoder : BarcodeEncoder
 	internal static TileRenderer[] Create(RenderContext context)
 	{
 		TileRenderer[] result=new TileRenderer[1];
-		result[0]=new Code39Encoder(context.bm());
+		result[0]=new Code39Encoder(context.CheckCharacters);
 		return result;
 	}		
 	public Code39Encoder():base(false)
@@ -129,7 +129,7 @@ internal class Code39Encoder : BarcodeEncoder
 	{
 		// The context's flag overrides whatever mode the constructor set, so the mode in use is
 		// the one from the latest Prepare call.
-		FullAsciiMode=context.bm();
+		FullAsciiMode=context.CheckCharacters;
 	}
 	internal Code39Encoder(bool fullAscii):base(fullAscii)
 	{

@@ -28,7 +28,7 @@ internal class Connector : TileRenderer
     {
         // Prepare takes the flag from the context and resets sizeIdx to 1, the same state the
         // constructor sets.
-        this.encodingType = dim.bo();
+        this.encodingType = dim.GetEvaluationLimit();
         this.sizeIdx = 1;
         this.moduleSize = dim;
     }
@@ -217,7 +217,7 @@ internal class Connector : TileRenderer
                 {
                     // A pixel counts as dark only when it is strictly below the threshold for this
                     // step.
-                    if (this.moduleSize.a6(x, y) < threshold)
+                    if (this.moduleSize.GetPixelValue(x, y) < threshold)
                     {
                         if (counts[i] == 0)
                         {
@@ -238,12 +238,12 @@ internal class Connector : TileRenderer
                     // The first hit only marks where dark pixels were found. These loops then walk
                     // outward along the same column while pixels stay dark, so the cell spans the
                     // whole bar even beyond the band.
-                    for (int y = upper; y > 0 && this.moduleSize.a6(column, y) < threshold; y--)
+                    for (int y = upper; y > 0 && this.moduleSize.GetPixelValue(column, y) < threshold; y--)
                     {
                         cells[i].d(y);
                     }
 
-                    for (int y = lower; y < this.moduleSize.ba() && this.moduleSize.a6(column, y) < threshold; y++)
+                    for (int y = lower; y < this.moduleSize.GetBitmapHeight() && this.moduleSize.GetPixelValue(column, y) < threshold; y++)
                     {
                         cells[i].b(y);
                     }
@@ -256,7 +256,7 @@ internal class Connector : TileRenderer
                                       (leadingTrack.Y + leadingTrack.Height - trailingTrack.Y - trailingTrack.Height) * (steps - i) / steps;
                     for (int y = trackTop; y < trackBottom; y++)
                     {
-                        if (this.moduleSize.a6(x, y) < threshold)
+                        if (this.moduleSize.GetPixelValue(x, y) < threshold)
                         {
                             // The second track only counts dark pixels. Its bar heights come from
                             // these counts alone, without cell extents.
@@ -333,7 +333,7 @@ internal class Connector : TileRenderer
                 int y = startY + (direction == 360 ? -i : i);
                 for (int x = left; x < right; x++)
                 {
-                    if (this.moduleSize.a6(x, y) < threshold)
+                    if (this.moduleSize.GetPixelValue(x, y) < threshold)
                     {
                         if (counts[i] == 0)
                         {
@@ -351,12 +351,12 @@ internal class Connector : TileRenderer
                     int near = cells[i].b();
                     int row = cells[i].a();
                     int far = cells[i].e();
-                    for (int x = near; x > 0 && this.moduleSize.a6(x, row) < threshold; x--)
+                    for (int x = near; x > 0 && this.moduleSize.GetPixelValue(x, row) < threshold; x--)
                     {
                         cells[i].c(x);
                     }
 
-                    for (int x = far; x < this.moduleSize.ba() && this.moduleSize.a6(x, row) < threshold; x++)
+                    for (int x = far; x < this.moduleSize.GetBitmapHeight() && this.moduleSize.GetPixelValue(x, row) < threshold; x++)
                     {
                         cells[i].a(x);
                     }
@@ -369,7 +369,7 @@ internal class Connector : TileRenderer
                                      (leadingTrack.X + leadingTrack.Width - trailingTrack.X - trailingTrack.Width) * (steps - i) / steps;
                     for (int x = trackLeft; x < trackRight; x++)
                     {
-                        if (this.moduleSize.a6(x, y) < threshold)
+                        if (this.moduleSize.GetPixelValue(x, y) < threshold)
                         {
                             trackCounts[i]++;
                         }
@@ -974,7 +974,7 @@ internal class Connector : TileRenderer
     {
         // Both spans are updated unless the context reports bq and the word carries 16384L.
         // Refresh runs in either case.
-        if (!context.bq() || word.Tag() != 16384L)
+        if (!context.KeepSpans || word.Tag() != 16384L)
         {
             word.FirstSpan().a(context, runs);
             word.SecondSpan().a(context, runs);

@@ -383,7 +383,7 @@ internal partial class ContourFitter : TileRenderer
                 for (int y = low; y <= high; y++)
                 {
                     int x = (int)(slope * y + lineIntercept);
-                    total += context.a6(x, y);
+                    total += context.GetPixelValue(x, y);
                     count++;
                 }
             }
@@ -392,7 +392,7 @@ internal partial class ContourFitter : TileRenderer
                 for (int x = low; x <= high; x++)
                 {
                     int y = (int)(slope * x + lineIntercept);
-                    total += context.a6(x, y);
+                    total += context.GetPixelValue(x, y);
                     count++;
                 }
             }

@@ -132,7 +132,7 @@ internal partial class ContourFitter : TileRenderer
 			int num4 = -1;
 			// A trace length of 8 to 10 is the only case tried by the direct decode; other lengths
 			// go straight to ScoreRow.
-			int num5 = ContourTracer.TraceContourCore(A_2.be(), A_2.bg(), A_2.bf(), A_2.bi(), A_2.bj(), num, num3, array2[1].X, array2[1].Y, A_3, num0, num0, false);
+			int num5 = ContourTracer.TraceContourCore(A_2.GetSourceBitmap(), A_2.GetPixelSource(), A_2.GetScanRegion(), A_2.GetImageWidth(), A_2.GetImageHeight(), num, num3, array2[1].X, array2[1].Y, A_3, num0, num0, false);
 			if (num5 >= 8 && num5 <= 10)
 			{
 				num4 = this.Encode(A_3, 0, 8, 17, 0, 2786, 0);

@@ -138,7 +138,7 @@ internal partial class ContourFitter : TileRenderer
 
                 for (int x = low; x <= high; x++)
                 {
-                    total += context.a6((int)(slope * x + newIntercept), x);
+                    total += context.GetPixelValue((int)(slope * x + newIntercept), x);
                     count++;
                 }
             }
@@ -159,7 +159,7 @@ internal partial class ContourFitter : TileRenderer
 
                 for (int y = low; y <= high; y++)
                 {
-                    total += context.a6(y, (int)(slope * y + newIntercept));
+                    total += context.GetPixelValue(y, (int)(slope * y + newIntercept));
                     count++;
                 }
             }
@@ -288,7 +288,7 @@ internal partial class ContourFitter : TileRenderer
                     top = points[0].Y;
                     right = points[1].X;
                     bottom = points[1].Y;
-                    int hits = ContourTracer.TraceContourCore(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), left, top, right, bottom, buffer, thresholdStart, thresholdEnd, false);
+                    int hits = ContourTracer.TraceContourCore(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), left, top, right, bottom, buffer, thresholdStart, thresholdEnd, false);
                     // Encoding is attempted only when tracing yields at least 8 hits, because
                     // Encode reads 8 elements.
                     if (hits >= 8)
@@ -318,10 +318,10 @@ internal partial class ContourFitter : TileRenderer
                         // On failure, the same box is retraced one pixel to each side, across the
                         // direction of reading. The second offset is tried only if the first one
                         // also traces exactly 8 and still fails to encode.
-                        if (8 == ContourTracer.TraceContourCore(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), left + firstDx, top + firstDy, right + firstDx, bottom + firstDy, buffer, thresholdStart, thresholdEnd, false))
+                        if (8 == ContourTracer.TraceContourCore(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), left + firstDx, top + firstDy, right + firstDx, bottom + firstDy, buffer, thresholdStart, thresholdEnd, false))
                         {
                             codeword = Encode(buffer, 0, 8, 17, clusterStart, clusterEnd, tolerance);
-                            if (codeword == -1 && 8 == ContourTracer.TraceContourCore(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), left + secondDx, top + secondDy, right + secondDx, bottom + secondDy, buffer, thresholdStart, thresholdEnd, false))
+                            if (codeword == -1 && 8 == ContourTracer.TraceContourCore(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), left + secondDx, top + secondDy, right + secondDx, bottom + secondDy, buffer, thresholdStart, thresholdEnd, false))
                                 codeword = Encode(buffer, 0, 8, 17, clusterStart, clusterEnd, tolerance);
                         }
                     }

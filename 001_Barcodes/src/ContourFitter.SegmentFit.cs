@@ -68,7 +68,7 @@ internal partial class ContourFitter : TileRenderer
 				x = ends[0].X;
 				y = ends[0].Y;
 				int value = -1;
-				int modules = ContourTracer.TraceContourCore(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), x, y, ends[1].X, ends[1].Y, buffer, size, size, false);
+				int modules = ContourTracer.TraceContourCore(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), x, y, ends[1].X, ends[1].Y, buffer, size, size, false);
 				if (modules >= 8 && modules <= 10)
 				{
 					value = Encode(buffer, 0, 8, 17, 0, 2786, 0);

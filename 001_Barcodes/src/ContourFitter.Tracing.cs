@@ -44,7 +44,7 @@ internal partial class ContourFitter: TileRenderer {
 		endY = y + dy;
 
 ////		adjust the start point
-		if(context.a6(startX, startY) < startThreshold) {
+		if(context.GetPixelValue(startX, startY) < startThreshold) {
 			found = false;
 			walkX = startX;
 			walkY = startY;
@@ -63,7 +63,7 @@ internal partial class ContourFitter: TileRenderer {
 					walkY += dy > 0 ? -1 : 1;
 					walkX += dx > 0 ? -shift : shift;
 				}
-				if(context.a6(walkX, walkY) >= startThreshold) {
+				if(context.GetPixelValue(walkX, walkY) >= startThreshold) {
 					found = true;
 					break;
 				}
@@ -74,7 +74,7 @@ internal partial class ContourFitter: TileRenderer {
 		}
 		else {
 			steps = 0;
-			while(context.a6(startX, startY) >= startThreshold) {
+			while(context.GetPixelValue(startX, startY) >= startThreshold) {
 				if(++steps > major) return null;
 				error -= minor;
 				shift = 0;
@@ -95,8 +95,8 @@ internal partial class ContourFitter: TileRenderer {
 
 ////		adjust the end point
 		error = major / 2;
-		if(context.a6(endX, endY) < endThreshold) {
-			result = ContourTracer.TraceContourCore(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), startX, startY, endX, endY, buffer, startThreshold, endThreshold, false);
+		if(context.GetPixelValue(endX, endY) < endThreshold) {
+			result = ContourTracer.TraceContourCore(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), startX, startY, endX, endY, buffer, startThreshold, endThreshold, false);
 			// A result of 7 from the contour trace means the end lies past a light gap; the walk
 			// then goes outward and keeps the last point before light returns after dark.
 			if(result == 7) {
@@ -118,7 +118,7 @@ internal partial class ContourFitter: TileRenderer {
 						walkY += dy > 0 ? 1 : -1;
 						walkX += dx > 0 ? shift : -shift;
 					}
-					if(context.a6(walkX, walkY) >= endThreshold) found = true;
+					if(context.GetPixelValue(walkX, walkY) >= endThreshold) found = true;
 					else if(found) {
 						return new Point[2] {
 							new Point(startX, startY),
@@ -131,7 +131,7 @@ internal partial class ContourFitter: TileRenderer {
 				return null;
 			}
 			steps = 0;
-			while(context.a6(endX, endY) < endThreshold) {
+			while(context.GetPixelValue(endX, endY) < endThreshold) {
 				if(++steps > major) return null;
 				error -= minor;
 				shift = 0;
@@ -168,7 +168,7 @@ internal partial class ContourFitter: TileRenderer {
 					walkY += dy > 0 ? 1 : -1;
 					walkX += dx > 0 ? shift : -shift;
 				}
-				if(context.a6(walkX, walkY) < endThreshold) break;
+				if(context.GetPixelValue(walkX, walkY) < endThreshold) break;
 				endX = walkX;
 				endY = walkY;
 			}
@@ -200,21 +200,21 @@ internal partial class ContourFitter: TileRenderer {
 			position = 34 * y + (2 * index + 1) * dy;
 			sampleY = position / 34;
 			if(position % 34 > 17) sampleY++;
-			ScaleTable[index] = context.a6(sampleX, sampleY);
-			ScaleTable[index] += context.a6(sampleX - 1, sampleY);
-			ScaleTable[index] += context.a6(sampleX + 1, sampleY);
-			ScaleTable[index] += context.a6(sampleX, sampleY - 1);
-			ScaleTable[index] += context.a6(sampleX, sampleY + 1);
+			ScaleTable[index] = context.GetPixelValue(sampleX, sampleY);
+			ScaleTable[index] += context.GetPixelValue(sampleX - 1, sampleY);
+			ScaleTable[index] += context.GetPixelValue(sampleX + 1, sampleY);
+			ScaleTable[index] += context.GetPixelValue(sampleX, sampleY - 1);
+			ScaleTable[index] += context.GetPixelValue(sampleX, sampleY + 1);
 			LevelTable[index] = 5;
 			if(wide) {
-				ScaleTable[index] += context.a6(sampleX - 2, sampleY);
-				ScaleTable[index] += context.a6(sampleX - 1, sampleY - 1);
-				ScaleTable[index] += context.a6(sampleX, sampleY - 2);
-				ScaleTable[index] += context.a6(sampleX + 1, sampleY - 1);
-				ScaleTable[index] += context.a6(sampleX + 2, sampleY);
-				ScaleTable[index] += context.a6(sampleX + 1, sampleY + 1);
-				ScaleTable[index] += context.a6(sampleX, sampleY + 2);
-				ScaleTable[index] += context.a6(sampleX - 1, sampleY + 1);
+				ScaleTable[index] += context.GetPixelValue(sampleX - 2, sampleY);
+				ScaleTable[index] += context.GetPixelValue(sampleX - 1, sampleY - 1);
+				ScaleTable[index] += context.GetPixelValue(sampleX, sampleY - 2);
+				ScaleTable[index] += context.GetPixelValue(sampleX + 1, sampleY - 1);
+				ScaleTable[index] += context.GetPixelValue(sampleX + 2, sampleY);
+				ScaleTable[index] += context.GetPixelValue(sampleX + 1, sampleY + 1);
+				ScaleTable[index] += context.GetPixelValue(sampleX, sampleY + 2);
+				ScaleTable[index] += context.GetPixelValue(sampleX - 1, sampleY + 1);
 				LevelTable[index] = 13;
 			}
 			ScaleTable[index] /= LevelTable[index];

@@ -135,7 +135,7 @@ internal class Ean13Writer : TileRenderer {
                 x = line;
                 y = (int)(slope * x + intercept);
             }
-            int count = ContourTracer.TraceContour(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), x, y, x + stepX, y + stepY, widths, threshold, threshold);
+            int count = ContourTracer.TraceContour(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), x, y, x + stepX, y + stepY, widths, threshold, threshold);
             // The element counts are fixed by the symbol layout. For 2 digits: 3 guard elements +
             // 4 + 2 separator + 4 = 13. For 5 digits: 3 + 5×4 + 4×2 = 31.
             int barCount = (this.digitCount == 2) ? 13 : 31;
@@ -412,7 +412,7 @@ internal class Ean13Writer : TileRenderer {
                 x = line;
                 y = (int)(slope * x + intercept);
             }
-            int count = ContourTracer.TraceContour(context.be(), context.bg(), context.bf(), context.bi(), context.bj(), x, y, x + stepX, y + stepY, widths, threshold, threshold);
+            int count = ContourTracer.TraceContour(context.GetSourceBitmap(), context.GetPixelSource(), context.GetScanRegion(), context.GetImageWidth(), context.GetImageHeight(), x, y, x + stepX, y + stepY, widths, threshold, threshold);
             int barCount = (this.digitCount == 2) ? 13 : 31;
             if (count < barCount + 1)
             {

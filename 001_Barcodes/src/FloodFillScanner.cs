@@ -64,7 +64,7 @@ internal class FloodFillScanner
         {
             // With gap bridging a single light pixel does not end the run, so the walk left
             // continues while either of the two pixels to the left is dark.
-            while (context.a6(x - 1, y) < threshold || context.a6(x - 2, y) < threshold)
+            while (context.GetPixelValue(x - 1, y) < threshold || context.GetPixelValue(x - 2, y) < threshold)
             {
                 x--;
             }
@@ -73,7 +73,7 @@ internal class FloodFillScanner
             {
                 // A run start needs two light pixels before it, so a one pixel gap stays inside
                 // the previous run and is not counted as a new start.
-                if (context.a6(x - 2, y) >= threshold && context.a6(x - 1, y) >= threshold && context.a6(x, y) < threshold)
+                if (context.GetPixelValue(x - 2, y) >= threshold && context.GetPixelValue(x - 1, y) >= threshold && context.GetPixelValue(x, y) < threshold)
                 {
                     if (visited[y][x] == 0)
                     {
@@ -88,14 +88,14 @@ internal class FloodFillScanner
         }
         else
         {
-            while (context.a6(x - 1, y) < threshold)
+            while (context.GetPixelValue(x - 1, y) < threshold)
             {
                 x--;
             }
 
             for (; x <= right; x++)
             {
-                if (context.a6(x - 1, y) >= threshold && context.a6(x, y) < threshold)
+                if (context.GetPixelValue(x - 1, y) >= threshold && context.GetPixelValue(x, y) < threshold)
                 {
                     if (visited[y][x] == 0)
                     {
@@ -120,7 +120,7 @@ internal class FloodFillScanner
         // Cells marked 2 lie inside a solid dark block, and the run stops at them so large dark
         // areas are not filled pixel by pixel.
         while (cells[cellRow, x / CellSize] != 2
-            && (context.a6(x, y) < threshold || (bridgeGaps && context.a6(x + 1, y) < threshold)))
+            && (context.GetPixelValue(x, y) < threshold || (bridgeGaps && context.GetPixelValue(x + 1, y) < threshold)))
         {
             visited[y][x] = 1;
             region.a(x++, y);
@@ -165,7 +165,7 @@ internal class FloodFillScanner
             int column = 0;
             for (int x = 0; x < width; x++)
             {
-                int value = source.a6(x, y);
+                int value = source.GetPixelValue(x, y);
                 if (!histogramDone)
                 {
                     canvas.aog[value]++;
@@ -262,12 +262,12 @@ internal class FloodFillScanner
     {
         // The start point must have a dark pixel to its left; otherwise no nested region is looked
         // for.
-        if (this.context.a6(x - 1, y) >= threshold)
+        if (this.context.GetPixelValue(x - 1, y) >= threshold)
         {
             return false;
         }
 
-        while (this.context.a6(x - 1, y) < threshold)
+        while (this.context.GetPixelValue(x - 1, y) < threshold)
         {
             x--;
         }
@@ -322,7 +322,7 @@ internal class FloodFillScanner
             int previous = 255;
             for (int x = 0; x < width; x++)
             {
-                int value = source.a6(x, y);
+                int value = source.GetPixelValue(x, y);
                 if (previous >= threshold && value < threshold && visited[y][x] == 0)
                 {
                     if (candidate == null)

@@ -398,14 +398,14 @@ internal class PatternCodec : TileRenderer
 		int expected = forward ? 0 : 255;
 		int steps = 0;
 		// Pixels under the segment threshold count as dark (0), the rest as light (255).
-		int color = context.a6( x, y ) < threshold ? 0 : 255;
+		int color = context.GetPixelValue( x, y ) < threshold ? 0 : 255;
 
 		if( color == expected )
 		{
 			// Walk back to the first pixel of the current run.
 			while( true )
 			{
-				color = context.a6( x - stepX, y - stepY ) < threshold ? 0 : 255;
+				color = context.GetPixelValue( x - stepX, y - stepY ) < threshold ? 0 : 255;
 				if( color != expected )
 					break;
 
@@ -422,7 +422,7 @@ internal class PatternCodec : TileRenderer
 			{
 				x += stepX;
 				y += stepY;
-				color = context.a6( x, y ) < threshold ? 0 : 255;
+				color = context.GetPixelValue( x, y ) < threshold ? 0 : 255;
 				if( color == expected )
 					break;
 
@@ -437,7 +437,7 @@ internal class PatternCodec : TileRenderer
 		int current = expected;
 		while( true )
 		{
-			color = context.a6( x, y ) < threshold ? 0 : 255;
+			color = context.GetPixelValue( x, y ) < threshold ? 0 : 255;
 			if( color == current )
 			{
 				rawWidths[ index ]++;

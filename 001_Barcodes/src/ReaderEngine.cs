@@ -32,15 +32,6 @@ internal abstract class RenderContext
     internal abstract void SetResultHandler(ResultHandler handler);
     internal abstract bool IsComplete();
 
-    internal int a6(int x, int y) { return GetPixelValue(x, y); }
-    internal Bitmap be() { return GetSourceBitmap(); }
-    internal PixelReader bg() { return GetPixelSource(); }
-    internal Rectangle bf() { return GetScanRegion(); }
-    internal int bi() { return GetImageWidth(); }
-    internal int bj() { return GetImageHeight(); }
-    internal int bb() { return GetBitmapWidth(); }
-    internal int ba() { return GetBitmapHeight(); }
-    internal long bo() { return GetEvaluationLimit(); }
     internal Bitmap Image() { return GetSourceBitmap(); }
     internal PixelReader Reader() { return GetPixelSource(); }
     internal Rectangle Area() { return GetScanRegion(); }
@@ -63,9 +54,6 @@ internal abstract class RenderContext
     /// <summary>Whether decoded postal placements keep the spans found while decoding.</summary>
     internal bool KeepSpans;
 
-    internal bool bm() { return CheckCharacters; }
-    internal bool bq() { return KeepSpans; }
-    internal int bn() { return GetSampleStep(); }
 }
 
 /// <summary>

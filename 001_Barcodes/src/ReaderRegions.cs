@@ -297,7 +297,7 @@ internal class WorkBuffer
 
     private bool IsDark(PointF point)
     {
-        return context.a6((int)Math.Round(point.X), (int)Math.Round(point.Y)) < threshold;
+        return context.GetPixelValue((int)Math.Round(point.X), (int)Math.Round(point.Y)) < threshold;
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ internal class ShapeNode : TileRenderer
     {
         return new TileRenderer[]
         {
-            new ShapeNode(context.bi(), context.bj(), context.bn())
+            new ShapeNode(context.GetImageWidth(), context.GetImageHeight(), context.GetSampleStep())
         };
     }
 
@@ -21,8 +21,8 @@ internal class ShapeNode : TileRenderer
 
     internal override void Prepare(RenderContext context)
     {
-        this.primarySetting = context.bi();
-        this.secondarySetting = context.bj();
+        this.primarySetting = context.GetImageWidth();
+        this.secondarySetting = context.GetImageHeight();
     }
 
     internal ShapeNode(int primary, int secondary, int reserved)
@@ -141,7 +141,7 @@ internal class ShapeNode : TileRenderer
                 double y = baseY + (double)j * crossY;
                 int pixelX = (int)(x + 0.5);
                 int pixelY = (int)(y + 0.5);
-                if (context.a6(pixelX, pixelY) < threshold)
+                if (context.GetPixelValue(pixelX, pixelY) < threshold)
                 {
                     count++;
                 }

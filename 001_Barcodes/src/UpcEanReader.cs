@@ -29,7 +29,7 @@ internal class UpcEanReader : TileRenderer
 	{
 		return new TileRenderer[]
 		{
-			new UpcEanReader(context.bm())
+			new UpcEanReader(context.CheckCharacters)
 		};
 	}
 
@@ -76,7 +76,7 @@ internal class UpcEanReader : TileRenderer
 	internal override void Prepare(RenderContext context)
 	{
 		this.digits = new DigitList();
-		this.checkDigit = context.bm();
+		this.checkDigit = context.CheckCharacters;
 		this.quietZoneFactor = 1;
 	}
 

@@ -21,7 +21,7 @@ internal class TernaryCodeScanner : TileRenderer
 
 	internal override void Prepare(RenderContext objCodeText)
 	{
-		this.shapeTypes = objCodeText.bo();
+		this.shapeTypes = objCodeText.GetEvaluationLimit();
 		this.lineFactor = 1;
 		this.objCodeText = objCodeText;
 	}
@@ -198,14 +198,14 @@ internal class TernaryCodeScanner : TileRenderer
 				}
 				// From the start line each column is walked outward while pixels stay darker than
 				// the threshold, counting ascender and descender reach separately.
-				for (int y = rectangle.Y; y > 0 && this.objCodeText.a6(rectangle.X + column, y) < threshold; y--)
+				for (int y = rectangle.Y; y > 0 && this.objCodeText.GetPixelValue(rectangle.X + column, y) < threshold; y--)
 				{
 					above[column]++;
 					minEdge = Math.Min(minEdge, y);
 					lowEdges[column] = y;
 				}
-				int height = this.objCodeText.ba();
-				for (int y = rectangle.Y; y < height && this.objCodeText.a6(rectangle.X + column, y) < threshold; y++)
+				int height = this.objCodeText.GetBitmapHeight();
+				for (int y = rectangle.Y; y < height && this.objCodeText.GetPixelValue(rectangle.X + column, y) < threshold; y++)
 				{
 					below[column]++;
 					maxEdge = Math.Max(maxEdge, y);
@@ -223,13 +223,13 @@ internal class TernaryCodeScanner : TileRenderer
 				{
 					continue;
 				}
-				if (this.objCodeText.a6(rectangle.X + column, middle) > threshold)
+				if (this.objCodeText.GetPixelValue(rectangle.X + column, middle) > threshold)
 				{
-					if (this.objCodeText.a6(rectangle.X + column, middle - 1) <= threshold)
+					if (this.objCodeText.GetPixelValue(rectangle.X + column, middle - 1) <= threshold)
 					{
 						middle--;
 					}
-					else if (this.objCodeText.a6(rectangle.X + column, middle + 1) <= threshold)
+					else if (this.objCodeText.GetPixelValue(rectangle.X + column, middle + 1) <= threshold)
 					{
 						middle++;
 					}
@@ -246,13 +246,13 @@ internal class TernaryCodeScanner : TileRenderer
 				{
 					threshold = searchLevel + (contentLevel - searchLevel) * (count - column) / count;
 				}
-				for (int y = middle; y > 0 && this.objCodeText.a6(rectangle.X + column, y) < threshold; y--)
+				for (int y = middle; y > 0 && this.objCodeText.GetPixelValue(rectangle.X + column, y) < threshold; y--)
 				{
 					above[column]++;
 					lowEdges[column] = y;
 				}
-				int height = this.objCodeText.ba();
-				for (int y = middle; y < height && this.objCodeText.a6(rectangle.X + column, y) < threshold; y++)
+				int height = this.objCodeText.GetBitmapHeight();
+				for (int y = middle; y < height && this.objCodeText.GetPixelValue(rectangle.X + column, y) < threshold; y++)
 				{
 					below[column]++;
 					highEdges[column] = y;
@@ -280,14 +280,14 @@ internal class TernaryCodeScanner : TileRenderer
 				{
 					threshold = searchLevel + (contentLevel - searchLevel) * (count - row) / count;
 				}
-				for (int x = rectangle.X; x > 0 && this.objCodeText.a6(x, rectangle.Y + row) < threshold; x--)
+				for (int x = rectangle.X; x > 0 && this.objCodeText.GetPixelValue(x, rectangle.Y + row) < threshold; x--)
 				{
 					above[row]++;
 					minEdge = Math.Min(minEdge, x);
 					lowEdges[row] = x;
 				}
-				int width = this.objCodeText.bb();
-				for (int x = rectangle.X; x < width && this.objCodeText.a6(x, rectangle.Y + row) < threshold; x++)
+				int width = this.objCodeText.GetBitmapWidth();
+				for (int x = rectangle.X; x < width && this.objCodeText.GetPixelValue(x, rectangle.Y + row) < threshold; x++)
 				{
 					below[row]++;
 					maxEdge = Math.Max(maxEdge, x);
@@ -302,13 +302,13 @@ internal class TernaryCodeScanner : TileRenderer
 				{
 					continue;
 				}
-				if (this.objCodeText.a6(middle, rectangle.Y + row) > threshold)
+				if (this.objCodeText.GetPixelValue(middle, rectangle.Y + row) > threshold)
 				{
-					if (this.objCodeText.a6(middle - 1, rectangle.Y + row) <= threshold)
+					if (this.objCodeText.GetPixelValue(middle - 1, rectangle.Y + row) <= threshold)
 					{
 						middle--;
 					}
-					else if (this.objCodeText.a6(middle + 1, rectangle.Y + row) <= threshold)
+					else if (this.objCodeText.GetPixelValue(middle + 1, rectangle.Y + row) <= threshold)
 					{
 						middle++;
 					}
@@ -325,13 +325,13 @@ internal class TernaryCodeScanner : TileRenderer
 				{
 					threshold = searchLevel + (contentLevel - searchLevel) * (count - row) / count;
 				}
-				for (int x = middle; x > 0 && this.objCodeText.a6(x, rectangle.Y + row) < threshold; x--)
+				for (int x = middle; x > 0 && this.objCodeText.GetPixelValue(x, rectangle.Y + row) < threshold; x--)
 				{
 					above[row]++;
 					lowEdges[row] = x;
 				}
-				int width = this.objCodeText.bb();
-				for (int x = middle; x < width && this.objCodeText.a6(x, rectangle.Y + row) < threshold; x++)
+				int width = this.objCodeText.GetBitmapWidth();
+				for (int x = middle; x < width && this.objCodeText.GetPixelValue(x, rectangle.Y + row) < threshold; x++)
 				{
 					below[row]++;
 					highEdges[row] = x;
