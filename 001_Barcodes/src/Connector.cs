@@ -117,19 +117,19 @@ internal class Connector : TileRenderer
 
     internal override bool TryFit(int height, int[] barList, Segment leading, Segment trailing)
     {
-        int leadingLevel = leading.q();
-        int trailingLevel = trailing.q();
+        int leadingLevel = leading.Threshold();
+        int trailingLevel = trailing.Threshold();
         int threshold = leadingLevel;
         bool sameLevel = leadingLevel == trailingLevel;
 
-        Rectangle bounds = leading.b();
+        Rectangle bounds = leading.GetBounds();
         Rectangle leadingBox = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height);
-        bounds = trailing.b();
+        bounds = trailing.GetBounds();
         Rectangle trailingBox = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height);
         int[] trackCounts = null;
         Rectangle leadingTrack = Rectangle.Empty;
         Rectangle trailingTrack = Rectangle.Empty;
-        int direction = leading.k();
+        int direction = leading.Angle();
         int[] counts;
         Cell[] cells;
 
@@ -225,27 +225,27 @@ internal class Connector : TileRenderer
                         }
 
                         counts[i]++;
-                        cells[i].a(x);
-                        cells[i].b(y);
+                        cells[i].AddX(x);
+                        cells[i].AddY(y);
                     }
                 }
 
                 if (counts[i] > 0)
                 {
-                    int column = cells[i].b();
-                    int upper = cells[i].a();
-                    int lower = cells[i].d();
+                    int column = cells[i].Left();
+                    int upper = cells[i].Top();
+                    int lower = cells[i].Bottom();
                     // The first hit only marks where dark pixels were found. These loops then walk
                     // outward along the same column while pixels stay dark, so the cell spans the
                     // whole bar even beyond the band.
                     for (int y = upper; y > 0 && this.moduleSize.GetPixelValue(column, y) < threshold; y--)
                     {
-                        cells[i].d(y);
+                        cells[i].AddY(y);
                     }
 
                     for (int y = lower; y < this.moduleSize.GetBitmapHeight() && this.moduleSize.GetPixelValue(column, y) < threshold; y++)
                     {
-                        cells[i].b(y);
+                        cells[i].AddY(y);
                     }
                 }
 
@@ -341,24 +341,24 @@ internal class Connector : TileRenderer
                         }
 
                         counts[i]++;
-                        cells[i].a(x);
-                        cells[i].b(y);
+                        cells[i].AddX(x);
+                        cells[i].AddY(y);
                     }
                 }
 
                 if (counts[i] > 0)
                 {
-                    int near = cells[i].b();
-                    int row = cells[i].a();
-                    int far = cells[i].e();
+                    int near = cells[i].Left();
+                    int row = cells[i].Top();
+                    int far = cells[i].Right();
                     for (int x = near; x > 0 && this.moduleSize.GetPixelValue(x, row) < threshold; x--)
                     {
-                        cells[i].c(x);
+                        cells[i].AddX(x);
                     }
 
                     for (int x = far; x < this.moduleSize.GetBitmapHeight() && this.moduleSize.GetPixelValue(x, row) < threshold; x++)
                     {
-                        cells[i].a(x);
+                        cells[i].AddX(x);
                     }
                 }
 
@@ -788,34 +788,34 @@ internal class Connector : TileRenderer
             int lastBar = positions[barCount - 1];
             if (direction == 90 || direction == 270)
             {
-                int leadingSpan = (int)Math.Abs(leading.f().a() - leading.p().a());
-                int trailingSpan = (int)Math.Abs(trailing.f().a() - trailing.p().a());
+                int leadingSpan = (int)Math.Abs(leading.GetEnd().Y() - leading.GetStart().Y());
+                int trailingSpan = (int)Math.Abs(trailing.GetEnd().Y() - trailing.GetStart().Y());
                 if (leadingSpan < averageHeight)
                 {
-                    leading.p().a((double)cells[firstBar].a());
-                    leading.f().a((double)cells[firstBar].d());
+                    leading.GetStart().SetY((double)cells[firstBar].Top());
+                    leading.GetEnd().SetY((double)cells[firstBar].Bottom());
                 }
 
                 if (trailingSpan < averageHeight)
                 {
-                    trailing.p().a((double)cells[lastBar].a());
-                    trailing.f().a((double)cells[lastBar].d());
+                    trailing.GetStart().SetY((double)cells[lastBar].Top());
+                    trailing.GetEnd().SetY((double)cells[lastBar].Bottom());
                 }
             }
             else if (direction == 180 || direction == 360)
             {
-                int leadingSpan = (int)Math.Abs(leading.f().b() - leading.p().b());
-                int trailingSpan = (int)Math.Abs(trailing.f().b() - trailing.p().b());
+                int leadingSpan = (int)Math.Abs(leading.GetEnd().X() - leading.GetStart().X());
+                int trailingSpan = (int)Math.Abs(trailing.GetEnd().X() - trailing.GetStart().X());
                 if (leadingSpan < averageHeight)
                 {
-                    leading.p().b((double)cells[firstBar].b());
-                    leading.f().b((double)cells[firstBar].e());
+                    leading.GetStart().SetX((double)cells[firstBar].Left());
+                    leading.GetEnd().SetX((double)cells[firstBar].Right());
                 }
 
                 if (trailingSpan < averageHeight)
                 {
-                    trailing.p().b((double)cells[lastBar].b());
-                    trailing.f().b((double)cells[lastBar].e());
+                    trailing.GetStart().SetX((double)cells[lastBar].Left());
+                    trailing.GetEnd().SetX((double)cells[lastBar].Right());
                 }
             }
         }
@@ -976,8 +976,8 @@ internal class Connector : TileRenderer
         // Refresh runs in either case.
         if (!context.KeepSpans || word.Tag() != 16384L)
         {
-            word.FirstSpan().a(context, runs);
-            word.SecondSpan().a(context, runs);
+            word.FirstSpan().Refit(context, runs);
+            word.SecondSpan().Refit(context, runs);
         }
 
         word.Refresh();

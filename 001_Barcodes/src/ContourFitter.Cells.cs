@@ -53,16 +53,16 @@ internal partial class ContourFitter
     private void FitIndicator(RenderContext context, int[] cells, Segment segment, bool stop)
     {
         segment.Complete();
-        int angle = segment.k();
+        int angle = segment.Angle();
         bool vertical = angle == 90 || angle == 270;
         int direction = angle == 90 || angle == 180 ? 1 : -1;
-        int codeword = stop ? segment.n() * 17 / 18 : segment.n();
+        int codeword = stop ? segment.Length() * 17 / 18 : segment.Length();
         int offsetX = vertical ? direction * codeword : 0;
         int offsetY = vertical ? 0 : direction * codeword;
-        int shift = stop ? -direction * segment.n() : direction * segment.n();
-        int start = (int)(vertical ? segment.p().c() : segment.p().d());
-        int end = (int)(vertical ? segment.f().c() : segment.f().d());
-        if (!TryFitSegment(segment, stop, context, cells, vertical, true, segment.o(), segment.g(), offsetX, offsetY, start, end, shift))
+        int shift = stop ? -direction * segment.Length() : direction * segment.Length();
+        int start = (int)(vertical ? segment.GetStart().Y() : segment.GetStart().X());
+        int end = (int)(vertical ? segment.GetEnd().Y() : segment.GetEnd().X());
+        if (!TryFitSegment(segment, stop, context, cells, vertical, true, segment.Slope(), segment.Intercept(), offsetX, offsetY, start, end, shift))
             segment.Ignored = true;
     }
 
@@ -72,7 +72,7 @@ internal partial class ContourFitter
     /// </summary>
     private int[] a(Segment first, Segment second)
     {
-        RasterLine line = first.j();
+        RasterLine line = first.GetLine();
         return new int[(line != null ? line.GetIndex() : 0) + 2];
     }
 }

@@ -255,7 +255,7 @@ internal partial class ContourFitter : TileRenderer
     {
         if (!ReferenceEquals(first, second))
         {
-            int average = (first.i() + second.i()) / 2;
+            int average = (first.Length() + second.Length()) / 2;
             int tolerance = 0;
             if (average > 0)
             {
@@ -273,8 +273,8 @@ internal partial class ContourFitter : TileRenderer
             return false;
         }
 
-        int size = first.n();
-        RasterLine line = first.j();
+        int size = first.Length();
+        RasterLine line = first.GetLine();
         int index = line.GetIndex();
         int length = line.GetSize();
         double slope = line.GetSlope();
@@ -291,7 +291,7 @@ internal partial class ContourFitter : TileRenderer
         double lineIntercept = 0d;
         double lineOffset = 0d;
 
-        int orientation = first.k();
+        int orientation = first.Angle();
         // Orientations 90 and 180 push the line forward, while 270 and 360 push it back. Any other
         // value leaves the intercept and offset at zero.
         if (orientation == 90 || orientation == 180)
@@ -314,7 +314,7 @@ internal partial class ContourFitter : TileRenderer
         double toX = slope * to + lineIntercept;
         // The argument order of the edge's coordinates depends on orientation. For 180 and 360 the
         // x and y roles are swapped, to match the axis the line runs along.
-        switch (first.k())
+        switch (first.Angle())
         {
             case 90:
                 edge = new Edge(fromX, from, toX, to);
@@ -330,23 +330,23 @@ internal partial class ContourFitter : TileRenderer
                 break;
         }
 
-        second = new Segment(first, edge, first.q());
-        second.a(new RasterLine(slope, lineIntercept, scale, lineOffset));
-        int spanTolerance = first.i() / 4 + 1;
+        second = new Segment(first, edge, first.Threshold());
+        second.SetLine(new RasterLine(slope, lineIntercept, scale, lineOffset));
+        int spanTolerance = first.Length() / 4 + 1;
         if (this.FitRows(codewords, first, second, spanTolerance, false))
         {
             return true;
         }
 
         RenderContext context = line.GetMarker();
-        int threshold = first.q();
+        int threshold = first.Threshold();
         // If the exact shift fails, the shift factor is swept from +0.32 down to about -0.18 in
         // steps of 0.02, which gives roughly 26 candidate lines.
         for (double grow = 0.32; grow > -0.2; grow -= 0.02)
         {
             shiftX = size * (index + 1 + grow);
             shiftY = scale * sin * cos * shiftX;
-            orientation = first.k();
+            orientation = first.Angle();
             if (orientation == 90 || orientation == 180)
             {
                 lineIntercept = intercept + shiftX;
@@ -375,7 +375,7 @@ internal partial class ContourFitter : TileRenderer
                 high = (int)from;
             }
 
-            orientation = first.k();
+            orientation = first.Angle();
             // For 90 and 270 the line is sampled one pixel per y, and otherwise one per x. This
             // matches the axis it is steep along.
             if (orientation == 90 || orientation == 270)
@@ -405,7 +405,7 @@ internal partial class ContourFitter : TileRenderer
                 continue;
             }
 
-            second.a(new RasterLine(slope, lineIntercept, scale, lineOffset));
+            second.SetLine(new RasterLine(slope, lineIntercept, scale, lineOffset));
             if (this.FitRows(codewords, first, second, spanTolerance, false))
             {
                 return true;

@@ -79,7 +79,7 @@ internal partial class ContourFitter : TileRenderer
 
 	private bool TryFitRegion(Segment A_0, bool A_1, RenderContext A_2, int[] A_3, bool A_4, bool A_5, double A_6, double A_7, int A_8, int A_9, int A_10, int A_11, int A_12)
 	{
-		int num0 = A_0.q();
+		int num0 = A_0.Threshold();
 		Accumulator gdVar = new Accumulator();
 		Accumulator gdVar2 = new Accumulator();
 		Accumulator gdVar3 = new Accumulator();
@@ -136,11 +136,11 @@ internal partial class ContourFitter : TileRenderer
 			if (num5 >= 8 && num5 <= 10)
 			{
 				num4 = this.Encode(A_3, 0, 8, 17, 0, 2786, 0);
-				if (num4 == -1 && A_0.i() > 0)
+				if (num4 == -1 && A_0.Length() > 0)
 				{
 					// Retries with k from 1 to A_0.i() % 4 + 1, stopping at the first k that gives
 					// a codeword.
-					int j = A_0.i() % 4 + 1;
+					int j = A_0.Length() % 4 + 1;
 					for (int k = 1; k <= j; k++)
 					{
 						num4 = this.Encode(A_3, 0, 8, 17, 0, 2786, k);
@@ -173,31 +173,31 @@ internal partial class ContourFitter : TileRenderer
 			case 0:
 				if (A_1)
 				{
-					gdVar3.a(num7);
+					gdVar3.Add(num7);
 				}
 				else
 				{
-					gdVar.a(num7);
+					gdVar.Add(num7);
 				}
 				break;
 			case 1:
 				if (A_1)
 				{
-					gdVar.a(num7);
+					gdVar.Add(num7);
 				}
 				else
 				{
-					gdVar2.a(num7);
+					gdVar2.Add(num7);
 				}
 				break;
 			case 2:
 				if (A_1)
 				{
-					gdVar2.a(num7);
+					gdVar2.Add(num7);
 				}
 				else
 				{
-					gdVar3.a(num7);
+					gdVar3.Add(num7);
 				}
 				break;
 			}
@@ -208,9 +208,9 @@ internal partial class ContourFitter : TileRenderer
 		// Reading an accumulator may throw; any failure rejects the region.
 		try
 		{
-			num8 = gdVar.a();
-			num9 = gdVar2.a();
-			num10 = gdVar3.a();
+			num8 = gdVar.Result();
+			num9 = gdVar2.Result();
+			num10 = gdVar3.Result();
 		}
 		catch (Exception)
 		{
@@ -249,7 +249,7 @@ internal partial class ContourFitter : TileRenderer
 		double num24 = 0.0;
 		double num25 = 0.0;
 		int num26 = 0;
-		int num27 = A_0.k();
+		int num27 = A_0.Angle();
 		Sample[] array4 = new Sample[num2];
 		for (int i = A_10; i != A_11; i += ((A_10 <= A_11) ? 1 : (-1)))
 		{
@@ -416,7 +416,7 @@ internal partial class ContourFitter : TileRenderer
 			return false;
 		}
 		RasterLine value = new RasterLine(A_0, num11, num12, num13, num33, num34, A_12, num45, num46, A_2);
-		A_0.a(value);
+		A_0.SetLine(value);
 		// The weight is set after the line is handed to the segment.
 		value.Weight = num35;
 		return true;

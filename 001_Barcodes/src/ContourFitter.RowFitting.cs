@@ -16,7 +16,7 @@ internal partial class ContourFitter : TileRenderer
         // same Segment twice goes on to build the opposite boundary line from the first one.
         if ((object)first != (object)second)
         {
-            int average = (first.i() + second.i()) / 2;
+            int average = (first.Length() + second.Length()) / 2;
             int start = 0;
             if (average > 0)
                 start = average / 4 + 1;
@@ -32,8 +32,8 @@ internal partial class ContourFitter : TileRenderer
             return false;
         }
 
-        int moduleSize = first.n();
-        RasterLine line = first.j();
+        int moduleSize = first.Length();
+        RasterLine line = first.GetLine();
         int columns = line.GetIndex();
         int rows = line.GetSize();
         double slope = line.GetSlope();
@@ -50,7 +50,7 @@ internal partial class ContourFitter : TileRenderer
         double newIntercept = 0d;
         double newOffset = 0d;
 
-        int direction = first.k();
+        int direction = first.Angle();
         // Only directions 90, 180, 270 and 360 move the line. Directions 90 and 180 add the shift,
         // while 270 and 360 subtract it.
         if (direction > 180)
@@ -72,7 +72,7 @@ internal partial class ContourFitter : TileRenderer
         double from = (0.5 - newOffset) / scale;
         double to = (rows + 0.5 - newOffset) / scale;
         Edge edge = default(Edge);
-        int orientation = first.k();
+        int orientation = first.Angle();
         if (orientation > 180)
         {
             if (orientation == 270)
@@ -88,21 +88,21 @@ internal partial class ContourFitter : TileRenderer
                 edge = new Edge(to, slope * to + newIntercept, from, slope * from + newIntercept);
         }
 
-        second = new Segment(first, edge, first.q());
-        second.a(new RasterLine(slope, newIntercept, scale, newOffset));
-        int tolerance = first.i() / 4 + 1;
+        second = new Segment(first, edge, first.Threshold());
+        second.SetLine(new RasterLine(slope, newIntercept, scale, newOffset));
+        int tolerance = first.Length() / 4 + 1;
         if (FitRows(buffer, first, second, tolerance, false))
             return true;
 
         RenderContext context = line.GetMarker();
-        int threshold = first.q();
+        int threshold = first.Threshold();
         // The module shift sweeps from +0.32 down by steps of 0.02 until it is no longer above
         // -0.2. Floating-point accumulation can change how many steps run.
         for (double shift = 0.32; shift > -0.2; shift -= 0.02)
         {
             shiftX = moduleSize * (columns + 1 + shift);
             shiftY = scale * sin * cos * shiftX;
-            int shiftDirection = first.k();
+            int shiftDirection = first.Angle();
             if (shiftDirection > 180)
             {
                 if (shiftDirection == 270 || shiftDirection == 360)
@@ -121,7 +121,7 @@ internal partial class ContourFitter : TileRenderer
             to = (rows + 0.5 - newOffset) / scale;
             int total = 0;
             int count = 0;
-            if (first.k() == 90 || first.k() == 270)
+            if (first.Angle() == 90 || first.Angle() == 270)
             {
                 int low;
                 int high;
@@ -170,7 +170,7 @@ internal partial class ContourFitter : TileRenderer
             if (total / count >= threshold)
                 continue;
 
-            second.a(new RasterLine(slope, newIntercept, scale, newOffset));
+            second.SetLine(new RasterLine(slope, newIntercept, scale, newOffset));
             if (FitRows(buffer, first, second, tolerance, false))
                 return true;
         }
@@ -180,17 +180,17 @@ internal partial class ContourFitter : TileRenderer
 
     private bool FitRows(int[] buffer, Segment first, Segment second, int tolerance, bool refine)
     {
-        RasterLine firstLine = first.j();
-        RasterLine secondLine = second.j();
+        RasterLine firstLine = first.GetLine();
+        RasterLine secondLine = second.GetLine();
         bool vertical;
-        if (first.k() == 90)
+        if (first.Angle() == 90)
             vertical = true;
         else
-            vertical = first.k() == 270;
+            vertical = first.Angle() == 270;
 
         RenderContext context = firstLine.GetMarker();
-        int firstThreshold = first.q();
-        int secondThreshold = second.q();
+        int firstThreshold = first.Threshold();
+        int secondThreshold = second.Threshold();
         bool sameThreshold = firstThreshold == secondThreshold;
         int thresholdEnd;
         int thresholdStart = thresholdEnd = firstThreshold;
@@ -408,7 +408,7 @@ internal partial class ContourFitter : TileRenderer
                     // For example, evenSum 9 and total 17 give (153 - 187) / 17 = -2, because
                     // integer division truncates toward zero.
                     int adjust = (17 * evenSum - 11 * total) / 17;
-                    CreateRun(left, top, runs, start, 8, lineIndex, codeword, true, tag).a(adjust);
+                    CreateRun(left, top, runs, start, 8, lineIndex, codeword, true, tag).SetShift(adjust);
                     if (sum < best)
                         best = sum;
                 }
@@ -431,7 +431,7 @@ internal partial class ContourFitter : TileRenderer
                     }
 
                     int adjust = (18 * evenSum - 11 * total) / 18;
-                    CreateRun(left, top, runs, start, 9, lineIndex, codeword, false, tag).a(adjust);
+                    CreateRun(left, top, runs, start, 9, lineIndex, codeword, false, tag).SetShift(adjust);
                     if (sum < best)
                         best = sum;
                 }

@@ -19,7 +19,7 @@ internal partial class ContourFitter : TileRenderer
 	{
 		int cluster = -1;
 		int row = -1;
-		int size = segment.q();
+		int size = segment.Threshold();
 		Accumulator first = new Accumulator();
 		Accumulator second = new Accumulator();
 		Accumulator third = new Accumulator();
@@ -72,11 +72,11 @@ internal partial class ContourFitter : TileRenderer
 				if (modules >= 8 && modules <= 10)
 				{
 					value = Encode(buffer, 0, 8, 17, 0, 2786, 0);
-					if (value == -1 && segment.i() > 0)
+					if (value == -1 && segment.Length() > 0)
 					{
 						// Retries with up to four extra attempt levels, more as segment.i() grows,
 						// before falling back to ScoreRow.
-						int attempts = segment.i() % 4 + 1;
+						int attempts = segment.Length() % 4 + 1;
 						for (int attempt = 1; attempt <= attempts; attempt++)
 						{
 							value = Encode(buffer, 0, 8, 17, 0, 2786, attempt);
@@ -109,13 +109,13 @@ internal partial class ContourFitter : TileRenderer
 					{
 					// Reading in reverse swaps which cluster carries each size field.
 					case 0:
-						(reversed ? third : first).a(indicator);
+						(reversed ? third : first).Add(indicator);
 						break;
 					case 1:
-						(reversed ? first : second).a(indicator);
+						(reversed ? first : second).Add(indicator);
 						break;
 					case 2:
-						(reversed ? second : third).a(indicator);
+						(reversed ? second : third).Add(indicator);
 						break;
 					}
 				}
@@ -131,9 +131,9 @@ internal partial class ContourFitter : TileRenderer
 		{
 			// Any accumulator that got no usable indicator throws here, and that rejects the
 			// segment.
-			firstValue = first.a();
-			secondValue = second.a();
-			thirdValue = third.a();
+			firstValue = first.Result();
+			secondValue = second.Result();
+			thirdValue = third.Result();
 		}
 		catch (Exception)
 		{
@@ -172,7 +172,7 @@ internal partial class ContourFitter : TileRenderer
 		double sumRR = 0d;
 		position = start;
 		int samples = 0;
-		segment.k();
+		segment.Angle();
 		Sample[] points = new Sample[count];
 		do
 		{
@@ -329,7 +329,7 @@ internal partial class ContourFitter : TileRenderer
 			return false;
 		}
 		RasterLine line = new RasterLine(segment, rows, columns, level, lineSlope, lineIntercept, shift, rowSlope, rowIntercept, context);
-		segment.a(line);
+		segment.SetLine(line);
 		line.Weight = correlation;
 		return true;
 	}

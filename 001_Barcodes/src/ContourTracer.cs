@@ -260,11 +260,11 @@ internal class ContourTracer
             renderer.ClearSegments();
             foreach (Segment segment in renderer.PrimaryCells())
             {
-                segment.d();
+                segment.Reset();
             }
             foreach (Segment segment in renderer.SecondaryCells())
             {
-                segment.d();
+                segment.Reset();
             }
         }
     }
@@ -272,22 +272,22 @@ internal class ContourTracer
     internal static Point[] GetEndpoints(Segment segment)
     {
         Point[] points = new Point[2];
-        Edge edge = segment.c();
-        Point2D point = edge.g();
-        points[0] = new Point((int)point.b(), (int)point.a());
-        point = edge.f();
-        points[1] = new Point((int)point.b(), (int)point.a());
+        Edge edge = segment.GetEdge();
+        Point2D point = edge.GetStart();
+        points[0] = new Point((int)point.X(), (int)point.Y());
+        point = edge.GetEnd();
+        points[1] = new Point((int)point.X(), (int)point.Y());
         return points;
     }
 
     internal static Point[] GetEndpointPair(Segment segment)
     {
         Point[] points = new Point[2];
-        Edge edge = segment.c();
-        Point2D point = edge.g();
-        points[0] = new Point((int)point.b(), (int)point.a());
-        point = edge.f();
-        points[1] = new Point((int)point.b(), (int)point.a());
+        Edge edge = segment.GetEdge();
+        Point2D point = edge.GetStart();
+        points[0] = new Point((int)point.X(), (int)point.Y());
+        point = edge.GetEnd();
+        points[1] = new Point((int)point.X(), (int)point.Y());
         return points;
     }
 
@@ -607,9 +607,9 @@ internal class ContourTracer
 
     internal static int TraceRegionPath(Bitmap bitmap, PixelReader reader, Rectangle bounds, int width, int height, TileRenderer renderer, Segment first, Segment second, int[] runs)
     {
-        int angle = first.k();
-        int firstThreshold = first.q();
-        int secondThreshold = second.q();
+        int angle = first.Angle();
+        int firstThreshold = first.Threshold();
+        int secondThreshold = second.Threshold();
         int attempts = 0;
         int matches = 0;
         int firstStart;
@@ -620,17 +620,17 @@ internal class ContourTracer
         // Otherwise the edges are stepped by x.
         if (angle == 90 || angle == 270)
         {
-            firstStart = (int)first.p().c();
-            firstEnd = (int)first.f().c();
-            secondStart = (int)second.p().c();
-            secondEnd = (int)second.f().c();
+            firstStart = (int)first.GetStart().Y();
+            firstEnd = (int)first.GetEnd().Y();
+            secondStart = (int)second.GetStart().Y();
+            secondEnd = (int)second.GetEnd().Y();
         }
         else
         {
-            firstStart = (int)first.p().d();
-            firstEnd = (int)first.f().d();
-            secondStart = (int)second.p().d();
-            secondEnd = (int)second.f().d();
+            firstStart = (int)first.GetStart().X();
+            firstEnd = (int)first.GetEnd().X();
+            secondStart = (int)second.GetStart().X();
+            secondEnd = (int)second.GetEnd().X();
         }
         int firstSpan = firstEnd - firstStart;
         int secondSpan = secondEnd - secondStart;
@@ -661,16 +661,16 @@ internal class ContourTracer
             if (angle == 90 || angle == 270)
             {
                 y0 = firstStart + step;
-                x0 = (int)(first.o() * y0 + first.g());
+                x0 = (int)(first.Slope() * y0 + first.Intercept());
                 y1 = secondStart + step;
-                x1 = (int)(second.o() * y1 + second.g());
+                x1 = (int)(second.Slope() * y1 + second.Intercept());
             }
             else
             {
                 x0 = firstStart + step;
-                y0 = (int)(first.o() * x0 + first.g());
+                y0 = (int)(first.Slope() * x0 + first.Intercept());
                 x1 = secondStart + step;
-                y1 = (int)(second.o() * x1 + second.g());
+                y1 = (int)(second.Slope() * x1 + second.Intercept());
             }
             // Steps whose endpoints fall outside the image are skipped and do not count as
             // attempts.
@@ -906,22 +906,22 @@ internal class ContourTracer
                 step = maxStep;
             }
         }
-        if (canvas.e())
+        if (canvas.IsSettled())
         {
             return threshold;
         }
-        canvas.b();
-        if (!canvas.d())
+        canvas.Settle();
+        if (!canvas.HasThreshold())
         {
             return threshold;
         }
         // The search repeats at a new threshold only when the histogram gives a different value.
         // This recursion ends when the value repeats or one of the canvas checks fails.
-        if (canvas.a(threshold) == threshold)
+        if (canvas.GetThreshold(threshold) == threshold)
         {
             return threshold;
         }
-        threshold = canvas.a(threshold);
+        threshold = canvas.GetThreshold(threshold);
         threshold = FindBestPath(canvas, reader, handler, width, height, renderer, runs, threshold, angle, maxStep);
         return threshold;
     }
@@ -990,20 +990,20 @@ internal class ContourTracer
                 step = maxStep;
             }
         }
-        if (canvas.e())
+        if (canvas.IsSettled())
         {
             return threshold;
         }
-        canvas.b();
-        if (!canvas.d())
+        canvas.Settle();
+        if (!canvas.HasThreshold())
         {
             return threshold;
         }
-        if (canvas.a(threshold) == threshold)
+        if (canvas.GetThreshold(threshold) == threshold)
         {
             return threshold;
         }
-        threshold = canvas.a(threshold);
+        threshold = canvas.GetThreshold(threshold);
         threshold = FindBestRegionPath(canvas, reader, handler, width, height, regions, runs, threshold, angle, maxStep);
         return threshold;
     }
@@ -1016,7 +1016,7 @@ internal class ContourTracer
         // threshold and may be zero when the line starts dark. Even-indexed runs are therefore
         // always the bright state.
         bool state = true;
-        bool skipHistogram = canvas.e();
+        bool skipHistogram = canvas.IsSettled();
         if (angle == 90)
         {
             int[] line = reader.GetColumn(y);
@@ -1032,7 +1032,7 @@ internal class ContourTracer
                     // The histogram is indexed by raw pixel value, so a value must fall within the
                     // bounds of aog. It is skipped when canvas.e() reports the histogram as
                     // already settled.
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
                 if ((value >= threshold) != state)
                 {
@@ -1056,7 +1056,7 @@ internal class ContourTracer
                 int value = line[width - 1 - index];
                 if (!skipHistogram)
                 {
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
                 if ((value >= threshold) != state)
                 {
@@ -1078,7 +1078,7 @@ internal class ContourTracer
                 int value = line[index];
                 if (!skipHistogram)
                 {
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
                 if ((value >= threshold) != state)
                 {
@@ -1100,7 +1100,7 @@ internal class ContourTracer
                 int value = line[height - 1 - index];
                 if (!skipHistogram)
                 {
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
                 if ((value >= threshold) != state)
                 {

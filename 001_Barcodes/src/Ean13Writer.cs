@@ -59,11 +59,11 @@ internal class Ean13Writer : TileRenderer {
     {
         char[] parity = new char[this.digitCount];
         Orientation orientation = placement.Rotation();
-        Point2D start = placement.SecondSpan().p();
-        Point2D end = placement.SecondSpan().f();
-        double slope = placement.SecondSpan().o();
-        double intercept = placement.SecondSpan().g();
-        int moduleWidth = placement.SecondSpan().n();
+        Point2D start = placement.SecondSpan().GetStart();
+        Point2D end = placement.SecondSpan().GetEnd();
+        double slope = placement.SecondSpan().Slope();
+        double intercept = placement.SecondSpan().Intercept();
+        int moduleWidth = placement.SecondSpan().Length();
         System.Drawing.Rectangle bounds = placement.Bounds();
         int size = System.Math.Max(bounds.Width, bounds.Height);
         // These are the unit direction terms of the line slope. For slope 0, cosine is 1 and sine
@@ -79,7 +79,7 @@ internal class Ean13Writer : TileRenderer {
         // The module width is rescaled by cosine so it matches a slanted scan. For slope 1 it
         // shrinks to about 0.71 of its value.
         moduleWidth = (int)(moduleWidth * cosine);
-        int threshold = placement.SecondSpan().q();
+        int threshold = placement.SecondSpan().Threshold();
         int angle = 90;
         int swap;
         switch (orientation)
@@ -111,13 +111,13 @@ internal class Ean13Writer : TileRenderer {
         int last;
         if (alongRows)
         {
-            first = (int)start.c();
-            last = (int)end.c();
+            first = (int)start.Y();
+            last = (int)end.Y();
         }
         else
         {
-            first = (int)start.d();
-            last = (int)end.d();
+            first = (int)start.X();
+            last = (int)end.X();
         }
         // Lines run along y for Quarter and ThreeQuarter and along x for Half and Full2, matching
         // the alongRows choice above.
@@ -308,7 +308,7 @@ internal class Ean13Writer : TileRenderer {
             int bestIndex = 0;
             for (int j = 0; j < this.PrimaryCells().Count; j++)
             {
-                int cells = this.PrimaryCells().b(j).l().Count;
+                int cells = this.PrimaryCells().b(j).GetLinks().Count;
                 if (cells > best)
                 {
                     best = cells;
@@ -318,10 +318,10 @@ internal class Ean13Writer : TileRenderer {
             Segment segment = this.PrimaryCells().b(bestIndex);
             this.PrimaryCells().Clear();
             this.PrimaryCells().d(segment);
-            segment.m();
-            segment.a(context, widths);
+            segment.Complete();
+            segment.Refit(context, widths);
             Segment copy = new Segment(this.digitCount, segment);
-            int number = segment.h();
+            int number = segment.Kind();
             string text = this.TranslateName(number.ToString());
             WordPlacement result = new WordPlacement(text, -1, segment, copy, this.GetFlags());
             result.ReplaceWord(text);
@@ -344,11 +344,11 @@ internal class Ean13Writer : TileRenderer {
     {
         char[] parity = new char[this.digitCount];
         Orientation orientation = placement.Rotation();
-        Point2D start = placement.SecondSpan().p();
-        Point2D end = placement.SecondSpan().f();
-        double slope = placement.SecondSpan().o();
-        double intercept = placement.SecondSpan().g();
-        int moduleWidth = placement.SecondSpan().n();
+        Point2D start = placement.SecondSpan().GetStart();
+        Point2D end = placement.SecondSpan().GetEnd();
+        double slope = placement.SecondSpan().Slope();
+        double intercept = placement.SecondSpan().Intercept();
+        int moduleWidth = placement.SecondSpan().Length();
         System.Drawing.Rectangle bounds = placement.Bounds();
         int size = System.Math.Max(bounds.Width, bounds.Height);
         double length = System.Math.Sqrt(slope * slope + 1.0);
@@ -358,7 +358,7 @@ internal class Ean13Writer : TileRenderer {
         int stepY = (int)(size * cosine * sine);
         bool alongRows = true;
         moduleWidth = (int)(moduleWidth * cosine);
-        int threshold = placement.SecondSpan().q();
+        int threshold = placement.SecondSpan().Threshold();
         int angle = 90;
         int swap;
         switch (orientation)
@@ -390,13 +390,13 @@ internal class Ean13Writer : TileRenderer {
         int last;
         if (alongRows)
         {
-            first = (int)start.c();
-            last = (int)end.c();
+            first = (int)start.Y();
+            last = (int)end.Y();
         }
         else
         {
-            first = (int)start.d();
-            last = (int)end.d();
+            first = (int)start.X();
+            last = (int)end.X();
         }
         for (int line = first; line <= last; line++)
         {
@@ -560,7 +560,7 @@ internal class Ean13Writer : TileRenderer {
             int bestIndex = 0;
             for (int j = 0; j < this.PrimaryCells().Count; j++)
             {
-                int cells = this.PrimaryCells().b(j).l().Count;
+                int cells = this.PrimaryCells().b(j).GetLinks().Count;
                 if (cells > best)
                 {
                     best = cells;
@@ -570,10 +570,10 @@ internal class Ean13Writer : TileRenderer {
             Segment segment = this.PrimaryCells().b(bestIndex);
             this.PrimaryCells().Clear();
             this.PrimaryCells().d(segment);
-            segment.m();
-            segment.a(context, widths);
+            segment.Complete();
+            segment.Refit(context, widths);
             Segment copy = new Segment(this.digitCount, segment);
-            int number = segment.h();
+            int number = segment.Kind();
             string text = this.TranslateName(number.ToString());
             WordPlacement result = new WordPlacement(text, -1, segment, copy, this.GetFlags());
             result.ReplaceWord(text);

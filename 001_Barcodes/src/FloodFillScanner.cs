@@ -152,7 +152,7 @@ internal class FloodFillScanner
 
     private int ComputeThreshold(RenderContext source, int rows, int columns, Canvas canvas)
     {
-        bool histogramDone = canvas.e();
+        bool histogramDone = canvas.IsSettled();
         int solidCells = 0;
 
         for (int row = 0; row < rows; row++)
@@ -168,7 +168,7 @@ internal class FloodFillScanner
                 int value = source.GetPixelValue(x, y);
                 if (!histogramDone)
                 {
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
 
                 if (value < threshold)
@@ -223,25 +223,25 @@ internal class FloodFillScanner
             }
         }
 
-        if (canvas.e())
+        if (canvas.IsSettled())
         {
             return threshold;
         }
 
-        canvas.b();
-        if (!canvas.d())
+        canvas.Settle();
+        if (!canvas.HasThreshold())
         {
             return threshold;
         }
 
         // When the canvas gives back the same threshold, the cell marks already match it and no
         // second pass is needed.
-        if (canvas.a(threshold) == threshold)
+        if (canvas.GetThreshold(threshold) == threshold)
         {
             return threshold;
         }
 
-        threshold = canvas.a(threshold);
+        threshold = canvas.GetThreshold(threshold);
         // The cell marks came from the old threshold, so they are cleared before the recursive
         // pass rebuilds them with the new one.
         for (int row = 0; row < rows; row++)
@@ -272,7 +272,7 @@ internal class FloodFillScanner
             x--;
         }
 
-        DrawRectangle bounds = region.e().b();
+        DrawRectangle bounds = region.e().GetBounds();
         // The region bounds can reach past the image, so they are clipped before visited flags are
         // reset inside them.
         if (bounds.Y < 0 || bounds.Y + bounds.Height >= height || bounds.X < 0 || bounds.X + bounds.Width >= width)

@@ -130,10 +130,10 @@ internal class PatternCodec : TileRenderer
 
 	private void Pair( Segment first, Segment second )
 	{
-		Edge firstEdge = first.c();
-		Edge secondEdge = second.c();
-		firstEdge.a( secondEdge );
-		secondEdge.a( firstEdge );
+		Edge firstEdge = first.GetEdge();
+		Edge secondEdge = second.GetEdge();
+		firstEdge.Link( secondEdge );
+		secondEdge.Link( firstEdge );
 		this.Align( first, true );
 		this.Align( second, false );
 	}
@@ -175,16 +175,16 @@ internal class PatternCodec : TileRenderer
 	{
 		// Each half stores its character value times 100 plus its own weighted checksum; the two
 		// checksums added mod 89 must match what both segments report, or the pair is rejected.
-		int checksum = left.agx % 100 + right.agx % 100;
+		int checksum = left.Code % 100 + right.Code % 100;
 		checksum %= 89;
-		if( checksum != left.h() )
+		if( checksum != left.Kind() )
 			return false;
 
-		if( checksum != right.h() )
+		if( checksum != right.Kind() )
 			return false;
 
-		long leftValue = left.agx / 100;
-		long rightValue = right.agx / 100;
+		long leftValue = left.Code / 100;
+		long rightValue = right.Code / 100;
 		// The left half carries the high part: each left value step is worth 2013571 right values,
 		// and the sum wraps once at 2015133531096 so the result stays below that bound.
 		long number = 2013571L * leftValue + rightValue;
@@ -218,11 +218,11 @@ internal class PatternCodec : TileRenderer
 				{
 					Segment forward = this.CreateRun( x, y, runs, start, 14, orientation, character, true, flags );
 					Segment backward = this.CreateRun( x, y, runs, start, 14, orientation, character, false, flags );
-					if( forward.e() == null || !forward.e().e( backward ) )
-						forward.b( backward );
+					if( forward.GetPartner() == null || !forward.GetPartner().IsSameAs( backward ) )
+						forward.SetPartner( backward );
 
-					if( backward.e() == null || !backward.e().e( forward ) )
-						backward.b( forward );
+					if( backward.GetPartner() == null || !backward.GetPartner().IsSameAs( forward ) )
+						backward.SetPartner( forward );
 
 					if( total < best )
 						best = total;
@@ -337,12 +337,12 @@ internal class PatternCodec : TileRenderer
 
 	private int Scan( Point2D start, Point2D end, bool forward, Segment segment, RenderContext context )
 	{
-		int angle = segment.k();
+		int angle = segment.Angle();
 		Accumulator votes = new Accumulator();
-		double startX = start.d();
-		double startY = start.c();
-		double endX = end.d();
-		double endY = end.c();
+		double startX = start.X();
+		double startY = start.Y();
+		double endX = end.X();
+		double endY = end.Y();
 
 		if( angle == 90 || angle == 270 )
 		{
@@ -357,7 +357,7 @@ internal class PatternCodec : TileRenderer
 				int x = ( int )( intercept + y * slope + 0.5 );
 				int value = this.Probe( x, stepX, y, stepY, forward, context, segment );
 				if( value != -1 )
-					votes.a( value );
+					votes.Add( value );
 			}
 		}
 		else
@@ -373,7 +373,7 @@ internal class PatternCodec : TileRenderer
 				int y = ( int )( intercept + x * slope + 0.5 );
 				int value = this.Probe( x, stepX, y, stepY, forward, context, segment );
 				if( value != -1 )
-					votes.a( value );
+					votes.Add( value );
 			}
 		}
 
@@ -382,7 +382,7 @@ internal class PatternCodec : TileRenderer
 		{
 			// The accumulator returns the value seen most often across scan lines; an empty or
 			// undecided vote throws and is treated as no read.
-			result = votes.a();
+			result = votes.Result();
 		}
 		catch( System.Exception )
 		{
@@ -393,8 +393,8 @@ internal class PatternCodec : TileRenderer
 
 	private int Probe( int x, int stepX, int y, int stepY, bool forward, RenderContext context, Segment segment )
 	{
-		int threshold = segment.q();
-		int length = segment.n();
+		int threshold = segment.Threshold();
+		int length = segment.Length();
 		int expected = forward ? 0 : 255;
 		int steps = 0;
 		// Pixels under the segment threshold count as dark (0), the rest as light (255).
@@ -469,11 +469,11 @@ internal class PatternCodec : TileRenderer
 
 	private void Align( Segment segment, bool forward )
 	{
-		double slope = segment.o();
+		double slope = segment.Slope();
 		// Extends the segment length by 28/18, the ratio between the full half width and the guard
 		// span used to measure it.
-		int length = segment.n() * 28 / 18;
-		int angle = segment.k();
+		int length = segment.Length() * 28 / 18;
+		int angle = segment.Angle();
 		double norm = System.Math.Sqrt( slope * slope + 1.0 );
 		double sine = slope / norm;
 		double cosine = 1.0 / norm;
@@ -513,7 +513,7 @@ internal class PatternCodec : TileRenderer
 			dy = -dy;
 		}
 
-		segment.a( dx, dy );
+		segment.Offset( dx, dy );
 	}
 
 	private int DecodePair( int modules, bool forward )
@@ -652,20 +652,20 @@ internal class PatternCodec : TileRenderer
 
 	private bool Locate( Segment segment, bool forward, RenderContext context )
 	{
-		int offset = segment.n();
+		int offset = segment.Length();
 		if( !forward )
 			offset = -offset;
 
-		int angle = segment.k();
-		segment.q();
-		Edge edge = segment.c();
-		Point2D start = edge.g();
-		Edge edge2 = segment.c();
-		Point2D end = edge2.f();
-		double startX = start.d();
-		double startY = start.c();
-		double endX = end.d();
-		double endY = end.c();
+		int angle = segment.Angle();
+		segment.Threshold();
+		Edge edge = segment.GetEdge();
+		Point2D start = edge.GetStart();
+		Edge edge2 = segment.GetEdge();
+		Point2D end = edge2.GetEnd();
+		double startX = start.X();
+		double startY = start.Y();
+		double endX = end.X();
+		double endY = end.Y();
 		Point2D from = null;
 		Point2D to = null;
 
@@ -692,15 +692,15 @@ internal class PatternCodec : TileRenderer
 				break;
 		}
 
-		Edge fromEdge = segment.c();
-		Point2D fromPoint = fromEdge.c( from );
-		Edge toEdge = segment.c();
-		Point2D toPoint = toEdge.c( to );
+		Edge fromEdge = segment.GetEdge();
+		Point2D fromPoint = fromEdge.Project( from );
+		Edge toEdge = segment.GetEdge();
+		Point2D toPoint = toEdge.Project( to );
 		int value = this.Scan( fromPoint, toPoint, forward, segment, context );
 		if( value == -1 )
 			return false;
 
-		segment.agx = value;
+		segment.Code = value;
 		return true;
 	}
 

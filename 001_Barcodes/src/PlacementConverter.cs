@@ -69,11 +69,11 @@ internal class PlacementConverter
                 return true;
             }
         }
-        if (first.FirstSpan().a(second.FirstSpan()) && first.SecondSpan().a(second.SecondSpan()))
+        if (first.FirstSpan().IsOnSameEdge(second.FirstSpan()) && first.SecondSpan().IsOnSameEdge(second.SecondSpan()))
         {
             return true;
         }
-        if (first.FirstSpan().a(second.SecondSpan()) && first.SecondSpan().a(second.FirstSpan()))
+        if (first.FirstSpan().IsOnSameEdge(second.SecondSpan()) && first.SecondSpan().IsOnSameEdge(second.FirstSpan()))
         {
             return true;
         }
@@ -86,20 +86,20 @@ internal class PlacementConverter
     /// </summary>
     internal static void BuildFrame(WordPlacement placement)
     {
-        placement.SetBounds(Rectangle.Union(placement.FirstSpan().b(), placement.SecondSpan().b()));
+        placement.SetBounds(Rectangle.Union(placement.FirstSpan().GetBounds(), placement.SecondSpan().GetBounds()));
         int[] x = new int[]
         {
-            (int)placement.FirstSpan().p().d(),
-            (int)placement.SecondSpan().p().d(),
-            (int)placement.SecondSpan().f().d(),
-            (int)placement.FirstSpan().f().d()
+            (int)placement.FirstSpan().GetStart().X(),
+            (int)placement.SecondSpan().GetStart().X(),
+            (int)placement.SecondSpan().GetEnd().X(),
+            (int)placement.FirstSpan().GetEnd().X()
         };
         int[] y = new int[]
         {
-            (int)placement.FirstSpan().p().c(),
-            (int)placement.SecondSpan().p().c(),
-            (int)placement.SecondSpan().f().c(),
-            (int)placement.FirstSpan().f().c()
+            (int)placement.FirstSpan().GetStart().Y(),
+            (int)placement.SecondSpan().GetStart().Y(),
+            (int)placement.SecondSpan().GetEnd().Y(),
+            (int)placement.FirstSpan().GetEnd().Y()
         };
         placement.SetFrame(new BoardFrame(x, y, 4));
     }
@@ -137,7 +137,7 @@ internal class PlacementConverter
                         int vote = 0;
                         while (vote < count)
                         {
-                            array[position].a((int)c);
+                            array[position].Add((int)c);
                             vote++;
                         }
                     }
@@ -159,7 +159,7 @@ internal class PlacementConverter
             {
                 // The accumulator is expected to throw when it holds no votes. That case is
                 // treated as an unreadable position.
-                builder.Append((char)array[j].a());
+                builder.Append((char)array[j].Result());
             }
             catch (Exception)
             {

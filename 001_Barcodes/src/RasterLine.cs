@@ -37,7 +37,7 @@ internal class RasterLine
 	internal RasterLine(Segment segment, int size, int index, int group, double slope, double intercept, int spacing, double scale, double offset, RenderContext marker)
 	{
 		this.segment = segment;
-		orientation = segment.k();
+		orientation = segment.Angle();
 		this.size = size;
 		this.index = index;
 		this.group = group;
@@ -60,7 +60,7 @@ internal class RasterLine
 		double otherY = other.slope * otherX + other.intercept;
 		Point2D point = new Point2D(x, y);
 		Point2D otherPoint = new Point2D(otherX, otherY);
-		double distance = point.a(otherPoint);
+		double distance = point.DistanceTo(otherPoint);
 		double length = Math.Sqrt(slope * slope + 1.0);
 		double cosine = 1.0 / length;
 		int result = 0;
@@ -133,10 +133,10 @@ internal class RasterLine
 			rowEnd = endY;
 			columnEnd = endX;
 		}
-		edge.d(rowStart + offsetY);
-		edge.c(columnStart + offsetX);
-		edge.b(rowEnd + offsetY);
-		edge.a(columnEnd + offsetX);
+		edge.SetTop(rowStart + offsetY);
+		edge.SetLeft(columnStart + offsetX);
+		edge.SetBottom(rowEnd + offsetY);
+		edge.SetRight(columnEnd + offsetX);
 	}
 
 	internal bool IsSimilar(RasterLine other)
@@ -199,7 +199,7 @@ internal class RasterLine
 
 	internal int GetSourceId()
 	{
-		return segment.q();
+		return segment.Threshold();
 	}
 
 	internal double GetIntercept()

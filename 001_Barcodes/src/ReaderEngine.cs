@@ -268,7 +268,7 @@ internal class LocateStage<T0> : IProcessingStage where T0 : TileRenderer, new()
         renderer.Prepare(render);
         Canvas canvas = render.GetScanOptions();
         using (new ScanSession(render.GetPixelSource()))
-            renderer.PrepareScan(render, new int[] { canvas.a(128) }, new RegionSet(context.GetResults()), canvas);
+            renderer.PrepareScan(render, new int[] { canvas.GetThreshold(128) }, new RegionSet(context.GetResults()), canvas);
     }
 }
 

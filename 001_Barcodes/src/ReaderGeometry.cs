@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 
 /// <summary>
-/// A point with double coordinates. The decoders read X as b() or d() and Y as a() or c().
+/// A point with double coordinates.
 /// </summary>
 internal class Point2D
 {
@@ -20,15 +20,11 @@ internal class Point2D
     internal double Y() { return y; }
     internal double GetX() { return x; }
     internal double GetY() { return y; }
-    internal double b() { return x; }
-    internal double d() { return x; }
-    internal double a() { return y; }
-    internal double c() { return y; }
-    internal void b(double value) { x = value; }
-    internal void a(double value) { y = value; }
+    internal void SetX(double value) { x = value; }
+    internal void SetY(double value) { y = value; }
 
     /// <summary>Distance to another point.</summary>
-    internal double a(Point2D other)
+    internal double DistanceTo(Point2D other)
     {
         double dx = other.x - x;
         double dy = other.y - y;
@@ -38,7 +34,7 @@ internal class Point2D
 
 /// <summary>
 /// A straight edge from a start to an end point, optionally linked to the edge on the other side of
-/// a symbol. The setters d/c move the start (Y, X) and b/a the end (Y, X).
+/// a symbol. SetTop/SetLeft move the start (Y, X) and SetBottom/SetRight the end (Y, X).
 /// </summary>
 internal class Edge
 {
@@ -52,35 +48,28 @@ internal class Edge
         end = new Point2D(x2, y2);
     }
 
-    internal Point2D g() { return start; }
-    internal Point2D f() { return end; }
     internal Point2D GetStart() { return start; }
     internal Point2D GetEnd() { return end; }
     internal Point2D Start() { return start; }
     internal Point2D End() { return end; }
     internal Edge Partner() { return partner; }
 
-    internal void a(Edge other) { partner = other; }
     internal void Link(Edge other) { partner = other; }
 
-    internal void d(double y) { start.a(y); }
-    internal void c(double x) { start.b(x); }
-    internal void b(double y) { end.a(y); }
-    internal void a(double x) { end.b(x); }
-    internal void SetTop(double y) { d(y); }
-    internal void SetLeft(double x) { c(x); }
-    internal void SetBottom(double y) { b(y); }
-    internal void SetRight(double x) { a(x); }
+    internal void SetTop(double y) { start.SetY(y); }
+    internal void SetLeft(double x) { start.SetX(x); }
+    internal void SetBottom(double y) { end.SetY(y); }
+    internal void SetRight(double x) { end.SetX(x); }
 
     /// <summary>Distance of a point from the line through the edge.</summary>
-    internal double a(Point2D point)
+    internal double DistanceTo(Point2D point)
     {
-        Point2D foot = c(point);
-        return foot.a(point);
+        Point2D foot = Project(point);
+        return foot.DistanceTo(point);
     }
 
     /// <summary>The point of the line through the edge nearest to the given point.</summary>
-    internal Point2D c(Point2D point)
+    internal Point2D Project(Point2D point)
     {
         double dx = end.X() - start.X();
         double dy = end.Y() - start.Y();
@@ -91,46 +80,45 @@ internal class Edge
         return new Point2D(start.X() + t * dx, start.Y() + t * dy);
     }
 
-    internal Point2D Project(Point2D point) { return c(point); }
 }
 
 /// <summary>
-/// A quadrilateral given by its corner coordinates (ahp = x, aho = y).
+/// A quadrilateral given by its corner coordinates (CornersX = x, CornersY = y).
 /// </summary>
 internal class BoardFrame
 {
-    internal int[] ahp;
-    internal int[] aho;
+    internal int[] CornersX;
+    internal int[] CornersY;
 
     internal BoardFrame(int[] x, int[] y, int count)
     {
-        ahp = new int[count];
-        aho = new int[count];
-        Array.Copy(x, ahp, count);
-        Array.Copy(y, aho, count);
+        CornersX = new int[count];
+        CornersY = new int[count];
+        Array.Copy(x, CornersX, count);
+        Array.Copy(y, CornersY, count);
     }
 
     /// <summary>Bounding rectangle of the corners.</summary>
-    internal Rectangle b()
+    internal Rectangle GetBounds()
     {
         int left = int.MaxValue, top = int.MaxValue, right = int.MinValue, bottom = int.MinValue;
-        for (int i = 0; i < ahp.Length; i++)
+        for (int i = 0; i < CornersX.Length; i++)
         {
-            left = Math.Min(left, ahp[i]);
-            right = Math.Max(right, ahp[i]);
-            top = Math.Min(top, aho[i]);
-            bottom = Math.Max(bottom, aho[i]);
+            left = Math.Min(left, CornersX[i]);
+            right = Math.Max(right, CornersX[i]);
+            top = Math.Min(top, CornersY[i]);
+            bottom = Math.Max(bottom, CornersY[i]);
         }
         return Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
     }
 
     /// <summary>Whether the point lies inside the quadrilateral (even-odd rule).</summary>
-    internal bool a(int x, int y)
+    internal bool Contains(int x, int y)
     {
         bool inside = false;
-        for (int i = 0, j = ahp.Length - 1; i < ahp.Length; j = i++)
+        for (int i = 0, j = CornersX.Length - 1; i < CornersX.Length; j = i++)
         {
-            if ((aho[i] > y) != (aho[j] > y) && x < (double)(ahp[j] - ahp[i]) * (y - aho[i]) / (aho[j] - aho[i]) + ahp[i])
+            if ((CornersY[i] > y) != (CornersY[j] > y) && x < (double)(CornersX[j] - CornersX[i]) * (y - CornersY[i]) / (CornersY[j] - CornersY[i]) + CornersX[i])
                 inside = !inside;
         }
         return inside;
@@ -149,27 +137,27 @@ internal class Shade
 }
 
 /// <summary>
-/// Scan options and the brightness histogram of the scan lines. After the first pass b() settles
-/// the histogram into a threshold between its two peaks (Otsu), which a(threshold) hands out.
+/// Scan options and the brightness histogram of the scan lines. After the first pass Settle() settles
+/// the histogram into a threshold between its two peaks (Otsu), which GetThreshold(threshold) hands out.
 /// </summary>
 internal class Canvas
 {
-    internal int[] aog = new int[256];
+    internal int[] Histogram = new int[256];
     private bool settled;
     private int computed = -1;
 
     /// <summary>Whether the histogram has been settled.</summary>
-    internal bool e() { return settled; }
+    internal bool IsSettled() { return settled; }
 
     /// <summary>Settles the histogram into the threshold that best splits dark from bright.</summary>
-    internal void b()
+    internal void Settle()
     {
         settled = true;
         long total = 0, sum = 0;
         for (int i = 0; i < 256; i++)
         {
-            total += aog[i];
-            sum += (long)i * aog[i];
+            total += Histogram[i];
+            sum += (long)i * Histogram[i];
         }
         if (total == 0)
             return;
@@ -177,13 +165,13 @@ internal class Canvas
         double best = -1;
         for (int t = 0; t < 256; t++)
         {
-            backCount += aog[t];
+            backCount += Histogram[t];
             if (backCount == 0)
                 continue;
             long foreCount = total - backCount;
             if (foreCount == 0)
                 break;
-            backSum += (long)t * aog[t];
+            backSum += (long)t * Histogram[t];
             double meanBack = (double)backSum / backCount;
             double meanFore = (double)(sum - backSum) / foreCount;
             double between = (double)backCount * foreCount * (meanBack - meanFore) * (meanBack - meanFore);
@@ -196,10 +184,10 @@ internal class Canvas
     }
 
     /// <summary>Whether the histogram gave a threshold.</summary>
-    internal bool d() { return computed > 0; }
+    internal bool HasThreshold() { return computed > 0; }
 
     /// <summary>The settled threshold, or the given one while there is none.</summary>
-    internal int a(int threshold) { return computed > 0 ? computed : threshold; }
+    internal int GetThreshold(int threshold) { return computed > 0 ? computed : threshold; }
 
     internal bool CanRefine() { return false; }
     internal bool IsQuickScan() { return false; }
@@ -230,7 +218,7 @@ internal class Segment
 
     private int angle;
     private readonly int kind;
-    internal int agx;
+    private int code;
     private int threshold;
     private readonly bool primary;
     private readonly double weight;
@@ -251,7 +239,7 @@ internal class Segment
     {
         this.angle = angle;
         this.kind = kind;
-        agx = kind;
+        code = kind;
         this.primary = primary;
         this.weight = weight;
         this.count = count;
@@ -268,7 +256,7 @@ internal class Segment
     {
         angle = source.angle;
         kind = source.kind;
-        agx = source.agx;
+        code = source.code;
         primary = source.primary;
         weight = source.weight;
         this.count = count;
@@ -281,7 +269,7 @@ internal class Segment
         intercept = source.intercept;
         line = source.line;
         if (source.edge != null)
-            edge = new Edge(source.edge.g().X(), source.edge.g().Y(), source.edge.f().X(), source.edge.f().Y());
+            edge = new Edge(source.edge.GetStart().X(), source.edge.GetStart().Y(), source.edge.GetEnd().X(), source.edge.GetEnd().Y());
     }
 
     /// <summary>The segment along another edge of the same symbol, found at the given threshold.</summary>
@@ -303,77 +291,68 @@ internal class Segment
     private void SetEdge(Edge value)
     {
         edge = value;
-        double dx = value.f().X() - value.g().X();
-        double dy = value.f().Y() - value.g().Y();
+        double dx = value.GetEnd().X() - value.GetStart().X();
+        double dy = value.GetEnd().Y() - value.GetStart().Y();
         bool rows = angle == 90 || angle == 270 || (angle == -1 && Math.Abs(dy) > Math.Abs(dx));
         if (rows)
         {
             slope = dy == 0 ? 0 : dx / dy;
-            intercept = value.g().X() - slope * value.g().Y();
+            intercept = value.GetStart().X() - slope * value.GetStart().Y();
         }
         else
         {
             slope = dx == 0 ? 0 : dy / dx;
-            intercept = value.g().Y() - slope * value.g().X();
+            intercept = value.GetStart().Y() - slope * value.GetStart().X();
         }
-        bounds = Rectangle.FromLTRB((int)Math.Min(value.g().X(), value.f().X()), (int)Math.Min(value.g().Y(), value.f().Y()),
-            (int)Math.Max(value.g().X(), value.f().X()) + 1, (int)Math.Max(value.g().Y(), value.f().Y()) + 1);
+        bounds = Rectangle.FromLTRB((int)Math.Min(value.GetStart().X(), value.GetEnd().X()), (int)Math.Min(value.GetStart().Y(), value.GetEnd().Y()),
+            (int)Math.Max(value.GetStart().X(), value.GetEnd().X()) + 1, (int)Math.Max(value.GetStart().Y(), value.GetEnd().Y()) + 1);
     }
 
     private bool AlongRows { get { return angle == 90 || angle == 270; } }
 
     internal int Angle() { return angle; }
-    internal int k() { return angle; }
     internal int GetAngle() { return angle; }
     internal void SetAngle(int value) { angle = value; }
 
     internal int Kind() { return kind; }
-    internal int h() { return kind; }
     internal int FinderIndex() { return kind; }
-    internal int Code { get { return agx; } set { agx = value; } }
+    internal int Code { get { return code; } set { code = value; } }
 
     internal int Group() { return threshold; }
-    internal int q() { return threshold; }
     internal int Threshold() { return threshold; }
     internal int GetThreshold() { return threshold; }
 
     /// <summary>Mean width of the guard pattern in pixels.</summary>
     internal int Length() { return length; }
-    internal int n() { return length; }
-    internal int i() { return length; }
     internal int Width() { return length; }
 
-    internal double o() { return slope; }
     internal double Slope() { return slope; }
-    internal double g() { return intercept; }
+    internal double Intercept() { return intercept; }
 
-    internal Rectangle b() { return bounds; }
-    internal Rectangle s() { return bounds; }
     internal Rectangle GetBounds() { return bounds; }
 
-    internal Edge c()
+    internal Edge GetEdge()
     {
         if (edge == null)
             Complete();
         return edge;
     }
 
-    internal Edge GetEdge() { return c(); }
-    internal Point2D p() { return c().g(); }
-    internal Point2D f() { return c().f(); }
+    internal Point2D GetStart() { return GetEdge().GetStart(); }
+    internal Point2D GetEnd() { return GetEdge().GetEnd(); }
 
-    internal RasterLine j() { return line; }
-    internal void a(RasterLine value) { line = value; }
+    internal RasterLine GetLine() { return line; }
+    internal void SetLine(RasterLine value) { line = value; }
 
     /// <summary>Moves the fitted edge along the scan direction by the given number of pixels.</summary>
-    internal void a(int shift) { adjust = shift; }
+    internal void SetShift(int shift) { adjust = shift; }
 
-    internal Segment e() { return partner; }
-    internal void b(Segment value) { partner = value; }
-    internal bool e(Segment other) { return ReferenceEquals(this, other); }
+    internal Segment GetPartner() { return partner; }
+    internal void SetPartner(Segment value) { partner = value; }
+    internal bool IsSameAs(Segment other) { return ReferenceEquals(this, other); }
 
     /// <summary>Whether the two segments lie on the same edge: same direction and touching bounds.</summary>
-    internal bool a(Segment other)
+    internal bool IsOnSameEdge(Segment other)
     {
         Rectangle grown = Rectangle.Inflate(bounds, 2, 2);
         return other.angle == angle && grown.IntersectsWith(other.bounds);
@@ -443,24 +422,22 @@ internal class Segment
             edge = new Edge(low, slope * low + intercept, high, slope * high + intercept);
     }
 
-    internal void m() { Complete(); }
 
     /// <summary>Fits the edge again before a placement is built from it.</summary>
-    internal void a(RenderContext context, int[] widths) { Complete(); }
+    internal void Refit(RenderContext context, int[] widths) { Complete(); }
 
     /// <summary>Moves the segment by (dx, dy).</summary>
-    internal void a(int dx, int dy)
+    internal void Offset(int dx, int dy)
     {
-        c();
-        edge = new Edge(edge.g().X() + dx, edge.g().Y() + dy, edge.f().X() + dx, edge.f().Y() + dy);
+        GetEdge();
+        edge = new Edge(edge.GetStart().X() + dx, edge.GetStart().Y() + dy, edge.GetEnd().X() + dx, edge.GetEnd().Y() + dy);
         intercept += AlongRows ? dx - slope * dy : dy - slope * dx;
         bounds.Offset(dx, dy);
     }
 
-    internal void Offset(int dx, int dy) { a(dx, dy); }
 
     /// <summary>Forgets the links and the ignore mark of an earlier frame.</summary>
-    internal void d()
+    internal void Reset()
     {
         links = null;
         Ignored = false;
@@ -471,7 +448,7 @@ internal class Segment
     internal bool IsValid(int minimum) { return runs.Count >= minimum; }
 
     internal CellList Links() { return links; }
-    internal CellList l() { return links ?? new CellList(); }
+    internal CellList GetLinks() { return links ?? new CellList(); }
     internal void ResetLinks() { links = null; }
 
     internal void AddLink(Segment other)
@@ -517,7 +494,7 @@ internal class Segment
     }
 }
 
-/// <summary>An integer point; b(other) is the distance to another.</summary>
+/// <summary>An integer point; DistanceTo(other) is the distance to another.</summary>
 internal class Point2
 {
     internal int X;
@@ -529,7 +506,7 @@ internal class Point2
         Y = y;
     }
 
-    internal double b(Point2 other)
+    internal double DistanceTo(Point2 other)
     {
         double dx = other.X - X;
         double dy = other.Y - Y;
@@ -538,8 +515,8 @@ internal class Point2
 }
 
 /// <summary>
-/// Bounding box of the dark pixels of one bar: a and c take in an x, b and d a y; the getters
-/// give top a(), left b(), bottom d(), right e().
+/// Bounding box of the dark pixels of one bar: AddX takes in an x, AddY a y; the getters
+/// give Top(), Left(), Bottom(), Right().
 /// </summary>
 internal class Cell
 {
@@ -556,18 +533,16 @@ internal class Cell
         bottom = Math.Max(y1, y2);
     }
 
-    internal void a(int x) { left = Math.Min(left, x); right = Math.Max(right, x); }
-    internal void c(int x) { a(x); }
-    internal void b(int y) { top = Math.Min(top, y); bottom = Math.Max(bottom, y); }
-    internal void d(int y) { b(y); }
-    internal int a() { return top; }
-    internal int b() { return left; }
-    internal int d() { return bottom; }
-    internal int e() { return right; }
+    internal void AddX(int x) { left = Math.Min(left, x); right = Math.Max(right, x); }
+    internal void AddY(int y) { top = Math.Min(top, y); bottom = Math.Max(bottom, y); }
+    internal int Top() { return top; }
+    internal int Left() { return left; }
+    internal int Bottom() { return bottom; }
+    internal int Right() { return right; }
 }
 
 /// <summary>
-/// Majority vote over integer readings: a(value) or Add(value) records one, a() or Result() gives
+/// Majority vote over integer readings: Add(value) records one, Result() gives
 /// the most frequent (the first of a tie) and throws when nothing was recorded.
 /// </summary>
 internal class Accumulator
@@ -575,7 +550,7 @@ internal class Accumulator
     private readonly Dictionary<int, int> votes = new Dictionary<int, int>();
     private readonly List<int> order = new List<int>();
 
-    internal void a(int value)
+    internal void Add(int value)
     {
         int count;
         if (!votes.TryGetValue(value, out count))
@@ -583,9 +558,8 @@ internal class Accumulator
         votes[value] = count + 1;
     }
 
-    internal void Add(int value) { a(value); }
 
-    internal int a()
+    internal int Result()
     {
         if (order.Count == 0)
             throw new InvalidOperationException("No value was recorded.");
@@ -596,7 +570,6 @@ internal class Accumulator
         return best;
     }
 
-    internal int Result() { return a(); }
 }
 
 /// <summary>Keeps the pixel reader's bitmap locked while a scan reads it.</summary>

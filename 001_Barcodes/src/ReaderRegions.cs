@@ -292,7 +292,7 @@ internal class WorkBuffer
 
     private PointF Corner(int index)
     {
-        return new PointF(frame.ahp[index % 4], frame.aho[index % 4]);
+        return new PointF(frame.CornersX[index % 4], frame.CornersY[index % 4]);
     }
 
     private bool IsDark(PointF point)

@@ -119,11 +119,11 @@ internal class ShapeNode : TileRenderer
         double length = Math.Sqrt((double)(directionX * directionX + directionY * directionY));
         double unitY = (double)directionY / length;
         double unitX = (double)directionX / length;
-        Point2 corner0 = new Point2(frame.ahp[0], frame.aho[0]);
-        Point2 corner1 = new Point2(frame.ahp[1], frame.aho[1]);
-        Point2 corner3 = new Point2(frame.ahp[3], frame.aho[3]);
-        int steps = (int)corner0.b(corner3) + 1;
-        int halfWidth = (int)corner0.b(corner1) / 2;
+        Point2 corner0 = new Point2(frame.CornersX[0], frame.CornersY[0]);
+        Point2 corner1 = new Point2(frame.CornersX[1], frame.CornersY[1]);
+        Point2 corner3 = new Point2(frame.CornersX[3], frame.CornersY[3]);
+        int steps = (int)corner0.DistanceTo(corner3) + 1;
+        int halfWidth = (int)corner0.DistanceTo(corner1) / 2;
         int[] profile = new int[steps];
         double stepX = unitX;
         double stepY = unitY;
@@ -210,7 +210,7 @@ internal class ShapeNode : TileRenderer
             }
             // Sum of absolute corner movements across all eight coordinates; up to 8 pixels in
             // total counts as settled.
-            int difference = Math.Abs(current.ahp[0] - frame.ahp[0]) + Math.Abs(current.ahp[1] - frame.ahp[1]) + Math.Abs(current.ahp[2] - frame.ahp[2]) + Math.Abs(current.ahp[3] - frame.ahp[3]) + Math.Abs(current.aho[0] - frame.aho[0]) + Math.Abs(current.aho[1] - frame.aho[1]) + Math.Abs(current.aho[2] - frame.aho[2]) + Math.Abs(current.aho[3] - frame.aho[3]);
+            int difference = Math.Abs(current.CornersX[0] - frame.CornersX[0]) + Math.Abs(current.CornersX[1] - frame.CornersX[1]) + Math.Abs(current.CornersX[2] - frame.CornersX[2]) + Math.Abs(current.CornersX[3] - frame.CornersX[3]) + Math.Abs(current.CornersY[0] - frame.CornersY[0]) + Math.Abs(current.CornersY[1] - frame.CornersY[1]) + Math.Abs(current.CornersY[2] - frame.CornersY[2]) + Math.Abs(current.CornersY[3] - frame.CornersY[3]);
             if (difference <= 8)
             {
                 return frame;
@@ -232,11 +232,11 @@ internal class ShapeNode : TileRenderer
     /// </summary>
     private BoardFrame FitFrame(RenderContext context, int threshold, Polygon shape, bool search)
     {
-        Point2D corner0 = new Point2D((double)shape.ahp[0], (double)shape.aho[0]);
-        Point2D corner1 = new Point2D((double)shape.ahp[1], (double)shape.aho[1]);
-        Point2D corner2 = new Point2D((double)shape.ahp[2], (double)shape.aho[2]);
-        double firstSide = corner0.a(corner1);
-        double secondSide = corner1.a(corner2);
+        Point2D corner0 = new Point2D((double)shape.CornersX[0], (double)shape.CornersY[0]);
+        Point2D corner1 = new Point2D((double)shape.CornersX[1], (double)shape.CornersY[1]);
+        Point2D corner2 = new Point2D((double)shape.CornersX[2], (double)shape.CornersY[2]);
+        double firstSide = corner0.DistanceTo(corner1);
+        double secondSide = corner1.DistanceTo(corner2);
         int longestSide = Math.Max((int)firstSide, (int)secondSide);
         bool swapped = secondSide > firstSide;
         int[] resultX = new int[4];
@@ -255,13 +255,13 @@ internal class ShapeNode : TileRenderer
             int next = i == 3 ? 0 : i + 1;
             int opposite = next == 3 ? 0 : next + 1;
             int previous = opposite == 3 ? 0 : opposite + 1;
-            cellX[0] = shape.ahp[i];
-            cellY[0] = shape.aho[i];
+            cellX[0] = shape.CornersX[i];
+            cellY[0] = shape.CornersY[i];
             // The step is always taken from corner 0 toward corner 1 (or corner 3 when the second
             // side is longer), then rotated below so every corner probes inward along its own
             // sides.
-            int stepX = (shape.ahp[swapped ? 3 : 1] - shape.ahp[0]) / divisor;
-            int stepY = (shape.aho[swapped ? 3 : 1] - shape.aho[0]) / divisor;
+            int stepX = (shape.CornersX[swapped ? 3 : 1] - shape.CornersX[0]) / divisor;
+            int stepY = (shape.CornersY[swapped ? 3 : 1] - shape.CornersY[0]) / divisor;
             if (i == 2 || i == 3)
             {
                 stepX = -stepX;
@@ -279,12 +279,12 @@ internal class ShapeNode : TileRenderer
                 stepX = stepY;
                 stepY = -temp;
             }
-            cellX[1] = shape.ahp[i] + stepX;
-            cellY[1] = shape.aho[i] + stepY;
-            cellX[2] = shape.ahp[i] + stepX - stepY;
-            cellY[2] = shape.aho[i] + stepX + stepY;
-            cellX[3] = shape.ahp[i] - stepY;
-            cellY[3] = shape.aho[i] + stepX;
+            cellX[1] = shape.CornersX[i] + stepX;
+            cellY[1] = shape.CornersY[i] + stepY;
+            cellX[2] = shape.CornersX[i] + stepX - stepY;
+            cellY[2] = shape.CornersY[i] + stepX + stepY;
+            cellX[3] = shape.CornersX[i] - stepY;
+            cellY[3] = shape.CornersY[i] + stepX;
             // The probe square is pulled back by a fifth of its diagonal so the scan starts
             // outside the border and crosses it.
             stepX = (cellX[2] - cellX[0]) / 5;
@@ -313,21 +313,21 @@ internal class ShapeNode : TileRenderer
             BoardFrame rowFrame = new BoardFrame(rowX, rowY, 4);
             // Both scans start from the midpoint of the probe square's inner row, and both offsets
             // are added to it to form the new corner.
-            int centerX = (rowFrame.ahp[2] + rowFrame.ahp[3]) / 2;
-            int centerY = (rowFrame.aho[2] + rowFrame.aho[3]) / 2;
-            Edge edge = new Edge(shape.ahp[i], shape.aho[i], shape.ahp[previous], shape.aho[previous]);
+            int centerX = (rowFrame.CornersX[2] + rowFrame.CornersX[3]) / 2;
+            int centerY = (rowFrame.CornersY[2] + rowFrame.CornersY[3]) / 2;
+            Edge edge = new Edge(shape.CornersX[i], shape.CornersY[i], shape.CornersX[previous], shape.CornersY[previous]);
             Point2D center = new Point2D((double)centerX, (double)centerY);
-            int expected = (int)edge.a(center);
-            int directionX = shape.ahp[i] - shape.ahp[next];
-            int directionY = shape.aho[i] - shape.aho[next];
+            int expected = (int)edge.DistanceTo(center);
+            int directionX = shape.CornersX[i] - shape.CornersX[next];
+            int directionY = shape.CornersY[i] - shape.CornersY[next];
             Point2D firstOffset;
             // Without a search, sides of the short-side pair are not scanned; the offset is the
             // perpendicular foot on the current edge, so that side keeps its present line.
             if (!search && ((firstSide < secondSide && (i == 1 || i == 3)) || (firstSide > secondSide && (i == 0 || i == 2))))
             {
-                firstOffset = edge.c(center);
-                firstOffset.b(firstOffset.b() - center.b());
-                firstOffset.a(firstOffset.a() - center.a());
+                firstOffset = edge.Project(center);
+                firstOffset.SetX(firstOffset.X() - center.X());
+                firstOffset.SetY(firstOffset.Y() - center.Y());
             }
             else
             {
@@ -339,17 +339,17 @@ internal class ShapeNode : TileRenderer
                 return null;
             }
             BoardFrame columnFrame = new BoardFrame(columnX, columnY, 4);
-            edge = new Edge(shape.ahp[i], shape.aho[i], shape.ahp[next], shape.aho[next]);
+            edge = new Edge(shape.CornersX[i], shape.CornersY[i], shape.CornersX[next], shape.CornersY[next]);
             center = new Point2D((double)centerX, (double)centerY);
-            expected = (int)edge.a(center);
-            directionX = shape.ahp[i] - shape.ahp[previous];
-            directionY = shape.aho[i] - shape.aho[previous];
+            expected = (int)edge.DistanceTo(center);
+            directionX = shape.CornersX[i] - shape.CornersX[previous];
+            directionY = shape.CornersY[i] - shape.CornersY[previous];
             Point2D secondOffset;
             if (!search && ((firstSide > secondSide && (i == 1 || i == 3)) || (firstSide < secondSide && (i == 0 || i == 2))))
             {
-                secondOffset = edge.c(center);
-                secondOffset.b(secondOffset.b() - center.b());
-                secondOffset.a(secondOffset.a() - center.a());
+                secondOffset = edge.Project(center);
+                secondOffset.SetX(secondOffset.X() - center.X());
+                secondOffset.SetY(secondOffset.Y() - center.Y());
             }
             else
             {
@@ -361,8 +361,8 @@ internal class ShapeNode : TileRenderer
             }
             // Offsets are summed before truncation to int, so a fraction from one side can carry
             // into the other.
-            resultX[i] = centerX + (int)(firstOffset.b() + secondOffset.b());
-            resultY[i] = centerY + (int)(firstOffset.a() + secondOffset.a());
+            resultX[i] = centerX + (int)(firstOffset.X() + secondOffset.X());
+            resultY[i] = centerY + (int)(firstOffset.Y() + secondOffset.Y());
         }
         return new BoardFrame(resultX, resultY, 4);
     }

@@ -158,10 +158,10 @@ internal class TernaryCodeScanner : TileRenderer
 
 	internal override bool TryFit(int nFilter, int[] blackLines, Segment contentRect, Segment searchRect)
 	{
-		Rectangle rectangle = Rectangle.Union(contentRect.b(), searchRect.b());
+		Rectangle rectangle = Rectangle.Union(contentRect.GetBounds(), searchRect.GetBounds());
 		int ratio = 10;
-		int contentLevel = contentRect.q();
-		int searchLevel = searchRect.q();
+		int contentLevel = contentRect.Threshold();
+		int searchLevel = searchRect.Threshold();
 		int threshold = contentLevel;
 		bool uniform = contentLevel == searchLevel;
 		int[] above;
@@ -173,7 +173,7 @@ internal class TernaryCodeScanner : TileRenderer
 		int maxEdge;
 		// At 90 or 270 degrees the bars are scanned column by column, otherwise row by row; the
 		// candidate must be at least ten times longer than it is tall.
-		if (contentRect.k() == 90 || contentRect.k() == 270)
+		if (contentRect.Angle() == 90 || contentRect.Angle() == 270)
 		{
 			if (rectangle.Height * ratio > rectangle.Width)
 			{
@@ -371,19 +371,19 @@ internal class TernaryCodeScanner : TileRenderer
 		Segment search = new Segment(searchRect);
 		// The span found by the scan replaces the cross-axis edges of both segments so the result
 		// covers full bar height.
-		if (content.k() == 90 || search.k() == 270)
+		if (content.Angle() == 90 || search.Angle() == 270)
 		{
-			content.c().d((double)minEdge);
-			content.c().b((double)maxEdge);
-			search.c().d((double)minEdge);
-			search.c().b((double)maxEdge);
+			content.GetEdge().SetTop((double)minEdge);
+			content.GetEdge().SetBottom((double)maxEdge);
+			search.GetEdge().SetTop((double)minEdge);
+			search.GetEdge().SetBottom((double)maxEdge);
 		}
 		else
 		{
-			content.c().c((double)minEdge);
-			content.c().a((double)maxEdge);
-			search.c().c((double)minEdge);
-			search.c().a((double)maxEdge);
+			content.GetEdge().SetLeft((double)minEdge);
+			content.GetEdge().SetRight((double)maxEdge);
+			search.GetEdge().SetLeft((double)minEdge);
+			search.GetEdge().SetRight((double)maxEdge);
 		}
 		string text = TernaryCodeScanner.getCodeText(bars, reverse: false);
 		if (text != null && text.Length > 0)

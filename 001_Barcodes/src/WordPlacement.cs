@@ -70,7 +70,7 @@ internal sealed class WordPlacement
         tag = flags;
         usage = 1;
         match = null;
-        angle = first.k();
+        angle = first.Angle();
         words = new Hashtable();
         words[candidate] = 1;
         length = candidate.Length;
@@ -85,7 +85,7 @@ internal sealed class WordPlacement
         tag = flags;
         usage = 1;
         match = null;
-        angle = first.k();
+        angle = first.Angle();
         words = new Hashtable();
         words[candidate] = 1;
         length = candidate.Length;
@@ -100,13 +100,13 @@ internal sealed class WordPlacement
     {
         word = value;
         this.offset = offset;
-        bounds = boardFrame.b();
+        bounds = boardFrame.GetBounds();
         tag = flags;
         frame = boardFrame;
         index = -1;
         angle = -1;
-        firstSpan = new Segment(new Edge(boardFrame.ahp[corner], boardFrame.aho[corner], boardFrame.ahp[(corner + 1) % 4], boardFrame.aho[(corner + 1) % 4]), size);
-        secondSpan = new Segment(new Edge(boardFrame.ahp[(corner + 2) % 4], boardFrame.aho[(corner + 2) % 4], boardFrame.ahp[(corner + 3) % 4], boardFrame.aho[(corner + 3) % 4]), size);
+        firstSpan = new Segment(new Edge(boardFrame.CornersX[corner], boardFrame.CornersY[corner], boardFrame.CornersX[(corner + 1) % 4], boardFrame.CornersY[(corner + 1) % 4]), size);
+        secondSpan = new Segment(new Edge(boardFrame.CornersX[(corner + 2) % 4], boardFrame.CornersY[(corner + 2) % 4], boardFrame.CornersX[(corner + 3) % 4], boardFrame.CornersY[(corner + 3) % 4]), size);
         // Tint stays null when no colour is given. The shade array needs at least three entries.
         if (shade != null) tint = new Shade(shade[0], shade[1], shade[2]);
     }
@@ -114,13 +114,13 @@ internal sealed class WordPlacement
     internal WordPlacement(string value, BoardFrame boardFrame, int corner, long flags, int size, int[] shade)
     {
         word = value;
-        bounds = boardFrame.b();
+        bounds = boardFrame.GetBounds();
         tag = flags;
         frame = boardFrame;
         index = -1;
         angle = -1;
-        firstSpan = new Segment(new Edge(boardFrame.ahp[corner], boardFrame.aho[corner], boardFrame.ahp[(corner + 1) % 4], boardFrame.aho[(corner + 1) % 4]), size);
-        secondSpan = new Segment(new Edge(boardFrame.ahp[(corner + 2) % 4], boardFrame.aho[(corner + 2) % 4], boardFrame.ahp[(corner + 3) % 4], boardFrame.aho[(corner + 3) % 4]), size);
+        firstSpan = new Segment(new Edge(boardFrame.CornersX[corner], boardFrame.CornersY[corner], boardFrame.CornersX[(corner + 1) % 4], boardFrame.CornersY[(corner + 1) % 4]), size);
+        secondSpan = new Segment(new Edge(boardFrame.CornersX[(corner + 2) % 4], boardFrame.CornersY[(corner + 2) % 4], boardFrame.CornersX[(corner + 3) % 4], boardFrame.CornersY[(corner + 3) % 4]), size);
         if (shade != null) tint = new Shade(shade[0], shade[1], shade[2]);
     }
 
@@ -156,11 +156,11 @@ internal sealed class WordPlacement
     internal Point[] SecondCorners()
     {
         Point[] corners = new Point[2];
-        Edge edge = secondSpan.c();
-        Point2D point = edge.g();
-        corners[0] = new Point((int)point.b(), (int)point.a());
-        point = edge.f();
-        corners[1] = new Point((int)point.b(), (int)point.a());
+        Edge edge = secondSpan.GetEdge();
+        Point2D point = edge.GetStart();
+        corners[0] = new Point((int)point.X(), (int)point.Y());
+        point = edge.GetEnd();
+        corners[1] = new Point((int)point.X(), (int)point.Y());
         return corners;
     }
 
@@ -179,11 +179,11 @@ internal sealed class WordPlacement
     internal Point[] FirstCorners()
     {
         Point[] corners = new Point[2];
-        Edge edge = firstSpan.c();
-        Point2D point = edge.g();
-        corners[0] = new Point((int)point.b(), (int)point.a());
-        point = edge.f();
-        corners[1] = new Point((int)point.b(), (int)point.a());
+        Edge edge = firstSpan.GetEdge();
+        Point2D point = edge.GetStart();
+        corners[0] = new Point((int)point.X(), (int)point.Y());
+        point = edge.GetEnd();
+        corners[1] = new Point((int)point.X(), (int)point.Y());
         return corners;
     }
 
