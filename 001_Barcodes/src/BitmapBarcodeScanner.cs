@@ -187,7 +187,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 	{
 		for (int index = 0; index < segments.Count; index++)
 		{
-			WordPlacement current = segments.b(index);
+			WordPlacement current = segments.ItemAt(index);
 			TBarcode barcode = new TBarcode();
 			barcode.Code = current.Word();
 			// A checksum is set and marked valid only when the segment's index is above zero.
@@ -219,7 +219,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 		// The stage fills the segment list through the context. The results are only read after it
 		// returns.
 		IProcessingStage stage = CreateScanRunner(context);
-		stage.u(context);
+		stage.Collect(context);
 		return CollectBarcodes(result, segments);
 	}
 
@@ -234,7 +234,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 		SegmentList segments = new SegmentList();
 		ScanContext context = new ScanContext(this, segments);
 		IProcessingStage stage = CreateScanRunner(context);
-		stage.u(context);
+		stage.Collect(context);
 		return CollectBarcodes(result, segments);
 	}
 

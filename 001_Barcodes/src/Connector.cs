@@ -821,7 +821,7 @@ internal class Connector : TileRenderer
         }
 
         // The text is recorded only after every count, ambiguity and checksum test has passed.
-        this.Segments().d(new WordPlacement(stringBuilder.ToString(), -1, leading, trailing, this.GetFlags()));
+        this.Segments().Append(new WordPlacement(stringBuilder.ToString(), -1, leading, trailing, this.GetFlags()));
         return true;
     }
 

@@ -68,7 +68,7 @@ internal partial class ContourFitter : TileRenderer
 
         for (int index = 0; index < codewords.Count; index++)
         {
-            int code = codewords.a(index);
+            int code = codewords.DigitAt(index);
             if (code < 900)
             {
                 if (mode == textLatch)

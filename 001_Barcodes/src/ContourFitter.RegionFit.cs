@@ -64,7 +64,7 @@ internal partial class ContourFitter : TileRenderer
 			int[] array = new int[num];
 			for (int i = 0; i < num; i++)
 			{
-				array[i] = A_0.a(A_1 + 1 + i);
+				array[i] = A_0.DigitAt(A_1 + 1 + i);
 			}
 			text += this.ConvertToDecimal(array);
 			A_1 += num;

@@ -966,7 +966,7 @@ internal class ContourTracer
             int best = int.MaxValue;
             for (int index = 0; index < regions.Count; index++)
             {
-                int span = regions.b(index).ComputeSpan(x, y, count, runs, angle, threshold);
+                int span = regions.ItemAt(index).ComputeSpan(x, y, count, runs, angle, threshold);
                 if (span < best)
                 {
                     best = span;

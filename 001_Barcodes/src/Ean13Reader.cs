@@ -146,7 +146,7 @@ internal partial class Ean13Reader : EncoderBase
         for (int num3 = 0; num3 < 6; num3++)
         {
             string text;
-            if (digits.a(num3) >= 10)
+            if (digits.DigitAt(num3) >= 10)
             {
                 text = "B";
             }

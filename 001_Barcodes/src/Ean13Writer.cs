@@ -308,16 +308,16 @@ internal class Ean13Writer : TileRenderer {
             int bestIndex = 0;
             for (int j = 0; j < this.PrimaryCells().Count; j++)
             {
-                int cells = this.PrimaryCells().b(j).GetLinks().Count;
+                int cells = this.PrimaryCells().ItemAt(j).GetLinks().Count;
                 if (cells > best)
                 {
                     best = cells;
                     bestIndex = j;
                 }
             }
-            Segment segment = this.PrimaryCells().b(bestIndex);
+            Segment segment = this.PrimaryCells().ItemAt(bestIndex);
             this.PrimaryCells().Clear();
-            this.PrimaryCells().d(segment);
+            this.PrimaryCells().Append(segment);
             segment.Complete();
             segment.Refit(context, widths);
             Segment copy = new Segment(this.digitCount, segment);
@@ -560,16 +560,16 @@ internal class Ean13Writer : TileRenderer {
             int bestIndex = 0;
             for (int j = 0; j < this.PrimaryCells().Count; j++)
             {
-                int cells = this.PrimaryCells().b(j).GetLinks().Count;
+                int cells = this.PrimaryCells().ItemAt(j).GetLinks().Count;
                 if (cells > best)
                 {
                     best = cells;
                     bestIndex = j;
                 }
             }
-            Segment segment = this.PrimaryCells().b(bestIndex);
+            Segment segment = this.PrimaryCells().ItemAt(bestIndex);
             this.PrimaryCells().Clear();
-            this.PrimaryCells().d(segment);
+            this.PrimaryCells().Append(segment);
             segment.Complete();
             segment.Refit(context, widths);
             Segment copy = new Segment(this.digitCount, segment);

@@ -191,7 +191,7 @@ internal class PatternCodec : TileRenderer
 		if( number >= 2015133531096L )
 			number -= 2015133531096L;
 
-		this.Segments().d( new WordPlacement( number.ToString(), 13, -1, left, right, this.GetFlags() ) );
+		this.Segments().Append( new WordPlacement( number.ToString(), 13, -1, left, right, this.GetFlags() ) );
 		return true;
 	}
 
@@ -717,7 +717,7 @@ internal class PatternCodec : TileRenderer
 		{
 			Segment segment = ( Segment )enumerator.Current;
 			if( this.Locate( segment, true, context ) )
-				kept.d( segment );
+				kept.Append( segment );
 		}
 		this.Cells = kept;
 
@@ -727,7 +727,7 @@ internal class PatternCodec : TileRenderer
 		{
 			Segment segment = ( Segment )enumerator.Current;
 			if( this.Locate( segment, false, context ) )
-				kept.d( segment );
+				kept.Append( segment );
 		}
 		this.Bands = kept;
 	}

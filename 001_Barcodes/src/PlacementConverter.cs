@@ -14,7 +14,7 @@ internal class PlacementConverter
         int i = 0;
         while (i < list.Count)
         {
-            array[i] = PlacementConverter.ToChain(list.b(i));
+            array[i] = PlacementConverter.ToChain(list.ItemAt(i));
             i++;
         }
         return array;

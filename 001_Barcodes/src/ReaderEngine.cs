@@ -162,22 +162,17 @@ internal enum Orientation2
 /// <summary>Placements (decoded words) found by a decoder.</summary>
 internal class SegmentList : List<WordPlacement>
 {
-    internal WordPlacement b(int index) { return this[index]; }
     internal WordPlacement ItemAt(int index) { return this[index]; }
     internal void Append(WordPlacement placement) { Add(placement); }
     internal void AddCode(WordPlacement placement) { Add(placement); }
     internal void Delete(WordPlacement placement) { Remove(placement); }
     internal void AddItems(SegmentList placements) { AddRange(placements); }
-    internal void d(WordPlacement placement) { Add(placement); }
-    internal void c(WordPlacement placement) { Remove(placement); }
     internal WordPlacement GetItem(int index) { return this[index]; }
 }
 
 /// <summary>Guard runs (segments) found on the scan lines.</summary>
 internal class CellList : List<Segment>
 {
-    internal Segment b(int index) { return this[index]; }
-    internal void d(Segment segment) { Add(segment); }
     internal Segment ItemAt(int index) { return this[index]; }
     internal void Append(Segment segment) { Add(segment); }
 }
@@ -187,7 +182,6 @@ internal class DigitList : List<int>
 {
     internal DigitList() { }
     internal DigitList(int capacity) : base(capacity) { }
-    internal int a(int index) { return this[index]; }
     internal void SetValue(int index, int value) { this[index] = value; }
     internal int DigitAt(int index) { return this[index]; }
     internal int GetValue(int index) { return this[index]; }
@@ -198,7 +192,7 @@ internal class PointList : List<Candidate> { }
 
 internal class RegionList : List<TileRenderer>
 {
-    internal TileRenderer b(int index) { return this[index]; }
+    internal TileRenderer ItemAt(int index) { return this[index]; }
 }
 
 /// <summary>
@@ -207,11 +201,6 @@ internal class RegionList : List<TileRenderer>
 internal abstract class IProcessingStage
 {
     internal abstract void Collect(DecodeContext context);
-
-    internal void u(DecodeContext context)
-    {
-        Collect(context);
-    }
 }
 
 /// <summary>

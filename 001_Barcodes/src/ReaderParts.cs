@@ -7,9 +7,7 @@ using Valrozo.Barcodes.Writing.WindowsForms;
 /// </summary>
 internal partial class BitmapBarcodeScanner<TBarcode>
 {
-    internal BarcodeObjectList b(long limit) { return ScanWithLimit(limit); }
     internal BarcodeObjectList Scan(long limit) { return ScanWithLimit(limit); }
-    internal void a(bool disposing) { ReleaseResources(disposing); }
     internal void Close(bool disposing) { ReleaseResources(disposing); }
     internal void Dispose() { ReleaseResources(true); }
     internal void Dispose(bool disposing) { ReleaseResources(disposing); }

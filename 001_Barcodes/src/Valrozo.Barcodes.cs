@@ -388,7 +388,7 @@ internal class TernaryCodeScanner : TileRenderer
 		string text = TernaryCodeScanner.getCodeText(bars, reverse: false);
 		if (text != null && text.Length > 0)
 		{
-			this.Segments().d(new WordPlacement(text, -1, content, search, this.GetFlags()));
+			this.Segments().Append(new WordPlacement(text, -1, content, search, this.GetFlags()));
 			return true;
 		}
 		// Forward decode failed, so the bars are read in reverse and the segments swap roles and
@@ -400,7 +400,7 @@ internal class TernaryCodeScanner : TileRenderer
 		}
 		LineTracer.NormalizeOrientation(search);
 		LineTracer.NormalizeOrientation(content);
-		this.Segments().d(new WordPlacement(text, -1, search, content, this.GetFlags()));
+		this.Segments().Append(new WordPlacement(text, -1, search, content, this.GetFlags()));
 		return true;
 	}
 
@@ -413,14 +413,14 @@ internal class TernaryCodeScanner : TileRenderer
 		// marked more than once, and ties drop the earlier one.
 		for (int i = 0; i < placements.Count; i++)
 		{
-			WordPlacement placement = placements.b(i);
+			WordPlacement placement = placements.ItemAt(i);
 			if (placement == null)
 			{
 				continue;
 			}
 			for (int j = i + 1; j < placements.Count; j++)
 			{
-				WordPlacement other = placements.b(j);
+				WordPlacement other = placements.ItemAt(j);
 				if (other == null)
 				{
 					continue;
@@ -432,17 +432,17 @@ internal class TernaryCodeScanner : TileRenderer
 				}
 				if (placement.Usage() <= other.Usage())
 				{
-					weaker.d(placements.b(i));
+					weaker.Append(placements.ItemAt(i));
 				}
 				else
 				{
-					weaker.d(placements.b(j));
+					weaker.Append(placements.ItemAt(j));
 				}
 			}
 		}
 		foreach (WordPlacement item in weaker)
 		{
-			placements.c(item);
+			placements.Delete(item);
 		}
 		weaker.Clear();
 	}

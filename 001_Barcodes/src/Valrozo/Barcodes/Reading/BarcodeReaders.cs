@@ -57,7 +57,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check lets Close run twice, or after the parameterless constructor,
                 // without throwing.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -81,7 +81,7 @@ namespace Valrozo.Barcodes.Reading
             // Throws NullReferenceException when no scanner is held, which is the case after the
             // parameterless constructor or after Close. Use a Read overload that takes a source
             // first.
-            var result = scanner.b(33554464L);
+            var result = scanner.ScanWithLimit(33554464L);
 
             return result.ToArray();
         }
@@ -151,7 +151,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // Same pattern as the Code 93 reader: the null check makes repeated Close calls
                 // harmless, and the finally clears the field even if the call throws.
-                if (a != null) a.a(true);
+                if (a != null) a.ReleaseResources(true);
             }
             finally
             {
@@ -168,7 +168,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.b(128L);
+            var result = a.ScanWithLimit(128L);
 
             return result.ToArray();
         }
@@ -238,7 +238,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.a(true);
+                if (a != null) a.ReleaseResources(true);
             }
             finally
             {
@@ -255,7 +255,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.b(256L);
+            var result = a.ScanWithLimit(256L);
 
             return result.ToArray();
         }
@@ -328,7 +328,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(67108864L);
+            var result = scanner.ScanWithLimit(67108864L);
 
             return result.ToArray();
         }
@@ -417,7 +417,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -434,7 +434,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(4096L);
+            var result = scanner.ScanWithLimit(4096L);
 
             return result.ToArray();
         }
@@ -507,7 +507,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -524,7 +524,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(16384L);
+            var result = scanner.ScanWithLimit(16384L);
 
             return result.ToArray();
         }
@@ -596,7 +596,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -613,7 +613,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(131072L);
+            var result = scanner.ScanWithLimit(131072L);
 
             return result.ToArray();
         }
@@ -680,7 +680,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.a(true);
+                if (a != null) a.ReleaseResources(true);
             }
             finally
             {
@@ -697,7 +697,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.b(4194304L);
+            var result = a.ScanWithLimit(4194304L);
 
             return result.ToArray();
         }
@@ -769,7 +769,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -786,7 +786,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(8388608L);
+            var result = scanner.ScanWithLimit(8388608L);
 
             return result.ToArray();
         }

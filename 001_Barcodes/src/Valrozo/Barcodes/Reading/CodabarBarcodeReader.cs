@@ -48,7 +48,7 @@ namespace Valrozo.Barcodes.Reading
       {
         if (scanner != null)
         {
-          scanner.a(true);
+          scanner.ReleaseResources(true);
         }
       }
       finally
@@ -65,7 +65,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 1 is 1 << 0, this reader's single-bit value passed to b.
-      BarcodeObjectList result = scanner.b(1L);
+      BarcodeObjectList result = scanner.ScanWithLimit(1L);
       var arr = result.ToArray();
       for (int i = 0; i < arr.Length; i++)
       {

@@ -54,7 +54,7 @@ namespace Valrozo.Barcodes.Reading
         // Nulling the field in finally keeps Close repeatable even if a(true) throws.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -71,7 +71,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 2 is 1 << 1. Each reader passes a different single-bit value.
-      BarcodeObjectList result = this.scanner.b(2L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(2L);
 
       return result.ToArray();
     }

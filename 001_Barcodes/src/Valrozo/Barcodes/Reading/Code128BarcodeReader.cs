@@ -53,7 +53,7 @@ namespace Valrozo.Barcodes.Reading
         // The finally block clears the field even if a(true) throws, so later Close calls skip it.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -70,7 +70,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 4 is 1 << 2, distinct from the values the other readers pass.
-      BarcodeObjectList result = this.scanner.b(4L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(4L);
 
       return result.ToArray();
     }

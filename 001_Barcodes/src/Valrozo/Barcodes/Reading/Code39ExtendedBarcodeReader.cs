@@ -54,7 +54,7 @@ namespace Valrozo.Barcodes.Reading
         // release.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -71,7 +71,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 16 is 1 << 4, distinct from the standard Code 39 reader's value.
-      BarcodeObjectList result = this.scanner.b(16L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(16L);
 
       return result.ToArray();
     }

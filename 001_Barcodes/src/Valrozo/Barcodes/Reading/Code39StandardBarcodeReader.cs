@@ -54,7 +54,7 @@ namespace Valrozo.Barcodes.Reading
         // release.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -71,7 +71,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 16777216 is 1 << 24, the largest value any reader here passes.
-      BarcodeObjectList result = this.scanner.b(16777216L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(16777216L);
 
       return result.ToArray();
     }

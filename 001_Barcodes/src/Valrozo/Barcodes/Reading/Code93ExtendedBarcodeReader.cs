@@ -53,7 +53,7 @@ namespace Valrozo.Barcodes.Reading
         // Clearing the field in finally makes a repeated Close a no-op, even after a(true) threw.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -70,7 +70,7 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 32 is 1 << 5, a single-bit value no other reader here uses.
-      BarcodeObjectList result = this.scanner.b(32L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(32L);
       return result.ToArray();
     }
 

@@ -55,7 +55,7 @@ namespace Valrozo.Barcodes.Reading
         // calls do nothing more.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -73,7 +73,7 @@ namespace Valrozo.Barcodes.Reading
     {
       // Throws on a null scanner, for example after Close. 512 is 1 << 9, a single-bit value
       // different from the other readers'.
-      BarcodeObjectList result = this.scanner.b(512L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(512L);
 
       return result.ToArray();
     }

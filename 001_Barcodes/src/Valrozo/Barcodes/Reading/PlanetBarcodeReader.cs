@@ -55,7 +55,7 @@ namespace Valrozo.Barcodes.Reading
         // block nulls the field, the second call skips a(true), even if the first release threw.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -73,7 +73,7 @@ namespace Valrozo.Barcodes.Reading
     {
       // Needs a scanner from a constructor or a source overload. 8192 is 1 << 13, and each reader
       // here passes its own single-bit value.
-      BarcodeObjectList result = this.scanner.b(8192L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(8192L);
 
       return result.ToArray();
     }
