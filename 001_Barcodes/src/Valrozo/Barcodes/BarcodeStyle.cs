@@ -342,28 +342,28 @@ namespace Valrozo.Barcodes {
 
 			// Each case consumes the element it handles and returns true. Names not listed here go
 			// to the base class, which decides whether the element is known.
-			switch(ElementName = reader.d()) {
+			switch(ElementName = reader.FindElement()) {
 
 				case "ImageFitMode":
-					this.ImageFitMode = reader.b<ImageFitMode>();
+					this.ImageFitMode = reader.ReadElementObject<ImageFitMode>();
 					return true;
 
 				case "ImageWidth":
-					ImageWidth = reader.b<float>();
+					ImageWidth = reader.ReadElementObject<float>();
 					return true;
 
 				case "ImageHeight":
-					ImageHeight = reader.b<float>();
+					ImageHeight = reader.ReadElementObject<float>();
 					return true;
 
 				case "BarHeight":
-					BarHeight = reader.b<float>();
+					BarHeight = reader.ReadElementObject<float>();
 					return true;
 
 				// An empty font, colour or background text leaves the current value unchanged
 				// instead of failing in the converter.
 				case "TextFont":
-					text = reader.b();
+					text = reader.ReadElementString();
 					if(!string.IsNullOrEmpty(text)) {
 						var ftc = new System.Drawing.FontConverter();
 						TextFont = (Font)ftc.ConvertFromInvariantString(text);
@@ -371,11 +371,11 @@ namespace Valrozo.Barcodes {
 					return true;
 
 				case "TextVisible":
-					TextVisible = reader.b<bool>();
+					TextVisible = reader.ReadElementObject<bool>();
 					return true;
 
 				case "TextColor":
-					text = reader.b();
+					text = reader.ReadElementString();
 					if(!string.IsNullOrEmpty(text)) {
 						var tc = new System.Drawing.ColorConverter();
 						TextColor = (Color)tc.ConvertFromInvariantString(text);
@@ -383,7 +383,7 @@ namespace Valrozo.Barcodes {
 					return true;
 
 				case "BackgroundColor":
-					text = reader.b();
+					text = reader.ReadElementString();
 					if(!string.IsNullOrEmpty(text)) {
 						var colorConv = new System.Drawing.ColorConverter();
 						BackgroundColor = (Color)colorConv.ConvertFromInvariantString(text);
@@ -391,7 +391,7 @@ namespace Valrozo.Barcodes {
 					return true;
 
 				case "ForeColor":
-					text = reader.b();
+					text = reader.ReadElementString();
 					if(!string.IsNullOrEmpty(text)) {
 						var converter = new System.Drawing.ColorConverter();
 						ForeColor = (Color)converter.ConvertFromInvariantString(text);
@@ -399,19 +399,19 @@ namespace Valrozo.Barcodes {
 					return true;
 
 				case "TextAlignment":
-					TextAlignment = reader.b<StringAlignment>();
+					TextAlignment = reader.ReadElementObject<StringAlignment>();
 					return true;
 
 				case "RotationAngle":
-					this.RotationAngle = reader.b<RotationAngle>();
+					this.RotationAngle = reader.ReadElementObject<RotationAngle>();
 					return true;
 
 				case "GraphicsUnit":
-					GraphicsUnit = reader.b<GraphicsUnit>();
+					GraphicsUnit = reader.ReadElementObject<GraphicsUnit>();
 					return true;
 
 				case "WideNarrowRatio":
-					WideNarrowRatio = reader.b<float>();
+					WideNarrowRatio = reader.ReadElementObject<float>();
 					return true;
 
 				// Nested objects are loaded into a fresh instance first and assigned only if
@@ -420,7 +420,7 @@ namespace Valrozo.Barcodes {
 				case "Dimension":
 					try {
 						var dimension = new Dimension();
-						dimension.LoadFromXml(reader,reader.d());
+						dimension.LoadFromXml(reader,reader.FindElement());
 						this.Dimension = dimension;
 					} catch {
 					}
@@ -429,7 +429,7 @@ namespace Valrozo.Barcodes {
 				case "Margins":
 					try {
 						var margins = new Margins();
-						margins.LoadFromXml(reader,reader.d());
+						margins.LoadFromXml(reader,reader.FindElement());
 						this.Margins = margins;
 					} catch {
 					}
@@ -438,7 +438,7 @@ namespace Valrozo.Barcodes {
 				case "Resolution":
 					try {
 						var resolution = new Resolution();
-						resolution.LoadFromXml(reader,reader.d());
+						resolution.LoadFromXml(reader,reader.FindElement());
 						this.Resolution = resolution;
 					} catch {
 					}
@@ -447,7 +447,7 @@ namespace Valrozo.Barcodes {
 				case "TopLabel":
 					try {
 						var topLabel = new Label();
-						topLabel.LoadFromXml(reader,reader.d());
+						topLabel.LoadFromXml(reader,reader.FindElement());
 						// The previous label is disposed once the new one has replaced it, because
 						// labels own disposable resources. If loading throws, the assignment is
 						// never reached and the old label is kept undisposed.
@@ -462,7 +462,7 @@ namespace Valrozo.Barcodes {
 				case "BottomLabel":
 					try {
 						var bottomLabel = new Label();
-						bottomLabel.LoadFromXml(reader,reader.d());
+						bottomLabel.LoadFromXml(reader,reader.FindElement());
 						Label oldBottomLabel = BottomLabel;
 						using(oldBottomLabel) {
 							BottomLabel = bottomLabel;
@@ -474,30 +474,30 @@ namespace Valrozo.Barcodes {
 				case "Border":
 					try {
 						var border = new Border();
-						border.LoadFromXml(reader,reader.d());
+						border.LoadFromXml(reader,reader.FindElement());
 						this.Border = border;
 					} catch {
 					}
 					return true;
 
 				case "AspectRatio":
-					AspectRatio = reader.b<float>();
+					AspectRatio = reader.ReadElementObject<float>();
 					return true;
 
 				case "TextSpace":
-					TextSpace = reader.b<float>();
+					TextSpace = reader.ReadElementObject<float>();
 					return true;
 
 				case "SecondaryBarHeight":
-					SecondaryBarHeight = reader.b<float>();
+					SecondaryBarHeight = reader.ReadElementObject<float>();
 					return true;
 					
 				case "SupplementSpace":
-					SupplementSpace = reader.b<float>();
+					SupplementSpace = reader.ReadElementObject<float>();
 					return true;
 					
 				case "DisplayChecksum":
-					DisplayChecksum = reader.b<bool>();
+					DisplayChecksum = reader.ReadElementObject<bool>();
 					return true;
 					
 				default:
@@ -519,29 +519,29 @@ namespace Valrozo.Barcodes {
 		    // initializer value.
 		    var tc = new System.Drawing.ColorConverter();
             ImageFitMode imageFit = BarcodeDefaults.GetInstance().GetImageFitMode();
-            if(imageFit != ImageFitMode) writer.a(XmlNodeKind.c,"ImageFitMode",this.ImageFitMode);
+            if(imageFit != ImageFitMode) writer.WriteElementObject(XmlNodeKind.c,"ImageFitMode",this.ImageFitMode);
             // Float settings are compared with ToleranceMath.AlmostEqual rather than ==, so tiny
             // rounding differences from parsing or arithmetic do not count as a change and are not
             // written.
-            if(!ToleranceMath.AlmostEqual(ImageWidth,imageWidth1)) writer.a(XmlNodeKind.c,"ImageWidth",ImageWidth);
-			if(!ToleranceMath.AlmostEqual(ImageHeight,imageHeight1))writer.a(XmlNodeKind.c,"ImageHeight",ImageHeight);
-            if(!ToleranceMath.AlmostEqual(BarHeight,BarcodeDefaults.GetInstance().GetBarHeight())) writer.a(XmlNodeKind.c,"BarHeight",BarHeight);
+            if(!ToleranceMath.AlmostEqual(ImageWidth,imageWidth1)) writer.WriteElementObject(XmlNodeKind.c,"ImageWidth",ImageWidth);
+			if(!ToleranceMath.AlmostEqual(ImageHeight,imageHeight1))writer.WriteElementObject(XmlNodeKind.c,"ImageHeight",ImageHeight);
+            if(!ToleranceMath.AlmostEqual(BarHeight,BarcodeDefaults.GetInstance().GetBarHeight())) writer.WriteElementObject(XmlNodeKind.c,"BarHeight",BarHeight);
 			// Fonts and colours are stored as invariant-culture strings so that the text read back
 			// by the matching ConvertFromInvariantString calls parses the same way on any machine
 			// culture.
-			if(!BarcodeDefaults.GetInstance().GetTextFont().Equals((object)TextFont)) writer.a(XmlNodeKind.c,"TextFont",ftc.ConvertToInvariantString(TextFont));
-			if(BarcodeDefaults.GetInstance().GetTextVisible() != TextVisible) writer.a(XmlNodeKind.c,"TextVisible",TextVisible);
-			if(!textColor1.Equals((object)TextColor)) writer.a(XmlNodeKind.c,"TextColor",tc.ConvertToInvariantString(TextColor));
-            if(BarcodeDefaults.GetInstance().GetTextAlignment() != TextAlignment) writer.a(XmlNodeKind.c,"TextAlignment",TextAlignment);
-			if(!backColor1.Equals((object)BackgroundColor)) writer.a(XmlNodeKind.c,"BackgroundColor",tc.ConvertToInvariantString(BackgroundColor));
-			if(!foreColor1.Equals((object)ForeColor)) writer.a(XmlNodeKind.c,"ForeColor",tc.ConvertToInvariantString(ForeColor));
-			if(BarcodeDefaults.GetInstance().GetRotationAngle() != this.RotationAngle) writer.a(XmlNodeKind.c,"RotationAngle",this.RotationAngle);
-            if(BarcodeDefaults.GetInstance().GetGraphicsUnit() != GraphicsUnit) writer.a(XmlNodeKind.c,"GraphicsUnit",GraphicsUnit);
-			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(),WideNarrowRatio)) writer.a(XmlNodeKind.c,"WideNarrowRatio",WideNarrowRatio);
-			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetTextSpace(),TextSpace)) writer.a(XmlNodeKind.c,"TextSpace",TextSpace);
-			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(),SupplementSpace)) writer.a(XmlNodeKind.c,"SupplementSpace",SupplementSpace);
-			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSecondaryBarHeight(),SecondaryBarHeight)) writer.a(XmlNodeKind.c,"SecondaryBarHeight",SecondaryBarHeight);
-			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetAspectRatio(),AspectRatio)) writer.a(XmlNodeKind.c,"AspectRatio",AspectRatio);
+			if(!BarcodeDefaults.GetInstance().GetTextFont().Equals((object)TextFont)) writer.WriteElementObject(XmlNodeKind.c,"TextFont",ftc.ConvertToInvariantString(TextFont));
+			if(BarcodeDefaults.GetInstance().GetTextVisible() != TextVisible) writer.WriteElementObject(XmlNodeKind.c,"TextVisible",TextVisible);
+			if(!textColor1.Equals((object)TextColor)) writer.WriteElementObject(XmlNodeKind.c,"TextColor",tc.ConvertToInvariantString(TextColor));
+            if(BarcodeDefaults.GetInstance().GetTextAlignment() != TextAlignment) writer.WriteElementObject(XmlNodeKind.c,"TextAlignment",TextAlignment);
+			if(!backColor1.Equals((object)BackgroundColor)) writer.WriteElementObject(XmlNodeKind.c,"BackgroundColor",tc.ConvertToInvariantString(BackgroundColor));
+			if(!foreColor1.Equals((object)ForeColor)) writer.WriteElementObject(XmlNodeKind.c,"ForeColor",tc.ConvertToInvariantString(ForeColor));
+			if(BarcodeDefaults.GetInstance().GetRotationAngle() != this.RotationAngle) writer.WriteElementObject(XmlNodeKind.c,"RotationAngle",this.RotationAngle);
+            if(BarcodeDefaults.GetInstance().GetGraphicsUnit() != GraphicsUnit) writer.WriteElementObject(XmlNodeKind.c,"GraphicsUnit",GraphicsUnit);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetWideNarrowRatio(),WideNarrowRatio)) writer.WriteElementObject(XmlNodeKind.c,"WideNarrowRatio",WideNarrowRatio);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetTextSpace(),TextSpace)) writer.WriteElementObject(XmlNodeKind.c,"TextSpace",TextSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSupplementSpace(),SupplementSpace)) writer.WriteElementObject(XmlNodeKind.c,"SupplementSpace",SupplementSpace);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetSecondaryBarHeight(),SecondaryBarHeight)) writer.WriteElementObject(XmlNodeKind.c,"SecondaryBarHeight",SecondaryBarHeight);
+			if(!ToleranceMath.AlmostEqual(BarcodeDefaults.GetInstance().GetAspectRatio(),AspectRatio)) writer.WriteElementObject(XmlNodeKind.c,"AspectRatio",AspectRatio);
             // Nested objects are compared through Equals against the host default and write their
             // own child element under the given name. TryReadElementFromXml reads them back under
             // the same names.
@@ -553,7 +553,7 @@ namespace Valrozo.Barcodes {
             if(this.Border != null && !BarcodeDefaults.GetInstance().GetBorder().Equals((object)this.Border)) Border.WriteToXml(writer,"Border");
             // DisplayChecksum is written only when true, because false is the value a new instance
             // starts with.
-            if(DisplayChecksum) writer.a(XmlNodeKind.c,"DisplayChecksum",DisplayChecksum);
+            if(DisplayChecksum) writer.WriteElementObject(XmlNodeKind.c,"DisplayChecksum",DisplayChecksum);
 		}
 
 		/// <summary>Creates a new instance of the BarcodeStyle class from the specified string representation.</summary>

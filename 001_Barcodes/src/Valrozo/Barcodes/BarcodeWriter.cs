@@ -426,25 +426,25 @@ namespace Valrozo.Barcodes
         internal override void WriteElementsToXml(XmlBarcodeWriter writer)
         {
             // Sides are written in constructor order: left, right, top, bottom.
-            writer.a(XmlNodeKind.c, "Left", Left);
-            writer.a(XmlNodeKind.c, "Right", Right);
-            writer.a(XmlNodeKind.c, "Top", Top);
-            writer.a(XmlNodeKind.c, "Bottom", Bottom);
+            writer.WriteElementObject(XmlNodeKind.c, "Left", Left);
+            writer.WriteElementObject(XmlNodeKind.c, "Right", Right);
+            writer.WriteElementObject(XmlNodeKind.c, "Top", Top);
+            writer.WriteElementObject(XmlNodeKind.c, "Bottom", Bottom);
         }
         internal override bool TryReadElementFromXml(XmlBarcodeReader reader)
         {
             string key;
-            if ((key = reader.d()) != null)
+            if ((key = reader.FindElement()) != null)
             {
                 switch (key)
                 {
                     // A negative value makes the setter throw. That exception and any parse
                     // failure are swallowed, so the side keeps its previous value, but the element
                     // still counts as handled.
-                    case "Left": try { Left = reader.b<float>(); } catch { } return true;
-                    case "Right": try { Right = reader.b<float>(); } catch { } return true;
-                    case "Top": try { Top = reader.b<float>(); } catch { } return true;
-                    case "Bottom": try { Bottom = reader.b<float>(); } catch { } return true;
+                    case "Left": try { Left = reader.ReadElementObject<float>(); } catch { } return true;
+                    case "Right": try { Right = reader.ReadElementObject<float>(); } catch { } return true;
+                    case "Top": try { Top = reader.ReadElementObject<float>(); } catch { } return true;
+                    case "Bottom": try { Bottom = reader.ReadElementObject<float>(); } catch { } return true;
                 }
             }
             // Keys not listed above are left to the base class.
@@ -608,17 +608,17 @@ namespace Valrozo.Barcodes
         internal override bool TryReadElementFromXml(XmlBarcodeReader reader)
         {
             string key;
-            if ((key = reader.d()) != null)
+            if ((key = reader.FindElement()) != null)
             {
                 switch (key)
                 {
                     case "Visible":
                         // This assigns the field directly, so SetFieldValue is not called while
                         // loading. A read failure keeps the current value.
-                        try { this._borderVisible = reader.b<bool>(); } catch (Exception) { }
+                        try { this._borderVisible = reader.ReadElementObject<bool>(); } catch (Exception) { }
                         return true;
                     case "Color":
-                        var str = reader.b();
+                        var str = reader.ReadElementString();
                         // An empty Color element keeps the current color.
                         if (string.IsNullOrEmpty(str)) { return true; }
                         try
@@ -637,7 +637,7 @@ namespace Valrozo.Barcodes
                             // loading succeeds, so a failed read leaves the existing margins
                             // unchanged.
                             var margins = new Margins();
-                            margins.LoadFromXml(reader, reader.d());
+                            margins.LoadFromXml(reader, reader.FindElement());
                             this.Margins = margins;
                         }
                         catch { }
@@ -648,7 +648,7 @@ namespace Valrozo.Barcodes
                             // As with margins, the current thickness is replaced only after a
                             // complete read.
                             var thickness = new Thickness();
-                            thickness.LoadFromXml(reader, reader.d());
+                            thickness.LoadFromXml(reader, reader.FindElement());
                             this.Thickness = thickness;
                         }
                         catch { }
@@ -662,14 +662,14 @@ namespace Valrozo.Barcodes
         {
             // Only values that differ from those of the border returned by BarcodeDefaults.GetInstance().GetBorder()
             // are written. Equal values are left out of the XML.
-            if (this._borderVisible != BarcodeDefaults.GetInstance().GetBorder().Visible) { writer.a(XmlNodeKind.c, "Visible", this._borderVisible); }
+            if (this._borderVisible != BarcodeDefaults.GetInstance().GetBorder().Visible) { writer.WriteElementObject(XmlNodeKind.c, "Visible", this._borderVisible); }
             if (!this.Thickness.Equals(BarcodeDefaults.GetInstance().GetBorder().Thickness)) { this.Thickness.WriteToXml(writer, "Thickness"); }
             if (!this.Margins.Equals(BarcodeDefaults.GetInstance().GetBorder().Margins)) { this.Margins.WriteToXml(writer, "Margins"); }
             if (this._borderColor != BarcodeDefaults.GetInstance().GetBorder().Color)
             {
                 var converter = new System.Drawing.ColorConverter();
                 // Invariant text, so the value reads back the same under any culture.
-                writer.a(XmlNodeKind.c, "Color", converter.ConvertToInvariantString(this._borderColor));
+                writer.WriteElementObject(XmlNodeKind.c, "Color", converter.ConvertToInvariantString(this._borderColor));
             }
         }
         /// <summary>

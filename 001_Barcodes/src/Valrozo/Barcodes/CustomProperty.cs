@@ -40,7 +40,7 @@ namespace Valrozo.Barcodes
         /// </summary>
         internal void LoadFromXml(XmlBarcodeReader reader, string xmlElementName)
         {
-            if (reader.d() != xmlElementName)
+            if (reader.FindElement() != xmlElementName)
                 throw new System.Xml.XmlException("Element '" + xmlElementName + "' expected.");
             reader.ReadChildren(delegate(string name) { return TryReadElementFromXml(reader); },
                 delegate { ReadTextValueFromXml(reader); });

@@ -136,8 +136,8 @@ namespace Valrozo.Barcodes
         internal override void WriteElementsToXml(XmlBarcodeWriter writer)
         {
             base.WriteElementsToXml(writer);
-            writer.a(XmlNodeKind.c, "X", X);
-            writer.a(XmlNodeKind.c, "Y", Y);
+            writer.WriteElementObject(XmlNodeKind.c, "X", X);
+            writer.WriteElementObject(XmlNodeKind.c, "Y", Y);
         }
 
         /// <summary>
@@ -148,18 +148,18 @@ namespace Valrozo.Barcodes
         {
             string elementName;
 
-            while ((elementName = reader.d()) != null)
+            while ((elementName = reader.FindElement()) != null)
             {
                 if (elementName == "X")
                 {
                     // Assigning through the property keeps the non-negative check, so a negative
                     // value in the XML throws.
-                    X = reader.b<float>();
+                    X = reader.ReadElementObject<float>();
                     return true;
                 }
                 else if (elementName == "Y")
                 {
-                    Y = reader.b<float>();
+                    Y = reader.ReadElementObject<float>();
                     return true;
                 }
                 else

@@ -120,32 +120,32 @@ namespace Valrozo.Barcodes
 
             if (Text != BarcodeDefaults.GetInstance().GetTopLabel().Text)
             {
-                writer.a(XmlNodeKind.c, "Text", Text);
+                writer.WriteElementObject(XmlNodeKind.c, "Text", Text);
             }
             if (Visible != BarcodeDefaults.GetInstance().GetTopLabel().Visible)
             {
-                writer.a(XmlNodeKind.c, "Visible", Visible);
+                writer.WriteElementObject(XmlNodeKind.c, "Visible", Visible);
             }
             // Font and ForeColor are stored as invariant-culture strings so the XML reads back the
             // same under any culture.
             if (!Font.Equals(BarcodeDefaults.GetInstance().GetTopLabel().Font))
             {
-                writer.a(XmlNodeKind.c, "Font", converter.ConvertToInvariantString(Font));
+                writer.WriteElementObject(XmlNodeKind.c, "Font", converter.ConvertToInvariantString(Font));
             }
             var foreColor = ForeColor;
             if (!foreColor.Equals(BarcodeDefaults.GetInstance().GetTopLabel().ForeColor))
             {
-                writer.a(XmlNodeKind.c, "ForeColor", colorConverter.ConvertToInvariantString(ForeColor));
+                writer.WriteElementObject(XmlNodeKind.c, "ForeColor", colorConverter.ConvertToInvariantString(ForeColor));
             }
             if (TextAlignment != BarcodeDefaults.GetInstance().GetTopLabel().TextAlignment)
             {
-                writer.a(XmlNodeKind.c, "TextAlignment", TextAlignment);
+                writer.WriteElementObject(XmlNodeKind.c, "TextAlignment", TextAlignment);
             }
             // Space is compared with a tolerance, so tiny floating-point differences from the
             // default are not written.
             if (!ToleranceMath.AlmostEqual(Space, BarcodeDefaults.GetInstance().GetTopLabel().Space))
             {
-                writer.a(XmlNodeKind.c, "Space", Space);
+                writer.WriteElementObject(XmlNodeKind.c, "Space", Space);
             }
         }
 
@@ -157,28 +157,28 @@ namespace Valrozo.Barcodes
         {
             string elementName, colorString, fontString;
 
-            while ((elementName = reader.d()) != null)
+            while ((elementName = reader.FindElement()) != null)
             {
                 if (elementName == "Text")
                 {
-                    Text = reader.b<string>();
+                    Text = reader.ReadElementObject<string>();
                     return true;
                 }
                 else if (elementName == "TextAlignment")
                 {
-                    TextAlignment = reader.b<StringAlignment>();
+                    TextAlignment = reader.ReadElementObject<StringAlignment>();
                     return true;
                 }
                 else if (elementName == "Space")
                 {
-                    Space = reader.b<float>();
+                    Space = reader.ReadElementObject<float>();
                     return true;
                 }
                 else if (elementName == "ForeColor")
                 {
                     // An empty color or font string leaves the current value unchanged instead of
                     // throwing.
-                    colorString = reader.b();
+                    colorString = reader.ReadElementString();
                     if (!string.IsNullOrEmpty(colorString))
                     {
                         var c = new ColorConverter();
@@ -188,12 +188,12 @@ namespace Valrozo.Barcodes
                 }
                 else if (elementName == "Visible")
                 {
-                    Visible = reader.b<Boolean>();
+                    Visible = reader.ReadElementObject<Boolean>();
                     return true;
                 }
                 else if (elementName == "Font")
                 {
-                    fontString = reader.b();
+                    fontString = reader.ReadElementString();
                     if (!string.IsNullOrEmpty(fontString))
                     {
                         var ef = new FontConverter();

@@ -70,7 +70,7 @@ namespace Valrozo.Barcodes
         /// </summary>
         internal virtual void ReadFromXml(XmlBarcodeReader reader)
         {
-            string root = reader.d();
+            string root = reader.FindElement();
             if (root != GetXmlElementNameOverride())
                 throw new XmlException("Element '" + GetXmlElementNameOverride() + "' expected.");
             reader.ReadChildren(delegate(string name)

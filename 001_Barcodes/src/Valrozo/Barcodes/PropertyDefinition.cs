@@ -196,11 +196,11 @@ internal class ValueConverter : Valrozo.Barcodes.PropertyDefinition
 
     internal override object ReadValue(Valrozo.Barcodes.XmlBarcodeReader reader)
     {
-        return ParseValue(reader.b());
+        return ParseValue(reader.ReadElementString());
     }
 
     internal override void WriteValue(Valrozo.Barcodes.XmlBarcodeWriter writer, object value)
     {
-        writer.a(Valrozo.Barcodes.XmlNodeKind.c, XmlElementName, value == null ? null : FormatValue(value));
+        writer.WriteElementObject(Valrozo.Barcodes.XmlNodeKind.c, XmlElementName, value == null ? null : FormatValue(value));
     }
 }

@@ -37,20 +37,15 @@ namespace Valrozo.Barcodes
         /// <summary>
         /// Name of the element the reader stands on, or null when it stands on no element.
         /// </summary>
-        internal string d()
-        {
-            return reader.NodeType == XmlNodeType.Element ? reader.LocalName : null;
-        }
-
         internal string FindElement()
         {
-            return d();
+            return reader.NodeType == XmlNodeType.Element ? reader.LocalName : null;
         }
 
         /// <summary>
         /// Reads the text of the current element and moves past it.
         /// </summary>
-        internal string b()
+        internal string ReadElementString()
         {
             return reader.ReadElementContentAsString();
         }
@@ -58,19 +53,14 @@ namespace Valrozo.Barcodes
         /// <summary>
         /// Reads the text of the current element as a T (enum name or invariant value).
         /// </summary>
-        internal T b<T>()
+        internal T ReadElementObject<T>()
         {
-            string text = b();
+            string text = ReadElementString();
             if (typeof(T).IsEnum)
                 return (T)Enum.Parse(typeof(T), text, true);
             if (typeof(T) == typeof(string))
                 return (T)(object)text;
             return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(text);
-        }
-
-        internal T ReadElementObject<T>()
-        {
-            return b<T>();
         }
 
         /// <summary>

@@ -54,17 +54,12 @@ namespace Valrozo.Barcodes
         /// Writes an element holding the value as text (invariant culture); a null value writes an
         /// empty element.
         /// </summary>
-        internal void a(XmlNodeKind kind, string name, object value)
+        internal void WriteElementObject(XmlNodeKind kind, string name, object value)
         {
             writer.WriteStartElement(name);
             if (value != null)
                 writer.WriteString(FormatValue(value));
             writer.WriteEndElement();
-        }
-
-        internal void WriteElementObject(XmlNodeKind kind, string name, object value)
-        {
-            a(kind, name, value);
         }
 
         /// <summary>

@@ -251,10 +251,10 @@ namespace Valrozo.Barcodes
 		{
 			// The element names written here must match the cases read in TryReadElementFromXml,
 			// or saved margins will not load back.
-			writer.a(XmlNodeKind.c, "Left", this.Left);
-			writer.a(XmlNodeKind.c, "Right", this.Right);
-			writer.a(XmlNodeKind.c, "Top", this.Top);
-			writer.a(XmlNodeKind.c, "Bottom", this.Bottom);
+			writer.WriteElementObject(XmlNodeKind.c, "Left", this.Left);
+			writer.WriteElementObject(XmlNodeKind.c, "Right", this.Right);
+			writer.WriteElementObject(XmlNodeKind.c, "Top", this.Top);
+			writer.WriteElementObject(XmlNodeKind.c, "Bottom", this.Bottom);
 		}
 
 		/// <summary>
@@ -265,21 +265,21 @@ namespace Valrozo.Barcodes
 		internal override bool TryReadElementFromXml(XmlBarcodeReader reader)
 		{
 			string s;
-			if ((s = reader.d()) != null)
+			if ((s = reader.FindElement()) != null)
 			{
 				switch (s)
 				{
 					case "Left":
-						this.Left = reader.b<float>();
+						this.Left = reader.ReadElementObject<float>();
 						return true;
 					case "Right":
-						this.Right = reader.b<float>();
+						this.Right = reader.ReadElementObject<float>();
 						return true;
 					case "Top":
-						this.Top = reader.b<float>();
+						this.Top = reader.ReadElementObject<float>();
 						return true;
 					case "Bottom":
-						this.Bottom = reader.b<float>();
+						this.Bottom = reader.ReadElementObject<float>();
 						return true;
 				}
 			}
