@@ -47,21 +47,21 @@ internal class CaptionedBarRenderer : BarcodeRenderer
                 switch (pattern[index])
                 {
                     case 'A':
-                        geometry.bz(new System.Drawing.RectangleF(x, origin.Y, barWidth, longHeight));
+                        geometry.AddRectangle(new System.Drawing.RectangleF(x, origin.Y, barWidth, longHeight));
                         break;
 
                     // 'D' and 'T' start at lowerTop, so they reach the bottom edge. 'A' hangs from
                     // the top, and 'F' spans the full height.
                     case 'D':
-                        geometry.bz(new System.Drawing.RectangleF(x, lowerTop, barWidth, longHeight));
+                        geometry.AddRectangle(new System.Drawing.RectangleF(x, lowerTop, barWidth, longHeight));
                         break;
 
                     case 'F':
-                        geometry.bz(new System.Drawing.RectangleF(x, origin.Y, barWidth, renderer.GetBarHeight()));
+                        geometry.AddRectangle(new System.Drawing.RectangleF(x, origin.Y, barWidth, renderer.GetBarHeight()));
                         break;
 
                     case 'T':
-                        geometry.bz(new System.Drawing.RectangleF(x, lowerTop, barWidth, shortHeight));
+                        geometry.AddRectangle(new System.Drawing.RectangleF(x, lowerTop, barWidth, shortHeight));
                         break;
                 }
 

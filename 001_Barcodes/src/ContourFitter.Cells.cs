@@ -70,7 +70,7 @@ internal partial class ContourFitter
     /// Column corrections of the refined row pass: none are measured, so the refined pass
     /// samples the same column boundaries.
     /// </summary>
-    private int[] a(Segment first, Segment second)
+    private int[] GetColumnCorrections(Segment first, Segment second)
     {
         RasterLine line = first.GetLine();
         return new int[(line != null ? line.GetIndex() : 0) + 2];

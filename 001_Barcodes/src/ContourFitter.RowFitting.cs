@@ -209,7 +209,7 @@ internal partial class ContourFitter : TileRenderer
         // Corrections are read at column - 1 and at column, so the array must hold at least
         // columns + 1 entries.
         if (refine)
-            corrections = this.a(first, second);
+            corrections = this.GetColumnCorrections(first, second);
 
         int failures = 0;
         for (int row = 1; row <= rows; row++)

@@ -116,7 +116,7 @@ internal class DataBarEncoder2 : EncoderBase
         int num = 0;
         int num2 = 0;
         // The first seven elements must be a left guard; its digit is the first of the twelve.
-        int num3 = this.a(A_1, num, 7, 10, 10, 19);
+        int num3 = this.MatchPattern(A_1, num, 7, 10, 10, 19);
         if (num3 < 10 || num3 >= 20)
         {
             return false;
@@ -131,7 +131,7 @@ internal class DataBarEncoder2 : EncoderBase
             // of the position count without adding a digit.
             if (num2 == 6)
             {
-                num3 = this.a(A_1, num, 5, 5, 30, 30);
+                num3 = this.MatchPattern(A_1, num, 5, 5, 30, 30);
                 if (num3 != 30)
                 {
                     return false;
@@ -141,7 +141,7 @@ internal class DataBarEncoder2 : EncoderBase
             }
             else
             {
-                num3 = this.a(A_1, num, 4, 7, 0, 9);
+                num3 = this.MatchPattern(A_1, num, 4, 7, 0, 9);
                 if (num3 < 0 || num3 >= 10)
                 {
                     return false;
@@ -152,7 +152,7 @@ internal class DataBarEncoder2 : EncoderBase
             }
         }
         // The closing seven elements must be a right guard, which supplies the twelfth digit.
-        num3 = this.a(A_1, num, 7, 10, 20, 29);
+        num3 = this.MatchPattern(A_1, num, 7, 10, 20, 29);
         if (num3 < 20)
         {
             return false;
@@ -189,7 +189,7 @@ internal class DataBarEncoder2 : EncoderBase
             bool flag = num == 1 || A_3[num - 1] > num5 / ami;
             if (flag && A_3[num + 7] < num5)
             {
-                int num6 = this.a(A_3, num, 7, 10, 10, 19);
+                int num6 = this.MatchPattern(A_3, num, 7, 10, 10, 19);
                 if (num6 >= 0)
                 {
                     this.CreateRun(A_0, A_1, A_3, num, 7, A_4, num6, true, A_5);
@@ -201,7 +201,7 @@ internal class DataBarEncoder2 : EncoderBase
             }
             else if (A_3[num - 1] < num5 && (num + 7 == A_2 - 1 || A_3[num + 7] > num5 / ami))
             {
-                int num7 = this.a(A_3, num, 7, 10, 20, 29);
+                int num7 = this.MatchPattern(A_3, num, 7, 10, 20, 29);
                 if (num7 >= 0)
                 {
                     this.CreateRun(A_0, A_1, A_3, num, 7, A_4, num7, false, A_5);

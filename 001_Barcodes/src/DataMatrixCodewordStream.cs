@@ -427,7 +427,7 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
                     yield return '1';
                 }
 
-                yield return moduleRows[rowIndex].c(moduleIndex) ? '1' : '0';
+                yield return moduleRows[rowIndex].Get(moduleIndex) ? '1' : '0';
 
                 if (moduleIndex % columnStep == columnStep - 1)
                 {
@@ -651,7 +651,7 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
             // Upward diagonal sweep; cells that are off-grid or already filled are skipped.
             do
             {
-                if (row < rowCount && column >= 0 && !mask[row].c(column))
+                if (row < rowCount && column >= 0 && !mask[row].Get(column))
                 {
                     PlaceStandardShape(row, column, index++, rowCount, columnCount, moduleRows, mask, codewords);
                 }
@@ -666,7 +666,7 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
 
             do
             {
-                if (row >= 0 && column < columnCount && !mask[row].c(column))
+                if (row >= 0 && column < columnCount && !mask[row].Get(column))
                 {
                     PlaceStandardShape(row, column, index++, rowCount, columnCount, moduleRows, mask, codewords);
                 }
@@ -683,7 +683,7 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
 
         // If the bottom-right module is still unset after placement, the fixed corner pattern
         // fills it together with the module diagonally inside it.
-        if (!mask[rowCount - 1].c(columnCount - 1))
+        if (!mask[rowCount - 1].Get(columnCount - 1))
         {
             SetModule(columnCount - 1, rowCount - 1, true, moduleRows, mask);
             SetModule(columnCount - 2, rowCount - 2, true, moduleRows, mask);
@@ -737,8 +737,8 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
 
     private static void SetModule(int column, int row, bool value, ModuleRow[] modules, ModuleRow[] mask)
     {
-        modules[row].b(column, value);
-        mask[row].b(column, true);
+        modules[row].Set(column, value);
+        mask[row].Set(column, true);
     }
 
     private static int GetBlockDataLength(int symbolIndex, int blockNumber)

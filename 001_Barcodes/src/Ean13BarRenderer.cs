@@ -32,7 +32,7 @@ internal class Ean13BarRenderer : BarcodeRenderer
                 float left = x;
                 float top = origin.Y;
                 x += barWidth;
-                geometry.bz(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
+                geometry.AddRectangle(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
             }
             else
             {
@@ -58,7 +58,7 @@ internal class Ean13BarRenderer : BarcodeRenderer
                 // A 1 bit widens the element to WideNarrowRatio times the bar width and a 0 bit
                 // keeps one width; with a ratio of 3, a wide element is 3 widths.
                 x += barWidth + barWidth * ((bitMasks[bit] & barValue) >> bit) * (Barcode.BarcodeStyle.WideNarrowRatio - 1f);
-                geometry.bz(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
+                geometry.AddRectangle(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
 
                 x += barWidth + barWidth * ((bitMasks[bit] & spaceValue) >> bit) * (Barcode.BarcodeStyle.WideNarrowRatio - 1f);
             }
@@ -74,7 +74,7 @@ internal class Ean13BarRenderer : BarcodeRenderer
                 float left = x;
                 float top = origin.Y;
                 x += barWidth;
-                geometry.bz(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
+                geometry.AddRectangle(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
             }
             else
             {

@@ -94,7 +94,7 @@ internal partial class Ean13Reader : EncoderBase
         int num = 0;
         // The first seven runs must decode to a start-guard code (20-39); subtracting 20 gives the
         // digit, so 27 gives 7.
-        int i_4 = this.a(A_1, num, 7, 10, 20, 39);
+        int i_4 = this.MatchPattern(A_1, num, 7, 10, 20, 39);
         if (i_4 < 20 || i_4 >= 40)
         {
             return false;
@@ -108,7 +108,7 @@ internal partial class Ean13Reader : EncoderBase
         while (num2 < 6)
         {
             // Left digits may come from either set (0-19); the band is kept for the parity string.
-            if ((i_4 = this.a(A_1, num, 4, 7, 0, 19)) < 0 || i_4 >= 20)
+            if ((i_4 = this.MatchPattern(A_1, num, 4, 7, 0, 19)) < 0 || i_4 >= 20)
             {
                 return false;
             }
@@ -117,7 +117,7 @@ internal partial class Ean13Reader : EncoderBase
             digits.Add(i_4);
         }
         // Exactly five runs must match the centre guard, code 50.
-        if ((i_4 = this.a(A_1, num, 5, 5, 50, 50)) != 50)
+        if ((i_4 = this.MatchPattern(A_1, num, 5, 5, 50, 50)) != 50)
         {
             return false;
         }
@@ -126,7 +126,7 @@ internal partial class Ean13Reader : EncoderBase
         while (num2 < 12)
         {
             // Right-hand digits only accept the first set, 0-9.
-            if ((i_4 = this.a(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
+            if ((i_4 = this.MatchPattern(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
             {
                 return false;
             }
@@ -136,7 +136,7 @@ internal partial class Ean13Reader : EncoderBase
         }
         // The end guard comes with the last digit, band 40-49; this gives the twelfth decoded
         // digit.
-        if ((i_4 = this.a(A_1, num, 7, 10, 40, 49)) < 40)
+        if ((i_4 = this.MatchPattern(A_1, num, 7, 10, 40, 49)) < 40)
         {
             return false;
         }
@@ -190,7 +190,7 @@ internal partial class Ean13Reader : EncoderBase
             // the mirrored case for an end guard.
             if ((num3 == 1 || A_3[num3 - 1] > num6 / scale) && A_3[num3 + 7] < num6)
             {
-                int j = this.a(A_3, num3, 7, 10, 20, 39);
+                int j = this.MatchPattern(A_3, num3, 7, 10, 20, 39);
                 if (j >= 0)
                 {
                     CreateRun(A_0, A_1, A_3, num3, 7, A_4, j, true, A_5);
@@ -202,7 +202,7 @@ internal partial class Ean13Reader : EncoderBase
             }
             else if (A_3[num3 - 1] < num6 && (num3 + 7 == A_2 - 1 || A_3[num3 + 7] > num6 / scale))
             {
-                int num5 = this.a(A_3, num3, 7, 10, 40, 49);
+                int num5 = this.MatchPattern(A_3, num3, 7, 10, 40, 49);
                 if (num5 >= 0)
                 {
                     CreateRun(A_0, A_1, A_3, num3, 7, A_4, num5, false, A_5);

@@ -74,7 +74,7 @@ internal partial class Ean8Reader : EncoderBase
         int num = 0;
         // The start guard is read together with the first digit, band 10-19; subtracting 10 gives
         // that digit.
-        int i_4 = this.a(A_1, num, 7, 10, 10, 19);
+        int i_4 = this.MatchPattern(A_1, num, 7, 10, 10, 19);
         if (i_4 < 10 || i_4 >= 20)
         {
             return false;
@@ -87,7 +87,7 @@ internal partial class Ean8Reader : EncoderBase
         // is no parity step.
         while (num2 < 4)
         {
-            if ((i_4 = this.a(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
+            if ((i_4 = this.MatchPattern(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
             {
                 return false;
             }
@@ -96,7 +96,7 @@ internal partial class Ean8Reader : EncoderBase
             digits.Add(i_4);
         }
         // The centre guard must decode to exactly 30.
-        if ((i_4 = this.a(A_1, num, 5, 5, 30, 30)) != 30)
+        if ((i_4 = this.MatchPattern(A_1, num, 5, 5, 30, 30)) != 30)
         {
             return false;
         }
@@ -104,7 +104,7 @@ internal partial class Ean8Reader : EncoderBase
         num2 = 5;
         while (num2 < 8)
         {
-            if ((i_4 = this.a(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
+            if ((i_4 = this.MatchPattern(A_1, num, 4, 7, 0, 9)) < 0 || i_4 >= 10)
             {
                 return false;
             }
@@ -113,7 +113,7 @@ internal partial class Ean8Reader : EncoderBase
             digits.Add(i_4);
         }
         // The last digit comes with the end guard, band 20-29, which gives eight digits in total.
-        if ((i_4 = this.a(A_1, num, 7, 10, 20, 29)) < 20)
+        if ((i_4 = this.MatchPattern(A_1, num, 7, 10, 20, 29)) < 20)
         {
             return false;
         }
@@ -137,7 +137,7 @@ internal partial class Ean8Reader : EncoderBase
             int num6 = num4 * 7 / 10;
             if ((num3 == 1 || A_3[num3 - 1] > num6 / scale) && A_3[num3 + 7] < num6)
             {
-                int j = this.a(A_3, num3, 7, 10, 10, 19);
+                int j = this.MatchPattern(A_3, num3, 7, 10, 10, 19);
                 if (j >= 0)
                 {
                     CreateRun(A_0, A_1, A_3, num3, 7, A_4, j, true, A_5);
@@ -149,7 +149,7 @@ internal partial class Ean8Reader : EncoderBase
             }
             else if (A_3[num3 - 1] < num6 && (num3 + 7 == A_2 - 1 || A_3[num3 + 7] > num6 / scale))
             {
-                int num5 = this.a(A_3, num3, 7, 10, 20, 29);
+                int num5 = this.MatchPattern(A_3, num3, 7, 10, 20, 29);
                 if (num5 >= 0)
                 {
                     CreateRun(A_0, A_1, A_3, num3, 7, A_4, num5, false, A_5);

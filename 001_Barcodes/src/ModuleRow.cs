@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of Data Matrix modules: c reads a module, b sets it.
+/// One row of Data Matrix modules: Get reads a module, Set sets it.
 /// </summary>
 internal class ModuleRow
 {
@@ -10,12 +10,12 @@ internal class ModuleRow
         modules = new bool[length];
     }
 
-    internal void b(int index, bool value)
+    internal void Set(int index, bool value)
     {
         modules[index] = value;
     }
 
-    internal bool c(int index)
+    internal bool Get(int index)
     {
         return modules[index];
     }

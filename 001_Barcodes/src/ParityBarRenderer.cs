@@ -35,7 +35,7 @@ internal class ParityBarRenderer : BarcodeRenderer
                     float left = x;
                     float top = origin.Y;
                     x += barWidth;
-                    geometry.bz(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
+                    geometry.AddRectangle(new System.Drawing.RectangleF(left, top, x - left, bottom - top));
                 }
                 else
                 {

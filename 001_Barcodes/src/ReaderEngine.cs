@@ -74,7 +74,7 @@ internal abstract class EncoderBase : TileRenderer
     /// digits (3, 2, 1, 1 gives 3211) and looked up in the pattern table. Returns the code when it
     /// lies between min and max, otherwise -1.
     /// </summary>
-    internal int a(int[] runs, int start, int count, int modules, int min, int max)
+    internal int MatchPattern(int[] runs, int start, int count, int modules, int min, int max)
     {
         int total = 0;
         for (int i = 0; i < count; i++)

@@ -139,11 +139,6 @@ internal class BarcodeGeometry : IDisposable
         AddRectangle(rect);
     }
 
-    internal void bz(RectangleF rect)
-    {
-        AddRectangle(rect);
-    }
-
     internal RectangleF GetBounds()
     {
         if (bars.Count == 0)

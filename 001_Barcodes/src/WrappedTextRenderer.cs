@@ -26,7 +26,7 @@ internal class WrappedTextRenderer : BarcodeRenderer
       }
       else if ((int) a == 49)
       {
-        A_0.bz(new RectangleF(x, num3, num1, num2));
+        A_0.AddRectangle(new RectangleF(x, num3, num1, num2));
         x += num1;
       }
       else if ((int) a == 48)

@@ -52,7 +52,7 @@ public class WriterTests
                 default: code = "123456"; break;
             }
             BarcodeObject barcode = new BarcodeObject(code, type);
-            using (Rendering.RendererFactory.a(barcode.BarcodeType, barcode)) { }
+            using (Rendering.RendererFactory.CreateRenderer(barcode.BarcodeType, barcode)) { }
             using (BarcodeImage image = new BarcodeImage(barcode))
             {
                 foreach (ImageFormat format in new[] { ImageFormat.Png, ImageFormat.Jpeg, ImageFormat.Bmp, ImageFormat.Gif })

@@ -11,7 +11,7 @@ namespace Rendering
     /// </summary>
     internal static class RendererFactory
     {
-        internal static BarcodeRenderer a(BarcodeType type, BarcodeObject barcode)
+        internal static BarcodeRenderer CreateRenderer(BarcodeType type, BarcodeObject barcode)
         {
             switch (type.Value)
             {

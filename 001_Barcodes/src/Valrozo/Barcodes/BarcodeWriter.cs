@@ -40,7 +40,7 @@ namespace Valrozo.Barcodes
                 // Any exception from creating the renderer or from drawing is caught below, so a
                 // barcode that cannot be rendered still leaves an image at this point. The
                 // renderer is disposed after each call, so nothing is kept between writes.
-                using (var be = Rendering.RendererFactory.a(barcode.BarcodeType, barcode)) { be.Render(rendrenderer, p); }
+                using (var be = Rendering.RendererFactory.CreateRenderer(barcode.BarcodeType, barcode)) { be.Render(rendrenderer, p); }
             }
             catch (Exception e)
             {

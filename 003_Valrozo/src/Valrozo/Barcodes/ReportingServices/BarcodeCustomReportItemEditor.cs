@@ -21,7 +21,7 @@ namespace Valrozo.Barcodes.ReportingServices
         {
             _designer = (BarcodeCustomReportItemDesigner)component;
             var dialog = new BarcodeDesignerDialog();
-            dialog.a(_designer);
+            dialog.Bind(_designer);
             DialogResult r = dialog.ShowDialog();
             // Any result other than Cancel counts as an edit, so the preview is redrawn and the
             // designer is told the component changed.

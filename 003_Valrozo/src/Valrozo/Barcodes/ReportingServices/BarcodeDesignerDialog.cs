@@ -38,7 +38,7 @@ namespace Valrozo.Barcodes.ReportingServices
         /// <summary>
         /// Binds the dialog to the designer item whose settings it shows and edits.
         /// </summary>
-        internal void a(BarcodeCustomReportItemDesigner designer)
+        internal void Bind(BarcodeCustomReportItemDesigner designer)
         {
             _designer = designer;
             _code.Text = designer.Code;
