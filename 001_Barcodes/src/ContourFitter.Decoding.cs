@@ -224,11 +224,11 @@ internal partial class ContourFitter : TileRenderer
         }
 
         int corrected = 0;
-        if (!ErrorCorrector.a(codewords, level))
+        if (!ErrorCorrector.IsErrorFree(codewords, level))
         {
             ErrorCorrector corrector = new ErrorCorrector(eccCount);
             eccCount -= 2;
-            corrected = corrector.b(codewords, codewords.Length, eccCount);
+            corrected = corrector.Correct(codewords, codewords.Length, eccCount);
         }
         if (corrected < 0)
         {

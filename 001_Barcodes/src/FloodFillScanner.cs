@@ -123,7 +123,7 @@ internal class FloodFillScanner
             && (context.GetPixelValue(x, y) < threshold || (bridgeGaps && context.GetPixelValue(x + 1, y) < threshold)))
         {
             visited[y][x] = 1;
-            region.a(x++, y);
+            region.AddPixel(x++, y);
         }
 
         return x - 1;
@@ -272,7 +272,7 @@ internal class FloodFillScanner
             x--;
         }
 
-        DrawRectangle bounds = region.e().GetBounds();
+        DrawRectangle bounds = region.GetFrame().GetBounds();
         // The region bounds can reach past the image, so they are clipped before visited flags are
         // reset inside them.
         if (bounds.Y < 0 || bounds.Y + bounds.Height >= height || bounds.X < 0 || bounds.X + bounds.Width >= width)
@@ -303,10 +303,10 @@ internal class FloodFillScanner
         // The inner region counts as nested only if both of its measures fall between a quarter
         // and three quarters of the region's; for example, with a region value of 100 the inner
         // value must lie in 25..74.
-        return inner.j() < 3 * region.j() / 4
-            && inner.h() < 3 * region.h() / 4
-            && inner.j() >= region.j() / 4
-            && inner.h() >= region.h() / 4;
+        return inner.Width() < 3 * region.Width() / 4
+            && inner.Height() < 3 * region.Height() / 4
+            && inner.Width() >= region.Width() / 4
+            && inner.Height() >= region.Height() / 4;
     }
 
     private void Scan(long limit, RenderContext source, int rows, int columns)
@@ -341,13 +341,13 @@ internal class FloodFillScanner
 
                     // When this call returns false the same candidate is reused for the next run,
                     // after c() is called on it.
-                    if (candidate.a(limit, this.regions))
+                    if (candidate.TryAccept(limit, this.regions))
                     {
                         candidate = null;
                     }
                     else
                     {
-                        candidate.c();
+                        candidate.Clear();
                     }
 
                     index.Reset();

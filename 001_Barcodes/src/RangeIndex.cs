@@ -209,11 +209,11 @@ internal class RangeIndex {
         for (int x = left; x <= right; x++) {
             int first = this.columnFirstY[x];
             if (first != int.MaxValue && first >= top && first <= bottom) {
-                candidate.a(x, first, order++);
+                candidate.AddBoundaryPoint(x, first, order++);
             }
             int last = columnLastY[x];
             if (last != int.MinValue && last >= top && last <= bottom) {
-                candidate.a(x, last, order++);
+                candidate.AddBoundaryPoint(x, last, order++);
             }
         }
         for (int y = top; y <= bottom; y++) {
@@ -223,11 +223,11 @@ internal class RangeIndex {
             }
             int first = this.rowFirstX[row];
             if (first != int.MaxValue && first >= left && first <= right) {
-                candidate.a(first, y, order++);
+                candidate.AddBoundaryPoint(first, y, order++);
             }
             int last = rowLastX[row];
             if (last != int.MinValue && last >= left && last <= right) {
-                candidate.a(last, y, order++);
+                candidate.AddBoundaryPoint(last, y, order++);
             }
         }
         return true;

@@ -6,9 +6,9 @@ using System.Text;
 
 /// <summary>
 /// A connected dark region found by a region scanner. Its pixels go into the scanner's shared
-/// RangeIndex (when it has one); a(limit, regions) keeps the region when the index accepts its
+/// RangeIndex (when it has one); TryAccept(limit, regions) keeps the region when the index accepts its
 /// size and shape, taking the boundary points the index reports and fitting the quadrilateral
-/// e() through them.
+/// GetFrame() through them.
 /// </summary>
 internal class Candidate
 {
@@ -26,7 +26,7 @@ internal class Candidate
     }
 
     /// <summary>Adds a pixel of the region.</summary>
-    internal void a(int x, int y)
+    internal void AddPixel(int x, int y)
     {
         if (index != null)
             index.Record(x, y);
@@ -37,13 +37,13 @@ internal class Candidate
     }
 
     /// <summary>Adds a boundary point reported by the index.</summary>
-    internal void a(int x, int y, int order)
+    internal void AddBoundaryPoint(int x, int y, int order)
     {
         boundary.Add(new Point(x, y));
     }
 
     /// <summary>Keeps the region when its index accepts it and adds it to the found regions.</summary>
-    internal bool a(long limit, PointList regions)
+    internal bool TryAccept(long limit, PointList regions)
     {
         if (index == null || !index.ScanForSplits(limit, this) || boundary.Count < 4)
             return false;
@@ -222,7 +222,7 @@ internal class Candidate
     }
 
     /// <summary>Clears the region so the scanner can reuse it for the next one.</summary>
-    internal void c()
+    internal void Clear()
     {
         left = top = int.MaxValue;
         right = bottom = int.MinValue;
@@ -231,20 +231,20 @@ internal class Candidate
     }
 
     /// <summary>The fitted quadrilateral (top-left, top-right, bottom-right, bottom-left).</summary>
-    internal BoardFrame e() { return frame; }
+    internal BoardFrame GetFrame() { return frame; }
 
     /// <summary>Whether the region's orientation is already known; the fit does not find it.</summary>
-    internal bool g() { return false; }
+    internal bool IsOriented() { return false; }
 
-    internal int j() { return right < left ? 0 : right - left + 1; }
-    internal int h() { return bottom < top ? 0 : bottom - top + 1; }
+    internal int Width() { return right < left ? 0 : right - left + 1; }
+    internal int Height() { return bottom < top ? 0 : bottom - top + 1; }
 }
 
 /// <summary>
 /// Samples a located Data Matrix symbol into its module grid and decodes it. The grid size comes
 /// from the timing patterns: for each corner taken as the corner of the solid finder L, the
 /// modules along the two opposite sides are counted and the first orientation that decodes wins
-/// (ab is that corner, ad the text). The codewords are read in the placement order the writer
+/// (FinderCorner is that corner, Text the text). The codewords are read in the placement order the writer
 /// (DataMatrixCodewordStream) uses, corrected by ErrorCorrectingCodec and read as ASCII or
 /// Base 256 data, the two encodations the writer makes.
 /// </summary>
@@ -276,8 +276,8 @@ internal class WorkBuffer
         new[] { -2, -2, -2, -1, -1, -2, -1, -1, -1, 0, 0, -2, 0, -1, 0, 0 }
     };
 
-    internal string ad = "";
-    internal int ab;
+    internal string Text = "";
+    internal int FinderCorner;
     internal int[] o;
     private readonly BoardFrame frame;
     private readonly RenderContext context;
@@ -354,7 +354,7 @@ internal class WorkBuffer
     }
 
     /// <summary>Decodes the symbol; false when no orientation gives a valid Data Matrix.</summary>
-    internal bool c()
+    internal bool TryDecode()
     {
         for (int corner = 0; corner < 4; corner++)
         {
@@ -371,7 +371,7 @@ internal class WorkBuffer
                     foreach (int rows in Sizes(Transitions(p1, opposite, origin)))
                         if (FindSize(rows, columns) >= 0 && Decode(Sample(origin, p1, opposite, p3, columns, rows)))
                         {
-                            ab = corner;
+                            FinderCorner = corner;
                             return true;
                         }
             }
@@ -444,7 +444,7 @@ internal class WorkBuffer
         string text = DecodeData(codewords, SymbolSizes[size + 2]);
         if (string.IsNullOrEmpty(text))
             return false;
-        ad = text;
+        Text = text;
         return true;
     }
 
@@ -581,9 +581,9 @@ internal class WorkBuffer
     }
 
     /// <summary>Releases the sampled grid.</summary>
-    internal void b()
+    internal void Release()
     {
-        ad = "";
+        Text = "";
     }
 }
 
@@ -601,7 +601,7 @@ internal class ErrorCorrector
     }
 
     /// <summary>Whether the codewords carry no error at the given level (2^(level+1) EC codewords).</summary>
-    internal static bool a(int[] codewords, int level)
+    internal static bool IsErrorFree(int[] codewords, int level)
     {
         int[] copy = (int[])codewords.Clone();
         int corrected;
@@ -610,7 +610,7 @@ internal class ErrorCorrector
 
     /// <summary>Corrects the codewords in place; returns the number of corrections or -1 when there
     /// are more errors than maxErrors or the codewords cannot be corrected.</summary>
-    internal int b(int[] codewords, int length, int maxErrors)
+    internal int Correct(int[] codewords, int length, int maxErrors)
     {
         int[] received = new int[length];
         Array.Copy(codewords, received, length);

@@ -63,8 +63,8 @@ internal class ShapeNode : TileRenderer
         Candidate candidate;
         while ((candidate = scanner.NextRegion()) != null)
         {
-            BoardFrame frame = candidate.e();
-            bool directional = candidate.g();
+            BoardFrame frame = candidate.GetFrame();
+            bool directional = candidate.IsOriented();
             frame = this.RefineFrame(context, threshold, frame, directional);
             if (frame == null)
             {
@@ -72,9 +72,9 @@ internal class ShapeNode : TileRenderer
             }
             WorkBuffer buffer = new WorkBuffer(frame, context, threshold);
             // A buffer that fails or yields no data is released at once.
-            if (!buffer.c() || buffer.ad.Length == 0)
+            if (!buffer.TryDecode() || buffer.Text.Length == 0)
             {
-                buffer.b();
+                buffer.Release();
                 continue;
             }
             bool added = false;
@@ -82,7 +82,7 @@ internal class ShapeNode : TileRenderer
             // stop the scan of the rest.
             try
             {
-                WordPlacement placement = new WordPlacement(buffer.ad, frame, buffer.ab, 64L, threshold, buffer.o);
+                WordPlacement placement = new WordPlacement(buffer.Text, frame, buffer.FinderCorner, 64L, threshold, buffer.o);
                 added = regions.TryAddRegion(placement);
             }
             catch (Exception)
@@ -92,7 +92,7 @@ internal class ShapeNode : TileRenderer
             // does not release it here.
             if (added)
             {
-                buffer.b();
+                buffer.Release();
             }
         }
     }
