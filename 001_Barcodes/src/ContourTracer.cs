@@ -1022,7 +1022,7 @@ internal class ContourTracer
             int[] line = reader.GetColumn(y);
             if (handler != null)
             {
-                handler.a(y, line);
+                handler.OnRow(y, line);
             }
             for (int index = 0; index < width; index++)
             {
@@ -1047,7 +1047,7 @@ internal class ContourTracer
             int[] line = reader.GetColumn(y);
             if (handler != null)
             {
-                handler.a(y, line);
+                handler.OnRow(y, line);
             }
             for (int index = 0; index < width; index++)
             {
@@ -1071,7 +1071,7 @@ internal class ContourTracer
             int[] line = reader.GetRow(x);
             if (handler != null)
             {
-                handler.b(x, line);
+                handler.OnColumn(x, line);
             }
             for (int index = 0; index < height; index++)
             {
@@ -1093,7 +1093,7 @@ internal class ContourTracer
             int[] line = reader.GetRow(x);
             if (handler != null)
             {
-                handler.b(x, line);
+                handler.OnColumn(x, line);
             }
             for (int index = 0; index < height; index++)
             {

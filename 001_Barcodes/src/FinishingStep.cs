@@ -1,11 +1,11 @@
 /// <summary>
-/// A processing step whose flags value is fixed; Run does the base work before c.
+/// A processing step whose flags value is fixed; Run does the base work before EnableGs1.
 /// </summary>
 internal class FinishingStep : StepBase {
   internal override void Run(RenderContext context) {
-    // Base run comes first so c sees its results.
+    // Base run comes first so EnableGs1 sees its results.
     base.Run(context);
-    this.c();
+    this.EnableGs1();
   }
 
   internal override long GetFlags() {

@@ -150,7 +150,7 @@ internal abstract class RowReaderDecoder : TileRenderer
 }
 
 /// <summary>
-/// Code 128 decoder (ZXing.Net's Code128Reader). Run is the preparation of each scan; c() makes
+/// Code 128 decoder (ZXing.Net's Code128Reader). Run is the preparation of each scan; EnableGs1() makes
 /// the decoder read GS1-128: the leading FNC1 is required and later ones become the group
 /// separator.
 /// </summary>
@@ -168,7 +168,7 @@ internal class StepBase : RowReaderDecoder
         base.Prepare(context);
     }
 
-    internal void c()
+    internal void EnableGs1()
     {
         gs1 = true;
     }

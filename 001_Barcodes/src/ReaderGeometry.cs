@@ -195,12 +195,12 @@ internal class Canvas
 }
 
 /// <summary>
-/// Receives every scan line the tracer reads: a for rows (by y), b for columns (by x).
+/// Receives every scan line the tracer reads: OnRow for rows (by y), OnColumn for columns (by x).
 /// </summary>
 internal abstract class ResultHandler
 {
-    internal abstract void a(int y, int[] line);
-    internal abstract void b(int x, int[] line);
+    internal abstract void OnRow(int y, int[] line);
+    internal abstract void OnColumn(int x, int[] line);
 }
 
 /// <summary>
