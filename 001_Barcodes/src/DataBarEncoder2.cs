@@ -1,8 +1,8 @@
 internal class DataBarEncoder2 : EncoderBase
 {
     // Digits of the row being decoded and the quiet-zone divisor of FindPatternEnd.
-    private DigitList amk;
-    private int ami;
+    private DigitList digits;
+    private int divisor;
 
     private static int[] DigitPatterns = new int[10]
     {
@@ -53,7 +53,7 @@ internal class DataBarEncoder2 : EncoderBase
 
     internal override int ComputeHash()
     {
-        return string.Join("-", GetType().Name, ami.ToString()).GetHashCode();
+        return string.Join("-", GetType().Name, divisor.ToString()).GetHashCode();
     }
 
     internal static TileRenderer[] CreateEncoders(RenderContext A_0)
@@ -64,8 +64,8 @@ internal class DataBarEncoder2 : EncoderBase
     public DataBarEncoder2()
         : base(PatternLookup)
     {
-        amk = new DigitList();
-        ami = 1;
+        digits = new DigitList();
+        divisor = 1;
     }
 
     internal override void Prepare(RenderContext A_0)
@@ -123,8 +123,8 @@ internal class DataBarEncoder2 : EncoderBase
         }
         num += 7;
         num2 = 1;
-        amk.Clear();
-        amk.Add(num3 - 10);
+        digits.Clear();
+        digits.Add(num3 - 10);
         while (num2 != 12)
         {
             // After six digits the centre guard sits in the row, taking five elements and one step
@@ -148,7 +148,7 @@ internal class DataBarEncoder2 : EncoderBase
                 }
                 num += 4;
                 num2++;
-                amk.Add(num3);
+                digits.Add(num3);
             }
         }
         // The closing seven elements must be a right guard, which supplies the twelfth digit.
@@ -157,8 +157,8 @@ internal class DataBarEncoder2 : EncoderBase
         {
             return false;
         }
-        amk.Add(num3 - 20);
-        this.BuildSegment(amk, 11, A_2, A_3);
+        digits.Add(num3 - 20);
+        this.BuildSegment(digits, 11, A_2, A_3);
         return true;
     }
 
@@ -186,7 +186,7 @@ internal class DataBarEncoder2 : EncoderBase
             // Seventy percent of the width of seven elements; a quiet zone must be wider than this
             // and the bar after a guard narrower.
             int num5 = num2 * 7 / 10;
-            bool flag = num == 1 || A_3[num - 1] > num5 / ami;
+            bool flag = num == 1 || A_3[num - 1] > num5 / divisor;
             if (flag && A_3[num + 7] < num5)
             {
                 int num6 = this.MatchPattern(A_3, num, 7, 10, 10, 19);
@@ -199,7 +199,7 @@ internal class DataBarEncoder2 : EncoderBase
                     }
                 }
             }
-            else if (A_3[num - 1] < num5 && (num + 7 == A_2 - 1 || A_3[num + 7] > num5 / ami))
+            else if (A_3[num - 1] < num5 && (num + 7 == A_2 - 1 || A_3[num + 7] > num5 / divisor))
             {
                 int num7 = this.MatchPattern(A_3, num, 7, 10, 20, 29);
                 if (num7 >= 0)
