@@ -329,8 +329,8 @@ internal class SimpleScanRunner : PipelineBase
         {
             new RotatedSymbolRenderer<Ean13Reader>(),
             new RotatedSymbolRenderer<Ean8Reader>(),
-            new RotatedSymbolRenderer<DataBarEncoder2>(),
-            new RotatedSymbolRenderer<BarcodeEncoder>(),
+            new RotatedSymbolRenderer<UpcADecoder>(),
+            new RotatedSymbolRenderer<Code39Decoder>(),
             new RotatedSymbolRenderer<StepBase>(),
             new RotatedSymbolRenderer<CodabarReader>(),
             new RotatedSymbolRenderer<Interleaved2Of5BarcodeDecoder>(),

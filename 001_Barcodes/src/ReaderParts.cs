@@ -44,7 +44,7 @@ namespace Valrozo.Barcodes.Reading
 
     public sealed partial class UPCABarcodeReader
     {
-        private EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2> a;
+        private EncodingBarcodeScanner<UPCABarcode, UpcADecoder> a;
     }
 
     public sealed partial class BooklandEANBarcodeReader

@@ -88,7 +88,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : TileRende
                 {
                     if (placement.Tag() == 128L || placement.Tag() == 256L || placement.Tag() == 4194304L || placement.Tag() == 8388608L)
                     {
-                        Ean13Writer writer = new Ean13Writer(2);
+                        SupplementDecoder writer = new SupplementDecoder(2);
                         writer.DrawSymbol(placement, context, buffer);
                         // If variant 2 found no match, the same placement is drawn once more with
                         // variant 5.

@@ -29,13 +29,13 @@ namespace Rendering
                 case BarcodeTypeEnum.Supplement:
                     return new ModulePatternRenderer(barcode, LinearEncoders.Supplement(barcode.Code));
                 case BarcodeTypeEnum.ITF14:
-                    return new Ean13BarRenderer(barcode);
+                    return new Itf14Renderer(barcode);
                 case BarcodeTypeEnum.Interleaved2Of5:
                     return new Interleaved2Of5Renderer(barcode);
                 case BarcodeTypeEnum.DeutschePostIdentcode:
                     return new Interleaved2Of5Renderer(LinearEncoders.WithCode(barcode, LinearEncoders.IdentcodeText(barcode.Code)));
                 case BarcodeTypeEnum.Matrix2Of5:
-                    return new ParityBarRenderer(barcode);
+                    return new Matrix2Of5Renderer(barcode);
                 case BarcodeTypeEnum.Standard2Of5:
                 case BarcodeTypeEnum.IATA2Of5:
                     return new ModulePatternRenderer(barcode, LinearEncoders.TwoOfFive(barcode.Code, type.Value == BarcodeTypeEnum.IATA2Of5));

@@ -653,7 +653,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(image);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
         }
         public UPCABarcodeReader(string file)
         {
@@ -662,7 +662,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(file);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
         }
         public UPCABarcodeReader(Stream stream)
         {
@@ -671,7 +671,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(stream);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
         }
 
         public void Close()
@@ -705,17 +705,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(image);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(file);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(stream);
+            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
             return Read();
         }
 
@@ -732,7 +732,7 @@ namespace Valrozo.Barcodes.Reading
     /// </summary>
     public sealed class UPCEBarcodeReader : IBarcodeReader
     {
-        private EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode> scanner;
+        private EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder> scanner;
 
         public UPCEBarcodeReader() { }
         public UPCEBarcodeReader(Bitmap image)
@@ -742,7 +742,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(image);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(image);
         }
         public UPCEBarcodeReader(string file)
         {
@@ -751,7 +751,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(file);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(file);
         }
         public UPCEBarcodeReader(Stream stream)
         {
@@ -760,7 +760,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(stream);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(stream);
         }
 
         public void Close()
@@ -794,17 +794,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(image);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(file);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(stream);
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(stream);
             return Read();
         }
 

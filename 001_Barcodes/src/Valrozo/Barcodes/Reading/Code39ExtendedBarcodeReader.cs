@@ -10,7 +10,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class Code39ExtendedBarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder> scanner;
+    private EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder> scanner;
 
 
     /// <summary>
@@ -25,7 +25,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(image);
     }
 
     public Code39ExtendedBarcodeReader(string file)
@@ -34,7 +34,7 @@ namespace Valrozo.Barcodes.Reading
       if (string.IsNullOrEmpty(file))
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(file);
     }
 
     public Code39ExtendedBarcodeReader(Stream stream)
@@ -42,7 +42,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(stream);
     }
 
 
@@ -78,19 +78,19 @@ namespace Valrozo.Barcodes.Reading
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(stream);
       return this.Read();
     }
 

@@ -10,7 +10,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class Code39StandardBarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder> scanner;
+    private EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder> scanner;
 
 
     /// <summary>
@@ -25,7 +25,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(image);
     }
 
     public Code39StandardBarcodeReader(Stream stream)
@@ -33,7 +33,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(stream);
     }
 
     public Code39StandardBarcodeReader(string file)
@@ -43,7 +43,7 @@ namespace Valrozo.Barcodes.Reading
       if (file == null)
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(file);
     }
 
     public void Close()
@@ -78,19 +78,19 @@ namespace Valrozo.Barcodes.Reading
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, BarcodeEncoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39StandardBarcode, Code39Decoder>(stream);
       return this.Read();
     }
 

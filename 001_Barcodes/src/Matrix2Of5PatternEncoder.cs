@@ -2,7 +2,7 @@
 /// Yields bit strings for the start pattern, each digit of the code plus its check digit, and the
 /// stop pattern, where '1' is a bar module and '0' a space module.
 /// </summary>
-internal class Ean13Encoder2 : System.Collections.Generic.IEnumerable<string>
+internal class Matrix2Of5PatternEncoder : System.Collections.Generic.IEnumerable<string>
 {
     private string encodedDigits;
 
@@ -10,7 +10,7 @@ internal class Ean13Encoder2 : System.Collections.Generic.IEnumerable<string>
     private static readonly string stopPattern;
     private static readonly string[] patterns;
 
-    internal Ean13Encoder2(string code)
+    internal Matrix2Of5PatternEncoder(string code)
     {
         encodedDigits = string.Concat(code, CalculateCheckDigit(code));
     }
@@ -49,7 +49,7 @@ internal class Ean13Encoder2 : System.Collections.Generic.IEnumerable<string>
         return checkDigit;
     }
 
-    static Ean13Encoder2()
+    static Matrix2Of5PatternEncoder()
     {
         // Each digit has six width flags that alternate bar and space, with 1 marking a wide
         // element.

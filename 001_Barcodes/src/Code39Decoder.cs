@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
-internal class BarcodeEncoder : TileRenderer
+internal class Code39Decoder : TileRenderer
 {
     /// <summary>
     /// Index 39 in the pattern table is the start/stop character, which is why decoded values 40 to
@@ -17,7 +17,7 @@ internal class BarcodeEncoder : TileRenderer
     private DigitList digits;
     internal bool FullAsciiMode;
     private bool withoutStartStop;
-    static BarcodeEncoder()
+    static Code39Decoder()
     {
         // Each entry lists the nine element widths of one character, bar first and alternating bar
         // and space, with 1 for narrow and 2 for wide. The array index is the decoded value.
@@ -75,9 +75,9 @@ internal class BarcodeEncoder : TileRenderer
     }
     internal static TileRenderer[] Create(RenderContext context)
     {
-        return new TileRenderer[] { new BarcodeEncoder(context.CheckCharacters) };
+        return new TileRenderer[] { new Code39Decoder(context.CheckCharacters) };
     }
-    public BarcodeEncoder()
+    public Code39Decoder()
         : this(false)
     {
     }
@@ -116,7 +116,7 @@ internal class BarcodeEncoder : TileRenderer
     {
         FullAsciiMode = context.CheckCharacters;
     }
-    internal BarcodeEncoder(bool fullAsciiMode)
+    internal Code39Decoder(bool fullAsciiMode)
     {
         elementWidths = new int[9];
         digits = new DigitList();

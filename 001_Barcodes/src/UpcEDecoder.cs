@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 
-internal class Ean13Barcode : TileRenderer
+internal class UpcEDecoder : TileRenderer
 {
     // Module widths of the odd (L) digit patterns 0-9
     private static long[] oddCodes = new long[] { 3211L, 2221L, 2122L, 1411L, 1132L, 1231L, 1114L, 1312L, 1213L, 3112L };
@@ -28,7 +28,7 @@ internal class Ean13Barcode : TileRenderer
     private int m_iModules;
     private DigitList digits;
 
-    static Ean13Barcode()
+    static UpcEDecoder()
     {
         m_hmPatterns = new Hashtable();
         m_hmUPCNumbers = new Hashtable();
@@ -57,13 +57,13 @@ internal class Ean13Barcode : TileRenderer
 
     internal static TileRenderer[] Create(RenderContext context)
     {
-        TileRenderer[] r = new TileRenderer[] { new Ean13Barcode() };
+        TileRenderer[] r = new TileRenderer[] { new UpcEDecoder() };
 
         return r;
 
     }
 
-    public Ean13Barcode()
+    public UpcEDecoder()
     {
         digits = new DigitList();
         m_iModules = 1;

@@ -3,7 +3,7 @@
 /// checked against guard and separator shapes, decoded, parity-checked, and then the line cluster
 /// with the most cells becomes the result.
 /// </summary>
-internal class Ean13Writer : TileRenderer {
+internal class SupplementDecoder : TileRenderer {
     private static string[] parityPatterns;
     private static int[] oddPatterns;
     private int digitCount;
@@ -14,7 +14,7 @@ internal class Ean13Writer : TileRenderer {
     /// The tables hold the 4-element width patterns of the add-on digits. The odd set maps to 0..9
     /// and the even set to 10..19, so a single lookup gives both the digit and its parity.
     /// </summary>
-    static Ean13Writer()
+    static SupplementDecoder()
     {
         oddPatterns = new int[]{3211, 2221, 2122, 1411, 1132, 1231, 1114, 1312, 1213, 3112};
         evenPatterns = new int[]{1123, 1222, 2212, 1141, 2311, 1321, 4111, 2131, 3121, 2113};
@@ -32,7 +32,7 @@ internal class Ean13Writer : TileRenderer {
         }
     }
 
-    internal Ean13Writer(int digits)
+    internal SupplementDecoder(int digits)
     {
         this.digitCount = digits;
     }
@@ -41,7 +41,7 @@ internal class Ean13Writer : TileRenderer {
     {
     }
 
-    internal Ean13Writer() : this(2)
+    internal SupplementDecoder() : this(2)
     {
     }
 

@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
 
-#region Code39Encoder
+#region Code39ExtendedDecoder
 /// <summary>
 /// Code 39 encoder that can run in full-ASCII mode, where two-character escape pairs stand for
 /// characters outside the basic set.
 /// </summary>
-internal class Code39Encoder : BarcodeEncoder
+internal class Code39ExtendedDecoder : Code39Decoder
 {
 	/// <summary>
 	/// Maps each escape pair to the single character it stands for. It is filled once by the static
@@ -14,7 +14,7 @@ internal class Code39Encoder : BarcodeEncoder
 	/// </summary>
 	internal static Hashtable EscapeMap = new Hashtable();
 	
-	static Code39Encoder()
+	static Code39ExtendedDecoder()
 	{
 		EscapeMap.Add("%U",(char)0);
 		EscapeMap.Add("$A",(char)1);
@@ -118,10 +118,10 @@ internal class Code39Encoder : BarcodeEncoder
 	internal static TileRenderer[] Create(RenderContext context)
 	{
 		TileRenderer[] result=new TileRenderer[1];
-		result[0]=new Code39Encoder(context.CheckCharacters);
+		result[0]=new Code39ExtendedDecoder(context.CheckCharacters);
 		return result;
 	}		
-	public Code39Encoder():base(false)
+	public Code39ExtendedDecoder():base(false)
 	{
 
 	}
@@ -131,7 +131,7 @@ internal class Code39Encoder : BarcodeEncoder
 		// the one from the latest Prepare call.
 		FullAsciiMode=context.CheckCharacters;
 	}
-	internal Code39Encoder(bool fullAscii):base(fullAscii)
+	internal Code39ExtendedDecoder(bool fullAscii):base(fullAscii)
 	{
 	}
 

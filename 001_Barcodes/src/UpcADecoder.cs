@@ -1,4 +1,4 @@
-internal class DataBarEncoder2 : EncoderBase
+internal class UpcADecoder : EncoderBase
 {
     // Digits of the row being decoded and the quiet-zone divisor of FindPatternEnd.
     private DigitList digits;
@@ -21,7 +21,7 @@ internal class DataBarEncoder2 : EncoderBase
 
     private static readonly System.Collections.Hashtable PatternLookup = new System.Collections.Hashtable();
 
-    static DataBarEncoder2()
+    static UpcADecoder()
     {
         int num = 0;
         while (num < 10)
@@ -58,10 +58,10 @@ internal class DataBarEncoder2 : EncoderBase
 
     internal static TileRenderer[] CreateEncoders(RenderContext A_0)
     {
-        return new TileRenderer[1] { new DataBarEncoder2() };
+        return new TileRenderer[1] { new UpcADecoder() };
     }
 
-    public DataBarEncoder2()
+    public UpcADecoder()
         : base(PatternLookup)
     {
         digits = new DigitList();

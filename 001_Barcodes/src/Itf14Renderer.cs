@@ -3,9 +3,9 @@ using Valrozo.Barcodes;
 /// Draws a start pattern, then pairs of bar and space width patterns, then a stop pattern, all from
 /// the normalized code.
 /// </summary>
-internal class Ean13BarRenderer : BarcodeRenderer
+internal class Itf14Renderer : BarcodeRenderer
 {
-    internal Ean13BarRenderer(Valrozo.Barcodes.BarcodeObject barcodeObject) : base(barcodeObject)
+    internal Itf14Renderer(Valrozo.Barcodes.BarcodeObject barcodeObject) : base(barcodeObject)
     {
     }
 

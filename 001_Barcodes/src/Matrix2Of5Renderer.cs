@@ -2,9 +2,9 @@ using Valrozo.Barcodes;
 /// <summary>
 /// Draws each pattern from the encoder in sequence, one bar width per module.
 /// </summary>
-internal class ParityBarRenderer : BarcodeRenderer
+internal class Matrix2Of5Renderer : BarcodeRenderer
 {
-    internal ParityBarRenderer(Valrozo.Barcodes.BarcodeObject barcodeObject) : base(barcodeObject)
+    internal Matrix2Of5Renderer(Valrozo.Barcodes.BarcodeObject barcodeObject) : base(barcodeObject)
     {
     }
 
@@ -18,7 +18,7 @@ internal class ParityBarRenderer : BarcodeRenderer
         float x = origin.X;
         float bottom = origin.Y + renderer.GetBarHeight();
 
-        Ean13Encoder2 encoder = new Ean13Encoder2(Barcode.Code);
+        Matrix2Of5PatternEncoder encoder = new Matrix2Of5PatternEncoder(Barcode.Code);
 
         foreach (string pattern in encoder)
         {
