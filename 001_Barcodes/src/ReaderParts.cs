@@ -34,31 +34,31 @@ namespace Valrozo.Barcodes.Reading
 {
     public sealed partial class EAN13BarcodeReader
     {
-        private EncodingBarcodeScanner<EAN13Barcode, Ean13Reader> a;
+        private EncodingBarcodeScanner<EAN13Barcode, Ean13Reader> scanner;
     }
 
     public sealed partial class EAN8BarcodeReader
     {
-        private EncodingBarcodeScanner<EAN8Barcode, Ean8Reader> a;
+        private EncodingBarcodeScanner<EAN8Barcode, Ean8Reader> scanner;
     }
 
     public sealed partial class UPCABarcodeReader
     {
-        private EncodingBarcodeScanner<UPCABarcode, UpcADecoder> a;
+        private EncodingBarcodeScanner<UPCABarcode, UpcADecoder> scanner;
     }
 
     public sealed partial class BooklandEANBarcodeReader
     {
-        private EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader> _st;
+        private EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader> scanner;
     }
 
     public sealed partial class ISSNBarcodeReader
     {
-        private EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader> _st;
+        private EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader> scanner;
     }
 
     public sealed partial class ISMNBarcodeReader
     {
-        private EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit> _st;
+        private EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit> scanner;
     }
 }

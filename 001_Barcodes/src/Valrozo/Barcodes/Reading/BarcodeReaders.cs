@@ -123,7 +123,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
         }
         public EAN13BarcodeReader(string file)
         {
@@ -133,7 +133,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
         }
         public EAN13BarcodeReader(Stream stream)
         {
@@ -142,7 +142,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
         }
 
         public void Close()
@@ -151,11 +151,11 @@ namespace Valrozo.Barcodes.Reading
             {
                 // Same pattern as the Code 93 reader: the null check makes repeated Close calls
                 // harmless, and the finally clears the field even if the call throws.
-                if (a != null) a.ReleaseResources(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
-                a = null;
+                scanner = null;
             }
         }
 
@@ -168,7 +168,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.ScanWithLimit(128L);
+            var result = scanner.ScanWithLimit(128L);
 
             return result.ToArray();
         }
@@ -176,17 +176,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
             return Read();
         }
 
@@ -211,7 +211,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
         }
         public EAN8BarcodeReader(string file)
         {
@@ -220,7 +220,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
         }
         public EAN8BarcodeReader(Stream stream)
         {
@@ -229,7 +229,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
         }
 
         public void Close()
@@ -238,11 +238,11 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.ReleaseResources(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
-                a = null;
+                scanner = null;
             }
         }
 
@@ -255,7 +255,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.ScanWithLimit(256L);
+            var result = scanner.ScanWithLimit(256L);
 
             return result.ToArray();
         }
@@ -263,17 +263,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
             return Read();
         }
 
@@ -653,7 +653,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
         }
         public UPCABarcodeReader(string file)
         {
@@ -662,7 +662,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
         }
         public UPCABarcodeReader(Stream stream)
         {
@@ -671,7 +671,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
         }
 
         public void Close()
@@ -680,11 +680,11 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.ReleaseResources(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
-                a = null;
+                scanner = null;
             }
         }
 
@@ -697,7 +697,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.ScanWithLimit(4194304L);
+            var result = scanner.ScanWithLimit(4194304L);
 
             return result.ToArray();
         }
@@ -705,17 +705,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
             return Read();
         }
 

@@ -25,7 +25,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
     }
 
     /// <summary>
@@ -51,21 +51,21 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // The finally nulls _st whether or not Close(true) throws, so the scanner is closed at
+        // The finally nulls scanner whether or not Close(true) throws, so the scanner is closed at
         // most once through this method.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -81,10 +81,10 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read() {
-        // With no scanner held, as after the parameterless constructor or Close, _st is null and
+        // With no scanner held, as after the parameterless constructor or Close, scanner is null and
         // this throws NullReferenceException. The constant belongs to this reader's Scan call;
         // keep it with BooklandEANBarcode.
-        var list = this._st.Scan(268435584L);
+        var list = this.scanner.Scan(268435584L);
         return list.ToArray();
     }
 
@@ -96,7 +96,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Swaps in a new scanner, which Read() and Close() then use. No null check here, unlike
         // the constructor.
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
         return Read();
     }
 
@@ -106,7 +106,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
         return Read();
     }
 
@@ -116,7 +116,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
         return Read();
     }
 
@@ -125,7 +125,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     ///     Finalizer.
     /// </summary>
     ~BooklandEANBarcodeReader() {
-        // Dispose does not suppress finalization, so this runs even after Dispose; Close finds _st
+        // Dispose does not suppress finalization, so this runs even after Dispose; Close finds scanner
         // null and does nothing.
         Dispose();
         GC.SuppressFinalize(this);

@@ -13,7 +13,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
     /// Stays null after the parameterless constructor until a Read overload sets it; Close sets it
     /// back to null.
     /// </summary>
-    private EncodingBarcodeScanner<EAN14Barcode, PassThroughStep> _st;
+    private EncodingBarcodeScanner<EAN14Barcode, PassThroughStep> scanner;
 
 
     /// <summary>
@@ -31,7 +31,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(image);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(image);
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(file);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(file);
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(stream);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(stream);
     }
 
     /// <summary>
@@ -66,11 +66,11 @@ public class EAN14BarcodeReader : IBarcodeReader {
         // Clearing the field in finally keeps Close from reaching the same scanner twice, even
         // when Close(true) throws.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -86,9 +86,9 @@ public class EAN14BarcodeReader : IBarcodeReader {
     /// </summary>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read() {
-        // Requires a held scanner; otherwise _st is null and this throws NullReferenceException.
+        // Requires a held scanner; otherwise scanner is null and this throws NullReferenceException.
         // The constant is this reader's own Scan argument and should travel with EAN14Barcode.
-        var list = this._st.Scan(2147483652L);
+        var list = this.scanner.Scan(2147483652L);
         return list.ToArray();
     }
 
@@ -100,7 +100,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the current scanner, so later Read() and Close() use this image. The argument
         // is not checked here.
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(image);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(image);
         return Read();
     }
 
@@ -110,7 +110,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(file);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(file);
         return Read();
     }
 
@@ -120,7 +120,7 @@ public class EAN14BarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(stream);
+        this.scanner = new EncodingBarcodeScanner<EAN14Barcode, PassThroughStep>(stream);
         return Read();
     }
 

@@ -25,7 +25,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
     }
 
     /// <summary>
@@ -50,21 +50,21 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // The finally sets _st to null even when Close(true) throws, so later calls skip the
+        // The finally sets scanner to null even when Close(true) throws, so later calls skip the
         // scanner.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -80,9 +80,9 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read() {
-        // After the parameterless constructor or Close, _st is null and this throws
+        // After the parameterless constructor or Close, scanner is null and this throws
         // NullReferenceException. The constant is the Scan argument for ISMNBarcode only.
-        var list = this._st.Scan(70368744177664L);
+        var list = this.scanner.Scan(70368744177664L);
         return list.ToArray();
     }
 
@@ -94,7 +94,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner; Read() and Close() then act on this image. This overload does
         // no null check.
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
         return Read();
     }
 
@@ -104,7 +104,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
         return Read();
     }
 
@@ -114,7 +114,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
         return Read();
     }
 
@@ -124,7 +124,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// </summary>
     ~ISMNBarcodeReader() {
         // Dispose does not suppress finalization, so this runs after an explicit Dispose too;
-        // Close then finds _st null and does nothing.
+        // Close then finds scanner null and does nothing.
         Dispose();
         GC.SuppressFinalize(this);
     }

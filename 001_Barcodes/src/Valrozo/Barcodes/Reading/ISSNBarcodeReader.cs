@@ -25,7 +25,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(image);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(image);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(file);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(file);
     }
 
     /// <summary>
@@ -50,21 +50,21 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // The finally clears _st even if Close(true) throws, so no later call closes the same
+        // The finally clears scanner even if Close(true) throws, so no later call closes the same
         // scanner again.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -83,7 +83,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
         // Needs a held scanner: after the parameterless constructor or Close this throws
         // NullReferenceException. The constant is the Scan argument for ISSNBarcode; keep them
         // together.
-        var list = this._st.Scan(35184372088832L);
+        var list = this.scanner.Scan(35184372088832L);
         return list.ToArray();
     }
 
@@ -95,7 +95,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Swaps the held scanner for one on this image, which Read() and Close() then use. No
         // argument check here.
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(image);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(image);
         return Read();
     }
 
@@ -105,7 +105,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(file);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(file);
         return Read();
     }
 
@@ -115,7 +115,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader>(stream);
         return Read();
     }
 
@@ -125,7 +125,7 @@ public sealed partial class ISSNBarcodeReader : IBarcodeReader {
     /// </summary>
     ~ISSNBarcodeReader() {
         // Also runs after an explicit Dispose, because Dispose does not suppress finalization;
-        // Close does nothing once _st is null.
+        // Close does nothing once scanner is null.
         Dispose();
         GC.SuppressFinalize(this);
     }

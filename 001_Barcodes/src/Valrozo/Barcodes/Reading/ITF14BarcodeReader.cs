@@ -13,7 +13,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
     /// Null after the parameterless constructor until a Read overload sets it, and null again after
     /// Close.
     /// </summary>
-    private EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder> _st;
+    private EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder> scanner;
 
 
     /// <summary>
@@ -35,7 +35,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(image);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(image);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(file);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(file);
     }
 
     /// <summary>
@@ -62,21 +62,21 @@ public class ITF14BarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(stream);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // Setting _st to null in finally means a failing Close(true) is not retried by a later
+        // Setting scanner to null in finally means a failing Close(true) is not retried by a later
         // Close, Dispose or finalizer.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -95,7 +95,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
         // Throws NullReferenceException if no scanner is held, as after the parameterless
         // constructor or Close. The constant is this reader's own Scan argument; keep it with
         // ITF14Barcode.
-        var list = this._st.Scan(1024L);
+        var list = this.scanner.Scan(1024L);
         return list.ToArray();
     }
 
@@ -107,7 +107,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner, so Read() and Close() afterwards use this image. The argument
         // is passed on unchecked.
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(image);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(image);
         return Read();
     }
 
@@ -117,7 +117,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(file);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(file);
         return Read();
     }
 
@@ -127,7 +127,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(stream);
+        this.scanner = new EncodingBarcodeScanner<ITF14Barcode, Interleaved2Of5BarcodeDecoder>(stream);
         return Read();
     }
 
@@ -136,7 +136,7 @@ public class ITF14BarcodeReader : IBarcodeReader {
     ///     Finalizer.
     /// </summary>
     ~ITF14BarcodeReader() {
-        // Dispose does not suppress finalization, so this also runs after Dispose; with _st
+        // Dispose does not suppress finalization, so this also runs after Dispose; with scanner
         // already null, Close does nothing.
         Dispose();
         GC.SuppressFinalize(this);

@@ -13,7 +13,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// Null after the parameterless constructor until a Read overload assigns it, and null again
     /// after Close.
     /// </summary>
-    private EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer> _st;
+    private EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer> scanner;
 
 
     /// <summary>
@@ -31,7 +31,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     public IntelligentMailBarcodeReader(Bitmap image) {
         // None of this class's constructors check their argument; null goes straight to the
         // scanner constructor.
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <param name="file">Source file name.</param>
     public IntelligentMailBarcodeReader(String file) {
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
     }
 
     /// <summary>
@@ -49,21 +49,21 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <param name="stream">Input stream.</param>
     public IntelligentMailBarcodeReader(Stream stream) {
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // The finally clears _st even when Close(true) throws, so later Close or Dispose calls
+        // The finally clears scanner even when Close(true) throws, so later Close or Dispose calls
         // skip the scanner.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -83,7 +83,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
         // Throws NullReferenceException when no scanner is held, as after the parameterless
         // constructor or Close. The constant is this reader's own Scan argument for
         // IntelligentMailBarcode.
-        var list = this._st.Scan(8589934592L);
+        var list = this.scanner.Scan(8589934592L);
         return list.ToArray();
     }
 
@@ -95,7 +95,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner, so Read() and Close() then use this image.
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
         return Read();
     }
 
@@ -106,7 +106,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
         return Read();
     }
 
@@ -117,7 +117,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
         return Read();
     }
 
@@ -127,7 +127,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// </summary>
     ~IntelligentMailBarcodeReader() {
         // Also runs after an explicit Dispose, since Dispose does not suppress finalization; by
-        // then _st is null and Close does nothing.
+        // then scanner is null and Close does nothing.
         Dispose();
         GC.SuppressFinalize(this);
     }

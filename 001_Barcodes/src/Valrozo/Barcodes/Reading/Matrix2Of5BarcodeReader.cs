@@ -13,7 +13,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     /// Null after the parameterless constructor until a Read overload sets it; Close returns it to
     /// null.
     /// </summary>
-    private EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder> _st;
+    private EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder> scanner;
 
 
     /// <summary>
@@ -35,7 +35,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(image);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(image);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(file);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(file);
     }
 
     /// <summary>
@@ -62,21 +62,21 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(stream);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(stream);
     }
 
     /// <summary>
     ///     Closes any associated streams.
     /// </summary>
     public void Close() {
-        // The finally nulls _st even if Close(true) throws, so a second Close, Dispose or the
+        // The finally nulls scanner even if Close(true) throws, so a second Close, Dispose or the
         // finalizer never reaches that scanner again.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -92,10 +92,10 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     /// </summary>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read() {
-        // If no scanner is held, after the parameterless constructor or after Close, _st is null
+        // If no scanner is held, after the parameterless constructor or after Close, scanner is null
         // and this throws NullReferenceException. The constant is the Scan argument for
         // Matrix2Of5Barcode; change both together.
-        var list = this._st.Scan(17592186044416L);
+        var list = this.scanner.Scan(17592186044416L);
         return list.ToArray();
     }
 
@@ -107,7 +107,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the current scanner; Read() and Close() then act on this image. No null check
         // is made here, unlike the constructor.
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(image);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(image);
         return Read();
     }
 
@@ -117,7 +117,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(file);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(file);
         return Read();
     }
 
@@ -127,7 +127,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(stream);
+        this.scanner = new EncodingBarcodeScanner<Matrix2Of5Barcode, Interleaved2Of5BarcodeDecoder>(stream);
         return Read();
     }
 
@@ -137,7 +137,7 @@ public class Matrix2Of5BarcodeReader : IBarcodeReader {
     /// </summary>
     ~Matrix2Of5BarcodeReader() {
         // This also runs after an explicit Dispose, because Dispose does not suppress
-        // finalization; Close then sees a null _st and does nothing.
+        // finalization; Close then sees a null scanner and does nothing.
         Dispose();
         GC.SuppressFinalize(this);
     }

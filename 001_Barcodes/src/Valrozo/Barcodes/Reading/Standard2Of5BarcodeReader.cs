@@ -13,7 +13,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// Null until a constructor with an argument or a Read overload assigns it, and null again
     /// after Close.
     /// </summary>
-    private EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader> _st;
+    private EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader> scanner;
 
 
     /// <summary>
@@ -31,7 +31,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
     }
 
     /// <summary>
@@ -67,11 +67,11 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         // The finally clears the field even when Close(true) throws, so a later Close or Dispose
         // never reaches the same scanner twice.
         try {
-            if (this._st != null) {
-                this._st.Close(true);
+            if (this.scanner != null) {
+                this.scanner.Close(true);
             }
         } finally {
-            this._st = null;
+            this.scanner = null;
         }
     }
 
@@ -87,10 +87,10 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// </summary>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read() {
-        // Needs a scanner: after the parameterless constructor or after Close, _st is null and
+        // Needs a scanner: after the parameterless constructor or after Close, scanner is null and
         // this line throws NullReferenceException. The constant is this reader's own Scan
         // argument; keep it paired with the barcode type if the class is copied.
-        var list = this._st.Scan(134217728L);
+        var list = this.scanner.Scan(134217728L);
         return list.ToArray();
     }
 
@@ -102,7 +102,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner, so later Read() and Close() act on this image. Unlike the
         // constructor, no null check is made here.
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
         return Read();
     }
 
@@ -112,7 +112,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
         return Read();
     }
 
@@ -122,7 +122,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this._st = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
         return Read();
     }
 
@@ -131,7 +131,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     ///     Finalizer.
     /// </summary>
     ~Standard2Of5BarcodeReader() {
-        // Dispose does not suppress finalization, so this also runs after an explicit Dispose; _st
+        // Dispose does not suppress finalization, so this also runs after an explicit Dispose; scanner
         // is null by then and Close does nothing.
         Dispose();
     }
