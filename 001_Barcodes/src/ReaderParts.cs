@@ -49,7 +49,7 @@ namespace Valrozo.Barcodes.Reading
 
     public sealed partial class BooklandEANBarcodeReader
     {
-        private EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader> scanner;
+        private EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder> scanner;
     }
 
     public sealed partial class ISSNBarcodeReader
@@ -59,6 +59,6 @@ namespace Valrozo.Barcodes.Reading
 
     public sealed partial class ISMNBarcodeReader
     {
-        private EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit> scanner;
+        private EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder> scanner;
     }
 }

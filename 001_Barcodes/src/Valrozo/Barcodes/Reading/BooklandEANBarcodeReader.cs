@@ -25,7 +25,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(image);
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(file);
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(stream);
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Swaps in a new scanner, which Read() and Close() then use. No null check here, unlike
         // the constructor.
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(image);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(image);
         return Read();
     }
 
@@ -106,7 +106,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(file);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(file);
         return Read();
     }
 
@@ -116,7 +116,7 @@ public sealed partial class BooklandEANBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder>(stream);
         return Read();
     }
 

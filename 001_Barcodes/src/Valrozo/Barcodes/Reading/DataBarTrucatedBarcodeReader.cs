@@ -19,14 +19,14 @@ namespace Valrozo.Barcodes.Reading
         {
             if (image == null)
                 throw new ArgumentNullException("image");
-            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(image);
+            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(image);
         }
 
         public DataBarTrucatedBarcodeReader(string file)
         {
             if (string.IsNullOrEmpty(file))
                 throw new ArgumentNullException("file");
-            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(file);
+            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(file);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Valrozo.Barcodes.Reading
         {
             if (stream == null)
                 throw new ArgumentNullException("stream");
-            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(stream);
+            buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(stream);
         }
 
         public void Close()
@@ -71,13 +71,13 @@ namespace Valrozo.Barcodes.Reading
 
         public BarcodeObject[] Read(Bitmap image)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(image);
+            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(image);
             return Read();
         }
 
         public BarcodeObject[] Read(string file)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(file);
+            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(file);
             return Read();
         }
 
@@ -86,7 +86,7 @@ namespace Valrozo.Barcodes.Reading
         /// </summary>
         public BarcodeObject[] Read(Stream stream)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit>(stream);
+            this.buffer = new EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder>(stream);
             return Read();
         }
 
@@ -99,6 +99,6 @@ namespace Valrozo.Barcodes.Reading
             GC.SuppressFinalize(this);
         }
 
-        EncodingBarcodeScanner<DataBarTrucatedBarcode, LargeLimit> buffer;
+        EncodingBarcodeScanner<DataBarTrucatedBarcode, DataBarTruncatedDecoder> buffer;
     }
 }

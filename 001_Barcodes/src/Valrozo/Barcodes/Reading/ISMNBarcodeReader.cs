@@ -25,7 +25,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(image);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(file);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(stream);
     }
 
     /// <summary>
@@ -94,7 +94,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner; Read() and Close() then act on this image. This overload does
         // no null check.
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(image);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(image);
         return Read();
     }
 
@@ -104,7 +104,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(file);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(file);
         return Read();
     }
 
@@ -114,7 +114,7 @@ public sealed partial class ISMNBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit>(stream);
+        this.scanner = new EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder>(stream);
         return Read();
     }
 

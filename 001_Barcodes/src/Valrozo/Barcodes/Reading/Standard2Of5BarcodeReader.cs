@@ -13,7 +13,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// Null until a constructor with an argument or a Read overload assigns it, and null again
     /// after Close.
     /// </summary>
-    private EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader> scanner;
+    private EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder> scanner;
 
 
     /// <summary>
@@ -31,7 +31,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (image == null) {
             throw new ArgumentNullException(nameof(image));
         }
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(image);
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (String.IsNullOrEmpty(file)) {
             throw new ArgumentNullException(nameof(file));
         }
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(file);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
         if (stream == null) {
             throw new ArgumentNullException(nameof(stream));
         }
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(stream);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner, so later Read() and Close() act on this image. Unlike the
         // constructor, no null check is made here.
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(image);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(image);
         return Read();
     }
 
@@ -112,7 +112,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(file);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(file);
         return Read();
     }
 
@@ -122,7 +122,7 @@ public sealed class Standard2Of5BarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, UpcEanReader>(stream);
+        this.scanner = new EncodingBarcodeScanner<Standard2Of5Barcode, Standard2Of5Decoder>(stream);
         return Read();
     }
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// Uses the EAN-13 decoding and returns a different format flag value.
 /// </summary>
-internal class UpcAReader : Ean13Reader
+internal class BooklandDecoder : Ean13Reader
 {
     internal override long GetFormatFlags()
     {

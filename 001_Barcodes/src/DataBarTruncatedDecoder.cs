@@ -1,12 +1,12 @@
 /// <summary>
 /// Solver variant whose only difference from PatternSolver is the fixed flag value it reports.
 /// </summary>
-internal class LargeLimit : PatternSolver {
+internal class DataBarTruncatedDecoder : PatternSolver {
 
     internal override long GetFlags() {
         return 68719476736L;
     }
 
-    public LargeLimit() {
+    public DataBarTruncatedDecoder() {
     }
 }

@@ -8,11 +8,11 @@ using System.Xml.Schema;
 /// <summary>
 /// Reuses the inherited EAN-13 decoding and differs only in its reported format flag.
 /// </summary>
-internal class FileSizeLimit : Ean13Reader {
+internal class IsmnDecoder : Ean13Reader {
 	internal override long GetFormatFlags() {
 		// Single-bit value that lets callers select or filter this format.
 		return 0x400000000000;
 	}
-	public FileSizeLimit() {
+	public IsmnDecoder() {
 	}
 }

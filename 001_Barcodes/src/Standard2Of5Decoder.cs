@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Text;
 
-internal class UpcEanReader : TileRenderer
+internal class Standard2Of5Decoder : TileRenderer
 {
 	private static int StopCode;
 
@@ -29,18 +29,18 @@ internal class UpcEanReader : TileRenderer
 	{
 		return new TileRenderer[]
 		{
-			new UpcEanReader(context.CheckCharacters)
+			new Standard2Of5Decoder(context.CheckCharacters)
 		};
 	}
 
-	static UpcEanReader()
+	static Standard2Of5Decoder()
 	{
-		UpcEanReader.CharacterWidth = 10;
-		UpcEanReader.StartWidth = 6;
-		UpcEanReader.StopWidth = 6;
-		UpcEanReader.StartCode = 11;
-		UpcEanReader.StopCode = 12;
-		UpcEanReader.Patterns = new long[]
+		Standard2Of5Decoder.CharacterWidth = 10;
+		Standard2Of5Decoder.StartWidth = 6;
+		Standard2Of5Decoder.StopWidth = 6;
+		Standard2Of5Decoder.StartCode = 11;
+		Standard2Of5Decoder.StopCode = 12;
+		Standard2Of5Decoder.Patterns = new long[]
 		{
 			1111212111L,
 			2111111121L,
@@ -55,21 +55,21 @@ internal class UpcEanReader : TileRenderer
 			212111L,
 			21112L
 		};
-		UpcEanReader.PatternLookup = new Hashtable();
-		for (int index = 0; index < UpcEanReader.Patterns.Length; index++)
+		Standard2Of5Decoder.PatternLookup = new Hashtable();
+		for (int index = 0; index < Standard2Of5Decoder.Patterns.Length; index++)
 		{
-			UpcEanReader.PatternLookup[UpcEanReader.Patterns[index]] = index;
+			Standard2Of5Decoder.PatternLookup[Standard2Of5Decoder.Patterns[index]] = index;
 		}
 	}
 
-	internal UpcEanReader(bool checkDigit)
+	internal Standard2Of5Decoder(bool checkDigit)
 	{
 		this.digits = new DigitList();
 		this.checkDigit = checkDigit;
 		this.quietZoneFactor = 1;
 	}
 
-	public UpcEanReader()
+	public Standard2Of5Decoder()
 	{
 	}
 
@@ -128,8 +128,8 @@ internal class UpcEanReader : TileRenderer
 		// end exactly at runCount - 5 or the line is rejected.
 		while (position < runCount - 5)
 		{
-			int code = this.ReadCharacter(runs, position, UpcEanReader.CharacterWidth);
-			position += UpcEanReader.CharacterWidth;
+			int code = this.ReadCharacter(runs, position, Standard2Of5Decoder.CharacterWidth);
+			position += Standard2Of5Decoder.CharacterWidth;
 			if (code == -1)
 			{
 				return false;
@@ -140,7 +140,7 @@ internal class UpcEanReader : TileRenderer
 		{
 			return false;
 		}
-		if (this.ReadStopPattern(runs, position, false) != UpcEanReader.StopCode)
+		if (this.ReadStopPattern(runs, position, false) != Standard2Of5Decoder.StopCode)
 		{
 			return false;
 		}
@@ -166,12 +166,12 @@ internal class UpcEanReader : TileRenderer
 		}
 		int best = int.MaxValue;
 		int quietDivisor = 2 * this.quietZoneFactor;
-		while (position + UpcEanReader.StartWidth <= runCount)
+		while (position + Standard2Of5Decoder.StartWidth <= runCount)
 		{
 			// A start pattern needs a quiet zone before it wider than the window sum divided by
 			// quietDivisor, unless it sits at the very start of the line.
 			bool leadingQuiet = position == 1 || runs[position - 1] > windowSum / quietDivisor;
-			if (leadingQuiet && runs[position + UpcEanReader.StartWidth] < windowSum / 2)
+			if (leadingQuiet && runs[position + Standard2Of5Decoder.StartWidth] < windowSum / 2)
 			{
 				int code = this.ReadStartPattern(runs, position);
 				if (code != -1)
@@ -185,12 +185,12 @@ internal class UpcEanReader : TileRenderer
 			}
 			else if (runs[position - 1] < windowSum / 2)
 			{
-				if (position + UpcEanReader.StopWidth - 1 == runCount - 1 || runs[position + UpcEanReader.StopWidth - 1] > windowSum / quietDivisor)
+				if (position + Standard2Of5Decoder.StopWidth - 1 == runCount - 1 || runs[position + Standard2Of5Decoder.StopWidth - 1] > windowSum / quietDivisor)
 				{
 					int code = this.ReadStopPattern(runs, position, true);
 					if (code != -1)
 					{
-						this.CreateRun(line, direction, runs, position, UpcEanReader.StopWidth - 1, origin, code, false, extent);
+						this.CreateRun(line, direction, runs, position, Standard2Of5Decoder.StopWidth - 1, origin, code, false, extent);
 						if (windowSum < best)
 						{
 							best = windowSum;
@@ -248,7 +248,7 @@ internal class UpcEanReader : TileRenderer
 		{
 			return -1;
 		}
-		return UpcEanReader.StartCode;
+		return Standard2Of5Decoder.StartCode;
 	}
 
 	private int ReadStopPattern(int[] runs, int offset, bool checkTrailing)
@@ -286,7 +286,7 @@ internal class UpcEanReader : TileRenderer
 		{
 			return -1;
 		}
-		return UpcEanReader.StopCode;
+		return Standard2Of5Decoder.StopCode;
 	}
 
 	[SpecialName]
@@ -327,7 +327,7 @@ internal class UpcEanReader : TileRenderer
 				pattern += 1L;
 			}
 		}
-		object code = UpcEanReader.PatternLookup[pattern];
+		object code = Standard2Of5Decoder.PatternLookup[pattern];
 		if (code == null)
 		{
 			// An unknown width pattern returns 65535 rather than -1, so TryFit does not stop on it
