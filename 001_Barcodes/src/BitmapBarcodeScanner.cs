@@ -363,7 +363,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 	}
 }
 
-internal sealed class EncodingBarcodeScanner<TBarcode, TRenderer> : BitmapBarcodeScanner<TBarcode> where TBarcode : BarcodeObject, new() where TRenderer : TileRenderer, new()
+internal sealed class EncodingBarcodeScanner<TBarcode, TRenderer> : BitmapBarcodeScanner<TBarcode> where TBarcode : BarcodeObject, new() where TRenderer : SymbolDecoder, new()
 {
 	internal EncodingBarcodeScanner(Bitmap image)
 		: base(image)

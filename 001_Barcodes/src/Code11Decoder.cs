@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Text;
 
-internal class Code11Decoder : TileRenderer
+internal class Code11Decoder : SymbolDecoder
 {
 	private static readonly int stopCode;
 
@@ -19,9 +19,9 @@ internal class Code11Decoder : TileRenderer
 
 	private static readonly int elementCount;
 
-	internal static TileRenderer[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(RenderContext context)
 	{
-		return new TileRenderer[1]
+		return new SymbolDecoder[1]
 		{
 			new Code11Decoder(context.CheckCharacters)
 		};

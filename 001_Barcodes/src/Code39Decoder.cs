@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
-internal class Code39Decoder : TileRenderer
+internal class Code39Decoder : SymbolDecoder
 {
     /// <summary>
     /// Index 39 in the pattern table is the start/stop character, which is why decoded values 40 to
@@ -73,9 +73,9 @@ internal class Code39Decoder : TileRenderer
         for (int index = 0; index < patterns.Length; ++index)
             patternIndex[patterns[index]] = index;
     }
-    internal static TileRenderer[] Create(RenderContext context)
+    internal static SymbolDecoder[] Create(RenderContext context)
     {
-        return new TileRenderer[] { new Code39Decoder(context.CheckCharacters) };
+        return new SymbolDecoder[] { new Code39Decoder(context.CheckCharacters) };
     }
     public Code39Decoder()
         : this(false)

@@ -115,9 +115,9 @@ internal class Code39ExtendedDecoder : Code39Decoder
 	/// <summary>
 	/// Builds a single renderer whose full-ASCII flag is taken from the context.
 	/// </summary>
-	internal static TileRenderer[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(RenderContext context)
 	{
-		TileRenderer[] result=new TileRenderer[1];
+		SymbolDecoder[] result=new SymbolDecoder[1];
 		result[0]=new Code39ExtendedDecoder(context.CheckCharacters);
 		return result;
 	}		

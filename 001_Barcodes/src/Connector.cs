@@ -6,7 +6,7 @@ using System.Text;
 /// Decoder for height-modulated bar symbols. The flag value in encodingType selects the bar
 /// grouping, the bar-count table in Transform and the capacity used in TryFit.
 /// </summary>
-internal class Connector : TileRenderer
+internal class Connector : SymbolDecoder
 {
     private long encodingType;
     private int sizeIdx;
@@ -33,16 +33,16 @@ internal class Connector : TileRenderer
         this.moduleSize = dim;
     }
 
-    internal static TileRenderer[] CreateLeft(RenderContext dim)
+    internal static SymbolDecoder[] CreateLeft(RenderContext dim)
     {
         // The left-side creator always uses flag 8192L, and the right-side creator always uses
         // flag 16384L.
-        return new TileRenderer[]{new Connector(8192L, dim)};
+        return new SymbolDecoder[]{new Connector(8192L, dim)};
     }
 
-    internal static TileRenderer[] CreateRight(RenderContext dim)
+    internal static SymbolDecoder[] CreateRight(RenderContext dim)
     {
-        return new TileRenderer[]{new Connector(16384L, dim)};
+        return new SymbolDecoder[]{new Connector(16384L, dim)};
     }
 
     internal override int ComputeHash()
@@ -983,7 +983,7 @@ internal class Connector : TileRenderer
         word.Refresh();
     }
 
-    internal override bool Render(Bitmap image, PixelReader reader, Rectangle area, int x, int y, TileRenderer renderer, Segment leading, Segment trailing, int[] runs)
+    internal override bool Render(Bitmap image, PixelReader reader, Rectangle area, int x, int y, SymbolDecoder renderer, Segment leading, Segment trailing, int[] runs)
     {
         // The fit result is discarded, and the method always returns true.
         this.TryFit(0, null, leading, trailing);

@@ -1,6 +1,6 @@
 using System;
 
-internal partial class ContourFitter : TileRenderer {
+internal partial class ContourFitter : SymbolDecoder {
 	/// <summary>
 	/// Converts count measured widths starting at offset into a codeword in [minValue, maxValue],
 	/// or -1. Each width times scale is split into modules against the total of the widths, so

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-internal partial class ContourFitter : TileRenderer
+internal partial class ContourFitter : SymbolDecoder
 {
 #if VALROZO_DUPLICATE
     private int[] ModeSlots;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 
-internal partial class ContourFitter : TileRenderer
+internal partial class ContourFitter : SymbolDecoder
 {
 	private static int[] sharedOffsets;
 
@@ -37,9 +37,9 @@ internal partial class ContourFitter : TileRenderer
 		return (((object) this).GetType().Name + "-" + this.Revision.ToString(CultureInfo.InvariantCulture)).GetHashCode();
 	}
 
-	internal static TileRenderer[] CreateDefaults(RenderContext A_0)
+	internal static SymbolDecoder[] CreateDefaults(RenderContext A_0)
 	{
-		return new TileRenderer[1] { new ContourFitter() };
+		return new SymbolDecoder[1] { new ContourFitter() };
 	}
 
 	public ContourFitter()

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal partial class ContourFitter : TileRenderer
+internal partial class ContourFitter : SymbolDecoder
 {
     private int[] h;
     private int i;

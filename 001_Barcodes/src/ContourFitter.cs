@@ -1,4 +1,4 @@
-internal partial class ContourFitter : TileRenderer
+internal partial class ContourFitter : SymbolDecoder
 {
 private const int PrimaryLimit = 2788;
 

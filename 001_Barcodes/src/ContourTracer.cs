@@ -256,7 +256,7 @@ internal class ContourTracer
     {
         for (int index = 0; index < items.Count; index++)
         {
-            TileRenderer renderer = (TileRenderer)items[index];
+            SymbolDecoder renderer = (SymbolDecoder)items[index];
             renderer.ClearSegments();
             foreach (Segment segment in renderer.PrimaryCells())
             {
@@ -605,7 +605,7 @@ internal class ContourTracer
         return count + 1;
     }
 
-    internal static int TraceRegionPath(Bitmap bitmap, PixelReader reader, Rectangle bounds, int width, int height, TileRenderer renderer, Segment first, Segment second, int[] runs)
+    internal static int TraceRegionPath(Bitmap bitmap, PixelReader reader, Rectangle bounds, int width, int height, SymbolDecoder renderer, Segment first, Segment second, int[] runs)
     {
         int angle = first.Angle();
         int firstThreshold = first.Threshold();
@@ -832,7 +832,7 @@ internal class ContourTracer
         }
     }
 
-    internal static void FillPatternRowsAlt(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, TileRenderer renderer, int[] runs, int angle, int maxStep)
+    internal static void FillPatternRowsAlt(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int angle, int maxStep)
     {
         for (int threshold = 32; threshold <= 224; threshold += 16)
         {
@@ -844,7 +844,7 @@ internal class ContourTracer
         }
     }
 
-    internal static int FindBestPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, TileRenderer renderer, int[] runs, int threshold, int angle, int maxStep)
+    internal static int FindBestPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int threshold, int angle, int maxStep)
     {
         int fixedCoordinate = 0;
         int limit = 0;

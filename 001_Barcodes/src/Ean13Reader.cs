@@ -46,9 +46,9 @@ internal partial class Ean13Reader : EncoderBase
     {
     }
 
-    internal static TileRenderer[] CreateReaders(RenderContext A_0)
+    internal static SymbolDecoder[] CreateReaders(RenderContext A_0)
     {
-        return new TileRenderer[1] { new Ean13Reader() };
+        return new SymbolDecoder[1] { new Ean13Reader() };
     }
 
     internal override long GetFormatFlags()

@@ -28,9 +28,9 @@ internal partial class Ean8Reader : EncoderBase
         scale = 1;
     }
 
-    internal static TileRenderer[] CreateReaders(RenderContext A_0)
+    internal static SymbolDecoder[] CreateReaders(RenderContext A_0)
     {
-        return new TileRenderer[1] { new Ean8Reader() };
+        return new SymbolDecoder[1] { new Ean8Reader() };
     }
 
     internal override void ResetState(RenderContext A_0)

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-class LineTracer : TileRenderer {
+class LineTracer : SymbolDecoder {
   private long N;
   private int maxNs;
   private RenderContext decoder;
@@ -20,8 +20,8 @@ class LineTracer : TileRenderer {
     this.maxNs=1;
     this.decoder=decoder;
   }
-  internal static TileRenderer[] CreateSingle(RenderContext decoder) {
-    TileRenderer[] result=new TileRenderer[1];
+  internal static SymbolDecoder[] CreateSingle(RenderContext decoder) {
+    SymbolDecoder[] result=new SymbolDecoder[1];
     result[0]=new LineTracer(8589934592L, decoder);
     return result;
   }
@@ -643,7 +643,7 @@ class LineTracer : TileRenderer {
 
   internal override bool IsDirectional() {return true;}
 
-  internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle area, int x, int y, TileRenderer owner, Segment first, Segment second, int[] widths) {
+  internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle area, int x, int y, SymbolDecoder owner, Segment first, Segment second, int[] widths) {
     this.TryFit(0, null, first, second);
     return true;
   }

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-internal class PatternCodec : TileRenderer
+internal class PatternCodec : SymbolDecoder
 {
 	#region Public part
-	internal static TileRenderer[] CreateCodecs( RenderContext context )
+	internal static SymbolDecoder[] CreateCodecs( RenderContext context )
 	{
-		TileRenderer[] codecs = new TileRenderer[1];
+		SymbolDecoder[] codecs = new SymbolDecoder[1];
 
 		codecs[0] = new PatternCodec();
 
@@ -789,7 +789,7 @@ internal class PatternCodec : TileRenderer
 		this.BuildGrid( context );
 	}
 
-	internal override bool Render( Bitmap bitmap, PixelReader reader, Rectangle bounds, int column, int row, TileRenderer owner, Segment partner, Segment helper, int[] runs )
+	internal override bool Render( Bitmap bitmap, PixelReader reader, Rectangle bounds, int column, int row, SymbolDecoder owner, Segment partner, Segment helper, int[] runs )
 	{
 		this.TryFit( 0, null, partner, helper );
 		return true;

@@ -1,6 +1,6 @@
 using System.Collections;
 
-internal class PatternEvaluator : TileRenderer
+internal class PatternEvaluator : SymbolDecoder
 {
     const int REG1_LEN = 7;
 
@@ -33,9 +33,9 @@ internal class PatternEvaluator : TileRenderer
         return string.Join("-", GetType().Name, seg).GetHashCode();
     }
 
-    internal static TileRenderer[] CreateInstances(RenderContext _)
+    internal static SymbolDecoder[] CreateInstances(RenderContext _)
     {
-        return new TileRenderer[] { new PatternEvaluator() };
+        return new SymbolDecoder[] { new PatternEvaluator() };
     }
 
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-internal class PatternSolver : TileRenderer
+internal class PatternSolver : SymbolDecoder
 {
 	private int[] finderWidths;
 	private static int[] finderPatterns = new int[] {382, 355, 337, 319, 274, 256, 238, 157, 139};
@@ -33,9 +33,9 @@ internal class PatternSolver : TileRenderer
 			finderLookup[finderPatterns[index]] = index;
 	}
 
-	internal static TileRenderer[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(RenderContext context)
 	{
-		TileRenderer[] renderers = new TileRenderer[1];
+		SymbolDecoder[] renderers = new SymbolDecoder[1];
 		renderers[0] = new PatternSolver();
 		return renderers;
 	}
@@ -866,7 +866,7 @@ internal class PatternSolver : TileRenderer
 		return true;
 	}
 
-	internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle bounds, int x, int y, TileRenderer renderer, Segment first, Segment second, int[] values)
+	internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle bounds, int x, int y, SymbolDecoder renderer, Segment first, Segment second, int[] values)
 	{
 		this.TryFit(0, null, first, second);
 		return true;

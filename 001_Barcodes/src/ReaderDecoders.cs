@@ -11,7 +11,7 @@ using ZXing.Common;
 /// start and stop guards of the engine, and the line traced between them is decoded again in
 /// TryFit, so the placement gathers the readings of all lines.
 /// </summary>
-internal abstract class RowReaderDecoder : TileRenderer
+internal abstract class RowReaderDecoder : SymbolDecoder
 {
     private long flags;
 
@@ -306,7 +306,7 @@ internal class MSIDecoder : RowReaderDecoder
 /// QR Code decoder: locates and decodes the symbols of the whole image with ZXing.Net's
 /// QRCodeReader and adds a placement framed by the finder patterns for each.
 /// </summary>
-internal class QRCodeDecoder : TileRenderer
+internal class QRCodeDecoder : SymbolDecoder
 {
     internal override void Prepare(RenderContext context) { }
     internal override long GetFlags() { return 131072L; }

@@ -59,7 +59,7 @@ internal abstract class RenderContext
 /// <summary>
 /// Base of the decoders that look their element widths up in a pattern table.
 /// </summary>
-internal abstract class EncoderBase : TileRenderer
+internal abstract class EncoderBase : SymbolDecoder
 {
     private readonly Hashtable patterns;
 
@@ -118,7 +118,7 @@ internal abstract class EncoderBase : TileRenderer
         return value >= min && value <= max ? value : -1;
     }
 
-    // A decoder overrides either these names or the TileRenderer ones they stand for.
+    // A decoder overrides either these names or the SymbolDecoder ones they stand for.
     internal virtual void ResetState(RenderContext context) { }
     internal virtual long GetFormatFlags() { return 0; }
     internal virtual double GetMaxAverageVariance() { return 0; }
@@ -190,9 +190,9 @@ internal class DigitList : List<int>
 /// <summary>Regions (candidates) found by a region scanner.</summary>
 internal class PointList : List<Candidate> { }
 
-internal class RegionList : List<TileRenderer>
+internal class RegionList : List<SymbolDecoder>
 {
-    internal TileRenderer ItemAt(int index) { return this[index]; }
+    internal SymbolDecoder ItemAt(int index) { return this[index]; }
 }
 
 /// <summary>
@@ -245,15 +245,15 @@ internal abstract class PipelineBase : IProcessingStage
 
 /// <summary>
 /// Locates two-dimensional symbols: the decoder scans the image for symbol regions
-/// (TileRenderer.PrepareScan) and adds a placement for each one it decodes. Line decoders
+/// (SymbolDecoder.PrepareScan) and adds a placement for each one it decodes. Line decoders
 /// locate nothing here.
 /// </summary>
-internal class LocateStage<T0> : IProcessingStage where T0 : TileRenderer, new()
+internal class LocateStage<T0> : IProcessingStage where T0 : SymbolDecoder, new()
 {
     internal override void Collect(DecodeContext context)
     {
         RenderContext render = context.GetRenderContext();
-        TileRenderer renderer = new T0();
+        SymbolDecoder renderer = new T0();
         renderer.Prepare(render);
         Canvas canvas = render.GetScanOptions();
         using (new ScanSession(render.GetPixelSource()))

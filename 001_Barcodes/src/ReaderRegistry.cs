@@ -2,7 +2,7 @@
 /// Stages run in this array order, so rendering and locating come before scanning, collecting
 /// results and decoding.
 /// </summary>
-internal class ReaderRegistry<T0> : PipelineBase where T0 : TileRenderer, new()
+internal class ReaderRegistry<T0> : PipelineBase where T0 : SymbolDecoder, new()
 {
     public ReaderRegistry()
     {

@@ -1,17 +1,17 @@
 using System;
 
 /// <summary>
-/// Runs one tile renderer over the image in up to three orientations and adds each pass's segments
+/// Runs one symbol decoder over the image in up to three orientations and adds each pass's segments
 /// to the shared results.
 /// </summary>
-internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : TileRenderer, new()
+internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : SymbolDecoder, new()
 {
     /// <summary>
     /// Each set bit of the context mode (1, 2, 4, 8) adds one pass at 90, 180, 270 or 360 degrees,
     /// in that order. Only Normal passes feed the step forward; Rotated passes leave it unchanged,
     /// and Alternate runs no tracing here.
     /// </summary>
-    private static int TraceAngles(TileRenderer renderer, Orientation2 orientation, int[] buffer, int step, RenderContext context)
+    private static int TraceAngles(SymbolDecoder renderer, Orientation2 orientation, int[] buffer, int step, RenderContext context)
     {
         if (((int) context.GetMode() & 1) > 0)
         {
@@ -64,7 +64,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : TileRende
     /// Starts from a step of 0x80, which the scan options may refine only when they allow it and
     /// quick scan is on.
     /// </summary>
-    private static SegmentList BuildSegments(TileRenderer renderer, Orientation2 orientation, RenderContext context)
+    private static SegmentList BuildSegments(SymbolDecoder renderer, Orientation2 orientation, RenderContext context)
     {
         int[] buffer = null;
         int step = 0x80;
@@ -111,7 +111,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : TileRende
     internal override void Collect(DecodeContext context)
     {
         context.GetRenderContext().SetResultHandler(null);
-        TileRenderer renderer = new T0();
+        SymbolDecoder renderer = new T0();
         renderer.Prepare(context.GetRenderContext());
         SegmentList segments = BuildSegments(renderer, Orientation2.Normal, context.GetRenderContext());
         context.GetResults().AddItems(segments);

@@ -2,14 +2,14 @@ using Polygon = BoardFrame;
 using Valrozo.Barcodes;
 using System;
 
-internal class ShapeNode : TileRenderer
+internal class ShapeNode : SymbolDecoder
 {
     private int secondarySetting;
     private int primarySetting;
 
-    public static TileRenderer[] CreateFromReader(RenderContext context)
+    public static SymbolDecoder[] CreateFromReader(RenderContext context)
     {
-        return new TileRenderer[]
+        return new SymbolDecoder[]
         {
             new ShapeNode(context.GetImageWidth(), context.GetImageHeight(), context.GetSampleStep())
         };

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Text;
 
-internal class Standard2Of5Decoder : TileRenderer
+internal class Standard2Of5Decoder : SymbolDecoder
 {
 	private static int StopCode;
 
@@ -25,9 +25,9 @@ internal class Standard2Of5Decoder : TileRenderer
 
 	private static int StopWidth;
 
-	internal static TileRenderer[] CreateReaders(RenderContext context)
+	internal static SymbolDecoder[] CreateReaders(RenderContext context)
 	{
-		return new TileRenderer[]
+		return new SymbolDecoder[]
 		{
 			new Standard2Of5Decoder(context.CheckCharacters)
 		};

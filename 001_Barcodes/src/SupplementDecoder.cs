@@ -3,7 +3,7 @@
 /// checked against guard and separator shapes, decoded, parity-checked, and then the line cluster
 /// with the most cells becomes the result.
 /// </summary>
-internal class SupplementDecoder : TileRenderer {
+internal class SupplementDecoder : SymbolDecoder {
     private static string[] parityPatterns;
     private static int[] oddPatterns;
     private int digitCount;

@@ -56,9 +56,9 @@ internal class UpcADecoder : EncoderBase
         return string.Join("-", GetType().Name, divisor.ToString()).GetHashCode();
     }
 
-    internal static TileRenderer[] CreateEncoders(RenderContext A_0)
+    internal static SymbolDecoder[] CreateEncoders(RenderContext A_0)
     {
-        return new TileRenderer[1] { new UpcADecoder() };
+        return new SymbolDecoder[1] { new UpcADecoder() };
     }
 
     public UpcADecoder()

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 
-internal class UpcEDecoder : TileRenderer
+internal class UpcEDecoder : SymbolDecoder
 {
     // Module widths of the odd (L) digit patterns 0-9
     private static long[] oddCodes = new long[] { 3211L, 2221L, 2122L, 1411L, 1132L, 1231L, 1114L, 1312L, 1213L, 3112L };
@@ -55,9 +55,9 @@ internal class UpcEDecoder : TileRenderer
             m_hmUPCNumbers[parityPatterns1[d]] = d + 10;
     }
 
-    internal static TileRenderer[] Create(RenderContext context)
+    internal static SymbolDecoder[] Create(RenderContext context)
     {
-        TileRenderer[] r = new TileRenderer[] { new UpcEDecoder() };
+        SymbolDecoder[] r = new SymbolDecoder[] { new UpcEDecoder() };
 
         return r;
 

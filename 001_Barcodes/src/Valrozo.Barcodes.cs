@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 
-internal class TernaryCodeScanner : TileRenderer
+internal class TernaryCodeScanner : SymbolDecoder
 {
 	private long shapeTypes;
 
@@ -33,9 +33,9 @@ internal class TernaryCodeScanner : TileRenderer
 		this.objCodeText = objCodeText;
 	}
 
-	internal static TileRenderer[] CreateSingle(RenderContext objCodeText)
+	internal static SymbolDecoder[] CreateSingle(RenderContext objCodeText)
 	{
-		return new TileRenderer[1]
+		return new SymbolDecoder[1]
 		{
 			new TernaryCodeScanner(17179869184L, objCodeText)
 		};
@@ -706,7 +706,7 @@ internal class TernaryCodeScanner : TileRenderer
 		return 1;
 	}
 
-	internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle area, int column, int row, TileRenderer renderer, Segment contentRect, Segment searchRect, int[] blackLines)
+	internal override bool Render(Bitmap bitmap, PixelReader reader, Rectangle area, int column, int row, SymbolDecoder renderer, Segment contentRect, Segment searchRect, int[] blackLines)
 	{
 		this.TryFit(0, null, contentRect, searchRect);
 		return true;

@@ -214,7 +214,7 @@ internal sealed class WordPlacement
     /// Settles the final text and then drops the vote table. Call it at most once: afterwards
     /// AddWord and IsSimilarTo would fail on the null table.
     /// </summary>
-    internal bool TrySelectWord(TileRenderer renderer)
+    internal bool TrySelectWord(SymbolDecoder renderer)
     {
         bool result = false;
         bool filled = true;

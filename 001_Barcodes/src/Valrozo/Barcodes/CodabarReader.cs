@@ -6,11 +6,11 @@ namespace Valrozo.Barcodes
 	/// <summary>
 	/// CodabarReader.
 	/// </summary>
-	internal class CodabarReader : TileRenderer
+	internal class CodabarReader : SymbolDecoder
 	{
-		internal static TileRenderer[] CreateReaders(RenderContext context)
+		internal static SymbolDecoder[] CreateReaders(RenderContext context)
 		{
-			return new TileRenderer[] { new CodabarReader() };
+			return new SymbolDecoder[] { new CodabarReader() };
 		}
 
 		private static char[] characters;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 
-    internal partial class ContourFitter : TileRenderer
+    internal partial class ContourFitter : SymbolDecoder
     {
         /// <summary>
         /// Converts base 900 codewords into their decimal representation.
@@ -118,7 +118,7 @@ using System.Drawing;
             return result.ToString();
         }
 
-        internal override bool Render(Bitmap image, PixelReader reader, Rectangle area, int start, int end, TileRenderer renderer, Segment first, Segment second, int[] cells)
+        internal override bool Render(Bitmap image, PixelReader reader, Rectangle area, int start, int end, SymbolDecoder renderer, Segment first, Segment second, int[] cells)
         {
             this.TryFit(0, cells, first, second);
             return true;

@@ -19,9 +19,9 @@ namespace Valrozo.Barcodes
             flagged = false;
         }
 
-        internal static TileRenderer[] CreateDefaults(RenderContext context)
+        internal static SymbolDecoder[] CreateDefaults(RenderContext context)
         {
-            TileRenderer[] renderers = new TileRenderer[1];
+            SymbolDecoder[] renderers = new SymbolDecoder[1];
             renderers[0] = new Frame();
             return renderers;
         }

@@ -2,7 +2,7 @@ using Valrozo.Barcodes;
 using System.Drawing;
 using System.Text;
 
-internal abstract class TileRenderer
+internal abstract class SymbolDecoder
 {
 	internal CellList Columns;
 
@@ -32,7 +32,7 @@ internal abstract class TileRenderer
 
 	internal abstract bool IsDirectional();
 
-	internal TileRenderer()
+	internal SymbolDecoder()
 	{
 		Cells = new CellList();
 		Bands = new CellList();
@@ -374,7 +374,7 @@ internal abstract class TileRenderer
 	{
 	}
 
-	internal virtual bool Render(Bitmap image, PixelReader reader, Rectangle area, int originX, int originY, TileRenderer renderer, Segment first, Segment second, int[] widths)
+	internal virtual bool Render(Bitmap image, PixelReader reader, Rectangle area, int originX, int originY, SymbolDecoder renderer, Segment first, Segment second, int[] widths)
 	{
 		ContourTracer.TraceRegionPath(image, reader, area, originX, originY, renderer, first, second, widths);
 		return true;
