@@ -22,7 +22,7 @@ namespace Valrozo.Barcodes.ReportingServices
     [Editor(typeof(BarcodeCustomReportItemEditor), typeof(ComponentEditor))]
     public class BarcodeCustomReportItemDesigner : CustomReportItemDesigner
     {
-        private CustomPropertyBridge _pd;
+        private CustomPropertyBridge _propertyBridge;
         private BarcodeObject _barcode;
         private IComponentChangeService _changeService;
         static BarcodeCustomReportItemDesigner()
@@ -46,7 +46,7 @@ namespace Valrozo.Barcodes.ReportingServices
         /// </summary>
         public BarcodeCustomReportItemDesigner()
         {
-            _pd = new CustomPropertyBridge(this);
+            _propertyBridge = new CustomPropertyBridge(this);
             _barcode = BarcodeDefaults2.CreateBarcode(true);
         }
         protected override void Dispose(bool disposing)
@@ -84,7 +84,7 @@ namespace Valrozo.Barcodes.ReportingServices
             // preview follows edits made outside the dialog.
             if(this.CustomProperties.Count>0)
             {
-                BarcodePropertyMapper.LoadFromBarcode(_pd, _barcode);
+                BarcodePropertyMapper.LoadFromBarcode(_propertyBridge, _barcode);
             }
             try
             {
@@ -186,7 +186,7 @@ namespace Valrozo.Barcodes.ReportingServices
         {
             get
             {
-                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.Code", BarcodeDefaults2.DefaultBarcodeCode);
+                return BarcodePropertyMapper.GetPropertyOrDefault(this._propertyBridge, "BarcodeSchema.Code", BarcodeDefaults2.DefaultBarcodeCode);
             }
             // An empty or null code throws. An expression code is kept in the report property, but
             // the preview barcode gets the default code, since the expression has no value at
@@ -218,7 +218,7 @@ namespace Valrozo.Barcodes.ReportingServices
         {
             get
             {
-                return BarcodePropertyMapper.GetPropertyOrDefault(this._pd, "BarcodeSchema.BarcodeType", BarcodeDefaults2.DefaultBarcodeType.ToString());
+                return BarcodePropertyMapper.GetPropertyOrDefault(this._propertyBridge, "BarcodeSchema.BarcodeType", BarcodeDefaults2.DefaultBarcodeType.ToString());
             }
             set
             {
@@ -249,7 +249,7 @@ namespace Valrozo.Barcodes.ReportingServices
         /// </summary>
         internal void PersistBarcode()
         {
-            BarcodePropertyMapper.SaveToBarcode(this._pd, _barcode);
+            BarcodePropertyMapper.SaveToBarcode(this._propertyBridge, _barcode);
         }
         private void ApplyBarcodeType(string value)
         {
