@@ -34,7 +34,7 @@ internal partial class ContourFitter : SymbolDecoder
 
 	internal override int ComputeHash()
 	{
-		return (((object) this).GetType().Name + "-" + this.Revision.ToString(CultureInfo.InvariantCulture)).GetHashCode();
+		return (this.GetType().Name + "-" + this.Revision.ToString(CultureInfo.InvariantCulture)).GetHashCode();
 	}
 
 	internal static SymbolDecoder[] CreateDefaults(RenderContext A_0)
