@@ -44,9 +44,9 @@ internal class DataBarLimitedEncoder : DataBarEncoder
         string right = Character(value % 2013571L);
         int checksum = 0;
         for (int i = 0; i < 14; i++)
-            checksum += (left[i] - '0') * PatternCodec.checksumWeights[0, i] + (right[i] - '0') * PatternCodec.checksumWeights[1, i];
+            checksum += (left[i] - '0') * DataBarLimitedDecoder.checksumWeights[0, i] + (right[i] - '0') * DataBarLimitedDecoder.checksumWeights[1, i];
         checksum %= 89;
-        return FrameMarker + left + PatternCodec.patterns[checksum] + right + FrameMarker;
+        return FrameMarker + left + DataBarLimitedDecoder.patterns[checksum] + right + FrameMarker;
     }
 }
 

@@ -11,7 +11,7 @@ internal sealed class DataMatrixReader : IBarcodeReader
     /// Null after Close, and also when the parameterless constructor is used, until a Read overload
     /// that takes a source assigns it.
     /// </summary>
-    private EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode> scanner;
+    private EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder> scanner;
 
     public DataMatrixReader()
     {
@@ -23,7 +23,7 @@ internal sealed class DataMatrixReader : IBarcodeReader
         {
             throw new ArgumentNullException("image");
         }
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(image);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(image);
     }
 
     public DataMatrixReader(string file)
@@ -32,7 +32,7 @@ internal sealed class DataMatrixReader : IBarcodeReader
         {
             throw new ArgumentNullException("file");
         }
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(file);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(file);
     }
 
     public DataMatrixReader(Stream stream)
@@ -41,7 +41,7 @@ internal sealed class DataMatrixReader : IBarcodeReader
         {
             throw new ArgumentNullException("stream");
         }
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(stream);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(stream);
     }
 
     /// <summary>
@@ -78,19 +78,19 @@ internal sealed class DataMatrixReader : IBarcodeReader
     public BarcodeObject[] Read(Bitmap image)
     {
         // Replaces the current scanner without releasing it first.
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(image);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(image);
         return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(file);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(file);
         return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, ShapeNode>(stream);
+        this.scanner = new EncodingBarcodeScanner<DataMatrixBarcode, DataMatrixDecoder>(stream);
         return this.Read();
     }
 

@@ -339,30 +339,30 @@ internal class TernaryCodeScanner : SymbolDecoder
 				totals[row] = above[row] + below[row];
 			}
 		}
-		DigitList lines = LineTracer.AverageRuns(totals);
-		DigitList aboveList = LineTracer.AverageRuns(above);
-		DigitList belowList = LineTracer.AverageRuns(below);
-		DigitList lowList = LineTracer.AverageRuns(lowEdges);
-		DigitList highList = LineTracer.AverageRuns(highEdges);
+		DigitList lines = IntelligentMailDecoder.AverageRuns(totals);
+		DigitList aboveList = IntelligentMailDecoder.AverageRuns(above);
+		DigitList belowList = IntelligentMailDecoder.AverageRuns(below);
+		DigitList lowList = IntelligentMailDecoder.AverageRuns(lowEdges);
+		DigitList highList = IntelligentMailDecoder.AverageRuns(highEdges);
 		// Too many traced lines are trimmed down to the next allowed bar count; anything not
 		// exactly 37, 52 or 67 is rejected.
 		if (lines.Count > 67)
 		{
-			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 67);
+			lines = IntelligentMailDecoder.MergeRuns(totals, aboveList, belowList, lowList, highList, 67);
 		}
 		else if (lines.Count > 52)
 		{
-			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 52);
+			lines = IntelligentMailDecoder.MergeRuns(totals, aboveList, belowList, lowList, highList, 52);
 		}
 		else if (lines.Count > 37)
 		{
-			lines = LineTracer.MergeRuns(totals, aboveList, belowList, lowList, highList, 37);
+			lines = IntelligentMailDecoder.MergeRuns(totals, aboveList, belowList, lowList, highList, 37);
 		}
 		if (lines.Count != 67 && lines.Count != 37 && lines.Count != 52)
 		{
 			return false;
 		}
-		string bars = LineTracer.ClassifyBars(lines, aboveList, belowList, lowList, highList);
+		string bars = IntelligentMailDecoder.ClassifyBars(lines, aboveList, belowList, lowList, highList);
 		if (bars == null || bars.Length < 37)
 		{
 			return false;
@@ -398,8 +398,8 @@ internal class TernaryCodeScanner : SymbolDecoder
 		{
 			return false;
 		}
-		LineTracer.NormalizeOrientation(search);
-		LineTracer.NormalizeOrientation(content);
+		IntelligentMailDecoder.NormalizeOrientation(search);
+		IntelligentMailDecoder.NormalizeOrientation(content);
 		this.Segments().Append(new WordPlacement(text, -1, search, content, this.GetFlags()));
 		return true;
 	}

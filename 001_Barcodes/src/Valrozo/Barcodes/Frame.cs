@@ -2,7 +2,7 @@ using System;
 
 namespace Valrozo.Barcodes
 {
-    internal class Frame : ContourFitter
+    internal class Frame : Pdf417Decoder
     {
         private int code;
         private int slot;

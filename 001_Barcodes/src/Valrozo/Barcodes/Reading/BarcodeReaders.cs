@@ -380,7 +380,7 @@ namespace Valrozo.Barcodes.Reading
     /// </summary>
     public sealed class PDF417BarcodeReader : IBarcodeReader
     {
-        private EncodingBarcodeScanner<PDF417Barcode, ContourFitter> scanner;
+        private EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder> scanner;
 
         public PDF417BarcodeReader() { }
         public PDF417BarcodeReader(Bitmap image)
@@ -390,7 +390,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(image);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(image);
         }
         public PDF417BarcodeReader(string file)
         {
@@ -399,7 +399,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(file);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(file);
         }
         public PDF417BarcodeReader(Stream stream)
         {
@@ -408,7 +408,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(stream);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(stream);
         }
 
         public void Close()
@@ -443,17 +443,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this file until
             // Close.
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(file);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(stream);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(stream);
             return Read();
         }
         public BarcodeObject[] Read(Bitmap image)
         {
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(image);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(image);
             return Read();
         }
 
@@ -470,7 +470,7 @@ namespace Valrozo.Barcodes.Reading
     /// </summary>
     public sealed class PostnetBarcodeReader : IBarcodeReader
     {
-        private EncodingBarcodeScanner<PostnetBarcode, Connector> scanner;
+        private EncodingBarcodeScanner<PostnetBarcode, PostalDecoder> scanner;
 
         public PostnetBarcodeReader() { }
         public PostnetBarcodeReader(Bitmap image)
@@ -480,7 +480,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(image);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(image);
         }
         public PostnetBarcodeReader(string file)
         {
@@ -489,7 +489,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(file);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(file);
         }
         public PostnetBarcodeReader(Stream stream)
         {
@@ -498,7 +498,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(stream);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(stream);
         }
 
         public void Close()
@@ -532,17 +532,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(image);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(file);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(stream);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(stream);
             return Read();
         }
 

@@ -18,7 +18,7 @@ namespace Valrozo.Barcodes.Reading
         {
             if (image == null)
                 throw new ArgumentNullException("image");
-            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(image);
+            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(image);
         }
 
         public DataBarLimitedBarcodeReader(string file)
@@ -26,14 +26,14 @@ namespace Valrozo.Barcodes.Reading
             // An empty path is rejected here along with null.
             if (string.IsNullOrEmpty(file))
                 throw new ArgumentNullException("file");
-            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(file);
+            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(file);
         }
 
         public DataBarLimitedBarcodeReader(Stream stream)
         {
             if (stream == null)
                 throw new ArgumentNullException("stream");
-            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(stream);
+            buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(stream);
         }
 
         public void Close()
@@ -71,19 +71,19 @@ namespace Valrozo.Barcodes.Reading
         /// </summary>
         public BarcodeObject[] Read(Bitmap image)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(image);
+            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(image);
             return Read();
         }
 
         public BarcodeObject[] Read(string file)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(file);
+            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(file);
             return Read();
         }
 
         public BarcodeObject[] Read(Stream stream)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec>(stream);
+            this.buffer = new EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder>(stream);
             return Read();
         }
 
@@ -96,6 +96,6 @@ namespace Valrozo.Barcodes.Reading
             GC.SuppressFinalize(this);
         }
 
-        EncodingBarcodeScanner<DataBarLimitedBarcode, PatternCodec> buffer;
+        EncodingBarcodeScanner<DataBarLimitedBarcode, DataBarLimitedDecoder> buffer;
     }
 }

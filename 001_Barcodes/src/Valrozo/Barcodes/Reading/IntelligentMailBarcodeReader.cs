@@ -13,7 +13,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// Null after the parameterless constructor until a Read overload assigns it, and null again
     /// after Close.
     /// </summary>
-    private EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer> scanner;
+    private EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder> scanner;
 
 
     /// <summary>
@@ -31,7 +31,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     public IntelligentMailBarcodeReader(Bitmap image) {
         // None of this class's constructors check their argument; null goes straight to the
         // scanner constructor.
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(image);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <param name="file">Source file name.</param>
     public IntelligentMailBarcodeReader(String file) {
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(file);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// </summary>
     /// <param name="stream">Input stream.</param>
     public IntelligentMailBarcodeReader(Stream stream) {
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(stream);
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Bitmap image) {
         // Replaces the held scanner, so Read() and Close() then use this image.
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(image);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(image);
         return Read();
     }
 
@@ -106,7 +106,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <param name="file">Source file name.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(String file) {
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(file);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(file);
         return Read();
     }
 
@@ -117,7 +117,7 @@ public class IntelligentMailBarcodeReader : IBarcodeReader {
     /// <param name="stream">Source stream to scan.</param>
     /// <returns>An array containing all barcodes found.</returns>
     public BarcodeObject[] Read(Stream stream) {
-        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, LineTracer>(stream);
+        this.scanner = new EncodingBarcodeScanner<IntelligentMailBarcode, IntelligentMailDecoder>(stream);
         return Read();
     }
 

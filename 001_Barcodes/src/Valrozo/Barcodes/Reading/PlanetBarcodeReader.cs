@@ -11,7 +11,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class PlanetBarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<PlanetBarcode, Connector> scanner;
+    private EncodingBarcodeScanner<PlanetBarcode, PostalDecoder> scanner;
 
 
     /// <summary>
@@ -27,7 +27,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(image);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(image);
     }
 
     public PlanetBarcodeReader(string file)
@@ -35,7 +35,7 @@ namespace Valrozo.Barcodes.Reading
       if (string.IsNullOrEmpty(file))
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(file);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(file);
     }
 
     public PlanetBarcodeReader(Stream stream)
@@ -43,7 +43,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(stream);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(stream);
     }
 
 
@@ -80,19 +80,19 @@ namespace Valrozo.Barcodes.Reading
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(image);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(file);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(stream);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(stream);
       return this.Read();
     }
 

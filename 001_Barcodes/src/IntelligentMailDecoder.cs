@@ -3,14 +3,14 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-class LineTracer : SymbolDecoder {
+class IntelligentMailDecoder : SymbolDecoder {
   private long N;
   private int maxNs;
   private RenderContext decoder;
 
   // ctors
-  public LineTracer() {}
-  internal LineTracer(long value, RenderContext decoder) {
+  public IntelligentMailDecoder() {}
+  internal IntelligentMailDecoder(long value, RenderContext decoder) {
     this.N=value;
     this.maxNs=1;
     this.decoder=decoder;
@@ -22,7 +22,7 @@ class LineTracer : SymbolDecoder {
   }
   internal static SymbolDecoder[] CreateSingle(RenderContext decoder) {
     SymbolDecoder[] result=new SymbolDecoder[1];
-    result[0]=new LineTracer(8589934592L, decoder);
+    result[0]=new IntelligentMailDecoder(8589934592L, decoder);
     return result;
   }
   internal override long GetFlags() {return N;}

@@ -3,14 +3,14 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-internal class PatternCodec : SymbolDecoder
+internal class DataBarLimitedDecoder : SymbolDecoder
 {
 	#region Public part
 	internal static SymbolDecoder[] CreateCodecs( RenderContext context )
 	{
 		SymbolDecoder[] codecs = new SymbolDecoder[1];
 
-		codecs[0] = new PatternCodec();
+		codecs[0] = new DataBarLimitedDecoder();
 
 		return codecs;
 	}
@@ -25,7 +25,7 @@ internal class PatternCodec : SymbolDecoder
 	#region Non-Public part
 	#region Constructors
 
-	public PatternCodec() : base()
+	public DataBarLimitedDecoder() : base()
 	{
 		rawWidths = new int[ 14 ];
 		moduleWidths = new int[ 14 ];
@@ -818,9 +818,9 @@ internal class PatternCodec : SymbolDecoder
 	private int[] scaledWidths;
 	private int[] pairSums;
 
-	static PatternCodec()
+	static DataBarLimitedDecoder()
 	{
-		PatternCodec.patterns = new long[]
+		DataBarLimitedDecoder.patterns = new long[]
 		{
 			11111111113311L,
 			11111111123211L,
@@ -912,7 +912,7 @@ internal class PatternCodec : SymbolDecoder
 			21121111122111L,
 			21111111221211L
 		};
-		PatternCodec.checksumWeights = new int[ , ]
+		DataBarLimitedDecoder.checksumWeights = new int[ , ]
 		{
 			{
 				1,
@@ -950,9 +950,9 @@ internal class PatternCodec : SymbolDecoder
 
 		// Maps each packed guard pattern to its position in the table, which is the character
 		// value DecodeCharacter returns.
-		PatternCodec.patternIndex = new Hashtable();
-		for( int num = 0; num < PatternCodec.patterns.Length; num++ )
-			PatternCodec.patternIndex[ PatternCodec.patterns[ num ] ] = num;
+		DataBarLimitedDecoder.patternIndex = new Hashtable();
+		for( int num = 0; num < DataBarLimitedDecoder.patterns.Length; num++ )
+			DataBarLimitedDecoder.patternIndex[ DataBarLimitedDecoder.patterns[ num ] ] = num;
 	}
 	#endregion
 	#endregion

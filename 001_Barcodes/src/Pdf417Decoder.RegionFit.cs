@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 
-internal partial class ContourFitter : SymbolDecoder
+internal partial class Pdf417Decoder : SymbolDecoder
 {
 	private static int[] sharedOffsets;
 
@@ -39,10 +39,10 @@ internal partial class ContourFitter : SymbolDecoder
 
 	internal static SymbolDecoder[] CreateDefaults(RenderContext A_0)
 	{
-		return new SymbolDecoder[1] { new ContourFitter() };
+		return new SymbolDecoder[1] { new Pdf417Decoder() };
 	}
 
-	public ContourFitter()
+	public Pdf417Decoder()
 	{
 		this.Revision = 1;
 	}

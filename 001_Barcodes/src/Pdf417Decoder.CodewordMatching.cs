@@ -1,6 +1,6 @@
 using System;
 
-internal partial class ContourFitter : SymbolDecoder {
+internal partial class Pdf417Decoder : SymbolDecoder {
 	/// <summary>
 	/// Converts count measured widths starting at offset into a codeword in [minValue, maxValue],
 	/// or -1. Each width times scale is split into modules against the total of the widths, so

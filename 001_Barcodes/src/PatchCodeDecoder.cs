@@ -1,6 +1,6 @@
 using System.Collections;
 
-internal class PatternEvaluator : SymbolDecoder
+internal class PatchCodeDecoder : SymbolDecoder
 {
     const int REG1_LEN = 7;
 
@@ -18,7 +18,7 @@ internal class PatternEvaluator : SymbolDecoder
 
     static Hashtable PatchPatternHash = null;
 
-    static PatternEvaluator()
+    static PatchCodeDecoder()
     {
         PatchPatternHash = new Hashtable();
 
@@ -35,14 +35,14 @@ internal class PatternEvaluator : SymbolDecoder
 
     internal static SymbolDecoder[] CreateInstances(RenderContext _)
     {
-        return new SymbolDecoder[] { new PatternEvaluator() };
+        return new SymbolDecoder[] { new PatchCodeDecoder() };
     }
 
 
     int seg;
 
 
-    internal PatternEvaluator()
+    internal PatchCodeDecoder()
     {
         seg = 1;
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing;
 
-    internal partial class ContourFitter : SymbolDecoder
+    internal partial class Pdf417Decoder : SymbolDecoder
     {
         /// <summary>
         /// Converts base 900 codewords into their decimal representation.

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal partial class ContourFitter : SymbolDecoder
+internal partial class Pdf417Decoder : SymbolDecoder
 {
     private int[] h;
     private int i;

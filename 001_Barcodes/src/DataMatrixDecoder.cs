@@ -2,7 +2,7 @@ using Polygon = BoardFrame;
 using Valrozo.Barcodes;
 using System;
 
-internal class ShapeNode : SymbolDecoder
+internal class DataMatrixDecoder : SymbolDecoder
 {
     private int secondarySetting;
     private int primarySetting;
@@ -11,11 +11,11 @@ internal class ShapeNode : SymbolDecoder
     {
         return new SymbolDecoder[]
         {
-            new ShapeNode(context.GetImageWidth(), context.GetImageHeight(), context.GetSampleStep())
+            new DataMatrixDecoder(context.GetImageWidth(), context.GetImageHeight(), context.GetSampleStep())
         };
     }
 
-    public ShapeNode()
+    public DataMatrixDecoder()
     {
     }
 
@@ -25,7 +25,7 @@ internal class ShapeNode : SymbolDecoder
         this.secondarySetting = context.GetImageHeight();
     }
 
-    internal ShapeNode(int primary, int secondary, int reserved)
+    internal DataMatrixDecoder(int primary, int secondary, int reserved)
     {
         this.primarySetting = primary;
         this.secondarySetting = secondary;

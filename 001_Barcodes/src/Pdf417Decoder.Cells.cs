@@ -1,14 +1,14 @@
 /// <summary>
 /// The row fitting that the PDF417 decoder runs before start and stop patterns are paired.
 /// </summary>
-internal partial class ContourFitter
+internal partial class Pdf417Decoder
 {
     /// <summary>
     /// Fills the codeword table: for each PDF417 symbol (17 modules, 8 elements) its element widths
     /// written as decimal digits map to cluster / 3 * 929 + codeword. The symbol patterns and their
     /// codewords come from ZXing.Net's PDF417 tables.
     /// </summary>
-    static ContourFitter()
+    static Pdf417Decoder()
     {
         System.Type common = typeof(ZXing.PDF417.PDF417Reader).Assembly.GetType("ZXing.PDF417.PDF417Common");
         System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;

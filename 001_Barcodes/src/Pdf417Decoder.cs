@@ -1,4 +1,4 @@
-internal partial class ContourFitter : SymbolDecoder
+internal partial class Pdf417Decoder : SymbolDecoder
 {
 private const int PrimaryLimit = 2788;
 
@@ -19,7 +19,7 @@ private int Revision;
 private int[] CodeCounts;
 
 /// <summary>
-/// Static, so every ContourFitter shares one copy, and it stays null until something assigns it.
+/// Static, so every Pdf417Decoder shares one copy, and it stays null until something assigns it.
 /// </summary>
 private static int[] sharedOffsets = null;
 #endif

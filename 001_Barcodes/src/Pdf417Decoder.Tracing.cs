@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-internal partial class ContourFitter: SymbolDecoder {
+internal partial class Pdf417Decoder: SymbolDecoder {
 #if VALROZO_DUPLICATE
 	private int[] ScaleTable;
 	private int[] Mask;

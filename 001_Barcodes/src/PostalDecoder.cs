@@ -6,20 +6,20 @@ using System.Text;
 /// Decoder for height-modulated bar symbols. The flag value in encodingType selects the bar
 /// grouping, the bar-count table in Transform and the capacity used in TryFit.
 /// </summary>
-internal class Connector : SymbolDecoder
+internal class PostalDecoder : SymbolDecoder
 {
     private long encodingType;
     private int sizeIdx;
     private RenderContext moduleSize;
 
-    internal Connector(long encodingType, RenderContext moduleSize)
+    internal PostalDecoder(long encodingType, RenderContext moduleSize)
     {
         this.encodingType = encodingType;
         this.sizeIdx = 1;
         this.moduleSize = moduleSize;
     }
 
-    public Connector()
+    public PostalDecoder()
     {
 
     }
@@ -37,12 +37,12 @@ internal class Connector : SymbolDecoder
     {
         // The left-side creator always uses flag 8192L, and the right-side creator always uses
         // flag 16384L.
-        return new SymbolDecoder[]{new Connector(8192L, dim)};
+        return new SymbolDecoder[]{new PostalDecoder(8192L, dim)};
     }
 
     internal static SymbolDecoder[] CreateRight(RenderContext dim)
     {
-        return new SymbolDecoder[]{new Connector(16384L, dim)};
+        return new SymbolDecoder[]{new PostalDecoder(16384L, dim)};
     }
 
     internal override int ComputeHash()
