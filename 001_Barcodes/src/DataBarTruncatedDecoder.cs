@@ -1,7 +1,7 @@
 /// <summary>
-/// Solver variant whose only difference from PatternSolver is the fixed flag value it reports.
+/// Decoder variant whose only difference from DataBarOmnidirectionalDecoder is the fixed flag value it reports.
 /// </summary>
-internal class DataBarTruncatedDecoder : PatternSolver {
+internal class DataBarTruncatedDecoder : DataBarOmnidirectionalDecoder {
 
     internal override long GetFlags() {
         return 68719476736L;

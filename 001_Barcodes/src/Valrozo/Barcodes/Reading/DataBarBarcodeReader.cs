@@ -22,21 +22,21 @@ namespace Valrozo.Barcodes.Reading
         {
             if (image == null)
                 throw new ArgumentNullException("image");
-            buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(image);
+            buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(image);
         }
 
         public DataBarBarcodeReader(string file)
         {
             if (string.IsNullOrEmpty(file))
                 throw new ArgumentNullException("file");
-            buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(file);
+            buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(file);
         }
 
         public DataBarBarcodeReader(Stream stream)
         {
             if (stream == null)
                 throw new ArgumentNullException("stream");
-            buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(stream);
+            buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(stream);
         }
 
         public void Close()
@@ -73,19 +73,19 @@ namespace Valrozo.Barcodes.Reading
         /// </summary>
         public BarcodeObject[] Read(Bitmap image)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(image);
+            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(image);
             return Read();
         }
 
         public BarcodeObject[] Read(string file)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(file);
+            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(file);
             return Read();
         }
 
         public BarcodeObject[] Read(Stream stream)
         {
-            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, PatternSolver>(stream);
+            this.buffer = new EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder>(stream);
             return Read();
         }
 
@@ -98,6 +98,6 @@ namespace Valrozo.Barcodes.Reading
             GC.SuppressFinalize(this);
         }
 
-        EncodingBarcodeScanner<DataBarBarcode, PatternSolver> buffer;
+        EncodingBarcodeScanner<DataBarBarcode, DataBarOmnidirectionalDecoder> buffer;
     }
 }

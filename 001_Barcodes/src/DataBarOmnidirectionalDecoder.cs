@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 
-internal class PatternSolver : SymbolDecoder
+internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 {
 	private int[] finderWidths;
 	private static int[] finderPatterns = new int[] {382, 355, 337, 319, 274, 256, 238, 157, 139};
@@ -16,7 +16,7 @@ internal class PatternSolver : SymbolDecoder
 	private int[] finderScaled;
 	private int[] pairSums;
 
-	public PatternSolver()
+	public DataBarOmnidirectionalDecoder()
 	{
 		counts = new int[8];
 		widths = new int[8];
@@ -27,7 +27,7 @@ internal class PatternSolver : SymbolDecoder
 		remainders = new int[3];
 	}
 
-	static PatternSolver()
+	static DataBarOmnidirectionalDecoder()
 	{
 		for (int index = 0; index < 9; index++)
 			finderLookup[finderPatterns[index]] = index;
@@ -36,7 +36,7 @@ internal class PatternSolver : SymbolDecoder
 	internal static SymbolDecoder[] Create(RenderContext context)
 	{
 		SymbolDecoder[] renderers = new SymbolDecoder[1];
-		renderers[0] = new PatternSolver();
+		renderers[0] = new DataBarOmnidirectionalDecoder();
 		return renderers;
 	}
 
