@@ -183,7 +183,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 	/// Turns each segment into a new barcode, in segment order, and appends it to the list passed
 	/// in. An empty segment list leaves the list unchanged.
 	/// </summary>
-	internal static BarcodeObjectList CollectBarcodes(BarcodeObjectList list, SegmentList segments)
+	internal static BarcodeObjectList CollectBarcodes(BarcodeObjectList list, PlacementList segments)
 	{
 		for (int index = 0; index < segments.Count; index++)
 		{
@@ -214,7 +214,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 	{
 		PrepareScan();
 		BarcodeObjectList result = new BarcodeObjectList();
-		SegmentList segments = new SegmentList();
+		PlacementList segments = new PlacementList();
 		ScanContext context = new ScanContext(this, segments);
 		// The stage fills the segment list through the context. The results are only read after it
 		// returns.
@@ -231,7 +231,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 		evaluationLimit = limit;
 		PrepareScan();
 		BarcodeObjectList result = new BarcodeObjectList();
-		SegmentList segments = new SegmentList();
+		PlacementList segments = new PlacementList();
 		ScanContext context = new ScanContext(this, segments);
 		IProcessingStage stage = CreateScanRunner(context);
 		stage.Collect(context);

@@ -819,7 +819,7 @@ internal class ContourTracer
         return -attempts;
     }
 
-    internal static void FillPatternRows(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, RegionList regions, int[] runs, int angle, int maxStep)
+    internal static void FillPatternRows(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int angle, int maxStep)
     {
         // Thresholds 32 to 224 in steps of 16, which is 12 passes; 128 is skipped.
         for (int threshold = 32; threshold <= 224; threshold += 16)
@@ -926,7 +926,7 @@ internal class ContourTracer
         return threshold;
     }
 
-    internal static int FindBestRegionPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, RegionList regions, int[] runs, int threshold, int angle, int maxStep)
+    internal static int FindBestRegionPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int threshold, int angle, int maxStep)
     {
         int fixedCoordinate = 0;
         int limit = 0;

@@ -711,7 +711,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 
 	internal void BuildGrid( RenderContext context )
 	{
-		CellList kept = new CellList();
+		SegmentList kept = new SegmentList();
 		System.Collections.IEnumerator enumerator = this.Cells.GetEnumerator();
 		while( enumerator.MoveNext() )
 		{
@@ -721,7 +721,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		}
 		this.Cells = kept;
 
-		kept = new CellList();
+		kept = new SegmentList();
 		enumerator = this.Bands.GetEnumerator();
 		while( enumerator.MoveNext() )
 		{

@@ -100,7 +100,7 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 
 	internal void ExpandPairs(RenderContext context)
 	{
-		CellList kept = new CellList();
+		SegmentList kept = new SegmentList();
 		foreach (Segment segment in Cells)
 		{
 			if (this.DecodeSegment(segment, true, context))
@@ -108,7 +108,7 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 		}
 
 		Cells = kept;
-		kept = new CellList();
+		kept = new SegmentList();
 		foreach (Segment segment in Bands)
 		{
 			if (this.DecodeSegment(segment, false, context))

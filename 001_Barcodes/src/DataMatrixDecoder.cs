@@ -50,7 +50,7 @@ internal class DataMatrixDecoder : SymbolDecoder
         }
     }
 
-    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] values, SegmentList segments)
+    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] values, PlacementList segments)
     {
     }
 

@@ -522,8 +522,8 @@ class IntelligentMailDecoder : SymbolDecoder {
 
   internal override void Compact() {
     base.Compact();
-    SegmentList list=this.Segments();
-    SegmentList removed=new SegmentList();
+    PlacementList list=this.Segments();
+    PlacementList removed=new PlacementList();
     for(int i=0; i<list.Count; i++) {
       WordPlacement current=list.GetItem(i);
       if(current==null) continue;

@@ -8,7 +8,7 @@ internal class PlacementConverter
     /// <summary>
     /// Converts every entry of the list, in list order, into a result chain.
     /// </summary>
-    internal static MatchChain[] ToChainArray(SegmentList list)
+    internal static MatchChain[] ToChainArray(PlacementList list)
     {
         MatchChain[] array = new MatchChain[list.Count];
         int i = 0;

@@ -318,7 +318,7 @@ internal class QRCodeDecoder : SymbolDecoder
     internal override bool TryFit(int count, int[] runs, Segment first, Segment second) { return false; }
     internal override int ComputeSpan(int x, int y, int count, int[] runs, int angle, int threshold) { return int.MaxValue; }
 
-    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, SegmentList results)
+    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, PlacementList results)
     {
     }
 

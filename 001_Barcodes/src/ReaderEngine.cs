@@ -45,7 +45,7 @@ internal abstract class RenderContext
     internal long GetFlags() { return GetEvaluationLimit(); }
 
     /// <summary>Guard runs left out of a Both pass; no reader sets any.</summary>
-    internal CellList Exclusions() { return null; }
+    internal SegmentList Exclusions() { return null; }
 
     /// <summary>Whether the codes carry check characters that the decoders verify (Code 39 and
     /// 2 of 5 check character, Code 11 second check digit); off unless set.</summary>
@@ -160,18 +160,18 @@ internal enum Orientation2
 
 
 /// <summary>Placements (decoded words) found by a decoder.</summary>
-internal class SegmentList : List<WordPlacement>
+internal class PlacementList : List<WordPlacement>
 {
     internal WordPlacement ItemAt(int index) { return this[index]; }
     internal void Append(WordPlacement placement) { Add(placement); }
     internal void AddCode(WordPlacement placement) { Add(placement); }
     internal void Delete(WordPlacement placement) { Remove(placement); }
-    internal void AddItems(SegmentList placements) { AddRange(placements); }
+    internal void AddItems(PlacementList placements) { AddRange(placements); }
     internal WordPlacement GetItem(int index) { return this[index]; }
 }
 
 /// <summary>Guard runs (segments) found on the scan lines.</summary>
-internal class CellList : List<Segment>
+internal class SegmentList : List<Segment>
 {
     internal Segment ItemAt(int index) { return this[index]; }
     internal void Append(Segment segment) { Add(segment); }
@@ -190,7 +190,7 @@ internal class DigitList : List<int>
 /// <summary>Regions (candidates) found by a region scanner.</summary>
 internal class PointList : List<Candidate> { }
 
-internal class RegionList : List<SymbolDecoder>
+internal class DecoderList : List<SymbolDecoder>
 {
     internal SymbolDecoder ItemAt(int index) { return this[index]; }
 }
@@ -209,16 +209,16 @@ internal abstract class IProcessingStage
 internal class DecodeContext
 {
     private readonly RenderContext renderContext;
-    private readonly SegmentList results;
+    private readonly PlacementList results;
 
-    internal DecodeContext(RenderContext renderContext, SegmentList results)
+    internal DecodeContext(RenderContext renderContext, PlacementList results)
     {
         this.renderContext = renderContext;
         this.results = results;
     }
 
     internal RenderContext GetRenderContext() { return renderContext; }
-    internal SegmentList GetResults() { return results; }
+    internal PlacementList GetResults() { return results; }
 }
 
 /// <summary>
@@ -284,7 +284,7 @@ internal class ResultStage : IProcessingStage
 {
     internal override void Collect(DecodeContext context)
     {
-        SegmentList results = context.GetResults();
+        PlacementList results = context.GetResults();
         results.RemoveAll(delegate(WordPlacement placement) { return placement.Word() == null; });
         for (int i = results.Count - 1; i > 0; i--)
         {

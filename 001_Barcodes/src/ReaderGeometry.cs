@@ -230,7 +230,7 @@ internal class Segment
     private double slope;
     private double intercept;
     private Edge edge;
-    private CellList links;
+    private SegmentList links;
     private RasterLine line;
     private Segment partner;
     internal bool Ignored;
@@ -447,14 +447,14 @@ internal class Segment
 
     internal bool IsValid(int minimum) { return runs.Count >= minimum; }
 
-    internal CellList Links() { return links; }
-    internal CellList GetLinks() { return links ?? new CellList(); }
+    internal SegmentList Links() { return links; }
+    internal SegmentList GetLinks() { return links ?? new SegmentList(); }
     internal void ResetLinks() { links = null; }
 
     internal void AddLink(Segment other)
     {
         if (links == null)
-            links = new CellList();
+            links = new SegmentList();
         if (!links.Contains(other))
             links.Add(other);
     }

@@ -64,7 +64,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : SymbolDec
     /// Starts from a step of 0x80, which the scan options may refine only when they allow it and
     /// quick scan is on.
     /// </summary>
-    private static SegmentList BuildSegments(SymbolDecoder renderer, Orientation2 orientation, RenderContext context)
+    private static PlacementList BuildSegments(SymbolDecoder renderer, Orientation2 orientation, RenderContext context)
     {
         int[] buffer = null;
         int step = 0x80;
@@ -78,7 +78,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : SymbolDec
             // get a usable buffer.
             buffer = new int[Math.Max(context.GetImageWidth() + context.GetImageHeight(), 100)];
             step = TraceAngles(renderer, orientation, buffer, step, context);
-            SegmentList segments = new SegmentList();
+            PlacementList segments = new PlacementList();
             renderer.RenderFrame(context, orientation, buffer, segments);
             // On inverted images, only the first placement whose tag is one of the four listed
             // values gets a second drawing pass; the loop stops after it.
@@ -113,7 +113,7 @@ internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : SymbolDec
         context.GetRenderContext().SetResultHandler(null);
         SymbolDecoder renderer = new T0();
         renderer.Prepare(context.GetRenderContext());
-        SegmentList segments = BuildSegments(renderer, Orientation2.Normal, context.GetRenderContext());
+        PlacementList segments = BuildSegments(renderer, Orientation2.Normal, context.GetRenderContext());
         context.GetResults().AddItems(segments);
         // Stops after the Normal pass as soon as any result exists, so the costlier rotated passes
         // run only when nothing was found.

@@ -4,15 +4,15 @@ using System.Text;
 
 internal abstract class SymbolDecoder
 {
-	internal CellList Columns;
+	internal SegmentList Columns;
 
-	internal CellList Rows;
+	internal SegmentList Rows;
 
-	internal CellList Bands;
+	internal SegmentList Bands;
 
-	internal CellList Cells;
+	internal SegmentList Cells;
 
-	private SegmentList segments;
+	private PlacementList segments;
 
 	internal abstract void Prepare(RenderContext context);
 
@@ -34,11 +34,11 @@ internal abstract class SymbolDecoder
 
 	internal SymbolDecoder()
 	{
-		Cells = new CellList();
-		Bands = new CellList();
-		segments = new SegmentList();
-		Rows = new CellList();
-		Columns = new CellList();
+		Cells = new SegmentList();
+		Bands = new SegmentList();
+		segments = new PlacementList();
+		Rows = new SegmentList();
+		Columns = new SegmentList();
 	}
 
 	internal virtual void PrepareScan(RenderContext context, int[] widths, RegionSet regions, Canvas canvas)
@@ -85,7 +85,7 @@ internal abstract class SymbolDecoder
 		return placement;
 	}
 
-	internal CellList PrimaryCells()
+	internal SegmentList PrimaryCells()
 	{
 		return Cells;
 	}
@@ -95,7 +95,7 @@ internal abstract class SymbolDecoder
 		segments.Clear();
 	}
 
-	internal CellList SecondaryCells()
+	internal SegmentList SecondaryCells()
 	{
 		return Bands;
 	}
@@ -147,7 +147,7 @@ internal abstract class SymbolDecoder
 				}
 			}
 		}
-		SegmentList kept = new SegmentList();
+		PlacementList kept = new PlacementList();
 		foreach (WordPlacement placement in segments)
 		{
 			if (placement.Usage() != 0)
@@ -165,7 +165,7 @@ internal abstract class SymbolDecoder
 
 	internal void RebuildLayers(long flags)
 	{
-		CellList cellList = new CellList();
+		SegmentList cellList = new SegmentList();
 		foreach (Segment cell in Cells)
 		{
 			if (cell.Matches(flags))
@@ -174,7 +174,7 @@ internal abstract class SymbolDecoder
 			}
 		}
 		Cells = cellList;
-		cellList = new CellList();
+		cellList = new SegmentList();
 		foreach (Segment band in Bands)
 		{
 			if (band.Matches(flags))
@@ -191,7 +191,7 @@ internal abstract class SymbolDecoder
 	/// </summary>
 	internal virtual void Compact()
 	{
-		SegmentList removed = new SegmentList();
+		PlacementList removed = new PlacementList();
 		for (int i = 0; i < segments.Count; i++)
 		{
 			WordPlacement first = segments.ItemAt(i);
@@ -233,7 +233,7 @@ internal abstract class SymbolDecoder
 		removed.Clear();
 	}
 
-	internal SegmentList Segments()
+	internal PlacementList Segments()
 	{
 		return segments;
 	}
@@ -275,8 +275,8 @@ internal abstract class SymbolDecoder
 		{
 			rectangle = new Rectangle(x - offset - length + 1, y, length, 1);
 		}
-		CellList targets = primary ? Cells : Bands;
-		CellList candidates = primary ? Rows : Columns;
+		SegmentList targets = primary ? Cells : Bands;
+		SegmentList candidates = primary ? Rows : Columns;
 		Segment segment = null;
 		bool found = false;
 		for (int index = candidates.Count - 1; index >= 0; index--)
@@ -355,7 +355,7 @@ internal abstract class SymbolDecoder
 
 	internal void PruneCells(int threshold, bool useRows)
 	{
-		CellList cellList = (useRows ? Rows : Columns);
+		SegmentList cellList = (useRows ? Rows : Columns);
 		int num = 0;
 		while (num < cellList.Count)
 		{
@@ -385,7 +385,7 @@ internal abstract class SymbolDecoder
 		placement.Refresh();
 	}
 
-	internal virtual void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, SegmentList results)
+	internal virtual void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, PlacementList results)
 	{
 		// Placements from earlier frames are cleared first, so results only hold what this frame
 		// produces.
@@ -394,7 +394,7 @@ internal abstract class SymbolDecoder
 		// linking.
 		if (orientation == Orientation2.Both)
 		{
-			CellList cellList = new CellList();
+			SegmentList cellList = new SegmentList();
 			foreach (Segment cell in PrimaryCells())
 			{
 				if (context.Exclusions() == null || !context.Exclusions().Contains(cell))
@@ -403,7 +403,7 @@ internal abstract class SymbolDecoder
 				}
 			}
 			Cells = cellList;
-			cellList = new CellList();
+			cellList = new SegmentList();
 			foreach (Segment band in SecondaryCells())
 			{
 				if (context.Exclusions() == null || !context.Exclusions().Contains(band))
@@ -422,7 +422,7 @@ internal abstract class SymbolDecoder
 			{
 				continue;
 			}
-			CellList links = cell.Links();
+			SegmentList links = cell.Links();
 			if (links == null)
 			{
 				continue;

@@ -407,8 +407,8 @@ internal class TernaryCodeScanner : SymbolDecoder
 	internal override void Compact()
 	{
 		base.Compact();
-		SegmentList placements = this.Segments();
-		SegmentList weaker = new SegmentList();
+		PlacementList placements = this.Segments();
+		PlacementList weaker = new PlacementList();
 		// Every overlapping pair marks the one with lower or equal usage; a placement can be
 		// marked more than once, and ties drop the earlier one.
 		for (int i = 0; i < placements.Count; i++)

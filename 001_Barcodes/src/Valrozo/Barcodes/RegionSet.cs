@@ -4,8 +4,8 @@ namespace Valrozo.Barcodes
 {
     internal class RegionSet
     {
-        SegmentList barCodes;
-        internal RegionSet(SegmentList codes)
+        PlacementList barCodes;
+        internal RegionSet(PlacementList codes)
         {
             this.barCodes = codes;
         }
