@@ -327,14 +327,14 @@ internal class SimpleScanRunner : PipelineBase
     {
         SetStages(new IProcessingStage[]
         {
-            new RotatedSymbolRenderer<Ean13Reader>(),
-            new RotatedSymbolRenderer<Ean8Reader>(),
-            new RotatedSymbolRenderer<UpcADecoder>(),
-            new RotatedSymbolRenderer<Code39Decoder>(),
-            new RotatedSymbolRenderer<StepBase>(),
-            new RotatedSymbolRenderer<CodabarReader>(),
-            new RotatedSymbolRenderer<Interleaved2Of5BarcodeDecoder>(),
-            new RotatedSymbolRenderer<Code93Decoder>(),
+            new RotatedDecodeStage<Ean13Reader>(),
+            new RotatedDecodeStage<Ean8Reader>(),
+            new RotatedDecodeStage<UpcADecoder>(),
+            new RotatedDecodeStage<Code39Decoder>(),
+            new RotatedDecodeStage<StepBase>(),
+            new RotatedDecodeStage<CodabarReader>(),
+            new RotatedDecodeStage<Interleaved2Of5BarcodeDecoder>(),
+            new RotatedDecodeStage<Code93Decoder>(),
             new ScanStage(),
             new ResultStage(),
             new DecodeStage()

@@ -6,7 +6,7 @@ internal class ReaderRegistry<T0> : PipelineBase where T0 : SymbolDecoder, new()
 {
     public ReaderRegistry()
     {
-        RotatedSymbolRenderer<T0> renderStage = new RotatedSymbolRenderer<T0>();
+        RotatedDecodeStage<T0> renderStage = new RotatedDecodeStage<T0>();
         LocateStage<T0> locateStage = new LocateStage<T0>();
         ScanStage scanStage = new ScanStage();
         ResultStage resultStage = new ResultStage();

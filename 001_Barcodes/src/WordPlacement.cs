@@ -291,7 +291,7 @@ internal sealed class WordPlacement
         // them under the same check.
         if (tag == 36864L)
         {
-            Frame slotFrame = renderer as Frame;
+            MacroPdf417Decoder slotFrame = renderer as MacroPdf417Decoder;
             if (slotFrame != null)
             {
                 locationX = slotFrame.Code;

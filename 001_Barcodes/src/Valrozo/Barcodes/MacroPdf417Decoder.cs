@@ -2,7 +2,7 @@ using System;
 
 namespace Valrozo.Barcodes
 {
-    internal class Frame : Pdf417Decoder
+    internal class MacroPdf417Decoder : Pdf417Decoder
     {
         private int code;
         private int slot;
@@ -12,7 +12,7 @@ namespace Valrozo.Barcodes
         /// </summary>
         private long flags = 4096L;
 
-        internal Frame()
+        internal MacroPdf417Decoder()
         {
             code = -1;
             this.slot = -1;
@@ -22,7 +22,7 @@ namespace Valrozo.Barcodes
         internal static SymbolDecoder[] CreateDefaults(RenderContext context)
         {
             SymbolDecoder[] renderers = new SymbolDecoder[1];
-            renderers[0] = new Frame();
+            renderers[0] = new MacroPdf417Decoder();
             return renderers;
         }
 

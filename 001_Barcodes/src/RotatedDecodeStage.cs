@@ -4,7 +4,7 @@ using System;
 /// Runs one symbol decoder over the image in up to three orientations and adds each pass's segments
 /// to the shared results.
 /// </summary>
-internal class RotatedSymbolRenderer<T0> : IProcessingStage where T0 : SymbolDecoder, new()
+internal class RotatedDecodeStage<T0> : IProcessingStage where T0 : SymbolDecoder, new()
 {
     /// <summary>
     /// Each set bit of the context mode (1, 2, 4, 8) adds one pass at 90, 180, 270 or 360 degrees,
