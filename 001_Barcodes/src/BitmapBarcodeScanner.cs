@@ -41,7 +41,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 
 	private int sampleStep = 5;
 
-	private Canvas scanOptions = new Canvas();
+	private ScanOptions scanOptions = new ScanOptions();
 
 	internal BitmapBarcodeScanner()
 	{
@@ -327,7 +327,7 @@ internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBar
 		return imageHeight;
 	}
 
-	internal override Canvas GetScanOptions()
+	internal override ScanOptions GetScanOptions()
 	{
 		return scanOptions;
 	}

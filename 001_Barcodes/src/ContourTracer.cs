@@ -819,7 +819,7 @@ internal class ContourTracer
         return -attempts;
     }
 
-    internal static void FillPatternRows(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int angle, int maxStep)
+    internal static void FillPatternRows(ScanOptions canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int angle, int maxStep)
     {
         // Thresholds 32 to 224 in steps of 16, which is 12 passes; 128 is skipped.
         for (int threshold = 32; threshold <= 224; threshold += 16)
@@ -832,7 +832,7 @@ internal class ContourTracer
         }
     }
 
-    internal static void FillPatternRowsAlt(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int angle, int maxStep)
+    internal static void FillPatternRowsAlt(ScanOptions canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int angle, int maxStep)
     {
         for (int threshold = 32; threshold <= 224; threshold += 16)
         {
@@ -844,7 +844,7 @@ internal class ContourTracer
         }
     }
 
-    internal static int FindBestPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int threshold, int angle, int maxStep)
+    internal static int FindBestPath(ScanOptions canvas, PixelReader reader, ResultHandler handler, int width, int height, SymbolDecoder renderer, int[] runs, int threshold, int angle, int maxStep)
     {
         int fixedCoordinate = 0;
         int limit = 0;
@@ -926,7 +926,7 @@ internal class ContourTracer
         return threshold;
     }
 
-    internal static int FindBestRegionPath(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int threshold, int angle, int maxStep)
+    internal static int FindBestRegionPath(ScanOptions canvas, PixelReader reader, ResultHandler handler, int width, int height, DecoderList regions, int[] runs, int threshold, int angle, int maxStep)
     {
         int fixedCoordinate = 0;
         int limit = 0;
@@ -1008,7 +1008,7 @@ internal class ContourTracer
         return threshold;
     }
 
-    internal static int CountPathSteps(Canvas canvas, PixelReader reader, ResultHandler handler, int width, int height, bool merge, int x, int y, int[] runs, int threshold, int angle)
+    internal static int CountPathSteps(ScanOptions canvas, PixelReader reader, ResultHandler handler, int width, int height, bool merge, int x, int y, int[] runs, int threshold, int angle)
     {
         runs[0] = 0;
         int count = 0;

@@ -41,7 +41,7 @@ internal class DataMatrixDecoder : SymbolDecoder
         return 0.0;
     }
 
-    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, Canvas canvas)
+    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, ScanOptions canvas)
     {
         // Each threshold runs a complete, independent scan into the same region set.
         foreach (int threshold in thresholds)
@@ -54,7 +54,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     {
     }
 
-    private void ScanRegions(RenderContext context, int threshold, RegionSet regions, Canvas canvas)
+    private void ScanRegions(RenderContext context, int threshold, RegionSet regions, ScanOptions canvas)
     {
         FloodFillScanner scanner = new FloodFillScanner(this.primarySetting, this.secondarySetting, context, threshold, canvas);
         // The scanner may adjust the threshold; the adjusted value is used for fitting and

@@ -20,7 +20,7 @@ internal class FloodFillScanner
     private Stack pending = new Stack();
     private long sizeLimit = 64;
 
-    internal FloodFillScanner(int width, int height, RenderContext context, int threshold, Canvas canvas)
+    internal FloodFillScanner(int width, int height, RenderContext context, int threshold, ScanOptions canvas)
     {
         this.width = width;
         this.height = height;
@@ -150,7 +150,7 @@ internal class FloodFillScanner
         }
     }
 
-    private int ComputeThreshold(RenderContext source, int rows, int columns, Canvas canvas)
+    private int ComputeThreshold(RenderContext source, int rows, int columns, ScanOptions canvas)
     {
         bool histogramDone = canvas.IsSettled();
         int solidCells = 0;

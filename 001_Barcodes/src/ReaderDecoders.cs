@@ -322,7 +322,7 @@ internal class QRCodeDecoder : SymbolDecoder
     {
     }
 
-    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, Canvas canvas)
+    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, ScanOptions canvas)
     {
         int width = context.GetImageWidth();
         int height = context.GetImageHeight();

@@ -24,7 +24,7 @@ internal abstract class RenderContext
     internal abstract Orientation GetMode();
     internal abstract int GetImageWidth();
     internal abstract int GetImageHeight();
-    internal abstract Canvas GetScanOptions();
+    internal abstract ScanOptions GetScanOptions();
     internal abstract ResultHandler GetResultHandler();
     internal abstract bool IsPartial();
     internal abstract int GetSampleStep();
@@ -255,7 +255,7 @@ internal class LocateStage<T0> : IProcessingStage where T0 : SymbolDecoder, new(
         RenderContext render = context.GetRenderContext();
         SymbolDecoder renderer = new T0();
         renderer.Prepare(render);
-        Canvas canvas = render.GetScanOptions();
+        ScanOptions canvas = render.GetScanOptions();
         using (new ScanSession(render.GetPixelSource()))
             renderer.PrepareScan(render, new int[] { canvas.GetThreshold(128) }, new RegionSet(context.GetResults()), canvas);
     }

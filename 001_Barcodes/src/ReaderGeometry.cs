@@ -140,7 +140,7 @@ internal class Shade
 /// Scan options and the brightness histogram of the scan lines. After the first pass Settle() settles
 /// the histogram into a threshold between its two peaks (Otsu), which GetThreshold(threshold) hands out.
 /// </summary>
-internal class Canvas
+internal class ScanOptions
 {
     internal int[] Histogram = new int[256];
     private bool settled;

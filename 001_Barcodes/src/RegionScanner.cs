@@ -9,7 +9,7 @@ internal class RegionScanner {
 
     private byte[,] mask;
 
-    private Canvas method;
+    private ScanOptions method;
 
     private RenderContext grid;
 
@@ -21,7 +21,7 @@ internal class RegionScanner {
 
     private System.Collections.Stack stack = new System.Collections.Stack();
 
-    internal RegionScanner(long seed, int lineWidth, int height, RenderContext grid, int minColorDistance, Canvas method, int workerCount) {
+    internal RegionScanner(long seed, int lineWidth, int height, RenderContext grid, int minColorDistance, ScanOptions method, int workerCount) {
         this.method = method;
         this.lineWidth = lineWidth;
         this.height = height;
@@ -145,7 +145,7 @@ internal class RegionScanner {
     /// Marks tiles whose sampled middle row is fully dark with 1, then tiles whose 3x3
     /// neighbourhood is all marked with 2; fills stop at tiles marked 2.
     /// </summary>
-    private int SelectMinColorDistance(RenderContext grid, int rows, int columns, Canvas method) {
+    private int SelectMinColorDistance(RenderContext grid, int rows, int columns, ScanOptions method) {
         bool histogramReady = method.e();
         int fullCells = 0;
         for (int row = 0; row < rows; row++) {

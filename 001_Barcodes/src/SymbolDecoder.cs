@@ -41,7 +41,7 @@ internal abstract class SymbolDecoder
 		Columns = new SegmentList();
 	}
 
-	internal virtual void PrepareScan(RenderContext context, int[] widths, RegionSet regions, Canvas canvas)
+	internal virtual void PrepareScan(RenderContext context, int[] widths, RegionSet regions, ScanOptions canvas)
 	{
 	}
 
