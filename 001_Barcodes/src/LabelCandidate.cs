@@ -24,8 +24,8 @@ internal class LabelCandidate
 
     internal LabelCandidate(Segment first, Segment second)
     {
-        Rectangle rectangle = first.s();
-        Rectangle rectangle2 = second.s();
+        Rectangle rectangle = first.GetBounds();
+        Rectangle rectangle2 = second.GetBounds();
         Rectangle rectangle3 = Rectangle.Intersect(rectangle, rectangle2);
         // Rectangle.Intersect returns Rectangle.Empty when the boxes do not overlap, so the center
         // then falls at (0,0).
@@ -65,10 +65,10 @@ internal class LabelCandidate
         // With three or fewer candidates, every pair is accepted without the area test.
         if (candidates.Count > 3)
         {
-            double x = overlapCenter.b();
-            double y = overlapCenter.a();
-            double x2 = other.overlapCenter.b();
-            double y2 = other.overlapCenter.a();
+            double x = overlapCenter.X();
+            double y = overlapCenter.Y();
+            double x2 = other.overlapCenter.X();
+            double y2 = other.overlapCenter.Y();
             // Each side area reaches out square to the pair's line, two thirds of its length. For
             // example, centers (0,0) and (30,0) give dx=20, dy=0, so the left area spans
             // (0,0),(30,0),(30,20),(0,20) and the right area mirrors it to y=-20.
@@ -110,11 +110,11 @@ internal class LabelCandidate
             {
                 current = (LabelCandidate)candidates[index];
                 // The pair's own two candidates are skipped, so they never block themselves.
-                if (!current.Equals(this) && !current.Equals(other) && leftFrame.a((int)current.overlapCenter.b(), (int)current.overlapCenter.a()))
+                if (!current.Equals(this) && !current.Equals(other) && leftFrame.Contains((int)current.overlapCenter.X(), (int)current.overlapCenter.Y()))
                 {
                     blockedLeft = true;
                 }
-                if (!current.Equals(this) && !current.Equals(other) && rightFrame.a((int)current.overlapCenter.b(), (int)current.overlapCenter.a()))
+                if (!current.Equals(this) && !current.Equals(other) && rightFrame.Contains((int)current.overlapCenter.X(), (int)current.overlapCenter.Y()))
                 {
                     blockedRight = true;
                 }
@@ -131,7 +131,7 @@ internal class LabelCandidate
 
     internal int GetMarkerWidth()
     {
-        return marker.h();
+        return marker.Height();
     }
 
     /// <summary>
@@ -142,21 +142,21 @@ internal class LabelCandidate
     {
         // The allowed error scales with the marker size. Sizes 20 and 20 give a tolerance of 10,
         // so distances may differ by less than 20.
-        int tolerance = (marker.h() + marker.j()) / 4;
-        double distanceFirst = overlapCenter.a(first.overlapCenter);
-        double distanceSecond = overlapCenter.a(second.overlapCenter);
+        int tolerance = (marker.Height() + marker.Width()) / 4;
+        double distanceFirst = overlapCenter.DistanceTo(first.overlapCenter);
+        double distanceSecond = overlapCenter.DistanceTo(second.overlapCenter);
         if (!(Math.Abs(distanceFirst - distanceSecond) < 2.0 * (double)tolerance))
         {
             return 0;
         }
         // 1.4 approximates the square root of 2, the length of the far side when the two arms of
         // the corner are equal.
-        if (Math.Abs(second.overlapCenter.a(first.overlapCenter) - 1.4 * distanceFirst) < 2.0 * (double)tolerance)
+        if (Math.Abs(second.overlapCenter.DistanceTo(first.overlapCenter) - 1.4 * distanceFirst) < 2.0 * (double)tolerance)
         {
-            double dx1 = first.overlapCenter.b() - overlapCenter.b();
-            double dy1 = first.overlapCenter.a() - overlapCenter.a();
-            double dx2 = second.overlapCenter.b() - overlapCenter.b();
-            double dy2 = second.overlapCenter.a() - overlapCenter.a();
+            double dx1 = first.overlapCenter.X() - overlapCenter.X();
+            double dy1 = first.overlapCenter.Y() - overlapCenter.Y();
+            double dx2 = second.overlapCenter.X() - overlapCenter.X();
+            double dy2 = second.overlapCenter.Y() - overlapCenter.Y();
             // Takes the sign from the larger component of the first arm, so nearly axis-aligned
             // arms still give a stable result.
             if (Math.Abs(dx1) > Math.Abs(dy1))
@@ -193,7 +193,7 @@ internal class LabelCandidate
 
     internal int GetMarkerHeight()
     {
-        return marker.j();
+        return marker.Width();
     }
 
     /// <summary>
@@ -202,19 +202,19 @@ internal class LabelCandidate
     /// </summary>
     internal int CompareByLabelSize(LabelCandidate first, LabelCandidate second)
     {
-        int tolerance = (firstLabel.n() + secondLabel.n()) / 4;
-        double distanceFirst = overlapCenter.a(first.overlapCenter);
-        double distanceSecond = overlapCenter.a(second.overlapCenter);
+        int tolerance = (firstLabel.Length() + secondLabel.Length()) / 4;
+        double distanceFirst = overlapCenter.DistanceTo(first.overlapCenter);
+        double distanceSecond = overlapCenter.DistanceTo(second.overlapCenter);
         if (!(Math.Abs(distanceFirst - distanceSecond) < 2.0 * (double)tolerance))
         {
             return 0;
         }
-        if (Math.Abs(second.overlapCenter.a(first.overlapCenter) - 1.4 * distanceFirst) < 2.0 * (double)tolerance)
+        if (Math.Abs(second.overlapCenter.DistanceTo(first.overlapCenter) - 1.4 * distanceFirst) < 2.0 * (double)tolerance)
         {
-            double dx1 = first.overlapCenter.b() - overlapCenter.b();
-            double dy1 = first.overlapCenter.a() - overlapCenter.a();
-            double dx2 = second.overlapCenter.b() - overlapCenter.b();
-            double dy2 = second.overlapCenter.a() - overlapCenter.a();
+            double dx1 = first.overlapCenter.X() - overlapCenter.X();
+            double dy1 = first.overlapCenter.Y() - overlapCenter.Y();
+            double dx2 = second.overlapCenter.X() - overlapCenter.X();
+            double dy2 = second.overlapCenter.Y() - overlapCenter.Y();
             if (Math.Abs(dx1) > Math.Abs(dy1))
             {
                 if (dx1 * dy2 > 0.0)

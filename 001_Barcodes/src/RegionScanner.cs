@@ -68,14 +68,14 @@ internal class RegionScanner {
         if (bridgeGaps) {
             // Walks left first so a run that began before start is still found at its true left
             // edge.
-            while (this.grid.a6(column - 1, row) < this.minColorDistance
-                    || this.grid.a6(column - 2, row) < this.minColorDistance) {
+            while (this.grid.GetPixelValue(column - 1, row) < this.minColorDistance
+                    || this.grid.GetPixelValue(column - 2, row) < this.minColorDistance) {
                 column--;
             }
             for (; column <= end; column++) {
-                if (this.grid.a6(column - 2, row) >= this.minColorDistance
-                        && this.grid.a6(column - 1, row) >= this.minColorDistance
-                        && this.grid.a6(column, row) < this.minColorDistance) {
+                if (this.grid.GetPixelValue(column - 2, row) >= this.minColorDistance
+                        && this.grid.GetPixelValue(column - 1, row) >= this.minColorDistance
+                        && this.grid.GetPixelValue(column, row) < this.minColorDistance) {
                     if (this.visited[row][column] == 0) {
                         // Packs column into the high 16 bits and row into the low 16 bits, so rows
                         // must stay below 65536.
@@ -85,12 +85,12 @@ internal class RegionScanner {
                 }
             }
         } else {
-            while (this.grid.a6(column - 1, row) < this.minColorDistance) {
+            while (this.grid.GetPixelValue(column - 1, row) < this.minColorDistance) {
                 column--;
             }
             for (; column <= end; column++) {
-                if (this.grid.a6(column - 1, row) >= this.minColorDistance
-                        && this.grid.a6(column, row) < this.minColorDistance) {
+                if (this.grid.GetPixelValue(column - 1, row) >= this.minColorDistance
+                        && this.grid.GetPixelValue(column, row) < this.minColorDistance) {
                     if (this.visited[row][column] == 0) {
                         this.stack.Push((column << 16) | row);
                     }
@@ -146,7 +146,7 @@ internal class RegionScanner {
     /// neighbourhood is all marked with 2; fills stop at tiles marked 2.
     /// </summary>
     private int SelectMinColorDistance(RenderContext grid, int rows, int columns, ScanOptions method) {
-        bool histogramReady = method.e();
+        bool histogramReady = method.IsSettled();
         int fullCells = 0;
         for (int row = 0; row < rows; row++) {
             int y = row * TileSize + TileSize / 2;
@@ -154,11 +154,11 @@ internal class RegionScanner {
             int column = 0;
             int dark = 0;
             for (int x = 0; x < this.lineWidth; x++) {
-                int value = grid.a6(x, y);
+                int value = grid.GetPixelValue(x, y);
                 // The histogram is filled on the first pass only, so a recursive call does not
                 // count pixels twice.
                 if (!histogramReady) {
-                    method.aog[value]++;
+                    method.Histogram[value]++;
                 }
                 if (value < this.minColorDistance) {
                     dark++;
@@ -195,19 +195,19 @@ internal class RegionScanner {
             }
         }
 
-        if (method.e()) {
+        if (method.IsSettled()) {
             return this.minColorDistance;
         }
-        method.b();
-        if (!method.d()) {
+        method.Settle();
+        if (!method.HasThreshold()) {
             return this.minColorDistance;
         }
-        if (method.a(this.minColorDistance) == this.minColorDistance) {
+        if (method.GetThreshold(this.minColorDistance) == this.minColorDistance) {
             return this.minColorDistance;
         }
         // When the histogram yields a different threshold, the mask is cleared and rebuilt with
         // it; recursion ends once the threshold stops changing.
-        this.minColorDistance = method.a(this.minColorDistance);
+        this.minColorDistance = method.GetThreshold(this.minColorDistance);
         for (int row = 0; row < rows; row++) {
             for (int column = 0; column < columns; column++) {
                 this.mask[row, column] = 0;
@@ -222,14 +222,14 @@ internal class RegionScanner {
     /// a quarter and three quarters of the reference in both measures.
     /// </summary>
     internal bool TryExtendFill(int column, int row, Candidate reference) {
-        if (this.grid.a6(column - 1, row) >= this.minColorDistance) {
+        if (this.grid.GetPixelValue(column - 1, row) >= this.minColorDistance) {
             return false;
         }
-        while (this.grid.a6(column - 1, row) < this.minColorDistance) {
+        while (this.grid.GetPixelValue(column - 1, row) < this.minColorDistance) {
             column--;
         }
 
-        Rectangle bounds = reference.e().b();
+        Rectangle bounds = reference.GetFrame().GetBounds();
         // The reference bounds may extend past the image, so they are clipped before visited is
         // cleared.
         if (bounds.Y < 0 || bounds.Y + bounds.Height >= this.height
@@ -252,10 +252,10 @@ internal class RegionScanner {
             this.TryFill(pushedColumn, pushedRow, probe, false);
         }
 
-        if (probe.j() >= 3 * reference.j() / 4 || probe.h() >= 3 * reference.h() / 4) {
+        if (probe.Width() >= 3 * reference.Width() / 4 || probe.Height() >= 3 * reference.Height() / 4) {
             return false;
         }
-        return probe.j() >= reference.j() / 4 && probe.h() >= reference.h() / 4;
+        return probe.Width() >= reference.Width() / 4 && probe.Height() >= reference.Height() / 4;
     }
 
     private void TryFill(int column, int row, Candidate line, bool bridgeGaps) {
@@ -278,12 +278,12 @@ internal class RegionScanner {
         int maskRow = row / TileSize;
         // Stops at inner solid tiles so large dark areas are not traced pixel by pixel.
         while (this.mask[maskRow, column / TileSize] != 2) {
-            if (this.grid.a6(column, row) >= this.minColorDistance
-                    && (!bridgeGaps || this.grid.a6(column + 1, row) >= this.minColorDistance)) {
+            if (this.grid.GetPixelValue(column, row) >= this.minColorDistance
+                    && (!bridgeGaps || this.grid.GetPixelValue(column + 1, row) >= this.minColorDistance)) {
                 break;
             }
             this.visited[row][column] = 1;
-            line.a(column++, row);
+            line.AddPixel(column++, row);
         }
         // Returns the last dark column included, one left of where scanning stopped.
         return column - 1;
@@ -298,7 +298,7 @@ internal class RegionScanner {
             // starts a fill.
             int previous = 255;
             for (int x = 0; x < this.lineWidth; x++) {
-                int value = grid.a6(x, y);
+                int value = grid.GetPixelValue(x, y);
                 if (previous >= this.minColorDistance && value < this.minColorDistance && this.visited[y][x] == 0) {
                     if (line == null) {
                         line = new Candidate(index);
@@ -312,10 +312,10 @@ internal class RegionScanner {
                     }
                     // An accepted candidate is kept and a new one is made for the next fill; a
                     // rejected one is reset and reused.
-                    if (line.a(seed, this.result)) {
+                    if (line.TryAccept(seed, this.result)) {
                         line = null;
                     } else {
-                        line.c();
+                        line.Clear();
                     }
                     index.Reset();
                 }

@@ -136,7 +136,7 @@ internal class SegmentRouter {
             }
           }
           if (!grouped) {
-            lastHead.a(key, points);
+            lastHead.TryAccept(key, points);
           }
         }
         if (tails[slot] != null && tails[slot] != lastTail) {
@@ -149,7 +149,7 @@ internal class SegmentRouter {
             }
           }
           if (!grouped) {
-            lastTail.a(key, points);
+            lastTail.TryAccept(key, points);
           }
         }
       }
@@ -169,10 +169,10 @@ internal class SegmentRouter {
       }
       // A merged candidate that passes is kept and a fresh one is made; one that fails is reset
       // with c() and reused for the next group.
-      if (merged.a(key, points)) {
+      if (merged.TryAccept(key, points)) {
         merged = null;
       } else {
-        merged.c();
+        merged.Clear();
       }
       index.Reset();
     }
