@@ -6,7 +6,7 @@ using System.IO;
 
 using Valrozo.Barcodes;
 
-internal partial class BitmapBarcodeScanner<TBarcode> : RenderContext where TBarcode : BarcodeObject, new()
+internal partial class BitmapBarcodeScanner<TBarcode> : ScanSource where TBarcode : BarcodeObject, new()
 {
 	private bool inverted;
 

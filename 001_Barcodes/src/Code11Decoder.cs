@@ -19,7 +19,7 @@ internal class Code11Decoder : SymbolDecoder
 
 	private static readonly int elementCount;
 
-	internal static SymbolDecoder[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(ScanSource context)
 	{
 		return new SymbolDecoder[1]
 		{
@@ -68,7 +68,7 @@ internal class Code11Decoder : SymbolDecoder
 	{
 	}
 
-	internal override void Prepare(RenderContext context)
+	internal override void Prepare(ScanSource context)
 	{
 		this.values = new DigitList();
 		this.twoCheckDigits = context.CheckCharacters;

@@ -73,7 +73,7 @@ internal class Code39Decoder : SymbolDecoder
         for (int index = 0; index < patterns.Length; ++index)
             patternIndex[patterns[index]] = index;
     }
-    internal static SymbolDecoder[] Create(RenderContext context)
+    internal static SymbolDecoder[] Create(ScanSource context)
     {
         return new SymbolDecoder[] { new Code39Decoder(context.CheckCharacters) };
     }
@@ -112,7 +112,7 @@ internal class Code39Decoder : SymbolDecoder
         // Example: "AB" weighs 10 + 11 = 21, and 21 % 43 = 21, which gives "L".
         return "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ-. $/+%".Substring(sum % 43, 1);
     }
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         FullAsciiMode = context.CheckCharacters;
     }

@@ -115,7 +115,7 @@ internal class Code39ExtendedDecoder : Code39Decoder
 	/// <summary>
 	/// Builds a single renderer whose full-ASCII flag is taken from the context.
 	/// </summary>
-	internal static SymbolDecoder[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(ScanSource context)
 	{
 		SymbolDecoder[] result=new SymbolDecoder[1];
 		result[0]=new Code39ExtendedDecoder(context.CheckCharacters);
@@ -125,7 +125,7 @@ internal class Code39ExtendedDecoder : Code39Decoder
 	{
 
 	}
-	internal override void Prepare(RenderContext context)
+	internal override void Prepare(ScanSource context)
 	{
 		// The context's flag overrides whatever mode the constructor set, so the mode in use is
 		// the one from the latest Prepare call.

@@ -6,7 +6,7 @@ using System.Text;
 internal class DataBarLimitedDecoder : SymbolDecoder
 {
 	#region Public part
-	internal static SymbolDecoder[] CreateCodecs( RenderContext context )
+	internal static SymbolDecoder[] CreateCodecs( ScanSource context )
 	{
 		SymbolDecoder[] codecs = new SymbolDecoder[1];
 
@@ -16,7 +16,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 	}
 
 
-	internal override void Prepare( RenderContext context )
+	internal override void Prepare( ScanSource context )
 	{
 	}
 
@@ -335,7 +335,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		}
 	}
 
-	private int Scan( Point2D start, Point2D end, bool forward, Segment segment, RenderContext context )
+	private int Scan( Point2D start, Point2D end, bool forward, Segment segment, ScanSource context )
 	{
 		int angle = segment.Angle();
 		Accumulator votes = new Accumulator();
@@ -391,7 +391,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		return result;
 	}
 
-	private int Probe( int x, int stepX, int y, int stepY, bool forward, RenderContext context, Segment segment )
+	private int Probe( int x, int stepX, int y, int stepY, bool forward, ScanSource context, Segment segment )
 	{
 		int threshold = segment.Threshold();
 		int length = segment.Length();
@@ -650,7 +650,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		return value * 100 + checksum;
 	}
 
-	private bool Locate( Segment segment, bool forward, RenderContext context )
+	private bool Locate( Segment segment, bool forward, ScanSource context )
 	{
 		int offset = segment.Length();
 		if( !forward )
@@ -709,7 +709,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		return 0.0;
 	}
 
-	internal void BuildGrid( RenderContext context )
+	internal void BuildGrid( ScanSource context )
 	{
 		SegmentList kept = new SegmentList();
 		System.Collections.IEnumerator enumerator = this.Cells.GetEnumerator();
@@ -784,7 +784,7 @@ internal class DataBarLimitedDecoder : SymbolDecoder
 		return 1048576L;
 	}
 
-	internal override void Paint( RenderContext context, int[] runs )
+	internal override void Paint( ScanSource context, int[] runs )
 	{
 		this.BuildGrid( context );
 	}

@@ -33,14 +33,14 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 			finderLookup[finderPatterns[index]] = index;
 	}
 
-	internal static SymbolDecoder[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(ScanSource context)
 	{
 		SymbolDecoder[] renderers = new SymbolDecoder[1];
 		renderers[0] = new DataBarOmnidirectionalDecoder();
 		return renderers;
 	}
 
-	internal override void Prepare(RenderContext context)
+	internal override void Prepare(ScanSource context)
 	{
 	}
 
@@ -93,12 +93,12 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 		return 524288L;
 	}
 
-	internal override void Paint(RenderContext context, int[] values)
+	internal override void Paint(ScanSource context, int[] values)
 	{
 		this.ExpandPairs(context);
 	}
 
-	internal void ExpandPairs(RenderContext context)
+	internal void ExpandPairs(ScanSource context)
 	{
 		SegmentList kept = new SegmentList();
 		foreach (Segment segment in Cells)
@@ -123,7 +123,7 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 	/// offset direction. The inner line is the outer line moved back by the same correction the
 	/// edge projection applied.
 	/// </summary>
-	private bool DecodeSegment(Segment segment, bool left, RenderContext context)
+	private bool DecodeSegment(Segment segment, bool left, ScanSource context)
 	{
 		int offset = segment.Width();
 		if (!left)
@@ -401,7 +401,7 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 	/// Samples one perpendicular ray per pixel along the from-to line and returns the value most
 	/// often read. The Accumulator throwing, for example when nothing was read, becomes -1.
 	/// </summary>
-	private int ScanLine(Point2D from, Point2D to, bool left, bool outside, Segment segment, RenderContext context)
+	private int ScanLine(Point2D from, Point2D to, bool left, bool outside, Segment segment, ScanSource context)
 	{
 		int angle = segment.Angle();
 		Accumulator votes = new Accumulator();
@@ -552,7 +552,7 @@ internal class DataBarOmnidirectionalDecoder : SymbolDecoder
 	/// pixels. It then counts eight runs, filling counts from index 7 down, and decodes them. Gives
 	/// up after 2*width pixels.
 	/// </summary>
-	private int ReadCharacter(int x, int stepX, int y, int stepY, bool left, bool outside, RenderContext context, Segment segment)
+	private int ReadCharacter(int x, int stepX, int y, int stepY, bool left, bool outside, ScanSource context, Segment segment)
 	{
 		int character;
 		if (left)

@@ -7,7 +7,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     private int secondarySetting;
     private int primarySetting;
 
-    public static SymbolDecoder[] CreateFromReader(RenderContext context)
+    public static SymbolDecoder[] CreateFromReader(ScanSource context)
     {
         return new SymbolDecoder[]
         {
@@ -19,7 +19,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     {
     }
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         this.primarySetting = context.GetImageWidth();
         this.secondarySetting = context.GetImageHeight();
@@ -41,7 +41,7 @@ internal class DataMatrixDecoder : SymbolDecoder
         return 0.0;
     }
 
-    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, ScanOptions canvas)
+    internal override void PrepareScan(ScanSource context, int[] thresholds, RegionSet regions, ScanOptions canvas)
     {
         // Each threshold runs a complete, independent scan into the same region set.
         foreach (int threshold in thresholds)
@@ -50,11 +50,11 @@ internal class DataMatrixDecoder : SymbolDecoder
         }
     }
 
-    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] values, PlacementList segments)
+    internal override void RenderFrame(ScanSource context, Orientation2 orientation, int[] values, PlacementList segments)
     {
     }
 
-    private void ScanRegions(RenderContext context, int threshold, RegionSet regions, ScanOptions canvas)
+    private void ScanRegions(ScanSource context, int threshold, RegionSet regions, ScanOptions canvas)
     {
         FloodFillScanner scanner = new FloodFillScanner(this.primarySetting, this.secondarySetting, context, threshold, canvas);
         // The scanner may adjust the threshold; the adjusted value is used for fitting and
@@ -112,7 +112,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     /// the frame's first side, and returns the offset to the edge that best matches the expected
     /// distance, or null if none is found.
     /// </summary>
-    private Point2D FindEdgeOffset(RenderContext context, int threshold, BoardFrame frame, int originX, int originY, int directionX, int directionY, int expected)
+    private Point2D FindEdgeOffset(ScanSource context, int threshold, BoardFrame frame, int originX, int originY, int directionX, int directionY, int expected)
     {
         int[] edges = new int[5];
         int edgeCount = 0;
@@ -198,7 +198,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     /// Refits the four corners until they stop moving; returns null if a fit fails or the shape
     /// never settles.
     /// </summary>
-    private BoardFrame RefineFrame(RenderContext context, int threshold, Polygon shape, bool search)
+    private BoardFrame RefineFrame(ScanSource context, int threshold, Polygon shape, bool search)
     {
         Polygon current = shape;
         for (int attempt = 0; attempt < 6; attempt++)
@@ -230,7 +230,7 @@ internal class DataMatrixDecoder : SymbolDecoder
     /// For each corner, lays a small probe square inside it and measures where dark runs end along
     /// both adjacent sides, giving a new corner position.
     /// </summary>
-    private BoardFrame FitFrame(RenderContext context, int threshold, Polygon shape, bool search)
+    private BoardFrame FitFrame(ScanSource context, int threshold, Polygon shape, bool search)
     {
         Point2D corner0 = new Point2D((double)shape.CornersX[0], (double)shape.CornersY[0]);
         Point2D corner1 = new Point2D((double)shape.CornersX[1], (double)shape.CornersY[1]);

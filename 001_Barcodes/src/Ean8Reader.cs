@@ -28,12 +28,12 @@ internal partial class Ean8Reader : EncoderBase
         scale = 1;
     }
 
-    internal static SymbolDecoder[] CreateReaders(RenderContext A_0)
+    internal static SymbolDecoder[] CreateReaders(ScanSource A_0)
     {
         return new SymbolDecoder[1] { new Ean8Reader() };
     }
 
-    internal override void ResetState(RenderContext A_0)
+    internal override void ResetState(ScanSource A_0)
     {
     }
 

@@ -12,7 +12,7 @@ internal class FloodFillScanner
     private int threshold;
     private int height;
     private byte[,] cells;
-    private RenderContext context;
+    private ScanSource context;
     private byte[][] visited;
     private int width;
     private PointList regions;
@@ -20,7 +20,7 @@ internal class FloodFillScanner
     private Stack pending = new Stack();
     private long sizeLimit = 64;
 
-    internal FloodFillScanner(int width, int height, RenderContext context, int threshold, ScanOptions canvas)
+    internal FloodFillScanner(int width, int height, ScanSource context, int threshold, ScanOptions canvas)
     {
         this.width = width;
         this.height = height;
@@ -150,7 +150,7 @@ internal class FloodFillScanner
         }
     }
 
-    private int ComputeThreshold(RenderContext source, int rows, int columns, ScanOptions canvas)
+    private int ComputeThreshold(ScanSource source, int rows, int columns, ScanOptions canvas)
     {
         bool histogramDone = canvas.IsSettled();
         int solidCells = 0;
@@ -309,7 +309,7 @@ internal class FloodFillScanner
             && inner.Height() >= region.Height() / 4;
     }
 
-    private void Scan(long limit, RenderContext source, int rows, int columns)
+    private void Scan(long limit, ScanSource source, int rows, int columns)
     {
         Candidate candidate = null;
         RangeIndex index = new RangeIndex(0, width, height);

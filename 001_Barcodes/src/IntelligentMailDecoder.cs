@@ -6,21 +6,21 @@ using System.Text;
 class IntelligentMailDecoder : SymbolDecoder {
   private long N;
   private int maxNs;
-  private RenderContext decoder;
+  private ScanSource decoder;
 
   // ctors
   public IntelligentMailDecoder() {}
-  internal IntelligentMailDecoder(long value, RenderContext decoder) {
+  internal IntelligentMailDecoder(long value, ScanSource decoder) {
     this.N=value;
     this.maxNs=1;
     this.decoder=decoder;
   }
-  internal override void Prepare(RenderContext decoder) {
+  internal override void Prepare(ScanSource decoder) {
     this.N=decoder.GetFlags();
     this.maxNs=1;
     this.decoder=decoder;
   }
-  internal static SymbolDecoder[] CreateSingle(RenderContext decoder) {
+  internal static SymbolDecoder[] CreateSingle(ScanSource decoder) {
     SymbolDecoder[] result=new SymbolDecoder[1];
     result[0]=new IntelligentMailDecoder(8589934592L, decoder);
     return result;

@@ -33,7 +33,7 @@ internal class PatchCodeDecoder : SymbolDecoder
         return string.Join("-", GetType().Name, seg).GetHashCode();
     }
 
-    internal static SymbolDecoder[] CreateInstances(RenderContext _)
+    internal static SymbolDecoder[] CreateInstances(ScanSource _)
     {
         return new SymbolDecoder[] { new PatchCodeDecoder() };
     }
@@ -48,7 +48,7 @@ internal class PatchCodeDecoder : SymbolDecoder
     }
 
 
-    internal override void Prepare(RenderContext Code)
+    internal override void Prepare(ScanSource Code)
     {
     }
 

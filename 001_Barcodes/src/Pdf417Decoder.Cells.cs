@@ -42,7 +42,7 @@ internal partial class Pdf417Decoder
     /// codeword follows the start pattern (17 modules) and precedes the stop pattern (18 modules)
     /// along the scan direction. Patterns whose indicators do not agree are ignored when pairing.
     /// </summary>
-    private void DrawCells(RenderContext context, int[] cells)
+    private void DrawCells(ScanSource context, int[] cells)
     {
         foreach (Segment segment in PrimaryCells())
             FitIndicator(context, cells, segment, false);
@@ -50,7 +50,7 @@ internal partial class Pdf417Decoder
             FitIndicator(context, cells, segment, true);
     }
 
-    private void FitIndicator(RenderContext context, int[] cells, Segment segment, bool stop)
+    private void FitIndicator(ScanSource context, int[] cells, Segment segment, bool stop)
     {
         segment.Complete();
         int angle = segment.Angle();

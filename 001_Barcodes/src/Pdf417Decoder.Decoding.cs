@@ -338,7 +338,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
             return true;
         }
 
-        RenderContext context = line.GetMarker();
+        ScanSource context = line.GetMarker();
         int threshold = first.Threshold();
         // If the exact shift fails, the shift factor is swept from +0.32 down to about -0.18 in
         // steps of 0.02, which gives roughly 26 candidate lines.

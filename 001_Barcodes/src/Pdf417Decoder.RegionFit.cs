@@ -37,7 +37,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
 		return (this.GetType().Name + "-" + this.Revision.ToString(CultureInfo.InvariantCulture)).GetHashCode();
 	}
 
-	internal static SymbolDecoder[] CreateDefaults(RenderContext A_0)
+	internal static SymbolDecoder[] CreateDefaults(ScanSource A_0)
 	{
 		return new SymbolDecoder[1] { new Pdf417Decoder() };
 	}
@@ -47,7 +47,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
 		this.Revision = 1;
 	}
 
-	internal override void Prepare(RenderContext A_0)
+	internal override void Prepare(ScanSource A_0)
 	{
 	}
 
@@ -77,7 +77,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
 		return 4096L;
 	}
 
-	private bool TryFitRegion(Segment A_0, bool A_1, RenderContext A_2, int[] A_3, bool A_4, bool A_5, double A_6, double A_7, int A_8, int A_9, int A_10, int A_11, int A_12)
+	private bool TryFitRegion(Segment A_0, bool A_1, ScanSource A_2, int[] A_3, bool A_4, bool A_5, double A_6, double A_7, int A_8, int A_9, int A_10, int A_11, int A_12)
 	{
 		int num0 = A_0.Threshold();
 		Accumulator gdVar = new Accumulator();

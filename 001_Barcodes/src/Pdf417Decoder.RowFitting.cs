@@ -94,7 +94,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
         if (FitRows(buffer, first, second, tolerance, false))
             return true;
 
-        RenderContext context = line.GetMarker();
+        ScanSource context = line.GetMarker();
         int threshold = first.Threshold();
         // The module shift sweeps from +0.32 down by steps of 0.02 until it is no longer above
         // -0.2. Floating-point accumulation can change how many steps run.
@@ -188,7 +188,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
         else
             vertical = first.Angle() == 270;
 
-        RenderContext context = firstLine.GetMarker();
+        ScanSource context = firstLine.GetMarker();
         int firstThreshold = first.Threshold();
         int secondThreshold = second.Threshold();
         bool sameThreshold = firstThreshold == secondThreshold;

@@ -15,7 +15,7 @@ internal partial class Pdf417Decoder : SymbolDecoder
 	/// from x otherwise), reads a row-indicator codeword at each, and succeeds only if the
 	/// indicators agree on a plausible symbol size and a good line fits through the agreeing hits.
 	/// </summary>
-	private bool TryFitSegment(Segment segment, bool reversed, RenderContext context, int[] buffer, bool vertical, bool shifted, double slope, double intercept, int offsetX, int offsetY, int start, int end, int shift)
+	private bool TryFitSegment(Segment segment, bool reversed, ScanSource context, int[] buffer, bool vertical, bool shifted, double slope, double intercept, int offsetX, int offsetY, int start, int end, int shift)
 	{
 		int cluster = -1;
 		int row = -1;

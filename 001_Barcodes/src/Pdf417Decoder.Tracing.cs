@@ -9,7 +9,7 @@ internal partial class Pdf417Decoder: SymbolDecoder {
 	private static Hashtable CodeTable;
 	private int[] LevelTable;
 #endif
-	private Point[] TraceSegment(RenderContext context, int x, int y, int dx, int dy, int startThreshold, int endThreshold, bool horizontal, int[] buffer) {
+	private Point[] TraceSegment(ScanSource context, int x, int y, int dx, int dy, int startThreshold, int endThreshold, bool horizontal, int[] buffer) {
 		int absX = Math.Abs(dx);
 		int absY = Math.Abs(dy);
 		int major;
@@ -178,7 +178,7 @@ internal partial class Pdf417Decoder: SymbolDecoder {
 			new Point(endX, endY)
 		};
 	}
-	private int ScoreRow(RenderContext context, int x, int y, int dx, int dy, int[] pattern, int threshold, bool reverse, int minimum, int maximum) {
+	private int ScoreRow(ScanSource context, int x, int y, int dx, int dy, int[] pattern, int threshold, bool reverse, int minimum, int maximum) {
 		// Spans over 136 pixels in either axis average a 13-pixel diamond instead of a 5-pixel
 		// cross, giving wider modules a steadier value.
 		bool wide = Math.Abs(dx) > 136 || Math.Abs(dy) > 136;

@@ -10,9 +10,9 @@ internal class PostalDecoder : SymbolDecoder
 {
     private long encodingType;
     private int sizeIdx;
-    private RenderContext moduleSize;
+    private ScanSource moduleSize;
 
-    internal PostalDecoder(long encodingType, RenderContext moduleSize)
+    internal PostalDecoder(long encodingType, ScanSource moduleSize)
     {
         this.encodingType = encodingType;
         this.sizeIdx = 1;
@@ -24,7 +24,7 @@ internal class PostalDecoder : SymbolDecoder
 
     }
 
-    internal override void Prepare(RenderContext dim)
+    internal override void Prepare(ScanSource dim)
     {
         // Prepare takes the flag from the context and resets sizeIdx to 1, the same state the
         // constructor sets.
@@ -33,14 +33,14 @@ internal class PostalDecoder : SymbolDecoder
         this.moduleSize = dim;
     }
 
-    internal static SymbolDecoder[] CreateLeft(RenderContext dim)
+    internal static SymbolDecoder[] CreateLeft(ScanSource dim)
     {
         // The left-side creator always uses flag 8192L, and the right-side creator always uses
         // flag 16384L.
         return new SymbolDecoder[]{new PostalDecoder(8192L, dim)};
     }
 
-    internal static SymbolDecoder[] CreateRight(RenderContext dim)
+    internal static SymbolDecoder[] CreateRight(ScanSource dim)
     {
         return new SymbolDecoder[]{new PostalDecoder(16384L, dim)};
     }
@@ -970,7 +970,7 @@ internal class PostalDecoder : SymbolDecoder
         return true;
     }
 
-    internal virtual void ProcessSegment(RenderContext context, WordPlacement word, int[] runs)
+    internal virtual void ProcessSegment(ScanSource context, WordPlacement word, int[] runs)
     {
         // Both spans are updated unless the context reports bq and the word carries 16384L.
         // Refresh runs in either case.

@@ -22,7 +22,7 @@ internal class RasterLine
 
 	internal double Weight;
 
-	private RenderContext marker;
+	private ScanSource marker;
 
 	private double intercept;
 
@@ -34,7 +34,7 @@ internal class RasterLine
 		this.offset = offset;
 	}
 
-	internal RasterLine(Segment segment, int size, int index, int group, double slope, double intercept, int spacing, double scale, double offset, RenderContext marker)
+	internal RasterLine(Segment segment, int size, int index, int group, double slope, double intercept, int spacing, double scale, double offset, ScanSource marker)
 	{
 		this.segment = segment;
 		orientation = segment.Angle();
@@ -192,7 +192,7 @@ internal class RasterLine
 		return offset;
 	}
 
-	internal RenderContext GetMarker()
+	internal ScanSource GetMarker()
 	{
 		return marker;
 	}

@@ -21,7 +21,7 @@ internal abstract class RowReaderDecoder : SymbolDecoder
     /// <summary>Decoder flags of the symbology read for the given reader mask.</summary>
     protected abstract long FlagsFor(long limit);
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         flags = FlagsFor(context.GetFlags());
     }
@@ -158,12 +158,12 @@ internal class StepBase : RowReaderDecoder
 {
     private bool gs1;
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         Run(context);
     }
 
-    internal virtual void Run(RenderContext context)
+    internal virtual void Run(ScanSource context)
     {
         base.Prepare(context);
     }
@@ -308,7 +308,7 @@ internal class MSIDecoder : RowReaderDecoder
 /// </summary>
 internal class QRCodeDecoder : SymbolDecoder
 {
-    internal override void Prepare(RenderContext context) { }
+    internal override void Prepare(ScanSource context) { }
     internal override long GetFlags() { return 131072L; }
     internal override double Measure() { return 0; }
     internal override double Weight() { return 0; }
@@ -318,11 +318,11 @@ internal class QRCodeDecoder : SymbolDecoder
     internal override bool TryFit(int count, int[] runs, Segment first, Segment second) { return false; }
     internal override int ComputeSpan(int x, int y, int count, int[] runs, int angle, int threshold) { return int.MaxValue; }
 
-    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, PlacementList results)
+    internal override void RenderFrame(ScanSource context, Orientation2 orientation, int[] widths, PlacementList results)
     {
     }
 
-    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, ScanOptions canvas)
+    internal override void PrepareScan(ScanSource context, int[] thresholds, RegionSet regions, ScanOptions canvas)
     {
         int width = context.GetImageWidth();
         int height = context.GetImageHeight();

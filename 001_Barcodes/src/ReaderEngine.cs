@@ -6,9 +6,9 @@ using Valrozo.Barcodes;
 
 /// <summary>
 /// What a decoder reads from: the image, its pixel reader and the scan settings. The scanner
-/// (BitmapBarcodeScanner) implements it; the short names are the ones the decoders call.
+/// (BitmapBarcodeScanner) implements it.
 /// </summary>
-internal abstract class RenderContext
+internal abstract class ScanSource
 {
     internal abstract int GetPixelValue(int x, int y);
     internal abstract Color GetBackColor();
@@ -119,7 +119,7 @@ internal abstract class EncoderBase : SymbolDecoder
     }
 
     // A decoder overrides either these names or the SymbolDecoder ones they stand for.
-    internal virtual void ResetState(RenderContext context) { }
+    internal virtual void ResetState(ScanSource context) { }
     internal virtual long GetFormatFlags() { return 0; }
     internal virtual double GetMaxAverageVariance() { return 0; }
     internal virtual string DecodeDigitString(string text) { return text; }
@@ -130,7 +130,7 @@ internal abstract class EncoderBase : SymbolDecoder
     internal virtual bool UsesChecksum() { return false; }
     protected internal virtual void ValidateChecksum(WordPlacement placement) { }
 
-    internal override void Prepare(RenderContext context) { ResetState(context); }
+    internal override void Prepare(ScanSource context) { ResetState(context); }
     internal override long GetFlags() { return GetFormatFlags(); }
     internal override double Measure() { return GetMaxAverageVariance(); }
     internal override string TranslateName(string name) { return DecodeDigitString(name); }
@@ -208,16 +208,16 @@ internal abstract class IProcessingStage
 /// </summary>
 internal class DecodeContext
 {
-    private readonly RenderContext renderContext;
+    private readonly ScanSource source;
     private readonly PlacementList results;
 
-    internal DecodeContext(RenderContext renderContext, PlacementList results)
+    internal DecodeContext(ScanSource source, PlacementList results)
     {
-        this.renderContext = renderContext;
+        this.source = source;
         this.results = results;
     }
 
-    internal RenderContext GetRenderContext() { return renderContext; }
+    internal ScanSource GetSource() { return source; }
     internal PlacementList GetResults() { return results; }
 }
 
@@ -252,7 +252,7 @@ internal class LocateStage<T0> : IProcessingStage where T0 : SymbolDecoder, new(
 {
     internal override void Collect(DecodeContext context)
     {
-        RenderContext render = context.GetRenderContext();
+        ScanSource render = context.GetSource();
         SymbolDecoder renderer = new T0();
         renderer.Prepare(render);
         ScanOptions canvas = render.GetScanOptions();
@@ -310,7 +310,7 @@ internal class DecodeStage : IProcessingStage
 {
     internal override void Collect(DecodeContext context)
     {
-        long limit = context.GetRenderContext().GetEvaluationLimit();
+        long limit = context.GetSource().GetEvaluationLimit();
         if (limit == -1L)
             return;
         context.GetResults().RemoveAll(delegate(WordPlacement placement) { return (placement.Tag() & limit) == 0; });

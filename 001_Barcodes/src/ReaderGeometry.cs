@@ -424,7 +424,7 @@ internal class Segment
 
 
     /// <summary>Fits the edge again before a placement is built from it.</summary>
-    internal void Refit(RenderContext context, int[] widths) { Complete(); }
+    internal void Refit(ScanSource context, int[] widths) { Complete(); }
 
     /// <summary>Moves the segment by (dx, dy).</summary>
     internal void Offset(int dx, int dy)

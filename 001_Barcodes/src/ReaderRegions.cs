@@ -280,10 +280,10 @@ internal class WorkBuffer
     internal int FinderCorner;
     internal int[] o;
     private readonly BoardFrame frame;
-    private readonly RenderContext context;
+    private readonly ScanSource context;
     private readonly int threshold;
 
-    internal WorkBuffer(BoardFrame frame, RenderContext context, int threshold)
+    internal WorkBuffer(BoardFrame frame, ScanSource context, int threshold)
     {
         this.frame = frame;
         this.context = context;

@@ -11,7 +11,7 @@ internal class RegionScanner {
 
     private ScanOptions method;
 
-    private RenderContext grid;
+    private ScanSource grid;
 
     private byte[][] visited;
 
@@ -21,7 +21,7 @@ internal class RegionScanner {
 
     private System.Collections.Stack stack = new System.Collections.Stack();
 
-    internal RegionScanner(long seed, int lineWidth, int height, RenderContext grid, int minColorDistance, ScanOptions method, int workerCount) {
+    internal RegionScanner(long seed, int lineWidth, int height, ScanSource grid, int minColorDistance, ScanOptions method, int workerCount) {
         this.method = method;
         this.lineWidth = lineWidth;
         this.height = height;
@@ -105,7 +105,7 @@ internal class RegionScanner {
     /// Splits the tile rows into count contiguous bands, for example 7 rows over 3 workers gives
     /// bands of 3, 2 and 2 rows.
     /// </summary>
-    private void FloodFillTiles(long seed, RenderContext grid, int rows, int columns, int workerCount) {
+    private void FloodFillTiles(long seed, ScanSource grid, int rows, int columns, int workerCount) {
         int count = rows < workerCount ? rows : workerCount;
         int rowsPerWorker = rows / count;
         int extraRows = rows % count;
@@ -145,7 +145,7 @@ internal class RegionScanner {
     /// Marks tiles whose sampled middle row is fully dark with 1, then tiles whose 3x3
     /// neighbourhood is all marked with 2; fills stop at tiles marked 2.
     /// </summary>
-    private int SelectMinColorDistance(RenderContext grid, int rows, int columns, ScanOptions method) {
+    private int SelectMinColorDistance(ScanSource grid, int rows, int columns, ScanOptions method) {
         bool histogramReady = method.IsSettled();
         int fullCells = 0;
         for (int row = 0; row < rows; row++) {
@@ -289,7 +289,7 @@ internal class RegionScanner {
         return column - 1;
     }
 
-    private void FloodFill(long seed, RenderContext grid, int rows, int columns) {
+    private void FloodFill(long seed, ScanSource grid, int rows, int columns) {
         Candidate line = null;
         RangeIndex index = new RangeIndex(0, this.lineWidth, this.height);
         for (int row = 0; row < rows; row++) {

@@ -11,7 +11,7 @@ internal class RotatedDecodeStage<T0> : IProcessingStage where T0 : SymbolDecode
     /// in that order. Only Normal passes feed the step forward; Rotated passes leave it unchanged,
     /// and Alternate runs no tracing here.
     /// </summary>
-    private static int TraceAngles(SymbolDecoder renderer, Orientation2 orientation, int[] buffer, int step, RenderContext context)
+    private static int TraceAngles(SymbolDecoder renderer, Orientation2 orientation, int[] buffer, int step, ScanSource context)
     {
         if (((int) context.GetMode() & 1) > 0)
         {
@@ -64,7 +64,7 @@ internal class RotatedDecodeStage<T0> : IProcessingStage where T0 : SymbolDecode
     /// Starts from a step of 0x80, which the scan options may refine only when they allow it and
     /// quick scan is on.
     /// </summary>
-    private static PlacementList BuildSegments(SymbolDecoder renderer, Orientation2 orientation, RenderContext context)
+    private static PlacementList BuildSegments(SymbolDecoder renderer, Orientation2 orientation, ScanSource context)
     {
         int[] buffer = null;
         int step = 0x80;
@@ -110,10 +110,10 @@ internal class RotatedDecodeStage<T0> : IProcessingStage where T0 : SymbolDecode
     /// </summary>
     internal override void Collect(DecodeContext context)
     {
-        context.GetRenderContext().SetResultHandler(null);
+        context.GetSource().SetResultHandler(null);
         SymbolDecoder renderer = new T0();
-        renderer.Prepare(context.GetRenderContext());
-        PlacementList segments = BuildSegments(renderer, Orientation2.Normal, context.GetRenderContext());
+        renderer.Prepare(context.GetSource());
+        PlacementList segments = BuildSegments(renderer, Orientation2.Normal, context.GetSource());
         context.GetResults().AddItems(segments);
         // Stops after the Normal pass as soon as any result exists, so the costlier rotated passes
         // run only when nothing was found.
@@ -122,17 +122,17 @@ internal class RotatedDecodeStage<T0> : IProcessingStage where T0 : SymbolDecode
             return;
         }
         // Quick scan is limited to the Normal pass.
-        if (context.GetRenderContext().GetScanOptions().IsQuickScan())
+        if (context.GetSource().GetScanOptions().IsQuickScan())
         {
             return;
         }
-        segments = BuildSegments(renderer, Orientation2.Rotated, context.GetRenderContext());
+        segments = BuildSegments(renderer, Orientation2.Rotated, context.GetSource());
         context.GetResults().AddItems(segments);
         if (context.GetResults().Count != 0)
         {
             return;
         }
-        segments = BuildSegments(renderer, Orientation2.Alternate, context.GetRenderContext());
+        segments = BuildSegments(renderer, Orientation2.Alternate, context.GetSource());
         context.GetResults().AddItems(segments);
     }
 }

@@ -25,7 +25,7 @@ internal class Standard2Of5Decoder : SymbolDecoder
 
 	private static int StopWidth;
 
-	internal static SymbolDecoder[] CreateReaders(RenderContext context)
+	internal static SymbolDecoder[] CreateReaders(ScanSource context)
 	{
 		return new SymbolDecoder[]
 		{
@@ -73,7 +73,7 @@ internal class Standard2Of5Decoder : SymbolDecoder
 	{
 	}
 
-	internal override void Prepare(RenderContext context)
+	internal override void Prepare(ScanSource context)
 	{
 		this.digits = new DigitList();
 		this.checkDigit = context.CheckCharacters;

@@ -37,7 +37,7 @@ internal class SupplementDecoder : SymbolDecoder {
         this.digitCount = digits;
     }
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
     }
 
@@ -55,7 +55,7 @@ internal class SupplementDecoder : SymbolDecoder {
     /// enough for the longest trace. Lines that fail any check are skipped without reporting
     /// anything.
     /// </summary>
-    internal void DrawSymbol(WordPlacement placement, RenderContext context, int[] widths)
+    internal void DrawSymbol(WordPlacement placement, ScanSource context, int[] widths)
     {
         char[] parity = new char[this.digitCount];
         Orientation orientation = placement.Rotation();
@@ -340,7 +340,7 @@ internal class SupplementDecoder : SymbolDecoder {
     /// This method repeats the steps of DrawSymbol exactly, from the direction setup through the
     /// checks, the decoding and the attach rule.
     /// </summary>
-    internal void DrawSymbolRotated(WordPlacement placement, RenderContext context, int[] widths)
+    internal void DrawSymbolRotated(WordPlacement placement, ScanSource context, int[] widths)
     {
         char[] parity = new char[this.digitCount];
         Orientation orientation = placement.Rotation();

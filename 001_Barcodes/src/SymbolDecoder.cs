@@ -14,7 +14,7 @@ internal abstract class SymbolDecoder
 
 	private PlacementList segments;
 
-	internal abstract void Prepare(RenderContext context);
+	internal abstract void Prepare(ScanSource context);
 
 	internal abstract long GetFlags();
 
@@ -41,7 +41,7 @@ internal abstract class SymbolDecoder
 		Columns = new SegmentList();
 	}
 
-	internal virtual void PrepareScan(RenderContext context, int[] widths, RegionSet regions, ScanOptions canvas)
+	internal virtual void PrepareScan(ScanSource context, int[] widths, RegionSet regions, ScanOptions canvas)
 	{
 	}
 
@@ -370,7 +370,7 @@ internal abstract class SymbolDecoder
 		}
 	}
 
-	internal virtual void Paint(RenderContext context, int[] widths)
+	internal virtual void Paint(ScanSource context, int[] widths)
 	{
 	}
 
@@ -380,12 +380,12 @@ internal abstract class SymbolDecoder
 		return true;
 	}
 
-	internal virtual void ProcessSegment(RenderContext context, WordPlacement placement, int[] widths)
+	internal virtual void ProcessSegment(ScanSource context, WordPlacement placement, int[] widths)
 	{
 		placement.Refresh();
 	}
 
-	internal virtual void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, PlacementList results)
+	internal virtual void RenderFrame(ScanSource context, Orientation2 orientation, int[] widths, PlacementList results)
 	{
 		// Placements from earlier frames are cleared first, so results only hold what this frame
 		// produces.

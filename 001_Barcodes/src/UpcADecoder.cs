@@ -56,7 +56,7 @@ internal class UpcADecoder : EncoderBase
         return string.Join("-", GetType().Name, divisor.ToString()).GetHashCode();
     }
 
-    internal static SymbolDecoder[] CreateEncoders(RenderContext A_0)
+    internal static SymbolDecoder[] CreateEncoders(ScanSource A_0)
     {
         return new SymbolDecoder[1] { new UpcADecoder() };
     }
@@ -68,7 +68,7 @@ internal class UpcADecoder : EncoderBase
         divisor = 1;
     }
 
-    internal override void Prepare(RenderContext A_0)
+    internal override void Prepare(ScanSource A_0)
     {
     }
 

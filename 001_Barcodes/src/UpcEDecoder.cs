@@ -55,7 +55,7 @@ internal class UpcEDecoder : SymbolDecoder
             m_hmUPCNumbers[parityPatterns1[d]] = d + 10;
     }
 
-    internal static SymbolDecoder[] Create(RenderContext context)
+    internal static SymbolDecoder[] Create(ScanSource context)
     {
         SymbolDecoder[] r = new SymbolDecoder[] { new UpcEDecoder() };
 
@@ -74,7 +74,7 @@ internal class UpcEDecoder : SymbolDecoder
     internal override double Weight() { return 5.1; }
     internal override bool IsDirectional() { return true; }
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         
     }

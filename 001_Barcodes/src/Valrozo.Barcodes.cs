@@ -9,7 +9,7 @@ internal class TernaryCodeScanner : SymbolDecoder
 
 	private int lineFactor;
 
-	private RenderContext objCodeText;
+	private ScanSource objCodeText;
 
 	private static readonly Dictionary<string, char> alphabet;
 
@@ -19,21 +19,21 @@ internal class TernaryCodeScanner : SymbolDecoder
 	{
 	}
 
-	internal override void Prepare(RenderContext objCodeText)
+	internal override void Prepare(ScanSource objCodeText)
 	{
 		this.shapeTypes = objCodeText.GetEvaluationLimit();
 		this.lineFactor = 1;
 		this.objCodeText = objCodeText;
 	}
 
-	internal TernaryCodeScanner(long lShapeTypes, RenderContext objCodeText)
+	internal TernaryCodeScanner(long lShapeTypes, ScanSource objCodeText)
 	{
 		this.shapeTypes = lShapeTypes;
 		this.lineFactor = 1;
 		this.objCodeText = objCodeText;
 	}
 
-	internal static SymbolDecoder[] CreateSingle(RenderContext objCodeText)
+	internal static SymbolDecoder[] CreateSingle(ScanSource objCodeText)
 	{
 		return new SymbolDecoder[1]
 		{

@@ -8,7 +8,7 @@ namespace Valrozo.Barcodes
 	/// </summary>
 	internal class CodabarReader : SymbolDecoder
 	{
-		internal static SymbolDecoder[] CreateReaders(RenderContext context)
+		internal static SymbolDecoder[] CreateReaders(ScanSource context)
 		{
 			return new SymbolDecoder[] { new CodabarReader() };
 		}
@@ -44,7 +44,7 @@ namespace Valrozo.Barcodes
 			this.marginFactor = 1;
 		}
 
-		internal override void Prepare(RenderContext context)
+		internal override void Prepare(ScanSource context)
 		{
 		}
 

@@ -19,14 +19,14 @@ namespace Valrozo.Barcodes
             flagged = false;
         }
 
-        internal static SymbolDecoder[] CreateDefaults(RenderContext context)
+        internal static SymbolDecoder[] CreateDefaults(ScanSource context)
         {
             SymbolDecoder[] renderers = new SymbolDecoder[1];
             renderers[0] = new MacroPdf417Decoder();
             return renderers;
         }
 
-        internal override void Prepare(RenderContext context)
+        internal override void Prepare(ScanSource context)
         {
         }
 

@@ -124,7 +124,7 @@ using System.Drawing;
             return true;
         }
 
-        internal override void Paint(RenderContext context, int[] cells)
+        internal override void Paint(ScanSource context, int[] cells)
         {
             this.DrawCells(context, cells);
         }
