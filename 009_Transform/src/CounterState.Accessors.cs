@@ -1,7 +1,7 @@
 internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
 {
 	/// <summary>
-	/// The names RtfWriter.2 to RtfWriter.6 use for the accessors of CounterState.cs: the record
+	/// The names the RtfWriter pieces use for the accessors of CounterState.cs: the record
 	/// (ajf) holds the character formatting, the scope (aji) the paragraph formatting and the list
 	/// choice, the frame (ajc) the kind of destination.
 	/// </summary>
