@@ -5,7 +5,7 @@ using System.Text;
 using Valrozo.Documents.Transform;
 using Xunit;
 
-// J1 (HTML to RTF), read back with unrtf.
+// HTML to RTF, read back with unrtf.
 public class HtmlToRtfTests
 {
     const string Html = "<html><head><title>Not shown</title><style>p.note { color: #00ff00 } #c { text-align: center }</style></head><body>"

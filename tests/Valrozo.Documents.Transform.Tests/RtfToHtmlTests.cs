@@ -5,7 +5,7 @@ using System.Text;
 using Valrozo.Documents.Transform;
 using Xunit;
 
-// J2 (RTF to HTML) and J3 (RTF pictures).
+// RTF to HTML, and the pictures of RTF.
 public class RtfToHtmlTests
 {
     const string Rtf = @"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0 Arial;}}{\colortbl;\red255\green0\blue0;}"

@@ -5,7 +5,7 @@ using System.Text;
 using Valrozo.Documents.Transform;
 using Xunit;
 
-// J4 (RTF to text) and J5 (HTML to text).
+// RTF to text and HTML to text.
 public class TextTests
 {
     static string HtmlToText(string html, Encoding encoding)
