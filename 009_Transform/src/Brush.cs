@@ -311,17 +311,17 @@ internal struct Brush
 	/// <summary>
 	/// The node's own properties, flags first, in id order.
 	/// </summary>
-	public d6 Properties()
+	public PropertyEnumerator Properties()
 	{
-		return new d6(this.Collect(), false);
+		return new PropertyEnumerator(this.Collect(), false);
 	}
 
 	/// <summary>
 	/// The node's own properties in reverse order.
 	/// </summary>
-	public ek ReverseProperties()
+	public ReversePropertyEnumerator ReverseProperties()
 	{
-		return new ek(this.Collect());
+		return new ReversePropertyEnumerator(this.Collect());
 	}
 
 	private CharRange[] Collect()
@@ -353,13 +353,13 @@ internal struct Brush
 /// <summary>
 /// Walks a node's properties in order.
 /// </summary>
-internal struct d6
+internal struct PropertyEnumerator
 {
 	private CharRange[] items;
 
 	private int position;
 
-	internal d6(CharRange[] items, bool unused)
+	internal PropertyEnumerator(CharRange[] items, bool unused)
 	{
 		this.items = items;
 		this.position = -1;
@@ -379,13 +379,13 @@ internal struct d6
 /// <summary>
 /// Walks a node's properties in reverse order.
 /// </summary>
-internal struct ek
+internal struct ReversePropertyEnumerator
 {
 	private CharRange[] items;
 
 	private int position;
 
-	internal ek(CharRange[] items)
+	internal ReversePropertyEnumerator(CharRange[] items)
 	{
 		this.items = items;
 		this.position = items.Length;

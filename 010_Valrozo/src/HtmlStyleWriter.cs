@@ -48,7 +48,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	private void OpenFormattingTags(FontInfo info)
 	{
-		d6 properties = info.Properties();
+		PropertyEnumerator properties = info.Properties();
 		if (!properties.MoveNext())
 		{
 			return;
@@ -136,7 +136,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 	}
 
-	private bool WriteFontAttributes(ref d6 properties, ref CharRange property)
+	private bool WriteFontAttributes(ref PropertyEnumerator properties, ref CharRange property)
 	{
 		while (true)
 		{
@@ -209,7 +209,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	private void CloseFormattingTags(FontInfo info)
 	{
-		ek properties = info.ReverseProperties();
+		ReversePropertyEnumerator properties = info.ReverseProperties();
 		if (!properties.MoveNext())
 		{
 			return;
