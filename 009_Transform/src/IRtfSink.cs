@@ -10,7 +10,7 @@ internal abstract class IRtfSink : IDisposable
 {
 	private dx store;
 
-	private ac flags;
+	private SinkOptions flags;
 
 	private string comment;
 
@@ -19,7 +19,7 @@ internal abstract class IRtfSink : IDisposable
 	/// <summary>
 	/// Takes the store whose tree is to be written, with the options of the writer that builds it.
 	/// </summary>
-	public void Register(dx store, ac flags, string comment)
+	public void Register(dx store, SinkOptions flags, string comment)
 	{
 		this.store = store;
 		this.flags = flags;
@@ -190,7 +190,7 @@ internal abstract class IRtfSink : IDisposable
 	}
 
 	// The letters the HTML reader (TextFormatter) calls its sink by.
-	public void a(dx store, ac flags, string comment) { this.Register(store, flags, comment); }
+	public void a(dx store, SinkOptions flags, string comment) { this.Register(store, flags, comment); }
 
 	public bool h() { return this.HasPending(); }
 
@@ -227,7 +227,7 @@ internal abstract class IRtfSink : IDisposable
 		return this.comment;
 	}
 
-	protected ac a9()
+	protected SinkOptions a9()
 	{
 		return this.flags;
 	}

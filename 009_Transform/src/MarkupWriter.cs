@@ -701,7 +701,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             this.scratch.g();
                             this.scratch.a(attribute, 4096);
-                            ao detector = default(ao);
+                            SymbolFontDetector detector = default(SymbolFontDetector);
                             int index = 0;
                             // Characters are fed to the detector until it reports it is done or
                             // the attribute text runs out; its result then sets the code page for

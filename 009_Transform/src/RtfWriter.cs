@@ -84,7 +84,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		connection = encodeWriter;
 		imageRegistry = sink;
 
-		imageRegistry.Register(CreateHandle(), global::ac.b, (string)null);
+		imageRegistry.Register(CreateHandle(), SinkOptions.b, (string)null);
 
 		tokenReader = new CounterState();
 		tokenReader.Initialize();

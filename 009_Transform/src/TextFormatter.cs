@@ -39,7 +39,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         input = source;
         input.Initialize((IAutoFlushable)this);
         sink = target;
-        sink.a(this.ad(), global::ac.b, (string)null);
+        sink.a(this.ad(), SinkOptions.b, (string)null);
         this.isFragment = fragment;
         this.ac();
     }

@@ -4,7 +4,6 @@ using CharClassifier = ParseSource;
 using ITextOutput = ITextSink;
 using AccessMode = EncodingKind;
 using EmitKind = Origin;
-using Flags = ac;
 /// <summary>
 /// Value type holding only the classifier reference, so copies share the same underlying state;
 /// every query reads the segment at the current index on each call.

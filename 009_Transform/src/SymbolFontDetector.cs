@@ -2,7 +2,7 @@
 /// Reads the face attribute of a font tag one character at a time and tells whether its first font
 /// is Wingdings, whose characters the text writer turns into symbols (a() gives the mode).
 /// </summary>
-internal struct ao
+internal struct SymbolFontDetector
 {
 	private System.Text.StringBuilder name;
 
