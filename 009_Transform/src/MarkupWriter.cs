@@ -625,11 +625,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         Document.c value = attribute.ReaderView();
         if (value.e())
         {
-            return c1.a(attribute.ReaderView().f(), c1.kz.g);
+            return HtmlValues.a(attribute.ReaderView().f(), HtmlValues.NumberKind.g);
         }
         this.scratch.g();
         this.scratch.a(attribute, 4096);
-        return c1.a(this.scratch.d(), c1.kz.g);
+        return HtmlValues.a(this.scratch.d(), HtmlValues.NumberKind.g);
     }
     private void HandleElementAttributes(Parser.ParseNode node)
     {

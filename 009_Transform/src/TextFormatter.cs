@@ -210,62 +210,62 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, false, false);
+        return HtmlValues.a(segment, false, false);
     }
 
     internal static Operand CreateCollapsingReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, false, true);
+        return HtmlValues.a(segment, false, true);
     }
 
     internal static Operand CreateDirectReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.e(segment);
+        return HtmlValues.e(segment);
     }
 
     internal static Operand CreateSourceReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.b(segment, writer);
+        return HtmlValues.b(segment, writer);
     }
 
     internal static Operand CreateWhitespaceReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, c1.kz.d);
+        return HtmlValues.a(segment, HtmlValues.NumberKind.d);
     }
 
     internal static Operand CreateFullReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, c1.kz.f);
+        return HtmlValues.a(segment, HtmlValues.NumberKind.f);
     }
 
     internal static Operand CreateFragmentReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.d(segment);
+        return HtmlValues.d(segment);
     }
 
     internal static Operand CreateLineReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, c1.kz.g);
+        return HtmlValues.a(segment, HtmlValues.NumberKind.g);
     }
 
     internal static Operand CreateCharReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.c(segment);
+        return HtmlValues.c(segment);
     }
 
     internal static Operand CreateTextReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.b(segment);
+        return HtmlValues.b(segment);
     }
 
     internal static Operand CreateBufferedReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment, writer);
+        return HtmlValues.a(segment, writer);
     }
 
     internal static Operand CreateRootReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return c1.a(segment);
+        return HtmlValues.a(segment);
     }
 
     private void CloseElement(int level)

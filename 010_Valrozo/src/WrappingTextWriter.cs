@@ -4,7 +4,7 @@ using System.Text;
 
 using CharClassifier = ParseSource;
 using TextWriterBase = BufferedWriter;
-using EncodingData = c1;
+using EncodingData = HtmlValues;
 using CodeTable = EntityTable;
 using CharSource = IEncodingFallback;
 using IPictureCursor = IAutoFlushable;

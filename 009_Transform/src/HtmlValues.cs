@@ -7,13 +7,13 @@ using Valrozo.Documents.Transform;
 /// lengths, font sizes, font names, alignments, URLs; plus the tables the HTML writers escape text
 /// with. The value syntax is that of the HTML 4.01 and CSS 2.1 specifications.
 /// </summary>
-internal static class c1
+internal static class HtmlValues
 {
 	/// <summary>
 	/// How a number is read: d an HTML font size (1 to 7, or +n/-n relative), f a whole number, g a
 	/// length (pixels when there is no unit, a percentage, or a CSS unit).
 	/// </summary>
-	internal enum kz : byte
+	internal enum NumberKind : byte
 	{
 		d = 1,
 		f = 2,
@@ -120,7 +120,7 @@ internal static class c1
 		"xx-small", "x-small", "small", "medium", "large", "x-large", "xx-large"
 	};
 
-	static c1()
+	static HtmlValues()
 	{
 		EscapePreamble = new byte[256];
 		EscapePreamble['&'] = 3;
@@ -286,9 +286,9 @@ internal static class c1
 	}
 
 	/// <summary>
-	/// A number: an HTML font size, a whole number or a length (see kz).
+	/// A number: an HTML font size, a whole number or a length (see NumberKind).
 	/// </summary>
-	internal static Operand a(CharSegment value, kz mode)
+	internal static Operand a(CharSegment value, NumberKind mode)
 	{
 		string text = Text(value).ToLowerInvariant();
 		if (text.Length == 0)
@@ -298,7 +298,7 @@ internal static class c1
 		int number;
 		switch (mode)
 		{
-		case kz.d:
+		case NumberKind.d:
 			if (text[0] == '+' || text[0] == '-')
 			{
 				if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
@@ -312,7 +312,7 @@ internal static class c1
 				return new Operand(ValueKind.HtmlFontUnits, Math.Max(1, Math.Min(7, number)));
 			}
 			return Operand.yp;
-		case kz.f:
+		case NumberKind.f:
 			if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
 			{
 				return new Operand(ValueKind.Integer, number);
