@@ -15,7 +15,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private Descriptor attributeHandler;
     private Opcode attributeOpcode;
     protected bool isInitialized;
-    private dc styleParser;
+    private StyleTokenizer styleParser;
     private TextBuffer styleBuffer;
     protected bool isComplete;
     protected bool inlineMode;
@@ -572,12 +572,12 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 // Inline style attributes get a smaller 32K buffer; if a style-sheet element came
                 // first, its larger buffer is reused instead.
                 styleBuffer = new TextBuffer(32768);
-                styleParser = new dc(styleBuffer, 1024, false);
+                styleParser = new StyleTokenizer(styleBuffer, 1024, false);
             }
 
             // Switches the shared parser to declaration-only mode before the first chunk of an
             // attribute value; ParseStyleSheet switches it to full sheet mode.
-            styleParser.a(dj.a);
+            styleParser.a(StyleParseMode.a);
         }
 
         Document.c value = attribute.ReaderView();
@@ -644,7 +644,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ParseStyleSheet()
     {
-        styleParser.a(dj.b);
+        styleParser.a(StyleParseMode.b);
         while (true)
         {
             Node state = styleParser.a();
@@ -873,7 +873,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 if (styleBuffer == null)
                 {
                     styleBuffer = new TextBuffer(524288);
-                    styleParser = new dc(styleBuffer, 1024, false);
+                    styleParser = new StyleTokenizer(styleBuffer, 1024, false);
                 }
 
                 hasPendingEnd = true;

@@ -4,7 +4,7 @@ using System;
 /// How the CSS reader takes its text: a, the declarations of a style attribute; b, a style sheet
 /// (rule sets; at-rules are skipped).
 /// </summary>
-internal enum dj : byte
+internal enum StyleParseMode : byte
 {
 	a,
 	b
@@ -18,7 +18,7 @@ internal enum dj : byte
 /// .class or #id (a selector with a combinator is marked so the reader can skip it), a declaration
 /// is "name: value" up to ';' or '}', with "!important" dropped.
 /// </summary>
-internal sealed class dc
+internal sealed class StyleTokenizer
 {
 	/// <summary>
 	/// Run flags of names and values; runs with flag 0 are no part of either.
@@ -31,7 +31,7 @@ internal sealed class dc
 
 	private TokenScanner token;
 
-	private dj mode;
+	private StyleParseMode mode;
 
 	private char[] buffer;
 
@@ -43,7 +43,7 @@ internal sealed class dc
 
 	private bool ended;
 
-	public dc(TextBuffer input, int maxRuns, bool testMode)
+	public StyleTokenizer(TextBuffer input, int maxRuns, bool testMode)
 	{
 		this.input = input;
 		this.builder = new ElementParser(null, 256, 64, Math.Max(maxRuns, 4096), false);
@@ -53,7 +53,7 @@ internal sealed class dc
 	/// <summary>
 	/// Sets what the next text is.
 	/// </summary>
-	public void a(dj mode)
+	public void a(StyleParseMode mode)
 	{
 		this.mode = mode;
 	}
@@ -105,7 +105,7 @@ internal sealed class dc
 		{
 			return this.End();
 		}
-		if (this.mode == dj.a)
+		if (this.mode == StyleParseMode.a)
 		{
 			this.ended = true;
 			int start = this.position;
