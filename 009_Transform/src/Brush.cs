@@ -1,17 +1,17 @@
 using System;
 
 /// <summary>
-/// A node of the format tree: a handle on its entry in the store (dx). Index 0 is the null node.
+/// A node of the format tree: a handle on its entry in the store (FormatTreeStore). Index 0 is the null node.
 /// </summary>
 internal struct Brush
 {
 	internal static readonly Brush None = default(Brush);
 
-	private dx store;
+	private FormatTreeStore store;
 
 	private int index;
 
-	internal Brush(dx store, int index)
+	internal Brush(FormatTreeStore store, int index)
 	{
 		this.store = store;
 		this.index = index;
@@ -112,7 +112,7 @@ internal struct Brush
 
 	public void Append(Brush child)
 	{
-		ref dx.NodeEntry node = ref this.store.Nodes[child.index];
+		ref FormatTreeStore.NodeEntry node = ref this.store.Nodes[child.index];
 		node.Parent = this.index;
 		node.Next = 0;
 		node.Previous = this.store.Nodes[this.index].Last;
@@ -129,7 +129,7 @@ internal struct Brush
 
 	public void Prepend(Brush child)
 	{
-		ref dx.NodeEntry node = ref this.store.Nodes[child.index];
+		ref FormatTreeStore.NodeEntry node = ref this.store.Nodes[child.index];
 		node.Parent = this.index;
 		node.Previous = 0;
 		node.Next = this.store.Nodes[this.index].First;
@@ -150,7 +150,7 @@ internal struct Brush
 	public void InsertBefore(Brush node)
 	{
 		int parent = this.store.Nodes[this.index].Parent;
-		ref dx.NodeEntry entry = ref this.store.Nodes[node.index];
+		ref FormatTreeStore.NodeEntry entry = ref this.store.Nodes[node.index];
 		entry.Parent = parent;
 		entry.Next = this.index;
 		entry.Previous = this.store.Nodes[this.index].Previous;
@@ -170,7 +170,7 @@ internal struct Brush
 	/// </summary>
 	public void Remove()
 	{
-		ref dx.NodeEntry node = ref this.store.Nodes[this.index];
+		ref FormatTreeStore.NodeEntry node = ref this.store.Nodes[this.index];
 		if (node.Parent == 0)
 		{
 			return;
@@ -200,7 +200,7 @@ internal struct Brush
 	public void InsertAfter(Brush node)
 	{
 		int parent = this.store.Nodes[this.index].Parent;
-		ref dx.NodeEntry entry = ref this.store.Nodes[node.index];
+		ref FormatTreeStore.NodeEntry entry = ref this.store.Nodes[node.index];
 		entry.Parent = parent;
 		entry.Previous = this.index;
 		entry.Next = this.store.Nodes[this.index].Next;

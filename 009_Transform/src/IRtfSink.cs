@@ -8,7 +8,7 @@ using System.Text;
 /// </summary>
 internal abstract class IRtfSink : IDisposable
 {
-	private dx store;
+	private FormatTreeStore store;
 
 	private SinkOptions flags;
 
@@ -19,7 +19,7 @@ internal abstract class IRtfSink : IDisposable
 	/// <summary>
 	/// Takes the store whose tree is to be written, with the options of the writer that builds it.
 	/// </summary>
-	public void Register(dx store, SinkOptions flags, string comment)
+	public void Register(FormatTreeStore store, SinkOptions flags, string comment)
 	{
 		this.store = store;
 		this.flags = flags;
@@ -190,7 +190,7 @@ internal abstract class IRtfSink : IDisposable
 	}
 
 	// The letters the HTML reader (TextFormatter) calls its sink by.
-	public void a(dx store, SinkOptions flags, string comment) { this.Register(store, flags, comment); }
+	public void a(FormatTreeStore store, SinkOptions flags, string comment) { this.Register(store, flags, comment); }
 
 	public bool h() { return this.HasPending(); }
 
@@ -214,7 +214,7 @@ internal abstract class IRtfSink : IDisposable
 	/// <summary>
 	/// The store being written.
 	/// </summary>
-	protected dx a4()
+	protected FormatTreeStore a4()
 	{
 		return this.store;
 	}

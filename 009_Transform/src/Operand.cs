@@ -3,7 +3,7 @@ using Valrozo.Documents.Transform;
 
 /// <summary>
 /// One property value of the format tree: a kind and an integer. Lengths are held in twips, colours
-/// as a PackedColor, strings and lists as the index of their entry in the store (dx).
+/// as a PackedColor, strings and lists as the index of their entry in the store (FormatTreeStore).
 /// </summary>
 internal struct Operand
 {

@@ -117,7 +117,7 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 		get { return this.contexts.Peek(); }
 	}
 
-	private dx Store
+	private FormatTreeStore Store
 	{
 		get { return this.a4(); }
 	}
@@ -385,7 +385,7 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 			bool blank = true;
 			for (uint p = position; p != node.TextEnd() && blank; p += (uint)this.Store.z(p).c())
 			{
-				blank = this.Store.z(p).f() == dx.TextMode.f;
+				blank = this.Store.z(p).f() == FormatTreeStore.TextMode.f;
 			}
 			if (blank)
 			{
@@ -396,11 +396,11 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 		this.OpenRun();
 		while (position != node.TextEnd())
 		{
-			dx.TextBuffer run = this.Store.z(position);
+			FormatTreeStore.TextBuffer run = this.Store.z(position);
 			int length = run.g();
 			switch (run.f())
 			{
-			case dx.TextMode.e:
+			case FormatTreeStore.TextMode.e:
 			{
 				char[] chars;
 				int start;
@@ -409,22 +409,22 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 				this.AppendText(new string(chars, start, count), true);
 				break;
 			}
-			case dx.TextMode.f:
+			case FormatTreeStore.TextMode.f:
 				this.body.Append(' ', length);
 				break;
-			case dx.TextMode.c:
+			case FormatTreeStore.TextMode.c:
 				for (int i = 0; i < length; i++)
 				{
 					this.body.Append("\\~");
 				}
 				break;
-			case dx.TextMode.g:
+			case FormatTreeStore.TextMode.g:
 				for (int i = 0; i < length; i++)
 				{
 					this.body.Append("\\tab ");
 				}
 				break;
-			case dx.TextMode.d:
+			case FormatTreeStore.TextMode.d:
 				for (int i = 0; i < length; i++)
 				{
 					this.body.Append("\\line ");

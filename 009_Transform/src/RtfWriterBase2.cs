@@ -41,7 +41,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// The store the tree is built in.
 	/// </summary>
-	internal dx Store;
+	internal FormatTreeStore Store;
 
 	internal Entry[] Entries = new Entry[16];
 
@@ -76,18 +76,18 @@ internal abstract class RtfWriterBase2 : ParserBase
 	private bool done;
 
 	protected RtfWriterBase2()
-		: this(new dx())
+		: this(new FormatTreeStore())
 	{
 	}
 
-	protected RtfWriterBase2(dx store)
+	protected RtfWriterBase2(FormatTreeStore store)
 	{
 		this.Store = store;
 		this.Properties = new EntryTable(store);
 		this.StyleProperties = new EntryTable(store);
 	}
 
-	internal dx Slots
+	internal FormatTreeStore Slots
 	{
 		get { return this.Store; }
 	}
@@ -139,7 +139,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 		this.done = !enabled;
 	}
 
-	public dx CreateHandle()
+	public FormatTreeStore CreateHandle()
 	{
 		return this.Store;
 	}
@@ -401,7 +401,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 		this.Store.Release(value);
 	}
 
-	private void AddRun(dx.TextMode mode, char[] chars, int start, int length)
+	private void AddRun(FormatTreeStore.TextMode mode, char[] chars, int start, int length)
 	{
 		this.CloseEmpty();
 		this.Commit(false);
@@ -424,27 +424,27 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	public void AddText(char[] chars, int start, int length)
 	{
-		this.AddRun(dx.TextMode.e, chars, start, length);
+		this.AddRun(FormatTreeStore.TextMode.e, chars, start, length);
 	}
 
 	public void AddSpace(int count)
 	{
-		this.AddRun(dx.TextMode.f, null, 0, count);
+		this.AddRun(FormatTreeStore.TextMode.f, null, 0, count);
 	}
 
 	public void AddNbsp(int count)
 	{
-		this.AddRun(dx.TextMode.c, null, 0, count);
+		this.AddRun(FormatTreeStore.TextMode.c, null, 0, count);
 	}
 
 	public void AddTab(int count)
 	{
-		this.AddRun(dx.TextMode.g, null, 0, count);
+		this.AddRun(FormatTreeStore.TextMode.g, null, 0, count);
 	}
 
 	public void AddLineBreak(int count)
 	{
-		this.AddRun(dx.TextMode.d, null, 0, count);
+		this.AddRun(FormatTreeStore.TextMode.d, null, 0, count);
 	}
 
 	public void AddLineBreak()
@@ -463,12 +463,12 @@ internal abstract class RtfWriterBase2 : ParserBase
 		get { return this.Count; }
 	}
 
-	internal dx vq
+	internal FormatTreeStore vq
 	{
 		get { return this.Store; }
 	}
 
-	public dx ad() { return this.Store; }
+	public FormatTreeStore ad() { return this.Store; }
 
 	public void ac()
 	{

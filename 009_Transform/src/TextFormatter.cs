@@ -44,7 +44,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         this.ac();
     }
 
-    public TextFormatter(EncoderFactory source, dx writer, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(EncoderFactory source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
         : base(writer)
     {
         charBuffer = new char[2];

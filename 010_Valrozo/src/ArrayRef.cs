@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 
 using LineBox = Operand;
-using SlotTable = dx;
+using SlotTable = FormatTreeStore;
 using ImageCodec = ValueKind;
 [DefaultMember("Item")]
 internal struct ArrayRef

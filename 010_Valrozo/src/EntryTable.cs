@@ -3,7 +3,7 @@ using Valrozo.Documents.Transform;
 
 using Attributes = PairBitSet;
 using LineBox = Operand;
-using SlotTable = dx;
+using SlotTable = FormatTreeStore;
 using ComplexityException = LimitExceededException;
 using CharCode = Opcode;
 using ImageCodec = ValueKind;

@@ -5,7 +5,7 @@ using Valrozo.Documents.Transform;
 
 using FontInfo = Brush;
 using LineBox = Operand;
-using SlotTable = dx;
+using SlotTable = FormatTreeStore;
 using ConverterBase2 = IRtfSink;
 using HtmlWriter = RtfGroupTracker;
 using EncodingData = HtmlValues;

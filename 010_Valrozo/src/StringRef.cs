@@ -1,7 +1,7 @@
 using System;
 
 using LineBox = Operand;
-using SlotTable = dx;
+using SlotTable = FormatTreeStore;
 using ImageCodec = ValueKind;
 internal struct StringRef
 {

@@ -1,7 +1,7 @@
 using System;
 
 using Attributes = PairBitSet;
-using SlotTable = dx;
+using SlotTable = FormatTreeStore;
 using HandlerRef = Descriptor;
 using CharCode = Opcode;
 using NameToken = FrameTag;

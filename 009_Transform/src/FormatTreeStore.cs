@@ -7,7 +7,7 @@ using Valrozo.Documents.Transform;
 /// styles, and the text, kept as runs of one kind (text, spaces, non-breaking spaces, tabs, line
 /// breaks).
 /// </summary>
-internal class dx
+internal class FormatTreeStore
 {
 	internal struct StringEntry
 	{
@@ -106,7 +106,7 @@ internal class dx
 
 	private char[] scratch = new char[4096];
 
-	public dx()
+	public FormatTreeStore()
 	{
 		this.Clear();
 	}
@@ -343,11 +343,11 @@ internal class dx
 	/// </summary>
 	internal struct TextBuffer
 	{
-		private dx store;
+		private FormatTreeStore store;
 
 		private int run;
 
-		internal TextBuffer(dx store, int run)
+		internal TextBuffer(FormatTreeStore store, int run)
 		{
 			this.store = store;
 			this.run = run;
