@@ -542,7 +542,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// Opens an element for an HTML tag, with the default formatting of the tag (style).
 	/// </summary>
-	public ChannelHandle a(ElementKind kind, bool empty, a3 unused, SlotCursor style, TagKind tag)
+	public ChannelHandle a(ElementKind kind, bool empty, OpenElementOption unused, SlotCursor style, TagKind tag)
 	{
 		ChannelHandle handle = this.OpenElement(kind, empty);
 		this.Entries[this.Count - 1].vu = tag;
@@ -593,7 +593,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 /// <summary>
 /// A parameter of the element opener that the HTML reader always passes as null.
 /// </summary>
-internal sealed class a3
+internal sealed class OpenElementOption
 {
 }
 

@@ -850,12 +850,12 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         int level = vi;
         if (OpcodeTables.Instructions[(byte)node.t].c() != 0)
         {
-            base.a(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (a3)null, this.l(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
+            base.a(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (OpenElementOption)null, this.l(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
         else if (!isEmpty)
         {
-            base.a(ElementKind.q, false, (a3)null, SlotCursor.xi, node.t);
+            base.a(ElementKind.q, false, (OpenElementOption)null, SlotCursor.xi, node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
 
