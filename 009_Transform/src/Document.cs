@@ -324,9 +324,9 @@ internal class Document : ParseSource
 			return ++this.token.CurrentIndex < this.token.EntryCount;
 		}
 
-		public cx ady()
+		public AttributeCursor ady()
 		{
-			return new cx(this.token);
+			return new AttributeCursor(this.token);
 		}
 
 		/// <summary>

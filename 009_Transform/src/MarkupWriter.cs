@@ -620,7 +620,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// Reads a length attribute as a number. A value held inline is used directly; otherwise up to
     /// 4096 characters are copied into scratch first.
     /// </summary>
-    private Operand ReadLength(cx attribute)
+    private Operand ReadLength(AttributeCursor attribute)
     {
         Document.c value = attribute.ReaderView();
         if (value.e())
@@ -645,7 +645,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     Document.d attributes = element.g();
                     while (attributes.b())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.ady();
                         if (attribute.Token() == FrameTag.cg)
                         {
                             // The URL is copied only from the first matching attribute, at most
@@ -696,7 +696,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     Document.d attributes = element.g();
                     while (attributes.b())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.ady();
                         if (attribute.Token() == FrameTag.bt)
                         {
                             this.scratch.g();
@@ -729,7 +729,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     Document.d attributes = element.g();
                     while (attributes.b())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.ady();
                         if (attribute.Token() == FrameTag.ep)
                         {
                             this.urlBuffer.a(attribute, 4096);
@@ -800,7 +800,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         return;
                     }
                     Document.d styled = this.current.o();
-                    cx style = styled.ady();
+                    AttributeCursor style = styled.ady();
                     Document.c value = style.ReaderView();
                     if (value.a("msonormal"))
                     {

@@ -397,7 +397,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
     }
 
-    private void ApplyAttribute(cx attribute)
+    private void ApplyAttribute(AttributeCursor attribute)
     {
         if (attribute.HasNoPrefix())
         {
@@ -509,7 +509,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             Document.d cursor = list.g();
             while (cursor.b())
             {
-                cx attribute = cursor.ady();
+                AttributeCursor attribute = cursor.ady();
                 if (attribute.Token() == FrameTag.eu)
                 {
                     this.ApplyElementAttribute(node, attribute);
@@ -563,7 +563,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         return handler.Invoke(slice.NameSlice(), this);
     }
 
-    private void ApplyElementAttribute(Parser.ParseNode node, cx attribute)
+    private void ApplyElementAttribute(Parser.ParseNode node, AttributeCursor attribute)
     {
         if (attribute.HasNoPrefix())
         {

@@ -139,7 +139,7 @@ internal struct Buffer2
     /// </summary>
     /// <param name="cursor">源游标。</param>
     /// <param name="n">长度上限。</param>
-    public bool AppendFromSource(cx cursor, int n)
+    public bool AppendFromSource(AttributeCursor cursor, int n)
     {
         int l, m = 0;
 
@@ -290,7 +290,7 @@ internal struct Buffer2
     }
 
     // The letters the 009 readers use.
-    public bool a(cx cursor, int n)
+    public bool a(AttributeCursor cursor, int n)
     {
         return this.AppendFromSource(cursor, n);
     }

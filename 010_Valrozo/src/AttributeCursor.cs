@@ -3,11 +3,11 @@ using ScanState = Document;
 /// <summary>
 /// View of the current entry in a ScanState; a null state marks the end of the sequence.
 /// </summary>
-internal struct cx
+internal struct AttributeCursor
 {
 	private ScanState state;
 
-	internal cx(ScanState state)
+	internal AttributeCursor(ScanState state)
 	{
 		this.state = state;
 	}
