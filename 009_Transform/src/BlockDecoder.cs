@@ -63,8 +63,8 @@ class BlockDecoder : ParserBase, IDisposable
 
     private void EmitContent(bw element)
     {
-        ParseSource.jf root = element.ab();
-        ParseSource.jf items = root.d();
+        ParseSource.RunWalker root = element.ab();
+        ParseSource.RunWalker items = root.d();
         while (items.e())
         {
             ElementToken token = items.c();

@@ -138,7 +138,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteText()
 	{
-		ParseSource.jf runs = this.ay.ab().d();
+		ParseSource.RunWalker runs = this.ay.ab().d();
 		while (runs.e())
 		{
 			ElementToken run = runs.c();

@@ -141,14 +141,14 @@ internal class Document : ParseSource
 		return new d(this);
 	}
 
-	public jf ab()
+	public RunWalker ab()
 	{
-		return new jf(this);
+		return new RunWalker(this);
 	}
 
-	public ParseSource.f aa()
+	public ParseSource.TokenText aa()
 	{
-		return new ParseSource.f(this);
+		return new ParseSource.TokenText(this);
 	}
 
 	/// <summary>
@@ -159,9 +159,9 @@ internal class Document : ParseSource
 		return new ChunkReader(this);
 	}
 
-	public je ae()
+	public RunReader ae()
 	{
-		return new je(this);
+		return new RunReader(this);
 	}
 
 	/// <summary>

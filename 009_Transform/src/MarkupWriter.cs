@@ -317,7 +317,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void WriteCollapsedText()
     {
-        ParseSource.je reader = this.current.ae();
+        ParseSource.RunReader reader = this.current.ae();
         reader.a(true);
         while (reader.h())
         {
@@ -485,7 +485,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // see whether the link had any content.
                 if (this.linkOpen && this.linkBuffer.b())
                 {
-                    ParseSource.f text = this.current.aa();
+                    ParseSource.TokenText text = this.current.aa();
                     text.a((ITextSink)this.linkBuffer);
                 }
                 if (this.preformatted)
@@ -570,8 +570,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.jf lines = this.current.ab();
-        ParseSource.jf reader = lines.d();
+        ParseSource.RunWalker lines = this.current.ab();
+        ParseSource.RunWalker reader = lines.d();
         while (reader.e())
         {
             ElementToken token = reader.c();
@@ -817,8 +817,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.jf lines = this.current.ab();
-        ParseSource.jf reader = lines.d();
+        ParseSource.RunWalker lines = this.current.ab();
+        ParseSource.RunWalker reader = lines.d();
         while (reader.e())
         {
             ElementToken token = reader.c();

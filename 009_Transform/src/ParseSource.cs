@@ -312,11 +312,11 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of the token.
 	/// </summary>
-	internal struct f
+	internal struct TokenText
 	{
 		private ParseSource token;
 
-		internal f(ParseSource token)
+		internal TokenText(ParseSource token)
 		{
 			this.token = token;
 		}
@@ -330,11 +330,11 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The runs of the token, one at a time, with a step over white space.
 	/// </summary>
-	internal struct je
+	internal struct RunReader
 	{
 		private ParseSource token;
 
-		internal je(ParseSource token)
+		internal RunReader(ParseSource token)
 		{
 			this.token = token;
 			token.j.a(token.i);
@@ -519,19 +519,19 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Walks the runs of a token's text.
 	/// </summary>
-	internal struct jf
+	internal struct RunWalker
 	{
 		private ParseSource source;
 
 		private bool started;
 
-		internal jf(ParseSource source)
+		internal RunWalker(ParseSource source)
 		{
 			this.source = source;
 			this.started = false;
 		}
 
-		public jf d()
+		public RunWalker d()
 		{
 			this.source.j.a(this.source.i);
 			this.source.j.d--;

@@ -324,7 +324,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 // document text.
                 if (hasPendingEnd)
                 {
-                    ParseSource.f text = this.current.aa();
+                    ParseSource.TokenText text = this.current.aa();
                     text.a((ITextSink)styleBuffer);
                     return;
                 }
@@ -360,7 +360,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 {
                     if (hasPendingEnd && this.current.m() == TagKind.c)
                     {
-                        ParseSource.f text = this.current.aa();
+                        ParseSource.TokenText text = this.current.aa();
                         text.a((ITextSink)styleBuffer);
                     }
 
@@ -463,8 +463,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WritePreformatted()
     {
-        ParseSource.jf tokens = this.current.ab();
-        ParseSource.jf reader = tokens.d();
+        ParseSource.RunWalker tokens = this.current.ab();
+        ParseSource.RunWalker reader = tokens.d();
         while (reader.e())
         {
             ElementToken token = reader.c();
@@ -821,8 +821,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WriteText()
     {
-        ParseSource.jf tokens = this.current.ab();
-        ParseSource.jf reader = tokens.d();
+        ParseSource.RunWalker tokens = this.current.ab();
+        ParseSource.RunWalker reader = tokens.d();
         while (reader.e())
         {
             ElementToken token = reader.c();
