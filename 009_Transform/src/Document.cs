@@ -136,9 +136,9 @@ internal class Document : ParseSource
 		return this.sl;
 	}
 
-	public d o()
+	public AttributeList o()
 	{
-		return new d(this);
+		return new AttributeList(this);
 	}
 
 	public RunWalker ab()
@@ -296,11 +296,11 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The attributes of the token, with a cursor over them.
 	/// </summary>
-	internal struct d
+	internal struct AttributeList
 	{
 		private Document token;
 
-		internal d(Document token)
+		internal AttributeList(Document token)
 		{
 			this.token = token;
 		}
@@ -313,7 +313,7 @@ internal class Document : ParseSource
 			this.token.CurrentIndex = this.token.EntryStart - 1;
 		}
 
-		public d g()
+		public AttributeList g()
 		{
 			this.f();
 			return this;
@@ -349,11 +349,11 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The value of the current attribute.
 	/// </summary>
-	internal struct c
+	internal struct AttributeValue
 	{
 		private Document token;
 
-		internal c(Document token)
+		internal AttributeValue(Document token)
 		{
 			this.token = token;
 			// The read position is kept in the token, so every view of the same attribute

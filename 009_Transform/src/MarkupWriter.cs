@@ -622,7 +622,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private Operand ReadLength(AttributeCursor attribute)
     {
-        Document.c value = attribute.ReaderView();
+        Document.AttributeValue value = attribute.ReaderView();
         if (value.e())
         {
             return HtmlValues.a(attribute.ReaderView().f(), HtmlValues.NumberKind.g);
@@ -641,8 +641,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
+                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
                         AttributeCursor attribute = attributes.ady();
@@ -692,8 +692,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.aq:
                 {
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
+                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
                         AttributeCursor attribute = attributes.ady();
@@ -725,8 +725,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
+                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
                         AttributeCursor attribute = attributes.ady();
@@ -791,7 +791,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.bt:
                 {
-                    Document.d element = this.current.o();
+                    Document.AttributeList element = this.current.o();
                     // Only a paragraph carrying the attribute tested here is checked; if its value
                     // matches "msonormal", the blank lines before and after that paragraph are
                     // dropped.
@@ -799,9 +799,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.d styled = this.current.o();
+                    Document.AttributeList styled = this.current.o();
                     AttributeCursor style = styled.ady();
-                    Document.c value = style.ReaderView();
+                    Document.AttributeValue value = style.ReaderView();
                     if (value.a("msonormal"))
                     {
                         this.blankLinePending = false;

@@ -417,11 +417,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // handler without copying into valueBuffer.
                     if (attribute.IsTerminal())
                     {
-                        Document.c value = attribute.ReaderView();
+                        Document.AttributeValue value = attribute.ReaderView();
                         if (value.e())
                         {
                             Descriptor handler = attributeHandler;
-                            Document.c text = attribute.ReaderView();
+                            Document.AttributeValue text = attribute.ReaderView();
                             Operand operand = handler.Invoke(text.f(), this);
                             if (!operand.IsEmpty())
                             {
@@ -503,10 +503,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         if (OpcodeTables.Instructions[(byte)this.current.m()].c() != 0)
         {
-            Document.d attributes = this.current.o();
+            Document.AttributeList attributes = this.current.o();
             attributes.f();
-            Document.d list = this.current.o();
-            Document.d cursor = list.g();
+            Document.AttributeList list = this.current.o();
+            Document.AttributeList cursor = list.g();
             while (cursor.b())
             {
                 AttributeCursor attribute = cursor.ady();
@@ -519,14 +519,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // An id or class is looked up twice: once with the element's own tag and once
                     // with the universal tag, so both "p.x" and ".x" rules apply. The value is
                     // read with a limit of 60.
-                    Document.c value = attribute.ReaderView();
+                    Document.AttributeValue value = attribute.ReaderView();
                     string id = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
                 else if (attribute.Token() == FrameTag.ax)
                 {
-                    Document.c value = attribute.ReaderView();
+                    Document.AttributeValue value = attribute.ReaderView();
                     string className = value.a(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.n(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
@@ -580,9 +580,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             styleParser.a(StyleParseMode.a);
         }
 
-        Document.c value = attribute.ReaderView();
+        Document.AttributeValue value = attribute.ReaderView();
         value.g();
-        Document.c text = attribute.ReaderView();
+        Document.AttributeValue text = attribute.ReaderView();
         text.a((ITextSink)styleBuffer);
         // The value may arrive in pieces; parsing waits until the final piece so declarations are
         // not split.

@@ -120,9 +120,9 @@ internal struct AttributeCursor
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.c ReaderView()
+	public ScanState.AttributeValue ReaderView()
 	{
-		return new ScanState.c(state);
+		return new ScanState.AttributeValue(state);
 	}
 
 	public void SetCategory(ScanState.EntryKind value)

@@ -145,7 +145,7 @@ internal struct Buffer2
 
         while ((l = Expand(n)) != 0)
         {
-            ScanState.c state = cursor.ReaderView();
+            ScanState.AttributeValue state = cursor.ReaderView();
 
             if ((l = state.l(ch, ln, l)) == 0)
                 break;
