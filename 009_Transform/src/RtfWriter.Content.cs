@@ -32,13 +32,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         }
         
         this.OpenElement(ElementKind.l, false);
-        this.currentField.Count = this.ar.ap();
-        this.currentField.Kind = this.ar.y();
-        this.currentField.Alignment = this.ar.aw();
-        this.currentField.Top = this.ar.v();
-        this.currentField.Left = this.ar.af();
-        this.currentField.Width = this.ar.o();
-        this.currentField.IsVisible = this.ar.ak();
+        this.currentField.Count = this.tokenReader.ap();
+        this.currentField.Kind = this.tokenReader.y();
+        this.currentField.Alignment = this.tokenReader.aw();
+        this.currentField.Top = this.tokenReader.v();
+        this.currentField.Left = this.tokenReader.af();
+        this.currentField.Width = this.tokenReader.o();
+        this.currentField.IsVisible = this.tokenReader.ak();
         
         // A weight of 1 is the default, so the command is written only for other weights.
         if (this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight != 1) {
@@ -49,39 +49,39 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // The value 0xFFFFFF means "not set" here, so it is not written, though it is still stored
         // as pendingColor.
-        if (this.ar.ai() != 0xFFFFFF) {
+        if (this.tokenReader.ai() != 0xFFFFFF) {
             this.OpenedElement().WriteValue(0, (Opcode)25, 
-                        new Operand(new PackedColor((uint)this.ar.ai())));
+                        new Operand(new PackedColor((uint)this.tokenReader.ai())));
         }
         
-        this.pendingColor = this.ar.ai();
+        this.pendingColor = this.tokenReader.ai();
         
-        if (this.ar.aw() != Alignment.b) {
+        if (this.tokenReader.aw() != Alignment.b) {
             this.OpenedElement().WriteValue(0, (Opcode)42, 
-                        new Operand((Enum)(RtfEnumKind)this.ar.aw()));
+                        new Operand((Enum)(RtfEnumKind)this.tokenReader.aw()));
         }
         
-        if (this.ar.v() != 0) {
+        if (this.tokenReader.v() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)28, 
-                        new Operand((RtfValueType)1, (int)this.ar.v()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.v()));
         }
         
-        if (this.ar.af() != 0) {
+        if (this.tokenReader.af() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)29, 
-                        new Operand((RtfValueType)1, (int)this.ar.af()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.af()));
         }
         
         // Only values 1 to 3 are written, after the value is truncated to a byte.
-        if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
+        if ((byte)this.tokenReader.ag() != 0 && (byte)this.tokenReader.ag() < 4) {
             this.OpenedElement().WriteValue(0, (Opcode)23, 
-                        new Operand((Enum)(RtfStateKind)this.ar.ag()));
+                        new Operand((Enum)(RtfStateKind)this.tokenReader.ag()));
         }
         
-        if (this.ar.ak()) {
-            this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.ar.ak()));
+        if (this.tokenReader.ak()) {
+            this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.ak()));
         }
         
-        short font = this.ar.j();
+        short font = this.tokenReader.j();
         
         // Emit no font command when no font is set (-1), when it matches the font already written,
         // or when the entry has no name or is a Wingdings- or Symbol-named font. In those cases
@@ -96,28 +96,28 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             // When k() is true for the entry's operand, AssignFont runs first, before that operand
             // is written.
             if (this.fontEntries[font].Value.IsEmpty()) {
-                this.AssignFont(this.ar.j());
+                this.AssignFont(this.tokenReader.j());
             }
             
             this.OpenedElement().WriteValue(0, (Opcode)22, 
-                        this.fontEntries[this.ar.j()].Value);
+                        this.fontEntries[this.tokenReader.j()].Value);
         }
         
         this.listLevel = font;
         
-        if (this.ar.h() != this.fallbackFontIndex) {
+        if (this.tokenReader.h() != this.fallbackFontIndex) {
             this.OpenedElement().WriteValue(0, (Opcode)21, 
-                        new Operand((RtfValueType)1, (int)this.ar.h()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.h()));
         }
         
-        this.listId = this.ar.h();
+        this.listId = this.tokenReader.h();
         
-        if (this.ar.ac() != 0) {
+        if (this.tokenReader.ac() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)20, 
-                        new Operand(new PackedColor((uint)this.ar.ac())));
+                        new Operand(new PackedColor((uint)this.tokenReader.ac())));
         }
         
-        this.colorIndex = this.ar.ac();
+        this.colorIndex = this.tokenReader.ac();
         this.isDirty = false;
     }
     
@@ -194,32 +194,32 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     private void FlushPendingState()
     {
         if (this.isDirty) {
-            short font = this.ar.j();
+            short font = this.tokenReader.j();
             
             if (font != -1) {
-                if (this.fontEntries[this.ar.j()].Name == null 
-                            || this.fontEntries[this.ar.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
-                            || this.fontEntries[this.ar.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                if (this.fontEntries[this.tokenReader.j()].Name == null 
+                            || this.fontEntries[this.tokenReader.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                            || this.fontEntries[this.tokenReader.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                     font = -1;
                 } else {
-                    if (this.fontEntries[this.ar.j()].Value.k()) {
-                        this.AssignFont(this.ar.j());
+                    if (this.fontEntries[this.tokenReader.j()].Value.k()) {
+                        this.AssignFont(this.tokenReader.j());
                     }
                     
                     this.OpenedElement().WriteValue(0, (Opcode)22, 
-                                this.fontEntries[this.ar.j()].Value);
+                                this.fontEntries[this.tokenReader.j()].Value);
                 }
             }
             
-            if (this.ar.h() != defaultCode) {
+            if (this.tokenReader.h() != defaultCode) {
                 this.OpenedElement().WriteValue(0, (Opcode)21, 
-                            new Operand((RtfValueType)1, (int)this.ar.h()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.h()));
             }
             
             // Record what was just emitted. ProcessTokens compares against these fields to avoid
             // repeating commands.
             this.fallbackFontCode = font;
-            this.fallbackFontIndex = this.ar.h();
+            this.fallbackFontIndex = this.tokenReader.h();
             this.isDirty = false;
         }
         
@@ -246,7 +246,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // Inside an m element, font, language, colour and positioning commands are skipped.
         if (this.CurrentElement().Key() != ElementKind.m) {
-            short font = this.ar.j();
+            short font = this.tokenReader.j();
             
             if (font == -1 
                         || font == this.fallbackFontCode 
@@ -256,77 +256,77 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 font = this.fallbackFontCode;
             } else {
                 if (this.fontEntries[font].Value.IsEmpty()) {
-                    this.AssignFont(this.ar.j());
+                    this.AssignFont(this.tokenReader.j());
                 }
                 
                 this.OpenedElement().WriteValue(0, (Opcode)22, 
-                            this.fontEntries[this.ar.j()].Value);
+                            this.fontEntries[this.tokenReader.j()].Value);
             }
             
             this.listLevel = font;
             
-            if (this.ar.h() != this.fallbackFontIndex) {
+            if (this.tokenReader.h() != this.fallbackFontIndex) {
                 this.OpenedElement().WriteValue(0, (Opcode)21, 
-                            new Operand((RtfValueType)1, (int)this.ar.h()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.h()));
             }
             
-            this.listId = this.ar.h();
+            this.listId = this.tokenReader.h();
             
-            if (this.ar.ac() != 0) {
+            if (this.tokenReader.ac() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)20, 
-                            new Operand(new PackedColor((uint)this.ar.ac())));
+                            new Operand(new PackedColor((uint)this.tokenReader.ac())));
             }
             
-            this.colorIndex = this.ar.ac();
+            this.colorIndex = this.tokenReader.ac();
             
-            if (this.ar.ai() != 0xFFFFFF) {
+            if (this.tokenReader.ai() != 0xFFFFFF) {
                 this.OpenedElement().WriteValue(0, (Opcode)25, 
-                            new Operand(new PackedColor((uint)this.ar.ai())));
+                            new Operand(new PackedColor((uint)this.tokenReader.ai())));
             }
             
-            this.pendingColor = this.ar.ai();
+            this.pendingColor = this.tokenReader.ai();
         }
         
         // These two values are written regardless of element kind whenever they are non-zero.
-        if (this.ar.l() != 0) {
+        if (this.tokenReader.l() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)30, 
-                        new Operand((RtfValueType)1, (int)this.ar.l()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.l()));
         }
         
-        if (this.ar.z() != 0) {
+        if (this.tokenReader.z() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)31, 
-                        new Operand((RtfValueType)1, (int)this.ar.z()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.z()));
         }
         
         if (this.CurrentElement().Key() != ElementKind.m) {
-            if (this.ar.v() != 0) {
+            if (this.tokenReader.v() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)32, 
-                            new Operand((RtfValueType)1, (int)this.ar.v()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.v()));
             }
             
-            if (this.ar.af() != 0) {
+            if (this.tokenReader.af() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)33, 
-                            new Operand((RtfValueType)1, (int)this.ar.af()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.af()));
             }
             
-            if (this.ar.o() != 0) {
+            if (this.tokenReader.o() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)24, 
-                            new Operand((RtfValueType)1, (int)this.ar.o()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.o()));
             }
             
-            if ((byte)this.ar.ag() != 0 && (byte)this.ar.ag() < 4) {
+            if ((byte)this.tokenReader.ag() != 0 && (byte)this.tokenReader.ag() < 4) {
                 this.OpenedElement().WriteValue(0, (Opcode)23, 
-                            new Operand((Enum)(RtfStateKind)this.ar.ag()));
+                            new Operand((Enum)(RtfStateKind)this.tokenReader.ag()));
             }
             
-            if (this.ar.ak()) {
-                this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.ar.ak()));
+            if (this.tokenReader.ak()) {
+                this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.ak()));
             }
         }
         
         // Re-enable state tracking and stop flushing before each control until it is requested
         // again.
-        this.ar.SetEnabled(true);
+        this.tokenReader.SetEnabled(true);
         this.autoFlush = false;
     }
     
@@ -433,12 +433,12 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     private void CloseParagraph()
     {
         // While a level is marked, closing a paragraph only raises Level, and no counts change.
-        if (this.ar.MarkedLevel != 0) {
-            this.ar.Level += 1;
+        if (this.tokenReader.MarkedLevel != 0) {
+            this.tokenReader.Level += 1;
             return;
         }
         
-        this.ar.IncrementCounts();
+        this.tokenReader.IncrementCounts();
         
         // The paragraph end is deferred and written later. Breaks are honoured again from here on.
         this.endPending = true;

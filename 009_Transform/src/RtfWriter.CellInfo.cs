@@ -1,12 +1,3 @@
-internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
-{
-	/// <summary>
-	/// The token reader state, under the name RtfWriter.Content.cs uses; a ref, so the struct is changed in
-	/// place.
-	/// </summary>
-	private ref CounterState ar => ref this.tokenReader;
-}
-
 internal partial class RtfWriter
 {
 	internal partial struct CellInfo
