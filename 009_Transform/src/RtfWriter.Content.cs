@@ -32,13 +32,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         }
         
         this.OpenElement(ElementKind.l, false);
-        this.currentField.Count = this.tokenReader.ap();
-        this.currentField.Kind = this.tokenReader.y();
-        this.currentField.Alignment = this.tokenReader.aw();
-        this.currentField.Top = this.tokenReader.v();
-        this.currentField.Left = this.tokenReader.af();
-        this.currentField.Width = this.tokenReader.o();
-        this.currentField.IsVisible = this.tokenReader.ak();
+        this.currentField.Count = this.tokenReader.GetWeight();
+        this.currentField.Kind = this.tokenReader.GetGrade();
+        this.currentField.Alignment = this.tokenReader.FieldAlignment();
+        this.currentField.Top = this.tokenReader.FieldTop();
+        this.currentField.Left = this.tokenReader.FieldLeft();
+        this.currentField.Width = this.tokenReader.GetDelay();
+        this.currentField.IsVisible = this.tokenReader.FieldVisible();
         
         // A weight of 1 is the default, so the command is written only for other weights.
         if (this.levelTable[this.currentField.Count].Items[this.currentField.Kind].Weight != 1) {
@@ -49,39 +49,39 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // The value 0xFFFFFF means "not set" here, so it is not written, though it is still stored
         // as pendingColor.
-        if (this.tokenReader.ai() != 0xFFFFFF) {
+        if (this.tokenReader.Indent() != 0xFFFFFF) {
             this.OpenedElement().WriteValue(0, (Opcode)25, 
-                        new Operand(new PackedColor((uint)this.tokenReader.ai())));
+                        new Operand(new PackedColor((uint)this.tokenReader.Indent())));
         }
         
-        this.pendingColor = this.tokenReader.ai();
+        this.pendingColor = this.tokenReader.Indent();
         
-        if (this.tokenReader.aw() != Alignment.b) {
+        if (this.tokenReader.FieldAlignment() != Alignment.b) {
             this.OpenedElement().WriteValue(0, (Opcode)42, 
-                        new Operand((Enum)(RtfEnumKind)this.tokenReader.aw()));
+                        new Operand((Enum)(RtfEnumKind)this.tokenReader.FieldAlignment()));
         }
         
-        if (this.tokenReader.v() != 0) {
+        if (this.tokenReader.FieldTop() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)28, 
-                        new Operand((RtfValueType)1, (int)this.tokenReader.v()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.FieldTop()));
         }
         
-        if (this.tokenReader.af() != 0) {
+        if (this.tokenReader.FieldLeft() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)29, 
-                        new Operand((RtfValueType)1, (int)this.tokenReader.af()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.FieldLeft()));
         }
         
         // Only values 1 to 3 are written, after the value is truncated to a byte.
-        if ((byte)this.tokenReader.ag() != 0 && (byte)this.tokenReader.ag() < 4) {
+        if ((byte)this.tokenReader.GetKind() != 0 && (byte)this.tokenReader.GetKind() < 4) {
             this.OpenedElement().WriteValue(0, (Opcode)23, 
-                        new Operand((Enum)(RtfStateKind)this.tokenReader.ag()));
+                        new Operand((Enum)(RtfStateKind)this.tokenReader.GetKind()));
         }
         
-        if (this.tokenReader.ak()) {
-            this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.ak()));
+        if (this.tokenReader.FieldVisible()) {
+            this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.FieldVisible()));
         }
         
-        short font = this.tokenReader.j();
+        short font = this.tokenReader.FontIndex();
         
         // Emit no font command when no font is set (-1), when it matches the font already written,
         // or when the entry has no name or is a Wingdings- or Symbol-named font. In those cases
@@ -96,28 +96,28 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             // When k() is true for the entry's operand, AssignFont runs first, before that operand
             // is written.
             if (this.fontEntries[font].Value.IsEmpty()) {
-                this.AssignFont(this.tokenReader.j());
+                this.AssignFont(this.tokenReader.FontIndex());
             }
             
             this.OpenedElement().WriteValue(0, (Opcode)22, 
-                        this.fontEntries[this.tokenReader.j()].Value);
+                        this.fontEntries[this.tokenReader.FontIndex()].Value);
         }
         
         this.listLevel = font;
         
-        if (this.tokenReader.h() != this.fallbackFontIndex) {
+        if (this.tokenReader.GetRank() != this.fallbackFontIndex) {
             this.OpenedElement().WriteValue(0, (Opcode)21, 
-                        new Operand((RtfValueType)1, (int)this.tokenReader.h()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.GetRank()));
         }
         
-        this.listId = this.tokenReader.h();
+        this.listId = this.tokenReader.GetRank();
         
-        if (this.tokenReader.ac() != 0) {
+        if (this.tokenReader.ForeColor() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)20, 
-                        new Operand(new PackedColor((uint)this.tokenReader.ac())));
+                        new Operand(new PackedColor((uint)this.tokenReader.ForeColor())));
         }
         
-        this.colorIndex = this.tokenReader.ac();
+        this.colorIndex = this.tokenReader.ForeColor();
         this.isDirty = false;
     }
     
@@ -194,32 +194,32 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     private void FlushPendingState()
     {
         if (this.isDirty) {
-            short font = this.tokenReader.j();
+            short font = this.tokenReader.FontIndex();
             
             if (font != -1) {
-                if (this.fontEntries[this.tokenReader.j()].Name == null 
-                            || this.fontEntries[this.tokenReader.j()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
-                            || this.fontEntries[this.tokenReader.j()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
+                if (this.fontEntries[this.tokenReader.FontIndex()].Name == null 
+                            || this.fontEntries[this.tokenReader.FontIndex()].Name.StartsWith("Wingdings", StringComparison.OrdinalIgnoreCase) 
+                            || this.fontEntries[this.tokenReader.FontIndex()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                     font = -1;
                 } else {
-                    if (this.fontEntries[this.tokenReader.j()].Value.k()) {
-                        this.AssignFont(this.tokenReader.j());
+                    if (this.fontEntries[this.tokenReader.FontIndex()].Value.k()) {
+                        this.AssignFont(this.tokenReader.FontIndex());
                     }
                     
                     this.OpenedElement().WriteValue(0, (Opcode)22, 
-                                this.fontEntries[this.tokenReader.j()].Value);
+                                this.fontEntries[this.tokenReader.FontIndex()].Value);
                 }
             }
             
-            if (this.tokenReader.h() != defaultCode) {
+            if (this.tokenReader.GetRank() != defaultCode) {
                 this.OpenedElement().WriteValue(0, (Opcode)21, 
-                            new Operand((RtfValueType)1, (int)this.tokenReader.h()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.GetRank()));
             }
             
             // Record what was just emitted. ProcessTokens compares against these fields to avoid
             // repeating commands.
             this.fallbackFontCode = font;
-            this.fallbackFontIndex = this.tokenReader.h();
+            this.fallbackFontIndex = this.tokenReader.GetRank();
             this.isDirty = false;
         }
         
@@ -246,7 +246,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         
         // Inside an m element, font, language, colour and positioning commands are skipped.
         if (this.CurrentElement().Key() != ElementKind.m) {
-            short font = this.tokenReader.j();
+            short font = this.tokenReader.FontIndex();
             
             if (font == -1 
                         || font == this.fallbackFontCode 
@@ -256,71 +256,71 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 font = this.fallbackFontCode;
             } else {
                 if (this.fontEntries[font].Value.IsEmpty()) {
-                    this.AssignFont(this.tokenReader.j());
+                    this.AssignFont(this.tokenReader.FontIndex());
                 }
                 
                 this.OpenedElement().WriteValue(0, (Opcode)22, 
-                            this.fontEntries[this.tokenReader.j()].Value);
+                            this.fontEntries[this.tokenReader.FontIndex()].Value);
             }
             
             this.listLevel = font;
             
-            if (this.tokenReader.h() != this.fallbackFontIndex) {
+            if (this.tokenReader.GetRank() != this.fallbackFontIndex) {
                 this.OpenedElement().WriteValue(0, (Opcode)21, 
-                            new Operand((RtfValueType)1, (int)this.tokenReader.h()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.GetRank()));
             }
             
-            this.listId = this.tokenReader.h();
+            this.listId = this.tokenReader.GetRank();
             
-            if (this.tokenReader.ac() != 0) {
+            if (this.tokenReader.ForeColor() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)20, 
-                            new Operand(new PackedColor((uint)this.tokenReader.ac())));
+                            new Operand(new PackedColor((uint)this.tokenReader.ForeColor())));
             }
             
-            this.colorIndex = this.tokenReader.ac();
+            this.colorIndex = this.tokenReader.ForeColor();
             
-            if (this.tokenReader.ai() != 0xFFFFFF) {
+            if (this.tokenReader.Indent() != 0xFFFFFF) {
                 this.OpenedElement().WriteValue(0, (Opcode)25, 
-                            new Operand(new PackedColor((uint)this.tokenReader.ai())));
+                            new Operand(new PackedColor((uint)this.tokenReader.Indent())));
             }
             
-            this.pendingColor = this.tokenReader.ai();
+            this.pendingColor = this.tokenReader.Indent();
         }
         
         // These two values are written regardless of element kind whenever they are non-zero.
-        if (this.tokenReader.l() != 0) {
+        if (this.tokenReader.GetPort() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)30, 
-                        new Operand((RtfValueType)1, (int)this.tokenReader.l()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.GetPort()));
         }
         
-        if (this.tokenReader.z() != 0) {
+        if (this.tokenReader.GetIndex() != 0) {
             this.OpenedElement().WriteValue(0, (Opcode)31, 
-                        new Operand((RtfValueType)1, (int)this.tokenReader.z()));
+                        new Operand((RtfValueType)1, (int)this.tokenReader.GetIndex()));
         }
         
         if (this.CurrentElement().Key() != ElementKind.m) {
-            if (this.tokenReader.v() != 0) {
+            if (this.tokenReader.FieldTop() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)32, 
-                            new Operand((RtfValueType)1, (int)this.tokenReader.v()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.FieldTop()));
             }
             
-            if (this.tokenReader.af() != 0) {
+            if (this.tokenReader.FieldLeft() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)33, 
-                            new Operand((RtfValueType)1, (int)this.tokenReader.af()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.FieldLeft()));
             }
             
-            if (this.tokenReader.o() != 0) {
+            if (this.tokenReader.GetDelay() != 0) {
                 this.OpenedElement().WriteValue(0, (Opcode)24, 
-                            new Operand((RtfValueType)1, (int)this.tokenReader.o()));
+                            new Operand((RtfValueType)1, (int)this.tokenReader.GetDelay()));
             }
             
-            if ((byte)this.tokenReader.ag() != 0 && (byte)this.tokenReader.ag() < 4) {
+            if ((byte)this.tokenReader.GetKind() != 0 && (byte)this.tokenReader.GetKind() < 4) {
                 this.OpenedElement().WriteValue(0, (Opcode)23, 
-                            new Operand((Enum)(RtfStateKind)this.tokenReader.ag()));
+                            new Operand((Enum)(RtfStateKind)this.tokenReader.GetKind()));
             }
             
-            if (this.tokenReader.ak()) {
-                this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.ak()));
+            if (this.tokenReader.FieldVisible()) {
+                this.OpenedElement().WriteValue(0, (Opcode)11, new Operand(this.tokenReader.FieldVisible()));
             }
         }
         

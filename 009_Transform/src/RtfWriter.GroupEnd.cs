@@ -167,7 +167,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				case ByteKind.CharacterGroup:
 					savedSpacing = tokenReader.Spacing();
 					savedFlags = tokenReader.Flags();
-					savedAlignment = tokenReader.aw();
+					savedAlignment = tokenReader.FieldAlignment();
 					savedIndent = tokenReader.Indent();
 					savedLeading = tokenReader.Leading();
 					savedFontIndex = tokenReader.FontIndex();

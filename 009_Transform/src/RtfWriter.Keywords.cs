@@ -55,7 +55,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   this.tokenReader.MarkLevel();
                   return;
                case 9:
-                  if (this.tokenReader.t() == ByteKind.q)
+                  if (this.tokenReader.CurrentKind() == ByteKind.q)
                   {
                      // A level whose Kind already equals 9 is full, and the Items array holds
                      // exactly 9 entries; this check keeps the post-increment below from indexing
@@ -64,7 +64,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      {
                         continue;
                      }
-                     this.tokenReader.a((ByteKind)8);
+                     this.tokenReader.SetOwner((ByteKind)8);
                      // Kind is the next free slot; its old value becomes markerCode, so later
                      // weight (43) and alignment (295) keywords address the item just added, which
                      // starts with weight 1.
@@ -77,13 +77,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                case 29:
                   // Accepted only at top level or inside a ByteKind.g group that is not a picture;
                   // anywhere else the keyword is left without effect, and the chunk still returns.
-                  if ((byte)this.tokenReader.t() == 0 || (this.tokenReader.t() == ByteKind.g && !this.inPicture))
+                  if ((byte)this.tokenReader.CurrentKind() == 0 || (this.tokenReader.CurrentKind() == ByteKind.g && !this.inPicture))
                   {
-                     this.tokenReader.a((ByteKind)14);
+                     this.tokenReader.SetOwner((ByteKind)14);
                   }
                   return;
                case 49:
-                  if ((byte)this.tokenReader.t() != 0 && this.tokenReader.t() != ByteKind.g)
+                  if ((byte)this.tokenReader.CurrentKind() != 0 && this.tokenReader.CurrentKind() != ByteKind.g)
                   {
                      this.tokenReader.MarkLevel();
                      return;
@@ -91,7 +91,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // Starting this destination resets the geometry fields: colStart and
                   // naturalWidth go to 0, and both scales go to 100 (meaning 100 percent) until
                   // keywords 153, 6, 331 and 332 set them.
-                  this.tokenReader.a((ByteKind)27);
+                  this.tokenReader.SetOwner((ByteKind)27);
                   this.colStart = 0;
                   this.naturalWidth = 0;
                   this.heightScale = 100;
@@ -101,42 +101,42 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // cellWidth is the count of used levelTable rows and cellPadding the row being
                   // filled; once the table is full, further definitions are dropped instead of
                   // overflowing.
-                  if (this.tokenReader.t() == ByteKind.p && this.cellWidth < this.levelTable.Length)
+                  if (this.tokenReader.CurrentKind() == ByteKind.p && this.cellWidth < this.levelTable.Length)
                   {
                      this.levelTable[this.cellWidth].Items = new RtfWriter.BlockItem[9];
                      this.cellPadding = this.cellWidth;
                      this.cellWidth++;
-                     this.tokenReader.a((ByteKind)7);
+                     this.tokenReader.SetOwner((ByteKind)7);
                   }
                   continue;
                case 64:
-                  this.tokenReader.a((ByteKind)19);
+                  this.tokenReader.SetOwner((ByteKind)19);
                   continue;
                case 122:
-                  if (this.tokenReader.t() != ByteKind.aa)
+                  if (this.tokenReader.CurrentKind() != ByteKind.aa)
                   {
-                     this.tokenReader.e((short)0);
-                     this.tokenReader.c((byte)0);
-                     this.tokenReader.a((ByteKind)17);
+                     this.tokenReader.SetSpacing((short)0);
+                     this.tokenReader.SetFlags((byte)0);
+                     this.tokenReader.SetOwner((ByteKind)17);
                   }
                   break;
                case 174:
-                  if ((byte)this.tokenReader.t() == 0)
+                  if ((byte)this.tokenReader.CurrentKind() == 0)
                   {
-                     this.tokenReader.c((short)(-1));
-                     this.tokenReader.a((ByteKind)1);
+                     this.tokenReader.SetFontIndex((short)(-1));
+                     this.tokenReader.SetOwner((ByteKind)1);
                   }
                   continue;
                case 192:
-                  if ((byte)this.tokenReader.t() != 0 && (this.tokenReader.t() != ByteKind.g || this.inPicture))
+                  if ((byte)this.tokenReader.CurrentKind() != 0 && (this.tokenReader.CurrentKind() != ByteKind.g || this.inPicture))
                   {
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.a((ByteKind)32);
+                  this.tokenReader.SetOwner((ByteKind)32);
                   continue;
                case 202:
-                  if (this.tokenReader.t() == ByteKind.n)
+                  if (this.tokenReader.CurrentKind() == ByteKind.n)
                   {
                      // cellBorders takes one zeroed slot per entry, and Priority counts the slots
                      // in use; Priority stops at the array length while the state change still
@@ -146,56 +146,56 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         this.cellBorders[this.Priority] = 0;
                         this.Priority++;
                      }
-                     this.tokenReader.a((ByteKind)10);
+                     this.tokenReader.SetOwner((ByteKind)10);
                   }
                   continue;
                case 209:
-                  if (this.tokenReader.t() == ByteKind.i && this.tokenReader.j() >= 0)
+                  if (this.tokenReader.CurrentKind() == ByteKind.i && this.tokenReader.FontIndex() >= 0)
                   {
-                     this.tokenReader.a((ByteKind)2);
+                     this.tokenReader.SetOwner((ByteKind)2);
                   }
                   continue;
                case 245:
                   // Only valid at top level when exactly two levelTable rows are in use, that is
                   // one row beyond the first.
-                  if ((byte)this.tokenReader.t() == 0 && this.cellWidth == 2)
+                  if ((byte)this.tokenReader.CurrentKind() == 0 && this.cellWidth == 2)
                   {
-                     this.tokenReader.a((ByteKind)6);
+                     this.tokenReader.SetOwner((ByteKind)6);
                   }
                   continue;
                case 251:
-                  if ((byte)this.tokenReader.t() == 0)
+                  if ((byte)this.tokenReader.CurrentKind() == 0)
                   {
-                     this.tokenReader.a((ByteKind)4);
+                     this.tokenReader.SetOwner((ByteKind)4);
                   }
                   continue;
                case 267:
-                  if (this.tokenReader.t() == ByteKind.i && this.tokenReader.j() >= 0)
+                  if (this.tokenReader.CurrentKind() == ByteKind.i && this.tokenReader.FontIndex() >= 0)
                   {
-                     this.tokenReader.a((ByteKind)3);
+                     this.tokenReader.SetOwner((ByteKind)3);
                   }
                   continue;
                case 268:
-                  if (this.tokenReader.t() != ByteKind.e)
+                  if (this.tokenReader.CurrentKind() != ByteKind.e)
                   {
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.a((ByteKind)15);
+                  this.tokenReader.SetOwner((ByteKind)15);
                   continue;
                case 305:
-                  if (this.tokenReader.t() != ByteKind.e)
+                  if (this.tokenReader.CurrentKind() != ByteKind.e)
                   {
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.a((ByteKind)16);
+                  this.tokenReader.SetOwner((ByteKind)16);
                   continue;
                case 315:
                   // Only valid at top level when exactly one cellBorders slot has been recorded.
-                  if ((byte)this.tokenReader.t() == 0 && this.Priority == 1)
+                  if ((byte)this.tokenReader.CurrentKind() == 0 && this.Priority == 1)
                   {
-                     this.tokenReader.a((ByteKind)9);
+                     this.tokenReader.SetOwner((ByteKind)9);
                   }
                   continue;
                default:
@@ -233,10 +233,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 309:
             case 312:
             case 325:
-               this.tokenReader.c(size != 0);
+               this.tokenReader.SetUnderline(size != 0);
                break;
             case 6:
-               if (this.tokenReader.t() == ByteKind.aa)
+               if (this.tokenReader.CurrentKind() == ByteKind.aa)
                {
                   this.naturalWidth = size;
                }
@@ -290,16 +290,16 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                this.ApplyColorTag((Color)(byte)KeywordTable.it[token.Flags].b);
                break;
             case 17:
-               this.tokenReader.n(size != 0);
+               this.tokenReader.SetIsValid(size != 0);
                break;
             case 21:
             case 36:
             case 76:
             case 247:
             case 273:
-               if (this.tokenReader.t() == ByteKind.y)
+               if (this.tokenReader.CurrentKind() == ByteKind.y)
                {
-                  this.tokenReader.a((Alignment)(byte)KeywordTable.it[token.Flags].b);
+                  this.tokenReader.SetAlignment((Alignment)(byte)KeywordTable.it[token.Flags].b);
                }
                break;
             case 40:
@@ -313,23 +313,23 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 43:
-               if (this.tokenReader.t() == ByteKind.l && size > 0)
+               if (this.tokenReader.CurrentKind() == ByteKind.l && size > 0)
                {
                   this.levelTable[this.cellPadding].Items[this.markerCode].Weight = (short)size;
                }
                break;
             case 47:
-               if ((byte)this.tokenReader.t() == 0 || (this.tokenReader.t() == ByteKind.g && !this.inPicture))
+               if ((byte)this.tokenReader.CurrentKind() == 0 || (this.tokenReader.CurrentKind() == ByteKind.g && !this.inPicture))
                {
                   this.AddLineBreak();
                }
                break;
             case 50:
-               if (this.tokenReader.t() == ByteKind.y)
+               if (this.tokenReader.CurrentKind() == ByteKind.y)
                {
-                  this.tokenReader.e((short)1);
-                  this.tokenReader.c((byte)0);
-                  this.tokenReader.a((Alignment)1);
+                  this.tokenReader.SetSpacing((short)1);
+                  this.tokenReader.SetFlags((byte)0);
+                  this.tokenReader.SetAlignment((Alignment)1);
                }
                break;
             case 54:
@@ -343,11 +343,11 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                {
                   if (size == 0)
                   {
-                     this.tokenReader.b(16777215);
+                     this.tokenReader.SetIndent(16777215);
                   }
                   else
                   {
-                     this.tokenReader.b(runLengths[size]);
+                     this.tokenReader.SetIndent(runLengths[size]);
                   }
                }
                break;
@@ -363,7 +363,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 67:
-               if ((byte)this.tokenReader.t() == 0 || (this.tokenReader.t() == ByteKind.g && !this.inPicture))
+               if ((byte)this.tokenReader.CurrentKind() == 0 || (this.tokenReader.CurrentKind() == ByteKind.g && !this.inPicture))
                {
                   this.FinishDocument();
                }
@@ -387,24 +387,24 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   if (size == 0)
                   {
                      // Index 0 keeps the reader's current value rather than a table colour.
-                     this.tokenReader.f(this.tokenReader.ai());
+                     this.tokenReader.SetBackColor(this.tokenReader.Indent());
                   }
                   else
                   {
-                     this.tokenReader.f(runLengths[size]);
+                     this.tokenReader.SetBackColor(runLengths[size]);
                   }
                }
                break;
             case 85:
-               if (this.tokenReader.t() == ByteKind.y && this.tokenReader.ap() != -1)
+               if (this.tokenReader.CurrentKind() == ByteKind.y && this.tokenReader.GetWeight() != -1)
                {
-                  this.levelTable[this.tokenReader.ap()].Items[this.tokenReader.y()].Weight = (short)size;
+                  this.levelTable[this.tokenReader.GetWeight()].Items[this.tokenReader.GetGrade()].Weight = (short)size;
                }
                break;
             case 87:
             case 147:
             case 308:
-               if (this.tokenReader.t() == ByteKind.c)
+               if (this.tokenReader.CurrentKind() == ByteKind.c)
                {
                   // Each of these keywords writes one byte of paragraphIndex, and the table value
                   // picks the byte; for example, b = 2 gives shift 16, so size 0x1FF clears bits
@@ -423,7 +423,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                break;
             case 98:
             case 197:
-               this.tokenReader.f(size != 0);
+               this.tokenReader.SetSmallCaps(size != 0);
                break;
             case 100:
                if (size >= 0 && size < 10)
@@ -434,10 +434,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 101:
                // List levels are given 1-based in the input (1..9) and stored 0-based, and only
                // when no level row is already bound (ap() == -1).
-               if (this.tokenReader.t() == ByteKind.y && size >= 1 && size <= 9 && this.tokenReader.ap() == -1)
+               if (this.tokenReader.CurrentKind() == ByteKind.y && size >= 1 && size <= 9 && this.tokenReader.GetWeight() == -1)
                {
-                  this.tokenReader.e((short)0);
-                  this.tokenReader.c((byte)(size - 1));
+                  this.tokenReader.SetSpacing((short)0);
+                  this.tokenReader.SetFlags((byte)(size - 1));
                }
                break;
             case 102:
@@ -455,24 +455,24 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 119:
             case 139:
             case 140:
-               this.tokenReader.a((Colour)(byte)KeywordTable.it[token.Flags].b);
+               this.tokenReader.SetKind((Colour)(byte)KeywordTable.it[token.Flags].b);
                break;
             case 112:
-               if (this.tokenReader.t() == ByteKind.i || this.tokenReader.t() == ByteKind.a || this.tokenReader.t() == ByteKind.ab)
+               if (this.tokenReader.CurrentKind() == ByteKind.i || this.tokenReader.CurrentKind() == ByteKind.a || this.tokenReader.CurrentKind() == ByteKind.ab)
                {
                   // Before switching fonts, pending header style data is stored into the old font
                   // entry and the current font is cleared to -1, so that data is attached only
                   // once.
-                  if (this.tokenReader.j() >= 0 && this.tokenReader.j() < fontCount)
+                  if (this.tokenReader.FontIndex() >= 0 && this.tokenReader.FontIndex() < fontCount)
                   {
-                     fontEntries[this.tokenReader.j()].Name = ByteUtil.ToText(this.headerStyle);
+                     fontEntries[this.tokenReader.FontIndex()].Name = ByteUtil.ToText(this.headerStyle);
                      this.headerStyle.Clear();
-                     this.tokenReader.c((short)(-1));
+                     this.tokenReader.SetFontIndex((short)(-1));
                   }
                   short font = this.documentContext.c((short)size);
                   if (font >= 0)
                   {
-                     this.tokenReader.c(font);
+                     this.tokenReader.SetFontIndex(font);
                      // fontEntries grows to at least double its size, or to font + 1 if that is
                      // larger; only the fontCount entries in use are copied. fontCount then
                      // becomes font + 1, which can leave gaps of default entries.
@@ -513,7 +513,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 125:
-               if ((byte)this.tokenReader.t() == 0 || (this.tokenReader.t() == ByteKind.g && !this.inPicture))
+               if ((byte)this.tokenReader.CurrentKind() == 0 || (this.tokenReader.CurrentKind() == ByteKind.g && !this.inPicture))
                {
                   this.HandleControl(1);
                }
@@ -525,16 +525,16 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 135:
-               this.tokenReader.j(size != 0);
+               this.tokenReader.SetSuppressed(size != 0);
                break;
             case 137:
-               this.tokenReader.i((short)size);
+               this.tokenReader.SetFieldLeft((short)size);
                break;
             case 138:
-               this.tokenReader.b((short)size);
+               this.tokenReader.SetIndex((short)size);
                break;
             case 141:
-               this.tokenReader.g((short)size);
+               this.tokenReader.SetPort((short)size);
                break;
             case 142:
                if (size >= 0 && size < fontIndex && this.newState != null)
@@ -555,7 +555,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 153:
-               if (this.tokenReader.t() == ByteKind.aa)
+               if (this.tokenReader.CurrentKind() == ByteKind.aa)
                {
                   this.colStart = size;
                }
@@ -608,11 +608,11 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 172:
-               if (this.tokenReader.t() == ByteKind.q)
+               if (this.tokenReader.CurrentKind() == ByteKind.q)
                {
                   this.levelTable[this.cellPadding].Id = size;
                }
-               else if (this.tokenReader.t() == ByteKind.o && this.cellWidth != 1)
+               else if (this.tokenReader.CurrentKind() == ByteKind.o && this.cellWidth != 1)
                {
                   short level = 1;
                   // Row 0 is skipped; the search looks for a level whose Id equals the parameter.
@@ -631,7 +631,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   }
                   else
                   {
-                     this.tokenReader.j((short)size);
+                     this.tokenReader.SetLeading((short)size);
                   }
                }
                break;
@@ -639,17 +639,17 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 330:
                if (size >= 0 && size < fontIndex)
                {
-                  this.tokenReader.d(runLengths[size]);
+                  this.tokenReader.SetForeColor(runLengths[size]);
                   // The pure white colour 16777215 is replaced by 13619151, so this property is
                   // never set to white from a table index.
-                  if (this.tokenReader.ac() == 16777215)
+                  if (this.tokenReader.ForeColor() == 16777215)
                   {
-                     this.tokenReader.d(13619151);
+                     this.tokenReader.SetForeColor(13619151);
                   }
                }
                break;
             case 175:
-               this.tokenReader.h(true);
+               this.tokenReader.SetFieldVisible(true);
                break;
             case 178:
                if (size >= 0 && size < 32767 && this.newState != null && this.newState.EnsureCapacity())
@@ -658,7 +658,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 179:
-               this.tokenReader.m(size != 0);
+               this.tokenReader.SetIsDirty(size != 0);
                break;
             case 183:
                this.tokenReader.ResetCurrentScope();
@@ -682,17 +682,17 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                this.PushStateNode();
                break;
             case 204:
-               if (this.tokenReader.ap() >= 0 && size >= 0 && size < this.levelTable[this.tokenReader.ap()].Kind)
+               if (this.tokenReader.GetWeight() >= 0 && size >= 0 && size < this.levelTable[this.tokenReader.GetWeight()].Kind)
                {
-                  this.tokenReader.c((byte)size);
-                  this.tokenReader.a(this.levelTable[this.tokenReader.ap()].Items[this.tokenReader.y()].Owner);
+                  this.tokenReader.SetFlags((byte)size);
+                  this.tokenReader.SetAlignment(this.levelTable[this.tokenReader.GetWeight()].Items[this.tokenReader.GetGrade()].Owner);
                }
                break;
             case 205:
-               this.tokenReader.d((short)size);
+               this.tokenReader.SetFieldTop((short)size);
                break;
             case 210:
-               this.tokenReader.c(false);
+               this.tokenReader.SetUnderline(false);
                break;
             case 212:
                if (size >= 0 && size < 32767 && this.newState != null && this.newState.EnsureCapacity())
@@ -701,7 +701,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 218:
-               if (this.tokenReader.t() != ByteKind.o && size >= 1)
+               if (this.tokenReader.CurrentKind() != ByteKind.o && size >= 1)
                {
                   short column = (short)size;
                   // Out-of-range column indices fall back to slot 0, so the cellBorders lookup
@@ -710,9 +710,9 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   {
                      column = 0;
                   }
-                  this.tokenReader.e(this.cellBorders[column]);
-                  this.tokenReader.c((byte)0);
-                  this.tokenReader.a(this.levelTable[this.tokenReader.ap()].Items[this.tokenReader.y()].Owner);
+                  this.tokenReader.SetSpacing(this.cellBorders[column]);
+                  this.tokenReader.SetFlags((byte)0);
+                  this.tokenReader.SetAlignment(this.levelTable[this.tokenReader.GetWeight()].Items[this.tokenReader.GetGrade()].Owner);
                }
                break;
             case 219:
@@ -741,10 +741,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 228:
-               if (this.tokenReader.t() == ByteKind.y)
+               if (this.tokenReader.CurrentKind() == ByteKind.y)
                {
-                  this.tokenReader.a((Alignment)0);
-                  this.tokenReader.e((short)(-1));
+                  this.tokenReader.SetAlignment((Alignment)0);
+                  this.tokenReader.SetSpacing((short)(-1));
                }
                break;
             case 236:
@@ -754,14 +754,14 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 261:
-               this.tokenReader.l(size != 0);
+               this.tokenReader.SetSuperscript(size != 0);
                break;
             case 263:
-               this.tokenReader.l(false);
-               this.tokenReader.e(false);
+               this.tokenReader.SetSuperscript(false);
+               this.tokenReader.SetSubscript(false);
                break;
             case 283:
-               this.tokenReader.j((short)size);
+               this.tokenReader.SetLeading((short)size);
                break;
             case 292:
                if (this.newState != null)
@@ -770,7 +770,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 295:
-               if (this.tokenReader.t() == ByteKind.l && size >= 0 && size <= 255)
+               if (this.tokenReader.CurrentKind() == ByteKind.l && size >= 0 && size <= 255)
                {
                   // MapCellAlignment converts the 0..255 parameter into the Owner value of the
                   // item last added by the level-definition destination.
@@ -797,23 +797,23 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                }
                break;
             case 321:
-               if (this.tokenReader.t() == ByteKind.y && this.tokenReader.ap() == -1)
+               if (this.tokenReader.CurrentKind() == ByteKind.y && this.tokenReader.GetWeight() == -1)
                {
-                  this.tokenReader.e((short)0);
-                  this.tokenReader.c((byte)0);
+                  this.tokenReader.SetSpacing((short)0);
+                  this.tokenReader.SetFlags((byte)0);
                }
                break;
             case 322:
-               this.tokenReader.e(size != 0);
+               this.tokenReader.SetSubscript(size != 0);
                break;
             case 331:
-               if (this.tokenReader.t() == ByteKind.aa)
+               if (this.tokenReader.CurrentKind() == ByteKind.aa)
                {
                   this.heightScale = size;
                }
                break;
             case 332:
-               if (this.tokenReader.t() == ByteKind.aa)
+               if (this.tokenReader.CurrentKind() == ByteKind.aa)
                {
                   this.height = size;
                }
@@ -824,13 +824,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
       // reader; the font is copied only if it is an index below fontCount.
       if (this.documentContext.s() < fontCount)
       {
-         this.tokenReader.c(this.documentContext.s());
+         this.tokenReader.SetFontIndex(this.documentContext.s());
       }
-      this.tokenReader.f(this.documentContext.q());
-      this.tokenReader.a(this.documentContext.t());
-      this.tokenReader.i(this.documentContext.o());
-      this.tokenReader.k(this.documentContext.n());
-      this.tokenReader.a(this.documentContext.r());
-      this.tokenReader.b(this.documentContext.h());
+      this.tokenReader.SetRank(this.documentContext.q());
+      this.tokenReader.SetOffset(this.documentContext.t());
+      this.tokenReader.SetHidden(this.documentContext.o());
+      this.tokenReader.SetStrikeout(this.documentContext.n());
+      this.tokenReader.SetBold(this.documentContext.r());
+      this.tokenReader.SetItalic(this.documentContext.h());
    }
 }
