@@ -2,8 +2,8 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
 {
 	/// <summary>
 	/// The names the RtfWriter pieces use for the accessors of CounterState.cs: the record
-	/// (ajf) holds the character formatting, the scope (aji) the paragraph formatting and the list
-	/// choice, the frame (ajc) the kind of destination.
+	/// (CurrentRecord) holds the character formatting, the scope (CurrentScope) the paragraph
+	/// formatting and the list choice, the frame (CurrentFrame) the kind of destination.
 	/// </summary>
 	internal partial struct CounterState
 	{

@@ -6,29 +6,29 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	internal partial struct CounterState
 	{
 		/// <summary>
-		/// Each setter copies only the block it writes: ShareCurrentFrame for ajc,
-		/// ShareCurrentRecord for ajf and ShareCurrentScope for aji. A new setter must call the
-		/// share method that matches its block.
+		/// Each setter copies only the block it writes: ShareCurrentFrame for CurrentFrame,
+		/// ShareCurrentRecord for CurrentRecord and ShareCurrentScope for CurrentScope. A new
+		/// setter must call the share method that matches its block.
 		/// </summary>
 		public ByteKind GetOwner()
 		{
-			return ajc.Value;
+			return CurrentFrame.Value;
 		}
 
 		public void SetOwner(ByteKind A_0)
 		{
-			if (ajc.Value != A_0)
+			if (CurrentFrame.Value != A_0)
 			{
 				// The copy must come before the write, or every holder of the shared state would
 				// see the change. Comparing first means an unchanged value never forces a copy.
 				ShareCurrentFrame();
-				ajc.Value = A_0;
+				CurrentFrame.Value = A_0;
 			}
 		}
 
 		public bool GetIsReadOnly()
 		{
-			return ((ushort)ajf.Flags & 1u) != 0;
+			return ((ushort)CurrentRecord.Flags & 1u) != 0;
 		}
 
 		public void SetIsReadOnly(bool A_0)
@@ -39,13 +39,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				// XOR is only correct because the guard above ensures the bit differs from A_0.
 				// Without the guard, a repeated call would invert the flag. With Flags 0x05,
 				// SetIsHidden(false) gives 0x01, and SetIsHidden(true) leaves 0x05 alone.
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 1u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 1u);
 			}
 		}
 
 		public bool GetIsSealed()
 		{
-			return ((ushort)ajf.Flags & 2u) != 0;
+			return ((ushort)CurrentRecord.Flags & 2u) != 0;
 		}
 
 		public void SetIsSealed(bool A_0)
@@ -53,13 +53,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsSealed() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 2u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 2u);
 			}
 		}
 
 		public bool GetIsHidden()
 		{
-			return ((ushort)ajf.Flags & 4u) != 0;
+			return ((ushort)CurrentRecord.Flags & 4u) != 0;
 		}
 
 		public void SetIsHidden(bool A_0)
@@ -67,13 +67,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsHidden() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 4u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 4u);
 			}
 		}
 
 		public bool GetIsDeleted()
 		{
-			return ((ushort)ajf.Flags & 8u) != 0;
+			return ((ushort)CurrentRecord.Flags & 8u) != 0;
 		}
 
 		public void SetIsDeleted(bool A_0)
@@ -81,13 +81,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsDeleted() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 8u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 8u);
 			}
 		}
 
 		public bool GetIsArchived()
 		{
-			return ((ushort)ajf.Flags & 0x10u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x10u) != 0;
 		}
 
 		public void SetIsArchived(bool A_0)
@@ -95,13 +95,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsArchived() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x10u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x10u);
 			}
 		}
 
 		public bool GetIsPinned()
 		{
-			return ((ushort)ajf.Flags & 0x20u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x20u) != 0;
 		}
 
 		public void SetIsPinned(bool A_0)
@@ -109,7 +109,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsPinned() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x20u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x20u);
 				// Pinned and expanded are kept mutually exclusive. From 0x40, SetIsPinned(true)
 				// gives 0x60, then clearing expanded leaves 0x20. The nested call passes false, so
 				// it never calls back here.
@@ -122,7 +122,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
 		public bool GetIsExpanded()
 		{
-			return ((ushort)ajf.Flags & 0x40u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x40u) != 0;
 		}
 
 		public void SetIsExpanded(bool A_0)
@@ -130,7 +130,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsExpanded() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x40u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x40u);
 				// Turning expanded on clears pinned. Turning it off leaves pinned as it is.
 				if (A_0)
 				{
@@ -141,7 +141,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
 		public bool GetIsSelected()
 		{
-			return ((ushort)ajf.Flags & 0x80u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x80u) != 0;
 		}
 
 		public void SetIsSelected(bool A_0)
@@ -149,13 +149,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsSelected() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x80u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x80u);
 			}
 		}
 
 		public bool GetIsDirty()
 		{
-			return ((ushort)ajf.Flags & 0x100u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x100u) != 0;
 		}
 
 		public void SetIsDirty(bool A_0)
@@ -163,13 +163,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsDirty() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x100u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x100u);
 			}
 		}
 
 		public bool GetIsValid()
 		{
-			return ((ushort)ajf.Flags & 0x200u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x200u) != 0;
 		}
 
 		public void SetIsValid(bool A_0)
@@ -177,13 +177,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsValid() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x200u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x200u);
 			}
 		}
 
 		public bool GetIsActive()
 		{
-			return ((ushort)ajf.Flags & 0x400u) != 0;
+			return ((ushort)CurrentRecord.Flags & 0x400u) != 0;
 		}
 
 		public void SetIsActive(bool A_0)
@@ -191,7 +191,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsActive() != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Flags = (RecordFlags)((ushort)ajf.Flags ^ 0x400u);
+				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x400u);
 			}
 		}
 
@@ -200,71 +200,71 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		/// </summary>
 		public short GetLevel()
 		{
-			return ajf.Length;
+			return CurrentRecord.Length;
 		}
 
 		public void SetLevel(short A_0)
 		{
-			if (ajf.Length != A_0)
+			if (CurrentRecord.Length != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Length = A_0;
+				CurrentRecord.Length = A_0;
 			}
 		}
 
 		public short GetRank()
 		{
-			return ajf.Width;
+			return CurrentRecord.Width;
 		}
 
 		public void SetRank(short A_0)
 		{
-			if (ajf.Width != A_0)
+			if (CurrentRecord.Width != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Width = A_0;
+				CurrentRecord.Width = A_0;
 			}
 		}
 
 		public int GetTotal()
 		{
-			return ajf.Offset;
+			return CurrentRecord.Offset;
 		}
 
 		public void SetTotal(int A_0)
 		{
-			if (ajf.Offset != A_0)
+			if (CurrentRecord.Offset != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Offset = A_0;
+				CurrentRecord.Offset = A_0;
 			}
 		}
 
 		public int GetCount()
 		{
-			return ajf.Extent;
+			return CurrentRecord.Extent;
 		}
 
 		public void SetCount(int A_0)
 		{
-			if (ajf.Extent != A_0)
+			if (CurrentRecord.Extent != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Extent = A_0;
+				CurrentRecord.Extent = A_0;
 			}
 		}
 
 		public short GetOffset()
 		{
-			return ajf.Height;
+			return CurrentRecord.Height;
 		}
 
 		public void SetOffset(short A_0)
 		{
-			if (ajf.Height != A_0)
+			if (CurrentRecord.Height != A_0)
 			{
 				ShareCurrentRecord();
-				ajf.Height = A_0;
+				CurrentRecord.Height = A_0;
 			}
 		}
 
@@ -273,7 +273,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		/// </summary>
 		public bool GetIsLinked()
 		{
-			return ((byte)aji.Flags & 2u) != 0;
+			return ((byte)CurrentScope.Flags & 2u) != 0;
 		}
 
 		public void SetIsLinked(bool A_0)
@@ -281,13 +281,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsLinked() != A_0)
 			{
 				ShareCurrentScope();
-				aji.Flags = (EntryFlags)((byte)aji.Flags ^ 2u);
+				CurrentScope.Flags = (EntryFlags)((byte)CurrentScope.Flags ^ 2u);
 			}
 		}
 
 		public bool GetIsSecure()
 		{
-			return ((byte)aji.Flags & 1u) != 0;
+			return ((byte)CurrentScope.Flags & 1u) != 0;
 		}
 
 		public void SetIsSecure(bool A_0)
@@ -295,161 +295,161 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			if (GetIsSecure() != A_0)
 			{
 				ShareCurrentScope();
-				aji.Flags = (EntryFlags)((byte)aji.Flags ^ 1u);
+				CurrentScope.Flags = (EntryFlags)((byte)CurrentScope.Flags ^ 1u);
 			}
 		}
 
 		public short GetPort()
 		{
-			return aji.Top;
+			return CurrentScope.Top;
 		}
 
 		public void SetPort(short A_0)
 		{
-			if (aji.Top != A_0)
+			if (CurrentScope.Top != A_0)
 			{
 				ShareCurrentScope();
-				aji.Top = A_0;
+				CurrentScope.Top = A_0;
 			}
 		}
 
 		public short GetMode()
 		{
-			return aji.Left;
+			return CurrentScope.Left;
 		}
 
 		public void SetMode(short A_0)
 		{
-			if (aji.Left != A_0)
+			if (CurrentScope.Left != A_0)
 			{
 				ShareCurrentScope();
-				aji.Left = A_0;
+				CurrentScope.Left = A_0;
 			}
 		}
 
 		public short GetIndex()
 		{
-			return aji.Bottom;
+			return CurrentScope.Bottom;
 		}
 
 		public void SetIndex(short A_0)
 		{
-			if (aji.Bottom != A_0)
+			if (CurrentScope.Bottom != A_0)
 			{
 				ShareCurrentScope();
-				aji.Bottom = A_0;
+				CurrentScope.Bottom = A_0;
 			}
 		}
 
 		public short GetGain()
 		{
-			return aji.Right;
+			return CurrentScope.Right;
 		}
 
 		public void SetGain(short A_0)
 		{
-			if (aji.Right != A_0)
+			if (CurrentScope.Right != A_0)
 			{
 				ShareCurrentScope();
-				aji.Right = A_0;
+				CurrentScope.Right = A_0;
 			}
 		}
 
 		public short GetDelay()
 		{
-			return aji.Spacing;
+			return CurrentScope.Spacing;
 		}
 
 		public void SetDelay(short A_0)
 		{
-			if (aji.Spacing != A_0)
+			if (CurrentScope.Spacing != A_0)
 			{
 				ShareCurrentScope();
-				aji.Spacing = A_0;
+				CurrentScope.Spacing = A_0;
 			}
 		}
 
 		public Colour GetKind()
 		{
-			return aji.Colour;
+			return CurrentScope.Colour;
 		}
 
 		public void SetKind(Colour A_0)
 		{
-			if (aji.Colour != A_0)
+			if (CurrentScope.Colour != A_0)
 			{
 				ShareCurrentScope();
-				aji.Colour = A_0;
+				CurrentScope.Colour = A_0;
 			}
 		}
 
 		public short GetWeight()
 		{
-			return aji.Index;
+			return CurrentScope.Index;
 		}
 
 		public void SetWeight(short A_0)
 		{
-			if (aji.Index != A_0)
+			if (CurrentScope.Index != A_0)
 			{
 				ShareCurrentScope();
-				aji.Index = A_0;
+				CurrentScope.Index = A_0;
 			}
 		}
 
 		public byte GetGrade()
 		{
-			return aji.Tag;
+			return CurrentScope.Tag;
 		}
 
 		public void SetGrade(byte A_0)
 		{
-			if (aji.Tag != A_0)
+			if (CurrentScope.Tag != A_0)
 			{
 				ShareCurrentScope();
-				aji.Tag = A_0;
+				CurrentScope.Tag = A_0;
 			}
 		}
 
 		public Alignment GetSource()
 		{
-			return aji.Alignment;
+			return CurrentScope.Alignment;
 		}
 
 		public void SetSource(Alignment A_0)
 		{
-			if (aji.Alignment != A_0)
+			if (CurrentScope.Alignment != A_0)
 			{
 				ShareCurrentScope();
-				aji.Alignment = A_0;
+				CurrentScope.Alignment = A_0;
 			}
 		}
 
 		public int GetAmount()
 		{
-			return aji.Extent;
+			return CurrentScope.Extent;
 		}
 
 		public void SetAmount(int A_0)
 		{
-			if (aji.Extent != A_0)
+			if (CurrentScope.Extent != A_0)
 			{
 				ShareCurrentScope();
-				aji.Extent = A_0;
+				CurrentScope.Extent = A_0;
 			}
 		}
 
 		public byte GetAlpha()
 		{
-			return aji.ByteValues.first;
+			return CurrentScope.ByteValues.first;
 		}
 
 		public void SetAlpha(byte A_0)
 		{
-			if (aji.ByteValues.first != A_0)
+			if (CurrentScope.ByteValues.first != A_0)
 			{
 				ShareCurrentScope();
-				aji.ByteValues.first = A_0;
+				CurrentScope.ByteValues.first = A_0;
 			}
 		}
 
@@ -459,105 +459,105 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		/// </summary>
 		public byte GetBeta()
 		{
-			return aji.ByteValues.third;
+			return CurrentScope.ByteValues.third;
 		}
 
 		public void SetBeta(byte A_0)
 		{
-			if (aji.ByteValues.third != A_0)
+			if (CurrentScope.ByteValues.third != A_0)
 			{
 				ShareCurrentScope();
-				aji.ByteValues.third = A_0;
+				CurrentScope.ByteValues.third = A_0;
 			}
 		}
 
 		public byte GetGamma()
 		{
-			return aji.ByteValues.second;
+			return CurrentScope.ByteValues.second;
 		}
 
 		public void SetGamma(byte A_0)
 		{
-			if (aji.ByteValues.second != A_0)
+			if (CurrentScope.ByteValues.second != A_0)
 			{
 				ShareCurrentScope();
-				aji.ByteValues.second = A_0;
+				CurrentScope.ByteValues.second = A_0;
 			}
 		}
 
 		public byte GetDelta()
 		{
-			return aji.ByteValues.fourth;
+			return CurrentScope.ByteValues.fourth;
 		}
 
 		public void SetDelta(byte A_0)
 		{
-			if (aji.ByteValues.fourth != A_0)
+			if (CurrentScope.ByteValues.fourth != A_0)
 			{
 				ShareCurrentScope();
-				aji.ByteValues.fourth = A_0;
+				CurrentScope.ByteValues.fourth = A_0;
 			}
 		}
 
 		public int GetScore()
 		{
-			return aji.IntValues.first;
+			return CurrentScope.IntValues.first;
 		}
 
 		public void SetScore(int A_0)
 		{
-			if (aji.IntValues.first != A_0)
+			if (CurrentScope.IntValues.first != A_0)
 			{
 				ShareCurrentScope();
-				aji.IntValues.first = A_0;
+				CurrentScope.IntValues.first = A_0;
 			}
 		}
 
 		public int GetExtent()
 		{
-			return aji.IntValues.third;
+			return CurrentScope.IntValues.third;
 		}
 
 		public void SetExtent(int A_0)
 		{
-			if (aji.IntValues.third != A_0)
+			if (CurrentScope.IntValues.third != A_0)
 			{
 				ShareCurrentScope();
-				aji.IntValues.third = A_0;
+				CurrentScope.IntValues.third = A_0;
 			}
 		}
 
 		public int GetSpan()
 		{
-			return aji.IntValues.second;
+			return CurrentScope.IntValues.second;
 		}
 
 		public void SetSpan(int A_0)
 		{
-			if (aji.IntValues.second != A_0)
+			if (CurrentScope.IntValues.second != A_0)
 			{
 				ShareCurrentScope();
-				aji.IntValues.second = A_0;
+				CurrentScope.IntValues.second = A_0;
 			}
 		}
 
 		public int GetMargin()
 		{
-			return aji.IntValues.fourth;
+			return CurrentScope.IntValues.fourth;
 		}
 
 		public void SetMargin(int A_0)
 		{
-			if (aji.IntValues.fourth != A_0)
+			if (CurrentScope.IntValues.fourth != A_0)
 			{
 				ShareCurrentScope();
-				aji.IntValues.fourth = A_0;
+				CurrentScope.IntValues.fourth = A_0;
 			}
 		}
 
 		public Color GetPrimary()
 		{
-			return aji.ObjectValues.first;
+			return CurrentScope.ObjectValues.first;
 		}
 
 		public void SetPrimary(Color A_0)
@@ -565,52 +565,52 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			// Color equality compares the name and known-colour state as well as ARGB. A named
 			// colour and the same value from FromArgb count as different, so they cause a copy and
 			// a write.
-			if (aji.ObjectValues.first != A_0)
+			if (CurrentScope.ObjectValues.first != A_0)
 			{
 				ShareCurrentScope();
-				aji.ObjectValues.first = A_0;
+				CurrentScope.ObjectValues.first = A_0;
 			}
 		}
 
 		public Color GetSecondary()
 		{
-			return aji.ObjectValues.third;
+			return CurrentScope.ObjectValues.third;
 		}
 
 		public void SetSecondary(Color A_0)
 		{
-			if (aji.ObjectValues.third != A_0)
+			if (CurrentScope.ObjectValues.third != A_0)
 			{
 				ShareCurrentScope();
-				aji.ObjectValues.third = A_0;
+				CurrentScope.ObjectValues.third = A_0;
 			}
 		}
 
 		public Color GetTertiary()
 		{
-			return aji.ObjectValues.second;
+			return CurrentScope.ObjectValues.second;
 		}
 
 		public void SetTertiary(Color A_0)
 		{
-			if (aji.ObjectValues.second != A_0)
+			if (CurrentScope.ObjectValues.second != A_0)
 			{
 				ShareCurrentScope();
-				aji.ObjectValues.second = A_0;
+				CurrentScope.ObjectValues.second = A_0;
 			}
 		}
 
 		public Color GetQuaternary()
 		{
-			return aji.ObjectValues.fourth;
+			return CurrentScope.ObjectValues.fourth;
 		}
 
 		public void SetQuaternary(Color A_0)
 		{
-			if (aji.ObjectValues.fourth != A_0)
+			if (CurrentScope.ObjectValues.fourth != A_0)
 			{
 				ShareCurrentScope();
-				aji.ObjectValues.fourth = A_0;
+				CurrentScope.ObjectValues.fourth = A_0;
 			}
 		}
 

@@ -27,30 +27,30 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         }
         public ByteKind CurrentValue()
         {
-            // Count above 1 means ajc is still shared with the level below it and no
+            // Count above 1 means CurrentFrame is still shared with the level below it and no
             // private copy was made, so it is read directly. The same holds when FrameStack is
             // empty. Otherwise the top stacked entry is read.
-            if (this.ajc.Count > 1 || this.FrameCount == 0)
+            if (this.CurrentFrame.Count > 1 || this.FrameCount == 0)
             {
-                return this.ajc.Value;
+                return this.CurrentFrame.Value;
             }
             return this.FrameStack[this.FrameCount - 1].Value;
         }
         public short CurrentLength()
         {
-            if (this.ajf.Count > 1 || this.RecordCount == 0)
+            if (this.CurrentRecord.Count > 1 || this.RecordCount == 0)
             {
-                return this.ajf.Length;
+                return this.CurrentRecord.Length;
             }
             return this.RecordStack[this.RecordCount - 1].Length;
         }
         /// <summary>
-        /// Writes the length to both ajf and the top stacked record, so it holds
+        /// Writes the length to both CurrentRecord and the top stacked record, so it holds
         /// whichever of the two CurrentLength reads.
         /// </summary>
         public void SetLength(short length)
         {
-            this.ajf.Length = length;
+            this.CurrentRecord.Length = length;
             if (this.RecordCount > 0)
             {
                 this.RecordStack[this.RecordCount - 1].Length = length;
@@ -63,33 +63,33 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         public void ResetCurrentRecord()
         {
             this.ShareCurrentRecord();
-            this.ajf.Flags = RecordFlags.NoFlags;
-            this.ajf.Length = 0;
-            this.ajf.Width = RtfWriter.defaultCode;
-            this.ajf.Height = 0;
-            this.ajf.Offset = 0;
+            this.CurrentRecord.Flags = RecordFlags.NoFlags;
+            this.CurrentRecord.Length = 0;
+            this.CurrentRecord.Width = RtfWriter.defaultCode;
+            this.CurrentRecord.Height = 0;
+            this.CurrentRecord.Offset = 0;
             // 16777215 is 0xFFFFFF, the 24-bit maximum; ChildNode.Reset, CellInfo.Reset and
             // ResetCurrentScope use it as their default as well.
-            this.ajf.Extent = 16777215;
+            this.CurrentRecord.Extent = 16777215;
         }
         public void ResetCurrentScope()
         {
             this.ShareCurrentScope();
-            this.aji.Flags = EntryFlags.None;
-            this.aji.Colour = Colour.Auto;
-            this.aji.Right = 0;
-            this.aji.Spacing = 0;
-            this.aji.Left = 0;
-            this.aji.Bottom = 0;
-            this.aji.Top = 0;
-            this.aji.Index = -1;
-            this.aji.Tag = 0;
-            this.aji.Alignment = Alignment.None;
-            this.aji.Extent = 16777215;
-            this.aji.ByteValues.Fill(0);
+            this.CurrentScope.Flags = EntryFlags.None;
+            this.CurrentScope.Colour = Colour.Auto;
+            this.CurrentScope.Right = 0;
+            this.CurrentScope.Spacing = 0;
+            this.CurrentScope.Left = 0;
+            this.CurrentScope.Bottom = 0;
+            this.CurrentScope.Top = 0;
+            this.CurrentScope.Index = -1;
+            this.CurrentScope.Tag = 0;
+            this.CurrentScope.Alignment = Alignment.None;
+            this.CurrentScope.Extent = 16777215;
+            this.CurrentScope.ByteValues.Fill(0);
             // Integer slots default to -1, unlike CellInfo, whose integer slots reset to 0.
-            this.aji.IntValues.Fill(-1);
-            this.aji.ObjectValues.Fill(Color.Empty);
+            this.CurrentScope.IntValues.Fill(-1);
+            this.CurrentScope.ObjectValues.Fill(Color.Empty);
         }
         /// <summary>
         /// Entering a level adds a reference to each current entry instead of copying it; a copy is
@@ -98,9 +98,9 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         public void IncrementCounts()
         {
             this.Level++;
-            this.ajc.Count++;
-            this.ajf.Count++;
-            this.aji.Count++;
+            this.CurrentFrame.Count++;
+            this.CurrentRecord.Count++;
+            this.CurrentScope.Count++;
         }
         /// <summary>
         /// Drops one reference from each of the frame, record and scope entries; an entry whose
@@ -113,26 +113,26 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             {
                 return;
             }
-            this.ajc.Count--;
-            if (this.ajc.Count == 0)
+            this.CurrentFrame.Count--;
+            if (this.CurrentFrame.Count == 0)
             {
                 this.FrameCount--;
-                this.ajc = this.FrameStack[this.FrameCount];
+                this.CurrentFrame = this.FrameStack[this.FrameCount];
             }
-            this.ajf.Count--;
-            if (this.ajf.Count == 0)
+            this.CurrentRecord.Count--;
+            if (this.CurrentRecord.Count == 0)
             {
                 this.RecordCount--;
-                this.ajf = this.RecordStack[this.RecordCount];
+                this.CurrentRecord = this.RecordStack[this.RecordCount];
                 // Restoring an older record changes the effective record values, so IsDirty is
                 // raised just as when a record is edited.
                 this.IsDirty = true;
             }
-            this.aji.Count--;
-            if (this.aji.Count == 0)
+            this.CurrentScope.Count--;
+            if (this.CurrentScope.Count == 0)
             {
                 this.ScopeCount--;
-                this.aji = this.ScopeStack[this.ScopeCount];
+                this.CurrentScope = this.ScopeStack[this.ScopeCount];
             }
             this.Level--;
         }
@@ -143,14 +143,14 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         private void ShareCurrentRecord()
         {
             this.IsDirty = true;
-            if (this.ajf.Count > 1)
+            if (this.CurrentRecord.Count > 1)
             {
                 this.GrowRecordStack();
             }
         }
         /// <summary>
         /// Copy-on-write split: pushes the shared record onto RecordStack with one fewer reference,
-        /// and leaves ajf as a private copy with Count 1, so later edits do not leak into
+        /// and leaves CurrentRecord as a private copy with Count 1, so later edits do not leak into
         /// enclosing levels that still share it.
         /// </summary>
         private void GrowRecordStack()
@@ -177,20 +177,20 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 }
                 this.RecordStack = array;
             }
-            this.RecordStack[this.RecordCount] = this.ajf;
-            // The pushed copy loses the reference now held by the private ajf; without
+            this.RecordStack[this.RecordCount] = this.CurrentRecord;
+            // The pushed copy loses the reference now held by the private CurrentRecord; without
             // this decrement PopState would never reach zero for that entry and would restore the
             // wrong record.
             this.RecordStack[this.RecordCount].Count--;
             this.RecordCount++;
-            this.ajf.Count = 1;
+            this.CurrentRecord.Count = 1;
         }
         /// <summary>
         /// Unlike ShareCurrentRecord, this does not set IsDirty.
         /// </summary>
         private void ShareCurrentScope()
         {
-            if (this.aji.Count > 1)
+            if (this.CurrentScope.Count > 1)
             {
                 this.GrowScopeStack();
             }
@@ -217,10 +217,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 }
                 this.ScopeStack = array;
             }
-            this.ScopeStack[this.ScopeCount] = this.aji;
+            this.ScopeStack[this.ScopeCount] = this.CurrentScope;
             this.ScopeStack[this.ScopeCount].Count--;
             this.ScopeCount++;
-            this.aji.Count = 1;
+            this.CurrentScope.Count = 1;
         }
         /// <summary>
         /// Called before a frame is changed, so frames follow the same copy-on-write rule as
@@ -228,7 +228,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         /// </summary>
         private void ShareCurrentFrame()
         {
-            if (this.ajc.Count > 1)
+            if (this.CurrentFrame.Count > 1)
             {
                 this.GrowFrameStack();
             }
@@ -253,10 +253,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 }
                 this.FrameStack = array;
             }
-            this.FrameStack[this.FrameCount] = this.ajc;
+            this.FrameStack[this.FrameCount] = this.CurrentFrame;
             this.FrameStack[this.FrameCount].Count--;
             this.FrameCount++;
-            this.ajc.Count = 1;
+            this.CurrentFrame.Count = 1;
         }
         internal struct RecordEntry
         {

@@ -346,19 +346,19 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
         public int MarkedLevel;
 
-        private RtfWriter.CounterState.FrameEntry ajc;
+        private RtfWriter.CounterState.FrameEntry CurrentFrame;
 
         private RtfWriter.CounterState.FrameEntry[] FrameStack;
 
         private int FrameCount;
 
-        private RtfWriter.CounterState.RecordEntry ajf;
+        private RtfWriter.CounterState.RecordEntry CurrentRecord;
 
         private RtfWriter.CounterState.RecordEntry[] RecordStack;
 
         private int RecordCount;
 
-        private RtfWriter.CounterState.ScopeEntry aji;
+        private RtfWriter.CounterState.ScopeEntry CurrentScope;
 
         private RtfWriter.CounterState.ScopeEntry[] ScopeStack;
 
@@ -371,11 +371,11 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
         /// </summary>
         public void Initialize()
         {
-            ajc.Count = 1;
+            CurrentFrame.Count = 1;
 
-            ajf.Count = 1;
+            CurrentRecord.Count = 1;
 
-            aji.Count = 1;
+            CurrentScope.Count = 1;
 
             this.ResetCurrentScope();
 
