@@ -101,8 +101,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 			this.started = true;
 			if (this.outputFragment)
 			{
-				this.writer.be("<div class=\"BodyFragment\">");
-				this.writer.f(true);
+				this.writer.WriteMarkup("<div class=\"BodyFragment\">");
+				this.writer.WriteLineBreak(true);
 			}
 		}
 		ParserEvent kind = this.source.CreateEncoder();
@@ -114,14 +114,14 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		switch (kind)
 		{
 		case ParserEvent.b:
-			this.writer.ai();
+			this.writer.CloseStartTag();
 			if (this.outputFragment)
 			{
-				this.writer.f(true);
-				this.writer.be("</div>");
+				this.writer.WriteLineBreak(true);
+				this.writer.WriteMarkup("</div>");
 			}
-			this.writer.f(true);
-			this.writer.t();
+			this.writer.WriteLineBreak(true);
+			this.writer.EndDocument();
 			this.done = true;
 			return;
 		case ParserEvent.j:
@@ -145,11 +145,11 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 			if (run.IsEscaped())
 			{
 				int count = run.ReadInto(this.one, 0, 2);
-				this.writer.au(this.one, 0, count);
+				this.writer.WriteText(this.one, 0, count);
 			}
 			else
 			{
-				this.writer.au(run.Buffer(), run.Offset(), run.Length());
+				this.writer.WriteText(run.Buffer(), run.Offset(), run.Length());
 			}
 		}
 	}
@@ -214,12 +214,12 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		}
 		if (this.ay.p())
 		{
-			this.writer.bq(name);
+			this.writer.WriteEndTag(name);
 			return;
 		}
-		this.writer.bn(name);
+		this.writer.WriteStartTag(name);
 		this.WriteAttributes();
-		this.writer.ai();
+		this.writer.CloseStartTag();
 	}
 
 	private void WriteAttributes()
@@ -279,7 +279,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	internal void a(int index, bool writeName, bool writeValue)
 	{
 		FrameTag name = this.ay.Entries[this.ay.EntryStart + index].Name;
-		if (!writeName || name == FrameTag.Unknown || name == (FrameTag)0 || !this.writer.y())
+		if (!writeName || name == FrameTag.Unknown || name == (FrameTag)0 || !this.writer.IsTagOpen())
 		{
 			return;
 		}
@@ -288,7 +288,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			return;
 		}
-		this.writer.a6(name, value);
+		this.writer.WriteAttribute(name, value);
 	}
 
 	/// <summary>
@@ -299,15 +299,15 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		FrameTag name = Parser.aaa[(byte)this.ay.m()].n;
 		if (this.ay.p())
 		{
-			this.writer.bq(name);
+			this.writer.WriteEndTag(name);
 			return;
 		}
-		this.writer.bn(name);
+		this.writer.WriteStartTag(name);
 		if (writeAttributes)
 		{
 			this.WriteAttributes();
 		}
-		this.writer.ai();
+		this.writer.CloseStartTag();
 	}
 
 	bool IAutoFlushable.IsOpen()

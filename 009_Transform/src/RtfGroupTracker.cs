@@ -65,7 +65,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Ends a start tag that is still open, with its last attribute.
 	/// </summary>
-	public void ai()
+	public void CloseStartTag()
 	{
 		this.CloseAttribute();
 		if (this.tagOpen)
@@ -77,7 +77,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 
 	public void an()
 	{
-		this.ai();
+		this.CloseStartTag();
 	}
 
 	private void CloseAttribute()
@@ -93,14 +93,14 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// A start tag is open: attributes may follow.
 	/// </summary>
-	public bool y()
+	public bool IsTagOpen()
 	{
 		return this.tagOpen;
 	}
 
-	public void bn(FrameTag name)
+	public void WriteStartTag(FrameTag name)
 	{
-		this.ai();
+		this.CloseStartTag();
 		string tag = NameOf(name);
 		this.Raw("<" + tag);
 		this.tagOpen = true;
@@ -110,9 +110,9 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 		}
 	}
 
-	public void bq(FrameTag name)
+	public void WriteEndTag(FrameTag name)
 	{
-		this.ai();
+		this.CloseStartTag();
 		string tag = NameOf(name);
 		if (tag == "br" || tag == "hr" || tag == "img" || tag == "col" || tag == "meta")
 		{
@@ -126,9 +126,9 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	}
 
 	/// <summary>
-	/// Starts an attribute of the open tag; its value follows through bf, bl or aw.
+	/// Starts an attribute of the open tag; its value follows through WriteAttributeValue, bl or WriteAttributeChars.
 	/// </summary>
-	public void bo(FrameTag name)
+	public void WriteAttributeName(FrameTag name)
 	{
 		this.CloseAttribute();
 		this.Raw(" " + NameOf(name) + "=\"");
@@ -136,17 +136,17 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 		this.inAttribute = true;
 	}
 
-	public void a6(FrameTag name, string value)
+	public void WriteAttribute(FrameTag name, string value)
 	{
-		this.bo(name);
-		this.bf(value);
+		this.WriteAttributeName(name);
+		this.WriteAttributeValue(value);
 		this.CloseAttribute();
 	}
 
 	/// <summary>
 	/// Text of an attribute value.
 	/// </summary>
-	public void bf(string text)
+	public void WriteAttributeValue(string text)
 	{
 		if (text.Length != 0)
 		{
@@ -156,10 +156,10 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 
 	public void bl(string text)
 	{
-		this.bf(text);
+		this.WriteAttributeValue(text);
 	}
 
-	public void aw(char[] chars, int start, int count)
+	public void WriteAttributeChars(char[] chars, int start, int count)
 	{
 		this.output.Write(chars, start, count, this);
 	}
@@ -167,9 +167,9 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Text content.
 	/// </summary>
-	public void au(char[] chars, int start, int count)
+	public void WriteText(char[] chars, int start, int count)
 	{
-		this.ai();
+		this.CloseStartTag();
 		if (count != 0)
 		{
 			this.output.Write(chars, start, count, this);
@@ -177,9 +177,9 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 		}
 	}
 
-	public void l(char ch)
+	public void WriteChar(char ch)
 	{
-		this.ai();
+		this.CloseStartTag();
 		this.one[0] = ch;
 		this.output.Write(this.one, 0, 1, this);
 		this.lineStart = false;
@@ -188,18 +188,18 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Markup written as it is.
 	/// </summary>
-	public void be(string markup)
+	public void WriteMarkup(string markup)
 	{
-		this.ai();
+		this.CloseStartTag();
 		this.Raw(markup);
 	}
 
 	/// <summary>
 	/// A line break in the output: optional ones are left out at the start of a line.
 	/// </summary>
-	public void f(bool optional)
+	public void WriteLineBreak(bool optional)
 	{
-		this.ai();
+		this.CloseStartTag();
 		if (optional && this.lineStart)
 		{
 			return;
@@ -210,7 +210,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Depth of preformatted elements around the current point.
 	/// </summary>
-	public int p()
+	public int PreformattedDepth()
 	{
 		return this.preformatted;
 	}
@@ -219,18 +219,18 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// Spaces: in preformatted text as they are, elsewhere the second and later ones as
 	/// non-breaking spaces, so that none collapses.
 	/// </summary>
-	public void a4(int count)
+	public void WriteSpaces(int count)
 	{
-		this.ai();
+		this.CloseStartTag();
 		for (int i = 0; i < count; i++)
 		{
 			this.Raw((i == 0 || this.preformatted != 0) ? " " : "&nbsp;");
 		}
 	}
 
-	public void a2(int count)
+	public void WriteNonBreakingSpaces(int count)
 	{
-		this.ai();
+		this.CloseStartTag();
 		for (int i = 0; i < count; i++)
 		{
 			this.Raw("&nbsp;");
@@ -240,21 +240,21 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Tabs: in preformatted text as they are, elsewhere as spaces.
 	/// </summary>
-	public void a3(int count)
+	public void WriteTabs(int count)
 	{
-		this.ai();
+		this.CloseStartTag();
 		for (int i = 0; i < count; i++)
 		{
 			this.Raw(this.preformatted != 0 ? "\t" : "&nbsp;&nbsp;&nbsp; ");
 		}
 	}
 
-	public void ag()
+	public void OpenBaseFont()
 	{
 		this.baseFonts++;
 	}
 
-	public void s()
+	public void CloseBaseFont()
 	{
 		if (this.baseFonts > 0)
 		{
@@ -265,27 +265,27 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// The end of the document.
 	/// </summary>
-	public void t()
+	public void EndDocument()
 	{
-		this.ai();
+		this.CloseStartTag();
 		this.output.HasMore();
 	}
 
 	/// <summary>
 	/// A Content-Type declaration is written when the output encoding is known.
 	/// </summary>
-	public bool aa()
+	public bool IsEncodingKnown()
 	{
-		return this.ac() != null;
+		return this.OutputEncoding() != null;
 	}
 
-	public Encoding ac()
+	public Encoding OutputEncoding()
 	{
 		EncodedStreamWriter encoded = this.output as EncodedStreamWriter;
 		return (encoded != null) ? encoded.GetEncoding() : null;
 	}
 
-	public bool ak()
+	public bool IsOutputOpen()
 	{
 		return this.output.IsOpen;
 	}
@@ -293,15 +293,15 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 	/// <summary>
 	/// A tag given by its parts, for a callback writing its own markup.
 	/// </summary>
-	public void aq(FrameTag name, string text, bool end, bool close, bool empty)
+	public void WriteTag(FrameTag name, string text, bool end, bool close, bool empty)
 	{
 		if (end)
 		{
-			this.bq(name);
+			this.WriteEndTag(name);
 		}
 		else
 		{
-			this.bn(name);
+			this.WriteStartTag(name);
 		}
 	}
 

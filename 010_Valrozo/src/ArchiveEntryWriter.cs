@@ -77,8 +77,8 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   if (titleOnly) {
    if (Title != null && !Active) {
     if (Metadata == DataFormat.Modern) {
-     html.bn(NameToken.fb);
-     html.bn(NameToken.dz);
+     html.WriteStartTag(NameToken.fb);
+     html.WriteStartTag(NameToken.dz);
      html.an();
     }
     this.CreateReader(Title, html);
@@ -94,8 +94,8 @@ internal class ArchiveEntryWriter : OutputSinkBase {
      Reader = null;
     }
     if (Metadata == DataFormat.Modern) {
-     html.bq(NameToken.dz);
-     html.bq(NameToken.fb);
+     html.WriteEndTag(NameToken.dz);
+     html.WriteEndTag(NameToken.fb);
     }
    }
    return;
@@ -107,8 +107,8 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   if (Subject != null && !Buffered) {
    if (Metadata == DataFormat.Modern) {
-    html.bn(NameToken.fb);
-    html.bn(NameToken.dz);
+    html.WriteStartTag(NameToken.fb);
+    html.WriteStartTag(NameToken.dz);
     html.an();
    }
    if (Reader != null) {
@@ -122,8 +122,8 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    Reader = null;
    Buffered = true;
    if (Metadata == DataFormat.Modern) {
-    html.bq(NameToken.dz);
-    html.bq(NameToken.fb);
+    html.WriteEndTag(NameToken.dz);
+    html.WriteEndTag(NameToken.fb);
    }
   }
  }

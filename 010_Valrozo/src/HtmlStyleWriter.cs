@@ -61,67 +61,67 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				case CharCode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.y);
+						writer.WriteStartTag(NameToken.y);
 					}
 					break;
 				case CharCode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.cl);
+						writer.WriteStartTag(NameToken.cl);
 					}
 					break;
 				case CharCode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.fd);
+						writer.WriteStartTag(NameToken.fd);
 					}
 					break;
 				case CharCode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.ev);
+						writer.WriteStartTag(NameToken.ev);
 					}
 					break;
 				case CharCode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.ex);
+						writer.WriteStartTag(NameToken.ex);
 					}
 					break;
 				case CharCode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.es);
+						writer.WriteStartTag(NameToken.es);
 					}
 					break;
 				case CharCode.ar:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
+					writer.WriteStartTag(NameToken.eo);
+					writer.WriteAttributeName(NameToken.eu);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
 					break;
 				case CharCode.i:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
+					writer.WriteStartTag(NameToken.eo);
+					writer.WriteAttributeName(NameToken.eu);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
 					break;
 				case CharCode.aq:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.bj);
-					writer.bf(property.GetNode().GetBool() ? "rtl" : "ltr");
+					writer.WriteStartTag(NameToken.eo);
+					writer.WriteAttributeName(NameToken.bj);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "rtl" : "ltr");
 					break;
 				case CharCode.p:
 				{
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf("background-color:");
+					writer.WriteStartTag(NameToken.eo);
+					writer.WriteAttributeName(NameToken.eu);
+					writer.WriteAttributeValue("background-color:");
 					PackedColor color = property.GetNode().GetColor();
-					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
+					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 					break;
 				}
 				case CharCode.q:
 				case CharCode.s:
 				case CharCode.r:
-					writer.bn(NameToken.bz);
+					writer.WriteStartTag(NameToken.bz);
 					if (!WriteFontAttributes(ref properties, ref property))
 					{
 						continue;
@@ -143,7 +143,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			CharCode code = property.GetCode();
 			if (code == CharCode.r)
 			{
-				writer.bo(NameToken.bt);
+				writer.WriteAttributeName(NameToken.bt);
 				if (property.GetNode().IsMulti())
 				{
 					ArrayRef names = this.a4().GetArray(property.GetNode());
@@ -152,15 +152,15 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 						string name = names.GetEntry(i).Text();
 						if (i != 0)
 						{
-							writer.bf(", ");
+							writer.WriteAttributeValue(", ");
 						}
-						writer.bf(name);
+						writer.WriteAttributeValue(name);
 					}
 				}
 				else
 				{
 					string name = this.a4().GetString(property.GetNode()).Text();
-					writer.bf(name);
+					writer.WriteAttributeValue(name);
 				}
 			}
 			else if (code == CharCode.s)
@@ -168,32 +168,32 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				LineBox size = property.GetNode();
 				if (size.IsLength())
 				{
-					writer.bo(NameToken.el);
-					writer.bf(LineBox.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
+					writer.WriteAttributeName(NameToken.el);
+					writer.WriteAttributeValue(LineBox.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
 				}
 				else if (size.IsHtmlFontUnits())
 				{
-					writer.bo(NameToken.el);
-					writer.bf(size.ToInt32().ToString());
+					writer.WriteAttributeName(NameToken.el);
+					writer.WriteAttributeValue(size.ToInt32().ToString());
 				}
 				else if (size.IsRelativeHtmlFontUnits() && size.ToInt32() != 0)
 				{
-					writer.bo(NameToken.el);
+					writer.WriteAttributeName(NameToken.el);
 					if (size.ToInt32() > 0)
 					{
-						writer.bf("+" + size.ToInt32().ToString());
+						writer.WriteAttributeValue("+" + size.ToInt32().ToString());
 					}
 					else
 					{
-						writer.bf(size.ToInt32().ToString());
+						writer.WriteAttributeValue(size.ToInt32().ToString());
 					}
 				}
 			}
 			else if (code == CharCode.q)
 			{
-				writer.bo(NameToken.a5);
+				writer.WriteAttributeName(NameToken.a5);
 				PackedColor color = property.GetNode().GetColor();
-				writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
+				writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 			}
 			else
 			{
@@ -222,50 +222,50 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				case CharCode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.y);
+						writer.WriteEndTag(NameToken.y);
 					}
 					break;
 				case CharCode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.cl);
+						writer.WriteEndTag(NameToken.cl);
 					}
 					break;
 				case CharCode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.fd);
+						writer.WriteEndTag(NameToken.fd);
 					}
 					break;
 				case CharCode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.ev);
+						writer.WriteEndTag(NameToken.ev);
 					}
 					break;
 				case CharCode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.ex);
+						writer.WriteEndTag(NameToken.ex);
 					}
 					break;
 				case CharCode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.es);
+						writer.WriteEndTag(NameToken.es);
 					}
 					break;
 				case CharCode.ar:
 				case CharCode.i:
 				case CharCode.aq:
 				case CharCode.p:
-					writer.bq(NameToken.eo);
+					writer.WriteEndTag(NameToken.eo);
 					break;
 				case CharCode.q:
 				case CharCode.s:
 				case CharCode.r:
 				{
-					writer.bq(NameToken.bz);
+					writer.WriteEndTag(NameToken.bz);
 					bool exhausted = true;
 					while (properties.MoveNext())
 					{
@@ -303,22 +303,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			switch (mode)
 			{
 				case SlotTable.TextMode.f:
-					writer.a4(length);
+					writer.WriteSpaces(length);
 					break;
 				case SlotTable.TextMode.c:
-					writer.a2(length);
+					writer.WriteNonBreakingSpaces(length);
 					break;
 				case SlotTable.TextMode.g:
-					writer.a3(length);
+					writer.WriteTabs(length);
 					break;
 				case SlotTable.TextMode.d:
 					while (length-- != 0)
 					{
-						if (writer.p() == 0)
+						if (writer.PreformattedDepth() == 0)
 						{
-							writer.bn(NameToken.am);
+							writer.WriteStartTag(NameToken.am);
 						}
-						writer.f(false);
+						writer.WriteLineBreak(false);
 					}
 					break;
 				case SlotTable.TextMode.e:
@@ -391,24 +391,24 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (start != 0)
 		{
-			writer.au(chars, 0, start);
+			writer.WriteText(chars, 0, start);
 		}
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.j);
-			writer.bo(NameToken.cg);
+			writer.WriteStartTag(NameToken.j);
+			writer.WriteAttributeName(NameToken.cg);
 			if (addHttp)
 			{
-				writer.bf("");
+				writer.WriteAttributeValue("");
 			}
 			else if (addFile)
 			{
-				writer.bf("file://");
+				writer.WriteAttributeValue("file://");
 			}
-			writer.aw(chars, start, end - start);
-			writer.ai();
-			writer.au(chars, start, end - start);
-			writer.bq(NameToken.j);
+			writer.WriteAttributeChars(chars, start, end - start);
+			writer.CloseStartTag();
+			writer.WriteText(chars, start, end - start);
+			writer.WriteEndTag(NameToken.j);
 		}
 		else
 		{
@@ -430,13 +430,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
 			runWriter.af();
-			if (writer.y())
+			if (writer.IsTagOpen())
 			{
-				writer.ai();
+				writer.CloseStartTag();
 			}
 			if (!runWriter.u())
 			{
-				writer.au(chars, start, end - start);
+				writer.WriteText(chars, start, end - start);
 			}
 			if (runWriter.y())
 			{
@@ -447,11 +447,11 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			else if (!runWriter.ab())
 			{
-				writer.bq(NameToken.j);
+				writer.WriteEndTag(NameToken.j);
 			}
-			if (writer.y())
+			if (writer.IsTagOpen())
 			{
-				writer.ai();
+				writer.CloseStartTag();
 			}
 		}
 		offset += end;
@@ -480,7 +480,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			char[] chars;
 			int count;
 			buffer.a(offset, out chars, out start, out count);
-			writer.au(chars, start, count);
+			writer.WriteText(chars, start, count);
 			offset = offset + count;
 		}
 		while (offset != length);
@@ -502,7 +502,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		LineBox level = info.GetAttribute(CharCode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.bq(NameToken.dz);
+			writer.WriteEndTag(NameToken.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
@@ -510,7 +510,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				this.CloseFormattingTags(info);
 			}
-			writer.bq(NameToken.bl);
+			writer.WriteEndTag(NameToken.bl);
 			if ((int)this.a9() == 0)
 			{
 				this.CloseFormattingTags(info);
@@ -520,10 +520,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.bq(NameToken.bl);
+				writer.WriteEndTag(NameToken.bl);
 			}
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void WriteSectionProperties(FontInfo info, int index)
@@ -535,17 +535,17 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (writeFragment)
 		{
-			writer.f(true);
-			writer.bq(NameToken.bl);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(NameToken.bl);
 		}
 		else
 		{
-			writer.f(true);
-			writer.bq(NameToken.aj);
-			writer.f(true);
-			writer.bq(NameToken.cj);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(NameToken.aj);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(NameToken.cj);
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void SkipGroup(FontInfo info, int index)
@@ -582,11 +582,11 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		else if (!isOpen)
 		{
-			writer.bq(NameToken.j);
+			writer.WriteEndTag(NameToken.j);
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 	}
 
@@ -599,23 +599,23 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		this.CloseFormattingTags(info);
 		LineBox listType = info.GetAttribute(CharCode.af);
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.bq(NameToken.fe);
+			writer.WriteEndTag(NameToken.fe);
 		}
 		else
 		{
-			writer.bq(NameToken.ds);
+			writer.WriteEndTag(NameToken.ds);
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void ProcessBreakMarker(FontInfo info, int index)
 	{
 		this.CloseFormattingTags(info);
-		writer.bq(NameToken.c1);
-		writer.f(true);
+		writer.WriteEndTag(NameToken.c1);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void SkipNoteReference(FontInfo info, int index)
@@ -636,17 +636,17 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override void ProcessPageNumber(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bq(NameToken.ez);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(NameToken.ez);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void ProcessHorizontalRule(FontInfo info, int index)
 	{
 		this.CloseFormattingTags(info);
-		writer.f(true);
-		writer.bq(NameToken.ao);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(NameToken.ao);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void ProcessSymbolRun(FontInfo info, int index)
@@ -655,22 +655,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		if (hidden.IsEmpty() || !hidden.GetBool())
 		{
 			this.CloseFormattingTags(info);
-			writer.bq(NameToken.e2);
-			writer.f(true);
+			writer.WriteEndTag(NameToken.e2);
+			writer.WriteLineBreak(true);
 		}
 		info.GetAttribute(CharCode.b);
 	}
 
 	protected override void ProcessTabCharacter(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bq(NameToken.fa);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(NameToken.fa);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override void ProcessCellEnd(FontInfo info, int index)
 	{
-		writer.s();
+		writer.CloseBaseFont();
 		this.CloseFormattingTags(info);
 	}
 
@@ -680,7 +680,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			return false;
 		}
-		writer.t();
+		writer.EndDocument();
 		return true;
 	}
 
@@ -710,12 +710,12 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override bool WriteCellProperties(FontInfo info, int index)
 	{
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		LineBox marker = info.GetAttribute(CharCode.am);
 		LineBox level = info.GetAttribute(CharCode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.bn(NameToken.dz);
+			writer.WriteStartTag(NameToken.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
@@ -723,10 +723,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				this.OpenFormattingTags(info);
 			}
-			writer.bn(NameToken.bl);
+			writer.WriteStartTag(NameToken.bl);
 			if ((int)this.a9() == 0)
 			{
-				writer.a6(NameToken.ax, "PlainText");
+				writer.WriteAttribute(NameToken.ax, "PlainText");
 			}
 			LineBox spaceBefore = info.GetAttribute(CharCode.aw);
 			LineBox spaceAfter = info.GetAttribute(CharCode.g);
@@ -740,64 +740,64 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			LineBox direction = info.GetAttribute(CharCode.aq);
 			if (!direction.IsEmpty())
 			{
-				writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+				writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 			}
 			if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty() || !marginLeft.IsEmpty() || !marginRight.IsEmpty() || !paddingLeft.IsEmpty() || !paddingRight.IsEmpty() || !firstIndent.IsEmpty() || !alignment.IsEmpty() || !shading.IsEmpty())
 			{
-				writer.bo(NameToken.eu);
+				writer.WriteAttributeName(NameToken.eu);
 				if (!spaceBefore.IsEmpty())
 				{
-					writer.bf("margin-top: ");
-					writer.bf(spaceBefore.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-top: ");
+					writer.WriteAttributeValue(spaceBefore.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!spaceAfter.IsEmpty())
 				{
-					writer.bf("margin-bottom: ");
-					writer.bf(spaceAfter.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-bottom: ");
+					writer.WriteAttributeValue(spaceAfter.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!marginLeft.IsEmpty())
 				{
-					writer.bf("margin-left: ");
-					writer.bf(marginLeft.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-left: ");
+					writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!marginRight.IsEmpty())
 				{
-					writer.bf("margin-right: ");
-					writer.bf(marginRight.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-right: ");
+					writer.WriteAttributeValue(marginRight.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!paddingLeft.IsEmpty())
 				{
-					writer.bf("padding-left: ");
-					writer.bf(paddingLeft.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("padding-left: ");
+					writer.WriteAttributeValue(paddingLeft.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!paddingRight.IsEmpty())
 				{
-					writer.bf("padding-right: ");
-					writer.bf(paddingRight.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("padding-right: ");
+					writer.WriteAttributeValue(paddingRight.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!firstIndent.IsEmpty())
 				{
-					writer.bf("text-indent: ");
-					writer.bf(firstIndent.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("text-indent: ");
+					writer.WriteAttributeValue(firstIndent.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.aoe.Length)
 				{
-					writer.bf("text-align: ");
-					writer.bf(EncodingData.aoe[alignment.ToInt32()].a);
-					writer.bf("; ");
+					writer.WriteAttributeValue("text-align: ");
+					writer.WriteAttributeValue(EncodingData.aoe[alignment.ToInt32()].a);
+					writer.WriteAttributeValue("; ");
 				}
 				if (!shading.IsEmpty())
 				{
-					writer.bf("background-color: ");
+					writer.WriteAttributeValue("background-color: ");
 					PackedColor color = shading.GetColor();
-					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
+					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 				}
 			}
 			if ((int)this.a9() != 0)
@@ -809,13 +809,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.bn(NameToken.bl);
+				writer.WriteStartTag(NameToken.bl);
 			}
 		}
 		FontInfo content = info.FirstChild();
 		if (content.IsNull())
 		{
-			writer.l('\u00A0');
+			writer.WriteChar('\u00A0');
 			return true;
 		}
 		if (FontInfo.AreSame(info.FirstChild(), info.LastChild()))
@@ -826,7 +826,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				SlotTable.TextBuffer buffer = this.a4().z(first.TextBegin());
 				if (buffer.f() == SlotTable.TextMode.f)
 				{
-					writer.l('\u00A0');
+					writer.WriteChar('\u00A0');
 					this.WriteListItem(info, index);
 					return false;
 				}
@@ -843,19 +843,19 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (writeFragment)
 		{
-			writer.bn(NameToken.bl);
-			writer.a6(NameToken.ax, "BodyFragment");
-			writer.f(true);
+			writer.WriteStartTag(NameToken.bl);
+			writer.WriteAttribute(NameToken.ax, "BodyFragment");
+			writer.WriteLineBreak(true);
 		}
 		else
 		{
 			bool replaced = false;
 			bool suppressHead = false;
 			bool keepOpen = false;
-			writer.bn(NameToken.cj);
+			writer.WriteStartTag(NameToken.cj);
 			if (characterMap == null)
 			{
-				writer.bn(NameToken.cc);
+				writer.WriteStartTag(NameToken.cc);
 			}
 			else
 			{
@@ -885,21 +885,21 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			if (!suppressHead)
 			{
-				if (writer.aa())
+				if (writer.IsEncodingKnown())
 				{
-					writer.bn(NameToken.dd);
-					writer.a6(NameToken.ck, "Content-Type");
-					writer.bo(NameToken.ba);
+					writer.WriteStartTag(NameToken.dd);
+					writer.WriteAttribute(NameToken.ck, "Content-Type");
+					writer.WriteAttributeName(NameToken.ba);
 					writer.bl("text/html; charset=");
-					writer.bf(CodePageTable.aa(writer.ac().CodePage).n());
-					writer.f(true);
+					writer.WriteAttributeValue(CodePageTable.aa(writer.OutputEncoding().CodePage).n());
+					writer.WriteLineBreak(true);
 				}
-				writer.bn(NameToken.dd);
-				writer.f(true);
+				writer.WriteStartTag(NameToken.dd);
+				writer.WriteLineBreak(true);
 				if (this.a7() != null)
 				{
-					writer.be("<!-- " + this.a7() + " -->");
-					writer.f(true);
+					writer.WriteMarkup("<!-- " + this.a7() + " -->");
+					writer.WriteLineBreak(true);
 				}
 			}
 			if (replaced)
@@ -911,11 +911,11 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			else if (!keepOpen)
 			{
-				writer.bq(NameToken.cc);
-				writer.f(true);
+				writer.WriteEndTag(NameToken.cc);
+				writer.WriteLineBreak(true);
 			}
-			writer.bn(NameToken.aj);
-			writer.f(true);
+			writer.WriteStartTag(NameToken.aj);
+			writer.WriteLineBreak(true);
 		}
 		if (headerWriter != null && headerWriter.HasTitle())
 		{
@@ -940,11 +940,11 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override void WriteLineBreak(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.cf);
-		if (writer.p() == 0)
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.cf);
+		if (writer.PreformattedDepth() == 0)
 		{
-			writer.f(true);
+			writer.WriteLineBreak(true);
 		}
 	}
 
@@ -952,7 +952,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.cp);
+			writer.WriteStartTag(NameToken.cp);
 		}
 		else
 		{
@@ -968,8 +968,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			string path = this.a4().GetString(source).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.ep);
-				writer.bf(path);
+				writer.WriteAttributeName(NameToken.ep);
+				writer.WriteAttributeValue(path);
 			}
 			else
 			{
@@ -981,8 +981,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.fq);
-				writer.bf(width.ToPixels().ToString());
+				writer.WriteAttributeName(NameToken.fq);
+				writer.WriteAttributeValue(width.ToPixels().ToString());
 			}
 			else
 			{
@@ -994,8 +994,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.ce);
-				writer.bf(height.ToPixels().ToString());
+				writer.WriteAttributeName(NameToken.ce);
+				writer.WriteAttributeValue(height.ToPixels().ToString());
 			}
 			else
 			{
@@ -1008,29 +1008,29 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			characterMap.Invoke(runWriter, writer);
 			runWriter.af();
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 	}
 
 	protected override void WriteShadingProperties(FontInfo info, int index)
 	{
-		writer.bn(NameToken.a3);
+		writer.WriteStartTag(NameToken.a3);
 		LineBox width = info.GetAttribute(CharCode.a0);
 		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.ToPixels().ToString());
+			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
 		LineBox shading = info.GetAttribute(CharCode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
 	protected override bool ProcessRowProperties(FontInfo info, int index)
@@ -1051,7 +1051,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		bool isPending = false;
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.j);
+			writer.WriteStartTag(NameToken.j);
 		}
 		else
 		{
@@ -1067,8 +1067,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			string anchor = this.a4().GetString(name).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.dg);
-				writer.bf(anchor);
+				writer.WriteAttributeName(NameToken.dg);
+				writer.WriteAttributeValue(anchor);
 			}
 			else
 			{
@@ -1081,8 +1081,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			string link = this.a4().GetString(target).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.cg);
-				writer.bf(link);
+				writer.WriteAttributeName(NameToken.cg);
+				writer.WriteAttributeValue(link);
 			}
 			else
 			{
@@ -1124,9 +1124,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				nestingCount++;
 			}
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 		depth++;
 		return !suppressText;
@@ -1140,7 +1140,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override bool WriteListProperties(FontInfo info, int index)
 	{
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		LineBox shading = info.GetAttribute(CharCode.b);
 		LineBox marginLeft = info.GetAttribute(CharCode.ab);
 		LineBox marginRight = info.GetAttribute(CharCode.ao);
@@ -1150,71 +1150,71 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		bool bulleted = true;
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.bn(NameToken.fe);
+			writer.WriteStartTag(NameToken.fe);
 		}
 		else
 		{
-			writer.bn(NameToken.ds);
+			writer.WriteStartTag(NameToken.ds);
 			bulleted = false;
 		}
 		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+			writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
 		if (!bulleted && listType.ToInt32() != 2)
 		{
-			writer.a6(NameToken.fc, listTypes[listType.ToInt32()]);
+			writer.WriteAttribute(NameToken.fc, listTypes[listType.ToInt32()]);
 		}
 		if (!bulleted && !startNumber.IsEmpty() && startNumber.ToInt32() != 1)
 		{
-			writer.a6(ListStartAttribute, startNumber.ToInt32().ToString());
+			writer.WriteAttribute(ListStartAttribute, startNumber.ToInt32().ToString());
 		}
-		writer.bo(NameToken.eu);
-		writer.bf("margin-top: 0pt; ");
-		writer.bf("margin-bottom: 0pt; ");
+		writer.WriteAttributeName(NameToken.eu);
+		writer.WriteAttributeValue("margin-top: 0pt; ");
+		writer.WriteAttributeValue("margin-bottom: 0pt; ");
 		if (!shading.IsEmpty())
 		{
-			writer.bf("background-color: ");
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 		}
 		if (!marginLeft.IsEmpty())
 		{
-			writer.bf("margin-left: ");
-			writer.bf(marginLeft.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-left: ");
+			writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
 		if (!marginRight.IsEmpty())
 		{
-			writer.bf("margin-right: ");
-			writer.bf(marginRight.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-right: ");
+			writer.WriteAttributeValue(marginRight.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
 	protected override bool WriteParagraphSpacing(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.c1);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.c1);
 		LineBox spaceBefore = info.GetAttribute(CharCode.aw);
 		LineBox spaceAfter = info.GetAttribute(CharCode.g);
 		if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
+			writer.WriteAttributeName(NameToken.eu);
 			if (!spaceBefore.IsEmpty())
 			{
-				writer.bf("margin-top: ");
-				writer.bf(spaceBefore.ToPoints().ToString());
-				writer.bf("pt; ");
+				writer.WriteAttributeValue("margin-top: ");
+				writer.WriteAttributeValue(spaceBefore.ToPoints().ToString());
+				writer.WriteAttributeValue("pt; ");
 			}
 			if (!spaceAfter.IsEmpty())
 			{
-				writer.bf("margin-bottom: ");
-				writer.bf(spaceAfter.ToPoints().ToString());
-				writer.bf("pt; ");
+				writer.WriteAttributeValue("margin-bottom: ");
+				writer.WriteAttributeValue(spaceAfter.ToPoints().ToString());
+				writer.WriteAttributeValue("pt; ");
 			}
 		}
 		this.OpenFormattingTags(info);
@@ -1243,44 +1243,44 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 
 	protected override bool WriteTableProperties(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.ez);
-		writer.a6(NameToken.al, "1");
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.ez);
+		writer.WriteAttribute(NameToken.al, "1");
 		LineBox width = info.GetAttribute(CharCode.a0);
 		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.ToPixels().ToString());
+			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
 		LineBox direction = info.GetAttribute(CharCode.aq);
 		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+			writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
-		writer.bo(NameToken.eu);
-		writer.bf("border:1 solid; border-collapse:collapse; ");
+		writer.WriteAttributeName(NameToken.eu);
+		writer.WriteAttributeValue("border:1 solid; border-collapse:collapse; ");
 		LineBox marginLeft = info.GetAttribute(CharCode.ab);
 		LineBox shading = info.GetAttribute(CharCode.b);
 		if (!marginLeft.IsEmpty())
 		{
-			writer.bf("margin-left: ");
-			writer.bf(marginLeft.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-left: ");
+			writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
 		if (!shading.IsEmpty())
 		{
-			writer.bf("background-color: ");
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		return true;
 	}
 
 	protected override bool WriteSectionEnd(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.ao);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.ao);
+		writer.WriteLineBreak(true);
 		this.OpenFormattingTags(info);
 		return true;
 	}
@@ -1294,64 +1294,64 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			return true;
 		}
-		writer.f(true);
-		writer.bn(NameToken.e2);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.e2);
 		if (!columnSpan.IsEmpty() && columnSpan.ToInt32() != 1)
 		{
-			writer.a6(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
+			writer.WriteAttribute(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
 		}
 		if (!rowSpan.IsEmpty() && rowSpan.ToInt32() != 1)
 		{
-			writer.a6(RowSpanAttribute, rowSpan.ToInt32().ToString());
+			writer.WriteAttribute(RowSpanAttribute, rowSpan.ToInt32().ToString());
 		}
 		LineBox shading = info.GetAttribute(CharCode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		this.OpenFormattingTags(info);
 		FontInfo content = info.FirstChild();
 		if (content.IsNull())
 		{
-			writer.be("");
+			writer.WriteMarkup("");
 		}
 		return true;
 	}
 
 	protected override bool WriteColorRun(FontInfo info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.fa);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(NameToken.fa);
 		LineBox height = info.GetAttribute(CharCode.t);
 		if (!height.IsEmpty())
 		{
-			writer.a6(HeightAttribute, height.ToPixels().ToString());
+			writer.WriteAttribute(HeightAttribute, height.ToPixels().ToString());
 		}
 		LineBox shading = info.GetAttribute(CharCode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		return true;
 	}
 
 	protected override bool WriteDocumentBody(FontInfo info, int index)
 	{
 		this.OpenFormattingTags(info);
-		writer.ag();
+		writer.OpenBaseFont();
 		return true;
 	}
 
 	public override bool CanWriteNext()
 	{
-		return writer.ak();
+		return writer.IsOutputOpen();
 	}
 
 	public override bool SupportsNesting()

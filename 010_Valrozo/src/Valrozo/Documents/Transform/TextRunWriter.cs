@@ -170,11 +170,11 @@ namespace Valrozo
 				{
 					if (writeStyle)
 					{
-						this.owner.writer.bo(this.segments[index].Style);
+						this.owner.writer.WriteAttributeName(this.segments[index].Style);
 					}
 					if (writeText)
 					{
-						this.owner.writer.bf(this.segments[index].Text);
+						this.owner.writer.WriteAttributeValue(this.segments[index].Text);
 					}
 				}
 
@@ -184,7 +184,7 @@ namespace Valrozo
 				/// </summary>
 				internal override void SetEnabled(bool emitSegments)
 				{
-					this.owner.writer.aq(this.ag(), null, this.x(), false, false);
+					this.owner.writer.WriteTag(this.ag(), null, this.x(), false, false);
 					if (emitSegments)
 					{
 						for (int i = 0; i < this.segmentCount; i++)
