@@ -37,8 +37,8 @@ internal class ChunkWriter
 			Capacity = capacity;
 		}
 		Reader = reader;
-		Reader.sm = buffer;
-		Reader.so = new ParseSource.SavedToken[size];
+		Reader.Chars = buffer;
+		Reader.Runs = new ParseSource.SavedToken[size];
 	}
 
 	/// <summary>
@@ -47,9 +47,9 @@ internal class ChunkWriter
 	/// </summary>
 	internal void AdvanceTo(int position)
 	{
-		ParseSource.SavedToken[] tokens = Reader.so;
-		int index = Reader.i.su;
-		Reader.i.su = index + 1;
+		ParseSource.SavedToken[] tokens = Reader.Runs;
+		int index = Reader.TokenRange.EndRun;
+		Reader.TokenRange.EndRun = index + 1;
 		tokens[index].a(Origin.a, EncodingKind.j, 0u, position - LastPosition, 0);
 		LastPosition = position;
 	}
@@ -61,9 +61,9 @@ internal class ChunkWriter
 
 	internal void Emit(Origin origin, EncodingKind encoding, uint flags, int start, int end, int extra)
 	{
-		ParseSource.SavedToken[] tokens = Reader.so;
-		int index = Reader.i.su;
-		Reader.i.su = index + 1;
+		ParseSource.SavedToken[] tokens = Reader.Runs;
+		int index = Reader.TokenRange.EndRun;
+		Reader.TokenRange.EndRun = index + 1;
 		tokens[index].a(origin, encoding, flags, end - start, extra);
 		LastPosition = end;
 	}
@@ -80,27 +80,27 @@ internal class ChunkWriter
 
 	public void SetSource(char[] buffer, int position)
 	{
-		if (buffer != Reader.sm)
+		if (buffer != Reader.Chars)
 		{
-			Reader.sm = buffer;
+			Reader.Chars = buffer;
 		}
-		if (Reader.i.c != position)
+		if (Reader.TokenRange.HeadOffset != position)
 		{
-			int delta = position - Reader.i.c;
+			int delta = position - Reader.TokenRange.HeadOffset;
 			Advance(delta);
 		}
 	}
 
 	public bool HasCapacity(int count)
 	{
-		return Reader.i.su + count <= Reader.so.Length;
+		return Reader.TokenRange.EndRun + count <= Reader.Runs.Length;
 	}
 
 	public void Finish()
 	{
 		WriteState = 5;
 		Finished = true;
-		Reader.j.a(Reader.i);
+		Reader.ReadCursor.a(Reader.TokenRange);
 	}
 
 	/// <summary>
@@ -111,27 +111,27 @@ internal class ChunkWriter
 	private bool Grow(int count)
 	{
 		int size;
-		if (Reader.so.Length > Capacity / 2)
+		if (Reader.Runs.Length > Capacity / 2)
 		{
 			size = Capacity;
 		}
 		else
 		{
-			size = Math.Max(Reader.so.Length * 2, Reader.i.su + count);
+			size = Math.Max(Reader.Runs.Length * 2, Reader.TokenRange.EndRun + count);
 		}
-		if (size - Reader.i.su < count)
+		if (size - Reader.TokenRange.EndRun < count)
 		{
 			return false;
 		}
 		ParseSource.SavedToken[] array = new ParseSource.SavedToken[size];
-		Array.Copy(Reader.so, 0, array, 0, Reader.i.su);
-		Reader.so = array;
+		Array.Copy(Reader.Runs, 0, array, 0, Reader.TokenRange.EndRun);
+		Reader.Runs = array;
 		return true;
 	}
 
 	public NodeBase SetReadMode(NodeBase node)
 	{
-		Reader.ss = node;
+		Reader.NodeKind = node;
 		WriteState = 5;
 		Finished = true;
 		return node;
@@ -139,8 +139,8 @@ internal class ChunkWriter
 
 	public NodeBase SetReadModeAt(NodeBase node, int position)
 	{
-		Reader.ss = node;
-		Reader.sl = position;
+		Reader.NodeKind = node;
+		Reader.Argument = position;
 		WriteState = 5;
 		Finished = true;
 		return node;
@@ -148,7 +148,7 @@ internal class ChunkWriter
 
 	public bool EnsureCapacity(int count)
 	{
-		if (Reader.i.su + count > Reader.so.Length)
+		if (Reader.TokenRange.EndRun + count > Reader.Runs.Length)
 		{
 			return Grow(count);
 		}
@@ -165,7 +165,7 @@ internal class ChunkWriter
 		{
 			count++;
 		}
-		if (Reader.i.su + count > Reader.so.Length && !Grow(count))
+		if (Reader.TokenRange.EndRun + count > Reader.Runs.Length && !Grow(count))
 		{
 			return false;
 		}
@@ -182,9 +182,9 @@ internal class ChunkWriter
 	/// </summary>
 	protected virtual void Advance(int delta)
 	{
-		ref ParseSource.BufferPosition position = ref Reader.i;
-		position.c += delta;
-		Reader.j.b += delta;
+		ref ParseSource.BufferPosition position = ref Reader.TokenRange;
+		position.HeadOffset += delta;
+		Reader.ReadCursor.RunStart += delta;
 		LastPosition += delta;
 	}
 
@@ -204,9 +204,9 @@ internal class ChunkWriter
 
 	public void Begin(int position)
 	{
-		Reader.ss = NodeBase.d;
+		Reader.NodeKind = NodeBase.d;
 		WriteState = 10;
-		Reader.i.c = position;
+		Reader.TokenRange.HeadOffset = position;
 		LastPosition = position;
 	}
 
@@ -222,7 +222,7 @@ internal class ChunkWriter
 
 	public int Offset()
 	{
-		return LastPosition - Reader.i.c;
+		return LastPosition - Reader.TokenRange.HeadOffset;
 	}
 
 	public bool IsFinished()

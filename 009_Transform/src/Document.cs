@@ -39,7 +39,7 @@ internal class Document : ParseSource
 	/// </summary>
 	internal ref BufferPosition Position
 	{
-		get { return ref this.i; }
+		get { return ref this.TokenRange; }
 	}
 
 	internal BufferPosition NameMarker;
@@ -70,7 +70,7 @@ internal class Document : ParseSource
 
 	internal char[] Buffer
 	{
-		get { return this.sm; }
+		get { return this.Chars; }
 	}
 
 	internal void ResetEntries()
@@ -133,7 +133,7 @@ internal class Document : ParseSource
 	/// </summary>
 	public int y()
 	{
-		return this.sl;
+		return this.Argument;
 	}
 
 	public AttributeList o()
@@ -376,17 +376,17 @@ internal class Document : ParseSource
 		public bool e()
 		{
 			ref BufferPosition value = ref this.Value();
-			return value.su == value.st + 1 && this.token.so[value.st].e() == Origin.d;
+			return value.EndRun == value.HeadRun + 1 && this.token.Runs[value.HeadRun].e() == Origin.d;
 		}
 
 		public CharSegment f()
 		{
 			ref BufferPosition value = ref this.Value();
-			if (value.su == value.st)
+			if (value.EndRun == value.HeadRun)
 			{
-				return new CharSegment(this.token.sm, value.c, 0);
+				return new CharSegment(this.token.Chars, value.HeadOffset, 0);
 			}
-			return new CharSegment(this.token.sm, value.c, this.token.so[value.st].a());
+			return new CharSegment(this.token.Chars, value.HeadOffset, this.token.Runs[value.HeadRun].a());
 		}
 
 		/// <summary>

@@ -89,11 +89,11 @@ internal class ElementParser : ChunkWriter
 		{
 			if (this.WriteState == StateAttrQuote)
 			{
-				this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.su = ((ParseSource)this.Tree).i.su;
+				this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 			}
 			else if (this.WriteState == StateAttrValueUnquoted)
 			{
-				this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.su = ((ParseSource)this.Tree).i.su;
+				this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 			}
 		}
 		if (this.WriteState == StateAttrQuote)
@@ -146,7 +146,7 @@ internal class ElementParser : ChunkWriter
 
 	public void StartAttribute(int length, short group)
 	{
-		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.su = ((ParseSource)this.Tree).i.su;
+		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes |= (TokenScanner.EntryAttributes.Extent | TokenScanner.EntryAttributes.Tail);
 		if (this.Tree.EntryArray[this.Tree.EntryEnd].IsStringTag())
 		{
@@ -157,7 +157,7 @@ internal class ElementParser : ChunkWriter
 
 	public void EndAttributeName()
 	{
-		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.su = ((ParseSource)this.Tree).i.su;
+		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes |= (TokenScanner.EntryAttributes.Reach | TokenScanner.EntryAttributes.Block);
 		this.WriteState = StateAttrNameEnd;
 	}
@@ -174,18 +174,18 @@ internal class ElementParser : ChunkWriter
 		}
 		this.Finished = true;
 		this.WriteState = StateEnd;
-		this.Reader.j.a(this.Reader.i);
+		this.Reader.ReadCursor.a(this.Reader.TokenRange);
 	}
 
 	public void CloseAttribute()
 	{
-		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.su = ((ParseSource)this.Tree).i.su;
+		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 		this.WriteState = StateAttrValue;
 	}
 
 	public void OpenAttribute(int length, short group)
 	{
-		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.su = ((ParseSource)this.Tree).i.su;
+		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.EndRun = ((ParseSource)this.Tree).TokenRange.EndRun;
 		this.Tree.FrameArray[this.Tree.FrameEnd].Tag = this.ResolveValue(length, group, this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan);
 		this.WriteState = StateCloseTag;
 	}
@@ -201,17 +201,17 @@ internal class ElementParser : ChunkWriter
 	/// </summary>
 	public void ReportAttribute(ElementFlags flags)
 	{
-		int index = this.Reader.i.su;
+		int index = this.Reader.TokenRange.EndRun;
 		ParseSource.SavedToken token;
 		do
 		{
 			index--;
-			token = this.Reader.so[index];
+			token = this.Reader.Runs[index];
 			if ((uint)token.e() != 0U)
 			{
 				if ((uint)flags == token.c())
 				{
-					this.Reader.so[index].a(Origin.a, token.b(), token.c(), token.a(), token.d());
+					this.Reader.Runs[index].a(Origin.a, token.b(), token.c(), token.a(), token.d());
 				}
 				return;
 			}
@@ -234,7 +234,7 @@ internal class ElementParser : ChunkWriter
 				do
 				{
 					string name = Tables.rs.c()[num].b;
-					if (name.Length == length && this.Reader.a(span.c, name, 0))
+					if (name.Length == length && this.Reader.a(span.HeadOffset, name, 0))
 					{
 						return (NameRef)num;
 					}
@@ -265,14 +265,14 @@ internal class ElementParser : ChunkWriter
 						// A span whose end is exactly one past its start is compared directly in
 						// the character buffer, using CharClass.b on the first character and then
 						// the rest from index 1. Any other span goes through the span overload.
-						if (span.su != span.st + 1)
+						if (span.EndRun != span.HeadRun + 1)
 						{
 							if (this.Reader.a(ref span, text))
 							{
 								return (FrameTag)num;
 							}
 						}
-						else if (text[0] == CharClass.b(this.Reader.sm[span.c]) && (length == 1 || this.Reader.a(span.c + 1, text, 1)))
+						else if (text[0] == CharClass.b(this.Reader.Chars[span.HeadOffset]) && (length == 1 || this.Reader.a(span.HeadOffset + 1, text, 1)))
 						{
 							return (FrameTag)num;
 						}
@@ -345,13 +345,13 @@ internal class ElementParser : ChunkWriter
 	public void BeginTag(int position)
 	{
 		this.WriteState = StateOpen;
-		if ((byte)this.Tree.ss == 0)
+		if ((byte)this.Tree.NodeKind == 0)
 		{
-			this.Tree.ss = (NodeBase)5;
+			this.Tree.NodeKind = (NodeBase)5;
 		}
 		this.Tree.State = TokenScanner.ScanState.Named;
 		this.Tree.Kind = TokenScanner.ValueMode.Empty;
-		((ParseSource)this.Tree).i.c = position;
+		((ParseSource)this.Tree).TokenRange.HeadOffset = position;
 		this.LastPosition = position;
 	}
 
@@ -386,14 +386,14 @@ internal class ElementParser : ChunkWriter
 		this.Tree.EntryArray[this.Tree.EntryEnd].Flags = TokenScanner.EntryFlags.Text;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes = TokenScanner.EntryAttributes.Pair;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Padding = 0;
-		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.a(((ParseSource)this.Tree).i.su, this.LastPosition);
+		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.b();
 		this.WriteState = StateAttrQuote;
 	}
 
 	public void EndTagName()
 	{
-		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.a(((ParseSource)this.Tree).i.su, this.LastPosition);
+		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes |= (TokenScanner.EntryAttributes.Reach | TokenScanner.EntryAttributes.Hop);
 		this.WriteState = StateAttrValueUnquoted;
 	}
@@ -401,14 +401,14 @@ internal class ElementParser : ChunkWriter
 	public void BeginElement(int position, Node node)
 	{
 		this.WriteState = StateTagName;
-		this.Tree.ss = (NodeBase)node;
-		((ParseSource)this.Tree).i.c = position;
+		this.Tree.NodeKind = (NodeBase)node;
+		((ParseSource)this.Tree).TokenRange.HeadOffset = position;
 		this.LastPosition = position;
 	}
 
 	public void SetAnnotation(Annotation annotation)
 	{
-		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.a(((ParseSource)this.Tree).i.su, this.LastPosition);
+		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.FrameArray[this.Tree.FrameEnd].Info = annotation;
 		this.WriteState = StateDoctype;
 	}
@@ -435,7 +435,7 @@ internal class ElementParser : ChunkWriter
 			this.Tree.FrameArray = array;
 		}
 		this.Tree.FrameArray[this.Tree.FrameEnd].Tag = FrameTag.fg;
-		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.a(((ParseSource)this.Tree).i.su, this.LastPosition);
+		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.b();
 		this.WriteState = StateComment;
 	}

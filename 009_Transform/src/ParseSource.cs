@@ -2,8 +2,8 @@ using System;
 using System.Text;
 
 /// <summary>
-/// Base of the tokens the HTML and CSS tokenizers build: the characters they read (sm) and the runs
-/// that describe them (so). A run is normal text, a character written as a reference, markup, or
+/// Base of the tokens the HTML and CSS tokenizers build: the characters they read (Chars) and the runs
+/// that describe them (Runs). A run is normal text, a character written as a reference, markup, or
 /// characters to skip; a fragment is a range of runs (BufferPosition), a position is a run and an
 /// offset in it (Cursor).
 /// </summary>
@@ -12,44 +12,44 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The characters the token was read from.
 	/// </summary>
-	internal char[] sm;
+	internal char[] Chars;
 
-	internal SavedToken[] so;
+	internal SavedToken[] Runs;
 
 	/// <summary>
 	/// The whole token.
 	/// </summary>
-	internal BufferPosition i;
+	internal BufferPosition TokenRange;
 
 	/// <summary>
 	/// The run being read.
 	/// </summary>
-	internal Cursor j;
+	internal Cursor ReadCursor;
 
 	/// <summary>
 	/// The kind of token.
 	/// </summary>
-	internal NodeBase ss;
+	internal NodeBase NodeKind;
 
 	/// <summary>
 	/// The token's argument.
 	/// </summary>
-	internal int sl;
+	internal int Argument;
 
 	/// <summary>
 	/// Empties the token.
 	/// </summary>
 	internal void b()
 	{
-		this.ss = (NodeBase)0;
-		this.sl = 0;
-		this.i.a(0, this.i.c);
-		this.j.a(this.i);
+		this.NodeKind = (NodeBase)0;
+		this.Argument = 0;
+		this.TokenRange.a(0, this.TokenRange.HeadOffset);
+		this.ReadCursor.a(this.TokenRange);
 	}
 
 	internal NodeBase a()
 	{
-		return this.ss;
+		return this.NodeKind;
 	}
 
 	internal bool a(int position, string text, int start)
@@ -64,7 +64,7 @@ internal abstract class ParseSource
 	{
 		for (int k = start; k < text.Length; k++)
 		{
-			if (CharClass.b(this.sm[position++]) != text[k])
+			if (CharClass.b(this.Chars[position++]) != text[k])
 			{
 				return false;
 			}
@@ -114,12 +114,12 @@ internal abstract class ParseSource
 	/// </summary>
 	internal int TextLength(int run)
 	{
-		switch (this.so[run].e())
+		switch (this.Runs[run].e())
 		{
 		case Origin.d:
-			return this.so[run].a();
+			return this.Runs[run].a();
 		case Origin.b:
-			return GetCharCount(this.so[run].d());
+			return GetCharCount(this.Runs[run].d());
 		default:
 			return 0;
 		}
@@ -131,7 +131,7 @@ internal abstract class ParseSource
 	internal int e(ref BufferPosition fragment)
 	{
 		int length = 0;
-		for (int run = fragment.st; run < fragment.su; run++)
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
 			length += this.TextLength(run);
 		}
@@ -144,17 +144,17 @@ internal abstract class ParseSource
 	internal int a(ref BufferPosition fragment, ref Cursor position, char[] buffer, int offset, int count)
 	{
 		int start = offset;
-		while (count != 0 && position.d < fragment.su)
+		while (count != 0 && position.RunIndex < fragment.EndRun)
 		{
 			int read = this.h(ref position, buffer, offset, count);
 			offset += read;
 			count -= read;
-			position.g += read;
-			if (position.g >= this.TextLength(position.d))
+			position.ReadCount += read;
+			if (position.ReadCount >= this.TextLength(position.RunIndex))
 			{
-				position.b += this.so[position.d].a();
-				position.d++;
-				position.g = 0;
+				position.RunStart += this.Runs[position.RunIndex].a();
+				position.RunIndex++;
+				position.ReadCount = 0;
 			}
 		}
 		return offset - start;
@@ -165,21 +165,21 @@ internal abstract class ParseSource
 	/// </summary>
 	internal int h(ref Cursor position, char[] buffer, int offset, int count)
 	{
-		int run = position.d;
-		switch (this.so[run].e())
+		int run = position.RunIndex;
+		switch (this.Runs[run].e())
 		{
 		case Origin.d:
 		{
-			int length = Math.Min(count, this.so[run].a() - position.g);
+			int length = Math.Min(count, this.Runs[run].a() - position.ReadCount);
 			if (length <= 0)
 			{
 				return 0;
 			}
-			Array.Copy(this.sm, position.b + position.g, buffer, offset, length);
+			Array.Copy(this.Chars, position.RunStart + position.ReadCount, buffer, offset, length);
 			return length;
 		}
 		case Origin.b:
-			return CopyValue(this.so[run].d(), position.g, buffer, offset, count);
+			return CopyValue(this.Runs[run].d(), position.ReadCount, buffer, offset, count);
 		default:
 			return 0;
 		}
@@ -190,15 +190,15 @@ internal abstract class ParseSource
 	/// </summary>
 	internal bool ap(ref Cursor position)
 	{
-		while (position.d < this.i.su)
+		while (position.RunIndex < this.TokenRange.EndRun)
 		{
-			if (position.d >= 0 && position.g != int.MinValue)
+			if (position.RunIndex >= 0 && position.ReadCount != int.MinValue)
 			{
-				position.b += this.so[position.d].a();
+				position.RunStart += this.Runs[position.RunIndex].a();
 			}
-			position.d++;
-			position.g = 0;
-			if (position.d < this.i.su && this.so[position.d].e() != Origin.a)
+			position.RunIndex++;
+			position.ReadCount = 0;
+			if (position.RunIndex < this.TokenRange.EndRun && this.Runs[position.RunIndex].e() != Origin.a)
 			{
 				return true;
 			}
@@ -211,18 +211,18 @@ internal abstract class ParseSource
 	/// </summary>
 	internal void a(ref BufferPosition fragment, ITextSink sink)
 	{
-		int offset = fragment.c;
-		for (int run = fragment.st; run < fragment.su; run++)
+		int offset = fragment.HeadOffset;
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			if (this.so[run].e() == Origin.d)
+			if (this.Runs[run].e() == Origin.d)
 			{
-				sink.AppendChars(this.sm, offset, this.so[run].a());
+				sink.AppendChars(this.Chars, offset, this.Runs[run].a());
 			}
-			else if (this.so[run].e() == Origin.b)
+			else if (this.Runs[run].e() == Origin.b)
 			{
-				sink.Advance(this.so[run].d());
+				sink.Advance(this.Runs[run].d());
 			}
-			offset += this.so[run].a();
+			offset += this.Runs[run].a();
 		}
 	}
 
@@ -233,18 +233,18 @@ internal abstract class ParseSource
 	{
 		StringBuilder text = new StringBuilder();
 		char[] two = new char[2];
-		int offset = fragment.c;
-		for (int run = fragment.st; run < fragment.su && text.Length < limit; run++)
+		int offset = fragment.HeadOffset;
+		for (int run = fragment.HeadRun; run < fragment.EndRun && text.Length < limit; run++)
 		{
-			if (this.so[run].e() == Origin.d)
+			if (this.Runs[run].e() == Origin.d)
 			{
-				text.Append(this.sm, offset, Math.Min(this.so[run].a(), limit - text.Length));
+				text.Append(this.Chars, offset, Math.Min(this.Runs[run].a(), limit - text.Length));
 			}
-			else if (this.so[run].e() == Origin.b)
+			else if (this.Runs[run].e() == Origin.b)
 			{
-				text.Append(two, 0, CopyValue(this.so[run].d(), 0, two, 0, 2));
+				text.Append(two, 0, CopyValue(this.Runs[run].d(), 0, two, 0, 2));
 			}
-			offset += this.so[run].a();
+			offset += this.Runs[run].a();
 		}
 		return text.ToString();
 	}
@@ -262,7 +262,7 @@ internal abstract class ParseSource
 	/// </summary>
 	internal bool a(ref BufferPosition fragment)
 	{
-		return fragment.su == fragment.st + 1 && this.so[fragment.st].e() == Origin.d;
+		return fragment.EndRun == fragment.HeadRun + 1 && this.Runs[fragment.HeadRun].e() == Origin.d;
 	}
 
 	internal bool a(ref BufferPosition fragment, string text)
@@ -295,9 +295,9 @@ internal abstract class ParseSource
 	/// </summary>
 	internal void b(ref BufferPosition fragment)
 	{
-		for (int run = fragment.st; run < fragment.su; run++)
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			this.so[run].a(Origin.a, EncodingKind.j, 0u, this.so[run].a(), 0);
+			this.Runs[run].a(Origin.a, EncodingKind.j, 0u, this.Runs[run].a(), 0);
 		}
 	}
 
@@ -323,7 +323,7 @@ internal abstract class ParseSource
 
 		public void a(ITextSink sink)
 		{
-			this.token.a(ref this.token.i, sink);
+			this.token.a(ref this.token.TokenRange, sink);
 		}
 	}
 
@@ -337,9 +337,9 @@ internal abstract class ParseSource
 		internal RunReader(ParseSource token)
 		{
 			this.token = token;
-			token.j.a(token.i);
-			token.j.d--;
-			token.j.g = int.MinValue;
+			token.ReadCursor.a(token.TokenRange);
+			token.ReadCursor.RunIndex--;
+			token.ReadCursor.ReadCount = int.MinValue;
 		}
 
 		/// <summary>
@@ -347,7 +347,7 @@ internal abstract class ParseSource
 		/// </summary>
 		public bool h()
 		{
-			return this.token.j.d >= this.token.i.st && this.token.j.d < this.token.i.su;
+			return this.token.ReadCursor.RunIndex >= this.token.TokenRange.HeadRun && this.token.ReadCursor.RunIndex < this.token.TokenRange.EndRun;
 		}
 
 		/// <summary>
@@ -356,20 +356,20 @@ internal abstract class ParseSource
 		/// </summary>
 		public bool a(bool skipInvalid)
 		{
-			ref Cursor position = ref this.token.j;
-			while (position.d < this.token.i.su)
+			ref Cursor position = ref this.token.ReadCursor;
+			while (position.RunIndex < this.token.TokenRange.EndRun)
 			{
-				if (position.d >= this.token.i.st && position.g != int.MinValue)
+				if (position.RunIndex >= this.token.TokenRange.HeadRun && position.ReadCount != int.MinValue)
 				{
-					position.b += this.token.so[position.d].a();
+					position.RunStart += this.token.Runs[position.RunIndex].a();
 				}
-				position.d++;
-				position.g = 0;
-				if (position.d >= this.token.i.su)
+				position.RunIndex++;
+				position.ReadCount = 0;
+				if (position.RunIndex >= this.token.TokenRange.EndRun)
 				{
 					break;
 				}
-				if (!skipInvalid || this.token.so[position.d].e() != Origin.a)
+				if (!skipInvalid || this.token.Runs[position.RunIndex].e() != Origin.a)
 				{
 					return true;
 				}
@@ -394,7 +394,7 @@ internal abstract class ParseSource
 
 		public int e(char[] buffer, int offset, int count)
 		{
-			return this.source.a(ref this.source.i, ref this.source.j, buffer, offset, count);
+			return this.source.a(ref this.source.TokenRange, ref this.source.ReadCursor, buffer, offset, count);
 		}
 	}
 
@@ -449,20 +449,20 @@ internal abstract class ParseSource
 	}
 
 	/// <summary>
-	/// A range of runs: head run st, end run su, and c the offset in the buffer of the head run.
+	/// A range of runs: HeadRun, EndRun, and HeadOffset, the offset in the buffer of the head run.
 	/// </summary>
 	internal struct BufferPosition
 	{
-		public int st;
+		public int HeadRun;
 
-		public int su;
+		public int EndRun;
 
-		public int c;
+		public int HeadOffset;
 
 		public void a(int run, int offset)
 		{
-			this.st = this.su = run;
-			this.c = offset;
+			this.HeadRun = this.EndRun = run;
+			this.HeadOffset = offset;
 		}
 
 		/// <summary>
@@ -470,19 +470,19 @@ internal abstract class ParseSource
 		/// </summary>
 		public void a(BufferPosition other)
 		{
-			this.st = other.st;
-			this.su = other.su;
-			this.c = other.c;
+			this.HeadRun = other.HeadRun;
+			this.EndRun = other.EndRun;
+			this.HeadOffset = other.HeadOffset;
 		}
 
 		public void b()
 		{
-			this.su = this.st;
+			this.EndRun = this.HeadRun;
 		}
 
 		public bool IsEmpty()
 		{
-			return this.su == this.st;
+			return this.EndRun == this.HeadRun;
 		}
 
 		/// <summary>
@@ -495,24 +495,25 @@ internal abstract class ParseSource
 	}
 
 	/// <summary>
-	/// A place in the runs: run d, whose characters start at b in the buffer, g of them read.
+	/// A place in the runs: run RunIndex, whose characters start at RunStart in the buffer, ReadCount
+	/// of them read.
 	/// </summary>
 	internal struct Cursor
 	{
-		public int d;
+		public int RunIndex;
 
-		public int b;
+		public int RunStart;
 
-		public int g;
+		public int ReadCount;
 
 		/// <summary>
 		/// Goes to the start of a fragment, before its first run.
 		/// </summary>
 		public void a(BufferPosition fragment)
 		{
-			this.d = fragment.st;
-			this.b = fragment.c;
-			this.g = 0;
+			this.RunIndex = fragment.HeadRun;
+			this.RunStart = fragment.HeadOffset;
+			this.ReadCount = 0;
 		}
 	}
 
@@ -533,9 +534,9 @@ internal abstract class ParseSource
 
 		public RunWalker d()
 		{
-			this.source.j.a(this.source.i);
-			this.source.j.d--;
-			this.source.j.g = int.MinValue;
+			this.source.ReadCursor.a(this.source.TokenRange);
+			this.source.ReadCursor.RunIndex--;
+			this.source.ReadCursor.ReadCount = int.MinValue;
 			this.started = false;
 			return this;
 		}
@@ -545,17 +546,17 @@ internal abstract class ParseSource
 			if (!this.started)
 			{
 				this.started = true;
-				ref Cursor position = ref this.source.j;
-				position.d++;
-				position.g = 0;
-				while (position.d < this.source.i.su && this.source.so[position.d].e() == Origin.a)
+				ref Cursor position = ref this.source.ReadCursor;
+				position.RunIndex++;
+				position.ReadCount = 0;
+				while (position.RunIndex < this.source.TokenRange.EndRun && this.source.Runs[position.RunIndex].e() == Origin.a)
 				{
-					position.b += this.source.so[position.d].a();
-					position.d++;
+					position.RunStart += this.source.Runs[position.RunIndex].a();
+					position.RunIndex++;
 				}
-				return position.d < this.source.i.su;
+				return position.RunIndex < this.source.TokenRange.EndRun;
 			}
-			return this.source.ap(ref this.source.j);
+			return this.source.ap(ref this.source.ReadCursor);
 		}
 
 		public ElementToken c()

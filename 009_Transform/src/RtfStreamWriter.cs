@@ -129,7 +129,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 		{
 			int codePage = this.pendingCodePage;
 			this.pendingCodePage = 0;
-			this.token.sl = codePage;
+			this.token.Argument = codePage;
 			return this.Finish(ParserEvent.a);
 		}
 		while (true)
@@ -183,7 +183,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 	{
 		this.scanner.SetSource(this.buffer ?? new char[1], this.start);
 		this.scanner.Begin(this.start);
-		return this.scanner.ConvertToTokenWithCount(kind, this.token.sl);
+		return this.scanner.ConvertToTokenWithCount(kind, this.token.Argument);
 	}
 
 	/// <summary>

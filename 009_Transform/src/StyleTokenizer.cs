@@ -361,9 +361,9 @@ internal sealed class StyleTokenizer
 		}
 		this.builder.TryAddFlag((ElementFlags)0, open, open + 1);
 		int declarations = open + 1;
-		int head = ((ParseSource)this.token).i.c;
+		int head = ((ParseSource)this.token).TokenRange.HeadOffset;
 		this.builder.BeginTag(declarations);
-		((ParseSource)this.token).i.c = head;
+		((ParseSource)this.token).TokenRange.HeadOffset = head;
 		this.Declarations(declarations, true);
 		this.builder.FinishTag();
 		return this.builder.CastNode(Node.e);

@@ -406,7 +406,7 @@ internal class TokenScanner : ParseSource
 
 		internal CharSegment NameSlice()
 		{
-			return new CharSegment(owner.sm, owner.EntryArray[owner.CurrentEntry].NameSpan.c, owner.so[owner.EntryArray[owner.CurrentEntry].NameSpan.st].a());
+			return new CharSegment(owner.Chars, owner.EntryArray[owner.CurrentEntry].NameSpan.HeadOffset, owner.Runs[owner.EntryArray[owner.CurrentEntry].NameSpan.HeadRun].a());
 		}
 
 		internal int ReadNameInto(char[] buffer, int offset, int count)
@@ -726,8 +726,8 @@ internal class TokenScanner : ParseSource
 		int i = start;
 		while (i < text.Length)
 		{
-			char c = sm[position];
-			if (!TryUnescape(sm, sm.Length - 1, ref c, ref position))
+			char c = Chars[position];
+			if (!TryUnescape(Chars, Chars.Length - 1, ref c, ref position))
 			{
 				position++;
 			}

@@ -98,7 +98,7 @@ internal class TextScanner : ChunkWriter
 
     public void ResolveCode(int length, short code)
     {
-        state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
+        state.Entries[state.EntryCount].NameCursor.EndRun = state.Position.EndRun;
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)6;
         // The name is looked up only when the entry still lacks one, so a name carried over from
         // an earlier chunk is kept.
@@ -117,17 +117,17 @@ internal class TextScanner : ChunkWriter
         {
             if (WriteState == StateMarked)
             {
-                state.NameCursor.su = state.Position.su;
+                state.NameCursor.EndRun = state.Position.EndRun;
             }
             else if (WriteState == StateScanning)
             {
-                state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
+                state.Entries[state.EntryCount].NameCursor.EndRun = state.Position.EndRun;
             }
             else if (WriteState == StateAccepted)
             {
-                state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
+                state.Entries[state.EntryCount].ValueCursor.EndRun = state.Position.EndRun;
             }
-            state.ValueCursor.su = state.Position.su;
+            state.ValueCursor.EndRun = state.Position.EndRun;
         }
 
         if (final)
@@ -167,8 +167,8 @@ internal class TextScanner : ChunkWriter
             // Nothing has been scanned in this element yet, so the empty slot is skipped instead
             // of carrying zero characters over.
             if (state.EntryStart == state.EntryCount
-                && state.NameCursor.st == state.NameCursor.su
-                && state.Entries[state.EntryCount].NameCursor.st == 0)
+                && state.NameCursor.HeadRun == state.NameCursor.EndRun
+                && state.Entries[state.EntryCount].NameCursor.HeadRun == 0)
             {
                 state.EntryCount++;
             }
@@ -176,11 +176,11 @@ internal class TextScanner : ChunkWriter
             {
                 // Keeps the text of the unfinished entry for CompactBuffer: everything from its
                 // name start to Position.su is pulled back out of the scanned range.
-                consumedCount = state.Position.su - state.Entries[state.EntryCount].NameCursor.st;
-                baseOffset = state.Entries[state.EntryCount].NameCursor.c;
+                consumedCount = state.Position.EndRun - state.Entries[state.EntryCount].NameCursor.HeadRun;
+                baseOffset = state.Entries[state.EntryCount].NameCursor.HeadOffset;
                 tailLength = LastPosition - baseOffset;
-                state.Position.su -= consumedCount;
-                state.ValueCursor.su -= consumedCount;
+                state.Position.EndRun -= consumedCount;
+                state.ValueCursor.EndRun -= consumedCount;
             }
         }
         Finished = true;
@@ -188,7 +188,7 @@ internal class TextScanner : ChunkWriter
 
     public void SetCurrentCode(NameToken name)
     {
-        state.NameCursor.su = state.Position.su;
+        state.NameCursor.EndRun = state.Position.EndRun;
         state.Phase |= (ScanState.ScanPhase)6;
         // The current name and code info change only while the element is still open.
         if (state.IsOpen())
@@ -201,7 +201,7 @@ internal class TextScanner : ChunkWriter
 
     public void ResolveNext(int length, short code)
     {
-        state.NameCursor.su = state.Position.su;
+        state.NameCursor.EndRun = state.Position.EndRun;
         state.Phase |= (ScanState.ScanPhase)6;
         if (state.IsOpen())
         {
@@ -213,13 +213,13 @@ internal class TextScanner : ChunkWriter
 
     public void MarkSecondary()
     {
-        state.ValueCursor.su = state.Position.su;
+        state.ValueCursor.EndRun = state.Position.EndRun;
         WriteState = StateBegun;
     }
 
     public void MarkGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
+        state.Entries[state.EntryCount].ValueCursor.EndRun = state.Position.EndRun;
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)48;
         WriteState = StateFinished;
     }
@@ -247,16 +247,16 @@ internal class TextScanner : ChunkWriter
                 // A cursor spanning more than one segment is compared through Source.Matches; a
                 // single-segment cursor is compared in place, first character folded, then the
                 // rest.
-                if (cursor.su != cursor.st + 1)
+                if (cursor.EndRun != cursor.HeadRun + 1)
                 {
                     if (Reader.a(ref cursor, name))
                     {
                         return (NameToken)index;
                     }
                 }
-                else if (name[0] == CharFolding.Fold(Reader.sm[cursor.c]))
+                else if (name[0] == CharFolding.Fold(Reader.Chars[cursor.HeadOffset]))
                 {
-                    if (length == 1 || Reader.a(cursor.c + 1, name, 1))
+                    if (length == 1 || Reader.a(cursor.HeadOffset + 1, name, 1))
                     {
                         return (NameToken)index;
                     }
@@ -326,24 +326,24 @@ internal class TextScanner : ChunkWriter
     /// </summary>
     protected override void Advance(int amount)
     {
-        state.ValueCursor.c += amount;
-        state.ValueMarker.c += amount;
-        state.NameCursor.c += amount;
-        state.NameMarker.c += amount;
+        state.ValueCursor.HeadOffset += amount;
+        state.ValueMarker.HeadOffset += amount;
+        state.NameCursor.HeadOffset += amount;
+        state.NameMarker.HeadOffset += amount;
         for (int index = state.EntryStart; index < state.EntryCount; index++)
         {
-            state.Entries[index].NameCursor.c += amount;
-            state.Entries[index].ValueCursor.c += amount;
+            state.Entries[index].NameCursor.HeadOffset += amount;
+            state.Entries[index].ValueCursor.HeadOffset += amount;
         }
         // The entry at EntryCount is only live while an entry is being scanned; otherwise its slot
         // may hold stale data.
         if (WriteState >= StateScanning)
         {
-            state.Entries[state.EntryCount].NameCursor.c += amount;
-            state.Entries[state.EntryCount].ValueCursor.c += amount;
+            state.Entries[state.EntryCount].NameCursor.HeadOffset += amount;
+            state.Entries[state.EntryCount].ValueCursor.HeadOffset += amount;
         }
-        state.StartMarker.c += amount;
-        state.EndMarker.c += amount;
+        state.StartMarker.HeadOffset += amount;
+        state.EndMarker.HeadOffset += amount;
         baseOffset += amount;
         base.Advance(amount);
     }
@@ -368,14 +368,14 @@ internal class TextScanner : ChunkWriter
         {
             if (state.EntryStart == state.EntryCount || state.Entries[state.EntryCount - 1].IsComplete())
             {
-                int shift = state.Position.su;
+                int shift = state.Position.EndRun;
                 // Moves the unscanned tail, consumedCount chars starting at Position.su, to index
                 // 0 so the next chunk appends after it; e.g. End 100, consumedCount 12 copies
                 // chars 100..111 to 0..11.
                 Array.Copy(state.Buffer, shift, state.Buffer, 0, consumedCount);
-                state.Position.st = 0;
-                state.Position.c = baseOffset;
-                state.Position.su = consumedCount;
+                state.Position.HeadRun = 0;
+                state.Position.HeadOffset = baseOffset;
+                state.Position.EndRun = consumedCount;
                 consumedCount = 0;
                 // The in-progress entry at EntryCount becomes entry 0, so its cursors must be
                 // rebased by the same shift as the buffer.
@@ -383,15 +383,15 @@ internal class TextScanner : ChunkWriter
                 state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
                 // A Start of 0 marks a cursor that was never set; shifting it would make it
                 // negative.
-                if (state.Entries[0].NameCursor.st != 0)
+                if (state.Entries[0].NameCursor.HeadRun != 0)
                 {
-                    state.Entries[0].NameCursor.st -= shift;
-                    state.Entries[0].NameCursor.su -= shift;
+                    state.Entries[0].NameCursor.HeadRun -= shift;
+                    state.Entries[0].NameCursor.EndRun -= shift;
                 }
-                if (state.Entries[0].ValueCursor.st != 0)
+                if (state.Entries[0].ValueCursor.HeadRun != 0)
                 {
-                    state.Entries[0].ValueCursor.st -= shift;
-                    state.Entries[0].ValueCursor.su -= shift;
+                    state.Entries[0].ValueCursor.HeadRun -= shift;
+                    state.Entries[0].ValueCursor.EndRun -= shift;
                 }
             }
             else
@@ -445,14 +445,14 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].Kind = ScanState.EntryKind.Empty;
             }
         }
-        state.ValueCursor.a(0, state.Position.c);
-        state.NameCursor.a(0, state.Position.c);
+        state.ValueCursor.a(0, state.Position.HeadOffset);
+        state.NameCursor.a(0, state.Position.HeadOffset);
         state.EntryStart = state.EntryCount = 0;
         // LastEntry is -1 to show no entry has been emitted since the reset.
         state.LastEntry = state.EntryStart - 1;
         state.Mode = ScanState.ScanMode.Idle;
         Finished = false;
-        return state.Position.c;
+        return state.Position.HeadOffset;
     }
 
     public void MarkPending()
@@ -503,7 +503,7 @@ internal class TextScanner : ChunkWriter
         state.Entries[state.EntryCount].QuoteChar = 0;
         // A new entry's name begins at the current scan end; its value cursor stays empty until
         // StartGroup.
-        state.Entries[state.EntryCount].NameCursor.a(state.Position.su, LastPosition);
+        state.Entries[state.EntryCount].NameCursor.a(state.Position.EndRun, LastPosition);
         state.Entries[state.EntryCount].ValueCursor.b();
         WriteState = StateScanning;
     }
@@ -516,7 +516,7 @@ internal class TextScanner : ChunkWriter
         state.Phase = ScanState.ScanPhase.Initial;
         state.CurrentName = name;
         state.ActiveCodeInfo = CodeTable.g[(int)name].e;
-        state.Position.c = position;
+        state.Position.HeadOffset = position;
         LastPosition = position;
     }
 
@@ -524,20 +524,20 @@ internal class TextScanner : ChunkWriter
     {
         WriteState = StateMarked;
         state.Phase |= (ScanState.ScanPhase)3;
-        state.NameCursor.a(state.Position.su, LastPosition);
+        state.NameCursor.a(state.Position.EndRun, LastPosition);
         state.NameMarker.a(state.NameCursor);
     }
 
     public void SaveSecondary()
     {
         WriteState = StateSized;
-        state.ValueCursor.a(state.Position.su, LastPosition);
+        state.ValueCursor.a(state.Position.EndRun, LastPosition);
         state.ValueMarker.a(state.ValueCursor);
     }
 
     public void StartGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.a(state.Position.su, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.a(state.Position.EndRun, LastPosition);
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
         WriteState = StateAccepted;
     }

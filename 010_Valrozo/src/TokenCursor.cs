@@ -19,62 +19,62 @@ internal struct ElementToken
 
 	public int TokenIndex()
 	{
-		return classifier.j.d;
+		return classifier.ReadCursor.RunIndex;
 	}
 
 	public EmitKind Kind()
 	{
-		return classifier.so[classifier.j.d].e();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].e();
 	}
 
 	public AccessMode Flags()
 	{
-		return classifier.so[classifier.j.d].b();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].b();
 	}
 
 	public bool IsNullKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Null;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Null;
 	}
 
 	public bool IsEndKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.End;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.End;
 	}
 
 	public bool IsStringKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Text;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Text;
 	}
 
 	public bool IsEscaped()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Escaped;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Escaped;
 	}
 
 	public char[] Buffer()
 	{
-		return classifier.sm;
+		return classifier.Chars;
 	}
 
 	public int Offset()
 	{
-		return classifier.j.b;
+		return classifier.ReadCursor.RunStart;
 	}
 
 	public int Length()
 	{
-		return classifier.so[classifier.j.d].a();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].a();
 	}
 
 	public int Payload()
 	{
-		return classifier.so[classifier.j.d].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].d();
 	}
 
 	public uint Bits()
 	{
-		return classifier.so[classifier.j.d].c();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].c();
 	}
 
 	public int Value()
@@ -101,7 +101,7 @@ internal struct ElementToken
 
 	public int RawCode()
 	{
-		return classifier.so[classifier.j.d].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].d();
 	}
 
 	/// <summary>
@@ -154,26 +154,26 @@ internal struct ElementToken
 
 	public bool Advance()
 	{
-		return classifier.ap(ref classifier.j);
+		return classifier.ap(ref classifier.ReadCursor);
 	}
 
 	public int ReadInto(char[] buffer, int index, int count)
 	{
-		int read = classifier.h(ref classifier.j, buffer, index, count);
+		int read = classifier.h(ref classifier.ReadCursor, buffer, index, count);
 		// The cursor's yd field is advanced by the count actually copied, so a later call
 		// continues after this read.
-		classifier.j.g += read;
+		classifier.ReadCursor.ReadCount += read;
 		return read;
 	}
 
 	public void WriteTo(ITextOutput output)
 	{
-		int index = classifier.j.d;
-		CharClassifier.SavedToken[] segments = classifier.so;
+		int index = classifier.ReadCursor.RunIndex;
+		CharClassifier.SavedToken[] segments = classifier.Runs;
 		EmitKind kind = segments[index].e();
 		if (kind == EmitKind.Text)
 		{
-			output.AppendChars(classifier.sm, classifier.j.b, segments[index].a());
+			output.AppendChars(classifier.Chars, classifier.ReadCursor.RunStart, segments[index].a());
 		}
 		else if (kind == EmitKind.Escaped)
 		{
@@ -183,14 +183,14 @@ internal struct ElementToken
 
 	public string GetString(int maxLength)
 	{
-		int index = classifier.j.d;
-		CharClassifier.SavedToken[] segments = classifier.so;
+		int index = classifier.ReadCursor.RunIndex;
+		CharClassifier.SavedToken[] segments = classifier.Runs;
 		EmitKind kind = segments[index].e();
 		if (kind == EmitKind.Text)
 		{
 			// Truncated to maxLength; for example, a 10-character token with maxLength 4 returns
 			// its first 4 characters.
-			return new String(classifier.sm, classifier.j.b, Math.Min(maxLength, segments[index].a()));
+			return new String(classifier.Chars, classifier.ReadCursor.RunStart, Math.Min(maxLength, segments[index].a()));
 		}
 		if (kind == EmitKind.Escaped)
 		{
@@ -201,8 +201,8 @@ internal struct ElementToken
 				return current.ToString();
 			}
 			CharClassifier.BufferPosition cursor = default(CharClassifier.BufferPosition);
-			cursor.a(index, classifier.j.b);
-			cursor.su = cursor.st + 1;
+			cursor.a(index, classifier.ReadCursor.RunStart);
+			cursor.EndRun = cursor.HeadRun + 1;
 			return classifier.an(ref cursor, maxLength);
 		}
 		// Any kind other than text or escaped yields an empty string.
