@@ -36,14 +36,14 @@ internal sealed class HtmlTextExtractor : RtfWriterBase
 
 	private ParserBase Create(ChunkReader reader, BufferedWriter output)
 	{
-		RtfStreamWriter parser = new RtfStreamWriter(reader, true, false, 64, 8, base.d);
+		RtfStreamWriter parser = new RtfStreamWriter(reader, true, false, 64, 8, base.TestMode);
 		WrappingTextWriter text = new WrappingTextWriter(output, false, false, 72, 78, null, true, false, false, null);
 		return new MarkupWriter(parser, text, null, false, false, false, null, false, 0);
 	}
 
 	private ChunkReader Reader(Stream input, bool isChunkSource)
 	{
-		return new CharStreamReader(input, isChunkSource, this.InputEncoding, true, this.p(), 4096, 4096, base.d, this, null);
+		return new CharStreamReader(input, isChunkSource, this.InputEncoding, true, this.GetInputBufferSize(), 4096, 4096, base.TestMode, this, null);
 	}
 
 	internal override ParserBase ReadFromStream(Stream input, IDataSink sink)
@@ -53,7 +53,7 @@ internal sealed class HtmlTextExtractor : RtfWriterBase
 
 	internal override ParserBase ReadFromStreamEncoded(Stream input, ChunkSource source)
 	{
-		BufferedWriter writer = new EncodedStreamWriter(source, false, false, this.OutputEncoding, false, base.d, this, null);
+		BufferedWriter writer = new EncodedStreamWriter(source, false, false, this.OutputEncoding, false, base.TestMode, this, null);
 		return this.Create(this.Reader(input, false), writer);
 	}
 
@@ -69,7 +69,7 @@ internal sealed class HtmlTextExtractor : RtfWriterBase
 
 	internal override ParserBase WriteToStream(ChunkSource source, Stream output)
 	{
-		BufferedWriter writer = new EncodedStreamWriter(output, true, false, this.OutputEncoding, false, base.d, this, source);
+		BufferedWriter writer = new EncodedStreamWriter(output, true, false, this.OutputEncoding, false, base.TestMode, this, source);
 		return this.Create(this.Reader(source, true), writer);
 	}
 

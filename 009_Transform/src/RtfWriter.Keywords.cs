@@ -433,7 +433,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                break;
             case 101:
                // List levels are given 1-based in the input (1..9) and stored 0-based, and only
-               // when no level row is already bound (ap() == -1).
+               // when no level row is already bound (GetWeight() == -1).
                if (this.tokenReader.CurrentKind() == ByteKind.y && size >= 1 && size <= 9 && this.tokenReader.GetWeight() == -1)
                {
                   this.tokenReader.SetSpacing((short)0);

@@ -10,21 +10,21 @@ internal abstract class RtfWriterBase : IEncodingChangeListener
 	/// <summary>
 	/// Test mode: the converters use their smallest buffers.
 	/// </summary>
-	internal bool d;
+	internal bool TestMode;
 
 	/// <summary>
 	/// Set once a converter has been built; the settings may not change after that.
 	/// </summary>
-	internal bool agx;
+	internal bool Locked;
 
 	private int inputBufferSize = 4096;
 
 	/// <summary>
 	/// Throws when the settings may no longer change.
 	/// </summary>
-	internal void q()
+	internal void CheckNotLocked()
 	{
-		if (this.agx)
+		if (this.Locked)
 		{
 			throw new InvalidOperationException("ParametersCannotBeChangedAfterConverterObjectIsUsed");
 		}
@@ -33,14 +33,14 @@ internal abstract class RtfWriterBase : IEncodingChangeListener
 	/// <summary>
 	/// Size of the buffer the readers fill from their input.
 	/// </summary>
-	internal int p()
+	internal int GetInputBufferSize()
 	{
 		return this.inputBufferSize;
 	}
 
-	internal void l(int size)
+	internal void SetInputBufferSize(int size)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.inputBufferSize = size;
 	}
 

@@ -119,7 +119,7 @@ internal class RtfWriterOptions : RtfWriterBase
 		this.OutputMode = mode;
 		if (mode != OutputMode.c)
 		{
-			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null) : null;
+			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null) : null;
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
@@ -131,23 +131,23 @@ internal class RtfWriterOptions : RtfWriterBase
 		ArchiveEntryWriter styleSheet2 = null;
 		if (this.Title != null || this.Author != null)
 		{
-			styleSheet2 = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+			styleSheet2 = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null);
 			this.IsGrouped = true;
 		}
 		if (this.WriteTables || this.EmbedPictures || this.FontTable != null)
 		{
 			this.IsGrouped = true;
 		}
-		WriterState scanner = new WriterState(context, this.BlockSize, base.d, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+		WriterState scanner = new WriterState(context, this.BlockSize, base.TestMode, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 		EncoderFactory source;
 		if (this.IsGrouped)
 		{
-			RtfStreamWriter streamWriter = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.d);
-			source = new EditableDocument(streamWriter, styleSheet2, this.FontTable != null, this.ChunkSize, base.d, this.TempStream, this.ConvertPictures, this.BufferSize);
+			RtfStreamWriter streamWriter = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
+			source = new EditableDocument(streamWriter, styleSheet2, this.FontTable != null, this.ChunkSize, base.TestMode, this.TempStream, this.ConvertPictures, this.BufferSize);
 		}
 		else
 		{
-			source = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.d);
+			source = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
 		}
 		// Field suppression in the tracker applies only when grouped. An ungrouped direct pipeline
 		// never suppresses fields, even with EnableFields false.
@@ -156,14 +156,14 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	private ParserBase CreateParser(Stream stream, bool isOutput, BufferedWriter writer, IInputNotifier notifier)
 	{
-		this.agx = true;
+		this.Locked = true;
 		if (!this.autoClose)
 		{
-			DocumentContext context = new DocumentContext(stream, isOutput, this.p(), base.d, notifier);
+			DocumentContext context = new DocumentContext(stream, isOutput, this.GetInputBufferSize(), base.TestMode, notifier);
 			ArchiveEntryWriter styleSheet = null;
 			if (this.Title != null || this.Author != null)
 			{
-				styleSheet = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.d, null);
+				styleSheet = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null);
 			}
 			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
@@ -177,12 +177,12 @@ internal class RtfWriterOptions : RtfWriterBase
 		if (!isOutput && field != null && field.amm != null && field.amn == 0 && field.aml != null)
 		{
 			field.amn = int.MaxValue;
-			DocumentContext fieldContext = new DocumentContext(field.aml, this.p(), base.d, notifier, field.amm);
+			DocumentContext fieldContext = new DocumentContext(field.aml, this.GetInputBufferSize(), base.TestMode, notifier, field.amm);
 			return this.CreateWriter(field.e(), fieldContext, writer);
 		}
 		// With auto-close on, the mode is not known yet. LazyRtfWriter inspects the opening
 		// control words and then calls back into CreateWriter.
-		return new LazyRtfWriter(new DocumentContext(stream, isOutput, this.p(), base.d, notifier), writer, this);
+		return new LazyRtfWriter(new DocumentContext(stream, isOutput, this.GetInputBufferSize(), base.TestMode, notifier), writer, this);
 	}
 
 	internal override ParserBase ReadFromStream(Stream input, IDataSink sink)
@@ -196,7 +196,7 @@ internal class RtfWriterOptions : RtfWriterBase
 		// Without an explicit encoding, code page 1252 is used. useDefaultEncoding is also passed
 		// on so the writer knows the encoding was not chosen by the caller.
 		Encoding encoding = (!this.useDefaultEncoding) ? this.textEncoding : Encoding.GetEncoding(1252);
-		BufferedWriter writer = new EncodedStreamWriter(source, false, false, encoding, this.useDefaultEncoding, base.d, this, null);
+		BufferedWriter writer = new EncodedStreamWriter(source, false, false, encoding, this.useDefaultEncoding, base.TestMode, this, null);
 		return this.CreateParser(input, false, writer, (IInputNotifier)source);
 	}
 
@@ -218,7 +218,7 @@ internal class RtfWriterOptions : RtfWriterBase
 	internal override ParserBase WriteToStream(ChunkSource source, Stream output)
 	{
 		Encoding encoding = (!this.useDefaultEncoding) ? this.textEncoding : Encoding.GetEncoding(1252);
-		BufferedWriter writer = new EncodedStreamWriter(output, true, false, encoding, this.useDefaultEncoding, base.d, this, source);
+		BufferedWriter writer = new EncodedStreamWriter(output, true, false, encoding, this.useDefaultEncoding, base.TestMode, this, source);
 		return this.CreateParser((Stream)source, true, writer, null);
 	}
 
@@ -270,7 +270,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	internal RtfWriterOptions WithLimit(int value)
 	{
-		base.l(value);
+		base.SetInputBufferSize(value);
 		return this;
 	}
 
@@ -328,7 +328,7 @@ internal class RtfWriterOptions : RtfWriterBase
 			this.ReadBufferSize = 5;
 			this.ChunkSize = 10;
 		}
-		base.d = value;
+		base.TestMode = value;
 		return this;
 	}
 
@@ -434,9 +434,9 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetAutoClose(bool value)
 	{
-		// Every setter calls q() before assigning, so the base class can check that changes are
-		// still allowed.
-		this.q();
+		// Every setter calls CheckNotLocked() before assigning, so the base class can check that
+		// changes are still allowed.
+		this.CheckNotLocked();
 		this.autoClose = value;
 	}
 
@@ -452,7 +452,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetWriteTables(bool value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.WriteTables = value;
 	}
 
@@ -463,7 +463,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetAuthor(string value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.Author = value;
 	}
 
@@ -474,7 +474,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetTitle(string value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.Title = value;
 	}
 
@@ -485,7 +485,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetPictureFormat(DocumentFormat value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.PictureFormat = value;
 	}
 
@@ -496,7 +496,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetFontTable(FontTableSpec value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.FontTable = value;
 	}
 
@@ -507,7 +507,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetBlockSize(int value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.BlockSize = value;
 	}
 
@@ -518,7 +518,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetIsGrouped(bool value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.IsGrouped = value;
 	}
 
@@ -529,7 +529,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetTextEncoding(Encoding value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.textEncoding = value;
 		// A null encoding switches back to the 1252 default. Any non-null value disables the
 		// default.
@@ -543,7 +543,7 @@ internal class RtfWriterOptions : RtfWriterBase
 
 	public void SetEmbedPictures(bool value)
 	{
-		this.q();
+		this.CheckNotLocked();
 		this.EmbedPictures = value;
 	}
 }

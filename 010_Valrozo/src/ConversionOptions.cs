@@ -55,18 +55,18 @@ internal class ConversionOptions : ConverterBase
     {
         // Locking happens before the pipeline is built, so settings cannot change under a
         // converter that is already reading them.
-        agx = true;
+        Locked = true;
         ArchiveEntryWriter entryWriter = null;
         // The archive entry writer exists only when a template path or source name is set;
         // otherwise null is passed on.
         if (_templatePath != null || _sourceName != null)
         {
-            entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, d, null);
+            entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, TestMode, null);
         }
 
-        BufferedChannel channel = new BufferedChannel(reader, _trimSpaces, false, _readLimit, _maxDepth, d);
+        BufferedChannel channel = new BufferedChannel(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
         return new HtmlWriter2(
-            new BufferedSink(channel, entryWriter, false, _pageWidth, d, _outputStream, _keepOpen, _bufferSize),
+            new BufferedSink(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
             writer, false, _tempStream, _validate, _lineWidth);
     }
 
@@ -81,8 +81,8 @@ internal class ConversionOptions : ConverterBase
 
     internal override ConverterBase3 ReadFromStreamEncoded(Stream input, ByteSink sink)
     {
-        ChunkReader reader = new ByteReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, p(), d, this, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, true, d, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        ChunkReader reader = new ByteReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, sink);
+        ConverterBase2 writer = new OutputSink((Stream)sink, false, true, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
@@ -96,15 +96,15 @@ internal class ConversionOptions : ConverterBase
         // Text reader input is already characters, so the encoding is forced to Unicode. This
         // overwrites any configured value and does not go through CheckNotLocked.
         _textEncoding = Encoding.Unicode;
-        ChunkReader reader = new BufferedCharReader(input, false, _tolerance, d, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, false, d, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        ChunkReader reader = new BufferedCharReader(input, false, _tolerance, TestMode, sink);
+        ConverterBase2 writer = new OutputSink((Stream)sink, false, false, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
     internal override ConverterBase3 WriteToStream(ByteSink source, Stream output)
     {
-        ChunkReader reader = new ByteReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, p(), d, this, null);
-        ConverterBase2 writer = new OutputSink(output, true, true, d, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        ChunkReader reader = new ByteReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, null);
+        ConverterBase2 writer = new OutputSink(output, true, true, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
@@ -118,8 +118,8 @@ internal class ConversionOptions : ConverterBase
         // Same as for a text reader: character sources always run as Unicode, whatever encoding
         // was set.
         _textEncoding = Encoding.Unicode;
-        ChunkReader reader = new BufferedCharReader(source, true, _tolerance, d, null);
-        ConverterBase2 writer = new OutputSink(output, true, false, d, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        ChunkReader reader = new BufferedCharReader(source, true, _tolerance, TestMode, null);
+        ConverterBase2 writer = new OutputSink(output, true, false, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
@@ -184,7 +184,7 @@ internal class ConversionOptions : ConverterBase
 
     internal ConversionOptions WithCacheSize(int value)
     {
-        l(value);
+        SetInputBufferSize(value);
         return this;
     }
 
@@ -207,7 +207,7 @@ internal class ConversionOptions : ConverterBase
     /// </summary>
     internal ConversionOptions ResetDefaults(bool value)
     {
-        d = value;
+        TestMode = value;
         if (value)
         {
             _tolerance = 123;
@@ -300,7 +300,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetEmitBom(bool value)
     {
-        q();
+        CheckNotLocked();
         _emitBom = value;
     }
 
@@ -311,7 +311,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetTrimSpaces(bool value)
     {
-        q();
+        CheckNotLocked();
         _trimSpaces = value;
     }
 
@@ -322,7 +322,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetSourceName(string value)
     {
-        q();
+        CheckNotLocked();
         _sourceName = value;
     }
 
@@ -333,7 +333,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetTemplatePath(string value)
     {
-        q();
+        CheckNotLocked();
         _templatePath = value;
     }
 
@@ -344,7 +344,7 @@ internal class ConversionOptions : ConverterBase
 
     public void SetResourceResolver(DataFormat value)
     {
-        q();
+        CheckNotLocked();
         _resourceResolver = value;
     }
 
@@ -355,7 +355,7 @@ internal class ConversionOptions : ConverterBase
 
     public void __SetInputEncoding(Encoding value)
     {
-        q();
+        CheckNotLocked();
         _textEncoding = value;
     }
 
