@@ -138,7 +138,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteText()
 	{
-		ParseSource.RunWalker runs = this.ay.ab().d();
+		ParseSource.RunWalker runs = this.ay.GetRunWalker().d();
 		while (runs.e())
 		{
 			ElementToken run = runs.c();
@@ -169,8 +169,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteTag()
 	{
-		TagKind tag = this.ay.m();
-		if ((byte)tag <= 7 || !this.ay.j())
+		TagKind tag = this.ay.GetTagKind();
+		if ((byte)tag <= 7 || !this.ay.HasName())
 		{
 			return;
 		}
@@ -178,13 +178,13 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			if (tag == this.skipTag)
 			{
-				this.skipDepth += this.ay.p() ? -1 : (this.ay.k() ? 0 : 1);
+				this.skipDepth += this.ay.IsEndTag() ? -1 : (this.ay.IsSelfClosing() ? 0 : 1);
 			}
 			return;
 		}
 		if (this.SkipsContent(tag))
 		{
-			if (!this.ay.p() && !this.ay.k())
+			if (!this.ay.IsEndTag() && !this.ay.IsSelfClosing())
 			{
 				this.skipTag = tag;
 				this.skipDepth = 1;
@@ -206,13 +206,13 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 			{
 				this.callbackContext = new CacheWrapper(this);
 			}
-			this.callbackContext.ah(this.ay.p(), name, false);
-			this.callbackContext.aj(this.ay.k(), this.ay.EntryCount - this.ay.EntryStart, new ByteSource(this.ay.Mode, this.ay.Phase));
+			this.callbackContext.ah(this.ay.IsEndTag(), name, false);
+			this.callbackContext.aj(this.ay.IsSelfClosing(), this.ay.EntryCount - this.ay.EntryStart, new ByteSource(this.ay.Mode, this.ay.Phase));
 			this.writeAttributes = true;
 			this.callback(this.callbackContext, this.writer);
 			return;
 		}
-		if (this.ay.p())
+		if (this.ay.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);
 			return;
@@ -296,8 +296,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	internal void b(bool writeAttributes)
 	{
-		FrameTag name = Parser.aaa[(byte)this.ay.m()].n;
-		if (this.ay.p())
+		FrameTag name = Parser.aaa[(byte)this.ay.GetTagKind()].n;
+		if (this.ay.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);
 			return;

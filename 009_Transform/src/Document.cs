@@ -89,12 +89,12 @@ internal class Document : ParseSource
 		return this.Mode != ScanMode.Idle;
 	}
 
-	public TagKind m()
+	public TagKind GetTagKind()
 	{
 		return this.CodeInfo;
 	}
 
-	public bool p()
+	public bool IsEndTag()
 	{
 		return this.EndTag;
 	}
@@ -102,7 +102,7 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The token holds the start of the tag (its name).
 	/// </summary>
-	public bool j()
+	public bool HasName()
 	{
 		return !this.NameCursor.IsEmpty() || this.CurrentName != FrameTag.Unknown;
 	}
@@ -110,7 +110,7 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The token holds the end of the tag.
 	/// </summary>
-	public bool x()
+	public bool HasTagEnd()
 	{
 		return (this.Mode & (ScanMode)6) == (ScanMode)6;
 	}
@@ -118,12 +118,12 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The tag ends with "/>".
 	/// </summary>
-	public bool k()
+	public bool IsSelfClosing()
 	{
 		return (this.Flags & StateFlags.Empty) != 0;
 	}
 
-	public FrameTag n()
+	public FrameTag GetName()
 	{
 		return this.CurrentName;
 	}
@@ -131,22 +131,22 @@ internal class Document : ParseSource
 	/// <summary>
 	/// The token's argument: the code page of an encoding change, the count of elements closed.
 	/// </summary>
-	public int y()
+	public int GetArgument()
 	{
 		return this.Argument;
 	}
 
-	public AttributeList o()
+	public AttributeList GetAttributes()
 	{
 		return new AttributeList(this);
 	}
 
-	public RunWalker ab()
+	public RunWalker GetRunWalker()
 	{
 		return new RunWalker(this);
 	}
 
-	public ParseSource.TokenText aa()
+	public ParseSource.TokenText GetText()
 	{
 		return new ParseSource.TokenText(this);
 	}
@@ -159,7 +159,7 @@ internal class Document : ParseSource
 		return new ChunkReader(this);
 	}
 
-	public RunReader ae()
+	public RunReader GetRunReader()
 	{
 		return new RunReader(this);
 	}

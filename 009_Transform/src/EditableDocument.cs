@@ -114,13 +114,13 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 			{
 				this.Reset();
 			}
-			if (kind != ParserEvent.i || (byte)token.m() <= 7 || !token.j())
+			if (kind != ParserEvent.i || (byte)token.GetTagKind() <= 7 || !token.HasName())
 			{
 				this.current = token;
 				return kind;
 			}
-			TagKind tag = token.m();
-			if (!token.p())
+			TagKind tag = token.GetTagKind();
+			if (!token.IsEndTag())
 			{
 				int close = -1;
 				for (int i = this.open.Count - 1; i >= 0; i--)
@@ -138,7 +138,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 				{
 					this.CloseTo(close);
 				}
-				if (!Parser.aaa[(byte)tag].Empty && !token.k() && this.open.Count < this.maxNesting)
+				if (!Parser.aaa[(byte)tag].Empty && !token.IsSelfClosing() && this.open.Count < this.maxNesting)
 				{
 					this.open.Add(tag);
 				}

@@ -317,7 +317,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void WriteCollapsedText()
     {
-        ParseSource.RunReader reader = this.current.ae();
+        ParseSource.RunReader reader = this.current.GetRunReader();
         reader.a(true);
         while (reader.h())
         {
@@ -485,7 +485,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 // see whether the link had any content.
                 if (this.linkOpen && this.linkBuffer.b())
                 {
-                    ParseSource.TokenText text = this.current.aa();
+                    ParseSource.TokenText text = this.current.GetText();
                     text.a((ITextSink)this.linkBuffer);
                 }
                 if (this.preformatted)
@@ -505,7 +505,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case ParserEvent.a:
                 if (this.emitter.GetWriterFlag())
                 {
-                    int pageNumber = this.current.y();
+                    int pageNumber = this.current.GetArgument();
                     this.emitter.SetEncoding(CodePageTable.a(pageNumber));
                 }
                 break;
@@ -513,18 +513,18 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case ParserEvent.i:
                 {
                     // Tag kinds at or below 7 are skipped.
-                    if ((byte)this.current.m() <= 7)
+                    if ((byte)this.current.GetTagKind() <= 7)
                     {
                         break;
                     }
-                    Parser.ParseNode node = GetNode(this.current.m());
+                    Parser.ParseNode node = GetNode(this.current.GetTagKind());
                     // Editable sources get the tag handling only; the break-before logic and the
                     // start and end text are used only for non-editable output.
                     if (!this.IsEditable)
                     {
-                        if (this.current.p())
+                        if (this.current.IsEndTag())
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.BreakBeforeEnd(node);
                                 this.HandleEndTag(node);
@@ -533,7 +533,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         }
                         else
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.BreakBeforeStart(node);
                                 this.HandleStartTag(node);
@@ -544,16 +544,16 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     else
                     {
-                        if (this.current.p())
+                        if (this.current.IsEndTag())
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.HandleEndTag(node);
                             }
                         }
                         else
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.HandleStartTag(node);
                             }
@@ -570,7 +570,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.RunWalker lines = this.current.ab();
+        ParseSource.RunWalker lines = this.current.GetRunWalker();
         ParseSource.RunWalker reader = lines.d();
         while (reader.e())
         {
@@ -641,7 +641,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList element = this.current.GetAttributes();
                     Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
@@ -656,7 +656,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     // Attributes may arrive across several events; the link is opened only when
                     // x() reports the element's attributes are complete.
-                    if (!this.current.x())
+                    if (!this.current.HasTagEnd())
                     {
                         return;
                     }
@@ -692,7 +692,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.aq:
                 {
-                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList element = this.current.GetAttributes();
                     Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
@@ -725,7 +725,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList element = this.current.GetAttributes();
                     Document.AttributeList attributes = element.g();
                     while (attributes.b())
                     {
@@ -764,7 +764,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     // As with links, the image is written only after the last attribute event,
                     // with whatever sizes were read so far.
-                    if (!this.current.x())
+                    if (!this.current.HasTagEnd())
                     {
                         return;
                     }
@@ -791,7 +791,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.bt:
                 {
-                    Document.AttributeList element = this.current.o();
+                    Document.AttributeList element = this.current.GetAttributes();
                     // Only a paragraph carrying the attribute tested here is checked; if its value
                     // matches "msonormal", the blank lines before and after that paragraph are
                     // dropped.
@@ -799,7 +799,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList styled = this.current.o();
+                    Document.AttributeList styled = this.current.GetAttributes();
                     AttributeCursor style = styled.ady();
                     Document.AttributeValue value = style.ReaderView();
                     if (value.a("msonormal"))
@@ -817,7 +817,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.RunWalker lines = this.current.ab();
+        ParseSource.RunWalker lines = this.current.GetRunWalker();
         ParseSource.RunWalker reader = lines.d();
         while (reader.e())
         {
@@ -901,7 +901,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         this.listItemNumber = 1;
                         // Numbering and the ordered flag are set only at the first level; inner
                         // lists reuse the outer list's ordered flag.
-                        this.orderedList = this.current.m() == TagKind.bq;
+                        this.orderedList = this.current.GetTagKind() == TagKind.bq;
                     }
                 }
                 this.spaceAfterParagraph = false;

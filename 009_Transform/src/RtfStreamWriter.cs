@@ -742,8 +742,8 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 		length = close - position;
 		if (!endTag)
 		{
-			this.StartLiteral(this.token.m());
-			if (this.detectEncoding && !this.encodingChecked && (byte)this.token.m() == 71)
+			this.StartLiteral(this.token.GetTagKind());
+			if (this.detectEncoding && !this.encodingChecked && (byte)this.token.GetTagKind() == 71)
 			{
 				this.CheckMeta();
 				if (this.restarted)

@@ -582,7 +582,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 				ResultWriter properties;
 				SlotCursor slot = this.a(false, out properties);
 				PresetStyles.Write(i, properties);
-				properties.a();
+				properties.ReleaseSlot();
 				this.presetStyles[i] = slot.Index();
 			}
 		}
@@ -618,42 +618,42 @@ internal static class PresetStyles
 		switch (preset)
 		{
 		case 2:
-			properties.a(Opcode.Bold, new Operand(true));
+			properties.WriteRaw(Opcode.Bold, new Operand(true));
 			break;
 		case 3:
-			properties.a(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, 1));
+			properties.WriteRaw(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, 1));
 			break;
 		case 4:
-			properties.a(Opcode.Strikeout, new Operand(true));
+			properties.WriteRaw(Opcode.Strikeout, new Operand(true));
 			break;
 		case 5:
-			properties.a(Opcode.Italic, new Operand(true));
+			properties.WriteRaw(Opcode.Italic, new Operand(true));
 			break;
 		case 6:
-			properties.a(Opcode.Underline, new Operand(true));
+			properties.WriteRaw(Opcode.Underline, new Operand(true));
 			break;
 		case 7:
-			properties.a(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, -1));
+			properties.WriteRaw(Opcode.FontSize, new Operand(ValueKind.RelativeHtmlFontUnits, -1));
 			break;
 		case 8:
-			properties.a(Opcode.Subscript, new Operand(true));
+			properties.WriteRaw(Opcode.Subscript, new Operand(true));
 			break;
 		case 9:
-			properties.a(Opcode.Superscript, new Operand(true));
+			properties.WriteRaw(Opcode.Superscript, new Operand(true));
 			break;
 		case 10:
 			properties.WriteString(Opcode.FontName, "Courier New");
 			break;
 		case 12:
-			properties.a(Opcode.Underline, new Operand(true));
-			properties.a(Opcode.ForeColor, new Operand(new PackedColor(0x0000FFu)));
+			properties.WriteRaw(Opcode.Underline, new Operand(true));
+			properties.WriteRaw(Opcode.ForeColor, new Operand(new PackedColor(0x0000FFu)));
 			break;
 		case 13:
-			properties.a(Opcode.aw, new Operand(ValueKind.Points, 14));
-			properties.a(Opcode.g, new Operand(ValueKind.Points, 14));
+			properties.WriteRaw(Opcode.aw, new Operand(ValueKind.Points, 14));
+			properties.WriteRaw(Opcode.g, new Operand(ValueKind.Points, 14));
 			break;
 		case 14:
-			properties.a(Opcode.av, new Operand((Enum)(RtfStateKind)1));
+			properties.WriteRaw(Opcode.av, new Operand((Enum)(RtfStateKind)1));
 			break;
 		case 15:
 		case 16:
@@ -661,10 +661,10 @@ internal static class PresetStyles
 			properties.WriteString(Opcode.FontName, "Courier New");
 			break;
 		case 18:
-			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
-			properties.a(Opcode.ap, new Operand(ValueKind.Points, 30));
-			properties.a(Opcode.aw, new Operand(ValueKind.Points, 14));
-			properties.a(Opcode.g, new Operand(ValueKind.Points, 14));
+			properties.WriteRaw(Opcode.ac, new Operand(ValueKind.Points, 30));
+			properties.WriteRaw(Opcode.ap, new Operand(ValueKind.Points, 30));
+			properties.WriteRaw(Opcode.aw, new Operand(ValueKind.Points, 14));
+			properties.WriteRaw(Opcode.g, new Operand(ValueKind.Points, 14));
 			break;
 		case 19:
 		case 20:
@@ -672,21 +672,21 @@ internal static class PresetStyles
 		case 22:
 		case 23:
 		case 24:
-			properties.a(Opcode.Bold, new Operand(true));
-			properties.a(Opcode.FontSize, new Operand(ValueKind.Points, HeadingPoints[preset - 19]));
-			properties.a(Opcode.aw, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
-			properties.a(Opcode.g, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
+			properties.WriteRaw(Opcode.Bold, new Operand(true));
+			properties.WriteRaw(Opcode.FontSize, new Operand(ValueKind.Points, HeadingPoints[preset - 19]));
+			properties.WriteRaw(Opcode.aw, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
+			properties.WriteRaw(Opcode.g, new Operand(ValueKind.Points, HeadingSpace[preset - 19]));
 			break;
 		case 25:
-			properties.a(Opcode.af, new Operand((Enum)Alignment.Start));
-			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			properties.WriteRaw(Opcode.af, new Operand((Enum)Alignment.Start));
+			properties.WriteRaw(Opcode.ac, new Operand(ValueKind.Points, 30));
 			break;
 		case 26:
-			properties.a(Opcode.af, new Operand((Enum)Alignment.b));
-			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			properties.WriteRaw(Opcode.af, new Operand((Enum)Alignment.b));
+			properties.WriteRaw(Opcode.ac, new Operand(ValueKind.Points, 30));
 			break;
 		case 27:
-			properties.a(Opcode.ac, new Operand(ValueKind.Points, 30));
+			properties.WriteRaw(Opcode.ac, new Operand(ValueKind.Points, 30));
 			break;
 		}
 	}

@@ -324,7 +324,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 // document text.
                 if (hasPendingEnd)
                 {
-                    ParseSource.TokenText text = this.current.aa();
+                    ParseSource.TokenText text = this.current.GetText();
                     text.a((ITextSink)styleBuffer);
                     return;
                 }
@@ -348,7 +348,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             case ParserEvent.a:
                 if (sink.i())
                 {
-                    int codePage = this.current.y();
+                    int codePage = this.current.GetArgument();
                     sink.a(CodePageTable.a(codePage));
                 }
 
@@ -356,21 +356,21 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             case ParserEvent.i:
                 // Tag kinds up to 7 are not formatted; only kind c contributes text while a style
                 // sheet is collecting.
-                if ((byte)this.current.m() <= 7)
+                if ((byte)this.current.GetTagKind() <= 7)
                 {
-                    if (hasPendingEnd && this.current.m() == TagKind.c)
+                    if (hasPendingEnd && this.current.GetTagKind() == TagKind.c)
                     {
-                        ParseSource.TokenText text = this.current.aa();
+                        ParseSource.TokenText text = this.current.GetText();
                         text.a((ITextSink)styleBuffer);
                     }
 
                     return;
                 }
 
-                Parser.ParseNode node = GetParseNode(this.current.m());
-                if (this.current.p())
+                Parser.ParseNode node = GetParseNode(this.current.GetTagKind());
+                if (this.current.IsEndTag())
                 {
-                    if (this.current.j())
+                    if (this.current.HasName())
                     {
                         // Closes the element that sits nesting levels below the top of the stack.
                         this.CloseElement(vi - 1 - this.nesting);
@@ -379,9 +379,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     return;
                 }
 
-                if (this.current.j())
+                if (this.current.HasName())
                 {
-                    this.PushElement(node, this.current.k());
+                    this.PushElement(node, this.current.IsSelfClosing());
                 }
 
                 this.OpenElement(node);
@@ -389,7 +389,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             case ParserEvent.h:
                 return;
             case ParserEvent.f:
-                this.nesting = this.current.y();
+                this.nesting = this.current.GetArgument();
                 return;
             case ParserEvent.g:
                 this.nesting = 0;
@@ -402,17 +402,17 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         if (attribute.HasNoPrefix())
         {
             attributeHandler = null;
-            if (OpcodeTables.Instructions[(byte)this.current.m()].b() != null)
+            if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b() != null)
             {
-                for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.m()].b().Length; i++)
+                for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b().Length; i++)
                 {
-                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.m()].b()[i].c())
+                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].c())
                     {
                         continue;
                     }
 
-                    attributeHandler = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].b();
-                    attributeOpcode = OpcodeTables.Instructions[(byte)this.current.m()].b()[i].a();
+                    attributeHandler = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].b();
+                    attributeOpcode = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].a();
                     // A value that is already complete and contiguous is handed straight to the
                     // handler without copying into valueBuffer.
                     if (attribute.IsTerminal())
@@ -463,7 +463,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WritePreformatted()
     {
-        ParseSource.RunWalker tokens = this.current.ab();
+        ParseSource.RunWalker tokens = this.current.GetRunWalker();
         ParseSource.RunWalker reader = tokens.d();
         while (reader.e())
         {
@@ -501,11 +501,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void OpenElement(Parser.ParseNode node)
     {
-        if (OpcodeTables.Instructions[(byte)this.current.m()].c() != 0)
+        if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].c() != 0)
         {
-            Document.AttributeList attributes = this.current.o();
+            Document.AttributeList attributes = this.current.GetAttributes();
             attributes.f();
-            Document.AttributeList list = this.current.o();
+            Document.AttributeList list = this.current.GetAttributes();
             Document.AttributeList cursor = list.g();
             while (cursor.b())
             {
@@ -521,14 +521,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // read with a limit of 60.
                     Document.AttributeValue value = attribute.ReaderView();
                     string id = value.a(60);
-                    this.ApplyStoredStyle(new PositionKey(this.current.n(), null, id));
+                    this.ApplyStoredStyle(new PositionKey(this.current.GetName(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
                 else if (attribute.Token() == FrameTag.ax)
                 {
                     Document.AttributeValue value = attribute.ReaderView();
                     string className = value.a(60);
-                    this.ApplyStoredStyle(new PositionKey(this.current.n(), className, null));
+                    this.ApplyStoredStyle(new PositionKey(this.current.GetName(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
                 }
                 else if (attribute.Token() != FrameTag.fg)
@@ -538,7 +538,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             }
         }
 
-        if (this.current.x() && this.current.m() == TagKind.x)
+        if (this.current.HasTagEnd() && this.current.GetTagKind() == TagKind.x)
         {
             this.h(1);
         }
@@ -785,19 +785,19 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // before and after are both set to zero instead.
                     if (declaration.Token() == NameRef.ba && isNormalStyle)
                     {
-                        properties.a(SpaceBeforeOpcode, new Operand(EmptyValueType, 0));
-                        properties.a(SpaceAfterOpcode, new Operand(EmptyValueType, 0));
+                        properties.WriteRaw(SpaceBeforeOpcode, new Operand(EmptyValueType, 0));
+                        properties.WriteRaw(SpaceAfterOpcode, new Operand(EmptyValueType, 0));
                         continue;
                     }
 
                     Operand operand = this.EvaluateDeclaration(declaration);
                     if (!operand.IsEmpty())
                     {
-                        properties.a(OpcodeTables.Bindings[index].a(), operand);
+                        properties.WriteRaw(OpcodeTables.Bindings[index].a(), operand);
                     }
                 }
 
-                properties.a();
+                properties.ReleaseSlot();
                 // If the built style reports c(), it is discarded and the slot is set to 0, which
                 // ApplyStoredStyle treats as nothing to apply.
                 if (!style.c())
@@ -821,7 +821,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void WriteText()
     {
-        ParseSource.RunWalker tokens = this.current.ab();
+        ParseSource.RunWalker tokens = this.current.GetRunWalker();
         ParseSource.RunWalker reader = tokens.d();
         while (reader.e())
         {

@@ -63,15 +63,4 @@ internal struct ResultWriter
 		// Fills three fields of this slot's entry in place through out arguments.
 		this.writer.StyleProperties.Export(out this.writer.Store.um[this.slot].anv, out this.writer.Store.um[this.slot].ant, out this.writer.Store.um[this.slot].anu);
 	}
-
-	// The letters the HTML reader (TextFormatter) writes styles by.
-	public void a(CharCode code, LineBox box)
-	{
-		this.WriteRaw(code, box);
-	}
-
-	public void a()
-	{
-		this.ReleaseSlot();
-	}
 }
