@@ -236,7 +236,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			return false;
 		}
-		string text = Registry.g[(int)name].d;
+		string text = Registry.Entries[(int)name].Name;
 		if (text.StartsWith("on", StringComparison.Ordinal))
 		{
 			return true;
@@ -247,7 +247,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	// The letters the tag callback context (CacheWrapper) reads the current tag's attributes by.
 	internal Record i(int index)
 	{
-		return Registry.g[(int)this.ay.Entries[this.ay.EntryStart + index].Name].g;
+		return Registry.Entries[(int)this.ay.Entries[this.ay.EntryStart + index].Name].Attribute;
 	}
 
 	internal string j(int index)

@@ -40,7 +40,7 @@ internal class CacheWrapper : CacheBase
 			ByteSource p2 = this.p();
 			if (p2.g())
 			{
-				return Registry.g[(byte)this.q()].d;
+				return Registry.Entries[(byte)this.q()].Name;
 			}
 			// Empty string means no name, not a failure.
 			return string.Empty;

@@ -403,7 +403,7 @@ internal class DocumentContext : RtfReader, IDisposable
 
 	private static string KeywordName(short id)
 	{
-		return System.Text.Encoding.ASCII.GetString(KeywordTable.it[id].f);
+		return System.Text.Encoding.ASCII.GetString(KeywordTable.Entries[id].Word);
 	}
 
 	/// <summary>

@@ -194,7 +194,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 	/// </summary>
 	private Document BuildEndTag(TagKind tag)
 	{
-		string name = Registry.g[(int)Parser.aaa[(byte)tag].n].d;
+		string name = Registry.Entries[(int)Parser.aaa[(byte)tag].n].Name;
 		string text = "</" + name + ">";
 		if (this.endTags == null)
 		{

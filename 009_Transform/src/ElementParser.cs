@@ -254,12 +254,12 @@ internal class ElementParser : ChunkWriter
 	{
 		if (length <= 14)
 		{
-			int num = (byte)Registry.f[(int)group];
+			int num = (byte)Registry.HashIndex[(int)group];
 			if (num > 0)
 			{
 				do
 				{
-					string text = Registry.g[num].d;
+					string text = Registry.Entries[num].Name;
 					if (text.Length == length)
 					{
 						// A span whose end is exactly one past its start is compared directly in
@@ -279,7 +279,7 @@ internal class ElementParser : ChunkWriter
 					}
 					num++;
 				}
-				while (Registry.g[num].a == group);
+				while (Registry.Entries[num].Hash == group);
 			}
 		}
 		return FrameTag.fg;

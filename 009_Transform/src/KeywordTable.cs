@@ -1,41 +1,41 @@
 /// <summary>
 /// RTF control words, indexed by the keyword id the RTF reader and writer switch on. Each entry holds
-/// the word (f), its hash (a), the character it stands for (c, 0 for a control word), the parameter
-/// it takes when none is written (d) and a byte argument that selects what it sets (b). The ids,
-/// the words and their arguments follow the RTF specification; @is maps a hash to its entry.
+/// the Word, its Hash, the Char it stands for (0 for a control word), the DefaultParameter it takes
+/// when none is written and a byte Argument that selects what it sets. The ids, the words and their
+/// arguments follow the RTF specification; HashIndex maps a hash to its entry.
 /// </summary>
 internal static class KeywordTable
 {
 	internal struct Entry
 	{
-		public short a;
+		public short Hash;
 
-		public byte[] f;
+		public byte[] Word;
 
-		public int c;
+		public int Char;
 
-		public int d;
+		public int DefaultParameter;
 
-		public byte b;
+		public byte Argument;
 
 		public Entry(string name, int hash, int ch, int parameter, byte argument)
 		{
-			this.f = System.Text.Encoding.ASCII.GetBytes(name);
-			this.a = (short)hash;
-			this.c = ch;
-			this.d = parameter;
-			this.b = argument;
+			this.Word = System.Text.Encoding.ASCII.GetBytes(name);
+			this.Hash = (short)hash;
+			this.Char = ch;
+			this.DefaultParameter = parameter;
+			this.Argument = argument;
 		}
 	}
 
-	internal static readonly Entry[] it;
+	internal static readonly Entry[] Entries;
 
-	internal static readonly short[] @is;
+	internal static readonly short[] HashIndex;
 
 	/// <summary>
 	/// Hash of a control word, one letter at a time; every word of the table has its own value.
 	/// </summary>
-	internal static short a(short hash, byte ch)
+	internal static short NextHash(short hash, byte ch)
 	{
 		return (short)((hash * 15 + ch) % 8191);
 	}
@@ -376,13 +376,13 @@ internal static class KeywordTable
 		entries[330] = new Entry("chcfpat", 7501, 0, 0, 0);
 		entries[331] = new Entry("picscalex", 8167, 0, 0, 0);
 		entries[332] = new Entry("picscaley", 235, 0, 0, 0);
-		it = entries;
-		@is = new short[8191];
+		Entries = entries;
+		HashIndex = new short[8191];
 		for (short i = 1; i < entries.Length; i++)
 		{
-			if (entries[i].a != 0)
+			if (entries[i].Hash != 0)
 			{
-				@is[entries[i].a] = i;
+				HashIndex[entries[i].Hash] = i;
 			}
 		}
 	}

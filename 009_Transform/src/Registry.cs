@@ -1,32 +1,32 @@
 /// <summary>
-/// The HTML names (tags and attributes), indexed by FrameTag: each entry holds the name (d), its hash
-/// (a), the tag it names (e, TagKind.Value0 for an attribute only) and its attribute id (g). f maps a
+/// The HTML names (tags and attributes), indexed by FrameTag: each entry holds the Name, its Hash,
+/// the Tag it names (TagKind.Value0 for an attribute only) and its Attribute id. HashIndex maps a
 /// hash to the entry with that hash. The names are those of the HTML 4 specification.
 /// </summary>
 internal static class Registry
 {
 	internal struct Entry
 	{
-		public string d;
+		public string Name;
 
-		public short a;
+		public short Hash;
 
-		public TagKind e;
+		public TagKind Tag;
 
-		public Record g;
+		public Record Attribute;
 
 		public Entry(string name, short hash, TagKind tag, Record attribute)
 		{
-			this.d = name;
-			this.a = hash;
-			this.e = tag;
-			this.g = attribute;
+			this.Name = name;
+			this.Hash = hash;
+			this.Tag = tag;
+			this.Attribute = attribute;
 		}
 	}
 
-	internal static readonly Entry[] g;
+	internal static readonly Entry[] Entries;
 
-	internal static readonly short[] f;
+	internal static readonly short[] HashIndex;
 
 	/// <summary>
 	/// Hash of a name in lower case; every name of the table has its own value.
@@ -270,13 +270,13 @@ internal static class Registry
 		entries[223] = new Entry("wbr", 1202, (TagKind)114, (Record)11);
 		entries[224] = new Entry("bgcolor", 1071, (TagKind)0, (Record)12);
 		entries[225] = new Entry("xmp", 737, (TagKind)115, (Record)13);
-		g = entries;
-		f = new short[4093];
+		Entries = entries;
+		HashIndex = new short[4093];
 		for (short i = 1; i < 226; i++)
 		{
-			if (entries[i].a > 0)
+			if (entries[i].Hash > 0)
 			{
-				f[entries[i].a] = i;
+				HashIndex[entries[i].Hash] = i;
 			}
 		}
 	}

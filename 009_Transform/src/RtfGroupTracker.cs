@@ -59,7 +59,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 
 	private static string NameOf(FrameTag name)
 	{
-		return Registry.g[(int)name].d;
+		return Registry.Entries[(int)name].Name;
 	}
 
 	/// <summary>

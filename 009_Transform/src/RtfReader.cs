@@ -128,17 +128,17 @@ internal class RtfReader
 
 	private short LookupKeyword(short hash, int start, int length)
 	{
-		short index = KeywordTable.@is[(int)hash];
+		short index = KeywordTable.HashIndex[(int)hash];
 		if (index == 0)
 		{
 			return 0;
 		}
 		while (true)
 		{
-			if (KeywordTable.it[(int)index].f.Length == length && KeywordTable.it[(int)index].f[0] == this.buffer[start])
+			if (KeywordTable.Entries[(int)index].Word.Length == length && KeywordTable.Entries[(int)index].Word[0] == this.buffer[start])
 			{
 				int i = 1;
-				while (i < length && KeywordTable.it[(int)index].f[i] == this.buffer[start + i])
+				while (i < length && KeywordTable.Entries[(int)index].Word[i] == this.buffer[start + i])
 				{
 					i++;
 				}
@@ -148,7 +148,7 @@ internal class RtfReader
 				}
 			}
 			index++;
-			if (index >= KeywordTable.it.Length || KeywordTable.it[(int)index].a != hash)
+			if (index >= KeywordTable.Entries.Length || KeywordTable.Entries[(int)index].Hash != hash)
 			{
 				return 0;
 			}
@@ -163,7 +163,7 @@ internal class RtfReader
 		do
 		{
 			word.Append((char)current);
-			hash = KeywordTable.a(hash, current);
+			hash = KeywordTable.NextHash(hash, current);
 			current = this.buffer[++index];
 		}
 		while ((current >= 65 && current <= 90) || (current >= 97 && current <= 122));
@@ -241,11 +241,11 @@ internal class RtfReader
 		else
 		{
 			short keyword = this.LookupKeyword(hash, this.readIndex + 1, length);
-			if (KeywordTable.it[(int)keyword].c == 0)
+			if (KeywordTable.Entries[(int)keyword].Char == 0)
 			{
 				if (!hasParameter)
 				{
-					parameter = KeywordTable.it[(int)keyword].d;
+					parameter = KeywordTable.Entries[(int)keyword].DefaultParameter;
 				}
 				if (keyword == 46)
 				{
@@ -258,7 +258,7 @@ internal class RtfReader
 				this.readIndex = index;
 				return true;
 			}
-			parameter = KeywordTable.it[(int)keyword].c;
+			parameter = KeywordTable.Entries[(int)keyword].Char;
 		}
 		// Keywords with a nonzero c field are emitted as that character instead of a control word.
 		this.OutputSink.a(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.f((char)parameter));

@@ -826,7 +826,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 	private ParserEvent ScanLiteral(out int length)
 	{
 		length = 0;
-		string name = Registry.g[(int)NameOf(this.literalTag)].d;
+		string name = Registry.Entries[(int)NameOf(this.literalTag)].Name;
 		if ((byte)this.literalTag != 83)
 		{
 			int p = this.start;
@@ -864,9 +864,9 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 
 	private static FrameTag NameOf(TagKind tag)
 	{
-		for (int i = 7; i < Registry.g.Length; i++)
+		for (int i = 7; i < Registry.Entries.Length; i++)
 		{
-			if (Registry.g[i].e == tag && Registry.g[i].d.Length != 0)
+			if (Registry.Entries[i].Tag == tag && Registry.Entries[i].Name.Length != 0)
 			{
 				return (FrameTag)i;
 			}

@@ -257,7 +257,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 217:
                // The target value for each of these keywords comes from KeywordTable, looked up by
                // keyword number, so adding a keyword here needs an entry in that table.
-               output = (Operation)(byte)KeywordTable.it[token.Flags].b;
+               output = (Operation)(byte)KeywordTable.Entries[token.Flags].Argument;
                break;
             case 11:
             case 14:
@@ -287,7 +287,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 320:
             case 327:
             case 329:
-               this.ApplyColorTag((Color)(byte)KeywordTable.it[token.Flags].b);
+               this.ApplyColorTag((Color)(byte)KeywordTable.Entries[token.Flags].Argument);
                break;
             case 17:
                this.tokenReader.SetIsValid(size != 0);
@@ -299,7 +299,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 273:
                if (this.tokenReader.CurrentKind() == ByteKind.y)
                {
-                  this.tokenReader.SetAlignment((Alignment)(byte)KeywordTable.it[token.Flags].b);
+                  this.tokenReader.SetAlignment((Alignment)(byte)KeywordTable.Entries[token.Flags].Argument);
                }
                break;
             case 40:
@@ -409,7 +409,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // Each of these keywords writes one byte of paragraphIndex, and the table value
                   // picks the byte; for example, b = 2 gives shift 16, so size 0x1FF clears bits
                   // 16..23 and stores 0xFF there, with only the low 8 bits of size kept.
-                  int shift = KeywordTable.it[token.Flags].b * 8;
+                  int shift = KeywordTable.Entries[token.Flags].Argument * 8;
                   paragraphIndex &= ~(255 << shift);
                   paragraphIndex |= (size & 255) << shift;
                }
@@ -418,7 +418,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 99:
                if (size >= 0 && size < fontIndex && this.newState != null && this.newState.EnsureCapacity())
                {
-                  this.newState.entries[this.newState.index].style = (StyleKind)(byte)KeywordTable.it[token.Flags].b;
+                  this.newState.entries[this.newState.index].style = (StyleKind)(byte)KeywordTable.Entries[token.Flags].Argument;
                }
                break;
             case 98:
@@ -455,7 +455,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
             case 119:
             case 139:
             case 140:
-               this.tokenReader.SetKind((Colour)(byte)KeywordTable.it[token.Flags].b);
+               this.tokenReader.SetKind((Colour)(byte)KeywordTable.Entries[token.Flags].Argument);
                break;
             case 112:
                if (this.tokenReader.CurrentKind() == ByteKind.i || this.tokenReader.CurrentKind() == ByteKind.a || this.tokenReader.CurrentKind() == ByteKind.ab)

@@ -225,12 +225,12 @@ internal class WriterState : ChunkReader
 
 	private void Keyword(short id, int parameter)
 	{
-		if (id <= 0 || id >= KeywordTable.it.Length)
+		if (id <= 0 || id >= KeywordTable.Entries.Length)
 		{
 			this.firstInGroup = false;
 			return;
 		}
-		string name = Encoding.ASCII.GetString(KeywordTable.it[id].f);
+		string name = Encoding.ASCII.GetString(KeywordTable.Entries[id].Word);
 		bool first = this.firstInGroup;
 		bool destination = this.destinationNext;
 		this.firstInGroup = false;
@@ -274,7 +274,7 @@ internal class WriterState : ChunkReader
 			this.Append('\t');
 			return;
 		}
-		int ch = KeywordTable.it[id].c;
+		int ch = KeywordTable.Entries[id].Char;
 		if (ch != 0)
 		{
 			this.decoded[0] = (char)ch;

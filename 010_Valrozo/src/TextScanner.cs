@@ -194,7 +194,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = name;
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)name].e;
+            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)name].Tag;
         }
         WriteState = StateRetry;
     }
@@ -206,7 +206,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)state.CurrentName].e;
+            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)state.CurrentName].Tag;
         }
         WriteState = StateRetry;
     }
@@ -234,14 +234,14 @@ internal class TextScanner : ChunkWriter
         }
         // FirstIndex gives the first table slot for this code; entries sharing a code are stored
         // next to each other, and the loop stops at the first slot with another code.
-        int index = (byte)CodeTable.f[code];
+        int index = (byte)CodeTable.HashIndex[code];
         if (index <= 0)
         {
             return NameToken.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.g[index].d;
+            string name = CodeTable.Entries[index].Name;
             if (name.Length == length)
             {
                 // A cursor spanning more than one segment is compared through Source.Matches; a
@@ -263,7 +263,7 @@ internal class TextScanner : ChunkWriter
                 }
             }
             index++;
-            if (CodeTable.g[index].a != code)
+            if (CodeTable.Entries[index].Hash != code)
             {
                 return NameToken.Unknown;
             }
@@ -280,14 +280,14 @@ internal class TextScanner : ChunkWriter
         {
             return NameToken.Unknown;
         }
-        int index = (byte)CodeTable.f[code];
+        int index = (byte)CodeTable.HashIndex[code];
         if (index <= 0)
         {
             return NameToken.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.g[index].d;
+            string name = CodeTable.Entries[index].Name;
             if (name.Length == length && name[0] == CharFolding.Fold(buffer[start]))
             {
                 int position = 1;
@@ -303,7 +303,7 @@ internal class TextScanner : ChunkWriter
                 }
             }
             index++;
-            if (CodeTable.g[index].a != code)
+            if (CodeTable.Entries[index].Hash != code)
             {
                 return NameToken.Unknown;
             }
@@ -515,7 +515,7 @@ internal class TextScanner : ChunkWriter
         state.Mode = ScanState.ScanMode.Active;
         state.Phase = ScanState.ScanPhase.Initial;
         state.CurrentName = name;
-        state.ActiveCodeInfo = CodeTable.g[(int)name].e;
+        state.ActiveCodeInfo = CodeTable.Entries[(int)name].Tag;
         state.Position.HeadOffset = position;
         LastPosition = position;
     }

@@ -111,12 +111,12 @@ namespace Valrozo
 				{
 					// The style token is narrowed to a byte to index CodeTable.g, so only its low
 					// eight bits select the entry.
-					return CodeTable.g[(int)((byte)this.segments[index].Style)].g;
+					return CodeTable.Entries[(int)((byte)this.segments[index].Style)].Attribute;
 				}
 
 				internal override string GetLabel(int index)
 				{
-					return CodeTable.g[(int)((byte)this.segments[index].Style)].d;
+					return CodeTable.Entries[(int)((byte)this.segments[index].Style)].Name;
 				}
 
 				internal override Slot GetEntry(int index)
@@ -131,7 +131,7 @@ namespace Valrozo
 
 				internal override string ReadName()
 				{
-					return CodeTable.g[(int)((byte)this.ag())].d;
+					return CodeTable.Entries[(int)((byte)this.ag())].Name;
 				}
 
 				public void Flush(bool value)
