@@ -264,7 +264,7 @@ internal struct Brush
 				}
 			}
 		}
-		return Operand.yp;
+		return Operand.Unset;
 	}
 
 	public void SetAttribute(Opcode code, Operand value)

@@ -33,7 +33,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// <summary>
 	/// The token being written (CacheWrapper reads the tag name through it).
 	/// </summary>
-	internal Document ay;
+	internal Document CurrentToken;
 
 	private bool done;
 
@@ -110,7 +110,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			return;
 		}
-		this.ay = this.source.Options();
+		this.CurrentToken = this.source.Options();
 		switch (kind)
 		{
 		case ParserEvent.b:
@@ -138,7 +138,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteText()
 	{
-		ParseSource.RunWalker runs = this.ay.GetRunWalker().d();
+		ParseSource.RunWalker runs = this.CurrentToken.GetRunWalker().d();
 		while (runs.e())
 		{
 			ElementToken run = runs.c();
@@ -169,8 +169,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteTag()
 	{
-		TagKind tag = this.ay.GetTagKind();
-		if ((byte)tag <= 7 || !this.ay.HasName())
+		TagKind tag = this.CurrentToken.GetTagKind();
+		if ((byte)tag <= 7 || !this.CurrentToken.HasName())
 		{
 			return;
 		}
@@ -178,13 +178,13 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			if (tag == this.skipTag)
 			{
-				this.skipDepth += this.ay.IsEndTag() ? -1 : (this.ay.IsSelfClosing() ? 0 : 1);
+				this.skipDepth += this.CurrentToken.IsEndTag() ? -1 : (this.CurrentToken.IsSelfClosing() ? 0 : 1);
 			}
 			return;
 		}
 		if (this.SkipsContent(tag))
 		{
-			if (!this.ay.IsEndTag() && !this.ay.IsSelfClosing())
+			if (!this.CurrentToken.IsEndTag() && !this.CurrentToken.IsSelfClosing())
 			{
 				this.skipTag = tag;
 				this.skipDepth = 1;
@@ -206,13 +206,13 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 			{
 				this.callbackContext = new CacheWrapper(this);
 			}
-			this.callbackContext.ah(this.ay.IsEndTag(), name, false);
-			this.callbackContext.aj(this.ay.IsSelfClosing(), this.ay.EntryCount - this.ay.EntryStart, new ByteSource(this.ay.Mode, this.ay.Phase));
+			this.callbackContext.ah(this.CurrentToken.IsEndTag(), name, false);
+			this.callbackContext.aj(this.CurrentToken.IsSelfClosing(), this.CurrentToken.EntryCount - this.CurrentToken.EntryStart, new ByteSource(this.CurrentToken.Mode, this.CurrentToken.Phase));
 			this.writeAttributes = true;
 			this.callback(this.callbackContext, this.writer);
 			return;
 		}
-		if (this.ay.IsEndTag())
+		if (this.CurrentToken.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);
 			return;
@@ -224,9 +224,9 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteAttributes()
 	{
-		for (int i = this.ay.EntryStart; i < this.ay.EntryCount; i++)
+		for (int i = this.CurrentToken.EntryStart; i < this.CurrentToken.EntryCount; i++)
 		{
-			this.a(i - this.ay.EntryStart, true, true);
+			this.a(i - this.CurrentToken.EntryStart, true, true);
 		}
 	}
 
@@ -247,22 +247,22 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	// The letters the tag callback context (CacheWrapper) reads the current tag's attributes by.
 	internal Record i(int index)
 	{
-		return Registry.Entries[(int)this.ay.Entries[this.ay.EntryStart + index].Name].Attribute;
+		return Registry.Entries[(int)this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name].Attribute;
 	}
 
 	internal string j(int index)
 	{
-		return this.ay.a(ref this.ay.Entries[this.ay.EntryStart + index].NameCursor, 256);
+		return this.CurrentToken.a(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].NameCursor, 256);
 	}
 
 	internal Slot f(int index)
 	{
-		return new Slot(this.ay.Entries[this.ay.EntryStart + index].Flags, this.ay.Entries[this.ay.EntryStart + index].Kind);
+		return new Slot(this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Flags, this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Kind);
 	}
 
 	internal string h(int index)
 	{
-		return this.ay.a(ref this.ay.Entries[this.ay.EntryStart + index].ValueCursor, 65536);
+		return this.CurrentToken.a(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].ValueCursor, 65536);
 	}
 
 	internal int a(int index, char[] buffer, int offset, int count)
@@ -278,7 +278,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	internal void a(int index, bool writeName, bool writeValue)
 	{
-		FrameTag name = this.ay.Entries[this.ay.EntryStart + index].Name;
+		FrameTag name = this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name;
 		if (!writeName || name == FrameTag.Unknown || name == (FrameTag)0 || !this.writer.IsTagOpen())
 		{
 			return;
@@ -296,8 +296,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	internal void b(bool writeAttributes)
 	{
-		FrameTag name = Parser.aaa[(byte)this.ay.GetTagKind()].n;
-		if (this.ay.IsEndTag())
+		FrameTag name = Parser.aaa[(byte)this.CurrentToken.GetTagKind()].n;
+		if (this.CurrentToken.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);
 			return;

@@ -50,7 +50,7 @@ internal class CacheWrapper : CacheBase
 		{
 			return string.Empty;
 		}
-		Document.ChunkReader f = this.core.ay.f();
+		Document.ChunkReader f = this.core.CurrentToken.f();
 		// int.MaxValue puts no length cap on the name read.
 		return f.a(int.MaxValue);
 	}

@@ -50,7 +50,7 @@ internal class ChunkWriter
 		ParseSource.SavedToken[] tokens = Reader.Runs;
 		int index = Reader.TokenRange.EndRun;
 		Reader.TokenRange.EndRun = index + 1;
-		tokens[index].a(Origin.a, EncodingKind.j, 0u, position - LastPosition, 0);
+		tokens[index].Set(Origin.a, EncodingKind.j, 0u, position - LastPosition, 0);
 		LastPosition = position;
 	}
 
@@ -64,7 +64,7 @@ internal class ChunkWriter
 		ParseSource.SavedToken[] tokens = Reader.Runs;
 		int index = Reader.TokenRange.EndRun;
 		Reader.TokenRange.EndRun = index + 1;
-		tokens[index].a(origin, encoding, flags, end - start, extra);
+		tokens[index].Set(origin, encoding, flags, end - start, extra);
 		LastPosition = end;
 	}
 

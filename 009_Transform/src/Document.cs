@@ -376,7 +376,7 @@ internal class Document : ParseSource
 		public bool e()
 		{
 			ref BufferPosition value = ref this.Value();
-			return value.EndRun == value.HeadRun + 1 && this.token.Runs[value.HeadRun].e() == Origin.d;
+			return value.EndRun == value.HeadRun + 1 && this.token.Runs[value.HeadRun].GetOrigin() == Origin.d;
 		}
 
 		public CharSegment f()
@@ -386,7 +386,7 @@ internal class Document : ParseSource
 			{
 				return new CharSegment(this.token.Chars, value.HeadOffset, 0);
 			}
-			return new CharSegment(this.token.Chars, value.HeadOffset, this.token.Runs[value.HeadRun].a());
+			return new CharSegment(this.token.Chars, value.HeadOffset, this.token.Runs[value.HeadRun].GetLength());
 		}
 
 		/// <summary>

@@ -207,11 +207,11 @@ internal class ElementParser : ChunkWriter
 		{
 			index--;
 			token = this.Reader.Runs[index];
-			if ((uint)token.e() != 0U)
+			if ((uint)token.GetOrigin() != 0U)
 			{
-				if ((uint)flags == token.c())
+				if ((uint)flags == token.GetFlags())
 				{
-					this.Reader.Runs[index].a(Origin.a, token.b(), token.c(), token.a(), token.d());
+					this.Reader.Runs[index].Set(Origin.a, token.GetEncodingKind(), token.GetFlags(), token.GetLength(), token.GetValue());
 				}
 				return;
 			}

@@ -88,7 +88,7 @@ internal class FormatTreeStore
 
 	private int arrayCount = 1;
 
-	internal StyleEntry[] um = new StyleEntry[8];
+	internal StyleEntry[] Styles = new StyleEntry[8];
 
 	private int styleCount = 1;
 
@@ -230,13 +230,13 @@ internal class FormatTreeStore
 
 	public int AddStyle()
 	{
-		if (this.styleCount == this.um.Length)
+		if (this.styleCount == this.Styles.Length)
 		{
-			Array.Resize(ref this.um, this.um.Length * 2);
+			Array.Resize(ref this.Styles, this.Styles.Length * 2);
 		}
 		int index = this.styleCount++;
-		this.um[index] = default(StyleEntry);
-		this.um[index].d = 1;
+		this.Styles[index] = default(StyleEntry);
+		this.Styles[index].d = 1;
 		return index;
 	}
 
@@ -302,7 +302,7 @@ internal class FormatTreeStore
 	/// </summary>
 	public void p(SlotCursor style)
 	{
-		this.um[style.Index()] = default(StyleEntry);
+		this.Styles[style.Index()] = default(StyleEntry);
 	}
 
 	/// <summary>

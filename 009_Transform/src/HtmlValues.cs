@@ -170,7 +170,7 @@ internal static class HtmlValues
 		string text = Text(value).ToLowerInvariant();
 		if (text.Length == 0)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		if (text[0] == '#')
 		{
@@ -181,7 +181,7 @@ internal static class HtmlValues
 			string[] parts = text.Substring(4, text.Length - 5).Split(',');
 			if (parts.Length != 3)
 			{
-				return Operand.yp;
+				return Operand.Unset;
 			}
 			uint[] rgb = new uint[3];
 			for (int i = 0; i < 3; i++)
@@ -191,7 +191,7 @@ internal static class HtmlValues
 				double number;
 				if (!double.TryParse(percent ? part.Substring(0, part.Length - 1) : part, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 				{
-					return Operand.yp;
+					return Operand.Unset;
 				}
 				if (percent)
 				{
@@ -212,12 +212,12 @@ internal static class HtmlValues
 			}
 			if (css || text.Length != 6)
 			{
-				return Operand.yp;
+				return Operand.Unset;
 			}
 		}
 		if (!IsHex(text))
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		if (text.Length == 3)
 		{
@@ -225,7 +225,7 @@ internal static class HtmlValues
 		}
 		if (text.Length != 6)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		return new Operand(new PackedColor(Convert.ToUInt32(text, 16)));
 	}
@@ -244,7 +244,7 @@ internal static class HtmlValues
 		{
 			return new Operand(false);
 		}
-		return Operand.yp;
+		return Operand.Unset;
 	}
 
 	/// <summary>
@@ -269,7 +269,7 @@ internal static class HtmlValues
 		}
 		if (names.Count == 0)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		if (names.Count == 1)
 		{
@@ -293,7 +293,7 @@ internal static class HtmlValues
 		string text = Text(value).ToLowerInvariant();
 		if (text.Length == 0)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		int number;
 		switch (mode)
@@ -305,19 +305,19 @@ internal static class HtmlValues
 				{
 					return new Operand(ValueKind.RelativeHtmlFontUnits, Math.Max(-6, Math.Min(6, number)));
 				}
-				return Operand.yp;
+				return Operand.Unset;
 			}
 			if (int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out number))
 			{
 				return new Operand(ValueKind.HtmlFontUnits, Math.Max(1, Math.Min(7, number)));
 			}
-			return Operand.yp;
+			return Operand.Unset;
 		case NumberKind.f:
 			if (int.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out number))
 			{
 				return new Operand(ValueKind.Integer, number);
 			}
-			return Operand.yp;
+			return Operand.Unset;
 		default:
 			return Length(text);
 		}
@@ -352,7 +352,7 @@ internal static class HtmlValues
 		double number;
 		if (end == 0 || !double.TryParse(text.Substring(0, end), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		string unit = text.Substring(end).Trim();
 		switch (unit)
@@ -377,7 +377,7 @@ internal static class HtmlValues
 		case "ex":
 			return new Operand(ValueKind.Twips, (int)Math.Round(number * 120.0));
 		default:
-			return Operand.yp;
+			return Operand.Unset;
 		}
 	}
 
@@ -386,7 +386,7 @@ internal static class HtmlValues
 	/// </summary>
 	internal static Operand d(CharSegment value)
 	{
-		return Operand.yp;
+		return Operand.Unset;
 	}
 
 	/// <summary>
@@ -397,7 +397,7 @@ internal static class HtmlValues
 		string text = Text(value);
 		if (text.Length == 0)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		return new Operand(!text.Equals("_self", StringComparison.OrdinalIgnoreCase));
 	}
@@ -420,7 +420,7 @@ internal static class HtmlValues
 		{
 			return new Operand((Enum)(RtfStateKind)1);
 		}
-		return Operand.yp;
+		return Operand.Unset;
 	}
 
 	/// <summary>
@@ -431,7 +431,7 @@ internal static class HtmlValues
 		string text = Text(value);
 		if (text.Length == 0)
 		{
-			return Operand.yp;
+			return Operand.Unset;
 		}
 		return writer.CreateValue(false, text);
 	}
@@ -453,7 +453,7 @@ internal static class HtmlValues
 		case "baseline":
 			return new Operand((Enum)(StyleKind)255);
 		default:
-			return Operand.yp;
+			return Operand.Unset;
 		}
 	}
 }

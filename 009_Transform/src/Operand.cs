@@ -10,7 +10,7 @@ internal struct Operand
 	/// <summary>
 	/// The value of an unset property.
 	/// </summary>
-	internal static readonly Operand yp = default(Operand);
+	internal static readonly Operand Unset = default(Operand);
 
 	private ValueKind kind;
 

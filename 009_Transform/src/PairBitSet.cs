@@ -66,7 +66,7 @@ internal struct PairBitSet
 	}
 
 	/// <summary>
-	/// A slot without its high bit is reported as yp, whatever its low bit holds.
+	/// A slot without its high bit is reported as Operand.Unset, whatever its low bit holds.
 	/// </summary>
 	public Operand GetSlot(Opcode slot)
 	{
@@ -75,7 +75,7 @@ internal struct PairBitSet
 		{
 			return new Operand((this.bits & (1U << num)) != 0U);
 		}
-		return Operand.yp;
+		return Operand.Unset;
 	}
 
 	public void SetSlotValue(Opcode slot, Operand value)

@@ -114,12 +114,12 @@ internal abstract class ParseSource
 	/// </summary>
 	internal int TextLength(int run)
 	{
-		switch (this.Runs[run].e())
+		switch (this.Runs[run].GetOrigin())
 		{
 		case Origin.d:
-			return this.Runs[run].a();
+			return this.Runs[run].GetLength();
 		case Origin.b:
-			return GetCharCount(this.Runs[run].d());
+			return GetCharCount(this.Runs[run].GetValue());
 		default:
 			return 0;
 		}
@@ -152,7 +152,7 @@ internal abstract class ParseSource
 			position.ReadCount += read;
 			if (position.ReadCount >= this.TextLength(position.RunIndex))
 			{
-				position.RunStart += this.Runs[position.RunIndex].a();
+				position.RunStart += this.Runs[position.RunIndex].GetLength();
 				position.RunIndex++;
 				position.ReadCount = 0;
 			}
@@ -166,11 +166,11 @@ internal abstract class ParseSource
 	internal int h(ref Cursor position, char[] buffer, int offset, int count)
 	{
 		int run = position.RunIndex;
-		switch (this.Runs[run].e())
+		switch (this.Runs[run].GetOrigin())
 		{
 		case Origin.d:
 		{
-			int length = Math.Min(count, this.Runs[run].a() - position.ReadCount);
+			int length = Math.Min(count, this.Runs[run].GetLength() - position.ReadCount);
 			if (length <= 0)
 			{
 				return 0;
@@ -179,7 +179,7 @@ internal abstract class ParseSource
 			return length;
 		}
 		case Origin.b:
-			return CopyValue(this.Runs[run].d(), position.ReadCount, buffer, offset, count);
+			return CopyValue(this.Runs[run].GetValue(), position.ReadCount, buffer, offset, count);
 		default:
 			return 0;
 		}
@@ -194,11 +194,11 @@ internal abstract class ParseSource
 		{
 			if (position.RunIndex >= 0 && position.ReadCount != int.MinValue)
 			{
-				position.RunStart += this.Runs[position.RunIndex].a();
+				position.RunStart += this.Runs[position.RunIndex].GetLength();
 			}
 			position.RunIndex++;
 			position.ReadCount = 0;
-			if (position.RunIndex < this.TokenRange.EndRun && this.Runs[position.RunIndex].e() != Origin.a)
+			if (position.RunIndex < this.TokenRange.EndRun && this.Runs[position.RunIndex].GetOrigin() != Origin.a)
 			{
 				return true;
 			}
@@ -214,15 +214,15 @@ internal abstract class ParseSource
 		int offset = fragment.HeadOffset;
 		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			if (this.Runs[run].e() == Origin.d)
+			if (this.Runs[run].GetOrigin() == Origin.d)
 			{
-				sink.AppendChars(this.Chars, offset, this.Runs[run].a());
+				sink.AppendChars(this.Chars, offset, this.Runs[run].GetLength());
 			}
-			else if (this.Runs[run].e() == Origin.b)
+			else if (this.Runs[run].GetOrigin() == Origin.b)
 			{
-				sink.Advance(this.Runs[run].d());
+				sink.Advance(this.Runs[run].GetValue());
 			}
-			offset += this.Runs[run].a();
+			offset += this.Runs[run].GetLength();
 		}
 	}
 
@@ -236,15 +236,15 @@ internal abstract class ParseSource
 		int offset = fragment.HeadOffset;
 		for (int run = fragment.HeadRun; run < fragment.EndRun && text.Length < limit; run++)
 		{
-			if (this.Runs[run].e() == Origin.d)
+			if (this.Runs[run].GetOrigin() == Origin.d)
 			{
-				text.Append(this.Chars, offset, Math.Min(this.Runs[run].a(), limit - text.Length));
+				text.Append(this.Chars, offset, Math.Min(this.Runs[run].GetLength(), limit - text.Length));
 			}
-			else if (this.Runs[run].e() == Origin.b)
+			else if (this.Runs[run].GetOrigin() == Origin.b)
 			{
-				text.Append(two, 0, CopyValue(this.Runs[run].d(), 0, two, 0, 2));
+				text.Append(two, 0, CopyValue(this.Runs[run].GetValue(), 0, two, 0, 2));
 			}
-			offset += this.Runs[run].a();
+			offset += this.Runs[run].GetLength();
 		}
 		return text.ToString();
 	}
@@ -262,7 +262,7 @@ internal abstract class ParseSource
 	/// </summary>
 	internal bool a(ref BufferPosition fragment)
 	{
-		return fragment.EndRun == fragment.HeadRun + 1 && this.Runs[fragment.HeadRun].e() == Origin.d;
+		return fragment.EndRun == fragment.HeadRun + 1 && this.Runs[fragment.HeadRun].GetOrigin() == Origin.d;
 	}
 
 	internal bool a(ref BufferPosition fragment, string text)
@@ -297,7 +297,7 @@ internal abstract class ParseSource
 	{
 		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			this.Runs[run].a(Origin.a, EncodingKind.j, 0u, this.Runs[run].a(), 0);
+			this.Runs[run].Set(Origin.a, EncodingKind.j, 0u, this.Runs[run].GetLength(), 0);
 		}
 	}
 
@@ -361,7 +361,7 @@ internal abstract class ParseSource
 			{
 				if (position.RunIndex >= this.token.TokenRange.HeadRun && position.ReadCount != int.MinValue)
 				{
-					position.RunStart += this.token.Runs[position.RunIndex].a();
+					position.RunStart += this.token.Runs[position.RunIndex].GetLength();
 				}
 				position.RunIndex++;
 				position.ReadCount = 0;
@@ -369,7 +369,7 @@ internal abstract class ParseSource
 				{
 					break;
 				}
-				if (!skipInvalid || this.token.Runs[position.RunIndex].e() != Origin.a)
+				if (!skipInvalid || this.token.Runs[position.RunIndex].GetOrigin() != Origin.a)
 				{
 					return true;
 				}
@@ -413,7 +413,7 @@ internal abstract class ParseSource
 
 		private int value;
 
-		public void a(Origin kind, EncodingKind type, uint flags, int length, int value)
+		public void Set(Origin kind, EncodingKind type, uint flags, int length, int value)
 		{
 			this.kind = kind;
 			this.type = type;
@@ -422,27 +422,27 @@ internal abstract class ParseSource
 			this.value = value;
 		}
 
-		public int a()
+		public int GetLength()
 		{
 			return this.length;
 		}
 
-		public EncodingKind b()
+		public EncodingKind GetEncodingKind()
 		{
 			return this.type;
 		}
 
-		public uint c()
+		public uint GetFlags()
 		{
 			return this.flags;
 		}
 
-		public int d()
+		public int GetValue()
 		{
 			return this.value;
 		}
 
-		public Origin e()
+		public Origin GetOrigin()
 		{
 			return this.kind;
 		}
@@ -549,9 +549,9 @@ internal abstract class ParseSource
 				ref Cursor position = ref this.source.ReadCursor;
 				position.RunIndex++;
 				position.ReadCount = 0;
-				while (position.RunIndex < this.source.TokenRange.EndRun && this.source.Runs[position.RunIndex].e() == Origin.a)
+				while (position.RunIndex < this.source.TokenRange.EndRun && this.source.Runs[position.RunIndex].GetOrigin() == Origin.a)
 				{
-					position.RunStart += this.source.Runs[position.RunIndex].a();
+					position.RunStart += this.source.Runs[position.RunIndex].GetLength();
 					position.RunIndex++;
 				}
 				return position.RunIndex < this.source.TokenRange.EndRun;

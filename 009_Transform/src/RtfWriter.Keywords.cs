@@ -487,12 +487,12 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         fontCount = (short)(font + 1);
                      }
                      // A pending operand on the font entry is handed to the base writer once and
-                     // then replaced by Operand.yp, so choosing the same font again does not emit
+                     // then replaced by Operand.Unset, so choosing the same font again does not emit
                      // it a second time.
                      if (fontEntries[font].Value.IsRefCounted())
                      {
                         base.ReleaseValue(fontEntries[font].Value);
-                        fontEntries[font].Value = Operand.yp;
+                        fontEntries[font].Value = Operand.Unset;
                      }
                   }
                }

@@ -406,7 +406,7 @@ internal class TokenScanner : ParseSource
 
 		internal CharSegment NameSlice()
 		{
-			return new CharSegment(owner.Chars, owner.EntryArray[owner.CurrentEntry].NameSpan.HeadOffset, owner.Runs[owner.EntryArray[owner.CurrentEntry].NameSpan.HeadRun].a());
+			return new CharSegment(owner.Chars, owner.EntryArray[owner.CurrentEntry].NameSpan.HeadOffset, owner.Runs[owner.EntryArray[owner.CurrentEntry].NameSpan.HeadRun].GetLength());
 		}
 
 		internal int ReadNameInto(char[] buffer, int offset, int count)

@@ -24,32 +24,32 @@ internal struct ElementToken
 
 	public EmitKind Kind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].e();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin();
 	}
 
 	public AccessMode Flags()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].b();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetEncodingKind();
 	}
 
 	public bool IsNullKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Null;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Null;
 	}
 
 	public bool IsEndKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.End;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.End;
 	}
 
 	public bool IsStringKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Text;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Text;
 	}
 
 	public bool IsEscaped()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].e() == EmitKind.Escaped;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Escaped;
 	}
 
 	public char[] Buffer()
@@ -64,17 +64,17 @@ internal struct ElementToken
 
 	public int Length()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].a();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetLength();
 	}
 
 	public int Payload()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetValue();
 	}
 
 	public uint Bits()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].c();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetFlags();
 	}
 
 	public int Value()
@@ -101,7 +101,7 @@ internal struct ElementToken
 
 	public int RawCode()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetValue();
 	}
 
 	/// <summary>
@@ -170,14 +170,14 @@ internal struct ElementToken
 	{
 		int index = classifier.ReadCursor.RunIndex;
 		CharClassifier.SavedToken[] segments = classifier.Runs;
-		EmitKind kind = segments[index].e();
+		EmitKind kind = segments[index].GetOrigin();
 		if (kind == EmitKind.Text)
 		{
-			output.AppendChars(classifier.Chars, classifier.ReadCursor.RunStart, segments[index].a());
+			output.AppendChars(classifier.Chars, classifier.ReadCursor.RunStart, segments[index].GetLength());
 		}
 		else if (kind == EmitKind.Escaped)
 		{
-			output.Advance(segments[index].d());
+			output.Advance(segments[index].GetValue());
 		}
 	}
 
@@ -185,12 +185,12 @@ internal struct ElementToken
 	{
 		int index = classifier.ReadCursor.RunIndex;
 		CharClassifier.SavedToken[] segments = classifier.Runs;
-		EmitKind kind = segments[index].e();
+		EmitKind kind = segments[index].GetOrigin();
 		if (kind == EmitKind.Text)
 		{
 			// Truncated to maxLength; for example, a 10-character token with maxLength 4 returns
 			// its first 4 characters.
-			return new String(classifier.Chars, classifier.ReadCursor.RunStart, Math.Min(maxLength, segments[index].a()));
+			return new String(classifier.Chars, classifier.ReadCursor.RunStart, Math.Min(maxLength, segments[index].GetLength()));
 		}
 		if (kind == EmitKind.Escaped)
 		{

@@ -96,37 +96,37 @@ namespace Valrozo
 				/// </summary>
 				public bool IsEmpty()
 				{
-					return this.Table.um[this.Slot].anu.IsEmpty() && (this.Table.um[this.Slot].anv == null || this.Table.um[this.Slot].anv.Length == 0);
+					return this.Table.Styles[this.Slot].anu.IsEmpty() && (this.Table.Styles[this.Slot].anv == null || this.Table.Styles[this.Slot].anv.Length == 0);
 				}
 
 				public Attributes GetNode()
 				{
-					return this.Table.um[this.Slot].ant;
+					return this.Table.Styles[this.Slot].ant;
 				}
 
 				public void SetNode(Attributes node)
 				{
-					this.Table.um[this.Slot].ant = node;
+					this.Table.Styles[this.Slot].ant = node;
 				}
 
 				public Constraint GetConstraint()
 				{
-					return this.Table.um[this.Slot].anu;
+					return this.Table.Styles[this.Slot].anu;
 				}
 
 				public void SetConstraint(Constraint constraint)
 				{
-					this.Table.um[this.Slot].anu = constraint;
+					this.Table.Styles[this.Slot].anu = constraint;
 				}
 
 				public CharRange[] GetItems()
 				{
-					return this.Table.um[this.Slot].anv;
+					return this.Table.Styles[this.Slot].anv;
 				}
 
 				public void SetItems(CharRange[] items)
 				{
-					this.Table.um[this.Slot].anv = items;
+					this.Table.Styles[this.Slot].anv = items;
 				}
 
 				/// <summary>
@@ -134,9 +134,9 @@ namespace Valrozo
 				/// </summary>
 				public void AddRef()
 				{
-					if (this.Table.um[this.Slot].d != int.MaxValue)
+					if (this.Table.Styles[this.Slot].d != int.MaxValue)
 					{
-						this.Table.um[this.Slot].d++;
+						this.Table.Styles[this.Slot].d++;
 					}
 				}
 
@@ -146,10 +146,10 @@ namespace Valrozo
 				/// </summary>
 				public void Release()
 				{
-					if (this.Table.um[this.Slot].d != int.MaxValue)
+					if (this.Table.Styles[this.Slot].d != int.MaxValue)
 					{
-						this.Table.um[this.Slot].d--;
-						if (this.Table.um[this.Slot].d == 0)
+						this.Table.Styles[this.Slot].d--;
+						if (this.Table.Styles[this.Slot].d == 0)
 						{
 							this.Table.p(this);
 						}
