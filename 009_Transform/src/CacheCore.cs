@@ -252,7 +252,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	internal string j(int index)
 	{
-		return this.CurrentToken.a(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].NameCursor, 256);
+		return this.CurrentToken.GetFragmentText(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].NameCursor, 256);
 	}
 
 	internal Slot f(int index)
@@ -262,7 +262,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	internal string h(int index)
 	{
-		return this.CurrentToken.a(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].ValueCursor, 65536);
+		return this.CurrentToken.GetFragmentText(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].ValueCursor, 65536);
 	}
 
 	internal int a(int index, char[] buffer, int offset, int count)

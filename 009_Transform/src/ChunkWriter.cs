@@ -100,7 +100,7 @@ internal class ChunkWriter
 	{
 		WriteState = 5;
 		Finished = true;
-		Reader.ReadCursor.a(Reader.TokenRange);
+		Reader.ReadCursor.MoveToStart(Reader.TokenRange);
 	}
 
 	/// <summary>
@@ -195,7 +195,7 @@ internal class ChunkWriter
 	{
 		if (WriteState > 0)
 		{
-			Reader.b();
+			Reader.Clear();
 			LastPosition = 0;
 			Finished = false;
 			WriteState = 0;

@@ -361,7 +361,7 @@ internal class Document : ParseSource
 			if (token.ValueReadIndex != token.CurrentIndex)
 			{
 				token.ValueReadIndex = token.CurrentIndex;
-				token.ValueReadPosition.a(token.Entries[token.CurrentIndex].ValueCursor);
+				token.ValueReadPosition.MoveToStart(token.Entries[token.CurrentIndex].ValueCursor);
 			}
 		}
 
@@ -394,17 +394,17 @@ internal class Document : ParseSource
 		/// </summary>
 		public void g()
 		{
-			this.token.ValueReadPosition.a(this.Value());
+			this.token.ValueReadPosition.MoveToStart(this.Value());
 		}
 
 		public void a(ITextSink sink)
 		{
-			this.token.a(ref this.Value(), sink);
+			this.token.WriteFragment(ref this.Value(), sink);
 		}
 
 		public bool a(string text)
 		{
-			return this.token.a(ref this.Value(), text);
+			return this.token.MatchesFolded(ref this.Value(), text);
 		}
 
 		/// <summary>
@@ -412,12 +412,12 @@ internal class Document : ParseSource
 		/// </summary>
 		public string a(int limit)
 		{
-			return this.token.a(ref this.Value(), limit);
+			return this.token.GetFragmentText(ref this.Value(), limit);
 		}
 
 		public int l(char[] buffer, int offset, int count)
 		{
-			return this.token.a(ref this.Value(), ref this.token.ValueReadPosition, buffer, offset, count);
+			return this.token.ReadFragment(ref this.Value(), ref this.token.ValueReadPosition, buffer, offset, count);
 		}
 	}
 
@@ -435,7 +435,7 @@ internal class Document : ParseSource
 
 		public string Text(int limit)
 		{
-			return this.token.a(ref this.token.Entries[this.token.CurrentIndex].NameCursor, limit);
+			return this.token.GetFragmentText(ref this.token.Entries[this.token.CurrentIndex].NameCursor, limit);
 		}
 	}
 
@@ -453,7 +453,7 @@ internal class Document : ParseSource
 
 		public string a(int limit)
 		{
-			return this.token.a(ref this.token.NameCursor, limit);
+			return this.token.GetFragmentText(ref this.token.NameCursor, limit);
 		}
 	}
 }

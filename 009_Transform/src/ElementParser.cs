@@ -174,7 +174,7 @@ internal class ElementParser : ChunkWriter
 		}
 		this.Finished = true;
 		this.WriteState = StateEnd;
-		this.Reader.ReadCursor.a(this.Reader.TokenRange);
+		this.Reader.ReadCursor.MoveToStart(this.Reader.TokenRange);
 	}
 
 	public void CloseAttribute()
@@ -267,7 +267,7 @@ internal class ElementParser : ChunkWriter
 						// the rest from index 1. Any other span goes through the span overload.
 						if (span.EndRun != span.HeadRun + 1)
 						{
-							if (this.Reader.a(ref span, text))
+							if (this.Reader.MatchesFolded(ref span, text))
 							{
 								return (FrameTag)num;
 							}
@@ -386,14 +386,14 @@ internal class ElementParser : ChunkWriter
 		this.Tree.EntryArray[this.Tree.EntryEnd].Flags = TokenScanner.EntryFlags.Text;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes = TokenScanner.EntryAttributes.Pair;
 		this.Tree.EntryArray[this.Tree.EntryEnd].Padding = 0;
-		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
-		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.b();
+		this.Tree.EntryArray[this.Tree.EntryEnd].ValueSpan.Start(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
+		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.Clear();
 		this.WriteState = StateAttrQuote;
 	}
 
 	public void EndTagName()
 	{
-		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
+		this.Tree.EntryArray[this.Tree.EntryEnd].NameSpan.Start(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.EntryArray[this.Tree.EntryEnd].Attributes |= (TokenScanner.EntryAttributes.Reach | TokenScanner.EntryAttributes.Hop);
 		this.WriteState = StateAttrValueUnquoted;
 	}
@@ -408,7 +408,7 @@ internal class ElementParser : ChunkWriter
 
 	public void SetAnnotation(Annotation annotation)
 	{
-		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
+		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.Start(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
 		this.Tree.FrameArray[this.Tree.FrameEnd].Info = annotation;
 		this.WriteState = StateDoctype;
 	}
@@ -435,8 +435,8 @@ internal class ElementParser : ChunkWriter
 			this.Tree.FrameArray = array;
 		}
 		this.Tree.FrameArray[this.Tree.FrameEnd].Tag = FrameTag.fg;
-		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.a(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
-		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.b();
+		this.Tree.FrameArray[this.Tree.FrameEnd].NameSpan.Start(((ParseSource)this.Tree).TokenRange.EndRun, this.LastPosition);
+		this.Tree.FrameArray[this.Tree.FrameEnd].ValueSpan.Clear();
 		this.WriteState = StateComment;
 	}
 

@@ -39,15 +39,15 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Empties the token.
 	/// </summary>
-	internal void b()
+	internal void Clear()
 	{
 		this.NodeKind = (NodeBase)0;
 		this.Argument = 0;
-		this.TokenRange.a(0, this.TokenRange.HeadOffset);
-		this.ReadCursor.a(this.TokenRange);
+		this.TokenRange.Start(0, this.TokenRange.HeadOffset);
+		this.ReadCursor.MoveToStart(this.TokenRange);
 	}
 
-	internal NodeBase a()
+	internal NodeBase GetNodeKind()
 	{
 		return this.NodeKind;
 	}
@@ -128,7 +128,7 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Length of the text of a fragment.
 	/// </summary>
-	internal int e(ref BufferPosition fragment)
+	internal int FragmentLength(ref BufferPosition fragment)
 	{
 		int length = 0;
 		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
@@ -141,12 +141,12 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Reads text of a fragment from position on; returns how many characters were read.
 	/// </summary>
-	internal int a(ref BufferPosition fragment, ref Cursor position, char[] buffer, int offset, int count)
+	internal int ReadFragment(ref BufferPosition fragment, ref Cursor position, char[] buffer, int offset, int count)
 	{
 		int start = offset;
 		while (count != 0 && position.RunIndex < fragment.EndRun)
 		{
-			int read = this.h(ref position, buffer, offset, count);
+			int read = this.ReadRun(ref position, buffer, offset, count);
 			offset += read;
 			count -= read;
 			position.ReadCount += read;
@@ -163,7 +163,7 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Reads text of the run at position, after the characters already read from it.
 	/// </summary>
-	internal int h(ref Cursor position, char[] buffer, int offset, int count)
+	internal int ReadRun(ref Cursor position, char[] buffer, int offset, int count)
 	{
 		int run = position.RunIndex;
 		switch (this.Runs[run].GetOrigin())
@@ -188,7 +188,7 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Moves position to the next run of the token that holds text or markup; false at the end.
 	/// </summary>
-	internal bool ap(ref Cursor position)
+	internal bool NextRun(ref Cursor position)
 	{
 		while (position.RunIndex < this.TokenRange.EndRun)
 		{
@@ -209,7 +209,7 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Writes the text of a fragment into sink.
 	/// </summary>
-	internal void a(ref BufferPosition fragment, ITextSink sink)
+	internal void WriteFragment(ref BufferPosition fragment, ITextSink sink)
 	{
 		int offset = fragment.HeadOffset;
 		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
@@ -229,7 +229,7 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of a fragment, up to limit characters.
 	/// </summary>
-	internal string a(ref BufferPosition fragment, int limit)
+	internal string GetFragmentText(ref BufferPosition fragment, int limit)
 	{
 		StringBuilder text = new StringBuilder();
 		char[] two = new char[2];
@@ -251,7 +251,7 @@ internal abstract class ParseSource
 
 	internal string an(ref BufferPosition fragment, int limit)
 	{
-		return this.a(ref fragment, limit);
+		return this.GetFragmentText(ref fragment, limit);
 	}
 
 	/// <summary>
@@ -260,14 +260,14 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The fragment is one run of text in the buffer, readable as one segment.
 	/// </summary>
-	internal bool a(ref BufferPosition fragment)
+	internal bool IsSingleSegment(ref BufferPosition fragment)
 	{
 		return fragment.EndRun == fragment.HeadRun + 1 && this.Runs[fragment.HeadRun].GetOrigin() == Origin.d;
 	}
 
-	internal bool a(ref BufferPosition fragment, string text)
+	internal bool MatchesFolded(ref BufferPosition fragment, string text)
 	{
-		string value = this.a(ref fragment, text.Length + 1);
+		string value = this.GetFragmentText(ref fragment, text.Length + 1);
 		if (value.Length != text.Length)
 		{
 			return false;
@@ -285,15 +285,15 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of a fragment equals text exactly.
 	/// </summary>
-	internal bool b(ref BufferPosition fragment, string text)
+	internal bool MatchesExactly(ref BufferPosition fragment, string text)
 	{
-		return this.a(ref fragment, text.Length + 1) == text;
+		return this.GetFragmentText(ref fragment, text.Length + 1) == text;
 	}
 
 	/// <summary>
 	/// Drops the text of a fragment.
 	/// </summary>
-	internal void b(ref BufferPosition fragment)
+	internal void DropText(ref BufferPosition fragment)
 	{
 		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
@@ -323,7 +323,7 @@ internal abstract class ParseSource
 
 		public void a(ITextSink sink)
 		{
-			this.token.a(ref this.token.TokenRange, sink);
+			this.token.WriteFragment(ref this.token.TokenRange, sink);
 		}
 	}
 
@@ -337,7 +337,7 @@ internal abstract class ParseSource
 		internal RunReader(ParseSource token)
 		{
 			this.token = token;
-			token.ReadCursor.a(token.TokenRange);
+			token.ReadCursor.MoveToStart(token.TokenRange);
 			token.ReadCursor.RunIndex--;
 			token.ReadCursor.ReadCount = int.MinValue;
 		}
@@ -394,7 +394,7 @@ internal abstract class ParseSource
 
 		public int e(char[] buffer, int offset, int count)
 		{
-			return this.source.a(ref this.source.TokenRange, ref this.source.ReadCursor, buffer, offset, count);
+			return this.source.ReadFragment(ref this.source.TokenRange, ref this.source.ReadCursor, buffer, offset, count);
 		}
 	}
 
@@ -459,7 +459,7 @@ internal abstract class ParseSource
 
 		public int HeadOffset;
 
-		public void a(int run, int offset)
+		public void Start(int run, int offset)
 		{
 			this.HeadRun = this.EndRun = run;
 			this.HeadOffset = offset;
@@ -468,14 +468,14 @@ internal abstract class ParseSource
 		/// <summary>
 		/// Takes the value of another fragment.
 		/// </summary>
-		public void a(BufferPosition other)
+		public void CopyFrom(BufferPosition other)
 		{
 			this.HeadRun = other.HeadRun;
 			this.EndRun = other.EndRun;
 			this.HeadOffset = other.HeadOffset;
 		}
 
-		public void b()
+		public void Clear()
 		{
 			this.EndRun = this.HeadRun;
 		}
@@ -509,7 +509,7 @@ internal abstract class ParseSource
 		/// <summary>
 		/// Goes to the start of a fragment, before its first run.
 		/// </summary>
-		public void a(BufferPosition fragment)
+		public void MoveToStart(BufferPosition fragment)
 		{
 			this.RunIndex = fragment.HeadRun;
 			this.RunStart = fragment.HeadOffset;
@@ -534,7 +534,7 @@ internal abstract class ParseSource
 
 		public RunWalker d()
 		{
-			this.source.ReadCursor.a(this.source.TokenRange);
+			this.source.ReadCursor.MoveToStart(this.source.TokenRange);
 			this.source.ReadCursor.RunIndex--;
 			this.source.ReadCursor.ReadCount = int.MinValue;
 			this.started = false;
@@ -556,7 +556,7 @@ internal abstract class ParseSource
 				}
 				return position.RunIndex < this.source.TokenRange.EndRun;
 			}
-			return this.source.ap(ref this.source.ReadCursor);
+			return this.source.NextRun(ref this.source.ReadCursor);
 		}
 
 		public ElementToken c()

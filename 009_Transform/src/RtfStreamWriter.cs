@@ -175,8 +175,8 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 		this.token.CodeInfo = this.token.ActiveCodeInfo = 0;
 		this.token.Mode = Document.ScanMode.Idle;
 		this.token.Flags = Document.StateFlags.None;
-		this.token.NameCursor.b();
-		this.token.ValueCursor.b();
+		this.token.NameCursor.Clear();
+		this.token.ValueCursor.Clear();
 	}
 
 	private ParserEvent Finish(ParserEvent kind)
@@ -886,8 +886,8 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 		string content = null;
 		for (int i = this.token.EntryStart; i < this.token.EntryCount; i++)
 		{
-			string attribute = this.token.a(ref this.token.Entries[i].NameCursor, 32).ToLowerInvariant();
-			string value = this.token.a(ref this.token.Entries[i].ValueCursor, 256);
+			string attribute = this.token.GetFragmentText(ref this.token.Entries[i].NameCursor, 32).ToLowerInvariant();
+			string value = this.token.GetFragmentText(ref this.token.Entries[i].ValueCursor, 256);
 			if (attribute == "charset")
 			{
 				charset = value;

@@ -188,32 +188,32 @@ internal class TokenScanner : ParseSource
 
 		internal int ValueLength()
 		{
-			return owner.e(ref owner.EntryArray[owner.CurrentEntry].ValueSpan);
+			return owner.FragmentLength(ref owner.EntryArray[owner.CurrentEntry].ValueSpan);
 		}
 
 		internal int ReadValueInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, ref owner.TextCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, ref owner.TextCursor, buffer, offset, count);
 		}
 
 		internal void SkipValue()
 		{
-			owner.TextCursor.a(owner.EntryArray[owner.CurrentEntry].ValueSpan);
+			owner.TextCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].ValueSpan);
 		}
 
 		internal void WriteValueTo(ITextSink sink)
 		{
-			owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, sink);
+			owner.WriteFragment(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, sink);
 		}
 
 		internal string ReadValue(int limit)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, limit);
+			return owner.GetFragmentText(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, limit);
 		}
 
 		internal void ClearValue()
 		{
-			owner.EntryArray[owner.CurrentEntry].ValueSpan.b();
+			owner.EntryArray[owner.CurrentEntry].ValueSpan.Clear();
 			this.SkipValue();
 		}
 	}
@@ -230,48 +230,48 @@ internal class TokenScanner : ParseSource
 
 		internal int DetailLength()
 		{
-			return owner.e(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			return owner.FragmentLength(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
 		}
 
 		internal int ReadDetailInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, ref owner.DetailCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, ref owner.DetailCursor, buffer, offset, count);
 		}
 
 		internal void SkipDetail()
 		{
-			owner.DetailCursor.a(owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			owner.DetailCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].ValueSpan);
 		}
 
 		internal void WriteDetailTo(ITextSink sink)
 		{
-			owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, sink);
+			owner.WriteFragment(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, sink);
 		}
 
 		internal string ReadDetail(int limit)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, limit);
+			return owner.GetFragmentText(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, limit);
 		}
 
 		internal bool DetailEquals(string text)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
+			return owner.MatchesFolded(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
 		}
 
 		internal bool DetailMatches(string text)
 		{
-			return owner.b(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
+			return owner.MatchesExactly(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
 		}
 
 		internal void RemoveDetail()
 		{
-			owner.b(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			owner.DropText(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
 			this.SkipDetail();
 		}
 
 		internal void ClearDetail()
 		{
-			owner.FrameArray[owner.CurrentFrame].ValueSpan.b();
+			owner.FrameArray[owner.CurrentFrame].ValueSpan.Clear();
 			this.SkipDetail();
 		}
 	}
@@ -331,8 +331,8 @@ internal class TokenScanner : ParseSource
 			get
 			{
 				owner.CurrentEntry = index;
-				owner.TextCursor.a(owner.EntryArray[index].ValueSpan);
-				owner.ValueCursor.a(owner.EntryArray[index].NameSpan);
+				owner.TextCursor.MoveToStart(owner.EntryArray[index].ValueSpan);
+				owner.ValueCursor.MoveToStart(owner.EntryArray[index].NameSpan);
 				return new TreeCursor(owner);
 			}
 		}
@@ -348,8 +348,8 @@ internal class TokenScanner : ParseSource
 				owner.CurrentEntry++;
 				if (owner.CurrentEntry != owner.EntryEnd)
 				{
-					owner.TextCursor.a(owner.EntryArray[owner.CurrentEntry].ValueSpan);
-					owner.ValueCursor.a(owner.EntryArray[owner.CurrentEntry].NameSpan);
+					owner.TextCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].ValueSpan);
+					owner.ValueCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].NameSpan);
 				}
 			}
 			return owner.CurrentEntry != owner.EntryEnd;
@@ -375,8 +375,8 @@ internal class TokenScanner : ParseSource
 				if (owner.EntryArray[i].Name == name)
 				{
 					owner.CurrentEntry = i;
-					owner.TextCursor.a(owner.EntryArray[i].ValueSpan);
-					owner.ValueCursor.a(owner.EntryArray[i].NameSpan);
+					owner.TextCursor.MoveToStart(owner.EntryArray[i].ValueSpan);
+					owner.ValueCursor.MoveToStart(owner.EntryArray[i].NameSpan);
 					return true;
 				}
 			}
@@ -396,12 +396,12 @@ internal class TokenScanner : ParseSource
 
 		internal int NameLength()
 		{
-			return owner.e(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			return owner.FragmentLength(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal bool IsNameAvailable()
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			return owner.IsSingleSegment(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal CharSegment NameSlice()
@@ -411,43 +411,43 @@ internal class TokenScanner : ParseSource
 
 		internal int ReadNameInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, ref owner.ValueCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.EntryArray[owner.CurrentEntry].NameSpan, ref owner.ValueCursor, buffer, offset, count);
 		}
 
 		internal void AdvanceName()
 		{
-			owner.ValueCursor.a(owner.EntryArray[owner.CurrentEntry].NameSpan);
+			owner.ValueCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal void WriteNameTo(ITextSink sink)
 		{
-			owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, sink);
+			owner.WriteFragment(ref owner.EntryArray[owner.CurrentEntry].NameSpan, sink);
 		}
 
 		internal string ReadName(int limit)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, limit);
+			return owner.GetFragmentText(ref owner.EntryArray[owner.CurrentEntry].NameSpan, limit);
 		}
 
 		internal bool NameEquals(string text)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
+			return owner.MatchesFolded(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
 		}
 
 		internal bool NameMatches(string text)
 		{
-			return owner.b(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
+			return owner.MatchesExactly(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
 		}
 
 		internal void RemoveName()
 		{
-			owner.b(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			owner.DropText(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 			this.AdvanceName();
 		}
 
 		internal void ClearName()
 		{
-			owner.EntryArray[owner.CurrentEntry].NameSpan.b();
+			owner.EntryArray[owner.CurrentEntry].NameSpan.Clear();
 			this.AdvanceName();
 		}
 	}
@@ -541,8 +541,8 @@ internal class TokenScanner : ParseSource
 			get
 			{
 				owner.CurrentFrame = index;
-				owner.NameCursor.a(owner.FrameArray[index].NameSpan);
-				owner.DetailCursor.a(owner.FrameArray[index].ValueSpan);
+				owner.NameCursor.MoveToStart(owner.FrameArray[index].NameSpan);
+				owner.DetailCursor.MoveToStart(owner.FrameArray[index].ValueSpan);
 				return new NodeCursor(owner);
 			}
 		}
@@ -557,8 +557,8 @@ internal class TokenScanner : ParseSource
 				owner.CurrentFrame++;
 				if (owner.CurrentFrame != owner.FrameEnd)
 				{
-					owner.NameCursor.a(owner.FrameArray[owner.CurrentFrame].NameSpan);
-					owner.DetailCursor.a(owner.FrameArray[owner.CurrentFrame].ValueSpan);
+					owner.NameCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].NameSpan);
+					owner.DetailCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].ValueSpan);
 				}
 			}
 			return owner.CurrentFrame != owner.FrameEnd;
@@ -581,8 +581,8 @@ internal class TokenScanner : ParseSource
 				if (owner.FrameArray[i].Tag == tag)
 				{
 					owner.CurrentFrame = i;
-					owner.NameCursor.a(owner.FrameArray[i].NameSpan);
-					owner.DetailCursor.a(owner.FrameArray[i].ValueSpan);
+					owner.NameCursor.MoveToStart(owner.FrameArray[i].NameSpan);
+					owner.DetailCursor.MoveToStart(owner.FrameArray[i].ValueSpan);
 					return true;
 				}
 			}
@@ -602,32 +602,32 @@ internal class TokenScanner : ParseSource
 
 		internal int PrimaryLength()
 		{
-			return owner.e(ref owner.FrameArray[owner.CurrentFrame].NameSpan);
+			return owner.FragmentLength(ref owner.FrameArray[owner.CurrentFrame].NameSpan);
 		}
 
 		internal int ReadPrimaryInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, ref owner.NameCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.FrameArray[owner.CurrentFrame].NameSpan, ref owner.NameCursor, buffer, offset, count);
 		}
 
 		internal void SkipPrimary()
 		{
-			owner.NameCursor.a(owner.FrameArray[owner.CurrentFrame].NameSpan);
+			owner.NameCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].NameSpan);
 		}
 
 		internal void WritePrimaryTo(ITextSink sink)
 		{
-			owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, sink);
+			owner.WriteFragment(ref owner.FrameArray[owner.CurrentFrame].NameSpan, sink);
 		}
 
 		internal string ReadPrimary(int limit)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, limit);
+			return owner.GetFragmentText(ref owner.FrameArray[owner.CurrentFrame].NameSpan, limit);
 		}
 
 		internal void ClearPrimary()
 		{
-			owner.FrameArray[owner.CurrentFrame].NameSpan.b();
+			owner.FrameArray[owner.CurrentFrame].NameSpan.Clear();
 			this.SkipPrimary();
 		}
 	}
@@ -785,6 +785,6 @@ internal class TokenScanner : ParseSource
 
 	internal Node AsReaderHandle()
 	{
-		return (Node)base.a();
+		return (Node)base.GetNodeKind();
 	}
 }

@@ -249,7 +249,7 @@ internal class TextScanner : ChunkWriter
                 // rest.
                 if (cursor.EndRun != cursor.HeadRun + 1)
                 {
-                    if (Reader.a(ref cursor, name))
+                    if (Reader.MatchesFolded(ref cursor, name))
                     {
                         return (NameToken)index;
                     }
@@ -399,7 +399,7 @@ internal class TextScanner : ChunkWriter
                 // The previous entry is incomplete and its text is not kept: only its name, quote
                 // state and kind survive, with cursors reset to zero length at LastPosition.
                 int last = state.EntryCount - 1;
-                state.Position.a(0, LastPosition);
+                state.Position.Start(0, LastPosition);
                 state.Entries[0].Name = state.Entries[last].Name;
                 state.Entries[0].Flags = ScanState.EntryFlags.Carried;
                 switch (state.Entries[last].Kind)
@@ -421,14 +421,14 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].SetClosed(false);
                 state.Entries[0].SetQuoted(state.Entries[last].IsQuoted());
                 state.Entries[0].QuoteChar = state.Entries[last].QuoteChar;
-                state.Entries[0].NameCursor.a(0, LastPosition);
-                state.Entries[0].ValueCursor.a(0, LastPosition);
+                state.Entries[0].NameCursor.Start(0, LastPosition);
+                state.Entries[0].ValueCursor.Start(0, LastPosition);
                 state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
             }
         }
         else
         {
-            state.Position.a(0, LastPosition);
+            state.Position.Start(0, LastPosition);
             // Outside an entry a tag or attribute phase resumes as attribute scanning; any other
             // phase starts over.
             if (state.Phase == ScanState.ScanPhase.Tag || state.Phase == ScanState.ScanPhase.Attribute)
@@ -445,8 +445,8 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].Kind = ScanState.EntryKind.Empty;
             }
         }
-        state.ValueCursor.a(0, state.Position.HeadOffset);
-        state.NameCursor.a(0, state.Position.HeadOffset);
+        state.ValueCursor.Start(0, state.Position.HeadOffset);
+        state.NameCursor.Start(0, state.Position.HeadOffset);
         state.EntryStart = state.EntryCount = 0;
         // LastEntry is -1 to show no entry has been emitted since the reset.
         state.LastEntry = state.EntryStart - 1;
@@ -503,8 +503,8 @@ internal class TextScanner : ChunkWriter
         state.Entries[state.EntryCount].QuoteChar = 0;
         // A new entry's name begins at the current scan end; its value cursor stays empty until
         // StartGroup.
-        state.Entries[state.EntryCount].NameCursor.a(state.Position.EndRun, LastPosition);
-        state.Entries[state.EntryCount].ValueCursor.b();
+        state.Entries[state.EntryCount].NameCursor.Start(state.Position.EndRun, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.Clear();
         WriteState = StateScanning;
     }
 
@@ -524,20 +524,20 @@ internal class TextScanner : ChunkWriter
     {
         WriteState = StateMarked;
         state.Phase |= (ScanState.ScanPhase)3;
-        state.NameCursor.a(state.Position.EndRun, LastPosition);
-        state.NameMarker.a(state.NameCursor);
+        state.NameCursor.Start(state.Position.EndRun, LastPosition);
+        state.NameMarker.CopyFrom(state.NameCursor);
     }
 
     public void SaveSecondary()
     {
         WriteState = StateSized;
-        state.ValueCursor.a(state.Position.EndRun, LastPosition);
-        state.ValueMarker.a(state.ValueCursor);
+        state.ValueCursor.Start(state.Position.EndRun, LastPosition);
+        state.ValueMarker.CopyFrom(state.ValueCursor);
     }
 
     public void StartGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.a(state.Position.EndRun, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.Start(state.Position.EndRun, LastPosition);
         state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
         WriteState = StateAccepted;
     }

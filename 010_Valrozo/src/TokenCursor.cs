@@ -154,12 +154,12 @@ internal struct ElementToken
 
 	public bool Advance()
 	{
-		return classifier.ap(ref classifier.ReadCursor);
+		return classifier.NextRun(ref classifier.ReadCursor);
 	}
 
 	public int ReadInto(char[] buffer, int index, int count)
 	{
-		int read = classifier.h(ref classifier.ReadCursor, buffer, index, count);
+		int read = classifier.ReadRun(ref classifier.ReadCursor, buffer, index, count);
 		// The cursor's yd field is advanced by the count actually copied, so a later call
 		// continues after this read.
 		classifier.ReadCursor.ReadCount += read;
@@ -201,7 +201,7 @@ internal struct ElementToken
 				return current.ToString();
 			}
 			CharClassifier.BufferPosition cursor = default(CharClassifier.BufferPosition);
-			cursor.a(index, classifier.ReadCursor.RunStart);
+			cursor.Start(index, classifier.ReadCursor.RunStart);
 			cursor.EndRun = cursor.HeadRun + 1;
 			return classifier.an(ref cursor, maxLength);
 		}
