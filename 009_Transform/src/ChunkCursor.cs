@@ -16,9 +16,9 @@ internal struct ChunkCursor
     /// Run-based properties index the decoder's current run on every read; they require a valid run
     /// index.
     /// </summary>
-    internal int Offset { get { return decoder.GetRuns()[decoder.GetRunIndex()].b(); } }
-    internal short Flags { get { return decoder.GetRuns()[decoder.GetRunIndex()].i(); } }
-    internal int Size { get { return decoder.GetRuns()[decoder.GetRunIndex()].h(); } }
-    internal bool IsCompressed { get { return decoder.GetRuns()[decoder.GetRunIndex()].g(); } }
-    internal Boolean IsValid { get { return decoder.GetRuns()[decoder.GetRunIndex()].c(); } }
+    internal int Offset { get { return decoder.GetRuns()[decoder.GetRunIndex()].GetLength(); } }
+    internal short Flags { get { return decoder.GetRuns()[decoder.GetRunIndex()].GetKeyword(); } }
+    internal int Size { get { return decoder.GetRuns()[decoder.GetRunIndex()].GetValue(); } }
+    internal bool IsCompressed { get { return decoder.GetRuns()[decoder.GetRunIndex()].IsLeadPending(); } }
+    internal Boolean IsValid { get { return decoder.GetRuns()[decoder.GetRunIndex()].IsAfterGroupStart(); } }
 }

@@ -10,7 +10,7 @@ internal struct ChunkSnapshot
 		this.decoder = decoder;
 	}
 
-	public IOutputSink Run()
+	public RtfRun Run()
 	{
 		return this.decoder.GetRuns()[this.decoder.GetRunIndex()];
 	}

@@ -18,13 +18,13 @@ internal class DocumentContext : RtfReader, IDisposable
 
 	private bool endOfInput;
 
-	private IOutputSink[] runs = new IOutputSink[MaxRuns];
+	private RtfRun[] runs = new RtfRun[MaxRuns];
 
 	private RtfDecoder decoder;
 
 	private bool hasPending;
 
-	private IOutputSink pending;
+	private RtfRun pending;
 
 	private int pendingStart;
 
@@ -162,7 +162,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// </summary>
 	public bool y()
 	{
-		if (this.AtEnd() && this.OutputSink.d() == RtfTokenKind.d)
+		if (this.AtEnd() && this.OutputSink.GetKind() == RtfTokenKind.d)
 		{
 			return false;
 		}
@@ -176,17 +176,17 @@ internal class DocumentContext : RtfReader, IDisposable
 
 	public RtfTokenKind z()
 	{
-		return this.OutputSink.d();
+		return this.OutputSink.GetKind();
 	}
 
 	public short ac()
 	{
-		return this.OutputSink.i();
+		return this.OutputSink.GetKeyword();
 	}
 
 	public int ae()
 	{
-		return this.OutputSink.h();
+		return this.OutputSink.GetValue();
 	}
 
 	public bool ag()
@@ -231,7 +231,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			}
 			this.runs[count++] = this.OutputSink;
 		}
-		Charset kind = RtfDecoder.CharsetOf(this.runs[0].d());
+		Charset kind = RtfDecoder.CharsetOf(this.runs[0].GetKind());
 		// Group starts, group ends and the end of input stand alone; other runs of one kind are
 		// gathered while the buffer holds them.
 		if (kind != Charset.a && kind != Charset.c && kind != Charset.d)
@@ -243,7 +243,7 @@ internal class DocumentContext : RtfReader, IDisposable
 				{
 					break;
 				}
-				if (RtfDecoder.CharsetOf(this.OutputSink.d()) != kind)
+				if (RtfDecoder.CharsetOf(this.OutputSink.GetKind()) != kind)
 				{
 					this.pending = this.OutputSink;
 					this.pendingStart = runStart;
@@ -263,9 +263,9 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// Updates the group and font state for a run as it is read, so the runs after it are read
 	/// with the right code page.
 	/// </summary>
-	private void Apply(ref IOutputSink run)
+	private void Apply(ref RtfRun run)
 	{
-		RtfTokenKind kind = run.d();
+		RtfTokenKind kind = run.GetKind();
 		if (kind == RtfTokenKind.a)
 		{
 			this.states.Push(this.state);
@@ -289,8 +289,8 @@ internal class DocumentContext : RtfReader, IDisposable
 		}
 		bool first = this.state.FirstInGroup;
 		this.state.FirstInGroup = false;
-		int value = run.h();
-		switch (KeywordName(run.i()))
+		int value = run.GetValue();
+		switch (KeywordName(run.GetKeyword()))
 		{
 		case "fonttbl":
 			this.state.InFontTable = true;
@@ -335,7 +335,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			if (this.definingFont >= 0)
 			{
 				FontDef def = this.fonts[this.definingFont];
-				def.Family = (byte)Array.IndexOf(Families, KeywordName(run.i()));
+				def.Family = (byte)Array.IndexOf(Families, KeywordName(run.GetKeyword()));
 				this.fonts[this.definingFont] = def;
 			}
 			break;

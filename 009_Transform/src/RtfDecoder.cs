@@ -25,14 +25,14 @@ internal class RtfDecoder
     private DecoderSlot[] decoderSlots;
     private int slotIndex;
     private int baseOffset;
-    private IOutputSink[] runs;
+    private RtfRun[] runs;
     private int endRunIndex;
     private bool flushing;
     private int codePage;
     private CodePageInfo codePageInfo;
     private List<StringBuilder> pictureHex = new List<StringBuilder> ();
 
-    public RtfDecoder (byte[] bytes, IOutputSink[] buffers) {
+    public RtfDecoder (byte[] bytes, RtfRun[] buffers) {
         source = bytes;
         runs = buffers;
     }
@@ -74,21 +74,21 @@ internal class RtfDecoder
         // already waiting.
         if (byteBuffer.Length == byteCount)
             return false;
-        RtfTokenKind kind = runs [runIndex].d ();
+        RtfTokenKind kind = runs [runIndex].GetKind ();
         if (kind == RtfTokenKind.j) {
             // This copies only what is left of the run and fits in the buffer. runOffset records
             // the part taken, so the next call resumes mid-run.
-            int memSize = Math.Min (runs [runIndex].b () - runOffset, byteBuffer.Length - byteCount);
+            int memSize = Math.Min (runs [runIndex].GetLength () - runOffset, byteBuffer.Length - byteCount);
             System.Buffer.BlockCopy (source, dataStart + runOffset, byteBuffer, byteStart + byteCount, memSize);
             byteCount += memSize;
             runOffset += memSize;
         } else if (kind == RtfTokenKind.e) {
             // This run adds a single byte and is always reported as finished.
-            byteBuffer [byteStart + byteCount] = (byte) runs [runIndex].h ();
+            byteBuffer [byteStart + byteCount] = (byte) runs [runIndex].GetValue ();
             byteCount++;
             return true;
         } else if (kind == RtfTokenKind.l) {
-            int memSize = Math.Min (runs [runIndex].b () - runOffset, byteBuffer.Length - byteCount);
+            int memSize = Math.Min (runs [runIndex].GetLength () - runOffset, byteBuffer.Length - byteCount);
             // While flushing, the run's bytes are passed over without output. Otherwise each byte
             // becomes one space (32).
             if (!flushing) {
@@ -100,16 +100,16 @@ internal class RtfDecoder
             runOffset += memSize;
         }
         // True means the run is fully consumed and the caller should advance to the next one.
-        return runOffset == runs [runIndex].b ();
+        return runOffset == runs [runIndex].GetLength ();
     }
     private bool IsSkipRun () {
-        return runs [runIndex].e ();
+        return runs [runIndex].IsSkipped ();
     }
     private bool IsByteRun () {
-        return runs [runIndex].a ();
+        return runs [runIndex].IsCodePageText ();
     }
     private bool IsCharRun () {
-        return runs [runIndex].f ();
+        return runs [runIndex].IsUnicodeChar ();
     }
     private bool FillCharBuffer () {
         if (charBuffer == null)
@@ -175,7 +175,7 @@ internal class RtfDecoder
                     if (!IsSkipRun ()) {
                         if (!IsCharRun ())
                             break;
-                        int value = runs [runIndex].h ();
+                        int value = runs [runIndex].GetValue ();
                         // A value above 65535 takes two UTF-16 chars, so two free slots are
                         // required before either one is written.
                         if (outBufferLen < 2)
@@ -199,7 +199,7 @@ internal class RtfDecoder
             Decoder directDecoder = GetDecoder ();
             // This checks the run after the current one, wrapping to 0 past the last run.
             bool lastChunk = IsLastChunk ((runIndex + 1) % runs.Length);
-            directDecoder.Convert (source, dataStart + runOffset, runs [runIndex].b () - runOffset,
+            directDecoder.Convert (source, dataStart + runOffset, runs [runIndex].GetLength () - runOffset,
                 charBuffer, outBufferIndex, outBufferLen, lastChunk, out bytesUsed, out charsUsed, out completed);
             outBufferIndex += charsUsed;
             outBufferLen -= charsUsed;
@@ -275,7 +275,7 @@ internal class RtfDecoder
         charCount -= consumed;
         return true;
     }
-    private bool IsLastChunk (int bufferType) { return (bufferType == endRunIndex) ? true : runs [bufferType].d () == RtfTokenKind.k; }
+    private bool IsLastChunk (int bufferType) { return (bufferType == endRunIndex) ? true : runs [bufferType].GetKind () == RtfTokenKind.k; }
     /// <summary>
     /// A character that is not a hex digit throws rather than being skipped.
     /// </summary>
@@ -342,7 +342,7 @@ internal class RtfDecoder
         // dataStart adds up the sizes of finished runs, so it stays the offset of the current run
         // in source.
         if (runIndex >= 0)
-            dataStart += runs [runIndex].b ();
+            dataStart += runs [runIndex].GetLength ();
         runOffset = 0;
         ++this.runIndex;
     }
@@ -513,7 +513,7 @@ internal class RtfDecoder
     }
     public int GetFieldLimit () { return fieldLimit; }
     public int GetBaseOffset () { return baseOffset; }
-    internal IOutputSink[] GetRuns () { return runs; }
+    internal RtfRun[] GetRuns () { return runs; }
     public int GetCodePage () { return codePage; }
     public CodePageInfo GetConverter () { return codePageInfo; }
 

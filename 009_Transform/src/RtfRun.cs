@@ -3,7 +3,7 @@
 /// (the character, or the parameter of a control word), the control word id, and flags: the run is
 /// skipped (Unicode fallback), a lead byte is pending, or the word came right after a '{'.
 /// </summary>
-internal struct IOutputSink
+internal struct RtfRun
 {
 	private RtfTokenKind kind;
 
@@ -22,7 +22,7 @@ internal struct IOutputSink
 	/// <summary>
 	/// A control word run.
 	/// </summary>
-	public void a(short id, int parameter, int count, bool skipped, bool afterGroupStart)
+	public void SetControlWord(short id, int parameter, int count, bool skipped, bool afterGroupStart)
 	{
 		this.kind = RtfTokenKind.g;
 		this.keyword = id;
@@ -36,7 +36,7 @@ internal struct IOutputSink
 	/// <summary>
 	/// A text, character, binary or invalid run.
 	/// </summary>
-	public void a(RtfTokenKind runKind, int count, int ch, bool skipped, bool leadPending)
+	public void Set(RtfTokenKind runKind, int count, int ch, bool skipped, bool leadPending)
 	{
 		this.kind = runKind;
 		this.keyword = 0;
@@ -50,32 +50,32 @@ internal struct IOutputSink
 	/// <summary>
 	/// A group start or end, a line break or the end of input.
 	/// </summary>
-	public void a(RtfTokenKind runKind, int count, int ch)
+	public void Set(RtfTokenKind runKind, int count, int ch)
 	{
-		this.a(runKind, count, ch, false, false);
+		this.Set(runKind, count, ch, false, false);
 	}
 
-	public void j()
+	public void Clear()
 	{
-		this.a(RtfTokenKind.Value0, 0, 0, false, false);
+		this.Set(RtfTokenKind.Value0, 0, 0, false, false);
 	}
 
-	public RtfTokenKind d()
+	public RtfTokenKind GetKind()
 	{
 		return this.kind;
 	}
 
-	public int b()
+	public int GetLength()
 	{
 		return this.length;
 	}
 
-	public int h()
+	public int GetValue()
 	{
 		return this.value;
 	}
 
-	public short i()
+	public short GetKeyword()
 	{
 		return this.keyword;
 	}
@@ -83,7 +83,7 @@ internal struct IOutputSink
 	/// <summary>
 	/// The run is skipped: it is the fallback of a \u character.
 	/// </summary>
-	public bool e()
+	public bool IsSkipped()
 	{
 		return this.skip;
 	}
@@ -91,7 +91,7 @@ internal struct IOutputSink
 	/// <summary>
 	/// The run holds bytes of the current code page: text, a \'xx character or NUL bytes.
 	/// </summary>
-	public bool a()
+	public bool IsCodePageText()
 	{
 		return this.kind == RtfTokenKind.j || this.kind == RtfTokenKind.e || this.kind == RtfTokenKind.l;
 	}
@@ -99,17 +99,17 @@ internal struct IOutputSink
 	/// <summary>
 	/// The run holds one Unicode character.
 	/// </summary>
-	public bool f()
+	public bool IsUnicodeChar()
 	{
 		return this.kind == RtfTokenKind.k;
 	}
 
-	public bool g()
+	public bool IsLeadPending()
 	{
 		return this.lead;
 	}
 
-	public bool c()
+	public bool IsAfterGroupStart()
 	{
 		return this.groupStart;
 	}
