@@ -62,8 +62,8 @@ public void WriteChar(char ch, IEncodingFallback fallback) {
 /// </summary>
 public void WriteCodePoint(int codePoint, IEncodingFallback fallback) {
         if (codePoint > 65535) {
-            buffer[0] = CharClass.c(codePoint);
-            buffer[1] = CharClass.a(codePoint);
+            buffer[0] = CharClass.HighSurrogate(codePoint);
+            buffer[1] = CharClass.LowSurrogate(codePoint);
         } else {
             buffer[0] = (char)codePoint;
         }

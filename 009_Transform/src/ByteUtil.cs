@@ -175,12 +175,12 @@ internal static class ByteUtil
 			}
 		}
 		index += word.Length;
-		return index == buffer.Length || CharClass.a(buffer[index]);
+		return index == buffer.Length || CharClass.IsWhiteSpace(buffer[index]);
 	}
 
 	private static void SkipBlanks(ref Buffer2 buffer, ref int index)
 	{
-		while (index < buffer.Length && CharClass.a(buffer[index]))
+		while (index < buffer.Length && CharClass.IsWhiteSpace(buffer[index]))
 		{
 			index++;
 		}
@@ -208,7 +208,7 @@ internal static class ByteUtil
 			return quoted;
 		}
 		start = index;
-		while (index < buffer.Length && !CharClass.a(buffer[index]))
+		while (index < buffer.Length && !CharClass.IsWhiteSpace(buffer[index]))
 		{
 			index++;
 		}

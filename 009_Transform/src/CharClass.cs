@@ -23,7 +23,7 @@ internal static class CharClass
 	/// <summary>
 	/// Class of a UTF-16 character.
 	/// </summary>
-	public static RtfToken i(char ch)
+	public static RtfToken GetClass(char ch)
 	{
 		RtfToken kind = RtfToken.Value0;
 		if (ch == ' ' || ch == '\t' || ch == '\n' || ch == '\v' || ch == '\f' || ch == '\r')
@@ -53,9 +53,9 @@ internal static class CharClass
 	/// Class of one RTF input byte: the bytes that end a text run (NUL, tab, CR, LF, backslash and
 	/// braces) carry the RTF special bit.
 	/// </summary>
-	public static RtfToken a(byte ch)
+	public static RtfToken GetByteClass(byte ch)
 	{
-		RtfToken kind = (ch < 128) ? i((char)ch) : RtfToken.Value0;
+		RtfToken kind = (ch < 128) ? GetClass((char)ch) : RtfToken.Value0;
 		if (ch == 0 || ch == 9 || ch == 10 || ch == 13 || ch == 92 || ch == 123 || ch == 125)
 		{
 			kind |= RtfSpecial;
@@ -63,35 +63,35 @@ internal static class CharClass
 		return kind;
 	}
 
-	public static bool a(RtfToken kind)
+	public static bool IsWhiteSpace(RtfToken kind)
 	{
 		return (kind & WhiteSpace) != 0;
 	}
 
-	public static bool z(RtfToken kind)
+	public static bool IsControl(RtfToken kind)
 	{
 		return (kind & Control) != 0;
 	}
 
-	public static bool aa(RtfToken kind)
+	public static bool IsAlpha(RtfToken kind)
 	{
 		return (kind & Alpha) != 0;
 	}
 
-	public static bool e(RtfToken kind)
+	public static bool IsRtfSpecial(RtfToken kind)
 	{
 		return (kind & RtfSpecial) != 0;
 	}
 
-	public static bool y(RtfToken kind)
+	public static bool IsHexDigit(RtfToken kind)
 	{
 		return (kind & HexDigit) != 0;
 	}
 
 	/// <summary>
-	/// Value of a hex digit; callers test the digit with y first.
+	/// Value of a hex digit; callers test the digit with IsHexDigit first.
 	/// </summary>
-	public static int k(char ch)
+	public static int HexValue(char ch)
 	{
 		if (ch >= '0' && ch <= '9')
 		{
@@ -104,15 +104,15 @@ internal static class CharClass
 		return ch - 'A' + 10;
 	}
 
-	public static bool a(char ch)
+	public static bool IsWhiteSpace(char ch)
 	{
-		return a(i(ch));
+		return IsWhiteSpace(GetClass(ch));
 	}
 
 	/// <summary>
 	/// Folds ASCII capitals to lower case; other characters stay as they are.
 	/// </summary>
-	public static char b(char ch)
+	public static char Fold(char ch)
 	{
 		if (ch >= 'A' && ch <= 'Z')
 		{
@@ -122,18 +122,10 @@ internal static class CharClass
 	}
 
 	/// <summary>
-	/// The name the joined TextScanner calls b by.
-	/// </summary>
-	public static char Fold(char ch)
-	{
-		return b(ch);
-	}
-
-	/// <summary>
 	/// True when both characters are East Asian ideographs or kana, which a line break joins
 	/// without a space.
 	/// </summary>
-	public static bool b(char previous, char next)
+	public static bool JoinsWithoutSpace(char previous, char next)
 	{
 		return IsEastAsian(previous) && IsEastAsian(next);
 	}
@@ -143,7 +135,7 @@ internal static class CharClass
 		return (ch >= '\u2e80' && ch <= '\u9fff') || (ch >= '\uac00' && ch <= '\ud7af') || (ch >= '\uf900' && ch <= '\ufaff') || (ch >= '\uff00' && ch <= '\uffef');
 	}
 
-	public static bool f(char ch)
+	public static bool IsHighSurrogate(char ch)
 	{
 		return char.IsHighSurrogate(ch);
 	}
@@ -151,7 +143,7 @@ internal static class CharClass
 	/// <summary>
 	/// High surrogate of a code point above U+FFFF.
 	/// </summary>
-	public static char c(int codePoint)
+	public static char HighSurrogate(int codePoint)
 	{
 		return (char)(((codePoint - 0x10000) >> 10) + 0xd800);
 	}
@@ -159,7 +151,7 @@ internal static class CharClass
 	/// <summary>
 	/// Low surrogate of a code point above U+FFFF.
 	/// </summary>
-	public static char a(int codePoint)
+	public static char LowSurrogate(int codePoint)
 	{
 		return (char)(((codePoint - 0x10000) & 0x3ff) + 0xdc00);
 	}
@@ -167,7 +159,7 @@ internal static class CharClass
 	/// <summary>
 	/// Lead-byte table of a code page: none for single-byte code pages.
 	/// </summary>
-	public static CharMapTable d(int codePage)
+	public static CharMapTable LeadByteTable(int codePage)
 	{
 		switch (codePage)
 		{
@@ -187,7 +179,7 @@ internal static class CharClass
 	/// <summary>
 	/// True when ch is a lead byte in the given double-byte code page.
 	/// </summary>
-	public static bool b(byte ch, CharMapTable map)
+	public static bool IsLeadByte(byte ch, CharMapTable map)
 	{
 		if (map == ShiftJis)
 		{

@@ -32,13 +32,13 @@ internal partial class CharClassBase
 				continue;
 			}
 			bool[] encodable = new bool[65536];
-			CharMapTable map = CharClass.d(codePage);
+			CharMapTable map = CharClass.LeadByteTable(codePage);
 			byte[] pair = new byte[2];
 			char[] chars = new char[4];
 			for (int lead = 0; lead < 256; lead++)
 			{
 				pair[0] = (byte)lead;
-				if (!CharClass.b((byte)lead, map))
+				if (!CharClass.IsLeadByte((byte)lead, map))
 				{
 					Mark(encoding, pair, 1, chars, encodable);
 					continue;

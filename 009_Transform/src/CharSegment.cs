@@ -67,7 +67,7 @@ internal struct CharSegment
     /// </summary>
     public void TrimEnd()
     {
-        while (length != 0 && CharClass.a(chars[start]))
+        while (length != 0 && CharClass.IsWhiteSpace(chars[start]))
         {
             start++;
             length--;
@@ -75,7 +75,7 @@ internal struct CharSegment
         if (length != 0)
         {
             int last = start + length - 1;
-            while (CharClass.a(chars[last--]))
+            while (CharClass.IsWhiteSpace(chars[last--]))
             {
                 length--;
             }
@@ -94,7 +94,7 @@ internal struct CharSegment
         }
         for (int index = 0; index < value.Length; index++)
         {
-            if (CharClass.b(chars[start + index]) != value[index])
+            if (CharClass.Fold(chars[start + index]) != value[index])
             {
                 return false;
             }
@@ -113,7 +113,7 @@ internal struct CharSegment
         }
         for (int index = 0; index < value.Length; index++)
         {
-            if (CharClass.b(chars[start + index]) != value[index])
+            if (CharClass.Fold(chars[start + index]) != value[index])
             {
                 return false;
             }

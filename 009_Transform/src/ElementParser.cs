@@ -272,7 +272,7 @@ internal class ElementParser : ChunkWriter
 								return (FrameTag)num;
 							}
 						}
-						else if (text[0] == CharClass.b(this.Reader.Chars[span.HeadOffset]) && (length == 1 || this.Reader.a(span.HeadOffset + 1, text, 1)))
+						else if (text[0] == CharClass.Fold(this.Reader.Chars[span.HeadOffset]) && (length == 1 || this.Reader.a(span.HeadOffset + 1, text, 1)))
 						{
 							return (FrameTag)num;
 						}

@@ -274,7 +274,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             // The pending space is dropped only when the two words are joined by a single line
             // break and CharClass.b accepts that pair of characters; after any other gap the space
             // is always written.
-            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.CurrentChar()))
+            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.JoinsWithoutSpace(this.spacing.LastChar, token.CurrentChar()))
             {
                 this.emitter.EnsureLineFits(1);
             }

@@ -64,7 +64,7 @@ internal abstract class ParseSource
 	{
 		for (int k = start; k < text.Length; k++)
 		{
-			if (CharClass.b(this.Chars[position++]) != text[k])
+			if (CharClass.Fold(this.Chars[position++]) != text[k])
 			{
 				return false;
 			}
@@ -87,12 +87,12 @@ internal abstract class ParseSource
 
 	internal static char GetFirstChar(int codePoint)
 	{
-		return (codePoint > 0xffff) ? CharClass.c(codePoint) : (char)codePoint;
+		return (codePoint > 0xffff) ? CharClass.HighSurrogate(codePoint) : (char)codePoint;
 	}
 
 	internal static char GetSecondChar(int codePoint)
 	{
-		return (codePoint > 0xffff) ? CharClass.a(codePoint) : (char)codePoint;
+		return (codePoint > 0xffff) ? CharClass.LowSurrogate(codePoint) : (char)codePoint;
 	}
 
 	/// <summary>
@@ -274,7 +274,7 @@ internal abstract class ParseSource
 		}
 		for (int k = 0; k < value.Length; k++)
 		{
-			if (CharClass.b(value[k]) != CharClass.b(text[k]))
+			if (CharClass.Fold(value[k]) != CharClass.Fold(text[k]))
 			{
 				return false;
 			}

@@ -36,7 +36,7 @@ internal static class Registry
 		int hash = 0;
 		for (int i = 0; i < length; i++)
 		{
-			hash = (hash * 55 + CharClass.b(buffer[start + i])) % 4093;
+			hash = (hash * 55 + CharClass.Fold(buffer[start + i])) % 4093;
 		}
 		return (short)hash;
 	}

@@ -184,8 +184,8 @@ internal class RtfDecoder
                             charBuffer [outBufferIndex++] = (char) value;
                             outBufferLen--;
                         } else {
-                            charBuffer [outBufferIndex++] = CharClass.c (value);
-                            charBuffer [outBufferIndex++] = CharClass.a (value);
+                            charBuffer [outBufferIndex++] = CharClass.HighSurrogate (value);
+                            charBuffer [outBufferIndex++] = CharClass.LowSurrogate (value);
                             outBufferLen -= 2;
                         }
                     }
@@ -240,7 +240,7 @@ internal class RtfDecoder
                 encodingKind = EncodingKind.c;
                 do
                     c = charBuffer [++l];
-                while (CharClass.a (CharClass.i (c)) && c != ' ');
+                while (CharClass.IsWhiteSpace (CharClass.GetClass (c)) && c != ' ');
                 break;
             case ' ':
                 encodingKind = EncodingKind.h;
@@ -263,7 +263,7 @@ internal class RtfDecoder
                 break;
             default:
                 encodingKind = EncodingKind.a;
-                while (CharClass.z (CharClass.i (charBuffer [++l]))) {
+                while (CharClass.IsControl (CharClass.GetClass (charBuffer [++l]))) {
                 }
                 break;
             }
@@ -396,7 +396,7 @@ internal class RtfDecoder
                 case '\r':
                     do
                         c = charBuffer [++pos];
-                    while (CharClass.a (CharClass.i (c)) && c != ' ');
+                    while (CharClass.IsWhiteSpace (CharClass.GetClass (c)) && c != ' ');
                     // A run of tab, line-break or form-feed chars is reported as one unit,
                     // whatever its length.
                     write.EnsureLineFits (1);
@@ -429,7 +429,7 @@ internal class RtfDecoder
                 default:
                     do
                         c = charBuffer [++pos];
-                    while (CharClass.z (CharClass.i (c)));
+                    while (CharClass.IsControl (CharClass.GetClass (c)));
                     write.WriteChars (charBuffer, start, pos - start, codePageInfo);
                     break;
                 }

@@ -261,7 +261,7 @@ internal class RtfReader
 			parameter = KeywordTable.Entries[(int)keyword].Char;
 		}
 		// Keywords with a nonzero c field are emitted as that character instead of a control word.
-		this.OutputSink.Set(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.f((char)parameter));
+		this.OutputSink.Set(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.IsHighSurrogate((char)parameter));
 		this.readIndex = index;
 		// The skip count is added after emitting, so the escape itself does not consume its own
 		// fallback characters.
@@ -353,7 +353,7 @@ internal class RtfReader
 				}
 				// Tracks double-byte pairs: a lead byte sets HasPendingChar, and the next byte
 				// always clears it.
-				this.HasPendingChar = this.HasPendingChar ? false : CharClass.b((byte)value, this.charMap);
+				this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte((byte)value, this.charMap);
 			}
 			else
 			{
@@ -372,7 +372,7 @@ internal class RtfReader
 			this.readIndex += 4;
 			return true;
 		default:
-			if (CharClass.aa(CharClass.a(symbol)))
+			if (CharClass.IsAlpha(CharClass.GetByteClass(symbol)))
 			{
 				this.HasPendingChar = false;
 				return this.ParseControlWord(symbol);
@@ -393,7 +393,7 @@ internal class RtfReader
 	private bool EmitByteSymbol(int value)
 	{
 		this.EnsureCharset();
-		this.HasPendingChar = this.HasPendingChar ? false : CharClass.b((byte)value, this.charMap);
+		this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte((byte)value, this.charMap);
 		this.OutputSink.Set(TokenByteChar, 2, value, this.ConsumeSkip(1), this.HasPendingChar);
 		this.readIndex += 2;
 		return true;
@@ -519,7 +519,7 @@ internal class RtfReader
 				{
 					current = this.buffer[++index];
 				}
-				while (!CharClass.e(CharClass.a(current)));
+				while (!CharClass.IsRtfSpecial(CharClass.GetByteClass(current)));
 				consumed = false;
 			}
 			else
@@ -528,7 +528,7 @@ internal class RtfReader
 				{
 					current = this.buffer[++index];
 				}
-				while (index != limit && !CharClass.e(CharClass.a(current)));
+				while (index != limit && !CharClass.IsRtfSpecial(CharClass.GetByteClass(current)));
 				consumed = this.ConsumeSkip(index - this.readIndex);
 			}
 		}
@@ -536,9 +536,9 @@ internal class RtfReader
 		{
 			while (true)
 			{
-				this.HasPendingChar = this.HasPendingChar ? false : CharClass.b(current, this.charMap);
+				this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte(current, this.charMap);
 				current = this.buffer[++index];
-				if (index != limit && !CharClass.e(CharClass.a(current)))
+				if (index != limit && !CharClass.IsRtfSpecial(CharClass.GetByteClass(current)))
 				{
 					continue;
 				}
@@ -591,7 +591,7 @@ internal class RtfReader
 		if (charset != this.CurrentCharset)
 		{
 			this.CurrentCharset = charset;
-			this.charMap = CharClass.d((int)charset);
+			this.charMap = CharClass.LeadByteTable((int)charset);
 		}
 		if (encoding != this.CurrentEncoding)
 		{

@@ -51,7 +51,7 @@ internal static class Tables
 		int hash = 0;
 		for (int i = 0; i < length; i++)
 		{
-			hash = (hash * 97 + CharClass.b(buffer[start + i])) % 1021;
+			hash = (hash * 97 + CharClass.Fold(buffer[start + i])) % 1021;
 		}
 		return (short)hash;
 	}

@@ -132,8 +132,8 @@ class TextBuffer : ChunkReader, ITextSink, IDisposable
             int added = EnsureCapacity(2);
             if (added > 0)
             {
-                buffer[MaxLength] = CharClass.c(value);
-                buffer[MaxLength + 1] = CharClass.a(value);
+                buffer[MaxLength] = CharClass.HighSurrogate(value);
+                buffer[MaxLength + 1] = CharClass.LowSurrogate(value);
                 MaxLength += added;
                 buffer[MaxLength] = '\0';
             }

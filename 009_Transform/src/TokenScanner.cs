@@ -673,7 +673,7 @@ internal class TokenScanner : ParseSource
 		}
 		index++;
 		ch = buffer[index];
-		RtfToken token = CharClass.i(ch);
+		RtfToken token = CharClass.GetClass(ch);
 		// Caps the hex run at six digits after the backslash, clamped to limit, so "\41 " reads as
 		// 0x41 with the trailing space consumed, while a seventh hex digit starts the next
 		// character.
@@ -682,7 +682,7 @@ internal class TokenScanner : ParseSource
 		{
 			end = limit;
 		}
-		if (CharClass.y(token))
+		if (CharClass.IsHexDigit(token))
 		{
 			int value = 0;
 			do
@@ -690,12 +690,12 @@ internal class TokenScanner : ParseSource
 				// Each digit shifts the value four bits; six digits can reach 0xFFFFFF, which the
 				// cast to char below truncates to its low sixteen bits.
 				value <<= 4;
-				value |= CharClass.k(ch);
+				value |= CharClass.HexValue(ch);
 				index++;
 				ch = buffer[index];
-				token = CharClass.i(ch);
+				token = CharClass.GetClass(ch);
 			}
-			while (index < end && CharClass.y(token));
+			while (index < end && CharClass.IsHexDigit(token));
 			// A single whitespace character after the hex digits terminates the escape and is
 			// swallowed, so "\41 B" yields "AB" rather than "A B".
 			if (ch == ' ' || ch == '\t' || ch == '\r' || ch == '\n' || ch == '\f')
@@ -731,7 +731,7 @@ internal class TokenScanner : ParseSource
 			{
 				position++;
 			}
-			if (CharClass.b(c) != text[i++])
+			if (CharClass.Fold(c) != text[i++])
 			{
 				return false;
 			}
