@@ -150,7 +150,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
     
     public void WriteText(char[] chars, int start, int length, CodePageInfo codePage)
     {
-        this.b(chars, start, length);
+        this.AddText(chars, start, length);
     }
     
     public void HandleEscape(int value)

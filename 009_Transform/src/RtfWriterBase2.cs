@@ -452,25 +452,10 @@ internal abstract class RtfWriterBase2 : ParserBase
 		this.AddLineBreak(1);
 	}
 
-	// The letters the HTML reader (TextFormatter) builds the tree by.
-	internal Entry[] vh
-	{
-		get { return this.Entries; }
-	}
+	// What the HTML reader (TextFormatter) builds the tree by.
+	public FormatTreeStore GetStore() { return this.Store; }
 
-	internal int vi
-	{
-		get { return this.Count; }
-	}
-
-	internal FormatTreeStore vq
-	{
-		get { return this.Store; }
-	}
-
-	public FormatTreeStore ad() { return this.Store; }
-
-	public void ac()
+	public void StartTree()
 	{
 		this.BeginDocument();
 		this.blocked = false;
@@ -479,7 +464,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// The element opened last, which attributes and styles are written to.
 	/// </summary>
-	public ChannelHandle aa()
+	public ChannelHandle LastOpenedElement()
 	{
 		return (this.lastOpened >= 0) ? new ChannelHandle(this, this.lastOpened) : new ChannelHandle(this, this.Count - 1);
 	}
@@ -487,14 +472,14 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// The tree is closed and its output is not all written yet.
 	/// </summary>
-	public bool v() { return this.blocked; }
+	public bool IsBlocked() { return this.blocked; }
 
-	public void d(bool value) { this.blocked = value; }
+	public void SetBlocked(bool value) { this.blocked = value; }
 
 	/// <summary>
 	/// Reads the whole input into the tree and returns its root.
 	/// </summary>
-	public Brush z()
+	public Brush ReadTree()
 	{
 		while (!this.IsFinished())
 		{
@@ -503,20 +488,10 @@ internal abstract class RtfWriterBase2 : ParserBase
 		return this.Root();
 	}
 
-	public void b(char[] chars, int start, int length) { this.AddText(chars, start, length); }
-
-	public void h(int count) { this.AddLineBreak(count); }
-
-	public void j(int count) { this.AddTab(count); }
-
-	public void i(int count) { this.AddSpace(count); }
-
-	public void g(int count) { this.AddNbsp(count); }
-
 	/// <summary>
 	/// Closes the innermost count elements.
 	/// </summary>
-	public void k(int count)
+	public void CloseInnermost(int count)
 	{
 		while (count-- > 0 && this.Count > 1)
 		{
@@ -524,12 +499,10 @@ internal abstract class RtfWriterBase2 : ParserBase
 		}
 	}
 
-	public void ae() { this.CloseElement(); }
-
 	/// <summary>
 	/// Closes every element: the tree is complete and its output can be written.
 	/// </summary>
-	public void y()
+	public void CloseTree()
 	{
 		if (this.IsFinished())
 		{
@@ -542,7 +515,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// Opens an element for an HTML tag, with the default formatting of the tag (style).
 	/// </summary>
-	public ChannelHandle a(ElementKind kind, bool empty, OpenElementOption unused, SlotCursor style, TagKind tag)
+	public ChannelHandle OpenTagElement(ElementKind kind, bool empty, OpenElementOption unused, SlotCursor style, TagKind tag)
 	{
 		ChannelHandle handle = this.OpenElement(kind, empty);
 		this.Entries[this.Count - 1].vu = tag;
@@ -555,9 +528,9 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	/// <summary>
 	/// Starts a new style; its properties are written through the ResultWriter and stored by its
-	/// a().
+	/// ReleaseSlot().
 	/// </summary>
-	public SlotCursor a(bool unused, out ResultWriter properties)
+	public SlotCursor CreateStyle(bool unused, out ResultWriter properties)
 	{
 		int slot = this.Store.AddStyle();
 		this.StyleProperties.Reset();
@@ -568,7 +541,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// The default formatting of an HTML tag (OpcodeTables.Instructions[tag].a()); 0 for none.
 	/// </summary>
-	public SlotCursor l(int preset)
+	public SlotCursor PresetStyle(int preset)
 	{
 		if (preset <= 0 || preset >= PresetStyles.Count)
 		{
@@ -580,7 +553,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 			for (int i = 1; i < PresetStyles.Count; i++)
 			{
 				ResultWriter properties;
-				SlotCursor slot = this.a(false, out properties);
+				SlotCursor slot = this.CreateStyle(false, out properties);
 				PresetStyles.Write(i, properties);
 				properties.ReleaseSlot();
 				this.presetStyles[i] = slot.Index();

@@ -39,9 +39,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         input = source;
         input.Initialize((IAutoFlushable)this);
         sink = target;
-        sink.a(this.ad(), SinkOptions.b, (string)null);
+        sink.a(this.GetStore(), SinkOptions.b, (string)null);
         this.isFragment = fragment;
-        this.ac();
+        this.StartTree();
     }
 
     public TextFormatter(EncoderFactory source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
@@ -65,7 +65,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         int index;
         if (styleIndex != null && styleIndex.TryGetValue(key, out index) && styleIds[index] != 0)
         {
-            ChannelHandle channel = this.aa();
+            ChannelHandle channel = this.LastOpenedElement();
             // Passes 9 minus the rank, so a more specific selector gives a smaller number. An
             // id-and-class-and-tag key (rank 7) passes 2; a tag-only key (rank 1) passes 8.
             channel.WriteValue(9 - key.ComparisonRank, styleIds[index]);
@@ -109,7 +109,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         this.Release();
         if (isComplete)
         {
-            return !this.v();
+            return !this.IsBlocked();
         }
 
         return false;
@@ -119,7 +119,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         if (sink.h())
         {
-            this.d(false);
+            this.SetBlocked(false);
             return true;
         }
 
@@ -168,7 +168,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     public Brush ReadTree(string text)
     {
         ((EditableDocument)(object)input).a(text, false);
-        Brush result = this.z();
+        Brush result = this.ReadTree();
         this.ResetState();
         return result;
     }
@@ -189,8 +189,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     void IAutoFlushable.HasMore()
     {
         ((IAutoFlushable)(object)sink).HasMore();
-        vq.h();
-        this.ac();
+        Store.h();
+        this.StartTree();
         this.ResetState();
     }
 
@@ -201,11 +201,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             // Encoded characters are expanded into the two-char buffer, enough for a surrogate
             // pair.
             token.ReadInto(charBuffer, 0, charBuffer.Length);
-            this.b(charBuffer, 0, ParseSource.a(token.Value()));
+            this.AddText(charBuffer, 0, ParseSource.a(token.Value()));
             return;
         }
 
-        this.b(token.Buffer(), token.Offset(), token.Length());
+        this.AddText(token.Buffer(), token.Offset(), token.Length());
     }
 
     internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
@@ -270,7 +270,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void CloseElement(int level)
     {
-        TagKind kind = vh[level].vu;
+        TagKind kind = Entries[level].vu;
         switch (kind)
         {
             case TagKind.bf:
@@ -300,13 +300,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         // Closing an element below the top also closes every element above it in one call.
-        if (level != vi - 1)
+        if (level != Count - 1)
         {
-            this.k(vi - level);
+            this.CloseInnermost(Count - level);
         }
         else
         {
-            this.ae();
+            this.CloseElement();
         }
     }
 
@@ -316,7 +316,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         switch (e)
         {
             case ParserEvent.b:
-                this.y();
+                this.CloseTree();
                 isComplete = true;
                 return;
             case ParserEvent.j:
@@ -373,7 +373,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     if (this.current.HasName())
                     {
                         // Closes the element that sits nesting levels below the top of the stack.
-                        this.CloseElement(vi - 1 - this.nesting);
+                        this.CloseElement(Count - 1 - this.nesting);
                     }
 
                     return;
@@ -425,7 +425,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                             Operand operand = handler.Invoke(text.f(), this);
                             if (!operand.IsEmpty())
                             {
-                                ChannelHandle channel = this.aa();
+                                ChannelHandle channel = this.LastOpenedElement();
                                 channel.WriteValue(AttributeCommand, attributeOpcode, operand);
                             }
 
@@ -454,7 +454,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         Operand result = attributeHandler.Invoke(this.valueBuffer.d(), this);
         if (!result.IsEmpty())
         {
-            ChannelHandle channel = this.aa();
+            ChannelHandle channel = this.LastOpenedElement();
             channel.WriteValue(AttributeCommand, attributeOpcode, result);
         }
 
@@ -473,15 +473,15 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 EncodingKind kind = token.Flags();
                 if (kind == EncodingKind.f)
                 {
-                    this.h(1);
+                    this.AddLineBreak(1);
                 }
                 else if (kind == EncodingKind.i)
                 {
-                    this.j(token.GetIntValue());
+                    this.AddTab(token.GetIntValue());
                 }
                 else
                 {
-                    this.i(token.GetIntValue());
+                    this.AddSpace(token.GetIntValue());
                 }
             }
             else if (token.Flags() != EncodingKind.e)
@@ -490,11 +490,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             }
             else if (!this.isFragment)
             {
-                this.g(token.GetIntValue());
+                this.AddNbsp(token.GetIntValue());
             }
             else
             {
-                this.i(token.GetIntValue());
+                this.AddSpace(token.GetIntValue());
             }
         }
     }
@@ -540,7 +540,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
         if (this.current.HasTagEnd() && this.current.GetTagKind() == TagKind.x)
         {
-            this.h(1);
+            this.AddLineBreak(1);
         }
     }
 
@@ -626,7 +626,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                             opcode = Opcode.p;
                         }
 
-                        ChannelHandle channel = this.aa();
+                        ChannelHandle channel = this.LastOpenedElement();
                         channel.WriteValue(PropertyCommand, opcode, operand);
                     }
                 }
@@ -767,7 +767,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 }
 
                 ResultWriter properties;
-                SlotCursor style = this.a(false, out properties);
+                SlotCursor style = this.CreateStyle(false, out properties);
                 TokenScanner.EntryView resetEntries = styleParser.d().Entries();
                 resetEntries.Reset();
                 TokenScanner.EntryView allEntries = styleParser.d().Entries();
@@ -828,7 +828,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             ElementToken token = reader.c();
             if (token.IsSmall())
             {
-                this.i(1);
+                this.AddSpace(1);
             }
             else if (token.Flags() != EncodingKind.e)
             {
@@ -836,26 +836,26 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             }
             else if (!this.isFragment)
             {
-                this.g(token.GetIntValue());
+                this.AddNbsp(token.GetIntValue());
             }
             else
             {
-                this.i(token.GetIntValue());
+                this.AddSpace(token.GetIntValue());
             }
         }
     }
 
     private int PushElement(Parser.ParseNode node, bool isEmpty)
     {
-        int level = vi;
+        int level = Count;
         if (OpcodeTables.Instructions[(byte)node.t].c() != 0)
         {
-            base.a(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (OpenElementOption)null, this.l(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
+            base.OpenTagElement(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (OpenElementOption)null, this.PresetStyle(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
         else if (!isEmpty)
         {
-            base.a(ElementKind.q, false, (OpenElementOption)null, SlotCursor.xi, node.t);
+            base.OpenTagElement(ElementKind.q, false, (OpenElementOption)null, SlotCursor.xi, node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
 
@@ -883,9 +883,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             case TagKind.co:
                 if (depth == 0)
                 {
-                    ChannelHandle before = this.aa();
+                    ChannelHandle before = this.LastOpenedElement();
                     before.WriteValue(PropertyCommand, SpaceBeforeOpcode, new Operand(LengthValueType, 14));
-                    ChannelHandle after = this.aa();
+                    ChannelHandle after = this.LastOpenedElement();
                     after.WriteValue(PropertyCommand, SpaceAfterOpcode, new Operand(LengthValueType, 14));
                 }
 
@@ -898,7 +898,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 break;
         }
 
-        ChannelHandle channel = this.aa();
+        ChannelHandle channel = this.LastOpenedElement();
         Brush added = channel.Span();
         Brush parent = added.c();
         // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
@@ -925,7 +925,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     public override void Release()
     {
         // Once v() is true no more input is read; only a ready sink is flushed.
-        if (this.v())
+        if (this.IsBlocked())
         {
             if (this.IsSinkReady)
             {
