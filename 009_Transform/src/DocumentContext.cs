@@ -107,7 +107,7 @@ internal class DocumentContext : RtfReader, IDisposable
 		this.ApplyFontCodePage();
 	}
 
-	public RtfDecoder l()
+	public RtfDecoder GetDecoder()
 	{
 		return this.decoder;
 	}
@@ -115,7 +115,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Reads more input into the buffer; false when nothing could be added.
 	/// </summary>
-	public bool a(bool compact)
+	public bool ReadMore(bool compact)
 	{
 		if (this.endOfInput || this.IsFinal2())
 		{
@@ -148,7 +148,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	{
 		while (!this.ProcessNextToken())
 		{
-			if (!this.a(true))
+			if (!this.ReadMore(true))
 			{
 				return false;
 			}
@@ -160,7 +160,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Mode detection: steps to the next run; true when there is one.
 	/// </summary>
-	public bool y()
+	public bool DetectNextRun()
 	{
 		if (this.AtEnd() && this.OutputSink.GetKind() == RtfTokenKind.d)
 		{
@@ -174,22 +174,22 @@ internal class DocumentContext : RtfReader, IDisposable
 		return true;
 	}
 
-	public RtfTokenKind z()
+	public RtfTokenKind GetRunKind()
 	{
 		return this.OutputSink.GetKind();
 	}
 
-	public short ac()
+	public short GetKeyword()
 	{
 		return this.OutputSink.GetKeyword();
 	}
 
-	public int ae()
+	public int GetParameter()
 	{
 		return this.OutputSink.GetValue();
 	}
 
-	public bool ag()
+	public bool IsAtEnd()
 	{
 		return this.IsFinal2() && this.AtEnd();
 	}
@@ -197,7 +197,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Goes back to the start of the input, which mode detection leaves in the buffer.
 	/// </summary>
-	public void f()
+	public void Rewind()
 	{
 		this.Reset();
 		this.ResetState();
@@ -222,7 +222,7 @@ internal class DocumentContext : RtfReader, IDisposable
 		{
 			if (this.GetReadIndex() == this.GetWriteIndex() && !this.IsFinal2())
 			{
-				this.a(true);
+				this.ReadMore(true);
 			}
 			start = this.GetReadIndex();
 			if (!this.NextRun())
@@ -300,7 +300,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			{
 				// The font being defined is also the current font of its entry, as the writer
 				// reads it back after each keyword.
-				this.definingFont = this.c((short)value);
+				this.definingFont = this.GetFontIndex((short)value);
 				this.state.Font = (short)this.definingFont;
 			}
 			else
@@ -409,7 +409,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Index of an RTF font number in the font list, adding it when it is new.
 	/// </summary>
-	public short c(short number)
+	public short GetFontIndex(short number)
 	{
 		short index = this.Find(number);
 		if (index < 0)
@@ -487,37 +487,37 @@ internal class DocumentContext : RtfReader, IDisposable
 		}
 	}
 
-	public short s()
+	public short GetFont()
 	{
 		return this.state.Font;
 	}
 
-	public short q()
+	public short GetFontSize()
 	{
 		return this.state.Size;
 	}
 
-	public short t()
+	public short GetLanguage()
 	{
 		return this.state.Language;
 	}
 
-	public bool o()
+	public bool IsHidden()
 	{
 		return this.state.Hidden;
 	}
 
-	public bool n()
+	public bool IsStrike()
 	{
 		return this.state.Strike;
 	}
 
-	public bool r()
+	public bool IsBold()
 	{
 		return this.state.Bold;
 	}
 
-	public bool h()
+	public bool IsItalic()
 	{
 		return this.state.Italic;
 	}

@@ -39,9 +39,9 @@ internal class LazyRtfWriter : ParserBase, IDisposable
 		// leaves inner null, so the next Release scans again.
 		while (true)
 		{
-			if (this.context.y())
+			if (this.context.DetectNextRun())
 			{
-				RtfTokenKind kind = this.context.z();
+				RtfTokenKind kind = this.context.GetRunKind();
 				if (kind == RtfTokenKind.f)
 				{
 					return;
@@ -69,11 +69,11 @@ internal class LazyRtfWriter : ParserBase, IDisposable
 					this.SelectMode(OutputMode.a);
 					return;
 				}
-				if (this.context.ac() == 291)
+				if (this.context.GetKeyword() == 291)
 				{
 					// Keyword 291 selects direct mode only with a parameter of at least 1. A
 					// missing or zero parameter selects OutputMode.a.
-					if (this.context.ae() < 1)
+					if (this.context.GetParameter() < 1)
 					{
 						this.SelectMode(OutputMode.a);
 						return;
@@ -81,19 +81,19 @@ internal class LazyRtfWriter : ParserBase, IDisposable
 					this.SelectMode(OutputMode.c);
 					return;
 				}
-				if (this.context.ac() == 328)
+				if (this.context.GetKeyword() == 328)
 				{
 					this.SelectMode(OutputMode.b);
 				}
 				return;
 			}
 			// At end of input with no decision, OutputMode.a is used.
-			if (this.context.ag())
+			if (this.context.IsAtEnd())
 			{
 				this.SelectMode(OutputMode.a);
 				return;
 			}
-			if (!this.context.a(false))
+			if (!this.context.ReadMore(false))
 			{
 				return;
 			}
@@ -104,7 +104,7 @@ internal class LazyRtfWriter : ParserBase, IDisposable
 	{
 		// Resets the context to the start of input before the chosen writer reads it, so the
 		// tokens consumed by detection are read again.
-		this.context.f();
+		this.context.Rewind();
 		this.inner = this.options.CreateWriter(mode, this.context, this.writer);
 	}
 

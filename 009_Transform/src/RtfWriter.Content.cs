@@ -338,7 +338,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                     this.CloseParagraph();
                     return;
                 case Charset.b: 
-                    this.ResetOutput(this.documentContext.l());
+                    this.ResetOutput(this.documentContext.GetDecoder());
                     return;
                 case Charset.c: 
                     this.FlushPending();
@@ -347,10 +347,10 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                     this.RunSession();
                     return;
                 case Charset.e: 
-                    this.ProcessKeyword(this.documentContext.l());
+                    this.ProcessKeyword(this.documentContext.GetDecoder());
                     return;
                 case Charset.h: 
-                    this.EmitElement(this.documentContext.l());
+                    this.EmitElement(this.documentContext.GetDecoder());
                     return;
                 default: 
                     return;
@@ -377,7 +377,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         picture.PictureScaleX = this.heightScale;
         picture.PictureScaleY = this.height;
         
-        this.documentContext.l().EmitPicture(
+        this.documentContext.GetDecoder().EmitPicture(
          new RtfPictureDataEventHandler(this.OnRtfPictureData), picture);
         
         // The callback can suppress the picture. Then neither size nor link is written.

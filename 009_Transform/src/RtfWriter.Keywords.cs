@@ -469,7 +469,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      this.headerStyle.Clear();
                      this.tokenReader.SetFontIndex((short)(-1));
                   }
-                  short font = this.documentContext.c((short)size);
+                  short font = this.documentContext.GetFontIndex((short)size);
                   if (font >= 0)
                   {
                      this.tokenReader.SetFontIndex(font);
@@ -822,15 +822,15 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
       }
       // Once the chunk is done, values held by the document context are copied back into the
       // reader; the font is copied only if it is an index below fontCount.
-      if (this.documentContext.s() < fontCount)
+      if (this.documentContext.GetFont() < fontCount)
       {
-         this.tokenReader.SetFontIndex(this.documentContext.s());
+         this.tokenReader.SetFontIndex(this.documentContext.GetFont());
       }
-      this.tokenReader.SetRank(this.documentContext.q());
-      this.tokenReader.SetOffset(this.documentContext.t());
-      this.tokenReader.SetHidden(this.documentContext.o());
-      this.tokenReader.SetStrikeout(this.documentContext.n());
-      this.tokenReader.SetBold(this.documentContext.r());
-      this.tokenReader.SetItalic(this.documentContext.h());
+      this.tokenReader.SetRank(this.documentContext.GetFontSize());
+      this.tokenReader.SetOffset(this.documentContext.GetLanguage());
+      this.tokenReader.SetHidden(this.documentContext.IsHidden());
+      this.tokenReader.SetStrikeout(this.documentContext.IsStrike());
+      this.tokenReader.SetBold(this.documentContext.IsBold());
+      this.tokenReader.SetItalic(this.documentContext.IsItalic());
    }
 }

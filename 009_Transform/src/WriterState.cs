@@ -170,13 +170,13 @@ internal class WriterState : ChunkReader
 		Charset kind = this.context.NextCharset();
 		if (kind == 0)
 		{
-			if (this.context.ag())
+			if (this.context.IsAtEnd())
 			{
 				this.ended = true;
 			}
 			return false;
 		}
-		RtfDecoder decoder = this.context.l();
+		RtfDecoder decoder = this.context.GetDecoder();
 		switch (kind)
 		{
 		case Charset.a:
