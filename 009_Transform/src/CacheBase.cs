@@ -40,7 +40,7 @@ internal abstract class CacheBase
 	/// <summary>
 	/// Starts a tag: end tag or start tag, its name, and whether the element is kept open.
 	/// </summary>
-	internal void ah(bool endTag, FrameTag tagName, bool keepOpen)
+	internal void BeginTag(bool endTag, FrameTag tagName, bool keepOpen)
 	{
 		this.endTag = endTag;
 		this.tagName = tagName;
@@ -53,7 +53,7 @@ internal abstract class CacheBase
 	/// <summary>
 	/// The attributes of the tag are known.
 	/// </summary>
-	internal void aj(bool empty, int attributeCount, ByteSource parts)
+	internal void SetAttributes(bool empty, int attributeCount, ByteSource parts)
 	{
 		this.empty = empty;
 		this.attributeCount = attributeCount;
@@ -63,27 +63,22 @@ internal abstract class CacheBase
 	/// <summary>
 	/// The callback is done with the tag.
 	/// </summary>
-	internal void af()
+	internal void Finish()
 	{
 		this.attributeCount = 0;
 	}
 
-	internal FrameTag ag()
+	internal FrameTag GetTagName()
 	{
 		return this.tagName;
 	}
 
-	internal FrameTag q()
-	{
-		return this.tagName;
-	}
-
-	internal bool x()
+	internal bool IsEndTag()
 	{
 		return this.endTag;
 	}
 
-	internal ByteSource p()
+	internal ByteSource GetParts()
 	{
 		return this.parts;
 	}
@@ -96,7 +91,7 @@ internal abstract class CacheBase
 	/// <summary>
 	/// The callback asked for the end tag to be written after the content.
 	/// </summary>
-	internal bool y()
+	internal bool ShouldWriteEndTag()
 	{
 		return this.writeEndTag;
 	}
@@ -104,7 +99,7 @@ internal abstract class CacheBase
 	/// <summary>
 	/// The callback asked for the content to be dropped.
 	/// </summary>
-	internal bool u()
+	internal bool ShouldDeleteContent()
 	{
 		return this.deleteContent;
 	}
@@ -112,7 +107,7 @@ internal abstract class CacheBase
 	/// <summary>
 	/// The element stays open.
 	/// </summary>
-	internal bool ab()
+	internal bool KeepsOpen()
 	{
 		return this.keepOpen;
 	}

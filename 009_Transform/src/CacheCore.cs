@@ -206,8 +206,8 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 			{
 				this.callbackContext = new CacheWrapper(this);
 			}
-			this.callbackContext.ah(this.CurrentToken.IsEndTag(), name, false);
-			this.callbackContext.aj(this.CurrentToken.IsSelfClosing(), this.CurrentToken.EntryCount - this.CurrentToken.EntryStart, new ByteSource(this.CurrentToken.Mode, this.CurrentToken.Phase));
+			this.callbackContext.BeginTag(this.CurrentToken.IsEndTag(), name, false);
+			this.callbackContext.SetAttributes(this.CurrentToken.IsSelfClosing(), this.CurrentToken.EntryCount - this.CurrentToken.EntryStart, new ByteSource(this.CurrentToken.Mode, this.CurrentToken.Phase));
 			this.writeAttributes = true;
 			this.callback(this.callbackContext, this.writer);
 			return;

@@ -35,17 +35,17 @@ internal class CacheWrapper : CacheBase
 	{
 		// Values above 6 are answered from the fixed Registry table; values 6 and below are read
 		// from the document stream.
-		if ((byte)this.q() > 6)
+		if ((byte)this.GetTagName() > 6)
 		{
-			ByteSource p2 = this.p();
+			ByteSource p2 = this.GetParts();
 			if (p2.g())
 			{
-				return Registry.Entries[(byte)this.q()].Name;
+				return Registry.Entries[(byte)this.GetTagName()].Name;
 			}
 			// Empty string means no name, not a failure.
 			return string.Empty;
 		}
-		ByteSource p = this.p();
+		ByteSource p = this.GetParts();
 		if (!p.h())
 		{
 			return string.Empty;

@@ -429,23 +429,23 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			runWriter.AddSegment(NameToken.cg, url);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
+			runWriter.Finish();
 			if (writer.IsTagOpen())
 			{
 				writer.CloseStartTag();
 			}
-			if (!runWriter.u())
+			if (!runWriter.ShouldDeleteContent())
 			{
 				writer.WriteText(chars, start, end - start);
 			}
-			if (runWriter.y())
+			if (runWriter.ShouldWriteEndTag())
 			{
-				runWriter.Restart(true, NameToken.j, runWriter.ab());
+				runWriter.Restart(true, NameToken.j, runWriter.KeepsOpen());
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
+				runWriter.Finish();
 			}
-			else if (!runWriter.ab())
+			else if (!runWriter.KeepsOpen())
 			{
 				writer.WriteEndTag(NameToken.j);
 			}
@@ -578,7 +578,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			runWriter.Restart(true, NameToken.j, isOpen);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
+			runWriter.Finish();
 		}
 		else if (!isOpen)
 		{
@@ -869,16 +869,16 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
-				if (runWriter.y())
+				runWriter.Finish();
+				if (runWriter.ShouldWriteEndTag())
 				{
 					replaced = true;
 				}
-				if (runWriter.u())
+				if (runWriter.ShouldDeleteContent())
 				{
 					suppressHead = true;
 				}
-				if (runWriter.ab())
+				if (runWriter.KeepsOpen())
 				{
 					keepOpen = true;
 				}
@@ -907,7 +907,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				runWriter.Restart(true, NameToken.cc, keepOpen);
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
+				runWriter.Finish();
 			}
 			else if (!keepOpen)
 			{
@@ -1006,7 +1006,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			runWriter.Flush(true);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
+			runWriter.Finish();
 		}
 		if (writer.IsTagOpen())
 		{
@@ -1093,16 +1093,16 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
-			if (runWriter.y())
+			runWriter.Finish();
+			if (runWriter.ShouldWriteEndTag())
 			{
 				isPending = true;
 			}
-			if (runWriter.u())
+			if (runWriter.ShouldDeleteContent())
 			{
 				suppressText = true;
 			}
-			if (runWriter.ab())
+			if (runWriter.KeepsOpen())
 			{
 				isOpen = true;
 			}

@@ -131,18 +131,18 @@ namespace Valrozo
 
 				internal override string ReadName()
 				{
-					return CodeTable.Entries[(int)((byte)this.ag())].Name;
+					return CodeTable.Entries[(int)((byte)this.GetTagName())].Name;
 				}
 
 				public void Flush(bool value)
 				{
 					// The cursor passed depends on whether any segment was added.
-					this.aj(value, this.segmentCount, (this.segmentCount != 0) ? ActiveCursor : EmptyCursor);
+					this.SetAttributes(value, this.segmentCount, (this.segmentCount != 0) ? ActiveCursor : EmptyCursor);
 				}
 
 				public void Restart(bool first, NameToken token, bool second)
 				{
-					base.ah(first, token, second);
+					base.BeginTag(first, token, second);
 					this.segmentCount = 0;
 				}
 
@@ -184,7 +184,7 @@ namespace Valrozo
 				/// </summary>
 				internal override void SetEnabled(bool emitSegments)
 				{
-					this.owner.writer.WriteTag(this.ag(), null, this.x(), false, false);
+					this.owner.writer.WriteTag(this.GetTagName(), null, this.IsEndTag(), false, false);
 					if (emitSegments)
 					{
 						for (int i = 0; i < this.segmentCount; i++)
