@@ -189,24 +189,15 @@ internal abstract class IRtfSink : IDisposable
 		}
 	}
 
-	// The letters the HTML reader (TextFormatter) calls its sink by.
-	public void a(FormatTreeStore store, SinkOptions flags, string comment) { this.Register(store, flags, comment); }
-
-	public bool h() { return this.HasPending(); }
-
-	public bool i() { return this.CanWriteNext(); }
-
-	public void a(Encoding encoding) { this.SetEncoding(encoding); }
-
 	/// <summary>
 	/// The sink can take more output.
 	/// </summary>
-	public virtual bool d() { return true; }
+	public virtual bool CanTakeOutput() { return true; }
 
 	/// <summary>
 	/// Starts over, for the next document.
 	/// </summary>
-	protected void a3()
+	protected void Restart()
 	{
 		this.ended = false;
 	}
@@ -214,7 +205,7 @@ internal abstract class IRtfSink : IDisposable
 	/// <summary>
 	/// The store being written.
 	/// </summary>
-	protected FormatTreeStore a4()
+	protected FormatTreeStore GetStore()
 	{
 		return this.store;
 	}
@@ -222,12 +213,12 @@ internal abstract class IRtfSink : IDisposable
 	/// <summary>
 	/// The comment to write into the head of the output, if any.
 	/// </summary>
-	protected string a7()
+	protected string GetComment()
 	{
 		return this.comment;
 	}
 
-	protected SinkOptions a9()
+	protected SinkOptions GetFlags()
 	{
 		return this.flags;
 	}

@@ -119,7 +119,7 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 
 	private FormatTreeStore Store
 	{
-		get { return this.a4(); }
+		get { return this.GetStore(); }
 	}
 
 	public override bool CanWriteNext()

@@ -39,7 +39,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         input = source;
         input.Initialize((IAutoFlushable)this);
         sink = target;
-        sink.a(this.GetStore(), SinkOptions.b, (string)null);
+        sink.Register(this.GetStore(), SinkOptions.b, (string)null);
         this.isFragment = fragment;
         this.StartTree();
     }
@@ -117,7 +117,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private bool FlushSink()
     {
-        if (sink.h())
+        if (sink.HasPending())
         {
             this.SetBlocked(false);
             return true;
@@ -346,10 +346,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
                 return;
             case ParserEvent.a:
-                if (sink.i())
+                if (sink.CanWriteNext())
                 {
                     int codePage = this.current.GetArgument();
-                    sink.a(CodePageTable.a(codePage));
+                    sink.SetEncoding(CodePageTable.a(codePage));
                 }
 
                 return;
@@ -968,7 +968,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private bool IsSinkReady
     {
-        get { return sink.d(); }
+        get { return sink.CanTakeOutput(); }
     }
 
     private struct PositionKey

@@ -146,7 +146,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				writer.WriteAttributeName(NameToken.bt);
 				if (property.GetNode().IsMulti())
 				{
-					ArrayRef names = this.a4().GetArray(property.GetNode());
+					ArrayRef names = this.GetStore().GetArray(property.GetNode());
 					for (int i = 0; i < names.Count(); i++)
 					{
 						string name = names.GetEntry(i).Text();
@@ -159,7 +159,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				}
 				else
 				{
-					string name = this.a4().GetString(property.GetNode()).Text();
+					string name = this.GetStore().GetString(property.GetNode()).Text();
 					writer.WriteAttributeValue(name);
 				}
 			}
@@ -297,7 +297,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		uint position = info.TextBegin();
 		while (position != info.TextEnd())
 		{
-			SlotTable.TextBuffer buffer = this.a4().z(position);
+			SlotTable.TextBuffer buffer = this.GetStore().z(position);
 			int length = buffer.g();
 			SlotTable.TextMode mode = buffer.f();
 			switch (mode)
@@ -339,7 +339,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			WriteBufferedText(out start, ref offset, ref buffer, length);
 			return;
 		}
-		char[] chars = this.a4().t();
+		char[] chars = this.GetStore().t();
 		buffer.b(0, chars, 0, 10);
 		start = 0;
 		while (start < 3 && (chars[start] == '<' || chars[start] == '"' || chars[start] == '\'' || chars[start] == '(' || chars[start] == '['))
@@ -506,12 +506,12 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
-			if ((int)this.a9() != 0)
+			if ((int)this.GetFlags() != 0)
 			{
 				this.CloseFormattingTags(info);
 			}
 			writer.WriteEndTag(NameToken.bl);
-			if ((int)this.a9() == 0)
+			if ((int)this.GetFlags() == 0)
 			{
 				this.CloseFormattingTags(info);
 			}
@@ -700,7 +700,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	void IPictureCursor.HasMore()
 	{
 		((IPictureCursor)writer).HasMore();
-		this.a3();
+		this.Restart();
 		if (headerWriter != null)
 		{
 			headerWriter.Reset();
@@ -719,12 +719,12 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
-			if ((int)this.a9() == 0)
+			if ((int)this.GetFlags() == 0)
 			{
 				this.OpenFormattingTags(info);
 			}
 			writer.WriteStartTag(NameToken.bl);
-			if ((int)this.a9() == 0)
+			if ((int)this.GetFlags() == 0)
 			{
 				writer.WriteAttribute(NameToken.ax, "PlainText");
 			}
@@ -800,7 +800,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 				}
 			}
-			if ((int)this.a9() != 0)
+			if ((int)this.GetFlags() != 0)
 			{
 				this.OpenFormattingTags(info);
 			}
@@ -823,7 +823,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			FontInfo first = info.FirstChild();
 			if (first.Kind() == Mode.z && first.TextBegin() + 1u == first.TextEnd())
 			{
-				SlotTable.TextBuffer buffer = this.a4().z(first.TextBegin());
+				SlotTable.TextBuffer buffer = this.GetStore().z(first.TextBegin());
 				if (buffer.f() == SlotTable.TextMode.f)
 				{
 					writer.WriteChar('\u00A0');
@@ -839,7 +839,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		if (sourceStream != null)
 		{
-			this.a4().ar(sourceStream);
+			this.GetStore().ar(sourceStream);
 		}
 		if (writeFragment)
 		{
@@ -896,9 +896,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				}
 				writer.WriteStartTag(NameToken.dd);
 				writer.WriteLineBreak(true);
-				if (this.a7() != null)
+				if (this.GetComment() != null)
 				{
-					writer.WriteMarkup("<!-- " + this.a7() + " -->");
+					writer.WriteMarkup("<!-- " + this.GetComment() + " -->");
 					writer.WriteLineBreak(true);
 				}
 			}
@@ -965,7 +965,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		LineBox source = info.GetAttribute(CharCode.x);
 		if (!source.IsEmpty())
 		{
-			string path = this.a4().GetString(source).Text();
+			string path = this.GetStore().GetString(source).Text();
 			if (characterMap == null)
 			{
 				writer.WriteAttributeName(NameToken.ep);
@@ -1064,7 +1064,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		LineBox name = info.GetAttribute(CharCode.u);
 		if (!name.IsEmpty())
 		{
-			string anchor = this.a4().GetString(name).Text();
+			string anchor = this.GetStore().GetString(name).Text();
 			if (characterMap == null)
 			{
 				writer.WriteAttributeName(NameToken.dg);
@@ -1078,7 +1078,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		LineBox target = info.GetAttribute(CharCode.w);
 		if (!target.IsEmpty())
 		{
-			string link = this.a4().GetString(target).Text();
+			string link = this.GetStore().GetString(target).Text();
 			if (characterMap == null)
 			{
 				writer.WriteAttributeName(NameToken.cg);
