@@ -223,29 +223,10 @@ internal struct Brush
 		return this.store.Nodes[this.index].Previous == 0;
 	}
 
-	// The letters the HTML reader (TextFormatter) calls the tree by.
-	public ElementKind wf() { return this.Kind(); }
-
-	public Brush c() { return this.Parent(); }
-
-	public Brush u() { return this.PreviousSibling(); }
-
-	public void l() { this.Remove(); }
-
-	public bool j() { return this.IsLeading(); }
-
-	public bool d() { return this.IsNull(); }
-
-	public void a(Brush node) { this.Prepend(node); }
-
-	public void b(Brush node) { this.Append(node); }
-
-	public void c(Brush node) { this.InsertAfter(node); }
-
 	/// <summary>
 	/// Ends a move: the node, taken out and put back, is shown again.
 	/// </summary>
-	public void x() { this.SetVisible(true); }
+	public void EndMove() { this.SetVisible(true); }
 
 	public Operand GetAttribute(Opcode code)
 	{
@@ -370,7 +351,7 @@ internal struct PropertyEnumerator
 		return ++this.position < this.items.Length;
 	}
 
-	public CharRange c()
+	public CharRange Current()
 	{
 		return this.items[this.position];
 	}
@@ -396,7 +377,7 @@ internal struct ReversePropertyEnumerator
 		return --this.position >= 0;
 	}
 
-	public CharRange c()
+	public CharRange Current()
 	{
 		return this.items[this.position];
 	}

@@ -74,7 +74,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private static void MoveNode(Brush node, Brush anchor)
     {
-        ElementKind kind = node.wf();
+        ElementKind kind = node.Kind();
         // Nodes of kinds y and v stay where they are.
         if (kind == ElementKind.y || kind == ElementKind.v)
         {
@@ -82,26 +82,26 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         // When the anchor is of kind y, its parent is used as the reference point instead.
-        Brush target = anchor.wf() == ElementKind.y ? anchor.c() : anchor;
-        Brush parent = target.c();
-        Brush next = target.u();
-        node.l();
+        Brush target = anchor.Kind() == ElementKind.y ? anchor.Parent() : anchor;
+        Brush parent = target.Parent();
+        Brush next = target.PreviousSibling();
+        node.Remove();
         // Appends to the parent when the target reports j(), or when there is no next sibling and
         // the parent reports j(); otherwise inserts relative to the next sibling or parent.
-        if (target.j() || (next.d() && parent.j()))
+        if (target.IsLeading() || (next.IsNull() && parent.IsLeading()))
         {
-            parent.a(node);
+            parent.Prepend(node);
         }
-        else if (next.d())
+        else if (next.IsNull())
         {
-            parent.b(node);
+            parent.Append(node);
         }
         else
         {
-            next.c(node);
+            next.InsertAfter(node);
         }
 
-        node.x();
+        node.EndMove();
     }
 
     public override bool HasMore()
@@ -900,23 +900,23 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
         ChannelHandle channel = this.LastOpenedElement();
         Brush added = channel.Span();
-        Brush parent = added.c();
+        Brush parent = added.Parent();
         // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
         // MoveNode.
-        if (added.d() || parent.d())
+        if (added.IsNull() || parent.IsNull())
         {
             return level;
         }
 
-        if (parent.wf() == ElementKind.t || parent.wf() == ElementKind.y)
+        if (parent.Kind() == ElementKind.t || parent.Kind() == ElementKind.y)
         {
             MoveNode(added, parent);
             return level;
         }
 
-        if (added.wf() == ElementKind.e)
+        if (added.Kind() == ElementKind.e)
         {
-            added.l();
+            added.Remove();
         }
 
         return level;

@@ -53,7 +53,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			return;
 		}
-		CharRange property = properties.c();
+		CharRange property = properties.Current();
 		while (true)
 		{
 			switch (property.GetCode())
@@ -132,7 +132,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
@@ -203,7 +203,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return true;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
@@ -214,7 +214,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			return;
 		}
-		CharRange property = properties.c();
+		CharRange property = properties.Current();
 		while (true)
 		{
 			switch (property.GetCode())
@@ -269,7 +269,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					bool exhausted = true;
 					while (properties.MoveNext())
 					{
-						property = properties.c();
+						property = properties.Current();
 						CharCode code = property.GetCode();
 						if (code != CharCode.r && code != CharCode.s && code != CharCode.q)
 						{
@@ -288,7 +288,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
