@@ -226,7 +226,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	{
 		for (int i = this.CurrentToken.EntryStart; i < this.CurrentToken.EntryCount; i++)
 		{
-			this.a(i - this.CurrentToken.EntryStart, true, true);
+			this.WriteTagAttribute(i - this.CurrentToken.EntryStart, true, true);
 		}
 	}
 
@@ -244,30 +244,30 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		return value.Trim().StartsWith("javascript:", StringComparison.OrdinalIgnoreCase);
 	}
 
-	// The letters the tag callback context (CacheWrapper) reads the current tag's attributes by.
-	internal Record i(int index)
+	// What the tag callback context (CacheWrapper) reads the current tag's attributes by.
+	internal Record GetAttributeRecord(int index)
 	{
 		return Registry.Entries[(int)this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name].Attribute;
 	}
 
-	internal string j(int index)
+	internal string GetAttributeName(int index)
 	{
 		return this.CurrentToken.GetFragmentText(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].NameCursor, 256);
 	}
 
-	internal Slot f(int index)
+	internal Slot GetAttributeSlot(int index)
 	{
 		return new Slot(this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Flags, this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Kind);
 	}
 
-	internal string h(int index)
+	internal string GetAttributeValue(int index)
 	{
 		return this.CurrentToken.GetFragmentText(ref this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].ValueCursor, 65536);
 	}
 
-	internal int a(int index, char[] buffer, int offset, int count)
+	internal int ReadAttributeValue(int index, char[] buffer, int offset, int count)
 	{
-		string value = this.h(index);
+		string value = this.GetAttributeValue(index);
 		int length = Math.Min(count, value.Length);
 		value.CopyTo(0, buffer, offset, length);
 		return length;
@@ -276,14 +276,14 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Writes attribute index of the current tag (name and value as asked).
 	/// </summary>
-	internal void a(int index, bool writeName, bool writeValue)
+	internal void WriteTagAttribute(int index, bool writeName, bool writeValue)
 	{
 		FrameTag name = this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name;
 		if (!writeName || name == FrameTag.Unknown || name == (FrameTag)0 || !this.writer.IsTagOpen())
 		{
 			return;
 		}
-		string value = writeValue ? this.h(index) : string.Empty;
+		string value = writeValue ? this.GetAttributeValue(index) : string.Empty;
 		if (this.Filtered(name, value))
 		{
 			return;
@@ -294,7 +294,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Writes the current tag with its attributes (the callback's default).
 	/// </summary>
-	internal void b(bool writeAttributes)
+	internal void WriteCurrentTag(bool writeAttributes)
 	{
 		FrameTag name = Parser.aaa[(byte)this.CurrentToken.GetTagKind()].n;
 		if (this.CurrentToken.IsEndTag())

@@ -13,22 +13,22 @@ internal class CacheWrapper : CacheBase
 
 	internal override Record GetRecord(int A_0)
 	{
-		return this.core.i(A_0);
+		return this.core.GetAttributeRecord(A_0);
 	}
 
 	internal override string GetText(int A_0)
 	{
-		return this.core.j(A_0);
+		return this.core.GetAttributeName(A_0);
 	}
 
 	internal override Slot GetEntry(int A_0)
 	{
-		return this.core.f(A_0);
+		return this.core.GetAttributeSlot(A_0);
 	}
 
 	internal override string GetLabel(int A_0)
 	{
-		return this.core.h(A_0);
+		return this.core.GetAttributeValue(A_0);
 	}
 
 	internal override string ReadName()
@@ -57,16 +57,16 @@ internal class CacheWrapper : CacheBase
 
 	internal override int ReadChars(int A_0, char[] A_1, int A_2, int A_3)
 	{
-		return this.core.a(A_0, A_1, A_2, A_3);
+		return this.core.ReadAttributeValue(A_0, A_1, A_2, A_3);
 	}
 
 	internal override void SetFlags(int A_0, bool A_1, bool A_2)
 	{
-		this.core.a(A_0, A_1, A_2);
+		this.core.WriteTagAttribute(A_0, A_1, A_2);
 	}
 
 	internal override void SetEnabled(bool A_0)
 	{
-		this.core.b(A_0);
+		this.core.WriteCurrentTag(A_0);
 	}
 }

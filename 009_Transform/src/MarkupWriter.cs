@@ -737,7 +737,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         else if (attribute.Token() == FrameTag.ce)
                         {
                             Operand height = this.ReadLength(attribute);
-                            if (height.az())
+                            if (height.IsAnyLength())
                             {
                                 this.imageHeight = height.ToPixels();
                                 // A value that reads as 0 becomes 1, so 0 is kept free to mean no
@@ -752,7 +752,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         else if (attribute.Token() == FrameTag.fq)
                         {
                             Operand width = this.ReadLength(attribute);
-                            if (width.az())
+                            if (width.IsAnyLength())
                             {
                                 this.imageWidth = width.ToPixels();
                                 if (this.imageWidth == 0)

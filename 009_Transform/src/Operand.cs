@@ -204,13 +204,4 @@ internal struct Operand
 		}
 		return size;
 	}
-
-	// The letters the 009 callers use.
-	public bool ad() { return this.IsBool(); }
-
-	public bool aw() { return this.GetBool(); }
-
-	public bool k() { return this.IsEmpty(); }
-
-	public bool az() { return this.IsAnyLength(); }
 }

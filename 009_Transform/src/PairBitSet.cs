@@ -80,9 +80,9 @@ internal struct PairBitSet
 
 	public void SetSlotValue(Opcode slot, Operand value)
 	{
-		if (value.ad())
+		if (value.IsBool())
 		{
-			this.SetSlot(slot, value.aw());
+			this.SetSlot(slot, value.GetBool());
 		}
 	}
 

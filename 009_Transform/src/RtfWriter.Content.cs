@@ -202,7 +202,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                             || this.fontEntries[this.tokenReader.FontIndex()].Name.Equals("Symbol", StringComparison.OrdinalIgnoreCase)) {
                     font = -1;
                 } else {
-                    if (this.fontEntries[this.tokenReader.FontIndex()].Value.k()) {
+                    if (this.fontEntries[this.tokenReader.FontIndex()].Value.IsEmpty()) {
                         this.AssignFont(this.tokenReader.FontIndex());
                     }
                     
