@@ -484,14 +484,6 @@ internal abstract class ParseSource
 		{
 			return this.EndRun == this.HeadRun;
 		}
-
-		/// <summary>
-		/// The fragment is empty (009 letter).
-		/// </summary>
-		public bool a()
-		{
-			return this.IsEmpty();
-		}
 	}
 
 	/// <summary>

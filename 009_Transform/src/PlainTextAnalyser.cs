@@ -20,56 +20,56 @@ internal struct TreeCursor
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsOpen()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].b();
+		return scanner.EntryArray[scanner.CurrentEntry].IsStringTag();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsClosed()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].a();
+		return scanner.EntryArray[scanner.CurrentEntry].IsCompound();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsMarked()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].h();
+		return scanner.EntryArray[scanner.CurrentEntry].IsMarked();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsReady()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].d();
+		return scanner.EntryArray[scanner.CurrentEntry].IsTerminal();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsDone()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].e();
+		return scanner.EntryArray[scanner.CurrentEntry].IsAttributeSet();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsEmpty()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].f();
+		return scanner.EntryArray[scanner.CurrentEntry].IsQuoted();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public NameRef Token()
 	{
-		return scanner.EntryArray[scanner.CurrentEntry].tr;
+		return scanner.EntryArray[scanner.CurrentEntry].Name;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public char Character()
 	{
 		// The stored value is narrowed to char, so only its low 16 bits survive.
-		return (char)scanner.EntryArray[scanner.CurrentEntry].ts;
+		return (char)scanner.EntryArray[scanner.CurrentEntry].Padding;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsNotLeading()
 	{
-		return !scanner.EntryArray[scanner.CurrentEntry].tv.a();
+		return !scanner.EntryArray[scanner.CurrentEntry].ValueSpan.IsEmpty();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -81,7 +81,7 @@ internal struct TreeCursor
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsNotTrailing()
 	{
-		return !scanner.EntryArray[scanner.CurrentEntry].tw.a();
+		return !scanner.EntryArray[scanner.CurrentEntry].NameSpan.IsEmpty();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -94,7 +94,7 @@ internal struct TreeCursor
 	{
 		// Writes into the array slot itself, so the change is seen by the scanner and every cursor
 		// over it.
-		scanner.EntryArray[scanner.CurrentEntry].a(attributes);
+		scanner.EntryArray[scanner.CurrentEntry].SetAttributes(attributes);
 	}
 }
 /// <summary>
@@ -118,19 +118,19 @@ internal struct NodeCursor
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsPresent()
 	{
-		return scanner.FrameArray[scanner.CurrentFrame].a();
+		return scanner.FrameArray[scanner.CurrentFrame].IsActive();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public FrameTag Scope()
 	{
-		return scanner.FrameArray[scanner.CurrentFrame].ub;
+		return scanner.FrameArray[scanner.CurrentFrame].Tag;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsNotBlocked()
 	{
-		return !scanner.FrameArray[scanner.CurrentFrame].c.a();
+		return !scanner.FrameArray[scanner.CurrentFrame].NameSpan.IsEmpty();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -142,7 +142,7 @@ internal struct NodeCursor
 	[System.Runtime.CompilerServices.SpecialName]
 	public bool IsNotTerminal()
 	{
-		return !scanner.FrameArray[scanner.CurrentFrame].d.a();
+		return !scanner.FrameArray[scanner.CurrentFrame].ValueSpan.IsEmpty();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -154,7 +154,7 @@ internal struct NodeCursor
 	[System.Runtime.CompilerServices.SpecialName]
 	public Annotation Expression()
 	{
-		return scanner.FrameArray[scanner.CurrentFrame].e;
+		return scanner.FrameArray[scanner.CurrentFrame].Info;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -162,7 +162,7 @@ internal struct NodeCursor
 	{
 		// A frame whose kind is anything but zero never reports a following sibling, whatever
 		// comes after it.
-		if (scanner.FrameArray[scanner.CurrentFrame].f != 0)
+		if (scanner.FrameArray[scanner.CurrentFrame].Extra != 0)
 		{
 			return false;
 		}
@@ -173,12 +173,12 @@ internal struct NodeCursor
 			return true;
 		}
 		// Otherwise the answer rests on the next frame's kind being FrameExtra.d.
-		return scanner.FrameArray[scanner.CurrentFrame + 1].f == FrameExtra.d;
+		return scanner.FrameArray[scanner.CurrentFrame + 1].Extra == FrameExtra.d;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
 	public FrameExtra Kind()
 	{
-		return scanner.FrameArray[scanner.CurrentFrame].f;
+		return scanner.FrameArray[scanner.CurrentFrame].Extra;
 	}
 }

@@ -151,29 +151,6 @@ internal class TokenScanner : ParseSource
 			}
 			Flags = (EntryFlags)value;
 		}
-
-		// The letters the declaration cursor (TreeCursor) reads the record by.
-		internal bool b() { return this.IsStringTag(); }
-
-		internal bool a() { return this.IsCompound(); }
-
-		internal bool h() { return this.IsMarked(); }
-
-		internal bool d() { return this.IsTerminal(); }
-
-		internal bool e() { return this.IsAttributeSet(); }
-
-		internal bool f() { return this.IsQuoted(); }
-
-		internal NameRef tr { get { return this.Name; } }
-
-		internal byte ts { get { return this.Padding; } }
-
-		internal ParseSource.BufferPosition tv { get { return this.ValueSpan; } }
-
-		internal ParseSource.BufferPosition tw { get { return this.NameSpan; } }
-
-		internal void a(EntryAttributes attributes) { this.SetAttributes(attributes); }
 	}
 
 	internal struct ValueAccessor
@@ -476,18 +453,8 @@ internal class TokenScanner : ParseSource
 			Active = active;
 		}
 
-		// The letters the selector cursor (NodeCursor) reads the record by.
-		internal bool a() { return this.Active; }
-
-		internal FrameTag ub { get { return this.Tag; } }
-
-		internal ParseSource.BufferPosition c { get { return this.NameSpan; } }
-
-		internal ParseSource.BufferPosition d { get { return this.ValueSpan; } }
-
-		internal Annotation e { get { return this.Info; } }
-
-		internal FrameExtra f { get { return this.Extra; } }
+		// What the selector cursor (NodeCursor) reads the record by.
+		internal bool IsActive() { return this.Active; }
 	}
 
 	internal struct FrameCollection
