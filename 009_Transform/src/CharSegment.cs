@@ -143,9 +143,9 @@ internal struct CharSegment
     }
 
     /// <summary>
-    /// The character at index (009 letter).
+    /// The character at index.
     /// </summary>
-    public char a(int index)
+    public char CharAt(int index)
     {
         return this[index];
     }

@@ -114,14 +114,6 @@ internal class FormatTreeStore
 	/// <summary>
 	/// Empties the store; node 0 stays as the null node.
 	/// </summary>
-	/// <summary>
-	/// Clears the store for the next document (009 letter).
-	/// </summary>
-	public void h()
-	{
-		this.Clear();
-	}
-
 	public void Clear()
 	{
 		this.NodeCount = 1;

@@ -336,7 +336,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         break;
                     }
                 }
-                while ((uint)reader.d().h() <= 0x20000000u);
+                while ((uint)reader.d().Flags() <= 0x20000000u);
                 // Breaks between words become one pending space, never a newline; breaks == 1 lets
                 // the next word join the last one without a space where CharClass allows it.
                 this.MarkLineBreak(breaks == 1);
@@ -627,9 +627,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             return HtmlValues.a(attribute.ReaderView().f(), HtmlValues.NumberKind.g);
         }
-        this.scratch.g();
-        this.scratch.a(attribute, 4096);
-        return HtmlValues.a(this.scratch.d(), HtmlValues.NumberKind.g);
+        this.scratch.Clear();
+        this.scratch.AppendFromSource(attribute, 4096);
+        return HtmlValues.a(this.scratch.GetSegment(), HtmlValues.NumberKind.g);
     }
     private void HandleElementAttributes(Parser.ParseNode node)
     {
@@ -650,7 +650,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             // The URL is copied only from the first matching attribute, at most
                             // 4096 characters.
-                            this.urlBuffer.a(attribute, 4096);
+                            this.urlBuffer.AppendFromSource(attribute, 4096);
                             break;
                         }
                     }
@@ -660,11 +660,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    CharSegment href = this.urlBuffer.d();
+                    CharSegment href = this.urlBuffer.GetSegment();
                     href.TrimEnd();
                     // Empty targets and those starting with '#', '?' or ';' open no link, so their
                     // text is written plain.
-                    if (href.Length() != 0 && href.a(0) != '#' && href.a(0) != '?' && href.a(0) != ';')
+                    if (href.Length() != 0 && href.CharAt(0) != '#' && href.CharAt(0) != '?' && href.CharAt(0) != ';')
                     {
                         if (!this.lineOpen)
                         {
@@ -686,7 +686,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     // The URL buffer is cleared even when no link was opened, so one element's
                     // value never carries into the next.
-                    this.urlBuffer.g();
+                    this.urlBuffer.Clear();
                     return;
                 }
 
@@ -699,16 +699,16 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         AttributeCursor attribute = attributes.ady();
                         if (attribute.Token() == FrameTag.bt)
                         {
-                            this.scratch.g();
-                            this.scratch.a(attribute, 4096);
+                            this.scratch.Clear();
+                            this.scratch.AppendFromSource(attribute, 4096);
                             SymbolFontDetector detector = default(SymbolFontDetector);
                             int index = 0;
                             // Characters are fed to the detector until it reports it is done or
                             // the attribute text runs out; its result then sets the code page for
                             // the text that follows.
-                            while (index < this.scratch.a() && !detector.b())
+                            while (index < this.scratch.GetLength() && !detector.b())
                             {
-                                detector.a(this.scratch.b()[index]);
+                                detector.a(this.scratch.GetBuffer()[index]);
                                 index++;
                             }
                             this.codePage = detector.a();
@@ -732,7 +732,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         AttributeCursor attribute = attributes.ady();
                         if (attribute.Token() == FrameTag.ep)
                         {
-                            this.urlBuffer.a(attribute, 4096);
+                            this.urlBuffer.AppendFromSource(attribute, 4096);
                         }
                         else if (attribute.Token() == FrameTag.ce)
                         {
@@ -768,7 +768,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    CharSegment src = this.urlBuffer.d();
+                    CharSegment src = this.urlBuffer.GetSegment();
                     src.TrimEnd();
                     if (src.Length() != 0)
                     {
@@ -783,7 +783,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         }
                         this.emitter.WriteReference(url, (string)null, this.imageWidth, this.imageHeight);
                     }
-                    this.urlBuffer.g();
+                    this.urlBuffer.Clear();
                     this.imageHeight = 0;
                     this.imageWidth = 0;
                     return;

@@ -545,7 +545,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	{
 		if (preset <= 0 || preset >= PresetStyles.Count)
 		{
-			return SlotCursor.xi;
+			return SlotCursor.Empty;
 		}
 		if (this.presetStyles == null)
 		{

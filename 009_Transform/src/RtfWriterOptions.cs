@@ -151,7 +151,7 @@ internal class RtfWriterOptions : RtfWriterBase
 		}
 		// Field suppression in the tracker applies only when grouped. An ungrouped direct pipeline
 		// never suppresses fields, even with EnableFields false.
-		return new CacheCore(source, new RtfGroupTracker(writer, this.WriteTables, this.IsGrouped && !this.EnableFields), false, this.EmbedPictures, this.WriteTables, this.FontTable, this.LeaveStreamOpen, styleSheet2 != null && styleSheet2.i(), this.InputStream, this.CompressOutput, this.ScaleFactor, this.MaxDepth, this.omitMetadata);
+		return new CacheCore(source, new RtfGroupTracker(writer, this.WriteTables, this.IsGrouped && !this.EnableFields), false, this.EmbedPictures, this.WriteTables, this.FontTable, this.LeaveStreamOpen, styleSheet2 != null && styleSheet2.HasSubject(), this.InputStream, this.CompressOutput, this.ScaleFactor, this.MaxDepth, this.omitMetadata);
 	}
 
 	private ParserBase CreateParser(Stream stream, bool isOutput, BufferedWriter writer, IInputNotifier notifier)

@@ -189,7 +189,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     void IAutoFlushable.HasMore()
     {
         ((IAutoFlushable)(object)sink).HasMore();
-        Store.h();
+        Store.Clear();
         this.StartTree();
         this.ResetState();
     }
@@ -445,20 +445,20 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
         // Attribute values accumulate into valueBuffer, capped at 4096, until the last piece
         // arrives; the handler then runs once on the whole value.
-        this.valueBuffer.a(attribute, 4096);
+        this.valueBuffer.AppendFromSource(attribute, 4096);
         if (!attribute.IsTerminal())
         {
             return;
         }
 
-        Operand result = attributeHandler.Invoke(this.valueBuffer.d(), this);
+        Operand result = attributeHandler.Invoke(this.valueBuffer.GetSegment(), this);
         if (!result.IsEmpty())
         {
             ChannelHandle channel = this.LastOpenedElement();
             channel.WriteValue(AttributeCommand, attributeOpcode, result);
         }
 
-        this.valueBuffer.g();
+        this.valueBuffer.Clear();
     }
 
     private void WritePreformatted()
@@ -552,9 +552,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         {
             // When the declaration's value is not available as one slice, it is copied into
             // valueBuffer (limit 4096) first and the buffer is cleared after use.
-            this.valueBuffer.a(declaration, 4096);
-            Operand operand = OpcodeTables.Bindings[index].b().Invoke(this.valueBuffer.d(), this);
-            this.valueBuffer.g();
+            this.valueBuffer.AppendFromReader(declaration, 4096);
+            Operand operand = OpcodeTables.Bindings[index].b().Invoke(this.valueBuffer.GetSegment(), this);
+            this.valueBuffer.Clear();
             return operand;
         }
 
@@ -800,13 +800,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 properties.ReleaseSlot();
                 // If the built style reports c(), it is discarded and the slot is set to 0, which
                 // ApplyStoredStyle treats as nothing to apply.
-                if (!style.c())
+                if (!style.IsEmpty())
                 {
-                    this.styleIds[this.styleCount - 1] = style.a();
+                    this.styleIds[this.styleCount - 1] = style.Index();
                 }
                 else
                 {
-                    style.xj();
+                    style.Release();
                     this.styleIds[this.styleCount - 1] = 0;
                 }
             }
@@ -855,7 +855,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
         else if (!isEmpty)
         {
-            base.OpenTagElement(ElementKind.q, false, (OpenElementOption)null, SlotCursor.xi, node.t);
+            base.OpenTagElement(ElementKind.q, false, (OpenElementOption)null, SlotCursor.Empty, node.t);
             this.ApplyStoredStyle(new PositionKey(node.n, null, null));
         }
 

@@ -240,12 +240,6 @@ internal class ArchiveEntryWriter : OutputSinkBase {
  public bool HasPendingSink() {
   return !(PendingSink == null);
  }
- /// <summary>
- /// There is a tail (subject) to write (009 letter).
- /// </summary>
- public bool i() {
-  return this.HasSubject();
- }
  public bool IsBuffered2() {
   return IsRetained;
  }

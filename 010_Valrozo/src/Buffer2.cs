@@ -289,33 +289,18 @@ internal struct Buffer2
         return ch.Length - ln;
     }
 
-    // The letters the 009 readers use.
-    public bool a(AttributeCursor cursor, int n)
-    {
-        return this.AppendFromSource(cursor, n);
-    }
-
-    public bool a(ElementCursor cursor, int n)
-    {
-        return this.AppendFromReader(cursor, n);
-    }
-
-    public CharSegment d()
+    // What the 009 readers use.
+    public CharSegment GetSegment()
     {
         return this.AsSegment;
     }
 
-    public void g()
-    {
-        this.Clear();
-    }
-
-    public int a()
+    public int GetLength()
     {
         return this.Length;
     }
 
-    public char[] b()
+    public char[] GetBuffer()
     {
         return this.Buffer;
     }

@@ -134,14 +134,6 @@ internal struct ElementToken
 		}
 	}
 
-	/// <summary>
-	/// The kind of the run (009 letter of Flags).
-	/// </summary>
-	public AccessMode h()
-	{
-		return this.Flags();
-	}
-
 	public bool IsSmall()
 	{
 		return this.Flags() <= AccessMode.None;

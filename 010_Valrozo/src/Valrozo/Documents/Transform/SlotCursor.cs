@@ -64,27 +64,6 @@ namespace Valrozo
 					return this.Slot;
 				}
 
-				// The letters the HTML reader (TextFormatter) uses.
-				public static SlotCursor xi
-				{
-					get { return Empty; }
-				}
-
-				public int a()
-				{
-					return this.Index();
-				}
-
-				public bool c()
-				{
-					return this.IsEmpty();
-				}
-
-				public void xj()
-				{
-					this.Release();
-				}
-
 				public bool IsFirst()
 				{
 					return this.Slot == 0;
