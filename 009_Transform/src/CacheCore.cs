@@ -195,7 +195,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		{
 			return;
 		}
-		FrameTag name = Parser.aaa[(byte)tag].n;
+		FrameTag name = Parser.Nodes[(byte)tag].Name;
 		if (name == FrameTag.Unknown || name == (FrameTag)0)
 		{
 			return;
@@ -296,7 +296,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	internal void WriteCurrentTag(bool writeAttributes)
 	{
-		FrameTag name = Parser.aaa[(byte)this.CurrentToken.GetTagKind()].n;
+		FrameTag name = Parser.Nodes[(byte)this.CurrentToken.GetTagKind()].Name;
 		if (this.CurrentToken.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);

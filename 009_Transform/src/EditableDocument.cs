@@ -138,7 +138,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 				{
 					this.CloseTo(close);
 				}
-				if (!Parser.aaa[(byte)tag].Empty && !token.IsSelfClosing() && this.open.Count < this.maxNesting)
+				if (!Parser.Nodes[(byte)tag].Empty && !token.IsSelfClosing() && this.open.Count < this.maxNesting)
 				{
 					this.open.Add(tag);
 				}
@@ -194,7 +194,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 	/// </summary>
 	private Document BuildEndTag(TagKind tag)
 	{
-		string name = Registry.Entries[(int)Parser.aaa[(byte)tag].n].Name;
+		string name = Registry.Entries[(int)Parser.Nodes[(byte)tag].Name].Name;
 		string text = "</" + name + ">";
 		if (this.endTags == null)
 		{

@@ -131,7 +131,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (kind != 0)
         {
-            return Parser.aaa[(byte)kind];
+            return Parser.Nodes[(byte)kind];
         }
         return null;
     }
@@ -175,14 +175,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (!this.preformatted)
         {
-            this.LeaveMode(node.h.c());
+            this.LeaveMode(node.Breaks.c());
         }
     }
     private void BreakBeforeEnd(Parser.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.LeaveMode(node.h.b());
+            this.LeaveMode(node.Breaks.b());
         }
     }
     bool IAutoFlushable.IsOpen()
@@ -363,7 +363,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void HandleEndTag(Parser.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 if (this.linkOpen)
@@ -437,7 +437,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             default:
-                if (node.aab)
+                if (node.IsBlock)
                 {
                     this.EndBlock(false);
                 }
@@ -633,7 +633,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void HandleElementAttributes(Parser.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 {
@@ -849,7 +849,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void HandleStartTag(Parser.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 if (this.linkOpen)
@@ -971,7 +971,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             default:
-                if (node.aab)
+                if (node.IsBlock)
                 {
                     this.EndBlock(false);
                 }
@@ -980,7 +980,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.listItemStarted = false;
         // listItemStarted lasts only until the next tag, so only a paragraph that comes right
         // after the marker is affected.
-        if (node.t == TagKind.bd)
+        if (node.Tag == TagKind.bd)
         {
             this.listItemStarted = true;
         }
@@ -1003,14 +1003,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (!this.preformatted)
         {
-            this.EnterMode(node.h.d());
+            this.EnterMode(node.Breaks.d());
         }
     }
     private void WriteEndText(Parser.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.EnterMode(node.h.a());
+            this.EnterMode(node.Breaks.a());
         }
     }
     /// <summary>

@@ -83,36 +83,36 @@ internal static class Parser
 		/// <summary>
 		/// The element.
 		/// </summary>
-		public readonly TagKind t;
+		public readonly TagKind Tag;
 
 		/// <summary>
 		/// Its name in the name table.
 		/// </summary>
-		public readonly FrameTag n;
+		public readonly FrameTag Name;
 
 		/// <summary>
 		/// A block element.
 		/// </summary>
-		public readonly bool aab;
+		public readonly bool IsBlock;
 
 		/// <summary>
 		/// An empty element: no content, no end tag.
 		/// </summary>
 		public readonly bool Empty;
 
-		public readonly BreakSpec h;
+		public readonly BreakSpec Breaks;
 
 		public ParseNode(TagKind tag, FrameTag name, bool block, bool empty, BreakSpec fill)
 		{
-			this.t = tag;
-			this.n = name;
-			this.aab = block;
+			this.Tag = tag;
+			this.Name = name;
+			this.IsBlock = block;
 			this.Empty = empty;
-			this.h = fill;
+			this.Breaks = fill;
 		}
 	}
 
-	internal static readonly ParseNode[] aaa;
+	internal static readonly ParseNode[] Nodes;
 
 	static Parser()
 	{
@@ -238,7 +238,7 @@ internal static class Parser
 		{
 			nodes[i] = new ParseNode((TagKind)i, FrameTag.Unknown, false, false, Fill.Inline);
 		}
-		aaa = nodes;
+		Nodes = nodes;
 	}
 
 	/// <summary>
@@ -254,7 +254,7 @@ internal static class Parser
 		switch (e)
 		{
 		case 81: // p
-			return aaa[o].aab && o != 103 && o != 106 && o != 109 && o != 101 && o != 105 && o != 107 && o != 25 && o != 22 && o != 54 && o != 52;
+			return Nodes[o].IsBlock && o != 103 && o != 106 && o != 109 && o != 101 && o != 105 && o != 107 && o != 25 && o != 22 && o != 54 && o != 52;
 		case 65: // li
 			return o == 65;
 		case 32: // dd

@@ -133,7 +133,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             return null;
         }
 
-        return Parser.aaa[(byte)kind];
+        return Parser.Nodes[(byte)kind];
     }
 
     /// <summary>
@@ -621,7 +621,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                         Opcode opcode = OpcodeTables.Bindings[index].a();
                         // When the element node does not allow it, Opcode.b is redirected to
                         // Opcode.p.
-                        if (opcode == Opcode.b && !node.aab)
+                        if (opcode == Opcode.b && !node.IsBlock)
                         {
                             opcode = Opcode.p;
                         }
@@ -848,18 +848,18 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private int PushElement(Parser.ParseNode node, bool isEmpty)
     {
         int level = Count;
-        if (OpcodeTables.Instructions[(byte)node.t].c() != 0)
+        if (OpcodeTables.Instructions[(byte)node.Tag].c() != 0)
         {
-            base.OpenTagElement(OpcodeTables.Instructions[(byte)node.t].c(), isEmpty, (OpenElementOption)null, this.PresetStyle(OpcodeTables.Instructions[(byte)node.t].a()), node.t);
-            this.ApplyStoredStyle(new PositionKey(node.n, null, null));
+            base.OpenTagElement(OpcodeTables.Instructions[(byte)node.Tag].c(), isEmpty, (OpenElementOption)null, this.PresetStyle(OpcodeTables.Instructions[(byte)node.Tag].a()), node.Tag);
+            this.ApplyStoredStyle(new PositionKey(node.Name, null, null));
         }
         else if (!isEmpty)
         {
-            base.OpenTagElement(ElementKind.q, false, (OpenElementOption)null, SlotCursor.Empty, node.t);
-            this.ApplyStoredStyle(new PositionKey(node.n, null, null));
+            base.OpenTagElement(ElementKind.q, false, (OpenElementOption)null, SlotCursor.Empty, node.Tag);
+            this.ApplyStoredStyle(new PositionKey(node.Name, null, null));
         }
 
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.bf:
             case TagKind.bv:
