@@ -10,15 +10,15 @@ using ScanState = Document;
 /// </summary>
 internal struct Buffer2
 {
-    char[] ch; // Lazily initialized when first appended to.
-    int    ln; // Number of characters currently used.
+    char[] data; // Lazily initialized when first appended to.
+    int    used; // Number of characters currently used.
 
     /// <summary>
     /// 底层字符数组。
     /// </summary>
     public char[] Buffer
     {
-        get { return ch; }
+        get { return data; }
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ internal struct Buffer2
     public int Capacity
     {
         // Before the first append this reports 64, the size Expand allocates first.
-        get { return ch != null ? ch.Length : 64; }
+        get { return data != null ? data.Length : 64; }
     }
 
     /// <summary>
@@ -45,12 +45,12 @@ internal struct Buffer2
     {
         get
         {
-            return ln;
+            return used;
         }
         set
         {
             // The value is stored unchecked; callers must keep it within the array.
-            ln = value;
+            used = value;
         }
     }
 
@@ -59,13 +59,13 @@ internal struct Buffer2
     /// </summary>
     public CharSegment AsSegment
     {
-        // Covers only the used part, from 0 to ln.
-        get { return new CharSegment(ch, 0, ln);  }
+        // Covers only the used part, from 0 to used.
+        get { return new CharSegment(data, 0, used);  }
     }
 
     public CharSegment Slice(int i, int j)
     {
-        return new CharSegment(ch, i, j);
+        return new CharSegment(data, i, j);
     }
 
     /// <summary>
@@ -73,8 +73,8 @@ internal struct Buffer2
     /// </summary>
     public char this[int index]
     {
-        get     { return ch[index];  }
-        set     { ch[index] = value; }
+        get     { return data[index];  }
+        set     { data[index] = value; }
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ internal struct Buffer2
     public void Clear()
     {
         // Keeps the array, so later appends reuse its capacity.
-        ln = 0;
+        used = 0;
     }
 
     /// <summary>
@@ -101,10 +101,10 @@ internal struct Buffer2
         {
             RtfParser.CharReader reader = parser.CreateCharReader();
 
-            if ((l = reader.ReadChars(ch, ln, l)) == 0)
+            if ((l = reader.ReadChars(data, used, l)) == 0)
                 break;
 
-            ln += l;
+            used += l;
             m  += l;
         }
 
@@ -124,10 +124,10 @@ internal struct Buffer2
         {
             CharClassifier.ChildRef child = classifier.am();
 
-            if ((l = child.e(ch, ln, l)) == 0)
+            if ((l = child.e(data, used, l)) == 0)
                 break;
 
-            ln += l;
+            used += l;
             m  += l;
         }
 
@@ -147,10 +147,10 @@ internal struct Buffer2
         {
             ScanState.AttributeValue state = cursor.ReaderView();
 
-            if ((l = state.l(ch, ln, l)) == 0)
+            if ((l = state.l(data, used, l)) == 0)
                 break;
 
-            ln += l;
+            used += l;
             m  += l;
         }
 
@@ -171,10 +171,10 @@ internal struct Buffer2
             // The value of a CSS declaration (009: its NameAccessor).
             MarkupParser2.NameAccessor value = cursor.Siblings();
 
-            if ((l = value.ReadNameInto(ch, ln, l)) == 0)
+            if ((l = value.ReadNameInto(data, used, l)) == 0)
                 break;
 
-            ln += l;
+            used += l;
             m  += l;
         }
 
@@ -191,8 +191,8 @@ internal struct Buffer2
         if (Expand(n) == 0)
             return 0;
 
-        // A nonzero result from Expand guarantees at least one free slot at ln.
-        ch[ln++] = c;
+        // A nonzero result from Expand guarantees at least one free slot at used.
+        data[used++] = c;
         return 1;
     }
 
@@ -209,9 +209,9 @@ internal struct Buffer2
         // allocates the array when none exists yet.
         while ((l = Math.Min(Expand(n), str.Length - m)) != 0)
         {
-            str.CopyTo(m, ch, ln, l);
+            str.CopyTo(m, data, used, l);
 
-            ln += l;
+            used += l;
             m  += l;
         }
 
@@ -219,7 +219,7 @@ internal struct Buffer2
     }
 
     /// <summary>
-    /// 将指定的字符的指定的数目复制到<c>ch</c>的末尾。
+    /// 将指定的字符的指定的数目复制到<c>data</c>的末尾。
     /// </summary>
     /// <param name="src">字符数组复制字符。</param>
     /// <param name="srcIndex"><c>src</c>中开始复制的位置的从零开始的索引。</param>
@@ -232,9 +232,9 @@ internal struct Buffer2
         while ((l = Math.Min(Expand(n), count)) != 0)
         {
             // Offsets and counts are in bytes, two per char.
-            System.Buffer.BlockCopy(src, srcIndex * 2, ch, ln * 2, l * 2);
+            System.Buffer.BlockCopy(src, srcIndex * 2, data, used * 2, l * 2);
 
-            ln       += l;
+            used       += l;
             srcIndex += l;
             count    -= l;
             m        += l;
@@ -250,7 +250,7 @@ internal struct Buffer2
     /// <param name="length">要转换的长度。</param>
     public string Substring(int startIndex, int length)
     {
-        return new string(ch, startIndex, length);
+        return new string(data, startIndex, length);
     }
 
     /// <summary>
@@ -259,34 +259,34 @@ internal struct Buffer2
     public void Release()
     {
         // Drops the array; the next append allocates 64 characters again.
-        ch = null;
-        ln = 0;
+        data = null;
+        used = 0;
     }
 
     /// <summary>
-    /// Returns how many characters can be written at ln before another call is needed, or 0 once ln
+    /// Returns how many characters can be written at used before another call is needed, or 0 once used
     /// has reached n. The first call allocates 64 characters, and a full array doubles, so 64
     /// becomes 128 and the call returns 64. The result is the free space in the array and is not
-    /// reduced to n - ln.
+    /// reduced to n - used.
     /// </summary>
     int Expand(int n)
     {
-        if (ln >= n)
+        if (used >= n)
             return 0;
 
-        if (ch == null)
+        if (data == null)
         {
-            ch = new char[0x40];
+            data = new char[0x40];
         }
-        else if (ch.Length == ln)
+        else if (data.Length == used)
         {
-            char[] ret = new char[ch.Length * 2];
+            char[] ret = new char[data.Length * 2];
             // BlockCopy counts bytes, so char offsets and counts are doubled.
-            System.Buffer.BlockCopy(ch, 0, ret, 0, ln * 2);
-            ch = ret;
+            System.Buffer.BlockCopy(data, 0, ret, 0, used * 2);
+            data = ret;
         }
 
-        return ch.Length - ln;
+        return data.Length - used;
     }
 
     // What the 009 readers use.
