@@ -52,7 +52,7 @@ internal class CacheWrapper : CacheBase
 		}
 		Document.ChunkReader f = this.core.CurrentToken.f();
 		// int.MaxValue puts no length cap on the name read.
-		return f.a(int.MaxValue);
+		return f.GetText(int.MaxValue);
 	}
 
 	internal override int ReadChars(int A_0, char[] A_1, int A_2, int A_3)

@@ -308,23 +308,23 @@ internal class Document : ParseSource
 		/// <summary>
 		/// Goes back before the first attribute.
 		/// </summary>
-		public void f()
+		public void Reset()
 		{
 			this.token.CurrentIndex = this.token.EntryStart - 1;
 		}
 
-		public AttributeList g()
+		public AttributeList Rewind()
 		{
-			this.f();
+			this.Reset();
 			return this;
 		}
 
-		public bool b()
+		public bool MoveNext()
 		{
 			return ++this.token.CurrentIndex < this.token.EntryCount;
 		}
 
-		public AttributeCursor ady()
+		public AttributeCursor Current()
 		{
 			return new AttributeCursor(this.token);
 		}
@@ -332,7 +332,7 @@ internal class Document : ParseSource
 		/// <summary>
 		/// Finds an attribute by name and stands on it.
 		/// </summary>
-		public bool a(FrameTag name)
+		public bool Find(FrameTag name)
 		{
 			for (int i = this.token.EntryStart; i < this.token.EntryCount; i++)
 			{
@@ -373,13 +373,13 @@ internal class Document : ParseSource
 		/// <summary>
 		/// The value is one run of plain text, readable as a segment.
 		/// </summary>
-		public bool e()
+		public bool IsSingleSegment()
 		{
 			ref BufferPosition value = ref this.Value();
 			return value.EndRun == value.HeadRun + 1 && this.token.Runs[value.HeadRun].GetOrigin() == Origin.d;
 		}
 
-		public CharSegment f()
+		public CharSegment AsSegment()
 		{
 			ref BufferPosition value = ref this.Value();
 			if (value.EndRun == value.HeadRun)
@@ -392,17 +392,17 @@ internal class Document : ParseSource
 		/// <summary>
 		/// Goes back to the start of the value.
 		/// </summary>
-		public void g()
+		public void Rewind()
 		{
 			this.token.ValueReadPosition.MoveToStart(this.Value());
 		}
 
-		public void a(ITextSink sink)
+		public void WriteTo(ITextSink sink)
 		{
 			this.token.WriteFragment(ref this.Value(), sink);
 		}
 
-		public bool a(string text)
+		public bool MatchesFolded(string text)
 		{
 			return this.token.MatchesFolded(ref this.Value(), text);
 		}
@@ -410,12 +410,12 @@ internal class Document : ParseSource
 		/// <summary>
 		/// The value as a string, at most limit characters.
 		/// </summary>
-		public string a(int limit)
+		public string GetText(int limit)
 		{
 			return this.token.GetFragmentText(ref this.Value(), limit);
 		}
 
-		public int l(char[] buffer, int offset, int count)
+		public int Read(char[] buffer, int offset, int count)
 		{
 			return this.token.ReadFragment(ref this.Value(), ref this.token.ValueReadPosition, buffer, offset, count);
 		}
@@ -451,7 +451,7 @@ internal class Document : ParseSource
 			this.token = token;
 		}
 
-		public string a(int limit)
+		public string GetText(int limit)
 		{
 			return this.token.GetFragmentText(ref this.token.NameCursor, limit);
 		}

@@ -623,9 +623,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private Operand ReadLength(AttributeCursor attribute)
     {
         Document.AttributeValue value = attribute.ReaderView();
-        if (value.e())
+        if (value.IsSingleSegment())
         {
-            return HtmlValues.a(attribute.ReaderView().f(), HtmlValues.NumberKind.g);
+            return HtmlValues.a(attribute.ReaderView().AsSegment(), HtmlValues.NumberKind.g);
         }
         this.scratch.Clear();
         this.scratch.AppendFromSource(attribute, 4096);
@@ -642,10 +642,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         return;
                     }
                     Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.g();
-                    while (attributes.b())
+                    Document.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        AttributeCursor attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.cg)
                         {
                             // The URL is copied only from the first matching attribute, at most
@@ -693,10 +693,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case TagKind.aq:
                 {
                     Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.g();
-                    while (attributes.b())
+                    Document.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        AttributeCursor attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.bt)
                         {
                             this.scratch.Clear();
@@ -726,10 +726,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         return;
                     }
                     Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.g();
-                    while (attributes.b())
+                    Document.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        AttributeCursor attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.ep)
                         {
                             this.urlBuffer.AppendFromSource(attribute, 4096);
@@ -795,14 +795,14 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     // Only a paragraph carrying the attribute tested here is checked; if its value
                     // matches "msonormal", the blank lines before and after that paragraph are
                     // dropped.
-                    if (!element.a((FrameTag)24))
+                    if (!element.Find((FrameTag)24))
                     {
                         return;
                     }
                     Document.AttributeList styled = this.current.GetAttributes();
-                    AttributeCursor style = styled.ady();
+                    AttributeCursor style = styled.Current();
                     Document.AttributeValue value = style.ReaderView();
-                    if (value.a("msonormal"))
+                    if (value.MatchesFolded("msonormal"))
                     {
                         this.blankLinePending = false;
                         this.spaceAfterParagraph = false;

@@ -418,11 +418,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     if (attribute.IsTerminal())
                     {
                         Document.AttributeValue value = attribute.ReaderView();
-                        if (value.e())
+                        if (value.IsSingleSegment())
                         {
                             Descriptor handler = attributeHandler;
                             Document.AttributeValue text = attribute.ReaderView();
-                            Operand operand = handler.Invoke(text.f(), this);
+                            Operand operand = handler.Invoke(text.AsSegment(), this);
                             if (!operand.IsEmpty())
                             {
                                 ChannelHandle channel = this.LastOpenedElement();
@@ -504,12 +504,12 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].c() != 0)
         {
             Document.AttributeList attributes = this.current.GetAttributes();
-            attributes.f();
+            attributes.Reset();
             Document.AttributeList list = this.current.GetAttributes();
-            Document.AttributeList cursor = list.g();
-            while (cursor.b())
+            Document.AttributeList cursor = list.Rewind();
+            while (cursor.MoveNext())
             {
-                AttributeCursor attribute = cursor.ady();
+                AttributeCursor attribute = cursor.Current();
                 if (attribute.Token() == FrameTag.eu)
                 {
                     this.ApplyElementAttribute(node, attribute);
@@ -520,14 +520,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // with the universal tag, so both "p.x" and ".x" rules apply. The value is
                     // read with a limit of 60.
                     Document.AttributeValue value = attribute.ReaderView();
-                    string id = value.a(60);
+                    string id = value.GetText(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.GetName(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
                 else if (attribute.Token() == FrameTag.ax)
                 {
                     Document.AttributeValue value = attribute.ReaderView();
-                    string className = value.a(60);
+                    string className = value.GetText(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.GetName(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
                 }
@@ -581,9 +581,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         Document.AttributeValue value = attribute.ReaderView();
-        value.g();
+        value.Rewind();
         Document.AttributeValue text = attribute.ReaderView();
-        text.a((ITextSink)styleBuffer);
+        text.WriteTo((ITextSink)styleBuffer);
         // The value may arrive in pieces; parsing waits until the final piece so declarations are
         // not split.
         if (!attribute.IsTerminal())

@@ -147,7 +147,7 @@ internal struct Buffer2
         {
             ScanState.AttributeValue state = cursor.ReaderView();
 
-            if ((l = state.l(data, used, l)) == 0)
+            if ((l = state.Read(data, used, l)) == 0)
                 break;
 
             used += l;
