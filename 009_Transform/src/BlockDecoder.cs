@@ -64,10 +64,10 @@ class BlockDecoder : ParserBase, IDisposable
     private void EmitContent(bw element)
     {
         ParseSource.RunWalker root = element.ab();
-        ParseSource.RunWalker items = root.d();
-        while (items.e())
+        ParseSource.RunWalker items = root.Rewind();
+        while (items.MoveNext())
         {
-            ElementToken token = items.c();
+            ElementToken token = items.Current();
             // Only these two token kinds produce output; any other kind is skipped without
             // writing.
             if (token.p() != 16777216u)
@@ -78,7 +78,7 @@ class BlockDecoder : ParserBase, IDisposable
                 }
                 continue;
             }
-            EncodingKind kind = token.h();
+            EncodingKind kind = token.Flags();
             switch (kind)
             {
                 case EncodingKind.a:

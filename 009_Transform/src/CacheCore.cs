@@ -138,10 +138,10 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private void WriteText()
 	{
-		ParseSource.RunWalker runs = this.CurrentToken.GetRunWalker().d();
-		while (runs.e())
+		ParseSource.RunWalker runs = this.CurrentToken.GetRunWalker().Rewind();
+		while (runs.MoveNext())
 		{
-			ElementToken run = runs.c();
+			ElementToken run = runs.Current();
 			if (run.IsEscaped())
 			{
 				int count = run.ReadInto(this.one, 0, 2);

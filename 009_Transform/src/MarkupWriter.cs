@@ -318,25 +318,25 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private void WriteCollapsedText()
     {
         ParseSource.RunReader reader = this.current.GetRunReader();
-        reader.a(true);
-        while (reader.h())
+        reader.MoveNext(true);
+        while (reader.IsOnRun())
         {
-            ElementToken token = reader.d();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 int breaks = 0;
                 do
                 {
-                    ElementToken lineBreak = reader.d();
+                    ElementToken lineBreak = reader.Current();
                     // A line-break token counts 1 when its kind is EncodingKind.f and 2 otherwise,
                     // so only a lone single break adds up to exactly 1.
                     breaks += (lineBreak.Flags() == EncodingKind.f) ? 1 : 2;
-                    if (!reader.a(true))
+                    if (!reader.MoveNext(true))
                     {
                         break;
                     }
                 }
-                while ((uint)reader.d().Flags() <= 0x20000000u);
+                while ((uint)reader.Current().Flags() <= 0x20000000u);
                 // Breaks between words become one pending space, never a newline; breaks == 1 lets
                 // the next word join the last one without a space where CharClass allows it.
                 this.MarkLineBreak(breaks == 1);
@@ -344,12 +344,12 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
-                reader.a(true);
+                reader.MoveNext(true);
             }
             else
             {
                 this.WriteSpaces(token.GetIntValue());
-                reader.a(true);
+                reader.MoveNext(true);
             }
         }
     }
@@ -486,7 +486,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 if (this.linkOpen && this.linkBuffer.b())
                 {
                     ParseSource.TokenText text = this.current.GetText();
-                    text.a((ITextSink)this.linkBuffer);
+                    text.WriteTo((ITextSink)this.linkBuffer);
                 }
                 if (this.preformatted)
                 {
@@ -571,10 +571,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             this.OpenLine();
         }
         ParseSource.RunWalker lines = this.current.GetRunWalker();
-        ParseSource.RunWalker reader = lines.d();
-        while (reader.e())
+        ParseSource.RunWalker reader = lines.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 EncodingKind kind = token.Flags();
@@ -818,10 +818,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             this.OpenLine();
         }
         ParseSource.RunWalker lines = this.current.GetRunWalker();
-        ParseSource.RunWalker reader = lines.d();
-        while (reader.e())
+        ParseSource.RunWalker reader = lines.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 this.emitter.EnsureLineFits(1);

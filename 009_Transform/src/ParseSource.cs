@@ -321,7 +321,7 @@ internal abstract class ParseSource
 			this.token = token;
 		}
 
-		public void a(ITextSink sink)
+		public void WriteTo(ITextSink sink)
 		{
 			this.token.WriteFragment(ref this.token.TokenRange, sink);
 		}
@@ -345,7 +345,7 @@ internal abstract class ParseSource
 		/// <summary>
 		/// The enumerator stands on a run of the token.
 		/// </summary>
-		public bool h()
+		public bool IsOnRun()
 		{
 			return this.token.ReadCursor.RunIndex >= this.token.TokenRange.HeadRun && this.token.ReadCursor.RunIndex < this.token.TokenRange.EndRun;
 		}
@@ -354,7 +354,7 @@ internal abstract class ParseSource
 		/// Steps to the next run; with skipInvalid, past the runs that are no part of the text (the
 		/// gaps). False at the end.
 		/// </summary>
-		public bool a(bool skipInvalid)
+		public bool MoveNext(bool skipInvalid)
 		{
 			ref Cursor position = ref this.token.ReadCursor;
 			while (position.RunIndex < this.token.TokenRange.EndRun)
@@ -377,7 +377,7 @@ internal abstract class ParseSource
 			return false;
 		}
 
-		public ElementToken d()
+		public ElementToken Current()
 		{
 			return new ElementToken(this.token);
 		}
@@ -392,7 +392,7 @@ internal abstract class ParseSource
 			this.source = source;
 		}
 
-		public int e(char[] buffer, int offset, int count)
+		public int Read(char[] buffer, int offset, int count)
 		{
 			return this.source.ReadFragment(ref this.source.TokenRange, ref this.source.ReadCursor, buffer, offset, count);
 		}
@@ -524,7 +524,7 @@ internal abstract class ParseSource
 			this.started = false;
 		}
 
-		public RunWalker d()
+		public RunWalker Rewind()
 		{
 			this.source.ReadCursor.MoveToStart(this.source.TokenRange);
 			this.source.ReadCursor.RunIndex--;
@@ -533,7 +533,7 @@ internal abstract class ParseSource
 			return this;
 		}
 
-		public bool e()
+		public bool MoveNext()
 		{
 			if (!this.started)
 			{
@@ -551,7 +551,7 @@ internal abstract class ParseSource
 			return this.source.NextRun(ref this.source.ReadCursor);
 		}
 
-		public ElementToken c()
+		public ElementToken Current()
 		{
 			return new ElementToken(this.source);
 		}

@@ -325,7 +325,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 if (hasPendingEnd)
                 {
                     ParseSource.TokenText text = this.current.GetText();
-                    text.a((ITextSink)styleBuffer);
+                    text.WriteTo((ITextSink)styleBuffer);
                     return;
                 }
 
@@ -361,7 +361,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     if (hasPendingEnd && this.current.GetTagKind() == TagKind.c)
                     {
                         ParseSource.TokenText text = this.current.GetText();
-                        text.a((ITextSink)styleBuffer);
+                        text.WriteTo((ITextSink)styleBuffer);
                     }
 
                     return;
@@ -464,10 +464,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private void WritePreformatted()
     {
         ParseSource.RunWalker tokens = this.current.GetRunWalker();
-        ParseSource.RunWalker reader = tokens.d();
-        while (reader.e())
+        ParseSource.RunWalker reader = tokens.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 EncodingKind kind = token.Flags();
@@ -822,10 +822,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private void WriteText()
     {
         ParseSource.RunWalker tokens = this.current.GetRunWalker();
-        ParseSource.RunWalker reader = tokens.d();
-        while (reader.e())
+        ParseSource.RunWalker reader = tokens.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 this.AddSpace(1);

@@ -124,7 +124,7 @@ internal struct Buffer2
         {
             CharClassifier.ChildRef child = classifier.am();
 
-            if ((l = child.e(data, used, l)) == 0)
+            if ((l = child.Read(data, used, l)) == 0)
                 break;
 
             used += l;
