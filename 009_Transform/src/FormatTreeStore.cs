@@ -25,13 +25,13 @@ internal class FormatTreeStore
 
 	internal struct StyleEntry
 	{
-		public PairBitSet ant;
+		public PairBitSet Bits;
 
-		public Constraint anu;
+		public Constraint Constraint;
 
-		public CharRange[] anv;
+		public CharRange[] Properties;
 
-		public int d;
+		public int RefCount;
 	}
 
 	internal struct NodeEntry
@@ -183,7 +183,7 @@ internal class FormatTreeStore
 	/// <summary>
 	/// The run at a text position.
 	/// </summary>
-	public TextBuffer z(uint position)
+	public TextBuffer GetRun(uint position)
 	{
 		return new TextBuffer(this, (int)position);
 	}
@@ -191,7 +191,7 @@ internal class FormatTreeStore
 	/// <summary>
 	/// Scratch buffer for the output.
 	/// </summary>
-	public char[] t()
+	public char[] GetScratch()
 	{
 		return this.scratch;
 	}
@@ -228,7 +228,7 @@ internal class FormatTreeStore
 		}
 		int index = this.styleCount++;
 		this.Styles[index] = default(StyleEntry);
-		this.Styles[index].d = 1;
+		this.Styles[index].RefCount = 1;
 		return index;
 	}
 
@@ -348,12 +348,12 @@ internal class FormatTreeStore
 		/// <summary>
 		/// Length of the run in characters.
 		/// </summary>
-		public int g()
+		public int GetLength()
 		{
 			return this.store.runs[this.run].Length;
 		}
 
-		public TextMode f()
+		public TextMode GetMode()
 		{
 			return this.store.runs[this.run].Mode;
 		}
@@ -361,7 +361,7 @@ internal class FormatTreeStore
 		/// <summary>
 		/// Number of positions the run takes.
 		/// </summary>
-		public int c()
+		public int PositionCount()
 		{
 			return 1;
 		}
@@ -369,7 +369,7 @@ internal class FormatTreeStore
 		/// <summary>
 		/// The text of the run from offset on, in the store's own buffer.
 		/// </summary>
-		public void a(int offset, out char[] chars, out int start, out int count)
+		public void GetText(int offset, out char[] chars, out int start, out int count)
 		{
 			chars = this.store.text;
 			start = this.store.runs[this.run].Start + offset;
@@ -379,7 +379,7 @@ internal class FormatTreeStore
 		/// <summary>
 		/// Copies up to count characters of the run from offset on; returns how many.
 		/// </summary>
-		public int b(int offset, char[] buffer, int index, int count)
+		public int CopyTo(int offset, char[] buffer, int index, int count)
 		{
 			int length = Math.Min(count, this.store.runs[this.run].Length - offset);
 			if (length <= 0)

@@ -383,9 +383,9 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 		{
 			// White space between blocks starts no paragraph.
 			bool blank = true;
-			for (uint p = position; p != node.TextEnd() && blank; p += (uint)this.Store.z(p).c())
+			for (uint p = position; p != node.TextEnd() && blank; p += (uint)this.Store.GetRun(p).PositionCount())
 			{
-				blank = this.Store.z(p).f() == FormatTreeStore.TextMode.f;
+				blank = this.Store.GetRun(p).GetMode() == FormatTreeStore.TextMode.f;
 			}
 			if (blank)
 			{
@@ -396,16 +396,16 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 		this.OpenRun();
 		while (position != node.TextEnd())
 		{
-			FormatTreeStore.TextBuffer run = this.Store.z(position);
-			int length = run.g();
-			switch (run.f())
+			FormatTreeStore.TextBuffer run = this.Store.GetRun(position);
+			int length = run.GetLength();
+			switch (run.GetMode())
 			{
 			case FormatTreeStore.TextMode.e:
 			{
 				char[] chars;
 				int start;
 				int count;
-				run.a(0, out chars, out start, out count);
+				run.GetText(0, out chars, out start, out count);
 				this.AppendText(new string(chars, start, count), true);
 				break;
 			}
@@ -431,7 +431,7 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 				}
 				break;
 			}
-			position += (uint)run.c();
+			position += (uint)run.PositionCount();
 		}
 		this.body.Append('}');
 		return true;

@@ -53,7 +53,7 @@ internal sealed class StyleTokenizer
 	/// <summary>
 	/// Sets what the next text is.
 	/// </summary>
-	public void a(StyleParseMode mode)
+	public void SetMode(StyleParseMode mode)
 	{
 		this.mode = mode;
 	}
@@ -61,7 +61,7 @@ internal sealed class StyleTokenizer
 	/// <summary>
 	/// Starts over for new text.
 	/// </summary>
-	public void c()
+	public void Reset()
 	{
 		this.loaded = false;
 		this.ended = false;
@@ -71,7 +71,7 @@ internal sealed class StyleTokenizer
 		this.builder.Flush();
 	}
 
-	public TokenScanner d()
+	public TokenScanner GetToken()
 	{
 		return this.token;
 	}

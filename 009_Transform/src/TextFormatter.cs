@@ -157,7 +157,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         if (styleBuffer != null)
         {
             styleBuffer.Reset();
-            styleParser.c();
+            styleParser.Reset();
         }
     }
 
@@ -577,7 +577,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
             // Switches the shared parser to declaration-only mode before the first chunk of an
             // attribute value; ParseStyleSheet switches it to full sheet mode.
-            styleParser.a(StyleParseMode.a);
+            styleParser.SetMode(StyleParseMode.a);
         }
 
         Document.AttributeValue value = attribute.ReaderView();
@@ -596,12 +596,12 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             Node state = styleParser.a();
             if (state == Node.b)
             {
-                TokenScanner.EntryView entries = styleParser.d().Entries();
+                TokenScanner.EntryView entries = styleParser.GetToken().Entries();
                 if (entries.CountMarked() != 0)
                 {
-                    TokenScanner.EntryView reset = styleParser.d().Entries();
+                    TokenScanner.EntryView reset = styleParser.GetToken().Entries();
                     reset.Reset();
-                    TokenScanner.EntryView all = styleParser.d().Entries();
+                    TokenScanner.EntryView all = styleParser.GetToken().Entries();
                     TokenScanner.EntryView declarations = all.AsEnumerable();
                     while (declarations.MoveNext())
                     {
@@ -636,7 +636,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 // Reset buffer and parser after each attribute so the next element starts from
                 // empty state.
                 styleBuffer.Reset();
-                styleParser.c();
+                styleParser.Reset();
                 return;
             }
         }
@@ -644,13 +644,13 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void ParseStyleSheet()
     {
-        styleParser.a(StyleParseMode.b);
+        styleParser.SetMode(StyleParseMode.b);
         while (true)
         {
             Node state = styleParser.a();
             if (state == Node.e)
             {
-                TokenScanner.FrameCollection frames = styleParser.d().Frames();
+                TokenScanner.FrameCollection frames = styleParser.GetToken().Frames();
                 // A block is only stored when it has at least one selector and at least one marked
                 // declaration.
                 if (frames.CountActive() == 0)
@@ -658,7 +658,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     continue;
                 }
 
-                TokenScanner.EntryView entries = styleParser.d().Entries();
+                TokenScanner.EntryView entries = styleParser.GetToken().Entries();
                 if (entries.CountMarked() == 0)
                 {
                     continue;
@@ -666,9 +666,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
                 bool hasSlot = false;
                 bool isNormalStyle = false;
-                TokenScanner.FrameCollection reset = styleParser.d().Frames();
+                TokenScanner.FrameCollection reset = styleParser.GetToken().Frames();
                 reset.Reset();
-                TokenScanner.FrameCollection all = styleParser.d().Frames();
+                TokenScanner.FrameCollection all = styleParser.GetToken().Frames();
                 TokenScanner.FrameCollection selectors = all.AsEnumerable();
                 while (selectors.MoveNext())
                 {
@@ -768,9 +768,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
                 ResultWriter properties;
                 SlotCursor style = this.CreateStyle(false, out properties);
-                TokenScanner.EntryView resetEntries = styleParser.d().Entries();
+                TokenScanner.EntryView resetEntries = styleParser.GetToken().Entries();
                 resetEntries.Reset();
-                TokenScanner.EntryView allEntries = styleParser.d().Entries();
+                TokenScanner.EntryView allEntries = styleParser.GetToken().Entries();
                 TokenScanner.EntryView declarations = allEntries.AsEnumerable();
                 while (declarations.MoveNext())
                 {
@@ -813,7 +813,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             else if (state == Node.c)
             {
                 styleBuffer.Reset();
-                styleParser.c();
+                styleParser.Reset();
                 return;
             }
         }

@@ -297,9 +297,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		uint position = info.TextBegin();
 		while (position != info.TextEnd())
 		{
-			SlotTable.TextBuffer buffer = this.GetStore().z(position);
-			int length = buffer.g();
-			SlotTable.TextMode mode = buffer.f();
+			SlotTable.TextBuffer buffer = this.GetStore().GetRun(position);
+			int length = buffer.GetLength();
+			SlotTable.TextMode mode = buffer.GetMode();
 			switch (mode)
 			{
 				case SlotTable.TextMode.f:
@@ -325,7 +325,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					WriteTextRun(ref buffer, length);
 					break;
 			}
-			position += (uint)buffer.c();
+			position += (uint)buffer.PositionCount();
 		}
 		return true;
 	}
@@ -339,8 +339,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			WriteBufferedText(out start, ref offset, ref buffer, length);
 			return;
 		}
-		char[] chars = this.GetStore().t();
-		buffer.b(0, chars, 0, 10);
+		char[] chars = this.GetStore().GetScratch();
+		buffer.CopyTo(0, chars, 0, 10);
 		start = 0;
 		while (start < 3 && (chars[start] == '<' || chars[start] == '"' || chars[start] == '\'' || chars[start] == '(' || chars[start] == '['))
 		{
@@ -384,7 +384,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			WriteBufferedText(out start, ref offset, ref buffer, length);
 			return;
 		}
-		int end = 10 + buffer.b(10, chars, 10, chars.Length - 10);
+		int end = 10 + buffer.CopyTo(10, chars, 10, chars.Length - 10);
 		while (chars[end - 1] == '>' || chars[end - 1] == '"' || chars[end - 1] == '\'' || chars[end - 1] == ')' || chars[end - 1] == ']' || chars[end - 1] == '.' || chars[end - 1] == ',' || chars[end - 1] == ';')
 		{
 			end--;
@@ -479,7 +479,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			char[] chars;
 			int count;
-			buffer.a(offset, out chars, out start, out count);
+			buffer.GetText(offset, out chars, out start, out count);
 			writer.WriteText(chars, start, count);
 			offset = offset + count;
 		}
@@ -823,8 +823,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			FontInfo first = info.FirstChild();
 			if (first.Kind() == Mode.z && first.TextBegin() + 1u == first.TextEnd())
 			{
-				SlotTable.TextBuffer buffer = this.GetStore().z(first.TextBegin());
-				if (buffer.f() == SlotTable.TextMode.f)
+				SlotTable.TextBuffer buffer = this.GetStore().GetRun(first.TextBegin());
+				if (buffer.GetMode() == SlotTable.TextMode.f)
 				{
 					writer.WriteChar('\u00A0');
 					this.WriteListItem(info, index);

@@ -61,6 +61,6 @@ internal struct ResultWriter
 	public void ReleaseSlot()
 	{
 		// Fills three fields of this slot's entry in place through out arguments.
-		this.writer.StyleProperties.Export(out this.writer.Store.Styles[this.slot].anv, out this.writer.Store.Styles[this.slot].ant, out this.writer.Store.Styles[this.slot].anu);
+		this.writer.StyleProperties.Export(out this.writer.Store.Styles[this.slot].Properties, out this.writer.Store.Styles[this.slot].Bits, out this.writer.Store.Styles[this.slot].Constraint);
 	}
 }

@@ -75,37 +75,37 @@ namespace Valrozo
 				/// </summary>
 				public bool IsEmpty()
 				{
-					return this.Table.Styles[this.Slot].anu.IsEmpty() && (this.Table.Styles[this.Slot].anv == null || this.Table.Styles[this.Slot].anv.Length == 0);
+					return this.Table.Styles[this.Slot].Constraint.IsEmpty() && (this.Table.Styles[this.Slot].Properties == null || this.Table.Styles[this.Slot].Properties.Length == 0);
 				}
 
 				public Attributes GetNode()
 				{
-					return this.Table.Styles[this.Slot].ant;
+					return this.Table.Styles[this.Slot].Bits;
 				}
 
 				public void SetNode(Attributes node)
 				{
-					this.Table.Styles[this.Slot].ant = node;
+					this.Table.Styles[this.Slot].Bits = node;
 				}
 
 				public Constraint GetConstraint()
 				{
-					return this.Table.Styles[this.Slot].anu;
+					return this.Table.Styles[this.Slot].Constraint;
 				}
 
 				public void SetConstraint(Constraint constraint)
 				{
-					this.Table.Styles[this.Slot].anu = constraint;
+					this.Table.Styles[this.Slot].Constraint = constraint;
 				}
 
 				public CharRange[] GetItems()
 				{
-					return this.Table.Styles[this.Slot].anv;
+					return this.Table.Styles[this.Slot].Properties;
 				}
 
 				public void SetItems(CharRange[] items)
 				{
-					this.Table.Styles[this.Slot].anv = items;
+					this.Table.Styles[this.Slot].Properties = items;
 				}
 
 				/// <summary>
@@ -113,9 +113,9 @@ namespace Valrozo
 				/// </summary>
 				public void AddRef()
 				{
-					if (this.Table.Styles[this.Slot].d != int.MaxValue)
+					if (this.Table.Styles[this.Slot].RefCount != int.MaxValue)
 					{
-						this.Table.Styles[this.Slot].d++;
+						this.Table.Styles[this.Slot].RefCount++;
 					}
 				}
 
@@ -125,10 +125,10 @@ namespace Valrozo
 				/// </summary>
 				public void Release()
 				{
-					if (this.Table.Styles[this.Slot].d != int.MaxValue)
+					if (this.Table.Styles[this.Slot].RefCount != int.MaxValue)
 					{
-						this.Table.Styles[this.Slot].d--;
-						if (this.Table.Styles[this.Slot].d == 0)
+						this.Table.Styles[this.Slot].RefCount--;
+						if (this.Table.Styles[this.Slot].RefCount == 0)
 						{
 							this.Table.p(this);
 						}
