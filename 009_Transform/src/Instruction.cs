@@ -2,8 +2,9 @@ using Valrozo.Documents.Transform;
 
 /// <summary>
 /// What the HTML reader does with one tag (OpcodeTables.Instructions is indexed by TagKind): the
-/// format element it opens (c, ElementKind.o for none), the style it starts from (a, an index into
-/// the writer's style list, 0 for none) and the attributes it maps to format properties (b).
+/// format element it opens (GetKind, ElementKind.o for none), the style it starts from (GetStyle,
+/// an index into the writer's style list, 0 for none) and the attributes it maps to format
+/// properties (GetOperands).
 /// </summary>
 internal sealed class Instruction
 {
@@ -27,30 +28,30 @@ internal sealed class Instruction
 		this.operands = operands;
 	}
 
-	public int a()
+	public int GetStyle()
 	{
 		return this.style;
 	}
 
-	public Operand2[] b()
+	public Operand2[] GetOperands()
 	{
 		return this.operands;
 	}
 
-	public ElementKind c()
+	public ElementKind GetKind()
 	{
 		return this.kind;
 	}
 
-	public string d()
+	public string GetName()
 	{
 		return this.name;
 	}
 }
 
 /// <summary>
-/// One CSS property (OpcodeTables.Bindings is indexed by NameRef): the format property it sets (a)
-/// and the parser of its value (b); null when the property is not used.
+/// One CSS property (OpcodeTables.Bindings is indexed by NameRef): the format property it sets
+/// (GetOpcode) and the parser of its value (GetParser); null when the property is not used.
 /// </summary>
 internal sealed class Binding
 {
@@ -68,12 +69,12 @@ internal sealed class Binding
 		this.marker = marker;
 	}
 
-	public Opcode a()
+	public Opcode GetOpcode()
 	{
 		return this.opcode;
 	}
 
-	public Marker b()
+	public Marker GetParser()
 	{
 		return this.marker;
 	}

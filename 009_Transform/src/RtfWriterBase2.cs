@@ -539,7 +539,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	}
 
 	/// <summary>
-	/// The default formatting of an HTML tag (OpcodeTables.Instructions[tag].a()); 0 for none.
+	/// The default formatting of an HTML tag (OpcodeTables.Instructions[tag].GetStyle()); 0 for none.
 	/// </summary>
 	public SlotCursor PresetStyle(int preset)
 	{

@@ -402,17 +402,17 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         if (attribute.HasNoPrefix())
         {
             attributeHandler = null;
-            if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b() != null)
+            if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetOperands() != null)
             {
-                for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b().Length; i++)
+                for (int i = 0; i < OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetOperands().Length; i++)
                 {
-                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].c())
+                    if (attribute.Token() != OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetOperands()[i].c())
                     {
                         continue;
                     }
 
-                    attributeHandler = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].b();
-                    attributeOpcode = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].b()[i].a();
+                    attributeHandler = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetOperands()[i].b();
+                    attributeOpcode = OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetOperands()[i].a();
                     // A value that is already complete and contiguous is handed straight to the
                     // handler without copying into valueBuffer.
                     if (attribute.IsTerminal())
@@ -501,7 +501,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void OpenElement(Parser.ParseNode node)
     {
-        if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].c() != 0)
+        if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetKind() != 0)
         {
             Document.AttributeList attributes = this.current.GetAttributes();
             attributes.Reset();
@@ -553,12 +553,12 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             // When the declaration's value is not available as one slice, it is copied into
             // valueBuffer (limit 4096) first and the buffer is cleared after use.
             this.valueBuffer.AppendFromReader(declaration, 4096);
-            Operand operand = OpcodeTables.Bindings[index].b().Invoke(this.valueBuffer.GetSegment(), this);
+            Operand operand = OpcodeTables.Bindings[index].GetParser().Invoke(this.valueBuffer.GetSegment(), this);
             this.valueBuffer.Clear();
             return operand;
         }
 
-        Marker handler = OpcodeTables.Bindings[index].b();
+        Marker handler = OpcodeTables.Bindings[index].GetParser();
         TokenScanner.NameAccessor slice = declaration.Siblings();
         return handler.Invoke(slice.NameSlice(), this);
     }
@@ -607,7 +607,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     {
                         TreeCursor declaration = declarations.GetEnumerator();
                         int index = (byte)declaration.Token();
-                        if (index == 0 || OpcodeTables.Bindings[index].b() == null)
+                        if (index == 0 || OpcodeTables.Bindings[index].GetParser() == null)
                         {
                             continue;
                         }
@@ -618,7 +618,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                             continue;
                         }
 
-                        Opcode opcode = OpcodeTables.Bindings[index].a();
+                        Opcode opcode = OpcodeTables.Bindings[index].GetOpcode();
                         // When the element node does not allow it, Opcode.b is redirected to
                         // Opcode.p.
                         if (opcode == Opcode.b && !node.IsBlock)
@@ -776,7 +776,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 {
                     TreeCursor declaration = declarations.GetEnumerator();
                     int index = (byte)declaration.Token();
-                    if (index == 0 || OpcodeTables.Bindings[index].b() == null)
+                    if (index == 0 || OpcodeTables.Bindings[index].GetParser() == null)
                     {
                         continue;
                     }
@@ -793,7 +793,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     Operand operand = this.EvaluateDeclaration(declaration);
                     if (!operand.IsEmpty())
                     {
-                        properties.WriteRaw(OpcodeTables.Bindings[index].a(), operand);
+                        properties.WriteRaw(OpcodeTables.Bindings[index].GetOpcode(), operand);
                     }
                 }
 
@@ -848,9 +848,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private int PushElement(Parser.ParseNode node, bool isEmpty)
     {
         int level = Count;
-        if (OpcodeTables.Instructions[(byte)node.Tag].c() != 0)
+        if (OpcodeTables.Instructions[(byte)node.Tag].GetKind() != 0)
         {
-            base.OpenTagElement(OpcodeTables.Instructions[(byte)node.Tag].c(), isEmpty, (OpenElementOption)null, this.PresetStyle(OpcodeTables.Instructions[(byte)node.Tag].a()), node.Tag);
+            base.OpenTagElement(OpcodeTables.Instructions[(byte)node.Tag].GetKind(), isEmpty, (OpenElementOption)null, this.PresetStyle(OpcodeTables.Instructions[(byte)node.Tag].GetStyle()), node.Tag);
             this.ApplyStoredStyle(new PositionKey(node.Name, null, null));
         }
         else if (!isEmpty)
