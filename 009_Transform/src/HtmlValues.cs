@@ -26,15 +26,15 @@ internal static class HtmlValues
 	/// </summary>
 	internal struct AlignName
 	{
-		public string a;
+		public string Name;
 
 		public AlignName(string name)
 		{
-			this.a = name;
+			this.Name = name;
 		}
 	}
 
-	internal static readonly AlignName[] aoe = new AlignName[]
+	internal static readonly AlignName[] AlignNames = new AlignName[]
 	{
 		new AlignName("left"),
 		new AlignName("center"),
@@ -165,7 +165,7 @@ internal static class HtmlValues
 	/// A colour: #rrggbb, #rgb, rgb(r, g, b) (numbers or percentages) or one of the CSS colour
 	/// names; in an HTML attribute (css false) also six hex digits without the '#'.
 	/// </summary>
-	internal static Operand a(CharSegment value, bool unused, bool css)
+	internal static Operand ParseColor(CharSegment value, bool unused, bool css)
 	{
 		string text = Text(value).ToLowerInvariant();
 		if (text.Length == 0)
@@ -233,7 +233,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// The writing direction: true for rtl, false for ltr.
 	/// </summary>
-	internal static Operand e(CharSegment value)
+	internal static Operand ParseDirection(CharSegment value)
 	{
 		string text = Text(value).ToLowerInvariant();
 		if (text == "rtl")
@@ -251,7 +251,7 @@ internal static class HtmlValues
 	/// A list of font names (face attribute, font-family property): one name as a string, more as
 	/// a list of strings. Quotes around a name are dropped.
 	/// </summary>
-	internal static Operand b(CharSegment value, RtfWriterBase2 writer)
+	internal static Operand ParseFontNames(CharSegment value, RtfWriterBase2 writer)
 	{
 		string[] parts = Text(value).Split(',');
 		System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
@@ -288,7 +288,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A number: an HTML font size, a whole number or a length (see NumberKind).
 	/// </summary>
-	internal static Operand a(CharSegment value, NumberKind mode)
+	internal static Operand ParseNumber(CharSegment value, NumberKind mode)
 	{
 		string text = Text(value).ToLowerInvariant();
 		if (text.Length == 0)
@@ -384,7 +384,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A language name (lang attribute); the tree does not keep it.
 	/// </summary>
-	internal static Operand d(CharSegment value)
+	internal static Operand ParseLanguage(CharSegment value)
 	{
 		return Operand.Unset;
 	}
@@ -392,7 +392,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A link target: true when the link opens in a window of its own.
 	/// </summary>
-	internal static Operand c(CharSegment value)
+	internal static Operand ParseTarget(CharSegment value)
 	{
 		string text = Text(value);
 		if (text.Length == 0)
@@ -406,12 +406,12 @@ internal static class HtmlValues
 	/// A horizontal alignment (align attribute, text-align property): 0 left, 1 centre, 2 right,
 	/// 3 justify.
 	/// </summary>
-	internal static Operand b(CharSegment value)
+	internal static Operand ParseAlignment(CharSegment value)
 	{
 		string text = Text(value).ToLowerInvariant();
-		for (int i = 0; i < aoe.Length; i++)
+		for (int i = 0; i < AlignNames.Length; i++)
 		{
-			if (aoe[i].a == text)
+			if (AlignNames[i].Name == text)
 			{
 				return new Operand((Enum)(RtfStateKind)i);
 			}
@@ -426,7 +426,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A URL or a name: the trimmed text as a string of the store.
 	/// </summary>
-	internal static Operand a(CharSegment value, RtfWriterBase2 writer)
+	internal static Operand ParseUrl(CharSegment value, RtfWriterBase2 writer)
 	{
 		string text = Text(value);
 		if (text.Length == 0)
@@ -439,7 +439,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A vertical alignment (valign attribute): 0 top, 1 middle, 2 bottom, 3 baseline.
 	/// </summary>
-	internal static Operand a(CharSegment value)
+	internal static Operand ParseVerticalAlignment(CharSegment value)
 	{
 		switch (Text(value).ToLowerInvariant())
 		{

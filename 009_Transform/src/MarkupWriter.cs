@@ -625,11 +625,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         Document.AttributeValue value = attribute.ReaderView();
         if (value.IsSingleSegment())
         {
-            return HtmlValues.a(attribute.ReaderView().AsSegment(), HtmlValues.NumberKind.g);
+            return HtmlValues.ParseNumber(attribute.ReaderView().AsSegment(), HtmlValues.NumberKind.g);
         }
         this.scratch.Clear();
         this.scratch.AppendFromSource(attribute, 4096);
-        return HtmlValues.a(this.scratch.GetSegment(), HtmlValues.NumberKind.g);
+        return HtmlValues.ParseNumber(this.scratch.GetSegment(), HtmlValues.NumberKind.g);
     }
     private void HandleElementAttributes(Parser.ParseNode node)
     {

@@ -210,62 +210,62 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, false, false);
+        return HtmlValues.ParseColor(segment, false, false);
     }
 
     internal static Operand CreateCollapsingReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, false, true);
+        return HtmlValues.ParseColor(segment, false, true);
     }
 
     internal static Operand CreateDirectReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.e(segment);
+        return HtmlValues.ParseDirection(segment);
     }
 
     internal static Operand CreateSourceReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.b(segment, writer);
+        return HtmlValues.ParseFontNames(segment, writer);
     }
 
     internal static Operand CreateWhitespaceReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, HtmlValues.NumberKind.d);
+        return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.d);
     }
 
     internal static Operand CreateFullReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, HtmlValues.NumberKind.f);
+        return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.f);
     }
 
     internal static Operand CreateFragmentReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.d(segment);
+        return HtmlValues.ParseLanguage(segment);
     }
 
     internal static Operand CreateLineReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, HtmlValues.NumberKind.g);
+        return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.g);
     }
 
     internal static Operand CreateCharReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.c(segment);
+        return HtmlValues.ParseTarget(segment);
     }
 
     internal static Operand CreateTextReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.b(segment);
+        return HtmlValues.ParseAlignment(segment);
     }
 
     internal static Operand CreateBufferedReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment, writer);
+        return HtmlValues.ParseUrl(segment, writer);
     }
 
     internal static Operand CreateRootReader(CharSegment segment, RtfWriterBase2 writer)
     {
-        return HtmlValues.a(segment);
+        return HtmlValues.ParseVerticalAlignment(segment);
     }
 
     private void CloseElement(int level)

@@ -787,10 +787,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.WriteAttributeValue(firstIndent.ToPoints().ToString());
 					writer.WriteAttributeValue("pt; ");
 				}
-				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.aoe.Length)
+				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.AlignNames.Length)
 				{
 					writer.WriteAttributeValue("text-align: ");
-					writer.WriteAttributeValue(EncodingData.aoe[alignment.ToInt32()].a);
+					writer.WriteAttributeValue(EncodingData.AlignNames[alignment.ToInt32()].Name);
 					writer.WriteAttributeValue("; ");
 				}
 				if (!shading.IsEmpty())
