@@ -228,19 +228,19 @@ internal class ElementParser : ChunkWriter
 		{
 			// The group table gives the first index for this group, and 0 means the group is
 			// empty; the scan stops at the first entry whose group differs.
-			int num = (byte)Tables.rs.e()[(int)group];
+			int num = (byte)Tables.Names.GetIndex()[(int)group];
 			if (num > 0)
 			{
 				do
 				{
-					string name = Tables.rs.c()[num].b;
+					string name = Tables.Names.GetEntries()[num].Name;
 					if (name.Length == length && this.Reader.a(span.HeadOffset, name, 0))
 					{
 						return (NameRef)num;
 					}
 					num++;
 				}
-				while (Tables.rs.c()[num].a == group);
+				while (Tables.Names.GetEntries()[num].Hash == group);
 			}
 		}
 		return NameRef.cz;

@@ -1,20 +1,20 @@
 /// <summary>
-/// The CSS 2.1 property names, indexed by NameRef (0 is none): each entry holds the name (b) and
-/// its hash (a); rs.e() maps a hash to the entry with that hash. The reader resolves property names
-/// with them, and OpcodeTables.Bindings maps the index to a format property.
+/// The CSS 2.1 property names, indexed by NameRef (0 is none): each entry holds the Name and its
+/// Hash; Names.GetIndex() maps a hash to the entry with that hash. The reader resolves property
+/// names with them, and OpcodeTables.Bindings maps the index to a format property.
 /// </summary>
 internal static class Tables
 {
 	internal struct Entry
 	{
-		public short a;
+		public short Hash;
 
-		public string b;
+		public string Name;
 
 		public Entry(string name, short hash)
 		{
-			this.b = name;
-			this.a = hash;
+			this.Name = name;
+			this.Hash = hash;
 		}
 	}
 
@@ -30,18 +30,18 @@ internal static class Tables
 			this.index = index;
 		}
 
-		public Entry[] c()
+		public Entry[] GetEntries()
 		{
 			return this.entries;
 		}
 
-		public short[] e()
+		public short[] GetIndex()
 		{
 			return this.index;
 		}
 	}
 
-	internal static readonly NameTable rs;
+	internal static readonly NameTable Names;
 
 	/// <summary>
 	/// The hash of a property name, folded to lower case.
@@ -200,11 +200,11 @@ internal static class Tables
 		short[] index = new short[1021];
 		for (short i = 1; i < 137; i++)
 		{
-			if (entries[i].a > 0)
+			if (entries[i].Hash > 0)
 			{
-				index[entries[i].a] = i;
+				index[entries[i].Hash] = i;
 			}
 		}
-		rs = new NameTable(entries, index);
+		Names = new NameTable(entries, index);
 	}
 }
