@@ -23,9 +23,9 @@ internal class CodePageTable
 	/// <summary>
 	/// The encoding of a code page; throws CodePageNotInstalledException when the runtime has none.
 	/// </summary>
-	public static Encoding a(int codePage)
+	public static Encoding EncodingOf(int codePage)
 	{
-		Encoding encoding = aa(codePage).GetEncoding();
+		Encoding encoding = ForCodePage(codePage).GetEncoding();
 		if (encoding == null)
 		{
 			throw new CodePageNotInstalledException(codePage.ToString(), codePage);
@@ -33,7 +33,7 @@ internal class CodePageTable
 		return encoding;
 	}
 
-	public static CodePageTable aa(int codePage)
+	public static CodePageTable ForCodePage(int codePage)
 	{
 		CodePageTable table;
 		lock (tables)
@@ -49,7 +49,7 @@ internal class CodePageTable
 
 	public static bool TryGetTable(int codePage, out CodePageTable table)
 	{
-		table = (codePage > 0 && codePage < 65536) ? aa(codePage) : null;
+		table = (codePage > 0 && codePage < 65536) ? ForCodePage(codePage) : null;
 		return table != null;
 	}
 
@@ -80,7 +80,7 @@ internal class CodePageTable
 	/// <summary>
 	/// Charset name for a Content-Type declaration.
 	/// </summary>
-	public string n()
+	public string CharsetName()
 	{
 		Encoding encoding = this.GetEncoding();
 		return encoding != null ? encoding.WebName : "windows-" + this.codePage;

@@ -39,25 +39,25 @@ internal enum EntityName : byte
 }
 
 /// <summary>
-/// The names and code points of the entities, indexed by EntityName: each entry holds the name (d)
-/// and the character (a). Find looks a name up (names are case-sensitive).
+/// The names and code points of the entities, indexed by EntityName: each entry holds the Name
+/// and the character (CodePoint). Find looks a name up (names are case-sensitive).
 /// </summary>
 internal static class EntityTable
 {
 	internal struct Entry
 	{
-		public string d;
+		public string Name;
 
-		public int a;
+		public int CodePoint;
 
 		public Entry(string name, int codePoint)
 		{
-			this.d = name;
-			this.a = codePoint;
+			this.Name = name;
+			this.CodePoint = codePoint;
 		}
 	}
 
-	internal static readonly Entry[] g;
+	internal static readonly Entry[] Entries;
 
 	private static readonly System.Collections.Generic.Dictionary<string, int> byName;
 
@@ -335,11 +335,11 @@ internal static class EntityTable
 		entries[250] = new Entry("clubs", 9827);
 		entries[251] = new Entry("hearts", 9829);
 		entries[252] = new Entry("diams", 9830);
-		g = entries;
+		Entries = entries;
 		byName = new System.Collections.Generic.Dictionary<string, int>(entries.Length, System.StringComparer.Ordinal);
 		for (int i = 1; i < entries.Length; i++)
 		{
-			byName[entries[i].d] = entries[i].a;
+			byName[entries[i].Name] = entries[i].CodePoint;
 		}
 	}
 }

@@ -70,7 +70,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private void CloseLink()
     {
-        if (this.linkBuffer.d())
+        if (this.linkBuffer.IsWholeUrl())
         {
             this.emitter.ResetPendingText();
         }
@@ -83,7 +83,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             this.emitter.WriteTag();
         }
         this.linkOpen = false;
-        this.linkBuffer.c();
+        this.linkBuffer.Reset();
     }
     /// <summary>
     /// Unlike EndBlock, this always writes a newline and cancels any blank line that was asked for.
@@ -221,7 +221,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.linkOpen = false;
         if (this.linkBuffer != null)
         {
-            this.linkBuffer.c();
+            this.linkBuffer.Reset();
         }
         this.listDepth = 0;
         this.listItemNumber = 0;
@@ -483,7 +483,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 }
                 // Link text is copied into linkBuffer while the link is open, which lets CloseLink
                 // see whether the link had any content.
-                if (this.linkOpen && this.linkBuffer.b())
+                if (this.linkOpen && this.linkBuffer.IsMatching())
                 {
                     ParseSource.TokenText text = this.current.GetText();
                     text.WriteTo((ITextSink)this.linkBuffer);
@@ -506,7 +506,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 if (this.emitter.GetWriterFlag())
                 {
                     int pageNumber = this.current.GetArgument();
-                    this.emitter.SetEncoding(CodePageTable.a(pageNumber));
+                    this.emitter.SetEncoding(CodePageTable.EncodingOf(pageNumber));
                 }
                 break;
 
@@ -682,7 +682,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             this.linkBuffer = new OutputBuffer();
                         }
-                        this.linkBuffer.a(url);
+                        this.linkBuffer.Start(url);
                     }
                     // The URL buffer is cleared even when no link was opened, so one element's
                     // value never carries into the next.

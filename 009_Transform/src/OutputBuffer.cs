@@ -13,7 +13,7 @@ internal sealed class OutputBuffer : ITextSink
 	/// <summary>
 	/// Starts comparing with url.
 	/// </summary>
-	public void a(string url)
+	public void Start(string url)
 	{
 		this.url = url;
 		this.matched = 0;
@@ -23,12 +23,12 @@ internal sealed class OutputBuffer : ITextSink
 	/// <summary>
 	/// The text read so far still matches the URL.
 	/// </summary>
-	public bool b()
+	public bool IsMatching()
 	{
 		return this.active;
 	}
 
-	public void c()
+	public void Reset()
 	{
 		this.url = null;
 		this.matched = 0;
@@ -38,7 +38,7 @@ internal sealed class OutputBuffer : ITextSink
 	/// <summary>
 	/// The whole text was the URL.
 	/// </summary>
-	public bool d()
+	public bool IsWholeUrl()
 	{
 		return this.active && this.url != null && this.matched == this.url.Length;
 	}

@@ -323,7 +323,7 @@ internal class RtfDecoder
             // Code page 42 is decoded with 28591.
             if (encoding == 42)
                 encoding = 28591;
-            decoder = CodePageTable.a (encoding).GetDecoder ();
+            decoder = CodePageTable.EncodingOf (encoding).GetDecoder ();
         }
         // reuse the oldest slot and keep its decoder for later.
         this.slotIndex = (this.slotIndex + 1) % this.decoderSlots.Length;

@@ -349,7 +349,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                 if (sink.CanWriteNext())
                 {
                     int codePage = this.current.GetArgument();
-                    sink.SetEncoding(CodePageTable.a(codePage));
+                    sink.SetEncoding(CodePageTable.EncodingOf(codePage));
                 }
 
                 return;

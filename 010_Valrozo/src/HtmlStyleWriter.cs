@@ -891,7 +891,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.WriteAttribute(NameToken.ck, "Content-Type");
 					writer.WriteAttributeName(NameToken.ba);
 					writer.bl("text/html; charset=");
-					writer.WriteAttributeValue(CodePageTable.aa(writer.OutputEncoding().CodePage).n());
+					writer.WriteAttributeValue(CodePageTable.ForCodePage(writer.OutputEncoding().CodePage).CharsetName());
 					writer.WriteLineBreak(true);
 				}
 				writer.WriteStartTag(NameToken.dd);

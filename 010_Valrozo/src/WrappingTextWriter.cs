@@ -299,7 +299,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
         if (entity != default(EntityName))
         {
-            string name = CodeTable.g[(int)entity].d;
+            string name = CodeTable.Entries[(int)entity].Name;
 
             // The +2 covers '&' and ';'.
             if (limit - index < name.Length + 2)
