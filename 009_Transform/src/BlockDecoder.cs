@@ -158,7 +158,7 @@ class BlockDecoder : ParserBase, IDisposable
                 if (!rawMode && sink.e())
                 {
                     int codePage = source.c().y();
-                    sink.a(CodePageTable.a(codePage));
+                    sink.a(CodePageTable.EncodingOf(codePage));
                 }
                 break;
         }
