@@ -523,56 +523,56 @@ internal class RtfDecoder
     public CharReader CreateCharReader () { return new CharReader (this); }
 
     internal struct CursorState {
-        private RtfDecoder o;
-        internal CursorState (RtfDecoder reader) { this.o = reader; }
-        public int GetEndRunIndex () { return this.o.endRunIndex; }
-        public global::ChunkCursor CreateSnapshot () { return new global::ChunkCursor (this.o); }
+        private RtfDecoder decoder;
+        internal CursorState (RtfDecoder reader) { this.decoder = reader; }
+        public int GetEndRunIndex () { return this.decoder.endRunIndex; }
+        public global::ChunkCursor CreateSnapshot () { return new global::ChunkCursor (this.decoder); }
 
         /// <summary>
         /// Return true if there is more data to read. false else.
         /// </summary>
         public bool Advance () {
             // Once the end run is reached, Advance does nothing more and keeps returning false.
-            if (this.o.runIndex == this.o.endRunIndex)
+            if (this.decoder.runIndex == this.decoder.endRunIndex)
                 return false;
-            this.o.NextRun ();
-            return this.o.runIndex != this.o.endRunIndex;
+            this.decoder.NextRun ();
+            return this.decoder.runIndex != this.decoder.endRunIndex;
         }
-        public void Reset () { this.o.ResetState (); }
+        public void Reset () { this.decoder.ResetState (); }
         public CursorState Self () { return this; }
     }
     internal struct ChunkCursor {
-        private RtfDecoder p;
-        internal ChunkCursor (RtfDecoder reader) { this.p = reader; }
-        public int GetEndRunIndex () { return this.p.endRunIndex; }
-        public ChunkSnapshot CreateSnapshot () { return new ChunkSnapshot (this.p); }
+        private RtfDecoder decoder;
+        internal ChunkCursor (RtfDecoder reader) { this.decoder = reader; }
+        public int GetEndRunIndex () { return this.decoder.endRunIndex; }
+        public ChunkSnapshot CreateSnapshot () { return new ChunkSnapshot (this.decoder); }
 
         /// <summary>
         /// Return true if there is more data to read. false else.
         /// </summary>
         public bool Advance () {
-            if (this.p.runIndex == this.p.endRunIndex)
+            if (this.decoder.runIndex == this.decoder.endRunIndex)
                 return false;
-            this.p.NextRun ();
-            return this.p.runIndex != this.p.endRunIndex;
+            this.decoder.NextRun ();
+            return this.decoder.runIndex != this.decoder.endRunIndex;
         }
-        public void Reset () { this.p.ResetState (); }
+        public void Reset () { this.decoder.ResetState (); }
         public ChunkCursor Self () { return this; }
     }
     internal struct ControlParser {
-        private RtfDecoder ad;
-        internal ControlParser (RtfDecoder reader) { this.ad = reader; }
-        public ControlSource CreateControlSource () { return new ControlSource (this.ad); }
-        public bool ReadControlWord () { return this.ad.ScanControlWord (); }
-        public bool ReadControlWordFlag (bool flag) { return this.ad.ScanControlWord (); }
-        public void Reset () { this.ad.ResetState (); }
+        private RtfDecoder decoder;
+        internal ControlParser (RtfDecoder reader) { this.decoder = reader; }
+        public ControlSource CreateControlSource () { return new ControlSource (this.decoder); }
+        public bool ReadControlWord () { return this.decoder.ScanControlWord (); }
+        public bool ReadControlWordFlag (bool flag) { return this.decoder.ScanControlWord (); }
+        public void Reset () { this.decoder.ResetState (); }
         public ControlParser Self () { return this; }
-        public void EmitText (WrappingTextWriter write, bool nonBreaking) { this.ad.EmitTextTo (write, nonBreaking); }
-        public void ReadPictureHex (bool flag) { this.ad.CollectPictureHex (flag); }
+        public void EmitText (WrappingTextWriter write, bool nonBreaking) { this.decoder.EmitTextTo (write, nonBreaking); }
+        public void ReadPictureHex (bool flag) { this.decoder.CollectPictureHex (flag); }
     }
     internal struct CharReader {
-        private RtfDecoder ad;
-        internal CharReader (RtfDecoder reader) { this.ad = reader; }
+        private RtfDecoder decoder;
+        internal CharReader (RtfDecoder reader) { this.decoder = reader; }
 
         /// <summary>
         /// Reads a section from current stream text into the supplied array.
@@ -585,17 +585,17 @@ internal class RtfDecoder
             int position = start;
 
             // Nothing is copied once both buffers are empty and the end run has been reached.
-            if (this.ad.IsAtEnd ())
+            if (this.decoder.IsAtEnd ())
                 return 0;
-            while (this.ad.charCount != 0 || this.ad.FillCharBuffer ()) {
-                int count = Math.Min (size, this.ad.charCount);
+            while (this.decoder.charCount != 0 || this.decoder.FillCharBuffer ()) {
+                int count = Math.Min (size, this.decoder.charCount);
                 // BlockCopy counts bytes, so char offsets and counts are doubled. For example,
                 // charPos 10 starts at byte 20.
-                System.Buffer.BlockCopy (this.ad.charBuffer, this.ad.charPos * 2, buffer, start * 2, count * 2);
+                System.Buffer.BlockCopy (this.decoder.charBuffer, this.decoder.charPos * 2, buffer, start * 2, count * 2);
                 start += count;
                 size -= count;
-                this.ad.charPos += count;
-                this.ad.charCount -= count;
+                this.decoder.charPos += count;
+                this.decoder.charCount -= count;
                 // The loop stops once the request is met, leaving any extra chars for the next
                 // call.
                 if (size == 0)
@@ -603,8 +603,8 @@ internal class RtfDecoder
             }
             return start - position;
         }
-        public void Reset () { this.ad.ResetState (); }
-        public int FlushTo (ITextSink store) { return this.ad.CopyAllTo (store); }
+        public void Reset () { this.decoder.ResetState (); }
+        public int FlushTo (ITextSink store) { return this.decoder.CopyAllTo (store); }
     }
     private struct DecoderSlot { public int CodePage; public Decoder DecoderInstance; }
 }
