@@ -65,14 +65,6 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	}
 
 	/// <summary>
-	/// Handles one token; c() is the same, for the injection writer.
-	/// </summary>
-	public bool c()
-	{
-		return this.HasMore();
-	}
-
-	/// <summary>
 	/// Starts over on new text (the tail of an injection).
 	/// </summary>
 	public void b8(string text, bool plainText)
@@ -80,11 +72,11 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 		EditableDocument document = this.source as EditableDocument;
 		if (document != null)
 		{
-			document.a(text, plainText);
+			document.Restart(text, plainText);
 		}
 		else
 		{
-			((RtfStreamWriter)this.source).b(text, plainText);
+			((RtfStreamWriter)this.source).Restart(text, plainText);
 		}
 		this.done = false;
 		this.started = false;

@@ -55,11 +55,11 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 	}
 
 	/// <summary>
-	/// Starts over on new text (see RtfStreamWriter.b).
+	/// Starts over on new text (see RtfStreamWriter.Restart).
 	/// </summary>
-	public void a(string text, bool plainText)
+	public void Restart(string text, bool plainText)
 	{
-		this.parser.b(text, plainText);
+		this.parser.Restart(text, plainText);
 		this.Reset();
 	}
 
@@ -202,7 +202,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 		}
 		else
 		{
-			this.endTags.b(text, false);
+			this.endTags.Restart(text, false);
 		}
 		this.endTags.CreateEncoder();
 		return this.endTags.Options();

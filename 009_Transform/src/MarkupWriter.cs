@@ -143,11 +143,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     {
         if (this.IsEditable)
         {
-            ((EditableDocument)this.source).a(text, flag);
+            ((EditableDocument)this.source).Restart(text, flag);
         }
         else
         {
-            ((RtfStreamWriter)this.source).b(text, flag);
+            ((RtfStreamWriter)this.source).Restart(text, flag);
         }
         ((IAutoFlushable)this).HasMore();
     }

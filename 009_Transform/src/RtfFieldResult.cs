@@ -3,15 +3,16 @@ using System.IO;
 /// <summary>
 /// An input stream that carries an RTF reader already started on it and the mode it found
 /// (RtfWriterOptions tests for it, so the reader is reused and the mode detection is not run
-/// twice): aml the stream, amm the reader, amn 0 until the stream is taken, e() the mode.
+/// twice): Source the stream, Reader the reader, Taken 0 until the stream is taken, GetMode() the
+/// mode.
 /// </summary>
 internal abstract class RtfFieldResult : Stream
 {
-	internal Stream aml;
+	internal Stream Source;
 
-	internal RtfReader amm;
+	internal RtfReader Reader;
 
-	internal int amn;
+	internal int Taken;
 
-	internal abstract OutputMode e();
+	internal abstract OutputMode GetMode();
 }

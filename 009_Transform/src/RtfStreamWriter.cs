@@ -88,7 +88,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 	/// <summary>
 	/// Starts over on new text (the head or tail an injection writes); plainText as in the ctor.
 	/// </summary>
-	public void b(string text, bool plainText)
+	public void Restart(string text, bool plainText)
 	{
 		TextBuffer source = this.input as TextBuffer;
 		if (source == null)

@@ -35,7 +35,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 		/// <summary>
 		/// The HTML tag that opened the element (TextFormatter).
 		/// </summary>
-		public TagKind vu;
+		public TagKind HtmlTag;
 	}
 
 	/// <summary>
@@ -518,7 +518,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	public ChannelHandle OpenTagElement(ElementKind kind, bool empty, OpenElementOption unused, SlotCursor style, TagKind tag)
 	{
 		ChannelHandle handle = this.OpenElement(kind, empty);
-		this.Entries[this.Count - 1].vu = tag;
+		this.Entries[this.Count - 1].HtmlTag = tag;
 		if (style.Table != null && style.Slot > 0)
 		{
 			this.Properties.Transfer(10, style.Slot);

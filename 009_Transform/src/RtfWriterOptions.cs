@@ -174,11 +174,11 @@ internal class RtfWriterOptions : RtfWriterBase
 		// An input RtfFieldResult that has not yet been consumed (amn == 0) is written directly
 		// with its own mode. Setting amn to int.MaxValue marks it as taken, so a second parse of
 		// the same stream falls through to LazyRtfWriter.
-		if (!isOutput && field != null && field.amm != null && field.amn == 0 && field.aml != null)
+		if (!isOutput && field != null && field.Reader != null && field.Taken == 0 && field.Source != null)
 		{
-			field.amn = int.MaxValue;
-			DocumentContext fieldContext = new DocumentContext(field.aml, this.GetInputBufferSize(), base.TestMode, notifier, field.amm);
-			return this.CreateWriter(field.e(), fieldContext, writer);
+			field.Taken = int.MaxValue;
+			DocumentContext fieldContext = new DocumentContext(field.Source, this.GetInputBufferSize(), base.TestMode, notifier, field.Reader);
+			return this.CreateWriter(field.GetMode(), fieldContext, writer);
 		}
 		// With auto-close on, the mode is not known yet. LazyRtfWriter inspects the opening
 		// control words and then calls back into CreateWriter.

@@ -92,7 +92,7 @@ internal sealed class StyleTokenizer
 	/// <summary>
 	/// The next token.
 	/// </summary>
-	public Node a()
+	public Node NextToken()
 	{
 		if (!this.loaded)
 		{

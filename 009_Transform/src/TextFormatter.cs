@@ -167,7 +167,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     /// </summary>
     public Brush ReadTree(string text)
     {
-        ((EditableDocument)(object)input).a(text, false);
+        ((EditableDocument)(object)input).Restart(text, false);
         Brush result = this.ReadTree();
         this.ResetState();
         return result;
@@ -270,7 +270,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
     private void CloseElement(int level)
     {
-        TagKind kind = Entries[level].vu;
+        TagKind kind = Entries[level].HtmlTag;
         switch (kind)
         {
             case TagKind.bf:
@@ -593,7 +593,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
 
         while (true)
         {
-            Node state = styleParser.a();
+            Node state = styleParser.NextToken();
             if (state == Node.b)
             {
                 TokenScanner.EntryView entries = styleParser.GetToken().Entries();
@@ -647,7 +647,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         styleParser.SetMode(StyleParseMode.b);
         while (true)
         {
-            Node state = styleParser.a();
+            Node state = styleParser.NextToken();
             if (state == Node.e)
             {
                 TokenScanner.FrameCollection frames = styleParser.GetToken().Frames();

@@ -84,7 +84,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
     this.CreateReader(Title, html);
     // Drains the reader completely before the section is marked written; the empty loop body is
     // intended.
-    while (!Reader.c()) {
+    while (!Reader.HasMore()) {
     }
     Active = true;
     // The reader is kept open when a subject follows, so the later subject pass can reuse it
@@ -116,7 +116,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    } else {
     this.CreateReader(Subject, html);
    }
-   while (!Reader.c()) {
+   while (!Reader.HasMore()) {
    }
    ((System.IDisposable)Reader).Dispose();
    Reader = null;
@@ -215,7 +215,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    }
    PendingSink = sink;
    if (DataStream != null) {
-    DataStream.b(Title, Metadata == DataFormat.Modern);
+    DataStream.Restart(Title, Metadata == DataFormat.Modern);
    } else {
     DataStream = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
    }
@@ -230,7 +230,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   PendingSink = sink;
   if (DataStream != null) {
-   DataStream.b(Subject, Metadata == DataFormat.Modern);
+   DataStream.Restart(Subject, Metadata == DataFormat.Modern);
   } else {
    DataStream = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
   }
