@@ -1,25 +1,15 @@
 using System;
 
-using HtmlWriter = RtfGroupTracker;
-using BufferedChannel = RtfStreamWriter;
-using BufferedSink = EditableDocument;
-using ArchiveReader = CacheCore;
-using EscapingStreamWriter = EncodingStreamWriter;
-using FileSource = TextBuffer;
-using WordHtmlWriter = MarkupWriter;
-using CharacterMap = FontTableSpec;
-using NameToken = FrameTag;
-using DataFormat = DocumentFormat;
 internal class ArchiveEntryWriter : OutputSinkBase {
- protected CharacterMap Options;
+ protected FontTableSpec Options;
  protected EncoderFactory PendingSink;
  protected bool IsLegacy;
- protected BufferedChannel DataStream;
- protected ArchiveReader Reader;
+ protected RtfStreamWriter DataStream;
+ protected CacheCore Reader;
  private EntryCompressor compressor;
- protected WordHtmlWriter Writer;
+ protected MarkupWriter Writer;
  protected bool IsRetained;
- public ArchiveEntryWriter(string title, string subject, DataFormat format, bool isLegacy, CharacterMap options, bool isFinished, System.IO.Stream output) {
+ public ArchiveEntryWriter(string title, string subject, DocumentFormat format, bool isLegacy, FontTableSpec options, bool isFinished, System.IO.Stream output) {
   Title = title;
   Subject = subject;
   Metadata = format;
@@ -28,7 +18,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   IsFinished = isFinished;
   Output = output;
  }
- public override void Configure(EscapingStreamWriter writer) {
+ public override void Configure(EncodingStreamWriter writer) {
   // The compressor is created once, on the first call, from whichever of title and subject is
   // present; later calls only run c(). With both null it stays null and c() throws.
   if (compressor == null) {
@@ -45,15 +35,15 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   compressor.c();
  }
- private void CreateReader(string source, HtmlWriter html) {
+ private void CreateReader(string source, RtfGroupTracker html) {
   // Legacy sources get an extra 4096-sized buffered layer over the channel before the reader sees
   // them.
-  BufferedChannel channel = new BufferedChannel(new FileSource(source), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
+  RtfStreamWriter channel = new RtfStreamWriter(new TextBuffer(source), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
   EncoderFactory sink = channel;
-  if (Metadata == DataFormat.Legacy) {
-   sink = new BufferedSink(channel, null, false, 4096, IsFinished, null, true, 0);
+  if (Metadata == DocumentFormat.Legacy) {
+   sink = new EditableDocument(channel, null, false, 4096, IsFinished, null, true, 0);
   }
-  Reader = new ArchiveReader(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
+  Reader = new CacheCore(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
  }
  protected override void Dispose2(bool disposing) {
   if (Reader != null) {
@@ -71,14 +61,14 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   base.Reset();
   base.Dispose2(disposing);
  }
- public void WriteHeader(bool titleOnly, HtmlWriter html) {
+ public void WriteHeader(bool titleOnly, RtfGroupTracker html) {
   // With titleOnly set, only the title section is written; the subject is left for a later call
   // without the flag, which reuses the open Reader.
   if (titleOnly) {
    if (Title != null && !Active) {
-    if (Metadata == DataFormat.Modern) {
-     html.WriteStartTag(NameToken.fb);
-     html.WriteStartTag(NameToken.dz);
+    if (Metadata == DocumentFormat.Modern) {
+     html.WriteStartTag(FrameTag.fb);
+     html.WriteStartTag(FrameTag.dz);
      html.an();
     }
     this.CreateReader(Title, html);
@@ -93,9 +83,9 @@ internal class ArchiveEntryWriter : OutputSinkBase {
      ((System.IDisposable)Reader).Dispose();
      Reader = null;
     }
-    if (Metadata == DataFormat.Modern) {
-     html.WriteEndTag(NameToken.dz);
-     html.WriteEndTag(NameToken.fb);
+    if (Metadata == DocumentFormat.Modern) {
+     html.WriteEndTag(FrameTag.dz);
+     html.WriteEndTag(FrameTag.fb);
     }
    }
    return;
@@ -106,13 +96,13 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    Active = true;
   }
   if (Subject != null && !Buffered) {
-   if (Metadata == DataFormat.Modern) {
-    html.WriteStartTag(NameToken.fb);
-    html.WriteStartTag(NameToken.dz);
+   if (Metadata == DocumentFormat.Modern) {
+    html.WriteStartTag(FrameTag.fb);
+    html.WriteStartTag(FrameTag.dz);
     html.an();
    }
    if (Reader != null) {
-    Reader.b8(Subject, Metadata == DataFormat.Modern);
+    Reader.b8(Subject, Metadata == DocumentFormat.Modern);
    } else {
     this.CreateReader(Subject, html);
    }
@@ -121,18 +111,18 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    ((System.IDisposable)Reader).Dispose();
    Reader = null;
    Buffered = true;
-   if (Metadata == DataFormat.Modern) {
-    html.WriteEndTag(NameToken.dz);
-    html.WriteEndTag(NameToken.fb);
+   if (Metadata == DocumentFormat.Modern) {
+    html.WriteEndTag(FrameTag.dz);
+    html.WriteEndTag(FrameTag.fb);
    }
   }
  }
  public override void WriteEntry(bool titleOnly, WrappingTextWriter text) {
-  BufferedChannel channel;
+  RtfStreamWriter channel;
   if (titleOnly) {
    if (Title != null && !Active) {
-    channel = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
-    Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
+    channel = new RtfStreamWriter(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
     while (!Writer.HasMore()) {
     }
     Active = true;
@@ -148,10 +138,10 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   if (Subject != null && !Buffered) {
    if (Writer != null) {
-    Writer.WriteText(Subject, Metadata == DataFormat.Modern);
+    Writer.WriteText(Subject, Metadata == DocumentFormat.Modern);
    } else {
-    channel = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
-    Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
+    channel = new RtfStreamWriter(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
    }
    while (!Writer.HasMore()) {
    }
@@ -215,9 +205,9 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    }
    PendingSink = sink;
    if (DataStream != null) {
-    DataStream.Restart(Title, Metadata == DataFormat.Modern);
+    DataStream.Restart(Title, Metadata == DocumentFormat.Modern);
    } else {
-    DataStream = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
+    DataStream = new RtfStreamWriter(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
    }
    IsRetained = true;
    return DataStream;
@@ -230,9 +220,9 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   PendingSink = sink;
   if (DataStream != null) {
-   DataStream.Restart(Subject, Metadata == DataFormat.Modern);
+   DataStream.Restart(Subject, Metadata == DocumentFormat.Modern);
   } else {
-   DataStream = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
+   DataStream = new RtfStreamWriter(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
   }
   IsRetained = false;
   return DataStream;

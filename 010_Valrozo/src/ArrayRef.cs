@@ -1,28 +1,25 @@
 using System;
 using System.Reflection;
 
-using LineBox = Operand;
-using SlotTable = FormatTreeStore;
-using ImageCodec = ValueKind;
 [DefaultMember("Item")]
 internal struct ArrayRef
 {
-	internal SlotTable Owner;
+	internal FormatTreeStore Owner;
 
 	internal int Index;
 
-	internal ArrayRef(SlotTable owner, int index)
+	internal ArrayRef(FormatTreeStore owner, int index)
 	{
 		this.Owner = owner;
 		this.Index = index;
 	}
 
 	/// <summary>
-	/// Wraps the slot index in a node tagged ImageCodec.Gray.
+	/// Wraps the slot index in a node tagged ValueKind.Gray.
 	/// </summary>
-	public LineBox AsNode()
+	public Operand AsNode()
 	{
-		return new LineBox(ImageCodec.Gray, this.Index);
+		return new Operand(ValueKind.Gray, this.Index);
 	}
 
 	internal int GetIndex()
@@ -35,7 +32,7 @@ internal struct ArrayRef
 		return this.Owner.Arrays[this.Index].Items.Length;
 	}
 
-	public LineBox GetNode(int position)
+	public Operand GetNode(int position)
 	{
 		return this.Owner.Arrays[this.Index].Items[position];
 	}

@@ -1,13 +1,11 @@
-using NameToken = FrameTag;
-using ScanState = Document;
 /// <summary>
-/// View of the current entry in a ScanState; a null state marks the end of the sequence.
+/// View of the current entry in a Document; a null state marks the end of the sequence.
 /// </summary>
 internal struct AttributeCursor
 {
-	private ScanState state;
+	private Document state;
 
-	internal AttributeCursor(ScanState state)
+	internal AttributeCursor(Document state)
 	{
 		this.state = state;
 	}
@@ -33,13 +31,13 @@ internal struct AttributeCursor
 	/// Category part.
 	/// </summary>
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.EntryFlags Kind()
+	public Document.EntryFlags Kind()
 	{
 		return state.Entries[state.CurrentIndex].Flags;
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.EntryKind Category()
+	public Document.EntryKind Category()
 	{
 		return state.Entries[state.CurrentIndex].Kind;
 	}
@@ -81,7 +79,7 @@ internal struct AttributeCursor
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public NameToken Token()
+	public FrameTag Token()
 	{
 		return state.Entries[state.CurrentIndex].Name;
 	}
@@ -105,9 +103,9 @@ internal struct AttributeCursor
 	/// The walker and ReaderView wrap the same state object, so moving through one moves the other.
 	/// </summary>
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.NodeWalker Walker()
+	public Document.NodeWalker Walker()
 	{
-		return new ScanState.NodeWalker(state);
+		return new Document.NodeWalker(state);
 	}
 
 	/// <summary>
@@ -120,12 +118,12 @@ internal struct AttributeCursor
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public ScanState.AttributeValue ReaderView()
+	public Document.AttributeValue ReaderView()
 	{
-		return new ScanState.AttributeValue(state);
+		return new Document.AttributeValue(state);
 	}
 
-	public void SetCategory(ScanState.EntryKind value)
+	public void SetCategory(Document.EntryKind value)
 	{
 		state.Entries[state.CurrentIndex].Kind = value;
 	}

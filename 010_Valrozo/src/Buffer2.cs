@@ -1,10 +1,5 @@
 using System;
 
-using CharClassifier = ParseSource;
-using RtfParser = RtfDecoder;
-using MarkupParser2 = TokenScanner;
-using ElementCursor = TreeCursor;
-using ScanState = Document;
 /// <summary>
 /// 可增长的字符缓冲区。
 /// </summary>
@@ -91,7 +86,7 @@ internal struct Buffer2
     /// </summary>
     /// <param name="parser">源解析器。</param>
     /// <param name="n">长度上限。</param>
-    public bool AppendEncoded(RtfParser parser, int n)
+    public bool AppendEncoded(RtfDecoder parser, int n)
     {
         int l, m = 0;
 
@@ -99,7 +94,7 @@ internal struct Buffer2
         // least one character was added.
         while ((l = Expand(n)) != 0)
         {
-            RtfParser.CharReader reader = parser.CreateCharReader();
+            RtfDecoder.CharReader reader = parser.CreateCharReader();
 
             if ((l = reader.ReadChars(data, used, l)) == 0)
                 break;
@@ -116,13 +111,13 @@ internal struct Buffer2
     /// </summary>
     /// <param name="classifier">源分类器。</param>
     /// <param name="n">长度上限。</param>
-    public bool AppendDecoded(CharClassifier classifier, int n)
+    public bool AppendDecoded(ParseSource classifier, int n)
     {
         int l, m = 0;
 
         while ((l = Expand(n)) != 0)
         {
-            CharClassifier.ChildRef child = classifier.am();
+            ParseSource.ChildRef child = classifier.am();
 
             if ((l = child.Read(data, used, l)) == 0)
                 break;
@@ -145,7 +140,7 @@ internal struct Buffer2
 
         while ((l = Expand(n)) != 0)
         {
-            ScanState.AttributeValue state = cursor.ReaderView();
+            Document.AttributeValue state = cursor.ReaderView();
 
             if ((l = state.Read(data, used, l)) == 0)
                 break;
@@ -162,14 +157,14 @@ internal struct Buffer2
     /// </summary>
     /// <param name="cursor">源游标。</param>
     /// <param name="n">长度上限。</param>
-    public bool AppendFromReader(ElementCursor cursor, int n)
+    public bool AppendFromReader(TreeCursor cursor, int n)
     {
         int l, m = 0;
 
         while ((l = Expand(n)) != 0)
         {
             // The value of a CSS declaration (009: its NameAccessor).
-            MarkupParser2.NameAccessor value = cursor.Siblings();
+            TokenScanner.NameAccessor value = cursor.Siblings();
 
             if ((l = value.ReadNameInto(data, used, l)) == 0)
                 break;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 
-using ConverterSource = ConverterTarget;
-using FlushHandler = IInputNotifier;
 /// <summary>
 /// Keeps buffer[start..end) as unread text and always writes '\0' at buffer[end], so one slot stays
 /// free.
@@ -15,7 +13,7 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 
 	private int start;
 
-	private FlushHandler flushHandler;
+	private IInputNotifier flushHandler;
 
 	private TextReader reader;
 
@@ -27,9 +25,9 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 
 	private int sourcePosition;
 
-	private ConverterSource source;
+	private ConverterTarget source;
 
-	public BufferedCharReader(object input, bool fromSource, int depth, bool smallBuffer, FlushHandler flushHandler)
+	public BufferedCharReader(object input, bool fromSource, int depth, bool smallBuffer, IInputNotifier flushHandler)
 	{
 		this.flushHandler = flushHandler;
 		if (!fromSource)
@@ -38,7 +36,7 @@ internal class BufferedCharReader : ChunkReader, IDisposable
 		}
 		else
 		{
-			this.source = input as ConverterSource;
+			this.source = input as ConverterTarget;
 		}
 		MaxLength = depth;
 		// Initial size only; MakeRoom can grow the buffer up to MaxLength + 1 characters.

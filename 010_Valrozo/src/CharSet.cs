@@ -1,4 +1,3 @@
-using CharCode = Opcode;
 /// <summary>
 /// Bit set over character codes, with 32 codes to each uint word.
 /// </summary>
@@ -15,7 +14,7 @@ internal struct CharSet
 	/// <summary>
 	/// The array holds one word, so codes index it as word code &gt;&gt; 5.
 	/// </summary>
-	public CharSet(CharCode[] codes)
+	public CharSet(Opcode[] codes)
 	{
 		bits = new uint[1];
 		for (int i = 0; i < codes.Length; i++)
@@ -60,19 +59,19 @@ internal struct CharSet
 		}
 	}
 
-	public bool NotContains(CharCode code)
+	public bool NotContains(Opcode code)
 	{
 		// The word is code >> 5 and the bit is code & 31; for example, code 5 tests word 0 with
 		// mask 32.
 		return (bits[(ushort)code >> 5] & BitMasks[(ushort)code & 0x1F]) == 0;
 	}
 
-	public bool Contains(CharCode code)
+	public bool Contains(Opcode code)
 	{
 		return (bits[(ushort)code >> 5] & BitMasks[(ushort)code & 0x1F]) != 0;
 	}
 
-	internal void Add(CharCode code)
+	internal void Add(Opcode code)
 	{
 		bits[(ushort)code >> 5] |= BitMasks[(ushort)code & 0x1F];
 	}

@@ -1,5 +1,4 @@
 using System;
-using IPictureCursor = IAutoFlushable;
 
 internal abstract class ChunkReader : IDisposable
 {
@@ -20,7 +19,7 @@ internal abstract class ChunkReader : IDisposable
     {
     }
 
-    public virtual void Visit(IPictureCursor cursor)
+    public virtual void Visit(IAutoFlushable cursor)
     {
     }
 

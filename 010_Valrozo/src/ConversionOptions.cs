@@ -2,30 +2,15 @@ using System;
 using System.Text;
 using System.IO;
 
-using ConverterBase = RtfWriterBase;
-using ConverterBase2 = IRtfSink;
-using ConverterBase3 = ParserBase;
-using BufferedChannel = RtfStreamWriter;
-using BufferedSink = EditableDocument;
-using ByteReader = CharStreamReader;
-using HtmlWriter2 = TextFormatter;
-using ByteSink = ChunkSource;
-using CharEncoder = IDataSink;
-using ConverterSource = ConverterTarget;
-using FlushHandler = IInputNotifier;
-using ConverterOwner = IEncodingChangeListener;
-using ConverterHook = TextPredicate;
-using ErrorKind = ChangeKind;
-using DataFormat = DocumentFormat;
 /// <summary>
 /// Settings for one conversion. Building a converter locks them, and the Set methods call
 /// CheckNotLocked before changing a value.
 /// </summary>
-internal class ConversionOptions : ConverterBase
+internal class ConversionOptions : RtfWriterBase
 {
-    private ConverterHook _styleSheet;
+    private TextPredicate _styleSheet;
     private string _templatePath;
-    private DataFormat _resourceResolver;
+    private DocumentFormat _resourceResolver;
     private string _sourceName;
     private Encoding _textEncoding;
     internal Stream FallbackStream;
@@ -51,7 +36,7 @@ internal class ConversionOptions : ConverterBase
     {
     }
 
-    private ConverterBase3 BuildConverter(ChunkReader reader, ConverterBase2 writer)
+    private ParserBase BuildConverter(ChunkReader reader, IRtfSink writer)
     {
         // Locking happens before the pipeline is built, so settings cannot change under a
         // converter that is already reading them.
@@ -64,66 +49,66 @@ internal class ConversionOptions : ConverterBase
             entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, TestMode, null);
         }
 
-        BufferedChannel channel = new BufferedChannel(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
-        return new HtmlWriter2(
-            new BufferedSink(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
+        RtfStreamWriter channel = new RtfStreamWriter(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
+        return new TextFormatter(
+            new EditableDocument(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
             writer, false, _tempStream, _validate, _lineWidth);
     }
 
     #region "Create methods"
 
-    internal override ConverterBase3 ReadFromStream(Stream input, CharEncoder encoder)
+    internal override ParserBase ReadFromStream(Stream input, IDataSink encoder)
     {
         // Only byte-sink targets are supported. Converter-reader and TextWriter variants always
         // throw NotSupportedException.
         throw new NotSupportedException("CannotUseConverterReader");
     }
 
-    internal override ConverterBase3 ReadFromStreamEncoded(Stream input, ByteSink sink)
+    internal override ParserBase ReadFromStreamEncoded(Stream input, ChunkSource sink)
     {
-        ChunkReader reader = new ByteReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, true, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        ChunkReader reader = new CharStreamReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, sink);
+        IRtfSink writer = new OutputSink((Stream)sink, false, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 ReadFromText(TextReader input, CharEncoder encoder)
+    internal override ParserBase ReadFromText(TextReader input, IDataSink encoder)
     {
         throw new NotSupportedException("CannotUseConverterReader");
     }
 
-    internal override ConverterBase3 ReadFromTextEncoded(TextReader input, ByteSink sink)
+    internal override ParserBase ReadFromTextEncoded(TextReader input, ChunkSource sink)
     {
         // Text reader input is already characters, so the encoding is forced to Unicode. This
         // overwrites any configured value and does not go through CheckNotLocked.
         _textEncoding = Encoding.Unicode;
         ChunkReader reader = new BufferedCharReader(input, false, _tolerance, TestMode, sink);
-        ConverterBase2 writer = new OutputSink((Stream)sink, false, false, TestMode, (ConverterOwner)this, (FlushHandler)null, _styleSheet, FallbackStream);
+        IRtfSink writer = new OutputSink((Stream)sink, false, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 WriteToStream(ByteSink source, Stream output)
+    internal override ParserBase WriteToStream(ChunkSource source, Stream output)
     {
-        ChunkReader reader = new ByteReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, null);
-        ConverterBase2 writer = new OutputSink(output, true, true, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        ChunkReader reader = new CharStreamReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, null);
+        IRtfSink writer = new OutputSink(output, true, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 WriteToText(ByteSink source, TextWriter output)
+    internal override ParserBase WriteToText(ChunkSource source, TextWriter output)
     {
         throw new NotSupportedException("TextWriterUnsupported");
     }
 
-    internal override ConverterBase3 WriteConvertedStream(ConverterSource source, Stream output)
+    internal override ParserBase WriteConvertedStream(ConverterTarget source, Stream output)
     {
         // Same as for a text reader: character sources always run as Unicode, whatever encoding
         // was set.
         _textEncoding = Encoding.Unicode;
         ChunkReader reader = new BufferedCharReader(source, true, _tolerance, TestMode, null);
-        ConverterBase2 writer = new OutputSink(output, true, false, TestMode, (ConverterOwner)this, (FlushHandler)source, _styleSheet, FallbackStream);
+        IRtfSink writer = new OutputSink(output, true, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
-    internal override ConverterBase3 WriteConvertedText(ConverterSource source, TextWriter output)
+    internal override ParserBase WriteConvertedText(ConverterTarget source, TextWriter output)
     {
         throw new NotSupportedException("TextWriterUnsupported");
     }
@@ -160,7 +145,7 @@ internal class ConversionOptions : ConverterBase
         return this;
     }
 
-    internal ConversionOptions WithResourceResolver(DataFormat value)
+    internal ConversionOptions WithResourceResolver(DocumentFormat value)
     {
         SetResourceResolver(value);
         return this;
@@ -170,7 +155,7 @@ internal class ConversionOptions : ConverterBase
     /// This and the With methods below assign fields directly, without CheckNotLocked, so they are
     /// not blocked by locking.
     /// </summary>
-    internal ConversionOptions WithStyleSheet(ConverterHook value)
+    internal ConversionOptions WithStyleSheet(TextPredicate value)
     {
         _styleSheet = value;
         return this;
@@ -192,9 +177,9 @@ internal class ConversionOptions : ConverterBase
     /// An InputEncoding setting also updates _textEncoding, so GetTextEncoding reports it. The base
     /// class still applies it too.
     /// </summary>
-    internal override void ApplyOption(ErrorKind kind, object value)
+    internal override void ApplyOption(ChangeKind kind, object value)
     {
-        if (kind == ErrorKind.InputEncoding)
+        if (kind == ChangeKind.InputEncoding)
         {
             _textEncoding = (Encoding)value;
         }
@@ -337,12 +322,12 @@ internal class ConversionOptions : ConverterBase
         _templatePath = value;
     }
 
-    public DataFormat GetResourceResolver()
+    public DocumentFormat GetResourceResolver()
     {
         return _resourceResolver;
     }
 
-    public void SetResourceResolver(DataFormat value)
+    public void SetResourceResolver(DocumentFormat value)
     {
         CheckNotLocked();
         _resourceResolver = value;

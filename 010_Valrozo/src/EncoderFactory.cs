@@ -1,14 +1,11 @@
-using IPictureCursor = IAutoFlushable;
-using IEncoder = ParserEvent;
-using ScanState = Document;
 /// <summary>
 /// Subclasses must supply an encoder, its setup and its options.
 /// </summary>
 internal abstract class EncoderFactory
 {
-    public abstract IEncoder CreateEncoder();
+    public abstract ParserEvent CreateEncoder();
 
-    public abstract void Initialize(IPictureCursor A_0);
+    public abstract void Initialize(IAutoFlushable A_0);
 
-    public abstract ScanState Options();
+    public abstract Document Options();
 }

@@ -1,12 +1,6 @@
 using System;
 using Valrozo.Documents.Transform;
 
-using Attributes = PairBitSet;
-using LineBox = Operand;
-using SlotTable = FormatTreeStore;
-using ComplexityException = LimitExceededException;
-using CharCode = Opcode;
-using ImageCodec = ValueKind;
 /// <summary>
 /// Groups entries into buckets kept in ascending Hash order, each holding entries sorted by code,
 /// so Export can merge them in code order.
@@ -17,7 +11,7 @@ internal struct EntryTable
 	{
 		public int EntryCount;
 
-		public Attributes Summary;
+		public PairBitSet Summary;
 
 		public int Revision;
 
@@ -43,7 +37,7 @@ internal struct EntryTable
 		}
 	}
 
-	internal SlotTable Document;
+	internal FormatTreeStore Document;
 
 	internal Constraint Tracker;
 
@@ -55,7 +49,7 @@ internal struct EntryTable
 
 	private int entryTotal;
 
-	internal EntryTable(SlotTable document)
+	internal EntryTable(FormatTreeStore document)
 	{
 		this.Document = document;
 		this.Tracker = default(Constraint);
@@ -85,7 +79,7 @@ internal struct EntryTable
 			// as too complex.
 			if (index == 16)
 			{
-				throw new ComplexityException("InputDocumentTooComplex");
+				throw new LimitExceededException("InputDocumentTooComplex");
 			}
 			EntryBucket[] grown = new EntryBucket[this.buckets.Length * 2];
 			Array.Copy(this.buckets, 0, grown, 0, this.buckets.Length);
@@ -144,7 +138,7 @@ internal struct EntryTable
 		return index;
 	}
 
-	private void InsertEntry(int bucket, CharCode code, LineBox node)
+	private void InsertEntry(int bucket, Opcode code, Operand node)
 	{
 		EntryBucket target = this.buckets[bucket];
 		int index = target.EntryCount - 1;
@@ -166,7 +160,7 @@ internal struct EntryTable
 	{
 		EntryBucket target = this.buckets[bucket];
 		target.Lookup.Exclude(target.Entries[index].GetCode());
-		LineBox node = target.Entries[index].GetNode();
+		Operand node = target.Entries[index].GetNode();
 		// Releases the slot reference this entry held, so the count drops when the entry leaves
 		// the table.
 		if (node.IsRefCounted())
@@ -181,7 +175,7 @@ internal struct EntryTable
 		this.entryTotal--;
 	}
 
-	private bool TryFind(CharCode code, out int bucket, out int index)
+	private bool TryFind(Opcode code, out int bucket, out int index)
 	{
 		for (bucket = 0; bucket < this.bucketCount; bucket++)
 		{
@@ -226,9 +220,9 @@ internal struct EntryTable
 		return false;
 	}
 
-	private void Place(int bucket, CharCode code, LineBox node)
+	private void Place(int bucket, Opcode code, Operand node)
 	{
-		if (Attributes.IsValidSlot(code))
+		if (PairBitSet.IsValidSlot(code))
 		{
 			this.buckets[bucket].Summary.SetSlotValue(code, node);
 			return;
@@ -250,14 +244,14 @@ internal struct EntryTable
 			if (foundBucket == bucket)
 			{
 				CharRange[] entries = this.buckets[bucket].Entries;
-				LineBox existing = entries[foundIndex].GetNode();
+				Operand existing = entries[foundIndex].GetNode();
 				if (existing.IsRefCounted())
 				{
 					this.Document.Release(entries[foundIndex].GetNode());
 				}
 				else if (existing.IsAdditive() && node.IsAdditive())
 				{
-					node = new LineBox(ImageCodec.Emf, existing.Amount() + node.Amount());
+					node = new Operand(ValueKind.Emf, existing.Amount() + node.Amount());
 				}
 				entries[foundIndex].SetNode(node);
 				return;
@@ -267,7 +261,7 @@ internal struct EntryTable
 		this.InsertEntry(bucket, code, node);
 	}
 
-	public void Add(int hash, CharCode code, LineBox node)
+	public void Add(int hash, Opcode code, Operand node)
 	{
 		int bucket = this.FindBucket(hash);
 		this.Place(bucket, code, node);
@@ -302,7 +296,7 @@ internal struct EntryTable
 		}
 	}
 
-	public void AddRange(int hash, Attributes attributes, CharRange[] ranges)
+	public void AddRange(int hash, PairBitSet attributes, CharRange[] ranges)
 	{
 		int bucket = this.FindBucket(hash);
 		this.buckets[bucket].Summary.UnionWith(attributes);
@@ -321,9 +315,9 @@ internal struct EntryTable
 		}
 	}
 
-	public void Export(out CharRange[] entries, out Attributes attributes, out Constraint constraint)
+	public void Export(out CharRange[] entries, out PairBitSet attributes, out Constraint constraint)
 	{
-		attributes = default(Attributes);
+		attributes = default(PairBitSet);
 		constraint = this.Tracker;
 		for (int bucket = 0; bucket < this.bucketCount; bucket++)
 		{
@@ -369,7 +363,7 @@ internal struct EntryTable
 			}
 			else
 			{
-				CharCode code = CharCode.None;
+				Opcode code = Opcode.None;
 				int position = 0;
 				while ((ushort)code < 50)
 				{

@@ -3,29 +3,18 @@ using System.IO;
 using System.Text;
 using Valrozo.Documents.Transform;
 
-using FontInfo = Brush;
-using LineBox = Operand;
-using SlotTable = FormatTreeStore;
-using ConverterBase2 = IRtfSink;
-using HtmlWriter = RtfGroupTracker;
-using EncodingData = HtmlValues;
-using IPictureCursor = IAutoFlushable;
-using CharacterMap = FontTableSpec;
-using CharCode = Opcode;
-using Mode = ElementKind;
-using NameToken = FrameTag;
-internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
+internal class HtmlStyleWriter : IRtfSink, IAutoFlushable
 {
-	private const NameToken ListStartAttribute = (NameToken)26;
-	private const NameToken WidthAttribute = (NameToken)47;
-	private const NameToken DirectionAttribute = (NameToken)52;
-	private const NameToken ColumnSpanAttribute = (NameToken)65;
-	private const NameToken RowSpanAttribute = (NameToken)199;
-	private const NameToken HeightAttribute = (NameToken)201;
+	private const FrameTag ListStartAttribute = (FrameTag)26;
+	private const FrameTag WidthAttribute = (FrameTag)47;
+	private const FrameTag DirectionAttribute = (FrameTag)52;
+	private const FrameTag ColumnSpanAttribute = (FrameTag)65;
+	private const FrameTag RowSpanAttribute = (FrameTag)199;
+	private const FrameTag HeightAttribute = (FrameTag)201;
 
 	private static string[] listTypes = new string[] { null, null, "1", "a", "A", "i", "I" };
 
-	private CharacterMap characterMap;
+	private FontTableSpec characterMap;
 	private TextRunWriter runWriter;
 	private NestingEntry[] nesting;
 	private int nestingCount;
@@ -34,9 +23,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	private int depth;
 	private ArchiveEntryWriter headerWriter;
 	private bool writeFragment;
-	internal HtmlWriter writer;
+	internal RtfGroupTracker writer;
 
-	public HtmlStyleWriter(HtmlWriter writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, CharacterMap characterMap)
+	public HtmlStyleWriter(RtfGroupTracker writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, FontTableSpec characterMap)
 	{
 		this.writer = writer;
 		this.headerWriter = headerWriter;
@@ -46,7 +35,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		this.characterMap = characterMap;
 	}
 
-	private void OpenFormattingTags(FontInfo info)
+	private void OpenFormattingTags(Brush info)
 	{
 		PropertyEnumerator properties = info.Properties();
 		if (!properties.MoveNext())
@@ -58,70 +47,70 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			switch (property.GetCode())
 			{
-				case CharCode.c:
+				case Opcode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.y);
+						writer.WriteStartTag(FrameTag.y);
 					}
 					break;
-				case CharCode.y:
+				case Opcode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.cl);
+						writer.WriteStartTag(FrameTag.cl);
 					}
 					break;
-				case CharCode.ay:
+				case Opcode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.fd);
+						writer.WriteStartTag(FrameTag.fd);
 					}
 					break;
-				case CharCode.at:
+				case Opcode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.ev);
+						writer.WriteStartTag(FrameTag.ev);
 					}
 					break;
-				case CharCode.au:
+				case Opcode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.ex);
+						writer.WriteStartTag(FrameTag.ex);
 					}
 					break;
-				case CharCode.@as:
+				case Opcode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteStartTag(NameToken.es);
+						writer.WriteStartTag(FrameTag.es);
 					}
 					break;
-				case CharCode.ar:
-					writer.WriteStartTag(NameToken.eo);
-					writer.WriteAttributeName(NameToken.eu);
+				case Opcode.ar:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
 					writer.WriteAttributeValue(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
 					break;
-				case CharCode.i:
-					writer.WriteStartTag(NameToken.eo);
-					writer.WriteAttributeName(NameToken.eu);
+				case Opcode.i:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
 					writer.WriteAttributeValue(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
 					break;
-				case CharCode.aq:
-					writer.WriteStartTag(NameToken.eo);
-					writer.WriteAttributeName(NameToken.bj);
+				case Opcode.aq:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.bj);
 					writer.WriteAttributeValue(property.GetNode().GetBool() ? "rtl" : "ltr");
 					break;
-				case CharCode.p:
+				case Opcode.p:
 				{
-					writer.WriteStartTag(NameToken.eo);
-					writer.WriteAttributeName(NameToken.eu);
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
 					writer.WriteAttributeValue("background-color:");
 					PackedColor color = property.GetNode().GetColor();
 					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 					break;
 				}
-				case CharCode.q:
-				case CharCode.s:
-				case CharCode.r:
-					writer.WriteStartTag(NameToken.bz);
+				case Opcode.q:
+				case Opcode.s:
+				case Opcode.r:
+					writer.WriteStartTag(FrameTag.bz);
 					if (!WriteFontAttributes(ref properties, ref property))
 					{
 						continue;
@@ -140,10 +129,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	{
 		while (true)
 		{
-			CharCode code = property.GetCode();
-			if (code == CharCode.r)
+			Opcode code = property.GetCode();
+			if (code == Opcode.r)
 			{
-				writer.WriteAttributeName(NameToken.bt);
+				writer.WriteAttributeName(FrameTag.bt);
 				if (property.GetNode().IsMulti())
 				{
 					ArrayRef names = this.GetStore().GetArray(property.GetNode());
@@ -163,22 +152,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.WriteAttributeValue(name);
 				}
 			}
-			else if (code == CharCode.s)
+			else if (code == Opcode.s)
 			{
-				LineBox size = property.GetNode();
+				Operand size = property.GetNode();
 				if (size.IsLength())
 				{
-					writer.WriteAttributeName(NameToken.el);
-					writer.WriteAttributeValue(LineBox.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
+					writer.WriteAttributeName(FrameTag.el);
+					writer.WriteAttributeValue(Operand.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
 				}
 				else if (size.IsHtmlFontUnits())
 				{
-					writer.WriteAttributeName(NameToken.el);
+					writer.WriteAttributeName(FrameTag.el);
 					writer.WriteAttributeValue(size.ToInt32().ToString());
 				}
 				else if (size.IsRelativeHtmlFontUnits() && size.ToInt32() != 0)
 				{
-					writer.WriteAttributeName(NameToken.el);
+					writer.WriteAttributeName(FrameTag.el);
 					if (size.ToInt32() > 0)
 					{
 						writer.WriteAttributeValue("+" + size.ToInt32().ToString());
@@ -189,9 +178,9 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					}
 				}
 			}
-			else if (code == CharCode.q)
+			else if (code == Opcode.q)
 			{
-				writer.WriteAttributeName(NameToken.a5);
+				writer.WriteAttributeName(FrameTag.a5);
 				PackedColor color = property.GetNode().GetColor();
 				writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 			}
@@ -207,7 +196,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 	}
 
-	private void CloseFormattingTags(FontInfo info)
+	private void CloseFormattingTags(Brush info)
 	{
 		ReversePropertyEnumerator properties = info.ReverseProperties();
 		if (!properties.MoveNext())
@@ -219,59 +208,59 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			switch (property.GetCode())
 			{
-				case CharCode.c:
+				case Opcode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.y);
+						writer.WriteEndTag(FrameTag.y);
 					}
 					break;
-				case CharCode.y:
+				case Opcode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.cl);
+						writer.WriteEndTag(FrameTag.cl);
 					}
 					break;
-				case CharCode.ay:
+				case Opcode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.fd);
+						writer.WriteEndTag(FrameTag.fd);
 					}
 					break;
-				case CharCode.at:
+				case Opcode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.ev);
+						writer.WriteEndTag(FrameTag.ev);
 					}
 					break;
-				case CharCode.au:
+				case Opcode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.ex);
+						writer.WriteEndTag(FrameTag.ex);
 					}
 					break;
-				case CharCode.@as:
+				case Opcode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.WriteEndTag(NameToken.es);
+						writer.WriteEndTag(FrameTag.es);
 					}
 					break;
-				case CharCode.ar:
-				case CharCode.i:
-				case CharCode.aq:
-				case CharCode.p:
-					writer.WriteEndTag(NameToken.eo);
+				case Opcode.ar:
+				case Opcode.i:
+				case Opcode.aq:
+				case Opcode.p:
+					writer.WriteEndTag(FrameTag.eo);
 					break;
-				case CharCode.q:
-				case CharCode.s:
-				case CharCode.r:
+				case Opcode.q:
+				case Opcode.s:
+				case Opcode.r:
 				{
-					writer.WriteEndTag(NameToken.bz);
+					writer.WriteEndTag(FrameTag.bz);
 					bool exhausted = true;
 					while (properties.MoveNext())
 					{
 						property = properties.Current();
-						CharCode code = property.GetCode();
-						if (code != CharCode.r && code != CharCode.s && code != CharCode.q)
+						Opcode code = property.GetCode();
+						if (code != Opcode.r && code != Opcode.s && code != Opcode.q)
 						{
 							exhausted = false;
 							break;
@@ -292,36 +281,36 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 	}
 
-	protected override bool ProcessFieldCode(FontInfo info, int index)
+	protected override bool ProcessFieldCode(Brush info, int index)
 	{
 		uint position = info.TextBegin();
 		while (position != info.TextEnd())
 		{
-			SlotTable.TextBuffer buffer = this.GetStore().GetRun(position);
+			FormatTreeStore.TextBuffer buffer = this.GetStore().GetRun(position);
 			int length = buffer.GetLength();
-			SlotTable.TextMode mode = buffer.GetMode();
+			FormatTreeStore.TextMode mode = buffer.GetMode();
 			switch (mode)
 			{
-				case SlotTable.TextMode.f:
+				case FormatTreeStore.TextMode.f:
 					writer.WriteSpaces(length);
 					break;
-				case SlotTable.TextMode.c:
+				case FormatTreeStore.TextMode.c:
 					writer.WriteNonBreakingSpaces(length);
 					break;
-				case SlotTable.TextMode.g:
+				case FormatTreeStore.TextMode.g:
 					writer.WriteTabs(length);
 					break;
-				case SlotTable.TextMode.d:
+				case FormatTreeStore.TextMode.d:
 					while (length-- != 0)
 					{
 						if (writer.PreformattedDepth() == 0)
 						{
-							writer.WriteStartTag(NameToken.am);
+							writer.WriteStartTag(FrameTag.am);
 						}
 						writer.WriteLineBreak(false);
 					}
 					break;
-				case SlotTable.TextMode.e:
+				case FormatTreeStore.TextMode.e:
 					WriteTextRun(ref buffer, length);
 					break;
 			}
@@ -330,7 +319,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	private void WriteTextRun(ref SlotTable.TextBuffer buffer, int length)
+	private void WriteTextRun(ref FormatTreeStore.TextBuffer buffer, int length)
 	{
 		int start;
 		int offset = 0;
@@ -395,8 +384,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (characterMap == null)
 		{
-			writer.WriteStartTag(NameToken.j);
-			writer.WriteAttributeName(NameToken.cg);
+			writer.WriteStartTag(FrameTag.j);
+			writer.WriteAttributeName(FrameTag.cg);
 			if (addHttp)
 			{
 				writer.WriteAttributeValue("");
@@ -408,7 +397,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			writer.WriteAttributeChars(chars, start, end - start);
 			writer.CloseStartTag();
 			writer.WriteText(chars, start, end - start);
-			writer.WriteEndTag(NameToken.j);
+			writer.WriteEndTag(FrameTag.j);
 		}
 		else
 		{
@@ -416,7 +405,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.j, false);
+			runWriter.Restart(false, FrameTag.j, false);
 			string url = new string(chars, start, end - start);
 			if (addHttp)
 			{
@@ -426,7 +415,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				url = "file://" + url;
 			}
-			runWriter.AddSegment(NameToken.cg, url);
+			runWriter.AddSegment(FrameTag.cg, url);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
 			runWriter.Finish();
@@ -440,14 +429,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			if (runWriter.ShouldWriteEndTag())
 			{
-				runWriter.Restart(true, NameToken.j, runWriter.KeepsOpen());
+				runWriter.Restart(true, FrameTag.j, runWriter.KeepsOpen());
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
 				runWriter.Finish();
 			}
 			else if (!runWriter.KeepsOpen())
 			{
-				writer.WriteEndTag(NameToken.j);
+				writer.WriteEndTag(FrameTag.j);
 			}
 			if (writer.IsTagOpen())
 			{
@@ -473,7 +462,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	private void WriteBufferedText(out int start, ref int offset, ref SlotTable.TextBuffer buffer, int length)
+	private void WriteBufferedText(out int start, ref int offset, ref FormatTreeStore.TextBuffer buffer, int length)
 	{
 		do
 		{
@@ -496,13 +485,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		base.ReleaseWriter(disposing);
 	}
 
-	protected override void WriteListItem(FontInfo info, int index)
+	protected override void WriteListItem(Brush info, int index)
 	{
-		LineBox marker = info.GetAttribute(CharCode.am);
-		LineBox level = info.GetAttribute(CharCode.an);
+		Operand marker = info.GetAttribute(Opcode.am);
+		Operand level = info.GetAttribute(Opcode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.WriteEndTag(NameToken.dz);
+			writer.WriteEndTag(FrameTag.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
@@ -510,7 +499,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				this.CloseFormattingTags(info);
 			}
-			writer.WriteEndTag(NameToken.bl);
+			writer.WriteEndTag(FrameTag.bl);
 			if ((int)this.GetFlags() == 0)
 			{
 				this.CloseFormattingTags(info);
@@ -520,13 +509,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.WriteEndTag(NameToken.bl);
+				writer.WriteEndTag(FrameTag.bl);
 			}
 		}
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void WriteSectionProperties(FontInfo info, int index)
+	protected override void WriteSectionProperties(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
 		if (headerWriter != null && headerWriter.HasSubject())
@@ -536,33 +525,33 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		if (writeFragment)
 		{
 			writer.WriteLineBreak(true);
-			writer.WriteEndTag(NameToken.bl);
+			writer.WriteEndTag(FrameTag.bl);
 		}
 		else
 		{
 			writer.WriteLineBreak(true);
-			writer.WriteEndTag(NameToken.aj);
+			writer.WriteEndTag(FrameTag.aj);
 			writer.WriteLineBreak(true);
-			writer.WriteEndTag(NameToken.cj);
+			writer.WriteEndTag(FrameTag.cj);
 		}
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipGroup(FontInfo info, int index)
+	protected override void SkipGroup(Brush info, int index)
 	{
 	}
 
-	protected override void ProcessListBreak(FontInfo info, int index)
+	protected override void ProcessListBreak(Brush info, int index)
 	{
 		this.WriteListItem(info, index);
 	}
 
-	protected override void ProcessParagraphEnd(FontInfo info, int index)
+	protected override void ProcessParagraphEnd(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessColumnStack(FontInfo info, int index)
+	protected override void ProcessColumnStack(Brush info, int index)
 	{
 		bool isOpen = false;
 		bool isPending = false;
@@ -575,14 +564,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (isPending)
 		{
-			runWriter.Restart(true, NameToken.j, isOpen);
+			runWriter.Restart(true, FrameTag.j, isOpen);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
 			runWriter.Finish();
 		}
 		else if (!isOpen)
 		{
-			writer.WriteEndTag(NameToken.j);
+			writer.WriteEndTag(FrameTag.j);
 		}
 		if (writer.IsTagOpen())
 		{
@@ -590,85 +579,85 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 	}
 
-	protected override void ProcessBlockEnd(FontInfo info, int index)
+	protected override void ProcessBlockEnd(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessTableRow(FontInfo info, int index)
+	protected override void ProcessTableRow(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
-		LineBox listType = info.GetAttribute(CharCode.af);
+		Operand listType = info.GetAttribute(Opcode.af);
 		writer.WriteLineBreak(true);
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.WriteEndTag(NameToken.fe);
+			writer.WriteEndTag(FrameTag.fe);
 		}
 		else
 		{
-			writer.WriteEndTag(NameToken.ds);
+			writer.WriteEndTag(FrameTag.ds);
 		}
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessBreakMarker(FontInfo info, int index)
+	protected override void ProcessBreakMarker(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
-		writer.WriteEndTag(NameToken.c1);
+		writer.WriteEndTag(FrameTag.c1);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipNoteReference(FontInfo info, int index)
+	protected override void SkipNoteReference(Brush info, int index)
 	{
 	}
 
-	protected override void SkipPictureData(FontInfo info, int index)
+	protected override void SkipPictureData(Brush info, int index)
 	{
 	}
 
-	protected override void SkipDrawing(FontInfo info, int index)
+	protected override void SkipDrawing(Brush info, int index)
 	{
 	}
 
-	protected override void SkipFootnote(FontInfo info, int index)
+	protected override void SkipFootnote(Brush info, int index)
 	{
 	}
 
-	protected override void ProcessPageNumber(FontInfo info, int index)
+	protected override void ProcessPageNumber(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteEndTag(NameToken.ez);
+		writer.WriteEndTag(FrameTag.ez);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessHorizontalRule(FontInfo info, int index)
+	protected override void ProcessHorizontalRule(Brush info, int index)
 	{
 		this.CloseFormattingTags(info);
 		writer.WriteLineBreak(true);
-		writer.WriteEndTag(NameToken.ao);
+		writer.WriteEndTag(FrameTag.ao);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessSymbolRun(FontInfo info, int index)
+	protected override void ProcessSymbolRun(Brush info, int index)
 	{
-		LineBox hidden = info.GetAttribute(CharCode.aa);
+		Operand hidden = info.GetAttribute(Opcode.aa);
 		if (hidden.IsEmpty() || !hidden.GetBool())
 		{
 			this.CloseFormattingTags(info);
-			writer.WriteEndTag(NameToken.e2);
+			writer.WriteEndTag(FrameTag.e2);
 			writer.WriteLineBreak(true);
 		}
-		info.GetAttribute(CharCode.b);
+		info.GetAttribute(Opcode.b);
 	}
 
-	protected override void ProcessTabCharacter(FontInfo info, int index)
+	protected override void ProcessTabCharacter(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteEndTag(NameToken.fa);
+		writer.WriteEndTag(FrameTag.fa);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessCellEnd(FontInfo info, int index)
+	protected override void ProcessCellEnd(Brush info, int index)
 	{
 		writer.CloseBaseFont();
 		this.CloseFormattingTags(info);
@@ -684,22 +673,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	bool IPictureCursor.IsOpen()
+	bool IAutoFlushable.IsOpen()
 	{
-		return writer != null && ((IPictureCursor)writer).IsOpen();
+		return writer != null && ((IAutoFlushable)writer).IsOpen();
 	}
 
-	void IPictureCursor.Release()
+	void IAutoFlushable.Release()
 	{
 		if (writer != null)
 		{
-			((IPictureCursor)writer).Release();
+			((IAutoFlushable)writer).Release();
 		}
 	}
 
-	void IPictureCursor.HasMore()
+	void IAutoFlushable.HasMore()
 	{
-		((IPictureCursor)writer).HasMore();
+		((IAutoFlushable)writer).HasMore();
 		this.Restart();
 		if (headerWriter != null)
 		{
@@ -708,14 +697,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		depth = 0;
 	}
 
-	protected override bool WriteCellProperties(FontInfo info, int index)
+	protected override bool WriteCellProperties(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		LineBox marker = info.GetAttribute(CharCode.am);
-		LineBox level = info.GetAttribute(CharCode.an);
+		Operand marker = info.GetAttribute(Opcode.am);
+		Operand level = info.GetAttribute(Opcode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.WriteStartTag(NameToken.dz);
+			writer.WriteStartTag(FrameTag.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
@@ -723,28 +712,28 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				this.OpenFormattingTags(info);
 			}
-			writer.WriteStartTag(NameToken.bl);
+			writer.WriteStartTag(FrameTag.bl);
 			if ((int)this.GetFlags() == 0)
 			{
-				writer.WriteAttribute(NameToken.ax, "PlainText");
+				writer.WriteAttribute(FrameTag.ax, "PlainText");
 			}
-			LineBox spaceBefore = info.GetAttribute(CharCode.aw);
-			LineBox spaceAfter = info.GetAttribute(CharCode.g);
-			LineBox marginLeft = info.GetAttribute(CharCode.ab);
-			LineBox marginRight = info.GetAttribute(CharCode.ao);
-			LineBox paddingLeft = info.GetAttribute(CharCode.ac);
-			LineBox paddingRight = info.GetAttribute(CharCode.ap);
-			LineBox firstIndent = info.GetAttribute(CharCode.k);
-			LineBox alignment = info.GetAttribute(CharCode.av);
-			LineBox shading = info.GetAttribute(CharCode.b);
-			LineBox direction = info.GetAttribute(CharCode.aq);
+			Operand spaceBefore = info.GetAttribute(Opcode.aw);
+			Operand spaceAfter = info.GetAttribute(Opcode.g);
+			Operand marginLeft = info.GetAttribute(Opcode.ab);
+			Operand marginRight = info.GetAttribute(Opcode.ao);
+			Operand paddingLeft = info.GetAttribute(Opcode.ac);
+			Operand paddingRight = info.GetAttribute(Opcode.ap);
+			Operand firstIndent = info.GetAttribute(Opcode.k);
+			Operand alignment = info.GetAttribute(Opcode.av);
+			Operand shading = info.GetAttribute(Opcode.b);
+			Operand direction = info.GetAttribute(Opcode.aq);
 			if (!direction.IsEmpty())
 			{
 				writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 			}
 			if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty() || !marginLeft.IsEmpty() || !marginRight.IsEmpty() || !paddingLeft.IsEmpty() || !paddingRight.IsEmpty() || !firstIndent.IsEmpty() || !alignment.IsEmpty() || !shading.IsEmpty())
 			{
-				writer.WriteAttributeName(NameToken.eu);
+				writer.WriteAttributeName(FrameTag.eu);
 				if (!spaceBefore.IsEmpty())
 				{
 					writer.WriteAttributeValue("margin-top: ");
@@ -787,10 +776,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 					writer.WriteAttributeValue(firstIndent.ToPoints().ToString());
 					writer.WriteAttributeValue("pt; ");
 				}
-				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.AlignNames.Length)
+				if (!alignment.IsEmpty() && alignment.ToInt32() < HtmlValues.AlignNames.Length)
 				{
 					writer.WriteAttributeValue("text-align: ");
-					writer.WriteAttributeValue(EncodingData.AlignNames[alignment.ToInt32()].Name);
+					writer.WriteAttributeValue(HtmlValues.AlignNames[alignment.ToInt32()].Name);
 					writer.WriteAttributeValue("; ");
 				}
 				if (!shading.IsEmpty())
@@ -809,22 +798,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.WriteStartTag(NameToken.bl);
+				writer.WriteStartTag(FrameTag.bl);
 			}
 		}
-		FontInfo content = info.FirstChild();
+		Brush content = info.FirstChild();
 		if (content.IsNull())
 		{
 			writer.WriteChar('\u00A0');
 			return true;
 		}
-		if (FontInfo.AreSame(info.FirstChild(), info.LastChild()))
+		if (Brush.AreSame(info.FirstChild(), info.LastChild()))
 		{
-			FontInfo first = info.FirstChild();
-			if (first.Kind() == Mode.z && first.TextBegin() + 1u == first.TextEnd())
+			Brush first = info.FirstChild();
+			if (first.Kind() == ElementKind.z && first.TextBegin() + 1u == first.TextEnd())
 			{
-				SlotTable.TextBuffer buffer = this.GetStore().GetRun(first.TextBegin());
-				if (buffer.GetMode() == SlotTable.TextMode.f)
+				FormatTreeStore.TextBuffer buffer = this.GetStore().GetRun(first.TextBegin());
+				if (buffer.GetMode() == FormatTreeStore.TextMode.f)
 				{
 					writer.WriteChar('\u00A0');
 					this.WriteListItem(info, index);
@@ -835,7 +824,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteDocumentHeader(FontInfo info, int index)
+	protected override bool WriteDocumentHeader(Brush info, int index)
 	{
 		if (sourceStream != null)
 		{
@@ -843,8 +832,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (writeFragment)
 		{
-			writer.WriteStartTag(NameToken.bl);
-			writer.WriteAttribute(NameToken.ax, "BodyFragment");
+			writer.WriteStartTag(FrameTag.bl);
+			writer.WriteAttribute(FrameTag.ax, "BodyFragment");
 			writer.WriteLineBreak(true);
 		}
 		else
@@ -852,10 +841,10 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			bool replaced = false;
 			bool suppressHead = false;
 			bool keepOpen = false;
-			writer.WriteStartTag(NameToken.cj);
+			writer.WriteStartTag(FrameTag.cj);
 			if (characterMap == null)
 			{
-				writer.WriteStartTag(NameToken.cc);
+				writer.WriteStartTag(FrameTag.cc);
 			}
 			else
 			{
@@ -863,7 +852,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				{
 					runWriter = new TextRunWriter(this);
 				}
-				runWriter.Restart(false, NameToken.cc, false);
+				runWriter.Restart(false, FrameTag.cc, false);
 			}
 			if (characterMap != null)
 			{
@@ -887,14 +876,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				if (writer.IsEncodingKnown())
 				{
-					writer.WriteStartTag(NameToken.dd);
-					writer.WriteAttribute(NameToken.ck, "Content-Type");
-					writer.WriteAttributeName(NameToken.ba);
+					writer.WriteStartTag(FrameTag.dd);
+					writer.WriteAttribute(FrameTag.ck, "Content-Type");
+					writer.WriteAttributeName(FrameTag.ba);
 					writer.bl("text/html; charset=");
 					writer.WriteAttributeValue(CodePageTable.ForCodePage(writer.OutputEncoding().CodePage).CharsetName());
 					writer.WriteLineBreak(true);
 				}
-				writer.WriteStartTag(NameToken.dd);
+				writer.WriteStartTag(FrameTag.dd);
 				writer.WriteLineBreak(true);
 				if (this.GetComment() != null)
 				{
@@ -904,17 +893,17 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			}
 			if (replaced)
 			{
-				runWriter.Restart(true, NameToken.cc, keepOpen);
+				runWriter.Restart(true, FrameTag.cc, keepOpen);
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
 				runWriter.Finish();
 			}
 			else if (!keepOpen)
 			{
-				writer.WriteEndTag(NameToken.cc);
+				writer.WriteEndTag(FrameTag.cc);
 				writer.WriteLineBreak(true);
 			}
-			writer.WriteStartTag(NameToken.aj);
+			writer.WriteStartTag(FrameTag.aj);
 			writer.WriteLineBreak(true);
 		}
 		if (headerWriter != null && headerWriter.HasTitle())
@@ -925,34 +914,34 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool CanSkip(FontInfo info, int index)
+	protected override bool CanSkip(Brush info, int index)
 	{
 		return false;
 	}
 
-	protected override void ProcessSectionMark(FontInfo info, int index)
+	protected override void ProcessSectionMark(Brush info, int index)
 	{
 	}
 
-	protected override void ProcessPageEnd(FontInfo info, int index)
+	protected override void ProcessPageEnd(Brush info, int index)
 	{
 	}
 
-	protected override void WriteLineBreak(FontInfo info, int index)
+	protected override void WriteLineBreak(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.cf);
+		writer.WriteStartTag(FrameTag.cf);
 		if (writer.PreformattedDepth() == 0)
 		{
 			writer.WriteLineBreak(true);
 		}
 	}
 
-	protected override void WriteFontName(FontInfo info, int index)
+	protected override void WriteFontName(Brush info, int index)
 	{
 		if (characterMap == null)
 		{
-			writer.WriteStartTag(NameToken.cp);
+			writer.WriteStartTag(FrameTag.cp);
 		}
 		else
 		{
@@ -960,28 +949,28 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.cp, false);
+			runWriter.Restart(false, FrameTag.cp, false);
 		}
-		LineBox source = info.GetAttribute(CharCode.x);
+		Operand source = info.GetAttribute(Opcode.x);
 		if (!source.IsEmpty())
 		{
 			string path = this.GetStore().GetString(source).Text();
 			if (characterMap == null)
 			{
-				writer.WriteAttributeName(NameToken.ep);
+				writer.WriteAttributeName(FrameTag.ep);
 				writer.WriteAttributeValue(path);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.ep, path);
+				runWriter.AddSegment(FrameTag.ep, path);
 			}
 		}
-		LineBox width = info.GetAttribute(CharCode.a0);
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
 			if (characterMap == null)
 			{
-				writer.WriteAttributeName(NameToken.fq);
+				writer.WriteAttributeName(FrameTag.fq);
 				writer.WriteAttributeValue(width.ToPixels().ToString());
 			}
 			else
@@ -989,12 +978,12 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				runWriter.AddSegment(WidthAttribute, width.ToPixels().ToString());
 			}
 		}
-		LineBox height = info.GetAttribute(CharCode.t);
+		Operand height = info.GetAttribute(Opcode.t);
 		if (!height.IsEmpty())
 		{
 			if (characterMap == null)
 			{
-				writer.WriteAttributeName(NameToken.ce);
+				writer.WriteAttributeName(FrameTag.ce);
 				writer.WriteAttributeValue(height.ToPixels().ToString());
 			}
 			else
@@ -1014,18 +1003,18 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 	}
 
-	protected override void WriteShadingProperties(FontInfo info, int index)
+	protected override void WriteShadingProperties(Brush info, int index)
 	{
-		writer.WriteStartTag(NameToken.a3);
-		LineBox width = info.GetAttribute(CharCode.a0);
+		writer.WriteStartTag(FrameTag.a3);
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
 			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeName(FrameTag.eu);
 			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
 			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
@@ -1033,25 +1022,25 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		writer.WriteLineBreak(true);
 	}
 
-	protected override bool ProcessRowProperties(FontInfo info, int index)
+	protected override bool ProcessRowProperties(Brush info, int index)
 	{
 		return this.WriteCellProperties(info, index);
 	}
 
-	protected override bool WriteBodyStart(FontInfo info, int index)
+	protected override bool WriteBodyStart(Brush info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool ProcessBookmarkStart(FontInfo info, int index)
+	protected override bool ProcessBookmarkStart(Brush info, int index)
 	{
 		bool isOpen = false;
 		bool suppressText = false;
 		bool isPending = false;
 		if (characterMap == null)
 		{
-			writer.WriteStartTag(NameToken.j);
+			writer.WriteStartTag(FrameTag.j);
 		}
 		else
 		{
@@ -1059,34 +1048,34 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.j, false);
+			runWriter.Restart(false, FrameTag.j, false);
 		}
-		LineBox name = info.GetAttribute(CharCode.u);
+		Operand name = info.GetAttribute(Opcode.u);
 		if (!name.IsEmpty())
 		{
 			string anchor = this.GetStore().GetString(name).Text();
 			if (characterMap == null)
 			{
-				writer.WriteAttributeName(NameToken.dg);
+				writer.WriteAttributeName(FrameTag.dg);
 				writer.WriteAttributeValue(anchor);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.dg, anchor);
+				runWriter.AddSegment(FrameTag.dg, anchor);
 			}
 		}
-		LineBox target = info.GetAttribute(CharCode.w);
+		Operand target = info.GetAttribute(Opcode.w);
 		if (!target.IsEmpty())
 		{
 			string link = this.GetStore().GetString(target).Text();
 			if (characterMap == null)
 			{
-				writer.WriteAttributeName(NameToken.cg);
+				writer.WriteAttributeName(FrameTag.cg);
 				writer.WriteAttributeValue(link);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.cg, link);
+				runWriter.AddSegment(FrameTag.cg, link);
 			}
 		}
 		if (characterMap != null)
@@ -1132,29 +1121,29 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return !suppressText;
 	}
 
-	protected override bool ProcessTrailingBlock(FontInfo info, int index)
+	protected override bool ProcessTrailingBlock(Brush info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteListProperties(FontInfo info, int index)
+	protected override bool WriteListProperties(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		LineBox shading = info.GetAttribute(CharCode.b);
-		LineBox marginLeft = info.GetAttribute(CharCode.ab);
-		LineBox marginRight = info.GetAttribute(CharCode.ao);
-		LineBox direction = info.GetAttribute(CharCode.aq);
-		LineBox listType = info.GetAttribute(CharCode.af);
-		LineBox startNumber = info.GetAttribute(CharCode.ae);
+		Operand shading = info.GetAttribute(Opcode.b);
+		Operand marginLeft = info.GetAttribute(Opcode.ab);
+		Operand marginRight = info.GetAttribute(Opcode.ao);
+		Operand direction = info.GetAttribute(Opcode.aq);
+		Operand listType = info.GetAttribute(Opcode.af);
+		Operand startNumber = info.GetAttribute(Opcode.ae);
 		bool bulleted = true;
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.WriteStartTag(NameToken.fe);
+			writer.WriteStartTag(FrameTag.fe);
 		}
 		else
 		{
-			writer.WriteStartTag(NameToken.ds);
+			writer.WriteStartTag(FrameTag.ds);
 			bulleted = false;
 		}
 		if (!direction.IsEmpty())
@@ -1163,13 +1152,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (!bulleted && listType.ToInt32() != 2)
 		{
-			writer.WriteAttribute(NameToken.fc, listTypes[listType.ToInt32()]);
+			writer.WriteAttribute(FrameTag.fc, listTypes[listType.ToInt32()]);
 		}
 		if (!bulleted && !startNumber.IsEmpty() && startNumber.ToInt32() != 1)
 		{
 			writer.WriteAttribute(ListStartAttribute, startNumber.ToInt32().ToString());
 		}
-		writer.WriteAttributeName(NameToken.eu);
+		writer.WriteAttributeName(FrameTag.eu);
 		writer.WriteAttributeValue("margin-top: 0pt; ");
 		writer.WriteAttributeValue("margin-bottom: 0pt; ");
 		if (!shading.IsEmpty())
@@ -1195,15 +1184,15 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteParagraphSpacing(FontInfo info, int index)
+	protected override bool WriteParagraphSpacing(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.c1);
-		LineBox spaceBefore = info.GetAttribute(CharCode.aw);
-		LineBox spaceAfter = info.GetAttribute(CharCode.g);
+		writer.WriteStartTag(FrameTag.c1);
+		Operand spaceBefore = info.GetAttribute(Opcode.aw);
+		Operand spaceAfter = info.GetAttribute(Opcode.g);
 		if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty())
 		{
-			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeName(FrameTag.eu);
 			if (!spaceBefore.IsEmpty())
 			{
 				writer.WriteAttributeValue("margin-top: ");
@@ -1221,45 +1210,45 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool AcceptNode(FontInfo info, int index)
+	protected override bool AcceptNode(Brush info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptRun(FontInfo info, int index)
+	protected override bool AcceptRun(Brush info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptStyle(FontInfo info, int index)
+	protected override bool AcceptStyle(Brush info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptField(FontInfo info, int index)
+	protected override bool AcceptField(Brush info, int index)
 	{
 		return true;
 	}
 
-	protected override bool WriteTableProperties(FontInfo info, int index)
+	protected override bool WriteTableProperties(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.ez);
-		writer.WriteAttribute(NameToken.al, "1");
-		LineBox width = info.GetAttribute(CharCode.a0);
+		writer.WriteStartTag(FrameTag.ez);
+		writer.WriteAttribute(FrameTag.al, "1");
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
 			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox direction = info.GetAttribute(CharCode.aq);
+		Operand direction = info.GetAttribute(Opcode.aq);
 		if (!direction.IsEmpty())
 		{
 			writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
-		writer.WriteAttributeName(NameToken.eu);
+		writer.WriteAttributeName(FrameTag.eu);
 		writer.WriteAttributeValue("border:1 solid; border-collapse:collapse; ");
-		LineBox marginLeft = info.GetAttribute(CharCode.ab);
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand marginLeft = info.GetAttribute(Opcode.ab);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!marginLeft.IsEmpty())
 		{
 			writer.WriteAttributeValue("margin-left: ");
@@ -1276,26 +1265,26 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteSectionEnd(FontInfo info, int index)
+	protected override bool WriteSectionEnd(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.ao);
+		writer.WriteStartTag(FrameTag.ao);
 		writer.WriteLineBreak(true);
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteImageProperties(FontInfo info, int index)
+	protected override bool WriteImageProperties(Brush info, int index)
 	{
-		LineBox hidden = info.GetAttribute(CharCode.aa);
-		LineBox columnSpan = info.GetAttribute(CharCode.ak);
-		LineBox rowSpan = info.GetAttribute(CharCode.al);
+		Operand hidden = info.GetAttribute(Opcode.aa);
+		Operand columnSpan = info.GetAttribute(Opcode.ak);
+		Operand rowSpan = info.GetAttribute(Opcode.al);
 		if (!hidden.IsEmpty() && hidden.GetBool())
 		{
 			return true;
 		}
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.e2);
+		writer.WriteStartTag(FrameTag.e2);
 		if (!columnSpan.IsEmpty() && columnSpan.ToInt32() != 1)
 		{
 			writer.WriteAttribute(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
@@ -1304,16 +1293,16 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			writer.WriteAttribute(RowSpanAttribute, rowSpan.ToInt32().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeName(FrameTag.eu);
 			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
 			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		this.OpenFormattingTags(info);
-		FontInfo content = info.FirstChild();
+		Brush content = info.FirstChild();
 		if (content.IsNull())
 		{
 			writer.WriteMarkup("");
@@ -1321,19 +1310,19 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteColorRun(FontInfo info, int index)
+	protected override bool WriteColorRun(Brush info, int index)
 	{
 		writer.WriteLineBreak(true);
-		writer.WriteStartTag(NameToken.fa);
-		LineBox height = info.GetAttribute(CharCode.t);
+		writer.WriteStartTag(FrameTag.fa);
+		Operand height = info.GetAttribute(Opcode.t);
 		if (!height.IsEmpty())
 		{
 			writer.WriteAttribute(HeightAttribute, height.ToPixels().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.WriteAttributeName(NameToken.eu);
+			writer.WriteAttributeName(FrameTag.eu);
 			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
 			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
@@ -1342,7 +1331,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteDocumentBody(FontInfo info, int index)
+	protected override bool WriteDocumentBody(Brush info, int index)
 	{
 		this.OpenFormattingTags(info);
 		writer.OpenBaseFont();

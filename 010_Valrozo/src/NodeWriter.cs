@@ -1,19 +1,17 @@
 using System;
 using System.Reflection;
 
-using BaseWriter = RtfWriterBase2;
-using LineBox = Operand;
 /// <summary>
 /// Gathers nodes in the writer's shared Pending list before storing them into one array slot.
 /// </summary>
 [DefaultMember("Item")]
 internal struct NodeWriter
 {
-	private BaseWriter writer;
+	private RtfWriterBase2 writer;
 
 	private int slot;
 
-	internal NodeWriter(BaseWriter writer, int slot)
+	internal NodeWriter(RtfWriterBase2 writer, int slot)
 	{
 		this.writer = writer;
 		this.slot = slot;
@@ -24,12 +22,12 @@ internal struct NodeWriter
 		return this.writer.Pending.Count;
 	}
 
-	public LineBox GetNode(int index)
+	public Operand GetNode(int index)
 	{
 		return this.writer.Pending[index];
 	}
 
-	public void Add(LineBox node)
+	public void Add(Operand node)
 	{
 		this.writer.Pending.Add(node);
 	}

@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 
-using EscapingStreamWriter = EncodingStreamWriter;
-using DataFormat = DocumentFormat;
 internal abstract class OutputSinkBase : IDisposable
 {
     protected bool Active;
     protected string Title;
-    protected DataFormat Metadata;
+    protected DocumentFormat Metadata;
 
     protected string Subject;
 
@@ -24,7 +22,7 @@ internal abstract class OutputSinkBase : IDisposable
         GC.SuppressFinalize(this);
     }
 
-    public abstract void Configure(EscapingStreamWriter A_0);
+    public abstract void Configure(EncodingStreamWriter A_0);
 
     public abstract void WriteEntry(bool A_0, WrappingTextWriter A_1);
 
@@ -66,7 +64,7 @@ internal abstract class OutputSinkBase : IDisposable
         return Active;
     }
 
-    public DataFormat CurrentMetadata()
+    public DocumentFormat CurrentMetadata()
     {
         return Metadata;
     }

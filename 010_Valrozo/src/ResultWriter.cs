@@ -1,58 +1,55 @@
-using BaseWriter = RtfWriterBase2;
-using LineBox = Operand;
-using CharCode = Opcode;
 /// <summary>
 /// Passes every write to the same writer with slot zero; the slot field is read only by
 /// ReleaseSlot.
 /// </summary>
 internal struct ResultWriter
 {
-	private BaseWriter writer;
+	private RtfWriterBase2 writer;
 
 	private int slot;
 
-	internal ResultWriter(BaseWriter writer, int slot)
+	internal ResultWriter(RtfWriterBase2 writer, int slot)
 	{
 		this.writer = writer;
 		this.slot = slot;
 	}
 
-	public void WriteRaw(CharCode code, LineBox box)
+	public void WriteRaw(Opcode code, Operand box)
 	{
 		this.writer.StyleProperties.Add(0, code, box);
 	}
 
-	public void WriteResult(CharCode code, StringRef value)
+	public void WriteResult(Opcode code, StringRef value)
 	{
 		this.writer.StyleProperties.Add(0, code, value.ToNode());
 	}
 
-	public void WriteString(CharCode code, string text)
+	public void WriteString(Opcode code, string text)
 	{
 		StringRef fu = this.writer.InternString(false, text);
 		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
-	public void WriteSegment(CharCode code, CharSegment segment)
+	public void WriteSegment(Opcode code, CharSegment segment)
 	{
 		StringRef fu = this.writer.InternChars(false, segment);
 		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
-	public void WriteChars(CharCode code, char[] chars, int start, int length)
+	public void WriteChars(Opcode code, char[] chars, int start, int length)
 	{
 		StringRef fu = this.writer.InternChars(false, new CharSegment(chars, start, length));
 		this.writer.StyleProperties.Add(0, code, fu.ToNode());
 	}
 
-	public void WriteBuffer(CharCode code, ArrayRef buffer)
+	public void WriteBuffer(Opcode code, ArrayRef buffer)
 	{
 		// Takes a reference before handing the buffer on, so the caller keeps its own hold.
 		buffer.AddRef();
 		this.writer.StyleProperties.Add(0, code, buffer.AsNode());
 	}
 
-	public void WriteOut(CharCode code, out NodeWriter nodeWriter)
+	public void WriteOut(Opcode code, out NodeWriter nodeWriter)
 	{
 		ArrayRef fu = this.writer.CreateList(false, out nodeWriter);
 		this.writer.StyleProperties.Add(0, code, fu.AsNode());

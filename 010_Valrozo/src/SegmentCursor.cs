@@ -1,17 +1,9 @@
 using System;
 using Valrozo.Documents.Transform;
 
-using Attributes = PairBitSet;
-using BaseWriter = RtfWriterBase2;
-using FontInfo = Brush;
-using LineBox = Operand;
-using CharCode = Opcode;
-using Mode = ElementKind;
-using NameToken = FrameTag;
-using Channel = RtfCommandKind;
 internal struct ChannelHandle
 {
-	private BaseWriter writer;
+	private RtfWriterBase2 writer;
 
 	private int index;
 
@@ -20,7 +12,7 @@ internal struct ChannelHandle
 	/// <summary>
 	/// Holds a writer and an entry index into its entry table; the writer is null only for Empty.
 	/// </summary>
-	internal ChannelHandle(BaseWriter A_0, int A_1)
+	internal ChannelHandle(RtfWriterBase2 A_0, int A_1)
 	{
 		this.writer = A_0;
 		this.index = A_1;
@@ -31,22 +23,22 @@ internal struct ChannelHandle
 		return this.writer == null;
 	}
 
-	public Mode Key()
+	public ElementKind Key()
 	{
 		if (!this.IsNull())
 		{
 			return this.writer.Entries[this.index].Kind;
 		}
-		return Mode.o;
+		return ElementKind.o;
 	}
 
-	public NameToken Value()
+	public FrameTag Value()
 	{
 		if (!this.IsNull())
 		{
 			return this.writer.Entries[this.index].Tag;
 		}
-		return NameToken.g;
+		return FrameTag.g;
 	}
 
 	/// <summary>
@@ -71,12 +63,12 @@ internal struct ChannelHandle
 		return ChannelHandle.Empty;
 	}
 
-	public Attributes Attributes()
+	public PairBitSet Attributes()
 	{
 		return this.writer.Entries[this.index].Flags;
 	}
 
-	public void SetAttributes(Attributes A_0)
+	public void SetAttributes(PairBitSet A_0)
 	{
 		this.writer.Entries[this.index].Flags = A_0;
 	}
@@ -96,15 +88,15 @@ internal struct ChannelHandle
 		return this.writer.Entries[this.index].Items;
 	}
 
-	public FontInfo Span()
+	public Brush Span()
 	{
-		return new FontInfo(this.writer.Store, this.writer.Entries[this.index].Node);
+		return new Brush(this.writer.Store, this.writer.Entries[this.index].Node);
 	}
 
 	/// <summary>
 	/// Takes a reference on the stored object before the entry is written.
 	/// </summary>
-	public void WriteValue(Channel A_0, CharCode A_1, LineBox A_2)
+	public void WriteValue(RtfCommandKind A_0, Opcode A_1, Operand A_2)
 	{
 		if (A_2.IsString())
 		{
@@ -117,7 +109,7 @@ internal struct ChannelHandle
 		this.writer.Properties.Add((byte)A_0, A_1, A_2);
 	}
 
-	public void WriteDescriptor(Channel A_0, CharCode A_1, StringRef A_2)
+	public void WriteDescriptor(RtfCommandKind A_0, Opcode A_1, StringRef A_2)
 	{
 		A_2.AddRef();
 		this.writer.Properties.Add((byte)A_0, A_1, A_2.ToNode());
@@ -126,31 +118,31 @@ internal struct ChannelHandle
 	/// <summary>
 	/// The string reference is created here, so no extra AddRef is taken, unlike WriteDescriptor.
 	/// </summary>
-	public void WriteString(Channel A_0, CharCode A_1, string A_2)
+	public void WriteString(RtfCommandKind A_0, Opcode A_1, string A_2)
 	{
 		StringRef er = this.writer.InternString(false, A_2);
 		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
-	public void WriteSlice(Channel A_0, CharCode A_1, CharSegment A_2)
+	public void WriteSlice(RtfCommandKind A_0, Opcode A_1, CharSegment A_2)
 	{
 		StringRef er = this.writer.InternChars(false, A_2);
 		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
-	public void WriteChars(Channel A_0, CharCode A_1, char[] A_2, int A_3, int A_4)
+	public void WriteChars(RtfCommandKind A_0, Opcode A_1, char[] A_2, int A_3, int A_4)
 	{
 		StringRef er = this.writer.InternChars(false, new CharSegment(A_2, A_3, A_4));
 		this.writer.Properties.Add((byte)A_0, A_1, er.ToNode());
 	}
 
-	public void WriteFormat(Channel A_0, CharCode A_1, ArrayRef A_2)
+	public void WriteFormat(RtfCommandKind A_0, Opcode A_1, ArrayRef A_2)
 	{
 		A_2.AddRef();
 		this.writer.Properties.Add((byte)A_0, A_1, A_2.AsNode());
 	}
 
-	public void WriteOut(Channel A_0, CharCode A_1, out NodeWriter A_2)
+	public void WriteOut(RtfCommandKind A_0, Opcode A_1, out NodeWriter A_2)
 	{
 		ArrayRef co = this.writer.CreateList(false, out A_2);
 		this.writer.Properties.Add((byte)A_0, A_1, co.AsNode());

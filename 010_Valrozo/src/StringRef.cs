@@ -1,26 +1,23 @@
 using System;
 
-using LineBox = Operand;
-using SlotTable = FormatTreeStore;
-using ImageCodec = ValueKind;
 internal struct StringRef
 {
-	internal SlotTable Source;
+	internal FormatTreeStore Source;
 
 	internal int Index;
 
-	internal StringRef(SlotTable source, int index)
+	internal StringRef(FormatTreeStore source, int index)
 	{
 		this.Source = source;
 		this.Index = index;
 	}
 
 	/// <summary>
-	/// Wraps the slot index in a node tagged ImageCodec.Mono.
+	/// Wraps the slot index in a node tagged ValueKind.Mono.
 	/// </summary>
-	public LineBox ToNode()
+	public Operand ToNode()
 	{
-		return new LineBox(ImageCodec.Mono, this.Index);
+		return new Operand(ValueKind.Mono, this.Index);
 	}
 
 	internal int GetIndex()

@@ -1,14 +1,13 @@
-using LineBox = Operand;
 internal struct FontEntry
 {
 	public string Name;
 
-	public LineBox Value;
+	public Operand Value;
 
 	public FontEntry(string A_0)
 	{
 		this.Name = A_0;
 		// Starts with default options.
-		this.Value = default(LineBox);
+		this.Value = default(Operand);
 	}
 }

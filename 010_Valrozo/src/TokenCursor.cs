@@ -1,18 +1,14 @@
 using System;
 
-using CharClassifier = ParseSource;
-using ITextOutput = ITextSink;
-using AccessMode = EncodingKind;
-using EmitKind = Origin;
 /// <summary>
 /// Value type holding only the classifier reference, so copies share the same underlying state;
 /// every query reads the segment at the current index on each call.
 /// </summary>
 internal struct ElementToken
 {
-	private CharClassifier classifier;
+	private ParseSource classifier;
 
-	internal ElementToken(CharClassifier classifier)
+	internal ElementToken(ParseSource classifier)
 	{
 		this.classifier = classifier;
 	}
@@ -22,34 +18,34 @@ internal struct ElementToken
 		return classifier.ReadCursor.RunIndex;
 	}
 
-	public EmitKind Kind()
+	public Origin Kind()
 	{
 		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin();
 	}
 
-	public AccessMode Flags()
+	public EncodingKind Flags()
 	{
 		return classifier.Runs[classifier.ReadCursor.RunIndex].GetEncodingKind();
 	}
 
 	public bool IsNullKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Null;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Null;
 	}
 
 	public bool IsEndKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.End;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.End;
 	}
 
 	public bool IsStringKind()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Text;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Text;
 	}
 
 	public bool IsEscaped()
 	{
-		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == EmitKind.Escaped;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Escaped;
 	}
 
 	public char[] Buffer()
@@ -94,7 +90,7 @@ internal struct ElementToken
 		}
 		if (this.IsEscaped())
 		{
-			return CharClassifier.GetCharCount(this.Value());
+			return ParseSource.GetCharCount(this.Value());
 		}
 		return 0;
 	}
@@ -116,7 +112,7 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.GetFirstChar(this.Value());
+			return ParseSource.GetFirstChar(this.Value());
 		}
 	}
 
@@ -130,18 +126,18 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.GetSecondChar(this.Value());
+			return ParseSource.GetSecondChar(this.Value());
 		}
 	}
 
 	public bool IsSmall()
 	{
-		return this.Flags() <= AccessMode.None;
+		return this.Flags() <= EncodingKind.None;
 	}
 
-	public static bool IsSmallFlag(AccessMode mode)
+	public static bool IsSmallFlag(EncodingKind mode)
 	{
-		return mode <= AccessMode.None;
+		return mode <= EncodingKind.None;
 	}
 
 	public bool Advance()
@@ -158,16 +154,16 @@ internal struct ElementToken
 		return read;
 	}
 
-	public void WriteTo(ITextOutput output)
+	public void WriteTo(ITextSink output)
 	{
 		int index = classifier.ReadCursor.RunIndex;
-		CharClassifier.SavedToken[] segments = classifier.Runs;
-		EmitKind kind = segments[index].GetOrigin();
-		if (kind == EmitKind.Text)
+		ParseSource.SavedToken[] segments = classifier.Runs;
+		Origin kind = segments[index].GetOrigin();
+		if (kind == Origin.Text)
 		{
 			output.AppendChars(classifier.Chars, classifier.ReadCursor.RunStart, segments[index].GetLength());
 		}
-		else if (kind == EmitKind.Escaped)
+		else if (kind == Origin.Escaped)
 		{
 			output.Advance(segments[index].GetValue());
 		}
@@ -176,15 +172,15 @@ internal struct ElementToken
 	public string GetString(int maxLength)
 	{
 		int index = classifier.ReadCursor.RunIndex;
-		CharClassifier.SavedToken[] segments = classifier.Runs;
-		EmitKind kind = segments[index].GetOrigin();
-		if (kind == EmitKind.Text)
+		ParseSource.SavedToken[] segments = classifier.Runs;
+		Origin kind = segments[index].GetOrigin();
+		if (kind == Origin.Text)
 		{
 			// Truncated to maxLength; for example, a 10-character token with maxLength 4 returns
 			// its first 4 characters.
 			return new String(classifier.Chars, classifier.ReadCursor.RunStart, Math.Min(maxLength, segments[index].GetLength()));
 		}
-		if (kind == EmitKind.Escaped)
+		if (kind == Origin.Escaped)
 		{
 			// A single decoded character skips building a cursor.
 			if (this.GetIntValue() == 1)
@@ -192,7 +188,7 @@ internal struct ElementToken
 				char current = this.CurrentChar();
 				return current.ToString();
 			}
-			CharClassifier.BufferPosition cursor = default(CharClassifier.BufferPosition);
+			ParseSource.BufferPosition cursor = default(ParseSource.BufferPosition);
 			cursor.Start(index, classifier.ReadCursor.RunStart);
 			cursor.EndRun = cursor.HeadRun + 1;
 			return classifier.an(ref cursor, maxLength);

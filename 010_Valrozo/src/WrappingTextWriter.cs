@@ -2,15 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-using CharClassifier = ParseSource;
-using TextWriterBase = BufferedWriter;
-using EncodingData = HtmlValues;
-using CodeTable = EntityTable;
-using CharSource = IEncodingFallback;
-using IPictureCursor = IAutoFlushable;
-using ConverterHook = TextPredicate;
-using WriteMode = CodePageInfo;
-internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposable
+internal partial class WrappingTextWriter : IAutoFlushable, IEncodingFallback, IDisposable
 {
     private string PendingText;
     protected bool NewlineWritten;
@@ -19,14 +11,14 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     private bool UseContext;
     protected int FlushedLength;
     private bool EscapeEntities;
-    private ConverterHook ReferenceHook;
+    private TextPredicate ReferenceHook;
     protected int CharCount;
     protected int LineOffset;
     private int TotalLength;
     protected bool WrapEnabled;
     protected int MaxLineLength;
     protected int WrapPosition;
-    protected TextWriterBase InnerWriter;
+    protected BufferedWriter InnerWriter;
     protected bool SpacesAsNbsp;
     protected bool IndentEnabled;
     protected bool CompactSpacing;
@@ -39,7 +31,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     protected bool WrappedLine;
     protected bool IsValid = true;
 
-    public WrappingTextWriter(TextWriterBase writer, bool wrap, bool keepIndent, int lineWidth, int maxLineLength, ConverterHook referenceHook, bool useContext, bool escapeEntities, bool plainSpacing, Stream stream)
+    public WrappingTextWriter(BufferedWriter writer, bool wrap, bool keepIndent, int lineWidth, int maxLineLength, TextPredicate referenceHook, bool useContext, bool escapeEntities, bool plainSpacing, Stream stream)
     {
         this.KeepIndent = keepIndent;
         this.WrapEnabled = wrap;
@@ -77,9 +69,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         }
 
         bool hadSpaces = this.PendingSpaces != 0;
-        this.WriteString("<", WriteMode.Text);
-        this.WriteString(this.PendingText, WriteMode.Text);
-        this.WriteString(">", WriteMode.Text);
+        this.WriteString("<", CodePageInfo.Text);
+        this.WriteString(this.PendingText, CodePageInfo.Text);
+        this.WriteString(">", CodePageInfo.Text);
 
         // The tag took the place of a space, so that break opportunity is restored after it.
         if (hadSpaces)
@@ -186,17 +178,17 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     /// Whitespace passes through as text. Known symbol-font chars become readable sequences, and
     /// any other char is shown as a bullet.
     /// </summary>
-    private void WriteSymbolChar(char c, WriteMode mode)
+    private void WriteSymbolChar(char c, CodePageInfo mode)
     {
         if (c == ' ' || c == '\t' || c == '\r' || c == '\n')
         {
-            this.WriteCodePoint(c, WriteMode.Text);
+            this.WriteCodePoint(c, CodePageInfo.Text);
             return;
         }
 
         string str = null;
 
-        if (mode == WriteMode.Symbol)
+        if (mode == CodePageInfo.Symbol)
         {
             switch (c)
             {
@@ -238,7 +230,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
             str = "•";
         }
 
-        this.WriteString(str, WriteMode.Text);
+        this.WriteString(str, CodePageInfo.Text);
     }
 
     /// <summary>
@@ -247,7 +239,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     /// It returns false without writing when the text would run past limit, so the caller can flush
     /// and retry.
     /// </summary>
-    bool CharSource.TryReadChars(char c, char[] chars, ref int index, int limit)
+    bool IEncodingFallback.TryReadChars(char c, char[] chars, ref int index, int limit)
     {
         if (!this.EscapeEntities)
         {
@@ -277,7 +269,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
             // there is no named form.
             if (c >= 160 && c <= 255)
             {
-                entity = EncodingData.EntityMap[c - 160];
+                entity = HtmlValues.EntityMap[c - 160];
             }
         }
         else if (c == '>')
@@ -299,7 +291,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
         if (entity != default(EntityName))
         {
-            string name = CodeTable.Entries[(int)entity].Name;
+            string name = EntityTable.Entries[(int)entity].Name;
 
             // The +2 covers '&' and ';'.
             if (limit - index < name.Length + 2)
@@ -361,24 +353,24 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return true;
     }
 
-    byte[] CharSource.ReadBytes(out byte length)
+    byte[] IEncodingFallback.ReadBytes(out byte length)
     {
         if (this.EscapeEntities)
         {
             length = 1;
-            return EncodingData.EscapePreamble;
+            return HtmlValues.EscapePreamble;
         }
 
         length = 0;
         return null;
     }
 
-    bool CharSource.HasMore()
+    bool IEncodingFallback.HasMore()
     {
         return this.EscapeEntities;
     }
 
-    bool CharSource.TryMatch(char c)
+    bool IEncodingFallback.TryMatch(char c)
     {
         if (!this.EscapeEntities)
         {
@@ -394,9 +386,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return ((c >> 8) & 255) == 60;
     }
 
-    bool IPictureCursor.IsOpen()
+    bool IAutoFlushable.IsOpen()
     {
-        IPictureCursor cursor = this.InnerWriter as IPictureCursor;
+        IAutoFlushable cursor = this.InnerWriter as IAutoFlushable;
 
         if (cursor != null)
         {
@@ -406,9 +398,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         return false;
     }
 
-    void IPictureCursor.Release()
+    void IAutoFlushable.Release()
     {
-        IPictureCursor cursor = this.InnerWriter as IPictureCursor;
+        IAutoFlushable cursor = this.InnerWriter as IAutoFlushable;
 
         if (cursor != null)
         {
@@ -420,9 +412,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
     /// Clears all per-line and per-document counters so the writer can be reused. PendingNewline
     /// and NewlineWritten are left as they are.
     /// </summary>
-    void IPictureCursor.HasMore()
+    void IAutoFlushable.HasMore()
     {
-        ((IPictureCursor)this.InnerWriter).HasMore();
+        ((IAutoFlushable)this.InnerWriter).HasMore();
         this.PendingText = null;
         this.TotalLength = 0;
         this.CharCount = 0;
@@ -473,18 +465,18 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         }
 
         bool hadSpaces = this.PendingSpaces != 0;
-        this.WriteString("[", WriteMode.Text);
+        this.WriteString("[", CodePageInfo.Text);
 
         if (name == null)
         {
-            this.WriteString("X", WriteMode.Text);
+            this.WriteString("X", CodePageInfo.Text);
         }
         else
         {
-            this.WriteString(name, WriteMode.Text);
+            this.WriteString(name, CodePageInfo.Text);
         }
 
-        this.WriteString("]", WriteMode.Text);
+        this.WriteString("]", CodePageInfo.Text);
 
         if (hadSpaces)
         {
@@ -502,14 +494,14 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
 
         while (i != 0)
         {
-            this.WriteString("\u00A0", WriteMode.Text);
+            this.WriteString("\u00A0", CodePageInfo.Text);
             i--;
         }
     }
 
-    public void WriteCodePoint(int i, WriteMode mode)
+    public void WriteCodePoint(int i, CodePageInfo mode)
     {
-        if (mode != WriteMode.Text)
+        if (mode != CodePageInfo.Text)
         {
             this.WriteSymbolChar((char)i, mode);
             return;
@@ -521,29 +513,29 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         {
             this.WritePendingSpaces();
             this.InnerWriter.WriteCodePoint(i, this.UseContext ? this : null);
-            this.CharCount += CharClassifier.GetCharCount(i);
+            this.CharCount += ParseSource.GetCharCount(i);
             return;
         }
 
-        int length = CharClassifier.GetCharCount(i);
+        int length = ParseSource.GetCharCount(i);
         this.WrapIfNeeded(length);
 
         // A break point is pending, so the char is kept in the buffer and can still move to the
         // next line. Otherwise everything buffered is flushed, then this char is written directly.
         if (this.WrapLimit != 0)
         {
-            this.CharBuffer[this.CharCount - this.FlushedLength] = CharClassifier.GetFirstChar(i);
+            this.CharBuffer[this.CharCount - this.FlushedLength] = ParseSource.GetFirstChar(i);
 
             if (length != 1)
             {
-                this.CharBuffer[this.CharCount - this.FlushedLength + 1] = CharClassifier.GetSecondChar(i);
+                this.CharBuffer[this.CharCount - this.FlushedLength + 1] = ParseSource.GetSecondChar(i);
             }
         }
         else
         {
             if (this.FlushedLength == 0 && this.KeepIndent)
             {
-                this.WriteLinePrefix(this.CharCount != 0 ? this.CharBuffer[0] : CharClassifier.GetFirstChar(i));
+                this.WriteLinePrefix(this.CharCount != 0 ? this.CharBuffer[0] : ParseSource.GetFirstChar(i));
             }
 
             if (this.CharCount != this.FlushedLength)
@@ -566,9 +558,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         }
     }
 
-    public void WriteString(string s, WriteMode mode)
+    public void WriteString(string s, CodePageInfo mode)
     {
-        if (mode != WriteMode.Text)
+        if (mode != CodePageInfo.Text)
         {
             for (int i = 0; i < s.Length; i++)
             {
@@ -626,11 +618,11 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         }
     }
 
-    public void WriteChars(char[] chars, int start, int count, WriteMode mode)
+    public void WriteChars(char[] chars, int start, int count, CodePageInfo mode)
     {
         // The fast path is used only when there is nothing to wrap, no pending newline, and plain
         // text.
-        if (this.WrapEnabled || this.PendingNewline || mode != WriteMode.Text)
+        if (this.WrapEnabled || this.PendingNewline || mode != CodePageInfo.Text)
         {
             this.WriteCharsCore(chars, start, count, mode);
             return;
@@ -641,9 +633,9 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         this.CharCount += count;
     }
 
-    private void WriteCharsCore(char[] chars, int start, int count, WriteMode mode)
+    private void WriteCharsCore(char[] chars, int start, int count, CodePageInfo mode)
     {
-        if (mode != WriteMode.Text)
+        if (mode != CodePageInfo.Text)
         {
             for (int i = 0; i < count; i++)
             {
@@ -751,7 +743,7 @@ internal partial class WrappingTextWriter : IPictureCursor, CharSource, IDisposa
         {
             while (i != 0)
             {
-                this.WriteString("\t", WriteMode.Text);
+                this.WriteString("\t", CodePageInfo.Text);
                 i--;
             }
 

@@ -1,10 +1,5 @@
 using System;
 
-using Attributes = PairBitSet;
-using SlotTable = FormatTreeStore;
-using HandlerRef = Descriptor;
-using CharCode = Opcode;
-using NameToken = FrameTag;
 namespace Valrozo
 {
 	namespace Documents
@@ -13,13 +8,13 @@ namespace Valrozo
 		{
 			internal struct Operand2
 			{
-				private NameToken style;
+				private FrameTag style;
 
-				private CharCode layout;
+				private Opcode layout;
 
-				private HandlerRef theme;
+				private Descriptor theme;
 
-				public Operand2(NameToken style, CharCode layout, HandlerRef theme)
+				public Operand2(FrameTag style, Opcode layout, Descriptor theme)
 				{
 					this.style = style;
 					this.layout = layout;
@@ -27,19 +22,19 @@ namespace Valrozo
 				}
 
 				/// <summary>The attribute name the operand reads.</summary>
-				public NameToken c()
+				public FrameTag c()
 				{
 					return this.style;
 				}
 
 				/// <summary>The format property it sets.</summary>
-				public CharCode a()
+				public Opcode a()
 				{
 					return this.layout;
 				}
 
 				/// <summary>The parser of the attribute value.</summary>
-				public HandlerRef b()
+				public Descriptor b()
 				{
 					return this.theme;
 				}
@@ -47,13 +42,13 @@ namespace Valrozo
 
 			internal struct SlotCursor
 			{
-				internal SlotTable Table;
+				internal FormatTreeStore Table;
 
 				internal int Slot;
 
 				public static readonly SlotCursor Empty;
 
-				internal SlotCursor(SlotTable table, int slot)
+				internal SlotCursor(FormatTreeStore table, int slot)
 				{
 					this.Table = table;
 					this.Slot = slot;
@@ -78,12 +73,12 @@ namespace Valrozo
 					return this.Table.Styles[this.Slot].Constraint.IsEmpty() && (this.Table.Styles[this.Slot].Properties == null || this.Table.Styles[this.Slot].Properties.Length == 0);
 				}
 
-				public Attributes GetNode()
+				public PairBitSet GetNode()
 				{
 					return this.Table.Styles[this.Slot].Bits;
 				}
 
-				public void SetNode(Attributes node)
+				public void SetNode(PairBitSet node)
 				{
 					this.Table.Styles[this.Slot].Bits = node;
 				}

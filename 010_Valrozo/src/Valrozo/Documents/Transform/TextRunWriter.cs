@@ -1,10 +1,6 @@
 using System;
 using System.Text;
 
-using DataSourceBase = CacheBase;
-using CodeTable = Registry;
-using NameToken = FrameTag;
-using ScanState = Document;
 namespace Valrozo
 {
 	namespace Documents
@@ -78,7 +74,7 @@ namespace Valrozo
 			/// Holds at most three segments; AddSegment does not check the bound, so a fourth call
 			/// before Restart or ClearSegments throws IndexOutOfRangeException.
 			/// </summary>
-			internal class TextRunWriter : DataSourceBase
+			internal class TextRunWriter : CacheBase
 			{
 				private const int MaxSegments = 3;
 
@@ -99,7 +95,7 @@ namespace Valrozo
 					this.owner = owner;
 				}
 
-				internal void AddSegment(NameToken style, string text)
+				internal void AddSegment(FrameTag style, string text)
 				{
 					this.segments[this.segmentCount].Style = style;
 					this.segments[this.segmentCount].Text = text;
@@ -109,14 +105,14 @@ namespace Valrozo
 
 				internal override Record GetRecord(int index)
 				{
-					// The style token is narrowed to a byte to index CodeTable.g, so only its low
+					// The style token is narrowed to a byte to index Registry.Entries, so only its low
 					// eight bits select the entry.
-					return CodeTable.Entries[(int)((byte)this.segments[index].Style)].Attribute;
+					return Registry.Entries[(int)((byte)this.segments[index].Style)].Attribute;
 				}
 
 				internal override string GetLabel(int index)
 				{
-					return CodeTable.Entries[(int)((byte)this.segments[index].Style)].Name;
+					return Registry.Entries[(int)((byte)this.segments[index].Style)].Name;
 				}
 
 				internal override Slot GetEntry(int index)
@@ -131,7 +127,7 @@ namespace Valrozo
 
 				internal override string ReadName()
 				{
-					return CodeTable.Entries[(int)((byte)this.GetTagName())].Name;
+					return Registry.Entries[(int)((byte)this.GetTagName())].Name;
 				}
 
 				public void Flush(bool value)
@@ -140,7 +136,7 @@ namespace Valrozo
 					this.SetAttributes(value, this.segmentCount, (this.segmentCount != 0) ? ActiveCursor : EmptyCursor);
 				}
 
-				public void Restart(bool first, NameToken token, bool second)
+				public void Restart(bool first, FrameTag token, bool second)
 				{
 					base.BeginTag(first, token, second);
 					this.segmentCount = 0;
@@ -196,14 +192,14 @@ namespace Valrozo
 
 				static TextRunWriter()
 				{
-					DefaultBrush = new Slot(ScanState.EntryFlags.b, ScanState.EntryKind.e);
-					ActiveCursor = new ByteSource(ScanState.ScanMode.b, ScanState.ScanPhase.f);
-					EmptyCursor = new ByteSource(ScanState.ScanMode.b, ScanState.ScanPhase.e);
+					DefaultBrush = new Slot(Document.EntryFlags.b, Document.EntryKind.e);
+					ActiveCursor = new ByteSource(Document.ScanMode.b, Document.ScanPhase.f);
+					EmptyCursor = new ByteSource(Document.ScanMode.b, Document.ScanPhase.e);
 				}
 
 				private struct Segment
 				{
-					public NameToken Style;
+					public FrameTag Style;
 
 					public string Text;
 
