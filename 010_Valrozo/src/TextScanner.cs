@@ -1,13 +1,5 @@
 using System;
 
-using CharClassifier = ParseSource;
-using CodeTable = Registry;
-using CharFolding = CharClass;
-using NameToken = FrameTag;
-using AccessMode = EncodingKind;
-using EmitKind = Origin;
-using IEncoder = ParserEvent;
-using ImageFormat2 = NodeBase;
 using ScanState = Document;
 internal class TextScanner : ChunkWriter
 {
@@ -46,22 +38,22 @@ internal class TextScanner : ChunkWriter
             }
             state.Entries = new ScanState.ScanEntry[size];
         }
-        state.CurrentName = NameToken.Text;
+        state.CurrentName = FrameTag.Text;
     }
 
     public void SetMode(bool raw)
     {
-        state.CurrentName = raw ? NameToken.Raw : NameToken.Plain;
+        state.CurrentName = raw ? FrameTag.Raw : FrameTag.Plain;
     }
 
-    public void EmitWithLength(AccessMode mode, SourceOffset offset, int first, int second, int third)
+    public void EmitWithLength(EncodingKind mode, SourceOffset offset, int first, int second, int third)
     {
-        this.Emit(EmitKind.Measured, mode, (uint)offset, first, second, third);
+        this.Emit(Origin.Measured, mode, (uint)offset, first, second, third);
     }
 
-    public void EmitWithoutLength(AccessMode mode, SourceOffset offset, int first, int second)
+    public void EmitWithoutLength(EncodingKind mode, SourceOffset offset, int first, int second)
     {
-        this.Emit(EmitKind.Unmeasured, mode, (uint)offset, first, second, 0);
+        this.Emit(Origin.Unmeasured, mode, (uint)offset, first, second, 0);
     }
 
     public bool HasRoom()
@@ -186,7 +178,7 @@ internal class TextScanner : ChunkWriter
         Finished = true;
     }
 
-    public void SetCurrentCode(NameToken name)
+    public void SetCurrentCode(FrameTag name)
     {
         state.NameCursor.EndRun = state.Position.EndRun;
         state.Phase |= (ScanState.ScanPhase)6;
@@ -194,7 +186,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = name;
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)name].Tag;
+            state.CodeInfo = state.ActiveCodeInfo = Registry.Entries[(int)name].Tag;
         }
         WriteState = StateRetry;
     }
@@ -206,7 +198,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.Entries[(int)state.CurrentName].Tag;
+            state.CodeInfo = state.ActiveCodeInfo = Registry.Entries[(int)state.CurrentName].Tag;
         }
         WriteState = StateRetry;
     }
@@ -224,24 +216,24 @@ internal class TextScanner : ChunkWriter
         WriteState = StateFinished;
     }
 
-    public NameToken FindCode(int length, short code, ref CharClassifier.BufferPosition cursor)
+    public FrameTag FindCode(int length, short code, ref ParseSource.BufferPosition cursor)
     {
         // Names longer than 14 characters are never in the table, and a negative code cannot index
         // FirstIndex.
         if (length > 14 || code < 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         // FirstIndex gives the first table slot for this code; entries sharing a code are stored
         // next to each other, and the loop stops at the first slot with another code.
-        int index = (byte)CodeTable.HashIndex[code];
+        int index = (byte)Registry.HashIndex[code];
         if (index <= 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.Entries[index].Name;
+            string name = Registry.Entries[index].Name;
             if (name.Length == length)
             {
                 // A cursor spanning more than one segment is compared through Source.Matches; a
@@ -251,21 +243,21 @@ internal class TextScanner : ChunkWriter
                 {
                     if (Reader.MatchesFolded(ref cursor, name))
                     {
-                        return (NameToken)index;
+                        return (FrameTag)index;
                     }
                 }
-                else if (name[0] == CharFolding.Fold(Reader.Chars[cursor.HeadOffset]))
+                else if (name[0] == CharClass.Fold(Reader.Chars[cursor.HeadOffset]))
                 {
                     if (length == 1 || Reader.a(cursor.HeadOffset + 1, name, 1))
                     {
-                        return (NameToken)index;
+                        return (FrameTag)index;
                     }
                 }
             }
             index++;
-            if (CodeTable.Entries[index].Hash != code)
+            if (Registry.Entries[index].Hash != code)
             {
-                return NameToken.Unknown;
+                return FrameTag.Unknown;
             }
         }
     }
@@ -274,50 +266,50 @@ internal class TextScanner : ChunkWriter
     /// Static variant that compares a flat buffer directly; unlike FindCode it does not check for a
     /// negative code, so callers must pass one that is in range.
     /// </summary>
-    public static NameToken FindCodeInBuffer(char[] buffer, int start, int length, short code)
+    public static FrameTag FindCodeInBuffer(char[] buffer, int start, int length, short code)
     {
         if (length > 14)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
-        int index = (byte)CodeTable.HashIndex[code];
+        int index = (byte)Registry.HashIndex[code];
         if (index <= 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.Entries[index].Name;
-            if (name.Length == length && name[0] == CharFolding.Fold(buffer[start]))
+            string name = Registry.Entries[index].Name;
+            if (name.Length == length && name[0] == CharClass.Fold(buffer[start]))
             {
                 int position = 1;
                 // Buffer characters are case-folded before comparing, so table names must be
                 // stored already folded.
-                while (position < name.Length && CharFolding.Fold(buffer[start + position]) == name[position])
+                while (position < name.Length && CharClass.Fold(buffer[start + position]) == name[position])
                 {
                     position++;
                 }
                 if (position == name.Length)
                 {
-                    return (NameToken)index;
+                    return (FrameTag)index;
                 }
             }
             index++;
-            if (CodeTable.Entries[index].Hash != code)
+            if (Registry.Entries[index].Hash != code)
             {
-                return NameToken.Unknown;
+                return FrameTag.Unknown;
             }
         }
     }
 
-    public IEncoder ConvertToToken(IEncoder encoder)
+    public ParserEvent ConvertToToken(ParserEvent encoder)
     {
-        return (IEncoder)this.SetReadMode((ImageFormat2)encoder);
+        return (ParserEvent)this.SetReadMode((NodeBase)encoder);
     }
 
-    public IEncoder ConvertToTokenWithCount(IEncoder encoder, int count)
+    public ParserEvent ConvertToTokenWithCount(ParserEvent encoder, int count)
     {
-        return (IEncoder)this.SetReadModeAt((ImageFormat2)encoder, count);
+        return (ParserEvent)this.SetReadModeAt((NodeBase)encoder, count);
     }
 
     /// <summary>
@@ -497,7 +489,7 @@ internal class TextScanner : ChunkWriter
         {
             state.Phase = ScanState.ScanPhase.Start;
         }
-        state.Entries[state.EntryCount].Name = NameToken.Unknown;
+        state.Entries[state.EntryCount].Name = FrameTag.Unknown;
         state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.None;
         state.Entries[state.EntryCount].Kind = ScanState.EntryKind.None;
         state.Entries[state.EntryCount].QuoteChar = 0;
@@ -508,14 +500,14 @@ internal class TextScanner : ChunkWriter
         WriteState = StateScanning;
     }
 
-    public void BeginScan(NameToken name, int position)
+    public void BeginScan(FrameTag name, int position)
     {
         WriteState = StateBegun;
-        state.TokenFormat = (ImageFormat2)4;
+        state.TokenFormat = (NodeBase)4;
         state.Mode = ScanState.ScanMode.Active;
         state.Phase = ScanState.ScanPhase.Initial;
         state.CurrentName = name;
-        state.ActiveCodeInfo = CodeTable.Entries[(int)name].Tag;
+        state.ActiveCodeInfo = Registry.Entries[(int)name].Tag;
         state.Position.HeadOffset = position;
         LastPosition = position;
     }
