@@ -234,7 +234,7 @@ internal class ElementParser : ChunkWriter
 				do
 				{
 					string name = Tables.Names.GetEntries()[num].Name;
-					if (name.Length == length && this.Reader.a(span.HeadOffset, name, 0))
+					if (name.Length == length && this.Reader.MatchText(span.HeadOffset, name, 0))
 					{
 						return (NameRef)num;
 					}
@@ -272,7 +272,7 @@ internal class ElementParser : ChunkWriter
 								return (FrameTag)num;
 							}
 						}
-						else if (text[0] == CharClass.Fold(this.Reader.Chars[span.HeadOffset]) && (length == 1 || this.Reader.a(span.HeadOffset + 1, text, 1)))
+						else if (text[0] == CharClass.Fold(this.Reader.Chars[span.HeadOffset]) && (length == 1 || this.Reader.MatchText(span.HeadOffset + 1, text, 1)))
 						{
 							return (FrameTag)num;
 						}

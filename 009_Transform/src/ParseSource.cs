@@ -52,11 +52,6 @@ internal abstract class ParseSource
 		return this.NodeKind;
 	}
 
-	internal bool a(int position, string text, int start)
-	{
-		return this.MatchText(position, text, start);
-	}
-
 	/// <summary>
 	/// Compares the characters from position with text from start on, case folded.
 	/// </summary>
@@ -247,11 +242,6 @@ internal abstract class ParseSource
 			offset += this.Runs[run].GetLength();
 		}
 		return text.ToString();
-	}
-
-	internal string an(ref BufferPosition fragment, int limit)
-	{
-		return this.GetFragmentText(ref fragment, limit);
 	}
 
 	/// <summary>

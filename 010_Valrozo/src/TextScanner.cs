@@ -248,7 +248,7 @@ internal class TextScanner : ChunkWriter
                 }
                 else if (name[0] == CharClass.Fold(Reader.Chars[cursor.HeadOffset]))
                 {
-                    if (length == 1 || Reader.a(cursor.HeadOffset + 1, name, 1))
+                    if (length == 1 || Reader.MatchText(cursor.HeadOffset + 1, name, 1))
                     {
                         return (FrameTag)index;
                     }

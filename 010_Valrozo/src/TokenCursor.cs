@@ -191,7 +191,7 @@ internal struct ElementToken
 			ParseSource.BufferPosition cursor = default(ParseSource.BufferPosition);
 			cursor.Start(index, classifier.ReadCursor.RunStart);
 			cursor.EndRun = cursor.HeadRun + 1;
-			return classifier.an(ref cursor, maxLength);
+			return classifier.GetFragmentText(ref cursor, maxLength);
 		}
 		// Any kind other than text or escaped yields an empty string.
 		return "";
