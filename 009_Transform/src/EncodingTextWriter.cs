@@ -23,7 +23,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         else
         {
             sink = output as IDataSink;
-            sink.a(this);
+            sink.Attach(this);
         }
         running = startRunning;
     }
@@ -87,7 +87,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
             {
                 if (buffer.PendingCount() == 0)
                 {
-                    sink.c();
+                    sink.Complete();
                 }
             }
             else
@@ -118,14 +118,14 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         }
         if (sink != null)
         {
-            sink.a(out chars, out index, out count);
+            sink.GetSpace(out chars, out index, out count);
             written = buffer.Read(chars, index, count);
-            sink.a(written);
+            sink.Commit(written);
             // Once the writer is finished and the buffer has just emptied, the sink is signalled
             // from here, because HasMore could not do it while data remained.
             if (buffer.PendingCount() == 0 && finished)
             {
-                sink.c();
+                sink.Complete();
             }
         }
         else
@@ -179,7 +179,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         buffer.Consume(count);
         if (buffer.PendingCount() == 0 && finished)
         {
-            sink.c();
+            sink.Complete();
         }
     }
 
@@ -211,7 +211,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
         {
             if (sink != null)
             {
-                sink.a(out target, out position, out space);
+                sink.GetSpace(out target, out position, out space);
                 if (space != 0)
                 {
                     if (fallback == null)
@@ -222,7 +222,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                         Buffer.BlockCopy(chars, index * 2, target, position * 2, copied * 2);
                         count -= copied;
                         index += copied;
-                        sink.a(copied);
+                        sink.Commit(copied);
                         position += copied;
                         space -= copied;
                     }
@@ -249,7 +249,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
                             count--;
                             index++;
                         }
-                        sink.a(position - start);
+                        sink.Commit(position - start);
                     }
                 }
             }
@@ -365,7 +365,7 @@ internal class EncodingTextWriter : BufferedWriter, IAutoFlushable, IDisposable
             int moved = Math.Min(chunkSpace, space);
             Buffer.BlockCopy(chunk, chunkPosition * 2, target, position * 2, moved * 2);
             buffer.Consume(moved);
-            sink.a(moved);
+            sink.Commit(moved);
             position += moved;
             space -= moved;
         }

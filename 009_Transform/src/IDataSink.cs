@@ -4,20 +4,20 @@
 /// </summary>
 internal interface IDataSink
 {
-	void a(EncodingTextWriter writer);
+	void Attach(EncodingTextWriter writer);
 
 	/// <summary>
 	/// Space for the writer to put characters in.
 	/// </summary>
-	void a(out char[] chars, out int index, out int count);
+	void GetSpace(out char[] chars, out int index, out int count);
 
 	/// <summary>
 	/// The writer put count characters in the space.
 	/// </summary>
-	void a(int count);
+	void Commit(int count);
 
 	/// <summary>
 	/// The writer has written everything.
 	/// </summary>
-	void c();
+	void Complete();
 }
