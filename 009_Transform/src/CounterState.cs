@@ -10,12 +10,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		/// ShareCurrentRecord for CurrentRecord and ShareCurrentScope for CurrentScope. A new
 		/// setter must call the share method that matches its block.
 		/// </summary>
-		public ByteKind GetOwner()
+		public ByteKind CurrentKind()
 		{
 			return CurrentFrame.Value;
 		}
 
-		public void SetOwner(ByteKind A_0)
+		public void SetCurrentKind(ByteKind A_0)
 		{
 			if (CurrentFrame.Value != A_0)
 			{
@@ -26,14 +26,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public bool GetIsReadOnly()
+		public bool IsBold()
 		{
 			return ((ushort)CurrentRecord.Flags & 1u) != 0;
 		}
 
-		public void SetIsReadOnly(bool A_0)
+		public void SetBold(bool A_0)
 		{
-			if (GetIsReadOnly() != A_0)
+			if (IsBold() != A_0)
 			{
 				ShareCurrentRecord();
 				// XOR is only correct because the guard above ensures the bit differs from A_0.
@@ -43,70 +43,70 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public bool GetIsSealed()
+		public bool IsItalic()
 		{
 			return ((ushort)CurrentRecord.Flags & 2u) != 0;
 		}
 
-		public void SetIsSealed(bool A_0)
+		public void SetItalic(bool A_0)
 		{
-			if (GetIsSealed() != A_0)
+			if (IsItalic() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 2u);
 			}
 		}
 
-		public bool GetIsHidden()
+		public bool IsHidden()
 		{
 			return ((ushort)CurrentRecord.Flags & 4u) != 0;
 		}
 
-		public void SetIsHidden(bool A_0)
+		public void SetHidden(bool A_0)
 		{
-			if (GetIsHidden() != A_0)
+			if (IsHidden() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 4u);
 			}
 		}
 
-		public bool GetIsDeleted()
+		public bool IsStrikeout()
 		{
 			return ((ushort)CurrentRecord.Flags & 8u) != 0;
 		}
 
-		public void SetIsDeleted(bool A_0)
+		public void SetStrikeout(bool A_0)
 		{
-			if (GetIsDeleted() != A_0)
+			if (IsStrikeout() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 8u);
 			}
 		}
 
-		public bool GetIsArchived()
+		public bool IsUnderline()
 		{
 			return ((ushort)CurrentRecord.Flags & 0x10u) != 0;
 		}
 
-		public void SetIsArchived(bool A_0)
+		public void SetUnderline(bool A_0)
 		{
-			if (GetIsArchived() != A_0)
+			if (IsUnderline() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x10u);
 			}
 		}
 
-		public bool GetIsPinned()
+		public bool IsSuperscript()
 		{
 			return ((ushort)CurrentRecord.Flags & 0x20u) != 0;
 		}
 
-		public void SetIsPinned(bool A_0)
+		public void SetSuperscript(bool A_0)
 		{
-			if (GetIsPinned() != A_0)
+			if (IsSuperscript() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x20u);
@@ -115,38 +115,38 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				// it never calls back here.
 				if (A_0)
 				{
-					SetIsExpanded(A_0: false);
+					SetSubscript(A_0: false);
 				}
 			}
 		}
 
-		public bool GetIsExpanded()
+		public bool IsSubscript()
 		{
 			return ((ushort)CurrentRecord.Flags & 0x40u) != 0;
 		}
 
-		public void SetIsExpanded(bool A_0)
+		public void SetSubscript(bool A_0)
 		{
-			if (GetIsExpanded() != A_0)
+			if (IsSubscript() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x40u);
 				// Turning expanded on clears pinned. Turning it off leaves pinned as it is.
 				if (A_0)
 				{
-					SetIsPinned(A_0: false);
+					SetSuperscript(A_0: false);
 				}
 			}
 		}
 
-		public bool GetIsSelected()
+		public bool IsSmallCaps()
 		{
 			return ((ushort)CurrentRecord.Flags & 0x80u) != 0;
 		}
 
-		public void SetIsSelected(bool A_0)
+		public void SetSmallCaps(bool A_0)
 		{
-			if (GetIsSelected() != A_0)
+			if (IsSmallCaps() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x80u);
@@ -181,14 +181,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public bool GetIsActive()
+		public bool IsSuppressed()
 		{
 			return ((ushort)CurrentRecord.Flags & 0x400u) != 0;
 		}
 
-		public void SetIsActive(bool A_0)
+		public void SetSuppressed(bool A_0)
 		{
-			if (GetIsActive() != A_0)
+			if (IsSuppressed() != A_0)
 			{
 				ShareCurrentRecord();
 				CurrentRecord.Flags = (RecordFlags)((ushort)CurrentRecord.Flags ^ 0x400u);
@@ -198,12 +198,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		/// <summary>
 		/// Level is stored in Length, Rank in Width and Offset in Height.
 		/// </summary>
-		public short GetLevel()
+		public short FontIndex()
 		{
 			return CurrentRecord.Length;
 		}
 
-		public void SetLevel(short A_0)
+		public void SetFontIndex(short A_0)
 		{
 			if (CurrentRecord.Length != A_0)
 			{
@@ -226,12 +226,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public int GetTotal()
+		public int ForeColor()
 		{
 			return CurrentRecord.Offset;
 		}
 
-		public void SetTotal(int A_0)
+		public void SetForeColor(int A_0)
 		{
 			if (CurrentRecord.Offset != A_0)
 			{
@@ -240,12 +240,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public int GetCount()
+		public int BackColor()
 		{
 			return CurrentRecord.Extent;
 		}
 
-		public void SetCount(int A_0)
+		public void SetBackColor(int A_0)
 		{
 			if (CurrentRecord.Extent != A_0)
 			{
@@ -285,14 +285,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public bool GetIsSecure()
+		public bool FieldVisible()
 		{
 			return ((byte)CurrentScope.Flags & 1u) != 0;
 		}
 
-		public void SetIsSecure(bool A_0)
+		public void SetFieldVisible(bool A_0)
 		{
-			if (GetIsSecure() != A_0)
+			if (FieldVisible() != A_0)
 			{
 				ShareCurrentScope();
 				CurrentScope.Flags = (EntryFlags)((byte)CurrentScope.Flags ^ 1u);
@@ -313,12 +313,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public short GetMode()
+		public short FieldTop()
 		{
 			return CurrentScope.Left;
 		}
 
-		public void SetMode(short A_0)
+		public void SetFieldTop(short A_0)
 		{
 			if (CurrentScope.Left != A_0)
 			{
@@ -341,12 +341,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public short GetGain()
+		public short FieldLeft()
 		{
 			return CurrentScope.Right;
 		}
 
-		public void SetGain(short A_0)
+		public void SetFieldLeft(short A_0)
 		{
 			if (CurrentScope.Right != A_0)
 			{
@@ -411,12 +411,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public Alignment GetSource()
+		public Alignment FieldAlignment()
 		{
 			return CurrentScope.Alignment;
 		}
 
-		public void SetSource(Alignment A_0)
+		public void SetAlignment(Alignment A_0)
 		{
 			if (CurrentScope.Alignment != A_0)
 			{
@@ -425,12 +425,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			}
 		}
 
-		public int GetAmount()
+		public int Indent()
 		{
 			return CurrentScope.Extent;
 		}
 
-		public void SetAmount(int A_0)
+		public void SetIndent(int A_0)
 		{
 			if (CurrentScope.Extent != A_0)
 			{

@@ -64,7 +64,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      {
                         continue;
                      }
-                     this.tokenReader.SetOwner((ByteKind)8);
+                     this.tokenReader.SetCurrentKind((ByteKind)8);
                      // Kind is the next free slot; its old value becomes markerCode, so later
                      // weight (43) and alignment (295) keywords address the item just added, which
                      // starts with weight 1.
@@ -79,7 +79,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // anywhere else the keyword is left without effect, and the chunk still returns.
                   if ((byte)this.tokenReader.CurrentKind() == 0 || (this.tokenReader.CurrentKind() == ByteKind.g && !this.inPicture))
                   {
-                     this.tokenReader.SetOwner((ByteKind)14);
+                     this.tokenReader.SetCurrentKind((ByteKind)14);
                   }
                   return;
                case 49:
@@ -91,7 +91,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // Starting this destination resets the geometry fields: colStart and
                   // naturalWidth go to 0, and both scales go to 100 (meaning 100 percent) until
                   // keywords 153, 6, 331 and 332 set them.
-                  this.tokenReader.SetOwner((ByteKind)27);
+                  this.tokenReader.SetCurrentKind((ByteKind)27);
                   this.colStart = 0;
                   this.naturalWidth = 0;
                   this.heightScale = 100;
@@ -106,25 +106,25 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      this.levelTable[this.cellWidth].Items = new RtfWriter.BlockItem[9];
                      this.cellPadding = this.cellWidth;
                      this.cellWidth++;
-                     this.tokenReader.SetOwner((ByteKind)7);
+                     this.tokenReader.SetCurrentKind((ByteKind)7);
                   }
                   continue;
                case 64:
-                  this.tokenReader.SetOwner((ByteKind)19);
+                  this.tokenReader.SetCurrentKind((ByteKind)19);
                   continue;
                case 122:
                   if (this.tokenReader.CurrentKind() != ByteKind.aa)
                   {
                      this.tokenReader.SetSpacing((short)0);
                      this.tokenReader.SetFlags((byte)0);
-                     this.tokenReader.SetOwner((ByteKind)17);
+                     this.tokenReader.SetCurrentKind((ByteKind)17);
                   }
                   break;
                case 174:
                   if ((byte)this.tokenReader.CurrentKind() == 0)
                   {
                      this.tokenReader.SetFontIndex((short)(-1));
-                     this.tokenReader.SetOwner((ByteKind)1);
+                     this.tokenReader.SetCurrentKind((ByteKind)1);
                   }
                   continue;
                case 192:
@@ -133,7 +133,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.SetOwner((ByteKind)32);
+                  this.tokenReader.SetCurrentKind((ByteKind)32);
                   continue;
                case 202:
                   if (this.tokenReader.CurrentKind() == ByteKind.n)
@@ -146,13 +146,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                         this.cellBorders[this.Priority] = 0;
                         this.Priority++;
                      }
-                     this.tokenReader.SetOwner((ByteKind)10);
+                     this.tokenReader.SetCurrentKind((ByteKind)10);
                   }
                   continue;
                case 209:
                   if (this.tokenReader.CurrentKind() == ByteKind.i && this.tokenReader.FontIndex() >= 0)
                   {
-                     this.tokenReader.SetOwner((ByteKind)2);
+                     this.tokenReader.SetCurrentKind((ByteKind)2);
                   }
                   continue;
                case 245:
@@ -160,19 +160,19 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                   // one row beyond the first.
                   if ((byte)this.tokenReader.CurrentKind() == 0 && this.cellWidth == 2)
                   {
-                     this.tokenReader.SetOwner((ByteKind)6);
+                     this.tokenReader.SetCurrentKind((ByteKind)6);
                   }
                   continue;
                case 251:
                   if ((byte)this.tokenReader.CurrentKind() == 0)
                   {
-                     this.tokenReader.SetOwner((ByteKind)4);
+                     this.tokenReader.SetCurrentKind((ByteKind)4);
                   }
                   continue;
                case 267:
                   if (this.tokenReader.CurrentKind() == ByteKind.i && this.tokenReader.FontIndex() >= 0)
                   {
-                     this.tokenReader.SetOwner((ByteKind)3);
+                     this.tokenReader.SetCurrentKind((ByteKind)3);
                   }
                   continue;
                case 268:
@@ -181,7 +181,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.SetOwner((ByteKind)15);
+                  this.tokenReader.SetCurrentKind((ByteKind)15);
                   continue;
                case 305:
                   if (this.tokenReader.CurrentKind() != ByteKind.e)
@@ -189,13 +189,13 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                      this.tokenReader.MarkLevel();
                      return;
                   }
-                  this.tokenReader.SetOwner((ByteKind)16);
+                  this.tokenReader.SetCurrentKind((ByteKind)16);
                   continue;
                case 315:
                   // Only valid at top level when exactly one cellBorders slot has been recorded.
                   if ((byte)this.tokenReader.CurrentKind() == 0 && this.Priority == 1)
                   {
-                     this.tokenReader.SetOwner((ByteKind)9);
+                     this.tokenReader.SetCurrentKind((ByteKind)9);
                   }
                   continue;
                default:

@@ -381,7 +381,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 
             this.ResetCurrentRecord();
 
-            this.SetOwner(default(ByteKind));
+            this.SetCurrentKind(default(ByteKind));
         }
 
         public bool IsEnabled()
@@ -404,7 +404,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
             return;
         }
 
-        switch (this.tokenReader.Kind())
+        switch (this.tokenReader.CurrentKind())
         {
             case ByteKind.Text:
                 break;
