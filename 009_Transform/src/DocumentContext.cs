@@ -142,7 +142,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	}
 
 	/// <summary>
-	/// Tokenises the next run into OutputSink; false when more input is needed first.
+	/// Tokenises the next run into CurrentRun; false when more input is needed first.
 	/// </summary>
 	private bool NextRun()
 	{
@@ -153,7 +153,7 @@ internal class DocumentContext : RtfReader, IDisposable
 				return false;
 			}
 		}
-		this.Apply(ref this.OutputSink);
+		this.Apply(ref this.CurrentRun);
 		return true;
 	}
 
@@ -162,7 +162,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// </summary>
 	public bool DetectNextRun()
 	{
-		if (this.AtEnd() && this.OutputSink.GetKind() == RtfTokenKind.d)
+		if (this.AtEnd() && this.CurrentRun.GetKind() == RtfTokenKind.d)
 		{
 			return false;
 		}
@@ -170,23 +170,23 @@ internal class DocumentContext : RtfReader, IDisposable
 		{
 			return false;
 		}
-		this.Apply(ref this.OutputSink);
+		this.Apply(ref this.CurrentRun);
 		return true;
 	}
 
 	public RtfTokenKind GetRunKind()
 	{
-		return this.OutputSink.GetKind();
+		return this.CurrentRun.GetKind();
 	}
 
 	public short GetKeyword()
 	{
-		return this.OutputSink.GetKeyword();
+		return this.CurrentRun.GetKeyword();
 	}
 
 	public int GetParameter()
 	{
-		return this.OutputSink.GetValue();
+		return this.CurrentRun.GetValue();
 	}
 
 	public bool IsAtEnd()
@@ -229,7 +229,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			{
 				return (Charset)0;
 			}
-			this.runs[count++] = this.OutputSink;
+			this.runs[count++] = this.CurrentRun;
 		}
 		Charset kind = RtfDecoder.CharsetOf(this.runs[0].GetKind());
 		// Group starts, group ends and the end of input stand alone; other runs of one kind are
@@ -243,15 +243,15 @@ internal class DocumentContext : RtfReader, IDisposable
 				{
 					break;
 				}
-				if (RtfDecoder.CharsetOf(this.OutputSink.GetKind()) != kind)
+				if (RtfDecoder.CharsetOf(this.CurrentRun.GetKind()) != kind)
 				{
-					this.pending = this.OutputSink;
+					this.pending = this.CurrentRun;
 					this.pendingStart = runStart;
 					this.hasPending = true;
 					break;
 				}
-				this.Apply(ref this.OutputSink);
-				this.runs[count++] = this.OutputSink;
+				this.Apply(ref this.CurrentRun);
+				this.runs[count++] = this.CurrentRun;
 			}
 		}
 		this.decoder.SetCodePage(this.CodePageOf(this.state.Font), CodePageInfo.c);

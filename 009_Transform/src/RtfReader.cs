@@ -53,7 +53,7 @@ internal class RtfReader
 
 	private int markIndex;
 
-	protected RtfRun OutputSink;
+	protected RtfRun CurrentRun;
 
 	public RtfReader(int bufferSize, bool minimal)
 	{
@@ -123,7 +123,7 @@ internal class RtfReader
 		this.charMap = default(CharMapTable);
 		this.HasPendingChar = false;
 		this.ParseState = ByteUtil.ParseState.m;
-		this.OutputSink.Clear();
+		this.CurrentRun.Clear();
 	}
 
 	private short LookupKeyword(short hash, int start, int length)
@@ -254,14 +254,14 @@ internal class RtfReader
 					this.binaryRemaining = (parameter > 0) ? parameter : 0;
 				}
 				bool consumed = (keyword == 46 && this.binaryRemaining != 0) ? false : this.ConsumeSkip(1);
-				this.OutputSink.SetControlWord(keyword, parameter, index - this.readIndex, consumed, this.afterGroupStart);
+				this.CurrentRun.SetControlWord(keyword, parameter, index - this.readIndex, consumed, this.afterGroupStart);
 				this.readIndex = index;
 				return true;
 			}
 			parameter = KeywordTable.Entries[(int)keyword].Char;
 		}
 		// Keywords with a nonzero c field are emitted as that character instead of a control word.
-		this.OutputSink.Set(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.IsHighSurrogate((char)parameter));
+		this.CurrentRun.Set(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.IsHighSurrogate((char)parameter));
 		this.readIndex = index;
 		// The skip count is added after emitting, so the escape itself does not consume its own
 		// fallback characters.
@@ -277,7 +277,7 @@ internal class RtfReader
 			{
 				return false;
 			}
-			this.OutputSink.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+			this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 			this.readIndex++;
 			return true;
 		}
@@ -287,28 +287,28 @@ internal class RtfReader
 		{
 		case '\t':
 			this.HasPendingChar = false;
-			this.OutputSink.SetControlWord((short)125, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)125, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '\n':
 		case '\r':
 			this.HasPendingChar = false;
-			this.OutputSink.SetControlWord((short)67, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)67, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '*':
 			this.HasPendingChar = false;
-			this.OutputSink.SetControlWord((short)1, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)1, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case ':':
 			this.HasPendingChar = false;
-			this.OutputSink.SetControlWord((short)3, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)3, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '|':
 			this.HasPendingChar = false;
-			this.OutputSink.SetControlWord((short)2, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)2, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '-':
@@ -331,7 +331,7 @@ internal class RtfReader
 				{
 					return false;
 				}
-				this.OutputSink.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+				this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 				this.readIndex++;
 				this.HasPendingChar = false;
 				return true;
@@ -343,7 +343,7 @@ internal class RtfReader
 				// keyword instead of a character.
 				if ((value == 13 || value == 10) && !this.HasPendingChar)
 				{
-					this.OutputSink.SetControlWord((short)67, 0, 4, this.ConsumeSkip(1), this.afterGroupStart);
+					this.CurrentRun.SetControlWord((short)67, 0, 4, this.ConsumeSkip(1), this.afterGroupStart);
 					this.readIndex += 4;
 					return true;
 				}
@@ -362,13 +362,13 @@ internal class RtfReader
 				if (this.HasPendingChar)
 				{
 					this.HasPendingChar = false;
-					this.OutputSink.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+					this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 					this.readIndex++;
 					return true;
 				}
 				value = 63;
 			}
-			this.OutputSink.Set(TokenByteChar, 4, value, this.ConsumeSkip(1), this.HasPendingChar);
+			this.CurrentRun.Set(TokenByteChar, 4, value, this.ConsumeSkip(1), this.HasPendingChar);
 			this.readIndex += 4;
 			return true;
 		default:
@@ -385,7 +385,7 @@ internal class RtfReader
 	{
 		this.EnsureCharset();
 		this.HasPendingChar = false;
-		this.OutputSink.Set(TokenUnicodeChar, 2, value, this.ConsumeSkip(1), false);
+		this.CurrentRun.Set(TokenUnicodeChar, 2, value, this.ConsumeSkip(1), false);
 		this.readIndex += 2;
 		return true;
 	}
@@ -394,7 +394,7 @@ internal class RtfReader
 	{
 		this.EnsureCharset();
 		this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte((byte)value, this.charMap);
-		this.OutputSink.Set(TokenByteChar, 2, value, this.ConsumeSkip(1), this.HasPendingChar);
+		this.CurrentRun.Set(TokenByteChar, 2, value, this.ConsumeSkip(1), this.HasPendingChar);
 		this.readIndex += 2;
 		return true;
 	}
@@ -407,7 +407,7 @@ internal class RtfReader
 			{
 				return false;
 			}
-			this.OutputSink.Set(TokenEndOfInput, 0, 0);
+			this.CurrentRun.Set(TokenEndOfInput, 0, 0);
 			return true;
 		}
 		// Binary data is passed through in chunks as large as the buffered bytes allow, without
@@ -415,7 +415,7 @@ internal class RtfReader
 		if (this.binaryRemaining != 0)
 		{
 			int count = Math.Min(this.writeIndex - this.readIndex, this.binaryRemaining);
-			this.OutputSink.Set(TokenBinary, count, 0, this.skipCount != 0, false);
+			this.CurrentRun.Set(TokenBinary, count, 0, this.skipCount != 0, false);
 			this.binaryRemaining -= count;
 			this.readIndex += count;
 			// When binary data ends, it counts as one skipped character.
@@ -432,7 +432,7 @@ internal class RtfReader
 		case 9:
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.SetControlWord((short)125, 0, 1, this.ConsumeSkip(1), this.afterGroupStart);
+				this.CurrentRun.SetControlWord((short)125, 0, 1, this.ConsumeSkip(1), this.afterGroupStart);
 				this.readIndex++;
 				this.afterGroupStart = false;
 				return true;
@@ -447,7 +447,7 @@ internal class RtfReader
 				current = this.buffer[++index];
 			}
 			while (current == 13 || current == 10);
-			this.OutputSink.Set(TokenLineBreak, index - this.readIndex, 0, false, false);
+			this.CurrentRun.Set(TokenLineBreak, index - this.readIndex, 0, false, false);
 			this.readIndex = index;
 			return true;
 		case 92:
@@ -461,7 +461,7 @@ internal class RtfReader
 			// A brace right after a lead byte is a trail byte, so it falls through to text.
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.Set(TokenGroupStart, 1, 0);
+				this.CurrentRun.Set(TokenGroupStart, 1, 0);
 				this.readIndex++;
 				this.afterGroupStart = true;
 				// Entering or leaving a group cancels any pending Unicode fallback skip.
@@ -472,7 +472,7 @@ internal class RtfReader
 		case 125:
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.Set(TokenGroupEnd, 1, 0);
+				this.CurrentRun.Set(TokenGroupEnd, 1, 0);
 				this.readIndex++;
 				this.afterGroupStart = false;
 				this.skipCount = 0;
@@ -504,7 +504,7 @@ internal class RtfReader
 				current = this.buffer[++index];
 			}
 			while (current == 0 && index != limit);
-			this.OutputSink.Set(RtfTokenKind.l, index - this.readIndex, 0, this.ConsumeSkip(index - this.readIndex), this.HasPendingChar);
+			this.CurrentRun.Set(RtfTokenKind.l, index - this.readIndex, 0, this.ConsumeSkip(index - this.readIndex), this.HasPendingChar);
 			this.readIndex = index;
 			return true;
 		}
@@ -567,7 +567,7 @@ internal class RtfReader
 			}
 			consumed = this.ConsumeSkip(index - this.readIndex);
 		}
-		this.OutputSink.Set(RtfTokenKind.j, index - this.readIndex, 0, consumed, this.HasPendingChar);
+		this.CurrentRun.Set(RtfTokenKind.j, index - this.readIndex, 0, consumed, this.HasPendingChar);
 		this.readIndex = index;
 		return true;
 	}
@@ -627,12 +627,12 @@ internal class RtfReader
 
 	public short GetStyleValue()
 	{
-		return this.OutputSink.GetKeyword();
+		return this.CurrentRun.GetKeyword();
 	}
 
 	public int GetEmitterCount()
 	{
-		return this.OutputSink.GetValue();
+		return this.CurrentRun.GetValue();
 	}
 
 	public byte[] GetBuffer()
@@ -667,6 +667,6 @@ internal class RtfReader
 
 	public RtfTokenKind GetEmitterState()
 	{
-		return this.OutputSink.GetKind();
+		return this.CurrentRun.GetKind();
 	}
 }
