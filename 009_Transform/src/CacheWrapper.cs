@@ -1,12 +1,12 @@
 /// <summary>
-/// Forwards every lookup and read to one CacheCore, so all state lives in the core and is shared by
-/// anything holding the same instance.
+/// Forwards every lookup and read to one EncapsulatedHtmlWriter, so all state lives in the core
+/// and is shared by anything holding the same instance.
 /// </summary>
-internal class CacheWrapper : CacheBase
+internal class CacheWrapper : TagCallbackContext
 {
-	private CacheCore core;
+	private EncapsulatedHtmlWriter core;
 
-	public CacheWrapper(CacheCore A_0)
+	public CacheWrapper(EncapsulatedHtmlWriter A_0)
 	{
 		this.core = A_0;
 	}

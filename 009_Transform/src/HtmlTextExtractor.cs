@@ -4,7 +4,7 @@ using System.Text;
 
 /// <summary>
 /// The converter behind HtmlToTextTransform: HTML in, plain text out. The chain is CharStreamReader
-/// (bytes to characters; a byte order mark or a meta tag can change the encoding) → RtfStreamWriter
+/// (bytes to characters; a byte order mark or a meta tag can change the encoding) → HtmlTokenizer
 /// (HTML tokens) → MarkupWriter (the text layout: paragraphs, lists, tables as tab-separated
 /// cells, links as "text&lt;url&gt;", images as their source) → WrappingTextWriter →
 /// EncodedStreamWriter. Encoding is the encoding the input is read with (until the input names
@@ -36,7 +36,7 @@ internal sealed class HtmlTextExtractor : RtfWriterBase
 
 	private ParserBase Create(ChunkReader reader, BufferedWriter output)
 	{
-		RtfStreamWriter parser = new RtfStreamWriter(reader, true, false, 64, 8, base.TestMode);
+		HtmlTokenizer parser = new HtmlTokenizer(reader, true, false, 64, 8, base.TestMode);
 		WrappingTextWriter text = new WrappingTextWriter(output, false, false, 72, 78, null, true, false, false, null);
 		return new MarkupWriter(parser, text, null, false, false, false, null, false, 0);
 	}

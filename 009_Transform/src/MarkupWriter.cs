@@ -44,7 +44,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     public MarkupWriter(EncoderFactory source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
     {
         // Editable sources take the simpler text path that writes every line break as one space.
-        this.IsEditable = (source is EditableDocument);
+        this.IsEditable = (source is HtmlNormalizer);
         this.plainSpaces = plainSpaces;
         this.nested = nested;
         this.emitter = emitter;
@@ -136,18 +136,18 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         return null;
     }
     /// <summary>
-    /// The source's concrete type decides where the text goes: EditableDocument when IsEditable,
-    /// otherwise RtfStreamWriter. The writer is reset afterwards.
+    /// The source's concrete type decides where the text goes: HtmlNormalizer when IsEditable,
+    /// otherwise HtmlTokenizer. The writer is reset afterwards.
     /// </summary>
     public void WriteText(string text, bool flag)
     {
         if (this.IsEditable)
         {
-            ((EditableDocument)this.source).Restart(text, flag);
+            ((HtmlNormalizer)this.source).Restart(text, flag);
         }
         else
         {
-            ((RtfStreamWriter)this.source).Restart(text, flag);
+            ((HtmlTokenizer)this.source).Restart(text, flag);
         }
         ((IAutoFlushable)this).HasMore();
     }

@@ -15,7 +15,7 @@ using Valrozo.Documents.Transform;
 /// tree is walked and written after the header once the fonts and colours are known.
 /// ctor: (output, push, restartable, test mode, owner, input notifier, callback, trace stream).
 /// </summary>
-internal class OutputSink : IRtfSink, IAutoFlushable
+internal class OutputSink : FormatTreeWalker, IAutoFlushable
 {
 	private sealed class Context
 	{
@@ -127,7 +127,7 @@ internal class OutputSink : IRtfSink, IAutoFlushable
 		return false;
 	}
 
-	// The walk: a start and an end for each kind of element (see IRtfSink.Write).
+	// The walk: a start and an end for each kind of element (see FormatTreeWalker.Write).
 	protected override bool WriteDocumentHeader(Brush node, int index)
 	{
 		this.contexts.Clear();

@@ -2,7 +2,7 @@
 /// The HTML 4.01 element definitions the HTML readers work from (Nodes, indexed by TagKind): each
 /// element's name, whether it is a block (IsBlock: it starts on a line of its own and may carry a
 /// background), whether it is empty (it has no content and no end tag), and how white space next to
-/// its tags is treated (Breaks). The normaliser (EditableDocument) also reads which end tags are
+/// its tags is treated (Breaks). The normaliser (HtmlNormalizer) also reads which end tags are
 /// implied.
 /// </summary>
 internal static class Parser

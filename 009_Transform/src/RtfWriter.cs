@@ -35,7 +35,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	private ActiveObject newState;
 	private ActiveObject pendingQueue;
 	private ActiveObject activeState;
-	private IRtfSink imageRegistry;
+	private FormatTreeWalker imageRegistry;
 	private DocumentContext documentContext;
 	private int naturalWidth;
 	private int colStart;
@@ -76,7 +76,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		fontFamilyNames = names;
 	}
 	//----------------------------------------------------------
-	public RtfWriter(DocumentContext context, IRtfSink sink, OutputSinkBase encodeWriter,
+	public RtfWriter(DocumentContext context, FormatTreeWalker sink, OutputSinkBase encodeWriter,
 		bool started, Stream stream, bool compress, int version)
 	{
 		hasStarted = started;

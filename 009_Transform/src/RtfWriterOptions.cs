@@ -120,14 +120,14 @@ internal class RtfWriterOptions : RtfWriterBase
 		if (mode != OutputMode.c)
 		{
 			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null) : null;
-			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
+			HtmlWriter tracker = new HtmlWriter(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;
 		}
 		// In direct mode (OutputMode.c) a title, author, tables, embedded pictures or a font table
 		// each force IsGrouped to true. This overwrites a false set through SetIsGrouped, because
-		// those features need the EditableDocument wrapper.
+		// those features need the HtmlNormalizer wrapper.
 		ArchiveEntryWriter styleSheet2 = null;
 		if (this.Title != null || this.Author != null)
 		{
@@ -142,16 +142,16 @@ internal class RtfWriterOptions : RtfWriterBase
 		EncoderFactory source;
 		if (this.IsGrouped)
 		{
-			RtfStreamWriter streamWriter = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
-			source = new EditableDocument(streamWriter, styleSheet2, this.FontTable != null, this.ChunkSize, base.TestMode, this.TempStream, this.ConvertPictures, this.BufferSize);
+			HtmlTokenizer streamWriter = new HtmlTokenizer(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
+			source = new HtmlNormalizer(streamWriter, styleSheet2, this.FontTable != null, this.ChunkSize, base.TestMode, this.TempStream, this.ConvertPictures, this.BufferSize);
 		}
 		else
 		{
-			source = new RtfStreamWriter(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
+			source = new HtmlTokenizer(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);
 		}
 		// Field suppression in the tracker applies only when grouped. An ungrouped direct pipeline
 		// never suppresses fields, even with EnableFields false.
-		return new CacheCore(source, new RtfGroupTracker(writer, this.WriteTables, this.IsGrouped && !this.EnableFields), false, this.EmbedPictures, this.WriteTables, this.FontTable, this.LeaveStreamOpen, styleSheet2 != null && styleSheet2.HasSubject(), this.InputStream, this.CompressOutput, this.ScaleFactor, this.MaxDepth, this.omitMetadata);
+		return new EncapsulatedHtmlWriter(source, new HtmlWriter(writer, this.WriteTables, this.IsGrouped && !this.EnableFields), false, this.EmbedPictures, this.WriteTables, this.FontTable, this.LeaveStreamOpen, styleSheet2 != null && styleSheet2.HasSubject(), this.InputStream, this.CompressOutput, this.ScaleFactor, this.MaxDepth, this.omitMetadata);
 	}
 
 	private ParserBase CreateParser(Stream stream, bool isOutput, BufferedWriter writer, IInputNotifier notifier)
@@ -165,7 +165,7 @@ internal class RtfWriterOptions : RtfWriterBase
 			{
 				styleSheet = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null);
 			}
-			RtfGroupTracker tracker = new RtfGroupTracker(writer, this.WriteTables, !this.EnableFields);
+			HtmlWriter tracker = new HtmlWriter(writer, this.WriteTables, !this.EnableFields);
 			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;

@@ -23,7 +23,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected bool isTagOpen;
     protected bool hasPendingEnd;
     protected char[] charBuffer;
-    private IRtfSink sink;
+    private FormatTreeWalker sink;
     protected EncoderFactory input;
     private Buffer2 valueBuffer;
     private Dictionary<PositionKey, int> styleIndex;
@@ -33,7 +33,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected Document current;
     protected bool isFragment;
 
-    public TextFormatter(EncoderFactory source, IRtfSink target, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(EncoderFactory source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
     {
         charBuffer = new char[2];
         input = source;
@@ -167,7 +167,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     /// </summary>
     public Brush ReadTree(string text)
     {
-        ((EditableDocument)(object)input).Restart(text, false);
+        ((HtmlNormalizer)(object)input).Restart(text, false);
         Brush result = this.ReadTree();
         this.ResetState();
         return result;

@@ -4,8 +4,8 @@ internal class ArchiveEntryWriter : OutputSinkBase {
  protected FontTableSpec Options;
  protected EncoderFactory PendingSink;
  protected bool IsLegacy;
- protected RtfStreamWriter DataStream;
- protected CacheCore Reader;
+ protected HtmlTokenizer DataStream;
+ protected EncapsulatedHtmlWriter Reader;
  private EntryCompressor compressor;
  protected MarkupWriter Writer;
  protected bool IsRetained;
@@ -35,15 +35,15 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   compressor.c();
  }
- private void CreateReader(string source, RtfGroupTracker html) {
+ private void CreateReader(string source, HtmlWriter html) {
   // Legacy sources get an extra 4096-sized buffered layer over the channel before the reader sees
   // them.
-  RtfStreamWriter channel = new RtfStreamWriter(new TextBuffer(source), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+  HtmlTokenizer channel = new HtmlTokenizer(new TextBuffer(source), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
   EncoderFactory sink = channel;
   if (Metadata == DocumentFormat.Legacy) {
-   sink = new EditableDocument(channel, null, false, 4096, IsFinished, null, true, 0);
+   sink = new HtmlNormalizer(channel, null, false, 4096, IsFinished, null, true, 0);
   }
-  Reader = new CacheCore(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
+  Reader = new EncapsulatedHtmlWriter(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
  }
  protected override void Dispose2(bool disposing) {
   if (Reader != null) {
@@ -61,7 +61,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   base.Reset();
   base.Dispose2(disposing);
  }
- public void WriteHeader(bool titleOnly, RtfGroupTracker html) {
+ public void WriteHeader(bool titleOnly, HtmlWriter html) {
   // With titleOnly set, only the title section is written; the subject is left for a later call
   // without the flag, which reuses the open Reader.
   if (titleOnly) {
@@ -118,10 +118,10 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
  }
  public override void WriteEntry(bool titleOnly, WrappingTextWriter text) {
-  RtfStreamWriter channel;
+  HtmlTokenizer channel;
   if (titleOnly) {
    if (Title != null && !Active) {
-    channel = new RtfStreamWriter(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    channel = new HtmlTokenizer(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
     Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
     while (!Writer.HasMore()) {
     }
@@ -140,7 +140,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    if (Writer != null) {
     Writer.WriteText(Subject, Metadata == DocumentFormat.Modern);
    } else {
-    channel = new RtfStreamWriter(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    channel = new HtmlTokenizer(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
     Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
    }
    while (!Writer.HasMore()) {
@@ -207,7 +207,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    if (DataStream != null) {
     DataStream.Restart(Title, Metadata == DocumentFormat.Modern);
    } else {
-    DataStream = new RtfStreamWriter(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    DataStream = new HtmlTokenizer(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
    }
    IsRetained = true;
    return DataStream;
@@ -222,7 +222,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   if (DataStream != null) {
    DataStream.Restart(Subject, Metadata == DocumentFormat.Modern);
   } else {
-   DataStream = new RtfStreamWriter(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+   DataStream = new HtmlTokenizer(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
   }
   IsRetained = false;
   return DataStream;

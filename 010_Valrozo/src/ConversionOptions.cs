@@ -36,7 +36,7 @@ internal class ConversionOptions : RtfWriterBase
     {
     }
 
-    private ParserBase BuildConverter(ChunkReader reader, IRtfSink writer)
+    private ParserBase BuildConverter(ChunkReader reader, FormatTreeWalker writer)
     {
         // Locking happens before the pipeline is built, so settings cannot change under a
         // converter that is already reading them.
@@ -49,9 +49,9 @@ internal class ConversionOptions : RtfWriterBase
             entryWriter = new ArchiveEntryWriter(_templatePath, _sourceName, _resourceResolver, false, null, TestMode, null);
         }
 
-        RtfStreamWriter channel = new RtfStreamWriter(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
+        HtmlTokenizer channel = new HtmlTokenizer(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
         return new TextFormatter(
-            new EditableDocument(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
+            new HtmlNormalizer(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
             writer, false, _tempStream, _validate, _lineWidth);
     }
 
@@ -67,7 +67,7 @@ internal class ConversionOptions : RtfWriterBase
     internal override ParserBase ReadFromStreamEncoded(Stream input, ChunkSource sink)
     {
         ChunkReader reader = new CharStreamReader(input, false, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, sink);
-        IRtfSink writer = new OutputSink((Stream)sink, false, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
+        FormatTreeWalker writer = new OutputSink((Stream)sink, false, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
@@ -82,14 +82,14 @@ internal class ConversionOptions : RtfWriterBase
         // overwrites any configured value and does not go through CheckNotLocked.
         _textEncoding = Encoding.Unicode;
         ChunkReader reader = new BufferedCharReader(input, false, _tolerance, TestMode, sink);
-        IRtfSink writer = new OutputSink((Stream)sink, false, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
+        FormatTreeWalker writer = new OutputSink((Stream)sink, false, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)null, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
     internal override ParserBase WriteToStream(ChunkSource source, Stream output)
     {
         ChunkReader reader = new CharStreamReader(source, true, _textEncoding, _emitBom, _tolerance, _chunkSize, GetInputBufferSize(), TestMode, this, null);
-        IRtfSink writer = new OutputSink(output, true, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
+        FormatTreeWalker writer = new OutputSink(output, true, true, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 
@@ -104,7 +104,7 @@ internal class ConversionOptions : RtfWriterBase
         // was set.
         _textEncoding = Encoding.Unicode;
         ChunkReader reader = new BufferedCharReader(source, true, _tolerance, TestMode, null);
-        IRtfSink writer = new OutputSink(output, true, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
+        FormatTreeWalker writer = new OutputSink(output, true, false, TestMode, (IEncodingChangeListener)this, (IInputNotifier)source, _styleSheet, FallbackStream);
         return BuildConverter(reader, writer);
     }
 

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using Valrozo.Documents.Transform;
 
-internal class HtmlStyleWriter : IRtfSink, IAutoFlushable
+internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 {
 	private const FrameTag ListStartAttribute = (FrameTag)26;
 	private const FrameTag WidthAttribute = (FrameTag)47;
@@ -23,9 +23,9 @@ internal class HtmlStyleWriter : IRtfSink, IAutoFlushable
 	private int depth;
 	private ArchiveEntryWriter headerWriter;
 	private bool writeFragment;
-	internal RtfGroupTracker writer;
+	internal HtmlWriter writer;
 
-	public HtmlStyleWriter(RtfGroupTracker writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, FontTableSpec characterMap)
+	public HtmlStyleWriter(HtmlWriter writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, FontTableSpec characterMap)
 	{
 		this.writer = writer;
 		this.headerWriter = headerWriter;

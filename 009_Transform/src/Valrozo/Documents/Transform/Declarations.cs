@@ -440,7 +440,7 @@ internal enum RtfCommandKind : byte
 
 internal delegate Operand Descriptor(CharSegment segment, RtfWriterBase2 writer);
 
-internal delegate void FontTableSpec(CacheBase cache, RtfGroupTracker tracker);
+internal delegate void FontTableSpec(TagCallbackContext cache, HtmlWriter tracker);
 
 internal interface ICompletableTextSink : ITextSink
 {

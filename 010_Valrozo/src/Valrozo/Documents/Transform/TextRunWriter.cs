@@ -74,7 +74,7 @@ namespace Valrozo
 			/// Holds at most three segments; AddSegment does not check the bound, so a fourth call
 			/// before Restart or ClearSegments throws IndexOutOfRangeException.
 			/// </summary>
-			internal class TextRunWriter : CacheBase
+			internal class TextRunWriter : TagCallbackContext
 			{
 				private const int MaxSegments = 3;
 

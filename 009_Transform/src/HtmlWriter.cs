@@ -6,7 +6,7 @@ using System.Text;
 /// values are escaped through this object as the writer's fallback: markup characters become
 /// entities, and characters the output encoding lacks become numeric references.
 /// </summary>
-internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
+internal class HtmlWriter : IEncodingFallback, IAutoFlushable, IDisposable
 {
 	private static readonly byte[] EscapeFlags;
 
@@ -34,7 +34,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 
 	private char[] one = new char[1];
 
-	static RtfGroupTracker()
+	static HtmlWriter()
 	{
 		EscapeFlags = new byte[161];
 		EscapeFlags['&'] = TextFlag | AttributeFlag;
@@ -44,7 +44,7 @@ internal class RtfGroupTracker : IEncodingFallback, IAutoFlushable, IDisposable
 		EscapeFlags[160] = TextFlag;
 	}
 
-	public RtfGroupTracker(BufferedWriter output, bool filter, bool normalized)
+	public HtmlWriter(BufferedWriter output, bool filter, bool normalized)
 	{
 		this.output = output;
 		this.filter = filter;

@@ -6,7 +6,7 @@ using System.Text;
 /// start method on entering each node and an end method on leaving it. The writers for HTML and
 /// RTF override the methods of the node kinds they write.
 /// </summary>
-internal abstract class IRtfSink : IDisposable
+internal abstract class FormatTreeWalker : IDisposable
 {
 	private FormatTreeStore store;
 

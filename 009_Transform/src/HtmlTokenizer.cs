@@ -12,7 +12,7 @@ using System.Text;
 /// ctor: (input, detect the encoding from a meta tag, the whole input is plain text, runs per
 /// token, attributes per tag, test mode).
 /// </summary>
-internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
+internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 {
 	/// <summary>
 	/// Run flags of the markup around names and values; such runs are not text.
@@ -60,7 +60,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 
 	private bool restarted;
 
-	public RtfStreamWriter(ChunkReader input, bool detectEncoding, bool plainText, int maxRuns, int maxAttributes, bool testMode)
+	public HtmlTokenizer(ChunkReader input, bool detectEncoding, bool plainText, int maxRuns, int maxAttributes, bool testMode)
 	{
 		this.input = input;
 		this.detectEncoding = detectEncoding;
@@ -70,7 +70,7 @@ internal class RtfStreamWriter : EncoderFactory, IAutoFlushable, IDisposable
 		this.input.Visit(this);
 	}
 
-	public RtfStreamWriter(WriterState input, bool detectEncoding, bool plainText, int maxRuns, int maxAttributes, bool testMode)
+	public HtmlTokenizer(WriterState input, bool detectEncoding, bool plainText, int maxRuns, int maxAttributes, bool testMode)
 		: this((ChunkReader)input, detectEncoding, plainText, maxRuns, maxAttributes, testMode)
 	{
 	}

@@ -10,7 +10,7 @@ using System.IO;
 /// the readers after it see properly nested elements. ctor: (tokenizer, header and footer writer,
 /// ensure a head, nesting limit, test mode, trace stream, trace flag, trace value).
 /// </summary>
-internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
+internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 {
 	private struct Pending
 	{
@@ -21,7 +21,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 		public bool Synthetic;
 	}
 
-	private RtfStreamWriter parser;
+	private HtmlTokenizer parser;
 
 	private IAutoFlushable consumer;
 
@@ -31,13 +31,13 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 
 	private Document current;
 
-	private RtfStreamWriter endTags;
+	private HtmlTokenizer endTags;
 
 	private int maxNesting;
 
 	private bool ended;
 
-	public EditableDocument(RtfStreamWriter parser, ArchiveEntryWriter injection, bool ensureHead, int maxNesting, bool testMode, Stream traceStream, bool traceFlag, int traceValue)
+	public HtmlNormalizer(HtmlTokenizer parser, ArchiveEntryWriter injection, bool ensureHead, int maxNesting, bool testMode, Stream traceStream, bool traceFlag, int traceValue)
 	{
 		this.parser = parser;
 		this.maxNesting = (maxNesting > 0) ? maxNesting : 4096;
@@ -55,7 +55,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 	}
 
 	/// <summary>
-	/// Starts over on new text (see RtfStreamWriter.Restart).
+	/// Starts over on new text (see HtmlTokenizer.Restart).
 	/// </summary>
 	public void Restart(string text, bool plainText)
 	{
@@ -198,7 +198,7 @@ internal class EditableDocument : EncoderFactory, IAutoFlushable, IDisposable
 		string text = "</" + name + ">";
 		if (this.endTags == null)
 		{
-			this.endTags = new RtfStreamWriter(new TextBuffer(text), false, false, 16, 1, false);
+			this.endTags = new HtmlTokenizer(new TextBuffer(text), false, false, 16, 1, false);
 		}
 		else
 		{

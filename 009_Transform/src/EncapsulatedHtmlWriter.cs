@@ -14,11 +14,11 @@ using System.Text;
 /// for the callback, a tail follows, trace stream, trace flag, trace value, small CSS block size,
 /// keep display:none).
 /// </summary>
-internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
+internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 {
 	private EncoderFactory source;
 
-	private RtfGroupTracker writer;
+	private HtmlWriter writer;
 
 	private bool outputFragment;
 
@@ -47,7 +47,7 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 
 	private char[] one = new char[2];
 
-	public CacheCore(EncoderFactory source, RtfGroupTracker writer, bool convertFragment, bool outputFragment, bool filterHtml, FontTableSpec callback, bool truncateForCallback, bool hasTail, Stream traceStream, bool traceFlag, int traceValue, int smallCssBlock, bool keepDisplayNone)
+	public EncapsulatedHtmlWriter(EncoderFactory source, HtmlWriter writer, bool convertFragment, bool outputFragment, bool filterHtml, FontTableSpec callback, bool truncateForCallback, bool hasTail, Stream traceStream, bool traceFlag, int traceValue, int smallCssBlock, bool keepDisplayNone)
 	{
 		this.source = source;
 		this.writer = writer;
@@ -69,14 +69,14 @@ internal class CacheCore : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	public void b8(string text, bool plainText)
 	{
-		EditableDocument document = this.source as EditableDocument;
+		HtmlNormalizer document = this.source as HtmlNormalizer;
 		if (document != null)
 		{
 			document.Restart(text, plainText);
 		}
 		else
 		{
-			((RtfStreamWriter)this.source).Restart(text, plainText);
+			((HtmlTokenizer)this.source).Restart(text, plainText);
 		}
 		this.done = false;
 		this.started = false;

@@ -3,7 +3,7 @@
 /// name, whether it is an end tag, its attributes, and the choices the callback makes (write the
 /// end tag, drop the content, keep the element open).
 /// </summary>
-internal abstract class CacheBase
+internal abstract class TagCallbackContext
 {
 	private bool endTag;
 
