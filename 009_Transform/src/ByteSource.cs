@@ -3,11 +3,11 @@
 /// </summary>
 internal struct ByteSource
 {
-	private Document.ScanMode mode;
+	private HtmlToken.ScanMode mode;
 
-	private Document.ScanPhase phase;
+	private HtmlToken.ScanPhase phase;
 
-	public ByteSource(Document.ScanMode mode, Document.ScanPhase phase)
+	public ByteSource(HtmlToken.ScanMode mode, HtmlToken.ScanPhase phase)
 	{
 		this.mode = mode;
 		this.phase = phase;
@@ -18,7 +18,7 @@ internal struct ByteSource
 	/// </summary>
 	public bool g()
 	{
-		return this.phase == Document.ScanPhase.f;
+		return this.phase == HtmlToken.ScanPhase.f;
 	}
 
 	/// <summary>
@@ -26,6 +26,6 @@ internal struct ByteSource
 	/// </summary>
 	public bool h()
 	{
-		return this.mode != Document.ScanMode.Idle;
+		return this.mode != HtmlToken.ScanMode.Idle;
 	}
 }

@@ -33,7 +33,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 	/// <summary>
 	/// The token being written (CacheWrapper reads the tag name through it).
 	/// </summary>
-	internal Document CurrentToken;
+	internal HtmlToken CurrentToken;
 
 	private bool done;
 

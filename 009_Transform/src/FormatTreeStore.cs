@@ -136,9 +136,9 @@ internal class FormatTreeStore
 		return index;
 	}
 
-	public Brush Node(int index)
+	public FormatNode Node(int index)
 	{
-		return new Brush(this, index);
+		return new FormatNode(this, index);
 	}
 
 	/// <summary>

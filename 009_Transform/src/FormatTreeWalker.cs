@@ -47,7 +47,7 @@ internal abstract class FormatTreeWalker : IDisposable
 		return true;
 	}
 
-	private void Write(Brush node)
+	private void Write(FormatNode node)
 	{
 		int index = node.Index();
 		bool descend;
@@ -125,7 +125,7 @@ internal abstract class FormatTreeWalker : IDisposable
 		}
 		if (descend)
 		{
-			for (Brush child = node.FirstChild(); !child.IsNull(); child = child.NextSibling())
+			for (FormatNode child = node.FirstChild(); !child.IsNull(); child = child.NextSibling())
 			{
 				this.Write(child);
 			}
@@ -255,87 +255,87 @@ internal abstract class FormatTreeWalker : IDisposable
 		GC.SuppressFinalize(this);
 	}
 
-	protected virtual bool ProcessFieldCode(Brush node, int index) { return true; }
+	protected virtual bool ProcessFieldCode(FormatNode node, int index) { return true; }
 
-	protected virtual void WriteFontName(Brush node, int index) { }
+	protected virtual void WriteFontName(FormatNode node, int index) { }
 
-	protected virtual void WriteShadingProperties(Brush node, int index) { }
+	protected virtual void WriteShadingProperties(FormatNode node, int index) { }
 
-	protected virtual void WriteLineBreak(Brush node, int index) { }
+	protected virtual void WriteLineBreak(FormatNode node, int index) { }
 
-	protected virtual bool WriteDocumentHeader(Brush node, int index) { return true; }
+	protected virtual bool WriteDocumentHeader(FormatNode node, int index) { return true; }
 
-	protected virtual void WriteSectionProperties(Brush node, int index) { }
+	protected virtual void WriteSectionProperties(FormatNode node, int index) { }
 
-	protected virtual bool WriteCellProperties(Brush node, int index) { return true; }
+	protected virtual bool WriteCellProperties(FormatNode node, int index) { return true; }
 
-	protected virtual void WriteListItem(Brush node, int index) { }
+	protected virtual void WriteListItem(FormatNode node, int index) { }
 
-	protected virtual bool ProcessRowProperties(Brush node, int index) { return true; }
+	protected virtual bool ProcessRowProperties(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessListBreak(Brush node, int index) { }
+	protected virtual void ProcessListBreak(FormatNode node, int index) { }
 
-	protected virtual bool WriteListProperties(Brush node, int index) { return true; }
+	protected virtual bool WriteListProperties(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessTableRow(Brush node, int index) { }
+	protected virtual void ProcessTableRow(FormatNode node, int index) { }
 
-	protected virtual bool WriteTableProperties(Brush node, int index) { return true; }
+	protected virtual bool WriteTableProperties(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessPageNumber(Brush node, int index) { }
+	protected virtual void ProcessPageNumber(FormatNode node, int index) { }
 
-	protected virtual bool WriteColorRun(Brush node, int index) { return true; }
+	protected virtual bool WriteColorRun(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessTabCharacter(Brush node, int index) { }
+	protected virtual void ProcessTabCharacter(FormatNode node, int index) { }
 
-	protected virtual bool WriteImageProperties(Brush node, int index) { return true; }
+	protected virtual bool WriteImageProperties(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessSymbolRun(Brush node, int index) { }
+	protected virtual void ProcessSymbolRun(FormatNode node, int index) { }
 
-	protected virtual bool WriteParagraphSpacing(Brush node, int index) { return true; }
+	protected virtual bool WriteParagraphSpacing(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessBreakMarker(Brush node, int index) { }
+	protected virtual void ProcessBreakMarker(FormatNode node, int index) { }
 
-	protected virtual bool ProcessBookmarkStart(Brush node, int index) { return true; }
+	protected virtual bool ProcessBookmarkStart(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessColumnStack(Brush node, int index) { }
+	protected virtual void ProcessColumnStack(FormatNode node, int index) { }
 
-	protected virtual bool WriteSectionEnd(Brush node, int index) { return true; }
+	protected virtual bool WriteSectionEnd(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessHorizontalRule(Brush node, int index) { }
+	protected virtual void ProcessHorizontalRule(FormatNode node, int index) { }
 
-	protected virtual bool WriteBodyStart(Brush node, int index) { return true; }
+	protected virtual bool WriteBodyStart(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessParagraphEnd(Brush node, int index) { }
+	protected virtual void ProcessParagraphEnd(FormatNode node, int index) { }
 
-	protected virtual bool ProcessTrailingBlock(Brush node, int index) { return true; }
+	protected virtual bool ProcessTrailingBlock(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessBlockEnd(Brush node, int index) { }
+	protected virtual void ProcessBlockEnd(FormatNode node, int index) { }
 
-	protected virtual bool WriteDocumentBody(Brush node, int index) { return true; }
+	protected virtual bool WriteDocumentBody(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessCellEnd(Brush node, int index) { }
+	protected virtual void ProcessCellEnd(FormatNode node, int index) { }
 
-	protected virtual bool AcceptNode(Brush node, int index) { return true; }
+	protected virtual bool AcceptNode(FormatNode node, int index) { return true; }
 
-	protected virtual void SkipNoteReference(Brush node, int index) { }
+	protected virtual void SkipNoteReference(FormatNode node, int index) { }
 
-	protected virtual bool AcceptRun(Brush node, int index) { return true; }
+	protected virtual bool AcceptRun(FormatNode node, int index) { return true; }
 
-	protected virtual void SkipGroup(Brush node, int index) { }
+	protected virtual void SkipGroup(FormatNode node, int index) { }
 
-	protected virtual bool AcceptStyle(Brush node, int index) { return true; }
+	protected virtual bool AcceptStyle(FormatNode node, int index) { return true; }
 
-	protected virtual void SkipDrawing(Brush node, int index) { }
+	protected virtual void SkipDrawing(FormatNode node, int index) { }
 
-	protected virtual bool AcceptField(Brush node, int index) { return true; }
+	protected virtual bool AcceptField(FormatNode node, int index) { return true; }
 
-	protected virtual void SkipFootnote(Brush node, int index) { }
+	protected virtual void SkipFootnote(FormatNode node, int index) { }
 
-	protected virtual bool CanSkip(Brush node, int index) { return true; }
+	protected virtual bool CanSkip(FormatNode node, int index) { return true; }
 
-	protected virtual void ProcessSectionMark(Brush node, int index) { }
+	protected virtual void ProcessSectionMark(FormatNode node, int index) { }
 
-	protected virtual void ProcessPageEnd(Brush node, int index) { }
+	protected virtual void ProcessPageEnd(FormatNode node, int index) { }
 
-	protected virtual void SkipPictureData(Brush node, int index) { }
+	protected virtual void SkipPictureData(FormatNode node, int index) { }
 }

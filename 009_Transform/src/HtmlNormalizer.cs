@@ -29,7 +29,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 
 	private Queue<Pending> queue = new Queue<Pending>();
 
-	private Document current;
+	private HtmlToken current;
 
 	private HtmlTokenizer endTags;
 
@@ -49,7 +49,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 		this.parser.Initialize(this);
 	}
 
-	public override Document Options()
+	public override HtmlToken Options()
 	{
 		return this.current;
 	}
@@ -98,7 +98,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 			{
 				return kind;
 			}
-			Document token = this.parser.Options();
+			HtmlToken token = this.parser.Options();
 			if (kind == ParserEvent.b)
 			{
 				for (int i = this.open.Count - 1; i >= 0; i--)
@@ -192,7 +192,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 	/// <summary>
 	/// An end tag token for tag, read by a tokenizer of its own.
 	/// </summary>
-	private Document BuildEndTag(TagKind tag)
+	private HtmlToken BuildEndTag(TagKind tag)
 	{
 		string name = Registry.Entries[(int)Parser.Nodes[(byte)tag].Name].Name;
 		string text = "</" + name + ">";

@@ -29,7 +29,7 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 
 	private TextScanner scanner;
 
-	private Document token;
+	private HtmlToken token;
 
 	private char[] buffer;
 
@@ -80,7 +80,7 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 		this.restartConsumer = consumer;
 	}
 
-	public override Document Options()
+	public override HtmlToken Options()
 	{
 		return this.token;
 	}
@@ -173,8 +173,8 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 		this.token.EndTag = false;
 		this.token.CurrentName = FrameTag.Unknown;
 		this.token.CodeInfo = this.token.ActiveCodeInfo = 0;
-		this.token.Mode = Document.ScanMode.Idle;
-		this.token.Flags = Document.StateFlags.None;
+		this.token.Mode = HtmlToken.ScanMode.Idle;
+		this.token.Flags = HtmlToken.StateFlags.None;
 		this.token.NameCursor.Clear();
 		this.token.ValueCursor.Clear();
 	}

@@ -32,7 +32,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private EncoderFactory source;
     private Buffer2 scratch;
     private CodePageInfo codePage;
-    private Document current;
+    private HtmlToken current;
     private bool plainSpaces;
     private OutputBuffer linkBuffer;
     private Buffer2 urlBuffer;
@@ -622,7 +622,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private Operand ReadLength(AttributeCursor attribute)
     {
-        Document.AttributeValue value = attribute.ReaderView();
+        HtmlToken.AttributeValue value = attribute.ReaderView();
         if (value.IsSingleSegment())
         {
             return HtmlValues.ParseNumber(attribute.ReaderView().AsSegment(), HtmlValues.NumberKind.g);
@@ -641,8 +641,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.Rewind();
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
                     while (attributes.MoveNext())
                     {
                         AttributeCursor attribute = attributes.Current();
@@ -692,8 +692,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.aq:
                 {
-                    Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.Rewind();
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
                     while (attributes.MoveNext())
                     {
                         AttributeCursor attribute = attributes.Current();
@@ -725,8 +725,8 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList element = this.current.GetAttributes();
-                    Document.AttributeList attributes = element.Rewind();
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
                     while (attributes.MoveNext())
                     {
                         AttributeCursor attribute = attributes.Current();
@@ -791,7 +791,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.bt:
                 {
-                    Document.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
                     // Only a paragraph carrying the attribute tested here is checked; if its value
                     // matches "msonormal", the blank lines before and after that paragraph are
                     // dropped.
@@ -799,9 +799,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.AttributeList styled = this.current.GetAttributes();
+                    HtmlToken.AttributeList styled = this.current.GetAttributes();
                     AttributeCursor style = styled.Current();
-                    Document.AttributeValue value = style.ReaderView();
+                    HtmlToken.AttributeValue value = style.ReaderView();
                     if (value.MatchesFolded("msonormal"))
                     {
                         this.blankLinePending = false;

@@ -128,7 +128,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	}
 
 	// The walk: a start and an end for each kind of element (see FormatTreeWalker.Write).
-	protected override bool WriteDocumentHeader(Brush node, int index)
+	protected override bool WriteDocumentHeader(FormatNode node, int index)
 	{
 		this.contexts.Clear();
 		Context root = new Context();
@@ -137,25 +137,25 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override void WriteSectionProperties(Brush node, int index)
+	protected override void WriteSectionProperties(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool WriteCellProperties(Brush node, int index)
+	protected override bool WriteCellProperties(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
 		return true;
 	}
 
-	protected override void WriteListItem(Brush node, int index)
+	protected override void WriteListItem(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Exit();
 	}
 
-	protected override bool WriteParagraphSpacing(Brush node, int index)
+	protected override bool WriteParagraphSpacing(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
@@ -168,14 +168,14 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override void ProcessBreakMarker(Brush node, int index)
+	protected override void ProcessBreakMarker(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.listMarker = null;
 		this.Exit();
 	}
 
-	protected override bool WriteListProperties(Brush node, int index)
+	protected override bool WriteListProperties(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
@@ -192,26 +192,26 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override void ProcessTableRow(Brush node, int index)
+	protected override void ProcessTableRow(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.lists.Pop();
 		this.Exit();
 	}
 
-	protected override bool WriteTableProperties(Brush node, int index)
+	protected override bool WriteTableProperties(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
 		return true;
 	}
 
-	protected override void ProcessPageNumber(Brush node, int index)
+	protected override void ProcessPageNumber(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool WriteColorRun(Brush node, int index)
+	protected override bool WriteColorRun(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.FlushParagraph();
@@ -220,21 +220,21 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override void ProcessTabCharacter(Brush node, int index)
+	protected override void ProcessTabCharacter(FormatNode node, int index)
 	{
 		this.WriteRowDefinition(node);
 		this.body.Append("\\row\r\n");
 		this.Exit();
 	}
 
-	protected override bool WriteImageProperties(Brush node, int index)
+	protected override bool WriteImageProperties(FormatNode node, int index)
 	{
 		this.Enter(node, true);
 		this.Current.InCell = true;
 		return true;
 	}
 
-	protected override void ProcessSymbolRun(Brush node, int index)
+	protected override void ProcessSymbolRun(FormatNode node, int index)
 	{
 		if (this.paragraphOpen || this.paragraphPending)
 		{
@@ -249,7 +249,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		this.Exit();
 	}
 
-	protected override bool WriteSectionEnd(Brush node, int index)
+	protected override bool WriteSectionEnd(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
@@ -257,13 +257,13 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override void ProcessHorizontalRule(Brush node, int index)
+	protected override void ProcessHorizontalRule(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Exit();
 	}
 
-	protected override bool ProcessBookmarkStart(Brush node, int index)
+	protected override bool ProcessBookmarkStart(FormatNode node, int index)
 	{
 		this.Enter(node, false);
 		Operand href = node.GetAttribute(Opcode.w);
@@ -285,7 +285,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 
 	private Stack<bool> linkDepth = new Stack<bool>();
 
-	protected override void ProcessColumnStack(Brush node, int index)
+	protected override void ProcessColumnStack(FormatNode node, int index)
 	{
 		if (this.linkDepth.Pop())
 		{
@@ -294,68 +294,68 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 		this.Exit();
 	}
 
-	protected override bool WriteBodyStart(Brush node, int index)
+	protected override bool WriteBodyStart(FormatNode node, int index)
 	{
 		this.Enter(node, false);
 		return true;
 	}
 
-	protected override void ProcessParagraphEnd(Brush node, int index)
+	protected override void ProcessParagraphEnd(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool ProcessTrailingBlock(Brush node, int index)
+	protected override bool ProcessTrailingBlock(FormatNode node, int index)
 	{
 		this.Enter(node, false);
 		return true;
 	}
 
-	protected override void ProcessBlockEnd(Brush node, int index)
+	protected override void ProcessBlockEnd(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool WriteDocumentBody(Brush node, int index)
+	protected override bool WriteDocumentBody(FormatNode node, int index)
 	{
 		this.Enter(node, false);
 		return true;
 	}
 
-	protected override void ProcessCellEnd(Brush node, int index)
+	protected override void ProcessCellEnd(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool AcceptNode(Brush node, int index)
+	protected override bool AcceptNode(FormatNode node, int index)
 	{
 		return false;
 	}
 
-	protected override bool AcceptRun(Brush node, int index)
+	protected override bool AcceptRun(FormatNode node, int index)
 	{
 		this.Enter(node, false);
 		return true;
 	}
 
-	protected override void SkipGroup(Brush node, int index)
+	protected override void SkipGroup(FormatNode node, int index)
 	{
 		this.Exit();
 	}
 
-	protected override bool AcceptStyle(Brush node, int index)
+	protected override bool AcceptStyle(FormatNode node, int index)
 	{
 		return false;
 	}
 
-	protected override bool AcceptField(Brush node, int index)
+	protected override bool AcceptField(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Enter(node, true);
 		return true;
 	}
 
-	protected override void SkipFootnote(Brush node, int index)
+	protected override void SkipFootnote(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.Exit();
@@ -364,7 +364,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// <summary>
 	/// The title, select and option elements are not written.
 	/// </summary>
-	protected override bool CanSkip(Brush node, int index)
+	protected override bool CanSkip(FormatNode node, int index)
 	{
 		return false;
 	}
@@ -372,7 +372,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// <summary>
 	/// A text node: its runs in one group with the formatting of the context.
 	/// </summary>
-	protected override bool ProcessFieldCode(Brush node, int index)
+	protected override bool ProcessFieldCode(FormatNode node, int index)
 	{
 		uint position = node.TextBegin();
 		if (position == node.TextEnd())
@@ -440,7 +440,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// <summary>
 	/// A picture: an INCLUDEPICTURE field with its source, sized when the element gives a size.
 	/// </summary>
-	protected override void WriteFontName(Brush node, int index)
+	protected override void WriteFontName(FormatNode node, int index)
 	{
 		Operand source = node.GetAttribute(Opcode.x);
 		if (source.IsEmpty() || !source.IsString())
@@ -456,7 +456,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// <summary>
 	/// A horizontal rule: an empty paragraph with a bottom border.
 	/// </summary>
-	protected override void WriteLineBreak(Brush node, int index)
+	protected override void WriteLineBreak(FormatNode node, int index)
 	{
 		this.EndParagraph();
 		this.FlushParagraph();
@@ -474,7 +474,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// Takes the properties of an element into a new context: character properties always, the
 	/// paragraph properties of blocks.
 	/// </summary>
-	private void Enter(Brush node, bool block)
+	private void Enter(FormatNode node, bool block)
 	{
 		Context parent = this.Current;
 		Context context = block ? parent.Copy() : parent.Clone();
@@ -814,10 +814,10 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 	/// The row definition: \trowd and one \cellx for each cell, the widths shared out of the
 	/// table's width (9360 twips, six and a half inches, unless the table gives one).
 	/// </summary>
-	private void WriteRowDefinition(Brush row)
+	private void WriteRowDefinition(FormatNode row)
 	{
-		List<Brush> cells = new List<Brush>();
-		for (Brush cell = row.FirstChild(); !cell.IsNull(); cell = cell.NextSibling())
+		List<FormatNode> cells = new List<FormatNode>();
+		for (FormatNode cell = row.FirstChild(); !cell.IsNull(); cell = cell.NextSibling())
 		{
 			if (cell.Kind() == ElementKind.v)
 			{
@@ -825,7 +825,7 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 			}
 		}
 		int total = 9360;
-		Brush table = row.Parent();
+		FormatNode table = row.Parent();
 		if (!table.IsNull())
 		{
 			Operand width = table.GetAttribute(Opcode.a0);
@@ -835,14 +835,14 @@ internal class OutputSink : FormatTreeWalker, IAutoFlushable
 			}
 		}
 		int span = 0;
-		foreach (Brush cell in cells)
+		foreach (FormatNode cell in cells)
 		{
 			Operand columns = cell.GetAttribute(Opcode.ColumnSpan);
 			span += (columns.IsEmpty() || columns.ToInt32() < 1) ? 1 : columns.ToInt32();
 		}
 		this.body.Append("\\trowd\\trgaph108\\trleft0");
 		int edge = 0;
-		foreach (Brush cell in cells)
+		foreach (FormatNode cell in cells)
 		{
 			Operand columns = cell.GetAttribute(Opcode.ColumnSpan);
 			int count = (columns.IsEmpty() || columns.ToInt32() < 1) ? 1 : columns.ToInt32();

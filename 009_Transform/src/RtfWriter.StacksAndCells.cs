@@ -477,7 +477,7 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
                 }
                 this.Children = array;
                 // New array slots would otherwise keep the default struct values, not Extent
-                // 16777215 and Brush.None.
+                // 16777215 and FormatNode.None.
                 this.ResetChildren((int)this.Count);
             }
         }
@@ -495,14 +495,14 @@ internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
         public short Flags;
         public short Level;
         public int Extent;
-        public Brush Brush;
+        public FormatNode Cell;
         public void Reset()
         {
             this.Index = 0;
             this.Flags = 0;
             this.Level = 0;
             this.Extent = 16777215;
-            this.Brush = Brush.None;
+            this.Cell = FormatNode.None;
         }
     }
     internal struct Block

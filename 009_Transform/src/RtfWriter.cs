@@ -286,8 +286,8 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 		if (state != null)
 		{
 			closeTable = state.isHidden;
-			Brush table = cellGrid[level].Primary.Span();
-			Brush row = cellGrid[level].Secondary.Span();
+			FormatNode table = cellGrid[level].Primary.Span();
+			FormatNode row = cellGrid[level].Secondary.Span();
 
 			if (state.limit != 0)
 				row.SetAttribute(Opcode.Height, new Operand(RtfValueType.Integer, (int)state.limit));
@@ -313,14 +313,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				cellGrid[level].IntValues = state.intSlots;
 				cellGrid[level].EnsureChildren(columns);
 
-				Brush cell = row.FirstChild();
+				FormatNode cell = row.FirstChild();
 				int column = 0;
 				int lastEdge = cellGrid[level].Offset;
 				int index = 0;
 
 				while (index < state.index && !cell.IsNull())
 				{
-					Brush next = cell.NextSibling();
+					FormatNode next = cell.NextSibling();
 					// Index holds the cell's right edge and Flags its width. With Offset 0 and
 					// edges 1500 and 4000, widths are 1500 and 2500, and CloseTable writes them as
 					// grid column widths.
@@ -335,10 +335,10 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 						// Extent, moves its content into it and is removed. The neighbour's
 						// ColumnSpan grows by one, starting from 1 when unset.
 						cellGrid[level].Children[column].Extent = cellGrid[level].Children[index - 1].Extent;
-						Brush previous = cell.PreviousSibling();
+						FormatNode previous = cell.PreviousSibling();
 						while (!cell.FirstChild().IsNull())
 						{
-							Brush child = cell.FirstChild();
+							FormatNode child = cell.FirstChild();
 							child.Remove();
 							previous.Append(child);
 						}
@@ -349,12 +349,12 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 						if (!spanValue.IsEmpty())
 							span = spanValue.ToInt32();
 						previous.SetAttribute(Opcode.ColumnSpan, new Operand(ValueKind.Integer, span + 1));
-						cellGrid[level].Children[column].Brush = Brush.None;
+						cellGrid[level].Children[column].Cell = FormatNode.None;
 					}
 					else
 					{
 						cellGrid[level].Children[column].Extent = state.entries[index].colorValue;
-						cellGrid[level].Children[column].Brush = cell;
+						cellGrid[level].Children[column].Cell = cell;
 						// 16777215 is 0xFFFFFF, white, and gets no shading attribute.
 						if (state.entries[index].colorValue != 16777215)
 							cell.SetAttribute(Opcode.Shading,
@@ -372,7 +372,7 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 			else if (state.anchor == cellGrid[level].Offset &&
 				state.depth - state.anchor == cellGrid[level].Length)
 			{
-				Brush cell = row.FirstChild();
+				FormatNode cell = row.FirstChild();
 				int column = 0;
 				int index = 0;
 
@@ -380,14 +380,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 				{
 					int last = column;
 					// Moves past every grid column whose edge lies left of this cell's edge, so
-					// the cell covers columns column..last. Covered columns lose their Brush so no
+					// the cell covers columns column..last. Covered columns lose their Cell so no
 					// cell below can merge vertically into them.
 					while (last < cellGrid[level].Count &&
 						state.entries[index].widthValue > cellGrid[level].Children[last].Index)
 					{
 						last++;
 						if (last < cellGrid[level].Count)
-							cellGrid[level].Children[last].Brush = Brush.None;
+							cellGrid[level].Children[last].Cell = FormatNode.None;
 					}
 
 					// If this cell's edge falls between two grid edges, a new column is inserted
@@ -398,10 +398,10 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 					{
 						cellGrid[level].InsertChild(last, state.entries[index].widthValue);
 
-						Brush otherRow = table.FirstChild();
-						while (Brush.AreDifferent(otherRow, table.End()))
+						FormatNode otherRow = table.FirstChild();
+						while (FormatNode.AreDifferent(otherRow, table.End()))
 						{
-							Brush otherCell = otherRow.FirstChild();
+							FormatNode otherCell = otherRow.FirstChild();
 							int offset = 0;
 							while (!otherCell.IsNull())
 							{
@@ -421,15 +421,15 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 						}
 					}
 
-					Brush nextCell = cell.NextSibling();
+					FormatNode nextCell = cell.NextSibling();
 
 					if (index != 0 && state.entries[index].isMarked)
 					{
-						cellGrid[level].Children[column].Brush = Brush.None;
-						Brush previous = cell.PreviousSibling();
+						cellGrid[level].Children[column].Cell = FormatNode.None;
+						FormatNode previous = cell.PreviousSibling();
 						while (!cell.FirstChild().IsNull())
 						{
-							Brush child = cell.FirstChild();
+							FormatNode child = cell.FirstChild();
 							child.Remove();
 							previous.Append(child);
 						}
@@ -454,14 +454,14 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 						// cell's RowSpan goes up by one, starting from 1 when unset.
 						if (!state.entries[index].isVisible)
 						{
-							cellGrid[level].Children[column].Brush = cell;
+							cellGrid[level].Children[column].Cell = cell;
 							if (state.entries[index].colorValue != 16777215)
 								cell.SetAttribute(Opcode.Shading,
 									new Operand(new PackedColor((uint)state.entries[index].colorValue)));
 						}
 						else
 						{
-							Brush above = cellGrid[level].Children[column].Brush;
+							FormatNode above = cellGrid[level].Children[column].Cell;
 							if (!above.IsNull())
 							{
 								cell.SetAttribute(Opcode.VerticalMerge, new Operand(true));
@@ -495,13 +495,13 @@ internal partial class RtfWriter : RtfWriterBase2, IDisposable
 	{
 		// The grid is prepended so it comes before the rows, with one column per grid entry
 		// holding its width.
-		Brush table = cellGrid[currentRow - 1].Primary.Span();
-		Brush grid = base.CreateElement(ElementKind.TableGrid);
+		FormatNode table = cellGrid[currentRow - 1].Primary.Span();
+		FormatNode grid = base.CreateElement(ElementKind.TableGrid);
 		table.Prepend(grid);
 
 		for (int i = 0; i < cellGrid[currentRow - 1].Count; i++)
 		{
-			Brush column = base.CreateElement(ElementKind.GridColumn);
+			FormatNode column = base.CreateElement(ElementKind.GridColumn);
 			column.SetAttribute(Opcode.Width,
 				new Operand(RtfValueType.Integer, (int)cellGrid[currentRow - 1].Children[i].Flags));
 			grid.Append(column);

@@ -165,7 +165,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 		return new ChannelHandle(this, 0);
 	}
 
-	public Brush Root()
+	public FormatNode Root()
 	{
 		return this.Store.Node(this.Entries[0].Node);
 	}
@@ -266,7 +266,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	{
 		this.Commit(false);
 		this.Count--;
-		Brush node = this.Store.Node(this.Entries[this.Count].Node);
+		FormatNode node = this.Store.Node(this.Entries[this.Count].Node);
 		node.SetTextEnd(this.Store.TextPosition());
 		if (this.lastOpened >= this.Count)
 		{
@@ -355,7 +355,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// A node that is not yet in the tree.
 	/// </summary>
-	public Brush CreateElement(ElementKind kind)
+	public FormatNode CreateElement(ElementKind kind)
 	{
 		return this.Store.Node(this.Store.CreateNode(kind));
 	}
@@ -406,9 +406,9 @@ internal abstract class RtfWriterBase2 : ParserBase
 		this.CloseEmpty();
 		this.Commit(false);
 		ChannelHandle current = new ChannelHandle(this, this.Count - 1);
-		Brush container = current.Span();
-		Brush last = container.LastChild();
-		Brush text;
+		FormatNode container = current.Span();
+		FormatNode last = container.LastChild();
+		FormatNode text;
 		if (!last.IsNull() && last.Kind() == ElementKind.z && last.TextEnd() == this.Store.TextPosition())
 		{
 			text = last;
@@ -479,7 +479,7 @@ internal abstract class RtfWriterBase2 : ParserBase
 	/// <summary>
 	/// Reads the whole input into the tree and returns its root.
 	/// </summary>
-	public Brush ReadTree()
+	public FormatNode ReadTree()
 	{
 		while (!this.IsFinished())
 		{

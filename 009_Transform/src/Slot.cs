@@ -4,11 +4,11 @@
 /// </summary>
 internal struct Slot
 {
-	private Document.EntryFlags major;
+	private HtmlToken.EntryFlags major;
 
-	private Document.EntryKind minor;
+	private HtmlToken.EntryKind minor;
 
-	public Slot(Document.EntryFlags major, Document.EntryKind minor)
+	public Slot(HtmlToken.EntryFlags major, HtmlToken.EntryKind minor)
 	{
 		this.major = major;
 		this.minor = minor;
@@ -16,6 +16,6 @@ internal struct Slot
 
 	public bool IsComplete()
 	{
-		return (this.major & Document.EntryFlags.b) == Document.EntryFlags.b;
+		return (this.major & HtmlToken.EntryFlags.b) == HtmlToken.EntryFlags.b;
 	}
 }

@@ -30,7 +30,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     private int[] styleIds;
     private int styleCount;
     protected int nesting;
-    protected Document current;
+    protected HtmlToken current;
     protected bool isFragment;
 
     public TextFormatter(EncoderFactory source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
@@ -72,7 +72,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
     }
 
-    private static void MoveNode(Brush node, Brush anchor)
+    private static void MoveNode(FormatNode node, FormatNode anchor)
     {
         ElementKind kind = node.Kind();
         // Nodes of kinds y and v stay where they are.
@@ -82,9 +82,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         // When the anchor is of kind y, its parent is used as the reference point instead.
-        Brush target = anchor.Kind() == ElementKind.y ? anchor.Parent() : anchor;
-        Brush parent = target.Parent();
-        Brush next = target.PreviousSibling();
+        FormatNode target = anchor.Kind() == ElementKind.y ? anchor.Parent() : anchor;
+        FormatNode parent = target.Parent();
+        FormatNode next = target.PreviousSibling();
         node.Remove();
         // Appends to the parent when the target reports j(), or when there is no next sibling and
         // the parent reports j(); otherwise inserts relative to the next sibling or parent.
@@ -165,10 +165,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     /// Loads the text, builds the tree, then resets state so the next document starts without stale
     /// styles or flags.
     /// </summary>
-    public Brush ReadTree(string text)
+    public FormatNode ReadTree(string text)
     {
         ((HtmlNormalizer)(object)input).Restart(text, false);
-        Brush result = this.ReadTree();
+        FormatNode result = this.ReadTree();
         this.ResetState();
         return result;
     }
@@ -417,11 +417,11 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // handler without copying into valueBuffer.
                     if (attribute.IsTerminal())
                     {
-                        Document.AttributeValue value = attribute.ReaderView();
+                        HtmlToken.AttributeValue value = attribute.ReaderView();
                         if (value.IsSingleSegment())
                         {
                             Descriptor handler = attributeHandler;
-                            Document.AttributeValue text = attribute.ReaderView();
+                            HtmlToken.AttributeValue text = attribute.ReaderView();
                             Operand operand = handler.Invoke(text.AsSegment(), this);
                             if (!operand.IsEmpty())
                             {
@@ -503,10 +503,10 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     {
         if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetKind() != 0)
         {
-            Document.AttributeList attributes = this.current.GetAttributes();
+            HtmlToken.AttributeList attributes = this.current.GetAttributes();
             attributes.Reset();
-            Document.AttributeList list = this.current.GetAttributes();
-            Document.AttributeList cursor = list.Rewind();
+            HtmlToken.AttributeList list = this.current.GetAttributes();
+            HtmlToken.AttributeList cursor = list.Rewind();
             while (cursor.MoveNext())
             {
                 AttributeCursor attribute = cursor.Current();
@@ -519,14 +519,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     // An id or class is looked up twice: once with the element's own tag and once
                     // with the universal tag, so both "p.x" and ".x" rules apply. The value is
                     // read with a limit of 60.
-                    Document.AttributeValue value = attribute.ReaderView();
+                    HtmlToken.AttributeValue value = attribute.ReaderView();
                     string id = value.GetText(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.GetName(), null, id));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, null, id));
                 }
                 else if (attribute.Token() == FrameTag.ax)
                 {
-                    Document.AttributeValue value = attribute.ReaderView();
+                    HtmlToken.AttributeValue value = attribute.ReaderView();
                     string className = value.GetText(60);
                     this.ApplyStoredStyle(new PositionKey(this.current.GetName(), className, null));
                     this.ApplyStoredStyle(new PositionKey(FrameTag.fg, className, null));
@@ -580,9 +580,9 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
             styleParser.SetMode(StyleParseMode.a);
         }
 
-        Document.AttributeValue value = attribute.ReaderView();
+        HtmlToken.AttributeValue value = attribute.ReaderView();
         value.Rewind();
-        Document.AttributeValue text = attribute.ReaderView();
+        HtmlToken.AttributeValue text = attribute.ReaderView();
         text.WriteTo((ITextSink)styleBuffer);
         // The value may arrive in pieces; parsing waits until the final piece so declarations are
         // not split.
@@ -899,8 +899,8 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
 
         ChannelHandle channel = this.LastOpenedElement();
-        Brush added = channel.Span();
-        Brush parent = added.Parent();
+        FormatNode added = channel.Span();
+        FormatNode parent = added.Parent();
         // Without a parent, nothing is moved; under kinds t or y the new node is relocated by
         // MoveNode.
         if (added.IsNull() || parent.IsNull())

@@ -1,11 +1,11 @@
 /// <summary>
-/// View of the current entry in a Document; a null state marks the end of the sequence.
+/// View of the current entry in an HtmlToken; a null state marks the end of the sequence.
 /// </summary>
 internal struct AttributeCursor
 {
-	private Document state;
+	private HtmlToken state;
 
-	internal AttributeCursor(Document state)
+	internal AttributeCursor(HtmlToken state)
 	{
 		this.state = state;
 	}
@@ -31,13 +31,13 @@ internal struct AttributeCursor
 	/// Category part.
 	/// </summary>
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public Document.EntryFlags Kind()
+	public HtmlToken.EntryFlags Kind()
 	{
 		return state.Entries[state.CurrentIndex].Flags;
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public Document.EntryKind Category()
+	public HtmlToken.EntryKind Category()
 	{
 		return state.Entries[state.CurrentIndex].Kind;
 	}
@@ -103,9 +103,9 @@ internal struct AttributeCursor
 	/// The walker and ReaderView wrap the same state object, so moving through one moves the other.
 	/// </summary>
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public Document.NodeWalker Walker()
+	public HtmlToken.NodeWalker Walker()
 	{
-		return new Document.NodeWalker(state);
+		return new HtmlToken.NodeWalker(state);
 	}
 
 	/// <summary>
@@ -118,12 +118,12 @@ internal struct AttributeCursor
 	}
 
 	[global::System.Runtime.CompilerServices.SpecialName]
-	public Document.AttributeValue ReaderView()
+	public HtmlToken.AttributeValue ReaderView()
 	{
-		return new Document.AttributeValue(state);
+		return new HtmlToken.AttributeValue(state);
 	}
 
-	public void SetCategory(Document.EntryKind value)
+	public void SetCategory(HtmlToken.EntryKind value)
 	{
 		state.Entries[state.CurrentIndex].Kind = value;
 	}

@@ -140,7 +140,7 @@ internal struct Buffer2
 
         while ((l = Expand(n)) != 0)
         {
-            Document.AttributeValue state = cursor.ReaderView();
+            HtmlToken.AttributeValue state = cursor.ReaderView();
 
             if ((l = state.Read(data, used, l)) == 0)
                 break;

@@ -7,5 +7,5 @@ internal abstract class EncoderFactory
 
     public abstract void Initialize(IAutoFlushable A_0);
 
-    public abstract Document Options();
+    public abstract HtmlToken Options();
 }

@@ -35,7 +35,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		this.characterMap = characterMap;
 	}
 
-	private void OpenFormattingTags(Brush info)
+	private void OpenFormattingTags(FormatNode info)
 	{
 		PropertyEnumerator properties = info.Properties();
 		if (!properties.MoveNext())
@@ -196,7 +196,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		}
 	}
 
-	private void CloseFormattingTags(Brush info)
+	private void CloseFormattingTags(FormatNode info)
 	{
 		ReversePropertyEnumerator properties = info.ReverseProperties();
 		if (!properties.MoveNext())
@@ -281,7 +281,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		}
 	}
 
-	protected override bool ProcessFieldCode(Brush info, int index)
+	protected override bool ProcessFieldCode(FormatNode info, int index)
 	{
 		uint position = info.TextBegin();
 		while (position != info.TextEnd())
@@ -485,7 +485,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		base.ReleaseWriter(disposing);
 	}
 
-	protected override void WriteListItem(Brush info, int index)
+	protected override void WriteListItem(FormatNode info, int index)
 	{
 		Operand marker = info.GetAttribute(Opcode.am);
 		Operand level = info.GetAttribute(Opcode.an);
@@ -515,7 +515,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void WriteSectionProperties(Brush info, int index)
+	protected override void WriteSectionProperties(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 		if (headerWriter != null && headerWriter.HasSubject())
@@ -537,21 +537,21 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipGroup(Brush info, int index)
+	protected override void SkipGroup(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessListBreak(Brush info, int index)
+	protected override void ProcessListBreak(FormatNode info, int index)
 	{
 		this.WriteListItem(info, index);
 	}
 
-	protected override void ProcessParagraphEnd(Brush info, int index)
+	protected override void ProcessParagraphEnd(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessColumnStack(Brush info, int index)
+	protected override void ProcessColumnStack(FormatNode info, int index)
 	{
 		bool isOpen = false;
 		bool isPending = false;
@@ -579,12 +579,12 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		}
 	}
 
-	protected override void ProcessBlockEnd(Brush info, int index)
+	protected override void ProcessBlockEnd(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessTableRow(Brush info, int index)
+	protected override void ProcessTableRow(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 		Operand listType = info.GetAttribute(Opcode.af);
@@ -600,37 +600,37 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessBreakMarker(Brush info, int index)
+	protected override void ProcessBreakMarker(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 		writer.WriteEndTag(FrameTag.c1);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipNoteReference(Brush info, int index)
+	protected override void SkipNoteReference(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipPictureData(Brush info, int index)
+	protected override void SkipPictureData(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipDrawing(Brush info, int index)
+	protected override void SkipDrawing(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipFootnote(Brush info, int index)
+	protected override void SkipFootnote(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessPageNumber(Brush info, int index)
+	protected override void ProcessPageNumber(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteEndTag(FrameTag.ez);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessHorizontalRule(Brush info, int index)
+	protected override void ProcessHorizontalRule(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 		writer.WriteLineBreak(true);
@@ -638,7 +638,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessSymbolRun(Brush info, int index)
+	protected override void ProcessSymbolRun(FormatNode info, int index)
 	{
 		Operand hidden = info.GetAttribute(Opcode.aa);
 		if (hidden.IsEmpty() || !hidden.GetBool())
@@ -650,14 +650,14 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		info.GetAttribute(Opcode.b);
 	}
 
-	protected override void ProcessTabCharacter(Brush info, int index)
+	protected override void ProcessTabCharacter(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteEndTag(FrameTag.fa);
 		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessCellEnd(Brush info, int index)
+	protected override void ProcessCellEnd(FormatNode info, int index)
 	{
 		writer.CloseBaseFont();
 		this.CloseFormattingTags(info);
@@ -697,7 +697,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		depth = 0;
 	}
 
-	protected override bool WriteCellProperties(Brush info, int index)
+	protected override bool WriteCellProperties(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		Operand marker = info.GetAttribute(Opcode.am);
@@ -801,15 +801,15 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 				writer.WriteStartTag(FrameTag.bl);
 			}
 		}
-		Brush content = info.FirstChild();
+		FormatNode content = info.FirstChild();
 		if (content.IsNull())
 		{
 			writer.WriteChar('\u00A0');
 			return true;
 		}
-		if (Brush.AreSame(info.FirstChild(), info.LastChild()))
+		if (FormatNode.AreSame(info.FirstChild(), info.LastChild()))
 		{
-			Brush first = info.FirstChild();
+			FormatNode first = info.FirstChild();
 			if (first.Kind() == ElementKind.z && first.TextBegin() + 1u == first.TextEnd())
 			{
 				FormatTreeStore.TextBuffer buffer = this.GetStore().GetRun(first.TextBegin());
@@ -824,7 +824,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteDocumentHeader(Brush info, int index)
+	protected override bool WriteDocumentHeader(FormatNode info, int index)
 	{
 		if (sourceStream != null)
 		{
@@ -914,20 +914,20 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool CanSkip(Brush info, int index)
+	protected override bool CanSkip(FormatNode info, int index)
 	{
 		return false;
 	}
 
-	protected override void ProcessSectionMark(Brush info, int index)
+	protected override void ProcessSectionMark(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessPageEnd(Brush info, int index)
+	protected override void ProcessPageEnd(FormatNode info, int index)
 	{
 	}
 
-	protected override void WriteLineBreak(Brush info, int index)
+	protected override void WriteLineBreak(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteStartTag(FrameTag.cf);
@@ -937,7 +937,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		}
 	}
 
-	protected override void WriteFontName(Brush info, int index)
+	protected override void WriteFontName(FormatNode info, int index)
 	{
 		if (characterMap == null)
 		{
@@ -1003,7 +1003,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		}
 	}
 
-	protected override void WriteShadingProperties(Brush info, int index)
+	protected override void WriteShadingProperties(FormatNode info, int index)
 	{
 		writer.WriteStartTag(FrameTag.a3);
 		Operand width = info.GetAttribute(Opcode.a0);
@@ -1022,18 +1022,18 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		writer.WriteLineBreak(true);
 	}
 
-	protected override bool ProcessRowProperties(Brush info, int index)
+	protected override bool ProcessRowProperties(FormatNode info, int index)
 	{
 		return this.WriteCellProperties(info, index);
 	}
 
-	protected override bool WriteBodyStart(Brush info, int index)
+	protected override bool WriteBodyStart(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool ProcessBookmarkStart(Brush info, int index)
+	protected override bool ProcessBookmarkStart(FormatNode info, int index)
 	{
 		bool isOpen = false;
 		bool suppressText = false;
@@ -1121,13 +1121,13 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return !suppressText;
 	}
 
-	protected override bool ProcessTrailingBlock(Brush info, int index)
+	protected override bool ProcessTrailingBlock(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteListProperties(Brush info, int index)
+	protected override bool WriteListProperties(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		Operand shading = info.GetAttribute(Opcode.b);
@@ -1184,7 +1184,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteParagraphSpacing(Brush info, int index)
+	protected override bool WriteParagraphSpacing(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteStartTag(FrameTag.c1);
@@ -1210,27 +1210,27 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool AcceptNode(Brush info, int index)
+	protected override bool AcceptNode(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptRun(Brush info, int index)
+	protected override bool AcceptRun(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptStyle(Brush info, int index)
+	protected override bool AcceptStyle(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptField(Brush info, int index)
+	protected override bool AcceptField(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool WriteTableProperties(Brush info, int index)
+	protected override bool WriteTableProperties(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteStartTag(FrameTag.ez);
@@ -1265,7 +1265,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteSectionEnd(Brush info, int index)
+	protected override bool WriteSectionEnd(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteStartTag(FrameTag.ao);
@@ -1274,7 +1274,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteImageProperties(Brush info, int index)
+	protected override bool WriteImageProperties(FormatNode info, int index)
 	{
 		Operand hidden = info.GetAttribute(Opcode.aa);
 		Operand columnSpan = info.GetAttribute(Opcode.ak);
@@ -1302,7 +1302,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		this.OpenFormattingTags(info);
-		Brush content = info.FirstChild();
+		FormatNode content = info.FirstChild();
 		if (content.IsNull())
 		{
 			writer.WriteMarkup("");
@@ -1310,7 +1310,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteColorRun(Brush info, int index)
+	protected override bool WriteColorRun(FormatNode info, int index)
 	{
 		writer.WriteLineBreak(true);
 		writer.WriteStartTag(FrameTag.fa);
@@ -1331,7 +1331,7 @@ internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 		return true;
 	}
 
-	protected override bool WriteDocumentBody(Brush info, int index)
+	protected override bool WriteDocumentBody(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
 		writer.OpenBaseFont();

@@ -88,9 +88,9 @@ internal struct ChannelHandle
 		return this.writer.Entries[this.index].Items;
 	}
 
-	public Brush Span()
+	public FormatNode Span()
 	{
-		return new Brush(this.writer.Store, this.writer.Entries[this.index].Node);
+		return new FormatNode(this.writer.Store, this.writer.Entries[this.index].Node);
 	}
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using ScanState = Document;
 internal class TextScanner : ChunkWriter
 {
     protected const byte StateDone = 6;
@@ -14,14 +13,14 @@ internal class TextScanner : ChunkWriter
     protected const byte StateSized = 21;
     protected int baseOffset;
     protected int tailLength;
-    protected ScanState state;
+    protected HtmlToken state;
     protected int limit;
     protected int consumedCount;
 
     public TextScanner(char[] buffer, int offset, int capacity, bool restricted)
-        : base(new ScanState(), buffer, offset, restricted)
+        : base(new HtmlToken(), buffer, offset, restricted)
     {
-        state = (ScanState)base.Reader;
+        state = (HtmlToken)base.Reader;
         // Eight entries are the initial size; restricted scanners start with one and cap at five.
         // A capacity of 0 allocates no entry array, so entry methods must not be called.
         int size = 8;
@@ -36,7 +35,7 @@ internal class TextScanner : ChunkWriter
             {
                 limit = capacity;
             }
-            state.Entries = new ScanState.ScanEntry[size];
+            state.Entries = new HtmlToken.ScanEntry[size];
         }
         state.CurrentName = FrameTag.Text;
     }
@@ -64,26 +63,26 @@ internal class TextScanner : ChunkWriter
     public void AdvanceCursor()
     {
         // Marks the finished entry closed before the count moves past it.
-        state.Entries[state.EntryCount].Flags |= (ScanState.EntryFlags)48;
+        state.Entries[state.EntryCount].Flags |= (HtmlToken.EntryFlags)48;
         state.EntryCount++;
         // The next slot is pre-cleared only when it exists; GrowBuffer fills it otherwise.
         if (state.EntryCount < state.Entries.Length)
         {
-            state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.Closed;
-            state.Entries[state.EntryCount].Kind = ScanState.EntryKind.Empty;
+            state.Entries[state.EntryCount].Flags = HtmlToken.EntryFlags.Closed;
+            state.Entries[state.EntryCount].Kind = HtmlToken.EntryKind.Empty;
         }
-        if (state.Phase == ScanState.ScanPhase.Start)
+        if (state.Phase == HtmlToken.ScanPhase.Start)
         {
-            state.Phase = ScanState.ScanPhase.Name;
+            state.Phase = HtmlToken.ScanPhase.Name;
         }
-        else if (state.Phase == ScanState.ScanPhase.Value)
+        else if (state.Phase == HtmlToken.ScanPhase.Value)
         {
-            state.Phase = ScanState.ScanPhase.AfterValue;
+            state.Phase = HtmlToken.ScanPhase.AfterValue;
         }
         else
         {
             // Any other phase keeps its bits and gains a flag marking that an entry ended there.
-            state.Phase |= (ScanState.ScanPhase)128;
+            state.Phase |= (HtmlToken.ScanPhase)128;
         }
         WriteState = StateRetry;
     }
@@ -91,7 +90,7 @@ internal class TextScanner : ChunkWriter
     public void ResolveCode(int length, short code)
     {
         state.Entries[state.EntryCount].NameCursor.EndRun = state.Position.EndRun;
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)6;
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)6;
         // The name is looked up only when the entry still lacks one, so a name carried over from
         // an earlier chunk is kept.
         if (state.Entries[state.EntryCount].NeedsName())
@@ -152,7 +151,7 @@ internal class TextScanner : ChunkWriter
                 }
             }
             WriteState = StateDone;
-            state.Mode |= (ScanState.ScanMode)6;
+            state.Mode |= (HtmlToken.ScanMode)6;
         }
         else if (WriteState >= StateScanning)
         {
@@ -181,7 +180,7 @@ internal class TextScanner : ChunkWriter
     public void SetCurrentCode(FrameTag name)
     {
         state.NameCursor.EndRun = state.Position.EndRun;
-        state.Phase |= (ScanState.ScanPhase)6;
+        state.Phase |= (HtmlToken.ScanPhase)6;
         // The current name and code info change only while the element is still open.
         if (state.IsOpen())
         {
@@ -194,7 +193,7 @@ internal class TextScanner : ChunkWriter
     public void ResolveNext(int length, short code)
     {
         state.NameCursor.EndRun = state.Position.EndRun;
-        state.Phase |= (ScanState.ScanPhase)6;
+        state.Phase |= (HtmlToken.ScanPhase)6;
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
@@ -212,7 +211,7 @@ internal class TextScanner : ChunkWriter
     public void MarkGroup()
     {
         state.Entries[state.EntryCount].ValueCursor.EndRun = state.Position.EndRun;
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)48;
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)48;
         WriteState = StateFinished;
     }
 
@@ -372,7 +371,7 @@ internal class TextScanner : ChunkWriter
                 // The in-progress entry at EntryCount becomes entry 0, so its cursors must be
                 // rebased by the same shift as the buffer.
                 state.Entries[0] = state.Entries[state.EntryCount];
-                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+                state.Phase = (HtmlToken.ScanPhase)state.Entries[0].GetPhase();
                 // A Start of 0 marks a cursor that was never set; shifting it would make it
                 // negative.
                 if (state.Entries[0].NameCursor.HeadRun != 0)
@@ -393,21 +392,21 @@ internal class TextScanner : ChunkWriter
                 int last = state.EntryCount - 1;
                 state.Position.Start(0, LastPosition);
                 state.Entries[0].Name = state.Entries[last].Name;
-                state.Entries[0].Flags = ScanState.EntryFlags.Carried;
+                state.Entries[0].Flags = HtmlToken.EntryFlags.Carried;
                 switch (state.Entries[last].Kind)
                 {
-                    case ScanState.EntryKind.None:
-                    case ScanState.EntryKind.Bare:
-                        state.Entries[0].Kind = ScanState.EntryKind.Bare;
+                    case HtmlToken.EntryKind.None:
+                    case HtmlToken.EntryKind.Bare:
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Bare;
                         break;
-                    case ScanState.EntryKind.Single:
-                    case ScanState.EntryKind.Double:
-                    case ScanState.EntryKind.Quoted:
-                    case ScanState.EntryKind.Literal:
-                        state.Entries[0].Kind = ScanState.EntryKind.Quoted;
+                    case HtmlToken.EntryKind.Single:
+                    case HtmlToken.EntryKind.Double:
+                    case HtmlToken.EntryKind.Quoted:
+                    case HtmlToken.EntryKind.Literal:
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Quoted;
                         break;
                     default:
-                        state.Entries[0].Kind = ScanState.EntryKind.Empty;
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Empty;
                         break;
                 }
                 state.Entries[0].SetClosed(false);
@@ -415,7 +414,7 @@ internal class TextScanner : ChunkWriter
                 state.Entries[0].QuoteChar = state.Entries[last].QuoteChar;
                 state.Entries[0].NameCursor.Start(0, LastPosition);
                 state.Entries[0].ValueCursor.Start(0, LastPosition);
-                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+                state.Phase = (HtmlToken.ScanPhase)state.Entries[0].GetPhase();
             }
         }
         else
@@ -423,18 +422,18 @@ internal class TextScanner : ChunkWriter
             state.Position.Start(0, LastPosition);
             // Outside an entry a tag or attribute phase resumes as attribute scanning; any other
             // phase starts over.
-            if (state.Phase == ScanState.ScanPhase.Tag || state.Phase == ScanState.ScanPhase.Attribute)
+            if (state.Phase == HtmlToken.ScanPhase.Tag || state.Phase == HtmlToken.ScanPhase.Attribute)
             {
-                state.Phase = ScanState.ScanPhase.Attribute;
+                state.Phase = HtmlToken.ScanPhase.Attribute;
             }
             else
             {
-                state.Phase = ScanState.ScanPhase.Initial;
+                state.Phase = HtmlToken.ScanPhase.Initial;
             }
             if (state.Entries != null)
             {
-                state.Entries[0].Flags = ScanState.EntryFlags.Closed;
-                state.Entries[0].Kind = ScanState.EntryKind.Empty;
+                state.Entries[0].Flags = HtmlToken.EntryFlags.Closed;
+                state.Entries[0].Kind = HtmlToken.EntryKind.Empty;
             }
         }
         state.ValueCursor.Start(0, state.Position.HeadOffset);
@@ -442,19 +441,19 @@ internal class TextScanner : ChunkWriter
         state.EntryStart = state.EntryCount = 0;
         // LastEntry is -1 to show no entry has been emitted since the reset.
         state.LastEntry = state.EntryStart - 1;
-        state.Mode = ScanState.ScanMode.Idle;
+        state.Mode = HtmlToken.ScanMode.Idle;
         Finished = false;
         return state.Position.HeadOffset;
     }
 
     public void MarkPending()
     {
-        state.Flags |= (ScanState.StateFlags)16;
+        state.Flags |= (HtmlToken.StateFlags)16;
     }
 
     public void MarkComplete()
     {
-        state.Flags |= (ScanState.StateFlags)32;
+        state.Flags |= (HtmlToken.StateFlags)32;
     }
 
     public void RecordCharacter(char quote)
@@ -481,17 +480,17 @@ internal class TextScanner : ChunkWriter
             {
                 size = state.Entries.Length * 2;
             }
-            ScanState.ScanEntry[] entries = new ScanState.ScanEntry[size];
+            HtmlToken.ScanEntry[] entries = new HtmlToken.ScanEntry[size];
             Array.Copy(state.Entries, 0, entries, 0, state.EntryCount);
             state.Entries = entries;
         }
         if (state.Phase == 0)
         {
-            state.Phase = ScanState.ScanPhase.Start;
+            state.Phase = HtmlToken.ScanPhase.Start;
         }
         state.Entries[state.EntryCount].Name = FrameTag.Unknown;
-        state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.None;
-        state.Entries[state.EntryCount].Kind = ScanState.EntryKind.None;
+        state.Entries[state.EntryCount].Flags = HtmlToken.EntryFlags.None;
+        state.Entries[state.EntryCount].Kind = HtmlToken.EntryKind.None;
         state.Entries[state.EntryCount].QuoteChar = 0;
         // A new entry's name begins at the current scan end; its value cursor stays empty until
         // StartGroup.
@@ -504,8 +503,8 @@ internal class TextScanner : ChunkWriter
     {
         WriteState = StateBegun;
         state.TokenFormat = (NodeBase)4;
-        state.Mode = ScanState.ScanMode.Active;
-        state.Phase = ScanState.ScanPhase.Initial;
+        state.Mode = HtmlToken.ScanMode.Active;
+        state.Phase = HtmlToken.ScanPhase.Initial;
         state.CurrentName = name;
         state.ActiveCodeInfo = Registry.Entries[(int)name].Tag;
         state.Position.HeadOffset = position;
@@ -515,7 +514,7 @@ internal class TextScanner : ChunkWriter
     public void SaveCheckpoint()
     {
         WriteState = StateMarked;
-        state.Phase |= (ScanState.ScanPhase)3;
+        state.Phase |= (HtmlToken.ScanPhase)3;
         state.NameCursor.Start(state.Position.EndRun, LastPosition);
         state.NameMarker.CopyFrom(state.NameCursor);
     }
@@ -530,7 +529,7 @@ internal class TextScanner : ChunkWriter
     public void StartGroup()
     {
         state.Entries[state.EntryCount].ValueCursor.Start(state.Position.EndRun, LastPosition);
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)24;
         WriteState = StateAccepted;
     }
 
@@ -539,7 +538,7 @@ internal class TextScanner : ChunkWriter
         return WriteState > 10;
     }
 
-    public new ScanState Document()
+    public new HtmlToken Document()
     {
         return state;
     }

@@ -192,9 +192,9 @@ namespace Valrozo
 
 				static TextRunWriter()
 				{
-					DefaultBrush = new Slot(Document.EntryFlags.b, Document.EntryKind.e);
-					ActiveCursor = new ByteSource(Document.ScanMode.b, Document.ScanPhase.f);
-					EmptyCursor = new ByteSource(Document.ScanMode.b, Document.ScanPhase.e);
+					DefaultBrush = new Slot(HtmlToken.EntryFlags.b, HtmlToken.EntryKind.e);
+					ActiveCursor = new ByteSource(HtmlToken.ScanMode.b, HtmlToken.ScanPhase.f);
+					EmptyCursor = new ByteSource(HtmlToken.ScanMode.b, HtmlToken.ScanPhase.e);
 				}
 
 				private struct Segment

@@ -3,15 +3,15 @@ using System;
 /// <summary>
 /// A node of the format tree: a handle on its entry in the store (FormatTreeStore). Index 0 is the null node.
 /// </summary>
-internal struct Brush
+internal struct FormatNode
 {
-	internal static readonly Brush None = default(Brush);
+	internal static readonly FormatNode None = default(FormatNode);
 
 	private FormatTreeStore store;
 
 	private int index;
 
-	internal Brush(FormatTreeStore store, int index)
+	internal FormatNode(FormatTreeStore store, int index)
 	{
 		this.store = store;
 		this.index = index;
@@ -27,12 +27,12 @@ internal struct Brush
 		return this.index == 0;
 	}
 
-	public static bool AreSame(Brush first, Brush second)
+	public static bool AreSame(FormatNode first, FormatNode second)
 	{
 		return first.index == second.index;
 	}
 
-	public static bool AreDifferent(Brush first, Brush second)
+	public static bool AreDifferent(FormatNode first, FormatNode second)
 	{
 		return first.index != second.index;
 	}
@@ -42,32 +42,32 @@ internal struct Brush
 		return this.store.Nodes[this.index].Kind;
 	}
 
-	private Brush At(int node)
+	private FormatNode At(int node)
 	{
-		return (node == 0) ? None : new Brush(this.store, node);
+		return (node == 0) ? None : new FormatNode(this.store, node);
 	}
 
-	public Brush Parent()
+	public FormatNode Parent()
 	{
 		return this.At(this.store.Nodes[this.index].Parent);
 	}
 
-	public Brush FirstChild()
+	public FormatNode FirstChild()
 	{
 		return this.At(this.store.Nodes[this.index].First);
 	}
 
-	public Brush LastChild()
+	public FormatNode LastChild()
 	{
 		return this.At(this.store.Nodes[this.index].Last);
 	}
 
-	public Brush NextSibling()
+	public FormatNode NextSibling()
 	{
 		return this.At(this.store.Nodes[this.index].Next);
 	}
 
-	public Brush PreviousSibling()
+	public FormatNode PreviousSibling()
 	{
 		return this.At(this.store.Nodes[this.index].Previous);
 	}
@@ -75,7 +75,7 @@ internal struct Brush
 	/// <summary>
 	/// The node after the last child, where a walk over the children ends.
 	/// </summary>
-	public Brush End()
+	public FormatNode End()
 	{
 		return None;
 	}
@@ -110,7 +110,7 @@ internal struct Brush
 		this.store.Nodes[this.index].TextEnd = position;
 	}
 
-	public void Append(Brush child)
+	public void Append(FormatNode child)
 	{
 		ref FormatTreeStore.NodeEntry node = ref this.store.Nodes[child.index];
 		node.Parent = this.index;
@@ -127,7 +127,7 @@ internal struct Brush
 		this.store.Nodes[this.index].Last = child.index;
 	}
 
-	public void Prepend(Brush child)
+	public void Prepend(FormatNode child)
 	{
 		ref FormatTreeStore.NodeEntry node = ref this.store.Nodes[child.index];
 		node.Parent = this.index;
@@ -147,7 +147,7 @@ internal struct Brush
 	/// <summary>
 	/// Puts node in front of this one, under the same parent.
 	/// </summary>
-	public void InsertBefore(Brush node)
+	public void InsertBefore(FormatNode node)
 	{
 		int parent = this.store.Nodes[this.index].Parent;
 		ref FormatTreeStore.NodeEntry entry = ref this.store.Nodes[node.index];
@@ -197,7 +197,7 @@ internal struct Brush
 	/// <summary>
 	/// Puts node right after this one, under the same parent.
 	/// </summary>
-	public void InsertAfter(Brush node)
+	public void InsertAfter(FormatNode node)
 	{
 		int parent = this.store.Nodes[this.index].Parent;
 		ref FormatTreeStore.NodeEntry entry = ref this.store.Nodes[node.index];

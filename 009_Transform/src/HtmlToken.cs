@@ -4,7 +4,7 @@ using System;
 /// An HTML token: text (its runs), or a tag with its name, kind and attributes, or another event of
 /// the parser (end of input, encoding change, restart, overlapped elements). TextScanner builds it.
 /// </summary>
-internal class Document : ParseSource
+internal class HtmlToken : ParseSource
 {
 	/// <summary>
 	/// The attributes of a tag token.
@@ -298,9 +298,9 @@ internal class Document : ParseSource
 	/// </summary>
 	internal struct AttributeList
 	{
-		private Document token;
+		private HtmlToken token;
 
-		internal AttributeList(Document token)
+		internal AttributeList(HtmlToken token)
 		{
 			this.token = token;
 		}
@@ -351,9 +351,9 @@ internal class Document : ParseSource
 	/// </summary>
 	internal struct AttributeValue
 	{
-		private Document token;
+		private HtmlToken token;
 
-		internal AttributeValue(Document token)
+		internal AttributeValue(HtmlToken token)
 		{
 			this.token = token;
 			// The read position is kept in the token, so every view of the same attribute
@@ -426,9 +426,9 @@ internal class Document : ParseSource
 	/// </summary>
 	internal struct NodeWalker
 	{
-		private Document token;
+		private HtmlToken token;
 
-		internal NodeWalker(Document token)
+		internal NodeWalker(HtmlToken token)
 		{
 			this.token = token;
 		}
@@ -444,9 +444,9 @@ internal class Document : ParseSource
 	/// </summary>
 	internal struct ChunkReader
 	{
-		private Document token;
+		private HtmlToken token;
 
-		internal ChunkReader(Document token)
+		internal ChunkReader(HtmlToken token)
 		{
 			this.token = token;
 		}
