@@ -33,14 +33,14 @@ internal class CacheWrapper : TagCallbackContext
 
 	internal override string ReadName()
 	{
-		// Values above 6 are answered from the fixed Registry table; values 6 and below are read
+		// Values above 6 are answered from the fixed HtmlNames table; values 6 and below are read
 		// from the document stream.
 		if ((byte)this.GetTagName() > 6)
 		{
 			ByteSource p2 = this.GetParts();
 			if (p2.g())
 			{
-				return Registry.Entries[(byte)this.GetTagName()].Name;
+				return HtmlNames.Entries[(byte)this.GetTagName()].Name;
 			}
 			// Empty string means no name, not a failure.
 			return string.Empty;

@@ -1,4 +1,4 @@
-internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
 {
 	/// <summary>
 	/// Second names the RtfWriter pieces use for the CounterState.cs slots whose use depends on the

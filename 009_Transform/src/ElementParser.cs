@@ -228,19 +228,19 @@ internal class ElementParser : ChunkWriter
 		{
 			// The group table gives the first index for this group, and 0 means the group is
 			// empty; the scan stops at the first entry whose group differs.
-			int num = (byte)Tables.Names.GetIndex()[(int)group];
+			int num = (byte)CssPropertyNames.Names.GetIndex()[(int)group];
 			if (num > 0)
 			{
 				do
 				{
-					string name = Tables.Names.GetEntries()[num].Name;
+					string name = CssPropertyNames.Names.GetEntries()[num].Name;
 					if (name.Length == length && this.Reader.MatchText(span.HeadOffset, name, 0))
 					{
 						return (NameRef)num;
 					}
 					num++;
 				}
-				while (Tables.Names.GetEntries()[num].Hash == group);
+				while (CssPropertyNames.Names.GetEntries()[num].Hash == group);
 			}
 		}
 		return NameRef.cz;
@@ -254,12 +254,12 @@ internal class ElementParser : ChunkWriter
 	{
 		if (length <= 14)
 		{
-			int num = (byte)Registry.HashIndex[(int)group];
+			int num = (byte)HtmlNames.HashIndex[(int)group];
 			if (num > 0)
 			{
 				do
 				{
-					string text = Registry.Entries[num].Name;
+					string text = HtmlNames.Entries[num].Name;
 					if (text.Length == length)
 					{
 						// A span whose end is exactly one past its start is compared directly in
@@ -279,7 +279,7 @@ internal class ElementParser : ChunkWriter
 					}
 					num++;
 				}
-				while (Registry.Entries[num].Hash == group);
+				while (HtmlNames.Entries[num].Hash == group);
 			}
 		}
 		return FrameTag.fg;

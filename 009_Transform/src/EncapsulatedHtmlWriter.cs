@@ -16,7 +16,7 @@ using System.Text;
 /// </summary>
 internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 {
-	private EncoderFactory source;
+	private HtmlTokenSource source;
 
 	private HtmlWriter writer;
 
@@ -47,7 +47,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 
 	private char[] one = new char[2];
 
-	public EncapsulatedHtmlWriter(EncoderFactory source, HtmlWriter writer, bool convertFragment, bool outputFragment, bool filterHtml, FontTableSpec callback, bool truncateForCallback, bool hasTail, Stream traceStream, bool traceFlag, int traceValue, int smallCssBlock, bool keepDisplayNone)
+	public EncapsulatedHtmlWriter(HtmlTokenSource source, HtmlWriter writer, bool convertFragment, bool outputFragment, bool filterHtml, FontTableSpec callback, bool truncateForCallback, bool hasTail, Stream traceStream, bool traceFlag, int traceValue, int smallCssBlock, bool keepDisplayNone)
 	{
 		this.source = source;
 		this.writer = writer;
@@ -187,7 +187,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 		{
 			return;
 		}
-		FrameTag name = Parser.Nodes[(byte)tag].Name;
+		FrameTag name = HtmlElements.Nodes[(byte)tag].Name;
 		if (name == FrameTag.Unknown || name == (FrameTag)0)
 		{
 			return;
@@ -228,7 +228,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 		{
 			return false;
 		}
-		string text = Registry.Entries[(int)name].Name;
+		string text = HtmlNames.Entries[(int)name].Name;
 		if (text.StartsWith("on", StringComparison.Ordinal))
 		{
 			return true;
@@ -239,7 +239,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 	// What the tag callback context (CacheWrapper) reads the current tag's attributes by.
 	internal Record GetAttributeRecord(int index)
 	{
-		return Registry.Entries[(int)this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name].Attribute;
+		return HtmlNames.Entries[(int)this.CurrentToken.Entries[this.CurrentToken.EntryStart + index].Name].Attribute;
 	}
 
 	internal string GetAttributeName(int index)
@@ -288,7 +288,7 @@ internal class EncapsulatedHtmlWriter : ParserBase, IAutoFlushable, IDisposable
 	/// </summary>
 	internal void WriteCurrentTag(bool writeAttributes)
 	{
-		FrameTag name = Parser.Nodes[(byte)this.CurrentToken.GetTagKind()].Name;
+		FrameTag name = HtmlElements.Nodes[(byte)this.CurrentToken.GetTagKind()].Name;
 		if (this.CurrentToken.IsEndTag())
 		{
 			this.writer.WriteEndTag(name);

@@ -10,7 +10,7 @@ using System.IO;
 /// the readers after it see properly nested elements. ctor: (tokenizer, header and footer writer,
 /// ensure a head, nesting limit, test mode, trace stream, trace flag, trace value).
 /// </summary>
-internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
+internal class HtmlNormalizer : HtmlTokenSource, IAutoFlushable, IDisposable
 {
 	private struct Pending
 	{
@@ -125,11 +125,11 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 				int close = -1;
 				for (int i = this.open.Count - 1; i >= 0; i--)
 				{
-					if (Parser.Closes(tag, this.open[i]))
+					if (HtmlElements.Closes(tag, this.open[i]))
 					{
 						close = i;
 					}
-					if (Parser.IsScope(this.open[i], tag))
+					if (HtmlElements.IsScope(this.open[i], tag))
 					{
 						break;
 					}
@@ -138,7 +138,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 				{
 					this.CloseTo(close);
 				}
-				if (!Parser.Nodes[(byte)tag].Empty && !token.IsSelfClosing() && this.open.Count < this.maxNesting)
+				if (!HtmlElements.Nodes[(byte)tag].Empty && !token.IsSelfClosing() && this.open.Count < this.maxNesting)
 				{
 					this.open.Add(tag);
 				}
@@ -153,7 +153,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 					found = i;
 					break;
 				}
-				if (Parser.IsScope(this.open[i], tag))
+				if (HtmlElements.IsScope(this.open[i], tag))
 				{
 					break;
 				}
@@ -194,7 +194,7 @@ internal class HtmlNormalizer : EncoderFactory, IAutoFlushable, IDisposable
 	/// </summary>
 	private HtmlToken BuildEndTag(TagKind tag)
 	{
-		string name = Registry.Entries[(int)Parser.Nodes[(byte)tag].Name].Name;
+		string name = HtmlNames.Entries[(int)HtmlElements.Nodes[(byte)tag].Name].Name;
 		string text = "</" + name + ">";
 		if (this.endTags == null)
 		{

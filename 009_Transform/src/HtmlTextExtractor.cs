@@ -10,7 +10,7 @@ using System.Text;
 /// EncodedStreamWriter. Encoding is the encoding the input is read with (until the input names
 /// another) and the output is written in; null means UTF-8.
 /// </summary>
-internal sealed class HtmlTextExtractor : RtfWriterBase
+internal sealed class HtmlTextExtractor : ConverterBase
 {
 	private Encoding encoding;
 

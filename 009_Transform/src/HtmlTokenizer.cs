@@ -12,7 +12,7 @@ using System.Text;
 /// ctor: (input, detect the encoding from a meta tag, the whole input is plain text, runs per
 /// token, attributes per tag, test mode).
 /// </summary>
-internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
+internal class HtmlTokenizer : HtmlTokenSource, IAutoFlushable, IDisposable
 {
 	/// <summary>
 	/// Run flags of the markup around names and values; such runs are not text.
@@ -636,7 +636,7 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 		}
 		this.scanner.SaveCheckpoint();
 		this.AddRun(EncodingKind.a, nameStart, p);
-		this.scanner.ResolveNext(p - nameStart, Registry.Hash(this.buffer, nameStart, p - nameStart));
+		this.scanner.ResolveNext(p - nameStart, HtmlNames.Hash(this.buffer, nameStart, p - nameStart));
 		int limit = (close > position && this.At(close - 1) == '>') ? close - 1 : close;
 		bool empty = false;
 		while (p < limit)
@@ -670,7 +670,7 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 			{
 				this.scanner.GrowBuffer();
 				this.AddRun(EncodingKind.a, attributeStart, p);
-				this.scanner.ResolveCode(p - attributeStart, Registry.Hash(this.buffer, attributeStart, p - attributeStart));
+				this.scanner.ResolveCode(p - attributeStart, HtmlNames.Hash(this.buffer, attributeStart, p - attributeStart));
 			}
 			else
 			{
@@ -826,7 +826,7 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 	private ParserEvent ScanLiteral(out int length)
 	{
 		length = 0;
-		string name = Registry.Entries[(int)NameOf(this.literalTag)].Name;
+		string name = HtmlNames.Entries[(int)NameOf(this.literalTag)].Name;
 		if ((byte)this.literalTag != 83)
 		{
 			int p = this.start;
@@ -864,9 +864,9 @@ internal class HtmlTokenizer : EncoderFactory, IAutoFlushable, IDisposable
 
 	private static FrameTag NameOf(TagKind tag)
 	{
-		for (int i = 7; i < Registry.Entries.Length; i++)
+		for (int i = 7; i < HtmlNames.Entries.Length; i++)
 		{
-			if (Registry.Entries[i].Tag == tag && Registry.Entries[i].Name.Length != 0)
+			if (HtmlNames.Entries[i].Tag == tag && HtmlNames.Entries[i].Name.Length != 0)
 			{
 				return (FrameTag)i;
 			}

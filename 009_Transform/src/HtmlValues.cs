@@ -251,7 +251,7 @@ internal static class HtmlValues
 	/// A list of font names (face attribute, font-family property): one name as a string, more as
 	/// a list of strings. Quotes around a name are dropped.
 	/// </summary>
-	internal static Operand ParseFontNames(CharSegment value, RtfWriterBase2 writer)
+	internal static Operand ParseFontNames(CharSegment value, FormatTreeBuilder writer)
 	{
 		string[] parts = Text(value).Split(',');
 		System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
@@ -426,7 +426,7 @@ internal static class HtmlValues
 	/// <summary>
 	/// A URL or a name: the trimmed text as a string of the store.
 	/// </summary>
-	internal static Operand ParseUrl(CharSegment value, RtfWriterBase2 writer)
+	internal static Operand ParseUrl(CharSegment value, FormatTreeBuilder writer)
 	{
 		string text = Text(value);
 		if (text.Length == 0)

@@ -59,7 +59,7 @@ internal class HtmlWriter : IEncodingFallback, IAutoFlushable, IDisposable
 
 	private static string NameOf(FrameTag name)
 	{
-		return Registry.Entries[(int)name].Name;
+		return HtmlNames.Entries[(int)name].Name;
 	}
 
 	/// <summary>

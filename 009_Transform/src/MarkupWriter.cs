@@ -29,7 +29,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private WrappingTextWriter emitter;
     private bool linksEnabled = true;
     private bool imagesEnabled = true;
-    private EncoderFactory source;
+    private HtmlTokenSource source;
     private Buffer2 scratch;
     private CodePageInfo codePage;
     private HtmlToken current;
@@ -41,7 +41,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// A nested writer leaves the emitter and connection alone, which is why Release, HasMore and
     /// Dispose skip the emitter when nested.
     /// </summary>
-    public MarkupWriter(EncoderFactory source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
+    public MarkupWriter(HtmlTokenSource source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
     {
         // Editable sources take the simpler text path that writes every line break as one space.
         this.IsEditable = (source is HtmlNormalizer);
@@ -127,11 +127,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         return this.finished;
     }
-    private static Parser.ParseNode GetNode(TagKind kind)
+    private static HtmlElements.ParseNode GetNode(TagKind kind)
     {
         if (kind != 0)
         {
-            return Parser.Nodes[(byte)kind];
+            return HtmlElements.Nodes[(byte)kind];
         }
         return null;
     }
@@ -151,13 +151,13 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         ((IAutoFlushable)this).HasMore();
     }
-    private void LeaveMode(Parser.ReadMode mode)
+    private void LeaveMode(HtmlElements.ReadMode mode)
     {
         // Leaving a mode clears LastChar, so no word is joined across the mode boundary.
         this.spacing.LastChar = '\0';
         if (this.spacing.SpacePending)
         {
-            if (mode == Parser.ReadMode.c)
+            if (mode == HtmlElements.ReadMode.c)
             {
                 if (!this.lineOpen)
                 {
@@ -168,17 +168,17 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             }
             // Under ReadMode.c the pending space is written at once and further spaces are
             // suppressed; under ReadMode.b it stays pending; under any other mode it is dropped.
-            this.spacing.SpacePending = (mode == Parser.ReadMode.b);
+            this.spacing.SpacePending = (mode == HtmlElements.ReadMode.b);
         }
     }
-    private void BreakBeforeStart(Parser.ParseNode node)
+    private void BreakBeforeStart(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
             this.LeaveMode(node.Breaks.c());
         }
     }
-    private void BreakBeforeEnd(Parser.ParseNode node)
+    private void BreakBeforeEnd(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
@@ -361,7 +361,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         this.emitter.WriteString(text, this.codePage);
     }
-    private void HandleEndTag(Parser.ParseNode node)
+    private void HandleEndTag(HtmlElements.ParseNode node)
     {
         switch (node.Tag)
         {
@@ -517,7 +517,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         break;
                     }
-                    Parser.ParseNode node = GetNode(this.current.GetTagKind());
+                    HtmlElements.ParseNode node = GetNode(this.current.GetTagKind());
                     // Editable sources get the tag handling only; the break-before logic and the
                     // start and end text are used only for non-editable output.
                     if (!this.IsEditable)
@@ -631,7 +631,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.scratch.AppendFromSource(attribute, 4096);
         return HtmlValues.ParseNumber(this.scratch.GetSegment(), HtmlValues.NumberKind.g);
     }
-    private void HandleElementAttributes(Parser.ParseNode node)
+    private void HandleElementAttributes(HtmlElements.ParseNode node)
     {
         switch (node.Tag)
         {
@@ -847,7 +847,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             }
         }
     }
-    private void HandleStartTag(Parser.ParseNode node)
+    private void HandleStartTag(HtmlElements.ParseNode node)
     {
         switch (node.Tag)
         {
@@ -985,28 +985,28 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             this.listItemStarted = true;
         }
     }
-    private void EnterMode(Parser.ReadMode mode)
+    private void EnterMode(HtmlElements.ReadMode mode)
     {
         // ReadMode.a drops a pending space and suppresses new ones; ReadMode.c lets spaces be
         // queued again.
-        if (mode == Parser.ReadMode.a)
+        if (mode == HtmlElements.ReadMode.a)
         {
             this.spacing.SpacePending = false;
             this.spacing.SpaceSuppressed = true;
         }
-        else if (mode == Parser.ReadMode.c)
+        else if (mode == HtmlElements.ReadMode.c)
         {
             this.spacing.SpaceSuppressed = false;
         }
     }
-    private void WriteStartText(Parser.ParseNode node)
+    private void WriteStartText(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
             this.EnterMode(node.Breaks.d());
         }
     }
-    private void WriteEndText(Parser.ParseNode node)
+    private void WriteEndText(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {

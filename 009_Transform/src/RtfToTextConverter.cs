@@ -10,7 +10,7 @@ using Valrozo.Documents.Transform;
 /// links come out as the HTML to text layout writes them. The text is written in UTF-8. Picture
 /// events of the RTF are passed to the listeners added here.
 /// </summary>
-internal sealed class RtfToTextConverter : RtfWriterBase
+internal sealed class RtfToTextConverter : ConverterBase
 {
 	private RtfPictureDataEventHandler pictureListeners;
 

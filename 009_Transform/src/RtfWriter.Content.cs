@@ -1,7 +1,7 @@
 using System;
 using Valrozo.Documents.Transform;
 
-internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
 {
     private void ProcessTokens()
     {

@@ -1,6 +1,6 @@
 using System;
 
-internal partial class RtfWriter : RtfWriterBase2, IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 {
     /// <summary>
     /// While a marked level is set, each call below it only pops one level and returns; endPending

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal partial class RtfWriter : RtfWriterBase2, IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 {
 	private void ProcessTokens2()
 	{

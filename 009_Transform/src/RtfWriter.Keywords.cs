@@ -1,6 +1,6 @@
 using System;
 
-internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
 {
    /// <summary>
    /// Handles the control words of one decoder chunk in order, updating the reader's formatting

@@ -1,4 +1,4 @@
-internal partial class RtfWriter : RtfWriterBase2, System.IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
 {
     internal partial struct CounterState
     {

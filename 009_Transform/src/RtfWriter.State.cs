@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using Valrozo.Documents.Transform;
 
-internal partial class RtfWriter : RtfWriterBase2, IDisposable
+internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 {
     internal struct QuadValue<T0>
     {

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Collections.Generic;
 using Valrozo.Documents.Transform;
 
-internal class RtfWriterOptions : RtfWriterBase
+internal class RtfWriterOptions : ConverterBase
 {
 	private bool autoClose = true;
 
@@ -139,7 +139,7 @@ internal class RtfWriterOptions : RtfWriterBase
 			this.IsGrouped = true;
 		}
 		WriterState scanner = new WriterState(context, this.BlockSize, base.TestMode, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
-		EncoderFactory source;
+		HtmlTokenSource source;
 		if (this.IsGrouped)
 		{
 			HtmlTokenizer streamWriter = new HtmlTokenizer(scanner, false, false, this.WriteBufferSize, this.ReadBufferSize, base.TestMode);

@@ -320,7 +320,7 @@ internal sealed class StyleTokenizer
 					if (nameEnd > nameStart && !universal)
 					{
 						this.builder.TryAddFlag(TextRun, nameStart, nameEnd);
-						this.builder.OpenAttribute(nameEnd - nameStart, Registry.Hash(this.buffer, nameStart, nameEnd - nameStart));
+						this.builder.OpenAttribute(nameEnd - nameStart, HtmlNames.Hash(this.buffer, nameStart, nameEnd - nameStart));
 					}
 					else
 					{
@@ -473,7 +473,7 @@ internal sealed class StyleTokenizer
 			{
 				this.builder.EnsureElementCapacity();
 				this.builder.TryAddFlag(TextRun, nameStart, nameEnd);
-				this.builder.StartAttribute(nameEnd - nameStart, Tables.Hash(this.buffer, nameStart, nameEnd - nameStart));
+				this.builder.StartAttribute(nameEnd - nameStart, CssPropertyNames.Hash(this.buffer, nameStart, nameEnd - nameStart));
 				this.builder.TryAddFlag((ElementFlags)0, nameEnd, valueStart);
 				this.builder.EndTagName();
 				this.builder.TryAddFlag(TextRun, valueStart, trimmed);

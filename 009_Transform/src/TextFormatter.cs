@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Valrozo.Documents.Transform;
 
-internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
+internal class TextFormatter : FormatTreeBuilder, IAutoFlushable, IDisposable
 {
     private const RtfCommandKind PropertyCommand = (RtfCommandKind)0;
     private const RtfCommandKind AttributeCommand = (RtfCommandKind)9;
@@ -24,7 +24,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected bool hasPendingEnd;
     protected char[] charBuffer;
     private FormatTreeWalker sink;
-    protected EncoderFactory input;
+    protected HtmlTokenSource input;
     private Buffer2 valueBuffer;
     private Dictionary<PositionKey, int> styleIndex;
     private int[] styleIds;
@@ -33,7 +33,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
     protected HtmlToken current;
     protected bool isFragment;
 
-    public TextFormatter(EncoderFactory source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(HtmlTokenSource source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
     {
         charBuffer = new char[2];
         input = source;
@@ -44,7 +44,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         this.StartTree();
     }
 
-    public TextFormatter(EncoderFactory source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
+    public TextFormatter(HtmlTokenSource source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
         : base(writer)
     {
         charBuffer = new char[2];
@@ -126,14 +126,14 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         return false;
     }
 
-    private static Parser.ParseNode GetParseNode(TagKind kind)
+    private static HtmlElements.ParseNode GetParseNode(TagKind kind)
     {
         if ((byte)kind == 0)
         {
             return null;
         }
 
-        return Parser.Nodes[(byte)kind];
+        return HtmlElements.Nodes[(byte)kind];
     }
 
     /// <summary>
@@ -208,62 +208,62 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         this.AddText(token.Buffer(), token.Offset(), token.Length());
     }
 
-    internal static Operand CreateTrimmedReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateTrimmedReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseColor(segment, false, false);
     }
 
-    internal static Operand CreateCollapsingReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateCollapsingReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseColor(segment, false, true);
     }
 
-    internal static Operand CreateDirectReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateDirectReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseDirection(segment);
     }
 
-    internal static Operand CreateSourceReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateSourceReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseFontNames(segment, writer);
     }
 
-    internal static Operand CreateWhitespaceReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateWhitespaceReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.d);
     }
 
-    internal static Operand CreateFullReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateFullReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.f);
     }
 
-    internal static Operand CreateFragmentReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateFragmentReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseLanguage(segment);
     }
 
-    internal static Operand CreateLineReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateLineReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseNumber(segment, HtmlValues.NumberKind.g);
     }
 
-    internal static Operand CreateCharReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateCharReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseTarget(segment);
     }
 
-    internal static Operand CreateTextReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateTextReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseAlignment(segment);
     }
 
-    internal static Operand CreateBufferedReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateBufferedReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseUrl(segment, writer);
     }
 
-    internal static Operand CreateRootReader(CharSegment segment, RtfWriterBase2 writer)
+    internal static Operand CreateRootReader(CharSegment segment, FormatTreeBuilder writer)
     {
         return HtmlValues.ParseVerticalAlignment(segment);
     }
@@ -367,7 +367,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
                     return;
                 }
 
-                Parser.ParseNode node = GetParseNode(this.current.GetTagKind());
+                HtmlElements.ParseNode node = GetParseNode(this.current.GetTagKind());
                 if (this.current.IsEndTag())
                 {
                     if (this.current.HasName())
@@ -499,7 +499,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
     }
 
-    private void OpenElement(Parser.ParseNode node)
+    private void OpenElement(HtmlElements.ParseNode node)
     {
         if (OpcodeTables.Instructions[(byte)this.current.GetTagKind()].GetKind() != 0)
         {
@@ -563,7 +563,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         return handler.Invoke(slice.NameSlice(), this);
     }
 
-    private void ApplyElementAttribute(Parser.ParseNode node, AttributeCursor attribute)
+    private void ApplyElementAttribute(HtmlElements.ParseNode node, AttributeCursor attribute)
     {
         if (attribute.HasNoPrefix())
         {
@@ -845,7 +845,7 @@ internal class TextFormatter : RtfWriterBase2, IAutoFlushable, IDisposable
         }
     }
 
-    private int PushElement(Parser.ParseNode node, bool isEmpty)
+    private int PushElement(HtmlElements.ParseNode node, bool isEmpty)
     {
         int level = Count;
         if (OpcodeTables.Instructions[(byte)node.Tag].GetKind() != 0)

@@ -2,7 +2,7 @@ using System;
 
 internal class ArchiveEntryWriter : OutputSinkBase {
  protected FontTableSpec Options;
- protected EncoderFactory PendingSink;
+ protected HtmlTokenSource PendingSink;
  protected bool IsLegacy;
  protected HtmlTokenizer DataStream;
  protected EncapsulatedHtmlWriter Reader;
@@ -39,7 +39,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   // Legacy sources get an extra 4096-sized buffered layer over the channel before the reader sees
   // them.
   HtmlTokenizer channel = new HtmlTokenizer(new TextBuffer(source), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
-  EncoderFactory sink = channel;
+  HtmlTokenSource sink = channel;
   if (Metadata == DocumentFormat.Legacy) {
    sink = new HtmlNormalizer(channel, null, false, 4096, IsFinished, null, true, 0);
   }
@@ -174,7 +174,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    compressor.b(offset);
   }
  }
- public EncoderFactory TakePendingSink() {
+ public HtmlTokenSource TakePendingSink() {
   // IsRetained tells which section the buffered channel was handed out for: true for the title,
   // false for the subject. That section is marked written here.
   if (IsRetained) {
@@ -190,7 +190,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    ((System.IDisposable)DataStream).Dispose();
    DataStream = null;
   }
-  EncoderFactory sink = PendingSink;
+  HtmlTokenSource sink = PendingSink;
   PendingSink = null;
   return sink;
  }
@@ -198,7 +198,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
  /// Returns the given sink unchanged when the section is absent or already written; otherwise it
  /// holds that sink until TakePendingSink and returns a channel over the section source.
  /// </summary>
- public EncoderFactory ReplaceSink(bool titleOnly, EncoderFactory sink) {
+ public HtmlTokenSource ReplaceSink(bool titleOnly, HtmlTokenSource sink) {
   if (titleOnly) {
    if (Title == null || Active) {
     return sink;

@@ -6,7 +6,7 @@ using System.IO;
 /// Settings for one conversion. Building a converter locks them, and the Set methods call
 /// CheckNotLocked before changing a value.
 /// </summary>
-internal class ConversionOptions : RtfWriterBase
+internal class ConversionOptions : ConverterBase
 {
     private TextPredicate _styleSheet;
     private string _templatePath;

@@ -98,7 +98,7 @@ internal class ConversionOptions2 : ConverterBase
 			this.AllowReset = true;
 
 		WriterState state = new WriterState(source, this.BufferCapacity, base.TestMode, this.TempStream, this.PreserveWhitespace, this.ReadAheadSize);
-		EncoderFactory factory;
+		HtmlTokenSource factory;
 
 		// With AllowReset the channel is wrapped in a BufferedSink; otherwise the bare channel
 		// acts as the factory.

@@ -8,7 +8,7 @@ internal partial class HtmlWriter2 : BaseWriter, IPictureCursor, IDisposable
     /// Initializes the document class and output right away. The overload below instead sets
     /// mNeedInitialize and defers that work.
     /// </summary>
-    public HtmlWriter2(EncoderFactory inputHandler, ConverterBase2 docClass, bool fromStart, Stream inputStream, bool lastTask, int inputBufferSize)
+    public HtmlWriter2(HtmlTokenSource inputHandler, ConverterBase2 docClass, bool fromStart, Stream inputStream, bool lastTask, int inputBufferSize)
     {
         // Two chars is enough for one decoded escape, including a surrogate pair. WriteRun reads
         // escaped runs into this buffer.
@@ -20,7 +20,7 @@ internal partial class HtmlWriter2 : BaseWriter, IPictureCursor, IDisposable
         this.fromStart = fromStart;
         this.Initialize();
     }
-    public HtmlWriter2(EncoderFactory inputHandler, SlotTable inputClass, bool fromStart, Stream inputStream, bool lastTask, int inputBufferSize)
+    public HtmlWriter2(HtmlTokenSource inputHandler, SlotTable inputClass, bool fromStart, Stream inputStream, bool lastTask, int inputBufferSize)
         : base(inputClass)
     {
         mInputBuffer = new char[2];

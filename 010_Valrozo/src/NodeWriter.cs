@@ -7,11 +7,11 @@ using System.Reflection;
 [DefaultMember("Item")]
 internal struct NodeWriter
 {
-	private RtfWriterBase2 writer;
+	private FormatTreeBuilder writer;
 
 	private int slot;
 
-	internal NodeWriter(RtfWriterBase2 writer, int slot)
+	internal NodeWriter(FormatTreeBuilder writer, int slot)
 	{
 		this.writer = writer;
 		this.slot = slot;

@@ -4,11 +4,11 @@
 /// </summary>
 internal struct ResultWriter
 {
-	private RtfWriterBase2 writer;
+	private FormatTreeBuilder writer;
 
 	private int slot;
 
-	internal ResultWriter(RtfWriterBase2 writer, int slot)
+	internal ResultWriter(FormatTreeBuilder writer, int slot)
 	{
 		this.writer = writer;
 		this.slot = slot;

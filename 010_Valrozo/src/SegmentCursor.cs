@@ -3,7 +3,7 @@ using Valrozo.Documents.Transform;
 
 internal struct ChannelHandle
 {
-	private RtfWriterBase2 writer;
+	private FormatTreeBuilder writer;
 
 	private int index;
 
@@ -12,7 +12,7 @@ internal struct ChannelHandle
 	/// <summary>
 	/// Holds a writer and an entry index into its entry table; the writer is null only for Empty.
 	/// </summary>
-	internal ChannelHandle(RtfWriterBase2 A_0, int A_1)
+	internal ChannelHandle(FormatTreeBuilder A_0, int A_1)
 	{
 		this.writer = A_0;
 		this.index = A_1;

@@ -185,7 +185,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = name;
-            state.CodeInfo = state.ActiveCodeInfo = Registry.Entries[(int)name].Tag;
+            state.CodeInfo = state.ActiveCodeInfo = HtmlNames.Entries[(int)name].Tag;
         }
         WriteState = StateRetry;
     }
@@ -197,7 +197,7 @@ internal class TextScanner : ChunkWriter
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
-            state.CodeInfo = state.ActiveCodeInfo = Registry.Entries[(int)state.CurrentName].Tag;
+            state.CodeInfo = state.ActiveCodeInfo = HtmlNames.Entries[(int)state.CurrentName].Tag;
         }
         WriteState = StateRetry;
     }
@@ -225,14 +225,14 @@ internal class TextScanner : ChunkWriter
         }
         // FirstIndex gives the first table slot for this code; entries sharing a code are stored
         // next to each other, and the loop stops at the first slot with another code.
-        int index = (byte)Registry.HashIndex[code];
+        int index = (byte)HtmlNames.HashIndex[code];
         if (index <= 0)
         {
             return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = Registry.Entries[index].Name;
+            string name = HtmlNames.Entries[index].Name;
             if (name.Length == length)
             {
                 // A cursor spanning more than one segment is compared through Source.Matches; a
@@ -254,7 +254,7 @@ internal class TextScanner : ChunkWriter
                 }
             }
             index++;
-            if (Registry.Entries[index].Hash != code)
+            if (HtmlNames.Entries[index].Hash != code)
             {
                 return FrameTag.Unknown;
             }
@@ -271,14 +271,14 @@ internal class TextScanner : ChunkWriter
         {
             return FrameTag.Unknown;
         }
-        int index = (byte)Registry.HashIndex[code];
+        int index = (byte)HtmlNames.HashIndex[code];
         if (index <= 0)
         {
             return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = Registry.Entries[index].Name;
+            string name = HtmlNames.Entries[index].Name;
             if (name.Length == length && name[0] == CharClass.Fold(buffer[start]))
             {
                 int position = 1;
@@ -294,7 +294,7 @@ internal class TextScanner : ChunkWriter
                 }
             }
             index++;
-            if (Registry.Entries[index].Hash != code)
+            if (HtmlNames.Entries[index].Hash != code)
             {
                 return FrameTag.Unknown;
             }
@@ -506,7 +506,7 @@ internal class TextScanner : ChunkWriter
         state.Mode = HtmlToken.ScanMode.Active;
         state.Phase = HtmlToken.ScanPhase.Initial;
         state.CurrentName = name;
-        state.ActiveCodeInfo = Registry.Entries[(int)name].Tag;
+        state.ActiveCodeInfo = HtmlNames.Entries[(int)name].Tag;
         state.Position.HeadOffset = position;
         LastPosition = position;
     }

@@ -22,7 +22,7 @@ internal class WordHtmlWriter : ConverterBase3, IPictureCursor, IDisposable {
     protected bool isExtendedSource;
     private CharState charState;
     private WrappingTextWriter writer;
-    private EncoderFactory source;
+    private HtmlTokenSource source;
     private TextBuffer2 attributeBuffer;
     private WriteMode writeMode;
     private ScanState scanState;
@@ -34,7 +34,7 @@ internal class WordHtmlWriter : ConverterBase3, IPictureCursor, IDisposable {
     private bool emitLinks = true;
     private bool emitImages = true;
 
-    public WordHtmlWriter(EncoderFactory source, WrappingTextWriter writer, OutputSinkBase outputSink, bool embedded,
+    public WordHtmlWriter(HtmlTokenSource source, WrappingTextWriter writer, OutputSinkBase outputSink, bool embedded,
         bool preformatted, bool breakableSpaces, Stream stream, bool html, int lineWidth) {
         this.isExtendedSource = source is BufferedSink;
         this.breakableSpaces = breakableSpaces;

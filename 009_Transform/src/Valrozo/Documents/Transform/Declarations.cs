@@ -367,7 +367,7 @@ internal enum FilterInitFlags
     FilterOwnedValueOk = 0x200
 }
 
-internal delegate Operand Marker(CharSegment segment, RtfWriterBase2 writer);
+internal delegate Operand Marker(CharSegment segment, FormatTreeBuilder writer);
 
 internal enum TernaryKind
 {
@@ -438,7 +438,7 @@ internal enum RtfCommandKind : byte
     b = Command9, c = Command1, d = Command10
 }
 
-internal delegate Operand Descriptor(CharSegment segment, RtfWriterBase2 writer);
+internal delegate Operand Descriptor(CharSegment segment, FormatTreeBuilder writer);
 
 internal delegate void FontTableSpec(TagCallbackContext cache, HtmlWriter tracker);
 

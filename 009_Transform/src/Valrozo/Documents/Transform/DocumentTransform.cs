@@ -10,7 +10,7 @@ namespace Valrozo.Documents.Transform
         /// <summary>
         /// The converter that does the work; each transform sets its own.
         /// </summary>
-        internal RtfWriterBase __rtf;
+        internal ConverterBase __rtf;
 
         /// <summary>
         /// The loaded document.

@@ -105,14 +105,14 @@ namespace Valrozo
 
 				internal override Record GetRecord(int index)
 				{
-					// The style token is narrowed to a byte to index Registry.Entries, so only its low
+					// The style token is narrowed to a byte to index HtmlNames.Entries, so only its low
 					// eight bits select the entry.
-					return Registry.Entries[(int)((byte)this.segments[index].Style)].Attribute;
+					return HtmlNames.Entries[(int)((byte)this.segments[index].Style)].Attribute;
 				}
 
 				internal override string GetLabel(int index)
 				{
-					return Registry.Entries[(int)((byte)this.segments[index].Style)].Name;
+					return HtmlNames.Entries[(int)((byte)this.segments[index].Style)].Name;
 				}
 
 				internal override Slot GetEntry(int index)
@@ -127,7 +127,7 @@ namespace Valrozo
 
 				internal override string ReadName()
 				{
-					return Registry.Entries[(int)((byte)this.GetTagName())].Name;
+					return HtmlNames.Entries[(int)((byte)this.GetTagName())].Name;
 				}
 
 				public void Flush(bool value)

@@ -1,7 +1,7 @@
 /// <summary>
 /// Subclasses must supply an encoder, its setup and its options.
 /// </summary>
-internal abstract class EncoderFactory
+internal abstract class HtmlTokenSource
 {
     public abstract ParserEvent CreateEncoder();
 

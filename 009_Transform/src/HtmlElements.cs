@@ -5,7 +5,7 @@
 /// its tags is treated (Breaks). The normaliser (HtmlNormalizer) also reads which end tags are
 /// implied.
 /// </summary>
-internal static class Parser
+internal static class HtmlElements
 {
 	/// <summary>
 	/// What a tag does to a space waiting before it or to spaces after it: a drops a waiting space
@@ -114,7 +114,7 @@ internal static class Parser
 
 	internal static readonly ParseNode[] Nodes;
 
-	static Parser()
+	static HtmlElements()
 	{
 		ParseNode[] nodes = new ParseNode[121];
 		nodes[0] = new ParseNode((TagKind)0, (FrameTag)0, false, false, Fill.Inline);

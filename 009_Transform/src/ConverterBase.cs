@@ -5,7 +5,7 @@ using System.IO;
 /// Base of the converters: its settings, the pairs of reader and writer it builds for each kind of
 /// input and output, and the conversion of one stream into another.
 /// </summary>
-internal abstract class RtfWriterBase : IEncodingChangeListener
+internal abstract class ConverterBase : IEncodingChangeListener
 {
 	/// <summary>
 	/// Test mode: the converters use their smallest buffers.

@@ -8,7 +8,7 @@ using Valrozo.Documents.Transform;
 /// the strings, lists and styles the properties refer to. Once the tree is closed, the sink that
 /// registered itself with the store writes it out.
 /// </summary>
-internal abstract class RtfWriterBase2 : ParserBase
+internal abstract class FormatTreeBuilder : ParserBase
 {
 	/// <summary>
 	/// One open element: its kind, its tag, its node, its flag properties, the mask and the list of
@@ -75,12 +75,12 @@ internal abstract class RtfWriterBase2 : ParserBase
 
 	private bool done;
 
-	protected RtfWriterBase2()
+	protected FormatTreeBuilder()
 		: this(new FormatTreeStore())
 	{
 	}
 
-	protected RtfWriterBase2(FormatTreeStore store)
+	protected FormatTreeBuilder(FormatTreeStore store)
 	{
 		this.Store = store;
 		this.Properties = new EntryTable(store);

@@ -3,7 +3,7 @@
 /// Hash; Names.GetIndex() maps a hash to the entry with that hash. The reader resolves property
 /// names with them, and OpcodeTables.Bindings maps the index to a format property.
 /// </summary>
-internal static class Tables
+internal static class CssPropertyNames
 {
 	internal struct Entry
 	{
@@ -56,7 +56,7 @@ internal static class Tables
 		return (short)hash;
 	}
 
-	static Tables()
+	static CssPropertyNames()
 	{
 		Entry[] entries = new Entry[138];
 		entries[0] = new Entry("", -1);

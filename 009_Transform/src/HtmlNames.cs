@@ -3,7 +3,7 @@
 /// the Tag it names (TagKind.Value0 for an attribute only) and its Attribute id. HashIndex maps a
 /// hash to the entry with that hash. The names are those of the HTML 4 specification.
 /// </summary>
-internal static class Registry
+internal static class HtmlNames
 {
 	internal struct Entry
 	{
@@ -41,7 +41,7 @@ internal static class Registry
 		return (short)hash;
 	}
 
-	static Registry()
+	static HtmlNames()
 	{
 		Entry[] entries = new Entry[226];
 		entries[0] = new Entry("", -1, (TagKind)0, (Record)0);
