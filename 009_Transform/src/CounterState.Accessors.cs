@@ -1,8 +1,8 @@
-internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, System.IDisposable
 {
 	/// <summary>
-	/// Second names the RtfWriter pieces use for the CounterState.cs slots whose use depends on the
-	/// destination: the record (CurrentRecord) holds the character formatting, the scope
+	/// Second names the RtfTreeBuilder pieces use for the CounterState.cs slots whose use depends
+	/// on the destination: the record (CurrentRecord) holds the character formatting, the scope
 	/// (CurrentScope) the paragraph formatting and the list choice, the frame (CurrentFrame) the
 	/// kind of destination.
 	/// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal partial class RtfWriter : FormatTreeBuilder, IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, IDisposable
 {
 	internal partial struct CounterState
 	{

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Valrozo.Documents.Transform;
 
 /// <summary>
-/// Base of the writers that build the format tree (RtfWriter from RTF, TextFormatter from HTML):
-/// the stack of open elements, the properties written to the element opened last, the text, and
-/// the strings, lists and styles the properties refer to. Once the tree is closed, the sink that
-/// registered itself with the store writes it out.
+/// Base of the writers that build the format tree (RtfTreeBuilder from RTF, HtmlTreeBuilder from
+/// HTML): the stack of open elements, the properties written to the element opened last, the text,
+/// and the strings, lists and styles the properties refer to. Once the tree is closed, the sink
+/// that registered itself with the store writes it out.
 /// </summary>
 internal abstract class FormatTreeBuilder : ParserBase
 {
@@ -33,7 +33,7 @@ internal abstract class FormatTreeBuilder : ParserBase
 		public bool Empty;
 
 		/// <summary>
-		/// The HTML tag that opened the element (TextFormatter).
+		/// The HTML tag that opened the element (HtmlTreeBuilder).
 		/// </summary>
 		public TagKind HtmlTag;
 	}
@@ -452,7 +452,7 @@ internal abstract class FormatTreeBuilder : ParserBase
 		this.AddLineBreak(1);
 	}
 
-	// What the HTML reader (TextFormatter) builds the tree by.
+	// What the HTML reader (HtmlTreeBuilder) builds the tree by.
 	public FormatTreeStore GetStore() { return this.Store; }
 
 	public void StartTree()

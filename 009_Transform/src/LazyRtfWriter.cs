@@ -10,9 +10,9 @@ internal class LazyRtfWriter : ParserBase, IDisposable
 
 	private DocumentContext context;
 
-	private RtfWriterOptions options;
+	private RtfToHtmlConverter options;
 
-	public LazyRtfWriter(DocumentContext context, BufferedWriter writer, RtfWriterOptions options)
+	public LazyRtfWriter(DocumentContext context, BufferedWriter writer, RtfToHtmlConverter options)
 	{
 		this.context = context;
 		this.writer = writer;

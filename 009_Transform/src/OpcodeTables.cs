@@ -411,7 +411,7 @@ internal sealed class OpcodeTables
     bindings[20] = new Binding();
     bindings[21] = new Binding();
     bindings[22] = new Binding();
-    // For a0, t, r and av, the marker here wraps the same TextFormatter factory as the value
+    // For a0, t, r and av, the marker here wraps the same HtmlTreeBuilder factory as the value
     // descriptor paired with that opcode in Instructions. Default and Back both use
     // CreateLineReader, Secondary and Right both use CreateSourceReader, and Tertiary and Far both
     // use CreateTextReader. For b, q and s the factories differ between the two tables.
@@ -533,28 +533,28 @@ internal sealed class OpcodeTables
   }
 
   /// <summary>
-  /// Eleven value descriptors, each wrapping one TextFormatter factory. Their static readonly
+  /// Eleven value descriptors, each wrapping one HtmlTreeBuilder factory. Their static readonly
   /// fields are created the first time the nested class is touched, which happens inside the
   /// OpcodeTables static constructor. They are therefore ready before any operand stores them. Each
   /// field is set once and cannot be reassigned.
   /// </summary>
   internal sealed class ValueDescriptors
   {
-    internal static readonly Descriptor Root = new Descriptor(TextFormatter.CreateTrimmedReader);
-    internal static readonly Descriptor Left = new Descriptor(TextFormatter.CreateDirectReader);
-    internal static readonly Descriptor Right = new Descriptor(TextFormatter.CreateSourceReader);
-    internal static readonly Descriptor Top = new Descriptor(TextFormatter.CreateWhitespaceReader);
-    internal static readonly Descriptor Bottom = new Descriptor(TextFormatter.CreateFullReader);
-    internal static readonly Descriptor Front = new Descriptor(TextFormatter.CreateFragmentReader);
-    internal static readonly Descriptor Back = new Descriptor(TextFormatter.CreateLineReader);
+    internal static readonly Descriptor Root = new Descriptor(HtmlTreeBuilder.CreateTrimmedReader);
+    internal static readonly Descriptor Left = new Descriptor(HtmlTreeBuilder.CreateDirectReader);
+    internal static readonly Descriptor Right = new Descriptor(HtmlTreeBuilder.CreateSourceReader);
+    internal static readonly Descriptor Top = new Descriptor(HtmlTreeBuilder.CreateWhitespaceReader);
+    internal static readonly Descriptor Bottom = new Descriptor(HtmlTreeBuilder.CreateFullReader);
+    internal static readonly Descriptor Front = new Descriptor(HtmlTreeBuilder.CreateFragmentReader);
+    internal static readonly Descriptor Back = new Descriptor(HtmlTreeBuilder.CreateLineReader);
     /// <summary>
     /// Near is used only by the e0 and v operand. Start is shared by the dg/u, cg/w and ep/x
     /// operands.
     /// </summary>
-    internal static readonly Descriptor Near = new Descriptor(TextFormatter.CreateCharReader);
-    internal static readonly Descriptor Far = new Descriptor(TextFormatter.CreateTextReader);
-    internal static readonly Descriptor Start = new Descriptor(TextFormatter.CreateBufferedReader);
-    internal static readonly Descriptor End = new Descriptor(TextFormatter.CreateRootReader);
+    internal static readonly Descriptor Near = new Descriptor(HtmlTreeBuilder.CreateCharReader);
+    internal static readonly Descriptor Far = new Descriptor(HtmlTreeBuilder.CreateTextReader);
+    internal static readonly Descriptor Start = new Descriptor(HtmlTreeBuilder.CreateBufferedReader);
+    internal static readonly Descriptor End = new Descriptor(HtmlTreeBuilder.CreateRootReader);
   }
 
   /// <summary>
@@ -567,10 +567,10 @@ internal sealed class OpcodeTables
     /// Primary is the only marker that uses CreateCollapsingReader. No value descriptor wraps that
     /// factory.
     /// </summary>
-    internal static readonly Marker Primary = new Marker(TextFormatter.CreateCollapsingReader);
-    internal static readonly Marker Secondary = new Marker(TextFormatter.CreateSourceReader);
-    internal static readonly Marker Default = new Marker(TextFormatter.CreateLineReader);
-    internal static readonly Marker Tertiary = new Marker(TextFormatter.CreateTextReader);
+    internal static readonly Marker Primary = new Marker(HtmlTreeBuilder.CreateCollapsingReader);
+    internal static readonly Marker Secondary = new Marker(HtmlTreeBuilder.CreateSourceReader);
+    internal static readonly Marker Default = new Marker(HtmlTreeBuilder.CreateLineReader);
+    internal static readonly Marker Tertiary = new Marker(HtmlTreeBuilder.CreateTextReader);
   }
 
   /// <summary>

@@ -2,7 +2,7 @@ using System.IO;
 
 /// <summary>
 /// An input stream that carries an RTF reader already started on it and the mode it found
-/// (RtfWriterOptions tests for it, so the reader is reused and the mode detection is not run
+/// (RtfToHtmlConverter tests for it, so the reader is reused and the mode detection is not run
 /// twice): Source the stream, Reader the reader, Taken 0 until the stream is taken, GetMode() the
 /// mode.
 /// </summary>

@@ -5,7 +5,7 @@ using Valrozo.Documents.Transform;
 
 /// <summary>
 /// The converter behind RtfToTextTransform: RTF in, plain text out. The RTF is first turned into
-/// an HTML fragment in UTF-8 (the RTF to HTML converter, RtfWriterOptions), which is then turned
+/// an HTML fragment in UTF-8 (the RTF to HTML converter, RtfToHtmlConverter), which is then turned
 /// into text (the HTML to text converter, HtmlTextExtractor), so paragraphs, lists, tables and
 /// links come out as the HTML to text layout writes them. The text is written in UTF-8. Picture
 /// events of the RTF are passed to the listeners added here.
@@ -37,7 +37,7 @@ internal sealed class RtfToTextConverter : ConverterBase
 	/// </summary>
 	private MemoryStream ToHtml(Stream input)
 	{
-		RtfWriterOptions html = new RtfWriterOptions();
+		RtfToHtmlConverter html = new RtfToHtmlConverter();
 		html.SetEmbedPictures(true);
 		html.SetTextEncoding(Encoding.UTF8);
 		html.AddPictureData(new RtfPictureDataEventHandler(this.OnPictureData));

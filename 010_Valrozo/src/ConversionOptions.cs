@@ -50,7 +50,7 @@ internal class ConversionOptions : ConverterBase
         }
 
         HtmlTokenizer channel = new HtmlTokenizer(reader, _trimSpaces, false, _readLimit, _maxDepth, TestMode);
-        return new TextFormatter(
+        return new HtmlTreeBuilder(
             new HtmlNormalizer(channel, entryWriter, false, _pageWidth, TestMode, _outputStream, _keepOpen, _bufferSize),
             writer, false, _tempStream, _validate, _lineWidth);
     }

@@ -163,7 +163,7 @@ namespace Valrozo.Documents.Transform
         public RtfToHtmlTransform()
             : base()
         {
-            RtfWriterOptions tranform = new RtfWriterOptions();
+            RtfToHtmlConverter tranform = new RtfToHtmlConverter();
             // The writer reports every picture through this method, which applies the transform's
             // picture settings before user handlers see the event.
             tranform.AddPictureData(new RtfPictureDataEventHandler(this.OnPictureDataProcessed));
@@ -216,7 +216,7 @@ namespace Valrozo.Documents.Transform
                     __Stream.Seek(0, SeekOrigin.Begin);
                 base.__rtf.__WriteStream(__Stream, destinationStream);
                 // This is read after writing, so it reports the encoding the writer actually used.
-                outputEncoding = ((RtfWriterOptions)this.__rtf).GetTextEncoding();
+                outputEncoding = ((RtfToHtmlConverter)this.__rtf).GetTextEncoding();
             }
             else
                 throw new System.InvalidOperationException();
@@ -244,9 +244,9 @@ namespace Valrozo.Documents.Transform
             get
             {
                 // This property is backed by the writer's embed-pictures option.
-                return ((RtfWriterOptions)this.__rtf).GetEmbedPictures();
+                return ((RtfToHtmlConverter)this.__rtf).GetEmbedPictures();
             }
-            set { ((RtfWriterOptions)this.__rtf).SetEmbedPictures(value); }
+            set { ((RtfToHtmlConverter)this.__rtf).SetEmbedPictures(value); }
         }
 
         /// <summary>
@@ -257,9 +257,9 @@ namespace Valrozo.Documents.Transform
         {
             get
             {
-                return ((RtfWriterOptions)this.__rtf).GetTextEncoding();
+                return ((RtfToHtmlConverter)this.__rtf).GetTextEncoding();
             }
-            set { ((RtfWriterOptions)this.__rtf).SetTextEncoding(value); }
+            set { ((RtfToHtmlConverter)this.__rtf).SetTextEncoding(value); }
         }
 
         private bool __outputpicture;

@@ -1,7 +1,7 @@
 using System;
 using Valrozo.Documents.Transform;
 
-internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, System.IDisposable
 {
     private void ProcessTokens()
     {
@@ -170,12 +170,12 @@ internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
     private void PushGroup()
     {
         if (this.cellGrid == null) {
-            this.cellGrid = new RtfWriter.CellInfo[4];
+            this.cellGrid = new RtfTreeBuilder.CellInfo[4];
         } else {
             // Capacity doubles when full, going 4, 8, 16 and so on. Only the currentRow used slots
             // are copied.
             if (this.currentRow == this.cellGrid.Length) {
-                RtfWriter.CellInfo[] grown = new RtfWriter.CellInfo[this.currentRow * 2];
+                RtfTreeBuilder.CellInfo[] grown = new RtfTreeBuilder.CellInfo[this.currentRow * 2];
                 
                 System.Array.Copy(this.cellGrid, 0, grown, 
                                   0, this.currentRow);

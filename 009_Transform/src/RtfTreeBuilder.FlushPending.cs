@@ -1,6 +1,6 @@
 using System;
 
-internal partial class RtfWriter : FormatTreeBuilder, IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, IDisposable
 {
     /// <summary>
     /// While a marked level is set, each call below it only pops one level and returns; endPending

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-internal partial class RtfWriter : FormatTreeBuilder, IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, IDisposable
 {
 	private void ProcessTokens2()
 	{
@@ -360,7 +360,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 		}
 		if (this.stateStack == null)
 		{
-			this.newState = new RtfWriter.ActiveObject();
+			this.newState = new RtfTreeBuilder.ActiveObject();
 		}
 		else
 		{

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using Valrozo.Documents.Transform;
 
-internal partial class RtfWriter : FormatTreeBuilder, IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, IDisposable
 {
     internal struct QuadValue<T0>
     {
@@ -25,17 +25,17 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 
     internal class ActiveObject
     {
-        public RtfWriter.Sextet<int> intSlots;
+        public RtfTreeBuilder.Sextet<int> intSlots;
 
-        public RtfWriter.Sextet<Color> colorSlots;
+        public RtfTreeBuilder.Sextet<Color> colorSlots;
 
-        public RtfWriter.Sextet<byte> byteSlots;
+        public RtfTreeBuilder.Sextet<byte> byteSlots;
 
         public short index;
 
-        public RtfWriter.QuadValue<short> shortSlots;
+        public RtfTreeBuilder.QuadValue<short> shortSlots;
 
-        public RtfWriter.SlotState[] entries;
+        public RtfTreeBuilder.SlotState[] entries;
 
         public bool isFull;
 
@@ -47,7 +47,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 
         public short anchor;
 
-        public RtfWriter.ActiveObject parent;
+        public RtfTreeBuilder.ActiveObject parent;
 
         public short depth;
 
@@ -67,7 +67,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
         {
             if (this.entries == null)
             {
-                this.entries = new RtfWriter.SlotState[4];
+                this.entries = new RtfTreeBuilder.SlotState[4];
                 // A fresh array is filled with defaults that Reset sets, such as -1 widths and 255
                 // style bytes, not zeros.
                 this.ResetEntries(0);
@@ -86,7 +86,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
             // writing out of bounds.
             if (this.index < 64)
             {
-                RtfWriter.SlotState[] grown = new RtfWriter.SlotState[this.entries.Length * 2];
+                RtfTreeBuilder.SlotState[] grown = new RtfTreeBuilder.SlotState[this.entries.Length * 2];
                 Array.Copy(this.entries, 0, grown, 0, this.index);
                 this.entries = grown;
                 // Only the new upper half is reset, so slots copied from the old array keep their
@@ -226,13 +226,13 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 
         public int colorValue;
 
-        public RtfWriter.QuadValue<byte> byteValues;
+        public RtfTreeBuilder.QuadValue<byte> byteValues;
 
-        public RtfWriter.QuadValue<int> intValues;
+        public RtfTreeBuilder.QuadValue<int> intValues;
 
-        public RtfWriter.QuadValue<Color> colorValues;
+        public RtfTreeBuilder.QuadValue<Color> colorValues;
 
-        public RtfWriter.QuadValue<short> shortValues;
+        public RtfTreeBuilder.QuadValue<short> shortValues;
 
         public StyleKind style;
 
@@ -346,21 +346,21 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 
         public int MarkedLevel;
 
-        private RtfWriter.CounterState.FrameEntry CurrentFrame;
+        private RtfTreeBuilder.CounterState.FrameEntry CurrentFrame;
 
-        private RtfWriter.CounterState.FrameEntry[] FrameStack;
+        private RtfTreeBuilder.CounterState.FrameEntry[] FrameStack;
 
         private int FrameCount;
 
-        private RtfWriter.CounterState.RecordEntry CurrentRecord;
+        private RtfTreeBuilder.CounterState.RecordEntry CurrentRecord;
 
-        private RtfWriter.CounterState.RecordEntry[] RecordStack;
+        private RtfTreeBuilder.CounterState.RecordEntry[] RecordStack;
 
         private int RecordCount;
 
-        private RtfWriter.CounterState.ScopeEntry CurrentScope;
+        private RtfTreeBuilder.CounterState.ScopeEntry CurrentScope;
 
-        private RtfWriter.CounterState.ScopeEntry[] ScopeStack;
+        private RtfTreeBuilder.CounterState.ScopeEntry[] ScopeStack;
 
         private int ScopeCount;
 

@@ -1,4 +1,4 @@
-internal partial class RtfWriter
+internal partial class RtfTreeBuilder
 {
 	internal partial struct CellInfo
 	{

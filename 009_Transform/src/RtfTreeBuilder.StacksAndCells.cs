@@ -1,4 +1,4 @@
-internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, System.IDisposable
 {
     internal partial struct CounterState
     {
@@ -65,7 +65,7 @@ internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
             this.ShareCurrentRecord();
             this.CurrentRecord.Flags = RecordFlags.NoFlags;
             this.CurrentRecord.Length = 0;
-            this.CurrentRecord.Width = RtfWriter.defaultCode;
+            this.CurrentRecord.Width = RtfTreeBuilder.defaultCode;
             this.CurrentRecord.Height = 0;
             this.CurrentRecord.Offset = 0;
             // 16777215 is 0xFFFFFF, the 24-bit maximum; ChildNode.Reset, CellInfo.Reset and

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Valrozo.Documents.Transform;
 
-internal partial class RtfWriter : FormatTreeBuilder, IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, IDisposable
 {
 	private Operation output;
 	private int paragraphIndex;
@@ -63,7 +63,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 	//----------------------------------------------------------
 	public event RtfPictureDataEventHandler PictureData;
 	//----------------------------------------------------------
-	static RtfWriter()
+	static RtfTreeBuilder()
 	{
 		// Index 0 and indexes 6 and 7 stay null: those font family codes have no generic name.
 		defaultCode = 240;
@@ -76,7 +76,7 @@ internal partial class RtfWriter : FormatTreeBuilder, IDisposable
 		fontFamilyNames = names;
 	}
 	//----------------------------------------------------------
-	public RtfWriter(DocumentContext context, FormatTreeWalker sink, OutputSinkBase encodeWriter,
+	public RtfTreeBuilder(DocumentContext context, FormatTreeWalker sink, OutputSinkBase encodeWriter,
 		bool started, Stream stream, bool compress, int version)
 	{
 		hasStarted = started;

@@ -1,6 +1,6 @@
 using System;
 
-internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
+internal partial class RtfTreeBuilder : FormatTreeBuilder, System.IDisposable
 {
    /// <summary>
    /// Handles the control words of one decoder chunk in order, updating the reader's formatting
@@ -103,7 +103,7 @@ internal partial class RtfWriter : FormatTreeBuilder, System.IDisposable
                   // overflowing.
                   if (this.tokenReader.CurrentKind() == ByteKind.p && this.cellWidth < this.levelTable.Length)
                   {
-                     this.levelTable[this.cellWidth].Items = new RtfWriter.BlockItem[9];
+                     this.levelTable[this.cellWidth].Items = new RtfTreeBuilder.BlockItem[9];
                      this.cellPadding = this.cellWidth;
                      this.cellWidth++;
                      this.tokenReader.SetCurrentKind((ByteKind)7);

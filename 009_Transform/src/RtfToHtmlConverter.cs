@@ -5,7 +5,7 @@ using System.Threading;
 using System.Collections.Generic;
 using Valrozo.Documents.Transform;
 
-internal class RtfWriterOptions : ConverterBase
+internal class RtfToHtmlConverter : ConverterBase
 {
 	private bool autoClose = true;
 
@@ -121,7 +121,7 @@ internal class RtfWriterOptions : ConverterBase
 		{
 			ArchiveEntryWriter styleSheet = (this.Title != null || this.Author != null) ? new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null) : null;
 			HtmlWriter tracker = new HtmlWriter(writer, this.WriteTables, !this.EnableFields);
-			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			RtfTreeBuilder rtfWriter = new RtfTreeBuilder(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;
 		}
@@ -166,7 +166,7 @@ internal class RtfWriterOptions : ConverterBase
 				styleSheet = new ArchiveEntryWriter(this.Title, this.Author, this.PictureFormat, this.WriteTables, this.FontTable, base.TestMode, null);
 			}
 			HtmlWriter tracker = new HtmlWriter(writer, this.WriteTables, !this.EnableFields);
-			RtfWriter rtfWriter = new RtfWriter(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
+			RtfTreeBuilder rtfWriter = new RtfTreeBuilder(context, new HtmlStyleWriter(tracker, styleSheet, this.EmbedPictures, this.OutputStream, this.WriteTables, this.FontTable), null, false, this.PictureStream, this.PreserveAspect, this.TempBufferSize);
 			rtfWriter.PictureData += new RtfPictureDataEventHandler(this.OnPictureData);
 			return rtfWriter;
 		}
@@ -238,61 +238,61 @@ internal class RtfWriterOptions : ConverterBase
 		throw new NotSupportedException("CannotUseConverterWriter");
 	}
 
-	internal RtfWriterOptions WithTables(bool value)
+	internal RtfToHtmlConverter WithTables(bool value)
 	{
 		this.SetWriteTables(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithAuthor(string value)
+	internal RtfToHtmlConverter WithAuthor(string value)
 	{
 		this.SetAuthor(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithTitle(string value)
+	internal RtfToHtmlConverter WithTitle(string value)
 	{
 		this.SetTitle(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithPictureFormat(DocumentFormat value)
+	internal RtfToHtmlConverter WithPictureFormat(DocumentFormat value)
 	{
 		this.SetPictureFormat(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithFontTable(FontTableSpec value)
+	internal RtfToHtmlConverter WithFontTable(FontTableSpec value)
 	{
 		this.SetFontTable(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithLimit(int value)
+	internal RtfToHtmlConverter WithLimit(int value)
 	{
 		base.SetInputBufferSize(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithBlockSize(int value)
+	internal RtfToHtmlConverter WithBlockSize(int value)
 	{
 		this.BlockSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithGrouping(bool value)
+	internal RtfToHtmlConverter WithGrouping(bool value)
 	{
 		this.SetIsGrouped(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithEncoding(Encoding value)
+	internal RtfToHtmlConverter WithEncoding(Encoding value)
 	{
 		this.SetTextEncoding(value);
 		return this;
 	}
 
-	internal RtfWriterOptions WithoutMetadata(bool value)
+	internal RtfToHtmlConverter WithoutMetadata(bool value)
 	{
 		this.omitMetadata = value;
 		return this;
@@ -314,13 +314,13 @@ internal class RtfWriterOptions : ConverterBase
 		base.ApplyOption(kind, value);
 	}
 
-	internal RtfWriterOptions WithMaxDepth(int value)
+	internal RtfToHtmlConverter WithMaxDepth(int value)
 	{
 		this.MaxDepth = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithCompatibility(bool value)
+	internal RtfToHtmlConverter WithCompatibility(bool value)
 	{
 		if (value)
 		{
@@ -332,91 +332,91 @@ internal class RtfWriterOptions : ConverterBase
 		return this;
 	}
 
-	internal RtfWriterOptions WithOutputStream(Stream value)
+	internal RtfToHtmlConverter WithOutputStream(Stream value)
 	{
 		this.OutputStream = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithCompressOutput(bool value)
+	internal RtfToHtmlConverter WithCompressOutput(bool value)
 	{
 		this.CompressOutput = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithScaleFactor(int value)
+	internal RtfToHtmlConverter WithScaleFactor(int value)
 	{
 		this.ScaleFactor = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithInputStream(Stream value)
+	internal RtfToHtmlConverter WithInputStream(Stream value)
 	{
 		this.InputStream = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithChunkSize(int value)
+	internal RtfToHtmlConverter WithChunkSize(int value)
 	{
 		this.ChunkSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithReadBufferSize(int value)
+	internal RtfToHtmlConverter WithReadBufferSize(int value)
 	{
 		this.ReadBufferSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithWriteBufferSize(int value)
+	internal RtfToHtmlConverter WithWriteBufferSize(int value)
 	{
 		this.WriteBufferSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithFields(bool value)
+	internal RtfToHtmlConverter WithFields(bool value)
 	{
 		this.EnableFields = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithPictures(bool value)
+	internal RtfToHtmlConverter WithPictures(bool value)
 	{
 		this.ConvertPictures = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithBufferSize(int value)
+	internal RtfToHtmlConverter WithBufferSize(int value)
 	{
 		this.BufferSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithTempStream(Stream value)
+	internal RtfToHtmlConverter WithTempStream(Stream value)
 	{
 		this.TempStream = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithPreserveAspect(bool value)
+	internal RtfToHtmlConverter WithPreserveAspect(bool value)
 	{
 		this.PreserveAspect = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithTempBufferSize(int value)
+	internal RtfToHtmlConverter WithTempBufferSize(int value)
 	{
 		this.TempBufferSize = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithPictureStream(Stream value)
+	internal RtfToHtmlConverter WithPictureStream(Stream value)
 	{
 		this.PictureStream = value;
 		return this;
 	}
 
-	internal RtfWriterOptions WithLeaveStreamOpen(bool value)
+	internal RtfToHtmlConverter WithLeaveStreamOpen(bool value)
 	{
 		this.LeaveStreamOpen = value;
 		return this;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Valrozo.Documents.Transform;
 
-internal class TextFormatter : FormatTreeBuilder, IAutoFlushable, IDisposable
+internal class HtmlTreeBuilder : FormatTreeBuilder, IAutoFlushable, IDisposable
 {
     private const RtfCommandKind PropertyCommand = (RtfCommandKind)0;
     private const RtfCommandKind AttributeCommand = (RtfCommandKind)9;
@@ -33,7 +33,7 @@ internal class TextFormatter : FormatTreeBuilder, IAutoFlushable, IDisposable
     protected HtmlToken current;
     protected bool isFragment;
 
-    public TextFormatter(HtmlTokenSource source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
+    public HtmlTreeBuilder(HtmlTokenSource source, FormatTreeWalker target, bool fragment, Stream output, bool leaveOpen, int options)
     {
         charBuffer = new char[2];
         input = source;
@@ -44,7 +44,7 @@ internal class TextFormatter : FormatTreeBuilder, IAutoFlushable, IDisposable
         this.StartTree();
     }
 
-    public TextFormatter(HtmlTokenSource source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
+    public HtmlTreeBuilder(HtmlTokenSource source, FormatTreeStore writer, bool fragment, Stream output, bool leaveOpen, int options)
         : base(writer)
     {
         charBuffer = new char[2];
