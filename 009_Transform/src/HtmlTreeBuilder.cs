@@ -68,7 +68,7 @@ internal class HtmlTreeBuilder : FormatTreeBuilder, IAutoFlushable, IDisposable
             ChannelHandle channel = this.LastOpenedElement();
             // Passes 9 minus the rank, so a more specific selector gives a smaller number. An
             // id-and-class-and-tag key (rank 7) passes 2; a tag-only key (rank 1) passes 8.
-            channel.WriteValue(9 - key.ComparisonRank, styleIds[index]);
+            channel.ApplyStyle(9 - key.ComparisonRank, styleIds[index]);
         }
     }
 

@@ -148,17 +148,12 @@ internal struct ChannelHandle
 		this.writer.Properties.Add((byte)A_0, A_1, co.AsNode());
 	}
 
-	public void WriteInt(int A_0, int A_1)
+	/// <summary>
+	/// Applies a stored style at precedence A_0.
+	/// </summary>
+	public void ApplyStyle(int A_0, int A_1)
 	{
 		this.writer.Properties.Transfer(A_0, A_1);
-	}
-
-	/// <summary>
-	/// Applies a stored style at precedence A_0 (009 name of WriteInt).
-	/// </summary>
-	public void WriteValue(int A_0, int A_1)
-	{
-		this.WriteInt(A_0, A_1);
 	}
 
 	public void WriteRef(int A_0, SlotCursor A_1)
