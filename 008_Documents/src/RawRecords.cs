@@ -3,12 +3,12 @@
 // unchanged (see UnknownRecord). The comment gives the record's name in MS-XLS.
 
 /// <summary>EOF (0x000A).</summary>
-internal class b9x : UnknownRecord
+internal class EofRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCCOUNT (0x000C).</summary>
-internal class bdh : UnknownRecord
+internal class CalcCountRecord : UnknownRecord
 {
 }
 
@@ -18,32 +18,32 @@ internal class qr : UnknownRecord
 }
 
 /// <summary>CALCPRECISION (0x000E).</summary>
-internal class a8f : UnknownRecord
+internal class CalcPrecisionRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCREFMODE (0x000F).</summary>
-internal class aek : UnknownRecord
+internal class CalcRefModeRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCDELTA (0x0010).</summary>
-internal class ake : UnknownRecord
+internal class CalcDeltaRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCITER (0x0011).</summary>
-internal class at6 : UnknownRecord
+internal class CalcIterRecord : UnknownRecord
 {
 }
 
 /// <summary>WINPROTECT (0x0019).</summary>
-internal class byx : UnknownRecord
+internal class WinProtectRecord : UnknownRecord
 {
 }
 
 /// <summary>NOTE (0x001C).</summary>
-internal class bf6 : UnknownRecord
+internal class CellNoteRecord : UnknownRecord
 {
 }
 
@@ -53,12 +53,12 @@ internal class h7 : UnknownRecord
 }
 
 /// <summary>EXTERNNAME (0x0023).</summary>
-internal class agy : UnknownRecord
+internal class ExternNameRecord : UnknownRecord
 {
 }
 
 /// <summary>PRINTROWCOL (0x002A).</summary>
-internal class bcg : UnknownRecord
+internal class PrintRowColRecord : UnknownRecord
 {
 }
 

@@ -44,19 +44,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value6:
 			return new xu();
 		case ColorIndex3.Value10:
-			return new b9x();
+			return new EofRecord();
 		case ColorIndex3.Value12:
-			return new bdh();
+			return new CalcCountRecord();
 		case ColorIndex3.Value13:
 			return new qr();
 		case ColorIndex3.Value14:
-			return new a8f();
+			return new CalcPrecisionRecord();
 		case ColorIndex3.Value15:
-			return new aek();
+			return new CalcRefModeRecord();
 		case ColorIndex3.Value16:
-			return new ake();
+			return new CalcDeltaRecord();
 		case ColorIndex3.Value17:
-			return new at6();
+			return new CalcIterRecord();
 		case ColorIndex3.Value18:
 			return new b1e();
 		case ColorIndex3.Value19:
@@ -70,19 +70,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value24:
 			return new NameRecord();
 		case ColorIndex3.Value25:
-			return new byx();
+			return new WinProtectRecord();
 		case ColorIndex3.Value26:
 			return new m1();
 		case ColorIndex3.Value27:
 			return new bp9();
 		case ColorIndex3.Value28:
-			return new bf6();
+			return new CellNoteRecord();
 		case ColorIndex3.Value29:
 			return new RangeReferenceRecord();
 		case ColorIndex3.Value34:
 			return new h7();
 		case ColorIndex3.Value35:
-			return new agy();
+			return new ExternNameRecord();
 		case ColorIndex3.Value38:
 			return new NumberedRecord();
 		case ColorIndex3.Value39:
@@ -92,7 +92,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value41:
 			return new ara();
 		case ColorIndex3.Value42:
-			return new bcg();
+			return new PrintRowColRecord();
 		case ColorIndex3.Value43:
 			return new b0k();
 		case ColorIndex3.Value47:
