@@ -63,17 +63,17 @@ internal class PrintRowColRecord : UnknownRecord
 }
 
 /// <summary>PRINTGRID (0x002B).</summary>
-internal class b0k : UnknownRecord
+internal class PrintGridRecord : UnknownRecord
 {
 }
 
 /// <summary>PRINTSIZE (0x0033).</summary>
-internal class bs9 : UnknownRecord
+internal class PrintSizeRecord : UnknownRecord
 {
 }
 
 /// <summary>CONTINUE (0x003C).</summary>
-internal class mn : UnknownRecord
+internal class ContinueRecord : UnknownRecord
 {
 }
 
@@ -83,7 +83,7 @@ internal class gl : UnknownRecord
 }
 
 /// <summary>BACKUP (0x0040).</summary>
-internal class yr : UnknownRecord
+internal class BackupRecord : UnknownRecord
 {
 }
 
@@ -93,32 +93,32 @@ internal class ef : UnknownRecord
 }
 
 /// <summary>PLS (0x004D).</summary>
-internal class v5 : UnknownRecord
+internal class PlsRecord : UnknownRecord
 {
 }
 
 /// <summary>DCON (0x0050).</summary>
-internal class ba1 : UnknownRecord
+internal class DconRecord : UnknownRecord
 {
 }
 
 /// <summary>DCONREF (0x0051).</summary>
-internal class bv7 : UnknownRecord
+internal class DconRefRecord : UnknownRecord
 {
 }
 
 /// <summary>DCONNAME (0x0052).</summary>
-internal class a4r : UnknownRecord
+internal class DconNameRecord : UnknownRecord
 {
 }
 
 /// <summary>CRN (0x005A).</summary>
-internal class btg : UnknownRecord
+internal class CrnRecord : UnknownRecord
 {
 }
 
 /// <summary>WRITEACCESS (0x005C).</summary>
-internal class z9 : UnknownRecord
+internal class WriteAccessRecord : UnknownRecord
 {
 }
 

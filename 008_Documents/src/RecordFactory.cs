@@ -94,41 +94,41 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value42:
 			return new PrintRowColRecord();
 		case ColorIndex3.Value43:
-			return new b0k();
+			return new PrintGridRecord();
 		case ColorIndex3.Value47:
 			return new EncryptionInfo2();
 		case ColorIndex3.Value49:
 			return new FontRecord();
 		case ColorIndex3.Value51:
-			return new bs9();
+			return new PrintSizeRecord();
 		case ColorIndex3.Value60:
-			return new mn();
+			return new ContinueRecord();
 		case ColorIndex3.Value61:
 			return new gl();
 		case ColorIndex3.Value64:
-			return new yr();
+			return new BackupRecord();
 		case ColorIndex3.Value65:
 			return new bjx();
 		case ColorIndex3.Value66:
 			return new ef();
 		case ColorIndex3.Value77:
-			return new v5();
+			return new PlsRecord();
 		case ColorIndex3.Value80:
-			return new ba1();
+			return new DconRecord();
 		case ColorIndex3.Value81:
-			return new bv7();
+			return new DconRefRecord();
 		case ColorIndex3.Value82:
-			return new a4r();
+			return new DconNameRecord();
 		case ColorIndex3.Value85:
 			return new a8y();
 		case ColorIndex3.Value89:
 			return new ExternSheetCountRecord();
 		case ColorIndex3.Value90:
-			return new btg();
+			return new CrnRecord();
 		case ColorIndex3.Value91:
 			return new FileSharingRecord();
 		case ColorIndex3.Value92:
-			return new z9();
+			return new WriteAccessRecord();
 		case ColorIndex3.Value93:
 			return new c5();
 		// Three different type codes share one handler class. A handler that writes its code back
