@@ -138,27 +138,27 @@ internal class avt : UnknownRecord
 }
 
 /// <summary>GUTS (0x0080).</summary>
-internal class b3i : UnknownRecord
+internal class GutsRecord : UnknownRecord
 {
 }
 
 /// <summary>GRIDSET (0x0082).</summary>
-internal class xn : UnknownRecord
+internal class GridSetRecord : UnknownRecord
 {
 }
 
 /// <summary>HCENTER (0x0083).</summary>
-internal class atn : UnknownRecord
+internal class HCenterRecord : UnknownRecord
 {
 }
 
 /// <summary>VCENTER (0x0084).</summary>
-internal class axv : UnknownRecord
+internal class VCenterRecord : UnknownRecord
 {
 }
 
 /// <summary>WRITEPROTECT (0x0086).</summary>
-internal class aby : UnknownRecord
+internal class WriteProtectRecord : UnknownRecord
 {
 }
 
@@ -168,17 +168,17 @@ internal class xw : UnknownRecord
 }
 
 /// <summary>HIDEOBJ (0x008D).</summary>
-internal class a2c : UnknownRecord
+internal class HideObjRecord : UnknownRecord
 {
 }
 
 /// <summary>FNGROUPCOUNT (0x009C).</summary>
-internal class bn8 : UnknownRecord
+internal class FnGroupCountRecord : UnknownRecord
 {
 }
 
 /// <summary>AUTOFILTERINFO (0x009D).</summary>
-internal class a38 : UnknownRecord
+internal class AutoFilterInfoRecord : UnknownRecord
 {
 }
 
@@ -188,12 +188,12 @@ internal class h3 : UnknownRecord
 }
 
 /// <summary>BOOKBOOL (0x00DA).</summary>
-internal class as5 : UnknownRecord
+internal class BookBoolRecord : UnknownRecord
 {
 }
 
 /// <summary>OLESIZE (0x00DE).</summary>
-internal class bij : UnknownRecord
+internal class OleSizeRecord : UnknownRecord
 {
 }
 

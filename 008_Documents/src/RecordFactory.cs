@@ -144,23 +144,23 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value125:
 			return new bb2();
 		case ColorIndex3.Value128:
-			return new b3i();
+			return new GutsRecord();
 		case ColorIndex3.Value129:
 			return new WsBoolRecord();
 		case ColorIndex3.Value130:
-			return new xn();
+			return new GridSetRecord();
 		case ColorIndex3.Value131:
-			return new atn();
+			return new HCenterRecord();
 		case ColorIndex3.Value132:
-			return new axv();
+			return new VCenterRecord();
 		case ColorIndex3.Value133:
 			return new us();
 		case ColorIndex3.Value134:
-			return new aby();
+			return new WriteProtectRecord();
 		case ColorIndex3.Value140:
 			return new xw();
 		case ColorIndex3.Value141:
-			return new a2c();
+			return new HideObjRecord();
 		case ColorIndex3.Value144:
 			return new IndexTagRecord();
 		case ColorIndex3.Value146:
@@ -168,9 +168,9 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value155:
 			return new GenericRecord();
 		case ColorIndex3.Value156:
-			return new bn8();
+			return new FnGroupCountRecord();
 		case ColorIndex3.Value157:
-			return new a38();
+			return new AutoFilterInfoRecord();
 		case ColorIndex3.Value158:
 			return new AnchorBodyRecord();
 		case ColorIndex3.Value160:
@@ -186,11 +186,11 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value215:
 			return new xg();
 		case ColorIndex3.Value218:
-			return new as5();
+			return new BookBoolRecord();
 		case ColorIndex3.Value221:
 			return new axs();
 		case ColorIndex3.Value222:
-			return new bij();
+			return new OleSizeRecord();
 		case ColorIndex3.Value224:
 			return new StyleXfRecord();
 		case ColorIndex3.Value225:
