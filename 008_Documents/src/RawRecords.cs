@@ -198,17 +198,17 @@ internal class OleSizeRecord : UnknownRecord
 }
 
 /// <summary>INTERFACEHDR (0x00E1).</summary>
-internal class b2q : UnknownRecord
+internal class InterfaceHdrRecord : UnknownRecord
 {
 }
 
 /// <summary>INTERFACEEND (0x00E2).</summary>
-internal class bli : UnknownRecord
+internal class InterfaceEndRecord : UnknownRecord
 {
 }
 
 /// <summary>BKHIM (0x00E9).</summary>
-internal class ae8 : UnknownRecord
+internal class BkHimRecord : UnknownRecord
 {
 }
 
@@ -218,37 +218,37 @@ internal class acz : UnknownRecord
 }
 
 /// <summary>EXTSST (0x00FF).</summary>
-internal class bb1 : UnknownRecord
+internal class ExtSstRecord : UnknownRecord
 {
 }
 
 /// <summary>TABID (0x013D).</summary>
-internal class a0b : UnknownRecord
+internal class TabIdRecord : UnknownRecord
 {
 }
 
 /// <summary>USESELFS (0x0160).</summary>
-internal class ao0 : UnknownRecord
+internal class UsesElfsRecord : UnknownRecord
 {
 }
 
 /// <summary>DSF (0x0161).</summary>
-internal class bmf : UnknownRecord
+internal class DsfRecord : UnknownRecord
 {
 }
 
 /// <summary>USERSVIEWEND (0x01AB).</summary>
-internal class bdy : UnknownRecord
+internal class UserSViewEndRecord : UnknownRecord
 {
 }
 
 /// <summary>SUPBOOK (0x01AE).</summary>
-internal class ag9 : UnknownRecord
+internal class SupBookRecord : UnknownRecord
 {
 }
 
 /// <summary>PROT4REV (0x01AF).</summary>
-internal class lb : UnknownRecord
+internal class Prot4RevRecord : UnknownRecord
 {
 }
 

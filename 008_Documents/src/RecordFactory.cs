@@ -194,13 +194,13 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value224:
 			return new StyleXfRecord();
 		case ColorIndex3.Value225:
-			return new b2q();
+			return new InterfaceHdrRecord();
 		case ColorIndex3.Value226:
-			return new bli();
+			return new InterfaceEndRecord();
 		case ColorIndex3.Value229:
 			return new RangeListRecord();
 		case ColorIndex3.Value233:
-			return new ae8();
+			return new BkHimRecord();
 		case ColorIndex3.Value235:
 			return new DrawingGroupRecord();
 		case ColorIndex3.Value236:
@@ -212,23 +212,23 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value253:
 			return new akt();
 		case ColorIndex3.Value255:
-			return new bb1();
+			return new ExtSstRecord();
 		case ColorIndex3.Value317:
-			return new a0b();
+			return new TabIdRecord();
 		case ColorIndex3.Value352:
-			return new ao0();
+			return new UsesElfsRecord();
 		case ColorIndex3.Value353:
-			return new bmf();
+			return new DsfRecord();
 		case ColorIndex3.Value425:
 			return new SheetMetadataRecord();
 		case ColorIndex3.Value426:
 			return new bvg();
 		case ColorIndex3.Value427:
-			return new bdy();
+			return new UserSViewEndRecord();
 		case ColorIndex3.Value430:
-			return new ag9();
+			return new SupBookRecord();
 		case ColorIndex3.Value431:
-			return new lb();
+			return new Prot4RevRecord();
 		case ColorIndex3.Value432:
 			return new anh();
 		case ColorIndex3.Value433:
