@@ -268,7 +268,7 @@ internal class f9 : UnknownRecord
 }
 
 /// <summary>TXO (0x01B6).</summary>
-internal class b9o : UnknownRecord
+internal class TxoRecord : UnknownRecord
 {
 }
 
@@ -278,42 +278,42 @@ internal class t0 : UnknownRecord
 }
 
 /// <summary>CODENAME (0x01BA).</summary>
-internal class ca1 : UnknownRecord
+internal class CodeNameRecord : UnknownRecord
 {
 }
 
 /// <summary>PROT4REVPASS (0x01BC).</summary>
-internal class aya : UnknownRecord
+internal class Prot4RevPassRecord : UnknownRecord
 {
 }
 
 /// <summary>DV (0x01BE).</summary>
-internal class bhw : UnknownRecord
+internal class DvRecord : UnknownRecord
 {
 }
 
 /// <summary>EXCEL9FILE (0x01C0).</summary>
-internal class aka : UnknownRecord
+internal class Excel9FileRecord : UnknownRecord
 {
 }
 
 /// <summary>BOOKEXT (0x0863).</summary>
-internal class bkt : UnknownRecord
+internal class BookExtRecord : UnknownRecord
 {
 }
 
 /// <summary>FEATHDR (0x0867).</summary>
-internal class by7 : UnknownRecord
+internal class FeatHdrRecord : UnknownRecord
 {
 }
 
 /// <summary>COMPAT12 (0x088C).</summary>
-internal class anq : UnknownRecord
+internal class Compat12Record : UnknownRecord
 {
 }
 
 /// <summary>STYLEEXT (0x0892).</summary>
-internal class bwr : UnknownRecord
+internal class StyleExtRecord : UnknownRecord
 {
 }
 
@@ -323,7 +323,7 @@ internal class nb : UnknownRecord
 }
 
 /// <summary>COMPRESSPICTURES (0x089B).</summary>
-internal class a71 : UnknownRecord
+internal class CompressPicturesRecord : UnknownRecord
 {
 }
 

@@ -236,19 +236,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value434:
 			return new f9();
 		case ColorIndex3.Value438:
-			return new b9o();
+			return new TxoRecord();
 		case ColorIndex3.Value439:
 			return new t0();
 		case ColorIndex3.Value440:
 			return new kd();
 		case ColorIndex3.Value442:
-			return new ca1();
+			return new CodeNameRecord();
 		case ColorIndex3.Value444:
-			return new aya();
+			return new Prot4RevPassRecord();
 		case ColorIndex3.Value446:
-			return new bhw();
+			return new DvRecord();
 		case ColorIndex3.Value448:
-			return new aka();
+			return new Excel9FileRecord();
 		case ColorIndex3.Value449:
 			return new ahs();
 		case ColorIndex3.Value512:
@@ -292,9 +292,9 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2134:
 			return new CategoryAxisLabelRecord();
 		case ColorIndex3.Value2147:
-			return new bkt();
+			return new BookExtRecord();
 		case ColorIndex3.Value2151:
-			return new by7();
+			return new FeatHdrRecord();
 		case ColorIndex3.Value2155:
 			return new SeriesTextRecord();
 		case ColorIndex3.Value2172:
@@ -304,17 +304,17 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2187:
 			return new byw();
 		case ColorIndex3.Value2188:
-			return new anq();
+			return new Compat12Record();
 		case ColorIndex3.Value2190:
 			return new TableStylesRecord();
 		case ColorIndex3.Value2194:
-			return new bwr();
+			return new StyleExtRecord();
 		case ColorIndex3.Value2198:
 			return new nb();
 		case ColorIndex3.Value2202:
 			return new ThreadingSettingsRecord();
 		case ColorIndex3.Value2203:
-			return new a71();
+			return new CompressPicturesRecord();
 		case ColorIndex3.Value2204:
 			return new au();
 		case ColorIndex3.Value2205:
