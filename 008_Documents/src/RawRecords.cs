@@ -328,17 +328,17 @@ internal class CompressPicturesRecord : UnknownRecord
 }
 
 /// <summary>TEXTPROPSSTREAM (0x08A5).</summary>
-internal class b84 : UnknownRecord
+internal class TextPropsStreamRecord : UnknownRecord
 {
 }
 
 /// <summary>Units (0x1001).</summary>
-internal class bbt : UnknownRecord
+internal class UnitsRecord : UnknownRecord
 {
 }
 
 /// <summary>Chart (0x1002).</summary>
-internal class b4m : UnknownRecord
+internal class ChartAreaRecord : UnknownRecord
 {
 }
 
@@ -348,7 +348,7 @@ internal class a4y : UnknownRecord
 }
 
 /// <summary>DataFormat (0x1006).</summary>
-internal class b6k : UnknownRecord
+internal class SeriesDataFormatRecord : UnknownRecord
 {
 }
 
@@ -358,32 +358,32 @@ internal class ah : UnknownRecord
 }
 
 /// <summary>PieFormat (0x100B).</summary>
-internal class jg : UnknownRecord
+internal class PieFormatRecord : UnknownRecord
 {
 }
 
 /// <summary>ChartFormat (0x1014).</summary>
-internal class arl : UnknownRecord
+internal class ChartFormatRecord : UnknownRecord
 {
 }
 
 /// <summary>Bar (0x1017).</summary>
-internal class b4f : UnknownRecord
+internal class BarRecord : UnknownRecord
 {
 }
 
 /// <summary>FontX (0x1026).</summary>
-internal class a3c : UnknownRecord
+internal class FontXRecord : UnknownRecord
 {
 }
 
 /// <summary>Begin (0x1033).</summary>
-internal class boh : UnknownRecord
+internal class BlockBeginRecord : UnknownRecord
 {
 }
 
 /// <summary>End (0x1034).</summary>
-internal class v6 : UnknownRecord
+internal class BlockEndRecord : UnknownRecord
 {
 }
 

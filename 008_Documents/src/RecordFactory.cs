@@ -328,17 +328,17 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2212:
 			return new ObjectLinkRecord();
 		case ColorIndex3.Value2213:
-			return new b84();
+			return new TextPropsStreamRecord();
 		case ColorIndex3.Value2215:
 			return new PositionedShapeRecord();
 		case ColorIndex3.Value4097:
-			return new bbt();
+			return new UnitsRecord();
 		case ColorIndex3.Value4098:
-			return new b4m();
+			return new ChartAreaRecord();
 		case ColorIndex3.Value4099:
 			return new a4y();
 		case ColorIndex3.Value4102:
-			return new b6k();
+			return new SeriesDataFormatRecord();
 		case ColorIndex3.Value4103:
 			return new ah();
 		case ColorIndex3.Value4105:
@@ -346,13 +346,13 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4106:
 			return new FillPatternRecord();
 		case ColorIndex3.Value4107:
-			return new jg();
+			return new PieFormatRecord();
 		case ColorIndex3.Value4116:
-			return new arl();
+			return new ChartFormatRecord();
 		case ColorIndex3.Value4117:
 			return new ChartObjectRecord();
 		case ColorIndex3.Value4119:
-			return new b4f();
+			return new BarRecord();
 		case ColorIndex3.Value4120:
 			return new FormatFlagsRecord();
 		case ColorIndex3.Value4121:
@@ -380,15 +380,15 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4133:
 			return new DataLabelRecord();
 		case ColorIndex3.Value4134:
-			return new a3c();
+			return new FontXRecord();
 		case ColorIndex3.Value4135:
 			return new ObjectLinkRecord2();
 		case ColorIndex3.Value4146:
 			return new AutoLayoutRecord();
 		case ColorIndex3.Value4147:
-			return new boh();
+			return new BlockBeginRecord();
 		case ColorIndex3.Value4148:
-			return new v6();
+			return new BlockEndRecord();
 		case ColorIndex3.Value4149:
 			return new RecordHeader2();
 		case ColorIndex3.Value4154:
