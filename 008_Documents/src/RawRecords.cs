@@ -388,7 +388,7 @@ internal class BlockEndRecord : UnknownRecord
 }
 
 /// <summary>Chart3d (0x103A).</summary>
-internal class ox : UnknownRecord
+internal class Chart3dRecord : UnknownRecord
 {
 }
 
@@ -398,42 +398,42 @@ internal class di : UnknownRecord
 }
 
 /// <summary>RadarArea (0x1040).</summary>
-internal class a3y : UnknownRecord
+internal class RadarAreaRecord : UnknownRecord
 {
 }
 
 /// <summary>LegendException (0x1043).</summary>
-internal class abx : UnknownRecord
+internal class LegendExceptionRecord : UnknownRecord
 {
 }
 
 /// <summary>ShtProps (0x1044).</summary>
-internal class azf : UnknownRecord
+internal class ChartSheetPropsRecord : UnknownRecord
 {
 }
 
 /// <summary>BRAI (0x1051).</summary>
-internal class bxy : UnknownRecord
+internal class BraiRecord : UnknownRecord
 {
 }
 
 /// <summary>SerFmt (0x105D).</summary>
-internal class a7t : UnknownRecord
+internal class SerFmtRecord : UnknownRecord
 {
 }
 
 /// <summary>Chart3DBarShape (0x105F).</summary>
-internal class b54 : UnknownRecord
+internal class Chart3DBarShapeRecord : UnknownRecord
 {
 }
 
 /// <summary>AxcExt (0x1062).</summary>
-internal class amr : UnknownRecord
+internal class AxcExtRecord : UnknownRecord
 {
 }
 
 /// <summary>SIIndex (0x1065).</summary>
-internal class auc : UnknownRecord
+internal class SIIndexRecord : UnknownRecord
 {
 }
 

@@ -392,19 +392,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4149:
 			return new RecordHeader2();
 		case ColorIndex3.Value4154:
-			return new ox();
+			return new Chart3dRecord();
 		case ColorIndex3.Value4158:
 			return new AxisLabelRecord();
 		case ColorIndex3.Value4159:
 			return new di();
 		case ColorIndex3.Value4160:
-			return new a3y();
+			return new RadarAreaRecord();
 		case ColorIndex3.Value4161:
 			return new AxisIndexRecord();
 		case ColorIndex3.Value4163:
-			return new abx();
+			return new LegendExceptionRecord();
 		case ColorIndex3.Value4164:
-			return new azf();
+			return new ChartSheetPropsRecord();
 		case ColorIndex3.Value4165:
 			return new ObjectIdRecord();
 		case ColorIndex3.Value4166:
@@ -412,19 +412,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4175:
 			return new BoundingBoxRecord();
 		case ColorIndex3.Value4177:
-			return new bxy();
+			return new BraiRecord();
 		case ColorIndex3.Value4189:
-			return new a7t();
+			return new SerFmtRecord();
 		case ColorIndex3.Value4191:
-			return new b54();
+			return new Chart3DBarShapeRecord();
 		case ColorIndex3.Value4192:
 			return new BasisRecord();
 		case ColorIndex3.Value4193:
 			return new PieChartRecord();
 		case ColorIndex3.Value4194:
-			return new amr();
+			return new AxcExtRecord();
 		case ColorIndex3.Value4197:
-			return new auc();
+			return new SIIndexRecord();
 		case ColorIndex3.Value4198:
 			return new OptionsRecord();
 		case ColorIndex3.Value4199:
