@@ -109,7 +109,7 @@ internal class BinaryDocument
     public string ResolveName(ushort id)
     {
         ar0 names = this.Directory.ai();
-        bnn entry = names?.a((int)id);
+        XtiEntry entry = names?.a((int)id);
         if (entry == null)
         {
             return null;

@@ -537,7 +537,7 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
         xlsEntity.b(new ushort?((UInt16)xf));
         this.AddEvent(firstRow, xlsColIn, xlsEntity);
     }
-    public void AddEventWithPayload(int r, int col, bpb value)
+    public void AddEventWithPayload(int r, int col, RkNumber value)
     {
         BiffRecord record = RecordFactory2.a.dh(0x27e);
         DateCellRecord xlsEntity = new DateCellRecord(record);

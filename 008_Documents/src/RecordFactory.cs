@@ -184,7 +184,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value193:
 			return new ReservedRecord();
 		case ColorIndex3.Value215:
-			return new xg();
+			return new DbCellRecord();
 		case ColorIndex3.Value218:
 			return new BookBoolRecord();
 		case ColorIndex3.Value221:
@@ -210,7 +210,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value252:
 			return new SharedStringTable();
 		case ColorIndex3.Value253:
-			return new akt();
+			return new LabelSstRecord();
 		case ColorIndex3.Value255:
 			return new ExtSstRecord();
 		case ColorIndex3.Value317:
@@ -250,21 +250,21 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value448:
 			return new Excel9FileRecord();
 		case ColorIndex3.Value449:
-			return new ahs();
+			return new RecalcIdRecord();
 		case ColorIndex3.Value512:
 			return new ColorRangeRecord();
 		case ColorIndex3.Value513:
-			return new a9q();
+			return new BlankRecord();
 		case ColorIndex3.Value515:
 			return new auu();
 		case ColorIndex3.Value516:
-			return new r3();
+			return new LabelRecord();
 		case ColorIndex3.Value517:
-			return new a9m();
+			return new BoolErrRecord();
 		case ColorIndex3.Value519:
 			return new StringRecord();
 		case ColorIndex3.Value520:
-			return new aez();
+			return new RowRecord();
 		case ColorIndex3.Value523:
 			return new uc();
 		case ColorIndex3.Value545:
@@ -274,7 +274,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value574:
 			return new ai5();
 		case ColorIndex3.Value638:
-			return new ahf();
+			return new RkRecord();
 		case ColorIndex3.Value659:
 			return new StyleRecord();
 		case ColorIndex3.Value1054:

@@ -141,13 +141,13 @@ internal class DateCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((ahf)this.aa()).Number.GetNumber();
+		return ((RkRecord)this.aa()).Number.GetNumber();
 	}
 
 	/// <summary>Stores the number (exactly when it is a 30-bit integer).</summary>
 	public void e4(double value)
 	{
-		this.a(new bpb(value));
+		this.a(new RkNumber(value));
 	}
 
 	public void a(double? value)
@@ -161,12 +161,12 @@ internal class DateCellRecord : CellPart
 	/// <summary>True when the RK form holds the number exactly.</summary>
 	public static bool a(double value)
 	{
-		return new bpb(value).GetNumber() == value;
+		return new RkNumber(value).GetNumber() == value;
 	}
 
-	public void a(bpb value)
+	public void a(RkNumber value)
 	{
-		((ahf)this.aa()).Number = value;
+		((RkRecord)this.aa()).Number = value;
 	}
 }
 
@@ -185,12 +185,12 @@ internal class StringCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return document.Directory.GetString(((akt)this.aa()).StringIndex.Value().GetValueOrDefault());
+		return document.Directory.GetString(((LabelSstRecord)this.aa()).StringIndex.Value().GetValueOrDefault());
 	}
 
 	public void a(uint? index)
 	{
-		((akt)this.aa()).StringIndex.Value(index);
+		((LabelSstRecord)this.aa()).StringIndex.Value(index);
 	}
 }
 
@@ -209,13 +209,13 @@ internal class LyricEvent : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		string text = ((r3)this.aa()).Text.Text();
+		string text = ((LabelRecord)this.aa()).Text.Text();
 		return new NamedNode(text ?? string.Empty);
 	}
 
 	public void a(string text)
 	{
-		((r3)this.aa()).Text = new VariableString(text);
+		((LabelRecord)this.aa()).Text = new VariableString(text);
 	}
 }
 
@@ -230,12 +230,12 @@ internal class BoolCellRecord : CellPart
 	/// <summary>An error value is none of the kinds the model reads; it counts as blank.</summary>
 	public override Unit GetCellType()
 	{
-		return ((a9m)this.aa()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
+		return ((BoolErrRecord)this.aa()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
 	}
 
 	public override object GetValue(BinaryDocument document)
 	{
-		a9m record = (a9m)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.aa();
 		if (record.IsError.Value().GetValueOrDefault() != 0)
 		{
 			return null;
@@ -245,7 +245,7 @@ internal class BoolCellRecord : CellPart
 
 	public void a(bool? value)
 	{
-		a9m record = (a9m)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.aa();
 		record.Value.Value(value.HasValue ? new byte?(value.Value ? (byte)1 : (byte)0) : null);
 		record.IsError.Value(new byte?(0));
 	}
@@ -300,9 +300,9 @@ internal class Column2 : BiffRecord
 	{
 	}
 
-	private aez Row()
+	private RowRecord Row()
 	{
-		return (aez)this.aa();
+		return (RowRecord)this.aa();
 	}
 
 	private byte? Bits(BitField field, int start, int count)
@@ -483,7 +483,7 @@ internal class SequenceBuilder : BiffRecord
 	public SequenceBuilder(BiffRecord record)
 		: base(record)
 	{
-		xg cell = (xg)this.aa();
+		DbCellRecord cell = (DbCellRecord)this.aa();
 		if (cell.CellOffsets == null)
 		{
 			cell.CellOffsets = new List<BitField>();
@@ -492,12 +492,12 @@ internal class SequenceBuilder : BiffRecord
 
 	public void a(uint? rowOffset)
 	{
-		((xg)this.aa()).RowOffset.Value(rowOffset);
+		((DbCellRecord)this.aa()).RowOffset.Value(rowOffset);
 	}
 
 	public List<BitField> a()
 	{
-		return ((xg)this.aa()).CellOffsets;
+		return ((DbCellRecord)this.aa()).CellOffsets;
 	}
 }
 

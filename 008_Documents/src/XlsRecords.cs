@@ -178,7 +178,7 @@ internal class us : BiffRecordSpecification
 /// two flag words (outline level, collapsed, hidden, custom height, custom format; XF index,
 /// thick top and bottom border, phonetic).
 /// </summary>
-internal class aez : BiffRecordSpecification
+internal class RowRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Row;
@@ -197,11 +197,11 @@ internal class aez : BiffRecordSpecification
 	[FieldId(9UL)]
 	public BitField StyleFlags;
 
-	public aez()
+	public RowRecord()
 	{
 	}
 
-	public aez(RecordReader reader) : base(reader)
+	public RowRecord(RecordReader reader) : base(reader)
 	{
 	}
 
@@ -252,9 +252,9 @@ internal class aez : BiffRecordSpecification
 }
 
 /// <summary>BLANK (0x0201): a cell with a format and no value.</summary>
-internal class a9q : CellRecordBase
+internal class BlankRecord : CellRecordBase
 {
-	public a9q()
+	public BlankRecord()
 	{
 	}
 
@@ -305,12 +305,12 @@ internal class auu : CellRecordBase
 }
 
 /// <summary>LABEL (0x0204): a cell holding its own string (XLUnicodeString).</summary>
-internal class r3 : CellRecordBase
+internal class LabelRecord : CellRecordBase
 {
 	[FieldId(5UL)]
 	public VariableString Text;
 
-	public r3()
+	public LabelRecord()
 	{
 	}
 
@@ -336,14 +336,14 @@ internal class r3 : CellRecordBase
 }
 
 /// <summary>BOOLERR (0x0205): a cell holding a Boolean (fError 0) or an error code (fError 1).</summary>
-internal class a9m : CellRecordBase
+internal class BoolErrRecord : CellRecordBase
 {
 	[FieldId(5UL)]
 	public BitFlag Value;
 	[FieldId(6UL)]
 	public BitFlag IsError;
 
-	public a9m()
+	public BoolErrRecord()
 	{
 	}
 
@@ -371,19 +371,19 @@ internal class a9m : CellRecordBase
 }
 
 /// <summary>RK (0x027E): a cell holding a number in the 32-bit RK form.</summary>
-internal class ahf : CellRecordBase
+internal class RkRecord : CellRecordBase
 {
 	[FieldId(5UL)]
-	public bpb Number;
+	public RkNumber Number;
 
-	public ahf()
+	public RkRecord()
 	{
 	}
 
 	public override void ReadBody(RecordReader reader)
 	{
 		this.ReadCell(reader);
-		this.Number = new bpb(reader);
+		this.Number = new RkNumber(reader);
 	}
 
 	public override void Render(RecordStreamWriter writer)
@@ -395,18 +395,18 @@ internal class ahf : CellRecordBase
 	public override void InitializeDefaults()
 	{
 		List<FieldDescriptor> items = this.CellDescriptors();
-		items.Add(new FieldDescriptor("RK", "RK", 5, typeof(bpb), v => this.Number = (bpb)v, () => this.Number));
+		items.Add(new FieldDescriptor("RK", "RK", 5, typeof(RkNumber), v => this.Number = (RkNumber)v, () => this.Number));
 		this.SetAnnotations(items.ToArray());
 	}
 }
 
 /// <summary>LABELSST (0x00FD): a cell holding the index of a string in the shared string table.</summary>
-internal class akt : CellRecordBase
+internal class LabelSstRecord : CellRecordBase
 {
 	[FieldId(5UL)]
 	public UInt32Field StringIndex;
 
-	public akt()
+	public LabelSstRecord()
 	{
 	}
 
@@ -535,7 +535,7 @@ internal class a78 : BiffRecordSpecification
 	[FieldId(3UL)]
 	public BitField FirstColumn;
 	[FieldId(4UL)]
-	public List<KeyValuePair<BitField, bpb>> Cells;
+	public List<KeyValuePair<BitField, RkNumber>> Cells;
 	[FieldId(5UL)]
 	public BitField LastColumn;
 
@@ -550,11 +550,11 @@ internal class a78 : BiffRecordSpecification
 		this.Row = new BitField(reader);
 		this.FirstColumn = new BitField(reader);
 		int count = (this.RecordSize.Value().GetValueOrDefault() - 6) / 6;
-		this.Cells = new List<KeyValuePair<BitField, bpb>>();
+		this.Cells = new List<KeyValuePair<BitField, RkNumber>>();
 		for (int i = 0; i < count; i++)
 		{
 			BitField xf = new BitField(reader);
-			this.Cells.Add(new KeyValuePair<BitField, bpb>(xf, new bpb(reader)));
+			this.Cells.Add(new KeyValuePair<BitField, RkNumber>(xf, new RkNumber(reader)));
 		}
 		this.LastColumn = new BitField(reader);
 	}
@@ -565,7 +565,7 @@ internal class a78 : BiffRecordSpecification
 		writer.Write(this.RecordSize);
 		writer.Write(this.Row);
 		writer.Write(this.FirstColumn);
-		foreach (KeyValuePair<BitField, bpb> cell in this.Cells)
+		foreach (KeyValuePair<BitField, RkNumber> cell in this.Cells)
 		{
 			writer.Write(cell.Key);
 			cell.Value.Render(writer);
@@ -578,15 +578,15 @@ internal class a78 : BiffRecordSpecification
 /// The 32-bit RK number of RK and MULRK: bit 0 divides by 100, bit 1 marks a 30-bit integer, the
 /// rest are the integer or the high 30 bits of a double.
 /// </summary>
-internal class bpb : SizedRecord
+internal class RkNumber : SizedRecord
 {
 	public UInt32Field Raw;
 
-	public bpb(RecordReader reader) : base(reader)
+	public RkNumber(RecordReader reader) : base(reader)
 	{
 	}
 
-	public bpb(double value)
+	public RkNumber(double value)
 	{
 		this.Raw = new UInt32Field(Encode(value));
 	}
@@ -634,14 +634,14 @@ internal class bpb : SizedRecord
 /// DBCELL (0x00D7): the distance back from the block's first cell to its first ROW record, then
 /// for each row the distance to its first cell from the previous one.
 /// </summary>
-internal class xg : BiffRecordSpecification
+internal class DbCellRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public UInt32Field RowOffset;
 	[FieldId(3UL)]
 	public List<BitField> CellOffsets;
 
-	public xg()
+	public DbCellRecord()
 	{
 	}
 
@@ -722,14 +722,14 @@ internal class uc : BiffRecordSpecification
 
 /// <summary>
 /// EXTERNSHEET (0x0017): the sheet references that 3D formula tokens point at, each a supporting
-/// link and a first and last sheet (bnn).
+/// link and a first and last sheet (XtiEntry).
 /// </summary>
 internal class awb : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Count;
 	[FieldId(3UL)]
-	public List<bnn> Entries;
+	public List<XtiEntry> Entries;
 
 	public awb()
 	{
@@ -740,10 +740,10 @@ internal class awb : BiffRecordSpecification
 		this.RecordType = new BitField(reader);
 		this.RecordSize = new BitField(reader);
 		this.Count = new BitField(reader);
-		this.Entries = new List<bnn>();
+		this.Entries = new List<XtiEntry>();
 		for (int i = 0; i < this.Count.Value().GetValueOrDefault(); i++)
 		{
-			this.Entries.Add(new bnn(reader));
+			this.Entries.Add(new XtiEntry(reader));
 		}
 	}
 
@@ -753,7 +753,7 @@ internal class awb : BiffRecordSpecification
 		writer.Write(this.RecordType);
 		writer.Write(this.RecordSize);
 		writer.Write(this.Count);
-		foreach (bnn entry in this.Entries)
+		foreach (XtiEntry entry in this.Entries)
 		{
 			entry.Render(writer);
 		}
@@ -761,20 +761,20 @@ internal class awb : BiffRecordSpecification
 }
 
 /// <summary>One EXTERNSHEET entry (XTI): the SUPBOOK index (a), the first (b) and last (c) sheet.</summary>
-internal class bnn : SizedRecord
+internal class XtiEntry : SizedRecord
 {
 	public ShortValue a;
 	public ShortValue b;
 	public ShortValue c;
 
-	public bnn(short book, short first, short last)
+	public XtiEntry(short book, short first, short last)
 	{
 		this.a = new ShortValue(new short?(book));
 		this.b = new ShortValue(new short?(first));
 		this.c = new ShortValue(new short?(last));
 	}
 
-	public bnn(RecordReader reader) : base(reader)
+	public XtiEntry(RecordReader reader) : base(reader)
 	{
 	}
 
@@ -794,7 +794,7 @@ internal class bnn : SizedRecord
 }
 
 /// <summary>RECALCID (0x01C1): the build of the calculation engine that last calculated the book.</summary>
-internal class ahs : BiffRecordSpecification
+internal class RecalcIdRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField FutureType;
@@ -803,7 +803,7 @@ internal class ahs : BiffRecordSpecification
 	[FieldId(4UL)]
 	public UInt32Field Build;
 
-	public ahs()
+	public RecalcIdRecord()
 	{
 	}
 

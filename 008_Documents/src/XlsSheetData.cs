@@ -122,7 +122,7 @@ internal partial class PageSetupSource
 			if (record.ac() == 0x00BD)
 			{
 				DateCellRecord number = new DateCellRecord(RecordFactory2.a.dh(0x027E));
-				number.a(new bpb(reader));
+				number.a(new RkNumber(reader));
 				cell = number;
 			}
 			else

@@ -23,7 +23,7 @@ internal class ul
 	private readonly ar0 references;
 	private readonly TabList tabs = new TabList();
 	private BiffRecord stringTable;
-	private ahs recalc;
+	private RecalcIdRecord recalc;
 	private b6p palette;
 
 	public ul(BinaryDocument document)
@@ -319,7 +319,7 @@ internal class ul
 				this.tabs.Read(record);
 				break;
 			case 0x01C1:
-				this.recalc = (ahs)record.aa();
+				this.recalc = (RecalcIdRecord)record.aa();
 				break;
 			}
 			this.records.Add(record);
@@ -691,7 +691,7 @@ internal class TabList
 }
 
 /// <summary>
-/// The sheet references of EXTERNSHEET (entries bnn: supporting link, first and last sheet). A
+/// The sheet references of EXTERNSHEET (entries XtiEntry: supporting link, first and last sheet). A
 /// book that has none gets the SUPBOOK of its own sheets and an empty EXTERNSHEET on Initialize.
 /// </summary>
 internal class ar0
@@ -709,15 +709,15 @@ internal class ar0
 		this.record = (awb)source.aa();
 	}
 
-	public List<bnn> GetEntries()
+	public List<XtiEntry> GetEntries()
 	{
-		return this.record == null ? new List<bnn>() : this.record.Entries;
+		return this.record == null ? new List<XtiEntry>() : this.record.Entries;
 	}
 
 	/// <summary>The entry at the index, or null.</summary>
-	public bnn a(int index)
+	public XtiEntry a(int index)
 	{
-		List<bnn> entries = this.GetEntries();
+		List<XtiEntry> entries = this.GetEntries();
 		return index >= 0 && index < entries.Count ? entries[index] : null;
 	}
 
@@ -744,7 +744,7 @@ internal class ar0
 	/// <summary>The entry for the one sheet, or -1.</summary>
 	public int Find(int sheet)
 	{
-		List<bnn> entries = this.GetEntries();
+		List<XtiEntry> entries = this.GetEntries();
 		for (int i = 0; i < entries.Count; i++)
 		{
 			if (entries[i].a.a() == 0 && entries[i].b.a() == sheet && entries[i].c.a() == sheet)
@@ -759,7 +759,7 @@ internal class ar0
 	public int Add(int sheet)
 	{
 		this.Initialize();
-		this.record.Entries.Add(new bnn(0, (short)sheet, (short)sheet));
+		this.record.Entries.Add(new XtiEntry(0, (short)sheet, (short)sheet));
 		return this.record.Entries.Count - 1;
 	}
 }

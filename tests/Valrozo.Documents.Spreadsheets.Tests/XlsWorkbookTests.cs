@@ -70,7 +70,7 @@ public class XlsWorkbookTests
         book.g()[1].d("Other");
         MidiTrack data = book.g()[0].l().GetRows();
         data.AddTextEvent(0, 0, "x");
-        data.AddEventWithPayload(0, 1, new bpb(1.5));
+        data.AddEventWithPayload(0, 1, new RkNumber(1.5));
         data.AddValueEvent(1, 1, 2);
         data.AddSysExEvent(0, 2, "SUM(B1:B2)");
         book.g()[1].l().GetRows().AddTextEvent(2, 1, "second");
