@@ -58,11 +58,11 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value17:
 			return new CalcIterRecord();
 		case ColorIndex3.Value18:
-			return new b1e();
+			return new ProtectRecord();
 		case ColorIndex3.Value19:
 			return new d0();
 		case ColorIndex3.Value20:
-			return new btd();
+			return new PageHeaderRecord();
 		case ColorIndex3.Value21:
 			return new StringRecord3();
 		case ColorIndex3.Value23:
@@ -72,9 +72,9 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value25:
 			return new WinProtectRecord();
 		case ColorIndex3.Value26:
-			return new m1();
+			return new VerticalPageBreaksRecord();
 		case ColorIndex3.Value27:
-			return new bp9();
+			return new PageBreaksRecord();
 		case ColorIndex3.Value28:
 			return new CellNoteRecord();
 		case ColorIndex3.Value29:
@@ -88,9 +88,9 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value39:
 			return new t();
 		case ColorIndex3.Value40:
-			return new azn();
+			return new TopMarginRecord();
 		case ColorIndex3.Value41:
-			return new ara();
+			return new BottomMarginRecord();
 		case ColorIndex3.Value42:
 			return new PrintRowColRecord();
 		case ColorIndex3.Value43:
@@ -120,7 +120,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value82:
 			return new DconNameRecord();
 		case ColorIndex3.Value85:
-			return new a8y();
+			return new DefColWidthRecord();
 		case ColorIndex3.Value89:
 			return new ExternSheetCountRecord();
 		case ColorIndex3.Value90:
@@ -140,7 +140,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value96:
 			return new avt();
 		case ColorIndex3.Value99:
-			return new b48();
+			return new ObjProtectRecord();
 		case ColorIndex3.Value125:
 			return new bb2();
 		case ColorIndex3.Value128:
@@ -188,7 +188,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value218:
 			return new BookBoolRecord();
 		case ColorIndex3.Value221:
-			return new axs();
+			return new ScenProtectRecord();
 		case ColorIndex3.Value222:
 			return new OleSizeRecord();
 		case ColorIndex3.Value224:
@@ -270,7 +270,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value545:
 			return new ReferenceRecord();
 		case ColorIndex3.Value549:
-			return new b1u();
+			return new DefaultRowHeightRecord();
 		case ColorIndex3.Value574:
 			return new ai5();
 		case ColorIndex3.Value638:

@@ -12,7 +12,7 @@ using Valrozo.Documents.Spreadsheets;
 /// then the default height in twips, kept as the height of hidden rows when fDyZero is set. The
 /// field indexes are the ones RowLayoutOptions reads.
 /// </summary>
-internal class b1u : BiffRecordSpecification
+internal class DefaultRowHeightRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Unsynced;
@@ -91,7 +91,7 @@ internal class b1u : BiffRecordSpecification
 }
 
 /// <summary>DEFCOLWIDTH (0x0055): the default column width in characters.</summary>
-internal class a8y : BiffRecordSpecification
+internal class DefColWidthRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Width;
@@ -136,7 +136,7 @@ internal class ProtectionRecord : BiffRecordSpecification
 }
 
 /// <summary>PROTECT (0x0012).</summary>
-internal class b1e : ProtectionRecord
+internal class ProtectRecord : ProtectionRecord
 {
 }
 
@@ -146,17 +146,17 @@ internal class d0 : ProtectionRecord
 }
 
 /// <summary>OBJPROTECT (0x0063).</summary>
-internal class b48 : ProtectionRecord
+internal class ObjProtectRecord : ProtectionRecord
 {
 }
 
 /// <summary>SCENPROTECT (0x00DD).</summary>
-internal class axs : ProtectionRecord
+internal class ScenProtectRecord : ProtectionRecord
 {
 }
 
 /// <summary>HEADER (0x0014): the header text, laid out as FOOTER (StringRecord3).</summary>
-internal class btd : StringRecord3
+internal class PageHeaderRecord : StringRecord3
 {
 }
 
@@ -166,12 +166,12 @@ internal class t : NumberedRecord
 }
 
 /// <summary>TOPMARGIN (0x0028).</summary>
-internal class azn : NumberedRecord
+internal class TopMarginRecord : NumberedRecord
 {
 }
 
 /// <summary>BOTTOMMARGIN (0x0029).</summary>
-internal class ara : NumberedRecord
+internal class BottomMarginRecord : NumberedRecord
 {
 }
 
@@ -215,7 +215,7 @@ internal class PageBreakEntry : SizedRecord
 }
 
 /// <summary>HORIZONTALPAGEBREAKS (0x001B): the count, then the row breaks.</summary>
-internal class bp9 : BiffRecordSpecification
+internal class PageBreaksRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Count;
@@ -247,7 +247,7 @@ internal class bp9 : BiffRecordSpecification
 }
 
 /// <summary>VERTICALPAGEBREAKS (0x001A): the count, then the column breaks.</summary>
-internal class m1 : bp9
+internal class VerticalPageBreaksRecord : PageBreaksRecord
 {
 }
 

@@ -517,7 +517,7 @@ internal partial class PageSetupSource
 	public ushort? GetDefaultColumnWidth()
 	{
 		BiffRecord record = this.Find(0x0055);
-		return record == null ? null : ((a8y)record.aa()).Width.Value;
+		return record == null ? null : ((DefColWidthRecord)record.aa()).Width.Value;
 	}
 
 	/// <summary>The default row height in twips (of hidden rows when rows are hidden by default).</summary>
@@ -554,7 +554,7 @@ internal partial class PageSetupSource
 	/// <summary>The default column width, in characters (the fraction is dropped).</summary>
 	public void h(double width)
 	{
-		((a8y)this.Put(0x0055, 8, 0).aa()).Width.Value = (ushort)width;
+		((DefColWidthRecord)this.Put(0x0055, 8, 0).aa()).Width.Value = (ushort)width;
 	}
 
 	/// <summary>The default row height, in twips.</summary>
@@ -604,7 +604,7 @@ internal partial class PageSetupSource
 	private List<PageBreakEntry> Breaks(short type)
 	{
 		BiffRecord record = this.Find(type);
-		return record == null ? null : ((bp9)record.aa()).Breaks;
+		return record == null ? null : ((PageBreaksRecord)record.aa()).Breaks;
 	}
 
 	public SheetRecordList<RowBreakSource> RowBreaks
@@ -628,13 +628,13 @@ internal partial class PageSetupSource
 	/// <summary>A manual page break before the row, across all columns.</summary>
 	public void AddRowBreak(uint row)
 	{
-		((bp9)this.Put(0x001B, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
+		((PageBreaksRecord)this.Put(0x001B, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
 	}
 
 	/// <summary>A manual page break before the column, across all rows.</summary>
 	public void AddColumnBreak(uint column)
 	{
-		((bp9)this.Put(0x001A, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
+		((PageBreaksRecord)this.Put(0x001A, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
 	}
 
 	// ---- views
