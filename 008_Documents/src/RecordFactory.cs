@@ -108,7 +108,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value64:
 			return new BackupRecord();
 		case ColorIndex3.Value65:
-			return new bjx();
+			return new PaneRecord();
 		case ColorIndex3.Value66:
 			return new ef();
 		case ColorIndex3.Value77:
@@ -142,7 +142,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value99:
 			return new ObjProtectRecord();
 		case ColorIndex3.Value125:
-			return new bb2();
+			return new ColInfoRecord();
 		case ColorIndex3.Value128:
 			return new GutsRecord();
 		case ColorIndex3.Value129:
@@ -164,7 +164,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value144:
 			return new IndexTagRecord();
 		case ColorIndex3.Value146:
-			return new b6p();
+			return new PaletteRecord();
 		case ColorIndex3.Value155:
 			return new GenericRecord();
 		case ColorIndex3.Value156:
@@ -222,7 +222,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value425:
 			return new SheetMetadataRecord();
 		case ColorIndex3.Value426:
-			return new bvg();
+			return new UserSViewBeginRecord();
 		case ColorIndex3.Value427:
 			return new UserSViewEndRecord();
 		case ColorIndex3.Value430:
@@ -240,7 +240,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value439:
 			return new t0();
 		case ColorIndex3.Value440:
-			return new kd();
+			return new HLinkRecord();
 		case ColorIndex3.Value442:
 			return new CodeNameRecord();
 		case ColorIndex3.Value444:
@@ -272,7 +272,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value549:
 			return new DefaultRowHeightRecord();
 		case ColorIndex3.Value574:
-			return new ai5();
+			return new Window2Record();
 		case ColorIndex3.Value638:
 			return new RkRecord();
 		case ColorIndex3.Value659:
@@ -302,7 +302,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2173:
 			return new ExtSheetRecord();
 		case ColorIndex3.Value2187:
-			return new byw();
+			return new PlvRecord();
 		case ColorIndex3.Value2188:
 			return new Compat12Record();
 		case ColorIndex3.Value2190:

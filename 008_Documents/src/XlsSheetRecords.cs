@@ -385,7 +385,7 @@ internal class au : BiffRecordSpecification
 /// the top row and left column shown, the grid colour, and the zoom of page break preview and of
 /// the normal view. A chart sheet's WINDOW2 ends after the grid colour.
 /// </summary>
-internal class ai5 : BiffRecordSpecification
+internal class Window2Record : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Flags;
@@ -439,7 +439,7 @@ internal class ai5 : BiffRecordSpecification
 /// PLV (0x088B): the future-record header, the zoom of page layout view, then the flags (page
 /// layout view, rulers shown, white space hidden).
 /// </summary>
-internal class byw : BiffRecordSpecification
+internal class PlvRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public FrtHeader2 Header;
@@ -471,7 +471,7 @@ internal class byw : BiffRecordSpecification
 /// PANE (0x0041): the split position (the frozen column and row counts when the panes are frozen),
 /// the top row and left column of the lower right pane, and the active pane.
 /// </summary>
-internal class bjx : BiffRecordSpecification
+internal class PaneRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField X;
@@ -515,7 +515,7 @@ internal class bjx : BiffRecordSpecification
 /// USERSVIEWBEGIN (0x01AA): the id of the custom view first; the rest of the body (window
 /// position, zoom, view flags) is kept as read.
 /// </summary>
-internal class bvg : BiffRecordSpecification
+internal class UserSViewBeginRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public GuidValue View;
@@ -545,7 +545,7 @@ internal class bvg : BiffRecordSpecification
 /// location and the optional guid and time that follow are kept as bytes (Data), which
 /// HyperlinkSource decodes and builds.
 /// </summary>
-internal class kd : BiffRecordSpecification
+internal class HLinkRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public FeatureEntry Range;

@@ -950,9 +950,9 @@ internal class WindowPart : BiffRecord
 	{
 	}
 
-	private ai5 Window()
+	private Window2Record Window()
 	{
-		return (ai5)this.aa();
+		return (Window2Record)this.aa();
 	}
 
 	private byte? Flag(int bit)
@@ -1040,13 +1040,13 @@ internal class PageLayoutViewPart : BiffRecord
 	public byte? GetSheetLayoutViewSettings()
 	{
 		byte value;
-		((byw)this.aa()).Flags.GetBits(out value, 0, 1);
+		((PlvRecord)this.aa()).Flags.GetBits(out value, 0, 1);
 		return value;
 	}
 
 	public ushort? GetMagnificationFactor()
 	{
-		return ((byw)this.aa()).Scale.Value;
+		return ((PlvRecord)this.aa()).Scale.Value;
 	}
 }
 
@@ -1058,9 +1058,9 @@ internal class PanePart : BiffRecord
 	{
 	}
 
-	private bjx Pane()
+	private PaneRecord Pane()
 	{
-		return (bjx)this.aa();
+		return (PaneRecord)this.aa();
 	}
 
 	public ushort? GetXSplit()
@@ -1116,7 +1116,7 @@ internal class CustomSheetSource
 
 	public Guid? GetViewId()
 	{
-		return ((bvg)this.begin.aa()).View.GetGuid();
+		return ((UserSViewBeginRecord)this.begin.aa()).View.GetGuid();
 	}
 
 	public BiffRecord GetLeftMarginRecord()
@@ -1219,7 +1219,7 @@ internal class HyperlinkSource : BiffRecord
 
 	public FeatureEntry GetRange()
 	{
-		return ((kd)this.aa()).Range;
+		return ((HLinkRecord)this.aa()).Range;
 	}
 
 	public string GetHyperlink()
@@ -1240,7 +1240,7 @@ internal class HyperlinkSource : BiffRecord
 
 	private void Decode()
 	{
-		kd link = (kd)this.aa();
+		HLinkRecord link = (HLinkRecord)this.aa();
 		uint flags = link.Flags.Value().GetValueOrDefault();
 		BinaryReader reader = new BinaryReader(new MemoryStream(link.Data.GetByteArray()));
 		try

@@ -353,9 +353,9 @@ internal class ColumnPart : BiffRecord
 	{
 	}
 
-	private bb2 Column()
+	private ColInfoRecord Column()
 	{
-		return (bb2)this.aa();
+		return (ColInfoRecord)this.aa();
 	}
 
 	private byte? Bits(int start, int count)
@@ -481,7 +481,7 @@ internal class ColumnPart : BiffRecord
 }
 
 /// <summary>COLINFO (0x007D): first and last column, width, XF index, flags and an unused word.</summary>
-internal class bb2 : BiffRecordSpecification
+internal class ColInfoRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField FirstColumn;
@@ -496,7 +496,7 @@ internal class bb2 : BiffRecordSpecification
 	[FieldId(7UL)]
 	public BitField Unused;
 
-	public bb2()
+	public ColInfoRecord()
 	{
 	}
 
@@ -541,14 +541,14 @@ internal class bb2 : BiffRecordSpecification
 }
 
 /// <summary>PALETTE (0x0092): the colours that replace the default ones from index 8 on.</summary>
-internal class b6p : BiffRecordSpecification
+internal class PaletteRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Count;
 	[FieldId(3UL)]
 	public List<ColorValue> Colours;
 
-	public b6p()
+	public PaletteRecord()
 	{
 	}
 

@@ -24,7 +24,7 @@ internal class ul
 	private readonly TabList tabs = new TabList();
 	private BiffRecord stringTable;
 	private RecalcIdRecord recalc;
-	private b6p palette;
+	private PaletteRecord palette;
 
 	public ul(BinaryDocument document)
 	{
@@ -157,7 +157,7 @@ internal class ul
 	}
 
 	/// <summary>The colour palette (PALETTE), or null for the default colours.</summary>
-	public b6p GetColourPaletteRecord()
+	public PaletteRecord GetColourPaletteRecord()
 	{
 		return this.palette;
 	}
@@ -304,7 +304,7 @@ internal class ul
 				this.styles.a((CellStylePart)record);
 				break;
 			case 0x0092:
-				this.palette = (b6p)record.aa();
+				this.palette = (PaletteRecord)record.aa();
 				break;
 			case 0x01A9:
 				this.customViews.Add(record);
