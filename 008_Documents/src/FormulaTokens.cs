@@ -151,9 +151,9 @@ internal class NoOpMarkerToken : OperatorTokenBase
 }
 
 /// <summary>ptgTbl (0x02): the first cell of the data table the cell belongs to.</summary>
-internal class by2 : NoOpMarkerToken
+internal class DataTableToken : NoOpMarkerToken
 {
-  public by2(RecordReader opReader)
+  public DataTableToken(RecordReader opReader)
     : base(opReader)
   {
   }
@@ -330,12 +330,12 @@ internal class ErrorOperandToken : OperatorTokenBase
 /// <summary>
 /// ptgArray (0x20): an array constant; its values follow the formula (PtgExtraArray).
 /// </summary>
-internal class jr : OperandTokenBase
+internal class ArrayConstantToken : OperandTokenBase
 {
   [FieldId(3)]
   public ByteArrayValue Unused;
 
-  public jr(RecordReader opReader) : base(opReader)
+  public ArrayConstantToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -524,9 +524,9 @@ internal class aqy : OperandTokenBase
 }
 
 /// <summary>ptgMemNoMem (0x28): as ptgMemArea, when the areas were not cached.</summary>
-internal class ace : aqy
+internal class MemNoMemToken : aqy
 {
-  public ace(RecordReader opReader) : base(opReader)
+  public MemNoMemToken(RecordReader opReader) : base(opReader)
   {
   }
 }
@@ -865,9 +865,9 @@ internal abstract class ExtendedTokenBase : OperandTokenBase
 }
 
 /// <summary>PtgElfLel (eptg 0x01).</summary>
-internal class b1h : ExtendedTokenBase
+internal class ElfLelToken : ExtendedTokenBase
 {
-  public b1h(RecordReader opReader) : base(opReader)
+  public ElfLelToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -878,9 +878,9 @@ internal class b1h : ExtendedTokenBase
 }
 
 /// <summary>PtgElfRw (eptg 0x02).</summary>
-internal class bo9 : ExtendedTokenBase
+internal class ElfRwToken : ExtendedTokenBase
 {
-  public bo9(RecordReader opReader) : base(opReader)
+  public ElfRwToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -891,9 +891,9 @@ internal class bo9 : ExtendedTokenBase
 }
 
 /// <summary>PtgElfCol (eptg 0x03).</summary>
-internal class aeb : ExtendedTokenBase
+internal class ElfColToken : ExtendedTokenBase
 {
-  public aeb(RecordReader opReader) : base(opReader)
+  public ElfColToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -904,9 +904,9 @@ internal class aeb : ExtendedTokenBase
 }
 
 /// <summary>PtgElfRwV (eptg 0x06).</summary>
-internal class b8g : ExtendedTokenBase
+internal class ElfRwVToken : ExtendedTokenBase
 {
-  public b8g(RecordReader opReader) : base(opReader)
+  public ElfRwVToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -917,9 +917,9 @@ internal class b8g : ExtendedTokenBase
 }
 
 /// <summary>PtgElfColV (eptg 0x07).</summary>
-internal class bvw : ExtendedTokenBase
+internal class ElfColVToken : ExtendedTokenBase
 {
-  public bvw(RecordReader opReader) : base(opReader)
+  public ElfColVToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -930,9 +930,9 @@ internal class bvw : ExtendedTokenBase
 }
 
 /// <summary>PtgElfRadical (eptg 0x0A).</summary>
-internal class t5 : ExtendedTokenBase
+internal class ElfRadicalToken : ExtendedTokenBase
 {
-  public t5(RecordReader opReader) : base(opReader)
+  public ElfRadicalToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -943,9 +943,9 @@ internal class t5 : ExtendedTokenBase
 }
 
 /// <summary>PtgElfRadicalS (eptg 0x0B).</summary>
-internal class akn : ExtendedTokenBase
+internal class ElfRadicalSToken : ExtendedTokenBase
 {
-  public akn(RecordReader opReader) : base(opReader)
+  public ElfRadicalSToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -956,9 +956,9 @@ internal class akn : ExtendedTokenBase
 }
 
 /// <summary>PtgElfColS (eptg 0x0D).</summary>
-internal class nz : ExtendedTokenBase
+internal class ElfColSToken : ExtendedTokenBase
 {
-  public nz(RecordReader opReader) : base(opReader)
+  public ElfColSToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -969,9 +969,9 @@ internal class nz : ExtendedTokenBase
 }
 
 /// <summary>PtgElfColSV (eptg 0x0F).</summary>
-internal class a0m : ExtendedTokenBase
+internal class ElfColSVToken : ExtendedTokenBase
 {
-  public a0m(RecordReader opReader) : base(opReader)
+  public ElfColSVToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -982,9 +982,9 @@ internal class a0m : ExtendedTokenBase
 }
 
 /// <summary>PtgElfRadicalLel (eptg 0x10).</summary>
-internal class asm : ExtendedTokenBase
+internal class ElfRadicalLelToken : ExtendedTokenBase
 {
-  public asm(RecordReader opReader) : base(opReader)
+  public ElfRadicalLelToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -995,9 +995,9 @@ internal class asm : ExtendedTokenBase
 }
 
 /// <summary>PtgSxName (eptg 0x1D).</summary>
-internal class ap0 : ExtendedTokenBase
+internal class SxNameToken : ExtendedTokenBase
 {
-  public ap0(RecordReader opReader) : base(opReader)
+  public SxNameToken(RecordReader opReader) : base(opReader)
   {
   }
 

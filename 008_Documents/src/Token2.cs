@@ -87,67 +87,67 @@ internal abstract class Token2 : SizedRecord
 
             case RecordType.Multiply:
               {
-                ptg = new b1h(opReader);
+                ptg = new ElfLelToken(opReader);
                 break;
               }
 
             case RecordType.GT:
               {
-                ptg = new bo9(opReader);
+                ptg = new ElfRwToken(opReader);
                 break;
               }
 
             case RecordType.NE:
               {
-                ptg = new aeb(opReader);
+                ptg = new ElfColToken(opReader);
                 break;
               }
 
             case RecordType.Division:
               {
-                ptg = new b8g(opReader);
+                ptg = new ElfRwVToken(opReader);
                 break;
               }
 
             case RecordType.Power:
               {
-                ptg = new bvw(opReader);
+                ptg = new ElfColVToken(opReader);
                 break;
               }
 
             case RecordType.Concatenation:
               {
-                ptg = new t5(opReader);
+                ptg = new ElfRadicalToken(opReader);
                 break;
               }
 
             case RecordType.Intersection:
               {
-                ptg = new akn(opReader);
+                ptg = new ElfRadicalSToken(opReader);
                 break;
               }
 
             case RecordType.PercentSign:
               {
-                ptg = new nz(opReader);
+                ptg = new ElfColSToken(opReader);
                 break;
               }
 
             case RecordType.LeftParenthesis:
               {
-                ptg = new a0m(opReader);
+                ptg = new ElfColSVToken(opReader);
                 break;
               }
 
             case RecordType.RightParenthesis:
               {
-                ptg = new asm(opReader);
+                ptg = new ElfRadicalLelToken(opReader);
                 break;
               }
 
             case RecordType.ListSeparator:
               {
-                ptg = new ap0(opReader);
+                ptg = new SxNameToken(opReader);
                 break;
               }
 
@@ -224,7 +224,7 @@ internal abstract class Token2 : SizedRecord
 
               case 2:
                 {
-                  ptg = new by2(opReader);
+                  ptg = new DataTableToken(opReader);
                   break;
                 }
 
@@ -382,7 +382,7 @@ internal abstract class Token2 : SizedRecord
               case 64:
               case 96:
                 {
-                  ptg = new jr(opReader);
+                  ptg = new ArrayConstantToken(opReader);
                   break;
                 }
 
@@ -446,7 +446,7 @@ internal abstract class Token2 : SizedRecord
               case 72:
               case 104:
                 {
-                  ptg = new ace(opReader);
+                  ptg = new MemNoMemToken(opReader);
                   break;
                 }
 
