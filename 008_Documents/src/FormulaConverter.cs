@@ -53,12 +53,12 @@ internal class FormulaConverter
 
     public static bgj ParseFormula(String formula)
     {
-        avm reader = new avm(new StringReader(formula), null);
-        bff lexer = new bff((ReaderState)new bm3(), false);
+        FormulaTextReader reader = new FormulaTextReader(new StringReader(formula), null);
+        FormulaLexer lexer = new FormulaLexer((ReaderState)new DefaultReaderState(), false);
 
         lexer.ek(null, reader, null, Cursor.iqr);
 
-        au5 parser = new au5(lexer, new bm3(), ln.ixw, Options2.None);
+        FormulaParser parser = new FormulaParser(lexer, new DefaultReaderState(), ln.ixw, Options2.None);
 
         parser.a(reader);
 

@@ -4,9 +4,9 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
-// The formula text front end that FormulaConverter.ParseFormula drives: the source reader (avm),
-// the lexer (bff), the parser (au5) and the expression tree (bgj and its nodes) that a visitor
-// (bkh) walks. It reads Excel formula text: numbers, strings, names, cell and range references
+// The formula text front end that FormulaConverter.ParseFormula drives: the source reader (FormulaTextReader),
+// the lexer (FormulaLexer), the parser (FormulaParser) and the expression tree (bgj and its nodes) that a visitor
+// (ExpressionVisitor) walks. It reads Excel formula text: numbers, strings, names, cell and range references
 // with an optional sheet, function calls, parentheses and the Excel operators, with Excel's
 // precedence. The operators of ColumnIndex2 that Excel formulas lack (In, Is, FloorDivide...) are
 // never produced.
@@ -36,7 +36,7 @@ internal class ReaderState
 }
 
 /// <summary>The default lexer and parser state.</summary>
-internal class bm3 : ReaderState
+internal class DefaultReaderState : ReaderState
 {
 }
 
@@ -52,12 +52,12 @@ internal enum ln
 }
 
 /// <summary>The formula text, read through the given reader.</summary>
-internal class avm : TextReader
+internal class FormulaTextReader : TextReader
 {
     private readonly TextReader reader;
 
     /// <summary>The source names where the text comes from; formulas have none.</summary>
-    public avm(TextReader reader, object source)
+    public FormulaTextReader(TextReader reader, object source)
     {
         this.reader = reader;
     }
@@ -136,7 +136,7 @@ internal class Token
 /// The lexer: splits formula text into numbers, "strings", names (which include cell
 /// references, with their '$'), 'quoted sheet names' and operators. A leading '=' is skipped.
 /// </summary>
-internal class bff : TokenReaderBase
+internal class FormulaLexer : TokenReaderBase
 {
     private ReaderState state;
 
@@ -146,12 +146,12 @@ internal class bff : TokenReaderBase
 
     private Token current;
 
-    public bff(ReaderState state, bool verbatim)
+    public FormulaLexer(ReaderState state, bool verbatim)
     {
         this.state = state;
     }
 
-    public void ek(object source, avm reader, ParseContext context, Cursor start)
+    public void ek(object source, FormulaTextReader reader, ParseContext context, Cursor start)
     {
         this.Read(source, reader, context, start);
     }
@@ -316,19 +316,19 @@ internal class bff : TokenReaderBase
 /// The parser: builds the expression tree of the formula with Excel's precedence, from loosest
 /// to tightest: comparisons, &amp;, + and -, * and /, ^, unary - and +, %, then ranges (:).
 /// </summary>
-internal class au5
+internal class FormulaParser
 {
-    private readonly bff lexer;
+    private readonly FormulaLexer lexer;
 
     private Token current;
 
-    public au5(bff lexer, ReaderState state, ln mode, Options2 options)
+    public FormulaParser(FormulaLexer lexer, ReaderState state, ln mode, Options2 options)
     {
         this.lexer = lexer;
     }
 
     /// <summary>Starts reading: the lexer already holds the reader's text.</summary>
-    public void a(avm reader)
+    public void a(FormulaTextReader reader)
     {
         this.current = this.lexer.NextToken();
     }
@@ -572,7 +572,7 @@ internal class au5
 /// Walks an expression tree: each node calls the walk method of its kind (which tells whether
 /// to visit its children), its children, then the method of its kind.
 /// </summary>
-internal abstract class bkh
+internal abstract class ExpressionVisitor
 {
     public abstract void bk(a8k node);
 
@@ -616,7 +616,7 @@ internal abstract class bkh
 internal abstract class bgj
 {
     /// <summary>Lets the visitor walk this expression.</summary>
-    public abstract void cf(bkh visitor);
+    public abstract void cf(ExpressionVisitor visitor);
 }
 
 /// <summary>A constant: a string, an Int32 or a Double.</summary>
@@ -634,7 +634,7 @@ internal class bxu : bgj
         return this.value;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         visitor.bl(this);
     }
@@ -655,7 +655,7 @@ internal class b30 : bgj
         this.text = text;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         visitor.bo(this);
     }
@@ -684,7 +684,7 @@ internal class qb : bgj
         return this.kind;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         this.operand.cf(visitor);
         visitor.bm(this);
@@ -712,7 +712,7 @@ internal class ou : bgj
         return this.kind;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         this.left.cf(visitor);
         this.right.cf(visitor);
@@ -730,7 +730,7 @@ internal class byc : bgj
         this.inner = inner;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         this.inner.cf(visitor);
         visitor.br(this);
@@ -740,7 +740,7 @@ internal class byc : bgj
 /// <summary>An argument left out of a call, as in IF(A1,,1).</summary>
 internal class agw : bgj
 {
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         visitor.bq(this);
     }
@@ -761,7 +761,7 @@ internal class a8k : bgj
         return this.expression;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         this.expression.cf(visitor);
         visitor.bk(this);
@@ -791,7 +791,7 @@ internal class bbp : bgj
         return this.arguments;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         if (visitor.bw(this))
         {
@@ -827,7 +827,7 @@ internal class a9h : bgj
         return this.last;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         if (visitor.bt(this))
         {
@@ -878,7 +878,7 @@ internal class zp : bgj
         return this.cell;
     }
 
-    public override void cf(bkh visitor)
+    public override void cf(ExpressionVisitor visitor)
     {
         if (visitor.bu(this))
         {

@@ -2,7 +2,7 @@
 /// Base visitor whose handlers all do nothing, so a subclass overrides only the node kinds it turns
 /// into output.
 /// </summary>
-internal class NoOpVisitor : bkh
+internal class NoOpVisitor : ExpressionVisitor
 {
     public override void bk(a8k node) { }
 
