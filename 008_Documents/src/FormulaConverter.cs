@@ -14,7 +14,7 @@ internal class FormulaConverter
     /// No workbook is attached here, so any node that resolves a sheet dereferences a null lookup
     /// and defined names cannot be resolved; use this only for formulas without sheet references or names.
     /// </summary>
-    public static List<Token2> Convert(bgj expression)
+    public static List<Token2> Convert(FormulaExpression expression)
     {
         FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
 
@@ -27,7 +27,7 @@ internal class FormulaConverter
         return visitor.GetResults();
     }
 
-    public static List<Token2> ConvertWith(bgj expression, WorkbookPart workbook)
+    public static List<Token2> ConvertWith(FormulaExpression expression, WorkbookPart workbook)
     {
         FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
 
@@ -46,12 +46,12 @@ internal class FormulaConverter
     /// </summary>
     public static List<Token2> ConvertText(String formula, WorkbookPart workbook)
     {
-        bgj expression = FormulaConverter.ParseFormula(formula);
+        FormulaExpression expression = FormulaConverter.ParseFormula(formula);
 
         return FormulaConverter.ConvertWith(expression, workbook);
     }
 
-    public static bgj ParseFormula(String formula)
+    public static FormulaExpression ParseFormula(String formula)
     {
         FormulaTextReader reader = new FormulaTextReader(new StringReader(formula), null);
         FormulaLexer lexer = new FormulaLexer((ReaderState)new DefaultReaderState(), false);
@@ -62,7 +62,7 @@ internal class FormulaConverter
 
         parser.a(reader);
 
-        bgj expression = parser.ad();
+        FormulaExpression expression = parser.ad();
 
         return expression;
     }
@@ -172,7 +172,7 @@ internal class FormulaConverter
         /// Only string, Int32 and Double literals produce a token; a literal of any other type is
         /// dropped silently.
         /// </summary>
-        public override void bl(bxu literal)
+        public override void bl(ConstantExpression literal)
         {
             if (literal.a() is String)
             {
@@ -191,7 +191,7 @@ internal class FormulaConverter
         /// <summary>
         /// Unary operators other than the three handled kinds produce no token.
         /// </summary>
-        public override void bm(qb unary)
+        public override void bm(UnaryExpression unary)
         {
             ColumnIndex2 kind = unary.a();
 
@@ -215,12 +215,12 @@ internal class FormulaConverter
         /// Returning false here keeps the visitor from descending into the area's two corner nodes,
         /// so they are not emitted as separate references before the area token.
         /// </summary>
-        public override Boolean bt(a9h area)
+        public override Boolean bt(RangeExpression area)
         {
             return false;
         }
 
-        public override void bs(a9h area)
+        public override void bs(RangeExpression area)
         {
             // Only an area of type x0 carries a sheet name; any other area is treated as local to
             // the current sheet.
@@ -287,7 +287,7 @@ internal class FormulaConverter
         /// by '$'. A part is absolute only when it has no '$'. Text without letters, without
         /// digits, or empty throws.
         /// </summary>
-        private FormulaConverter.CellReference2 ParseCellReference(bgj expression)
+        private FormulaConverter.CellReference2 ParseCellReference(FormulaExpression expression)
         {
             String text = expression.ToString();
             String letterPart = null;
@@ -373,7 +373,7 @@ internal class FormulaConverter
         /// <summary>
         /// Binary operators outside the listed kinds produce no token.
         /// </summary>
-        public override void bn(ou binary)
+        public override void bn(BinaryExpression binary)
         {
             switch (binary.e())
             {
@@ -430,7 +430,7 @@ internal class FormulaConverter
             }
         }
 
-        public override void br(byc token)
+        public override void br(ParenthesizedExpression token)
         {
             this.GetResults().Add(new CodeTwentyOneOperator());
         }
@@ -439,12 +439,12 @@ internal class FormulaConverter
         /// Returning false keeps the visitor out of the child nodes, so only the single combined
         /// token from bv is emitted.
         /// </summary>
-        public override Boolean bu(zp reference)
+        public override Boolean bu(SheetCellExpression reference)
         {
             return false;
         }
 
-        public override void bv(zp reference)
+        public override void bv(SheetCellExpression reference)
         {
             FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.b());
             Int32 sheetIndex = 0;
@@ -466,7 +466,7 @@ internal class FormulaConverter
         /// case-insensitively, and only then is the text parsed as a cell address, so a defined
         /// name that looks like an address wins.
         /// </summary>
-        public override void bo(b30 name)
+        public override void bo(NameExpression name)
         {
             String text = name.ToString();
             Int32 nameIndex = -1;
@@ -507,19 +507,19 @@ internal class FormulaConverter
         /// operands precede the function in the list. Returning false stops the default traversal
         /// from visiting them a second time.
         /// </summary>
-        public override Boolean bw(bbp call)
+        public override Boolean bw(CallExpression call)
         {
             if (call.c() != null)
             {
-                a8k[] arguments = call.c();
+                ArgumentExpression[] arguments = call.c();
 
                 for (Int32 index = 0; index < arguments.Length; index++)
                 {
-                    a8k argument = arguments[index];
+                    ArgumentExpression argument = arguments[index];
 
-                    // An argument of kind agw is emitted as a single token rather than being
+                    // An argument of kind MissingArgumentExpression is emitted as a single token rather than being
                     // visited.
-                    if (argument.b() is agw)
+                    if (argument.b() is MissingArgumentExpression)
                     {
                         IntersectionToken intersection = new IntersectionToken();
 
@@ -535,7 +535,7 @@ internal class FormulaConverter
             return false;
         }
 
-        public override void bp(bbp call)
+        public override void bp(CallExpression call)
         {
             ArrayFunctionToken token = new ArrayFunctionToken();
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 
 // The formula text front end that FormulaConverter.ParseFormula drives: the source reader (FormulaTextReader),
-// the lexer (FormulaLexer), the parser (FormulaParser) and the expression tree (bgj and its nodes) that a visitor
+// the lexer (FormulaLexer), the parser (FormulaParser) and the expression tree (FormulaExpression and its nodes) that a visitor
 // (ExpressionVisitor) walks. It reads Excel formula text: numbers, strings, names, cell and range references
 // with an optional sheet, function calls, parentheses and the Excel operators, with Excel's
 // precedence. The operators of ColumnIndex2 that Excel formulas lack (In, Is, FloorDivide...) are
@@ -334,9 +334,9 @@ internal class FormulaParser
     }
 
     /// <summary>Parses the whole formula; text left over after it is an error.</summary>
-    public bgj ad()
+    public FormulaExpression ad()
     {
-        bgj expression = this.Comparison();
+        FormulaExpression expression = this.Comparison();
         if (this.current.Type != FormulaTokenType.End)
         {
             throw new InvalidDataException("Unexpected '" + this.current.Text + "' in the formula.");
@@ -354,9 +354,9 @@ internal class FormulaParser
         return this.current.Type == FormulaTokenType.Operator && this.current.Text == text;
     }
 
-    private bgj Comparison()
+    private FormulaExpression Comparison()
     {
-        bgj left = this.Concatenation();
+        FormulaExpression left = this.Concatenation();
         while (this.current.Type == FormulaTokenType.Operator)
         {
             ColumnIndex2 kind;
@@ -371,124 +371,124 @@ internal class FormulaParser
                 default: return left;
             }
             this.Next();
-            left = new ou(kind, left, this.Concatenation());
+            left = new BinaryExpression(kind, left, this.Concatenation());
         }
         return left;
     }
 
-    private bgj Concatenation()
+    private FormulaExpression Concatenation()
     {
-        bgj left = this.Additive();
+        FormulaExpression left = this.Additive();
         while (this.IsOperator("&"))
         {
             this.Next();
-            left = new ou(ColumnIndex2.l, left, this.Additive());
+            left = new BinaryExpression(ColumnIndex2.l, left, this.Additive());
         }
         return left;
     }
 
-    private bgj Additive()
+    private FormulaExpression Additive()
     {
-        bgj left = this.Multiplicative();
+        FormulaExpression left = this.Multiplicative();
         while (this.IsOperator("+") || this.IsOperator("-"))
         {
             ColumnIndex2 kind = this.current.Text == "+" ? ColumnIndex2.f : ColumnIndex2.g;
             this.Next();
-            left = new ou(kind, left, this.Multiplicative());
+            left = new BinaryExpression(kind, left, this.Multiplicative());
         }
         return left;
     }
 
-    private bgj Multiplicative()
+    private FormulaExpression Multiplicative()
     {
-        bgj left = this.Power();
+        FormulaExpression left = this.Power();
         while (this.IsOperator("*") || this.IsOperator("/"))
         {
             ColumnIndex2 kind = this.current.Text == "*" ? ColumnIndex2.h : ColumnIndex2.i;
             this.Next();
-            left = new ou(kind, left, this.Power());
+            left = new BinaryExpression(kind, left, this.Power());
         }
         return left;
     }
 
-    private bgj Power()
+    private FormulaExpression Power()
     {
-        bgj left = this.Unary();
+        FormulaExpression left = this.Unary();
         while (this.IsOperator("^"))
         {
             this.Next();
-            left = new ou(ColumnIndex2.q, left, this.Unary());
+            left = new BinaryExpression(ColumnIndex2.q, left, this.Unary());
         }
         return left;
     }
 
-    private bgj Unary()
+    private FormulaExpression Unary()
     {
         if (this.IsOperator("-"))
         {
             this.Next();
-            return new qb(ColumnIndex2.e, this.Unary());
+            return new UnaryExpression(ColumnIndex2.e, this.Unary());
         }
         if (this.IsOperator("+"))
         {
             this.Next();
-            return new qb(ColumnIndex2.c, this.Unary());
+            return new UnaryExpression(ColumnIndex2.c, this.Unary());
         }
         return this.Percent();
     }
 
-    private bgj Percent()
+    private FormulaExpression Percent()
     {
-        bgj operand = this.Primary();
+        FormulaExpression operand = this.Primary();
         while (this.IsOperator("%"))
         {
             this.Next();
-            operand = new qb(ColumnIndex2.k, operand);
+            operand = new UnaryExpression(ColumnIndex2.k, operand);
         }
         return operand;
     }
 
-    private bgj Primary()
+    private FormulaExpression Primary()
     {
         Token token = this.current;
         switch (token.Type)
         {
             case FormulaTokenType.Number:
                 this.Next();
-                return new bxu(ParseNumber(token.Text));
+                return new ConstantExpression(ParseNumber(token.Text));
             case FormulaTokenType.String:
                 this.Next();
-                return new bxu(token.Text);
+                return new ConstantExpression(token.Text);
             case FormulaTokenType.OpenParenthesis:
             {
                 this.Next();
-                bgj inner = this.Comparison();
+                FormulaExpression inner = this.Comparison();
                 this.Expect(FormulaTokenType.CloseParenthesis);
-                return new byc(inner);
+                return new ParenthesizedExpression(inner);
             }
             case FormulaTokenType.SheetName:
             {
                 this.Next();
                 this.Expect(FormulaTokenType.Exclamation);
-                return this.Reference(new b30(token.Text));
+                return this.Reference(new NameExpression(token.Text));
             }
             case FormulaTokenType.Name:
             {
                 this.Next();
                 if (this.current.Type == FormulaTokenType.OpenParenthesis)
                 {
-                    return this.Call(new b30(token.Text));
+                    return this.Call(new NameExpression(token.Text));
                 }
                 if (this.current.Type == FormulaTokenType.Exclamation)
                 {
                     this.Next();
-                    return this.Reference(new b30(token.Text));
+                    return this.Reference(new NameExpression(token.Text));
                 }
-                b30 name = new b30(token.Text);
+                NameExpression name = new NameExpression(token.Text);
                 if (this.current.Type == FormulaTokenType.Colon)
                 {
                     this.Next();
-                    return new a9h(name, this.ReferenceName());
+                    return new RangeExpression(name, this.ReferenceName());
                 }
                 return name;
             }
@@ -498,18 +498,18 @@ internal class FormulaParser
     }
 
     /// <summary>A cell or range after "Sheet!".</summary>
-    private bgj Reference(b30 sheet)
+    private FormulaExpression Reference(NameExpression sheet)
     {
-        b30 first = this.ReferenceName();
+        NameExpression first = this.ReferenceName();
         if (this.current.Type == FormulaTokenType.Colon)
         {
             this.Next();
             return new x0(sheet, first, this.ReferenceName());
         }
-        return new zp(sheet, first);
+        return new SheetCellExpression(sheet, first);
     }
 
-    private b30 ReferenceName()
+    private NameExpression ReferenceName()
     {
         Token token = this.current;
         if (token.Type != FormulaTokenType.Name && token.Type != FormulaTokenType.Number)
@@ -517,24 +517,24 @@ internal class FormulaParser
             throw new InvalidDataException("A cell reference is missing in the formula.");
         }
         this.Next();
-        return new b30(token.Text);
+        return new NameExpression(token.Text);
     }
 
-    private bgj Call(b30 name)
+    private FormulaExpression Call(NameExpression name)
     {
         this.Next();
-        List<a8k> arguments = new List<a8k>();
+        List<ArgumentExpression> arguments = new List<ArgumentExpression>();
         if (this.current.Type != FormulaTokenType.CloseParenthesis)
         {
             while (true)
             {
                 if (this.current.Type == FormulaTokenType.Comma || this.current.Type == FormulaTokenType.CloseParenthesis)
                 {
-                    arguments.Add(new a8k(new agw()));
+                    arguments.Add(new ArgumentExpression(new MissingArgumentExpression()));
                 }
                 else
                 {
-                    arguments.Add(new a8k(this.Comparison()));
+                    arguments.Add(new ArgumentExpression(this.Comparison()));
                 }
                 if (this.current.Type != FormulaTokenType.Comma)
                 {
@@ -544,7 +544,7 @@ internal class FormulaParser
             }
         }
         this.Expect(FormulaTokenType.CloseParenthesis);
-        return new bbp(name, arguments.ToArray());
+        return new CallExpression(name, arguments.ToArray());
     }
 
     private void Expect(FormulaTokenType type)
@@ -574,57 +574,57 @@ internal class FormulaParser
 /// </summary>
 internal abstract class ExpressionVisitor
 {
-    public abstract void bk(a8k node);
+    public abstract void bk(ArgumentExpression node);
 
-    public abstract void bl(bxu node);
+    public abstract void bl(ConstantExpression node);
 
-    public abstract void bm(qb node);
+    public abstract void bm(UnaryExpression node);
 
-    public abstract void bn(ou node);
+    public abstract void bn(BinaryExpression node);
 
-    public abstract void bo(b30 node);
+    public abstract void bo(NameExpression node);
 
-    public abstract void bp(bbp node);
+    public abstract void bp(CallExpression node);
 
-    public abstract void bq(agw node);
+    public abstract void bq(MissingArgumentExpression node);
 
-    public abstract void br(byc node);
+    public abstract void br(ParenthesizedExpression node);
 
-    public abstract void bs(a9h node);
+    public abstract void bs(RangeExpression node);
 
-    public virtual bool bt(a9h node)
+    public virtual bool bt(RangeExpression node)
     {
         return true;
     }
 
-    public virtual bool bu(zp node)
+    public virtual bool bu(SheetCellExpression node)
     {
         return true;
     }
 
-    public virtual void bv(zp node)
+    public virtual void bv(SheetCellExpression node)
     {
     }
 
-    public virtual bool bw(bbp node)
+    public virtual bool bw(CallExpression node)
     {
         return true;
     }
 }
 
 /// <summary>An expression of the formula.</summary>
-internal abstract class bgj
+internal abstract class FormulaExpression
 {
     /// <summary>Lets the visitor walk this expression.</summary>
     public abstract void cf(ExpressionVisitor visitor);
 }
 
 /// <summary>A constant: a string, an Int32 or a Double.</summary>
-internal class bxu : bgj
+internal class ConstantExpression : FormulaExpression
 {
     private readonly object value;
 
-    public bxu(object value)
+    public ConstantExpression(object value)
     {
         this.value = value;
     }
@@ -646,11 +646,11 @@ internal class bxu : bgj
 }
 
 /// <summary>A name as written: a cell reference, TRUE or FALSE, a defined name or a sheet name.</summary>
-internal class b30 : bgj
+internal class NameExpression : FormulaExpression
 {
     private readonly string text;
 
-    public b30(string text)
+    public NameExpression(string text)
     {
         this.text = text;
     }
@@ -667,13 +667,13 @@ internal class b30 : bgj
 }
 
 /// <summary>A unary operator (Negate, Positive or Percentage) and its operand.</summary>
-internal class qb : bgj
+internal class UnaryExpression : FormulaExpression
 {
     private readonly ColumnIndex2 kind;
 
-    private readonly bgj operand;
+    private readonly FormulaExpression operand;
 
-    public qb(ColumnIndex2 kind, bgj operand)
+    public UnaryExpression(ColumnIndex2 kind, FormulaExpression operand)
     {
         this.kind = kind;
         this.operand = operand;
@@ -692,15 +692,15 @@ internal class qb : bgj
 }
 
 /// <summary>A binary operator and its two operands.</summary>
-internal class ou : bgj
+internal class BinaryExpression : FormulaExpression
 {
     private readonly ColumnIndex2 kind;
 
-    private readonly bgj left;
+    private readonly FormulaExpression left;
 
-    private readonly bgj right;
+    private readonly FormulaExpression right;
 
-    public ou(ColumnIndex2 kind, bgj left, bgj right)
+    public BinaryExpression(ColumnIndex2 kind, FormulaExpression left, FormulaExpression right)
     {
         this.kind = kind;
         this.left = left;
@@ -721,11 +721,11 @@ internal class ou : bgj
 }
 
 /// <summary>An expression in parentheses.</summary>
-internal class byc : bgj
+internal class ParenthesizedExpression : FormulaExpression
 {
-    private readonly bgj inner;
+    private readonly FormulaExpression inner;
 
-    public byc(bgj inner)
+    public ParenthesizedExpression(FormulaExpression inner)
     {
         this.inner = inner;
     }
@@ -738,7 +738,7 @@ internal class byc : bgj
 }
 
 /// <summary>An argument left out of a call, as in IF(A1,,1).</summary>
-internal class agw : bgj
+internal class MissingArgumentExpression : FormulaExpression
 {
     public override void cf(ExpressionVisitor visitor)
     {
@@ -747,16 +747,16 @@ internal class agw : bgj
 }
 
 /// <summary>One argument of a call.</summary>
-internal class a8k : bgj
+internal class ArgumentExpression : FormulaExpression
 {
-    private readonly bgj expression;
+    private readonly FormulaExpression expression;
 
-    public a8k(bgj expression)
+    public ArgumentExpression(FormulaExpression expression)
     {
         this.expression = expression;
     }
 
-    public bgj b()
+    public FormulaExpression b()
     {
         return this.expression;
     }
@@ -769,24 +769,24 @@ internal class a8k : bgj
 }
 
 /// <summary>A function call: its name (b) and its arguments (c).</summary>
-internal class bbp : bgj
+internal class CallExpression : FormulaExpression
 {
-    private readonly b30 name;
+    private readonly NameExpression name;
 
-    private readonly a8k[] arguments;
+    private readonly ArgumentExpression[] arguments;
 
-    public bbp(b30 name, a8k[] arguments)
+    public CallExpression(NameExpression name, ArgumentExpression[] arguments)
     {
         this.name = name;
         this.arguments = arguments;
     }
 
-    public b30 b()
+    public NameExpression b()
     {
         return this.name;
     }
 
-    public a8k[] c()
+    public ArgumentExpression[] c()
     {
         return this.arguments;
     }
@@ -795,7 +795,7 @@ internal class bbp : bgj
     {
         if (visitor.bw(this))
         {
-            foreach (a8k argument in this.arguments)
+            foreach (ArgumentExpression argument in this.arguments)
             {
                 argument.cf(visitor);
             }
@@ -805,24 +805,24 @@ internal class bbp : bgj
 }
 
 /// <summary>A range of the formula's sheet: its first (f) and last (b) cell.</summary>
-internal class a9h : bgj
+internal class RangeExpression : FormulaExpression
 {
-    private readonly b30 first;
+    private readonly NameExpression first;
 
-    private readonly b30 last;
+    private readonly NameExpression last;
 
-    public a9h(b30 first, b30 last)
+    public RangeExpression(NameExpression first, NameExpression last)
     {
         this.first = first;
         this.last = last;
     }
 
-    public b30 f()
+    public NameExpression f()
     {
         return this.first;
     }
 
-    public b30 b()
+    public NameExpression b()
     {
         return this.last;
     }
@@ -839,41 +839,41 @@ internal class a9h : bgj
 }
 
 /// <summary>A range of another sheet: the sheet (a), then the range.</summary>
-internal class x0 : a9h
+internal class x0 : RangeExpression
 {
-    private readonly b30 sheet;
+    private readonly NameExpression sheet;
 
-    public x0(b30 sheet, b30 first, b30 last)
+    public x0(NameExpression sheet, NameExpression first, NameExpression last)
         : base(first, last)
     {
         this.sheet = sheet;
     }
 
-    public b30 a()
+    public NameExpression a()
     {
         return this.sheet;
     }
 }
 
 /// <summary>A cell of another sheet: the sheet (a) and the cell (b).</summary>
-internal class zp : bgj
+internal class SheetCellExpression : FormulaExpression
 {
-    private readonly b30 sheet;
+    private readonly NameExpression sheet;
 
-    private readonly b30 cell;
+    private readonly NameExpression cell;
 
-    public zp(b30 sheet, b30 cell)
+    public SheetCellExpression(NameExpression sheet, NameExpression cell)
     {
         this.sheet = sheet;
         this.cell = cell;
     }
 
-    public b30 a()
+    public NameExpression a()
     {
         return this.sheet;
     }
 
-    public b30 b()
+    public NameExpression b()
     {
         return this.cell;
     }

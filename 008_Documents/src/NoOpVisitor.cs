@@ -4,23 +4,23 @@
 /// </summary>
 internal class NoOpVisitor : ExpressionVisitor
 {
-    public override void bk(a8k node) { }
+    public override void bk(ArgumentExpression node) { }
 
-    public override void bl(bxu node) { }
+    public override void bl(ConstantExpression node) { }
 
-    public override void bm(qb node) { }
+    public override void bm(UnaryExpression node) { }
 
-    public override void bn(ou node) { }
+    public override void bn(BinaryExpression node) { }
 
-    public override void bo(b30 node) { }
+    public override void bo(NameExpression node) { }
 
-    public override void bp(bbp node) { }
+    public override void bp(CallExpression node) { }
 
-    public override void bq(agw node) { }
+    public override void bq(MissingArgumentExpression node) { }
 
-    public override void br(byc node) { }
+    public override void br(ParenthesizedExpression node) { }
 
-    public override void bs(a9h node) { }
+    public override void bs(RangeExpression node) { }
 
     public NoOpVisitor() { }
 }
