@@ -13,8 +13,8 @@ internal abstract class Entity
 {
     private WorkbookSource package;
     private PackagePart packagePart;
-    private readonly List<a2l> parts = new List<a2l>();
-    private readonly List<bfy> externals = new List<bfy>();
+    private readonly List<IdPartPair> parts = new List<IdPartPair>();
+    private readonly List<ExternalRelationship> externals = new List<ExternalRelationship>();
 
     /// <summary>The relationship type that points to parts of this kind.</summary>
     internal abstract string ag();
@@ -60,7 +60,7 @@ internal abstract class Entity
         get { return this.package; }
     }
 
-    internal IEnumerable<a2l> Parts
+    internal IEnumerable<IdPartPair> Parts
     {
         get { return this.parts; }
     }
@@ -74,10 +74,10 @@ internal abstract class Entity
 
     internal void AddLoadedPart(string id, Entity part)
     {
-        this.parts.Add(new a2l(id, part));
+        this.parts.Add(new IdPartPair(id, part));
     }
 
-    internal void AddLoadedExternal(bfy relationship)
+    internal void AddLoadedExternal(ExternalRelationship relationship)
     {
         this.externals.Add(relationship);
     }
@@ -105,14 +105,14 @@ internal abstract class Entity
     {
         T part = this.package.CreatePart<T>(this.packagePart.Uri, contentType);
         this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.parts.Add(new IdPartPair(id, part));
         return part;
     }
 
     /// <summary>The part that the relationship id points to, or null.</summary>
     public Entity q(string id)
     {
-        foreach (a2l pair in this.parts)
+        foreach (IdPartPair pair in this.parts)
         {
             if (pair.a() == id)
             {
@@ -133,9 +133,9 @@ internal abstract class Entity
     }
 
     /// <summary>The external relationship with the id, or null.</summary>
-    public bfy l(string id)
+    public ExternalRelationship l(string id)
     {
-        foreach (bfy relationship in this.externals)
+        foreach (ExternalRelationship relationship in this.externals)
         {
             if (relationship.Id == id)
             {
@@ -145,21 +145,21 @@ internal abstract class Entity
         return null;
     }
 
-    public bfy GetRelationship(string id)
+    public ExternalRelationship GetRelationship(string id)
     {
         return this.l(id);
     }
 
     /// <summary>Adds a hyperlink relationship to the uri.</summary>
-    public bfy a(Uri uri, bool isExternal, string id)
+    public ExternalRelationship a(Uri uri, bool isExternal, string id)
     {
         return this.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", uri, id);
     }
 
-    public bfy AddExternalRelationship(string relationshipType, Uri uri, string id)
+    public ExternalRelationship AddExternalRelationship(string relationshipType, Uri uri, string id)
     {
         this.packagePart.CreateRelationship(uri, TargetMode.External, relationshipType, id);
-        bfy relationship = new bfy(id, relationshipType, uri, true);
+        ExternalRelationship relationship = new ExternalRelationship(id, relationshipType, uri, true);
         this.externals.Add(relationship);
         return relationship;
     }
@@ -191,7 +191,7 @@ internal abstract class Entity
     public T a<T>(Entity part, string id) where T : EmbeddedPartBase, new()
     {
         this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.parts.Add(new IdPartPair(id, part));
         T reference = new T();
         reference.b = id;
         reference.Part = part;
@@ -292,12 +292,12 @@ internal abstract class ElementContainer2 : Entity
 }
 
 /// <summary>A relationship id and the part it points to.</summary>
-internal class a2l
+internal class IdPartPair
 {
     private readonly string id;
     private readonly Entity part;
 
-    public a2l(string id, Entity part)
+    public IdPartPair(string id, Entity part)
     {
         this.id = id;
         this.part = part;
@@ -317,7 +317,7 @@ internal class a2l
 }
 
 /// <summary>A relationship to a target outside the package (a hyperlink, a linked picture).</summary>
-internal class bfy
+internal class ExternalRelationship
 {
     /// <summary>The target.</summary>
     public readonly Uri e;
@@ -325,7 +325,7 @@ internal class bfy
     /// <summary>True for a target outside the package.</summary>
     public readonly bool c;
 
-    public bfy(string id, string relationshipType, Uri target, bool isExternal)
+    public ExternalRelationship(string id, string relationshipType, Uri target, bool isExternal)
     {
         this.Id = id;
         this.RelationshipType = relationshipType;

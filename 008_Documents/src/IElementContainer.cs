@@ -81,9 +81,9 @@ internal class IElementContainer : CompositeSchemaElement
     }
 
     /// <summary>The worksheet part that holds this element.</summary>
-    public bfq b()
+    public WorksheetPart b()
     {
-        return this.OwnerPart as bfq;
+        return this.OwnerPart as WorksheetPart;
     }
 
     /// <summary>The dimension child, or null.</summary>

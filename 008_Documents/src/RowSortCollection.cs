@@ -45,7 +45,7 @@ internal class RowSortCollection : CompositeSchemaElement
     {
         // Only a "row" child in category 32 is created; any other pair yields null.
         if (32 == A_0 && "row" == A_1)
-            return new tz();
+            return new RowSortMapItem();
         return null;
     }
 

@@ -48,7 +48,7 @@ internal class SpreadsheetReader : System.IDisposable
         exporter.Document = document;
         document.CoreFileProperties = new CoreFileProperties();
         DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().s(), document.CoreFileProperties);
-        foreach (a2l relationship in this.GetPackage().a1()) {
+        foreach (IdPartPair relationship in this.GetPackage().a1()) {
             var relationshipType = relationship.b().ag();
             if (relationshipType != null) {
                 switch (relationshipType) {
@@ -129,7 +129,7 @@ internal class SpreadsheetReader : System.IDisposable
                                 worksheet.State = sheetElement.a();
                                 ((Sheet)worksheet).Workbook = workbook;
                                 workbook.Worksheets.Add(worksheet);
-                                ReadWorksheet((bfq)part, worksheet, exporter);
+                                ReadWorksheet((WorksheetPart)part, worksheet, exporter);
                                 break;
                         }
                     }
@@ -153,13 +153,13 @@ internal class SpreadsheetReader : System.IDisposable
         }
     }
 
-    private static void ReadWorksheet(bfq worksheetPart, Worksheet worksheet, SpreadsheetExporter exporter) {
+    private static void ReadWorksheet(WorksheetPart worksheetPart, Worksheet worksheet, SpreadsheetExporter exporter) {
         SheetXmlConverter.ReadSheetElements(worksheetPart.r(), worksheet, exporter);
         if (worksheet.Hyperlinks != null) {
             if (worksheet.Hyperlinks.Count > 0) {
                 foreach (var hyperlink in worksheet.Hyperlinks) {
                     if (!string.IsNullOrEmpty(hyperlink.Id)) {
-                        var relationship = worksheetPart.l(hyperlink.Id) as bfy;
+                        var relationship = worksheetPart.l(hyperlink.Id) as ExternalRelationship;
                         if (relationship != null) {
                             if (relationship.e != null) {
                                 hyperlink.Location = relationship.e.OriginalString;
@@ -208,7 +208,7 @@ internal class SpreadsheetReader : System.IDisposable
             }
         }
         if (worksheetPart.j() != null) {
-            foreach (bpr tablePart in worksheetPart.j()) {
+            foreach (TableDefinitionPart tablePart in worksheetPart.j()) {
                 var table = new Table();
                 worksheet.Tables.Add(table);
                 SheetXmlConverter.ReadTable(tablePart.a(), table);

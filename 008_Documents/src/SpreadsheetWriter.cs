@@ -145,9 +145,9 @@ internal class SpreadsheetWriter : System.IDisposable
     private void WriteStyles(Workbook workbook, ExportSettings2 workbookPart) {
         if (workbook.StyleSheeet != null) {
             this.workbookRelationshipIds.NextValue();
-            var stylesPart = workbookPart.n<ak6>(this.workbookRelationshipIds.CurrentRelationshipId());
+            var stylesPart = workbookPart.n<WorkbookStylesPart>(this.workbookRelationshipIds.CurrentRelationshipId());
             var styleSheetElement = new StyleSheetElement();
-            var ignorable = new bvd();
+            var ignorable = new MarkupCompatibilityAttributes();
             ignorable.d(StringValue.a("x14ac"));
             styleSheetElement.c(ignorable);
             stylesPart.a(styleSheetElement);
@@ -161,9 +161,9 @@ internal class SpreadsheetWriter : System.IDisposable
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
         context.MinColumn = context.MinRow = context.MaxColumn = context.MaxRow = null;
-        var worksheetPart = workbookPart.n<bfq>(relationshipId);
+        var worksheetPart = workbookPart.n<WorksheetPart>(relationshipId);
         var worksheetElement = new IElementContainer();
-        var ignorable = new bvd();
+        var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a("x14ac"));
         worksheetElement.c(ignorable);
         worksheetPart.a(worksheetElement);
@@ -202,7 +202,7 @@ internal class SpreadsheetWriter : System.IDisposable
             legacyDrawing.a(StringValue.a(sheetRelationshipIds.NextRelationshipId()));
             worksheetPart.r().a(new XmlNode[] { legacyDrawing });
             var vmlPart = worksheetPart.n<ShapeLayoutElement>(legacyDrawing.a().a());
-            vmlPart.a(new bbc());
+            vmlPart.a(new VmlDrawingElement());
             SheetXmlConverter.WriteShapeLayouts(worksheet.LegacyVmlDrawing, vmlPart, context);
         }
         if (worksheet.Tables != null && worksheet.Tables.Count > 0) {
@@ -211,7 +211,7 @@ internal class SpreadsheetWriter : System.IDisposable
             worksheetPart.r().a(new XmlNode[] { tableParts });
             foreach (Table table in worksheet.Tables) {
                 var tableId = sheetRelationshipIds.NextRelationshipId();
-                var tablePart = worksheetPart.n<bpr>(tableId);
+                var tablePart = worksheetPart.n<TableDefinitionPart>(tableId);
                 tablePart.a(new TableElement());
                 SheetXmlConverter.WriteTable(table, tablePart.a());
                 var tablePartElement = new TablePart();
@@ -238,9 +238,9 @@ internal class SpreadsheetWriter : System.IDisposable
         context.WriteChartsheet(chartsheet, chartsheetPart.e());
     }
 
-    private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, bfq worksheetPart) {
+    private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, WorksheetPart worksheetPart) {
         if (worksheet.Comments != null && worksheet.Comments.Count > 0) {
-            var commentsPart = worksheetPart.n<aaj>(relationshipIds.NextRelationshipId());
+            var commentsPart = worksheetPart.n<WorksheetCommentsPart>(relationshipIds.NextRelationshipId());
             commentsPart.a(new CommentsElement());
             SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.a());
             EnsureLegacyDrawing(worksheet);
@@ -356,7 +356,7 @@ internal class SpreadsheetWriter : System.IDisposable
 
     private void WriteTheme(Valrozo.Documents.Drawing.Theme theme, du themePart, ExcelWritingContext context) {
         var themeXml = new ThemeXml();
-        var ignorable = new bvd();
+        var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a(""));
         themeXml.c(ignorable);
         themeXml.e("a", "http://schemas.openxmlformats.org/drawingml/2006/main");

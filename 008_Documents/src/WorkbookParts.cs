@@ -33,11 +33,11 @@ internal class ExportSettings2 : ElementContainer2
     public du g() { return this.Find<du>(); }
 
     /// <summary>The styles part, or null.</summary>
-    public ak6 j() { return this.Find<ak6>(); }
+    public WorkbookStylesPart j() { return this.Find<WorkbookStylesPart>(); }
 
     private T Find<T>() where T : Entity
     {
-        foreach (a2l pair in this.Parts)
+        foreach (IdPartPair pair in this.Parts)
         {
             if (pair.b() is T)
                 return (T)pair.b();
@@ -47,7 +47,7 @@ internal class ExportSettings2 : ElementContainer2
 }
 
 /// <summary>A worksheet part.</summary>
-internal class bfq : ElementContainer2
+internal class WorksheetPart : ElementContainer2
 {
     internal override string ag() { return RelationshipTypes.Office + "worksheet"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "worksheet+xml"; } }
@@ -61,24 +61,24 @@ internal class bfq : ElementContainer2
     public void a(IElementContainer root) { this.Root = root; }
 
     /// <summary>The comments part, or null.</summary>
-    public aaj o()
+    public WorksheetCommentsPart o()
     {
-        foreach (a2l pair in this.Parts)
+        foreach (IdPartPair pair in this.Parts)
         {
-            if (pair.b() is aaj)
-                return (aaj)pair.b();
+            if (pair.b() is WorksheetCommentsPart)
+                return (WorksheetCommentsPart)pair.b();
         }
         return null;
     }
 
     /// <summary>The table parts.</summary>
-    public IEnumerable<bpr> j()
+    public IEnumerable<TableDefinitionPart> j()
     {
-        List<bpr> tables = new List<bpr>();
-        foreach (a2l pair in this.Parts)
+        List<TableDefinitionPart> tables = new List<TableDefinitionPart>();
+        foreach (IdPartPair pair in this.Parts)
         {
-            if (pair.b() is bpr)
-                tables.Add((bpr)pair.b());
+            if (pair.b() is TableDefinitionPart)
+                tables.Add((TableDefinitionPart)pair.b());
         }
         return tables;
     }
@@ -100,7 +100,7 @@ internal class aah : ElementContainer2
 }
 
 /// <summary>A table part.</summary>
-internal class bpr : ElementContainer2
+internal class TableDefinitionPart : ElementContainer2
 {
     internal override string ag() { return RelationshipTypes.Office + "table"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "table+xml"; } }
@@ -143,7 +143,7 @@ internal class cap : ElementContainer2
 }
 
 /// <summary>The styles part.</summary>
-internal class ak6 : ElementContainer2
+internal class WorkbookStylesPart : ElementContainer2
 {
     internal override string ag() { return RelationshipTypes.Office + "styles"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "styles+xml"; } }
@@ -158,7 +158,7 @@ internal class ak6 : ElementContainer2
 }
 
 /// <summary>The comments part of a worksheet.</summary>
-internal class aaj : ElementContainer2
+internal class WorksheetCommentsPart : ElementContainer2
 {
     internal override string ag() { return RelationshipTypes.Office + "comments"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "comments+xml"; } }
@@ -179,12 +179,12 @@ internal class ShapeLayoutElement : ElementContainer2
     internal override string TargetFolder { get { return "../drawings"; } }
     internal override string TargetName { get { return "vmlDrawing"; } }
     internal override string TargetExtension { get { return ".vml"; } }
-    protected override XmlNode CreateRoot() { return new bbc(); }
+    protected override XmlNode CreateRoot() { return new VmlDrawingElement(); }
 
     /// <summary>The xml root of the VML drawing.</summary>
-    public bbc ak() { return (bbc)this.Root; }
+    public VmlDrawingElement ak() { return (VmlDrawingElement)this.Root; }
 
-    public void a(bbc root) { this.Root = root; }
+    public void a(VmlDrawingElement root) { this.Root = root; }
 }
 
 /// <summary>The drawing part of a worksheet (anchored pictures, shapes and charts).</summary>

@@ -17,7 +17,7 @@ internal class WorkbookSource : IDisposable
     private MemoryStream buffer;
     private Stream target;
     private Level5 documentType;
-    private readonly List<a2l> parts = new List<a2l>();
+    private readonly List<IdPartPair> parts = new List<IdPartPair>();
     private readonly Dictionary<Uri, Entity> loaded = new Dictionary<Uri, Entity>();
 
     private WorkbookSource(Package package)
@@ -90,7 +90,7 @@ internal class WorkbookSource : IDisposable
             Entity part = source.LoadPart(new Uri("/", UriKind.Relative), relationship);
             if (part != null)
             {
-                source.parts.Add(new a2l(relationship.Id, part));
+                source.parts.Add(new IdPartPair(relationship.Id, part));
             }
         }
         ExportSettings2 workbook = source.g();
@@ -130,7 +130,7 @@ internal class WorkbookSource : IDisposable
         {
             if (child.TargetMode == TargetMode.External)
             {
-                part.AddLoadedExternal(new bfy(child.Id, child.RelationshipType, child.TargetUri, true));
+                part.AddLoadedExternal(new ExternalRelationship(child.Id, child.RelationshipType, child.TargetUri, true));
                 continue;
             }
             Entity childPart = this.LoadPart(partUri, child);
@@ -161,13 +161,13 @@ internal class WorkbookSource : IDisposable
         yield return new ExtendedPropertyPart();
         yield return new PackagePropertiesPart();
         yield return new ThumbnailPart();
-        yield return new bfq();
+        yield return new WorksheetPart();
         yield return new aah();
         yield return new du();
         yield return new cap();
-        yield return new ak6();
-        yield return new aaj();
-        yield return new bpr();
+        yield return new WorkbookStylesPart();
+        yield return new WorksheetCommentsPart();
+        yield return new TableDefinitionPart();
         yield return new ShapeLayoutElement();
         yield return new DrawingPart();
         yield return new ChartPart();
@@ -230,12 +230,12 @@ internal class WorkbookSource : IDisposable
     {
         T part = this.CreatePart<T>(new Uri("/", UriKind.Relative), contentType);
         this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.parts.Add(new IdPartPair(id, part));
         return part;
     }
 
     /// <summary>The package-level parts with their relationship ids.</summary>
-    public IEnumerable<a2l> a1()
+    public IEnumerable<IdPartPair> a1()
     {
         return this.parts;
     }
@@ -243,7 +243,7 @@ internal class WorkbookSource : IDisposable
     /// <summary>The workbook part; a package opened for writing gets one when it has none.</summary>
     public ExportSettings2 g()
     {
-        foreach (a2l pair in this.parts)
+        foreach (IdPartPair pair in this.parts)
         {
             if (pair.b() is ExportSettings2)
             {

@@ -1113,7 +1113,7 @@ internal sealed class dc
 /// <summary>
 /// The markup compatibility attributes of an element (mc:Ignorable).
 /// </summary>
-internal sealed class bvd
+internal sealed class MarkupCompatibilityAttributes
 {
     private StringValue ignorable;
 
@@ -1131,7 +1131,7 @@ internal sealed class bvd
 
 internal abstract partial class XmlNode
 {
-    private bvd compatibility;
+    private MarkupCompatibilityAttributes compatibility;
 
     /// <summary>Appends the nodes as children (the callers' short spelling).</summary>
     public void a(params XmlNode[] nodes)
@@ -1153,7 +1153,7 @@ internal abstract partial class XmlNode
     }
 
     /// <summary>Sets the markup compatibility attributes.</summary>
-    public void c(bvd value)
+    public void c(MarkupCompatibilityAttributes value)
     {
         this.compatibility = value;
     }

@@ -2,12 +2,12 @@
 /// The root of a VML drawing part (xml, no namespace): the shape layout, the shape types and the
 /// shapes of a sheet's legacy drawing. It declares the v, o and x prefixes that its children use.
 /// </summary>
-internal class bbc : CompositeSchemaElement
+internal class VmlDrawingElement : CompositeSchemaElement
 {
     private static readonly string[] childNames = { "shapelayout", "shapetype", "shape" };
     private static readonly byte[] childNamespaces = { 27, 26, 26 };
 
-    public bbc()
+    public VmlDrawingElement()
     {
         this.e("v", NamespaceTable.GetUri(26));
         this.e("o", NamespaceTable.GetUri(27));
@@ -53,6 +53,6 @@ internal class bbc : CompositeSchemaElement
 
     public override XmlNode CloneNode(bool deep)
     {
-        return this.CloneElement<bbc>(deep);
+        return this.CloneElement<VmlDrawingElement>(deep);
     }
 }

@@ -2,26 +2,26 @@
 /// The row element (row of SpreadsheetML, namespace 32); its attribute
 /// accessors carry the converters' names.
 /// </summary>
-internal class tz : CompositeSchemaElement
+internal class RowSortMapItem : CompositeSchemaElement
 {
     private static readonly string[] attributeNames = { "newVal", "oldVal" };
     private static readonly byte[] attributeNamespaces = { 0, 0 };
 
-    public tz()
+    public RowSortMapItem()
     {
     }
 
-    public tz(params XmlNode[] children)
+    public RowSortMapItem(params XmlNode[] children)
         : base(children)
     {
     }
 
-    public tz(System.Collections.Generic.IEnumerable<XmlNode> children)
+    public RowSortMapItem(System.Collections.Generic.IEnumerable<XmlNode> children)
         : base(children)
     {
     }
 
-    public tz(string outerXml)
+    public RowSortMapItem(string outerXml)
         : base(outerXml)
     {
     }
@@ -63,6 +63,6 @@ internal class tz : CompositeSchemaElement
 
     public override XmlNode CloneNode(bool deep)
     {
-        return this.CloneElement<tz>(deep);
+        return this.CloneElement<RowSortMapItem>(deep);
     }
 }
