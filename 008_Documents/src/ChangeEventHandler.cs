@@ -1,1 +1,1 @@
-internal delegate void ChangeEventHandler(object sender, bm2 e);
+internal delegate void ChangeEventHandler(object sender, ChangeEventArgs e);

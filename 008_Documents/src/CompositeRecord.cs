@@ -1,5 +1,5 @@
 /// <summary>
-/// Two bit fields followed by a nested ay2 record, read and written in that order.
+/// Two bit fields followed by a nested NestedRecord record, read and written in that order.
 /// </summary>
 internal class CompositeRecord : SizedRecord
 {
@@ -8,7 +8,7 @@ internal class CompositeRecord : SizedRecord
     [FieldId(1UL)]
     public BitField Second;
     [FieldId(2UL)]
-    public ay2 Nested;
+    public NestedRecord Nested;
     public CompositeRecord(RecordReader reader) : base(reader)
     {
     }
@@ -16,7 +16,7 @@ internal class CompositeRecord : SizedRecord
     {
         this.First = new BitField(reader);
         this.Second = new BitField(reader);
-        this.Nested = new ay2(reader);
+        this.Nested = new NestedRecord(reader);
     }
     public override void Render(RecordStreamWriter writer)
     {

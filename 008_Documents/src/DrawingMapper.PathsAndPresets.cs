@@ -544,7 +544,7 @@ internal partial class DrawingMapper {
             target.a(LongConverter2.a(source.Distance.Value));
         }
         if (source.Preset.HasValue) {
-            target.a(EnumConverter<a5n>.b((a5n)source.Preset.Value));
+            target.a(EnumConverter<PresetShadowValues>.b((PresetShadowValues)source.Preset.Value));
         }
         // The colour model exports its own element, so any colour type is written as whichever
         // colour child it produces.

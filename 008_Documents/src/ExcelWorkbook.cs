@@ -108,7 +108,7 @@ internal class BinaryDocument
     /// </summary>
     public string ResolveName(ushort id)
     {
-        ar0 names = this.Directory.ai();
+        SheetReferenceTable names = this.Directory.ai();
         XtiEntry entry = names?.a((int)id);
         if (entry == null)
         {

@@ -66,7 +66,7 @@ internal class PresetShadowTarget : CompositeSchemaElement
             {
                 switch (i)
                 {
-                    case 0: return new EnumConverter<a5n>();
+                    case 0: return new EnumConverter<PresetShadowValues>();
                     case 1: return new LongConverter2();
                     case 2: return new IntConverter();
                 }
@@ -98,7 +98,7 @@ internal class PresetShadowTarget : CompositeSchemaElement
     }
 
     /// <summary>Sets prst.</summary>
-    public void a(EnumConverter<a5n> value)
+    public void a(EnumConverter<PresetShadowValues> value)
     {
         this.Attributes[0] = value;
     }
@@ -116,9 +116,9 @@ internal class PresetShadowTarget : CompositeSchemaElement
     }
 
     /// <summary>The prst attribute.</summary>
-    public EnumConverter<a5n> p()
+    public EnumConverter<PresetShadowValues> p()
     {
-        return this.Attributes[0] as EnumConverter<a5n>;
+        return this.Attributes[0] as EnumConverter<PresetShadowValues>;
     }
 
     /// <summary>The dist attribute.</summary>

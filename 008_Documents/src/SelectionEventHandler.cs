@@ -1,1 +1,1 @@
-internal delegate void SelectionEventHandler(object sender, b3j e);
+internal delegate void SelectionEventHandler(object sender, SelectionEventArgs e);

@@ -20,7 +20,7 @@ internal class ul
 	private readonly StyleRecordList styles = new StyleRecordList();
 	private readonly List<BiffRecord> customViews = new List<BiffRecord>();
 	private readonly NameList names;
-	private readonly ar0 references;
+	private readonly SheetReferenceTable references;
 	private readonly TabList tabs = new TabList();
 	private BiffRecord stringTable;
 	private RecalcIdRecord recalc;
@@ -31,7 +31,7 @@ internal class ul
 		this.document = document;
 		this.sheets = new SheetList(this);
 		this.names = new NameList(this);
-		this.references = new ar0(this);
+		this.references = new SheetReferenceTable(this);
 	}
 
 	public BinaryDocument GetDocument()
@@ -72,12 +72,12 @@ internal class ul
 	}
 
 	/// <summary>The sheet references (EXTERNSHEET) that 3D formula tokens use.</summary>
-	public ar0 SheetReferences
+	public SheetReferenceTable SheetReferences
 	{
 		get { return this.references; }
 	}
 
-	public ar0 ai()
+	public SheetReferenceTable ai()
 	{
 		return this.references;
 	}
@@ -694,12 +694,12 @@ internal class TabList
 /// The sheet references of EXTERNSHEET (entries XtiEntry: supporting link, first and last sheet). A
 /// book that has none gets the SUPBOOK of its own sheets and an empty EXTERNSHEET on Initialize.
 /// </summary>
-internal class ar0
+internal class SheetReferenceTable
 {
 	private readonly ul globals;
 	private awb record;
 
-	public ar0(ul globals)
+	public SheetReferenceTable(ul globals)
 	{
 		this.globals = globals;
 	}

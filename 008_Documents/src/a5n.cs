@@ -1,5 +1,5 @@
 /// <summary>The values of the prst attribute of PresetShadowTarget (tokens as the schema spells them).</summary>
-internal enum a5n
+internal enum PresetShadowValues
 {
     [EnumValue("shdw1")]
     TopLeftDropShadow = 0,

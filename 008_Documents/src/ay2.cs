@@ -4,9 +4,9 @@ namespace Valrozo.Documents.Spreadsheets.Formats
     /// The nested structure of CompositeRecord. Nothing creates a CompositeRecord and no file shows
     /// the structure's fields, so it reads and writes no bytes of its own.
     /// </summary>
-    internal class ay2 : SizedRecord
+    internal class NestedRecord : SizedRecord
     {
-        public ay2(RecordReader reader) : base(reader)
+        public NestedRecord(RecordReader reader) : base(reader)
         {
         }
     }

@@ -1,4 +1,4 @@
 /// <summary>The event data of SelectionEventHandler; the first commit carries no members for it.</summary>
-internal class b3j : System.EventArgs
+internal class SelectionEventArgs : System.EventArgs
 {
 }

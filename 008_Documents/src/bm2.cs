@@ -1,4 +1,4 @@
 /// <summary>The event data of ChangeEventHandler; the first commit carries no members for it.</summary>
-internal class bm2 : System.EventArgs
+internal class ChangeEventArgs : System.EventArgs
 {
 }
