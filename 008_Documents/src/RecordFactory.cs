@@ -154,7 +154,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value132:
 			return new VCenterRecord();
 		case ColorIndex3.Value133:
-			return new us();
+			return new BoundSheet8Record();
 		case ColorIndex3.Value134:
 			return new WriteProtectRecord();
 		case ColorIndex3.Value140:

@@ -120,7 +120,7 @@ internal class lw : BiffRecordSpecification
 /// BOUNDSHEET8 (0x0085): where a sheet's BOF starts in the stream, its visibility (low two bits
 /// of the state byte), its kind and its name.
 /// </summary>
-internal class us : BiffRecordSpecification
+internal class BoundSheet8Record : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public UInt32Field Position;
@@ -131,11 +131,11 @@ internal class us : BiffRecordSpecification
 	[FieldId(5UL)]
 	public LengthPrefixedString Name;
 
-	public us()
+	public BoundSheet8Record()
 	{
 	}
 
-	public us(RecordReader reader) : base(reader)
+	public BoundSheet8Record(RecordReader reader) : base(reader)
 	{
 	}
 

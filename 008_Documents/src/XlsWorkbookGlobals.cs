@@ -606,9 +606,9 @@ internal class SheetData : BiffRecord
 	{
 	}
 
-	private us Sheet()
+	private BoundSheet8Record Sheet()
 	{
-		return (us)this.aa();
+		return (BoundSheet8Record)this.aa();
 	}
 
 	public string a()
