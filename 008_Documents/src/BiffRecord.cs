@@ -133,7 +133,7 @@ internal class BiffRecord
     }
 
     /// <summary>The parsed fields.</summary>
-    public BiffRecordSpecification aa()
+    public BiffRecordSpecification GetSpecification()
     {
         this.z();
         return this.specification;
@@ -151,12 +151,12 @@ internal class BiffRecord
 
     protected BiffRecordSpecification Specification
     {
-        get { return this.aa(); }
+        get { return this.GetSpecification(); }
     }
 
     protected BiffRecordSpecification Values()
     {
-        return this.aa();
+        return this.GetSpecification();
     }
 }
 }

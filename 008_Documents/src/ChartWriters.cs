@@ -38,7 +38,7 @@ internal static class ChartRecords
 
 	public static byte[] Body(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		byte[] body = new byte[bytes.Length - 4];
 		Array.Copy(bytes, 4, body, 0, body.Length);
 		return body;

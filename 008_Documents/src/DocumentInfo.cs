@@ -16,13 +16,13 @@ class DocumentInfo : BiffRecord
     public ushort? Version()
     {
         {
-            return this.aa().b<ushort>("Version");
+            return this.GetSpecification().b<ushort>("Version");
         }
     }
 
     public void SetVersion(ushort? value)
     {
-        this.aa().a<ushort>("Version", value);
+        this.GetSpecification().a<ushort>("Version", value);
     }
 
     public StyleFlags DocumentKind()
@@ -30,12 +30,12 @@ class DocumentInfo : BiffRecord
         {
             // Throws if the document type value is absent, because Value is taken on a nullable
             // result.
-            return (StyleFlags)this.aa().b<ushort>("DocumentType").Value;
+            return (StyleFlags)this.GetSpecification().b<ushort>("DocumentType").Value;
         }
     }
 
     public void SetDocumentKind(StyleFlags value)
     {
-        this.aa().a<ushort>("DocumentType", (ushort)value);
+        this.GetSpecification().a<ushort>("DocumentType", (ushort)value);
     }
 }

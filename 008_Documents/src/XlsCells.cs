@@ -15,7 +15,7 @@ internal class CellPart : BiffRecord
 
 	protected CellRecordBase Cell()
 	{
-		return (CellRecordBase)this.aa();
+		return (CellRecordBase)this.GetSpecification();
 	}
 
 	public ushort? GetRow()
@@ -117,12 +117,12 @@ internal class NumberCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((auu)this.aa()).Number.a().GetValueOrDefault();
+		return ((auu)this.GetSpecification()).Number.a().GetValueOrDefault();
 	}
 
 	public void a(double? value)
 	{
-		((auu)this.aa()).Number = new DoubleValue(value);
+		((auu)this.GetSpecification()).Number = new DoubleValue(value);
 	}
 }
 
@@ -141,7 +141,7 @@ internal class DateCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((RkRecord)this.aa()).Number.GetNumber();
+		return ((RkRecord)this.GetSpecification()).Number.GetNumber();
 	}
 
 	/// <summary>Stores the number (exactly when it is a 30-bit integer).</summary>
@@ -166,7 +166,7 @@ internal class DateCellRecord : CellPart
 
 	public void a(RkNumber value)
 	{
-		((RkRecord)this.aa()).Number = value;
+		((RkRecord)this.GetSpecification()).Number = value;
 	}
 }
 
@@ -185,12 +185,12 @@ internal class StringCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return document.Directory.GetString(((LabelSstRecord)this.aa()).StringIndex.Value().GetValueOrDefault());
+		return document.Directory.GetString(((LabelSstRecord)this.GetSpecification()).StringIndex.Value().GetValueOrDefault());
 	}
 
 	public void a(uint? index)
 	{
-		((LabelSstRecord)this.aa()).StringIndex.Value(index);
+		((LabelSstRecord)this.GetSpecification()).StringIndex.Value(index);
 	}
 }
 
@@ -209,13 +209,13 @@ internal class LyricEvent : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		string text = ((LabelRecord)this.aa()).Text.Text();
+		string text = ((LabelRecord)this.GetSpecification()).Text.Text();
 		return new NamedNode(text ?? string.Empty);
 	}
 
 	public void a(string text)
 	{
-		((LabelRecord)this.aa()).Text = new VariableString(text);
+		((LabelRecord)this.GetSpecification()).Text = new VariableString(text);
 	}
 }
 
@@ -230,12 +230,12 @@ internal class BoolCellRecord : CellPart
 	/// <summary>An error value is none of the kinds the model reads; it counts as blank.</summary>
 	public override Unit GetCellType()
 	{
-		return ((BoolErrRecord)this.aa()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
+		return ((BoolErrRecord)this.GetSpecification()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
 	}
 
 	public override object GetValue(BinaryDocument document)
 	{
-		BoolErrRecord record = (BoolErrRecord)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.GetSpecification();
 		if (record.IsError.Value().GetValueOrDefault() != 0)
 		{
 			return null;
@@ -245,7 +245,7 @@ internal class BoolCellRecord : CellPart
 
 	public void a(bool? value)
 	{
-		BoolErrRecord record = (BoolErrRecord)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.GetSpecification();
 		record.Value.Value(value.HasValue ? new byte?(value.Value ? (byte)1 : (byte)0) : null);
 		record.IsError.Value(new byte?(0));
 	}
@@ -280,7 +280,7 @@ internal class FormulaCellRecord : CellPart
 	/// <summary>The FORMULA fields: b holds the parsed formula.</summary>
 	public xu c()
 	{
-		return (xu)this.aa();
+		return (xu)this.GetSpecification();
 	}
 
 	/// <summary>Starts an empty formula, for tokens set in code.</summary>
@@ -302,7 +302,7 @@ internal class Column2 : BiffRecord
 
 	private RowRecord Row()
 	{
-		return (RowRecord)this.aa();
+		return (RowRecord)this.GetSpecification();
 	}
 
 	private byte? Bits(BitField field, int start, int count)
@@ -483,7 +483,7 @@ internal class SequenceBuilder : BiffRecord
 	public SequenceBuilder(BiffRecord record)
 		: base(record)
 	{
-		DbCellRecord cell = (DbCellRecord)this.aa();
+		DbCellRecord cell = (DbCellRecord)this.GetSpecification();
 		if (cell.CellOffsets == null)
 		{
 			cell.CellOffsets = new List<BitField>();
@@ -492,12 +492,12 @@ internal class SequenceBuilder : BiffRecord
 
 	public void a(uint? rowOffset)
 	{
-		((DbCellRecord)this.aa()).RowOffset.Value(rowOffset);
+		((DbCellRecord)this.GetSpecification()).RowOffset.Value(rowOffset);
 	}
 
 	public List<BitField> a()
 	{
-		return ((DbCellRecord)this.aa()).CellOffsets;
+		return ((DbCellRecord)this.GetSpecification()).CellOffsets;
 	}
 }
 

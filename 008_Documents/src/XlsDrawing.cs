@@ -92,7 +92,7 @@ internal static class OfficeArt
 		MemoryStream data = new MemoryStream();
 		for (int i = at; i < records.Count && (i == at || records[i].ac() == 0x003C); i++)
 		{
-			byte[] bytes = records[i].aa().ToBytes();
+			byte[] bytes = records[i].GetSpecification().ToBytes();
 			data.Write(bytes, 4, bytes.Length - 4);
 		}
 		return data.ToArray();
@@ -617,7 +617,7 @@ internal partial class SheetSource
 		{
 			if (record.ac() == 0x00EC)
 			{
-				byte[] bytes = record.aa().ToBytes();
+				byte[] bytes = record.GetSpecification().ToBytes();
 				drawing.Write(bytes, 4, bytes.Length - 4);
 			}
 		}
@@ -673,7 +673,7 @@ internal partial class CommentSource
 
 	public CommentSource(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		this.note = new byte[bytes.Length - 4];
 		Array.Copy(bytes, 4, this.note, 0, this.note.Length);
 	}

@@ -463,7 +463,7 @@ internal class xu : CellRecordBase
 		{
 			foreach (BiffRecord record in this.Following)
 			{
-				record.aa().WriteTo(writer);
+				record.GetSpecification().WriteTo(writer);
 			}
 		}
 	}

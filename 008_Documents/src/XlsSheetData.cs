@@ -55,7 +55,7 @@ internal partial class PageSetupSource
 			{
 				if (cell is FormulaCellRecord)
 				{
-					((xu)cell.aa()).Following = this.ReadFollowing(source);
+					((xu)cell.GetSpecification()).Following = this.ReadFollowing(source);
 				}
 				this.rows.AddEvent(cell.GetRow().Value, cell.GetColumn().Value, cell);
 				this.MarkCellTable();
@@ -109,7 +109,7 @@ internal partial class PageSetupSource
 	/// <summary>MULRK and MULBLANK become one RK or BLANK record per cell.</summary>
 	private void AddCells(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		RecordReader reader = new RecordReader(bytes, 0L, bytes.Length);
 		reader.ReadBytes(4UL);
 		ushort row = reader.ReadUInt16().Value;
@@ -314,7 +314,7 @@ internal partial class PageSetupSource
 		BitConverter.GetBytes(Math.Max(lastRow, firstRow)).CopyTo(body, 4);
 		BitConverter.GetBytes((ushort)this.rows.FindFirstNoteTick()).CopyTo(body, 8);
 		BitConverter.GetBytes((ushort)this.rows.FindLastNoteTickEnd()).CopyTo(body, 10);
-		Record(0x0200, body).aa().WriteTo(writer);
+		Record(0x0200, body).GetSpecification().WriteTo(writer);
 	}
 
 	/// <summary>
@@ -339,7 +339,7 @@ internal partial class PageSetupSource
 		byte[] rest = new byte[stream.Length - at];
 		stream.Read(rest, 0, rest.Length);
 		stream.Seek(at, SeekOrigin.Begin);
-		Record(0x020B, body).aa().WriteTo(writer);
+		Record(0x020B, body).GetSpecification().WriteTo(writer);
 		writer.Write(rest);
 	}
 }

@@ -127,7 +127,7 @@ internal partial class PageSetupSource
 
 	private static byte[] Body(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		byte[] body = new byte[bytes.Length - 4];
 		Array.Copy(bytes, 4, body, 0, body.Length);
 		return body;
@@ -517,7 +517,7 @@ internal partial class PageSetupSource
 	public ushort? GetDefaultColumnWidth()
 	{
 		BiffRecord record = this.Find(0x0055);
-		return record == null ? null : ((DefColWidthRecord)record.aa()).Width.Value;
+		return record == null ? null : ((DefColWidthRecord)record.GetSpecification()).Width.Value;
 	}
 
 	/// <summary>The default row height in twips (of hidden rows when rows are hidden by default).</summary>
@@ -554,7 +554,7 @@ internal partial class PageSetupSource
 	/// <summary>The default column width, in characters (the fraction is dropped).</summary>
 	public void h(double width)
 	{
-		((DefColWidthRecord)this.Put(0x0055, 8, 0).aa()).Width.Value = (ushort)width;
+		((DefColWidthRecord)this.Put(0x0055, 8, 0).GetSpecification()).Width.Value = (ushort)width;
 	}
 
 	/// <summary>The default row height, in twips.</summary>
@@ -604,7 +604,7 @@ internal partial class PageSetupSource
 	private List<PageBreakEntry> Breaks(short type)
 	{
 		BiffRecord record = this.Find(type);
-		return record == null ? null : ((PageBreaksRecord)record.aa()).Breaks;
+		return record == null ? null : ((PageBreaksRecord)record.GetSpecification()).Breaks;
 	}
 
 	public SheetRecordList<RowBreakSource> RowBreaks
@@ -628,13 +628,13 @@ internal partial class PageSetupSource
 	/// <summary>A manual page break before the row, across all columns.</summary>
 	public void AddRowBreak(uint row)
 	{
-		((PageBreaksRecord)this.Put(0x001B, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
+		((PageBreaksRecord)this.Put(0x001B, 0, 0).GetSpecification()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
 	}
 
 	/// <summary>A manual page break before the column, across all rows.</summary>
 	public void AddColumnBreak(uint column)
 	{
-		((PageBreaksRecord)this.Put(0x001A, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
+		((PageBreaksRecord)this.Put(0x001A, 0, 0).GetSpecification()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
 	}
 
 	// ---- views
@@ -713,12 +713,12 @@ internal partial class PageSetupSource
 	{
 		List<BiffRecord> merges = this.FindAll(0x00E5);
 		BiffRecord record = merges.Count > 0 ? merges[merges.Count - 1] : null;
-		if (record == null || ((RangeListRecord)record.aa()).RangeRefs.Count >= 1026)
+		if (record == null || ((RangeListRecord)record.GetSpecification()).RangeRefs.Count >= 1026)
 		{
 			record = Record(0x00E5, 0, 0);
 			this.Insert(record);
 		}
-		((RangeListRecord)record.aa()).RangeRefs.Add(new MergeRange((ushort)firstRow, (ushort)lastRow, (ushort)firstColumn, (ushort)lastColumn));
+		((RangeListRecord)record.GetSpecification()).RangeRefs.Add(new MergeRange((ushort)firstRow, (ushort)lastRow, (ushort)firstColumn, (ushort)lastColumn));
 	}
 
 	// ---- hyperlinks
@@ -884,7 +884,7 @@ internal class SheetFlagPart : BiffRecord
 
 	public short? GetValue()
 	{
-		return ((ProtectionRecord)this.aa()).Value.Value();
+		return ((ProtectionRecord)this.GetSpecification()).Value.Value();
 	}
 }
 
@@ -952,7 +952,7 @@ internal class WindowPart : BiffRecord
 
 	private Window2Record Window()
 	{
-		return (Window2Record)this.aa();
+		return (Window2Record)this.GetSpecification();
 	}
 
 	private byte? Flag(int bit)
@@ -1040,13 +1040,13 @@ internal class PageLayoutViewPart : BiffRecord
 	public byte? GetSheetLayoutViewSettings()
 	{
 		byte value;
-		((PlvRecord)this.aa()).Flags.GetBits(out value, 0, 1);
+		((PlvRecord)this.GetSpecification()).Flags.GetBits(out value, 0, 1);
 		return value;
 	}
 
 	public ushort? GetMagnificationFactor()
 	{
-		return ((PlvRecord)this.aa()).Scale.Value;
+		return ((PlvRecord)this.GetSpecification()).Scale.Value;
 	}
 }
 
@@ -1060,7 +1060,7 @@ internal class PanePart : BiffRecord
 
 	private PaneRecord Pane()
 	{
-		return (PaneRecord)this.aa();
+		return (PaneRecord)this.GetSpecification();
 	}
 
 	public ushort? GetXSplit()
@@ -1116,7 +1116,7 @@ internal class CustomSheetSource
 
 	public Guid? GetViewId()
 	{
-		return ((UserSViewBeginRecord)this.begin.aa()).View.GetGuid();
+		return ((UserSViewBeginRecord)this.begin.GetSpecification()).View.GetGuid();
 	}
 
 	public BiffRecord GetLeftMarginRecord()
@@ -1186,7 +1186,7 @@ internal class MergeSource : BiffRecord
 
 	public List<MergeRange> GetAreas()
 	{
-		return ((RangeListRecord)this.aa()).RangeRefs;
+		return ((RangeListRecord)this.GetSpecification()).RangeRefs;
 	}
 }
 
@@ -1219,7 +1219,7 @@ internal class HyperlinkSource : BiffRecord
 
 	public FeatureEntry GetRange()
 	{
-		return ((HLinkRecord)this.aa()).Range;
+		return ((HLinkRecord)this.GetSpecification()).Range;
 	}
 
 	public string GetHyperlink()
@@ -1240,7 +1240,7 @@ internal class HyperlinkSource : BiffRecord
 
 	private void Decode()
 	{
-		HLinkRecord link = (HLinkRecord)this.aa();
+		HLinkRecord link = (HLinkRecord)this.GetSpecification();
 		uint flags = link.Flags.Value().GetValueOrDefault();
 		BinaryReader reader = new BinaryReader(new MemoryStream(link.Data.GetByteArray()));
 		try

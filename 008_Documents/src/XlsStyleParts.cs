@@ -16,7 +16,7 @@ internal class FontPart : BiffRecord
 
 	private FontRecord Font()
 	{
-		return (FontRecord)this.aa();
+		return (FontRecord)this.GetSpecification();
 	}
 
 	private static bool? Flag(BitFlag flag)
@@ -177,7 +177,7 @@ internal class CellFormatPart : BiffRecord
 
 	private StyleXfRecord Xf()
 	{
-		return (StyleXfRecord)this.aa();
+		return (StyleXfRecord)this.GetSpecification();
 	}
 
 	public ushort? h()
@@ -256,7 +256,7 @@ internal class CellStylePart : BiffRecord
 
 	private StyleRecord Style()
 	{
-		return (StyleRecord)this.aa();
+		return (StyleRecord)this.GetSpecification();
 	}
 
 	public string c()
@@ -318,7 +318,7 @@ internal class NumberFormatRecord2 : BiffRecord
 
 	private NumberFormatRecord Format()
 	{
-		return (NumberFormatRecord)this.aa();
+		return (NumberFormatRecord)this.GetSpecification();
 	}
 
 	public ushort? a()
@@ -355,7 +355,7 @@ internal class ColumnPart : BiffRecord
 
 	private ColInfoRecord Column()
 	{
-		return (ColInfoRecord)this.aa();
+		return (ColInfoRecord)this.GetSpecification();
 	}
 
 	private byte? Bits(int start, int count)

@@ -191,7 +191,7 @@ internal class ul
 			this.stringTable = new BiffRecord((short)0xFC, 8, data, 0L, 0L, data.Length);
 			this.Insert(this.stringTable, 0x0863);
 		}
-		SharedStringTable table = (SharedStringTable)this.stringTable.aa();
+		SharedStringTable table = (SharedStringTable)this.stringTable.GetSpecification();
 		if (table.Entries == null)
 		{
 			table.Entries = new List<NamedNode>();
@@ -304,7 +304,7 @@ internal class ul
 				this.styles.a((CellStylePart)record);
 				break;
 			case 0x0092:
-				this.palette = (PaletteRecord)record.aa();
+				this.palette = (PaletteRecord)record.GetSpecification();
 				break;
 			case 0x01A9:
 				this.customViews.Add(record);
@@ -319,7 +319,7 @@ internal class ul
 				this.tabs.Read(record);
 				break;
 			case 0x01C1:
-				this.recalc = (RecalcIdRecord)record.aa();
+				this.recalc = (RecalcIdRecord)record.GetSpecification();
 				break;
 			}
 			this.records.Add(record);
@@ -608,7 +608,7 @@ internal class SheetData : BiffRecord
 
 	private BoundSheet8Record Sheet()
 	{
-		return (BoundSheet8Record)this.aa();
+		return (BoundSheet8Record)this.GetSpecification();
 	}
 
 	public string a()
@@ -706,7 +706,7 @@ internal class SheetReferenceTable
 
 	internal void Read(BiffRecord source)
 	{
-		this.record = (awb)source.aa();
+		this.record = (awb)source.GetSpecification();
 	}
 
 	public List<XtiEntry> GetEntries()
@@ -738,7 +738,7 @@ internal class SheetReferenceTable
 		int at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C) + 1;
 		records.Insert(at, new BiffRecord((short)0x1AE, 4, book, 0L, 0L, book.Length));
 		records.Insert(at + 1, externSheet);
-		this.record = (awb)externSheet.aa();
+		this.record = (awb)externSheet.GetSpecification();
 	}
 
 	/// <summary>The entry for the one sheet, or -1.</summary>
@@ -831,17 +831,17 @@ internal class NameEntry : BiffRecord
 
 	public string GetName()
 	{
-		return ((NameRecord)this.aa()).GetName();
+		return ((NameRecord)this.GetSpecification()).GetName();
 	}
 
 	public EntryListRecord2 GetResultFormula()
 	{
-		return ((NameRecord)this.aa()).FormulaTokens;
+		return ((NameRecord)this.GetSpecification()).FormulaTokens;
 	}
 
 	public ushort? GetSheetIndex()
 	{
-		return ((NameRecord)this.aa()).SheetIndex.Value();
+		return ((NameRecord)this.GetSpecification()).SheetIndex.Value();
 	}
 }
 
@@ -876,7 +876,7 @@ internal class Filter2 : IDisposable
 
 	public void Write(BiffRecord record)
 	{
-		record.aa().WriteTo(this.fsk);
+		record.GetSpecification().WriteTo(this.fsk);
 	}
 
 	internal void AddSheetEntry(long offset)

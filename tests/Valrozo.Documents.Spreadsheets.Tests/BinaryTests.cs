@@ -122,7 +122,7 @@ namespace Valrozo.Documents.Spreadsheets.Tests
             {
                 count++;
                 long start = output.Length;
-                block.Value.aa().WriteTo(writer);
+                block.Value.GetSpecification().WriteTo(writer);
                 byte[] written = new byte[output.Length - start];
                 Array.Copy(output.GetBuffer(), start, written, 0, written.Length);
                 byte[] original = new byte[block.Value.x() - block.Value.w()];
@@ -131,8 +131,8 @@ namespace Valrozo.Documents.Spreadsheets.Tests
                     continue;
                 // FONT writes its name one byte a character when it can: the name is the same.
                 BiffRecord again = new BiffRecord(block.Value.ac(), written.Length - 4, written, 0L, 0L, written.Length);
-                if (block.Value.ac() != 0x31 || !Equals(block.Value.aa().GetNullableByName("fontName.text"), again.aa().GetNullableByName("fontName.text")))
-                    differ.Add(block.Value.ac().ToString("X") + ":" + block.Value.aa().GetType().Name);
+                if (block.Value.ac() != 0x31 || !Equals(block.Value.GetSpecification().GetNullableByName("fontName.text"), again.GetSpecification().GetNullableByName("fontName.text")))
+                    differ.Add(block.Value.ac().ToString("X") + ":" + block.Value.GetSpecification().GetType().Name);
             }
             Assert.Equal("", string.Join(" ", differ));
             Assert.True(count > 20);

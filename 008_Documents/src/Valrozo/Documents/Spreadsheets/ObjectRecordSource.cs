@@ -136,7 +136,7 @@ namespace Valrozo.Documents.Spreadsheets
 			// header.
 			BiffRecord variable = new BiffRecord((short)2130, numArray.Length - 4, numArray, 0L, 0L, (long)numArray.Length);
 			variable.z();
-			RecordAttributes variable1 = (RecordAttributes)variable.aa();
+			RecordAttributes variable1 = (RecordAttributes)variable.GetSpecification();
 			variable1.eer.a(new ushort?(4));
 			// The declaration variant writes 0 here, where the property variant writes 2.
 			variable1.eet.a(new ushort?(0));
