@@ -22,7 +22,7 @@ class AxisParentBlock
 	/// </summary>
 	public static bool IsAxisParentStart(BiffRecord record)
 	{
-		return record.ac() == 4125 || record.ac() == 4133 || record.ac() == 4149;
+		return record.RecordTypeId() == 4125 || record.RecordTypeId() == 4133 || record.RecordTypeId() == 4149;
 	}
 
 	public static bool TryParse(BiffRecord first, IdFilterEnumerator reader, out AxisParentBlock result)
@@ -34,16 +34,16 @@ class AxisParentBlock
 		// Looks ahead past the head and optional Begin record to choose between the title form
 		// (4128 or 4194) and the plain form; both branches push the lookahead back so parsing
 		// restarts at the head.
-		if (reader.Unread((BiffRecord record) => record.ac() == 4125))
+		if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4125))
 		{
 			BiffRecord head = reader.Current;
 			BiffRecord begin = default(BiffRecord);
-			if (reader.Unread((BiffRecord record) => record.ac() == 4147))
+			if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4147))
 			{
 				begin = reader.Current;
 			}
 
-			if (reader.Unread((BiffRecord record) => record.ac() == 4128 || record.ac() == 4194))
+			if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4128 || record.RecordTypeId() == 4194))
 			{
 				reader.PushSourceCurrent();
 				reader.Unread(begin);
@@ -91,7 +91,7 @@ class AxisParentBlock
 			{
 				// In the plain form, the next record must be 4127, a constraint keyword or a data
 				// format start, else the block is rejected.
-				if (!reader.Unread((BiffRecord record) => record.ac() == 4127 || ConstraintClause.IsConstraintKeyword(record) || DataFormatBlock.IsDataFormatStart(record)))
+				if (!reader.Unread((BiffRecord record) => record.RecordTypeId() == 4127 || ConstraintClause.IsConstraintKeyword(record) || DataFormatBlock.IsDataFormatStart(record)))
 				{
 					return false;
 				}
@@ -138,7 +138,7 @@ class AxisParentBlock
 			}
 		}
 
-		if (reader.Unread((BiffRecord record) => record.ac() == 4149))
+		if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4149))
 		{
 			result.AxisEndRecord = reader.Current;
 		}

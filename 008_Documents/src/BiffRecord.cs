@@ -59,7 +59,7 @@ internal class BiffRecord
     }
 
     /// <summary>The record type.</summary>
-    public short ac()
+    public short RecordTypeId()
     {
         return this.recordType;
     }

@@ -74,7 +74,7 @@ class ChartBlock
 	/// </summary>
 	public static bool IsChartStart(BiffRecord record)
 	{
-		return record.ac() == 4098;
+		return record.RecordTypeId() == 4098;
 	}
 
 	/// <summary>
@@ -88,7 +88,7 @@ class ChartBlock
 		ChartBlock chart = new ChartBlock();
 		// Missing opening, Begin, ShtProps or End record is fatal: logged when logging is enabled,
 		// then ParseException2 is thrown.
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4098))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4098))
 		{
 			chart.ChartRecord = reader.Current;
 		}
@@ -102,7 +102,7 @@ class ChartBlock
 			throw new ParseException2("CHARTFOMATS parsing error: Expecting Chart record not found.");
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4147))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4147))
 		{
 			chart.BeginRecord = reader.Current;
 		}
@@ -125,12 +125,12 @@ class ChartBlock
 
 		// Optional single records are taken at most once; a second record with the same code stays
 		// unread for later checks.
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 160))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 160))
 		{
 			chart.ChartTitleRecord = reader.Current;
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4196))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4196))
 		{
 			chart.ChartSubtitleRecord = reader.Current;
 		}
@@ -162,7 +162,7 @@ class ChartBlock
 			}
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4164))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4164))
 		{
 			chart.ShtPropsRecord = reader.Current;
 		}
@@ -186,7 +186,7 @@ class ChartBlock
 			}
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4166))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4166))
 		{
 			chart.ChartEndRecord = reader.Current;
 		}
@@ -203,7 +203,7 @@ class ChartBlock
 
 		// Code 2215 may appear at three points; each match overwrites FutureRecord, so only the
 		// last one seen is kept.
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 2215))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 2215))
 		{
 			chart.FutureRecord = reader.Current;
 		}
@@ -227,7 +227,7 @@ class ChartBlock
 			}
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 2215))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 2215))
 		{
 			chart.FutureRecord = reader.Current;
 		}
@@ -241,7 +241,7 @@ class ChartBlock
 			}
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 2215))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 2215))
 		{
 			chart.FutureRecord = reader.Current;
 		}
@@ -278,7 +278,7 @@ class ChartBlock
 		}
 
 		// The closing check uses Unread rather than TryReadIf.
-		if (reader.Unread((BiffRecord record) => record.ac() == 4148))
+		if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4148))
 		{
 			chart.EndRecord = reader.Current;
 		}

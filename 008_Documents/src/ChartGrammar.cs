@@ -63,7 +63,7 @@ internal class InitializerNode
 
 	public static bool c(BiffRecord record)
 	{
-		return record.ac() == 0x1066;
+		return record.RecordTypeId() == 0x1066;
 	}
 
 	public static bool a(BiffRecord first, IdFilterEnumerator reader, out InitializerNode result)
@@ -71,7 +71,7 @@ internal class InitializerNode
 		reader.Unread(first);
 		InitializerNode node = new InitializerNode();
 		result = node;
-		while (reader.TryReadIf(record => record.ac() == 0x1066 || (node.Frames.Count > 0 && record.ac() == 0x003C)))
+		while (reader.TryReadIf(record => record.RecordTypeId() == 0x1066 || (node.Frames.Count > 0 && record.RecordTypeId() == 0x003C)))
 		{
 			node.Frames.Add(reader.Current);
 		}
@@ -79,7 +79,7 @@ internal class InitializerNode
 		{
 			return false;
 		}
-		if (reader.TryReadIf(record => record.ac() == 0x103C))
+		if (reader.TryReadIf(record => record.RecordTypeId() == 0x103C))
 		{
 			node.Picture = reader.Current;
 		}
@@ -119,7 +119,7 @@ internal class ChartTextBlock
 
 	public static bool f(BiffRecord record)
 	{
-		return record.ac() == 0x1032;
+		return record.RecordTypeId() == 0x1032;
 	}
 
 	public static bool IsMetaframeInvalidBiff12(BiffRecord record)
@@ -163,7 +163,7 @@ internal class ChartTextBlock
 
 	private static BiffRecord Required(IdFilterEnumerator reader, int type, string name)
 	{
-		if (!reader.Unread(record => record.ac() == type))
+		if (!reader.Unread(record => record.RecordTypeId() == type))
 		{
 			throw new ParseException2("FRAME parsing error: Expecting " + name + " record not found.");
 		}
@@ -180,7 +180,7 @@ internal class FrameFormat
 
 	public static bool c(BiffRecord record)
 	{
-		return record.ac() == 0x1051;
+		return record.RecordTypeId() == 0x1051;
 	}
 
 	public static bool IsRecordBatchBiff12(BiffRecord record)
@@ -192,12 +192,12 @@ internal class FrameFormat
 	{
 		reader.Unread(first);
 		result = new FrameFormat();
-		if (!reader.Unread(record => record.ac() == 0x1051))
+		if (!reader.Unread(record => record.RecordTypeId() == 0x1051))
 		{
 			return false;
 		}
 		result.Reference = reader.Current;
-		if (reader.Unread(record => record.ac() == 0x100D))
+		if (reader.Unread(record => record.RecordTypeId() == 0x100D))
 		{
 			result.Text = reader.Current;
 		}

@@ -89,7 +89,7 @@ class DataFormatBlock
 
 	public static bool IsDataFormatStart(BiffRecord record)
 	{
-		return record.ac() == 4174 || record.ac() == 4126 || record.ac() == 4134 || record.ac() == 4129;
+		return record.RecordTypeId() == 4174 || record.RecordTypeId() == 4126 || record.RecordTypeId() == 4134 || record.RecordTypeId() == 4129;
 	}
 
 	/// <summary>
@@ -101,35 +101,35 @@ class DataFormatBlock
 		reader.Unread(first);
 		result = new DataFormatBlock();
 		result.Extents = new List<Extent2>();
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4174))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4174))
 		{
 			result.DataFormatRecord = reader.Current;
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4126))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4126))
 		{
 			result.DataFormatFlagsRecord = reader.Current;
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4134))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4134))
 		{
 			result.DataFormatLinkRecord = reader.Current;
 		}
 
 		// Each 4129 start pairs with a following 4103 end; a start without an end is consumed but
 		// not stored.
-		while (reader.TryReadIf((BiffRecord record) => record.ac() == 4129))
+		while (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4129))
 		{
 			Extent2 extent = default(Extent2);
 			extent.Start = reader.Current;
-			if (reader.TryReadIf((BiffRecord record) => record.ac() == 4103))
+			if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4103))
 			{
 				extent.End = reader.Current;
 				result.Extents.Add(extent);
 			}
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4106))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4106))
 		{
 			result.DataFormatEndRecord = reader.Current;
 		}

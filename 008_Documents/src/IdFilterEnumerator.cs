@@ -22,6 +22,6 @@ internal class IdFilterEnumerator : PushbackEnumerator<BiffRecord>
 
 	private static bool IsBlockRecord(BiffRecord record)
 	{
-		return record.ac() == 2131 || record.ac() == 2130;
+		return record.RecordTypeId() == 2131 || record.RecordTypeId() == 2130;
 	}
 }

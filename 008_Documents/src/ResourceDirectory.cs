@@ -494,7 +494,7 @@ internal class ResourceDirectory : IDataSetView
       // Any record with an id from 2048 through 2303 first gets one icon chunk from each
       // registered view that is not sealed yet, starting with the most recently registered, so
       // every view emits its icon chunk only once.
-      if (current.ac() >= 2048 && current.ac() <= 2303)
+      if (current.RecordTypeId() >= 2048 && current.RecordTypeId() <= 2303)
       {
         int num = (A_0.fsm.Count - 1);
         for (; num >= 0; num--)

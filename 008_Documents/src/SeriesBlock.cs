@@ -20,7 +20,7 @@ class SeriesBlock
 
 	public static bool IsSeriesStart(BiffRecord record)
 	{
-		return record.ac() == 4161;
+		return record.RecordTypeId() == 4161;
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ class SeriesBlock
 	{
 		reader.Unread(first);
 		result = new SeriesBlock();
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4161))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4161))
 		{
 			result.SeriesRecord = reader.Current;
 		}
@@ -40,7 +40,7 @@ class SeriesBlock
 			return false;
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4147))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4147))
 		{
 			result.SeriesTypeRecord = reader.Current;
 		}
@@ -49,7 +49,7 @@ class SeriesBlock
 			return false;
 		}
 
-		if (reader.TryReadIf((BiffRecord record) => record.ac() == 4175))
+		if (reader.TryReadIf((BiffRecord record) => record.RecordTypeId() == 4175))
 		{
 			result.SeriesFlagsRecord = reader.Current;
 		}
@@ -86,7 +86,7 @@ class SeriesBlock
 		}
 
 		// Success requires the 4148 end record; without it the whole series is rejected.
-		if (reader.Unread((BiffRecord record) => record.ac() == 4148))
+		if (reader.Unread((BiffRecord record) => record.RecordTypeId() == 4148))
 		{
 			result.SeriesEndRecord = reader.Current;
 			return true;

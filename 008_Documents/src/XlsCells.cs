@@ -72,7 +72,7 @@ internal class CellPart : BiffRecord
 	/// <summary>Wraps a cell record of the stream in the class for its type; other records give null.</summary>
 	public static CellPart Create(BiffRecord record)
 	{
-		switch (record.ac())
+		switch (record.RecordTypeId())
 		{
 		case 0x0201:
 			return new BlankCellRecord(record);

@@ -90,7 +90,7 @@ internal static class OfficeArt
 	public static byte[] Joined(List<BiffRecord> records, int at)
 	{
 		MemoryStream data = new MemoryStream();
-		for (int i = at; i < records.Count && (i == at || records[i].ac() == 0x003C); i++)
+		for (int i = at; i < records.Count && (i == at || records[i].RecordTypeId() == 0x003C); i++)
 		{
 			byte[] bytes = records[i].GetSpecification().ToBytes();
 			data.Write(bytes, 4, bytes.Length - 4);
@@ -490,7 +490,7 @@ internal partial class PageSetupSource
 	/// <summary>True when the sheet has drawing objects of its own (OBJ records).</summary>
 	public bool HasObjects()
 	{
-		return this.records.Exists(r => r.ac() == 0x005D);
+		return this.records.Exists(r => r.RecordTypeId() == 0x005D);
 	}
 
 	/// <summary>
@@ -520,7 +520,7 @@ internal partial class PageSetupSource
 		List<CommentSource> notes = new List<CommentSource>();
 		foreach (BiffRecord record in this.records)
 		{
-			if (record.ac() == 0x001C)
+			if (record.RecordTypeId() == 0x001C)
 			{
 				CommentSource note = new CommentSource(record);
 				note.Text = this.ObjectText(note.GetObjectId());
@@ -535,7 +535,7 @@ internal partial class PageSetupSource
 	{
 		for (int i = 0; i < this.records.Count; i++)
 		{
-			if (this.records[i].ac() != 0x005D)
+			if (this.records[i].RecordTypeId() != 0x005D)
 			{
 				continue;
 			}
@@ -544,16 +544,16 @@ internal partial class PageSetupSource
 			{
 				continue;
 			}
-			for (int j = i + 1; j < this.records.Count && this.records[j].ac() != 0x005D; j++)
+			for (int j = i + 1; j < this.records.Count && this.records[j].RecordTypeId() != 0x005D; j++)
 			{
-				if (this.records[j].ac() != 0x01B6)
+				if (this.records[j].RecordTypeId() != 0x01B6)
 				{
 					continue;
 				}
 				byte[] txo = OfficeArt.Joined(this.records, j);
 				int length = BitConverter.ToUInt16(txo, 10);
 				StringBuilder text = new StringBuilder();
-				for (int k = j + 1; k < this.records.Count && this.records[k].ac() == 0x003C && text.Length < length; k++)
+				for (int k = j + 1; k < this.records.Count && this.records[k].RecordTypeId() == 0x003C && text.Length < length; k++)
 				{
 					byte[] part = OfficeArt.Joined(this.records, k);
 					if (part.Length < 1)
@@ -599,7 +599,7 @@ internal partial class SheetSource
 	{
 		List<byte[]> store = new List<byte[]>();
 		List<BiffRecord> globals = this.Owner.GetWorkbook().Directory.Records();
-		int group = globals.FindIndex(r => r.ac() == 0x00EB);
+		int group = globals.FindIndex(r => r.RecordTypeId() == 0x00EB);
 		if (group >= 0)
 		{
 			byte[] dgg = OfficeArt.Joined(globals, group);
@@ -615,7 +615,7 @@ internal partial class SheetSource
 		MemoryStream drawing = new MemoryStream();
 		foreach (BiffRecord record in this.Source.GetRecords())
 		{
-			if (record.ac() == 0x00EC)
+			if (record.RecordTypeId() == 0x00EC)
 			{
 				byte[] bytes = record.GetSpecification().ToBytes();
 				drawing.Write(bytes, 4, bytes.Length - 4);

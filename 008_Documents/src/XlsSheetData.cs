@@ -24,14 +24,14 @@ internal partial class PageSetupSource
 		while (source.MoveNext())
 		{
 			BiffRecord record = source.Current;
-			short type = record.ac();
+			short type = record.RecordTypeId();
 			// The substream of an embedded chart (its BOF to its EOF) is kept as it is.
 			if (type == 0x0809 && this.records.Count > 0)
 			{
 				this.records.Add(record);
 				for (int depth = 1; depth > 0 && source.MoveNext(); )
 				{
-					short inner = source.Current.ac();
+					short inner = source.Current.RecordTypeId();
 					depth += inner == 0x0809 ? 1 : inner == 0x000A ? -1 : 0;
 					this.records.Add(source.Current);
 				}
@@ -85,7 +85,7 @@ internal partial class PageSetupSource
 
 	private void MarkCellTable()
 	{
-		int at = this.records.FindIndex(r => r.ac() == 0x0200);
+		int at = this.records.FindIndex(r => r.RecordTypeId() == 0x0200);
 		this.cellTable = at < 0 ? this.records.Count : Math.Max(at + 1, Math.Min(this.cellTable < 0 ? this.records.Count : this.cellTable, this.records.Count));
 	}
 
@@ -95,7 +95,7 @@ internal partial class PageSetupSource
 		List<BiffRecord> following = new List<BiffRecord>();
 		while (source.MoveNext())
 		{
-			short type = source.Current.ac();
+			short type = source.Current.RecordTypeId();
 			if (type != 0x0207 && type != 0x04BC && type != 0x0221 && type != 0x0236)
 			{
 				source.Unread(source.Current);
@@ -114,12 +114,12 @@ internal partial class PageSetupSource
 		reader.ReadBytes(4UL);
 		ushort row = reader.ReadUInt16().Value;
 		ushort column = reader.ReadUInt16().Value;
-		int count = (int)((record.x() - record.w() - 10L) / (record.ac() == 0x00BD ? 6 : 2));
+		int count = (int)((record.x() - record.w() - 10L) / (record.RecordTypeId() == 0x00BD ? 6 : 2));
 		for (int i = 0; i < count; i++)
 		{
 			ushort xf = reader.ReadUInt16().Value;
 			CellPart cell;
-			if (record.ac() == 0x00BD)
+			if (record.RecordTypeId() == 0x00BD)
 			{
 				DateCellRecord number = new DateCellRecord(RecordFactory2.a.dh(0x027E));
 				number.a(new RkNumber(reader));
@@ -178,10 +178,10 @@ internal partial class PageSetupSource
 	/// <summary>Adds a column record after the others, or in front of DIMENSIONS.</summary>
 	public void a(ColumnPart column)
 	{
-		int at = this.records.FindLastIndex(r => r.ac() == 0x007D) + 1;
+		int at = this.records.FindLastIndex(r => r.RecordTypeId() == 0x007D) + 1;
 		if (at == 0)
 		{
-			at = this.records.FindIndex(r => r.ac() == 0x0200);
+			at = this.records.FindIndex(r => r.RecordTypeId() == 0x0200);
 		}
 		if (at < 0)
 		{
@@ -247,7 +247,7 @@ internal partial class PageSetupSource
 			{
 				foreach (BiffRecord record in this.rows)
 				{
-					if (record.ac() == 0x00D7)
+					if (record.RecordTypeId() == 0x00D7)
 					{
 						blocks.Add(writer.GetOffset());
 					}
@@ -259,21 +259,21 @@ internal partial class PageSetupSource
 				break;
 			}
 			BiffRecord next = this.records[i];
-			if (nested > 0 || (next.ac() == 0x0809 && i > 0))
+			if (nested > 0 || (next.RecordTypeId() == 0x0809 && i > 0))
 			{
-				nested += next.ac() == 0x0809 ? 1 : next.ac() == 0x000A ? -1 : 0;
+				nested += next.RecordTypeId() == 0x0809 ? 1 : next.RecordTypeId() == 0x000A ? -1 : 0;
 				context.Write(next);
 				continue;
 			}
 			// With drawings added, the sheet's own (empty) drawing gives way to the one made
 			// anew, which goes in front of the window settings.
-			if (context.Drawings != null && (next.ac() == 0x00EC || (next.ac() == 0x003C && dropped)))
+			if (context.Drawings != null && (next.RecordTypeId() == 0x00EC || (next.RecordTypeId() == 0x003C && dropped)))
 			{
 				dropped = true;
 				continue;
 			}
 			dropped = false;
-			if (next.ac() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
+			if (next.RecordTypeId() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
 			{
 				foreach (BiffRecord record in context.Drawings.SheetRecords(this, context))
 				{
@@ -281,7 +281,7 @@ internal partial class PageSetupSource
 				}
 				drawn = true;
 			}
-			switch (next.ac())
+			switch (next.RecordTypeId())
 			{
 			case 0x020B:
 				index = writer.GetOffset();

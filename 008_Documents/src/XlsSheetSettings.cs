@@ -37,7 +37,7 @@ internal partial class PageSetupSource
 		int nested = 0;
 		for (int i = 0; i < this.records.Count; i++)
 		{
-			short type = this.records[i].ac();
+			short type = this.records[i].RecordTypeId();
 			if (type == 0x0809 && i > 0)
 			{
 				nested++;
@@ -65,7 +65,7 @@ internal partial class PageSetupSource
 	{
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			if (this.records[i].ac() == type)
+			if (this.records[i].RecordTypeId() == type)
 			{
 				return this.records[i];
 			}
@@ -78,7 +78,7 @@ internal partial class PageSetupSource
 		List<BiffRecord> found = new List<BiffRecord>();
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			if (this.records[i].ac() == type)
+			if (this.records[i].RecordTypeId() == type)
 			{
 				found.Add(this.records[i]);
 			}
@@ -104,17 +104,17 @@ internal partial class PageSetupSource
 	/// </summary>
 	private void Insert(BiffRecord record)
 	{
-		int rank = Array.IndexOf(RecordOrder, record.ac());
+		int rank = Array.IndexOf(RecordOrder, record.RecordTypeId());
 		int at = 0;
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			int other = Array.IndexOf(RecordOrder, this.records[i].ac());
+			int other = Array.IndexOf(RecordOrder, this.records[i].RecordTypeId());
 			if (other >= 0 && other <= rank)
 			{
 				at = i + 1;
 			}
 		}
-		while (at < this.records.Count && this.records[at].ac() == 0x003C)
+		while (at < this.records.Count && this.records[at].RecordTypeId() == 0x003C)
 		{
 			at++;
 		}
@@ -648,7 +648,7 @@ internal partial class PageSetupSource
 			foreach (int i in this.SheetRecordIndexes())
 			{
 				BiffRecord record = this.records[i];
-				switch (record.ac())
+				switch (record.RecordTypeId())
 				{
 				case 0x023E:
 					views.Add(new SheetViewSource(new WindowPart(record)));
@@ -678,12 +678,12 @@ internal partial class PageSetupSource
 		CustomSheetSource view = null;
 		foreach (BiffRecord record in this.records)
 		{
-			if (record.ac() == 0x01AA)
+			if (record.RecordTypeId() == 0x01AA)
 			{
 				view = new CustomSheetSource(record);
 				views.Add(view);
 			}
-			else if (record.ac() == 0x01AB)
+			else if (record.RecordTypeId() == 0x01AB)
 			{
 				view = null;
 			}
@@ -758,7 +758,7 @@ internal partial class PageSetupSource
 		MemoryStream data = new MemoryStream();
 		byte[] body = Body(this.records[at]);
 		data.Write(body, 0, body.Length);
-		for (int i = at + 1; i < this.records.Count && this.records[i].ac() == 0x003C; i++)
+		for (int i = at + 1; i < this.records.Count && this.records[i].RecordTypeId() == 0x003C; i++)
 		{
 			body = Body(this.records[i]);
 			data.Write(body, 0, body.Length);
@@ -788,7 +788,7 @@ internal partial class PageSetupSource
 		if (at >= 0)
 		{
 			int count = 1;
-			while (at + count < this.records.Count && this.records[at + count].ac() == 0x003C)
+			while (at + count < this.records.Count && this.records[at + count].RecordTypeId() == 0x003C)
 			{
 				count++;
 			}
@@ -1105,7 +1105,7 @@ internal class CustomSheetSource
 
 	private BiffRecord Find(short type)
 	{
-		return this.Records.Find(r => r.ac() == type);
+		return this.Records.Find(r => r.RecordTypeId() == type);
 	}
 
 	private double? Margin(short type)

@@ -251,10 +251,10 @@ internal class ul
 	/// </summary>
 	internal void Insert(BiffRecord record, int beforeType)
 	{
-		int at = this.records.FindIndex(r => r.ac() == beforeType);
+		int at = this.records.FindIndex(r => r.RecordTypeId() == beforeType);
 		if (at < 0)
 		{
-			at = this.records.FindIndex(r => r.ac() == 0x000A);
+			at = this.records.FindIndex(r => r.RecordTypeId() == 0x000A);
 		}
 		this.records.Insert(at < 0 ? this.records.Count : at, record);
 	}
@@ -268,13 +268,13 @@ internal class ul
 		while (source.MoveNext())
 		{
 			BiffRecord record = source.Current;
-			switch (record.ac())
+			switch (record.RecordTypeId())
 			{
 			case 0x00FC:
 				List<BiffRecord> continuations = new List<BiffRecord>();
 				while (source.MoveNext())
 				{
-					if (source.Current.ac() != 0x003C)
+					if (source.Current.RecordTypeId() != 0x003C)
 					{
 						source.Unread(source.Current);
 						break;
@@ -341,7 +341,7 @@ internal class ul
 		bool replaced = false;
 		foreach (BiffRecord record in this.records)
 		{
-			int type = record.ac();
+			int type = record.RecordTypeId();
 			if (context.Drawings != null)
 			{
 				if (replaced && type == 0x003C)
@@ -735,7 +735,7 @@ internal class SheetReferenceTable
 		byte[] references = new byte[] { 0x17, 0x00, 0x02, 0x00, 0x00, 0x00 };
 		BiffRecord externSheet = new BiffRecord((short)0x17, 2, references, 0L, 0L, references.Length);
 		List<BiffRecord> records = this.globals.Records();
-		int at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C) + 1;
+		int at = records.FindLastIndex(r => r.RecordTypeId() == 0x0085 || r.RecordTypeId() == 0x008C) + 1;
 		records.Insert(at, new BiffRecord((short)0x1AE, 4, book, 0L, 0L, book.Length));
 		records.Insert(at + 1, externSheet);
 		this.record = (awb)externSheet.GetSpecification();
@@ -811,10 +811,10 @@ internal class NameList : RecordList<NameEntry>
 		Array.Copy(rgce, 0, data, 19 + text.Length, rgce.Length);
 		NameEntry entry = new NameEntry(new BiffRecord((short)0x18, size, data, 0L, 0L, data.Length));
 		List<BiffRecord> records = this.globals.Records();
-		int at = records.FindLastIndex(r => r.ac() == 0x0018 || r.ac() == 0x0017);
+		int at = records.FindLastIndex(r => r.RecordTypeId() == 0x0018 || r.RecordTypeId() == 0x0017);
 		if (at < 0)
 		{
-			at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C);
+			at = records.FindLastIndex(r => r.RecordTypeId() == 0x0085 || r.RecordTypeId() == 0x008C);
 		}
 		records.Insert(at + 1, entry);
 		this.a(entry);

@@ -26,7 +26,7 @@ internal class DeclarationHeader: ParserNodeBase
 		public static bool IsStartToken(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4125 ? false : true);
+			flag = (record.RecordTypeId() != 4125 ? false : true);
 			return flag;
 		}
 
@@ -38,28 +38,28 @@ internal class DeclarationHeader: ParserNodeBase
 			result = new DeclarationHeader();
 			// Required opening record. On a mismatch the node is abandoned and result holds only
 			// whatever was filled in before the failure.
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4125))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4125))
 			{
 				return false;
 			}
 			result.a = reader.Current;
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4147))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
 			result.b = reader.Current;
 			// Optional parts are tried in this fixed order only. A record that shows up out of
 			// order is not picked up here, and parsing then fails at the closing 4148 check.
-			if (reader.Unread((BiffRecord next) => next.ac() == 4128))
+			if (reader.Unread((BiffRecord next) => next.RecordTypeId() == 4128))
 			{
 				result.Label = reader.Current;
 			}
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4194))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4194))
 			{
 				return false;
 			}
 			result.Name = reader.Current;
-			if (reader.Unread((BiffRecord next) => next.ac() == 2134))
+			if (reader.Unread((BiffRecord next) => next.RecordTypeId() == 2134))
 			{
 				result.Initializer = reader.Current;
 			}
@@ -86,7 +86,7 @@ internal class DeclarationHeader: ParserNodeBase
 			}
 			// The closing 4148 record is required, so a header is only accepted when it is
 			// properly closed.
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4148))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}
@@ -112,7 +112,7 @@ internal class PropertyHeader: ParserNodeBase
 		public static bool IsStartToken(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4125 ? false : true);
+			flag = (record.RecordTypeId() != 4125 ? false : true);
 			return flag;
 		}
 
@@ -121,17 +121,17 @@ internal class PropertyHeader: ParserNodeBase
 			List<ContinuedNode> list;
 			reader.Unread(record);
 			result = new PropertyHeader();
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4125))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4125))
 			{
 				return false;
 			}
 			result.a = reader.Current;
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4147))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
 			result.b = reader.Current;
-			if (reader.Unread((BiffRecord next) => next.ac() == 4128))
+			if (reader.Unread((BiffRecord next) => next.RecordTypeId() == 4128))
 			{
 				result.Modifier = reader.Current;
 			}
@@ -153,7 +153,7 @@ internal class PropertyHeader: ParserNodeBase
 				}
 				result.c = list;
 			}
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4148))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}
@@ -217,7 +217,7 @@ internal class TypeDeclaration2
 		public static bool IsTypeKeyword(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4116 ? false : true);
+			flag = (record.RecordTypeId() != 4116 ? false : true);
 			return flag;
 		}
 
@@ -229,67 +229,67 @@ internal class TypeDeclaration2
 		{
 			reader.Unread(record);
 			result = new TypeDeclaration2();
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4116))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4116))
 			{
 				return false;
 			}
 			result.Keyword = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4147))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
 			result.Name = reader.Current;
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4119))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4119))
 			{
 				result.Modifier = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4120))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4120))
 			{
 				result.Visibility = reader.Current;
 			}
 			// A 4199 record is only looked for right after a 4193. Without a 4193, a 4199 is left
 			// unread.
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4193))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4193))
 			{
 				result.Generic = reader.Current;
-				if (reader.TryReadIf((BiffRecord next) => next.ac() == 4199))
+				if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4199))
 				{
 					result.Variance = reader.Current;
 				}
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4121))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4121))
 			{
 				result.BaseTypeOpen = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4122))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4122))
 			{
 				result.BaseTypeClose = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4123))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4123))
 			{
 				result.OpenBrace = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4158))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4158))
 			{
 				result.CloseBrace = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4160))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4160))
 			{
 				result.Comma = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4159))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4159))
 			{
 				result.Colon = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4130))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4130))
 			{
 				result.Dot = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4118))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4118))
 			{
 				result.Star = reader.Current;
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 4154))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4154))
 			{
 				result.Hash = reader.Current;
 			}
@@ -322,13 +322,13 @@ internal class TypeDeclaration2
 			// Each 4103 opens an entry, and an immediately following 4124 closes it. An entry with
 			// no 4124 is kept with End left null. For example, the sequence 4103 4124 4103 gives
 			// two entries, and the second one has no End.
-			while (reader.TryReadIf((BiffRecord next) => next.ac() == 4103))
+			while (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4103))
 			{
 				Endpoints endpoints = new Endpoints()
 				{
 					Start = reader.Current
 				};
-				if (reader.TryReadIf((BiffRecord next) => next.ac() == 4124))
+				if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4124))
 				{
 					endpoints.End = reader.Current;
 				}
@@ -346,7 +346,7 @@ internal class TypeDeclaration2
 				}
 				result.Members.Add(member);
 			}
-			if (reader.TryReadIf((BiffRecord next) => next.ac() == 2155))
+			if (reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 2155))
 			{
 				result.Semicolon = reader.Current;
 			}
@@ -378,13 +378,13 @@ internal class TypeDeclaration2
 			// Any run of 2206 and 2207 records is dropped before the terminator, so they never
 			// reach the 4148 check.
 			reader.SkipWhile((BiffRecord next) => {
-				if (next.ac() == 2206)
+				if (next.RecordTypeId() == 2206)
 				{
 					return true;
 				}
-				return next.ac() == 2207;
+				return next.RecordTypeId() == 2207;
 			});
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4148))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}
@@ -413,7 +413,7 @@ internal class AliasDirective
 		public static bool IsAliasKeyword(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4195 ? false : true);
+			flag = (record.RecordTypeId() != 4195 ? false : true);
 			return flag;
 		}
 
@@ -422,12 +422,12 @@ internal class AliasDirective
 			ObjectBlock block;
 			reader.Unread(record);
 			result = new AliasDirective();
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4195))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4195))
 			{
 				return false;
 			}
 			result.Keyword = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4147))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
@@ -442,7 +442,7 @@ internal class AliasDirective
 				}
 				result.ArgumentList = block;
 			}
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4148))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}
@@ -471,7 +471,7 @@ internal class ConstraintClause
 		public static bool IsConstraintKeyword(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 2135 ? false : true);
+			flag = (record.RecordTypeId() != 2135 ? false : true);
 			return flag;
 		}
 
@@ -480,12 +480,12 @@ internal class ConstraintClause
 			AttachedLabel label;
 			reader.Unread(record);
 			result = new ConstraintClause();
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 2135))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 2135))
 			{
 				return false;
 			}
 			result.Keyword = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 2132))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 2132))
 			{
 				return false;
 			}
@@ -501,7 +501,7 @@ internal class ConstraintClause
 				}
 				result.TypeArgumentList = label;
 			}
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 2133))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 2133))
 			{
 				return false;
 			}
@@ -541,7 +541,7 @@ internal class KeywordTriple
 		public static bool IsThirdToken(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4147 ? false : true);
+			flag = (record.RecordTypeId() != 4147 ? false : true);
 			return flag;
 		}
 
@@ -549,17 +549,17 @@ internal class KeywordTriple
 		{
 			reader.Unread(record);
 			result = new KeywordTriple();
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4147))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
 			result.First = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4156))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4156))
 			{
 				return false;
 			}
 			result.Second = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4148))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}
@@ -591,7 +591,7 @@ internal class ParameterDeclaration
 		public static bool IsParameterStart(BiffRecord record)
 		{
 			bool flag;
-			flag = (record.ac() != 4157 ? false : true);
+			flag = (record.RecordTypeId() != 4157 ? false : true);
 			return flag;
 		}
 
@@ -603,22 +603,22 @@ internal class ParameterDeclaration
 		{
 			reader.Unread(record);
 			result = new ParameterDeclaration();
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4157))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4157))
 			{
 				return false;
 			}
 			result.Modifier = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4147))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4147))
 			{
 				return false;
 			}
 			result.Type = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4103))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4103))
 			{
 				return false;
 			}
 			result.Name = reader.Current;
-			if (!reader.TryReadIf((BiffRecord next) => next.ac() == 4106))
+			if (!reader.TryReadIf((BiffRecord next) => next.RecordTypeId() == 4106))
 			{
 				return false;
 			}
@@ -645,7 +645,7 @@ internal class ParameterDeclaration
 			}
 			// Every parameter must end with its own 4148, so consecutive parameters in
 			// TypeDeclaration2 are separated this way.
-			if (!reader.Unread((BiffRecord next) => next.ac() == 4148))
+			if (!reader.Unread((BiffRecord next) => next.RecordTypeId() == 4148))
 			{
 				return false;
 			}

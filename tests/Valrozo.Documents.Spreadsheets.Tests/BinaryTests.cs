@@ -130,9 +130,9 @@ namespace Valrozo.Documents.Spreadsheets.Tests
                 if (((System.Collections.IStructuralEquatable)written).Equals(original, System.Collections.StructuralComparisons.StructuralEqualityComparer))
                     continue;
                 // FONT writes its name one byte a character when it can: the name is the same.
-                BiffRecord again = new BiffRecord(block.Value.ac(), written.Length - 4, written, 0L, 0L, written.Length);
-                if (block.Value.ac() != 0x31 || !Equals(block.Value.GetSpecification().GetNullableByName("fontName.text"), again.GetSpecification().GetNullableByName("fontName.text")))
-                    differ.Add(block.Value.ac().ToString("X") + ":" + block.Value.GetSpecification().GetType().Name);
+                BiffRecord again = new BiffRecord(block.Value.RecordTypeId(), written.Length - 4, written, 0L, 0L, written.Length);
+                if (block.Value.RecordTypeId() != 0x31 || !Equals(block.Value.GetSpecification().GetNullableByName("fontName.text"), again.GetSpecification().GetNullableByName("fontName.text")))
+                    differ.Add(block.Value.RecordTypeId().ToString("X") + ":" + block.Value.GetSpecification().GetType().Name);
             }
             Assert.Equal("", string.Join(" ", differ));
             Assert.True(count > 20);

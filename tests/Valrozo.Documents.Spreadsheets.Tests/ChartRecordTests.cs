@@ -25,19 +25,19 @@ public class ChartRecordTests
     {
         string path = Path.Combine(Path.GetDirectoryName(typeof(ChartRecordTests).Assembly.Location), "Data", "chart.xls");
         List<BiffRecord> records = new WorkbookPart(path).GetSheets()[0].GetData().GetRecords();
-        Func<IEnumerable<BiffRecord>, string> types = list => string.Join(" ", list.Select(r => r.ac().ToString("X")));
+        Func<IEnumerable<BiffRecord>, string> types = list => string.Join(" ", list.Select(r => r.RecordTypeId().ToString("X")));
         Filter2 filter = new Filter2();
 
-        IdFilterEnumerator reader = At(records, records.FindIndex(r => r.ac() == 0x1032));
+        IdFilterEnumerator reader = At(records, records.FindIndex(r => r.RecordTypeId() == 0x1032));
         ChartTextBlock frame = ChartTextBlock.Parse(reader.Current, reader);
         Assert.Equal("1032 1033 1007 100A 1034", types(new ResourceInfoBlock(frame).EnumerateEntryChunks(filter)));
 
-        reader = At(records, records.FindIndex(r => r.ac() == 0x101D));
+        reader = At(records, records.FindIndex(r => r.RecordTypeId() == 0x101D));
         DeclarationHeader axis;
         Assert.True(DeclarationHeader.TryParse(reader.Current, reader, out axis));
         Assert.Equal("101D 1033 1020 1062 101E 1026 1021 1007 1034", types(new ObjectRecordSource(axis).EnumerateEntryChunks(filter)));
 
-        reader = At(records, records.FindLastIndex(r => r.ac() == 0x1025));
+        reader = At(records, records.FindLastIndex(r => r.RecordTypeId() == 0x1025));
         AttachedLabel title;
         Assert.True(AttachedLabel.TryParse(reader.Current, reader, out title));
         Assert.Equal("1025 1033 104F 1026 1051 100D 1027 1034", types(new Children(title).EnumerateEntryChunks(filter)));
@@ -49,12 +49,12 @@ public class ChartRecordTests
         List<string> written = new List<string>();
         foreach (BiffRecord record in writer.EnumerateEntryChunks(filter))
         {
-            if (record.ac() >= 0x0800 && record.ac() <= 0x08FF && !writer.IsSealed())
+            if (record.RecordTypeId() >= 0x0800 && record.RecordTypeId() <= 0x08FF && !writer.IsSealed())
             {
                 writer.SetIsSealed(true);
-                written.Add(writer.CreateIconChunk(filter).ac().ToString("X"));
+                written.Add(writer.CreateIconChunk(filter).RecordTypeId().ToString("X"));
             }
-            written.Add(record.ac().ToString("X"));
+            written.Add(record.RecordTypeId().ToString("X"));
         }
         Assert.Equal("1025 1033 104F 1026 1051 100D 1027 852 89D 853 1034", string.Join(" ", written));
         Assert.Empty(filter.fsm);
@@ -64,7 +64,7 @@ public class ChartRecordTests
         new WorkbookPart(path).SaveToFile(saved);
         List<BiffRecord> again = new WorkbookPart(saved).GetSheets()[0].GetData().GetRecords();
         File.Delete(saved);
-        Func<List<BiffRecord>, string> chartStream = list => types(list.Skip(list.FindIndex(1, r => r.ac() == 0x0809)).Take(list.FindLastIndex(r => r.ac() == 0x000A) - list.FindIndex(1, r => r.ac() == 0x0809) + 1));
+        Func<List<BiffRecord>, string> chartStream = list => types(list.Skip(list.FindIndex(1, r => r.RecordTypeId() == 0x0809)).Take(list.FindLastIndex(r => r.RecordTypeId() == 0x000A) - list.FindIndex(1, r => r.RecordTypeId() == 0x0809) + 1));
         Assert.Equal(chartStream(records), chartStream(again));
     }
 
