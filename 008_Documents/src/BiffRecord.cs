@@ -39,7 +39,7 @@ internal class BiffRecord
         this.bodySize = record.bodySize;
         this.data = record.data;
         this.continuations = record.continuations;
-        record.z();
+        record.EnsureParsed();
         this.specification = record.specification;
         this.parsed = true;
     }
@@ -55,7 +55,7 @@ internal class BiffRecord
         this.specification = record.specification;
         this.parsed = record.parsed;
         this.a(new List<BiffRecord>(continuations ?? new BiffRecord[0]));
-        this.z();
+        this.EnsureParsed();
     }
 
     /// <summary>The record type.</summary>
@@ -75,13 +75,13 @@ internal class BiffRecord
     }
 
     /// <summary>The stream position of the record's header.</summary>
-    public long w()
+    public long StartPosition()
     {
         return this.data.GetStartPosition();
     }
 
     /// <summary>The stream position just after the record's body.</summary>
-    public long x()
+    public long EndPosition()
     {
         return this.data.GetEndPosition();
     }
@@ -114,7 +114,7 @@ internal class BiffRecord
     /// Parses the fields once: the record class for the type reads header and body; the CONTINUE
     /// data is handed to it first.
     /// </summary>
-    public void z()
+    public void EnsureParsed()
     {
         if (this.parsed)
         {
@@ -135,18 +135,18 @@ internal class BiffRecord
     /// <summary>The parsed fields.</summary>
     public BiffRecordSpecification GetSpecification()
     {
-        this.z();
+        this.EnsureParsed();
         return this.specification;
     }
 
     protected void checkInitialized()
     {
-        this.z();
+        this.EnsureParsed();
     }
 
     protected void checkEditInfo()
     {
-        this.z();
+        this.EnsureParsed();
     }
 
     protected BiffRecordSpecification Specification

@@ -754,11 +754,11 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
             // The first value is the distance from the first row record of the group to the last
             // cell record, taken from w() and x() of those records. It is computed only when the
             // group has cells, because columns[0] is then known to exist.
-            dbcellRecord.a(new UInt32?((UInt32)(cells[cells.Count - 1].x() - columns[0].w())));
+            dbcellRecord.a(new UInt32?((UInt32)(cells[cells.Count - 1].EndPosition() - columns[0].StartPosition())));
             // The running offset starts 20 past the first row record of the group, matching the
             // 20-byte row content built in GetOrCreateColumn. Each later entry is then the gap
             // from the previous cell run start.
-            lastDataBlockOffset = columns[0].w() + 20;
+            lastDataBlockOffset = columns[0].StartPosition() + 20;
             dbcellRecord.a().Clear();
         }
         else
@@ -789,9 +789,9 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
                 // Each entry is the gap from the previous start to the first cell of this row,
                 // cast to 16 bits. For example, starts at 120 then 150 give entries 0 and 30 when
                 // the base is 120.
-                UInt16 offsetValue = (UInt16)(firstCellOffset.w() - lastDataBlockOffset);
+                UInt16 offsetValue = (UInt16)(firstCellOffset.StartPosition() - lastDataBlockOffset);
                 dbcellRecord.a().Add(new BitField(offsetValue));
-                lastDataBlockOffset = firstCellOffset.w();
+                lastDataBlockOffset = firstCellOffset.StartPosition();
             }
         }
 

@@ -141,7 +141,7 @@ internal class ResourceNode : IDataSetView
 		// The declared length excludes the first four bytes of the buffer, so 16 bytes give a
 		// length of 12, which matches the 12 stored in bytes 2 and 3.
 		BiffRecord record = new BiffRecord(2130, array.Length - 4, array, 0L, 0L, array.Length);
-		record.z();
+		record.EnsureParsed();
 		RecordAttributes a = (RecordAttributes)record.GetSpecification();
 		a.eer.a((ushort)9);
 		// The attribute is set to 1 when the tag is a SectionEmitter and 0 otherwise, including

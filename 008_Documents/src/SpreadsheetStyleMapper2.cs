@@ -7,7 +7,7 @@ internal class SpreadsheetStyleMapper2
 {
     public static void WriteSheetMetadata(BiffRecord record, ObjectOptions options, SpreadsheetStyleMapper mapper)
     {
-        record.z();
+        record.EnsureParsed();
         SheetMetadataRecord metadata = (SheetMetadataRecord)record.GetSpecification();
         // efm.a() must have a value, or .Value throws. The four optional values that follow are
         // copied only when both present and nonzero, so zero leaves the option unset.

@@ -114,7 +114,7 @@ internal partial class PageSetupSource
 		reader.ReadBytes(4UL);
 		ushort row = reader.ReadUInt16().Value;
 		ushort column = reader.ReadUInt16().Value;
-		int count = (int)((record.x() - record.w() - 10L) / (record.RecordTypeId() == 0x00BD ? 6 : 2));
+		int count = (int)((record.EndPosition() - record.StartPosition() - 10L) / (record.RecordTypeId() == 0x00BD ? 6 : 2));
 		for (int i = 0; i < count; i++)
 		{
 			ushort xf = reader.ReadUInt16().Value;

@@ -661,7 +661,7 @@ internal class TabList
 
 	internal void Read(BiffRecord record)
 	{
-		this.count = (int)(record.x() - record.w() - 4L) / 2;
+		this.count = (int)(record.EndPosition() - record.StartPosition() - 4L) / 2;
 	}
 
 	public void Add()

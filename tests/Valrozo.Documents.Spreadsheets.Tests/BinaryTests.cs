@@ -125,8 +125,8 @@ namespace Valrozo.Documents.Spreadsheets.Tests
                 block.Value.GetSpecification().WriteTo(writer);
                 byte[] written = new byte[output.Length - start];
                 Array.Copy(output.GetBuffer(), start, written, 0, written.Length);
-                byte[] original = new byte[block.Value.x() - block.Value.w()];
-                Array.Copy(stream, block.Value.w(), original, 0, original.Length);
+                byte[] original = new byte[block.Value.EndPosition() - block.Value.StartPosition()];
+                Array.Copy(stream, block.Value.StartPosition(), original, 0, original.Length);
                 if (((System.Collections.IStructuralEquatable)written).Equals(original, System.Collections.StructuralComparisons.StructuralEqualityComparer))
                     continue;
                 // FONT writes its name one byte a character when it can: the name is the same.

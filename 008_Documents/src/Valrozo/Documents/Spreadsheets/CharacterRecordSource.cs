@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Spreadsheets
 			// The length passed is the array length minus 4, since the first four bytes are the
 			// type and size header; here 16 - 4 = 12.
 			BiffRecord variable = new BiffRecord((short)2130, numArray.Length - 4, numArray, 0L, 0L, (long)numArray.Length);
-			variable.z();
+			variable.EnsureParsed();
 			RecordAttributes variable1 = (RecordAttributes)variable.GetSpecification();
 			variable1.eer.a(new ushort?(4));
 			// This property source writes 2 in this attribute where the declaration source writes

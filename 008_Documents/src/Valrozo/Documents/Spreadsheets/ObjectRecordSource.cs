@@ -135,7 +135,7 @@ namespace Valrozo.Documents.Spreadsheets
 			// Record type 2130 with a declared size of 12, the 16-byte array minus its 4-byte
 			// header.
 			BiffRecord variable = new BiffRecord((short)2130, numArray.Length - 4, numArray, 0L, 0L, (long)numArray.Length);
-			variable.z();
+			variable.EnsureParsed();
 			RecordAttributes variable1 = (RecordAttributes)variable.GetSpecification();
 			variable1.eer.a(new ushort?(4));
 			// The declaration variant writes 0 here, where the property variant writes 2.
