@@ -65,15 +65,15 @@ internal partial class ChartSerializer
     {
         // Each flag is set only when its attribute exists and has a value; otherwise the property
         // keeps whatever it had.
-        if (A_0.b() != null && A_0.b().au())
+        if (A_0.b() != null && A_0.b().HasValueCore())
         {
             A_1.AlignWithMargins = new bool?(A_0.b().a());
         }
-        if (A_0.c() != null && A_0.c().au())
+        if (A_0.c() != null && A_0.c().HasValueCore())
         {
             A_1.DifferentFirst = new bool?(A_0.c().a());
         }
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1.DifferentOddEven = new bool?(A_0.a().a());
         }
@@ -142,7 +142,7 @@ internal partial class ChartSerializer
     }
     public static void ReadOptionalDouble(DoubleNode4 A_0, out double? A_1)
     {
-        if (A_0.a() == null || !A_0.a().au())
+        if (A_0.a() == null || !A_0.a().HasValueCore())
         {
             A_1 = null;
         }
@@ -163,7 +163,7 @@ internal partial class ChartSerializer
     public static void ReadLayoutMode(HeightModeElement A_0, out LayoutModeType? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             // Casts back by number, so a value missing from LayoutModeType is stored as an unnamed
             // enum value instead of failing.
@@ -182,7 +182,7 @@ internal partial class ChartSerializer
     public static void ReadOptionalInt(HeightPercentElement A_0, out int? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new int?((int)A_0.a().a());
         }
@@ -207,7 +207,7 @@ internal partial class ChartSerializer
     public static void ReadOptionalByte(ByteNode A_0, out byte? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new byte?(A_0.a().a());
         }
@@ -221,7 +221,7 @@ internal partial class ChartSerializer
     }
     public static void ReadIndex(SeriesIndexElement A_0, out int? A_1)
     {
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new int?((int)A_0.a().a());
         }
@@ -236,7 +236,7 @@ internal partial class ChartSerializer
     }
     public static void ReadDoubleElement(DoubleElement A_0, out double? A_1)
     {
-        if (A_0.a() == null || !A_0.a().au())
+        if (A_0.a() == null || !A_0.a().HasValueCore())
         {
             A_1 = null;
         }
@@ -251,7 +251,7 @@ internal partial class ChartSerializer
     }
     public static void ReadOptionalBool(InvertIfNegativeElement A_0, out bool? A_1)
     {
-        if (A_0.a() == null || !A_0.a().au())
+        if (A_0.a() == null || !A_0.a().HasValueCore())
         {
             A_1 = null;
         }
@@ -271,7 +271,7 @@ internal partial class ChartSerializer
     public static void ReadLabelAlignment(LabelAlignmentElement A_0, out LabelAlignmentType? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new LabelAlignmentType?((LabelAlignmentType)A_0.a().a());
         }
@@ -287,7 +287,7 @@ internal partial class ChartSerializer
     public static void ReadUnsignedShort(LabelOffsetElement A_0, out int? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new int?((int)A_0.a().a());
         }
@@ -325,7 +325,7 @@ internal partial class ChartSerializer
     public static void ReadLayoutTarget(LayoutTargetElement A_0, out LayoutTargetType? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new LayoutTargetType?((LayoutTargetType)A_0.a().a());
         }
@@ -344,7 +344,7 @@ internal partial class ChartSerializer
     }
     public static void ReadDoubleValueElement(DoubleValueNode2 A_0, out double? A_1)
     {
-        if (A_0.a() == null || !A_0.a().au())
+        if (A_0.a() == null || !A_0.a().HasValueCore())
         {
             A_1 = null;
         }
@@ -363,7 +363,7 @@ internal partial class ChartSerializer
     public static void ReadLayoutModeElement(LayoutModeElement A_0, out LayoutModeType? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new LayoutModeType?((LayoutModeType)A_0.a().a());
         }
@@ -544,7 +544,7 @@ internal partial class ChartSerializer
     public static void ReadLegendPosition(LegendPositionNode A_0, out LegendPositionType? A_1)
     {
         A_1 = null;
-        if (A_0.a() != null && A_0.a().au())
+        if (A_0.a() != null && A_0.a().HasValueCore())
         {
             A_1 = new LegendPositionType?((LegendPositionType)A_0.a().a());
         }

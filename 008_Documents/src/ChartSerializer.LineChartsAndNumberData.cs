@@ -287,7 +287,7 @@ internal partial class ChartSerializer
     public static void ReadNullableDouble(DoubleValueAttribute element, out double? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new double?(element.a().a());
         }
@@ -318,7 +318,7 @@ internal partial class ChartSerializer
     public static void ReadTickMarkAttribute(MajorTickMarkElement element, out TickMarkType? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             // This cast is the reverse of the one in WriteTickMarkAttribute and relies on the same
             // numeric correspondence.
@@ -341,7 +341,7 @@ internal partial class ChartSerializer
     public static void ReadTimeUnitAttribute(MajorTimeUnitElement element, out TimeUnitType? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new TimeUnitType?((TimeUnitType) element.a().a());
         }
@@ -358,7 +358,7 @@ internal partial class ChartSerializer
     public static void ReadDoubleNode(DoubleNode2 element, out double? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new double?(element.a().a());
         }
@@ -575,7 +575,7 @@ internal partial class ChartSerializer
     public static void ReadDoubleLeaf(DoubleLeaf element, out double? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new double?(element.a().a());
         }
@@ -592,7 +592,7 @@ internal partial class ChartSerializer
     public static void ReadDoubleField(DoubleField element, out double? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new double?(element.a().a());
         }
@@ -619,7 +619,7 @@ internal partial class ChartSerializer
     public static void ReadTickMarkNode(MinorTickMarkElement element, out TickMarkType? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new TickMarkType?((TickMarkType) element.a().a());
         }
@@ -636,7 +636,7 @@ internal partial class ChartSerializer
     public static void ReadTimeUnitNode(MinorTimeUnitElement element, out TimeUnitType? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new TimeUnitType?((TimeUnitType) element.a().a());
         }
@@ -656,7 +656,7 @@ internal partial class ChartSerializer
     public static void ReadDoubleProperty(DoubleProperty element, out double? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new double?(element.a().a());
         }
@@ -768,7 +768,7 @@ internal partial class ChartSerializer
     public static void ReadBoolAttribute(BoolAttribute element, out bool? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new bool?(element.a().a());
         }
@@ -782,7 +782,7 @@ internal partial class ChartSerializer
     public static void ReadBoolNode(NoMultiLevelLabelsElement element, out bool? value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new bool?(element.a().a());
         }
@@ -925,7 +925,7 @@ internal partial class ChartSerializer
         text = null;
         // This accessor uses b() rather than a(). The text is read only when that value exists and
         // reports that it holds a value. Otherwise the result stays null.
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             text = element.b().a();
         }

@@ -91,13 +91,13 @@ internal partial class ChartSerializer
     public static void ReadNumericPoint(NumericPointElement A_0, NumericPoint A_1)
     {
         // Проверяем формат.
-        if (A_0.b() != null && A_0.b().au() == true)
+        if (A_0.b() != null && A_0.b().HasValueCore() == true)
         {
             A_1.FormatCode = A_0.b().a();
         }
 
         // Проверяем позицию.
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             // The stored unsigned value is cast back to int; values above int.MaxValue would
             // become negative.
@@ -384,7 +384,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             // Reading casts straight back, relying on the same numeric match.
             A_1 = (OfPieType)A_0.a().a();
@@ -402,7 +402,7 @@ internal partial class ChartSerializer
     // Метод распаковывает целое значение.
     public static void ReadSeriesIndex(SeriesOrderElement A_0, out int? A_1)
     {
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = (int)A_0.a().a();
         }
@@ -426,7 +426,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = (OrientationType)A_0.a().a();
         }
@@ -448,7 +448,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             // The read value is widened back to short, which always fits.
             A_1 = (short)A_0.a().a();
@@ -466,7 +466,7 @@ internal partial class ChartSerializer
     public static void ReadBoolValue(BoolValueElement3 A_0, out bool? A_1)
     {
         // An attribute that is absent or has no value reads as null rather than false.
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = A_0.a().a();
         }
@@ -519,35 +519,35 @@ internal partial class ChartSerializer
     public static void ReadPageMargins(PageMarginsElement A_0, PageMargins A_1)
     {
         // Проверяем низ.
-        if (A_0.j() != null && A_0.j().au() == true)
+        if (A_0.j() != null && A_0.j().HasValueCore() == true)
         {
             A_1.Bottom = A_0.j().a();
         }
 
-        if (A_0.c() != null && A_0.c().au() == true)
+        if (A_0.c() != null && A_0.c().HasValueCore() == true)
         {
             A_1.Footer = A_0.c().a();
         }
 
-        if (A_0.g() != null && A_0.g().au() == true)
+        if (A_0.g() != null && A_0.g().HasValueCore() == true)
         {
             A_1.Header = A_0.g().a();
         }
 
         // Проверяем левый.
-        if (A_0.b() != null && A_0.b().au() == true)
+        if (A_0.b() != null && A_0.b().HasValueCore() == true)
         {
             A_1.Left = A_0.b().a();
         }
 
         // Проверяем правый.
-        if (A_0.n() != null && A_0.n().au() == true)
+        if (A_0.n() != null && A_0.n().HasValueCore() == true)
         {
             A_1.Right = A_0.n().a();
         }
 
         // Проверяем верхний.
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1.Top = A_0.a().a();
         }
@@ -619,56 +619,56 @@ internal partial class ChartSerializer
     public static void ReadPageSetup(PageSetupElement2 A_0, PageSetup A_1)
     {
         // Проверяем черно-белый.
-        if (A_0.p() != null && A_0.p().au() == true)
+        if (A_0.p() != null && A_0.p().HasValueCore() == true)
         {
             A_1.BlackAndWhite = A_0.p().a();
         }
 
         // Проверяем копии.
-        if (A_0.j() != null && A_0.j().au() == true)
+        if (A_0.j() != null && A_0.j().HasValueCore() == true)
         {
             // Unsigned attributes are cast back to int on read.
             A_1.Copies = (int)A_0.j().a();
         }
 
         // Проверяем черновое качество.
-        if (A_0.g() != null && A_0.g().au() == true)
+        if (A_0.g() != null && A_0.g().HasValueCore() == true)
         {
             A_1.Draft = A_0.g().a();
         }
 
         // Проверяем номер первой страницы.
-        if (A_0.n() != null && A_0.n().au() == true)
+        if (A_0.n() != null && A_0.n().HasValueCore() == true)
         {
             A_1.FirstPageNumber = A_0.n().a();
         }
 
         // Проверка количества пикселей по горизонтали на дюйм.
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1.HorizontalDpi = A_0.a().a();
         }
 
         // Проверка ориентации.
-        if (A_0.o() != null && A_0.o().au() == true)
+        if (A_0.o() != null && A_0.o().HasValueCore() == true)
         {
             A_1.Orientation = (PageSetupOrientationType)A_0.o().a();
         }
 
         // Проверка размера страницы.
-        if (A_0.c() != null && A_0.c().au() == true)
+        if (A_0.c() != null && A_0.c().HasValueCore() == true)
         {
             A_1.PaperSize = (int)A_0.c().a();
         }
 
         // Проверка разрешения печати первой страницы.
-        if (A_0.b() != null && A_0.b().au() == true)
+        if (A_0.b() != null && A_0.b().HasValueCore() == true)
         {
             A_1.UseFirstPageNumber = A_0.b().a();
         }
 
         // Проверка количества пикселей по вертикали на дюйм.
-        if (A_0.q() != null && A_0.q().au() == true)
+        if (A_0.q() != null && A_0.q().HasValueCore() == true)
         {
             A_1.VerticalDpi = A_0.q().a();
         }
@@ -689,7 +689,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = (int)A_0.a().a();
         }
@@ -709,7 +709,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = A_0.a().a();
         }
@@ -731,7 +731,7 @@ internal partial class ChartSerializer
     {
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = (PictureFormatType)A_0.a().a();
         }
@@ -849,7 +849,7 @@ internal partial class ChartSerializer
         // Null is the result whenever the attribute is missing or has no value.
         A_1 = null;
 
-        if (A_0.a() != null && A_0.a().au() == true)
+        if (A_0.a() != null && A_0.a().HasValueCore() == true)
         {
             A_1 = A_0.a().a();
         }

@@ -270,7 +270,7 @@ internal partial class ChartSerializer
 	public static void ReadRadarStyle(RadarStyleElement element, out RadarStyleType? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new RadarStyleType?((RadarStyleType)element.a().a());
 		}
@@ -286,7 +286,7 @@ internal partial class ChartSerializer
 
 	public static void ReadTextValue(ChartBase source, NameContainer target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.a(source.a().a());
 		}
@@ -314,7 +314,7 @@ internal partial class ChartSerializer
 	public static void ReadBooleanElement(BooleanElement element, out bool? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new bool?(element.a().a());
 		}
@@ -335,7 +335,7 @@ internal partial class ChartSerializer
 	public static void ReadSByteElement(RotationXElement element, out int? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new int?(element.a().a());
 		}
@@ -356,7 +356,7 @@ internal partial class ChartSerializer
 	public static void ReadUShortValue(RotationYElement element, out int? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new int?(element.a().a());
 		}
@@ -370,7 +370,7 @@ internal partial class ChartSerializer
 	public static void ReadBooleanValue(BooleanValueElement element, out bool? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new bool?(element.a().a());
 		}
@@ -816,7 +816,7 @@ internal partial class ChartSerializer
 	public static void ReadScatterStyle(ScatterStyleElement element, out ScatterStyleType? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new ScatterStyleType?((ScatterStyleType)element.a().a());
 		}
@@ -833,7 +833,7 @@ internal partial class ChartSerializer
 	public static void ReadUnsignedIntElement(UnsignedIntElement element, out uint? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new uint?(element.a().a());
 		}
@@ -853,7 +853,7 @@ internal partial class ChartSerializer
 	public static void ReadUShortElement(SecondPieSizeElement element, out int? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new int?(element.a().a());
 		}
@@ -870,7 +870,7 @@ internal partial class ChartSerializer
 	public static void ReadBooleanTag(BooleanTagElement element, out bool? value)
 	{
 		value = null;
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			value = new bool?(element.a().a());
 		}

@@ -362,7 +362,7 @@ internal partial class ChartSerializer
     public static void ReadShapeType(ShapeElement2 element, out System.Nullable<Valrozo.Documents.Drawing.Charts.ShapeType> value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             // The stored enum is cast straight to the model enum, which relies on the same
             // underlying numbering in both enums.
@@ -438,7 +438,7 @@ internal partial class ChartSerializer
     {
         // The black-and-white mode comes from an attribute of the element itself, not from a
         // child. It stays unchanged when the attribute is absent or not set.
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             shapeProperties.BlackWhiteMode = new System.Nullable<BlackWhiteModeType>((BlackWhiteModeType)element.a().a());
         }
@@ -524,7 +524,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadBoolValue(BooleanValueNodeA element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -542,7 +542,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeB element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -560,7 +560,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeC element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -578,7 +578,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeD element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -596,7 +596,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeE element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -614,7 +614,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeF element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -632,7 +632,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeG element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -650,7 +650,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeH element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -668,7 +668,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeI element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -686,7 +686,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeJ element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -704,7 +704,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeK element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -722,7 +722,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeL element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -740,7 +740,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeM element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -758,7 +758,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(BooleanValueNodeN element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -791,7 +791,7 @@ internal partial class ChartSerializer
     public static void ReadByteValue(ByteValueNode element, out System.Nullable<byte> value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<byte>(element.a().a());
         }
@@ -810,7 +810,7 @@ internal partial class ChartSerializer
     public static void ReadSizeRepresents(SizeRepresentsElement element, out System.Nullable<SizeRepresentsType> value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<SizeRepresentsType>((SizeRepresentsType)element.a().a());
         }
@@ -833,7 +833,7 @@ internal partial class ChartSerializer
     public static void ReadIntValue(IntValueNode element, out System.Nullable<int> value)
     {
         value = null;
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<int>(element.a().a());
         }
@@ -853,7 +853,7 @@ internal partial class ChartSerializer
     }
     public static void ReadBoolValue(SmoothElement element, out System.Nullable<bool> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<bool>(element.a().a());
             return;
@@ -879,7 +879,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadDoubleValue(DoubleValueNode element, out System.Nullable<double> value)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             value = new System.Nullable<double>(element.a().a());
             return;

@@ -17,7 +17,7 @@ internal partial class ChartSerializer
         // The value starts as null, so a missing or unset attribute yields no time unit.
         value = new TimeUnitType?();
         // Both checks are needed: the attribute may be absent, or present without a value.
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
             return;
         // Casts the stored enum back to the model enum. This relies on both enums keeping the same
         // numbering.
@@ -140,7 +140,7 @@ internal partial class ChartSerializer
     public static void ReadDouble(DoubleNode3 element, out double? value)
     {
         // An absent or unset value reads back as null, which keeps null distinct from zero.
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
         {
             value = new double?();
         }
@@ -165,7 +165,7 @@ internal partial class ChartSerializer
     {
         // Starts as null so that every early return leaves the out value assigned.
         value = new LayoutModeType?();
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
             return;
         // Maps the stored enum back to the model enum by its underlying number.
         value = new LayoutModeType?((LayoutModeType) element.a().a());
@@ -484,7 +484,7 @@ internal partial class ChartSerializer
     {
         // Null unless the attribute is present and has a value.
         value = new TrendlineType?();
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
             return;
         value = new TrendlineType?((TrendlineType) element.a().a());
     }
@@ -612,7 +612,7 @@ internal partial class ChartSerializer
     public static void ReadBool(BoolNode element, out bool? value)
     {
         // An absent or unset value gives null rather than false.
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
         {
             value = new bool?();
         }
@@ -975,7 +975,7 @@ internal partial class ChartSerializer
     public static void ReadFlag(VaryColorsElement element, out bool? value)
     {
         // An absent or unset value reads back as null.
-        if (element.a() == null || !element.a().au())
+        if (element.a() == null || !element.a().HasValueCore())
         {
             value = new bool?();
         }

@@ -41,7 +41,7 @@ internal abstract class ChildElement
     }
 
     /// <summary>True when the value is set and, for typed values, its text parses.</summary>
-    public virtual bool au()
+    public virtual bool HasValueCore()
     {
         return this.text != null;
     }
@@ -49,12 +49,12 @@ internal abstract class ChildElement
     /// <summary>True when the value is set (the property spelling; HasValue() is in ValueSpellings).</summary>
     public bool HasValue
     {
-        get { return this.au(); }
+        get { return this.HasValueCore(); }
     }
 
     public bool IsValid()
     {
-        return this.au();
+        return this.HasValueCore();
     }
 
     /// <summary>True when the value is set (the VML converters' spelling of IsSet).</summary>
@@ -65,7 +65,7 @@ internal abstract class ChildElement
 
     public bool IsSet()
     {
-        return this.au();
+        return this.HasValueCore();
     }
 
     public string Render()
@@ -126,7 +126,7 @@ internal abstract class SimpleValue<T> : ChildElement where T : struct
         base.SetText(this.Format(value));
     }
 
-    public override bool au()
+    public override bool HasValueCore()
     {
         return this.value.HasValue;
     }
@@ -172,7 +172,7 @@ internal static class ValueSpellings
 {
     public static bool HasValue(this ChildElement value)
     {
-        return value.au();
+        return value.HasValueCore();
     }
 
     public static T Value<T>(this SimpleValue<T> value) where T : struct

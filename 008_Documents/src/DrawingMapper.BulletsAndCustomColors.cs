@@ -2,63 +2,63 @@ internal partial class DrawingMapper {
     public static void CopyBodyProperties(BodyPropertiesElement source, Valrozo.Documents.Drawing.BodyProperties target) {
         // Each attribute is copied only when present and flagged by au(); otherwise the target
         // keeps its earlier value, so an unset attribute never clears a property.
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             // Enum values are cast straight across, which depends on the XML enum and the model
             // enum having matching numeric values.
             target.Anchor = new Valrozo.Documents.Drawing.TextAnchoringType?((Valrozo.Documents.Drawing.TextAnchoringType)source.q().a());
         }
-        if (source.z() != null && source.z().au()) {
+        if (source.z() != null && source.z().HasValueCore()) {
             target.AnchorCenter = new bool?(source.z().a());
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.BottomInset = new int?(source.a().a());
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.ColumnCount = new int?(source.g().a());
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.ColumnSpacing = new int?(source.b().a());
         }
-        if (source.x() != null && source.x().au()) {
+        if (source.x() != null && source.x().HasValueCore()) {
             target.CompatibleLineSpacing = new bool?(source.x().a());
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.ForceAntiAlias = new bool?(source.c().a());
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.FromWordArt = new bool?(source.o().a());
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.HorizontalOverflow = new Valrozo.Documents.Drawing.TextHorizontalOverflowType?((Valrozo.Documents.Drawing.TextHorizontalOverflowType)source.j().a());
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.LeftInset = new int?(source.n().a());
         }
-        if (source.aa() != null && source.aa().au()) {
+        if (source.aa() != null && source.aa().HasValueCore()) {
             target.RightInset = new int?(source.aa().a());
         }
-        if (source.y() != null && source.y().au()) {
+        if (source.y() != null && source.y().HasValueCore()) {
             target.RightToLeftColumns = new bool?(source.y().a());
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.Rotation = new int?(source.r().a());
         }
-        if (source.ab() != null && source.ab().au()) {
+        if (source.ab() != null && source.ab().HasValueCore()) {
             target.TopInset = new int?(source.ab().a());
         }
-        if (source.u() != null && source.u().au()) {
+        if (source.u() != null && source.u().HasValueCore()) {
             target.UpRight = new bool?(source.u().a());
         }
-        if (source.s() != null && source.s().au()) {
+        if (source.s() != null && source.s().HasValueCore()) {
             target.UseParagraphSpacing = new bool?(source.s().a());
         }
-        if (source.v() != null && source.v().au()) {
+        if (source.v() != null && source.v().HasValueCore()) {
             target.Vertical = new Valrozo.Documents.Drawing.TextVerticalType?((Valrozo.Documents.Drawing.TextVerticalType)source.v().a());
         }
-        if (source.t() != null && source.t().au()) {
+        if (source.t() != null && source.t().HasValueCore()) {
             target.VerticalOverflow = new Valrozo.Documents.Drawing.TextVerticalOverflowType?((Valrozo.Documents.Drawing.TextVerticalOverflowType)source.t().a());
         }
-        if (source.w() != null && source.w().au()) {
+        if (source.w() != null && source.w().HasValueCore()) {
             target.Wrap = new Valrozo.Documents.Drawing.TextWrappingType?((Valrozo.Documents.Drawing.TextWrappingType)source.w().a());
         }
         // Child elements are checked by local name; a repeated child replaces the earlier result,
@@ -148,7 +148,7 @@ internal partial class DrawingMapper {
     /// </summary>
     public static void ReadIntValueFromNode(BulletSizePercentageElement source, out int? value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = new int?(source.a().a());
         }
     }
@@ -159,7 +159,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadIntValueFromElement(BulletSizePointsElement source, out int? value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = new int?(source.a().a());
         }
     }
@@ -188,13 +188,13 @@ internal partial class DrawingMapper {
         }
     }
     public static void ReadCamera(CameraNode source, Valrozo.Documents.Drawing.Camera camera) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             camera.FieldOfView = new int?(source.b().a());
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             camera.Preset = new Valrozo.Documents.Drawing.PresetCameraType?((Valrozo.Documents.Drawing.PresetCameraType)source.g().a());
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             camera.Zoom = new int?(source.a().a());
         }
         foreach (XmlNode node in source.c8()) {
@@ -217,7 +217,7 @@ internal partial class DrawingMapper {
     /// </summary>
     public static void ReadStringValue(CharacterBulletElement source, out string value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = source.a().a();
         }
     }
@@ -374,34 +374,34 @@ internal partial class DrawingMapper {
     /// writer reads from, so a round trip keeps every toggle.
     /// </summary>
     public static void ReadBoolProperties(BoolPropertySource source, ChartToggles target) {
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.j(new bool?(source.r().a()));
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.f(new bool?(source.c().a()));
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.g(new bool?(source.j().a()));
         }
-        if (source.s() != null && source.s().au()) {
+        if (source.s() != null && source.s().HasValueCore()) {
             target.h(new bool?(source.s().a()));
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.i(new bool?(source.q().a()));
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.e(new bool?(source.g().a()));
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.a(new bool?(source.n().a()));
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.d(new bool?(source.b().a()));
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.b(new bool?(source.o().a()));
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.c(new bool?(source.p().a()));
         }
     }
@@ -414,12 +414,12 @@ internal partial class DrawingMapper {
         }
     }
     public static void ReadUIntValue(RectBaseElement source, UintRange target) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.a(new uint?(source.a().a()));
         }
         // Returning early here only skips the second value; the first has already been copied by
         // this point.
-        if (source.b() == null || !source.b().au()) {
+        if (source.b() == null || !source.b().HasValueCore()) {
             return;
         }
         target.b(new uint?(source.b().a()));
@@ -437,7 +437,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadIntElement(IntElementNode source, out int? value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = new int?(source.a().a());
         }
     }
@@ -448,7 +448,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadIntAttribute(IntAttributeNode source, out int? value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = new int?(source.a().a());
         }
     }
@@ -492,13 +492,13 @@ internal partial class DrawingMapper {
     /// missing attributes.
     /// </summary>
     public static void ReadAudioFile(EmbeddedAudioBaseXml source, Valrozo.Documents.Drawing.EmbeddedWavAudioFile audio) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             audio.BuiltIn = new bool?(source.a().a());
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             audio.Embed = source.c().a();
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             audio.Name = source.b().a();
         }
     }
@@ -641,7 +641,7 @@ internal partial class DrawingMapper {
         }
     }
     public static void ReadCustomColor(CustomColorNode source, Valrozo.Documents.Drawing.CustomColor color) {
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             color.Name = source.o().a();
         }
         // Any recognised color child replaces ColorModel; an element with no color child leaves

@@ -26,7 +26,7 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadChartElements(TargetNode source, SeriesTitle target)
     {
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.a(source.a().a());
         }
@@ -81,27 +81,27 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadFrameLocks(GraphicFrameLocksElement source, Valrozo.Documents.Drawing.GraphicFrameLocks target)
     {
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
         {
             target.NoChangeAspect = new bool?(source.g().a());
         }
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
         {
             target.NoDrilldown = new bool?(source.o().a());
         }
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.NoGrouping = new bool?(source.c().a());
         }
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
         {
             target.NoMove = new bool?(source.j().a());
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.NoResize = new bool?(source.b().a());
         }
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
         {
             target.NoSelection = new bool?(source.n().a());
         }
@@ -155,31 +155,31 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadLockSettings(GroupShapeLocksElement source, AxisToggles target)
     {
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
         {
             target.e(new bool?(source.g().a()));
         }
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.g(new bool?(source.c().a()));
         }
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
         {
             target.f(new bool?(source.n().a()));
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.c(new bool?(source.b().a()));
         }
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
         {
             target.a(new bool?(source.o().a()));
         }
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
         {
             target.d(new bool?(source.p().a()));
         }
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
         {
             target.b(new bool?(source.j().a()));
         }
@@ -221,15 +221,15 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadHslColor(HslColorElement source, Valrozo.Documents.Drawing.HslColor target)
     {
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.HueValue = new int?(source.b().a());
         }
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.LumValue = new int?(source.c().a());
         }
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.SatValue = new int?(source.a().a());
         }
@@ -310,35 +310,35 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadFillProperties(FillTarget source, AudioMedia target)
     {
-        if (source.r() != null && source.r().au())
+        if (source.r() != null && source.r().HasValueCore())
         {
             target.d(source.r().a());
         }
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
         {
             target.c(new bool?(source.n().a()));
         }
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
         {
             target.b(new bool?(source.q().a()));
         }
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.a(new bool?(source.a().a()));
         }
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
         {
             target.c(source.o().a());
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.b(source.b().a());
         }
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
         {
             target.e(source.g().a());
         }
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
         {
             target.a(source.j().a());
         }
@@ -371,15 +371,15 @@ internal partial class DrawingMapper
     }
     public static void ReadInnerShadow(InnerShadowTarget source, Valrozo.Documents.Drawing.InnerShadow target)
     {
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
         {
             target.BlurRadius = new long?(source.j().a());
         }
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
         {
             target.Direction = new int?(source.p().a());
         }
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
         {
             target.Distance = new long?(source.q().a());
         }
@@ -465,11 +465,11 @@ internal partial class DrawingMapper
     }
     public static void ReadLightRig(LightRigNode source, Valrozo.Documents.Drawing.LightRig target)
     {
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.Direction = new Valrozo.Documents.Drawing.LightRigDirectionType?((Valrozo.Documents.Drawing.LightRigDirectionType)source.c().a());
         }
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.Rig = new Valrozo.Documents.Drawing.LightRigType?((Valrozo.Documents.Drawing.LightRigType)source.a().a());
         }
@@ -502,11 +502,11 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadLinearGradient(GradientSource source, Valrozo.Documents.Drawing.LinearGradientFill target)
     {
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.Angle = new int?(source.a().a());
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.Scaled = new bool?(source.b().a());
         }
@@ -536,15 +536,15 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadLineEndBase(LineEndBase source, Valrozo.Documents.Drawing.LineEndProperties target)
     {
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.Length = new Valrozo.Documents.Drawing.LineEndLengthType?((Valrozo.Documents.Drawing.LineEndLengthType)source.a().a());
         }
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.Type = new Valrozo.Documents.Drawing.LineEndType?((Valrozo.Documents.Drawing.LineEndType)source.c().a());
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.Width = new Valrozo.Documents.Drawing.LineEndWidthType?((Valrozo.Documents.Drawing.LineEndWidthType)source.b().a());
         }
@@ -560,7 +560,7 @@ internal partial class DrawingMapper
     public static void ReadMiterLimit(MiterSource source, out int? value)
     {
         value = default(int?);
-        if (source != null && source.a() != null && source.a().au())
+        if (source != null && source.a() != null && source.a().HasValueCore())
         {
             value = new int?(source.a().a());
         }
@@ -645,19 +645,19 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadLineProperties(LinePropertiesTarget source, Valrozo.Documents.Drawing.LineProperties target)
     {
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.Alignment = new Valrozo.Documents.Drawing.PenAlignmentType?((Valrozo.Documents.Drawing.PenAlignmentType)source.a().a());
         }
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
         {
             target.CapType = new Valrozo.Documents.Drawing.LineCapType?((Valrozo.Documents.Drawing.LineCapType)source.c().a());
         }
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
         {
             target.CompoundLineType = new Valrozo.Documents.Drawing.CompoundLineType?((Valrozo.Documents.Drawing.CompoundLineType)source.g().a());
         }
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.Width = new int?(source.b().a());
         }
@@ -759,11 +759,11 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadNormalAutoFit(AutoFitSource source, Valrozo.Documents.Drawing.NormalAutoFit target)
     {
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
         {
             target.FontScale = new int?(source.b().a());
         }
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
         {
             target.LineSpaceReduction = new int?(source.a().a());
         }

@@ -8,31 +8,31 @@ internal partial class DrawingMapper {
     /// child names are ignored.
     /// </summary>
     public static void ReadOuterShadow(EffectProperties source, OuterShadow target) {
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.Alignment = (RectangleAlignmentType?)source.c().a();
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.BlurRadius = source.r().a();
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.Direction = source.q().a();
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.Distance = source.p().a();
         }
-        if (source.w() != null && source.w().au()) {
+        if (source.w() != null && source.w().HasValueCore()) {
             target.HorizontalRatio = source.w().a();
         }
-        if (source.v() != null && source.v().au()) {
+        if (source.v() != null && source.v().HasValueCore()) {
             target.HorizontalSkew = source.v().a();
         }
-        if (source.t() != null && source.t().au()) {
+        if (source.t() != null && source.t().HasValueCore()) {
             target.RotateWithShape = source.t().a();
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.VerticalRatio = source.g().a();
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.VerticalSkew = source.n().a();
         }
         // The six cases are the DrawingML colour choices. Each one creates a fresh colour model of
@@ -201,19 +201,19 @@ internal partial class DrawingMapper {
     /// straight to PathFillModeType, so the two enums must keep matching underlying values.
     /// </summary>
     public static void ReadPath(PathSource source, Path target) {
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.ExtrusionOk = source.g().a();
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.Stroke = source.c().a();
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.Fill = (PathFillModeType?)source.b().a();
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.Height = source.j().a();
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Width = source.a().a();
         }
     }
@@ -237,7 +237,7 @@ internal partial class DrawingMapper {
     /// A fillToRect child, when present, replaces any existing rectangle with a freshly read one.
     /// </summary>
     public static void ReadPathGradientFill(PathGradientSource source, PathGradientFill target) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Path = (PathShadeType?)source.a().a();
         }
         if (source.b() != null) {
@@ -301,7 +301,7 @@ internal partial class DrawingMapper {
     /// bgClr and fgClr. A repeated child overwrites the earlier colour.
     /// </summary>
     public static void ReadPatternFill(PatternFillElement2 source, PatternFill target) {
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.Preset = (PresetPatternType?)source.c().a();
         }
         foreach (XmlNode child in source.c8()) {
@@ -390,37 +390,37 @@ internal partial class DrawingMapper {
     /// the getters used when writing. When adding a flag, add it to both methods together.
     /// </summary>
     public static void ReadFontStyleFlags(FontStyleTarget source, ConnectionLocks target) {
-        if (source.s() != null && source.s().au()) {
+        if (source.s() != null && source.s().HasValueCore()) {
             target.i(source.s().a());
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.f(source.c().a());
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.h(source.j().a());
         }
-        if (source.t() != null && source.t().au()) {
+        if (source.t() != null && source.t().HasValueCore()) {
             target.k(source.t().a());
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.d(source.n().a());
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.g(source.r().a());
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.e(source.g().a());
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.a(source.o().a());
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.b(source.b().a());
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.c(source.p().a());
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.j(source.q().a());
         }
     }
@@ -438,10 +438,10 @@ internal partial class DrawingMapper {
     }
 
     public static void ReadPoint2D(BasePoint2D source, Point2D target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.X = source.b().a();
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Y = source.a().a();
         }
     }
@@ -458,7 +458,7 @@ internal partial class DrawingMapper {
     /// </summary>
     public static void ReadNullableInt(NullableIntTarget source, out int? value) {
         value = null;
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             value = source.a().a();
         }
     }
@@ -476,10 +476,10 @@ internal partial class DrawingMapper {
     }
 
     public static void ReadSize2D(BaseSize2D source, Size2D target) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Cx = source.a().a();
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.Cy = source.b().a();
         }
     }
@@ -495,7 +495,7 @@ internal partial class DrawingMapper {
     }
 
     public static void ReadPresetColor(PresetColorSource source, PresetColor target) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Val = (PresetColorType?)source.a().a();
         }
     }
@@ -520,7 +520,7 @@ internal partial class DrawingMapper {
     /// replaces the existing adjust list rather than merging into it.
     /// </summary>
     public static void ReadPresetGeometry(PresetGeometryElement source, PresetGeometry target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.Preset = (ShapeType?)source.b().a();
         }
         foreach (XmlNode child in source.c8()) {
@@ -558,13 +558,13 @@ internal partial class DrawingMapper {
     /// unknown children are skipped. Attributes that are absent leave the target untouched.
     /// </summary>
     public static void ReadPresetShadow(PresetShadowTarget source, PresetShadow target) {
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.Direction = source.o().a();
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.Distance = source.q().a();
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.Preset = (PresetShadowType?)source.p().a();
         }
         foreach (XmlNode child in source.c8()) {
@@ -611,7 +611,7 @@ internal partial class DrawingMapper {
     }
 
     public static void ReadPresetTextWrap(PresetTextWarpNode source, PresetTextWrap target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.Preset = (TextShapeType?)source.b().a();
         }
     }
@@ -630,10 +630,10 @@ internal partial class DrawingMapper {
     }
 
     public static void ReadRatio(RatioBase source, Ratio target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.Denominator = source.b().a();
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.Numerator = source.a().a();
         }
     }
@@ -664,28 +664,28 @@ internal partial class DrawingMapper {
     /// makes int.Parse throw, and the edge becomes 0 instead of the read failing.
     /// </summary>
     public static void ReadRectangle(RectangleSource source, Rectangle target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             try {
                 target.Bottom = int.Parse(source.b().a());
             } catch {
                 target.Bottom = 0;
             }
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             try {
                 target.Left = int.Parse(source.g().a());
             } catch {
                 target.Left = 0;
             }
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             try {
                 target.Right = int.Parse(source.c().a());
             } catch {
                 target.Right = 0;
             }
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             try {
                 target.Top = int.Parse(source.a().a());
             } catch {

@@ -5,47 +5,47 @@ internal partial class DrawingMapper
 {
 	public static void CopyShapeLocks(ShapeLocksNode source, ShapeLocks target)
 	{
-		if (source.s() != null && source.s().au())
+		if (source.s() != null && source.s().HasValueCore())
 		{
 			target.NoAdjustHandles = new bool?(source.s().a());
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.NoChangeArrowheads = new bool?(source.c().a());
 		}
-		if (source.n() != null && source.n().au())
+		if (source.n() != null && source.n().HasValueCore())
 		{
 			target.NoChangeAspect = new bool?(source.n().a());
 		}
-		if (source.t() != null && source.t().au())
+		if (source.t() != null && source.t().HasValueCore())
 		{
 			target.NoChangeShapeType = new bool?(source.t().a());
 		}
-		if (source.r() != null && source.r().au())
+		if (source.r() != null && source.r().HasValueCore())
 		{
 			target.NoEditPoints = new bool?(source.r().a());
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.NoGrouping = new bool?(source.g().a());
 		}
-		if (source.o() != null && source.o().au())
+		if (source.o() != null && source.o().HasValueCore())
 		{
 			target.NoMove = new bool?(source.o().a());
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.NoResize = new bool?(source.b().a());
 		}
-		if (source.p() != null && source.p().au())
+		if (source.p() != null && source.p().HasValueCore())
 		{
 			target.NoRotation = new bool?(source.p().a());
 		}
-		if (source.q() != null && source.q().au())
+		if (source.q() != null && source.q().HasValueCore())
 		{
 			target.NoSelection = new bool?(source.q().a());
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.NoTextEdit = new bool?(source.j().a());
 		}
@@ -125,7 +125,7 @@ internal partial class DrawingMapper
 	{
 		// The attribute counts only when it exists and au() reports it as set. An absent attribute
 		// leaves target.BlackWhiteMode untouched, so a value already on the target is kept.
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.BlackWhiteMode = new BlackWhiteModeType?((BlackWhiteModeType)source.a().a());
 		}
@@ -264,7 +264,7 @@ internal partial class DrawingMapper
 	{
 		// The stored value is cast to long. ReadSoftEdge and WriteSoftEdge only touch the radius
 		// when it is present on each side.
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Radius = new long?((long)source.a().a());
 		}
@@ -398,7 +398,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadStyleMatrixReference(StyleMatrixRefElement source, StyleMatrixReference target)
 	{
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Index = new int?((int)source.b().a());
 		}
@@ -460,11 +460,11 @@ internal partial class DrawingMapper
 
 	public static void ReadSupplementalFont(SupplementalFontElement source, SupplementalFont target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Script = source.a().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Typeface = source.b().a();
 		}
@@ -484,7 +484,7 @@ internal partial class DrawingMapper
 
 	public static void ReadSystemColor(SystemColorElement source, SystemColor target)
 	{
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Val = new SystemColorType?((SystemColorType)source.b().a());
 		}
@@ -508,11 +508,11 @@ internal partial class DrawingMapper
 
 	public static void ReadTabStop(TabStopElement source, TabStop target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Alignment = new TextTabAlignmentType?((TextTabAlignmentType)source.a().a());
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Position = new int?(source.b().a());
 		}
@@ -691,79 +691,79 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadTextCharacterProperties(RunPropertiesTarget source, TextCharacterProperties target, PictureProvider pictureProvider)
 	{
-		if (source.s() != null && source.s().au())
+		if (source.s() != null && source.s().HasValueCore())
 		{
 			target.AlternativeLanguage = source.s().a();
 		}
-		if (source.x() != null && source.x().au())
+		if (source.x() != null && source.x().HasValueCore())
 		{
 			target.Baseline = new int?(source.x().a());
 		}
-		if (source.z() != null && source.z().au())
+		if (source.z() != null && source.z().HasValueCore())
 		{
 			target.Bold = new bool?(source.z().a());
 		}
-		if (source.r() != null && source.r().au())
+		if (source.r() != null && source.r().HasValueCore())
 		{
 			target.Bookmark = source.r().a();
 		}
-		if (source.t() != null && source.t().au())
+		if (source.t() != null && source.t().HasValueCore())
 		{
 			target.Capital = new TextCapsType?((TextCapsType)source.t().a());
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.Dirty = new bool?(source.c().a());
 		}
-		if (source.ab() != null && source.ab().au())
+		if (source.ab() != null && source.ab().HasValueCore())
 		{
 			target.FontSize = new int?(source.ab().a());
 		}
-		if (source.p() != null && source.p().au())
+		if (source.p() != null && source.p().HasValueCore())
 		{
 			target.Italic = new bool?(source.p().a());
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Kerning = new int?(source.g().a());
 		}
-		if (source.u() != null && source.u().au())
+		if (source.u() != null && source.u().HasValueCore())
 		{
 			target.Kumimoji = new bool?(source.u().a());
 		}
-		if (source.aa() != null && source.aa().au())
+		if (source.aa() != null && source.aa().HasValueCore())
 		{
 			target.Language = source.aa().a();
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.NoProof = new bool?(source.j().a());
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.NormalizeHeight = new bool?(source.a().a());
 		}
-		if (source.y() != null && source.y().au())
+		if (source.y() != null && source.y().HasValueCore())
 		{
 			target.SmartTagClean = new bool?(source.y().a());
 		}
-		if (source.v() != null && source.v().au())
+		if (source.v() != null && source.v().HasValueCore())
 		{
 			target.SmartTagId = new uint?(source.v().a());
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Spacing = new int?(source.b().a());
 		}
-		if (source.w() != null && source.w().au())
+		if (source.w() != null && source.w().HasValueCore())
 		{
 			target.SpellingError = new bool?(source.w().a());
 		}
-		if (source.q() != null && source.q().au())
+		if (source.q() != null && source.q().HasValueCore())
 		{
 			target.Strike = new TextStrikeType?((TextStrikeType)source.q().a());
 		}
-		if (source.o() != null && source.o().au())
+		if (source.o() != null && source.o().HasValueCore())
 		{
 			target.Underline = new TextUnderlineType?((TextUnderlineType)source.o().a());
 		}
@@ -854,19 +854,19 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadTextFont(BaseFontModel source, TextFont target)
 	{
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.CharacterSet = new short?((short)source.g().a());
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.Panose = source.c().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.PitchFamily = new short?((short)source.b().a());
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Typeface = source.a().a();
 		}

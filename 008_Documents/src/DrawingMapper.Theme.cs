@@ -124,7 +124,7 @@ internal partial class DrawingMapper
     {
         // The name is taken only when the attribute exists and reports au() true; otherwise
         // scheme.Name keeps whatever it held before the call.
-        if (node.g() != null && node.g().au())
+        if (node.g() != null && node.g().HasValueCore())
         {
             scheme.Name = node.g().a();
         }
@@ -190,7 +190,7 @@ internal partial class DrawingMapper
 
     public static void ReadFormatScheme(FormatSchemeXml node, Valrozo.Documents.Drawing.FormatScheme scheme, PictureProvider provider)
     {
-        if (node.j() != null && node.j().au())
+        if (node.j() != null && node.j().HasValueCore())
         {
             scheme.Name = node.j().a();
         }
@@ -411,7 +411,7 @@ internal partial class DrawingMapper
 
     public static void ReadTheme(ThemeXml node, Valrozo.Documents.Drawing.Theme theme, PictureProvider provider)
     {
-        if (node.o() != null && node.o().au())
+        if (node.o() != null && node.o().HasValueCore())
         {
             theme.Name = node.o().a();
         }
@@ -546,29 +546,29 @@ internal partial class DrawingMapper
 
     public static void ReadTile(TileNode node, Valrozo.Documents.Drawing.Tile tile)
     {
-        if (node.a() != null && node.a().au())
+        if (node.a() != null && node.a().HasValueCore())
         {
             // The stored enum number is cast straight across to the model enum, so the two enums
             // must keep the same member order for values to round-trip.
             tile.Alignment = new System.Nullable<Valrozo.Documents.Drawing.RectangleAlignmentType>((Valrozo.Documents.Drawing.RectangleAlignmentType)node.a().a());
         }
-        if (node.b() != null && node.b().au())
+        if (node.b() != null && node.b().HasValueCore())
         {
             tile.Flip = new System.Nullable<Valrozo.Documents.Drawing.TileFlipType>((Valrozo.Documents.Drawing.TileFlipType)node.b().a());
         }
-        if (node.n() != null && node.n().au())
+        if (node.n() != null && node.n().HasValueCore())
         {
             tile.HorizontalOffset = new System.Nullable<long>(node.n().a());
         }
-        if (node.g() != null && node.g().au())
+        if (node.g() != null && node.g().HasValueCore())
         {
             tile.HorizontalRatio = new System.Nullable<int>(node.g().a());
         }
-        if (node.c() != null && node.c().au())
+        if (node.c() != null && node.c().HasValueCore())
         {
             tile.VerticalOffset = new System.Nullable<long>(node.c().a());
         }
-        if (node.j() != null && node.j().au())
+        if (node.j() != null && node.j().HasValueCore())
         {
             tile.VerticalRatio = new System.Nullable<int>(node.j().a());
         }
@@ -643,15 +643,15 @@ internal partial class DrawingMapper
 
     public static void ReadTransform2D(Transform2DElement node, Valrozo.Documents.Drawing.Transform2D transform)
     {
-        if (node.g() != null && node.g().au())
+        if (node.g() != null && node.g().HasValueCore())
         {
             transform.HorizontalFlip = new System.Nullable<bool>(node.g().a());
         }
-        if (node.a() != null && node.a().au())
+        if (node.a() != null && node.a().HasValueCore())
         {
             transform.Rotation = new System.Nullable<int>(node.a().a());
         }
-        if (node.c() != null && node.c().au())
+        if (node.c() != null && node.c().HasValueCore())
         {
             transform.VerticalFlip = new System.Nullable<bool>(node.c().a());
         }
@@ -715,15 +715,15 @@ internal partial class DrawingMapper
 
     public static void ReadTransformGroup(Transform2DElement2 node, Valrozo.Documents.Drawing.TransformGroup transform)
     {
-        if (node.n() != null && node.n().au())
+        if (node.n() != null && node.n().HasValueCore())
         {
             transform.HorizontalFlip = new System.Nullable<bool>(node.n().a());
         }
-        if (node.a() != null && node.a().au())
+        if (node.a() != null && node.a().HasValueCore())
         {
             transform.Rotation = new System.Nullable<int>(node.a().a());
         }
-        if (node.c() != null && node.c().au())
+        if (node.c() != null && node.c().HasValueCore())
         {
             transform.VerticalFlip = new System.Nullable<bool>(node.c().a());
         }
@@ -800,15 +800,15 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadVector3D(Vector3DBase node, Valrozo.Documents.Drawing.Vector3D vector)
     {
-        if (node.c() != null && node.c().au())
+        if (node.c() != null && node.c().HasValueCore())
         {
             vector.Dx = new System.Nullable<long>(node.c().a());
         }
-        if (node.b() != null && node.b().au())
+        if (node.b() != null && node.b().HasValueCore())
         {
             vector.Dy = new System.Nullable<long>(node.b().a());
         }
-        if (node.a() != null && node.a().au())
+        if (node.a() != null && node.a().HasValueCore())
         {
             vector.Dz = new System.Nullable<long>(node.a().a());
         }

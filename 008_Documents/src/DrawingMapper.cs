@@ -127,15 +127,15 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadPoint3D(Point3DNode node, Point3D point)
 	{
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			point.X = new Nullable<long>(node.a().a());
 		}
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			point.Y = new Nullable<long>(node.b().a());
 		}
-		if (node.c() != null && node.c().au())
+		if (node.c() != null && node.c().HasValueCore())
 		{
 			point.Z = new Nullable<long>(node.c().a());
 		}
@@ -164,11 +164,11 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadAutoNumber(AutoNumberNode node, AutoNumberedBullet bullet)
 	{
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			bullet.StartAt = new Nullable<int>(node.b().a());
 		}
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			bullet.Type = new Nullable<TextAutoNumberSchemeType>((TextAutoNumberSchemeType)node.a().a());
 		}
@@ -422,15 +422,15 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadBevel(BevelNode node, Bevel bevel)
 	{
-		if (node.c() != null && node.c().au())
+		if (node.c() != null && node.c().HasValueCore())
 		{
 			bevel.Height = new Nullable<long>(node.c().a());
 		}
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			bevel.Preset = new Nullable<BevelPresetType>((BevelPresetType)node.b().a());
 		}
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			bevel.Width = new Nullable<long>(node.a().a());
 		}
@@ -482,15 +482,15 @@ internal partial class DrawingMapper
 
 	public static void ReadBlip(BlipNode node, Blip blip)
 	{
-		if (node.c() != null && node.c().au())
+		if (node.c() != null && node.c().HasValueCore())
 		{
 			blip.CompressionState = new Nullable<BlipCompressionType>((BlipCompressionType)node.c().a());
 		}
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			blip.Embed = node.a().a();
 		}
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			blip.Link = node.b().a();
 		}
@@ -554,13 +554,13 @@ internal partial class DrawingMapper
 
 	public static void ReadBlipFill(BlipFillElement node, BlipFill fill, PictureProvider pictures)
 	{
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			// The stored unsigned value is cast back to int, so a value above int.MaxValue does
 			// not come back as the same number.
 			fill.Dpi = new Nullable<int>((int)node.a().a());
 		}
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			fill.RotateWithShape = new Nullable<bool>(node.b().a());
 		}
@@ -633,11 +633,11 @@ internal partial class DrawingMapper
 
 	public static void ReadBlur(BlurNode node, Valrozo.Documents.Drawing.Blur blur)
 	{
-		if (node.b() != null && node.b().au())
+		if (node.b() != null && node.b().HasValueCore())
 		{
 			blur.Grow = new Nullable<bool>(node.b().a());
 		}
-		if (node.a() != null && node.a().au())
+		if (node.a() != null && node.a().HasValueCore())
 		{
 			blur.Radius = new Nullable<long>(node.a().a());
 		}

@@ -53,7 +53,7 @@ internal class ElementList<T> : ChildElement where T : ChildElement, new()
     }
 
     /// <summary>A list is set even when it is empty.</summary>
-    public override bool au()
+    public override bool HasValueCore()
     {
         return true;
     }

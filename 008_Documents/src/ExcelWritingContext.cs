@@ -188,7 +188,7 @@ internal class ExcelWritingContext : WriteContext
   {
     if (cell.CellValue == null)
       return;
-    if (cell.CellValue.GetText() == null || context.a() == null || !context.a().au())
+    if (cell.CellValue.GetText() == null || context.a() == null || !context.a().HasValueCore())
       return;
     // An empty string is written as a formula-string type with no value, not as a shared string.
     if (cell.CellValue.GetText().Length == 0)

@@ -9,124 +9,124 @@ internal partial class PropertyCopier
     {
         // The null check must come before au(). Calling au() on a missing holder would throw
         // instead of just skipping the setting.
-        if (source.a1() != null && source.a1().au())
+        if (source.a1() != null && source.a1().HasValueCore())
             target.h(new bool?(source.a1().b()));
-        if (source.y() != null && source.y().au())
+        if (source.y() != null && source.y().HasValueCore())
             target.i(new bool?(source.y().b()));
-        if (source.s() != null && source.s().au())
+        if (source.s() != null && source.s().HasValueCore())
             target.s(source.s().a());
         // The enumeration is cast by its underlying number, not by name. Both enumeration types
         // must keep matching numeric values. For example, a stored 2 becomes the Step member whose
         // value is 2.
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
             target.a(new Step?((Step) source.o().a()));
-        if (source.a6() != null && source.a6().au())
+        if (source.a6() != null && source.a6().HasValueCore())
             target.v(source.a6().a());
-        if (source.ba() != null && source.ba().au())
+        if (source.ba() != null && source.ba().HasValueCore())
             target.b(source.ba().a());
-        if (source.a5() != null && source.a5().au())
+        if (source.a5() != null && source.a5().HasValueCore())
             target.h(source.a5().a());
-        if (source.a8() != null && source.a8().au())
+        if (source.a8() != null && source.a8().HasValueCore())
             target.f(source.a8().a());
-        if (source.w() != null && source.w().au())
+        if (source.w() != null && source.w().HasValueCore())
             target.r(new bool?(source.w().b()));
-        if (source.aq() != null && source.aq().au())
+        if (source.aq() != null && source.aq().HasValueCore())
             target.e(new bool?(source.aq().b()));
-        if (source.aj() != null && source.aj().au())
+        if (source.aj() != null && source.aj().HasValueCore())
             target.q(source.aj().a());
-        if (source.al() != null && source.al().au())
+        if (source.al() != null && source.al().HasValueCore())
             target.g(new bool?(source.al().b()));
-        if (source.ae() != null && source.ae().au())
+        if (source.ae() != null && source.ae().HasValueCore())
             target.f(new bool?(source.ae().b()));
         // This is the same numeric cast as for Step. Reordering the members of either enumeration
         // silently changes the result.
-        if (source.ai() != null && source.ai().au())
+        if (source.ai() != null && source.ai().HasValueCore())
             target.a(new FourStepKind?((FourStepKind) source.ai().a()));
-        if (source.a0() != null && source.a0().au())
+        if (source.a0() != null && source.a0().HasValueCore())
             target.j(source.a0().a());
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
             target.k(source.a().a());
-        if (source.aw() != null && source.aw().au())
+        if (source.aw() != null && source.aw().HasValueCore())
             target.c(source.aw().a());
-        if (source.t() != null && source.t().au())
+        if (source.t() != null && source.t().HasValueCore())
             target.t(source.t().a());
-        if (source.ah() != null && source.ah().au())
+        if (source.ah() != null && source.ah().HasValueCore())
             target.d(new long?(source.ah().a()));
-        if (source.ad() != null && source.ad().au())
+        if (source.ad() != null && source.ad().HasValueCore())
             target.b(new long?(source.ad().a()));
-        if (source.a7() != null && source.a7().au())
+        if (source.a7() != null && source.a7().HasValueCore())
             target.c(new long?(source.a7().a()));
-        if (source.v() != null && source.v().au())
+        if (source.v() != null && source.v().HasValueCore())
             target.a(new bool?(source.v().b()));
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
             target.r(source.n().a());
-        if (source.ar() != null && source.ar().au())
+        if (source.ar() != null && source.ar().HasValueCore())
             target.b(new bool?(source.ar().b()));
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
             target.k(new bool?(source.p().b()));
-        if (source.ax() != null && source.ax().au())
+        if (source.ax() != null && source.ax().HasValueCore())
             target.n(source.ax().a());
-        if (source.au() != null && source.au().au())
+        if (source.au() != null && source.au().HasValueCore())
             target.n(new bool?(source.au().b()));
-        if (source.ap() != null && source.ap().au())
+        if (source.ap() != null && source.ap().HasValueCore())
             target.a(new Mode3d?((Mode3d) source.ap().a()));
-        if (source.@as() != null && source.@as().au())
+        if (source.@as() != null && source.@as().HasValueCore())
             target.c(new bool?(source.@as().b()));
         // The float is wrapped in a nullable so the overload taking float? is chosen. A plain
         // float could bind to a different overload of a().
-        if (source.aa() != null && source.aa().au())
+        if (source.aa() != null && source.aa().HasValueCore())
             target.a(new float?(source.aa().a()));
-        if (source.ao() != null && source.ao().au())
+        if (source.ao() != null && source.ao().HasValueCore())
             target.d(new bool?(source.ao().b()));
-        if (source.r() != null && source.r().au())
+        if (source.r() != null && source.r().HasValueCore())
             target.u(source.r().a());
-        if (source.z() != null && source.z().au())
+        if (source.z() != null && source.z().HasValueCore())
             target.l(source.z().a());
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
             target.a(new ToggleState3?((ToggleState3) source.c().a()));
-        if (source.av() != null && source.av().au())
+        if (source.av() != null && source.av().HasValueCore())
             target.q(new bool?(source.av().b()));
-        if (source.u() != null && source.u().au())
+        if (source.u() != null && source.u().HasValueCore())
             target.c(new Step?((Step) source.u().a()));
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
             target.s(new bool?(source.b().b()));
-        if (source.a2() != null && source.a2().au())
+        if (source.a2() != null && source.a2().HasValueCore())
             target.m(new bool?(source.a2().b()));
-        if (source.a3() != null && source.a3().au())
+        if (source.a3() != null && source.a3().HasValueCore())
             target.t(new bool?(source.a3().b()));
-        if (source.az() != null && source.az().au())
+        if (source.az() != null && source.az().HasValueCore())
             target.a(new int?(source.az().a()));
-        if (source.af() != null && source.af().au())
+        if (source.af() != null && source.af().HasValueCore())
             target.i(source.af().a());
-        if (source.at() != null && source.at().au())
+        if (source.at() != null && source.at().HasValueCore())
             target.o(new bool?(source.at().b()));
-        if (source.ab() != null && source.ab().au())
+        if (source.ab() != null && source.ab().HasValueCore())
             target.p(new bool?(source.ab().b()));
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
             target.b(new Step?((Step) source.j().a()));
-        if (source.a4() != null && source.a4().au())
+        if (source.a4() != null && source.a4().HasValueCore())
             target.a(new long?(source.a4().a()));
-        if (source.x() != null && source.x().au())
+        if (source.x() != null && source.x().HasValueCore())
             target.m(source.x().a());
-        if (source.am() != null && source.am().au())
+        if (source.am() != null && source.am().HasValueCore())
             target.j(new bool?(source.am().b()));
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
             target.e(source.q().a());
-        if (source.an() != null && source.an().au())
+        if (source.an() != null && source.an().HasValueCore())
             target.p(source.an().a());
-        if (source.a9() != null && source.a9().au())
+        if (source.a9() != null && source.a9().HasValueCore())
             target.g(source.a9().a());
-        if (source.ak() != null && source.ak().au())
+        if (source.ak() != null && source.ak().HasValueCore())
             target.a(source.ak().a());
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
             target.o(source.g().a());
-        if (source.ac() != null && source.ac().au())
+        if (source.ac() != null && source.ac().HasValueCore())
             target.u(new bool?(source.ac().b()));
-        if (source.ag() != null && source.ag().au())
+        if (source.ag() != null && source.ag().HasValueCore())
             target.l(new bool?(source.ag().b()));
         // This is the last setting, written as an early return. Any setting added after it must be
         // placed above this check, or it is skipped whenever this holder is missing or unset.
-        if (source.ay() == null || !source.ay().au())
+        if (source.ay() == null || !source.ay().HasValueCore())
             return;
         target.d(source.ay().a());
     }
@@ -215,57 +215,57 @@ internal partial class PropertyCopier
     /// </summary>
     public static void ReadCellFormatting(CellTarget source, ContactRecord target)
     {
-        if (source.z() != null && source.z().au())
+        if (source.z() != null && source.z().HasValueCore())
             target.SetIsEnabled(new bool?(source.z().b()));
-        if (source.v() != null && source.v().au())
+        if (source.v() != null && source.v().HasValueCore())
             target.SetTitle(source.v().a());
         // The stored number is cast straight into the model enumeration. An out-of-range number
         // passes through as an unnamed value, because a cast never checks the number.
-        if (source.t() != null && source.t().au())
+        if (source.t() != null && source.t().HasValueCore())
             target.SetIsArchived(new Mode3e?((Mode3e) source.t().a()));
-        if (source.ac() != null && source.ac().au())
+        if (source.ac() != null && source.ac().HasValueCore())
             target.SetDescription(source.ac().a());
-        if (source.x() != null && source.x().au())
+        if (source.x() != null && source.x().HasValueCore())
             target.SetCode(source.x().a());
-        if (source.ab() != null && source.ab().au())
+        if (source.ab() != null && source.ab().HasValueCore())
             target.SetOwner(source.ab().a());
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
             target.SetIsVisible(new bool?(source.b().b()));
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
             target.SetNotes(source.a().a());
-        if (source.af() != null && source.af().au())
+        if (source.af() != null && source.af().HasValueCore())
             target.SetRegion(source.af().a());
-        if (source.aa() != null && source.aa().au())
+        if (source.aa() != null && source.aa().HasValueCore())
             target.SetCategory(source.aa().a());
-        if (source.ag() != null && source.ag().au())
+        if (source.ag() != null && source.ag().HasValueCore())
             target.SetEmail(source.ag().a());
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
             target.SetPhone(source.o().a());
-        if (source.ad() != null && source.ad().au())
+        if (source.ad() != null && source.ad().HasValueCore())
             target.SetIsArchived(new Priority2?((Priority2) source.ad().a()));
-        if (source.y() != null && source.y().au())
+        if (source.y() != null && source.y().HasValueCore())
             target.SetIsArchived(new bool?(source.y().b()));
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
             target.SetStreet(source.p().a());
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
             target.SetCity(source.j().a());
-        if (source.ai() != null && source.ai().au())
+        if (source.ai() != null && source.ai().HasValueCore())
             target.SetCountry(source.ai().a());
-        if (source.r() != null && source.r().au())
+        if (source.r() != null && source.r().HasValueCore())
             target.SetPostalCode(source.r().a());
-        if (source.ae() != null && source.ae().au())
+        if (source.ae() != null && source.ae().HasValueCore())
             target.SetIsLocked(new bool?(source.ae().b()));
-        if (source.u() != null && source.u().au())
+        if (source.u() != null && source.u().HasValueCore())
             target.SetAlias(source.u().a());
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
             target.SetIsDeleted(new bool?(source.q().b()));
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
             target.SetLabel(source.g().a());
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
             target.SetComment(source.c().a());
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
             target.SetReference(source.n().a());
-        if (source.w() != null && source.w().au())
+        if (source.w() != null && source.w().HasValueCore())
             target.SetIsArchived(new Index2?((Index2) source.w().a()));
         // Child elements are scanned after the flat settings. Only children whose key is "fill"
         // are read, and children with any other key or a null key are ignored.
@@ -300,7 +300,7 @@ internal partial class PropertyCopier
     /// </summary>
     public static void ReadItemFromSource(ItemSink source, TagItem target)
     {
-        if (source.a() == null || !source.a().au())
+        if (source.a() == null || !source.a().HasValueCore())
             return;
         target.SetText(source.a().a());
     }
@@ -455,73 +455,73 @@ internal partial class PropertyCopier
     /// </summary>
     public static void ReadTextProperties(TextTarget source, ArticleRecord target)
     {
-        if (source.ak() != null && source.ak().au())
+        if (source.ak() != null && source.ak().HasValueCore())
             target.SetGenre(new bool?(source.ak().b()));
-        if (source.an() != null && source.an().au())
+        if (source.an() != null && source.an().HasValueCore())
             target.SetIsReviewed(new bool?(source.an().b()));
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
             target.SetSummary(source.g().a());
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
             target.SetIsPublished(new bool?(source.n().b()));
-        if (source.ab() != null && source.ab().au())
+        if (source.ab() != null && source.ab().HasValueCore())
             target.SetIsHidden(new bool?(source.ab().b()));
-        if (source.w() != null && source.w().au())
+        if (source.w() != null && source.w().HasValueCore())
             target.SetAuthor(source.w().a());
-        if (source.ag() != null && source.ag().au())
+        if (source.ag() != null && source.ag().HasValueCore())
             target.SetEditor(source.ag().a());
-        if (source.ai() != null && source.ai().au())
+        if (source.ai() != null && source.ai().HasValueCore())
             target.SetPublisher(source.ai().a());
-        if (source.v() != null && source.v().au())
+        if (source.v() != null && source.v().HasValueCore())
             target.SetIsPinned(new long?(source.v().a()));
-        if (source.s() != null && source.s().au())
+        if (source.s() != null && source.s().HasValueCore())
             target.SetIsCached(new long?(source.s().a()));
-        if (source.ao() != null && source.ao().au())
+        if (source.ao() != null && source.ao().HasValueCore())
             target.SetIsIndexed(new long?(source.ao().a()));
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
             target.SetIsFeatured(new bool?(source.j().b()));
-        if (source.af() != null && source.af().au())
+        if (source.af() != null && source.af().HasValueCore())
             target.SetGenre(new Sequence?((Sequence) source.af().a()));
-        if (source.ac() != null && source.ac().au())
+        if (source.ac() != null && source.ac().HasValueCore())
             target.SetIsLocalized(new bool?(source.ac().b()));
-        if (source.aa() != null && source.aa().au())
+        if (source.aa() != null && source.aa().HasValueCore())
             target.SetGenre(new Mode3d?((Mode3d) source.aa().a()));
-        if (source.ae() != null && source.ae().au())
+        if (source.ae() != null && source.ae().HasValueCore())
             target.SetIsSponsored(new bool?(source.ae().b()));
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
             target.SetGenre(new float?(source.q().a()));
-        if (source.z() != null && source.z().au())
+        if (source.z() != null && source.z().HasValueCore())
             target.SetIsPinned(new bool?(source.z().b()));
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
             target.SetHeadline(source.c().a());
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
             target.SetSubtitle(source.p().a());
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
             target.SetGenre(new ToggleState3?((ToggleState3) source.a().a()));
-        if (source.al() != null && source.al().au())
+        if (source.al() != null && source.al().HasValueCore())
             target.SetIsExported(new bool?(source.al().b()));
-        if (source.t() != null && source.t().au())
+        if (source.t() != null && source.t().HasValueCore())
             target.SetSlug(source.t().a());
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
             target.SetIsIndexed(new bool?(source.b().b()));
-        if (source.am() != null && source.am().au())
+        if (source.am() != null && source.am().HasValueCore())
             target.SetGenre(new long?(source.am().a()));
-        if (source.y() != null && source.y().au())
+        if (source.y() != null && source.y().HasValueCore())
             target.SetBody(source.y().a());
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
             target.SetCaption(source.o().a());
-        if (source.ah() != null && source.ah().au())
+        if (source.ah() != null && source.ah().HasValueCore())
             target.SetFooter(source.ah().a());
-        if (source.u() != null && source.u().au())
+        if (source.u() != null && source.u().HasValueCore())
             target.SetHeader(source.u().a());
-        if (source.x() != null && source.x().au())
+        if (source.x() != null && source.x().HasValueCore())
             target.SetTagline(source.x().a());
-        if (source.r() != null && source.r().au())
+        if (source.r() != null && source.r().HasValueCore())
             target.SetIsCached(new bool?(source.r().b()));
-        if (source.ad() != null && source.ad().au())
+        if (source.ad() != null && source.ad().HasValueCore())
             target.SetIsDraft(new bool?(source.ad().b()));
         // The path is read last. A missing or unset holder ends the method without touching the
         // path.
-        if (source.aj() == null || !source.aj().au())
+        if (source.aj() == null || !source.aj().HasValueCore())
             return;
         target.SetPath(source.aj().a());
     }
@@ -586,44 +586,44 @@ internal partial class PropertyCopier
     /// </summary>
     public static void ReadBorderProperties(BorderTarget source, SessionOptions target)
     {
-        if (source.b() != null && source.b().au())
+        if (source.b() != null && source.b().HasValueCore())
             target.SetEnabled(new bool?(source.b().b()));
-        if (source.p() != null && source.p().au())
+        if (source.p() != null && source.p().HasValueCore())
             target.SetUserName(source.p().a());
-        if (source.g() != null && source.g().au())
+        if (source.g() != null && source.g().HasValueCore())
             target.SetDisplayName(source.g().a());
-        if (source.j() != null && source.j().au())
+        if (source.j() != null && source.j().HasValueCore())
             target.SetEmailAddress(source.j().a());
-        if (source.y() != null && source.y().au())
+        if (source.y() != null && source.y().HasValueCore())
             target.SetPhoneNumber(source.y().a());
-        if (source.q() != null && source.q().au())
+        if (source.q() != null && source.q().HasValueCore())
             target.SetStreetAddress(source.q().a());
-        if (source.x() != null && source.x().au())
+        if (source.x() != null && source.x().HasValueCore())
             target.SetCityName(source.x().a());
-        if (source.o() != null && source.o().au())
+        if (source.o() != null && source.o().HasValueCore())
             target.SetSubscribed(new bool?(source.o().b()));
-        if (source.r() != null && source.r().au())
+        if (source.r() != null && source.r().HasValueCore())
             target.SetPostalCode(source.r().a());
-        if (source.w() != null && source.w().au())
+        if (source.w() != null && source.w().HasValueCore())
             target.SetCountryCode(source.w().a());
-        if (source.aa() != null && source.aa().au())
+        if (source.aa() != null && source.aa().HasValueCore())
             target.SetStateName(source.aa().a());
-        if (source.n() != null && source.n().au())
+        if (source.n() != null && source.n().HasValueCore())
             target.SetVerified(new bool?(source.n().b()));
-        if (source.v() != null && source.v().au())
+        if (source.v() != null && source.v().HasValueCore())
             target.SetCompanyName(source.v().a());
-        if (source.c() != null && source.c().au())
+        if (source.c() != null && source.c().HasValueCore())
             target.SetJobTitle(source.c().a());
-        if (source.t() != null && source.t().au())
+        if (source.t() != null && source.t().HasValueCore())
             target.SetWebsiteUrl(source.t().a());
-        if (source.a() != null && source.a().au())
+        if (source.a() != null && source.a().HasValueCore())
             target.SetAvatarUrl(source.a().a());
-        if (source.s() != null && source.s().au())
+        if (source.s() != null && source.s().HasValueCore())
             target.SetBioText(source.s().a());
-        if (source.u() != null && source.u().au())
+        if (source.u() != null && source.u().HasValueCore())
             target.SetTimeZoneName(source.u().a());
         // The language code is read last. A missing or unset holder ends the method.
-        if (source.z() == null || !source.z().au())
+        if (source.z() == null || !source.z().HasValueCore())
             return;
         target.SetLanguageCode(source.z().a());
     }

@@ -176,171 +176,171 @@ internal partial class PropertyCopier {
 	/// rather than clearing it.
 	/// </summary>
 	public static void CopyToSource(TargetRecord3 source, ProfileRecord target) {
-		if (source.ay() != null && source.ay().au()) {
+		if (source.ay() != null && source.ay().HasValueCore()) {
 			target.IsEnabled = source.ay().b();
 		}
-		if (source.w() != null && source.w().au()) {
+		if (source.w() != null && source.w().HasValueCore()) {
 			target.IsSelected = source.w().b();
 		}
-		if (source.q() != null && source.q().au()) {
+		if (source.q() != null && source.q().HasValueCore()) {
 			target.Name = source.q().a();
 		}
-		if (source.j() != null && source.j().au()) {
+		if (source.j() != null && source.j().HasValueCore()) {
 			// The raw value is cast to Step, while CopyToWriter converts Kind through ColorMode; a
 			// round trip depends on both enumerations sharing the same underlying numbers.
 			target.Kind = (Step)source.j().a();
 		}
-		if (source.a3() != null && source.a3().au()) {
+		if (source.a3() != null && source.a3().HasValueCore()) {
 			target.Address = source.a3().a();
 		}
-		if (source.a7() != null && source.a7().au()) {
+		if (source.a7() != null && source.a7().HasValueCore()) {
 			target.Email = source.a7().a();
 		}
-		if (source.a2() != null && source.a2().au()) {
+		if (source.a2() != null && source.a2().HasValueCore()) {
 			target.Phone = source.a2().a();
 		}
-		if (source.a5() != null && source.a5().au()) {
+		if (source.a5() != null && source.a5().HasValueCore()) {
 			target.City = source.a5().a();
 		}
-		if (source.u() != null && source.u().au()) {
+		if (source.u() != null && source.u().HasValueCore()) {
 			target.IsVerified = source.u().b();
 		}
-		if (source.ao() != null && source.ao().au()) {
+		if (source.ao() != null && source.ao().HasValueCore()) {
 			target.IsApproved = source.ao().b();
 		}
-		if (source.ah() != null && source.ah().au()) {
+		if (source.ah() != null && source.ah().HasValueCore()) {
 			target.Province = source.ah().a();
 		}
-		if (source.aj() != null && source.aj().au()) {
+		if (source.aj() != null && source.aj().HasValueCore()) {
 			target.IsActive = source.aj().b();
 		}
-		if (source.ab() != null && source.ab().au()) {
+		if (source.ab() != null && source.ab().HasValueCore()) {
 			target.IsDeleted = source.ab().b();
 		}
-		if (source.ag() != null && source.ag().au()) {
+		if (source.ag() != null && source.ag().HasValueCore()) {
 			// Cast to FourStepKind here against ConnectorStyle2 on the writing side; values must
 			// line up numerically for Category to survive a round trip.
 			target.Category = (FourStepKind)source.ag().a();
 		}
 		// au() is both a slot getter on the record and the presence check on each slot, so this
 		// line calls it twice with different meanings.
-		if (source.au() != null && source.au().au()) {
+		if (source.au() != null && source.au().HasValueCore()) {
 			target.Code = source.au().a();
 		}
-		if (source.r() != null && source.r().au()) {
+		if (source.r() != null && source.r().HasValueCore()) {
 			target.Reference = source.r().a();
 		}
-		if (source.af() != null && source.af().au()) {
+		if (source.af() != null && source.af().HasValueCore()) {
 			target.CreatedTicks = source.af().a();
 		}
-		if (source.aa() != null && source.aa().au()) {
+		if (source.aa() != null && source.aa().HasValueCore()) {
 			target.UpdatedTicks = source.aa().a();
 		}
-		if (source.a4() != null && source.a4().au()) {
+		if (source.a4() != null && source.a4().HasValueCore()) {
 			target.ExpiresTicks = source.a4().a();
 		}
-		if (source.t() != null && source.t().au()) {
+		if (source.t() != null && source.t().HasValueCore()) {
 			target.IsPinned = source.t().b();
 		}
-		if (source.g() != null && source.g().au()) {
+		if (source.g() != null && source.g().HasValueCore()) {
 			target.Comment = source.g().a();
 		}
-		if (source.ap() != null && source.ap().au()) {
+		if (source.ap() != null && source.ap().HasValueCore()) {
 			target.IsLocked = source.ap().b();
 		}
-		if (source.n() != null && source.n().au()) {
+		if (source.n() != null && source.n().HasValueCore()) {
 			target.IsHidden = source.n().b();
 		}
-		if (source.av() != null && source.av().au()) {
+		if (source.av() != null && source.av().HasValueCore()) {
 			target.IsFeatured = source.av().b();
 		}
-		if (source.an() != null && source.an().au()) {
+		if (source.an() != null && source.an().HasValueCore()) {
 			// Priority is read as Mode3d but written through HorizontalAlign, so the two
 			// enumerations must agree on numeric values.
 			target.Priority = (Mode3d)source.an().a();
 		}
-		if (source.ar() != null && source.ar().au()) {
+		if (source.ar() != null && source.ar().HasValueCore()) {
 			target.IsArchived = source.ar().b();
 		}
-		if (source.y() != null && source.y().au()) {
+		if (source.y() != null && source.y().HasValueCore()) {
 			target.Weight = source.y().a();
 		}
-		if (source.am() != null && source.am().au()) {
+		if (source.am() != null && source.am().HasValueCore()) {
 			target.IsDraft = source.am().b();
 		}
-		if (source.p() != null && source.p().au()) {
+		if (source.p() != null && source.p().HasValueCore()) {
 			target.Summary = source.p().a();
 		}
-		if (source.x() != null && source.x().au()) {
+		if (source.x() != null && source.x().HasValueCore()) {
 			target.Tag = source.x().a();
 		}
-		if (source.b() != null && source.b().au()) {
+		if (source.b() != null && source.b().HasValueCore()) {
 			// Level is read as ToggleState3 but written through SizingMode; the same numeric
 			// agreement applies.
 			target.Level = (ToggleState3)source.b().a();
 		}
-		if (source.at() != null && source.at().au()) {
+		if (source.at() != null && source.at().HasValueCore()) {
 			target.IsShared = source.at().b();
 		}
-		if (source.s() != null && source.s().au()) {
+		if (source.s() != null && source.s().HasValueCore()) {
 			target.Origin = (Step)source.s().a();
 		}
-		if (source.a() != null && source.a().au()) {
+		if (source.a() != null && source.a().HasValueCore()) {
 			target.IsExported = source.a().b();
 		}
-		if (source.az() != null && source.az().au()) {
+		if (source.az() != null && source.az().HasValueCore()) {
 			target.IsRequired = source.az().b();
 		}
-		if (source.a0() != null && source.a0().au()) {
+		if (source.a0() != null && source.a0().HasValueCore()) {
 			target.IsMuted = source.a0().b();
 		}
-		if (source.ax() != null && source.ax().au()) {
+		if (source.ax() != null && source.ax().HasValueCore()) {
 			target.Rank = source.ax().a();
 		}
-		if (source.ac() != null && source.ac().au()) {
+		if (source.ac() != null && source.ac().HasValueCore()) {
 			target.FirstName = source.ac().a();
 		}
-		if (source.aq() != null && source.aq().au()) {
+		if (source.aq() != null && source.aq().HasValueCore()) {
 			target.LastName = source.aq().a();
 		}
 		// @as escapes the C# keyword as so it can be used as a method name.
-		if (source.@as() != null && source.@as().au()) {
+		if (source.@as() != null && source.@as().HasValueCore()) {
 			target.IsConfirmed = source.@as().b();
 		}
-		if (source.c() != null && source.c().au()) {
+		if (source.c() != null && source.c().HasValueCore()) {
 			target.IsTrusted = source.c().b();
 		}
-		if (source.ae() != null && source.ae().au()) {
+		if (source.ae() != null && source.ae().HasValueCore()) {
 			target.Source = (Step)source.ae().a();
 		}
-		if (source.a1() != null && source.a1().au()) {
+		if (source.a1() != null && source.a1().HasValueCore()) {
 			target.SizeBytes = source.a1().a();
 		}
-		if (source.v() != null && source.v().au()) {
+		if (source.v() != null && source.v().HasValueCore()) {
 			target.Nickname = source.v().a();
 		}
-		if (source.ak() != null && source.ak().au()) {
+		if (source.ak() != null && source.ak().HasValueCore()) {
 			target.IsRemote = source.ak().b();
 		}
-		if (source.o() != null && source.o().au()) {
+		if (source.o() != null && source.o().HasValueCore()) {
 			target.Department = source.o().a();
 		}
-		if (source.al() != null && source.al().au()) {
+		if (source.al() != null && source.al().HasValueCore()) {
 			target.Team = source.al().a();
 		}
-		if (source.a6() != null && source.a6().au()) {
+		if (source.a6() != null && source.a6().HasValueCore()) {
 			target.Street = source.a6().a();
 		}
-		if (source.ai() != null && source.ai().au()) {
+		if (source.ai() != null && source.ai().HasValueCore()) {
 			target.Title = source.ai().a();
 		}
-		if (source.z() != null && source.z().au()) {
+		if (source.z() != null && source.z().HasValueCore()) {
 			target.IsOptional = source.z().b();
 		}
-		if (source.ad() != null && source.ad().au()) {
+		if (source.ad() != null && source.ad().HasValueCore()) {
 			target.IsVisibleToAll = source.ad().b();
 		}
-		if (source.aw() != null && source.aw().au()) {
+		if (source.aw() != null && source.aw().HasValueCore()) {
 			target.Website = source.aw().a();
 		}
 	}
@@ -513,160 +513,160 @@ internal partial class PropertyCopier {
 	/// and passes au(); other members keep their previous values.
 	/// </summary>
 	public static void CopyToAltSource(TargetAltRecord source, SourceAltRecord target) {
-		if (source.ax() != null && source.ax().au()) {
+		if (source.ax() != null && source.ax().HasValueCore()) {
 			target.h(source.ax().b());
 		}
-		if (source.w() != null && source.w().au()) {
+		if (source.w() != null && source.w().HasValueCore()) {
 			target.i(source.w().b());
 		}
-		if (source.q() != null && source.q().au()) {
+		if (source.q() != null && source.q().HasValueCore()) {
 			target.p(source.q().a());
 		}
-		if (source.j() != null && source.j().au()) {
+		if (source.j() != null && source.j().HasValueCore()) {
 			// Enumeration slots are cast straight to the reading-side types Step, FourStepKind,
 			// Mode3d and ToggleState3, while writing uses other enumeration types, so numeric
 			// values must match on both sides.
 			target.a((Step)source.j().a());
 		}
-		if (source.a2() != null && source.a2().au()) {
+		if (source.a2() != null && source.a2().HasValueCore()) {
 			target.l(source.a2().a());
 		}
-		if (source.a6() != null && source.a6().au()) {
+		if (source.a6() != null && source.a6().HasValueCore()) {
 			target.b(source.a6().a());
 		}
-		if (source.a1() != null && source.a1().au()) {
+		if (source.a1() != null && source.a1().HasValueCore()) {
 			target.g(source.a1().a());
 		}
-		if (source.a4() != null && source.a4().au()) {
+		if (source.a4() != null && source.a4().HasValueCore()) {
 			target.e(source.a4().a());
 		}
-		if (source.u() != null && source.u().au()) {
+		if (source.u() != null && source.u().HasValueCore()) {
 			target.r(source.u().b());
 		}
-		if (source.ao() != null && source.ao().au()) {
+		if (source.ao() != null && source.ao().HasValueCore()) {
 			target.e(source.ao().b());
 		}
-		if (source.ah() != null && source.ah().au()) {
+		if (source.ah() != null && source.ah().HasValueCore()) {
 			target.n(source.ah().a());
 		}
-		if (source.aj() != null && source.aj().au()) {
+		if (source.aj() != null && source.aj().HasValueCore()) {
 			target.g(source.aj().b());
 		}
-		if (source.ab() != null && source.ab().au()) {
+		if (source.ab() != null && source.ab().HasValueCore()) {
 			target.f(source.ab().b());
 		}
-		if (source.ag() != null && source.ag().au()) {
+		if (source.ag() != null && source.ag().HasValueCore()) {
 			target.a((FourStepKind)source.ag().a());
 		}
-		if (source.at() != null && source.at().au()) {
+		if (source.at() != null && source.at().HasValueCore()) {
 			target.c(source.at().a());
 		}
-		if (source.r() != null && source.r().au()) {
+		if (source.r() != null && source.r().HasValueCore()) {
 			target.q(source.r().a());
 		}
-		if (source.af() != null && source.af().au()) {
+		if (source.af() != null && source.af().HasValueCore()) {
 			target.d(source.af().a());
 		}
-		if (source.aa() != null && source.aa().au()) {
+		if (source.aa() != null && source.aa().HasValueCore()) {
 			target.b(source.aa().a());
 		}
-		if (source.a3() != null && source.a3().au()) {
+		if (source.a3() != null && source.a3().HasValueCore()) {
 			target.c(source.a3().a());
 		}
-		if (source.t() != null && source.t().au()) {
+		if (source.t() != null && source.t().HasValueCore()) {
 			target.a(source.t().b());
 		}
-		if (source.g() != null && source.g().au()) {
+		if (source.g() != null && source.g().HasValueCore()) {
 			target.o(source.g().a());
 		}
-		if (source.ap() != null && source.ap().au()) {
+		if (source.ap() != null && source.ap().HasValueCore()) {
 			target.b(source.ap().b());
 		}
-		if (source.n() != null && source.n().au()) {
+		if (source.n() != null && source.n().HasValueCore()) {
 			target.k(source.n().b());
 		}
-		if (source.au() != null && source.au().au()) {
+		if (source.au() != null && source.au().HasValueCore()) {
 			target.n(source.au().b());
 		}
-		if (source.an() != null && source.an().au()) {
+		if (source.an() != null && source.an().HasValueCore()) {
 			target.a((Mode3d)source.an().a());
 		}
-		if (source.aq() != null && source.aq().au()) {
+		if (source.aq() != null && source.aq().HasValueCore()) {
 			target.c(source.aq().b());
 		}
-		if (source.y() != null && source.y().au()) {
+		if (source.y() != null && source.y().HasValueCore()) {
 			target.a(source.y().a());
 		}
-		if (source.am() != null && source.am().au()) {
+		if (source.am() != null && source.am().HasValueCore()) {
 			target.d(source.am().b());
 		}
-		if (source.p() != null && source.p().au()) {
+		if (source.p() != null && source.p().HasValueCore()) {
 			target.r(source.p().a());
 		}
-		if (source.x() != null && source.x().au()) {
+		if (source.x() != null && source.x().HasValueCore()) {
 			target.j(source.x().a());
 		}
-		if (source.b() != null && source.b().au()) {
+		if (source.b() != null && source.b().HasValueCore()) {
 			target.a((ToggleState3)source.b().a());
 		}
-		if (source.@as() != null && source.@as().au()) {
+		if (source.@as() != null && source.@as().HasValueCore()) {
 			target.q(source.@as().b());
 		}
-		if (source.s() != null && source.s().au()) {
+		if (source.s() != null && source.s().HasValueCore()) {
 			target.c((Step)source.s().a());
 		}
-		if (source.a() != null && source.a().au()) {
+		if (source.a() != null && source.a().HasValueCore()) {
 			target.s(source.a().b());
 		}
-		if (source.ay() != null && source.ay().au()) {
+		if (source.ay() != null && source.ay().HasValueCore()) {
 			target.m(source.ay().b());
 		}
-		if (source.az() != null && source.az().au()) {
+		if (source.az() != null && source.az().HasValueCore()) {
 			target.t(source.az().b());
 		}
-		if (source.aw() != null && source.aw().au()) {
+		if (source.aw() != null && source.aw().HasValueCore()) {
 			target.a(source.aw().a());
 		}
-		if (source.ac() != null && source.ac().au()) {
+		if (source.ac() != null && source.ac().HasValueCore()) {
 			target.i(source.ac().a());
 		}
-		if (source.ar() != null && source.ar().au()) {
+		if (source.ar() != null && source.ar().HasValueCore()) {
 			target.o(source.ar().b());
 		}
-		if (source.c() != null && source.c().au()) {
+		if (source.c() != null && source.c().HasValueCore()) {
 			target.p(source.c().b());
 		}
-		if (source.ae() != null && source.ae().au()) {
+		if (source.ae() != null && source.ae().HasValueCore()) {
 			target.b((Step)source.ae().a());
 		}
-		if (source.a0() != null && source.a0().au()) {
+		if (source.a0() != null && source.a0().HasValueCore()) {
 			target.a(source.a0().a());
 		}
-		if (source.v() != null && source.v().au()) {
+		if (source.v() != null && source.v().HasValueCore()) {
 			target.k(source.v().a());
 		}
-		if (source.ak() != null && source.ak().au()) {
+		if (source.ak() != null && source.ak().HasValueCore()) {
 			target.j(source.ak().b());
 		}
-		if (source.o() != null && source.o().au()) {
+		if (source.o() != null && source.o().HasValueCore()) {
 			target.d(source.o().a());
 		}
-		if (source.al() != null && source.al().au()) {
+		if (source.al() != null && source.al().HasValueCore()) {
 			target.m(source.al().a());
 		}
-		if (source.a5() != null && source.a5().au()) {
+		if (source.a5() != null && source.a5().HasValueCore()) {
 			target.f(source.a5().a());
 		}
-		if (source.ai() != null && source.ai().au()) {
+		if (source.ai() != null && source.ai().HasValueCore()) {
 			target.a(source.ai().a());
 		}
-		if (source.z() != null && source.z().au()) {
+		if (source.z() != null && source.z().HasValueCore()) {
 			target.u(source.z().b());
 		}
-		if (source.ad() != null && source.ad().au()) {
+		if (source.ad() != null && source.ad().HasValueCore()) {
 			target.l(source.ad().b());
 		}
-		if (source.av() != null && source.av().au()) {
+		if (source.av() != null && source.av().HasValueCore()) {
 			target.h(source.av().a());
 		}
 	}

@@ -179,171 +179,171 @@ internal partial class PropertyCopier {
     /// </summary>
     public static void CopyTargetToSource(TargetRecord2 source, SourceRecord target) {
         // The null check has to run before au(); calling au() on a missing wrapper would throw.
-        if (source.ax() != null && source.ax().au()) {
+        if (source.ax() != null && source.ax().HasValueCore()) {
             // b() reads the boolean content and a() the raw content; each is rewrapped in a
             // nullable so the source setter records it as present.
             target.h(new System.Nullable<bool>(source.ax().b()));
         }
-        if (source.x() != null && source.x().au()) {
+        if (source.x() != null && source.x().HasValueCore()) {
             target.i(new System.Nullable<bool>(source.x().b()));
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.c(source.q().a());
         }
-        if (source.t() != null && source.t().au()) {
+        if (source.t() != null && source.t().HasValueCore()) {
             target.g(source.t().a());
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             // The wrapper's raw value is cast straight to Step, so the number stored on the target
             // side becomes the Step value with the same number.
             target.a(new System.Nullable<Step>((Step)source.j().a()));
         }
-        if (source.a2() != null && source.a2().au()) {
+        if (source.a2() != null && source.a2().HasValueCore()) {
             target.m(source.a2().a());
         }
-        if (source.a6() != null && source.a6().au()) {
+        if (source.a6() != null && source.a6().HasValueCore()) {
             target.b(source.a6().a());
         }
-        if (source.a1() != null && source.a1().au()) {
+        if (source.a1() != null && source.a1().HasValueCore()) {
             target.h(source.a1().a());
         }
-        if (source.a4() != null && source.a4().au()) {
+        if (source.a4() != null && source.a4().HasValueCore()) {
             target.e(source.a4().a());
         }
-        if (source.v() != null && source.v().au()) {
+        if (source.v() != null && source.v().HasValueCore()) {
             target.r(new System.Nullable<bool>(source.v().b()));
         }
-        if (source.ap() != null && source.ap().au()) {
+        if (source.ap() != null && source.ap().HasValueCore()) {
             target.e(new System.Nullable<bool>(source.ap().b()));
         }
-        if (source.ai() != null && source.ai().au()) {
+        if (source.ai() != null && source.ai().HasValueCore()) {
             target.o(source.ai().a());
         }
-        if (source.ak() != null && source.ak().au()) {
+        if (source.ak() != null && source.ak().HasValueCore()) {
             target.g(new System.Nullable<bool>(source.ak().b()));
         }
-        if (source.ac() != null && source.ac().au()) {
+        if (source.ac() != null && source.ac().HasValueCore()) {
             target.f(new System.Nullable<bool>(source.ac().b()));
         }
-        if (source.ah() != null && source.ah().au()) {
+        if (source.ah() != null && source.ah().HasValueCore()) {
             // Cast to FourStepKind by number, following the same rule as the Step conversions.
             target.a(new System.Nullable<FourStepKind>((FourStepKind)source.ah().a()));
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.q(source.r().a());
         }
-        if (source.ag() != null && source.ag().au()) {
+        if (source.ag() != null && source.ag().HasValueCore()) {
             target.d(new System.Nullable<long>(source.ag().a()));
         }
-        if (source.ab() != null && source.ab().au()) {
+        if (source.ab() != null && source.ab().HasValueCore()) {
             target.b(new System.Nullable<long>(source.ab().a()));
         }
-        if (source.a3() != null && source.a3().au()) {
+        if (source.a3() != null && source.a3().HasValueCore()) {
             target.c(new System.Nullable<long>(source.a3().a()));
         }
-        if (source.u() != null && source.u().au()) {
+        if (source.u() != null && source.u().HasValueCore()) {
             target.a(new System.Nullable<bool>(source.u().b()));
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.p(source.g().a());
         }
-        if (source.aq() != null && source.aq().au()) {
+        if (source.aq() != null && source.aq().HasValueCore()) {
             target.b(new System.Nullable<bool>(source.aq().b()));
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.k(new System.Nullable<bool>(source.n().b()));
         }
-        if (source.au() != null && source.au().au()) {
+        if (source.au() != null && source.au().HasValueCore()) {
             target.n(new System.Nullable<bool>(source.au().b()));
         }
-        if (source.ao() != null && source.ao().au()) {
+        if (source.ao() != null && source.ao().HasValueCore()) {
             // Cast to Mode3d by number; no check is made that the number is a defined Mode3d
             // member.
             target.a(new System.Nullable<Mode3d>((Mode3d)source.ao().a()));
         }
         // jrp is read like every other wrapper, with a null check followed by au().
-        if (source.jrp() != null && source.jrp().au()) {
+        if (source.jrp() != null && source.jrp().HasValueCore()) {
             target.c(new System.Nullable<bool>(source.jrp().b()));
         }
-        if (source.z() != null && source.z().au()) {
+        if (source.z() != null && source.z().HasValueCore()) {
             target.a(new System.Nullable<float>(source.z().a()));
         }
-        if (source.an() != null && source.an().au()) {
+        if (source.an() != null && source.an().HasValueCore()) {
             target.d(new System.Nullable<bool>(source.an().b()));
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.r(source.p().a());
         }
-        if (source.y() != null && source.y().au()) {
+        if (source.y() != null && source.y().HasValueCore()) {
             target.k(source.y().a());
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             // Cast to ToggleState3 by number before wrapping in a nullable.
             target.a(new System.Nullable<ToggleState3>((ToggleState3)source.b().a()));
         }
-        if (source.at() != null && source.at().au()) {
+        if (source.at() != null && source.at().HasValueCore()) {
             target.q(new System.Nullable<bool>(source.at().b()));
         }
         // A second Step value goes to source setter c, and a third to b further down; each keeps
         // its own setter, so Step values from different target properties never overwrite one
         // another.
-        if (source.s() != null && source.s().au()) {
+        if (source.s() != null && source.s().HasValueCore()) {
             target.c(new System.Nullable<Step>((Step)source.s().a()));
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.s(new System.Nullable<bool>(source.a().b()));
         }
-        if (source.ay() != null && source.ay().au()) {
+        if (source.ay() != null && source.ay().HasValueCore()) {
             target.m(new System.Nullable<bool>(source.ay().b()));
         }
-        if (source.az() != null && source.az().au()) {
+        if (source.az() != null && source.az().HasValueCore()) {
             target.t(new System.Nullable<bool>(source.az().b()));
         }
-        if (source.aw() != null && source.aw().au()) {
+        if (source.aw() != null && source.aw().HasValueCore()) {
             target.a(new System.Nullable<int>(source.aw().a()));
         }
-        if (source.ad() != null && source.ad().au()) {
+        if (source.ad() != null && source.ad().HasValueCore()) {
             target.j(source.ad().a());
         }
-        if (source.@as() != null && source.@as().au()) {
+        if (source.@as() != null && source.@as().HasValueCore()) {
             target.o(new System.Nullable<bool>(source.@as().b()));
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.p(new System.Nullable<bool>(source.c().b()));
         }
-        if (source.af() != null && source.af().au()) {
+        if (source.af() != null && source.af().HasValueCore()) {
             target.b(new System.Nullable<Step>((Step)source.af().a()));
         }
         // The long written through setter a comes from a0 here; the other long values go to d, b
         // and c.
-        if (source.a0() != null && source.a0().au()) {
+        if (source.a0() != null && source.a0().HasValueCore()) {
             target.a(new System.Nullable<long>(source.a0().a()));
         }
-        if (source.w() != null && source.w().au()) {
+        if (source.w() != null && source.w().HasValueCore()) {
             target.l(source.w().a());
         }
-        if (source.al() != null && source.al().au()) {
+        if (source.al() != null && source.al().HasValueCore()) {
             target.j(new System.Nullable<bool>(source.al().b()));
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.d(source.o().a());
         }
-        if (source.am() != null && source.am().au()) {
+        if (source.am() != null && source.am().HasValueCore()) {
             target.n(source.am().a());
         }
-        if (source.a5() != null && source.a5().au()) {
+        if (source.a5() != null && source.a5().HasValueCore()) {
             target.f(source.a5().a());
         }
-        if (source.aj() != null && source.aj().au()) {
+        if (source.aj() != null && source.aj().HasValueCore()) {
             target.a(source.aj().a());
         }
-        if (source.aa() != null && source.aa().au()) {
+        if (source.aa() != null && source.aa().HasValueCore()) {
             target.u(new System.Nullable<bool>(source.aa().b()));
         }
-        if (source.ae() != null && source.ae().au()) {
+        if (source.ae() != null && source.ae().HasValueCore()) {
             target.l(new System.Nullable<bool>(source.ae().b()));
         }
-        if (source.av() != null && source.av().au()) {
+        if (source.av() != null && source.av().HasValueCore()) {
             target.i(source.av().a());
         }
     }
@@ -395,39 +395,39 @@ internal partial class PropertyCopier {
     /// CopyTargetToSource.
     /// </summary>
     public static void CopySettingsBack(SettingsTarget source, Discount target) {
-        if (source.s() != null && source.s().au()) {
+        if (source.s() != null && source.s().HasValueCore()) {
             target.f(source.s().a());
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.d(source.r().a());
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.a(source.q().a());
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.b(source.c().a());
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.b(new System.Nullable<bool>(source.o().b()));
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.e(source.p().a());
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.c(source.g().a());
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.a(new System.Nullable<bool>(source.b().b()));
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.g(source.j().a());
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.h(source.n().a());
         }
         // The raw value is cast to Status2 by number; the forward direction uses ShadowType, so
         // the round trip depends on the two enums sharing numbering.
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.a(new System.Nullable<Status2>((Status2)source.a().a()));
         }
     }

@@ -7,92 +7,92 @@ internal partial class PropertyCopier {
     public static void CopyAllProperties(DetailSink source, DetailSource target) {
         // Both checks are needed: a null attribute and a present but unset attribute are each
         // skipped, so the target keeps its prior value.
-        if (source.y() != null && source.y().au()) {
+        if (source.y() != null && source.y().HasValueCore()) {
             target.f(source.y().a());
         }
-        if (source.ai() != null && source.ai().au()) {
+        if (source.ai() != null && source.ai().HasValueCore()) {
             target.c(source.ai().a());
         }
-        if (source.z() != null && source.z().au()) {
+        if (source.z() != null && source.z().HasValueCore()) {
             target.i(source.z().a());
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.m(source.j().a());
         }
-        if (source.ao() != null && source.ao().au()) {
+        if (source.ao() != null && source.ao().HasValueCore()) {
             // Enum values come back untyped from a() and are cast before wrapping, so the target
             // receives a nullable that always has a value here.
             target.b(new System.Nullable<Stage>((Stage)source.ao().a()));
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.b(new System.Nullable<BorderStyle2>((BorderStyle2)source.b().a()));
         }
-        if (source.u() != null && source.u().au()) {
+        if (source.u() != null && source.u().HasValueCore()) {
             target.b(new System.Nullable<LimitValue>((LimitValue)source.u().a()));
         }
-        if (source.aa() != null && source.aa().au()) {
+        if (source.aa() != null && source.aa().HasValueCore()) {
             target.a(new System.Nullable<CellAlignment>((CellAlignment)source.aa().a()));
         }
-        if (source.ag() != null && source.ag().au()) {
+        if (source.ag() != null && source.ag().HasValueCore()) {
             target.a(new System.Nullable<Bits>((Bits)source.ag().a()));
         }
-        if (source.af() != null && source.af().au()) {
+        if (source.af() != null && source.af().HasValueCore()) {
             // Boolean attributes are read through b() rather than a(), so the target gets a set
             // nullable bool.
             target.d(new System.Nullable<bool>(source.af().b()));
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.b(source.g().a());
         }
-        if (source.q() != null && source.q().au()) {
+        if (source.q() != null && source.q().HasValueCore()) {
             target.h(source.q().a());
         }
-        if (source.am() != null && source.am().au()) {
+        if (source.am() != null && source.am().HasValueCore()) {
             target.a(new System.Nullable<bool>(source.am().b()));
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.a(new System.Nullable<Mode3e>((Mode3e)source.c().a()));
         }
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.e(source.o().a());
         }
-        if (source.an() != null && source.an().au()) {
+        if (source.an() != null && source.an().HasValueCore()) {
             target.c(new System.Nullable<bool>(source.an().b()));
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.a(new System.Nullable<Option>((Option)source.p().a()));
         }
-        if (source.ac() != null && source.ac().au()) {
+        if (source.ac() != null && source.ac().HasValueCore()) {
             target.a(new System.Nullable<Shade2>((Shade2)source.ac().a()));
         }
-        if (source.ab() != null && source.ab().au()) {
+        if (source.ab() != null && source.ab().HasValueCore()) {
             target.d(source.ab().a());
         }
-        if (source.aj() != null && source.aj().au()) {
+        if (source.aj() != null && source.aj().HasValueCore()) {
             target.b(new System.Nullable<bool>(source.aj().b()));
         }
-        if (source.r() != null && source.r().au()) {
+        if (source.r() != null && source.r().HasValueCore()) {
             target.k(source.r().a());
         }
-        if (source.x() != null && source.x().au()) {
+        if (source.x() != null && source.x().HasValueCore()) {
             target.g(source.x().a());
         }
-        if (source.v() != null && source.v().au()) {
+        if (source.v() != null && source.v().HasValueCore()) {
             target.j(source.v().a());
         }
-        if (source.ah() != null && source.ah().au()) {
+        if (source.ah() != null && source.ah().HasValueCore()) {
             target.a(new System.Nullable<Stage>((Stage)source.ah().a()));
         }
-        if (source.t() != null && source.t().au()) {
+        if (source.t() != null && source.t().HasValueCore()) {
             target.a(new System.Nullable<BorderStyle2>((BorderStyle2)source.t().a()));
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.a(new System.Nullable<LimitValue>((LimitValue)source.a().a()));
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.a(source.n().a());
         }
-        if (source.w() != null && source.w().au()) {
+        if (source.w() != null && source.w().HasValueCore()) {
             target.l(source.w().a());
         }
         // Child nodes are matched by name; names other than the five listed are ignored without
@@ -153,16 +153,16 @@ internal partial class PropertyCopier {
     /// skipped, so target values are kept.
     /// </summary>
     public static void CopyBorderFromSource(BorderTarget2 source, Billing target) {
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.c(source.b().a());
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.a(source.a().a());
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.a(new System.Nullable<bool>(source.c().b()));
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.b(source.g().a());
         }
     }
@@ -208,28 +208,28 @@ internal partial class PropertyCopier {
     /// value there, e.g. target.d takes what source.a supplied going forward.
     /// </summary>
     public static void CopyCellPropertiesBack(CellTarget2 source, CellSet target) {
-        if (source.o() != null && source.o().au()) {
+        if (source.o() != null && source.o().HasValueCore()) {
             target.d(new System.Nullable<bool>(source.o().b()));
         }
-        if (source.g() != null && source.g().au()) {
+        if (source.g() != null && source.g().HasValueCore()) {
             target.a(new System.Nullable<bool>(source.g().b()));
         }
-        if (source.c() != null && source.c().au()) {
+        if (source.c() != null && source.c().HasValueCore()) {
             target.b(source.c().a());
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.c(new System.Nullable<bool>(source.b().b()));
         }
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.c(source.a().a());
         }
-        if (source.p() != null && source.p().au()) {
+        if (source.p() != null && source.p().HasValueCore()) {
             target.a(source.p().a());
         }
-        if (source.j() != null && source.j().au()) {
+        if (source.j() != null && source.j().HasValueCore()) {
             target.e(new System.Nullable<bool>(source.j().b()));
         }
-        if (source.n() != null && source.n().au()) {
+        if (source.n() != null && source.n().HasValueCore()) {
             target.b(new System.Nullable<bool>(source.n().b()));
         }
     }

@@ -182,161 +182,161 @@ internal partial class PropertyCopier
     /// au() are handled alike: the source value is left untouched.
     /// </summary>
     public static void CopyTargetToSource(TargetWriter from, SourceReader to) {
-        if (from.az() != null && from.az().au()) {
+        if (from.az() != null && from.az().HasValueCore()) {
             // Flags are read with b() and wrapped in a new bool?, so a copied value always arrives
             // as set, never as null.
             to.h(new bool?(from.az().b()));
         }
-        if (from.x() != null && from.x().au()) {
+        if (from.x() != null && from.x().HasValueCore()) {
             to.i(new bool?(from.x().b()));
         }
-        if (from.q() != null && from.q().au()) {
+        if (from.q() != null && from.q().HasValueCore()) {
             to.o(from.q().a());
         }
-        if (from.j() != null && from.j().au()) {
+        if (from.j() != null && from.j().HasValueCore()) {
             // The raw value from a() is cast to the source-side enum here, which is a different
             // type from the one used when writing. That makes the cast the only link between the
             // two sets of members.
             to.a(new Step?((Step)from.j().a()));
         }
-        if (from.a4() != null && from.a4().au()) {
+        if (from.a4() != null && from.a4().HasValueCore()) {
             to.k(from.a4().a());
         }
-        if (from.a7() != null && from.a7().au()) {
+        if (from.a7() != null && from.a7().HasValueCore()) {
             to.a(from.a7().a());
         }
-        if (from.a3() != null && from.a3().au()) {
+        if (from.a3() != null && from.a3().HasValueCore()) {
             to.f(from.a3().a());
         }
-        if (from.a6() != null && from.a6().au()) {
+        if (from.a6() != null && from.a6().HasValueCore()) {
             to.d(from.a6().a());
         }
-        if (from.u() != null && from.u().au()) {
+        if (from.u() != null && from.u().HasValueCore()) {
             to.r(new bool?(from.u().b()));
         }
-        if (from.aq() != null && from.aq().au()) {
+        if (from.aq() != null && from.aq().HasValueCore()) {
             to.e(new bool?(from.aq().b()));
         }
-        if (from.ak() != null && from.ak().au()) {
+        if (from.ak() != null && from.ak().HasValueCore()) {
             to.g(new bool?(from.ak().b()));
         }
-        if (from.ac() != null && from.ac().au()) {
+        if (from.ac() != null && from.ac().HasValueCore()) {
             to.f(new bool?(from.ac().b()));
         }
-        if (from.ai() != null && from.ai().au()) {
+        if (from.ai() != null && from.ai().HasValueCore()) {
             to.a(new FourStepKind?((FourStepKind)from.ai().a()));
         }
-        if (from.av() != null && from.av().au()) {
+        if (from.av() != null && from.av().HasValueCore()) {
             to.b(from.av().a());
         }
-        if (from.r() != null && from.r().au()) {
+        if (from.r() != null && from.r().HasValueCore()) {
             to.p(from.r().a());
         }
-        if (from.ag() != null && from.ag().au()) {
+        if (from.ag() != null && from.ag().HasValueCore()) {
             // Number children are wrapped in long?, int? or float? the same way, so a value read
             // back always counts as set on the source side.
             to.d(new long?(from.ag().a()));
         }
-        if (from.ab() != null && from.ab().au()) {
+        if (from.ab() != null && from.ab().HasValueCore()) {
             to.b(new long?(from.ab().a()));
         }
-        if (from.a5() != null && from.a5().au()) {
+        if (from.a5() != null && from.a5().HasValueCore()) {
             to.c(new long?(from.a5().a()));
         }
-        if (from.t() != null && from.t().au()) {
+        if (from.t() != null && from.t().HasValueCore()) {
             to.a(new bool?(from.t().b()));
         }
-        if (from.g() != null && from.g().au()) {
+        if (from.g() != null && from.g().HasValueCore()) {
             to.n(from.g().a());
         }
-        if (from.ar() != null && from.ar().au()) {
+        if (from.ar() != null && from.ar().HasValueCore()) {
             to.b(new bool?(from.ar().b()));
         }
-        if (from.n() != null && from.n().au()) {
+        if (from.n() != null && from.n().HasValueCore()) {
             to.k(new bool?(from.n().b()));
         }
-        if (from.aw() != null && from.aw().au()) {
+        if (from.aw() != null && from.aw().HasValueCore()) {
             to.n(new bool?(from.aw().b()));
         }
-        if (from.ap() != null && from.ap().au()) {
+        if (from.ap() != null && from.ap().HasValueCore()) {
             to.a(new Mode3d?((Mode3d)from.ap().a()));
         }
-        if (from.@as() != null && from.@as().au()) {
+        if (from.@as() != null && from.@as().HasValueCore()) {
             to.c(new bool?(from.@as().b()));
         }
-        if (from.z() != null && from.z().au()) {
+        if (from.z() != null && from.z().HasValueCore()) {
             to.a(new float?(from.z().a()));
         }
-        if (from.an() != null && from.an().au()) {
+        if (from.an() != null && from.an().HasValueCore()) {
             to.d(new bool?(from.an().b()));
         }
-        if (from.p() != null && from.p().au()) {
+        if (from.p() != null && from.p().HasValueCore()) {
             to.q(from.p().a());
         }
-        if (from.y() != null && from.y().au()) {
+        if (from.y() != null && from.y().HasValueCore()) {
             to.i(from.y().a());
         }
-        if (from.b() != null && from.b().au()) {
+        if (from.b() != null && from.b().HasValueCore()) {
             to.a(new ToggleState3?((ToggleState3)from.b().a()));
         }
-        if (from.au() != null && from.au().au()) {
+        if (from.au() != null && from.au().HasValueCore()) {
             to.q(new bool?(from.au().b()));
         }
-        if (from.s() != null && from.s().au()) {
+        if (from.s() != null && from.s().HasValueCore()) {
             to.c(new Step?((Step)from.s().a()));
         }
-        if (from.a() != null && from.a().au()) {
+        if (from.a() != null && from.a().HasValueCore()) {
             to.s(new bool?(from.a().b()));
         }
-        if (from.a0() != null && from.a0().au()) {
+        if (from.a0() != null && from.a0().HasValueCore()) {
             to.m(new bool?(from.a0().b()));
         }
-        if (from.a1() != null && from.a1().au()) {
+        if (from.a1() != null && from.a1().HasValueCore()) {
             to.t(new bool?(from.a1().b()));
         }
-        if (from.ay() != null && from.ay().au()) {
+        if (from.ay() != null && from.ay().HasValueCore()) {
             to.a(new int?(from.ay().a()));
         }
-        if (from.ad() != null && from.ad().au()) {
+        if (from.ad() != null && from.ad().HasValueCore()) {
             to.h(from.ad().a());
         }
-        if (from.at() != null && from.at().au()) {
+        if (from.at() != null && from.at().HasValueCore()) {
             to.o(new bool?(from.at().b()));
         }
-        if (from.c() != null && from.c().au()) {
+        if (from.c() != null && from.c().HasValueCore()) {
             to.p(new bool?(from.c().b()));
         }
-        if (from.af() != null && from.af().au()) {
+        if (from.af() != null && from.af().HasValueCore()) {
             to.b(new Step?((Step)from.af().a()));
         }
-        if (from.a2() != null && from.a2().au()) {
+        if (from.a2() != null && from.a2().HasValueCore()) {
             to.a(new long?(from.a2().a()));
         }
-        if (from.w() != null && from.w().au()) {
+        if (from.w() != null && from.w().HasValueCore()) {
             to.j(from.w().a());
         }
-        if (from.al() != null && from.al().au()) {
+        if (from.al() != null && from.al().HasValueCore()) {
             to.j(new bool?(from.al().b()));
         }
-        if (from.o() != null && from.o().au()) {
+        if (from.o() != null && from.o().HasValueCore()) {
             to.c(from.o().a());
         }
-        if (from.am() != null && from.am().au()) {
+        if (from.am() != null && from.am().HasValueCore()) {
             to.l(from.am().a());
         }
-        if (from.ax() != null && from.ax().au()) {
+        if (from.ax() != null && from.ax().HasValueCore()) {
             to.e(from.ax().a());
         }
-        if (from.aj() != null && from.aj().au()) {
+        if (from.aj() != null && from.aj().HasValueCore()) {
             to.m(from.aj().a());
         }
-        if (from.aa() != null && from.aa().au()) {
+        if (from.aa() != null && from.aa().HasValueCore()) {
             to.u(new bool?(from.aa().b()));
         }
-        if (from.ae() != null && from.ae().au()) {
+        if (from.ae() != null && from.ae().HasValueCore()) {
             to.l(new bool?(from.ae().b()));
         }
-        if (from.ao() != null && from.ao().au()) {
+        if (from.ao() != null && from.ao().HasValueCore()) {
             to.g(from.ao().a());
         }
     }
@@ -373,25 +373,25 @@ internal partial class PropertyCopier
     /// the child nodes are scanned.
     /// </summary>
     public static void CopyTargetToFrame(FrameTarget from, ExportSettings to) {
-        if (from.b() != null && from.b().au()) {
+        if (from.b() != null && from.b().HasValueCore()) {
             to.a(new Step?((Step)from.b().a()));
         }
-        if (from.g() != null && from.g().au()) {
+        if (from.g() != null && from.g().HasValueCore()) {
             to.b(from.g().a());
         }
-        if (from.p() != null && from.p().au()) {
+        if (from.p() != null && from.p().HasValueCore()) {
             to.a(new bool?(from.p().b()));
         }
-        if (from.j() != null && from.j().au()) {
+        if (from.j() != null && from.j().HasValueCore()) {
             to.a(from.j().a());
         }
-        if (from.a() != null && from.a().au()) {
+        if (from.a() != null && from.a().HasValueCore()) {
             to.c(new Step?((Step)from.a().a()));
         }
-        if (from.n() != null && from.n().au()) {
+        if (from.n() != null && from.n().HasValueCore()) {
             to.b(new Step?((Step)from.n().a()));
         }
-        if (from.o() != null && from.o().au()) {
+        if (from.o() != null && from.o().HasValueCore()) {
             to.a(new Level2?((Level2)from.o().a()));
         }
         // Every child node is visited, but only a child whose e() value is exactly "fill" is acted

@@ -39,7 +39,7 @@ internal class MessageMapper
     {
         // The value is read only when it exists and au() returns true. Otherwise the holder's Text
         // is left untouched rather than set to null.
-        if (document.a() != null && document.a().au())
+        if (document.a() != null && document.a().HasValueCore())
         {
             holder.Text = document.a().a();
         }

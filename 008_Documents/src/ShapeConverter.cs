@@ -336,175 +336,175 @@ internal class ShapeConverter {
   /// an object and that object's au() check passes; otherwise the shape field is left untouched.
   /// </summary>
   public static void ReadShapeProperties(ExtendedTarget source, Shape2 shape) {
-    if (source.a6() != null && source.a6().au()) {
+    if (source.a6() != null && source.a6().HasValueCore()) {
       shape.h(source.a6().a());
     }
-    if (source.a2() != null && source.a2().au()) {
+    if (source.a2() != null && source.a2().HasValueCore()) {
       shape.i(new bool?(source.a2().b()));
     }
-    if (source.x() != null && source.x().au()) {
+    if (source.x() != null && source.x().HasValueCore()) {
       shape.j(new bool?(source.x().b()));
     }
-    if (source.r() != null && source.r().au()) {
+    if (source.r() != null && source.r().HasValueCore()) {
       shape.s(source.r().a());
     }
-    if (source.n() != null && source.n().au()) {
+    if (source.n() != null && source.n().HasValueCore()) {
       // The raw value is cast straight to the enum. Numbers that are not defined members are
       // stored as-is with no check.
       shape.a(new Step?((Step)source.n().a()));
     }
-    if (source.a7() != null && source.a7().au()) {
+    if (source.a7() != null && source.a7().HasValueCore()) {
       shape.p(source.a7().a());
     }
-    if (source.bb() != null && source.bb().au()) {
+    if (source.bb() != null && source.bb().HasValueCore()) {
       shape.d(source.bb().a());
     }
-    if (source.a3() != null && source.a3().au()) {
+    if (source.a3() != null && source.a3().HasValueCore()) {
       shape.j(source.a3().a());
     }
-    if (source.ay() != null && source.ay().au()) {
+    if (source.ay() != null && source.ay().HasValueCore()) {
       shape.f(source.ay().a());
     }
-    if (source.v() != null && source.v().au()) {
+    if (source.v() != null && source.v().HasValueCore()) {
       shape.r(new bool?(source.v().b()));
     }
-    if (source.@as() != null && source.@as().au()) {
+    if (source.@as() != null && source.@as().HasValueCore()) {
       shape.f(new bool?(source.@as().b()));
     }
-    if (source.ak() != null && source.ak().au()) {
+    if (source.ak() != null && source.ak().HasValueCore()) {
       shape.v(source.ak().a());
     }
-    if (source.am() != null && source.am().au()) {
+    if (source.am() != null && source.am().HasValueCore()) {
       shape.h(new bool?(source.am().b()));
     }
-    if (source.ac() != null && source.ac().au()) {
+    if (source.ac() != null && source.ac().HasValueCore()) {
       shape.g(new bool?(source.ac().b()));
     }
-    if (source.aj() != null && source.aj().au()) {
+    if (source.aj() != null && source.aj().HasValueCore()) {
       shape.a(new FourStepKind?((FourStepKind)source.aj().a()));
     }
-    if (source.ax() != null && source.ax().au()) {
+    if (source.ax() != null && source.ax().HasValueCore()) {
       shape.e(source.ax().a());
     }
-    if (source.s() != null && source.s().au()) {
+    if (source.s() != null && source.s().HasValueCore()) {
       shape.t(source.s().a());
     }
-    if (source.ag() != null && source.ag().au()) {
+    if (source.ag() != null && source.ag().HasValueCore()) {
       shape.d(new long?(source.ag().a()));
     }
-    if (source.ab() != null && source.ab().au()) {
+    if (source.ab() != null && source.ab().HasValueCore()) {
       shape.b(new long?(source.ab().a()));
     }
-    if (source.a8() != null && source.a8().au()) {
+    if (source.a8() != null && source.a8().HasValueCore()) {
       shape.c(new long?(source.a8().a()));
     }
-    if (source.u() != null && source.u().au()) {
+    if (source.u() != null && source.u().HasValueCore()) {
       shape.a(new bool?(source.u().b()));
     }
-    if (source.a9() != null && source.a9().au()) {
+    if (source.a9() != null && source.a9().HasValueCore()) {
       shape.m(source.a9().a());
     }
-    if (source.an() != null && source.an().au()) {
+    if (source.an() != null && source.an().HasValueCore()) {
       shape.c(source.an().a());
     }
-    if (source.ai() != null && source.ai().au()) {
+    if (source.ai() != null && source.ai().HasValueCore()) {
       shape.b(source.ai().a());
     }
-    if (source.j() != null && source.j().au()) {
+    if (source.j() != null && source.j().HasValueCore()) {
       shape.r(source.j().a());
     }
-    if (source.at() != null && source.at().au()) {
+    if (source.at() != null && source.at().HasValueCore()) {
       shape.d(new bool?(source.at().b()));
     }
-    if (source.o() != null && source.o().au()) {
+    if (source.o() != null && source.o().HasValueCore()) {
       shape.l(new bool?(source.o().b()));
     }
-    if (source.az() != null && source.az().au()) {
+    if (source.az() != null && source.az().HasValueCore()) {
       shape.n(new bool?(source.az().b()));
     }
-    if (source.aq() != null && source.aq().au()) {
+    if (source.aq() != null && source.aq().HasValueCore()) {
       shape.a(new Mode3d?((Mode3d)source.aq().a()));
     }
-    if (source.au() != null && source.au().au()) {
+    if (source.au() != null && source.au().HasValueCore()) {
       shape.c(new bool?(source.au().b()));
     }
-    if (source.z() != null && source.z().au()) {
+    if (source.z() != null && source.z().HasValueCore()) {
       shape.a(new float?(source.z().a()));
     }
-    if (source.ap() != null && source.ap().au()) {
+    if (source.ap() != null && source.ap().HasValueCore()) {
       shape.e(new bool?(source.ap().b()));
     }
-    if (source.q() != null && source.q().au()) {
+    if (source.q() != null && source.q().HasValueCore()) {
       shape.u(source.q().a());
     }
-    if (source.y() != null && source.y().au()) {
+    if (source.y() != null && source.y().HasValueCore()) {
       shape.n(source.y().a());
     }
-    if (source.b() != null && source.b().au()) {
+    if (source.b() != null && source.b().HasValueCore()) {
       shape.a(new ToggleState3?((ToggleState3)source.b().a()));
     }
-    if (source.aw() != null && source.aw().au()) {
+    if (source.aw() != null && source.aw().HasValueCore()) {
       shape.q(new bool?(source.aw().b()));
     }
-    if (source.af() != null && source.af().au()) {
+    if (source.af() != null && source.af().HasValueCore()) {
       shape.c(new Step?((Step)source.af().a()));
     }
-    if (source.a() != null && source.a().au()) {
+    if (source.a() != null && source.a().HasValueCore()) {
       shape.s(new bool?(source.a().b()));
     }
-    if (source.ar() != null && source.ar().au()) {
+    if (source.ar() != null && source.ar().HasValueCore()) {
       shape.m(new bool?(source.ar().b()));
     }
-    if (source.a4() != null && source.a4().au()) {
+    if (source.a4() != null && source.a4().HasValueCore()) {
       shape.t(new bool?(source.a4().b()));
     }
-    if (source.a1() != null && source.a1().au()) {
+    if (source.a1() != null && source.a1().HasValueCore()) {
       shape.a(new int?(source.a1().a()));
     }
-    if (source.ad() != null && source.ad().au()) {
+    if (source.ad() != null && source.ad().HasValueCore()) {
       shape.l(source.ad().a());
     }
-    if (source.av() != null && source.av().au()) {
+    if (source.av() != null && source.av().HasValueCore()) {
       shape.o(new bool?(source.av().b()));
     }
-    if (source.c() != null && source.c().au()) {
+    if (source.c() != null && source.c().HasValueCore()) {
       shape.p(new bool?(source.c().b()));
     }
-    if (source.g() != null && source.g().au()) {
+    if (source.g() != null && source.g().HasValueCore()) {
       shape.b(new Step?((Step)source.g().a()));
     }
-    if (source.a5() != null && source.a5().au()) {
+    if (source.a5() != null && source.a5().HasValueCore()) {
       shape.a(new long?(source.a5().a()));
     }
-    if (source.w() != null && source.w().au()) {
+    if (source.w() != null && source.w().HasValueCore()) {
       shape.o(source.w().a());
     }
-    if (source.t() != null && source.t().au()) {
+    if (source.t() != null && source.t().HasValueCore()) {
       shape.k(new bool?(source.t().b()));
     }
-    if (source.p() != null && source.p().au()) {
+    if (source.p() != null && source.p().HasValueCore()) {
       shape.g(source.p().a());
     }
     // This value is wrapped in a new SimpleValueWrapper instead of being assigned directly.
-    if (source.ao() != null && source.ao().au()) {
+    if (source.ao() != null && source.ao().HasValueCore()) {
       shape.a(new SimpleValueWrapper(source.ao().a()));
     }
-    if (source.ba() != null && source.ba().au()) {
+    if (source.ba() != null && source.ba().HasValueCore()) {
       shape.i(source.ba().a());
     }
-    if (source.al() != null && source.al().au()) {
+    if (source.al() != null && source.al().HasValueCore()) {
       shape.q(source.al().a());
     }
-    if (source.ah() != null && source.ah().au()) {
+    if (source.ah() != null && source.ah().HasValueCore()) {
       shape.a(source.ah().a());
     }
-    if (source.aa() != null && source.aa().au()) {
+    if (source.aa() != null && source.aa().HasValueCore()) {
       shape.u(new bool?(source.aa().b()));
     }
-    if (source.ae() != null && source.ae().au()) {
+    if (source.ae() != null && source.ae().HasValueCore()) {
       shape.b(new bool?(source.ae().b()));
     }
-    if (source.a0() != null && source.a0().au()) {
+    if (source.a0() != null && source.a0().HasValueCore()) {
       shape.k(source.a0().a());
     }
     // Child elements are matched by exact, case-sensitive name, and names not listed here are
@@ -807,166 +807,166 @@ internal class ShapeConverter {
   /// and only "stroke" and "path" children are recognised.
   /// </summary>
   public static void ReadControlProperties(ControlWriter source, ServiceContext target) {
-    if (source.a4() != null && source.a4().au()) {
+    if (source.a4() != null && source.a4().HasValueCore()) {
       target.h(source.a4().a());
     }
-    if (source.a0() != null && source.a0().au()) {
+    if (source.a0() != null && source.a0().HasValueCore()) {
       target.i(new bool?(source.a0().b()));
     }
-    if (source.x() != null && source.x().au()) {
+    if (source.x() != null && source.x().HasValueCore()) {
       target.j(new bool?(source.x().b()));
     }
-    if (source.r() != null && source.r().au()) {
+    if (source.r() != null && source.r().HasValueCore()) {
       target.s(source.r().a());
     }
-    if (source.j() != null && source.j().au()) {
+    if (source.j() != null && source.j().HasValueCore()) {
       target.a(new Step?((Step)source.j().a()));
     }
-    if (source.a5() != null && source.a5().au()) {
+    if (source.a5() != null && source.a5().HasValueCore()) {
       target.p(source.a5().a());
     }
-    if (source.a9() != null && source.a9().au()) {
+    if (source.a9() != null && source.a9().HasValueCore()) {
       target.d(source.a9().a());
     }
-    if (source.a1() != null && source.a1().au()) {
+    if (source.a1() != null && source.a1().HasValueCore()) {
       target.j(source.a1().a());
     }
-    if (source.aw() != null && source.aw().au()) {
+    if (source.aw() != null && source.aw().HasValueCore()) {
       target.f(source.aw().a());
     }
-    if (source.v() != null && source.v().au()) {
+    if (source.v() != null && source.v().HasValueCore()) {
       target.r(new bool?(source.v().b()));
     }
-    if (source.aq() != null && source.aq().au()) {
+    if (source.aq() != null && source.aq().HasValueCore()) {
       target.f(new bool?(source.aq().b()));
     }
-    if (source.ai() != null && source.ai().au()) {
+    if (source.ai() != null && source.ai().HasValueCore()) {
       target.v(source.ai().a());
     }
-    if (source.ak() != null && source.ak().au()) {
+    if (source.ak() != null && source.ak().HasValueCore()) {
       target.h(new bool?(source.ak().b()));
     }
-    if (source.ac() != null && source.ac().au()) {
+    if (source.ac() != null && source.ac().HasValueCore()) {
       target.g(new bool?(source.ac().b()));
     }
-    if (source.ah() != null && source.ah().au()) {
+    if (source.ah() != null && source.ah().HasValueCore()) {
       target.a(new FourStepKind?((FourStepKind)source.ah().a()));
     }
-    if (source.av() != null && source.av().au()) {
+    if (source.av() != null && source.av().HasValueCore()) {
       target.e(source.av().a());
     }
-    if (source.s() != null && source.s().au()) {
+    if (source.s() != null && source.s().HasValueCore()) {
       target.t(source.s().a());
     }
-    if (source.ag() != null && source.ag().au()) {
+    if (source.ag() != null && source.ag().HasValueCore()) {
       target.d(new long?(source.ag().a()));
     }
-    if (source.ab() != null && source.ab().au()) {
+    if (source.ab() != null && source.ab().HasValueCore()) {
       target.b(new long?(source.ab().a()));
     }
-    if (source.a6() != null && source.a6().au()) {
+    if (source.a6() != null && source.a6().HasValueCore()) {
       target.c(new long?(source.a6().a()));
     }
-    if (source.u() != null && source.u().au()) {
+    if (source.u() != null && source.u().HasValueCore()) {
       target.a(new bool?(source.u().b()));
     }
-    if (source.a7() != null && source.a7().au()) {
+    if (source.a7() != null && source.a7().HasValueCore()) {
       target.m(source.a7().a());
     }
-    if (source.g() != null && source.g().au()) {
+    if (source.g() != null && source.g().HasValueCore()) {
       target.r(source.g().a());
     }
-    if (source.ar() != null && source.ar().au()) {
+    if (source.ar() != null && source.ar().HasValueCore()) {
       target.d(new bool?(source.ar().b()));
     }
-    if (source.n() != null && source.n().au()) {
+    if (source.n() != null && source.n().HasValueCore()) {
       target.l(new bool?(source.n().b()));
     }
-    if (source.ax() != null && source.ax().au()) {
+    if (source.ax() != null && source.ax().HasValueCore()) {
       target.n(new bool?(source.ax().b()));
     }
-    if (source.ao() != null && source.ao().au()) {
+    if (source.ao() != null && source.ao().HasValueCore()) {
       target.a(new Mode3d?((Mode3d)source.ao().a()));
     }
-    if (source.@as() != null && source.@as().au()) {
+    if (source.@as() != null && source.@as().HasValueCore()) {
       target.c(new bool?(source.@as().b()));
     }
-    if (source.z() != null && source.z().au()) {
+    if (source.z() != null && source.z().HasValueCore()) {
       target.a(new float?(source.z().a()));
     }
-    if (source.an() != null && source.an().au()) {
+    if (source.an() != null && source.an().HasValueCore()) {
       target.e(new bool?(source.an().b()));
     }
-    if (source.p() != null && source.p().au()) {
+    if (source.p() != null && source.p().HasValueCore()) {
       target.u(source.p().a());
     }
-    if (source.y() != null && source.y().au()) {
+    if (source.y() != null && source.y().HasValueCore()) {
       target.n(source.y().a());
     }
-    if (source.b() != null && source.b().au()) {
+    if (source.b() != null && source.b().HasValueCore()) {
       target.a(new ToggleState3?((ToggleState3)source.b().a()));
     }
-    if (source.au() != null && source.au().au()) {
+    if (source.au() != null && source.au().HasValueCore()) {
       target.q(new bool?(source.au().b()));
     }
-    if (source.aj() != null && source.aj().au()) {
+    if (source.aj() != null && source.aj().HasValueCore()) {
       target.a(source.aj().a());
     }
-    if (source.t() != null && source.t().au()) {
+    if (source.t() != null && source.t().HasValueCore()) {
       target.c(new Step?((Step)source.t().a()));
     }
-    if (source.a() != null && source.a().au()) {
+    if (source.a() != null && source.a().HasValueCore()) {
       target.s(new bool?(source.a().b()));
     }
-    if (source.ap() != null && source.ap().au()) {
+    if (source.ap() != null && source.ap().HasValueCore()) {
       target.m(new bool?(source.ap().b()));
     }
-    if (source.a2() != null && source.a2().au()) {
+    if (source.a2() != null && source.a2().HasValueCore()) {
       target.t(new bool?(source.a2().b()));
     }
-    if (source.az() != null && source.az().au()) {
+    if (source.az() != null && source.az().HasValueCore()) {
       target.a(new int?(source.az().a()));
     }
-    if (source.ad() != null && source.ad().au()) {
+    if (source.ad() != null && source.ad().HasValueCore()) {
       target.l(source.ad().a());
     }
-    if (source.at() != null && source.at().au()) {
+    if (source.at() != null && source.at().HasValueCore()) {
       target.o(new bool?(source.at().b()));
     }
-    if (source.c() != null && source.c().au()) {
+    if (source.c() != null && source.c().HasValueCore()) {
       target.p(new bool?(source.c().b()));
     }
-    if (source.af() != null && source.af().au()) {
+    if (source.af() != null && source.af().HasValueCore()) {
       target.b(new Step?((Step)source.af().a()));
     }
-    if (source.a3() != null && source.a3().au()) {
+    if (source.a3() != null && source.a3().HasValueCore()) {
       target.a(new long?(source.a3().a()));
     }
-    if (source.w() != null && source.w().au()) {
+    if (source.w() != null && source.w().HasValueCore()) {
       target.o(source.w().a());
     }
-    if (source.al() != null && source.al().au()) {
+    if (source.al() != null && source.al().HasValueCore()) {
       target.k(new bool?(source.al().b()));
     }
-    if (source.o() != null && source.o().au()) {
+    if (source.o() != null && source.o().HasValueCore()) {
       target.g(source.o().a());
     }
-    if (source.am() != null && source.am().au()) {
+    if (source.am() != null && source.am().HasValueCore()) {
       target.a(new SimpleValueWrapper(source.am().a()));
     }
-    if (source.a8() != null && source.a8().au()) {
+    if (source.a8() != null && source.a8().HasValueCore()) {
       target.i(source.a8().a());
     }
-    if (source.q() != null && source.q().au()) {
+    if (source.q() != null && source.q().HasValueCore()) {
       target.q(source.q().a());
     }
-    if (source.aa() != null && source.aa().au()) {
+    if (source.aa() != null && source.aa().HasValueCore()) {
       target.u(new bool?(source.aa().b()));
     }
-    if (source.ae() != null && source.ae().au()) {
+    if (source.ae() != null && source.ae().HasValueCore()) {
       target.b(new bool?(source.ae().b()));
     }
-    if (source.ay() != null && source.ay().au()) {
+    if (source.ay() != null && source.ay().HasValueCore()) {
       target.k(source.ay().a());
     }
     foreach (XmlNode node in source.c8()) {
@@ -1522,7 +1522,7 @@ internal class ShapeConverter {
   /// </summary>
   public static void ReadClientData(ClientDataWriterTarget source, SpreadsheetCellStyle style) {
     // The raw attribute value is cast to Level19 without checking that it is a defined member.
-    if (source.a() != null && source.a().au()) {
+    if (source.a() != null && source.a().HasValueCore()) {
       style.SetBorderStyle(new Level19?((Level19)source.a().a()));
     }
     // The children are applied in document order. When two child names feed the same setter, the

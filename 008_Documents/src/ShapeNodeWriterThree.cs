@@ -38,15 +38,15 @@ internal class ShapeNodeWriterThree
 	/// </summary>
 	public static void Read(StyleTarget A_0, StyleValues A_1)
 	{
-		if (A_0.b() != null && A_0.b().au())
+		if (A_0.b() != null && A_0.b().HasValueCore())
 		{
 			A_1.SetFlag(A_0.b().b());
 		}
-		if (A_0.c() != null && A_0.c().au())
+		if (A_0.c() != null && A_0.c().HasValueCore())
 		{
 			A_1.SetStyle((CellStep)A_0.c().a());
 		}
-		if (A_0.a() != null && A_0.a().au())
+		if (A_0.a() != null && A_0.a().HasValueCore())
 		{
 			A_1.SetSize(A_0.a().a());
 		}
@@ -114,19 +114,19 @@ internal class ShapeNodeWriterThree
 
 	public static void Read(WrapModel A_0, FullStyleValues A_1)
 	{
-		if (A_0.b() != null && A_0.b().au())
+		if (A_0.b() != null && A_0.b().HasValueCore())
 		{
 			A_1.a((Mode3f)A_0.b().a());
 		}
-		if (A_0.c() != null && A_0.c().au())
+		if (A_0.c() != null && A_0.c().HasValueCore())
 		{
 			A_1.a((ThreeStepKind)A_0.c().a());
 		}
-		if (A_0.g() != null && A_0.g().au())
+		if (A_0.g() != null && A_0.g().HasValueCore())
 		{
 			A_1.a((PrintStep)A_0.g().a());
 		}
-		if (A_0.a() != null && A_0.a().au())
+		if (A_0.a() != null && A_0.a().HasValueCore())
 		{
 			A_1.a((Level7)A_0.a().a());
 		}

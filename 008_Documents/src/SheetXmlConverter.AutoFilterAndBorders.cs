@@ -31,7 +31,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadAutoFilter(AutoFilterElement element, AutoFilter filter)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             filter.Reference = element.a().a();
         }
@@ -250,15 +250,15 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadCellBorder(BorderElement element, CellBorder border)
     {
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             border.DiagonalDown = new bool?(element.c().a());
         }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         {
             border.DiagonalUp = new bool?(element.j().a());
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             border.Outline = new bool?(element.b().a());
         }
@@ -346,7 +346,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadBorder(BorderBase element, Border border)
     {
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             border.Style = new BorderStyleType?((BorderStyleType)element.b().a());
         }
@@ -434,25 +434,25 @@ internal partial class SheetXmlConverter
 
     public static void ReadBreak(BreakElement element, Break pageBreak)
     {
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             // The reverse cast wraps too. A stored 4294967295 reads back as -1, so values above
             // int.MaxValue do not keep their sign.
             pageBreak.Id = new int?((int)element.c().a());
         }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         {
             pageBreak.ManualPageBreak = new bool?(element.j().a());
         }
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         {
             pageBreak.Max = new int?((int)element.g().a());
         }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             pageBreak.Min = new int?((int)element.a().a());
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             pageBreak.PivotTablePageBreak = new bool?(element.b().a());
         }
@@ -501,27 +501,27 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadSheetProps(SheetPrElement element, ViewOptions2 options)
     {
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             options.SetShowGridlines(new bool?(element.b().a()));
         }
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         {
             options.SetTitle(element.g().a());
         }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         {
             options.SetShowHeaders(new bool?(element.j().a()));
         }
-        if (element.n() != null && element.n().au())
+        if (element.n() != null && element.n().HasValueCore())
         {
             options.SetWrap(new bool?(element.n().a()));
         }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             options.SetLocked(new bool?(element.a().a()));
         }
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             options.SetZoom(new int?(element.c().a()));
         }
@@ -611,55 +611,55 @@ internal partial class SheetXmlConverter
 
     public static void ReadSheetFormat(CalculationPropertiesElement element, FormatOptions options)
     {
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             options.SetBold(new bool?(element.a().a()));
         }
-        if (element.s() != null && element.s().au())
+        if (element.s() != null && element.s().HasValueCore())
         {
             options.SetIndent(new uint?(element.s().a()));
         }
-        if (element.q() != null && element.q().au())
+        if (element.q() != null && element.q().HasValueCore())
         {
             options.SetFillPattern(new Mode3?((Mode3)element.q().a()));
         }
-        if (element.n() != null && element.n().au())
+        if (element.n() != null && element.n().HasValueCore())
         {
             options.SetItalic(new bool?(element.n().a()));
         }
-        if (element.u() != null && element.u().au())
+        if (element.u() != null && element.u().HasValueCore())
         {
             options.SetUnderline(new bool?(element.u().a()));
         }
-        if (element.t() != null && element.t().au())
+        if (element.t() != null && element.t().HasValueCore())
         {
             options.SetRotation(new uint?(element.t().a()));
         }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         {
             options.SetStrikethrough(new bool?(element.j().a()));
         }
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         {
             options.SetShrink(new bool?(element.g().a()));
         }
-        if (element.r() != null && element.r().au())
+        if (element.r() != null && element.r().HasValueCore())
         {
             options.SetMerged(new bool?(element.r().a()));
         }
-        if (element.p() != null && element.p().au())
+        if (element.p() != null && element.p().HasValueCore())
         {
             options.SetWrapped(new bool?(element.p().a()));
         }
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             options.SetPrecision(new uint?(element.c().a()));
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             options.SetScale(new double?(element.b().a()));
         }
-        if (element.o() != null && element.o().au())
+        if (element.o() != null && element.o().HasValueCore())
         {
             options.SetBorderSpec(new BorderSet?((BorderSet)element.o().a()));
         }

@@ -66,43 +66,43 @@ internal partial class SheetXmlConverter {
     /// attributes keep whatever the target format already had.
     /// </summary>
     public static void ReadCellFormat(CellFormatXf element, Valrozo.Documents.Spreadsheets.CellFormat format) {
-        if (element.x() != null && element.x().au()) {
+        if (element.x() != null && element.x().HasValueCore()) {
             format.ApplyAlignment = new System.Nullable<bool>(element.x().a());
         }
-        if (element.w() != null && element.w().au()) {
+        if (element.w() != null && element.w().HasValueCore()) {
             format.ApplyBorder = new System.Nullable<bool>(element.w().a());
         }
-        if (element.a() != null && element.a().au()) {
+        if (element.a() != null && element.a().HasValueCore()) {
             format.ApplyFill = new System.Nullable<bool>(element.a().a());
         }
-        if (element.o() != null && element.o().au()) {
+        if (element.o() != null && element.o().HasValueCore()) {
             format.ApplyFont = new System.Nullable<bool>(element.o().a());
         }
-        if (element.p() != null && element.p().au()) {
+        if (element.p() != null && element.p().HasValueCore()) {
             format.ApplyNumberFormat = new System.Nullable<bool>(element.p().a());
         }
-        if (element.n() != null && element.n().au()) {
+        if (element.n() != null && element.n().HasValueCore()) {
             format.ApplyProtection = new System.Nullable<bool>(element.n().a());
         }
-        if (element.g() != null && element.g().au()) {
+        if (element.g() != null && element.g().HasValueCore()) {
             format.BorderId = new System.Nullable<int>((int)element.g().a());
         }
-        if (element.q() != null && element.q().au()) {
+        if (element.q() != null && element.q().HasValueCore()) {
             format.FillId = new System.Nullable<int>((int)element.q().a());
         }
-        if (element.s() != null && element.s().au()) {
+        if (element.s() != null && element.s().HasValueCore()) {
             format.FontId = new System.Nullable<int>((int)element.s().a());
         }
-        if (element.r() != null && element.r().au()) {
+        if (element.r() != null && element.r().HasValueCore()) {
             format.FormatId = new System.Nullable<int>((int)element.r().a());
         }
-        if (element.t() != null && element.t().au()) {
+        if (element.t() != null && element.t().HasValueCore()) {
             format.NumberFormatId = new System.Nullable<int>((int)element.t().a());
         }
-        if (element.v() != null && element.v().au()) {
+        if (element.v() != null && element.v().HasValueCore()) {
             format.PivotButton = new System.Nullable<bool>(element.v().a());
         }
-        if (element.u() != null && element.u().au()) {
+        if (element.u() != null && element.u().HasValueCore()) {
             format.QuotePrefix = new System.Nullable<bool>(element.u().a());
         }
         // Children with other names are skipped. If an alignment or protection child appears
@@ -198,43 +198,43 @@ internal partial class SheetXmlConverter {
     }
 
     public static void ReadCellFormula(CellFormulaElement element, FieldDefinition formula) {
-        if (element.a() != null && element.a().au()) {
+        if (element.a() != null && element.a().HasValueCore()) {
             formula.SetVisible(new System.Nullable<bool>(element.a().a()));
         }
-        if (element.u() != null && element.u().au()) {
+        if (element.u() != null && element.u().HasValueCore()) {
             formula.SetEnabled(new System.Nullable<bool>(element.u().a()));
         }
-        if (element.q() != null && element.q().au()) {
+        if (element.q() != null && element.q().HasValueCore()) {
             formula.SetRequired(new System.Nullable<bool>(element.q().a()));
         }
-        if (element.o() != null && element.o().au()) {
+        if (element.o() != null && element.o().HasValueCore()) {
             formula.SetEditable(new System.Nullable<bool>(element.o().a()));
         }
-        if (element.s() != null && element.s().au()) {
+        if (element.s() != null && element.s().HasValueCore()) {
             formula.SetSelected(new System.Nullable<bool>(element.s().a()));
         }
-        if (element.g() != null && element.g().au()) {
+        if (element.g() != null && element.g().HasValueCore()) {
             formula.SetFieldKind(new System.Nullable<Quadrant3>((Quadrant3)element.g().a()));
         }
-        if (element.n() != null && element.n().au()) {
+        if (element.n() != null && element.n().HasValueCore()) {
             formula.SetHidden(new System.Nullable<bool>(element.n().a()));
         }
-        if (element.b() != null && element.b().au()) {
+        if (element.b() != null && element.b().HasValueCore()) {
             formula.SetProtected(new System.Nullable<bool>(element.b().a()));
         }
-        if (element.c() != null && element.c().au()) {
+        if (element.c() != null && element.c().HasValueCore()) {
             formula.SetCaption(element.c().a());
         }
-        if (element.j() != null && element.j().au()) {
+        if (element.j() != null && element.j().HasValueCore()) {
             formula.SetDescription(element.j().a());
         }
-        if (element.p() != null && element.p().au()) {
+        if (element.p() != null && element.p().HasValueCore()) {
             formula.SetTooltip(element.p().a());
         }
-        if (element.t() != null && element.t().au()) {
+        if (element.t() != null && element.t().HasValueCore()) {
             formula.SetPriority(new System.Nullable<int>((int)element.t().a()));
         }
-        if (element.r() != null && element.r().au()) {
+        if (element.r() != null && element.r().HasValueCore()) {
             formula.SetCategory(new System.Nullable<Toggle>((Toggle)element.r().a()));
         }
         // The label is taken without an au() check, so any non-null label is copied as it is.
@@ -265,22 +265,22 @@ internal partial class SheetXmlConverter {
     }
 
     public static void ReadCellStyle(CellStyleElement element, Valrozo.Documents.Spreadsheets.CellStyle style) {
-        if (element.j() != null && element.j().au()) {
+        if (element.j() != null && element.j().HasValueCore()) {
             style.BuiltinId = new System.Nullable<uint>(element.j().a());
         }
-        if (element.c() != null && element.c().au()) {
+        if (element.c() != null && element.c().HasValueCore()) {
             style.CustomBuiltin = new System.Nullable<bool>(element.c().a());
         }
-        if (element.b() != null && element.b().au()) {
+        if (element.b() != null && element.b().HasValueCore()) {
             style.FormatId = new System.Nullable<uint>(element.b().a());
         }
-        if (element.g() != null && element.g().au()) {
+        if (element.g() != null && element.g().HasValueCore()) {
             style.Hidden = new System.Nullable<bool>(element.g().a());
         }
-        if (element.n() != null && element.n().au()) {
+        if (element.n() != null && element.n().HasValueCore()) {
             style.Name = element.n().a();
         }
-        if (element.o() != null && element.o().au()) {
+        if (element.o() != null && element.o().HasValueCore()) {
             style.OutlineLevel = new System.Nullable<int>((int)element.o().a());
         }
     }
@@ -378,22 +378,22 @@ internal partial class SheetXmlConverter {
     /// The exporter is only passed on to the inline rich-text reader.
     /// </summary>
     public static void ReadCell(CellElement element, Valrozo.Documents.Spreadsheets.Cell cell, SpreadsheetExporter exporter) {
-        if (element.b() != null && element.b().au()) {
+        if (element.b() != null && element.b().HasValueCore()) {
             cell.CellMetaIndex = new System.Nullable<int>((int)element.b().a());
         }
-        if (element.n() != null && element.n().au()) {
+        if (element.n() != null && element.n().HasValueCore()) {
             cell.CellReference = element.n().a();
         }
-        if (element.a() != null && element.a().au()) {
+        if (element.a() != null && element.a().HasValueCore()) {
             cell.DataType = new System.Nullable<Valrozo.Documents.Spreadsheets.CellValueType>((Valrozo.Documents.Spreadsheets.CellValueType)element.a().a());
         }
-        if (element.q() != null && element.q().au()) {
+        if (element.q() != null && element.q().HasValueCore()) {
             cell.ShowPhonetic = new System.Nullable<bool>(element.q().a());
         }
-        if (element.j() != null && element.j().au()) {
+        if (element.j() != null && element.j().HasValueCore()) {
             cell.StyleIndex = new System.Nullable<int>((int)element.j().a());
         }
-        if (element.c() != null && element.c().au()) {
+        if (element.c() != null && element.c().HasValueCore()) {
             cell.ValueMetaIndex = new System.Nullable<uint>(element.c().a());
         }
         // The formula, value and inline-string children replace CellValue in document order. The
@@ -437,7 +437,7 @@ internal partial class SheetXmlConverter {
     }
 
     public static void ReadCellWatch(CellWatchItem element, ListItem watch) {
-        if (element.a() != null && element.a().au()) {
+        if (element.a() != null && element.a().HasValueCore()) {
             watch.SetText(element.a().a());
         }
     }
@@ -493,10 +493,10 @@ internal partial class SheetXmlConverter {
     }
 
     public static void CopyFlagAndIndexIfSet(FlagAndIndexElement source, FlagAndIndexElement target) {
-        if (source.a() != null && source.a().au()) {
+        if (source.a() != null && source.a().HasValueCore()) {
             target.a(BoolValue.a(source.a().a()));
         }
-        if (source.b() != null && source.b().au()) {
+        if (source.b() != null && source.b().HasValueCore()) {
             target.a(UIntValue.a(source.b().a()));
         }
     }
@@ -614,31 +614,31 @@ internal partial class SheetXmlConverter {
         color = null;
         // An auto flag that is present but false does not stop the method. It falls through to the
         // indexed, theme and RGB checks.
-        if (element.g() != null && element.g().au() && element.g().a()) {
+        if (element.g() != null && element.g().HasValueCore() && element.g().a()) {
             // The auto color returns before the tint is read, so any tint on an auto element is
             // dropped.
             color = Valrozo.Documents.Spreadsheets.Color.Auto;
             return;
         }
-        if (element.b() != null && element.b().au()) {
+        if (element.b() != null && element.b().HasValueCore()) {
             Valrozo.Documents.Spreadsheets.IndexColor indexColor = new Valrozo.Documents.Spreadsheets.IndexColor();
             indexColor.ColorIndex = new System.Nullable<int>((int)element.b().a());
             color = indexColor;
-            if (element.j() != null && element.j().au()) {
+            if (element.j() != null && element.j().HasValueCore()) {
                 color.Tint = new System.Nullable<double>(element.j().a());
             }
             return;
         }
-        if (element.c() != null && element.c().au()) {
+        if (element.c() != null && element.c().HasValueCore()) {
             Valrozo.Documents.Spreadsheets.ThemeColor themeColor = new Valrozo.Documents.Spreadsheets.ThemeColor();
             themeColor.ThemeIndex = new System.Nullable<int>((int)element.c().a());
             color = themeColor;
-            if (element.j() != null && element.j().au()) {
+            if (element.j() != null && element.j().HasValueCore()) {
                 color.Tint = new System.Nullable<double>(element.j().a());
             }
             return;
         }
-        if (element.a() != null && element.a().au()) {
+        if (element.a() != null && element.a().HasValueCore()) {
             Valrozo.Documents.Spreadsheets.Color rgbColor = new Valrozo.Documents.Spreadsheets.Color();
             // Parsing through int.Parse with NumberStyles.HexNumber means an ARGB string with the
             // high bit set, such as "FF000000", becomes a negative int and is then widened to a
@@ -646,7 +646,7 @@ internal partial class SheetXmlConverter {
             // an empty string or one with non-hex characters throws FormatException.
             rgbColor.Value = new System.Nullable<long>((long)int.Parse(element.a().a(), NumberStyles.HexNumber));
             color = rgbColor;
-            if (element.j() != null && element.j().au()) {
+            if (element.j() != null && element.j().HasValueCore()) {
                 color.Tint = new System.Nullable<double>(element.j().a());
             }
         }

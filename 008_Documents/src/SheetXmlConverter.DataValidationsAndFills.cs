@@ -93,35 +93,35 @@ internal partial class SheetXmlConverter
 		// Attributes are copied only when the element exists and reports a value through au(); an
 		// absent attribute leaves the matching model property unchanged, so a target reused from
 		// an earlier read keeps its old value.
-		if (source.w() != null && source.w().au())
+		if (source.w() != null && source.w().HasValueCore())
 		{
 			target.AllowBlank = source.w().a();
 		}
-		if (source.u() != null && source.u().au())
+		if (source.u() != null && source.u().HasValueCore())
 		{
 			target.Error = source.u().a();
 		}
-		if (source.s() != null && source.s().au())
+		if (source.s() != null && source.s().HasValueCore())
 		{
 			target.ErrorStyle = (DataValidationErrorStyleType)source.s().a();
 		}
-		if (source.r() != null && source.r().au())
+		if (source.r() != null && source.r().HasValueCore())
 		{
 			target.ErrorTitle = source.r().a();
 		}
-		if (source.o() != null && source.o().au())
+		if (source.o() != null && source.o().HasValueCore())
 		{
 			target.ImeMode = (DataValidationImeModeType)source.o().a();
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Operator = (DataValidationOperatorType)source.g().a();
 		}
-		if (source.v() != null && source.v().au())
+		if (source.v() != null && source.v().HasValueCore())
 		{
 			target.Prompt = source.v().a();
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.PromptTitle = source.c().a();
 		}
@@ -139,19 +139,19 @@ internal partial class SheetXmlConverter
 				target.SequenceOfReferences.Add(item.a());
 			}
 		}
-		if (source.p() != null && source.p().au())
+		if (source.p() != null && source.p().HasValueCore())
 		{
 			target.ShowDropDown = source.p().a();
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.ShowErrorMessage = source.j().a();
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.ShowInputMessage = source.a().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Type = (DataValidationType)source.b().a();
 		}
@@ -225,15 +225,15 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadDataValidations(DataValidationsElement source, DataValidations target)
 	{
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.DisablePrompts = source.g().a();
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.XWindow = (int)source.c().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.YWindow = (int)source.b().a();
 		}
@@ -333,63 +333,63 @@ internal partial class SheetXmlConverter
 
 	public static void ReadDefinedName(DefinedNameElement source, DefinedName target)
 	{
-		if (source.t() != null && source.t().au())
+		if (source.t() != null && source.t().HasValueCore())
 		{
 			target.Comment = source.t().a();
 		}
-		if (source.p() != null && source.p().au())
+		if (source.p() != null && source.p().HasValueCore())
 		{
 			target.CustomMenu = source.p().a();
 		}
-		if (source.r() != null && source.r().au())
+		if (source.r() != null && source.r().HasValueCore())
 		{
 			target.Description = source.r().a();
 		}
-		if (source.s() != null && source.s().au())
+		if (source.s() != null && source.s().HasValueCore())
 		{
 			target.Function = source.s().a();
 		}
-		if (source.u() != null && source.u().au())
+		if (source.u() != null && source.u().HasValueCore())
 		{
 			target.FunctionGroupId = source.u().a();
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Help = source.g().a();
 		}
-		if (source.o() != null && source.o().au())
+		if (source.o() != null && source.o().HasValueCore())
 		{
 			target.Hidden = source.o().a();
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.LocalSheetId = (int)source.j().a();
 		}
-		if (source.w() != null && source.w().au())
+		if (source.w() != null && source.w().HasValueCore())
 		{
 			target.Name = source.w().a();
 		}
-		if (source.v() != null && source.v().au())
+		if (source.v() != null && source.v().HasValueCore())
 		{
 			target.PublishToServer = source.v().a();
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.ShortcutKey = source.c().a();
 		}
-		if (source.q() != null && source.q().au())
+		if (source.q() != null && source.q().HasValueCore())
 		{
 			target.StatusBar = source.q().a();
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.VbProcedure = source.a().a();
 		}
-		if (source.n() != null && source.n().au())
+		if (source.n() != null && source.n().HasValueCore())
 		{
 			target.WorkbookParameter = source.n().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Xlm = source.b().a();
 		}
@@ -596,23 +596,23 @@ internal partial class SheetXmlConverter
 
 	public static void ReadDynamicFilter(DynamicFilter2 source, DynamicFilter target)
 	{
-		if (source.MaxVal() != null && source.MaxVal().au())
+		if (source.MaxVal() != null && source.MaxVal().HasValueCore())
 		{
 			target.MaxVal = source.MaxVal().a();
 		}
-		if (source.MaxValIso() != null && source.MaxValIso().au())
+		if (source.MaxValIso() != null && source.MaxValIso().HasValueCore())
 		{
 			target.MaxValIso = source.MaxValIso().a();
 		}
-		if (source.Type() != null && source.Type().au())
+		if (source.Type() != null && source.Type().HasValueCore())
 		{
 			target.Type = (DynamicFilterType)source.Type().a();
 		}
-		if (source.Val() != null && source.Val().au())
+		if (source.Val() != null && source.Val().HasValueCore())
 		{
 			target.Val = source.Val().a();
 		}
-		if (source.ValIso() != null && source.ValIso().au())
+		if (source.ValIso() != null && source.ValIso().HasValueCore())
 		{
 			target.ValIso = source.ValIso().a();
 		}
@@ -694,19 +694,19 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadFilterFlags(FileRecoveryPropertiesElement source, FontStyle2 target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Bold(new bool?(source.a().a()));
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Italic(new bool?(source.b().a()));
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Underline(new bool?(source.g().a()));
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.Strikethrough(new bool?(source.c().a()));
 		}
@@ -750,33 +750,33 @@ internal partial class SheetXmlConverter
 
 	public static void ReadTop10(FileSharingElement source, FormatSettings target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.FontName(source.a().a());
 		}
-		if (source.o() != null && source.o().au())
+		if (source.o() != null && source.o().HasValueCore())
 		{
 			target.NumberFormat(source.o().a());
 		}
 		// This branch and the one for j() both call FontSize, one with a bool? and one with a
 		// uint?, so they go to different overloads. The value from j() is applied second.
-		if (source.n() != null && source.n().au())
+		if (source.n() != null && source.n().HasValueCore())
 		{
 			target.FontSize(new bool?(source.n().a()));
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Locale(source.g().a());
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Comment(source.b().a());
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.FontSize(new uint?(source.j().a()));
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.Alignment(source.c().a());
 		}
@@ -812,23 +812,23 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFileVersion(FileVersionElement source, FileVersion target)
 	{
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.ApplicationName = source.g().a();
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.BuildVersion = source.b().a();
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.CodeName = source.c().a();
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.LastEdited = source.a().a();
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.LowestEdited = source.j().a();
 		}
@@ -938,7 +938,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFilter(FilterElement source, Filter target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Val = source.a().a();
 		}

@@ -11,15 +11,15 @@ internal partial class SheetXmlConverter
 	{
 		// An attribute counts only when it exists and au() holds, so a missing attribute leaves
 		// the target property as it was rather than resetting it.
-		if (source.n() != null && source.n().au())
+		if (source.n() != null && source.n().HasValueCore())
 		{
 			target.ColumnId = (int)source.n().a();
 		}
-		if (source.r() != null && source.r().au())
+		if (source.r() != null && source.r().HasValueCore())
 		{
 			target.HiddenButton = source.r().a();
 		}
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.ShowButton = source.c().a();
 		}
@@ -95,11 +95,11 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadFilters(FiltersElement source, Filters target)
 	{
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Blank = source.b().a();
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.CalendarType = (CalendarType)source.a().a();
 		}
@@ -414,7 +414,7 @@ internal partial class SheetXmlConverter
 	public static void ReadFontCharSet(FontCharSetElement source, out int? target)
 	{
 		target = null;
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target = new int?(source.a().a());
 		}
@@ -443,7 +443,7 @@ internal partial class SheetXmlConverter
 	public static void ReadFontFamily(FontFamilyElement source, out int? target)
 	{
 		target = null;
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target = new int?(source.a().a());
 		}
@@ -460,7 +460,7 @@ internal partial class SheetXmlConverter
 	public static void ReadFontName(FontNameElement source, out string target)
 	{
 		target = null;
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target = source.a().a();
 		}
@@ -495,7 +495,7 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadFonts(FontsElement source, Fonts target)
 	{
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.KnownFonts = source.b().a();
 		}
@@ -522,7 +522,7 @@ internal partial class SheetXmlConverter
 	public static void ReadFontScheme(FontSchemeElement source, out FontSchemeType? target)
 	{
 		target = null;
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target = (FontSchemeType?)source.a().a();
 		}
@@ -540,7 +540,7 @@ internal partial class SheetXmlConverter
 	public static void ReadFontSize(FontSizeElement source, out double? target)
 	{
 		target = null;
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target = new double?(source.a().a());
 		}
@@ -610,7 +610,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFunctionGroupItem(FunctionGroupItemElement source, Note target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Text(source.a().a());
 		}
@@ -639,7 +639,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFunctionGroups(FunctionGroupsElement source, NoteList target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.StartIndex(new uint?(source.a().a()));
 		}
@@ -734,27 +734,27 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadGradientFill(GradientFillElement2 source, GradientFill target)
 	{
-		if (source.c() != null && source.c().au())
+		if (source.c() != null && source.c().HasValueCore())
 		{
 			target.Bottom = new double?(source.c().a());
 		}
-		if (source.j() != null && source.j().au())
+		if (source.j() != null && source.j().HasValueCore())
 		{
 			target.Degree = new double?(source.j().a());
 		}
-		if (source.n() != null && source.n().au())
+		if (source.n() != null && source.n().HasValueCore())
 		{
 			target.Left = new double?(source.n().a());
 		}
-		if (source.g() != null && source.g().au())
+		if (source.g() != null && source.g().HasValueCore())
 		{
 			target.Right = new double?(source.g().a());
 		}
-		if (source.b() != null && source.b().au())
+		if (source.b() != null && source.b().HasValueCore())
 		{
 			target.Top = new double?(source.b().a());
 		}
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Type = (GradientType?)source.a().a();
 		}
@@ -803,7 +803,7 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadGradientStop(GradientStopElement source, GradientStop target)
 	{
-		if (source.a() != null && source.a().au())
+		if (source.a() != null && source.a().HasValueCore())
 		{
 			target.Position = source.a().a();
 		}

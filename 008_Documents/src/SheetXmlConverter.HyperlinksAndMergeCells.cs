@@ -12,19 +12,19 @@ internal partial class SheetXmlConverter
     {
         // Each flag is taken only when the attribute object exists and reports a value, so a
         // default on the model survives a missing attribute.
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.AlignWithMargins = new Nullable<Boolean>(A_0.b().a());
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.DifferentFirst = new Nullable<Boolean>(A_0.c().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.DifferentOddEven = new Nullable<Boolean>(A_0.a().a());
         }
-        if ((A_0.n() != null) && A_0.n().au())
+        if ((A_0.n() != null) && A_0.n().HasValueCore())
         {
             A_1.ScaleWithDoc = new Nullable<Boolean>(A_0.n().a());
         }
@@ -106,23 +106,23 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadHyperlink(HyperlinkNode A_0, Hyperlink A_1)
     {
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.Display = A_0.b().a();
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.Id = A_0.g().a();
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.Location = A_0.a().a();
         }
-        if ((A_0.j() != null) && A_0.j().au())
+        if ((A_0.j() != null) && A_0.j().HasValueCore())
         {
             A_1.Reference = A_0.j().a();
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.Tooltip = A_0.c().a();
         }
@@ -183,12 +183,12 @@ internal partial class SheetXmlConverter
 
     public static void ReadIconFilter(IconFilterElement A_0, IconFilter A_1)
     {
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             // The stored unsigned id is cast to Int32; values above Int32.MaxValue turn negative.
             A_1.IconId = new Nullable<Int32>((Int32) A_0.a().a());
         }
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             // The XML enum value is cast to the model enum by number, the reverse of the write
             // mapping.
@@ -221,19 +221,19 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadIconSet(IconSetElement A_0, IconSet A_1)
     {
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.IconSetValue = new Nullable<IconSetType>((IconSetType) A_0.c().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.Percent = new Nullable<Boolean>(A_0.a().a());
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.Reverse = new Nullable<Boolean>(A_0.g().a());
         }
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.ShowValue = new Nullable<Boolean>(A_0.b().a());
         }
@@ -297,31 +297,31 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadIgnoredError(IgnoredErrorXml A_0, SheetProtection2 A_1)
     {
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.LockCells = new Nullable<Boolean>(A_0.b().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.HideFormulas = new Nullable<Boolean>(A_0.a().a());
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.SelectLockedCells = new Nullable<Boolean>(A_0.c().a());
         }
-        if ((A_0.n() != null) && A_0.n().au())
+        if ((A_0.n() != null) && A_0.n().HasValueCore())
         {
             A_1.FormatCells = new Nullable<Boolean>(A_0.n().a());
         }
-        if ((A_0.q() != null) && A_0.q().au())
+        if ((A_0.q() != null) && A_0.q().HasValueCore())
         {
             A_1.FormatColumns = new Nullable<Boolean>(A_0.q().a());
         }
-        if ((A_0.o() != null) && A_0.o().au())
+        if ((A_0.o() != null) && A_0.o().HasValueCore())
         {
             A_1.FormatRows = new Nullable<Boolean>(A_0.o().a());
         }
-        if ((A_0.p() != null) && A_0.p().au())
+        if ((A_0.p() != null) && A_0.p().HasValueCore())
         {
             A_1.InsertRows = new Nullable<Boolean>(A_0.p().a());
         }
@@ -335,11 +335,11 @@ internal partial class SheetXmlConverter
                 A_1.Exceptions.Add(obj1.a());
             }
         }
-        if ((A_0.r() != null) && A_0.r().au())
+        if ((A_0.r() != null) && A_0.r().HasValueCore())
         {
             A_1.InsertColumns = new Nullable<Boolean>(A_0.r().a());
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.DeleteRows = new Nullable<Boolean>(A_0.g().a());
         }
@@ -455,23 +455,23 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadFont(FontProperties A_0, HyperlinkInfo A_1)
     {
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.Address = A_0.b().a();
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.IsExternal = new Nullable<Boolean>(A_0.g().a());
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.Column = new Nullable<UInt32>(A_0.c().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.Visited = new Nullable<Boolean>(A_0.a().a());
         }
-        if ((A_0.j() != null) && A_0.j().au())
+        if ((A_0.j() != null) && A_0.j().HasValueCore())
         {
             A_1.Tooltip = A_0.j().a();
         }
@@ -597,7 +597,7 @@ internal partial class SheetXmlConverter
     {
         if (A_0.a() != null)
         {
-            if (A_0.a().au())
+            if (A_0.a().HasValueCore())
             {
                 A_1.Reference = A_0.a().a();
             }
@@ -698,11 +698,11 @@ internal partial class SheetXmlConverter
 
     public static void ReadNumberingFormat(NumberFormatElement2 A_0, NumberingFormat A_1)
     {
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.FormatCode = A_0.a().a();
         }
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             // Unsigned ids above Int32.MaxValue become negative after this cast.
             A_1.NumberFormatId = new Nullable<Int32>((Int32) A_0.b().a());
@@ -780,15 +780,15 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadDrawingAnchor(AnchorElement A_0, RangeBounds2 A_1)
     {
-        if ((A_0.j() != null) && A_0.j().au())
+        if ((A_0.j() != null) && A_0.j().HasValueCore())
         {
             A_1.Visible = new Nullable<Boolean>(A_0.j().a());
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.Expanded = new Nullable<Boolean>(A_0.g().a());
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.Level = new Nullable<UInt32>(A_0.c().a());
         }
@@ -885,19 +885,19 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadOutlinePr(OutlinePropertiesNode A_0, BorderSides A_1)
     {
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.Top = new Nullable<Boolean>(A_0.c().a());
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.Bottom = new Nullable<Boolean>(A_0.g().a());
         }
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.Left = new Nullable<Boolean>(A_0.b().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.Right = new Nullable<Boolean>(A_0.a().a());
         }
@@ -979,27 +979,27 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadPageMargins(PageMarginsElement2 A_0, PageMargins A_1)
     {
-        if ((A_0.j() != null) && A_0.j().au())
+        if ((A_0.j() != null) && A_0.j().HasValueCore())
         {
             A_1.Bottom = new Nullable<Double>(A_0.j().a());
         }
-        if ((A_0.c() != null) && A_0.c().au())
+        if ((A_0.c() != null) && A_0.c().HasValueCore())
         {
             A_1.Footer = new Nullable<Double>(A_0.c().a());
         }
-        if ((A_0.g() != null) && A_0.g().au())
+        if ((A_0.g() != null) && A_0.g().HasValueCore())
         {
             A_1.Header = new Nullable<Double>(A_0.g().a());
         }
-        if ((A_0.b() != null) && A_0.b().au())
+        if ((A_0.b() != null) && A_0.b().HasValueCore())
         {
             A_1.Left = new Nullable<Double>(A_0.b().a());
         }
-        if ((A_0.n() != null) && A_0.n().au())
+        if ((A_0.n() != null) && A_0.n().HasValueCore())
         {
             A_1.Right = new Nullable<Double>(A_0.n().a());
         }
-        if ((A_0.a() != null) && A_0.a().au())
+        if ((A_0.a() != null) && A_0.a().HasValueCore())
         {
             A_1.Top = new Nullable<Double>(A_0.a().a());
         }

@@ -35,22 +35,22 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadPageSetup(PageSetupElement source, PageSetup target)
     {
-        if (source.t() != null && source.t().au()) target.BlackAndWhite = source.t().a();
-        if (source.w() != null && source.w().au()) target.CellComments = (CellCommentsType)source.w().a();
-        if (source.n() != null && source.n().au()) target.Copies = (int)source.n().a();
-        if (source.j() != null && source.j().au()) target.Draft = source.j().a();
-        if (source.y() != null && source.y().au()) target.Errors = (PrintErrorType)source.y().a();
-        if (source.q() != null && source.q().au()) target.FirstPageNumber = (int)source.q().a();
-        if (source.p() != null && source.p().au()) target.FitToHeight = (int)source.p().a();
-        if (source.b() != null && source.b().au()) target.FitToWidth = (int)source.b().a();
-        if (source.x() != null && source.x().au()) target.HorizontalDpi = (int)source.x().a();
-        if (source.r() != null && source.r().au()) target.Orientation = (OrientationType)source.r().a();
-        if (source.a() != null && source.a().au()) target.PageOrder = (PageOrderType)source.a().a();
-        if (source.g() != null && source.g().au()) target.PaperSize = (int)source.g().a();
-        if (source.v() != null && source.v().au()) target.Scale = (int)source.v().a();
-        if (source.c() != null && source.c().au()) target.UseFirstPageNumber = source.c().a();
-        if (source.o() != null && source.o().au()) target.UsePrinterDefaults = source.o().a();
-        if (source.u() != null && source.u().au()) target.VerticalDpi = (int)source.u().a();
+        if (source.t() != null && source.t().HasValueCore()) target.BlackAndWhite = source.t().a();
+        if (source.w() != null && source.w().HasValueCore()) target.CellComments = (CellCommentsType)source.w().a();
+        if (source.n() != null && source.n().HasValueCore()) target.Copies = (int)source.n().a();
+        if (source.j() != null && source.j().HasValueCore()) target.Draft = source.j().a();
+        if (source.y() != null && source.y().HasValueCore()) target.Errors = (PrintErrorType)source.y().a();
+        if (source.q() != null && source.q().HasValueCore()) target.FirstPageNumber = (int)source.q().a();
+        if (source.p() != null && source.p().HasValueCore()) target.FitToHeight = (int)source.p().a();
+        if (source.b() != null && source.b().HasValueCore()) target.FitToWidth = (int)source.b().a();
+        if (source.x() != null && source.x().HasValueCore()) target.HorizontalDpi = (int)source.x().a();
+        if (source.r() != null && source.r().HasValueCore()) target.Orientation = (OrientationType)source.r().a();
+        if (source.a() != null && source.a().HasValueCore()) target.PageOrder = (PageOrderType)source.a().a();
+        if (source.g() != null && source.g().HasValueCore()) target.PaperSize = (int)source.g().a();
+        if (source.v() != null && source.v().HasValueCore()) target.Scale = (int)source.v().a();
+        if (source.c() != null && source.c().HasValueCore()) target.UseFirstPageNumber = source.c().a();
+        if (source.o() != null && source.o().HasValueCore()) target.UsePrinterDefaults = source.o().a();
+        if (source.u() != null && source.u().HasValueCore()) target.VerticalDpi = (int)source.u().a();
     }
 
     public static void WriteSheetToggles(ViewOptions source, PageSetupNode target)
@@ -64,8 +64,8 @@ internal partial class SheetXmlConverter
 
     public static void ReadSheetToggles(PageSetupNode source, ViewOptions target)
     {
-        if (source.b() != null && source.b().au()) target.ShowGridLines(source.b().a());
-        if (source.a() != null && source.a().au()) target.ShowHeadings(source.a().a());
+        if (source.b() != null && source.b().HasValueCore()) target.ShowGridLines(source.b().a());
+        if (source.a() != null && source.a().HasValueCore()) target.ShowHeadings(source.a().a());
     }
 
     public static void WritePane(Pane source, PaneElement target)
@@ -81,11 +81,11 @@ internal partial class SheetXmlConverter
 
     public static void ReadPane(PaneElement source, Pane target)
     {
-        if (source.g() != null && source.g().au()) target.ActivePane = (PaneType)source.g().a();
-        if (source.j() != null && source.j().au()) target.HorizontalSplit = source.j().a();
-        if (source.b() != null && source.b().au()) target.State = (PaneStateType)source.b().a();
-        if (source.a() != null && source.a().au()) target.TopLeftCell = source.a().a();
-        if (source.c() != null && source.c().au()) target.VerticalSplit = source.c().a();
+        if (source.g() != null && source.g().HasValueCore()) target.ActivePane = (PaneType)source.g().a();
+        if (source.j() != null && source.j().HasValueCore()) target.HorizontalSplit = source.j().a();
+        if (source.b() != null && source.b().HasValueCore()) target.State = (PaneStateType)source.b().a();
+        if (source.a() != null && source.a().HasValueCore()) target.TopLeftCell = source.a().a();
+        if (source.c() != null && source.c().HasValueCore()) target.VerticalSplit = source.c().a();
     }
 
     public static void CopyPatternFill(PatternFill source, PatternFill target)
@@ -123,7 +123,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadPatternFill(PatternFillElement source, PatternFill target)
     {
-        if (source.c() != null && source.c().au()) target.PatternType = (PatternType)source.c().a();
+        if (source.c() != null && source.c().HasValueCore()) target.PatternType = (PatternType)source.c().a();
 
         // Children are matched by element name, and any element other than bgColor or fgColor is
         // ignored, so unknown content in the fill does not stop loading.
@@ -158,9 +158,9 @@ internal partial class SheetXmlConverter
     {
         // All three optional values are routed through the Appearance overloads, which are told
         // apart only by the argument's nullable type.
-        if (source.b() != null && source.b().au()) target.Appearance((Level4Gr?)(Level4Gr)source.b().a());
-        if (source.c() != null && source.c().au()) target.Appearance((uint?)source.c().a());
-        if (source.a() != null && source.a().au()) target.Appearance((Quarter?)(Quarter)source.a().a());
+        if (source.b() != null && source.b().HasValueCore()) target.Appearance((Level4Gr?)(Level4Gr)source.b().a());
+        if (source.c() != null && source.c().HasValueCore()) target.Appearance((uint?)source.c().a());
+        if (source.a() != null && source.a().HasValueCore()) target.Appearance((Quarter?)(Quarter)source.a().a());
     }
 
     public static void WritePictureId(Valrozo.Documents.Drawing.Picture source, BackgroundPictureElement target)
@@ -170,7 +170,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadPictureId(BackgroundPictureElement source, Valrozo.Documents.Drawing.Picture target)
     {
-        if (source.a() != null && source.a().au()) target.Id = source.a().a();
+        if (source.a() != null && source.a().HasValueCore()) target.Id = source.a().a();
     }
 
     public static void WritePrintOptions(PrintOptions source, PrintOptionsElement target)
@@ -184,11 +184,11 @@ internal partial class SheetXmlConverter
 
     public static void ReadPrintOptions(PrintOptionsElement source, PrintOptions target)
     {
-        if (source.a() != null && source.a().au()) target.GridLines = source.a().a();
-        if (source.g() != null && source.g().au()) target.GridLinesSet = source.g().a();
-        if (source.c() != null && source.c().au()) target.Headings = source.c().a();
-        if (source.b() != null && source.b().au()) target.HorizontalCentered = source.b().a();
-        if (source.j() != null && source.j().au()) target.VerticalCentered = source.j().a();
+        if (source.a() != null && source.a().HasValueCore()) target.GridLines = source.a().a();
+        if (source.g() != null && source.g().HasValueCore()) target.GridLinesSet = source.g().a();
+        if (source.c() != null && source.c().HasValueCore()) target.Headings = source.c().a();
+        if (source.b() != null && source.b().HasValueCore()) target.HorizontalCentered = source.b().a();
+        if (source.j() != null && source.j().HasValueCore()) target.VerticalCentered = source.j().a();
     }
 
     public static void WriteProtectedRange(TableDefinition source, ProtectedRangeXml target)
@@ -212,18 +212,18 @@ internal partial class SheetXmlConverter
 
     public static void ReadProtectedRange(ProtectedRangeXml source, TableDefinition target)
     {
-        if (source.b() != null && source.b().au()) target.Name(source.b().a());
-        if (source.p() != null && source.p().au()) target.DisplayName(source.p().a());
-        if (source.o() != null && source.o().au()) target.Reference(source.o().a());
-        if (source.a() != null && source.a().au()) target.Range(source.a().a());
-        if (source.j() != null && source.j().au()) target.Header(source.j().a());
-        if (source.g() != null && source.g().au()) target.Footer(source.g().a());
+        if (source.b() != null && source.b().HasValueCore()) target.Name(source.b().a());
+        if (source.p() != null && source.p().HasValueCore()) target.DisplayName(source.p().a());
+        if (source.o() != null && source.o().HasValueCore()) target.Reference(source.o().a());
+        if (source.a() != null && source.a().HasValueCore()) target.Range(source.a().a());
+        if (source.j() != null && source.j().HasValueCore()) target.Header(source.j().a());
+        if (source.g() != null && source.g().HasValueCore()) target.Footer(source.g().a());
         // Entries are appended to the target's existing column list, so reading into a definition
         // that already has columns keeps the old entries ahead of the new ones.
         if (source.c() != null && source.c().a().Count > 0)
             foreach (var sqref in source.c().a()) target.Columns().Add(sqref.a());
 
-        if (source.n() != null && source.n().au()) target.Id(source.n().a());
+        if (source.n() != null && source.n().HasValueCore()) target.Id(source.n().a());
     }
 
     public static void WriteProtectedRanges(TableDefinitionList source, ProtectedRangesElement target)
@@ -279,8 +279,8 @@ internal partial class SheetXmlConverter
 
     public static void ReadToggleFlags(ProtectionElement source, BoolPair target)
     {
-        if (source.b() != null && source.b().au()) target.First(source.b().a());
-        if (source.a() != null && source.a().au()) target.Second(source.a().a());
+        if (source.b() != null && source.b().HasValueCore()) target.First(source.b().a());
+        if (source.a() != null && source.a().HasValueCore()) target.Second(source.a().a());
     }
 
     public static void WriteRgbColor(RgbColor source, RgbColorNode target)
@@ -295,7 +295,7 @@ internal partial class SheetXmlConverter
     {
         // Parses with HexNumber, which accepts no "0x" prefix or sign, so the attribute must hold
         // bare hex digits as WriteRgbColor produces; long.Parse throws on anything else.
-        if (source.a() != null && source.a().au()) target.Value = long.Parse(source.a().a(), System.Globalization.NumberStyles.HexNumber);
+        if (source.a() != null && source.a().HasValueCore()) target.Value = long.Parse(source.a().a(), System.Globalization.NumberStyles.HexNumber);
     }
 
     public static void WriteBorder(Border source, RightEdge target)
@@ -354,20 +354,20 @@ internal partial class SheetXmlConverter
 
     public static void ReadRow(RowContext source, Row target, SpreadsheetExporter context)
     {
-        if (source.c() != null && source.c().au()) target.Collapsed = source.c().a();
-        if (source.r() != null && source.r().au()) target.CustomFormat = source.r().a();
-        if (source.u() != null && source.u().au()) target.CustomHeight = source.u().a();
-        if (source.s() != null && source.s().au()) target.DyDescent = source.s().a();
-        if (source.q() != null && source.q().au()) target.Height = source.q().a();
-        if (source.j() != null && source.j().au()) target.Hidden = source.j().a();
+        if (source.c() != null && source.c().HasValueCore()) target.Collapsed = source.c().a();
+        if (source.r() != null && source.r().HasValueCore()) target.CustomFormat = source.r().a();
+        if (source.u() != null && source.u().HasValueCore()) target.CustomHeight = source.u().a();
+        if (source.s() != null && source.s().HasValueCore()) target.DyDescent = source.s().a();
+        if (source.q() != null && source.q().HasValueCore()) target.Height = source.q().a();
+        if (source.j() != null && source.j().HasValueCore()) target.Hidden = source.j().a();
         // Reverses the +1 applied in WriteRow, so a file row of 1 becomes index 0; the unsigned
         // attribute is widened before the subtraction, and a file value of 0 would not map back to
         // a valid index.
-        if (source.o() != null && source.o().au()) target.RowIndex = (int?)(source.o().a() - 1); // Row index using base 1
-        if (source.p() != null && source.p().au()) target.ShowPhonetic = source.p().a();
-        if (source.g() != null && source.g().au()) target.StyleIndex = (int)source.g().a();
-        if (source.a() != null && source.a().au()) target.ThickBot = source.a().a();
-        if (source.n() != null && source.n().au()) target.ThickTop = source.n().a();
+        if (source.o() != null && source.o().HasValueCore()) target.RowIndex = (int?)(source.o().a() - 1); // Row index using base 1
+        if (source.p() != null && source.p().HasValueCore()) target.ShowPhonetic = source.p().a();
+        if (source.g() != null && source.g().HasValueCore()) target.StyleIndex = (int)source.g().a();
+        if (source.a() != null && source.a().HasValueCore()) target.ThickBot = source.a().a();
+        if (source.n() != null && source.n().HasValueCore()) target.ThickTop = source.n().a();
 
         if (source.b() != null && source.b().a().Count > 0)
         {

@@ -86,7 +86,7 @@ internal partial class SheetXmlConverter
     public static void ReadText(ValueNode from, out string to)
     {
         to = null;
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to = from.a().a();
         }
@@ -397,27 +397,27 @@ internal partial class SheetXmlConverter
 
     public static void ReadScenario(ScenarioNode from, DataRow to)
     {
-        if (from.g() != null && from.g().au())
+        if (from.g() != null && from.g().HasValueCore())
         {
             to.Key = from.g().a();
         }
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to.Ordinal = from.a().a();
         }
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.IsVisible = from.c().a();
         }
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.IsLocked = from.b().a();
         }
-        if (from.j() != null && from.j().au())
+        if (from.j() != null && from.j().HasValueCore())
         {
             to.Label = from.j().a();
         }
-        if (from.n() != null && from.n().au())
+        if (from.n() != null && from.n().HasValueCore())
         {
             to.Description = from.n().a();
         }
@@ -471,11 +471,11 @@ internal partial class SheetXmlConverter
 
     public static void ReadScenarios(ScenariosElement from, DataTable2 to)
     {
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.HeaderRow = from.b().a();
         }
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.FooterRow = from.c().a();
         }
@@ -535,15 +535,15 @@ internal partial class SheetXmlConverter
 
     public static void ReadSheetView(SelectionElement from, Selection2 to)
     {
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.a(from.b().a());
         }
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.a(from.c().a());
         }
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to.a((PaneType)from.a().a());
         }
@@ -606,7 +606,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadSharedStrings(SharedStringTableNode from, SharedStringList to, SpreadsheetExporter exporter)
     {
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.a(from.c().a());
         }
@@ -652,19 +652,19 @@ internal partial class SheetXmlConverter
 
     public static void ReadSheetInfo(SheetsElement from, SheetElement to)
     {
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.a(from.c().a());
         }
-        if (from.g() != null && from.g().au())
+        if (from.g() != null && from.g().HasValueCore())
         {
             to.b(from.g().a());
         }
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.a(from.b().a());
         }
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to.a((SheetStateType)from.a().a());
         }
@@ -681,7 +681,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadBoolFlag(BoolAttributeNode from, BoolAttributeModel to)
     {
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to.a(from.a().a());
         }
@@ -779,35 +779,35 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadSheetFormat(SheetFormatNode from, Worksheet to)
     {
-        if (from.j() != null && from.j().au())
+        if (from.j() != null && from.j().HasValueCore())
         {
             to.BaseColumnWidth = (int)from.j().a();
         }
-        if (from.r() != null && from.r().au())
+        if (from.r() != null && from.r().HasValueCore())
         {
             to.CustomHeight = from.r().a();
         }
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.DefaultColumnWidth = from.c().a();
         }
-        if (from.a() != null && from.a().au())
+        if (from.a() != null && from.a().HasValueCore())
         {
             to.DefaultRowHeight = from.a().a();
         }
-        if (from.o() != null && from.o().au())
+        if (from.o() != null && from.o().HasValueCore())
         {
             to.DyDescent = from.o().a();
         }
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.ThickBottom = from.b().a();
         }
-        if (from.g() != null && from.g().au())
+        if (from.g() != null && from.g().HasValueCore())
         {
             to.ThickTop = from.g().a();
         }
-        if (from.p() != null && from.p().au())
+        if (from.p() != null && from.p().HasValueCore())
         {
             to.ZeroHeight = from.p().a();
         }
@@ -898,39 +898,39 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadSheetProperties(SheetPropertiesNode from, Worksheet to)
     {
-        if (from.q() != null && from.q().au())
+        if (from.q() != null && from.q().HasValueCore())
         {
             to.CodeName = from.q().a();
         }
-        if (from.r() != null && from.r().au())
+        if (from.r() != null && from.r().HasValueCore())
         {
             to.EnableFormatConditionsCalculation = from.r().a();
         }
-        if (from.n() != null && from.n().au())
+        if (from.n() != null && from.n().HasValueCore())
         {
             to.FilterMode = from.n().a();
         }
-        if (from.c() != null && from.c().au())
+        if (from.c() != null && from.c().HasValueCore())
         {
             to.Published = from.c().a();
         }
-        if (from.b() != null && from.b().au())
+        if (from.b() != null && from.b().HasValueCore())
         {
             to.SyncHorizontal = from.b().a();
         }
-        if (from.p() != null && from.p().au())
+        if (from.p() != null && from.p().HasValueCore())
         {
             to.SyncReference = from.p().a();
         }
-        if (from.t() != null && from.t().au())
+        if (from.t() != null && from.t().HasValueCore())
         {
             to.SyncVertical = from.t().a();
         }
-        if (from.g() != null && from.g().au())
+        if (from.g() != null && from.g().HasValueCore())
         {
             to.TransitionEntry = from.g().a();
         }
-        if (from.o() != null && from.o().au())
+        if (from.o() != null && from.o().HasValueCore())
         {
             to.TransitionEvaluation = from.o().a();
         }

@@ -59,47 +59,47 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadWorkbookProperties(WorkbookPropertiesElement properties, Workbook workbook)
     {
-        if (properties.j() != null && properties.j().au())
+        if (properties.j() != null && properties.j().HasValueCore())
         { workbook.AllowRefreshQuery = properties.j().a(); }
-        if (properties.n() != null && properties.n().au())
+        if (properties.n() != null && properties.n().HasValueCore())
         { workbook.AutoCompressPictures = properties.n().a(); }
-        if (properties.a() != null && properties.a().au())
+        if (properties.a() != null && properties.a().HasValueCore())
         { workbook.BackupFile = properties.a().a(); }
-        if (properties.r() != null && properties.r().au())
+        if (properties.r() != null && properties.r().HasValueCore())
         { workbook.CheckCompatibility = properties.r().a(); }
-        if (properties.v() != null && properties.v().au())
+        if (properties.v() != null && properties.v().HasValueCore())
         { workbook.CodeName = properties.v().a(); }
-        if (properties.q() != null && properties.q().au())
+        if (properties.q() != null && properties.q().HasValueCore())
         { workbook.Date1904 = properties.q().a(); }
-        if (properties.b() != null && properties.b().au())
+        if (properties.b() != null && properties.b().HasValueCore())
         { workbook.DateCompatibility = properties.b().a(); }
         // Casting the unsigned value to int wraps values above int.MaxValue to negative numbers,
         // since the conversion is unchecked.
-        if (properties.w() != null && properties.w().au())
+        if (properties.w() != null && properties.w().HasValueCore())
         { workbook.DefaultThemeVersion = (int)properties.w().a(); }
-        if (properties.o() != null && properties.o().au())
+        if (properties.o() != null && properties.o().HasValueCore())
         { workbook.FilterPrivacy = properties.o().a(); }
-        if (properties.g() != null && properties.g().au())
+        if (properties.g() != null && properties.g().HasValueCore())
         { workbook.HidePivotFieldList = properties.g().a(); }
-        if (properties.aa() != null && properties.aa().au())
+        if (properties.aa() != null && properties.aa().HasValueCore())
         { workbook.PromptedSolutions = properties.aa().a(); }
-        if (properties.c() != null && properties.c().au())
+        if (properties.c() != null && properties.c().HasValueCore())
         { workbook.PublishItems = properties.c().a(); }
-        if (properties.x() != null && properties.x().au())
+        if (properties.x() != null && properties.x().HasValueCore())
         { workbook.RefreshAllConnections = properties.x().a(); }
-        if (properties.y() != null && properties.y().au())
+        if (properties.y() != null && properties.y().HasValueCore())
         { workbook.SaveExternalLinkValues = properties.y().a(); }
-        if (properties.z() != null && properties.z().au())
+        if (properties.z() != null && properties.z().HasValueCore())
         { workbook.ShowBorderUnselectedTables = properties.z().a(); }
-        if (properties.t() != null && properties.t().au())
+        if (properties.t() != null && properties.t().HasValueCore())
         { workbook.ShowInkAnnotation = properties.t().a(); }
         // This is the reverse of the numeric cast in WriteWorkbookProperties, so a round trip
         // keeps the value only while the two enums line up.
-        if (properties.s() != null && properties.s().au())
+        if (properties.s() != null && properties.s().HasValueCore())
         { workbook.ShowObjects = (ObjectDisplayType)properties.s().a(); }
-        if (properties.u() != null && properties.u().au())
+        if (properties.u() != null && properties.u().HasValueCore())
         { workbook.ShowPivotChartFilter = properties.u().a(); }
-        if (properties.p() != null && properties.p().au())
+        if (properties.p() != null && properties.p().HasValueCore())
         { workbook.UpdateLinks = (Alignment2)properties.p().a(); }
     }
     /// <summary>
@@ -145,31 +145,31 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadWorkbookProtection(WorkbookProtectionElement element, WorkbookProtection protection)
     {
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         { protection.LockRevision = element.g().a(); }
-        if (element.r() != null && element.r().au())
+        if (element.r() != null && element.r().HasValueCore())
         { protection.LockStructure = element.r().a(); }
-        if (element.t() != null && element.t().au())
+        if (element.t() != null && element.t().HasValueCore())
         { protection.LockWindows = element.t().a(); }
-        if (element.u() != null && element.u().au())
+        if (element.u() != null && element.u().HasValueCore())
         { protection.RevisionsAlgorithmName = element.u().a(); }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         { protection.RevisionsHashValue = element.a().a(); }
-        if (element.p() != null && element.p().au())
+        if (element.p() != null && element.p().HasValueCore())
         { protection.RevisionsPassword = element.p().a(); }
-        if (element.s() != null && element.s().au())
+        if (element.s() != null && element.s().HasValueCore())
         { protection.RevisionsSaltValue = element.s().a(); }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         { protection.RevisionsSpinCount = (int)element.j().a(); }
-        if (element.q() != null && element.q().au())
+        if (element.q() != null && element.q().HasValueCore())
         { protection.WorkbookAlgorithmName = element.q().a(); }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         { protection.WorkbookHashValue = element.b().a(); }
-        if (element.n() != null && element.n().au())
+        if (element.n() != null && element.n().HasValueCore())
         { protection.WorkbookPassword = element.n().a(); }
-        if (element.o() != null && element.o().au())
+        if (element.o() != null && element.o().HasValueCore())
         { protection.WorkbookSaltValue = element.o().a(); }
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         { protection.WorkbookSpinCount = (int)element.c().a(); }
     }
     /// <summary>
@@ -211,34 +211,34 @@ internal partial class SheetXmlConverter
     }
     public static void ReadWorkbookView(WorkbookViewElement2 element, WorkbookView view)
     {
-        if (element.n() != null && element.n().au())
+        if (element.n() != null && element.n().HasValueCore())
         { view.ActiveTab = (int)element.n().a(); }
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         { view.AutoFilterDateGrouping = element.g().a(); }
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         { view.FirstSheet = (int)element.c().a(); }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         { view.Minimized = element.j().a(); }
-        if (element.t() != null && element.t().au())
+        if (element.t() != null && element.t().HasValueCore())
         { view.ShowHorizontalScroll = element.t().a(); }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         { view.ShowSheetTabs = element.a().a(); }
-        if (element.v() != null && element.v().au())
+        if (element.v() != null && element.v().HasValueCore())
         { view.ShowVerticalScroll = element.v().a(); }
-        if (element.s() != null && element.s().au())
+        if (element.s() != null && element.s().HasValueCore())
         { view.TabRatio = (int)element.s().a(); }
         // This cast into VisibilityType must stay the inverse of the one in WriteWorkbookView.
-        if (element.u() != null && element.u().au())
+        if (element.u() != null && element.u().HasValueCore())
         { view.Visibility = (VisibilityType)element.u().a(); }
-        if (element.q() != null && element.q().au())
+        if (element.q() != null && element.q().HasValueCore())
         { view.WindowHeight = (int)element.q().a(); }
-        if (element.r() != null && element.r().au())
+        if (element.r() != null && element.r().HasValueCore())
         { view.WindowWidth = (int)element.r().a(); }
         // XWindow and YWindow are read without a cast because both ends use signed ints, so
         // negative positions round-trip unchanged.
-        if (element.p() != null && element.p().au())
+        if (element.p() != null && element.p().HasValueCore())
         { view.XWindow = element.p().a(); }
-        if (element.o() != null && element.o().au())
+        if (element.o() != null && element.o().HasValueCore())
         { view.YWindow = element.o().a(); }
     }
 }

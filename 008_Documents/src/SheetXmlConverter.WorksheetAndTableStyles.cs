@@ -807,15 +807,15 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadTableStyle(ITableStylesWriter element, TableStyle tableStyle)
 	{
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         {
             tableStyle.Name = element.g().a();
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             tableStyle.Pivot = new bool?(element.b().a());
         }
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             tableStyle.Table = new bool?(element.c().a());
         }
@@ -862,17 +862,17 @@ internal partial class SheetXmlConverter
 
 	public static void ReadTableStyleElement(ITableStyleElementWriter element, TableStyleElement tableStyleElement)
 	{
-		if (element.b() != null && element.b().au())
+		if (element.b() != null && element.b().HasValueCore())
 		{
             // The unsigned attribute is cast to int. Values above 2147483647 therefore come back
             // negative.
             tableStyleElement.FormatId = new int?((int)element.b().a());
 		}
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             tableStyleElement.Size = new int?((int)element.c().a());
         }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             tableStyleElement.Type = new TableStyleType?((TableStyleType)element.a().a());
         }
@@ -912,23 +912,23 @@ internal partial class SheetXmlConverter
 
 	public static void ReadTableStyleInfo(ITableStyleInfoWriter element, TableStyleInfo tableStyleInfo)
 	{
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             tableStyleInfo.Name = element.c().a();
         }
-        if (element.j() != null && element.j().au())
+        if (element.j() != null && element.j().HasValueCore())
         {
             tableStyleInfo.ShowColumnStripes = new bool?(element.j().a());
         }
-        if (element.g() != null && element.g().au())
+        if (element.g() != null && element.g().HasValueCore())
         {
             tableStyleInfo.ShowFirstColumn = new bool?(element.g().a());
         }
-        if (element.a() != null && element.a().au())
+        if (element.a() != null && element.a().HasValueCore())
         {
             tableStyleInfo.ShowLastColumn = new bool?(element.a().a());
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             tableStyleInfo.ShowRowStripes = new bool?(element.b().a());
         }
@@ -973,11 +973,11 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadTableStyles(ITableStylesReader element, TableStyles tableStyles)
 	{
-        if (element.c() != null && element.c().au())
+        if (element.c() != null && element.c().HasValueCore())
         {
             tableStyles.DefaultPivotStyle = element.c().a();
         }
-        if (element.b() != null && element.b().au())
+        if (element.b() != null && element.b().HasValueCore())
         {
             tableStyles.DefaultTableStyle = element.b().a();
         }
@@ -1106,47 +1106,47 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadAlignment(AlignmentElement element, Alignment alignment)
 	{
-		if (element.b() != null && element.b().au())
+		if (element.b() != null && element.b().HasValueCore())
 		{
 			alignment.Horizontal = new HorizontalAlignmentType?((HorizontalAlignmentType)element.b().a());
 		}
-		if (element.j() != null && element.j().au())
+		if (element.j() != null && element.j().HasValueCore())
 		{
 			// The unsigned value is cast to int. A stored 4294967295 comes back as -1, matching
 			// the wrap on writing.
 			alignment.Indent = new int?((int)element.j().a());
 		}
-		if (element.q() != null && element.q().au())
+		if (element.q() != null && element.q().HasValueCore())
 		{
 			alignment.JustifyLastLine = new bool?(element.q().a());
 		}
-		if (element.r() != null && element.r().au())
+		if (element.r() != null && element.r().HasValueCore())
 		{
 			alignment.MergeCell = element.r().a();
 		}
-		if (element.p() != null && element.p().au())
+		if (element.p() != null && element.p().HasValueCore())
 		{
 			alignment.ReadingOrder = new int?((int)element.p().a());
 		}
-		if (element.g() != null && element.g().au())
+		if (element.g() != null && element.g().HasValueCore())
 		{
 			// RelativeIndent is read as a signed value, with no cast needed.
 			alignment.RelativeIndent = new int?(element.g().a());
 		}
-		if (element.a() != null && element.a().au())
+		if (element.a() != null && element.a().HasValueCore())
 		{
 			alignment.ShrinkToFit = new bool?(element.a().a());
 		}
-		if (element.n() != null && element.n().au())
+		if (element.n() != null && element.n().HasValueCore())
 		{
 			// TextRotation is read through the same unsigned-to-int cast as Indent.
 			alignment.TextRotation = new int?((int)element.n().a());
 		}
-		if (element.o() != null && element.o().au())
+		if (element.o() != null && element.o().HasValueCore())
 		{
 			alignment.Vertical = new VerticalAlignmentType?((VerticalAlignmentType)element.o().a());
 		}
-		if (element.c() != null && element.c().au())
+		if (element.c() != null && element.c().HasValueCore())
 		{
 			alignment.WrapText = new bool?(element.c().a());
 		}

@@ -86,27 +86,27 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadOleObject(OleObjectElement 要素, CellRecord オブジェクト)
     {
-        if(要素.a() != null && 要素.a().au())
+        if(要素.a() != null && 要素.a().HasValueCore())
             オブジェクト.IsMerged = new bool?(要素.a().a());
 
-        if(要素.c() != null && 要素.c().au())
+        if(要素.c() != null && 要素.c().HasValueCore())
             オブジェクト.HorizontalAlign = new DrawAspect?(要素.c().a());
 
-        if(要素.p() != null && 要素.p().au())
+        if(要素.p() != null && 要素.p().HasValueCore())
             オブジェクト.Address = 要素.p().a();
 
-        if(要素.n() != null && 要素.n().au())
+        if(要素.n() != null && 要素.n().HasValueCore())
             オブジェクト.Formula = 要素.n().a();
 
         // The value is converted to Toggle3 by numeric cast, mirroring the cast to OleUpdateMode
         // in WriteOleObject.
-        if(要素.o() != null && 要素.o().au())
+        if(要素.o() != null && 要素.o().HasValueCore())
             オブジェクト.VerticalAlign = new Toggle3?((Toggle3)要素.o().a());
 
-        if(要素.g() != null && 要素.g().au())
+        if(要素.g() != null && 要素.g().HasValueCore())
             オブジェクト.Format = 要素.g().a();
 
-        if(要素.j() != null && 要素.j().au())
+        if(要素.j() != null && 要素.j().HasValueCore())
             オブジェクト.Index = new uint?(要素.j().a());
 
         // If objectPr appears more than once, each match replaces Options, so the last one wins.
@@ -155,7 +155,7 @@ partial class SheetXmlConverter
     }
     public static void ReadOleSize(OleSizeElement 要素, OleSize2 オブジェクト)
     {
-        if(要素.a() != null && 要素.a().au())
+        if(要素.a() != null && 要素.a().HasValueCore())
             オブジェクト.a(要素.a().a());
     }
 
@@ -479,70 +479,70 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadTable(TableElement 要素, Table オブジェクト)
     {
-        if(要素.v() != null && 要素.v().au())
+        if(要素.v() != null && 要素.v().HasValueCore())
             オブジェクト.BorderFormatId = new int?((int)要素.v().a());
 
-        if(要素.t() != null && 要素.t().au())
+        if(要素.t() != null && 要素.t().HasValueCore())
             オブジェクト.Comment = 要素.t().a();
 
-        if(要素.c() != null && 要素.c().au())
+        if(要素.c() != null && 要素.c().HasValueCore())
             オブジェクト.ConnectionId = new int?((int)要素.c().a());
 
-        if(要素.r() != null && 要素.r().au())
+        if(要素.r() != null && 要素.r().HasValueCore())
             オブジェクト.DataCellStyle = 要素.r().a();
 
-        if(要素.aa() != null && 要素.aa().au())
+        if(要素.aa() != null && 要素.aa().HasValueCore())
             オブジェクト.DataFormatId = new int?((int)要素.aa().a());
 
-        if(要素.y() != null && 要素.y().au())
+        if(要素.y() != null && 要素.y().HasValueCore())
             オブジェクト.DisplayName = 要素.y().a();
 
-        if(要素.p() != null && 要素.p().au())
+        if(要素.p() != null && 要素.p().HasValueCore())
             オブジェクト.HeaderRowBorderFormatId = new int?((int)要素.p().a());
 
-        if(要素.ab() != null && 要素.ab().au())
+        if(要素.ab() != null && 要素.ab().HasValueCore())
             オブジェクト.HeaderRowCellStyle = 要素.ab().a();
 
-        if(要素.z() != null && 要素.z().au())
+        if(要素.z() != null && 要素.z().HasValueCore())
             オブジェクト.HeaderRowCount = new int?((int)要素.z().a());
 
-        if(要素.ah() != null && 要素.ah().au())
+        if(要素.ah() != null && 要素.ah().HasValueCore())
             オブジェクト.HeaderRowFormatId = new int?((int)要素.ah().a());
 
-        if(要素.s() != null && 要素.s().au())
+        if(要素.s() != null && 要素.s().HasValueCore())
             オブジェクト.Id = new int?((int)要素.s().a());
 
-        if(要素.g() != null && 要素.g().au())
+        if(要素.g() != null && 要素.g().HasValueCore())
             オブジェクト.InsertRow = new bool?(要素.g().a());
 
-        if(要素.ad() != null && 要素.ad().au())
+        if(要素.ad() != null && 要素.ad().HasValueCore())
             オブジェクト.InsertRowShift = new bool?(要素.ad().a());
 
-        if(要素.ae() != null && 要素.ae().au())
+        if(要素.ae() != null && 要素.ae().HasValueCore())
             オブジェクト.Name = 要素.ae().a();
 
-        if(要素.x() != null && 要素.x().au())
+        if(要素.x() != null && 要素.x().HasValueCore())
             オブジェクト.Published = new bool?(要素.x().a());
 
-        if(要素.u() != null && 要素.u().au())
+        if(要素.u() != null && 要素.u().HasValueCore())
             オブジェクト.Reference = 要素.u().a();
 
-        if(要素.o() != null && 要素.o().au())
+        if(要素.o() != null && 要素.o().HasValueCore())
             オブジェクト.TableType = new TableType?((TableType)要素.o().a());
 
-        if(要素.q() != null && 要素.q().au())
+        if(要素.q() != null && 要素.q().HasValueCore())
             オブジェクト.TotalsRowBorderFormatId = new int?((int)要素.q().a());
 
-        if(要素.ac() != null && 要素.ac().au())
+        if(要素.ac() != null && 要素.ac().HasValueCore())
             オブジェクト.TotalsRowCellStyle = 要素.ac().a();
 
-        if(要素.n() != null && 要素.n().au())
+        if(要素.n() != null && 要素.n().HasValueCore())
             オブジェクト.TotalsRowCount = new int?((int)要素.n().a());
 
-        if(要素.w() != null && 要素.w().au())
+        if(要素.w() != null && 要素.w().HasValueCore())
             オブジェクト.TotalsRowFormatId = new int?((int)要素.w().a());
 
-        if(要素.af() != null && 要素.af().au())
+        if(要素.af() != null && 要素.af().HasValueCore())
             オブジェクト.TotalsRowShown = new bool?(要素.af().a());
 
         // A repeated child replaces the earlier one, so only the last occurrence is kept.
@@ -618,40 +618,40 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadTableColumn(TableColumnElement 要素, TableColumn オブジェクト)
     {
-        if(要素.c() != null && 要素.c().au())
+        if(要素.c() != null && 要素.c().HasValueCore())
             オブジェクト.DataCellStyle = 要素.c().a();
 
-        if(要素.j() != null && 要素.j().au())
+        if(要素.j() != null && 要素.j().HasValueCore())
             オブジェクト.DataFormatId = new int?((int)要素.j().a());
 
-        if(要素.v() != null && 要素.v().au())
+        if(要素.v() != null && 要素.v().HasValueCore())
             オブジェクト.HeaderRowCellStyle = 要素.v().a();
 
-        if(要素.p() != null && 要素.p().au())
+        if(要素.p() != null && 要素.p().HasValueCore())
             オブジェクト.HeaderRowDifferentialFormattingId = new int?((int)要素.p().a());
 
-        if(要素.t() != null && 要素.t().au())
+        if(要素.t() != null && 要素.t().HasValueCore())
             オブジェクト.Id = new int?((int)要素.t().a());
 
-        if(要素.x() != null && 要素.x().au())
+        if(要素.x() != null && 要素.x().HasValueCore())
             オブジェクト.Name = 要素.x().a();
 
-        if(要素.s() != null && 要素.s().au())
+        if(要素.s() != null && 要素.s().HasValueCore())
             オブジェクト.QueryTableFieldId = new int?((int)要素.s().a());
 
-        if(要素.w() != null && 要素.w().au())
+        if(要素.w() != null && 要素.w().HasValueCore())
             オブジェクト.TotalsRowCellStyle = 要素.w().a();
 
-        if(要素.r() != null && 要素.r().au())
+        if(要素.r() != null && 要素.r().HasValueCore())
             オブジェクト.TotalsRowDifferentialFormattingId = new int?((int)要素.r().a());
 
-        if(要素.o() != null && 要素.o().au())
+        if(要素.o() != null && 要素.o().HasValueCore())
             オブジェクト.TotalsRowFunction = new TotalsRowFunctionType?((TotalsRowFunctionType)要素.o().a());
 
-        if(要素.u() != null && 要素.u().au())
+        if(要素.u() != null && 要素.u().HasValueCore())
             オブジェクト.TotalsRowLabel = 要素.u().a();
 
-        if(要素.q() != null && 要素.q().au())
+        if(要素.q() != null && 要素.q().HasValueCore())
             オブジェクト.UniqueName = 要素.q().a();
     }
 

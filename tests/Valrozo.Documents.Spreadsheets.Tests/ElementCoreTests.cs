@@ -52,7 +52,7 @@ public class ElementCoreTests
         Assert.False(vml.a());
         var bad = new UIntValue();
         bad.av("-1");
-        Assert.False(bad.au());
+        Assert.False(bad.HasValueCore());
         Assert.Equal("hair", EnumConverter<BorderStyle3>.b(BorderStyle3.Hair).ToString());
         var style = new EnumConverter<BorderStyle3>();
         style.av("thick");
