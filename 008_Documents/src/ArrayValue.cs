@@ -121,22 +121,22 @@ internal class ArrayValue : CompositeSchemaElement
     /// <summary>The lBound attribute, slot 0.</summary>
     public IntConverter LowerBound
     {
-        get { return (IntConverter)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (IntConverter)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     /// <summary>The uBound attribute, slot 1.</summary>
     public IntConverter UpperBound
     {
-        get { return (IntConverter)this.c7()[1]; }
-        set { this.c7()[1] = value; }
+        get { return (IntConverter)this.AttributeSlots()[1]; }
+        set { this.AttributeSlots()[1] = value; }
     }
 
     /// <summary>The baseType attribute, slot 2.</summary>
     public EnumConverter<VariantType> BaseType
     {
-        get { return (EnumConverter<VariantType>)this.c7()[2]; }
-        set { this.c7()[2] = value; }
+        get { return (EnumConverter<VariantType>)this.AttributeSlots()[2]; }
+        set { this.AttributeSlots()[2] = value; }
     }
 
 

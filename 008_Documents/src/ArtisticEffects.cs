@@ -75,26 +75,26 @@ internal class CutoutEffect : ContainerElement
     {
         // The cast throws InvalidCastException if slot 0 holds something other than an
         // IntConverter. An empty slot yields null instead of throwing.
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
         // This replaces the slot directly. Passing null stores null, and no range check is made on
         // the integer it carries.
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
         // Slot 1 is the second entry in _props, here "numberOfShades". Reordering _props without
         // changing this index would read the wrong setting.
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     /// <summary>
@@ -163,22 +163,22 @@ internal class PaintStrokesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -237,22 +237,22 @@ internal class GlassEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -306,22 +306,22 @@ internal class GlowDiffusedEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -376,22 +376,22 @@ internal class GlowEdgesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -449,22 +449,22 @@ internal class LightScreenEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -522,22 +522,22 @@ internal class LineDrawingEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -595,22 +595,22 @@ internal class PaintBrushEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -667,22 +667,22 @@ internal class MarkerEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -740,22 +740,22 @@ internal class PencilGrayscaleEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -809,22 +809,22 @@ internal class PastelsSmoothEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -883,22 +883,22 @@ internal class CrisscrossEtchingEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -956,22 +956,22 @@ internal class MosaicBubblesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1025,22 +1025,22 @@ internal class ChalkSketchEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1097,22 +1097,22 @@ internal class CementEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1169,22 +1169,22 @@ internal class FilmGrainEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];

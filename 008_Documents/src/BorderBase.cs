@@ -85,12 +85,12 @@ internal abstract class BorderBase : CompositeSchemaElement
     /// <summary>The style attribute.</summary>
     public EnumConverter<BorderStyle3> b()
     {
-        return (EnumConverter<BorderStyle3>)this.c7()[0];
+        return (EnumConverter<BorderStyle3>)this.AttributeSlots()[0];
     }
 
     public void a(EnumConverter<BorderStyle3> value)
     {
-        this.c7()[0] = value;
+        this.AttributeSlots()[0] = value;
     }
 
     public ColorElement Color

@@ -83,9 +83,9 @@ internal class Cell3DProperties : CompositeSchemaElement
     internal override Quadrant2 Category() { return Quadrant2.Default; }
 
     public EnumConverter<ShapeMaterial> PresetMaterial() {
-        return (EnumConverter<ShapeMaterial>)this.c7()[0];
+        return (EnumConverter<ShapeMaterial>)this.AttributeSlots()[0];
     }
-    public void PresetMaterial(EnumConverter<ShapeMaterial> value) { this.c7()[0] = value; }
+    public void PresetMaterial(EnumConverter<ShapeMaterial> value) { this.AttributeSlots()[0] = value; }
     internal override byte[] ColorKinds() { return materialKinds; }
     /// <summary>
     /// One zero entry matching the single name in materialNames; PresetMaterial reads and writes

@@ -311,13 +311,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     public UIntValue Count()
     {
       // Index 0 is the only attribute slot, matching attributeNames[0] "count".
-      return (UIntValue) this.c7()[0];
+      return (UIntValue) this.AttributeSlots()[0];
     }
 
     [SpecialName]
     public void Count(UIntValue value)
     {
-      this.c7()[0] = value;
+      this.AttributeSlots()[0] = value;
     }
 
     [SpecialName]
@@ -397,13 +397,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     public StringValue Caption()
     {
       // Slot 3 is "caption", the last entry in attributeNames.
-      return (StringValue) this.c7()[3];
+      return (StringValue) this.AttributeSlots()[3];
     }
 
     [SpecialName]
     public void Caption(StringValue value)
     {
-      this.c7()[3] = value;
+      this.AttributeSlots()[3] = value;
     }
 
     [SpecialName]
@@ -421,25 +421,25 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     [SpecialName]
     public BoolValue Measure()
     {
-      return (BoolValue) this.c7()[0];
+      return (BoolValue) this.AttributeSlots()[0];
     }
 
     [SpecialName]
     public void Measure(BoolValue value)
     {
-      this.c7()[0] = value;
+      this.AttributeSlots()[0] = value;
     }
 
     [SpecialName]
     public StringValue Name()
     {
-      return (StringValue) this.c7()[1];
+      return (StringValue) this.AttributeSlots()[1];
     }
 
     [SpecialName]
     public void Name(StringValue value)
     {
-      this.c7()[1] = value;
+      this.AttributeSlots()[1] = value;
     }
 
     [SpecialName]
@@ -451,13 +451,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     [SpecialName]
     public StringValue UniqueName()
     {
-      return (StringValue) this.c7()[2];
+      return (StringValue) this.AttributeSlots()[2];
     }
 
     [SpecialName]
     public void UniqueName(StringValue value)
     {
-      this.c7()[2] = value;
+      this.AttributeSlots()[2] = value;
     }
   }
 
@@ -530,13 +530,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     [SpecialName]
     public UIntValue Count()
     {
-      return (UIntValue) this.c7()[0];
+      return (UIntValue) this.AttributeSlots()[0];
     }
 
     [SpecialName]
     public void Count(UIntValue value)
     {
-      this.c7()[0] = value;
+      this.AttributeSlots()[0] = value;
     }
 
     [SpecialName]
@@ -625,13 +625,13 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     [SpecialName]
     public UIntValue Count()
     {
-      return (UIntValue) this.c7()[0];
+      return (UIntValue) this.AttributeSlots()[0];
     }
 
     [SpecialName]
     public void Count(UIntValue value)
     {
-      this.c7()[0] = value;
+      this.AttributeSlots()[0] = value;
     }
 
     [SpecialName]
@@ -699,11 +699,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         {
             get
             {
-                return (StringValue)this.c7()[0];
+                return (StringValue)this.AttributeSlots()[0];
             }
             set
             {
-                this.c7()[0] = value;
+                this.AttributeSlots()[0] = value;
             }
         }
 
@@ -867,11 +867,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         {
           // Index 14 is "cfe": footer group starts at 10, center is the second side (+3), and even is
           // the second variant (+1).
-          return (UIntValue) this.c7()[14];
+          return (UIntValue) this.AttributeSlots()[14];
         }
         set
         {
-          this.c7()[14] = value;
+          this.AttributeSlots()[14] = value;
         }
     }
 
@@ -880,11 +880,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[15];
+          return (UIntValue) this.AttributeSlots()[15];
         }
         set
         {
-          this.c7()[15] = value;
+          this.AttributeSlots()[15] = value;
         }
     }
 
@@ -893,11 +893,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[13];
+          return (UIntValue) this.AttributeSlots()[13];
         }
         set
         {
-          this.c7()[13] = value;
+          this.AttributeSlots()[13] = value;
         }
     }
 
@@ -907,11 +907,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         get
         {
           // Index 5 is "che": header group starts at 1, center adds 3, and even adds 1.
-          return (UIntValue) this.c7()[5];
+          return (UIntValue) this.AttributeSlots()[5];
         }
         set
         {
-          this.c7()[5] = value;
+          this.AttributeSlots()[5] = value;
         }
     }
 
@@ -920,11 +920,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[6];
+          return (UIntValue) this.AttributeSlots()[6];
         }
         set
         {
-          this.c7()[6] = value;
+          this.AttributeSlots()[6] = value;
         }
     }
 
@@ -933,11 +933,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[4];
+          return (UIntValue) this.AttributeSlots()[4];
         }
         set
         {
-          this.c7()[4] = value;
+          this.AttributeSlots()[4] = value;
         }
     }
 
@@ -952,11 +952,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (StringValue) this.c7()[0];
+          return (StringValue) this.AttributeSlots()[0];
         }
         set
         {
-          this.c7()[0] = value;
+          this.AttributeSlots()[0] = value;
         }
     }
 
@@ -965,11 +965,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[11];
+          return (UIntValue) this.AttributeSlots()[11];
         }
         set
         {
-          this.c7()[11] = value;
+          this.AttributeSlots()[11] = value;
         }
     }
 
@@ -978,11 +978,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[12];
+          return (UIntValue) this.AttributeSlots()[12];
         }
         set
         {
-          this.c7()[12] = value;
+          this.AttributeSlots()[12] = value;
         }
     }
 
@@ -991,11 +991,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[10];
+          return (UIntValue) this.AttributeSlots()[10];
         }
         set
         {
-          this.c7()[10] = value;
+          this.AttributeSlots()[10] = value;
         }
     }
 
@@ -1004,11 +1004,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[2];
+          return (UIntValue) this.AttributeSlots()[2];
         }
         set
         {
-          this.c7()[2] = value;
+          this.AttributeSlots()[2] = value;
         }
     }
 
@@ -1017,11 +1017,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[3];
+          return (UIntValue) this.AttributeSlots()[3];
         }
         set
         {
-          this.c7()[3] = value;
+          this.AttributeSlots()[3] = value;
         }
     }
 
@@ -1030,11 +1030,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[1];
+          return (UIntValue) this.AttributeSlots()[1];
         }
         set
         {
-          this.c7()[1] = value;
+          this.AttributeSlots()[1] = value;
         }
     }
 
@@ -1055,11 +1055,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[17];
+          return (UIntValue) this.AttributeSlots()[17];
         }
         set
         {
-          this.c7()[17] = value;
+          this.AttributeSlots()[17] = value;
         }
     }
 
@@ -1068,11 +1068,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[18];
+          return (UIntValue) this.AttributeSlots()[18];
         }
         set
         {
-          this.c7()[18] = value;
+          this.AttributeSlots()[18] = value;
         }
     }
 
@@ -1081,11 +1081,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[16];
+          return (UIntValue) this.AttributeSlots()[16];
         }
         set
         {
-          this.c7()[16] = value;
+          this.AttributeSlots()[16] = value;
         }
     }
 
@@ -1094,11 +1094,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[8];
+          return (UIntValue) this.AttributeSlots()[8];
         }
         set
         {
-          this.c7()[8] = value;
+          this.AttributeSlots()[8] = value;
         }
     }
 
@@ -1107,11 +1107,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[9];
+          return (UIntValue) this.AttributeSlots()[9];
         }
         set
         {
-          this.c7()[9] = value;
+          this.AttributeSlots()[9] = value;
         }
     }
 
@@ -1120,11 +1120,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (UIntValue) this.c7()[7];
+          return (UIntValue) this.AttributeSlots()[7];
         }
         set
         {
-          this.c7()[7] = value;
+          this.AttributeSlots()[7] = value;
         }
     }
   }
@@ -1202,25 +1202,25 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     public DoubleValue2 MaxVal()
     {
       // Slot 2 is "maxVal", the numeric upper bound; its date-time counterpart is slot 4.
-      return (DoubleValue2) this.c7()[2];
+      return (DoubleValue2) this.AttributeSlots()[2];
     }
 
     [SpecialName]
     public void MaxVal(DoubleValue2 value)
     {
-      this.c7()[2] = value;
+      this.AttributeSlots()[2] = value;
     }
 
     [SpecialName]
     public DateTimeValue MaxValIso()
     {
-      return (DateTimeValue) this.c7()[4];
+      return (DateTimeValue) this.AttributeSlots()[4];
     }
 
     [SpecialName]
     public void MaxValIso(DateTimeValue value)
     {
-      this.c7()[4] = value;
+      this.AttributeSlots()[4] = value;
     }
 
     [SpecialName]
@@ -1232,38 +1232,38 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     [SpecialName]
     public EnumConverter<DateRangeType> Type()
     {
-      return (EnumConverter<DateRangeType>) this.c7()[0];
+      return (EnumConverter<DateRangeType>) this.AttributeSlots()[0];
     }
 
     [SpecialName]
     public void Type(EnumConverter<DateRangeType> value)
     {
-      this.c7()[0] = value;
+      this.AttributeSlots()[0] = value;
     }
 
     [SpecialName]
     public DoubleValue2 Val()
     {
-      return (DoubleValue2) this.c7()[1];
+      return (DoubleValue2) this.AttributeSlots()[1];
     }
 
     [SpecialName]
     public void Val(DoubleValue2 value)
     {
-      this.c7()[1] = value;
+      this.AttributeSlots()[1] = value;
     }
 
     [SpecialName]
     public DateTimeValue ValIso()
     {
       // Slot 3 is "valIso", the date-time form of the lower bound at slot 1.
-      return (DateTimeValue) this.c7()[3];
+      return (DateTimeValue) this.AttributeSlots()[3];
     }
 
     [SpecialName]
     public void ValIso(DateTimeValue value)
     {
-      this.c7()[3] = value;
+      this.AttributeSlots()[3] = value;
     }
   }
 
@@ -1400,11 +1400,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (StringValue) this.c7()[9];
+          return (StringValue) this.AttributeSlots()[9];
         }
         set
         {
-          this.c7()[9] = value;
+          this.AttributeSlots()[9] = value;
         }
     }
 
@@ -1425,11 +1425,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[5];
+          return (BoolValue) this.AttributeSlots()[5];
         }
         set
         {
-          this.c7()[5] = value;
+          this.AttributeSlots()[5] = value;
         }
     }
 
@@ -1438,11 +1438,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[6];
+          return (BoolValue) this.AttributeSlots()[6];
         }
         set
         {
-          this.c7()[6] = value;
+          this.AttributeSlots()[6] = value;
         }
     }
 
@@ -1451,11 +1451,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[7];
+          return (BoolValue) this.AttributeSlots()[7];
         }
         set
         {
-          this.c7()[7] = value;
+          this.AttributeSlots()[7] = value;
         }
     }
 
@@ -1465,11 +1465,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         get
         {
           // Slot 10 is "dde", which comes after the two string slots 8 and 9.
-          return (BoolValue) this.c7()[10];
+          return (BoolValue) this.AttributeSlots()[10];
         }
         set
         {
-          this.c7()[10] = value;
+          this.AttributeSlots()[10] = value;
         }
     }
 
@@ -1478,11 +1478,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[1];
+          return (BoolValue) this.AttributeSlots()[1];
         }
         set
         {
-          this.c7()[1] = value;
+          this.AttributeSlots()[1] = value;
         }
     }
 
@@ -1491,11 +1491,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[3];
+          return (BoolValue) this.AttributeSlots()[3];
         }
         set
         {
-          this.c7()[3] = value;
+          this.AttributeSlots()[3] = value;
         }
     }
 
@@ -1523,11 +1523,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
         get
         {
       // Slot 11 is the namespace 19 "id", the last attribute.
-          return (StringValue) this.c7()[11];
+          return (StringValue) this.AttributeSlots()[11];
         }
         set
         {
-          this.c7()[11] = value;
+          this.AttributeSlots()[11] = value;
         }
     }
 
@@ -1542,11 +1542,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[0];
+          return (BoolValue) this.AttributeSlots()[0];
         }
         set
         {
-          this.c7()[0] = value;
+          this.AttributeSlots()[0] = value;
         }
     }
 
@@ -1555,11 +1555,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (StringValue) this.c7()[8];
+          return (StringValue) this.AttributeSlots()[8];
         }
         set
         {
-          this.c7()[8] = value;
+          this.AttributeSlots()[8] = value;
         }
     }
 
@@ -1594,11 +1594,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[2];
+          return (BoolValue) this.AttributeSlots()[2];
         }
         set
         {
-          this.c7()[2] = value;
+          this.AttributeSlots()[2] = value;
         }
     }
 
@@ -1607,11 +1607,11 @@ internal abstract class CellFormatBase : CompositeSchemaElement
     {
         get
         {
-          return (BoolValue) this.c7()[4];
+          return (BoolValue) this.AttributeSlots()[4];
         }
         set
         {
-          this.c7()[4] = value;
+          this.AttributeSlots()[4] = value;
         }
     }
   }

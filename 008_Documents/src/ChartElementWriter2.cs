@@ -60,11 +60,11 @@ internal partial class ChartElementWriter2 : CompositeSchemaElement {
     }
 
     public BoolValue AlignWithMargins() {
-        return (BoolValue)this.c7()[0];
+        return (BoolValue)this.AttributeSlots()[0];
     }
 
     public void AlignWithMargins(BoolValue A_0) {
-        c7()[0] = A_0;
+        AttributeSlots()[0] = A_0;
     }
 
     internal override byte[] AttributeTypeCodes() {
@@ -78,19 +78,19 @@ internal partial class ChartElementWriter2 : CompositeSchemaElement {
     public BoolValue DifferentFirst() {
         // Slot 2 comes from the position of "differentFirst" in attributeNames, not from the order
         // of these methods.
-        return (BoolValue)this.c7()[2];
+        return (BoolValue)this.AttributeSlots()[2];
     }
 
     public void DifferentFirst(BoolValue A_0) {
-        c7()[2] = A_0;
+        AttributeSlots()[2] = A_0;
     }
 
     public BoolValue DifferentOddEven() {
-        return (BoolValue)this.c7()[1];
+        return (BoolValue)this.AttributeSlots()[1];
     }
 
     public void DifferentOddEven(BoolValue A_0) {
-        c7()[1] = A_0;
+        AttributeSlots()[1] = A_0;
     }
 
     internal override byte[] ChildTypeCodes() {

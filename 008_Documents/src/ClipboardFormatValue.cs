@@ -80,8 +80,8 @@ internal class ClipboardFormatValue : TextElement
     /// </summary>
     public IntConverter Format
     {
-        get { return (IntConverter)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (IntConverter)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     public override string TypeName
@@ -99,8 +99,8 @@ internal class ClipboardFormatValue : TextElement
     /// </summary>
     public UIntValue Size
     {
-        get { return (UIntValue)this.c7()[1]; }
-        set { this.c7()[1] = value; }
+        get { return (UIntValue)this.AttributeSlots()[1]; }
+        set { this.AttributeSlots()[1] = value; }
     }
 
     /// <summary>

@@ -50,56 +50,56 @@ internal abstract class ColorBase : ContainerElement
     /// <summary>The auto attribute.</summary>
     public BoolValue g()
     {
-        return (BoolValue)this.c7()[0];
+        return (BoolValue)this.AttributeSlots()[0];
     }
 
     public void a(BoolValue value)
     {
-        this.c7()[0] = value;
+        this.AttributeSlots()[0] = value;
     }
 
     /// <summary>The indexed attribute.</summary>
     public UIntValue b()
     {
-        return (UIntValue)this.c7()[1];
+        return (UIntValue)this.AttributeSlots()[1];
     }
 
     public void a(UIntValue value)
     {
-        this.c7()[1] = value;
+        this.AttributeSlots()[1] = value;
     }
 
     /// <summary>The rgb attribute (ARGB hex).</summary>
     public CellFormatElement a()
     {
-        return (CellFormatElement)this.c7()[2];
+        return (CellFormatElement)this.AttributeSlots()[2];
     }
 
     public void a(CellFormatElement value)
     {
-        this.c7()[2] = value;
+        this.AttributeSlots()[2] = value;
     }
 
     /// <summary>The theme attribute.</summary>
     public UIntValue c()
     {
-        return (UIntValue)this.c7()[3];
+        return (UIntValue)this.AttributeSlots()[3];
     }
 
     public void b(UIntValue value)
     {
-        this.c7()[3] = value;
+        this.AttributeSlots()[3] = value;
     }
 
     /// <summary>The tint attribute.</summary>
     public DoubleValue2 j()
     {
-        return (DoubleValue2)this.c7()[4];
+        return (DoubleValue2)this.AttributeSlots()[4];
     }
 
     public void a(DoubleValue2 value)
     {
-        this.c7()[4] = value;
+        this.AttributeSlots()[4] = value;
     }
 }
 

@@ -58,23 +58,23 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
     /// Each slot index must equal the name's position in colorNames: bg1 0, tx1 1, bg2 2, tx2 3,
     /// accent1 to accent6 4 to 9, hlink 10, folHlink 11.
     /// </summary>
-    public EnumConverter<ColorSchemeIndexValue> Accent1() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[4]; }
-    public void Accent1(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[4] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent1() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[4]; }
+    public void Accent1(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[4] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Accent2() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[5]; }
-    public void Accent2(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[5] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent2() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[5]; }
+    public void Accent2(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[5] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Accent3() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[6]; }
-    public void Accent3(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[6] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent3() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[6]; }
+    public void Accent3(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[6] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Accent4() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[7]; }
-    public void Accent4(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[7] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent4() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[7]; }
+    public void Accent4(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[7] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Accent5() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[8]; }
-    public void Accent5(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[8] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent5() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[8]; }
+    public void Accent5(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[8] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Accent6() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[9]; }
-    public void Accent6(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[9] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Accent6() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[9]; }
+    public void Accent6(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[9] = value; }
 
     internal override byte[] ColorKinds() { return colorKinds; }
     /// <summary>
@@ -102,11 +102,11 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
         "folHlink"
     };
 
-    public EnumConverter<ColorSchemeIndexValue> Bg1() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[0]; }
-    public void Bg1(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[0] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Bg1() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[0]; }
+    public void Bg1(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[0] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Bg2() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[2]; }
-    public void Bg2(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[2] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Bg2() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[2]; }
+    public void Bg2(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[2] = value; }
 
 
     internal override byte[] ChildTypeCodes() { return childKinds; }
@@ -129,17 +129,17 @@ internal abstract class ColorMappingBaseElement : CompositeSchemaElement
 
     internal override Quadrant2 Category() { return Quadrant2.Default; }
 
-    public EnumConverter<ColorSchemeIndexValue> Tx1() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[1]; }
-    public void Tx1(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[1] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Tx1() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[1]; }
+    public void Tx1(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[1] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Tx2() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[3]; }
-    public void Tx2(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[3] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Tx2() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[3]; }
+    public void Tx2(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[3] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> Hlink() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[10]; }
-    public void Hlink(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[10] = value; }
+    public EnumConverter<ColorSchemeIndexValue> Hlink() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[10]; }
+    public void Hlink(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[10] = value; }
 
-    public EnumConverter<ColorSchemeIndexValue> FolHlink() { return (EnumConverter<ColorSchemeIndexValue>)this.c7()[11]; }
-    public void FolHlink(EnumConverter<ColorSchemeIndexValue> value) { this.c7()[11] = value; }
+    public EnumConverter<ColorSchemeIndexValue> FolHlink() { return (EnumConverter<ColorSchemeIndexValue>)this.AttributeSlots()[11]; }
+    public void FolHlink(EnumConverter<ColorSchemeIndexValue> value) { this.AttributeSlots()[11] = value; }
 
     // The colour slots under the Get/Set spellings the theme writer uses.
     public EnumConverter<ColorSchemeIndexValue> GetAccent1() { return this.Accent1(); }

@@ -38,11 +38,11 @@ internal class DisplayBlanksAsElement : ContainerElement {
 
     public EnumConverter<EmptyCellMode> Val() {
         // Slot 0 is the only attribute, "val", as listed in attributeNames.
-        return (EnumConverter<EmptyCellMode>)this.c7()[0];
+        return (EnumConverter<EmptyCellMode>)this.AttributeSlots()[0];
     }
 
     public void Val(EnumConverter<EmptyCellMode> A_0) {
-        c7()[0] = A_0;
+        AttributeSlots()[0] = A_0;
     }
 
     public void SetVal(EnumConverter<EmptyCellMode> A_0) {

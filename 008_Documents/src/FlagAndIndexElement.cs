@@ -54,22 +54,22 @@ internal class FlagAndIndexElement : ContainerElement
     /// <summary>The s attribute.</summary>
     public BoolValue a()
     {
-        return (BoolValue)this.c7()[1];
+        return (BoolValue)this.AttributeSlots()[1];
     }
 
     public void a(BoolValue value)
     {
-        this.c7()[1] = value;
+        this.AttributeSlots()[1] = value;
     }
 
     /// <summary>The x attribute.</summary>
     public UIntValue b()
     {
-        return (UIntValue)this.c7()[0];
+        return (UIntValue)this.AttributeSlots()[0];
     }
 
     public void a(UIntValue value)
     {
-        this.c7()[0] = value;
+        this.AttributeSlots()[0] = value;
     }
 }

@@ -151,8 +151,8 @@ internal class GroupShapeProperties : CompositeSchemaElement
 	public EnumConverter<PatternColorMode> BwMode
 	{
 		// Index 0 matches the position of "bwMode" in attributeNames.
-		get { return (EnumConverter<PatternColorMode>)(object)this.c7()[0]; }
-		set { this.c7()[0] = value; }
+		get { return (EnumConverter<PatternColorMode>)(object)this.AttributeSlots()[0]; }
+		set { this.AttributeSlots()[0] = value; }
 	}
 
 	internal override byte[] ChildKinds

@@ -118,8 +118,8 @@ internal class NonVisualDrawingProperties : CompositeSchemaElement
 	public StringValue Description
 	{
 		// Attribute indices follow attributeNames: id 0, name 1, descr 2, hidden 3.
-		get { return (StringValue)(object)this.c7()[2]; }
-		set { this.c7()[2] = value; }
+		get { return (StringValue)(object)this.AttributeSlots()[2]; }
+		set { this.AttributeSlots()[2] = value; }
 	}
 
 	internal override byte[] ChildKinds
@@ -145,8 +145,8 @@ internal class NonVisualDrawingProperties : CompositeSchemaElement
 
 	public BoolValue Hidden
 	{
-		get { return (BoolValue)(object)this.c7()[3]; }
-		set { this.c7()[3] = value; }
+		get { return (BoolValue)(object)this.AttributeSlots()[3]; }
+		set { this.AttributeSlots()[3] = value; }
 	}
 
 	public FillSourceAlt HyperlinkClick
@@ -158,8 +158,8 @@ internal class NonVisualDrawingProperties : CompositeSchemaElement
 
 	public UIntValue Id
 	{
-		get { return (UIntValue)(object)this.c7()[0]; }
-		set { this.c7()[0] = value; }
+		get { return (UIntValue)(object)this.AttributeSlots()[0]; }
+		set { this.AttributeSlots()[0] = value; }
 	}
 
 	public override string XmlName
@@ -169,8 +169,8 @@ internal class NonVisualDrawingProperties : CompositeSchemaElement
 
 	public StringValue Name
 	{
-		get { return (StringValue)(object)this.c7()[1]; }
-		set { this.c7()[1] = value; }
+		get { return (StringValue)(object)this.AttributeSlots()[1]; }
+		set { this.AttributeSlots()[1] = value; }
 	}
 
 	internal override byte NamespaceId

@@ -26,11 +26,11 @@ internal partial class PageMarginsElement : ContainerElement {
 
     public DoubleValue2 Bottom() {
         // Bottom is slot 3 because "b" is fourth in attributeNames.
-        return (DoubleValue2)this.c7()[3];
+        return (DoubleValue2)this.AttributeSlots()[3];
     }
 
     public void Bottom(DoubleValue2 A_0) {
-        c7()[3] = A_0;
+        AttributeSlots()[3] = A_0;
     }
 
     internal override int Id() {
@@ -38,27 +38,27 @@ internal partial class PageMarginsElement : ContainerElement {
     }
 
     public DoubleValue2 Footer() {
-        return (DoubleValue2)this.c7()[5];
+        return (DoubleValue2)this.AttributeSlots()[5];
     }
 
     public void Footer(DoubleValue2 A_0) {
-        c7()[5] = A_0;
+        AttributeSlots()[5] = A_0;
     }
 
     public DoubleValue2 Header() {
-        return (DoubleValue2)this.c7()[4];
+        return (DoubleValue2)this.AttributeSlots()[4];
     }
 
     public void Header(DoubleValue2 A_0) {
-        c7()[4] = A_0;
+        AttributeSlots()[4] = A_0;
     }
 
     public DoubleValue2 Left() {
-        return (DoubleValue2)this.c7()[0];
+        return (DoubleValue2)this.AttributeSlots()[0];
     }
 
     public void Left(DoubleValue2 A_0) {
-        c7()[0] = A_0;
+        AttributeSlots()[0] = A_0;
     }
 
     public override string XmlTagName() {
@@ -70,19 +70,19 @@ internal partial class PageMarginsElement : ContainerElement {
     }
 
     public DoubleValue2 Right() {
-        return (DoubleValue2)this.c7()[1];
+        return (DoubleValue2)this.AttributeSlots()[1];
     }
 
     public void Right(DoubleValue2 A_0) {
-        c7()[1] = A_0;
+        AttributeSlots()[1] = A_0;
     }
 
     public DoubleValue2 Top() {
-        return (DoubleValue2)this.c7()[2];
+        return (DoubleValue2)this.AttributeSlots()[2];
     }
 
     public void Top(DoubleValue2 A_0) {
-        c7()[2] = A_0;
+        AttributeSlots()[2] = A_0;
     }
 
     /// <summary>

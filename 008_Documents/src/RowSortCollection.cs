@@ -67,8 +67,8 @@ internal class RowSortCollection : CompositeSchemaElement
 
     public UIntValue CountNode
     {
-        get { return (UIntValue)this.c7()[1]; }
-        set { this.c7()[1] = value; }
+        get { return (UIntValue)this.AttributeSlots()[1]; }
+        set { this.AttributeSlots()[1] = value; }
     }
 
     internal override int TypeId
@@ -88,8 +88,8 @@ internal class RowSortCollection : CompositeSchemaElement
 
     public StringValue RefNode
     {
-        get { return (StringValue)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (StringValue)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     private static byte[] nim = new byte[2];

@@ -33,12 +33,12 @@ internal abstract class SimpleElement : ContainerElement
     /// <summary>The val attribute.</summary>
     public BoolValue a()
     {
-        return (BoolValue)this.c7()[0];
+        return (BoolValue)this.AttributeSlots()[0];
     }
 
     public BoolValue Val
     {
-        get { return (BoolValue)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (BoolValue)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 }

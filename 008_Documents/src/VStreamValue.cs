@@ -57,8 +57,8 @@ internal class VStreamValue : TextElement
     /// <summary>The version attribute, slot 0.</summary>
     public StringValue Version
     {
-        get { return (StringValue)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (StringValue)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     public override string TypeName

@@ -124,15 +124,15 @@ internal class VectorValue : CompositeSchemaElement
     /// <summary>The baseType attribute, slot 0.</summary>
     public EnumConverter<VariantType2> BaseType
     {
-        get { return (EnumConverter<VariantType2>)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (EnumConverter<VariantType2>)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     /// <summary>The size attribute, slot 1.</summary>
     public UIntValue Size
     {
-        get { return (UIntValue)this.c7()[1]; }
-        set { this.c7()[1] = value; }
+        get { return (UIntValue)this.AttributeSlots()[1]; }
+        set { this.AttributeSlots()[1] = value; }
     }
 
 

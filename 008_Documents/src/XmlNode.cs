@@ -285,7 +285,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// <summary>
     /// The attribute slots, one per entry of the attribute name table, in table order.
     /// </summary>
-    internal ChildElement[] c7()
+    internal ChildElement[] AttributeSlots()
     {
         if (this.attributeSlots == null)
         {
@@ -297,17 +297,17 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     internal ChildElement[] GetAttributes()
     {
-        return this.c7();
+        return this.AttributeSlots();
     }
 
     internal ChildElement[] GetAttributeValues()
     {
-        return this.c7();
+        return this.AttributeSlots();
     }
 
     internal ChildElement[] Attributes
     {
-        get { return this.c7(); }
+        get { return this.AttributeSlots(); }
     }
 
     /// <summary>True when an attribute is set (the converters' spelling of HasAttributes).</summary>
@@ -320,7 +320,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     {
         get
         {
-            foreach (ChildElement value in this.c7())
+            foreach (ChildElement value in this.AttributeSlots())
             {
                 if (value != null)
                 {
@@ -378,7 +378,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             {
                 ChildElement value = this.NewAttributeValue(namespaceId, reader.LocalName) ?? new StringValue();
                 value.av(reader.Value);
-                this.c7()[index] = value;
+                this.AttributeSlots()[index] = value;
             }
             else
             {
@@ -449,7 +449,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
         }
         this.WriteCompatibility(writer);
-        ChildElement[] slots = this.c7();
+        ChildElement[] slots = this.AttributeSlots();
         string[] names = this.Schema.AttributeNames;
         byte[] namespaces = this.Schema.AttributeNamespaces;
         for (int i = 0; i < slots.Length; i++)
@@ -1056,8 +1056,8 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     private void CopyFrom(XmlNode source, bool deep)
     {
-        ChildElement[] from = source.c7();
-        ChildElement[] to = this.c7();
+        ChildElement[] from = source.AttributeSlots();
+        ChildElement[] to = this.AttributeSlots();
         for (int i = 0; i < from.Length && i < to.Length; i++)
         {
             to[i] = from[i] == null ? null : from[i].CloneValue();
