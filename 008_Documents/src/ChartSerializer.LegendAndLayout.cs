@@ -79,7 +79,7 @@ internal partial class ChartSerializer
         }
         // Child elements are matched by local name; each kind of header or footer text has its own
         // reader, mirroring the writer, so changing one side needs the same change on the other.
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             if (text != null)
@@ -303,7 +303,7 @@ internal partial class ChartSerializer
     }
     public static void ReadLayout(LayoutElement A_0, Layout A_1)
     {
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             // Only manualLayout is understood; if it occurs more than once the last one wins.
@@ -424,7 +424,7 @@ internal partial class ChartSerializer
     {
         // Reading accepts children in any order; a repeated element overwrites the earlier one,
         // except that layout, spPr and txPr each get a fresh object.
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             if (text != null)
@@ -502,7 +502,7 @@ internal partial class ChartSerializer
     }
     public static void ReadLegendEntry(LegendEntryNode A_0, LegendEntry A_1, PictureProvider A_2)
     {
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             if (text != null)
@@ -561,7 +561,7 @@ internal partial class ChartSerializer
     }
     public static void ReadStringCache(MultiLevelLevel A_0, StringPointContainer A_1)
     {
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             // Each pt replaces the container's single point, so with several pt elements only the
@@ -668,7 +668,7 @@ internal partial class ChartSerializer
     }
     public static void ReadLine3DChart(Line3DChartElement A_0, Valrozo.Documents.Drawing.Charts.Line3DChart A_1, PictureProvider A_2)
     {
-        foreach (XmlNode node in A_0.c8())
+        foreach (XmlNode node in A_0.ChildNodeArray())
         {
             string text = node.e();
             // Unknown element names fall through with no case and are ignored; a null name also

@@ -7,7 +7,7 @@ internal partial class ChartSerializer
     {
         // Children are dispatched by element name. Names not listed here are skipped, and nodes
         // whose name is null are skipped as well.
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -183,7 +183,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadLineChartSeries(LineChartSeriesElement element, LineChartSeries series, PictureProvider context)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -429,7 +429,7 @@ internal partial class ChartSerializer
 
     public static void ReadManualLayout(ManualLayoutElement source, Valrozo.Documents.Drawing.Charts.ManualLayout destination)
     {
-        foreach (XmlNode d in source.c8())
+        foreach (XmlNode d in source.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -537,7 +537,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadMarker(MarkerElement2 element, Valrozo.Documents.Drawing.Charts.Marker marker, PictureProvider context)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -694,7 +694,7 @@ internal partial class ChartSerializer
 
     public static void ReadMultiLevelStringCache(MultiLevelStringCacheElement element, IndexedPoint point)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -737,7 +737,7 @@ internal partial class ChartSerializer
 
     public static void ReadMultiLevelStringReference(MultiLevelStringNode element, Valrozo.Documents.Drawing.Charts.MultiLevelStringReference reference)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -822,7 +822,7 @@ internal partial class ChartSerializer
 
     public static void ReadNumberDataSourceContent(NumberDataSourceBase element, Valrozo.Documents.Drawing.Charts.NumberDataSource source)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             if ((str = d.e()) != null)
@@ -878,7 +878,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadNumberData(NumberDataContent element, Valrozo.Documents.Drawing.Charts.NumberData data)
     {
-        foreach (XmlNode d in element.c8())
+        foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
             Valrozo.Documents.Drawing.Charts.NumericPoint item;

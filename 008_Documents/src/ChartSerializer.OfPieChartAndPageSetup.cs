@@ -39,7 +39,7 @@ internal partial class ChartSerializer
     // Метод распаковывает объект NumberReference.
     public static void ReadNumberReference(ChildContainer A_0, NumberReference A_1)
     {
-        foreach (XmlNode current in A_0.c8())
+        foreach (XmlNode current in A_0.ChildNodeArray())
         {
             string text;
             if ((text = current.e()) != null)
@@ -104,7 +104,7 @@ internal partial class ChartSerializer
             A_1.Index = (int)A_0.a().a();
         }
 
-        foreach (XmlNode current in A_0.c8())
+        foreach (XmlNode current in A_0.ChildNodeArray())
         {
             string text;
 
@@ -290,7 +290,7 @@ internal partial class ChartSerializer
     public static void ReadOfPieChart(ChartElementContainer A_0, OfPieChart A_1, PictureProvider A_2)
     {
         // Перебираем все элементы.
-        foreach (XmlNode current in A_0.c8())
+        foreach (XmlNode current in A_0.ChildNodeArray())
         {
             // Child order in the XML does not matter on read; each known name maps to one
             // property, and a repeated element overwrites the earlier value, except "ser", which
@@ -789,7 +789,7 @@ internal partial class ChartSerializer
     public static void ReadPictureOptions(PictureOptionsElement A_0, PictureOptions A_1)
     {
         // Перебираем все элементы.
-        foreach (XmlNode current in A_0.c8())
+        foreach (XmlNode current in A_0.ChildNodeArray())
         {
             // As with the chart readers, order is free and a repeated element overwrites the
             // earlier value.
@@ -926,7 +926,7 @@ internal partial class ChartSerializer
     public static void ReadPie3DChart(Pie3DChartElement A_0, Pie3DChart A_1, PictureProvider A_2)
     {
         // Перебираем все элементы.
-        foreach (XmlNode current in A_0.c8())
+        foreach (XmlNode current in A_0.ChildNodeArray())
         {
             // Only data labels, series and vary-colors are read for a 3D pie; other children are
             // ignored.

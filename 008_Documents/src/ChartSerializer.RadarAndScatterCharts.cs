@@ -13,7 +13,7 @@ internal partial class ChartSerializer
 	/// </summary>
 	public static void ReadRadarChart(RadarChartElement element, RadarChart chart, PictureProvider provider)
 	{
-		foreach (XmlNode child in element.c8())
+		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
 			if ((str = child.e()) != null)
@@ -170,7 +170,7 @@ internal partial class ChartSerializer
 	/// </summary>
 	public static void ReadRadarSeries(RadarSeriesElement element, RadarChartSeries series, PictureProvider provider)
 	{
-		foreach (XmlNode child in element.c8())
+		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str = child.e();
 			switch (str)
@@ -416,7 +416,7 @@ internal partial class ChartSerializer
 	/// </summary>
 	public static void ReadScaling(ScalingElement element, Scaling scaling)
 	{
-		foreach (XmlNode child in element.c8())
+		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
 			if ((str = child.e()) != null)
@@ -552,7 +552,7 @@ internal partial class ChartSerializer
 	/// </summary>
 	public static void ReadScatterChart(ScatterChartElement element, ScatterChart chart, PictureProvider provider)
 	{
-		foreach (XmlNode child in element.c8())
+		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
 			if ((str = child.e()) != null)
@@ -714,7 +714,7 @@ internal partial class ChartSerializer
 	/// </summary>
 	public static void ReadScatterSeries(ScatterSeriesNode element, ScatterChartSeries series, PictureProvider provider)
 	{
-		foreach (XmlNode child in element.c8())
+		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str = child.e();
 			switch (str)

@@ -143,7 +143,7 @@ internal partial class ChartSerializer
     {
         // Only the child nodes are read here. Attributes on the series axis element itself are
         // never looked at.
-        foreach (XmlNode item in element.c8())
+        foreach (XmlNode item in element.ChildNodeArray())
         {
             switch (item.e())
             {
@@ -320,7 +320,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadSeriesText(SeriesTextElement element, SeriesText seriesText)
     {
-        foreach (XmlNode item in element.c8())
+        foreach (XmlNode item in element.ChildNodeArray())
         {
             string name;
             if ((name = item.e()) != null)
@@ -442,7 +442,7 @@ internal partial class ChartSerializer
         {
             shapeProperties.BlackWhiteMode = new System.Nullable<BlackWhiteModeType>((BlackWhiteModeType)element.a().a());
         }
-        foreach (XmlNode item in element.c8())
+        foreach (XmlNode item in element.ChildNodeArray())
         {
             switch (item.e())
             {

@@ -88,7 +88,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadTitle(TitleElement element, Title title, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string str;
             // A child with no tag is skipped without touching the title.
@@ -296,7 +296,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadTrendline(TrendlineElement element, Trendline trendline, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string tag = xmlNode.e();
             switch (tag)
@@ -419,7 +419,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadTrendlineLabel(TrendlineLabelNode element, TrendlineLabel label, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string str;
             if ((str = xmlNode.e()) != null)
@@ -541,7 +541,7 @@ internal partial class ChartSerializer
 
     public static void ReadUpDownBars(UpDownBarsElement element, UpDownBars bars, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string str1;
             if ((str1 = xmlNode.e()) != null)
@@ -589,7 +589,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadUpDownBarBase(UpDownBarBaseNode element, UpDownBar bar, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string key = xmlNode.e();
             string str = key;
@@ -844,7 +844,7 @@ internal partial class ChartSerializer
     /// </summary>
     public static void ReadValueAxis(ValueAxisElement element, ValueAxis axis, PictureProvider pictures)
     {
-        foreach (XmlNode xmlNode in element.c8())
+        foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string tag = xmlNode.e();
             switch (tag)

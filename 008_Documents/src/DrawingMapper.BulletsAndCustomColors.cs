@@ -63,7 +63,7 @@ internal partial class DrawingMapper {
         }
         // Child elements are checked by local name; a repeated child replaces the earlier result,
         // and an unknown name is skipped.
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name = node.e();
             switch (name) {
             // spAutoFit and noAutofit carry no data, so their mere presence sets the flag to true;
@@ -115,7 +115,7 @@ internal partial class DrawingMapper {
         }
     }
     public static void ReadBreak(BreakSource source, Valrozo.Documents.Drawing.Break target, PictureProvider provider) {
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string key = node.e();
             string name = key;
             // Only "rPr" is read; other children of the break are ignored.
@@ -197,7 +197,7 @@ internal partial class DrawingMapper {
         if (source.a() != null && source.a().HasValueCore()) {
             camera.Zoom = new int?(source.a().a());
         }
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string key = node.e();
             string name = key;
             // Only "rot" is read; a second "rot" replaces the first.
@@ -247,7 +247,7 @@ internal partial class DrawingMapper {
         color = null;
         // Every recognised color child overwrites color, so with several children the last one
         // wins, and with none the result stays null.
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
             if ((name = node.e()) != null) {
                 switch (name) {
@@ -291,7 +291,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadColorModelContainer(ColorChoiceBase source, out Valrozo.Documents.Drawing.ColorModel color) {
         color = null;
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
             if ((name = node.e()) != null) {
                 // Same shape as ReadColorContainer but also accepts "schemeClr"; when several
@@ -565,7 +565,7 @@ internal partial class DrawingMapper {
         }
     }
     public static void ReadListStyle(ListStyleElement source, Valrozo.Documents.Drawing.ListStyle listStyle, PictureProvider provider) {
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name = node.e();
             // Each recognised child replaces the matching level, so a duplicated level element
             // leaves only the last one; unknown names are ignored.
@@ -646,7 +646,7 @@ internal partial class DrawingMapper {
         }
         // Any recognised color child replaces ColorModel; an element with no color child leaves
         // ColorModel as it was before the call.
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
             if ((name = node.e()) != null) {
                 switch (name) {
@@ -696,7 +696,7 @@ internal partial class DrawingMapper {
     /// first, so reading into a non-empty list adds to what is there.
     /// </summary>
     public static void ReadCustomColorList(CustomColorListNode source, Valrozo.Documents.Drawing.CustomColorList colors) {
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
             if ((name = node.e()) != null && name == "custClr") {
                 Valrozo.Documents.Drawing.CustomColor color = new Valrozo.Documents.Drawing.CustomColor();

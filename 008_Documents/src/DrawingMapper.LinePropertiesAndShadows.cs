@@ -32,7 +32,7 @@ internal partial class DrawingMapper
         }
         // Child names other than "chart" are skipped. With several "chart" children, each one
         // replaces the container, so the last one wins.
-        foreach (XmlNode x in source.c8())
+        foreach (XmlNode x in source.ChildNodeArray())
         {
             string value = x.e();
             switch (value)
@@ -386,7 +386,7 @@ internal partial class DrawingMapper
         // Each recognised colour element replaces ColorModel with a new instance of the matching
         // type, so only the last colour child is kept. Unknown element names leave ColorModel
         // untouched.
-        foreach (XmlNode x in source.c8())
+        foreach (XmlNode x in source.ChildNodeArray())
         {
             string value = x.e();
             switch (value)
@@ -664,7 +664,7 @@ internal partial class DrawingMapper
         // Child elements are matched by local name, and names not listed below are skipped. The
         // fill cases all assign the same Fill property, so if several fill elements occur, the
         // last one read wins.
-        foreach (XmlNode x in source.c8())
+        foreach (XmlNode x in source.ChildNodeArray())
         {
             string value = x.e();
             switch (value)

@@ -38,7 +38,7 @@ internal partial class DrawingMapper {
         // The six cases are the DrawingML colour choices. Each one creates a fresh colour model of
         // the matching type before reading, so the casts inside the case cannot fail on a model
         // left over from an earlier read.
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null) {
                 switch (name) {
@@ -140,7 +140,7 @@ internal partial class DrawingMapper {
         if (target.Child == null) {
             target.Child = new System.Collections.Generic.List<IParagraphElement>();
         }
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null) {
                 switch (name) {
@@ -266,7 +266,7 @@ internal partial class DrawingMapper {
     /// are kept.
     /// </summary>
     public static void ReadPathList(PathListTarget source, PathList target) {
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null && name == "path") {
                 Path path = new Path();
@@ -304,7 +304,7 @@ internal partial class DrawingMapper {
         if (source.c() != null && source.c().HasValueCore()) {
             target.Preset = (PresetPatternType?)source.c().a();
         }
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null) {
                 ColorModel color;
@@ -334,7 +334,7 @@ internal partial class DrawingMapper {
     /// Each blip child creates a new Blip, so if there are several, the last one wins.
     /// </summary>
     public static void ReadPictureBullet(PictureBulletElement source, PictureBullet target) {
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null && name == "blip") {
                 target.Blip = new Blip();
@@ -523,7 +523,7 @@ internal partial class DrawingMapper {
         if (source.b() != null && source.b().HasValueCore()) {
             target.Preset = (ShapeType?)source.b().a();
         }
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null && name == "avLst") {
                 target.AdjustValueList = new ShapeGuideList();
@@ -567,7 +567,7 @@ internal partial class DrawingMapper {
         if (source.p() != null && source.p().HasValueCore()) {
             target.Preset = (PresetShadowType?)source.p().a();
         }
-        foreach (XmlNode child in source.c8()) {
+        foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
             if ((name = child.e()) != null) {
                 switch (name) {

@@ -129,7 +129,7 @@ internal partial class DrawingMapper
 		{
 			target.BlackWhiteMode = new BlackWhiteModeType?((BlackWhiteModeType)source.a().a());
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			switch (node.e())
 			{
@@ -221,7 +221,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadShapeStyle(ShapeStyleElement source, ShapeStyle target)
 	{
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string name = node.e();
 			if (name != null)
@@ -291,7 +291,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadSolidFill(SolidFillElement source, SolidFill target)
 	{
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string name = node.e();
 			if (name == null)
@@ -362,7 +362,7 @@ internal partial class DrawingMapper
 
 	public static void ReadStretch(StretchElement source, Stretch target)
 	{
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string name = node.e();
 			if (name != null && name == "fillRect")
@@ -402,7 +402,7 @@ internal partial class DrawingMapper
 		{
 			target.Index = new int?((int)source.b().a());
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string name = node.e();
 			if (name == null)
@@ -541,7 +541,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadTabStopList(TabStopListElement source, TabStopList target)
 	{
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string name = node.e();
 			if (name != null && name == "tab")
@@ -769,7 +769,7 @@ internal partial class DrawingMapper
 		}
 		// Font elements each replace their own font slot. Any of the four fill kinds replaces
 		// Fill, so the last fill element wins. An ln element replaces Outline.
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			switch (node.e())
 			{

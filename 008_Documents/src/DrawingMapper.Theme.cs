@@ -4,7 +4,7 @@ internal partial class DrawingMapper
 {
     public static void ReadEffectStyleList(EffectStyleListElement node, Valrozo.Documents.Drawing.EffectStyleList styles, PictureProvider provider)
     {
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             // Children other than effectStyle are ignored; each match becomes a new list entry in
             // document order, so duplicates are kept.
@@ -38,7 +38,7 @@ internal partial class DrawingMapper
     {
         // Null names and unrecognised children are skipped. A second clrMap or clrScheme replaces
         // the first, because each one assigns a fresh object to the same property.
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) != null)
@@ -78,7 +78,7 @@ internal partial class DrawingMapper
 
     public static void ReadExtraColorSchemeList(ExtraColorSchemeListXml node, Valrozo.Documents.Drawing.ExtraColorSchemeList schemes)
     {
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name = child.e();
             if (name == "extraClrScheme")
@@ -130,7 +130,7 @@ internal partial class DrawingMapper
         }
         // Children are matched by element name, and unknown names are skipped without error. A
         // repeated majorFont or minorFont replaces the earlier one, so the last occurrence wins.
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) == null)
@@ -196,7 +196,7 @@ internal partial class DrawingMapper
         }
         // Each recognised list is rebuilt from scratch when its element appears, so a repeated
         // element overwrites the earlier list instead of merging with it.
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) == null)
@@ -261,7 +261,7 @@ internal partial class DrawingMapper
 
     public static void ReadLineStyleList(LineStyleListXml node, Valrozo.Documents.Drawing.LineStyleList styles)
     {
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name = child.e();
             if (name == "ln")
@@ -325,7 +325,7 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadObjectDefaults(ObjectDefaultsXml node, Valrozo.Documents.Drawing.ObjectDefaults defaults, PictureProvider provider)
     {
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) == null)
@@ -417,7 +417,7 @@ internal partial class DrawingMapper
         }
         // Matching is by tag name, not by position, so children are accepted in any order. A
         // repeated child overwrites the earlier one.
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) == null)
@@ -483,7 +483,7 @@ internal partial class DrawingMapper
     /// </summary>
     public static void ReadThemeElements(ThemeElementsXml node, Valrozo.Documents.Drawing.ThemeElements elements, PictureProvider provider)
     {
-        foreach (XmlNode child in node.c8())
+        foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
             if ((name = child.e()) == null)

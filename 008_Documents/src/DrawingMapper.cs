@@ -206,7 +206,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadBackdrop(BackdropNode node, Backdrop backdrop)
 	{
-		foreach (XmlNode child in node.c8())
+		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
 			if ((name = child.e()) != null)
@@ -340,7 +340,7 @@ internal partial class DrawingMapper
 	/// </summary>
 	public static void ReadBackgroundFills(BackgroundFillStyleListXml node, BackgroundFillStyleList fills, PictureProvider pictures)
 	{
-		foreach (XmlNode child in node.c8())
+		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
 			if ((name = child.e()) != null)
@@ -565,7 +565,7 @@ internal partial class DrawingMapper
 			fill.RotateWithShape = new Nullable<bool>(node.b().a());
 		}
 		// The picture provider is used only when a blip child carries an embed id.
-		foreach (XmlNode child in node.c8())
+		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
 			if ((name = child.e()) != null)

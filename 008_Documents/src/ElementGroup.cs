@@ -91,7 +91,7 @@ internal class ElementGroup : XmlNode
         if (deep)
         {
             copy.rawInnerXml = this.rawInnerXml;
-            foreach (XmlNode child in this.c8())
+            foreach (XmlNode child in this.ChildNodeArray())
             {
                 copy.AppendChild(child.CloneNode(true));
             }

@@ -58,7 +58,7 @@ internal class ParentElement2 : CompositeSchemaElement
     /// <summary>The child elements in order.</summary>
     public new System.Collections.Generic.IEnumerable<XmlNode> ChildElements()
     {
-        return this.c8();
+        return this.ChildNodeArray();
     }
 
     /// <summary>The chartsheet part that holds this element.</summary>

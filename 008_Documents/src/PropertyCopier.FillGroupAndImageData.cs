@@ -269,7 +269,7 @@ internal partial class PropertyCopier
             target.SetIsArchived(new Index2?((Index2) source.w().a()));
         // Child elements are scanned after the flat settings. Only children whose key is "fill"
         // are read, and children with any other key or a null key are ignored.
-        foreach (XmlNode node in source.c8())
+        foreach (XmlNode node in source.ChildNodeArray())
         {
             string key = node.e();
             if (key != null && key == "fill")
@@ -333,7 +333,7 @@ internal partial class PropertyCopier
     /// </summary>
     public static void ReadItemsFromCollector(FormulasModel source, TagList target)
     {
-        foreach (XmlNode node in source.c8())
+        foreach (XmlNode node in source.ChildNodeArray())
         {
             string key = node.e();
             if (key != null && key == "f")

@@ -97,7 +97,7 @@ internal partial class PropertyCopier {
         }
         // Child nodes are matched by name; names other than the five listed are ignored without
         // error.
-        foreach (XmlNode node in source.c8()) {
+        foreach (XmlNode node in source.ChildNodeArray()) {
             switch (node.e()) {
             case "bottom":
                 // The fresh holder must be attached before conversion, because the converter

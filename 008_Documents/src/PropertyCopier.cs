@@ -396,7 +396,7 @@ internal partial class PropertyCopier
         }
         // Every child node is visited, but only a child whose e() value is exactly "fill" is acted
         // on. Any other child falls out of the switch and is ignored.
-        foreach (XmlNode attrib in from.c8()) {
+        foreach (XmlNode attrib in from.ChildNodeArray()) {
             switch (attrib.e()) {
                 case "fill":
                     // A new ContactRecord is assigned before each copy. This gives

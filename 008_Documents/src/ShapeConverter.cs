@@ -510,7 +510,7 @@ internal class ShapeConverter {
     // Child elements are matched by exact, case-sensitive name, and names not listed here are
     // skipped silently. For each match a fresh part is created on the shape and then filled, so a
     // repeated child name replaces the part built from the earlier one.
-    foreach (XmlNode node in source.c8()) {
+    foreach (XmlNode node in source.ChildNodeArray()) {
       switch (node.Name()) {
         // The new part must be assigned before the read call, because the read call fetches the
         // part back through the shape's getter as its destination.
@@ -969,7 +969,7 @@ internal class ShapeConverter {
     if (source.ay() != null && source.ay().HasValueCore()) {
       target.k(source.ay().a());
     }
-    foreach (XmlNode node in source.c8()) {
+    foreach (XmlNode node in source.ChildNodeArray()) {
       switch (node.Name()) {
         // Setting a new part and then reading it back through the getter means a second "stroke"
         // or "path" child replaces the first.
@@ -1527,7 +1527,7 @@ internal class ShapeConverter {
     }
     // The children are applied in document order. When two child names feed the same setter, the
     // one that appears later in the element wins.
-    foreach (XmlNode node in source.c8()) {
+    foreach (XmlNode node in source.ChildNodeArray()) {
       string name = node.Name();
       switch (name) {
         case "VTEdit":

@@ -37,7 +37,7 @@ internal partial class SheetXmlConverter
         }
         // Children may come in any order, and names other than the two below are skipped. A
         // repeated child replaces the one read before it.
-        foreach (XmlNode child in element.c8())
+        foreach (XmlNode child in element.ChildNodeArray())
         {
             switch (child.e())
             {
@@ -90,7 +90,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadBookViews(BookViewsElement element, BookViews views)
     {
-        foreach (XmlNode child in element.c8())
+        foreach (XmlNode child in element.ChildNodeArray())
         {
             if (child.e() == "workbookView")
             {
@@ -265,7 +265,7 @@ internal partial class SheetXmlConverter
         // Children are matched by name in any order, and unknown names are ignored. A repeated
         // name replaces the edge read earlier. Each cast assumes the node for a name is of the
         // matching element class, and throws InvalidCastException otherwise.
-        foreach (XmlNode child in element.c8())
+        foreach (XmlNode child in element.ChildNodeArray())
         {
             switch (child.e())
             {
@@ -351,7 +351,7 @@ internal partial class SheetXmlConverter
             border.Style = new BorderStyleType?((BorderStyleType)element.b().a());
         }
         // Only "color" children are read. If several appear, the last one wins.
-        foreach (XmlNode child in element.c8())
+        foreach (XmlNode child in element.ChildNodeArray())
         {
             if (child.e() == "color")
             {
@@ -385,7 +385,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadBorders(BordersElement element, Borders borders)
     {
-        foreach (XmlNode child in element.c8())
+        foreach (XmlNode child in element.ChildNodeArray())
         {
             if (child.e() == "border")
             {
@@ -541,7 +541,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadSheetPr(SheetPrParent parent, ViewHolder holder)
     {
-        foreach (XmlNode child in parent.c8())
+        foreach (XmlNode child in parent.ChildNodeArray())
         {
             if (child.e() == "c")
             {

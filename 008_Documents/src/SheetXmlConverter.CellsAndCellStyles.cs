@@ -107,7 +107,7 @@ internal partial class SheetXmlConverter {
         }
         // Children with other names are skipped. If an alignment or protection child appears
         // twice, the last one wins, because each occurrence replaces the earlier object.
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             switch (child.e()) {
             case "alignment":
                 format.Alignment = new Valrozo.Documents.Spreadsheets.Alignment();
@@ -142,7 +142,7 @@ internal partial class SheetXmlConverter {
     /// the position of each format equal to the index that cells refer to.
     /// </summary>
     public static void ReadCellFormats(CellFormatsCollectionElement element, Valrozo.Documents.Spreadsheets.CellFormats formats) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             string name = child.e();
             if (name != null && name == "xf") {
                 Valrozo.Documents.Spreadsheets.CellFormat format = new Valrozo.Documents.Spreadsheets.CellFormat();
@@ -301,7 +301,7 @@ internal partial class SheetXmlConverter {
     }
 
     public static void ReadCellStyleFormats(CellStyleFormatsElement element, Valrozo.Documents.Spreadsheets.CellStyleFormats formats) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             string name = child.e();
             if (name != null && name == "xf") {
                 Valrozo.Documents.Spreadsheets.CellFormat format = new Valrozo.Documents.Spreadsheets.CellFormat();
@@ -329,7 +329,7 @@ internal partial class SheetXmlConverter {
     /// Only children named "cellStyle" become styles, and they keep their document order.
     /// </summary>
     public static void ReadCellStyles(CellStylesCollectionElement element, Valrozo.Documents.Spreadsheets.CellStyles styles) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             string name = child.e();
             if (name != null && name == "cellStyle") {
                 Valrozo.Documents.Spreadsheets.CellStyle style = new Valrozo.Documents.Spreadsheets.CellStyle();
@@ -398,7 +398,7 @@ internal partial class SheetXmlConverter {
         }
         // The formula, value and inline-string children replace CellValue in document order. The
         // last of them decides the final value.
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             switch (child.e()) {
             case "f":
                 // Reading a formula also resets CellValue to an empty TextCell, so a "v" that
@@ -461,7 +461,7 @@ internal partial class SheetXmlConverter {
     /// added with null text.
     /// </summary>
     public static void ReadCellWatches(CellWatchesContainer element, ItemList2 watches) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             string name = child.e();
             if (name != null && name == "cellWatch") {
                 ListItem watch = new ListItem();
@@ -522,7 +522,7 @@ internal partial class SheetXmlConverter {
     /// A repeated indexedColors or mruColors child replaces the object read earlier.
     /// </summary>
     public static void ReadColors(ColorsContainer element, Valrozo.Documents.Spreadsheets.Colors colors) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             switch (child.e()) {
             case "indexedColors":
                 colors.IndexedColors = new Valrozo.Documents.Spreadsheets.IndexedColors();
@@ -561,7 +561,7 @@ internal partial class SheetXmlConverter {
     /// added.
     /// </summary>
     public static void ReadColorScale(ColorScaleElement element, Valrozo.Documents.Spreadsheets.ColorScale scale) {
-        foreach (XmlNode child in element.c8()) {
+        foreach (XmlNode child in element.ChildNodeArray()) {
             switch (child.e()) {
             case "cfvo":
                 Valrozo.Documents.Spreadsheets.ConditionalFormatValueObject valueObject = new Valrozo.Documents.Spreadsheets.ConditionalFormatValueObject();

@@ -158,7 +158,7 @@ internal partial class SheetXmlConverter
 		// Formulas are child elements, not attributes. Children are matched by local name, and
 		// anything other than formula1 or formula2 is skipped. If a name repeats, the last
 		// occurrence wins.
-		foreach (XmlNode item2 in source.c8())
+		foreach (XmlNode item2 in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = item2.e()) == null)
@@ -239,7 +239,7 @@ internal partial class SheetXmlConverter
 		}
 		// Only children named dataValidation become entries; other child nodes are ignored.
 		// Entries are added to target after any it already holds.
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text = item.e();
 			if (text != null && text == "dataValidation")
@@ -419,7 +419,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadDefinedNames(DefinedNamesElement source, DefinedNames target)
 	{
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text = item.e();
 			if (text != null && text == "definedName")
@@ -469,7 +469,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadDifferentialFormats(DifferentialFormats source, CellFormatList target)
 	{
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text = item.e();
 			if (text != null && text == "dxf")
@@ -527,7 +527,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadDifferentialFormatProperties(CellFormatBase source, CellFormat3 target)
 	{
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = item.e()) == null)
@@ -877,7 +877,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFill(FillElement source, Fill target)
 	{
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = item.e()) == null)
@@ -916,7 +916,7 @@ internal partial class SheetXmlConverter
 
 	public static void ReadFills(FillsElement source, Fills target)
 	{
-		foreach (XmlNode item in source.c8())
+		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text = item.e();
 			if (text != null && text == "fill")

@@ -23,7 +23,7 @@ internal partial class SheetXmlConverter
 		{
 			target.ShowButton = source.c().a();
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null)
@@ -103,7 +103,7 @@ internal partial class SheetXmlConverter
 		{
 			target.CalendarType = (CalendarType)source.a().a();
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null && text == "filter")
@@ -283,7 +283,7 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadFontElements(FontElement source, Font target)
 	{
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text = node.e();
 			switch (text)
@@ -499,7 +499,7 @@ internal partial class SheetXmlConverter
 		{
 			target.KnownFonts = source.b().a();
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null && text == "font")
@@ -643,7 +643,7 @@ internal partial class SheetXmlConverter
 		{
 			target.StartIndex(new uint?(source.a().a()));
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null && text == "functionGroup")
@@ -758,7 +758,7 @@ internal partial class SheetXmlConverter
 		{
 			target.Type = (GradientType?)source.a().a();
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null && text == "stop")
@@ -807,7 +807,7 @@ internal partial class SheetXmlConverter
 		{
 			target.Position = source.a().a();
 		}
-		foreach (XmlNode node in source.c8())
+		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
 			if ((text = node.e()) != null && text == "color")

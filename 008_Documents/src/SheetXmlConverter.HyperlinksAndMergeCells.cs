@@ -30,7 +30,7 @@ internal partial class SheetXmlConverter
         }
         // Children are matched by element name; unknown names and nodes without a name are
         // skipped, and a repeated name overwrites the earlier text.
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
             if ((text1 = obj1.e()) != null)
@@ -150,7 +150,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadHyperlinks(HyperlinksElement A_0, Hyperlinks A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "hyperlink"))
@@ -366,7 +366,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadIgnoredErrors(IgnoredErrorsContainer A_0, SheetProtectionList A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "ignoredError"))
@@ -401,7 +401,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadIndexedColors(IndexedColorsElement A_0, IndexedColors A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "rgbColor"))
@@ -538,7 +538,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadMarker(MarkerBase A_0, Marker A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
             if ((text1 = obj1.e()) != null)
@@ -622,7 +622,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadMergeCells(MergeCellsElement A_0, MergeCells A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "mergeCell"))
@@ -652,7 +652,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadMruColors(MruColorsElement A_0, MruColors A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             // Only color children are read; each is built by the reader and appended in document
@@ -724,7 +724,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadNumberingFormats(NumberingFormatsElement A_0, NumberingFormats A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "numFmt"))
@@ -794,7 +794,7 @@ internal partial class SheetXmlConverter
         }
         // Attributes are read before the child markers; the children are matched by element name
         // and anything else is ignored.
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
             if ((text1 = obj1.e()) != null)
@@ -931,7 +931,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadPageBreaks(PageBreakBase A_0, PageBreaks A_1)
     {
-        foreach (XmlNode obj1 in A_0.c8())
+        foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1 = obj1.e();
             if ((text1 != null) && (text1 == "brk"))

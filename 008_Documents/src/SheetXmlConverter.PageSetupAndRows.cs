@@ -127,7 +127,7 @@ internal partial class SheetXmlConverter
 
         // Children are matched by element name, and any element other than bgColor or fgColor is
         // ignored, so unknown content in the fill does not stop loading.
-        foreach (XmlNode child in source.c8())
+        foreach (XmlNode child in source.ChildNodeArray())
         {
             switch (child.e())
             {
@@ -245,7 +245,7 @@ internal partial class SheetXmlConverter
     {
         // Only protectedRange children become definitions; each one is a new object appended in
         // file order.
-        foreach (XmlNode child in source.c8())
+        foreach (XmlNode child in source.ChildNodeArray())
         {
             switch (child.e())
             {
@@ -379,7 +379,7 @@ internal partial class SheetXmlConverter
 
         // Only "c" children are read as cells, appended in document order; other row children are
         // ignored.
-        foreach (XmlNode child in source.c8())
+        foreach (XmlNode child in source.ChildNodeArray())
         {
             switch (child.e())
             {

@@ -13,7 +13,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadRichTextRuns(RichTextBase from, RichText to, SpreadsheetExporter exporter)
     {
-        foreach (XmlNode element in from.c8())
+        foreach (XmlNode element in from.ChildNodeArray())
         {
             switch (element.e())
             {
@@ -54,7 +54,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadRichTextRun(RichTextRunXml from, RichTextRun to, SpreadsheetExporter exporter)
     {
-        foreach (XmlNode element in from.c8())
+        foreach (XmlNode element in from.ChildNodeArray())
         {
             switch (element.e())
             {
@@ -199,7 +199,7 @@ internal partial class SheetXmlConverter
     /// </summary>
     public static void ReadRunFont(RunPropertiesNode from, RichTextRun to, SpreadsheetExporter exporter)
     {
-        foreach (XmlNode element in from.c8())
+        foreach (XmlNode element in from.ChildNodeArray())
         {
             switch (element.e())
             {
@@ -423,7 +423,7 @@ internal partial class SheetXmlConverter
         }
         // If several inputCells children are present, only the last one is kept, because each one
         // replaces the object set before it.
-        foreach (XmlNode item in from.c8())
+        foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
             if ((localName = item.e()) != null && localName == "inputCells")
@@ -487,7 +487,7 @@ internal partial class SheetXmlConverter
                 to.Headers.Add(header.a());
             }
         }
-        foreach (XmlNode item in from.c8())
+        foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
             if ((localName = item.e()) != null && localName == "scenario")
@@ -610,7 +610,7 @@ internal partial class SheetXmlConverter
         {
             to.a(from.c().a());
         }
-        foreach (XmlNode item in from.c8())
+        foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
             if ((localName = item.e()) != null && localName == "si")
@@ -707,7 +707,7 @@ internal partial class SheetXmlConverter
 
     public static void ReadRows(RowsNode from, SheetDataCollection to, SpreadsheetExporter exporter)
     {
-        foreach (XmlNode item in from.c8())
+        foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
             if ((localName = item.e()) != null && localName == "row")
@@ -934,7 +934,7 @@ internal partial class SheetXmlConverter
         {
             to.TransitionEvaluation = from.o().a();
         }
-        foreach (XmlNode item in from.c8())
+        foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
             if ((localName = item.e()) != null)

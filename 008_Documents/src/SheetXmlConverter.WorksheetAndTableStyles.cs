@@ -314,7 +314,7 @@ internal partial class SheetXmlConverter
 	/// </summary>
 	public static void ReadSheetElements(IElementContainer container, Worksheet worksheet, SpreadsheetExporter exporter)
 	{
-		using (IEnumerator<XmlNode> enumerator = container.c8().GetEnumerator())
+		using (IEnumerator<XmlNode> enumerator = container.ChildNodeArray().GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
@@ -819,7 +819,7 @@ internal partial class SheetXmlConverter
         {
             tableStyle.Table = new bool?(element.c().a());
         }
-        foreach (XmlNode current in element.c8())
+        foreach (XmlNode current in element.ChildNodeArray())
         {
             string text = current.e();
             if (text != null)
@@ -981,7 +981,7 @@ internal partial class SheetXmlConverter
         {
             tableStyles.DefaultTableStyle = element.b().a();
         }
-        foreach (XmlNode current in element.c8())
+        foreach (XmlNode current in element.ChildNodeArray())
         {
             string text = current.e();
             if (text != null)

@@ -28,7 +28,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadOleItems(ElementContainer 要素, FlagEntryList オブジェクト)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             switch(init.e())
             {
             case "oleItem":
@@ -110,7 +110,7 @@ partial class SheetXmlConverter
             オブジェクト.Index = new uint?(要素.j().a());
 
         // If objectPr appears more than once, each match replaces Options, so the last one wins.
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             if(init.e() == "objectPr")
             {
                 オブジェクト.Options = new SheetOptions();
@@ -138,7 +138,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadOleObjects(OleObjectsElement 要素, CellRecordList オブジェクト)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             if(init.e() == "oleObject")
             {
                 var _要素1 = new CellRecord();
@@ -179,7 +179,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadAuthors(AuthorsElement 要素, System.Collections.Generic.List<string> オブジェクト)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             if(init.e() == "author")
             {
                 var _要素0 = ((AuthorElement)init).Text;
@@ -308,7 +308,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadStyleSheet(StyleSheetElement 要素, Stylesheet2 オブジェクト)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             switch(init.e())
             {
             case "borders":
@@ -546,7 +546,7 @@ partial class SheetXmlConverter
             オブジェクト.TotalsRowShown = new bool?(要素.af().a());
 
         // A repeated child replaces the earlier one, so only the last occurrence is kept.
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             switch(init.e())
             {
             case "autoFilter":
@@ -677,7 +677,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadTableColumns(TableColumnsElement 要素, TableColumns オブジェクト)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             if(init.e() == "tableColumn")
             {
                 var _要素0 = new TableColumn();
@@ -729,7 +729,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadShapeLayouts(ShapeLayoutElement 要素, ShapeLayoutModel オブジェクト, SpreadsheetExporter 操作文脈)
     {
-        foreach(XmlNode init in 要素.ak().c8())
+        foreach(XmlNode init in 要素.ak().ChildNodeArray())
             switch(init.e())
             {
             case "shapelayout":
@@ -865,7 +865,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadWorkbook(WorkbookElement 要素, Workbook オブジェクト, SpreadsheetExporter 操作文脈)
     {
-        foreach(XmlNode init in 要素.c8())
+        foreach(XmlNode init in 要素.ChildNodeArray())
             switch(init.e())
             {
             case "fileRecoveryPr":

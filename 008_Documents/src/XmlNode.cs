@@ -510,24 +510,24 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     }
 
     /// <summary>The child elements in order (the callers' spellings).</summary>
-    public IEnumerable<XmlNode> c8()
+    public IEnumerable<XmlNode> ChildNodeArray()
     {
         return this.childList == null ? (IEnumerable<XmlNode>)new XmlNode[0] : this.childList.ToArray();
     }
 
     public IEnumerable<XmlNode> GetChildren()
     {
-        return this.c8();
+        return this.ChildNodeArray();
     }
 
     public IEnumerable<XmlNode> ChildNodes
     {
-        get { return this.c8(); }
+        get { return this.ChildNodeArray(); }
     }
 
     public IEnumerable<XmlNode> ChildElements
     {
-        get { return this.c8(); }
+        get { return this.ChildNodeArray(); }
     }
 
     public bool HasChildNodes()
@@ -552,7 +552,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public IEnumerable<T> Elements<T>() where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T)
             {
@@ -563,7 +563,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public T GetFirstChild<T>() where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T)
             {
@@ -682,7 +682,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// </summary>
     internal T GetElement<T>(int index) where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T && this.ChildIndex(child) == index)
             {
@@ -698,7 +698,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// </summary>
     internal void SetElement<T>(int index, T value) where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (this.ChildIndex(child) == index)
             {
@@ -712,7 +712,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         if (this.Schema.Kind == Quadrant2.c)
         {
             // A choice holds one child of its table at a time.
-            foreach (XmlNode child in this.c8())
+            foreach (XmlNode child in this.ChildNodeArray())
             {
                 if (this.ChildIndex(child) >= 0)
                 {
@@ -778,7 +778,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public IEnumerator<XmlNode> GetEnumerator()
     {
-        return this.c8().GetEnumerator();
+        return this.ChildNodeArray().GetEnumerator();
     }
 
     IEnumerator IEnumerable.GetEnumerator()
@@ -944,7 +944,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
                 {
                     holder.Load(reader, Toggle4.Default);
                 }
-                foreach (XmlNode child in holder.c8())
+                foreach (XmlNode child in holder.ChildNodeArray())
                 {
                     this.AppendChild(child);
                 }
@@ -981,7 +981,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         get
         {
             System.Text.StringBuilder text = new System.Text.StringBuilder();
-            foreach (XmlNode child in this.c8())
+            foreach (XmlNode child in this.ChildNodeArray())
             {
                 text.Append(child.Value);
             }
@@ -1072,7 +1072,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (deep)
         {
-            foreach (XmlNode child in source.c8())
+            foreach (XmlNode child in source.ChildNodeArray())
             {
                 this.AppendChild(child.CloneNode(true));
             }

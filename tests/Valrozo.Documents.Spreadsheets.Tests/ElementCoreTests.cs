@@ -13,15 +13,15 @@ public class ElementCoreTests
         var element = new MergeCellsElement(xml);
 
         Assert.Equal(2u, element.Count.a());
-        var cells = element.c8().OfType<MergeCellNode>().ToList();
+        var cells = element.ChildNodeArray().OfType<MergeCellNode>().ToList();
         Assert.Equal(new[] { "A1:B2", "C3:D4" }, cells.Select(c => c.Reference.a()));
-        Assert.IsType<ElementGroup>(element.c8().Last());
+        Assert.IsType<ElementGroup>(element.ChildNodeArray().Last());
 
         element.Count = UIntValue.a(3);
         element.Append(new MergeCellNode { Reference = StringValue.a("E5:F6") });
         var copy = new MergeCellsElement(element.OuterXml);
         Assert.Equal(3u, copy.Count.a());
-        Assert.Equal("E5:F6", copy.c8().OfType<MergeCellNode>().Last().Reference.a());
+        Assert.Equal("E5:F6", copy.ChildNodeArray().OfType<MergeCellNode>().Last().Reference.a());
         Assert.Contains("extra=\"kept\"", copy.OuterXml);
         Assert.Contains("<x:unknown a=\"1\"><x:b ", copy.OuterXml);
         Assert.Equal(element.OuterXml, ((MergeCellsElement)element.CloneNode(true)).OuterXml);
@@ -36,7 +36,7 @@ public class ElementCoreTests
         Assert.Equal(-0.5, edge.Color.j().a());
         edge.Color = new ColorElement();
         edge.Color.b(UIntValue.a(4));
-        Assert.Single(edge.c8());
+        Assert.Single(edge.ChildNodeArray());
         Assert.EndsWith("<x:color theme=\"4\" /></x:left>", edge.OuterXml);
     }
 
