@@ -32,7 +32,7 @@ internal class BlobValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

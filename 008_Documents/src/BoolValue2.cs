@@ -33,7 +33,7 @@ internal class BoolValue2 : TextElement
     internal override ChildElement CreateValue(string text)
     {
         BoolValue value = new BoolValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -13,14 +13,14 @@ internal abstract class ChildElement
     }
 
     /// <summary>Sets the value from its XML text (as read from an attribute).</summary>
-    internal virtual void av(string value)
+    internal virtual void SetXmlText(string value)
     {
         this.SetText(value);
     }
 
     internal virtual void ParseText(string value)
     {
-        this.av(value);
+        this.SetXmlText(value);
     }
 
     public virtual void SetText(string value)

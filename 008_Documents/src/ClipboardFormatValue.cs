@@ -50,7 +50,7 @@ internal class ClipboardFormatValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

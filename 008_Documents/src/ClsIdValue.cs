@@ -34,7 +34,7 @@ internal class ClsIdValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -33,7 +33,7 @@ internal class DateValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DateTimeValue value = new DateTimeValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -33,7 +33,7 @@ internal class DecimalValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DecimalConverter value = new DecimalConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

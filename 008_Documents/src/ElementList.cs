@@ -32,7 +32,7 @@ internal class ElementList<T> : ChildElement where T : ChildElement, new()
             foreach (string token in value.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 T item = new T();
-                item.av(token);
+                item.SetXmlText(token);
                 this.items.Add(item);
             }
         }

@@ -32,7 +32,7 @@ internal class ErrorValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

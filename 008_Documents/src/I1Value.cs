@@ -33,7 +33,7 @@ internal class I1Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         SByteConverter value = new SByteConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

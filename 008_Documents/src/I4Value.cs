@@ -32,7 +32,7 @@ internal class I4Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         IntConverter value = new IntConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -32,7 +32,7 @@ internal class I8Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         LongConverter2 value = new LongConverter2();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -33,7 +33,7 @@ internal class IntValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         IntConverter value = new IntConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

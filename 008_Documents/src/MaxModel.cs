@@ -18,7 +18,7 @@ internal class MaxModel : TextElement
 	internal override ChildElement CreateValue(string text)
 	{
 		LongConverter converter = new LongConverter();
-		converter.av(text);
+		converter.SetXmlText(text);
 		return converter;
 	}
 

@@ -33,7 +33,7 @@ internal class R4Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         FloatConverter value = new FloatConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

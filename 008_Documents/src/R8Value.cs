@@ -19,7 +19,7 @@ internal class R8Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DoubleValue2 value = new DoubleValue2();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -19,7 +19,7 @@ internal class UI1Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         ByteValue value = new ByteValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

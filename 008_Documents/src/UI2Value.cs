@@ -19,7 +19,7 @@ internal class UI2Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         UShortConverter value = new UShortConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

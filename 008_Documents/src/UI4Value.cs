@@ -19,7 +19,7 @@ internal class UI4Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         UIntValue value = new UIntValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -30,7 +30,7 @@ internal class VStreamValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -377,7 +377,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             if (index >= 0)
             {
                 ChildElement value = this.NewAttributeValue(namespaceId, reader.LocalName) ?? new StringValue();
-                value.av(reader.Value);
+                value.SetXmlText(reader.Value);
                 this.AttributeSlots()[index] = value;
             }
             else

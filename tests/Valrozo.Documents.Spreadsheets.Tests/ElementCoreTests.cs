@@ -44,18 +44,18 @@ public class ElementCoreTests
     public void AttributeValuesParseTheirXmlText()
     {
         var flag = new BoolValue();
-        flag.av("true");
+        flag.SetXmlText("true");
         Assert.True(flag.a());
         Assert.Equal("0", BoolValue.a(false).ToString());
         var vml = new BoolConverter2();
-        vml.av("f");
+        vml.SetXmlText("f");
         Assert.False(vml.a());
         var bad = new UIntValue();
-        bad.av("-1");
+        bad.SetXmlText("-1");
         Assert.False(bad.HasValueCore());
         Assert.Equal("hair", EnumConverter<BorderStyle3>.b(BorderStyle3.Hair).ToString());
         var style = new EnumConverter<BorderStyle3>();
-        style.av("thick");
+        style.SetXmlText("thick");
         Assert.Equal(BorderStyle3.Thick, style.a());
     }
 }
