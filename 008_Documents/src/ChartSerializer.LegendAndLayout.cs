@@ -81,7 +81,7 @@ internal partial class ChartSerializer
         // reader, mirroring the writer, so changing one side needs the same change on the other.
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             if (text != null)
             {
                 switch (text)
@@ -305,7 +305,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             // Only manualLayout is understood; if it occurs more than once the last one wins.
             if (text != null && text == "manualLayout")
             {
@@ -426,7 +426,7 @@ internal partial class ChartSerializer
         // except that layout, spPr and txPr each get a fresh object.
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             if (text != null)
             {
                 switch (text)
@@ -504,7 +504,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             if (text != null)
             {
                 switch (text)
@@ -563,7 +563,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             // Each pt replaces the container's single point, so with several pt elements only the
             // last is kept.
             if (text != null && text == "pt")
@@ -670,7 +670,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode node in A_0.ChildNodeArray())
         {
-            string text = node.e();
+            string text = node.ElementLocalName();
             // Unknown element names fall through with no case and are ignored; a null name also
             // matches no case.
             switch (text)

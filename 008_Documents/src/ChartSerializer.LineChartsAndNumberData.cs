@@ -10,7 +10,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 // Series are tested first because a chart may hold many of them. Each "ser" adds a
                 // new LineChartSeries, in document order.
@@ -186,7 +186,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 // A series can hold several data points. Each "dPt" is appended to DataPoints
                 // rather than replacing the previous one.
@@ -432,7 +432,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in source.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 // The short element names map to model properties as follows: x to Left, y to Top,
                 // w to Width and h to Height. The *Mode names map to the matching mode properties.
@@ -540,7 +540,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 if (str == "spPr")
                 {
@@ -697,7 +697,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 // Each "lvl" installs a new container on the point and reads into it. The
                 // container is therefore replaced, not merged.
@@ -740,7 +740,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 if (str == "f")
                 {
@@ -825,7 +825,7 @@ internal partial class ChartSerializer
         foreach (XmlNode d in element.ChildNodeArray())
         {
             string str;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 // numLit and numRef are read independently. Whichever appears is filled, and the
                 // other stays null.
@@ -882,7 +882,7 @@ internal partial class ChartSerializer
         {
             string str;
             Valrozo.Documents.Drawing.Charts.NumericPoint item;
-            if ((str = d.e()) != null)
+            if ((str = d.ElementLocalName()) != null)
             {
                 if (str == "pt")
                 {

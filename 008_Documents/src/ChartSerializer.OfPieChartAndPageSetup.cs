@@ -42,7 +42,7 @@ internal partial class ChartSerializer
         foreach (XmlNode current in A_0.ChildNodeArray())
         {
             string text;
-            if ((text = current.e()) != null)
+            if ((text = current.ElementLocalName()) != null)
             {
                 string formula;
                 switch (text)
@@ -109,7 +109,7 @@ internal partial class ChartSerializer
             string text;
 
             // Only the "v" child carries the value; if several appear, the last one wins.
-            if ((text = current.e()) != null && text == "v")
+            if ((text = current.ElementLocalName()) != null && text == "v")
             {
                 string value;
 
@@ -295,7 +295,7 @@ internal partial class ChartSerializer
             // Child order in the XML does not matter on read; each known name maps to one
             // property, and a repeated element overwrites the earlier value, except "ser", which
             // appends.
-            switch (current.e())
+            switch (current.ElementLocalName())
             {
             case "splitPos":
                 double? splitPosition;
@@ -793,7 +793,7 @@ internal partial class ChartSerializer
         {
             // As with the chart readers, order is free and a repeated element overwrites the
             // earlier value.
-            switch (current.e())
+            switch (current.ElementLocalName())
             {
             case "applyToEnd":
                 bool? applyToEnd;
@@ -930,7 +930,7 @@ internal partial class ChartSerializer
         {
             // Only data labels, series and vary-colors are read for a 3D pie; other children are
             // ignored.
-            switch (current.e())
+            switch (current.ElementLocalName())
             {
             case "dLbls":
                 A_1.DataLabels = new DataLabels();

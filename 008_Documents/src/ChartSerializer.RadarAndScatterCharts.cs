@@ -16,7 +16,7 @@ internal partial class ChartSerializer
 		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
-			if ((str = child.e()) != null)
+			if ((str = child.ElementLocalName()) != null)
 			{
 				switch (str)
 				{
@@ -172,7 +172,7 @@ internal partial class ChartSerializer
 	{
 		foreach (XmlNode child in element.ChildNodeArray())
 		{
-			string str = child.e();
+			string str = child.ElementLocalName();
 			switch (str)
 			{
 				case "smooth":
@@ -419,7 +419,7 @@ internal partial class ChartSerializer
 		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
-			if ((str = child.e()) != null)
+			if ((str = child.ElementLocalName()) != null)
 			{
 				switch (str)
 				{
@@ -555,7 +555,7 @@ internal partial class ChartSerializer
 		foreach (XmlNode child in element.ChildNodeArray())
 		{
 			string str;
-			if ((str = child.e()) != null)
+			if ((str = child.ElementLocalName()) != null)
 			{
 				switch (str)
 				{
@@ -716,7 +716,7 @@ internal partial class ChartSerializer
 	{
 		foreach (XmlNode child in element.ChildNodeArray())
 		{
-			string str = child.e();
+			string str = child.ElementLocalName();
 			switch (str)
 			{
 				case "smooth":

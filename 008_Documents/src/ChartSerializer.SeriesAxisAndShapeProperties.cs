@@ -145,7 +145,7 @@ internal partial class ChartSerializer
         // never looked at.
         foreach (XmlNode item in element.ChildNodeArray())
         {
-            switch (item.e())
+            switch (item.ElementLocalName())
             {
                 case "tickMarkSkip":
                     {
@@ -323,7 +323,7 @@ internal partial class ChartSerializer
         foreach (XmlNode item in element.ChildNodeArray())
         {
             string name;
-            if ((name = item.e()) != null)
+            if ((name = item.ElementLocalName()) != null)
             {
                 // The "v" test comes first. Every other name falls through to the strRef check
                 // below.
@@ -444,7 +444,7 @@ internal partial class ChartSerializer
         }
         foreach (XmlNode item in element.ChildNodeArray())
         {
-            switch (item.e())
+            switch (item.ElementLocalName())
             {
                 case "sp3d":
                     shapeProperties.Shape3DType = new Shape3D();

@@ -92,7 +92,7 @@ internal partial class ChartSerializer
         {
             string str;
             // A child with no tag is skipped without touching the title.
-            if ((str = xmlNode.e()) != null)
+            if ((str = xmlNode.ElementLocalName()) != null)
             {
                 switch (str)
                 {
@@ -298,7 +298,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
-            string tag = xmlNode.e();
+            string tag = xmlNode.ElementLocalName();
             switch (tag)
             {
                 case "backward":
@@ -422,7 +422,7 @@ internal partial class ChartSerializer
         foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string str;
-            if ((str = xmlNode.e()) != null)
+            if ((str = xmlNode.ElementLocalName()) != null)
             {
                 switch (str)
                 {
@@ -544,7 +544,7 @@ internal partial class ChartSerializer
         foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
             string str1;
-            if ((str1 = xmlNode.e()) != null)
+            if ((str1 = xmlNode.ElementLocalName()) != null)
             {
                 switch (str1)
                 {
@@ -591,7 +591,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
-            string key = xmlNode.e();
+            string key = xmlNode.ElementLocalName();
             string str = key;
             if (key != null && str == "spPr")
             {
@@ -846,7 +846,7 @@ internal partial class ChartSerializer
     {
         foreach (XmlNode xmlNode in element.ChildNodeArray())
         {
-            string tag = xmlNode.e();
+            string tag = xmlNode.ElementLocalName();
             switch (tag)
             {
                 case "majorUnit":

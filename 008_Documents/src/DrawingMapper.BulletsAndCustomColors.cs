@@ -64,7 +64,7 @@ internal partial class DrawingMapper {
         // Child elements are checked by local name; a repeated child replaces the earlier result,
         // and an unknown name is skipped.
         foreach (XmlNode node in source.ChildNodeArray()) {
-            string name = node.e();
+            string name = node.ElementLocalName();
             switch (name) {
             // spAutoFit and noAutofit carry no data, so their mere presence sets the flag to true;
             // when absent the flag is left untouched, not set to false.
@@ -116,7 +116,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadBreak(BreakSource source, Valrozo.Documents.Drawing.Break target, PictureProvider provider) {
         foreach (XmlNode node in source.ChildNodeArray()) {
-            string key = node.e();
+            string key = node.ElementLocalName();
             string name = key;
             // Only "rPr" is read; other children of the break are ignored.
             if (key != null && name == "rPr") {
@@ -198,7 +198,7 @@ internal partial class DrawingMapper {
             camera.Zoom = new int?(source.a().a());
         }
         foreach (XmlNode node in source.ChildNodeArray()) {
-            string key = node.e();
+            string key = node.ElementLocalName();
             string name = key;
             // Only "rot" is read; a second "rot" replaces the first.
             if (key != null && name == "rot") {
@@ -249,7 +249,7 @@ internal partial class DrawingMapper {
         // wins, and with none the result stays null.
         foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
-            if ((name = node.e()) != null) {
+            if ((name = node.ElementLocalName()) != null) {
                 switch (name) {
                 // This container has no "schemeClr" case, so a scheme color child is skipped here
                 // and color stays null unless another color follows.
@@ -293,7 +293,7 @@ internal partial class DrawingMapper {
         color = null;
         foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
-            if ((name = node.e()) != null) {
+            if ((name = node.ElementLocalName()) != null) {
                 // Same shape as ReadColorContainer but also accepts "schemeClr"; when several
                 // colors are present the last one wins.
                 switch (name) {
@@ -566,7 +566,7 @@ internal partial class DrawingMapper {
     }
     public static void ReadListStyle(ListStyleElement source, Valrozo.Documents.Drawing.ListStyle listStyle, PictureProvider provider) {
         foreach (XmlNode node in source.ChildNodeArray()) {
-            string name = node.e();
+            string name = node.ElementLocalName();
             // Each recognised child replaces the matching level, so a duplicated level element
             // leaves only the last one; unknown names are ignored.
             switch (name) {
@@ -648,7 +648,7 @@ internal partial class DrawingMapper {
         // ColorModel as it was before the call.
         foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
-            if ((name = node.e()) != null) {
+            if ((name = node.ElementLocalName()) != null) {
                 switch (name) {
                 case "hslClr":
                     color.ColorModel = new Valrozo.Documents.Drawing.HslColor();
@@ -698,7 +698,7 @@ internal partial class DrawingMapper {
     public static void ReadCustomColorList(CustomColorListNode source, Valrozo.Documents.Drawing.CustomColorList colors) {
         foreach (XmlNode node in source.ChildNodeArray()) {
             string name;
-            if ((name = node.e()) != null && name == "custClr") {
+            if ((name = node.ElementLocalName()) != null && name == "custClr") {
                 Valrozo.Documents.Drawing.CustomColor color = new Valrozo.Documents.Drawing.CustomColor();
                 ReadCustomColor((CustomColorNode)node, color);
                 colors.Add(color);

@@ -34,7 +34,7 @@ internal partial class DrawingMapper
         // replaces the container, so the last one wins.
         foreach (XmlNode x in source.ChildNodeArray())
         {
-            string value = x.e();
+            string value = x.ElementLocalName();
             switch (value)
             {
                 case "chart":
@@ -388,7 +388,7 @@ internal partial class DrawingMapper
         // untouched.
         foreach (XmlNode x in source.ChildNodeArray())
         {
-            string value = x.e();
+            string value = x.ElementLocalName();
             switch (value)
             {
                 case "hslClr":
@@ -666,7 +666,7 @@ internal partial class DrawingMapper
         // last one read wins.
         foreach (XmlNode x in source.ChildNodeArray())
         {
-            string value = x.e();
+            string value = x.ElementLocalName();
             switch (value)
             {
                 // The element carries no data, so its presence alone sets Round to true.

@@ -40,7 +40,7 @@ internal partial class DrawingMapper {
         // left over from an earlier read.
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null) {
+            if ((name = child.ElementLocalName()) != null) {
                 switch (name) {
                 case "hslClr":
                     target.ColorModel = new HslColor();
@@ -142,7 +142,7 @@ internal partial class DrawingMapper {
         }
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null) {
+            if ((name = child.ElementLocalName()) != null) {
                 switch (name) {
                 // If a pPr occurs more than once, each one replaces the previous properties, so
                 // the last one wins.
@@ -268,7 +268,7 @@ internal partial class DrawingMapper {
     public static void ReadPathList(PathListTarget source, PathList target) {
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null && name == "path") {
+            if ((name = child.ElementLocalName()) != null && name == "path") {
                 Path path = new Path();
                 ReadPath((PathSource)child, path);
                 target.Add(path);
@@ -306,7 +306,7 @@ internal partial class DrawingMapper {
         }
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null) {
+            if ((name = child.ElementLocalName()) != null) {
                 ColorModel color;
                 switch (name) {
                 case "bgClr":
@@ -336,7 +336,7 @@ internal partial class DrawingMapper {
     public static void ReadPictureBullet(PictureBulletElement source, PictureBullet target) {
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null && name == "blip") {
+            if ((name = child.ElementLocalName()) != null && name == "blip") {
                 target.Blip = new Blip();
                 ReadBlip((BlipNode)child, target.Blip);
             }
@@ -525,7 +525,7 @@ internal partial class DrawingMapper {
         }
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null && name == "avLst") {
+            if ((name = child.ElementLocalName()) != null && name == "avLst") {
                 target.AdjustValueList = new ShapeGuideList();
                 CopyNodesToGuides((GuideListNode)child, target.AdjustValueList);
             }
@@ -569,7 +569,7 @@ internal partial class DrawingMapper {
         }
         foreach (XmlNode child in source.ChildNodeArray()) {
             string name;
-            if ((name = child.e()) != null) {
+            if ((name = child.ElementLocalName()) != null) {
                 switch (name) {
                 case "hslClr":
                     target.ColorModel = new HslColor();

@@ -131,7 +131,7 @@ internal partial class DrawingMapper
 		}
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			switch (node.e())
+			switch (node.ElementLocalName())
 			{
 			case "prstGeom":
 				target.PresetGeometry = new PresetGeometry();
@@ -223,7 +223,7 @@ internal partial class DrawingMapper
 	{
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string name = node.e();
+			string name = node.ElementLocalName();
 			if (name != null)
 			{
 				switch (name)
@@ -293,7 +293,7 @@ internal partial class DrawingMapper
 	{
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string name = node.e();
+			string name = node.ElementLocalName();
 			if (name == null)
 			{
 				continue;
@@ -364,7 +364,7 @@ internal partial class DrawingMapper
 	{
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string name = node.e();
+			string name = node.ElementLocalName();
 			if (name != null && name == "fillRect")
 			{
 				target.FillRectangle = new Rectangle();
@@ -404,7 +404,7 @@ internal partial class DrawingMapper
 		}
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string name = node.e();
+			string name = node.ElementLocalName();
 			if (name == null)
 			{
 				continue;
@@ -543,7 +543,7 @@ internal partial class DrawingMapper
 	{
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string name = node.e();
+			string name = node.ElementLocalName();
 			if (name != null && name == "tab")
 			{
 				TabStop tabStop = new TabStop();
@@ -771,7 +771,7 @@ internal partial class DrawingMapper
 		// Fill, so the last fill element wins. An ln element replaces Outline.
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			switch (node.e())
+			switch (node.ElementLocalName())
 			{
 			case "ln":
 				target.Outline = new LineProperties();

@@ -8,7 +8,7 @@ internal partial class DrawingMapper
         {
             // Children other than effectStyle are ignored; each match becomes a new list entry in
             // document order, so duplicates are kept.
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name == "effectStyle")
             {
                 Valrozo.Documents.Drawing.EffectStyle item = new Valrozo.Documents.Drawing.EffectStyle();
@@ -41,7 +41,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) != null)
+            if ((name = child.ElementLocalName()) != null)
             {
                 if (name == "clrMap")
                 {
@@ -80,7 +80,7 @@ internal partial class DrawingMapper
     {
         foreach (XmlNode child in node.ChildNodeArray())
         {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name == "extraClrScheme")
             {
                 Valrozo.Documents.Drawing.ExtraColorScheme item = new Valrozo.Documents.Drawing.ExtraColorScheme();
@@ -133,7 +133,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) == null)
+            if ((name = child.ElementLocalName()) == null)
             {
                 continue;
             }
@@ -199,7 +199,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) == null)
+            if ((name = child.ElementLocalName()) == null)
             {
                 continue;
             }
@@ -263,7 +263,7 @@ internal partial class DrawingMapper
     {
         foreach (XmlNode child in node.ChildNodeArray())
         {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name == "ln")
             {
                 Valrozo.Documents.Drawing.LineProperties item = new Valrozo.Documents.Drawing.LineProperties();
@@ -328,7 +328,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) == null)
+            if ((name = child.ElementLocalName()) == null)
             {
                 continue;
             }
@@ -420,7 +420,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) == null)
+            if ((name = child.ElementLocalName()) == null)
             {
                 continue;
             }
@@ -486,7 +486,7 @@ internal partial class DrawingMapper
         foreach (XmlNode child in node.ChildNodeArray())
         {
             string name;
-            if ((name = child.e()) == null)
+            if ((name = child.ElementLocalName()) == null)
             {
                 continue;
             }

@@ -209,7 +209,7 @@ internal partial class DrawingMapper
 		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
-			if ((name = child.e()) != null)
+			if ((name = child.ElementLocalName()) != null)
 			{
 				if (!(name == "anchor"))
 				{
@@ -343,7 +343,7 @@ internal partial class DrawingMapper
 		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
-			if ((name = child.e()) != null)
+			if ((name = child.ElementLocalName()) != null)
 			{
 				if (!(name == "noFill"))
 				{
@@ -568,7 +568,7 @@ internal partial class DrawingMapper
 		foreach (XmlNode child in node.ChildNodeArray())
 		{
 			string name;
-			if ((name = child.e()) != null)
+			if ((name = child.ElementLocalName()) != null)
 			{
 				if (!(name == "blip"))
 				{

@@ -271,7 +271,7 @@ internal partial class PropertyCopier
         // are read, and children with any other key or a null key are ignored.
         foreach (XmlNode node in source.ChildNodeArray())
         {
-            string key = node.e();
+            string key = node.ElementLocalName();
             if (key != null && key == "fill")
             {
                 // A new parent object is created for every "fill" child, replacing the one set
@@ -335,7 +335,7 @@ internal partial class PropertyCopier
     {
         foreach (XmlNode node in source.ChildNodeArray())
         {
-            string key = node.e();
+            string key = node.ElementLocalName();
             if (key != null && key == "f")
             {
                 TagItem item = new TagItem();

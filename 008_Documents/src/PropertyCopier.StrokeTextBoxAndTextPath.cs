@@ -98,7 +98,7 @@ internal partial class PropertyCopier {
         // Child nodes are matched by name; names other than the five listed are ignored without
         // error.
         foreach (XmlNode node in source.ChildNodeArray()) {
-            switch (node.e()) {
+            switch (node.ElementLocalName()) {
             case "bottom":
                 // The fresh holder must be attached before conversion, because the converter
                 // writes into the object returned by target.b(), which is the one just set.

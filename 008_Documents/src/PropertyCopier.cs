@@ -397,7 +397,7 @@ internal partial class PropertyCopier
         // Every child node is visited, but only a child whose e() value is exactly "fill" is acted
         // on. Any other child falls out of the switch and is ignored.
         foreach (XmlNode attrib in from.ChildNodeArray()) {
-            switch (attrib.e()) {
+            switch (attrib.ElementLocalName()) {
                 case "fill":
                     // A new ContactRecord is assigned before each copy. This gives
                     // ReadCellFormatting a fresh object to fill through to.Style(). When several

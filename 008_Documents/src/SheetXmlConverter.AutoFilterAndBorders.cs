@@ -39,7 +39,7 @@ internal partial class SheetXmlConverter
         // repeated child replaces the one read before it.
         foreach (XmlNode child in element.ChildNodeArray())
         {
-            switch (child.e())
+            switch (child.ElementLocalName())
             {
                 case "sortState":
                     filter.SortState = new SortState();
@@ -92,7 +92,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode child in element.ChildNodeArray())
         {
-            if (child.e() == "workbookView")
+            if (child.ElementLocalName() == "workbookView")
             {
                 WorkbookView view = new WorkbookView();
                 ReadWorkbookView((WorkbookViewElement2)child, view);
@@ -267,7 +267,7 @@ internal partial class SheetXmlConverter
         // matching element class, and throws InvalidCastException otherwise.
         foreach (XmlNode child in element.ChildNodeArray())
         {
-            switch (child.e())
+            switch (child.ElementLocalName())
             {
                 case "bottom":
                     border.BottomBorder = new Border();
@@ -353,7 +353,7 @@ internal partial class SheetXmlConverter
         // Only "color" children are read. If several appear, the last one wins.
         foreach (XmlNode child in element.ChildNodeArray())
         {
-            if (child.e() == "color")
+            if (child.ElementLocalName() == "color")
             {
                 Color color;
                 ReadColor((ColorElement)child, out color);
@@ -387,7 +387,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode child in element.ChildNodeArray())
         {
-            if (child.e() == "border")
+            if (child.ElementLocalName() == "border")
             {
                 CellBorder border = new CellBorder();
                 ReadCellBorder((BorderElement)child, border);
@@ -543,7 +543,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode child in parent.ChildNodeArray())
         {
-            if (child.e() == "c")
+            if (child.ElementLocalName() == "c")
             {
                 holder.SetOptions(new ViewOptions2());
                 ReadSheetProps((SheetPrElement)child, holder.GetOptions());

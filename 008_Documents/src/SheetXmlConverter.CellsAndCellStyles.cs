@@ -108,7 +108,7 @@ internal partial class SheetXmlConverter {
         // Children with other names are skipped. If an alignment or protection child appears
         // twice, the last one wins, because each occurrence replaces the earlier object.
         foreach (XmlNode child in element.ChildNodeArray()) {
-            switch (child.e()) {
+            switch (child.ElementLocalName()) {
             case "alignment":
                 format.Alignment = new Valrozo.Documents.Spreadsheets.Alignment();
                 ReadAlignment((AlignmentElement)child, format.Alignment);
@@ -143,7 +143,7 @@ internal partial class SheetXmlConverter {
     /// </summary>
     public static void ReadCellFormats(CellFormatsCollectionElement element, Valrozo.Documents.Spreadsheets.CellFormats formats) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name != null && name == "xf") {
                 Valrozo.Documents.Spreadsheets.CellFormat format = new Valrozo.Documents.Spreadsheets.CellFormat();
                 ReadCellFormat((CellFormatXf)child, format);
@@ -302,7 +302,7 @@ internal partial class SheetXmlConverter {
 
     public static void ReadCellStyleFormats(CellStyleFormatsElement element, Valrozo.Documents.Spreadsheets.CellStyleFormats formats) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name != null && name == "xf") {
                 Valrozo.Documents.Spreadsheets.CellFormat format = new Valrozo.Documents.Spreadsheets.CellFormat();
                 ReadCellFormat((CellFormatXf)child, format);
@@ -330,7 +330,7 @@ internal partial class SheetXmlConverter {
     /// </summary>
     public static void ReadCellStyles(CellStylesCollectionElement element, Valrozo.Documents.Spreadsheets.CellStyles styles) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name != null && name == "cellStyle") {
                 Valrozo.Documents.Spreadsheets.CellStyle style = new Valrozo.Documents.Spreadsheets.CellStyle();
                 ReadCellStyle((CellStyleElement)child, style);
@@ -399,7 +399,7 @@ internal partial class SheetXmlConverter {
         // The formula, value and inline-string children replace CellValue in document order. The
         // last of them decides the final value.
         foreach (XmlNode child in element.ChildNodeArray()) {
-            switch (child.e()) {
+            switch (child.ElementLocalName()) {
             case "f":
                 // Reading a formula also resets CellValue to an empty TextCell, so a "v" that
                 // comes before the "f" is discarded. A "v" that comes after it is kept.
@@ -462,7 +462,7 @@ internal partial class SheetXmlConverter {
     /// </summary>
     public static void ReadCellWatches(CellWatchesContainer element, ItemList2 watches) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            string name = child.e();
+            string name = child.ElementLocalName();
             if (name != null && name == "cellWatch") {
                 ListItem watch = new ListItem();
                 ReadCellWatch((CellWatchItem)child, watch);
@@ -523,7 +523,7 @@ internal partial class SheetXmlConverter {
     /// </summary>
     public static void ReadColors(ColorsContainer element, Valrozo.Documents.Spreadsheets.Colors colors) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            switch (child.e()) {
+            switch (child.ElementLocalName()) {
             case "indexedColors":
                 colors.IndexedColors = new Valrozo.Documents.Spreadsheets.IndexedColors();
                 ReadIndexedColors((IndexedColorsElement)child, colors.IndexedColors);
@@ -562,7 +562,7 @@ internal partial class SheetXmlConverter {
     /// </summary>
     public static void ReadColorScale(ColorScaleElement element, Valrozo.Documents.Spreadsheets.ColorScale scale) {
         foreach (XmlNode child in element.ChildNodeArray()) {
-            switch (child.e()) {
+            switch (child.ElementLocalName()) {
             case "cfvo":
                 Valrozo.Documents.Spreadsheets.ConditionalFormatValueObject valueObject = new Valrozo.Documents.Spreadsheets.ConditionalFormatValueObject();
                 ReadConditionalFormatValue((ConditionalFormatValueElement)child, valueObject);

@@ -161,7 +161,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode item2 in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = item2.e()) == null)
+			if ((text = item2.ElementLocalName()) == null)
 			{
 				continue;
 			}
@@ -241,7 +241,7 @@ internal partial class SheetXmlConverter
 		// Entries are added to target after any it already holds.
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
-			string text = item.e();
+			string text = item.ElementLocalName();
 			if (text != null && text == "dataValidation")
 			{
 				DataValidation dataValidation = new DataValidation();
@@ -421,7 +421,7 @@ internal partial class SheetXmlConverter
 	{
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
-			string text = item.e();
+			string text = item.ElementLocalName();
 			if (text != null && text == "definedName")
 			{
 				DefinedName definedName = new DefinedName();
@@ -471,7 +471,7 @@ internal partial class SheetXmlConverter
 	{
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
-			string text = item.e();
+			string text = item.ElementLocalName();
 			if (text != null && text == "dxf")
 			{
 				CellFormat3 format = new CellFormat3();
@@ -530,7 +530,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = item.e()) == null)
+			if ((text = item.ElementLocalName()) == null)
 			{
 				continue;
 			}
@@ -880,7 +880,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = item.e()) == null)
+			if ((text = item.ElementLocalName()) == null)
 			{
 				continue;
 			}
@@ -918,7 +918,7 @@ internal partial class SheetXmlConverter
 	{
 		foreach (XmlNode item in source.ChildNodeArray())
 		{
-			string text = item.e();
+			string text = item.ElementLocalName();
 			if (text != null && text == "fill")
 			{
 				Fill fill = new Fill();

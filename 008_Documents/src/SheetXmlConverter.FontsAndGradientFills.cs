@@ -26,7 +26,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null)
+			if ((text = node.ElementLocalName()) != null)
 			{
 				// The negated comparisons form a plain name dispatch: dynamicFilter, filters,
 				// iconFilter and top10 each build a fresh model object before filling it.
@@ -106,7 +106,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null && text == "filter")
+			if ((text = node.ElementLocalName()) != null && text == "filter")
 			{
 				Filter item = new Filter();
 				ReadFilter((FilterElement)node, item);
@@ -285,7 +285,7 @@ internal partial class SheetXmlConverter
 	{
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
-			string text = node.e();
+			string text = node.ElementLocalName();
 			switch (text)
 			{
 			case "b":
@@ -502,7 +502,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null && text == "font")
+			if ((text = node.ElementLocalName()) != null && text == "font")
 			{
 				Font item = new Font();
 				ReadFontElements((FontElement)node, item);
@@ -646,7 +646,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null && text == "functionGroup")
+			if ((text = node.ElementLocalName()) != null && text == "functionGroup")
 			{
 				Note item = new Note();
 				ReadFunctionGroupItem((FunctionGroupItemElement)node, item);
@@ -761,7 +761,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null && text == "stop")
+			if ((text = node.ElementLocalName()) != null && text == "stop")
 			{
 				target.GradientStop = new GradientStop();
 				ReadGradientStop((GradientStopElement)node, target.GradientStop);
@@ -810,7 +810,7 @@ internal partial class SheetXmlConverter
 		foreach (XmlNode node in source.ChildNodeArray())
 		{
 			string text;
-			if ((text = node.e()) != null && text == "color")
+			if ((text = node.ElementLocalName()) != null && text == "color")
 			{
 				ReadColor((ColorElement)node, out Color color);
 				target.Color = color;

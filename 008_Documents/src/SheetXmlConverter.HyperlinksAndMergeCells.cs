@@ -33,7 +33,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
-            if ((text1 = obj1.e()) != null)
+            if ((text1 = obj1.ElementLocalName()) != null)
             {
                 String text2;
                 String text3;
@@ -152,7 +152,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "hyperlink"))
             {
                 Hyperlink obj2 = new Hyperlink();
@@ -368,7 +368,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "ignoredError"))
             {
                 SheetProtection2 obj2 = new SheetProtection2();
@@ -403,7 +403,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "rgbColor"))
             {
                 RgbColor obj2 = new RgbColor();
@@ -541,7 +541,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
-            if ((text1 = obj1.e()) != null)
+            if ((text1 = obj1.ElementLocalName()) != null)
             {
                 UInt32? nullable2;
                 Int32? nullable1;
@@ -624,7 +624,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "mergeCell"))
             {
                 MergeCell obj2 = new MergeCell();
@@ -654,7 +654,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             // Only color children are read; each is built by the reader and appended in document
             // order.
             if ((text1 != null) && (text1 == "color"))
@@ -726,7 +726,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "numFmt"))
             {
                 NumberingFormat format1 = new NumberingFormat();
@@ -797,7 +797,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
             String text1;
-            if ((text1 = obj1.e()) != null)
+            if ((text1 = obj1.ElementLocalName()) != null)
             {
                 switch (text1)
                 {
@@ -933,7 +933,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode obj1 in A_0.ChildNodeArray())
         {
-            String text1 = obj1.e();
+            String text1 = obj1.ElementLocalName();
             if ((text1 != null) && (text1 == "brk"))
             {
                 Break obj2 = new Break();

@@ -129,7 +129,7 @@ internal partial class SheetXmlConverter
         // ignored, so unknown content in the fill does not stop loading.
         foreach (XmlNode child in source.ChildNodeArray())
         {
-            switch (child.e())
+            switch (child.ElementLocalName())
             {
                 case "bgColor":
                     Color color;
@@ -247,7 +247,7 @@ internal partial class SheetXmlConverter
         // file order.
         foreach (XmlNode child in source.ChildNodeArray())
         {
-            switch (child.e())
+            switch (child.ElementLocalName())
             {
                 case "protectedRange":
                     var range = new TableDefinition();
@@ -381,7 +381,7 @@ internal partial class SheetXmlConverter
         // ignored.
         foreach (XmlNode child in source.ChildNodeArray())
         {
-            switch (child.e())
+            switch (child.ElementLocalName())
             {
                 case "c":
                     var cell = new Cell();

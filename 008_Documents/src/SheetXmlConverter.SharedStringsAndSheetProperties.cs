@@ -15,7 +15,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode element in from.ChildNodeArray())
         {
-            switch (element.e())
+            switch (element.ElementLocalName())
             {
                 case "r":
                     // The run is added to the list before it is filled, so the list order always
@@ -56,7 +56,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode element in from.ChildNodeArray())
         {
-            switch (element.e())
+            switch (element.ElementLocalName())
             {
                 case "rPr":
                     ReadRunFont((RunPropertiesNode)element, to, exporter);
@@ -201,7 +201,7 @@ internal partial class SheetXmlConverter
     {
         foreach (XmlNode element in from.ChildNodeArray())
         {
-            switch (element.e())
+            switch (element.ElementLocalName())
             {
                 case "sz":
                     double? fontSize;
@@ -426,7 +426,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
-            if ((localName = item.e()) != null && localName == "inputCells")
+            if ((localName = item.ElementLocalName()) != null && localName == "inputCells")
             {
                 to.Hyperlink = new HyperlinkInfo();
                 ReadFont((FontProperties)item, to.Hyperlink);
@@ -490,7 +490,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
-            if ((localName = item.e()) != null && localName == "scenario")
+            if ((localName = item.ElementLocalName()) != null && localName == "scenario")
             {
                 // Scenarios are appended in document order, which keeps their positions as they
                 // were in the file.
@@ -613,7 +613,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
-            if ((localName = item.e()) != null && localName == "si")
+            if ((localName = item.ElementLocalName()) != null && localName == "si")
             {
                 SharedStringItem sharedStringItem = new SharedStringItem();
                 ReadRichTextPart((SharedStringElement)item, sharedStringItem, exporter);
@@ -710,7 +710,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
-            if ((localName = item.e()) != null && localName == "row")
+            if ((localName = item.ElementLocalName()) != null && localName == "row")
             {
                 Row row = new Row();
                 // Parent is set before ReadRow so the row can reach its collection while it is
@@ -937,7 +937,7 @@ internal partial class SheetXmlConverter
         foreach (XmlNode item in from.ChildNodeArray())
         {
             string localName;
-            if ((localName = item.e()) != null)
+            if ((localName = item.ElementLocalName()) != null)
             {
                 switch (localName)
                 {

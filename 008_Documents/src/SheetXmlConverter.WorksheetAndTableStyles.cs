@@ -320,7 +320,7 @@ internal partial class SheetXmlConverter
 			{
 				XmlNode current = enumerator.Current;
 				string text;
-				if ((text = current.e()) != null)
+				if ((text = current.ElementLocalName()) != null)
 				{
 					// The name-to-case table is built on first use and kept in a static field, so
 					// later sheets reuse it. The case numbers must stay in step with the switch
@@ -503,7 +503,7 @@ internal partial class SheetXmlConverter
 										{
 											XmlNode anchorNode = anchorEnumerator.Current;
 											string anchorName;
-											if ((anchorName = anchorNode.e()) != null)
+											if ((anchorName = anchorNode.ElementLocalName()) != null)
 											{
 												// Only two-cell, one-cell and absolute anchors
 												// become drawings. Any other child of the drawing
@@ -821,7 +821,7 @@ internal partial class SheetXmlConverter
         }
         foreach (XmlNode current in element.ChildNodeArray())
         {
-            string text = current.e();
+            string text = current.ElementLocalName();
             if (text != null)
             {
                 // Only tableStyleElement children are read. Other child names are ignored.
@@ -983,7 +983,7 @@ internal partial class SheetXmlConverter
         }
         foreach (XmlNode current in element.ChildNodeArray())
         {
-            string text = current.e();
+            string text = current.ElementLocalName();
             if (text != null)
             {
                 // Only tableStyle children become styles.

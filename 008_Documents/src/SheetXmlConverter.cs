@@ -29,7 +29,7 @@ partial class SheetXmlConverter
     public static void ReadOleItems(ElementContainer 要素, FlagEntryList オブジェクト)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            switch(init.e())
+            switch(init.ElementLocalName())
             {
             case "oleItem":
 
@@ -111,7 +111,7 @@ partial class SheetXmlConverter
 
         // If objectPr appears more than once, each match replaces Options, so the last one wins.
         foreach(XmlNode init in 要素.ChildNodeArray())
-            if(init.e() == "objectPr")
+            if(init.ElementLocalName() == "objectPr")
             {
                 オブジェクト.Options = new SheetOptions();
                 ReadSheetProperties((ObjectProperties)init, オブジェクト.Options);
@@ -139,7 +139,7 @@ partial class SheetXmlConverter
     public static void ReadOleObjects(OleObjectsElement 要素, CellRecordList オブジェクト)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            if(init.e() == "oleObject")
+            if(init.ElementLocalName() == "oleObject")
             {
                 var _要素1 = new CellRecord();
 
@@ -180,7 +180,7 @@ partial class SheetXmlConverter
     public static void ReadAuthors(AuthorsElement 要素, System.Collections.Generic.List<string> オブジェクト)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            if(init.e() == "author")
+            if(init.ElementLocalName() == "author")
             {
                 var _要素0 = ((AuthorElement)init).Text;
 
@@ -309,7 +309,7 @@ partial class SheetXmlConverter
     public static void ReadStyleSheet(StyleSheetElement 要素, Stylesheet2 オブジェクト)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            switch(init.e())
+            switch(init.ElementLocalName())
             {
             case "borders":
 
@@ -547,7 +547,7 @@ partial class SheetXmlConverter
 
         // A repeated child replaces the earlier one, so only the last occurrence is kept.
         foreach(XmlNode init in 要素.ChildNodeArray())
-            switch(init.e())
+            switch(init.ElementLocalName())
             {
             case "autoFilter":
 
@@ -678,7 +678,7 @@ partial class SheetXmlConverter
     public static void ReadTableColumns(TableColumnsElement 要素, TableColumns オブジェクト)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            if(init.e() == "tableColumn")
+            if(init.ElementLocalName() == "tableColumn")
             {
                 var _要素0 = new TableColumn();
 
@@ -730,7 +730,7 @@ partial class SheetXmlConverter
     public static void ReadShapeLayouts(ShapeLayoutElement 要素, ShapeLayoutModel オブジェクト, SpreadsheetExporter 操作文脈)
     {
         foreach(XmlNode init in 要素.ak().ChildNodeArray())
-            switch(init.e())
+            switch(init.ElementLocalName())
             {
             case "shapelayout":
 
@@ -866,7 +866,7 @@ partial class SheetXmlConverter
     public static void ReadWorkbook(WorkbookElement 要素, Workbook オブジェクト, SpreadsheetExporter 操作文脈)
     {
         foreach(XmlNode init in 要素.ChildNodeArray())
-            switch(init.e())
+            switch(init.ElementLocalName())
             {
             case "fileRecoveryPr":
 

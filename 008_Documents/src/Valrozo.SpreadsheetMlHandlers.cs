@@ -720,7 +720,7 @@ internal partial class SheetXmlConverter {
 	public static void ReadDrawings(DrawingAnchorsNode domElement, Drawings element, SpreadsheetExporter exporter) {
 		foreach (XmlNode child in domElement) {
 			Anchor anchor;
-			switch (child.e()) {
+			switch (child.ElementLocalName()) {
 				case "twoCellAnchor":
 					var twoCellAnchor = new TwoCellAnchor();
 					AnchorReader.a((ITwoCellAnchorElement)child, twoCellAnchor, exporter);

@@ -231,7 +231,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     #region Names
 
     /// <summary>The local name (the callers' spellings).</summary>
-    public string e()
+    public string ElementLocalName()
     {
         return this.Schema.LocalName;
     }
