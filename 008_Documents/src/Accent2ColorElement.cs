@@ -13,7 +13,7 @@ internal class Accent2ColorElement : ColorBase2
 
     #region Public methods
 
-    public override XmlNode CreateItem(bool a_bshade) { return this.dv<Accent2ColorElement>(a_bshade); }
+    public override XmlNode CreateItem(bool a_bshade) { return this.TypedClone<Accent2ColorElement>(a_bshade); }
 
     /// <summary>
     /// Mask 3 keeps only the two lowest flag bits, so options 2 gives true and options 4 gives

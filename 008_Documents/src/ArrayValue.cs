@@ -24,7 +24,7 @@ internal class ArrayValue : CompositeSchemaElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ArrayValue>(deep);
+        return this.TypedClone<ArrayValue>(deep);
     }
 
     internal override ChildElement CreateByKeyName(byte namespaceId, string localName)

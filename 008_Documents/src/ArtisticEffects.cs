@@ -44,7 +44,7 @@ internal class CutoutEffect : ContainerElement
     {
         // The copy is made through the generic helper with this exact type, so the clone keeps the
         // derived class rather than the base container.
-        return this.dv<CutoutEffect>(deeply);
+        return this.TypedClone<CutoutEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -138,7 +138,7 @@ internal class PaintStrokesEffect : ContainerElement
     {
         // The type argument must name this class, or the copy would come back as a different
         // effect.
-        return this.dv<PaintStrokesEffect>(deeply);
+        return this.TypedClone<PaintStrokesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -212,7 +212,7 @@ internal class GlassEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The clone type must match the declaring class.
-        return this.dv<GlassEffect>(deeply);
+        return this.TypedClone<GlassEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -283,7 +283,7 @@ internal class GlowDiffusedEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The generic argument must be GlowDiffusedEffect for the copy to keep its type.
-        return this.dv<GlowDiffusedEffect>(deeply);
+        return this.TypedClone<GlowDiffusedEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -353,7 +353,7 @@ internal class GlowEdgesEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The clone keeps its concrete type only because of this type argument.
-        return this.dv<GlowEdgesEffect>(deeply);
+        return this.TypedClone<GlowEdgesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -422,7 +422,7 @@ internal class LightScreenEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as LightScreenEffect through the generic argument.
-        return this.dv<LightScreenEffect>(deeply);
+        return this.TypedClone<LightScreenEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -496,7 +496,7 @@ internal class LineDrawingEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The type argument keeps the copy a LineDrawingEffect.
-        return this.dv<LineDrawingEffect>(deeply);
+        return this.TypedClone<LineDrawingEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -569,7 +569,7 @@ internal class PaintBrushEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the PaintBrushEffect type through this argument.
-        return this.dv<PaintBrushEffect>(deeply);
+        return this.TypedClone<PaintBrushEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -641,7 +641,7 @@ internal class MarkerEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is made as a MarkerEffect.
-        return this.dv<MarkerEffect>(deeply);
+        return this.TypedClone<MarkerEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -714,7 +714,7 @@ internal class PencilGrayscaleEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The generic argument keeps the copy typed as PencilGrayscaleEffect.
-        return this.dv<PencilGrayscaleEffect>(deeply);
+        return this.TypedClone<PencilGrayscaleEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -786,7 +786,7 @@ internal class PastelsSmoothEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the PastelsSmoothEffect type.
-        return this.dv<PastelsSmoothEffect>(deeply);
+        return this.TypedClone<PastelsSmoothEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -859,7 +859,7 @@ internal class CrisscrossEtchingEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as CrisscrossEtchingEffect.
-        return this.dv<CrisscrossEtchingEffect>(deeply);
+        return this.TypedClone<CrisscrossEtchingEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -933,7 +933,7 @@ internal class MosaicBubblesEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the MosaicBubblesEffect type.
-        return this.dv<MosaicBubblesEffect>(deeply);
+        return this.TypedClone<MosaicBubblesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1002,7 +1002,7 @@ internal class ChalkSketchEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as ChalkSketchEffect.
-        return this.dv<ChalkSketchEffect>(deeply);
+        return this.TypedClone<ChalkSketchEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1074,7 +1074,7 @@ internal class CementEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the CementEffect type.
-        return this.dv<CementEffect>(deeply);
+        return this.TypedClone<CementEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1143,7 +1143,7 @@ internal class FilmGrainEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the FilmGrainEffect type.
-        return this.dv<FilmGrainEffect>(deeply);
+        return this.TypedClone<FilmGrainEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)

@@ -24,7 +24,7 @@ internal class BStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BStrValue>(deep);
+        return this.TypedClone<BStrValue>(deep);
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ internal class BlobValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BlobValue>(deep);
+        return this.TypedClone<BlobValue>(deep);
     }
 
     /// <summary>

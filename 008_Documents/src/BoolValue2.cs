@@ -24,7 +24,7 @@ internal class BoolValue2 : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BoolValue2>(deep);
+        return this.TypedClone<BoolValue2>(deep);
     }
 
     /// <summary>

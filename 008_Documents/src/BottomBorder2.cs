@@ -22,7 +22,7 @@ internal class BottomBorder2 : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // The type argument must match this class, or clones would come back as another edge.
-        return this.dv<BottomBorder2>(deep);
+        return this.TypedClone<BottomBorder2>(deep);
     }
 
     internal override int Id() {

@@ -29,7 +29,7 @@ internal class Cell3DProperties : CompositeSchemaElement
         return base.CreateColorChild(namespaceId, localName);
     }
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<Cell3DProperties>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<Cell3DProperties>(deep); }
 
     /// <summary>
     /// Children other than bevel, lightRig or extLst in namespace 10 return null.

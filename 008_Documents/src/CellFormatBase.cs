@@ -204,7 +204,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<DifferentialFormat>(deep);
+      return this.TypedClone<DifferentialFormat>(deep);
     }
 
     internal override bool IsValidFor(Options options)
@@ -277,7 +277,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<DifferentialFormats>(deep);
+      return this.TypedClone<DifferentialFormats>(deep);
     }
 
     /// <summary>
@@ -373,7 +373,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<Dimension>(deep);
+      return this.TypedClone<Dimension>(deep);
     }
 
     internal override bool IsValidFor(Options options)
@@ -497,7 +497,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<Dimensions>(deep);
+      return this.TypedClone<Dimensions>(deep);
     }
 
     /// <summary>
@@ -592,7 +592,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<DiscretePr>(deep);
+      return this.TypedClone<DiscretePr>(deep);
     }
 
     /// <summary>
@@ -679,7 +679,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
         public override XmlNode CreateElement(bool deep)
         {
-            return (XmlNode)this.dv<Drawing2>(deep);
+            return (XmlNode)this.TypedClone<Drawing2>(deep);
         }
 
         internal override bool IsValidFor(Options options)
@@ -836,7 +836,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<DrawingHeaderFooter2>(deep);
+      return this.TypedClone<DrawingHeaderFooter2>(deep);
     }
 
     /// <summary>
@@ -1166,7 +1166,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<DynamicFilter2>(deep);
+      return this.TypedClone<DynamicFilter2>(deep);
     }
 
     internal override bool IsValidFor(Options options)
@@ -1376,7 +1376,7 @@ internal abstract class CellFormatBase : CompositeSchemaElement
 
     public override XmlNode CreateElement(bool deep)
     {
-      return this.dv<ObjectProperties>(deep);
+      return this.TypedClone<ObjectProperties>(deep);
     }
 
     internal override XmlNode CreateChild(byte namespaceId, string localName)

@@ -23,7 +23,7 @@ internal partial class ChartElementWriter2 : CompositeSchemaElement {
     }
 
     public override XmlNode CloneNode(bool A_0) {
-        return dv<ChartElementWriter2>(A_0);
+        return TypedClone<ChartElementWriter2>(A_0);
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ internal class ClipboardFormatValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ClipboardFormatValue>(deep);
+        return this.TypedClone<ClipboardFormatValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

@@ -22,7 +22,7 @@ internal class ClrDataElement : ElementBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as ClrDataElement, so copies keep this concrete type.
-        return this.dv<ClrDataElement>(deep);
+        return this.TypedClone<ClrDataElement>(deep);
     }
 
     internal override int Id() {

@@ -25,7 +25,7 @@ internal class ClsIdValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ClsIdValue>(deep);
+        return this.TypedClone<ClsIdValue>(deep);
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ internal class ColorMapXml : ColorMappingBaseElement
     public ColorMapXml(params XmlNode[] childElements) : base(childElements) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<ColorMapXml>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<ColorMapXml>(deep); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
     internal override int Id() { return 10246; }

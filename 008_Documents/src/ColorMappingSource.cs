@@ -17,7 +17,7 @@ internal class ColorMappingSource : ColorMappingBaseElement
     public ColorMappingSource(params XmlNode[] childElements) : base(childElements) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<ColorMappingSource>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<ColorMappingSource>(deep); }
 
     internal override bool IsAvailable(Options options) { return (3 & (int)options) > 0; }
     internal override int Id() { return 10245; }

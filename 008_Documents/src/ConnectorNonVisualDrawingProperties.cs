@@ -47,7 +47,7 @@ internal class ConnectorNonVisualDrawingProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<ConnectorNonVisualDrawingProperties>(deep);
+		return this.TypedClone<ConnectorNonVisualDrawingProperties>(deep);
 	}
 
 	/// <summary>

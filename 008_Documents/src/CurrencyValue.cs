@@ -23,7 +23,7 @@ internal class CurrencyValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<CurrencyValue>(deep);
+        return this.TypedClone<CurrencyValue>(deep);
     }
 
     /// <summary>

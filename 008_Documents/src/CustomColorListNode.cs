@@ -17,7 +17,7 @@ internal class CustomColorListNode : CompositeSchemaElement
     public CustomColorListNode(string outerXml) : base(outerXml) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<CustomColorListNode>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<CustomColorListNode>(deep); }
 
     internal override XmlNode CreateChild(byte namespaceId, string localName)
     {

@@ -24,7 +24,7 @@ internal class DateValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<DateValue>(deep);
+        return this.TypedClone<DateValue>(deep);
     }
 
     /// <summary>

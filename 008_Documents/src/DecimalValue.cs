@@ -24,7 +24,7 @@ internal class DecimalValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<DecimalValue>(deep);
+        return this.TypedClone<DecimalValue>(deep);
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ internal class DiagonalBorder2 : BorderBase {
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv with this concrete type so the copy keeps the "diagonal" name
         // and id.
-        return this.dv<DiagonalBorder2>(deep);
+        return this.TypedClone<DiagonalBorder2>(deep);
     }
 
     internal override int Id() {

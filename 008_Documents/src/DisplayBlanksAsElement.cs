@@ -7,7 +7,7 @@ internal class DisplayBlanksAsElement : ContainerElement {
     }
 
     public override XmlNode CloneNode(bool A_0) {
-        return dv<DisplayBlanksAsElement>(A_0);
+        return TypedClone<DisplayBlanksAsElement>(A_0);
     }
 
     internal override bool CheckFlags(Options A_0) {

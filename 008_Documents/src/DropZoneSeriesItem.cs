@@ -6,7 +6,7 @@ internal class DropZoneSeriesItem : SeriesBase
     public override XmlNode ToView(bool asView)  
     {  
         // Hands its own type to the shared series logic to build the XML.
-        return this.dv<DropZoneSeriesItem>(asView);  
+        return this.TypedClone<DropZoneSeriesItem>(asView);  
     }  
   
     internal override bool IsFlagSet(Options options)  

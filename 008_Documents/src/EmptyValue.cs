@@ -10,7 +10,7 @@ internal class EmptyValue : ContainerElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<EmptyValue>(deep);
+        return this.TypedClone<EmptyValue>(deep);
     }
 
     internal override bool HasAccess(Options options)

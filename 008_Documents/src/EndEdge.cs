@@ -22,7 +22,7 @@ internal class EndEdge : BorderBase {
     { }
 
     public override XmlNode Create(Boolean deep) {
-        return this.dv<EndEdge>(deep);
+        return this.TypedClone<EndEdge>(deep);
     }
 
     internal override int Id() {

@@ -23,7 +23,7 @@ internal class ErrorValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ErrorValue>(deep);
+        return this.TypedClone<ErrorValue>(deep);
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ internal class ExtraColorSchemeListXml : CompositeSchemaElement {
     }
 
     public override XmlNode CreateClone(bool deep) {
-        return this.dv<ExtraColorSchemeListXml>(deep);
+        return this.TypedClone<ExtraColorSchemeListXml>(deep);
     }
 
     internal override XmlNode CreateChild(byte namespaceId, string localName) {

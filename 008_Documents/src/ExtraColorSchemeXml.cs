@@ -13,7 +13,7 @@ internal class ExtraColorSchemeXml : CompositeSchemaElement
     public ExtraColorSchemeXml(string outerXml) : base(outerXml) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<ExtraColorSchemeXml>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<ExtraColorSchemeXml>(deep); }
 
     /// <summary>
     /// Only clrScheme and clrMap in namespace 10 get typed nodes; any other child returns null.

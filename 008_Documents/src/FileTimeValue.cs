@@ -24,7 +24,7 @@ internal class FileTimeValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<FileTimeValue>(deep);
+        return this.TypedClone<FileTimeValue>(deep);
     }
 
     /// <summary>

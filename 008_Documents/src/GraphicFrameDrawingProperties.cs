@@ -42,7 +42,7 @@ internal class GraphicFrameDrawingProperties : CompositeSchemaElement
 
     public override XmlNode Clone(bool deep)
     {
-        return this.dv<GraphicFrameDrawingProperties>(deep);
+        return this.TypedClone<GraphicFrameDrawingProperties>(deep);
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ internal class GraphicFrameNonVisualProperties : CompositeSchemaElement
 
     public override XmlNode Clone(bool deep)
     {
-        return this.dv<GraphicFrameNonVisualProperties>(deep);
+        return this.TypedClone<GraphicFrameNonVisualProperties>(deep);
     }
 
     /// <summary>

@@ -38,7 +38,7 @@ internal class GroupNonVisualProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<GroupNonVisualProperties>(deep);
+		return this.TypedClone<GroupNonVisualProperties>(deep);
 	}
 
 	/// <summary>

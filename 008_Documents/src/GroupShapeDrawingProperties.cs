@@ -38,7 +38,7 @@ internal class GroupShapeDrawingProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<GroupShapeDrawingProperties>(deep);
+		return this.TypedClone<GroupShapeDrawingProperties>(deep);
 	}
 
 	/// <summary>

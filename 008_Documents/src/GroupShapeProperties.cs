@@ -85,7 +85,7 @@ internal class GroupShapeProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<GroupShapeProperties>(deep);
+		return this.TypedClone<GroupShapeProperties>(deep);
 	}
 
 	/// <summary>

@@ -22,7 +22,7 @@ internal class HorizontalEdge : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as HorizontalEdge so a copy keeps this name and id.
-        return this.dv<HorizontalEdge>(deep);
+        return this.TypedClone<HorizontalEdge>(deep);
     }
 
     internal override int Id() {

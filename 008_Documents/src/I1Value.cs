@@ -24,7 +24,7 @@ internal class I1Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I1Value>(deep);
+        return this.TypedClone<I1Value>(deep);
     }
 
     /// <summary>

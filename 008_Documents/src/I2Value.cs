@@ -13,7 +13,7 @@ internal class I2Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I2Value>(deep);
+        return this.TypedClone<I2Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

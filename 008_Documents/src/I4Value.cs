@@ -23,7 +23,7 @@ internal class I4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I4Value>(deep);
+        return this.TypedClone<I4Value>(deep);
     }
 
     /// <summary>

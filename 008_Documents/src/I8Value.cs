@@ -23,7 +23,7 @@ internal class I8Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I8Value>(deep);
+        return this.TypedClone<I8Value>(deep);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ internal class IntValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<IntValue>(deep);
+        return this.TypedClone<IntValue>(deep);
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ internal class LeftEdge : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as LeftEdge so the copy keeps the "left" name.
-        return this.dv<LeftEdge>(deep);
+        return this.TypedClone<LeftEdge>(deep);
     }
 
     internal override int Id() {

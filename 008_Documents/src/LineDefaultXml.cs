@@ -17,7 +17,7 @@ internal class LineDefaultXml : ShapeDefinitionElement
     public LineDefaultXml(params XmlNode[] childElements) : base(childElements) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<LineDefaultXml>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<LineDefaultXml>(deep); }
 
     /// <summary>
     /// Either low option bit is enough: 2 gives 3 &amp; 2 = 2, while 4 gives 0.

@@ -24,7 +24,7 @@ internal class LpStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<LpStrValue>(deep);
+        return this.TypedClone<LpStrValue>(deep);
     }
 
     /// <summary>

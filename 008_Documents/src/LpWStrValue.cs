@@ -24,7 +24,7 @@ internal class LpWStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<LpWStrValue>(deep);
+        return this.TypedClone<LpWStrValue>(deep);
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ internal class NonVisualConnectorProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<NonVisualConnectorProperties>(deep);
+		return this.TypedClone<NonVisualConnectorProperties>(deep);
 	}
 
 	/// <summary>

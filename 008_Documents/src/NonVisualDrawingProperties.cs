@@ -77,7 +77,7 @@ internal class NonVisualDrawingProperties : CompositeSchemaElement
 
 	public override XmlNode Clone(bool deep)
 	{
-		return this.dv<NonVisualDrawingProperties>(deep);
+		return this.TypedClone<NonVisualDrawingProperties>(deep);
 	}
 
 	/// <summary>

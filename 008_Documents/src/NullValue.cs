@@ -10,7 +10,7 @@ internal class NullValue : ContainerElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<NullValue>(deep);
+        return this.TypedClone<NullValue>(deep);
     }
 
     internal override bool HasAccess(Options options)

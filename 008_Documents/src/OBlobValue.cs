@@ -13,7 +13,7 @@ internal class OBlobValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OBlobValue>(deep);
+        return this.TypedClone<OBlobValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

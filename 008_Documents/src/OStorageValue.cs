@@ -13,7 +13,7 @@ internal class OStorageValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OStorageValue>(deep);
+        return this.TypedClone<OStorageValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

@@ -13,7 +13,7 @@ internal class OStreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OStreamValue>(deep);
+        return this.TypedClone<OStreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

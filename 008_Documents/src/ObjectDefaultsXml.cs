@@ -16,7 +16,7 @@ internal class ObjectDefaultsXml : CompositeSchemaElement
     public ObjectDefaultsXml(string outerXml) : base(outerXml) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<ObjectDefaultsXml>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<ObjectDefaultsXml>(deep); }
 
     /// <summary>
     /// Names outside these four, or outside namespace 10, return null.

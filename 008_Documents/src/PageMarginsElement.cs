@@ -9,7 +9,7 @@ internal partial class PageMarginsElement : ContainerElement {
     }
 
     public override XmlNode CloneNode(bool A_0) {
-        return dv<PageMarginsElement>(A_0);
+        return TypedClone<PageMarginsElement>(A_0);
     }
 
     internal override bool CheckFlags(Options A_0) {

@@ -38,7 +38,7 @@ internal class PictureNonVisualProperties : CompositeSchemaElement
 
     public override XmlNode Clone(bool deep)
     {
-        return this.dv<PictureNonVisualProperties>(deep);
+        return this.TypedClone<PictureNonVisualProperties>(deep);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ internal class R4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<R4Value>(deep);
+        return this.TypedClone<R4Value>(deep);
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ internal class R8Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<R8Value>(deep);
+        return this.TypedClone<R8Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

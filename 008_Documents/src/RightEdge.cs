@@ -21,7 +21,7 @@ internal class RightEdge : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as RightEdge so the copy keeps the "right" name.
-        return this.dv<RightEdge>(deep);
+        return this.TypedClone<RightEdge>(deep);
     }
 
     internal override int Id() {

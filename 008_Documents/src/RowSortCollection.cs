@@ -38,7 +38,7 @@ internal class RowSortCollection : CompositeSchemaElement
 
     public override XmlNode Clone(bool A_0)
     {
-        return this.dv<RowSortCollection>(A_0);
+        return this.TypedClone<RowSortCollection>(A_0);
     }
 
     internal override XmlNode CreateRow(byte A_0, string A_1)

@@ -23,7 +23,7 @@ internal class SampleDataElement : ElementBase {
     public override XmlNode Create(Boolean deep) {
         // Copies through dv with this concrete type, so a deep or shallow clone stays a
         // SampleDataElement.
-        return this.dv<SampleDataElement>(deep);
+        return this.TypedClone<SampleDataElement>(deep);
     }
 
     internal override int Id() {

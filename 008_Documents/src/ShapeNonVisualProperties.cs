@@ -38,7 +38,7 @@ internal class ShapeNonVisualProperties : CompositeSchemaElement
 
     public override XmlNode Clone(bool deep)
     {
-        return this.dv<ShapeNonVisualProperties>(deep);
+        return this.TypedClone<ShapeNonVisualProperties>(deep);
     }
 
     /// <summary>

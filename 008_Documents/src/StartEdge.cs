@@ -21,7 +21,7 @@ internal class StartEdge : BorderBase {
     { }
 
     public override XmlNode Create(Boolean deep) {
-        return this.dv<StartEdge>(deep);
+        return this.TypedClone<StartEdge>(deep);
     }
 
     internal override int Id() {

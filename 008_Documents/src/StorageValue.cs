@@ -13,7 +13,7 @@ internal class StorageValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<StorageValue>(deep);
+        return this.TypedClone<StorageValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

@@ -13,7 +13,7 @@ internal class StreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<StreamValue>(deep);
+        return this.TypedClone<StreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

@@ -23,7 +23,7 @@ internal class StyleDataElement : ElementBase {
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as StyleDataElement so the copy keeps this element name
         // and id.
-        return this.dv<StyleDataElement>(deep);
+        return this.TypedClone<StyleDataElement>(deep);
     }
 
     internal override int Id() {

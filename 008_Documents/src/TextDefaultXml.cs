@@ -17,7 +17,7 @@ internal class TextDefaultXml : ShapeDefinitionElement
     public TextDefaultXml(params XmlNode[] childElements) : base(childElements) { }
 
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<TextDefaultXml>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<TextDefaultXml>(deep); }
 
     /// <summary>
     /// Either low option bit is enough: 1 gives 3 &amp; 1 = 1, while 8 gives 0.

@@ -21,7 +21,7 @@ internal class TopEdge : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as TopEdge so the copy keeps the "top" name.
-        return this.dv<TopEdge>(deep);
+        return this.TypedClone<TopEdge>(deep);
     }
 
     internal override int Id() {

@@ -13,7 +13,7 @@ internal class UI1Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI1Value>(deep);
+        return this.TypedClone<UI1Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

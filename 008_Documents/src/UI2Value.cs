@@ -13,7 +13,7 @@ internal class UI2Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI2Value>(deep);
+        return this.TypedClone<UI2Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

@@ -13,7 +13,7 @@ internal class UI4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI4Value>(deep);
+        return this.TypedClone<UI4Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

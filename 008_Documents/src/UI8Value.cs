@@ -13,7 +13,7 @@ internal class UI8Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI8Value>(deep);
+        return this.TypedClone<UI8Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

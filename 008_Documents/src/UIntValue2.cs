@@ -13,7 +13,7 @@ internal class UIntValue2 : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UIntValue2>(deep);
+        return this.TypedClone<UIntValue2>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

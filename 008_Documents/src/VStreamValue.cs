@@ -24,7 +24,7 @@ internal class VStreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<VStreamValue>(deep);
+        return this.TypedClone<VStreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)

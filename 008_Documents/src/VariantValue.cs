@@ -35,7 +35,7 @@ internal class VariantValue : CompositeSchemaElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<VariantValue>(deep);
+        return this.TypedClone<VariantValue>(deep);
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ internal class VectorValue : CompositeSchemaElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<VectorValue>(deep);
+        return this.TypedClone<VectorValue>(deep);
     }
 
     internal override ChildElement CreateByKeyName(byte namespaceId, string localName)

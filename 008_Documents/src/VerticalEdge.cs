@@ -22,7 +22,7 @@ internal class VerticalEdge : BorderBase {
 
     public override XmlNode Create(Boolean deep) {
         // Cloning goes through dv typed as VerticalEdge so the copy keeps the "vertical" name.
-        return this.dv<VerticalEdge>(deep);
+        return this.TypedClone<VerticalEdge>(deep);
     }
 
     internal override int Id() {

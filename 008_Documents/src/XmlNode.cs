@@ -1019,7 +1019,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         return copy;
     }
 
-    internal T dv<T>(bool deep) where T : XmlNode, new()
+    internal T TypedClone<T>(bool deep) where T : XmlNode, new()
     {
         return this.Finish<T>(deep);
     }
