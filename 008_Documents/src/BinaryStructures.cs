@@ -314,7 +314,7 @@ internal abstract class OfficeArtBlock : SizedRecord
     this.SetOffset(reader.GetPosition());
     uint? length = null;
     byte[] header = null;
-    if (reader.f(8UL))
+    if (reader.HasBytes(8UL))
     {
       header = reader.ReadBytes(8UL);
       length = BitConverter.ToUInt32(header, 4);

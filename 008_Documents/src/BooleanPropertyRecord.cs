@@ -109,7 +109,7 @@ internal class BooleanPropertyRecord : PropertyBase
 	public override void Parse(RecordReader reader)
 	{
 		base.a = new RecordHeader(reader);
-		base.b = new Int32Value(reader.r());
+		base.b = new Int32Value(reader.PeekInt32());
 		// The first BitField is read right after the header and the 32-bit value, and the second
 		// BitField is read after it.
 		BitField bits = new BitField(reader);

@@ -14,7 +14,7 @@ internal class ConnectorPropertyRecord : PropertyBase
 	public override void Parse(RecordReader reader)
 	{
 		base.a = new RecordHeader(reader);
-		base.b = new Int32Value(reader.r());
+		base.b = new Int32Value(reader.PeekInt32());
 		Payload = new Int32Value(reader);
 	}
 

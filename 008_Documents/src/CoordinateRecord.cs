@@ -12,7 +12,7 @@ internal class CoordinateRecord : PropertyBase
 	{
 		// The layout is a header, a base 32-bit value, then the coordinate.
 		base.a = new RecordHeader(A_0);
-		base.b = new Int32Value(A_0.r());
+		base.b = new Int32Value(A_0.PeekInt32());
 		Coordinate = new Int32Value(A_0);
 	}
 

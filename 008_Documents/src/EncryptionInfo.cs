@@ -22,7 +22,7 @@ internal abstract class EncryptionInfo : SizedRecord
   internal static EncryptionInfo Create(MemoryStream stream)
   {
     RecordReader seg = new RecordReader(stream.GetBuffer(), 0L, stream.Length);
-    ushort? major = seg.x();
+    ushort? major = seg.PeekUInt16();
     ushort? minor = seg.t(2UL);
     // A missing major or minor version means the stream is too short to classify.
     if (!minor.HasValue || !major.HasValue)

@@ -551,7 +551,7 @@ internal class EncryptionInfo2 : BiffRecordSpecification
 
         // This version word chooses between the plain RC4 header (1) and the CryptoAPI header (2,
         // 3 or 4). Any other value leaves both headers null.
-        ushort? version = reader.x();
+        ushort? version = reader.PeekUInt16();
         if (!version.HasValue)
         {
             return;

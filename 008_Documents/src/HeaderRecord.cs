@@ -16,7 +16,7 @@ internal class HeaderRecord : PropertyBase
 	{
 		// Reads the header and a 32-bit value into the base, then the blip payload.
 		base.a = new RecordHeader(A_0);
-		base.b = new Int32Value(A_0.r());
+		base.b = new Int32Value(A_0.PeekInt32());
 		Payload = new BlipReference(A_0);
 	}
 

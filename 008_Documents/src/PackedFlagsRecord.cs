@@ -42,7 +42,7 @@ internal class PackedFlagsRecord : PropertyBase
 	public override void ReadFields(RecordReader A_0)
 	{
 		base.a = new RecordHeader(A_0);
-		base.b = new Int32Value(A_0.r());
+		base.b = new Int32Value(A_0.PeekInt32());
 
 		BitField bits = new(A_0);
 

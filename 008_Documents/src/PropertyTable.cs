@@ -45,7 +45,7 @@ internal class PropertyTable
 	/// </summary>
 	public PropertyBase ReadProperty(RecordReader reader)
 	{
-		BitField bits = new BitField(reader.x());
+		BitField bits = new BitField(reader.PeekUInt16());
 		// Only bits 0 to 13 choose the type, so values that differ only in bits 14 and 15 map to
 		// the same record.
 		bits.GetBits(out ushort opid, 0, 14);

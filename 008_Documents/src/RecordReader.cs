@@ -68,19 +68,19 @@ internal class RecordReader
 	}
 
 	/// <summary>The position just past the last byte of the source.</summary>
-	public ulong ag()
+	public ulong SourceEndPosition()
 	{
 		return (ulong)(this.source.GetStartPosition() + this.source.GetLength());
 	}
 
 	/// <summary>True when count bytes can be read from the position.</summary>
-	public bool f(ulong count)
+	public bool HasBytes(ulong count)
 	{
 		return this.source.HasBytes((long)this.position, count);
 	}
 
 	/// <summary>True when count bytes can be read; available tells how many can.</summary>
-	public bool a(ulong count, out ulong available)
+	public bool TryGetAvailable(ulong count, out ulong available)
 	{
 		return this.source.TryGetAvailable((long)this.position, count, out available);
 	}
@@ -186,7 +186,7 @@ internal class RecordReader
 	}
 
 	/// <summary>The 32-bit value at the position, without moving.</summary>
-	public int? r()
+	public int? PeekInt32()
 	{
 		byte[] bytes = this.PeekBytes(0UL, 4UL);
 		return bytes == null ? null : new int?(BitConverter.ToInt32(bytes, 0));
@@ -239,7 +239,7 @@ internal class RecordReader
 	}
 
 	/// <summary>Reads count UTF-16 characters.</summary>
-	public string u(ulong count)
+	public string ReadUnicodeString(ulong count)
 	{
 		byte[] bytes = this.ReadBytes(count * 2UL);
 		return bytes == null ? null : Encoding.Unicode.GetString(bytes);
@@ -252,7 +252,7 @@ internal class RecordReader
 		return bytes == null ? null : new byte?(bytes[0]);
 	}
 
-	public byte? e()
+	public byte? PeekByte()
 	{
 		return this.PeekByte(0UL);
 	}
@@ -279,12 +279,12 @@ internal class RecordReader
 		return this.ReadUInt16((ulong)offset);
 	}
 
-	public ushort? x()
+	public ushort? PeekUInt16()
 	{
 		return this.ReadUInt16(0UL);
 	}
 
-	public short? z()
+	public short? PeekInt16()
 	{
 		ushort? value = this.ReadUInt16(0UL);
 		return value.HasValue ? new short?((short)value.Value) : null;

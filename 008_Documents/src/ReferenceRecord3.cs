@@ -12,7 +12,7 @@ internal class ReferenceRecord3 : PropertyBase
 	{
 		// The layout is a header, a base 32-bit value, then the 32-bit reference.
 		base.a = new RecordHeader(A_0);
-		base.b = new Int32Value(A_0.r());
+		base.b = new Int32Value(A_0.PeekInt32());
 		Reference = new UInt32Field(A_0);
 	}
 

@@ -99,9 +99,9 @@ internal class ShapeOptionsRecord : SizedRecord
 		ReferenceFlag = new BitFlag(referenceBit);
 		word.GetBits(out ushort count, 1, 15);
 		SecondaryCount = new BitField(count);
-		if (ReferenceFlag != null && ((byte?)ReferenceFlag.a()).GetValueOrDefault() == 1 && ReferenceFlag.a().HasValue && reader.f(1uL))
+		if (ReferenceFlag != null && ((byte?)ReferenceFlag.a()).GetValueOrDefault() == 1 && ReferenceFlag.a().HasValue && reader.HasBytes(1uL))
 		{
-			ExtraCount = reader.x().Value;
+			ExtraCount = reader.PeekUInt16().Value;
 		}
 		if (ObjectFlag != null && ((byte?)ObjectFlag.a()).GetValueOrDefault() != 0 && ObjectFlag.a().HasValue && ReferenceFlag != null && ReferenceFlag.a().HasValue)
 		{

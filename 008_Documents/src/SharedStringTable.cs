@@ -71,19 +71,19 @@ internal class SharedStringTable : BiffRecordSpecification {
             // Each fixed-size field is only read once enough bytes are buffered; otherwise the
             // next continuation segment is appended. The counts needed are 3 for the length plus
             // flags, 2 for the child count and 4 for the data size.
-            while (!source.f(3ul)) {
+            while (!source.HasBytes(3ul)) {
                 segmentIndex = NextSegment(segments, segmentIndex);
             }
             entry.NameLength = new BitField(source);
             entry.ReadFlags(new BitFlag(source));
             if (entry.HasChildren.a().Value == 1) {
-                while (!source.f(2ul)) {
+                while (!source.HasBytes(2ul)) {
                     segmentIndex = NextSegment(segments, segmentIndex);
                 }
                 entry.ChildCount = new BitField(source);
             }
             if (entry.HasOptionalData.a().Value == 1) {
-                while (!source.f(4ul)) {
+                while (!source.HasBytes(4ul)) {
                     segmentIndex = NextSegment(segments, segmentIndex);
                 }
                 entry.DataSize = new Int32Value(source);
@@ -102,7 +102,7 @@ internal class SharedStringTable : BiffRecordSpecification {
                 // When the text runs past the current segment, whatever bytes are available are
                 // decoded first. The next segment then starts with its own encoding flag byte,
                 // which may differ from the one in force.
-                while (!source.a((ulong)length, out available)) {
+                while (!source.TryGetAvailable((ulong)length, out available)) {
                     if (available > 0ul) {
                         bytes = source.aa(available);
                         if (unicodeFlag == 1) {
@@ -143,7 +143,7 @@ internal class SharedStringTable : BiffRecordSpecification {
                     int count = childCount.Value;
                     // Each child takes 4 bytes, so all children must fit in the buffered data
                     // before any is read.
-                    while (!source.f((ulong)(4 * count))) {
+                    while (!source.HasBytes((ulong)(4 * count))) {
                         segmentIndex = NextSegment(segments, segmentIndex);
                     }
                     for (; count > 0; count--) {
@@ -154,7 +154,7 @@ internal class SharedStringTable : BiffRecordSpecification {
             if (entry.HasOptionalData.a().Value == 1) {
                 int? dataSize = entry.DataSize.GetInt32();
                 if (dataSize.Value > 0) {
-                    while (!source.f((ulong)dataSize.Value)) {
+                    while (!source.HasBytes((ulong)dataSize.Value)) {
                         segmentIndex = NextSegment(segments, segmentIndex);
                     }
                     entry.Payload = new PayloadBlock(source.aa((ulong)dataSize.Value));

@@ -12,7 +12,7 @@ internal class SizeRecord : PropertyBase
 	{
 		// The layout is a header, a base 32-bit value, then the size.
 		base.a = new RecordHeader(A_0);
-		base.b = new Int32Value(A_0.r());
+		base.b = new Int32Value(A_0.PeekInt32());
 		Size = new Int32Value(A_0);
 	}
 

@@ -41,7 +41,7 @@ internal abstract class Token2 : SizedRecord
         // Called before the id byte is read on every pass, so each token's dispatch starts from
         // the reader's state as this call leaves it.
         opReader.i();
-        var intPtgId = opReader.e();
+        var intPtgId = opReader.PeekByte();
         {
           int intType = intPtgId.Value;
         }

@@ -39,7 +39,7 @@ internal class UnicodeStringValue : BinaryValue
 		// the value is marked absent.
 		if (character.HasValue)
 		{
-			this.SetText(reader.u(size / 2));
+			this.SetText(reader.ReadUnicodeString(size / 2));
 		}
 		this.SetPresent(!(this.GetText() == null));
 		base.SetLength((ulong) ((this.GetText() != null) ? (this.GetText().Length * 2) : 0L));
@@ -63,7 +63,7 @@ internal class UnicodeStringValue : BinaryValue
 	{
 		encoding = new UnicodeEncoding();
 		this.SetOffset(reader.i());
-		this.SetText(reader.u(charCount));
+		this.SetText(reader.ReadUnicodeString(charCount));
 		this.SetPresent(!(this.GetText() == null));
 		base.SetLength((ulong) ((this.GetText() != null) ? (this.GetText().Length * 2) : 0L));
 	}

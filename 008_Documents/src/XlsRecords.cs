@@ -317,7 +317,7 @@ internal class LabelRecord : CellRecordBase
 	public override void ReadBody(RecordReader reader)
 	{
 		this.ReadCell(reader);
-		ushort? length = reader.x();
+		ushort? length = reader.PeekUInt16();
 		this.Text = new VariableString(reader, length.GetValueOrDefault());
 	}
 

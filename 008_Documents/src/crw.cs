@@ -23,9 +23,9 @@ internal class BlockIndex
         var pairs = new Stack<Span<ulong, ulong>>();
         // Loops while at least a 4-byte header (2-byte type plus 2-byte length) remains; a shorter
         // tail is ignored.
-        for (ulong offset = reader.i(); offset + (2 + 2) <= reader.ag(); )
+        for (ulong offset = reader.i(); offset + (2 + 2) <= reader.SourceEndPosition(); )
         {
-            var type = reader.z();
+            var type = reader.PeekInt16();
             var length = reader.v(2);
             // Reads header plus body, so a record with length 10 yields 14 bytes.
             var data = reader.aa((ulong)length.Value + 4);
