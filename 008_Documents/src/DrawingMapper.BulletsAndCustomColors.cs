@@ -462,7 +462,7 @@ internal partial class DrawingMapper {
             if (entity != null) {
                 string embed = audio.Embed;
                 string contentType = audio.ContentType;
-                EmbeddingPart part = entity.ar().e(contentType);
+                EmbeddingPart part = entity.ar().CreateEmbeddingPart(contentType);
                 part.a(audio.PictureStream);
                 EmbeddedPartRef partRef = null;
                 // An empty or null Embed lets the container pick the relationship id; a non-empty

@@ -17,7 +17,7 @@ internal abstract class Entity
     private readonly List<ExternalRelationship> externals = new List<ExternalRelationship>();
 
     /// <summary>The relationship type that points to parts of this kind.</summary>
-    internal abstract string ag();
+    internal abstract string RelationshipType();
 
     /// <summary>The content type a new part of this kind gets.</summary>
     internal abstract string DefaultContentType { get; }
@@ -40,7 +40,7 @@ internal abstract class Entity
     }
 
     /// <summary>The content type of the part.</summary>
-    internal string ae()
+    internal string GetContentType()
     {
         return this.packagePart != null ? this.packagePart.ContentType : this.DefaultContentType;
     }
@@ -104,19 +104,19 @@ internal abstract class Entity
     public T AddNewPart<T>(string contentType, string id) where T : Entity, new()
     {
         T part = this.package.CreatePart<T>(this.packagePart.Uri, contentType);
-        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
+        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.RelationshipType(), id);
         this.parts.Add(new IdPartPair(id, part));
         return part;
     }
 
     /// <summary>The part that the relationship id points to, or null.</summary>
-    public Entity q(string id)
+    public Entity FindPartById(string id)
     {
         foreach (IdPartPair pair in this.parts)
         {
-            if (pair.a() == id)
+            if (pair.RelationshipId() == id)
             {
-                return pair.b();
+                return pair.OpenXmlPart();
             }
         }
         return null;
@@ -124,7 +124,7 @@ internal abstract class Entity
 
     public Entity GetPartById(string id)
     {
-        Entity part = this.q(id);
+        Entity part = this.FindPartById(id);
         if (part == null)
         {
             throw new ArgumentOutOfRangeException("id");
@@ -133,7 +133,7 @@ internal abstract class Entity
     }
 
     /// <summary>The external relationship with the id, or null.</summary>
-    public ExternalRelationship l(string id)
+    public ExternalRelationship FindExternalRelationship(string id)
     {
         foreach (ExternalRelationship relationship in this.externals)
         {
@@ -147,7 +147,7 @@ internal abstract class Entity
 
     public ExternalRelationship GetRelationship(string id)
     {
-        return this.l(id);
+        return this.FindExternalRelationship(id);
     }
 
     /// <summary>Adds a hyperlink relationship to the uri.</summary>
@@ -171,7 +171,7 @@ internal abstract class Entity
     }
 
     /// <summary>A new embedded part of the content type, not yet pointed to.</summary>
-    public EmbeddingPart e(string contentType)
+    public EmbeddingPart CreateEmbeddingPart(string contentType)
     {
         return this.package.CreatePart<EmbeddingPart>(this.packagePart.Uri, contentType);
     }
@@ -180,7 +180,7 @@ internal abstract class Entity
     public T a<T>(Entity part) where T : EmbeddedPartBase, new()
     {
         int number = 1;
-        while (this.q("rId" + number) != null || this.l("rId" + number) != null)
+        while (this.FindPartById("rId" + number) != null || this.FindExternalRelationship("rId" + number) != null)
         {
             number++;
         }
@@ -190,7 +190,7 @@ internal abstract class Entity
     /// <summary>Points to the part under the given relationship id.</summary>
     public T a<T>(Entity part, string id) where T : EmbeddedPartBase, new()
     {
-        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
+        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.RelationshipType(), id);
         this.parts.Add(new IdPartPair(id, part));
         T reference = new T();
         reference.b = id;
@@ -223,7 +223,7 @@ internal abstract class Entity
 
     public string ContentType
     {
-        get { return this.ae(); }
+        get { return this.GetContentType(); }
     }
 
     /// <summary>Writes what the part holds in memory to the package (an element tree for XML parts).</summary>
@@ -304,13 +304,13 @@ internal class IdPartPair
     }
 
     /// <summary>The relationship id.</summary>
-    public string a()
+    public string RelationshipId()
     {
         return this.id;
     }
 
     /// <summary>The part.</summary>
-    public Entity b()
+    public Entity OpenXmlPart()
     {
         return this.part;
     }
@@ -320,17 +320,17 @@ internal class IdPartPair
 internal class ExternalRelationship
 {
     /// <summary>The target.</summary>
-    public readonly Uri e;
+    public readonly Uri Target;
 
     /// <summary>True for a target outside the package.</summary>
-    public readonly bool c;
+    public readonly bool IsExternal;
 
     public ExternalRelationship(string id, string relationshipType, Uri target, bool isExternal)
     {
         this.Id = id;
         this.RelationshipType = relationshipType;
-        this.e = target;
-        this.c = isExternal;
+        this.Target = target;
+        this.IsExternal = isExternal;
     }
 
     public string Id { get; private set; }
@@ -339,7 +339,7 @@ internal class ExternalRelationship
 
     public Uri TargetUri
     {
-        get { return this.e; }
+        get { return this.Target; }
     }
 }
 

@@ -489,7 +489,7 @@ internal partial class SheetXmlConverter
 								// The drawing is read only when the relationship id resolves to a
 								// DrawingPart whose anchor container is present. Otherwise the
 								// element is ignored and no drawings are added.
-								DrawingPart drawingPart = container.b().q(drawing.Id.a()) as DrawingPart;
+								DrawingPart drawingPart = container.b().FindPartById(drawing.Id.a()) as DrawingPart;
 								if (drawingPart != null && drawingPart.i() != null)
 								{
 									// The exporter's resolver is pointed at the drawing part

@@ -49,17 +49,17 @@ internal class SpreadsheetReader : System.IDisposable
         document.CoreFileProperties = new CoreFileProperties();
         DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().s(), document.CoreFileProperties);
         foreach (IdPartPair relationship in this.GetPackage().a1()) {
-            var relationshipType = relationship.b().ag();
+            var relationshipType = relationship.OpenXmlPart().RelationshipType();
             if (relationshipType != null) {
                 switch (relationshipType) {
                     case OfficeDocumentRelationshipType:
-                        this.ReadWorkbook((ExportSettings2)relationship.b(), document, exporter);
+                        this.ReadWorkbook((ExportSettings2)relationship.OpenXmlPart(), document, exporter);
                         break;
                     case ExtendedPropertiesRelationshipType:
-                        this.ReadExtendedProperties((ExtendedPropertyPart)relationship.b(), document);
+                        this.ReadExtendedProperties((ExtendedPropertyPart)relationship.OpenXmlPart(), document);
                         break;
                     case ThumbnailRelationshipType:
-                        this.ReadThumbnail((ThumbnailPart)relationship.b(), document);
+                        this.ReadThumbnail((ThumbnailPart)relationship.OpenXmlPart(), document);
                         break;
                 }
             }
@@ -109,8 +109,8 @@ internal class SpreadsheetReader : System.IDisposable
         if (workbook.SheetList != null) {
             foreach (SheetElement sheetElement in workbook.SheetList) {
                 try {
-                    var part = workbookPart.q(sheetElement.b());
-                    var contentType = part.ae();
+                    var part = workbookPart.FindPartById(sheetElement.b());
+                    var contentType = part.GetContentType();
                     if (contentType != null) {
                         switch (contentType) {
                             case "application/vnd.openxmlformats-officedocument.spreadsheetml.chartsheet+xml":
@@ -144,7 +144,7 @@ internal class SpreadsheetReader : System.IDisposable
         if (chartsheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(chartsheet.BackgroundPicture.Id)) {
                 try {
-                    var image = (ImageData)chartsheetPart.q(chartsheet.BackgroundPicture.Id);
+                    var image = (ImageData)chartsheetPart.FindPartById(chartsheet.BackgroundPicture.Id);
                     chartsheet.BackgroundPicture.a(image);
                 } catch {
                     chartsheet.BackgroundPicture = null;
@@ -159,11 +159,11 @@ internal class SpreadsheetReader : System.IDisposable
             if (worksheet.Hyperlinks.Count > 0) {
                 foreach (var hyperlink in worksheet.Hyperlinks) {
                     if (!string.IsNullOrEmpty(hyperlink.Id)) {
-                        var relationship = worksheetPart.l(hyperlink.Id) as ExternalRelationship;
+                        var relationship = worksheetPart.FindExternalRelationship(hyperlink.Id) as ExternalRelationship;
                         if (relationship != null) {
-                            if (relationship.e != null) {
-                                hyperlink.Location = relationship.e.OriginalString;
-                                hyperlink.IsExternal = new System.Nullable<bool>(relationship.c);
+                            if (relationship.Target != null) {
+                                hyperlink.Location = relationship.Target.OriginalString;
+                                hyperlink.IsExternal = new System.Nullable<bool>(relationship.IsExternal);
                             }
                         }
                     }
@@ -176,7 +176,7 @@ internal class SpreadsheetReader : System.IDisposable
                 worksheet.Comments = comments;
                 SheetXmlConverter.ReadCommentAuthors(worksheetPart.o().a(), comments, exporter);
                 if (worksheet.LegacyDrawing != null) {
-                    var vmlPart = worksheetPart.q(worksheet.LegacyDrawing) as ShapeLayoutElement;
+                    var vmlPart = worksheetPart.FindPartById(worksheet.LegacyDrawing) as ShapeLayoutElement;
                     if (vmlPart != null) {
                         var drawing = new ShapeLayoutModel();
                         SheetXmlConverter.ReadShapeLayouts(vmlPart, drawing, exporter);
@@ -200,7 +200,7 @@ internal class SpreadsheetReader : System.IDisposable
         if (worksheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(worksheet.BackgroundPicture.Id)) {
                 try {
-                    var image = (ImageData)worksheetPart.q(worksheet.BackgroundPicture.Id);
+                    var image = (ImageData)worksheetPart.FindPartById(worksheet.BackgroundPicture.Id);
                     worksheet.BackgroundPicture.a(image);
                 } catch {
                     worksheet.BackgroundPicture = null;

@@ -14,7 +14,7 @@ internal static class RelationshipTypes
 /// <summary>The workbook part (xl/workbook.xml).</summary>
 internal class ExportSettings2 : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "officeDocument"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "officeDocument"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "sheet.main+xml"; } }
     internal override string TargetFolder { get { return "xl"; } }
     internal override string TargetName { get { return "workbook"; } }
@@ -39,8 +39,8 @@ internal class ExportSettings2 : ElementContainer2
     {
         foreach (IdPartPair pair in this.Parts)
         {
-            if (pair.b() is T)
-                return (T)pair.b();
+            if (pair.OpenXmlPart() is T)
+                return (T)pair.OpenXmlPart();
         }
         return null;
     }
@@ -49,7 +49,7 @@ internal class ExportSettings2 : ElementContainer2
 /// <summary>A worksheet part.</summary>
 internal class WorksheetPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "worksheet"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "worksheet"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "worksheet+xml"; } }
     internal override string TargetFolder { get { return "worksheets"; } }
     internal override string TargetName { get { return "sheet"; } }
@@ -65,8 +65,8 @@ internal class WorksheetPart : ElementContainer2
     {
         foreach (IdPartPair pair in this.Parts)
         {
-            if (pair.b() is WorksheetCommentsPart)
-                return (WorksheetCommentsPart)pair.b();
+            if (pair.OpenXmlPart() is WorksheetCommentsPart)
+                return (WorksheetCommentsPart)pair.OpenXmlPart();
         }
         return null;
     }
@@ -77,8 +77,8 @@ internal class WorksheetPart : ElementContainer2
         List<TableDefinitionPart> tables = new List<TableDefinitionPart>();
         foreach (IdPartPair pair in this.Parts)
         {
-            if (pair.b() is TableDefinitionPart)
-                tables.Add((TableDefinitionPart)pair.b());
+            if (pair.OpenXmlPart() is TableDefinitionPart)
+                tables.Add((TableDefinitionPart)pair.OpenXmlPart());
         }
         return tables;
     }
@@ -87,7 +87,7 @@ internal class WorksheetPart : ElementContainer2
 /// <summary>A chartsheet part.</summary>
 internal class aah : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "chartsheet"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "chartsheet"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "chartsheet+xml"; } }
     internal override string TargetFolder { get { return "chartsheets"; } }
     internal override string TargetName { get { return "sheet"; } }
@@ -102,7 +102,7 @@ internal class aah : ElementContainer2
 /// <summary>A table part.</summary>
 internal class TableDefinitionPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "table"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "table"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "table+xml"; } }
     internal override string TargetFolder { get { return "../tables"; } }
     internal override string TargetName { get { return "table"; } }
@@ -116,7 +116,7 @@ internal class TableDefinitionPart : ElementContainer2
 /// <summary>The theme part.</summary>
 internal class du : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "theme"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "theme"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.theme+xml"; } }
     internal override string TargetFolder { get { return "theme"; } }
     internal override string TargetName { get { return "theme"; } }
@@ -130,7 +130,7 @@ internal class du : ElementContainer2
 /// <summary>The shared string table part.</summary>
 internal class cap : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "sharedStrings"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "sharedStrings"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "sharedStrings+xml"; } }
     internal override string TargetFolder { get { return string.Empty; } }
     internal override string TargetName { get { return "sharedStrings"; } }
@@ -145,7 +145,7 @@ internal class cap : ElementContainer2
 /// <summary>The styles part.</summary>
 internal class WorkbookStylesPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "styles"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "styles"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "styles+xml"; } }
     internal override string TargetFolder { get { return string.Empty; } }
     internal override string TargetName { get { return "styles"; } }
@@ -160,7 +160,7 @@ internal class WorkbookStylesPart : ElementContainer2
 /// <summary>The comments part of a worksheet.</summary>
 internal class WorksheetCommentsPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "comments"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "comments"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "comments+xml"; } }
     internal override string TargetFolder { get { return ".."; } }
     internal override string TargetName { get { return "comments"; } }
@@ -174,7 +174,7 @@ internal class WorksheetCommentsPart : ElementContainer2
 /// <summary>The VML drawing part of a worksheet (comment shapes, legacy shapes).</summary>
 internal class ShapeLayoutElement : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "vmlDrawing"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "vmlDrawing"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.vmlDrawing"; } }
     internal override string TargetFolder { get { return "../drawings"; } }
     internal override string TargetName { get { return "vmlDrawing"; } }
@@ -190,7 +190,7 @@ internal class ShapeLayoutElement : ElementContainer2
 /// <summary>The drawing part of a worksheet (anchored pictures, shapes and charts).</summary>
 internal class DrawingPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "drawing"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "drawing"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.drawing+xml"; } }
     internal override string TargetFolder { get { return "../drawings"; } }
     internal override string TargetName { get { return "drawing"; } }
@@ -210,7 +210,7 @@ internal class DrawingPart : ElementContainer2
 /// <summary>A chart part.</summary>
 internal class ChartPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "chart"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "chart"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.drawingml.chart+xml"; } }
     internal override string TargetFolder { get { return "../charts"; } }
     internal override string TargetName { get { return "chart"; } }
@@ -226,7 +226,7 @@ internal class ChartPart : ElementContainer2
 /// <summary>The application properties part (docProps/app.xml).</summary>
 internal class ExtendedPropertyPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Office + "extended-properties"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "extended-properties"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.extended-properties+xml"; } }
     internal override string TargetFolder { get { return "docProps"; } }
     internal override string TargetName { get { return "app"; } }
@@ -244,7 +244,7 @@ internal class ExtendedPropertyPart : ElementContainer2
 /// <summary>The core properties part (docProps/core.xml).</summary>
 internal class PackagePropertiesPart : ElementContainer2
 {
-    internal override string ag() { return RelationshipTypes.Package + "core-properties"; }
+    internal override string RelationshipType() { return RelationshipTypes.Package + "core-properties"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-package.core-properties+xml"; } }
     internal override string TargetFolder { get { return "docProps"; } }
     internal override string TargetName { get { return "core"; } }
@@ -262,7 +262,7 @@ internal class PackagePropertiesPart : ElementContainer2
 /// <summary>The thumbnail picture of the package.</summary>
 internal class ThumbnailPart : Entity
 {
-    internal override string ag() { return RelationshipTypes.Package + "thumbnail"; }
+    internal override string RelationshipType() { return RelationshipTypes.Package + "thumbnail"; }
     internal override string DefaultContentType { get { return "image/jpeg"; } }
     internal override string TargetFolder { get { return "docProps"; } }
     internal override string TargetName { get { return "thumbnail"; } }
@@ -277,14 +277,14 @@ internal class ThumbnailPart : Entity
 
     public string MimeType
     {
-        get { return this.ae(); }
+        get { return this.GetContentType(); }
     }
 }
 
 /// <summary>A picture part (xl/media).</summary>
 internal class ImageData : Entity
 {
-    internal override string ag() { return RelationshipTypes.Office + "image"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "image"; }
     internal override string DefaultContentType { get { return "image/png"; } }
     internal override string TargetFolder { get { return "../media"; } }
     internal override string TargetName { get { return "image"; } }
@@ -294,7 +294,7 @@ internal class ImageData : Entity
 /// <summary>An embedded file (a sound of a drawing).</summary>
 internal class EmbeddingPart : Entity
 {
-    internal override string ag() { return RelationshipTypes.Office + "audio"; }
+    internal override string RelationshipType() { return RelationshipTypes.Office + "audio"; }
     internal override string DefaultContentType { get { return "application/octet-stream"; } }
     internal override string TargetFolder { get { return "../media"; } }
     internal override string TargetName { get { return "audio"; } }

@@ -94,7 +94,7 @@ internal class WorkbookSource : IDisposable
             }
         }
         ExportSettings2 workbook = source.g();
-        source.documentType = workbook != null ? DocumentTypeOf(workbook.ae()) : Level5.Value0;
+        source.documentType = workbook != null ? DocumentTypeOf(workbook.GetContentType()) : Level5.Value0;
         return source;
     }
 
@@ -147,7 +147,7 @@ internal class WorkbookSource : IDisposable
     {
         foreach (Entity candidate in KnownParts())
         {
-            if (candidate.ag() == relationshipType)
+            if (candidate.RelationshipType() == relationshipType)
             {
                 return (Entity)Activator.CreateInstance(candidate.GetType());
             }
@@ -229,7 +229,7 @@ internal class WorkbookSource : IDisposable
     public T d3<T>(string contentType, string id) where T : Entity, new()
     {
         T part = this.CreatePart<T>(new Uri("/", UriKind.Relative), contentType);
-        this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.ag(), id);
+        this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.RelationshipType(), id);
         this.parts.Add(new IdPartPair(id, part));
         return part;
     }
@@ -245,9 +245,9 @@ internal class WorkbookSource : IDisposable
     {
         foreach (IdPartPair pair in this.parts)
         {
-            if (pair.b() is ExportSettings2)
+            if (pair.OpenXmlPart() is ExportSettings2)
             {
-                return (ExportSettings2)pair.b();
+                return (ExportSettings2)pair.OpenXmlPart();
             }
         }
         if (this.package.FileOpenAccess == FileAccess.Read)

@@ -736,7 +736,7 @@ internal class SpreadsheetExporter : PictureProvider
   {
     // Resolver must be set before pictures are created; the part it returns is cast to ImageData,
     // so any other part type throws InvalidCastException.
-    ImageData imageData = (ImageData) Resolver.q ( name ) ;
+    ImageData imageData = (ImageData) Resolver.FindPartById ( name ) ;
     Valrozo.Documents.Drawing.Picture a2Picture = new Valrozo.Documents.Drawing.Picture () ;
     a2Picture.LoadFrom ( imageData ) ;
     return a2Picture ;
