@@ -23,15 +23,15 @@ internal class SpreadsheetReader : System.IDisposable
     }
 
     public SpreadsheetReader(string path, bool flag) {
-        this.SetPackage(WorkbookSource.a(path, flag));
+        this.SetPackage(WorkbookSource.Open(path, flag));
     }
 
     public SpreadsheetReader(Package package) {
-        this.SetPackage(WorkbookSource.a(package));
+        this.SetPackage(WorkbookSource.Open(package));
     }
 
     public SpreadsheetReader(Stream stream, bool flag) {
-        this.SetPackage(WorkbookSource.a(stream, flag));
+        this.SetPackage(WorkbookSource.Open(stream, flag));
     }
 
     public SpreadsheetReader(WorkbookSource source) {

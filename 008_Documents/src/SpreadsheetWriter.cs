@@ -29,15 +29,15 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     public SpreadsheetWriter(Package package) {
-        this.SetOpcPackage(WorkbookSource.a(package, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(package, Level5.Value0));
     }
 
     public SpreadsheetWriter(string path) {
-        this.SetOpcPackage(WorkbookSource.a(path, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(path, Level5.Value0));
     }
 
     public SpreadsheetWriter(Stream stream) {
-        this.SetOpcPackage(WorkbookSource.a(stream, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(stream, Level5.Value0));
     }
 
     public SpreadsheetWriter(SpreadsheetDocument document) {
@@ -45,12 +45,12 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     public void Load(string path) {
-        this.SetOpcPackage(WorkbookSource.a(path, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(path, Level5.Value0));
         this.WriteDocument(this.GetDocument(), this.GetOpcPackage());
     }
 
     public void Load(Stream stream) {
-        this.SetOpcPackage(WorkbookSource.a(stream, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(stream, Level5.Value0));
         this.WriteDocument(this.GetDocument(), this.GetOpcPackage());
     }
 

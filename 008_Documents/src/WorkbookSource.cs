@@ -28,24 +28,24 @@ internal class WorkbookSource : IDisposable
     #region Open and create
 
     /// <summary>Opens the package at the path, for writing too when editable.</summary>
-    public static WorkbookSource a(string path, bool editable)
+    public static WorkbookSource Open(string path, bool editable)
     {
         Package package = Package.Open(path, FileMode.Open, editable ? FileAccess.ReadWrite : FileAccess.Read, editable ? FileShare.None : FileShare.Read);
         return Load(package);
     }
 
-    public static WorkbookSource a(Stream stream, bool editable)
+    public static WorkbookSource Open(Stream stream, bool editable)
     {
         return Load(Package.Open(stream, FileMode.Open, editable ? FileAccess.ReadWrite : FileAccess.Read));
     }
 
-    public static WorkbookSource a(Package package)
+    public static WorkbookSource Open(Package package)
     {
         return Load(package);
     }
 
     /// <summary>Creates an empty package of the document type at the path (an existing file is replaced).</summary>
-    public static WorkbookSource a(string path, Level5 type)
+    public static WorkbookSource CreateNew(string path, Level5 type)
     {
         return Create(Package.Open(path, FileMode.Create, FileAccess.ReadWrite), type);
     }
@@ -54,7 +54,7 @@ internal class WorkbookSource : IDisposable
     /// A package needs a stream it can read and seek; for any other (such as a web response) the
     /// package is built in memory and copied to the stream when it is closed.
     /// </summary>
-    public static WorkbookSource a(Stream stream, Level5 type)
+    public static WorkbookSource CreateNew(Stream stream, Level5 type)
     {
         if (stream.CanRead && stream.CanSeek)
         {
@@ -67,7 +67,7 @@ internal class WorkbookSource : IDisposable
         return source;
     }
 
-    public static WorkbookSource a(Package package, Level5 type)
+    public static WorkbookSource CreateNew(Package package, Level5 type)
     {
         return Create(package, type);
     }
