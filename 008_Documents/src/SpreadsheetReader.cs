@@ -47,8 +47,8 @@ internal class SpreadsheetReader : System.IDisposable
         var exporter = new SpreadsheetExporter(this.GetPackage());
         exporter.Document = document;
         document.CoreFileProperties = new CoreFileProperties();
-        DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().s(), document.CoreFileProperties);
-        foreach (IdPartPair relationship in this.GetPackage().a1()) {
+        DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().GetPackageProperties(), document.CoreFileProperties);
+        foreach (IdPartPair relationship in this.GetPackage().GetParts()) {
             var relationshipType = relationship.OpenXmlPart().RelationshipType();
             if (relationshipType != null) {
                 switch (relationshipType) {
@@ -64,7 +64,7 @@ internal class SpreadsheetReader : System.IDisposable
                 }
             }
         }
-        document.DocumentType = (SpreadsheetDocumentType)this.GetPackage().m();
+        document.DocumentType = (SpreadsheetDocumentType)this.GetPackage().DocumentType();
         return document;
     }
 

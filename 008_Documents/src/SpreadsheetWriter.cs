@@ -59,21 +59,21 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     private void WriteDocument(SpreadsheetDocument document, WorkbookSource target) {
-        var workbookPart = target.g();
+        var workbookPart = target.GetWorkbookPart();
         var context = new ExcelWritingContext(document);
         context.Theme = target;
         context.Drawings = workbookPart;
         this.WriteWorkbook(document.Workbook, workbookPart, context);
         if (document.ExtendedFileProperties != null) {
-            var extendedPart = target.n<ExtendedPropertyPart>(this.packageRelationshipIds.NextRelationshipId());
+            var extendedPart = target.AddNewPart<ExtendedPropertyPart>(this.packageRelationshipIds.NextRelationshipId());
             this.WriteExtendedProperties(document.ExtendedFileProperties, extendedPart);
         }
         if (document.CoreFileProperties != null) {
-            var corePart = target.n<PackagePropertiesPart>(this.packageRelationshipIds.NextRelationshipId());
+            var corePart = target.AddNewPart<PackagePropertiesPart>(this.packageRelationshipIds.NextRelationshipId());
             this.WriteCoreProperties(document.CoreFileProperties, corePart);
         }
         if (document.Thumbnail != null) {
-            var thumbnailPart = target.d3<ThumbnailPart>(document.Thumbnail.ContentType, this.packageRelationshipIds.NextRelationshipId());
+            var thumbnailPart = target.AddNewPart<ThumbnailPart>(document.Thumbnail.ContentType, this.packageRelationshipIds.NextRelationshipId());
             thumbnailPart.a(document.Thumbnail.GetStream());
         }
     }
@@ -373,7 +373,7 @@ internal class SpreadsheetWriter : System.IDisposable
 
     public void Dispose() {
         if (this.GetOpcPackage() != null) {
-            this.GetOpcPackage().w();
+            this.GetOpcPackage().Close();
             this.SetOpcPackage(null);
         }
     }

@@ -93,7 +93,7 @@ internal class WorkbookSource : IDisposable
                 source.parts.Add(new IdPartPair(relationship.Id, part));
             }
         }
-        ExportSettings2 workbook = source.g();
+        ExportSettings2 workbook = source.GetWorkbookPart();
         source.documentType = workbook != null ? DocumentTypeOf(workbook.GetContentType()) : Level5.Value0;
         return source;
     }
@@ -221,12 +221,12 @@ internal class WorkbookSource : IDisposable
     }
 
     /// <summary>Adds a new package-level part of type T under the relationship id.</summary>
-    public T n<T>(string id) where T : Entity, new()
+    public T AddNewPart<T>(string id) where T : Entity, new()
     {
-        return this.d3<T>(null, id);
+        return this.AddNewPart<T>(null, id);
     }
 
-    public T d3<T>(string contentType, string id) where T : Entity, new()
+    public T AddNewPart<T>(string contentType, string id) where T : Entity, new()
     {
         T part = this.CreatePart<T>(new Uri("/", UriKind.Relative), contentType);
         this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.RelationshipType(), id);
@@ -235,13 +235,13 @@ internal class WorkbookSource : IDisposable
     }
 
     /// <summary>The package-level parts with their relationship ids.</summary>
-    public IEnumerable<IdPartPair> a1()
+    public IEnumerable<IdPartPair> GetParts()
     {
         return this.parts;
     }
 
     /// <summary>The workbook part; a package opened for writing gets one when it has none.</summary>
-    public ExportSettings2 g()
+    public ExportSettings2 GetWorkbookPart()
     {
         foreach (IdPartPair pair in this.parts)
         {
@@ -256,18 +256,18 @@ internal class WorkbookSource : IDisposable
         }
         // The writer numbers the other package relationships rId1, rId2...; the workbook part takes
         // an id outside that sequence, as OPC libraries do for the parts they add themselves.
-        ExportSettings2 workbook = this.d3<ExportSettings2>(ContentTypeOf(this.documentType), "R" + Guid.NewGuid().ToString("N").Substring(0, 16));
+        ExportSettings2 workbook = this.AddNewPart<ExportSettings2>(ContentTypeOf(this.documentType), "R" + Guid.NewGuid().ToString("N").Substring(0, 16));
         return workbook;
     }
 
     /// <summary>The core properties of the package.</summary>
-    public PackageProperties s()
+    public PackageProperties GetPackageProperties()
     {
         return this.package.PackageProperties;
     }
 
     /// <summary>The document type (workbook, template, macro-enabled, add-in).</summary>
-    public Level5 m()
+    public Level5 DocumentType()
     {
         return this.documentType;
     }
@@ -275,7 +275,7 @@ internal class WorkbookSource : IDisposable
     /// <summary>
     /// The package holds no workbook model; the reader hands its own to the exporter.
     /// </summary>
-    public Workbook f()
+    public Workbook GetWorkbook()
     {
         return null;
     }
@@ -305,7 +305,7 @@ internal class WorkbookSource : IDisposable
     #region Save and close
 
     /// <summary>Writes the element trees of all parts and closes the package.</summary>
-    public void w()
+    public void Close()
     {
         if (this.package == null)
         {

@@ -640,7 +640,7 @@ internal class SpreadsheetExporter : PictureProvider
     this.Source = source ;
     // The workbook model is taken from the source once at construction; replacing Source later
     // does not refresh it.
-    this.WorkbookModel = source.f () ;
+    this.WorkbookModel = source.GetWorkbook () ;
   }
 
   #endregion
