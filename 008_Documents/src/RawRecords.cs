@@ -13,7 +13,7 @@ internal class CalcCountRecord : UnknownRecord
 }
 
 /// <summary>CALCMODE (0x000D).</summary>
-internal class qr : UnknownRecord
+internal class CalcModeRecord : UnknownRecord
 {
 }
 
@@ -273,7 +273,7 @@ internal class TxoRecord : UnknownRecord
 }
 
 /// <summary>REFRESHALL (0x01B7).</summary>
-internal class t0 : UnknownRecord
+internal class RefreshAllRecord : UnknownRecord
 {
 }
 

@@ -48,7 +48,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value12:
 			return new CalcCountRecord();
 		case ColorIndex3.Value13:
-			return new qr();
+			return new CalcModeRecord();
 		case ColorIndex3.Value14:
 			return new CalcPrecisionRecord();
 		case ColorIndex3.Value15:
@@ -238,7 +238,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value438:
 			return new TxoRecord();
 		case ColorIndex3.Value439:
-			return new t0();
+			return new RefreshAllRecord();
 		case ColorIndex3.Value440:
 			return new HLinkRecord();
 		case ColorIndex3.Value442:
@@ -266,7 +266,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value520:
 			return new RowRecord();
 		case ColorIndex3.Value523:
-			return new uc();
+			return new RowBlockIndexRecord();
 		case ColorIndex3.Value545:
 			return new ReferenceRecord();
 		case ColorIndex3.Value549:

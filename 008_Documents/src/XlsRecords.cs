@@ -673,7 +673,7 @@ internal class DbCellRecord : BiffRecordSpecification
 /// INDEX (0x020B): the first row and one past the last row that hold anything, the position of
 /// the DEFCOLWIDTH record and the position of each row block's DBCELL.
 /// </summary>
-internal class uc : BiffRecordSpecification
+internal class RowBlockIndexRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public UInt32Field Reserved;
@@ -686,7 +686,7 @@ internal class uc : BiffRecordSpecification
 	[FieldId(6UL)]
 	public List<UInt32Field> BlockPositions;
 
-	public uc()
+	public RowBlockIndexRecord()
 	{
 	}
 
