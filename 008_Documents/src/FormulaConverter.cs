@@ -22,7 +22,7 @@ internal class FormulaConverter
 
         FormulaConverter.FormulaTranslator visitor = translator;
 
-        expression.cf(visitor);
+        expression.Accept(visitor);
 
         return visitor.GetResults();
     }
@@ -35,7 +35,7 @@ internal class FormulaConverter
 
         FormulaConverter.FormulaTranslator visitor = translator;
 
-        expression.cf(visitor);
+        expression.Accept(visitor);
 
         return visitor.GetResults();
     }
@@ -56,13 +56,13 @@ internal class FormulaConverter
         FormulaTextReader reader = new FormulaTextReader(new StringReader(formula), null);
         FormulaLexer lexer = new FormulaLexer((ReaderState)new DefaultReaderState(), false);
 
-        lexer.ek(null, reader, null, Cursor.iqr);
+        lexer.Load(null, reader, null, Cursor.Start);
 
         FormulaParser parser = new FormulaParser(lexer, new DefaultReaderState(), ln.ixw, Options2.None);
 
-        parser.a(reader);
+        parser.Begin(reader);
 
-        FormulaExpression expression = parser.ad();
+        FormulaExpression expression = parser.ParseFormula();
 
         return expression;
     }
@@ -172,7 +172,7 @@ internal class FormulaConverter
         /// Only string, Int32 and Double literals produce a token; a literal of any other type is
         /// dropped silently.
         /// </summary>
-        public override void bl(ConstantExpression literal)
+        public override void VisitConstant(ConstantExpression literal)
         {
             if (literal.a() is String)
             {
@@ -191,7 +191,7 @@ internal class FormulaConverter
         /// <summary>
         /// Unary operators other than the three handled kinds produce no token.
         /// </summary>
-        public override void bm(UnaryExpression unary)
+        public override void VisitUnary(UnaryExpression unary)
         {
             ColumnIndex2 kind = unary.a();
 
@@ -215,12 +215,12 @@ internal class FormulaConverter
         /// Returning false here keeps the visitor from descending into the area's two corner nodes,
         /// so they are not emitted as separate references before the area token.
         /// </summary>
-        public override Boolean bt(RangeExpression area)
+        public override Boolean EnterRange(RangeExpression area)
         {
             return false;
         }
 
-        public override void bs(RangeExpression area)
+        public override void VisitRange(RangeExpression area)
         {
             // Only an area of type x0 carries a sheet name; any other area is treated as local to
             // the current sheet.
@@ -373,7 +373,7 @@ internal class FormulaConverter
         /// <summary>
         /// Binary operators outside the listed kinds produce no token.
         /// </summary>
-        public override void bn(BinaryExpression binary)
+        public override void VisitBinary(BinaryExpression binary)
         {
             switch (binary.e())
             {
@@ -430,7 +430,7 @@ internal class FormulaConverter
             }
         }
 
-        public override void br(ParenthesizedExpression token)
+        public override void VisitParentheses(ParenthesizedExpression token)
         {
             this.GetResults().Add(new CodeTwentyOneOperator());
         }
@@ -439,12 +439,12 @@ internal class FormulaConverter
         /// Returning false keeps the visitor out of the child nodes, so only the single combined
         /// token from bv is emitted.
         /// </summary>
-        public override Boolean bu(SheetCellExpression reference)
+        public override Boolean EnterSheetCell(SheetCellExpression reference)
         {
             return false;
         }
 
-        public override void bv(SheetCellExpression reference)
+        public override void VisitSheetCell(SheetCellExpression reference)
         {
             FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.b());
             Int32 sheetIndex = 0;
@@ -466,7 +466,7 @@ internal class FormulaConverter
         /// case-insensitively, and only then is the text parsed as a cell address, so a defined
         /// name that looks like an address wins.
         /// </summary>
-        public override void bo(NameExpression name)
+        public override void VisitName(NameExpression name)
         {
             String text = name.ToString();
             Int32 nameIndex = -1;
@@ -507,7 +507,7 @@ internal class FormulaConverter
         /// operands precede the function in the list. Returning false stops the default traversal
         /// from visiting them a second time.
         /// </summary>
-        public override Boolean bw(CallExpression call)
+        public override Boolean EnterCall(CallExpression call)
         {
             if (call.c() != null)
             {
@@ -527,7 +527,7 @@ internal class FormulaConverter
                     }
                     else
                     {
-                        argument.cf(this);
+                        argument.Accept(this);
                     }
                 }
             }
@@ -535,7 +535,7 @@ internal class FormulaConverter
             return false;
         }
 
-        public override void bp(CallExpression call)
+        public override void VisitCall(CallExpression call)
         {
             ArrayFunctionToken token = new ArrayFunctionToken();
 

@@ -15,7 +15,7 @@ using System.Text;
 internal struct Cursor
 {
     /// <summary>The start of the text.</summary>
-    public static readonly Cursor iqr = new Cursor(0);
+    public static readonly Cursor Start = new Cursor(0);
 
     private readonly int index;
 
@@ -151,7 +151,7 @@ internal class FormulaLexer : TokenReaderBase
         this.state = state;
     }
 
-    public void ek(object source, FormulaTextReader reader, ParseContext context, Cursor start)
+    public void Load(object source, FormulaTextReader reader, ParseContext context, Cursor start)
     {
         this.Read(source, reader, context, start);
     }
@@ -328,13 +328,13 @@ internal class FormulaParser
     }
 
     /// <summary>Starts reading: the lexer already holds the reader's text.</summary>
-    public void a(FormulaTextReader reader)
+    public void Begin(FormulaTextReader reader)
     {
         this.current = this.lexer.NextToken();
     }
 
     /// <summary>Parses the whole formula; text left over after it is an error.</summary>
-    public FormulaExpression ad()
+    public FormulaExpression ParseFormula()
     {
         FormulaExpression expression = this.Comparison();
         if (this.current.Type != FormulaTokenType.End)
@@ -574,39 +574,39 @@ internal class FormulaParser
 /// </summary>
 internal abstract class ExpressionVisitor
 {
-    public abstract void bk(ArgumentExpression node);
+    public abstract void VisitArgument(ArgumentExpression node);
 
-    public abstract void bl(ConstantExpression node);
+    public abstract void VisitConstant(ConstantExpression node);
 
-    public abstract void bm(UnaryExpression node);
+    public abstract void VisitUnary(UnaryExpression node);
 
-    public abstract void bn(BinaryExpression node);
+    public abstract void VisitBinary(BinaryExpression node);
 
-    public abstract void bo(NameExpression node);
+    public abstract void VisitName(NameExpression node);
 
-    public abstract void bp(CallExpression node);
+    public abstract void VisitCall(CallExpression node);
 
-    public abstract void bq(MissingArgumentExpression node);
+    public abstract void VisitMissingArgument(MissingArgumentExpression node);
 
-    public abstract void br(ParenthesizedExpression node);
+    public abstract void VisitParentheses(ParenthesizedExpression node);
 
-    public abstract void bs(RangeExpression node);
+    public abstract void VisitRange(RangeExpression node);
 
-    public virtual bool bt(RangeExpression node)
+    public virtual bool EnterRange(RangeExpression node)
     {
         return true;
     }
 
-    public virtual bool bu(SheetCellExpression node)
+    public virtual bool EnterSheetCell(SheetCellExpression node)
     {
         return true;
     }
 
-    public virtual void bv(SheetCellExpression node)
+    public virtual void VisitSheetCell(SheetCellExpression node)
     {
     }
 
-    public virtual bool bw(CallExpression node)
+    public virtual bool EnterCall(CallExpression node)
     {
         return true;
     }
@@ -616,7 +616,7 @@ internal abstract class ExpressionVisitor
 internal abstract class FormulaExpression
 {
     /// <summary>Lets the visitor walk this expression.</summary>
-    public abstract void cf(ExpressionVisitor visitor);
+    public abstract void Accept(ExpressionVisitor visitor);
 }
 
 /// <summary>A constant: a string, an Int32 or a Double.</summary>
@@ -634,9 +634,9 @@ internal class ConstantExpression : FormulaExpression
         return this.value;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bl(this);
+        visitor.VisitConstant(this);
     }
 
     public override string ToString()
@@ -655,9 +655,9 @@ internal class NameExpression : FormulaExpression
         this.text = text;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bo(this);
+        visitor.VisitName(this);
     }
 
     public override string ToString()
@@ -684,10 +684,10 @@ internal class UnaryExpression : FormulaExpression
         return this.kind;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.operand.cf(visitor);
-        visitor.bm(this);
+        this.operand.Accept(visitor);
+        visitor.VisitUnary(this);
     }
 }
 
@@ -712,11 +712,11 @@ internal class BinaryExpression : FormulaExpression
         return this.kind;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.left.cf(visitor);
-        this.right.cf(visitor);
-        visitor.bn(this);
+        this.left.Accept(visitor);
+        this.right.Accept(visitor);
+        visitor.VisitBinary(this);
     }
 }
 
@@ -730,19 +730,19 @@ internal class ParenthesizedExpression : FormulaExpression
         this.inner = inner;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.inner.cf(visitor);
-        visitor.br(this);
+        this.inner.Accept(visitor);
+        visitor.VisitParentheses(this);
     }
 }
 
 /// <summary>An argument left out of a call, as in IF(A1,,1).</summary>
 internal class MissingArgumentExpression : FormulaExpression
 {
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bq(this);
+        visitor.VisitMissingArgument(this);
     }
 }
 
@@ -761,10 +761,10 @@ internal class ArgumentExpression : FormulaExpression
         return this.expression;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.expression.cf(visitor);
-        visitor.bk(this);
+        this.expression.Accept(visitor);
+        visitor.VisitArgument(this);
     }
 }
 
@@ -791,16 +791,16 @@ internal class CallExpression : FormulaExpression
         return this.arguments;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bw(this))
+        if (visitor.EnterCall(this))
         {
             foreach (ArgumentExpression argument in this.arguments)
             {
-                argument.cf(visitor);
+                argument.Accept(visitor);
             }
         }
-        visitor.bp(this);
+        visitor.VisitCall(this);
     }
 }
 
@@ -827,14 +827,14 @@ internal class RangeExpression : FormulaExpression
         return this.last;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bt(this))
+        if (visitor.EnterRange(this))
         {
-            this.first.cf(visitor);
-            this.last.cf(visitor);
+            this.first.Accept(visitor);
+            this.last.Accept(visitor);
         }
-        visitor.bs(this);
+        visitor.VisitRange(this);
     }
 }
 
@@ -878,12 +878,12 @@ internal class SheetCellExpression : FormulaExpression
         return this.cell;
     }
 
-    public override void cf(ExpressionVisitor visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bu(this))
+        if (visitor.EnterSheetCell(this))
         {
-            this.cell.cf(visitor);
+            this.cell.Accept(visitor);
         }
-        visitor.bv(this);
+        visitor.VisitSheetCell(this);
     }
 }

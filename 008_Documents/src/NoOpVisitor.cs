@@ -4,23 +4,23 @@
 /// </summary>
 internal class NoOpVisitor : ExpressionVisitor
 {
-    public override void bk(ArgumentExpression node) { }
+    public override void VisitArgument(ArgumentExpression node) { }
 
-    public override void bl(ConstantExpression node) { }
+    public override void VisitConstant(ConstantExpression node) { }
 
-    public override void bm(UnaryExpression node) { }
+    public override void VisitUnary(UnaryExpression node) { }
 
-    public override void bn(BinaryExpression node) { }
+    public override void VisitBinary(BinaryExpression node) { }
 
-    public override void bo(NameExpression node) { }
+    public override void VisitName(NameExpression node) { }
 
-    public override void bp(CallExpression node) { }
+    public override void VisitCall(CallExpression node) { }
 
-    public override void bq(MissingArgumentExpression node) { }
+    public override void VisitMissingArgument(MissingArgumentExpression node) { }
 
-    public override void br(ParenthesizedExpression node) { }
+    public override void VisitParentheses(ParenthesizedExpression node) { }
 
-    public override void bs(RangeExpression node) { }
+    public override void VisitRange(RangeExpression node) { }
 
     public NoOpVisitor() { }
 }
