@@ -174,17 +174,17 @@ internal class FormulaConverter
         /// </summary>
         public override void VisitConstant(ConstantExpression literal)
         {
-            if (literal.a() is String)
+            if (literal.Value() is String)
             {
-                this.GetResults().Add(new StringLiteralToken((String)literal.a()));
+                this.GetResults().Add(new StringLiteralToken((String)literal.Value()));
             }
-            else if (literal.a() is Int32)
+            else if (literal.Value() is Int32)
             {
-                this.GetResults().Add(new NumberLiteral2((Int32)literal.a()));
+                this.GetResults().Add(new NumberLiteral2((Int32)literal.Value()));
             }
-            else if (literal.a() is Double)
+            else if (literal.Value() is Double)
             {
-                this.GetResults().Add(new NumberLiteral2((Double)literal.a()));
+                this.GetResults().Add(new NumberLiteral2((Double)literal.Value()));
             }
         }
 
@@ -193,7 +193,7 @@ internal class FormulaConverter
         /// </summary>
         public override void VisitUnary(UnaryExpression unary)
         {
-            ColumnIndex2 kind = unary.a();
+            ColumnIndex2 kind = unary.Operator();
 
             switch (kind)
             {
@@ -229,11 +229,11 @@ internal class FormulaConverter
 
             if (sheetArea != null)
             {
-                sheetName = sheetArea.a().ToString();
+                sheetName = sheetArea.Sheet().ToString();
             }
 
-            FormulaConverter.CellReference2 first = this.ParseCellReference(area.f());
-            FormulaConverter.CellReference2 last = this.ParseCellReference(area.b());
+            FormulaConverter.CellReference2 first = this.ParseCellReference(area.First());
+            FormulaConverter.CellReference2 last = this.ParseCellReference(area.Last());
 
             this.GetResults().Add(this.BuildAreaToken(sheetName, first, last));
         }
@@ -375,7 +375,7 @@ internal class FormulaConverter
         /// </summary>
         public override void VisitBinary(BinaryExpression binary)
         {
-            switch (binary.e())
+            switch (binary.Operator())
             {
                 case ColumnIndex2.w:
                     this.GetResults().Add(new GreaterThanOperatorToken());
@@ -446,12 +446,12 @@ internal class FormulaConverter
 
         public override void VisitSheetCell(SheetCellExpression reference)
         {
-            FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.b());
+            FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.Cell());
             Int32 sheetIndex = 0;
 
             // A reference of this kind always names a sheet, so resolution is required and failure
             // throws.
-            if (!this.GetSheetLookup().a(reference.a().ToString(), out sheetIndex))
+            if (!this.GetSheetLookup().a(reference.Sheet().ToString(), out sheetIndex))
             {
                 throw new InvalidDataException("Cannot resolve the sheet name.");
             }
@@ -509,9 +509,9 @@ internal class FormulaConverter
         /// </summary>
         public override Boolean EnterCall(CallExpression call)
         {
-            if (call.c() != null)
+            if (call.Arguments() != null)
             {
-                ArgumentExpression[] arguments = call.c();
+                ArgumentExpression[] arguments = call.Arguments();
 
                 for (Int32 index = 0; index < arguments.Length; index++)
                 {
@@ -519,7 +519,7 @@ internal class FormulaConverter
 
                     // An argument of kind MissingArgumentExpression is emitted as a single token rather than being
                     // visited.
-                    if (argument.b() is MissingArgumentExpression)
+                    if (argument.Expression() is MissingArgumentExpression)
                     {
                         IntersectionToken intersection = new IntersectionToken();
 
@@ -539,10 +539,10 @@ internal class FormulaConverter
         {
             ArrayFunctionToken token = new ArrayFunctionToken();
 
-            token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.b().ToString())));
+            token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.Name().ToString())));
             // The argument count is written as a byte, so more than 255 arguments wrap around. A
             // call with no argument array is written with a count of zero.
-            token.d.a(new Nullable<Byte>((Byte)(call.c() == null ? 0 : call.c().Length)));
+            token.d.a(new Nullable<Byte>((Byte)(call.Arguments() == null ? 0 : call.Arguments().Length)));
 
             this.GetResults().Add(token);
         }

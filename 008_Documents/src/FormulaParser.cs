@@ -629,7 +629,7 @@ internal class ConstantExpression : FormulaExpression
         this.value = value;
     }
 
-    public object a()
+    public object Value()
     {
         return this.value;
     }
@@ -679,7 +679,7 @@ internal class UnaryExpression : FormulaExpression
         this.operand = operand;
     }
 
-    public ColumnIndex2 a()
+    public ColumnIndex2 Operator()
     {
         return this.kind;
     }
@@ -707,7 +707,7 @@ internal class BinaryExpression : FormulaExpression
         this.right = right;
     }
 
-    public ColumnIndex2 e()
+    public ColumnIndex2 Operator()
     {
         return this.kind;
     }
@@ -756,7 +756,7 @@ internal class ArgumentExpression : FormulaExpression
         this.expression = expression;
     }
 
-    public FormulaExpression b()
+    public FormulaExpression Expression()
     {
         return this.expression;
     }
@@ -768,7 +768,7 @@ internal class ArgumentExpression : FormulaExpression
     }
 }
 
-/// <summary>A function call: its name (b) and its arguments (c).</summary>
+/// <summary>A function call: its name and its arguments.</summary>
 internal class CallExpression : FormulaExpression
 {
     private readonly NameExpression name;
@@ -781,12 +781,12 @@ internal class CallExpression : FormulaExpression
         this.arguments = arguments;
     }
 
-    public NameExpression b()
+    public NameExpression Name()
     {
         return this.name;
     }
 
-    public ArgumentExpression[] c()
+    public ArgumentExpression[] Arguments()
     {
         return this.arguments;
     }
@@ -804,7 +804,7 @@ internal class CallExpression : FormulaExpression
     }
 }
 
-/// <summary>A range of the formula's sheet: its first (f) and last (b) cell.</summary>
+/// <summary>A range of the formula's sheet: its first and last cell.</summary>
 internal class RangeExpression : FormulaExpression
 {
     private readonly NameExpression first;
@@ -817,12 +817,12 @@ internal class RangeExpression : FormulaExpression
         this.last = last;
     }
 
-    public NameExpression f()
+    public NameExpression First()
     {
         return this.first;
     }
 
-    public NameExpression b()
+    public NameExpression Last()
     {
         return this.last;
     }
@@ -838,7 +838,7 @@ internal class RangeExpression : FormulaExpression
     }
 }
 
-/// <summary>A range of another sheet: the sheet (a), then the range.</summary>
+/// <summary>A range of another sheet: the sheet, then the range.</summary>
 internal class x0 : RangeExpression
 {
     private readonly NameExpression sheet;
@@ -849,13 +849,13 @@ internal class x0 : RangeExpression
         this.sheet = sheet;
     }
 
-    public NameExpression a()
+    public NameExpression Sheet()
     {
         return this.sheet;
     }
 }
 
-/// <summary>A cell of another sheet: the sheet (a) and the cell (b).</summary>
+/// <summary>A cell of another sheet: the sheet and the cell.</summary>
 internal class SheetCellExpression : FormulaExpression
 {
     private readonly NameExpression sheet;
@@ -868,12 +868,12 @@ internal class SheetCellExpression : FormulaExpression
         this.cell = cell;
     }
 
-    public NameExpression a()
+    public NameExpression Sheet()
     {
         return this.sheet;
     }
 
-    public NameExpression b()
+    public NameExpression Cell()
     {
         return this.cell;
     }
