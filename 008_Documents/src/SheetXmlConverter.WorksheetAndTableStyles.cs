@@ -268,7 +268,7 @@ internal partial class SheetXmlConverter
 			// The anchors node is added to the part before the drawings are written, because
 			// WriteDrawings receives the part's child container as its target.
 			drawingPart.a(new DrawingAnchorsNode());
-			SheetXmlConverter.WriteDrawings(worksheet.Drawings, drawingPart.i(), context);
+			SheetXmlConverter.WriteDrawings(worksheet.Drawings, drawingPart.GetRoot(), context);
 			Drawing2 drawing = new Drawing2();
 			drawing.Id = StringValue.a(text);
 			container.a(new XmlNode[]
@@ -490,14 +490,14 @@ internal partial class SheetXmlConverter
 								// DrawingPart whose anchor container is present. Otherwise the
 								// element is ignored and no drawings are added.
 								DrawingPart drawingPart = container.b().FindPartById(drawing.Id.a()) as DrawingPart;
-								if (drawingPart != null && drawingPart.i() != null)
+								if (drawingPart != null && drawingPart.GetRoot() != null)
 								{
 									// The exporter's resolver is pointed at the drawing part
 									// before reading anchors. This lets references inside the
 									// anchors resolve against that part's relationships rather
 									// than the sheet's.
 									exporter.Resolver = drawingPart;
-									using (IEnumerator<XmlNode> anchorEnumerator = drawingPart.i().GetEnumerator())
+									using (IEnumerator<XmlNode> anchorEnumerator = drawingPart.GetRoot().GetEnumerator())
 									{
 										while (anchorEnumerator.MoveNext())
 										{

@@ -693,7 +693,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void WriteShapeLayouts(ShapeLayoutModel 要素, ShapeLayoutElement オブジェクト, ExcelWritingContext 操作文脈)
     {
-        var _パート = オブジェクト.ak();
+        var _パート = オブジェクト.GetRoot();
 
         if(要素.c() != null)
         {
@@ -729,7 +729,7 @@ partial class SheetXmlConverter
     /// </summary>
     public static void ReadShapeLayouts(ShapeLayoutElement 要素, ShapeLayoutModel オブジェクト, SpreadsheetExporter 操作文脈)
     {
-        foreach(XmlNode init in 要素.ak().ChildNodeArray())
+        foreach(XmlNode init in 要素.GetRoot().ChildNodeArray())
             switch(init.ElementLocalName())
             {
             case "shapelayout":

@@ -86,25 +86,25 @@ internal class SpreadsheetReader : System.IDisposable
         var workbook = new Workbook(document);
         document.Workbook = workbook;
         exporter.WorkbookModel = document.Workbook;
-        if (workbookPart.f() != null) {
-            SheetXmlConverter.ReadWorkbook(workbookPart.f(), workbook, exporter);
+        if (workbookPart.GetRoot() != null) {
+            SheetXmlConverter.ReadWorkbook(workbookPart.GetRoot(), workbook, exporter);
         }
-        if (workbookPart.h() != null) {
+        if (workbookPart.GetSharedStringTablePart() != null) {
             var sharedStrings = new SharedStringList();
             sharedStrings.a(workbook);
             workbook.SharedStringTable = sharedStrings;
-            SheetXmlConverter.ReadSharedStrings(workbookPart.h().a(), sharedStrings, exporter);
+            SheetXmlConverter.ReadSharedStrings(workbookPart.GetSharedStringTablePart().GetRoot(), sharedStrings, exporter);
         }
-        if (workbookPart.g() != null) {
+        if (workbookPart.GetThemePart() != null) {
             var theme = new Valrozo.Documents.Drawing.Theme();
             workbook.Theme = theme;
-            DrawingMapper.ReadTheme(workbookPart.g().a(), workbook.Theme, exporter);
+            DrawingMapper.ReadTheme(workbookPart.GetThemePart().GetRoot(), workbook.Theme, exporter);
         }
-        if (workbookPart.j() != null) {
+        if (workbookPart.GetStylesPart() != null) {
             var styleSheet = new Stylesheet2();
             styleSheet.a(workbook);
             workbook.StyleSheeet = styleSheet;
-            SheetXmlConverter.ReadStyleSheet(workbookPart.j().a(), styleSheet);
+            SheetXmlConverter.ReadStyleSheet(workbookPart.GetStylesPart().GetRoot(), styleSheet);
         }
         if (workbook.SheetList != null) {
             foreach (SheetElement sheetElement in workbook.SheetList) {
@@ -140,7 +140,7 @@ internal class SpreadsheetReader : System.IDisposable
     }
 
     private void ReadChartsheet(aah chartsheetPart, Chartsheet chartsheet, SpreadsheetExporter exporter) {
-        SheetXmlConverter.ReadChartsheetChildren(chartsheetPart.e(), chartsheet, exporter);
+        SheetXmlConverter.ReadChartsheetChildren(chartsheetPart.GetRoot(), chartsheet, exporter);
         if (chartsheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(chartsheet.BackgroundPicture.Id)) {
                 try {
@@ -154,7 +154,7 @@ internal class SpreadsheetReader : System.IDisposable
     }
 
     private static void ReadWorksheet(WorksheetPart worksheetPart, Worksheet worksheet, SpreadsheetExporter exporter) {
-        SheetXmlConverter.ReadSheetElements(worksheetPart.r(), worksheet, exporter);
+        SheetXmlConverter.ReadSheetElements(worksheetPart.GetRoot(), worksheet, exporter);
         if (worksheet.Hyperlinks != null) {
             if (worksheet.Hyperlinks.Count > 0) {
                 foreach (var hyperlink in worksheet.Hyperlinks) {
@@ -170,11 +170,11 @@ internal class SpreadsheetReader : System.IDisposable
                 }
             }
         }
-        if (worksheetPart.o() != null) {
-            if (worksheetPart.o().a() != null) {
+        if (worksheetPart.GetCommentsPart() != null) {
+            if (worksheetPart.GetCommentsPart().GetRoot() != null) {
                 var comments = new Comments();
                 worksheet.Comments = comments;
-                SheetXmlConverter.ReadCommentAuthors(worksheetPart.o().a(), comments, exporter);
+                SheetXmlConverter.ReadCommentAuthors(worksheetPart.GetCommentsPart().GetRoot(), comments, exporter);
                 if (worksheet.LegacyDrawing != null) {
                     var vmlPart = worksheetPart.FindPartById(worksheet.LegacyDrawing) as ShapeLayoutElement;
                     if (vmlPart != null) {
@@ -207,11 +207,11 @@ internal class SpreadsheetReader : System.IDisposable
                 }
             }
         }
-        if (worksheetPart.j() != null) {
-            foreach (TableDefinitionPart tablePart in worksheetPart.j()) {
+        if (worksheetPart.GetTableParts() != null) {
+            foreach (TableDefinitionPart tablePart in worksheetPart.GetTableParts()) {
                 var table = new Table();
                 worksheet.Tables.Add(table);
-                SheetXmlConverter.ReadTable(tablePart.a(), table);
+                SheetXmlConverter.ReadTable(tablePart.GetRoot(), table);
             }
         }
     }

@@ -151,9 +151,9 @@ internal class SpreadsheetWriter : System.IDisposable
             ignorable.d(StringValue.a("x14ac"));
             styleSheetElement.c(ignorable);
             stylesPart.a(styleSheetElement);
-            stylesPart.a().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
-            stylesPart.a().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
-            SheetXmlConverter.WriteStyleSheet(workbook.StyleSheeet, stylesPart.a());
+            stylesPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+            stylesPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+            SheetXmlConverter.WriteStyleSheet(workbook.StyleSheeet, stylesPart.GetRoot());
         }
     }
 
@@ -167,9 +167,9 @@ internal class SpreadsheetWriter : System.IDisposable
         ignorable.d(StringValue.a("x14ac"));
         worksheetElement.c(ignorable);
         worksheetPart.a(worksheetElement);
-        worksheetPart.r().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
-        worksheetPart.r().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
-        worksheetPart.r().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+        worksheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+        worksheetPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+        worksheetPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
         if (worksheet.Hyperlinks != null && worksheet.Hyperlinks.Count > 0) {
             foreach (var hyperlink in worksheet.Hyperlinks) {
                 System.Uri uri = null;
@@ -195,12 +195,12 @@ internal class SpreadsheetWriter : System.IDisposable
             imagePart.a(worksheet.BackgroundPicture.GetStream());
             worksheet.BackgroundPicture.Id = pictureId;
         }
-        SheetXmlConverter.WriteWorksheet(worksheet, worksheetPart.r(), context);
+        SheetXmlConverter.WriteWorksheet(worksheet, worksheetPart.GetRoot(), context);
         WriteComments(worksheet, sheetRelationshipIds, worksheetPart);
         if (worksheet.LegacyVmlDrawing != null) {
             var legacyDrawing = new ILegacyDrawingElement();
             legacyDrawing.a(StringValue.a(sheetRelationshipIds.NextRelationshipId()));
-            worksheetPart.r().a(new XmlNode[] { legacyDrawing });
+            worksheetPart.GetRoot().a(new XmlNode[] { legacyDrawing });
             var vmlPart = worksheetPart.n<ShapeLayoutElement>(legacyDrawing.a().a());
             vmlPart.a(new VmlDrawingElement());
             SheetXmlConverter.WriteShapeLayouts(worksheet.LegacyVmlDrawing, vmlPart, context);
@@ -208,18 +208,18 @@ internal class SpreadsheetWriter : System.IDisposable
         if (worksheet.Tables != null && worksheet.Tables.Count > 0) {
             var tableParts = new TableParts();
             tableParts.a(UIntValue.a((uint)worksheet.Tables.Count));
-            worksheetPart.r().a(new XmlNode[] { tableParts });
+            worksheetPart.GetRoot().a(new XmlNode[] { tableParts });
             foreach (Table table in worksheet.Tables) {
                 var tableId = sheetRelationshipIds.NextRelationshipId();
                 var tablePart = worksheetPart.n<TableDefinitionPart>(tableId);
                 tablePart.a(new TableElement());
-                SheetXmlConverter.WriteTable(table, tablePart.a());
+                SheetXmlConverter.WriteTable(table, tablePart.GetRoot());
                 var tablePartElement = new TablePart();
                 tablePartElement.a(StringValue.a(tableId));
                 tableParts.a(new XmlNode[] { tablePartElement });
             }
         }
-        context.WriteWorksheetDimension(worksheet, worksheetPart.r());
+        context.WriteWorksheetDimension(worksheet, worksheetPart.GetRoot());
     }
 
     private void WriteChartsheet(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context, string relationshipId, Chartsheet chartsheet) {
@@ -227,22 +227,22 @@ internal class SpreadsheetWriter : System.IDisposable
         context.PictureIds = sheetRelationshipIds;
         var chartsheetPart = workbookPart.n<aah>(relationshipId);
         chartsheetPart.a(new ParentElement2());
-        chartsheetPart.e().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+        chartsheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (chartsheet.BackgroundPicture != null) {
             var pictureId = sheetRelationshipIds.NextRelationshipId();
             var imagePart = chartsheetPart.d3<ImageData>(chartsheet.BackgroundPicture.ContentType, pictureId);
             imagePart.a(chartsheet.BackgroundPicture.GetStream());
             chartsheet.BackgroundPicture.Id = pictureId;
         }
-        SheetXmlConverter.WriteChartsheet(chartsheet, chartsheetPart.e(), context);
-        context.WriteChartsheet(chartsheet, chartsheetPart.e());
+        SheetXmlConverter.WriteChartsheet(chartsheet, chartsheetPart.GetRoot(), context);
+        context.WriteChartsheet(chartsheet, chartsheetPart.GetRoot());
     }
 
     private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, WorksheetPart worksheetPart) {
         if (worksheet.Comments != null && worksheet.Comments.Count > 0) {
             var commentsPart = worksheetPart.n<WorksheetCommentsPart>(relationshipIds.NextRelationshipId());
             commentsPart.a(new CommentsElement());
-            SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.a());
+            SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.GetRoot());
             EnsureLegacyDrawing(worksheet);
             for (int index = worksheet.Comments.Count - 1; index >= 0; index--) {
                 if (worksheet.Comments[index].CommentShape == null) {

@@ -22,18 +22,18 @@ internal class ExportSettings2 : ElementContainer2
     protected override XmlNode CreateRoot() { return new WorkbookElement(); }
 
     /// <summary>The workbook element.</summary>
-    public WorkbookElement f() { return (WorkbookElement)this.Root; }
+    public WorkbookElement GetRoot() { return (WorkbookElement)this.Root; }
 
     public void a(WorkbookElement root) { this.Root = root; }
 
     /// <summary>The shared string table part, or null.</summary>
-    public cap h() { return this.Find<cap>(); }
+    public cap GetSharedStringTablePart() { return this.Find<cap>(); }
 
     /// <summary>The theme part, or null.</summary>
-    public du g() { return this.Find<du>(); }
+    public du GetThemePart() { return this.Find<du>(); }
 
     /// <summary>The styles part, or null.</summary>
-    public WorkbookStylesPart j() { return this.Find<WorkbookStylesPart>(); }
+    public WorkbookStylesPart GetStylesPart() { return this.Find<WorkbookStylesPart>(); }
 
     private T Find<T>() where T : Entity
     {
@@ -56,12 +56,12 @@ internal class WorksheetPart : ElementContainer2
     protected override XmlNode CreateRoot() { return new IElementContainer(); }
 
     /// <summary>The worksheet element.</summary>
-    public IElementContainer r() { return (IElementContainer)this.Root; }
+    public IElementContainer GetRoot() { return (IElementContainer)this.Root; }
 
     public void a(IElementContainer root) { this.Root = root; }
 
     /// <summary>The comments part, or null.</summary>
-    public WorksheetCommentsPart o()
+    public WorksheetCommentsPart GetCommentsPart()
     {
         foreach (IdPartPair pair in this.Parts)
         {
@@ -72,7 +72,7 @@ internal class WorksheetPart : ElementContainer2
     }
 
     /// <summary>The table parts.</summary>
-    public IEnumerable<TableDefinitionPart> j()
+    public IEnumerable<TableDefinitionPart> GetTableParts()
     {
         List<TableDefinitionPart> tables = new List<TableDefinitionPart>();
         foreach (IdPartPair pair in this.Parts)
@@ -94,7 +94,7 @@ internal class aah : ElementContainer2
     protected override XmlNode CreateRoot() { return new ParentElement2(); }
 
     /// <summary>The chartsheet element.</summary>
-    public ParentElement2 e() { return (ParentElement2)this.Root; }
+    public ParentElement2 GetRoot() { return (ParentElement2)this.Root; }
 
     public void a(ParentElement2 root) { this.Root = root; }
 }
@@ -108,7 +108,7 @@ internal class TableDefinitionPart : ElementContainer2
     internal override string TargetName { get { return "table"; } }
     protected override XmlNode CreateRoot() { return new TableElement(); }
 
-    public TableElement a() { return (TableElement)this.Root; }
+    public TableElement GetRoot() { return (TableElement)this.Root; }
 
     public void a(TableElement root) { this.Root = root; }
 }
@@ -122,7 +122,7 @@ internal class du : ElementContainer2
     internal override string TargetName { get { return "theme"; } }
     protected override XmlNode CreateRoot() { return new ThemeXml(); }
 
-    public ThemeXml a() { return (ThemeXml)this.Root; }
+    public ThemeXml GetRoot() { return (ThemeXml)this.Root; }
 
     public void a(ThemeXml root) { this.Root = root; }
 }
@@ -137,7 +137,7 @@ internal class cap : ElementContainer2
     internal override bool Numbered { get { return false; } }
     protected override XmlNode CreateRoot() { return new SharedStringTableNode(); }
 
-    public SharedStringTableNode a() { return (SharedStringTableNode)this.Root; }
+    public SharedStringTableNode GetRoot() { return (SharedStringTableNode)this.Root; }
 
     public void a(SharedStringTableNode root) { this.Root = root; }
 }
@@ -152,7 +152,7 @@ internal class WorkbookStylesPart : ElementContainer2
     internal override bool Numbered { get { return false; } }
     protected override XmlNode CreateRoot() { return new StyleSheetElement(); }
 
-    public StyleSheetElement a() { return (StyleSheetElement)this.Root; }
+    public StyleSheetElement GetRoot() { return (StyleSheetElement)this.Root; }
 
     public void a(StyleSheetElement root) { this.Root = root; }
 }
@@ -166,7 +166,7 @@ internal class WorksheetCommentsPart : ElementContainer2
     internal override string TargetName { get { return "comments"; } }
     protected override XmlNode CreateRoot() { return new CommentsElement(); }
 
-    public CommentsElement a() { return (CommentsElement)this.Root; }
+    public CommentsElement GetRoot() { return (CommentsElement)this.Root; }
 
     public void a(CommentsElement root) { this.Root = root; }
 }
@@ -182,7 +182,7 @@ internal class ShapeLayoutElement : ElementContainer2
     protected override XmlNode CreateRoot() { return new VmlDrawingElement(); }
 
     /// <summary>The xml root of the VML drawing.</summary>
-    public VmlDrawingElement ak() { return (VmlDrawingElement)this.Root; }
+    public VmlDrawingElement GetRoot() { return (VmlDrawingElement)this.Root; }
 
     public void a(VmlDrawingElement root) { this.Root = root; }
 }
@@ -196,7 +196,7 @@ internal class DrawingPart : ElementContainer2
     internal override string TargetName { get { return "drawing"; } }
     protected override XmlNode CreateRoot() { return new DrawingAnchorsNode(); }
 
-    public DrawingAnchorsNode i() { return (DrawingAnchorsNode)this.Root; }
+    public DrawingAnchorsNode GetRoot() { return (DrawingAnchorsNode)this.Root; }
 
     public void a(DrawingAnchorsNode root) { this.Root = root; }
 
