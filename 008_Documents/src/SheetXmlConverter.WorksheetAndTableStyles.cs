@@ -267,7 +267,7 @@ internal partial class SheetXmlConverter
 			context.RelationshipIds = counter;
 			// The anchors node is added to the part before the drawings are written, because
 			// WriteDrawings receives the part's child container as its target.
-			drawingPart.a(new DrawingAnchorsNode());
+			drawingPart.SetRoot(new DrawingAnchorsNode());
 			SheetXmlConverter.WriteDrawings(worksheet.Drawings, drawingPart.GetRoot(), context);
 			Drawing2 drawing = new Drawing2();
 			drawing.Id = StringValue.a(text);

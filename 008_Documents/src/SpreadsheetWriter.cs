@@ -83,20 +83,20 @@ internal class SpreadsheetWriter : System.IDisposable
         elements.e("xsi", "http://www.w3.org/2001/XMLSchema-instance");
         elements.e("dcterms", "http://purl.org/dc/terms/");
         elements.e("dc", "http://purl.org/dc/elements/1.1/");
-        part.a(elements);
+        part.SetRoot(elements);
         DocumentPropertyMapper.WriteCoreProperties(properties, part);
     }
 
     private void WriteExtendedProperties(ExtendedFileProperties properties, ExtendedPropertyPart part) {
         var elements = new ExtendedPropertyList();
         elements.e("vt", "http://schemas.openxmlformats.org/officeDocument/2006/docPropsVTypes");
-        part.a(elements);
+        part.SetRoot(elements);
         DocumentPropertyMapper.WriteExtendedProperties(properties, part);
     }
 
     private void WriteWorkbook(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context) {
         var workbookElement = new WorkbookElement();
-        workbookPart.a(workbookElement);
+        workbookPart.SetRoot(workbookElement);
         workbookElement.e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (workbook.Sheets != null && workbook.Sheets.Count > 0) {
             if (workbook.SheetList != null) {
@@ -138,7 +138,7 @@ internal class SpreadsheetWriter : System.IDisposable
         if (context.SharedStrings.Count > 0) {
             this.workbookRelationshipIds.NextValue();
             var sharedStringsPart = workbookPart.n<cap>(this.workbookRelationshipIds.CurrentRelationshipId());
-            sharedStringsPart.a(context.Finish());
+            sharedStringsPart.SetRoot(context.Finish());
         }
     }
 
@@ -150,7 +150,7 @@ internal class SpreadsheetWriter : System.IDisposable
             var ignorable = new MarkupCompatibilityAttributes();
             ignorable.d(StringValue.a("x14ac"));
             styleSheetElement.c(ignorable);
-            stylesPart.a(styleSheetElement);
+            stylesPart.SetRoot(styleSheetElement);
             stylesPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
             stylesPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
             SheetXmlConverter.WriteStyleSheet(workbook.StyleSheeet, stylesPart.GetRoot());
@@ -166,7 +166,7 @@ internal class SpreadsheetWriter : System.IDisposable
         var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a("x14ac"));
         worksheetElement.c(ignorable);
-        worksheetPart.a(worksheetElement);
+        worksheetPart.SetRoot(worksheetElement);
         worksheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         worksheetPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
         worksheetPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
@@ -202,7 +202,7 @@ internal class SpreadsheetWriter : System.IDisposable
             legacyDrawing.a(StringValue.a(sheetRelationshipIds.NextRelationshipId()));
             worksheetPart.GetRoot().a(new XmlNode[] { legacyDrawing });
             var vmlPart = worksheetPart.n<ShapeLayoutElement>(legacyDrawing.a().a());
-            vmlPart.a(new VmlDrawingElement());
+            vmlPart.SetRoot(new VmlDrawingElement());
             SheetXmlConverter.WriteShapeLayouts(worksheet.LegacyVmlDrawing, vmlPart, context);
         }
         if (worksheet.Tables != null && worksheet.Tables.Count > 0) {
@@ -212,7 +212,7 @@ internal class SpreadsheetWriter : System.IDisposable
             foreach (Table table in worksheet.Tables) {
                 var tableId = sheetRelationshipIds.NextRelationshipId();
                 var tablePart = worksheetPart.n<TableDefinitionPart>(tableId);
-                tablePart.a(new TableElement());
+                tablePart.SetRoot(new TableElement());
                 SheetXmlConverter.WriteTable(table, tablePart.GetRoot());
                 var tablePartElement = new TablePart();
                 tablePartElement.a(StringValue.a(tableId));
@@ -226,7 +226,7 @@ internal class SpreadsheetWriter : System.IDisposable
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
         var chartsheetPart = workbookPart.n<aah>(relationshipId);
-        chartsheetPart.a(new ParentElement2());
+        chartsheetPart.SetRoot(new ParentElement2());
         chartsheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (chartsheet.BackgroundPicture != null) {
             var pictureId = sheetRelationshipIds.NextRelationshipId();
@@ -241,7 +241,7 @@ internal class SpreadsheetWriter : System.IDisposable
     private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, WorksheetPart worksheetPart) {
         if (worksheet.Comments != null && worksheet.Comments.Count > 0) {
             var commentsPart = worksheetPart.n<WorksheetCommentsPart>(relationshipIds.NextRelationshipId());
-            commentsPart.a(new CommentsElement());
+            commentsPart.SetRoot(new CommentsElement());
             SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.GetRoot());
             EnsureLegacyDrawing(worksheet);
             for (int index = worksheet.Comments.Count - 1; index >= 0; index--) {
@@ -364,7 +364,7 @@ internal class SpreadsheetWriter : System.IDisposable
         themeXml.e("thm15", "http://schemas.microsoft.com/office/thememl/2012/main");
         themeXml.a(new dc("thm15", "id", "http://schemas.microsoft.com/office/thememl/2012/main", "{62F939B6-93AF-4DB8-9C6B-D6C7DFDC589F}"));
         DrawingMapper.WriteTheme(theme, themeXml, context);
-        themePart.a(themeXml);
+        themePart.SetRoot(themeXml);
     }
 
     private void CopyCoreProperties(CoreFileProperties properties, PackageProperties packageProperties) {

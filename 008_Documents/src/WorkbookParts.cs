@@ -24,7 +24,7 @@ internal class ExportSettings2 : ElementContainer2
     /// <summary>The workbook element.</summary>
     public WorkbookElement GetRoot() { return (WorkbookElement)this.Root; }
 
-    public void a(WorkbookElement root) { this.Root = root; }
+    public void SetRoot(WorkbookElement root) { this.Root = root; }
 
     /// <summary>The shared string table part, or null.</summary>
     public cap GetSharedStringTablePart() { return this.Find<cap>(); }
@@ -58,7 +58,7 @@ internal class WorksheetPart : ElementContainer2
     /// <summary>The worksheet element.</summary>
     public IElementContainer GetRoot() { return (IElementContainer)this.Root; }
 
-    public void a(IElementContainer root) { this.Root = root; }
+    public void SetRoot(IElementContainer root) { this.Root = root; }
 
     /// <summary>The comments part, or null.</summary>
     public WorksheetCommentsPart GetCommentsPart()
@@ -96,7 +96,7 @@ internal class aah : ElementContainer2
     /// <summary>The chartsheet element.</summary>
     public ParentElement2 GetRoot() { return (ParentElement2)this.Root; }
 
-    public void a(ParentElement2 root) { this.Root = root; }
+    public void SetRoot(ParentElement2 root) { this.Root = root; }
 }
 
 /// <summary>A table part.</summary>
@@ -110,7 +110,7 @@ internal class TableDefinitionPart : ElementContainer2
 
     public TableElement GetRoot() { return (TableElement)this.Root; }
 
-    public void a(TableElement root) { this.Root = root; }
+    public void SetRoot(TableElement root) { this.Root = root; }
 }
 
 /// <summary>The theme part.</summary>
@@ -124,7 +124,7 @@ internal class du : ElementContainer2
 
     public ThemeXml GetRoot() { return (ThemeXml)this.Root; }
 
-    public void a(ThemeXml root) { this.Root = root; }
+    public void SetRoot(ThemeXml root) { this.Root = root; }
 }
 
 /// <summary>The shared string table part.</summary>
@@ -139,7 +139,7 @@ internal class cap : ElementContainer2
 
     public SharedStringTableNode GetRoot() { return (SharedStringTableNode)this.Root; }
 
-    public void a(SharedStringTableNode root) { this.Root = root; }
+    public void SetRoot(SharedStringTableNode root) { this.Root = root; }
 }
 
 /// <summary>The styles part.</summary>
@@ -154,7 +154,7 @@ internal class WorkbookStylesPart : ElementContainer2
 
     public StyleSheetElement GetRoot() { return (StyleSheetElement)this.Root; }
 
-    public void a(StyleSheetElement root) { this.Root = root; }
+    public void SetRoot(StyleSheetElement root) { this.Root = root; }
 }
 
 /// <summary>The comments part of a worksheet.</summary>
@@ -168,7 +168,7 @@ internal class WorksheetCommentsPart : ElementContainer2
 
     public CommentsElement GetRoot() { return (CommentsElement)this.Root; }
 
-    public void a(CommentsElement root) { this.Root = root; }
+    public void SetRoot(CommentsElement root) { this.Root = root; }
 }
 
 /// <summary>The VML drawing part of a worksheet (comment shapes, legacy shapes).</summary>
@@ -184,7 +184,7 @@ internal class ShapeLayoutElement : ElementContainer2
     /// <summary>The xml root of the VML drawing.</summary>
     public VmlDrawingElement GetRoot() { return (VmlDrawingElement)this.Root; }
 
-    public void a(VmlDrawingElement root) { this.Root = root; }
+    public void SetRoot(VmlDrawingElement root) { this.Root = root; }
 }
 
 /// <summary>The drawing part of a worksheet (anchored pictures, shapes and charts).</summary>
@@ -198,7 +198,7 @@ internal class DrawingPart : ElementContainer2
 
     public DrawingAnchorsNode GetRoot() { return (DrawingAnchorsNode)this.Root; }
 
-    public void a(DrawingAnchorsNode root) { this.Root = root; }
+    public void SetRoot(DrawingAnchorsNode root) { this.Root = root; }
 
     public DrawingAnchorsNode RootElement
     {
@@ -238,7 +238,7 @@ internal class ExtendedPropertyPart : ElementContainer2
         get { return (ExtendedPropertyList)this.Root; }
     }
 
-    public void a(ExtendedPropertyList root) { this.Root = root; }
+    public void SetRoot(ExtendedPropertyList root) { this.Root = root; }
 }
 
 /// <summary>The core properties part (docProps/core.xml).</summary>
@@ -256,7 +256,7 @@ internal class PackagePropertiesPart : ElementContainer2
         get { return (PropertyElementList)this.Root; }
     }
 
-    public void a(PropertyElementList root) { this.Root = root; }
+    public void SetRoot(PropertyElementList root) { this.Root = root; }
 }
 
 /// <summary>The thumbnail picture of the package.</summary>
