@@ -109,7 +109,7 @@ internal class BinaryDocument
     public string ResolveName(ushort id)
     {
         SheetReferenceTable names = this.Directory.ai();
-        XtiEntry entry = names?.a((int)id);
+        XtiEntry entry = names?.GetEntry((int)id);
         if (entry == null)
         {
             return null;
@@ -120,8 +120,8 @@ internal class BinaryDocument
             return null;
         }
 
-        short first = entry.b.a().Value;
-        short last = entry.c.a().Value;
+        short first = entry.FirstSheet.a().Value;
+        short last = entry.LastSheet.a().Value;
 
         if (first == last)
         {

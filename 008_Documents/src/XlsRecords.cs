@@ -760,18 +760,18 @@ internal class awb : BiffRecordSpecification
 	}
 }
 
-/// <summary>One EXTERNSHEET entry (XTI): the SUPBOOK index (a), the first (b) and last (c) sheet.</summary>
+/// <summary>One EXTERNSHEET entry (XTI): the SUPBOOK index, the first and last sheet.</summary>
 internal class XtiEntry : SizedRecord
 {
-	public ShortValue a;
-	public ShortValue b;
-	public ShortValue c;
+	public ShortValue SupBookIndex;
+	public ShortValue FirstSheet;
+	public ShortValue LastSheet;
 
 	public XtiEntry(short book, short first, short last)
 	{
-		this.a = new ShortValue(new short?(book));
-		this.b = new ShortValue(new short?(first));
-		this.c = new ShortValue(new short?(last));
+		this.SupBookIndex = new ShortValue(new short?(book));
+		this.FirstSheet = new ShortValue(new short?(first));
+		this.LastSheet = new ShortValue(new short?(last));
 	}
 
 	public XtiEntry(RecordReader reader) : base(reader)
@@ -780,16 +780,16 @@ internal class XtiEntry : SizedRecord
 
 	public override void ReadBody(RecordReader reader)
 	{
-		this.a = new ShortValue(reader);
-		this.b = new ShortValue(reader);
-		this.c = new ShortValue(reader);
+		this.SupBookIndex = new ShortValue(reader);
+		this.FirstSheet = new ShortValue(reader);
+		this.LastSheet = new ShortValue(reader);
 	}
 
 	public override void Render(RecordStreamWriter writer)
 	{
-		this.a.Render(writer);
-		this.b.Render(writer);
-		this.c.Render(writer);
+		this.SupBookIndex.Render(writer);
+		this.FirstSheet.Render(writer);
+		this.LastSheet.Render(writer);
 	}
 }
 

@@ -715,7 +715,7 @@ internal class SheetReferenceTable
 	}
 
 	/// <summary>The entry at the index, or null.</summary>
-	public XtiEntry a(int index)
+	public XtiEntry GetEntry(int index)
 	{
 		List<XtiEntry> entries = this.GetEntries();
 		return index >= 0 && index < entries.Count ? entries[index] : null;
@@ -747,7 +747,7 @@ internal class SheetReferenceTable
 		List<XtiEntry> entries = this.GetEntries();
 		for (int i = 0; i < entries.Count; i++)
 		{
-			if (entries[i].a.a() == 0 && entries[i].b.a() == sheet && entries[i].c.a() == sheet)
+			if (entries[i].SupBookIndex.a() == 0 && entries[i].FirstSheet.a() == sheet && entries[i].LastSheet.a() == sheet)
 			{
 				return i;
 			}
