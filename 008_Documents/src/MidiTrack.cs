@@ -634,14 +634,14 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
         FormulaCellRecord xlsEntity = new FormulaCellRecord(new BiffRecord(record));
 
 
-        xlsEntity.c().b = new EntryListRecord2();
+        xlsEntity.c().ParsedTokens = new EntryListRecord2();
 
         List<Token2> Residual;
         // The formula text is converted into tokens using document data, so the document must be
         // set first.
         Residual = FormulaConverter.ConvertText(formula, GetDocument().ad().c());
 
-        xlsEntity.c().b.Entries = Residual;
+        xlsEntity.c().ParsedTokens.Entries = Residual;
 
         xlsEntity.c(new ushort?((UInt16)firstRow));
         xlsEntity.a(new ushort?((UInt16)col));

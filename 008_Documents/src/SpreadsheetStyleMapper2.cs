@@ -89,7 +89,7 @@ internal class SpreadsheetStyleMapper2
             FormulaCellRecord formula = new FormulaCellRecord(new BiffRecord(RecordFactory2.a.dh(6)));
             formula.d();
             List<Token2> tokens = FormulaConverter.ConvertText(cell.Formula, indexer.WorkbookPart);
-            formula.c().b.a = tokens;
+            formula.c().ParsedTokens.a = tokens;
             formula.c(new ushort?(row));
             formula.a(new ushort?(column));
             record = formula;

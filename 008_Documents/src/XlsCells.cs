@@ -269,7 +269,7 @@ internal class FormulaCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		EntryListRecord2 tokens = this.c().b;
+		EntryListRecord2 tokens = this.c().ParsedTokens;
 		if (tokens == null || tokens.Entries == null)
 		{
 			return string.Empty;
@@ -277,7 +277,7 @@ internal class FormulaCellRecord : CellPart
 		return FormulaWriter.ToFormulaString(tokens.Entries, document);
 	}
 
-	/// <summary>The FORMULA fields: b holds the parsed formula.</summary>
+	/// <summary>The FORMULA fields: ParsedTokens holds the parsed formula.</summary>
 	public xu c()
 	{
 		return (xu)this.GetSpecification();
@@ -286,7 +286,7 @@ internal class FormulaCellRecord : CellPart
 	/// <summary>Starts an empty formula, for tokens set in code.</summary>
 	public void d()
 	{
-		this.c().b = new EntryListRecord2();
+		this.c().ParsedTokens = new EntryListRecord2();
 	}
 }
 

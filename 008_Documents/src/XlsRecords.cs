@@ -432,7 +432,7 @@ internal class LabelSstRecord : CellRecordBase
 
 /// <summary>
 /// FORMULA (0x0006): a cell holding a formula: its cached value (8 bytes), flags, the chain word
-/// and the parsed formula (a = byte count, b = tokens, c = the extra data that follows them).
+/// and the parsed formula (its byte count, its tokens and the extra data that follows them).
 /// </summary>
 internal class xu : CellRecordBase
 {
@@ -443,11 +443,11 @@ internal class xu : CellRecordBase
 	[FieldId(7UL)]
 	public UInt32Field Chain;
 	[FieldId(8UL)]
-	public BitField a;
+	public BitField FormulaLength;
 	[FieldId(9UL)]
-	public EntryListRecord2 b;
+	public EntryListRecord2 ParsedTokens;
 	[FieldId(10UL)]
-	public ByteArrayValue c;
+	public ByteArrayValue ExtraData;
 
 	/// <summary>The STRING, SHRFMLA, ARRAY or TABLE records read with the formula; they are written after it.</summary>
 	public List<BiffRecord> Following;
@@ -474,12 +474,12 @@ internal class xu : CellRecordBase
 		this.Value = new ByteArrayValue(reader, 8UL);
 		this.Flags = new BitField(reader);
 		this.Chain = new UInt32Field(reader);
-		this.a = new BitField(reader);
-		ushort length = this.a.Value().GetValueOrDefault();
-		this.b = length > 0 ? new EntryListRecord2(reader, length) : new EntryListRecord2();
+		this.FormulaLength = new BitField(reader);
+		ushort length = this.FormulaLength.Value().GetValueOrDefault();
+		this.ParsedTokens = length > 0 ? new EntryListRecord2(reader, length) : new EntryListRecord2();
 		// What is left of the body after the tokens (array and name data of some tokens).
 		long rest = (long)this.RecordSize.Value().GetValueOrDefault() + 4L - (long)(reader.i() - this.GetOffset());
-		this.c = new ByteArrayValue(reader, (ulong)Math.Max(0L, rest));
+		this.ExtraData = new ByteArrayValue(reader, (ulong)Math.Max(0L, rest));
 	}
 
 	/// <summary>
@@ -492,22 +492,22 @@ internal class xu : CellRecordBase
 		writer.Write(this.Flags);
 		writer.Write(this.Chain);
 		StreamRange mark = writer.CurrentMark();
-		writer.Write(this.a);
+		writer.Write(this.FormulaLength);
 		long start = writer.GetOffset();
-		if (this.b != null)
+		if (this.ParsedTokens != null)
 		{
-			this.b.Render(writer);
+			this.ParsedTokens.Render(writer);
 		}
 		long length = writer.GetOffset() - start;
 		using (new StreamPositionRestorer(writer))
 		{
-			this.a.Value(new ushort?((ushort)length));
+			this.FormulaLength.Value(new ushort?((ushort)length));
 			writer.WriteMark(mark);
-			writer.Write(this.a);
+			writer.Write(this.FormulaLength);
 		}
-		if (this.c != null)
+		if (this.ExtraData != null)
 		{
-			writer.WriteRecord(this.c);
+			writer.WriteRecord(this.ExtraData);
 		}
 	}
 
@@ -517,9 +517,9 @@ internal class xu : CellRecordBase
 		items.Add(new FieldDescriptor("val", "val", 5, typeof(ByteArrayValue), v => this.Value = (ByteArrayValue)v, () => this.Value));
 		items.Add(new FieldDescriptor("grbit", "grbit", 6, typeof(BitField), v => this.Flags = (BitField)v, () => this.Flags));
 		items.Add(new FieldDescriptor("chn", "chn", 7, typeof(UInt32Field), v => this.Chain = (UInt32Field)v, () => this.Chain));
-		items.Add(new FieldDescriptor("cce", "cce", 8, typeof(BitField), v => this.a = (BitField)v, () => this.a));
-		items.Add(new FieldDescriptor("rgce", "rgce", 9, typeof(EntryListRecord2), v => this.b = (EntryListRecord2)v, () => this.b));
-		items.Add(new FieldDescriptor("rgcb", "rgcb", 10, typeof(ByteArrayValue), v => this.c = (ByteArrayValue)v, () => this.c));
+		items.Add(new FieldDescriptor("cce", "cce", 8, typeof(BitField), v => this.FormulaLength = (BitField)v, () => this.FormulaLength));
+		items.Add(new FieldDescriptor("rgce", "rgce", 9, typeof(EntryListRecord2), v => this.ParsedTokens = (EntryListRecord2)v, () => this.ParsedTokens));
+		items.Add(new FieldDescriptor("rgcb", "rgcb", 10, typeof(ByteArrayValue), v => this.ExtraData = (ByteArrayValue)v, () => this.ExtraData));
 		this.SetAnnotations(items.ToArray());
 	}
 }
