@@ -54,7 +54,7 @@ internal class BinaryDocument
     public void ParseSegments(BlockIndex blocks)
     {
         System.Collections.Generic.IEnumerable<BiffRecord> records = blocks.BlocksBetween(blocks.UnmatchedSpans()[0].e, blocks.UnmatchedSpans()[0].f + 4ul);
-        this.Directory.a(new IdFilterEnumerator(records.GetEnumerator()), blocks);
+        this.Directory.ReadRecords(new IdFilterEnumerator(records.GetEnumerator()), blocks);
         int i = 1;
         while (i < blocks.UnmatchedSpans().Count)
         {
@@ -81,7 +81,7 @@ internal class BinaryDocument
         filter.fsk = writer;
         using (Filter2 context = filter)
         {
-            this.Directory.cs(context);
+            this.Directory.WriteRecords(context);
 
             for (int i = 0; i < this.Entries.Count; i++)
             {
@@ -93,7 +93,7 @@ internal class BinaryDocument
     [System.Runtime.CompilerServices.SpecialName]
     public uint? Timestamp()
     {
-        return this.Directory.ap();
+        return this.Directory.CalcEngineBuild();
     }
 
     [System.Runtime.CompilerServices.SpecialName]

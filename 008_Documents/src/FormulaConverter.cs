@@ -471,7 +471,7 @@ internal class FormulaConverter
             String text = name.ToString();
             Int32 nameIndex = -1;
 
-            if (this.GetSheetLookup() != null && this.GetSheetLookup().b().d().a(text, out nameIndex))
+            if (this.GetSheetLookup() != null && this.GetSheetLookup().b().d().TryFindName(text, out nameIndex))
             {
                 ParenthesesToken nameToken = new ParenthesesToken();
 

@@ -169,7 +169,7 @@ internal class ul
 	}
 
 	/// <summary>The build of the calculation engine (RECALCID), if the book has one.</summary>
-	public uint? ap()
+	public uint? CalcEngineBuild()
 	{
 		return this.recalc == null ? null : this.recalc.Build.Value();
 	}
@@ -231,7 +231,7 @@ internal class ul
 	}
 
 	/// <summary>The index of the defined name, ignoring case; false when there is none.</summary>
-	public bool a(string name, out int index)
+	public bool TryFindName(string name, out int index)
 	{
 		List<NameEntry> items = this.names.GetItems();
 		for (int i = 0; i < items.Count; i++)
@@ -263,7 +263,7 @@ internal class ul
 	/// Reads the records of the globals; CONTINUE records that follow the shared string table are
 	/// read as part of it.
 	/// </summary>
-	public void a(IdFilterEnumerator source, BlockIndex blocks)
+	public void ReadRecords(IdFilterEnumerator source, BlockIndex blocks)
 	{
 		while (source.MoveNext())
 		{
@@ -331,7 +331,7 @@ internal class ul
 	/// sheet ids and the shared strings as they stand now. The sheet positions of BOUNDSHEET8 are
 	/// filled in when the save ends.
 	/// </summary>
-	public void cs(Filter2 context)
+	public void WriteRecords(Filter2 context)
 	{
 		HashSet<int> written = new HashSet<int>();
 		// Drawings added to the sheets make the drawing group anew, in the place of the one read
