@@ -6,7 +6,7 @@ using System.Linq;
 /// <summary>
 /// XLS Worksheet
 /// </summary>
-class MidiTrack : TrackBase, IEnumerable<BiffRecord>
+class CellTable : SheetStreamBase, IEnumerable<BiffRecord>
 {
     public const Int32 PageSize = 32;
     public const Int32 TicksPerStep = 20;
@@ -29,7 +29,7 @@ class MidiTrack : TrackBase, IEnumerable<BiffRecord>
     /// <summary>
     /// XLS Worksheet class constructor
     /// </summary>
-    public MidiTrack()
+    public CellTable()
     {
         SetColumns(new BlockMap<UInt16, Column2>());
         SetChannels(new BlockMap<UInt16, BlockMap<UInt16, CellSource>>());

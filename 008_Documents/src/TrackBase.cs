@@ -6,14 +6,14 @@ namespace Valrozo.Documents.Spreadsheets.Formats {
 /// <summary>
 /// The base of the sheet record streams.
 /// </summary>
-internal abstract class TrackBase
+internal abstract class SheetStreamBase
 {
 }
 
 /// <summary>
 /// A sheet record stream that hands out its records in order (the column table, PageRegistry).
 /// </summary>
-internal abstract class ItemBase : TrackBase, IEnumerable<BiffRecord>
+internal abstract class ItemBase : SheetStreamBase, IEnumerable<BiffRecord>
 {
 	public abstract IEnumerator<BiffRecord> GetEnumerator();
 

@@ -5,7 +5,7 @@ using Valrozo.Documents.Spreadsheets;
 
 /// <summary>
 /// One sheet substream of a BIFF8 workbook: its records in file order, with the rows and cells
-/// kept in the cell table (MidiTrack). Saving writes the records back in order: the cell table
+/// kept in the cell table (CellTable). Saving writes the records back in order: the cell table
 /// goes where the rows stood (after DIMENSIONS in a sheet without rows), INDEX and DIMENSIONS are
 /// written from the cell table, and EOF closes the sheet.
 /// </summary>
@@ -13,7 +13,7 @@ internal partial class PageSetupSource
 {
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
-	private readonly MidiTrack rows = new MidiTrack();
+	private readonly CellTable rows = new CellTable();
 	private readonly List<ColumnPart> columns = new List<ColumnPart>();
 	private int cellTable = -1;
 
@@ -148,7 +148,7 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>The cell table: the rows and their cells.</summary>
-	public MidiTrack GetRows()
+	public CellTable GetRows()
 	{
 		return this.rows;
 	}

@@ -76,7 +76,7 @@ public class ChartRecordTests
     public void WritesChartsThatLibreOfficeReads()
     {
         WorkbookPart book = new WorkbookPart(1);
-        MidiTrack cells = book.GetSheets()[0].GetData().GetRows();
+        CellTable cells = book.GetSheets()[0].GetData().GetRows();
         for (int i = 0; i < 3; i++)
         {
             cells.AddValueEvent(i, 0, i + 1);

@@ -68,7 +68,7 @@ public class XlsWorkbookTests
         WorkbookPart book = new WorkbookPart(2);
         book.g()[0].d("Data");
         book.g()[1].d("Other");
-        MidiTrack data = book.g()[0].l().GetRows();
+        CellTable data = book.g()[0].l().GetRows();
         data.AddTextEvent(0, 0, "x");
         data.AddEventWithPayload(0, 1, new RkNumber(1.5));
         data.AddValueEvent(1, 1, 2);
