@@ -11,7 +11,7 @@ internal partial class WorkbookWriter
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -29,7 +29,7 @@ internal partial class WorkbookWriter
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {

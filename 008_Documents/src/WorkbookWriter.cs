@@ -332,7 +332,7 @@ internal partial class WorkbookWriter : IDisposable
                     out beginRowIndex16u,
                     out beginColIndex8u);
 
-                xlsWorksheet.l().a(
+                xlsWorksheet.l().AddComment(
                     beginRowIndex16u,
                     beginColIndex8u,
                     comment.Author,
@@ -485,7 +485,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -504,7 +504,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -522,7 +522,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -547,7 +547,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -594,7 +594,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -612,7 +612,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {

@@ -123,7 +123,7 @@ internal class ChartSheetSource
 internal partial class SheetSource
 {
 	/// <summary>A chart of the kind between the cells, with no series yet.</summary>
-	public ChartObjectPart a(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, ChartKind kind)
+	public ChartObjectPart AddChart(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, ChartKind kind)
 	{
 		DrawingShape shape = new DrawingShape();
 		shape.Row1 = firstRow;

@@ -496,7 +496,7 @@ internal partial class PageSetupSource
 	/// <summary>
 	/// A comment on the cell: its author and text, in a hidden box to the right of the cell.
 	/// </summary>
-	public void a(uint row, uint column, string author, string text)
+	public void AddComment(uint row, uint column, string author, string text)
 	{
 		DrawingShape shape = new DrawingShape();
 		shape.Row = (ushort)row;

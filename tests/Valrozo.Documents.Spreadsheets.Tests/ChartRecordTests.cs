@@ -83,10 +83,10 @@ public class ChartRecordTests
             cells.AddValueEvent(i, 1, 3 - i);
         }
         book.GetSheets()[0].d("Data");
-        ChartObjectPart column = book.GetSheets()[0].a(1, 3, 15, 9, ChartKind.c);
+        ChartObjectPart column = book.GetSheets()[0].AddChart(1, 3, 15, 9, ChartKind.c);
         column.d().flh.bg("Data!$A$1:$A$3");
         column.d().flh.bg("Data!$B$1:$B$3");
-        book.GetSheets()[0].a(16, 3, 30, 9, ChartKind.h).d().flh.bg("Data!$A$1:$A$3");
+        book.GetSheets()[0].AddChart(16, 3, 30, 9, ChartKind.h).d().flh.bg("Data!$A$1:$A$3");
         string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         string path = Path.Combine(dir, "charts.xls");

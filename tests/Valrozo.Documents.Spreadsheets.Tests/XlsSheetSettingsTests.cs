@@ -118,8 +118,8 @@ public class XlsSheetSettingsTests
 
         WorkbookPart book = new WorkbookPart(2);
         book.GetSheets()[1].GetData().GetRows().AddTextEvent(1, 1, "x");
-        book.GetSheets()[1].GetData().a(1U, 1U, "Bob", "first note");
-        book.GetSheets()[1].GetData().a(4U, 0U, "Cy", "second");
+        book.GetSheets()[1].GetData().AddComment(1U, 1U, "Bob", "first note");
+        book.GetSheets()[1].GetData().AddComment(4U, 0U, "Cy", "second");
         using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(png)))
         {
             book.GetSheets()[0].a(2, 1, 6, 3, image);
