@@ -421,7 +421,7 @@ internal partial class WorkbookWriter : IDisposable
             {
                 using (Image image = Image.FromStream(drawingObject.Picture.GetStream()))
                 {
-                    xlsWorksheet.a(
+                    xlsWorksheet.AddPicture(
                         (ushort)twoCellAnchor.FromMarker.RowIndex.Value,
                         (ushort)twoCellAnchor.FromMarker.ColumnIndex.Value,
                         (ushort)twoCellAnchor.ToMarker.RowIndex.Value,
@@ -456,7 +456,7 @@ internal partial class WorkbookWriter : IDisposable
                         int toColumnIndex, toColumnDx;
                         worksheet.b(image.Width, fromColumnIndex, 0, out toColumnIndex, out toColumnDx);
 
-                        xlsWorksheet.a(
+                        xlsWorksheet.AddPicture(
                             (ushort)oneCellAnchor.FromMarker.RowIndex.Value,
                             (ushort)oneCellAnchor.FromMarker.ColumnIndex.Value,
                             (ushort)toRowIndex,

@@ -577,7 +577,7 @@ internal partial class SheetSource
 	/// A picture between the cells (two-cell anchor, no offsets); JPEG pictures keep their data,
 	/// others are stored as PNG.
 	/// </summary>
-	public void a(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, Image image)
+	public void AddPicture(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, Image image)
 	{
 		DrawingShape shape = new DrawingShape();
 		shape.Row1 = firstRow;

@@ -122,7 +122,7 @@ public class XlsSheetSettingsTests
         book.GetSheets()[1].GetData().AddComment(4U, 0U, "Cy", "second");
         using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(png)))
         {
-            book.GetSheets()[0].a(2, 1, 6, 3, image);
+            book.GetSheets()[0].AddPicture(2, 1, 6, 3, image);
         }
         string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
