@@ -284,7 +284,7 @@ internal partial class WorkbookWriter : IDisposable
                         out beginColIndex8u,
                         out endRowIndex16u,
                         out endColIndex8u);
-                    xlsWorksheet.l().a(
+                    xlsWorksheet.l().AddHyperlink(
                         (int)beginRowIndex16u,
                         (int)beginColIndex8u,
                         (int)endRowIndex16u,

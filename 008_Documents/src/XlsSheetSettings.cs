@@ -735,7 +735,7 @@ internal partial class PageSetupSource
 	/// A hyperlink on the range to an address (a URL, or a place in the workbook such as
 	/// Sheet2!A1), with a description.
 	/// </summary>
-	public void a(int firstRow, int firstColumn, int lastRow, int lastColumn, string description, string address)
+	public void AddHyperlink(int firstRow, int firstColumn, int lastRow, int lastColumn, string description, string address)
 	{
 		this.Insert(Record(0x01B8, HyperlinkSource.Build(firstRow, firstColumn, lastRow, lastColumn, description, address)));
 	}
