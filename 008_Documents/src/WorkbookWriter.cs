@@ -306,7 +306,7 @@ internal partial class WorkbookWriter : IDisposable
                 // to parse is skipped.
                 if (CellAddress.a(reference, out beginRowIndex16u, out beginColIndex8u, out endRowIndex16u, out endColIndex8u))
                 {
-                    xlsWorksheet.l().a(
+                    xlsWorksheet.l().MergeCellRange(
                         beginRowIndex16u,
                         beginColIndex8u,
                         endRowIndex16u,

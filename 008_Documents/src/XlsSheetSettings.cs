@@ -709,7 +709,7 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>Merges the range; a MERGECELLS record holds up to 1026 ranges.</summary>
-	public void a(uint firstRow, uint firstColumn, uint lastRow, uint lastColumn)
+	public void MergeCellRange(uint firstRow, uint firstColumn, uint lastRow, uint lastColumn)
 	{
 		List<BiffRecord> merges = this.FindAll(0x00E5);
 		BiffRecord record = merges.Count > 0 ? merges[merges.Count - 1] : null;

@@ -55,7 +55,7 @@ public class XlsSheetSettingsTests
         sheet.g(1.5);
         sheet.c((byte)1);
         sheet.b((ushort)75);
-        sheet.a(0U, 0U, 1U, 2U);
+        sheet.MergeCellRange(0U, 0U, 1U, 2U);
         sheet.AddHyperlink(3, 0, 3, 0, "docs", "http://example.org/");
         sheet.AddHyperlink(4, 0, 4, 0, null, "Sheet1!B2");
         book.GetSheets()[1].a(5U);
