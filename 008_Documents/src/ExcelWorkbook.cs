@@ -85,7 +85,7 @@ internal class BinaryDocument
 
             for (int i = 0; i < this.Entries.Count; i++)
             {
-                this.Entries[i].cs(context);
+                this.Entries[i].WriteRecords(context);
             }
         }
     }

@@ -554,7 +554,7 @@ class CellTable : SheetStreamBase, IEnumerable<BiffRecord>
         StringCellRecord xlsEntity = new StringCellRecord(record);
         // Text goes through the document's string table and the cell keeps only the returned
         // index; the document must be set or this throws.
-        xlsEntity.a(new UInt32?(this.GetDocument().ad().d().a(text)));
+        xlsEntity.a(new UInt32?(this.GetDocument().GetWorkbook().d().a(text)));
         xlsEntity.c(new ushort?((UInt16)r));
         ((CellPart)xlsEntity).a(new ushort?((UInt16)col));
 
@@ -564,7 +564,7 @@ class CellTable : SheetStreamBase, IEnumerable<BiffRecord>
     {
         BiffRecord record = RecordFactory2.a.dh(253);
         StringCellRecord xlsEntity = new StringCellRecord(record);
-        xlsEntity.a(new UInt32?(this.GetDocument().ad().d().a(text)));
+        xlsEntity.a(new UInt32?(this.GetDocument().GetWorkbook().d().a(text)));
         xlsEntity.c(new ushort?((UInt16)firstRow));
         ((CellPart)xlsEntity).a(new ushort?((UInt16)xlsColIn));
         xlsEntity.b(new ushort?((UInt16)xf));
@@ -574,7 +574,7 @@ class CellTable : SheetStreamBase, IEnumerable<BiffRecord>
     {
         BiffRecord record = RecordFactory2.a.dh(253);
         StringCellRecord xlsEntity = new StringCellRecord(record);
-        xlsEntity.a(new UInt32?(this.GetDocument().ad().d().a(text)));
+        xlsEntity.a(new UInt32?(this.GetDocument().GetWorkbook().d().a(text)));
         xlsEntity.c(new ushort?((UInt16)firstRow));
         ((CellPart)xlsEntity).a(new ushort?((UInt16)xlsColIn));
         xlsEntity.b(new ushort?((UInt16)xf));
@@ -639,7 +639,7 @@ class CellTable : SheetStreamBase, IEnumerable<BiffRecord>
         List<Token2> Residual;
         // The formula text is converted into tokens using document data, so the document must be
         // set first.
-        Residual = FormulaConverter.ConvertText(formula, GetDocument().ad().c());
+        Residual = FormulaConverter.ConvertText(formula, GetDocument().GetWorkbook().c());
 
         xlsEntity.c().ParsedTokens.Entries = Residual;
 

@@ -137,7 +137,7 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>The workbook the sheet belongs to.</summary>
-	public BinaryDocument ad()
+	public BinaryDocument GetWorkbook()
 	{
 		return this.document;
 	}
@@ -231,7 +231,7 @@ internal partial class PageSetupSource
 	/// with the first and last row and the positions of DEFCOLWIDTH and the DBCELL records,
 	/// DIMENSIONS from the cells, and EOF.
 	/// </summary>
-	public void cs(Filter2 context)
+	public void WriteRecords(Filter2 context)
 	{
 		RecordWriter writer = context.fsk;
 		context.AddSheetStart(writer.GetOffset());
