@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J1_GZipFileWritesWhatGzipReads()
+		public void GZipFileWritesWhatGzipReads()
 		{
 			using (var tool = new Tool())
 			{
@@ -54,7 +54,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J1_GZipFileWrittenNothingIsAnEmptyGzip()
+		public void GZipFileWrittenNothingIsAnEmptyGzip()
 		{
 			using (var tool = new Tool())
 			{
@@ -67,7 +67,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J1_GZipFileReadsGzipOutputAndReportsDamage()
+		public void GZipFileReadsGzipOutputAndReportsDamage()
 		{
 			using (var tool = new Tool())
 			{
@@ -86,7 +86,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J2_TarArchiveAddsFilesAndFoldersAndUpdates()
+		public void TarArchiveAddsFilesAndFoldersAndUpdates()
 		{
 			using (var tool = new Tool())
 			{
@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J2_TarArchiveReadsUstarWithLongPath()
+		public void TarArchiveReadsUstarWithLongPath()
 		{
 			using (var tool = new Tool())
 			{
@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J2_TarArchiveOverStreamRewritesAnEntry()
+		public void TarArchiveOverStreamRewritesAnEntry()
 		{
 			var stream = new MemoryStream();
 			var tar = new TarArchive(stream);

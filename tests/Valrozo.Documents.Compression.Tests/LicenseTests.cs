@@ -14,7 +14,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J4_LicenceApiOnTheUnlicensedPath()
+		public void LicenceApiOnTheUnlicensedPath()
 		{
 			var manager = new CompressionLicenseManager();
 			var missing = Assert.Throws<Exception>(() => manager.ValidateLicense());

@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_DeflatedOutputReadsInZlibAndDotNet()
+		public void DeflatedOutputReadsInZlibAndDotNet()
 		{
 			using (var tool = new Tool())
 			{
@@ -49,7 +49,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_BZip2OutputReadsInBzip2AndBack()
+		public void BZip2OutputReadsInBzip2AndBack()
 		{
 			using (var tool = new Tool())
 			{
@@ -64,7 +64,7 @@ namespace Valrozo.Documents.Compression.Tests
 		[InlineData(CompressionMethod.Deflated64, CompressionLevel.Normal)]
 		[InlineData(CompressionMethod.Deflated64, CompressionLevel.None)]
 		[InlineData(CompressionMethod.Stored, CompressionLevel.None)]
-		public void J3_RoundTrip(CompressionMethod method, CompressionLevel level)
+		public void RoundTrip(CompressionMethod method, CompressionLevel level)
 		{
 			byte[] packed = Compress(Text, method, level);
 			if (level != CompressionLevel.None)
@@ -73,7 +73,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_EmptyInputGivesAnEmptyStreamOfItsMethod()
+		public void EmptyInputGivesAnEmptyStreamOfItsMethod()
 		{
 			using (var tool = new Tool())
 			{
@@ -95,7 +95,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_BZip2ReportsDataThatIsNotBZip2OrCutShort()
+		public void BZip2ReportsDataThatIsNotBZip2OrCutShort()
 		{
 			var random = new byte[5000];
 			new Random(6).NextBytes(random);
@@ -106,7 +106,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J3_BwtHasNoCodec()
+		public void BwtHasNoCodec()
 		{
 			Assert.Throws<CompressionException>(() => new CompressedStream(new MemoryStream(), CompressionMethod.BWT, CompressionLevel.Normal));
 		}
@@ -125,7 +125,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J5_ZipWriterEntriesPassUnzipAnd7z()
+		public void ZipWriterEntriesPassUnzipAnd7z()
 		{
 			using (var tool = new Tool())
 			{
@@ -144,7 +144,7 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
-		public void J5_ZipReaderReadsZipWriterDeflate64Entries()
+		public void ZipReaderReadsZipWriterDeflate64Entries()
 		{
 			var zip = new MemoryStream();
 			using (var writer = new ZipWriter(zip))
@@ -174,7 +174,7 @@ namespace Valrozo.Documents.Compression.Tests
 		[InlineData("zip -q -r z.zip d")]
 		[InlineData("zip -q -r - d > z.zip")]
 		[InlineData("zip -q -fz -0 -r z.zip d")]
-		public void J5_ZipReaderReadsZipOutput(string command)
+		public void ZipReaderReadsZipOutput(string command)
 		{
 			using (var tool = new Tool())
 			{

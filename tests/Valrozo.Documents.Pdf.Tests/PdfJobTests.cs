@@ -61,7 +61,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J1_CreateAndSave_PagesSizeInformationAndCompression()
+		public void CreateAndSave_PagesSizeInformationAndCompression()
 		{
 			PdfDocument document = new PdfDocument();
 			document.PageSettings.Orientation = PdfPageOrientation.Landscape;
@@ -70,14 +70,14 @@ namespace Valrozo.Documents.Pdf.Tests
 			document.Pages.Add();
 			new PdfTextFragment("first", Helvetica()).Draw(document.Pages.Add());
 			document.CompressionLevel = PdfCompressionLevel.Best;
-			document.Save(F("j1.pdf"));
-			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("j1.pdf")));
-			string info = Run("pdfinfo", F("j1.pdf"));
+			document.Save(F("created.pdf"));
+			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("created.pdf")));
+			string info = Run("pdfinfo", F("created.pdf"));
 			Assert.Contains("Pages:           2", info);
 			Assert.Contains("Page size:       842 x 595", info);
 			Assert.Contains("Title:           Report", info);
 			Assert.Contains("Author:          Valrozo", info);
-			Assert.Contains("/FlateDecode", File.ReadAllText(F("j1.pdf"), Encoding.GetEncoding(28591)));
+			Assert.Contains("/FlateDecode", File.ReadAllText(F("created.pdf"), Encoding.GetEncoding(28591)));
 			PdfDocument plain = new PdfDocument();
 			plain.CompressionLevel = PdfCompressionLevel.None;
 			PdfTextParagraph section = new PdfTextParagraph();
@@ -94,14 +94,14 @@ namespace Valrozo.Documents.Pdf.Tests
 			PdfTextParagraph later = new PdfTextParagraph();
 			later.Fragments.Add(new PdfTextFragment("LATER", Helvetica()));
 			plain.Sections.Add(later);
-			plain.Save(F("j1again.pdf"));
-			string again = File.ReadAllText(F("j1again.pdf"), Encoding.GetEncoding(28591));
+			plain.Save(F("created-again.pdf"));
+			string again = File.ReadAllText(F("created-again.pdf"), Encoding.GetEncoding(28591));
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(SECTION\) Tj"));
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(again, @"\(LATER\) Tj"));
 		}
 
 		[Fact]
-		public void J2_J11_ParagraphFlowsOverPages_AndReadsBackInOrder()
+		public void ParagraphFlowsOverPages_AndReadsBackInOrder()
 		{
 			string text = string.Join(" ", Enumerable.Range(0, 3000).Select(i => "word" + i));
 			PdfDocument document = new PdfDocument();
@@ -109,17 +109,17 @@ namespace Valrozo.Documents.Pdf.Tests
 			paragraph.Fragments.Add(new PdfTextFragment(text, Helvetica(11), new PdfSolidBrush(Color.Red)));
 			paragraph.Fragments.Add(new PdfTextFragment(" end", Helvetica(16)));
 			paragraph.Draw(document.Pages.Add());
-			document.Save(F("j2.pdf"));
-			Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(Run("pdfinfo", F("j2.pdf")), @"Pages:\s+(\d+)").Groups[1].Value) >= 2);
-			Assert.Contains(text + " end", Words(Run("pdftotext", F("j2.pdf") + " -")));
-			Assert.Matches(@"Helvetica\s+Type 1\s+WinAnsi\s+no", Run("pdffonts", F("j2.pdf")));
-			using (PdfTextReader reader = new PdfTextReader(F("j2.pdf")))
+			document.Save(F("paragraph.pdf"));
+			Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(Run("pdfinfo", F("paragraph.pdf")), @"Pages:\s+(\d+)").Groups[1].Value) >= 2);
+			Assert.Contains(text + " end", Words(Run("pdftotext", F("paragraph.pdf") + " -")));
+			Assert.Matches(@"Helvetica\s+Type 1\s+WinAnsi\s+no", Run("pdffonts", F("paragraph.pdf")));
+			using (PdfTextReader reader = new PdfTextReader(F("paragraph.pdf")))
 			{
 				Assert.Contains(text + " end", Words(reader.ReadToEnd()));
 			}
 			// The red brush of the paragraph's fragment reaches the page.
-			Run("pdftoppm", "-r 50 -png -f 1 -l 1 " + F("j2.pdf") + " " + F("j2"));
-			using (Bitmap page = new Bitmap(Directory.GetFiles(dir, "j2*.png")[0]))
+			Run("pdftoppm", "-r 50 -png -f 1 -l 1 " + F("paragraph.pdf") + " " + F("paragraph"));
+			using (Bitmap page = new Bitmap(Directory.GetFiles(dir, "paragraph*.png")[0]))
 			{
 				bool red = false;
 				for (int y = 40; y < page.Height && !red; y++)
@@ -135,7 +135,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J2_ParagraphOfSeveralFragmentsFlowsOnLineAfterLine()
+		public void ParagraphOfSeveralFragmentsFlowsOnLineAfterLine()
 		{
 			// Each later fragment starts on the line where the one before ended; its text goes on
 			// below at full width, and the third, taller than that line, stays on the same page.
@@ -146,25 +146,25 @@ namespace Valrozo.Documents.Pdf.Tests
 			paragraph.Fragments.Add(new PdfTextFragment(words, Helvetica()));
 			paragraph.Fragments.Add(new PdfTextFragment("BIGGER tail words", Helvetica(20)));
 			paragraph.Draw(document.Pages.Add());
-			document.Save(F("j2f.pdf"));
-			Assert.Contains("Pages:           1", Run("pdfinfo", F("j2f.pdf")));
-			Assert.Equal("STARTFRAG one " + words + "BIGGER tail words", Words(Run("pdftotext", F("j2f.pdf") + " -")));
+			document.Save(F("fragments.pdf"));
+			Assert.Contains("Pages:           1", Run("pdfinfo", F("fragments.pdf")));
+			Assert.Equal("STARTFRAG one " + words + "BIGGER tail words", Words(Run("pdftotext", F("fragments.pdf") + " -")));
 		}
 
 		[Fact]
-		public void J3_TrueTypeIsEmbeddedAsSubset_CjkIsNot()
+		public void TrueTypeIsEmbeddedAsSubset_CjkIsNot()
 		{
 			PdfDocument document = new PdfDocument();
 			new PdfTextFragment("Grüße Ωμέγα", new PdfFont("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", 14f)).Draw(document.Pages.Add());
 			// A System.Drawing font: its file is found through fontconfig.
 			new PdfTextFragment("Fett ßü", new PdfFont(new System.Drawing.Font("DejaVu Sans", 14f, System.Drawing.FontStyle.Bold))).Draw(document.Pages.Add());
 			new PdfTextFragment("日本語の文章", new PdfFont(PdfFontFamily.ChineseJapaneseKoreanFonts.HeiseiKakuGothicW5, 14f)).Draw(document.Pages.Add());
-			document.Save(F("j3.pdf"));
-			string fonts = Run("pdffonts", F("j3.pdf"));
+			document.Save(F("fonts.pdf"));
+			string fonts = Run("pdffonts", F("fonts.pdf"));
 			Assert.Matches(@"[A-Z]{6}\+DejaVuSans\s+CID TrueType\s+Identity-H\s+yes\s+yes", fonts);
 			Assert.Matches(@"[A-Z]{6}\+DejaVuSans-Bold\s+CID TrueType\s+Identity-H\s+yes\s+yes", fonts);
 			Assert.Matches(@"HeiseiKakuGo-W5\S*\s+CID Type 0\s+\S+\s+no", fonts);
-			string text = Run("pdftotext", F("j3.pdf") + " -");
+			string text = Run("pdftotext", F("fonts.pdf") + " -");
 			Assert.Contains("Grüße Ωμέγα", text);
 			Assert.Contains("Fett ßü", text);
 			Assert.Contains("日本語の文章", text);
@@ -172,7 +172,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J4_J6_ListsWithNumberBulletAndPictureHeadings()
+		public void ListsWithNumberBulletAndPictureHeadings()
 		{
 			PdfDocument document = new PdfDocument();
 			PdfPage page = document.Pages.Add();
@@ -198,15 +198,15 @@ namespace Valrozo.Documents.Pdf.Tests
 			pictures.Heading.Image = Image.FromFile(F("b.png"));
 			pictures.Items.Add("picture");
 			pictures.Draw(page.Graphics, 0f, 200f);
-			document.Save(F("j4.pdf"));
-			string text = Run("pdftotext", "-layout " + F("j4.pdf") + " -");
+			document.Save(F("lists.pdf"));
+			string text = Run("pdftotext", "-layout " + F("lists.pdf") + " -");
 			Assert.Matches(@"I\.\s+a\s+II\.\s+b\s+III\.\s+c", text);
-			Assert.Contains("ZapfDingbats", Run("pdffonts", F("j4.pdf")));
-			Assert.Matches(@"image\s+40\s+30\s+rgb", Run("pdfimages", "-list " + F("j4.pdf")));
+			Assert.Contains("ZapfDingbats", Run("pdffonts", F("lists.pdf")));
+			Assert.Matches(@"image\s+40\s+30\s+rgb", Run("pdfimages", "-list " + F("lists.pdf")));
 		}
 
 		[Fact]
-		public void J5_GradientAndTilingFillsAreValid()
+		public void GradientAndTilingFillsAreValid()
 		{
 			PdfDocument document = new PdfDocument();
 			PdfTextParagraph paragraph = new PdfTextParagraph();
@@ -218,13 +218,13 @@ namespace Valrozo.Documents.Pdf.Tests
 			dots.Draw(tiling.Graphics, 0, 0);
 			paragraph.Fragments.Add(new PdfTextFragment("tiled", Helvetica(20), tiling));
 			paragraph.Draw(document.Pages.Add());
-			document.Save(F("j5.pdf"));
-			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("j5.pdf")));
-			Assert.DoesNotContain("Error", Run("pdftoppm", "-r 20 -png " + F("j5.pdf") + " " + F("j5")));
+			document.Save(F("fills.pdf"));
+			Assert.Contains("No syntax or stream encoding errors", Run("qpdf", "--check " + F("fills.pdf")));
+			Assert.DoesNotContain("Error", Run("pdftoppm", "-r 20 -png " + F("fills.pdf") + " " + F("fills")));
 		}
 
 		[Fact]
-		public void J7_J8_J9_AttachmentsHeadersAndViewerPreferences()
+		public void AttachmentsHeadersAndViewerPreferences()
 		{
 			byte[] data = { 0, 1, 2, 250, 255 };
 			PdfDocument document = new PdfDocument();
@@ -241,22 +241,22 @@ namespace Valrozo.Documents.Pdf.Tests
 			document.EvenHeader = even;
 			document.ViewerPreferences.PageMode = PdfPageMode.UseOutlines;
 			document.Pages.Add(3);
-			document.Save(F("j7.pdf"));
-			Assert.Contains("1: data.bin", Run("pdfdetach", "-list " + F("j7.pdf")));
-			Run("pdfdetach", "-save 1 -o " + F("out.bin") + " " + F("j7.pdf"));
+			document.Save(F("attachments.pdf"));
+			Assert.Contains("1: data.bin", Run("pdfdetach", "-list " + F("attachments.pdf")));
+			Run("pdfdetach", "-save 1 -o " + F("out.bin") + " " + F("attachments.pdf"));
 			Assert.Equal(data, File.ReadAllBytes(F("out.bin")));
 			for (int page = 1; page <= 3; page++)
 			{
-				Assert.Contains(page % 2 == 1 ? "ODDHDR" : "EVENHDR", Run("pdftotext", "-f " + page + " -l " + page + " " + F("j7.pdf") + " -"));
+				Assert.Contains(page % 2 == 1 ? "ODDHDR" : "EVENHDR", Run("pdftotext", "-f " + page + " -l " + page + " " + F("attachments.pdf") + " -"));
 			}
 			// The band is drawn at its own width: "ODDHDR" in 8-point Helvetica is 35.104 wide.
-			System.Text.RegularExpressions.Match word = System.Text.RegularExpressions.Regex.Match(Run("pdftotext", "-bbox -f 1 -l 1 " + F("j7.pdf") + " -"), "xMin=\"([\\d.]+)\"[^>]*xMax=\"([\\d.]+)\"[^>]*>ODDHDR<");
+			System.Text.RegularExpressions.Match word = System.Text.RegularExpressions.Regex.Match(Run("pdftotext", "-bbox -f 1 -l 1 " + F("attachments.pdf") + " -"), "xMin=\"([\\d.]+)\"[^>]*xMax=\"([\\d.]+)\"[^>]*>ODDHDR<");
 			Assert.Equal(35.104, double.Parse(word.Groups[2].Value) - double.Parse(word.Groups[1].Value), 2);
-			Assert.Contains("/PageMode /UseOutlines", Run("qpdf", "--qdf --object-streams=disable " + F("j7.pdf") + " -"));
+			Assert.Contains("/PageMode /UseOutlines", Run("qpdf", "--qdf --object-streams=disable " + F("attachments.pdf") + " -"));
 		}
 
 		[Fact]
-		public void J10_EditorMergesExtractsSplitsAndOpensQpdfOutput()
+		public void EditorMergesExtractsSplitsAndOpensQpdfOutput()
 		{
 			string two = Groff("two.pdf", "alpha", "beta");
 			string three = Groff("three.pdf", "gamma", "delta", "epsilon");
@@ -288,7 +288,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J10_EditorInsertsAppendsMergesBackgroundsAndAddsActions()
+		public void EditorInsertsAppendsMergesBackgroundsAndAddsActions()
 		{
 			string three = Groff("three.pdf", "gamma", "delta", "epsilon");
 			string background = Groff("bg.pdf", ".sp 20\nBACKGROUND");
@@ -321,7 +321,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J11_ReadsTextOfGroffAndGhostscriptPdf()
+		public void ReadsTextOfGroffAndGhostscriptPdf()
 		{
 			string groff = Groff("groff.pdf", "The quick brown fox jumps over the lazy dog.");
 			using (PdfTextReader reader = new PdfTextReader(groff))
@@ -337,7 +337,7 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
-		public void J11_ReadsNestedStringsKernedArraysAndDecimalsUnderACommaLocale()
+		public void ReadsNestedStringsKernedArraysAndDecimalsUnderACommaLocale()
 		{
 			// One page whose content stream qpdf gives an xref: a string with balanced parentheses,
 			// a TJ array with spaces between its elements, and decimal operands.

@@ -35,7 +35,7 @@ namespace Valrozo.Imaging.Tests
             return img;
         }
 
-        [Fact] // J1
+        [Fact]
         public void RasterImage_LinearIndexIsRowMajor_AndCloneIsIndependent()
         {
             var img = Solid(4, 3, 0, 0, 0);
@@ -49,7 +49,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(1, new RasterImage().PixelsLength);
         }
 
-        // J2: dst (10,20,220) blended with src (200,30,10) at Mixture 1 gives each mode's own value.
+        // dst (10,20,220) blended with src (200,30,10) at Mixture 1 gives each mode's own value.
         [Theory]
         [InlineData(BlendMode.Normal, 9, 19, 219)]
         [InlineData(BlendMode.Additive, 209, 49, 229)]
@@ -68,14 +68,14 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { r, g, b }, Rgb(blender.Apply(Solid(4, 3, 10, 20, 220), Red())));
         }
 
-        [Fact] // J2, channel order: Mixture 0 keeps the source, red stays red
+        [Fact] // Channel order: Mixture 0 keeps the source, red stays red
         public void BitmapBlender_MixtureZeroKeepsSourceChannels()
         {
             var blender = new BitmapBlender { Mixture = 0f };
             Assert.Equal(new[] { 199, 29, 9 }, Rgb(blender.Apply(Solid(4, 3, 10, 20, 220), Red())));
         }
 
-        [Fact] // J3
+        [Fact]
         public void BrightnessContrast_KeepsChannels_AddsBrightness_StretchesContrast()
         {
             Assert.Equal(new[] { 200, 30, 10 }, Run(new BrightnessContrastImageFilter(0, 0), Red()));
@@ -83,14 +83,14 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { 150, 150, 150 }, Run(new BrightnessContrastImageFilter(0, 0.5), Solid(2, 2, 138, 138, 138)));
         }
 
-        [Fact] // J4
+        [Fact]
         public void HslModification_ShiftsHue()
         {
             Assert.Equal(new[] { 200, 30, 10 }, Run(new HSLModificationImageFilter(0, 0, 0), Red()));
             Assert.Equal(new[] { 10, 200, 30 }, Run(new HSLModificationImageFilter(120, 0, 0), Red()));
         }
 
-        [Fact] // J5
+        [Fact]
         public void AutoLevel_StretchesRangeAndFlatImageGoesWhite()
         {
             Assert.Equal(new[] { 254, 254, 254 }, Run(new AutoLevelImageFilter(), Red()));
@@ -101,7 +101,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { 254, 254, 254 }, Rgb(result, 199));
         }
 
-        [Fact] // J6
+        [Fact]
         public void HistogramEqualization_ScalesByLuma_BlackStays()
         {
             var img = Red();
@@ -115,7 +115,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { 255, 119, 39 }, Run(new HistogramEqualizationEffect(), new RasterImage(photo)));
         }
 
-        [Fact] // J7
+        [Fact]
         public void Noise_ZeroIntensityCopies_CacheRepeatsUntilCleared()
         {
             Assert.Equal(new[] { 200, 30, 10 }, Run(new NoiseEffect { Intensity = 0f }, Red()));
@@ -134,7 +134,7 @@ namespace Valrozo.Imaging.Tests
             Assert.NotEqual(first, all());
         }
 
-        [Fact] // J8
+        [Fact]
         public void GaussianBlur_SpreadsDot_CancelLeavesItSharp()
         {
             Assert.Equal(new[] { 200, 30, 9 }, Run(new GaussianBlurEffect(), Red()));
@@ -152,7 +152,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(Run(new GaussianBlurEffect(), corner, 18), Rgb(new GaussianBlurEffect().Apply(new RasterImage(5, 5), Dot()), 18));
         }
 
-        [Fact] // J9
+        [Fact]
         public void Convolution_KernelFactorOffset_AndZeroFactorClonesSource()
         {
             Assert.Equal(new[] { 200, 30, 10 }, Run(new Convolution3X3Effect(), Red()));
@@ -176,7 +176,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(new[] { 200, 30, 10 }, Rgb(new Convolution3X3Effect().Apply(new RasterImage(4, 2), rows), 4));
         }
 
-        [Fact] // J9, static readers clamp coordinates to the image
+        [Fact] // Static readers clamp coordinates to the image
         public void ConvolutionFilterEffect_ReadsClampedPixels()
         {
             var img = Red();
@@ -185,7 +185,7 @@ namespace Valrozo.Imaging.Tests
             Assert.Equal(Color.FromArgb(200, 30, 10).ToArgb(), ConvolutionFilterEffect.GetPixelColor(img, 9, -2, ref w, ref h));
         }
 
-        [Fact] // J10
+        [Fact]
         public void GradientMap_DefaultGrey_SepiaWithBrightness_TooFewColoursThrow()
         {
             Assert.Equal(new[] { 63, 63, 63 }, Run(new GradientMapEffect(), Red()));
@@ -230,7 +230,7 @@ namespace Valrozo.Imaging.Tests
             return bmp;
         }
 
-        [Fact] // J11
+        [Fact]
         public void Transformations_CropResizeRotateFlip()
         {
             var bmp = Card();

@@ -23,7 +23,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J1_LogsInWithAuthenticatePlainAndReportsWrongPassword()
+    public void LogsInWithAuthenticatePlainAndReportsWrongPassword()
     {
         var sent = new StringBuilder();
         Assert.Contains(Connect("alice", sent).ListFolders(), f => f.Folder == "INBOX");
@@ -33,7 +33,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J2_FolderCommandsReachTheServerAsCalled()
+    public void FolderCommandsReachTheServerAsCalled()
     {
         var sent = new StringBuilder();
         var client = Connect("bob", sent);
@@ -55,7 +55,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J2_SelectCheckpointUnselectAndExpunge()
+    public void SelectCheckpointUnselectAndExpunge()
     {
         var sent = new StringBuilder();
         var client = Connect("carol", sent);
@@ -78,7 +78,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J3_ListsSavesFlagsAndCopiesMessages()
+    public void ListsSavesFlagsAndCopiesMessages()
     {
         var client = Connect("dave", new StringBuilder());
         client.SelectFolder("INBOX");
@@ -111,7 +111,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J4_AppendsAMessageLoadedFromAFile()
+    public void AppendsAMessageLoadedFromAFile()
     {
         string file = Path.Combine(server.Dir, "seed.eml");
         File.WriteAllBytes(file, Dovecot.Seed);
@@ -129,7 +129,7 @@ public class ImapTests
     [Theory]
     [InlineData(Dovecot.Imaps, SslSecurityMode.Implicit)]
     [InlineData(Dovecot.Imap, SslSecurityMode.Explicit)]
-    public void J6_WorksOverTls(int port, SslSecurityMode mode)
+    public void WorksOverTls(int port, SslSecurityMode mode)
     {
         var sent = new StringBuilder();
         var client = Connect("frank", sent, port);
@@ -146,7 +146,7 @@ public class ImapTests
     }
 
     [Fact]
-    public void J7_DataEventsReportAndCanTakeOverTheTransfer()
+    public void DataEventsReportAndCanTakeOverTheTransfer()
     {
         var received = new StringBuilder();
         int hijackedWrites = 0, hijackedReads = 0;

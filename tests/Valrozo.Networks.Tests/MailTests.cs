@@ -6,7 +6,7 @@ using Xunit;
 public class MailTests
 {
     [Fact]
-    public void J8_ParsesAddresses()
+    public void ParsesAddresses()
     {
         var address = new MailAddress("Bob <bob@example.org>");
         Assert.Equal("Bob", address.DisplayName);
@@ -19,7 +19,7 @@ public class MailTests
     }
 
     [Fact]
-    public void J8_AddressListsDecodeEncodedNames()
+    public void AddressListsDecodeEncodedNames()
     {
         var list = new MailAddressCollection();
         list.Add("a@x.org, B <b@y.org>, =?utf-8?Q?J=C3=B6rg_M?= <j@z.org>, \"Smith, Ann\" <ann@z.org>,\t=?iso-8859-1?B?SvZyZw==?= <k@z.org>");
@@ -37,7 +37,7 @@ public class MailTests
     }
 
     [Fact]
-    public void J8_EncodesNonAsciiDisplayNames()
+    public void EncodesNonAsciiDisplayNames()
     {
         var address = new MailAddress("j@z.org", "Jörg");
         Assert.Equal("Jörg", address.DisplayName);
@@ -48,7 +48,7 @@ public class MailTests
     }
 
     [Fact]
-    public void J8_MessagesRoundTrip()
+    public void MessagesRoundTrip()
     {
         var saved = new MemoryStream();
         MailMessage.Load(new MemoryStream(Dovecot.Seed)).Save(saved);
@@ -59,7 +59,7 @@ public class MailTests
 public class LicenseTests
 {
     [Fact]
-    public void J9_UnlicensedPathAsWritten()
+    public void UnlicensedPathAsWritten()
     {
         var manager = new Valrozo.Networks.MailLicenseManager();
         var missing = Assert.Throws<Exception>(() => manager.ValidateLicense());

@@ -21,7 +21,7 @@ public class Pop3Tests
     }
 
     [Fact]
-    public void J5_ReadsTheMailbox()
+    public void ReadsTheMailbox()
     {
         var sent = new StringBuilder();
         using (var client = Connect("heidi", sent))
@@ -54,7 +54,7 @@ public class Pop3Tests
     [Theory]
     [InlineData(Dovecot.Pop3s, SslSecurityMode.Implicit)]
     [InlineData(Dovecot.Pop3, SslSecurityMode.Explicit)]
-    public void J6_WorksOverTls(int port, SslSecurityMode mode)
+    public void WorksOverTls(int port, SslSecurityMode mode)
     {
         var sent = new StringBuilder();
         using (var client = Connect("ivan", sent, port))
@@ -74,7 +74,7 @@ public class Pop3Tests
     }
 
     [Fact]
-    public void J7_DataEventsReportAndCanTakeOverTheTransfer()
+    public void DataEventsReportAndCanTakeOverTheTransfer()
     {
         var received = new StringBuilder();
         int hijackedWrites = 0, hijackedReads = 0;
