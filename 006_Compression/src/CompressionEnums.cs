@@ -224,10 +224,10 @@ internal enum ResultKind
 	b
 }
 
-internal enum k7
+internal enum SegmentReason
 {
 }
 
-internal enum af0
+internal enum SegmentAction
 {
 }

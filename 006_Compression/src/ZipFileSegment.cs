@@ -3,19 +3,19 @@ using Valrozo.Documents.Compression;
 
 internal class ZipFileSegment : IResultSink
 {
-	private af0 action;
+	private SegmentAction action;
 
 	private int segmentCount;
 
-	private k7 reason;
+	private SegmentReason reason;
 
 	private long maxSize;
 
 	private CompressedFile nextSegment;
 
-	internal ZipFileSegment(k7 reason, CompressedFile zipFile, int segmentCount, long maxSize, af0 defaultAction)
+	internal ZipFileSegment(SegmentReason reason, CompressedFile zipFile, int segmentCount, long maxSize, SegmentAction defaultAction)
 	{
-		if (!Enum.IsDefined(typeof(k7), reason))
+		if (!Enum.IsDefined(typeof(SegmentReason), reason))
 		{
 			throw new ArgumentException("Unknown reason.", "reason");
 		}
@@ -31,7 +31,7 @@ internal class ZipFileSegment : IResultSink
 		{
 			throw new IndexOutOfRangeException();
 		}
-		if (!Enum.IsDefined(typeof(af0), defaultAction))
+		if (!Enum.IsDefined(typeof(SegmentAction), defaultAction))
 		{
 			throw new ArgumentException("Unknown default action.", "defaultAction");
 		}
@@ -42,7 +42,7 @@ internal class ZipFileSegment : IResultSink
 		action = defaultAction;
 	}
 
-	public af0 Action
+	public SegmentAction Action
 	{
 		get
 		{
@@ -50,7 +50,7 @@ internal class ZipFileSegment : IResultSink
 		}
 		set
 		{
-			if (!Enum.IsDefined(typeof(af0), value))
+			if (!Enum.IsDefined(typeof(SegmentAction), value))
 			{
 				throw new ArgumentException("Unknown action.", "value");
 			}
@@ -66,7 +66,7 @@ internal class ZipFileSegment : IResultSink
 		}
 	}
 
-	public k7 Reason
+	public SegmentReason Reason
 	{
 		get
 		{
