@@ -136,7 +136,7 @@ internal class AcroForm : IColorSpace {
     internal System.Collections.Generic.List<string> GetFieldNames() {
         return this.fieldNames;
     }
-    public we GetFields() {
+    public FormFieldList GetFields() {
         return this.fields;
     }
     public bool GetIsModified() {
@@ -171,25 +171,25 @@ internal class AcroForm : IColorSpace {
     public virtual void SetIsInteractive(bool value) {
         this.isInteractive = value;
     }
-    internal virtual l8 GetResources() {
+    internal virtual FormResources GetResources() {
         // Resources are created lazily and registered under "DR"; a value set via the setter is
         // not written to the dictionary.
         if (this.resources == null) {
-            this.resources = new l8();
+            this.resources = new FormResources();
             this.dictionary.a("DR", this.resources);
         }
         return this.resources;
     }
-    internal virtual void SetResources(l8 value) {
+    internal virtual void SetResources(FormResources value) {
         if (value == null) {
             throw new System.ArgumentNullException("resources");
         }
         this.resources = value;
     }
-    internal virtual w5 GetSigFlags() {
+    internal virtual SignatureFlags GetSigFlags() {
         return this.sigFlags;
     }
-    internal virtual void SetSigFlags(w5 value) {
+    internal virtual void SetSigFlags(SignatureFlags value) {
         if (this.sigFlags != value) {
             this.sigFlags = value;
             // The flags are stored as their integer value.
@@ -203,8 +203,8 @@ internal class AcroForm : IColorSpace {
     private bool isRebuilt;
     private bool needAppearances;
     private bool isInteractive;
-    private l8 resources;
-    private w5 sigFlags;
+    private FormResources resources;
+    private SignatureFlags sigFlags;
     /// <summary>
     /// Calculation is on by default.
     /// </summary>
@@ -212,5 +212,5 @@ internal class AcroForm : IColorSpace {
     private PdfDictionary dictionary = new PdfDictionary();
     private System.Collections.Generic.List<string> fieldNames = new System.Collections.Generic.List<string>();
     private System.Collections.Generic.List<string> usedNames = new System.Collections.Generic.List<string>();
-    private we fields = new we();
+    private FormFieldList fields = new FormFieldList();
 }

@@ -9,10 +9,10 @@ internal class AnnotationActions : IColorSpace {
         }
         this.annotationActions = annotationActions;
     }
-    public mi GetMouseDownAction() {
+    public JavaScriptAction GetMouseDownAction() {
         return this.mouseDownAction;
     }
-    public void SetMouseDownAction(mi value) {
+    public void SetMouseDownAction(JavaScriptAction value) {
         if (this.mouseDownAction != value) {
             this.mouseDownAction = value;
             // Keys are C for mouse down, F for focus, K for key and V for validate; setting null
@@ -20,10 +20,10 @@ internal class AnnotationActions : IColorSpace {
             this.dictionary.a("C", this.mouseDownAction);
         }
     }
-    public mi GetFocusAction() {
+    public JavaScriptAction GetFocusAction() {
         return this.focusAction;
     }
-    public void SetFocusAction(mi value) {
+    public void SetFocusAction(JavaScriptAction value) {
         if (this.focusAction != value) {
             this.focusAction = value;
             this.dictionary.a("F", this.focusAction);
@@ -39,10 +39,10 @@ internal class AnnotationActions : IColorSpace {
     public void SetActionDocument(Action value) {
         this.annotationActions.b(value);
     }
-    public mi GetKeyAction() {
+    public JavaScriptAction GetKeyAction() {
         return this.keyAction;
     }
-    public void SetKeyAction(mi value) {
+    public void SetKeyAction(JavaScriptAction value) {
         if (this.keyAction != value) {
             this.keyAction = value;
             this.dictionary.a("K", this.keyAction);
@@ -85,19 +85,19 @@ internal class AnnotationActions : IColorSpace {
     ContentEntry IColorSpace.GetContentEntry() {
         return this.dictionary;
     }
-    public mi GetValidateAction() {
+    public JavaScriptAction GetValidateAction() {
         return this.validateAction;
     }
-    public void SetValidateAction(mi value) {
+    public void SetValidateAction(JavaScriptAction value) {
         if (this.validateAction != value) {
             this.validateAction = value;
             this.dictionary.a("V", this.validateAction);
         }
     }
     private WidgetActions annotationActions;
-    private mi mouseDownAction;
-    private mi focusAction;
-    private mi keyAction;
-    private mi validateAction;
+    private JavaScriptAction mouseDownAction;
+    private JavaScriptAction focusAction;
+    private JavaScriptAction keyAction;
+    private JavaScriptAction validateAction;
     private PdfDictionary dictionary = new PdfDictionary();
 }

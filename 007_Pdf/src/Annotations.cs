@@ -279,9 +279,9 @@ internal class AnnotationAppearance : IColorSpace
 /// <summary>
 /// A JavaScript action: runs a script (/S /JavaScript /JS).
 /// </summary>
-internal class mi : Action
+internal class JavaScriptAction : Action
 {
-	public mi(string script)
+	public JavaScriptAction(string script)
 	{
 		o().SetName("S", "JavaScript");
 		o().a("JS", new ByteEncoding(script ?? string.Empty));
@@ -332,13 +332,13 @@ internal class WidgetActions : IColorSpace
 /// <summary>
 /// A destination: a page, the point at its top left and the zoom (/Dest [page /XYZ x y zoom]).
 /// </summary>
-internal class pp : IColorSpace
+internal class Destination : IColorSpace
 {
 	private Page page;
 	private System.Drawing.PointF location;
 	private float zoom;
 
-	public pp(Page page, System.Drawing.PointF location)
+	public Destination(Page page, System.Drawing.PointF location)
 	{
 		this.page = page;
 		this.location = location;

@@ -1,6 +1,6 @@
 internal class DestinationLink : LinkAnnotation2 {
     public DestinationLink(System.Drawing.RectangleF bounds) : base(bounds) { }
-    public DestinationLink(System.Drawing.RectangleF bounds, pp destination) : base(bounds) {
+    public DestinationLink(System.Drawing.RectangleF bounds, Destination destination) : base(bounds) {
         // This overload requires a destination; the bounds-only constructor leaves it unset, so no
         // Dest entry is written.
         if (destination == null) {
@@ -16,10 +16,10 @@ internal class DestinationLink : LinkAnnotation2 {
             this.Dictionary.a("Dest", this.destination);
         }
     }
-    public pp GetDestination() {
+    public Destination GetDestination() {
         return this.destination;
     }
-    public void SetDestination(pp value) {
+    public void SetDestination(Destination value) {
         if (value == null) {
             throw new System.ArgumentNullException("Destination");
         }
@@ -29,5 +29,5 @@ internal class DestinationLink : LinkAnnotation2 {
             this.destination = value;
         }
     }
-    private pp destination;
+    private Destination destination;
 }

@@ -23,10 +23,10 @@ internal class DocumentActions : IColorSpace {
             PdfDictionary.a(this.catalog, "OpenAction", this.openAction);
         }
     }
-    public mi GetDidPrintAction() {
+    public JavaScriptAction GetDidPrintAction() {
         return this.didPrintAction;
     }
-    public void SetDidPrintAction(mi value) {
+    public void SetDidPrintAction(JavaScriptAction value) {
         if (value != this.didPrintAction) {
             this.didPrintAction = value;
             // Each trigger is stored under its own key in the dictionary: DP did print, DS did
@@ -34,37 +34,37 @@ internal class DocumentActions : IColorSpace {
             this.dictionary.a("DP", this.didPrintAction);
         }
     }
-    public mi GetDidSaveAction() {
+    public JavaScriptAction GetDidSaveAction() {
         return this.didSaveAction;
     }
-    public void SetDidSaveAction(mi value) {
+    public void SetDidSaveAction(JavaScriptAction value) {
         if (value != this.didSaveAction) {
             this.didSaveAction = value;
             this.dictionary.a("DS", this.didSaveAction);
         }
     }
-    public mi GetWillCloseAction() {
+    public JavaScriptAction GetWillCloseAction() {
         return this.willCloseAction;
     }
-    public void SetWillCloseAction(mi value) {
+    public void SetWillCloseAction(JavaScriptAction value) {
         if (value != this.willCloseAction) {
             this.willCloseAction = value;
             this.dictionary.a("WC", this.willCloseAction);
         }
     }
-    public mi GetWillPrintAction() {
+    public JavaScriptAction GetWillPrintAction() {
         return this.willPrintAction;
     }
-    public void SetWillPrintAction(mi value) {
+    public void SetWillPrintAction(JavaScriptAction value) {
         if (value != this.willPrintAction) {
             this.willPrintAction = value;
             this.dictionary.a("WP", this.willPrintAction);
         }
     }
-    public mi GetWillSaveAction() {
+    public JavaScriptAction GetWillSaveAction() {
         return this.willSaveAction;
     }
-    public void SetWillSaveAction(mi value) {
+    public void SetWillSaveAction(JavaScriptAction value) {
         if (value != this.willSaveAction) {
             this.willSaveAction = value;
             this.dictionary.a("WS", this.willSaveAction);
@@ -77,11 +77,11 @@ internal class DocumentActions : IColorSpace {
         return this.dictionary;
     }
     private Action openAction;
-    private mi didPrintAction;
-    private mi didSaveAction;
-    private mi willCloseAction;
-    private mi willPrintAction;
-    private mi willSaveAction;
+    private JavaScriptAction didPrintAction;
+    private JavaScriptAction didSaveAction;
+    private JavaScriptAction willCloseAction;
+    private JavaScriptAction willPrintAction;
+    private JavaScriptAction willSaveAction;
     private PdfDictionary catalog;
     private PdfDictionary dictionary = new PdfDictionary();
 }

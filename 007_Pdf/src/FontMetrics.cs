@@ -10,7 +10,7 @@ internal class FontMetrics : FontDecoder
     int lastChar;
     float[] widths;
     float height;
-    pr afmMetrics;
+    AfmMetrics afmMetrics;
 
     /// <summary>
     /// The alternation takes the first alternative that matches at the leftmost position, so
@@ -129,7 +129,7 @@ internal class FontMetrics : FontDecoder
             // Resource keys use underscores in place of hyphens, so "Times-Roman" is looked up as
             // "Times_Roman".
             byte[] b = (byte[])PdfAfmResource.ResourceManager.GetObject(match.Value.Replace('-', '_'));
-            this.afmMetrics = new pr(b);
+            this.afmMetrics = new AfmMetrics(b);
 
             return true;
         }
@@ -140,7 +140,7 @@ internal class FontMetrics : FontDecoder
         {
             string s2 = windowsFontNames[match.Value];
             byte[] b = (byte[])PdfAfmResource.ResourceManager.GetObject(s2.Replace('-', '_'));
-            this.afmMetrics = new pr(b);
+            this.afmMetrics = new AfmMetrics(b);
 
             return true;
         }

@@ -164,10 +164,10 @@ internal abstract class Font
 internal class FontStyle : Font
 {
 	private static Dictionary<string, PdfDictionary> dictionaries = new Dictionary<string, PdfDictionary>();
-	private static Dictionary<string, pr> metrics = new Dictionary<string, pr>();
+	private static Dictionary<string, AfmMetrics> metrics = new Dictionary<string, AfmMetrics>();
 	private static readonly Encoding WinAnsi = Encoding.GetEncoding(1252, new EncoderReplacementFallback("?"), new DecoderReplacementFallback("?"));
 	private BlendMode family;
-	private pr afm;
+	private AfmMetrics afm;
 
 	public FontStyle(BlendMode family, float size) : this(family, size, FontStyleFlags.Regular)
 	{
@@ -181,7 +181,7 @@ internal class FontStyle : Font
 		{
 			if (!metrics.TryGetValue(name, out afm))
 			{
-				afm = new pr((byte[])Valrozo.Documents.Pdf.Resources.PdfAfmResource.ResourceManager.GetObject(name.Replace('-', '_')));
+				afm = new AfmMetrics((byte[])Valrozo.Documents.Pdf.Resources.PdfAfmResource.ResourceManager.GetObject(name.Replace('-', '_')));
 				metrics[name] = afm;
 			}
 		}
@@ -289,7 +289,7 @@ internal class FontStyle : Font
 /// Reads an AFM file: the width and box of each glyph by name and code, and the ascender,
 /// descender, cap height and x height. Blank lines are skipped.
 /// </summary>
-internal class pr
+internal class AfmMetrics
 {
 	private Dictionary<string, float[]> glyphs = new Dictionary<string, float[]>();
 	private Dictionary<int, float> codes = new Dictionary<int, float>();
@@ -299,7 +299,7 @@ internal class pr
 	internal float XHeight;
 	private float[] box = new float[4];
 
-	public pr(byte[] data)
+	public AfmMetrics(byte[] data)
 	{
 		using (StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.ASCII))
 		{

@@ -225,7 +225,7 @@ internal class FormWidgetBase : ControlBase
 	private ObjectResolver resolver;
 	private bool changed;
 
-	internal struct yw
+	internal struct FieldDrawInfo
 	{
 		public RectangleF a;
 		public Canvas b;
@@ -453,9 +453,9 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// What drawing the field's text needs: its rectangle, pen, border, colours, font and format.
 	/// </summary>
-	public void a(out yw info, PageContext context)
+	public void a(out FieldDrawInfo info, PageContext context)
 	{
-		info = new yw();
+		info = new FieldDrawInfo();
 		info.a = context == null ? ag() : context.m();
 		info.d = 1;
 		info.c = ButtonKind.Solid;
@@ -771,7 +771,7 @@ internal class ListItem
 /// <summary>
 /// The fields of a new form, written as its /Fields array.
 /// </summary>
-internal class we : CollectionBase, IColorSpace
+internal class FormFieldList : CollectionBase, IColorSpace
 {
 	private AcroForm form;
 
@@ -813,11 +813,11 @@ internal class we : CollectionBase, IColorSpace
 /// <summary>
 /// The default resources of a new form (/DR): the fonts its fields' default appearances name.
 /// </summary>
-internal class l8 : IColorSpace
+internal class FormResources : IColorSpace
 {
 	private PdfDictionary dictionary = new PdfDictionary();
 
-	public l8()
+	public FormResources()
 	{
 		PdfDictionary fonts = new PdfDictionary();
 		fonts.a("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
@@ -836,7 +836,7 @@ internal class l8 : IColorSpace
 /// Signature flags of a form (/SigFlags).
 /// </summary>
 [Flags]
-internal enum w5
+internal enum SignatureFlags
 {
 	None = 0,
 	SignaturesExist = 1,
@@ -875,7 +875,7 @@ internal class Sampler : IColorSpace
 		Document created = document as Document;
 		if (created != null && created.m() != null)
 		{
-			created.m().SetSigFlags(w5.SignaturesExist | w5.AppendOnly);
+			created.m().SetSigFlags(SignatureFlags.SignaturesExist | SignatureFlags.AppendOnly);
 		}
 	}
 

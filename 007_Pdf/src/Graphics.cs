@@ -21,8 +21,8 @@ internal class PageContext2
 	private float paperHeight;
 	private PointF mediaOffset;
 	private List<TextPlacement> textElements = new List<TextPlacement>();
-	private Stack<na> states = new Stack<na>();
-	private na state = new na();
+	private Stack<SavedGraphicsState> states = new Stack<SavedGraphicsState>();
+	private SavedGraphicsState state = new SavedGraphicsState();
 	private DeviceKind colorSpace = DeviceKind.DeviceRGB;
 
 	public PageContext2(Page page, ContentStream stream, PointF origin, SizeF size, SizeF paper) : this(page, stream, origin, size, paper, PointF.Empty)
@@ -232,28 +232,28 @@ internal class PageContext2
 	/// <summary>
 	/// Saves the graphics state; a(state) restores it.
 	/// </summary>
-	public na p()
+	public SavedGraphicsState p()
 	{
 		Write("q\n");
-		na saved = state;
+		SavedGraphicsState saved = state;
 		states.Push(saved);
 		state = saved.Clone();
 		state.Depth = states.Count;
 		return saved;
 	}
 
-	public void a(na saved)
+	public void a(SavedGraphicsState saved)
 	{
 		while (states.Count > 0)
 		{
-			na top = states.Pop();
+			SavedGraphicsState top = states.Pop();
 			Write("Q\n");
 			if (ReferenceEquals(top, saved))
 			{
 				break;
 			}
 		}
-		state = saved ?? new na();
+		state = saved ?? new SavedGraphicsState();
 	}
 
 	/// <summary>
@@ -349,7 +349,7 @@ internal class PageContext2
 	/// <summary>
 	/// Fills the closed figures of a path.
 	/// </summary>
-	public void a(Brush2 brush, ol path)
+	public void a(Brush2 brush, PolygonPath path)
 	{
 		StringBuilder text = new StringBuilder();
 		foreach (PointF[] figure in path.Figures)
@@ -661,20 +661,20 @@ internal class PageContext2
 /// <summary>
 /// A saved graphics state of a PageContext2.
 /// </summary>
-internal class na
+internal class SavedGraphicsState
 {
 	internal int Depth;
 
-	internal na Clone()
+	internal SavedGraphicsState Clone()
 	{
-		return (na)MemberwiseClone();
+		return (SavedGraphicsState)MemberwiseClone();
 	}
 }
 
 /// <summary>
 /// A path of closed figures, each a polygon.
 /// </summary>
-internal class ol
+internal class PolygonPath
 {
 	private List<PointF[]> figures = new List<PointF[]>();
 

@@ -601,7 +601,7 @@ internal abstract class PageElement
 	/// </summary>
 	public virtual void DrawAt(PageContext2 context, float x, float y)
 	{
-		na state = context.p();
+		SavedGraphicsState state = context.p();
 		try
 		{
 			context.Write("1 0 0 1 " + PageContext2.N(x) + " " + PageContext2.N(-y) + " cm\n");
@@ -680,7 +680,7 @@ internal abstract class ComponentBase
 	/// </summary>
 	public void b(PageContext2 graphics, PointF location)
 	{
-		na state = graphics.p();
+		SavedGraphicsState state = graphics.p();
 		try
 		{
 			graphics.Write("1 0 0 1 " + PageContext2.N(location.X) + " " + PageContext2.N(-location.Y) + " cm\n");
@@ -1331,21 +1331,21 @@ internal class CachedEntry
 /// <summary>
 /// Base of the automatic fields that give their text through b(page).
 /// </summary>
-internal abstract class ay : PageNodeBase
+internal abstract class DynamicFieldBase : PageNodeBase
 {
-	public ay()
+	public DynamicFieldBase()
 	{
 	}
 
-	public ay(Font font) : base(font)
+	public DynamicFieldBase(Font font) : base(font)
 	{
 	}
 
-	public ay(Font font, Brush2 brush) : base(font, brush)
+	public DynamicFieldBase(Font font, Brush2 brush) : base(font, brush)
 	{
 	}
 
-	public ay(Font font, RectangleF bounds) : base(font, bounds)
+	public DynamicFieldBase(Font font, RectangleF bounds) : base(font, bounds)
 	{
 	}
 
@@ -1360,21 +1360,21 @@ internal abstract class ay : PageNodeBase
 /// <summary>
 /// Base of the automatic fields that give a fixed text through b(page).
 /// </summary>
-internal abstract class kr : TextElement
+internal abstract class StaticFieldBase : TextElement
 {
-	public kr()
+	public StaticFieldBase()
 	{
 	}
 
-	public kr(Font font) : base(font)
+	public StaticFieldBase(Font font) : base(font)
 	{
 	}
 
-	public kr(Font font, Brush2 brush) : base(font, brush)
+	public StaticFieldBase(Font font, Brush2 brush) : base(font, brush)
 	{
 	}
 
-	public kr(Font font, RectangleF bounds) : base(font, bounds)
+	public StaticFieldBase(Font font, RectangleF bounds) : base(font, bounds)
 	{
 	}
 

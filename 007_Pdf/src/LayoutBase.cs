@@ -30,7 +30,7 @@ internal class LayoutBase : FlowBase
 		{
 			throw new ArgumentNullException("g");
 		}
-		na state = g.p();
+		SavedGraphicsState state = g.p();
 		try
 		{
 			// The value from g.p() goes back to g.a in finally, so it is restored even when Host.b

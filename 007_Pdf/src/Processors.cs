@@ -101,7 +101,7 @@ internal class TextFieldWidget : FormWidgetBase
 
     private void DrawText(PageContext2 page, PageContext context)
     {
-        FormWidgetBase.yw borderInfo;
+        FormWidgetBase.FieldDrawInfo borderInfo;
         this.a(out borderInfo, context);
         // When a9() is false the border rectangle is moved to the origin, because the text is
         // drawn into a form object whose own coordinates start at zero.
@@ -520,7 +520,7 @@ internal class TextFieldWidget : FormWidgetBase
     }
 }
 
-internal class DateFieldFormat : ay
+internal class DateFieldFormat : DynamicFieldBase
 {
     private string format;
 
@@ -582,7 +582,7 @@ internal class DateFieldFormat : ay
     }
 }
 
-internal class TimeStampFormat : kr
+internal class TimeStampFormat : StaticFieldBase
 {
     private DateTime timestamp;
     private string format;
@@ -633,7 +633,7 @@ internal class TimeStampFormat : kr
     }
 }
 
-internal class NumericFieldFormat : ay
+internal class NumericFieldFormat : DynamicFieldBase
 {
     private NumberedHeadingStyle numberStyle;
 

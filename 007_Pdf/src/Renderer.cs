@@ -173,7 +173,7 @@ internal class Renderer
 	/// </summary>
 	private static void DrawTopLeftBevel(PageContext2 g, RectangleF bounds, int width, Brush2 brush)
 	{
-		ol path = new ol();
+		PolygonPath path = new PolygonPath();
 		PointF[] points = new PointF[6];
 		points[0] = new PointF(bounds.X + width, bounds.Y + width);
 		points[1] = new PointF(bounds.X + width, bounds.Bottom - width);
@@ -418,7 +418,7 @@ internal class Renderer
 	/// </summary>
 	private static void DrawBottomRightBevel(PageContext2 g, RectangleF bounds, int width, Brush2 brush)
 	{
-		ol path = new ol();
+		PolygonPath path = new PolygonPath();
 		PointF[] points = new PointF[6];
 		points[0] = new PointF(bounds.X + width, bounds.Bottom - width);
 		points[1] = new PointF(bounds.X + 2f * width, bounds.Bottom - 2f * width);
@@ -551,7 +551,7 @@ internal class Renderer
 		}
 		if (paintParams.Order > 0 && unrotated)
 		{
-			na state = g.p();
+			SavedGraphicsState state = g.p();
 			float x = rect.X;
 			// Width and height swap, and X becomes −(X+Height): X 4 with height 20 gives X −24 and
 			// Y 4.

@@ -282,9 +282,9 @@ namespace Valrozo.Documents.Pdf
 	/// </summary>
 	public class PdfAcroFormFieldCollection
 	{
-		private we impl;
+		private FormFieldList impl;
 
-		internal PdfAcroFormFieldCollection(we impl)
+		internal PdfAcroFormFieldCollection(FormFieldList impl)
 		{
 			this.impl = impl;
 		}
