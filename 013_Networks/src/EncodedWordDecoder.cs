@@ -47,7 +47,7 @@ internal class EncodedWordDecoder : EncoderBase
 	DecodeState state;
 	internal EncodedWordDecoder()
 	{
-		maxWordSize = iw.b().m();
+		maxWordSize = HeaderDecoderLimits.Default().MaxWordSize();
 		if(maxWordSize<80)
 			maxWordSize = 80;
 		word = new byte[80];
