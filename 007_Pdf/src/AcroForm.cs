@@ -9,7 +9,7 @@ internal class AcroForm : IColorSpace {
         this.dictionary.c(new DataChangedHandler(this.HandleRefresh));
     }
     private void Refresh() {
-        for (int i = 0; i < this.fields.g(); i++) {
+        for (int i = 0; i < this.fields.Count; i++) {
             ControlBase control = this.fields.b(i);
             // A control flagged for removal is detached, dropped from the list, handled on its
             // page and stripped of kids; i-- revisits the index now held by the next control.
@@ -22,7 +22,7 @@ internal class AcroForm : IColorSpace {
             } else {
                 if (control is FormWidgetBase) {
                     if (control is TextFieldWidget) {
-                        if (control.a8().j("AP") || ((TextFieldWidget) control).Children.g() > 0) {
+                        if (control.a8().j("AP") || ((TextFieldWidget) control).Children.Count > 0) {
                             // On a rebuilt form the background colour entry is dropped from the
                             // widget's characteristics.
                             if (this.GetIsRebuilt() && control.a8().j("MK")) {

@@ -39,14 +39,14 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
         if (annotation == null)
             throw new ArgumentNullException("annotation");
 
-        return this.h().Contains(annotation);
+        return this.ItemList().Contains(annotation);
     }
     public int IndexOfWidget(WidgetAnnotation annotation)
     {
         if (annotation == null)
             throw new ArgumentNullException("annotation");
 
-        return this.h().IndexOf(annotation);
+        return this.ItemList().IndexOf(annotation);
     }
     public void InsertChecked(int index, WidgetAnnotation annotation)
     {
@@ -68,7 +68,7 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
     }
     public WidgetAnnotation GetWidget(int index)
     {
-        return (WidgetAnnotation)this.h()[index];
+        return (WidgetAnnotation)this.ItemList()[index];
     }
 
     /// <summary>
@@ -77,32 +77,32 @@ internal class AnnotationCollection : CollectionBase, IColorSpace
     private int AddInternal(WidgetAnnotation annotation)
     {
         this.array.Add(new PdfReference(annotation));
-        return this.h().Add(annotation);
+        return this.ItemList().Add(annotation);
     }
     private void ClearInternal()
     {
         this.array.Clear();
-        this.h().Clear();
+        this.ItemList().Clear();
     }
     private void InsertInternal(int index, WidgetAnnotation annotation)
     {
         this.array.Insert(index, new PdfReference(annotation));
-        this.h().Insert(index, annotation);
+        this.ItemList().Insert(index, annotation);
     }
     private void RemoveInternal(WidgetAnnotation annotation)
     {
         // A widget not in the list gives -1, and RemoveAt then throws.
-        int index = this.h().IndexOf(annotation);
+        int index = this.ItemList().IndexOf(annotation);
 
         this.array.RemoveAt(index);
-        this.h().RemoveAt(index);
+        this.ItemList().RemoveAt(index);
     }
     private void RemoveAtInternal(int index)
     {
         // The array is changed first; an out-of-range index throws there before the list is
         // touched.
         this.array.RemoveAt(index);
-        this.h().RemoveAt(index);
+        this.ItemList().RemoveAt(index);
     }
 
     ContentEntry IColorSpace.GetContentEntry()

@@ -30,7 +30,7 @@ internal abstract class ChoiceField : FormField {
     }
     public void SetSelectedIndex(int index) {
         // Valid range is 0 to count-1; with an empty option list every index is rejected.
-        if (index < 0 || index >= this.GetOptions().g()) {
+        if (index < 0 || index >= this.GetOptions().Count) {
             throw new System.ArgumentOutOfRangeException("SelectedIndex");
         }
         if (this.selectedIndex != index) {

@@ -1272,14 +1272,9 @@ internal abstract class CollectionBase
 {
 	private ArrayList list = new ArrayList();
 
-	public ArrayList h()
+	public ArrayList ItemList()
 	{
 		return list;
-	}
-
-	public int g()
-	{
-		return list.Count;
 	}
 
 	public int Count

@@ -563,12 +563,12 @@ internal class WidgetCollection : CollectionBase
 {
 	public void a(ChildWidgetRef child)
 	{
-		h().Add(child);
+		ItemList().Add(child);
 	}
 
 	public ChildWidgetRef a(int index)
 	{
-		return (ChildWidgetRef)h()[index];
+		return (ChildWidgetRef)ItemList()[index];
 	}
 }
 
@@ -654,18 +654,18 @@ internal class OptionList : CollectionBase, IColorSpace
 {
 	public OptionItem c(int index)
 	{
-		return (OptionItem)h()[index];
+		return (OptionItem)ItemList()[index];
 	}
 
 	public void Add(OptionItem item)
 	{
-		h().Add(item);
+		ItemList().Add(item);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray array = new PdfArray();
-		foreach (OptionItem item in h())
+		foreach (OptionItem item in ItemList())
 		{
 			if (item.c() != null && item.c() != item.a())
 			{
@@ -724,17 +724,17 @@ internal class ItemCollection : CollectionBase, IEnumerable
 
 	public void c(ListItem item)
 	{
-		h().Add(item);
+		ItemList().Add(item);
 	}
 
 	public ListItem b(int index)
 	{
-		return (ListItem)h()[index];
+		return (ListItem)ItemList()[index];
 	}
 
 	public IEnumerator GetEnumerator()
 	{
-		return h().GetEnumerator();
+		return ItemList().GetEnumerator();
 	}
 }
 
@@ -785,24 +785,24 @@ internal class FormFieldList : CollectionBase, IColorSpace
 
 	public ControlBase b(int index)
 	{
-		return (ControlBase)h()[index];
+		return (ControlBase)ItemList()[index];
 	}
 
 	public void Add(ControlBase control)
 	{
-		h().Add(control);
+		ItemList().Add(control);
 		control.AttachWidget();
 	}
 
 	public void e(ControlBase control)
 	{
-		h().Remove(control);
+		ItemList().Remove(control);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray fields = new PdfArray();
-		foreach (ControlBase control in h())
+		foreach (ControlBase control in ItemList())
 		{
 			fields.b(new PdfReference(control));
 		}

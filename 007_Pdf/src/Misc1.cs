@@ -820,7 +820,7 @@ internal class ActionCollection : CollectionBase {
         if (action == null) {
             throw new System.ArgumentNullException("action");
         }
-        return this.h().Contains((object)action);
+        return this.ItemList().Contains((object)action);
     }
     /// <summary>
     /// The references array and the inner list must stay in the same order, so every change updates
@@ -828,34 +828,34 @@ internal class ActionCollection : CollectionBase {
     /// </summary>
     private int AddCore(Action action) {
         references.b((ContentEntry)new PdfReference((IColorSpace)action));
-        return this.h().Add((object)action);
+        return this.ItemList().Add((object)action);
     }
     private void ClearCore() {
         references.f();
-        this.h().Clear();
+        this.ItemList().Clear();
     }
     private void InsertCore(int index, Action action) {
         references.a(index, (ContentEntry)new PdfReference((IColorSpace)action));
-        this.h().Insert(index, (object)action);
+        this.ItemList().Insert(index, (object)action);
     }
     /// <summary>
     /// Looks up the index before removal; if the action is not present the index is -1 and is
     /// passed to references as is.
     /// </summary>
     private void RemoveCore(Action action) {
-        int index = this.h().IndexOf((object)action);
+        int index = this.ItemList().IndexOf((object)action);
         references.b(index);
-        this.h().Remove((object)action);
+        this.ItemList().Remove((object)action);
     }
     private void RemoveAtCore(int index) {
         references.b(index);
-        this.h().RemoveAt(index);
+        this.ItemList().RemoveAt(index);
     }
     public int IndexOfAction(Action action) {
         if (action == null) {
             throw new System.ArgumentNullException("action");
         }
-        return this.h().IndexOf((object)action);
+        return this.ItemList().IndexOf((object)action);
     }
     public void InsertAction(int index, Action action) {
         if (action == null) {

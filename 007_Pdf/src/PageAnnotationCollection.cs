@@ -1,6 +1,6 @@
 using System;
 /// <summary>
-/// Keeps the annotations in h() and their PdfReference entries in annotationReferences as parallel
+/// Keeps the annotations in ItemList() and their PdfReference entries in annotationReferences as parallel
 /// lists. Every change touches both at the same index, so both lists stay in the same order.
 /// </summary>
 internal class PageAnnotationCollection : CollectionBase, IColorSpace
@@ -54,18 +54,18 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		{
 			throw new ArgumentNullException("annotation");
 		}
-		return this.h().Contains(annotation);
+		return this.ItemList().Contains(annotation);
 	}
 	protected virtual int AppendAnnotation(Annotation annotation)
 	{
 		annotation.a((Page)this.page);
 		this.annotationReferences.b(new PdfReference(annotation));
-		return this.h().Add(annotation);
+		return this.ItemList().Add(annotation);
 	}
 	protected virtual void ClearItems()
 	{
 		this.annotationReferences.f();
-		this.h().Clear();
+		this.ItemList().Clear();
 	}
 	protected virtual void InsertItem(int index, Annotation annotation)
 	{
@@ -73,19 +73,19 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		// matched.
 		annotation.a((Page)this.page);
 		this.annotationReferences.a(index, new PdfReference(annotation));
-		this.h().Insert(index, annotation);
+		this.ItemList().Insert(index, annotation);
 	}
 	protected virtual void RemoveItem(Annotation annotation)
 	{
 		// This one position is used for both removals, so the two lists stay aligned.
-		int num = this.h().IndexOf(annotation);
+		int num = this.ItemList().IndexOf(annotation);
 		this.annotationReferences.b(num);
-		this.h().RemoveAt(num);
+		this.ItemList().RemoveAt(num);
 	}
 	protected virtual void RemoveItemAt(int index)
 	{
 		this.annotationReferences.b(index);
-		this.h().RemoveAt(index);
+		this.ItemList().RemoveAt(index);
 	}
 	public int Add(Annotation annotation)
 	{
@@ -105,7 +105,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		{
 			throw new ArgumentNullException("annotation");
 		}
-		return this.h().IndexOf(annotation);
+		return this.ItemList().IndexOf(annotation);
 	}
 	public void InsertAnnotation(int index, Annotation annotation)
 	{
@@ -126,7 +126,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	public void RemoveAt3(int index)
 	{
 		// Only 0 through g() - 1 is accepted. Any other index throws before either list changes.
-		if (index < 0 || index > this.g() - 1)
+		if (index < 0 || index > this.Count - 1)
 		{
 			throw new ArgumentOutOfRangeException("index");
 		}
@@ -138,11 +138,11 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	}
 	public virtual Annotation GetAnnotationAt(int index)
 	{
-		if (index < 0 || index > this.g() - 1)
+		if (index < 0 || index > this.Count - 1)
 		{
 			throw new ArgumentOutOfRangeException("index");
 		}
-		return (Annotation)this.h()[index];
+		return (Annotation)this.ItemList()[index];
 	}
 	/// <summary>
 	/// Returns the reference array rather than the annotation objects.

@@ -39,7 +39,7 @@ internal class LayerCollection : CollectionBase
 		}
 		// The reference is inserted at the same index the list returned, which keeps the two
 		// sequences aligned.
-		int index = h().Add(layer);
+		int index = ItemList().Add(layer);
 		InsertReference(index, layer);
 		return index;
 	}
@@ -55,11 +55,11 @@ internal class LayerCollection : CollectionBase
 	{
 		// References are removed first and the list is cleared afterwards, so Count stays stable
 		// while the loop runs.
-		for (int i = 0; i < h().Count; i++) {
+		for (int i = 0; i < ItemList().Count; i++) {
 			Layer layer = this[i];
 			RemoveReference(layer);
 		}
-		h().Clear();
+		ItemList().Clear();
 	}
 	/// <summary>
 	/// Writes each layer's stream in list order, followed by CRLF, so consecutive streams never run
@@ -69,7 +69,7 @@ internal class LayerCollection : CollectionBase
 	{
 		bool loaded = page is LoadedPage;
 		byte[] newLine = ByteEncoding.a("\r\n");
-		for (int i = 0; i < g(); i++) {
+		for (int i = 0; i < Count; i++) {
 			Layer layer = this[i];
 			// Assumes every layer's content is a ContentStream. Any other type gives null here and
 			// fails on the next use.
@@ -86,14 +86,14 @@ internal class LayerCollection : CollectionBase
 		if (layer == null) {
 			throw new ArgumentNullException("layer");
 		}
-		return h().Contains(layer);
+		return ItemList().Contains(layer);
 	}
 	public int IndexOfLayer(Layer layer)
 	{
 		if (layer == null) {
 			throw new ArgumentNullException("layer");
 		}
-		return h().IndexOf(layer);
+		return ItemList().IndexOf(layer);
 	}
 	public void InsertLayer(int index, Layer layer)
 	{
@@ -108,7 +108,7 @@ internal class LayerCollection : CollectionBase
 		}
 		// The reference is inserted at the same index as the list entry. A negative index is
 		// rejected above; an index past Count fails inside the list.
-		h().Insert(index, layer);
+		ItemList().Insert(index, layer);
 		InsertReference(index, layer);
 	}
 	/// <summary>
@@ -154,7 +154,7 @@ internal class LayerCollection : CollectionBase
 					stream.b(array2);
 				}
 				Layer layer = new Layer(loadedPage, stream);
-				h().Add(layer);
+				ItemList().Add(layer);
 			}
 			catch (Exception ex)
 			{
@@ -169,17 +169,17 @@ internal class LayerCollection : CollectionBase
 		if (layer == null) {
 			throw new ArgumentNullException("layer");
 		}
-		h().Remove(layer);
+		ItemList().Remove(layer);
 		RemoveReference(layer);
 	}
 	public void RemoveLayerAt(int index)
 	{
 		// The valid range is 0 to Count - 1. With an empty list every index is rejected.
-		if (index < 0 || index > h().Count - 1) {
+		if (index < 0 || index > ItemList().Count - 1) {
 			throw new ArgumentOutOfRangeException("index");
 		}
 		Layer layer = this[index];
-		h().RemoveAt(index);
+		ItemList().RemoveAt(index);
 		if (layer != null) {
 			RemoveReference(layer);
 		}
@@ -196,7 +196,7 @@ internal class LayerCollection : CollectionBase
 	{
 		get
 		{
-			object obj = h()[index];
+			object obj = ItemList()[index];
 			return obj as Layer;
 		}
 		set
@@ -213,7 +213,7 @@ internal class LayerCollection : CollectionBase
 			if (previous != null) {
 				RemoveReference(previous);
 			}
-			h()[index] = value;
+			ItemList()[index] = value;
 			InsertReference(index, value);
 		}
 	}

@@ -204,7 +204,7 @@ internal class Renderer
 			throw new ArgumentNullException("font");
 		}
 		Renderer.DrawBackgroundAndBorder(g, paintParams);
-		for (int i = 0; i < items.g(); i++)
+		for (int i = 0; i < items.Count; i++)
 		{
 			OptionItem item = items.c(i);
 			PointF location = PointF.Empty;

@@ -75,7 +75,7 @@ internal class SelectList : FormWidgetBase
 	}
 	private void ApplySelectedIndex(int A_0)
 	{
-		if (A_0 < 0 || A_0 >= this.GetItems().g())
+		if (A_0 < 0 || A_0 >= this.GetItems().Count)
 		{
 			throw new ArgumentOutOfRangeException("SelectedIndex");
 		}

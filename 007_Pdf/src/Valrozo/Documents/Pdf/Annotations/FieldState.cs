@@ -51,23 +51,23 @@ namespace Valrozo.Documents.Pdf.Annotations
 
     public int GetCount()
     {
-      return this.g();
+      return this.Count;
     }
 
     public ChoiceOption GetItem(int index)
     {
-      return (ChoiceOption) this.h()[index];
+      return (ChoiceOption) this.ItemList()[index];
     }
 
     public int IndexOf(ChoiceOption option)
     {
-      return this.h().IndexOf(option);
+      return this.ItemList().IndexOf(option);
     }
 
     ContentEntry IColorSpace.GetContentEntry()
     {
       PdfArray kids = new PdfArray();
-      foreach (ChoiceOption option in this.h())
+      foreach (ChoiceOption option in this.ItemList())
       {
         kids.Add(new PdfReference(option));
       }
