@@ -6,7 +6,7 @@ internal class AcroForm : IColorSpace {
         this.dictionary.a("Fields", this.fields);
         // Refresh runs whenever the dictionary reports a data change, which keeps removed widgets
         // out of their pages.
-        this.dictionary.c(new DataChangedHandler(this.HandleRefresh));
+        this.dictionary.AddDataChanged(new DataChangedHandler(this.HandleRefresh));
     }
     private void Refresh() {
         for (int i = 0; i < this.fields.Count; i++) {
@@ -22,13 +22,13 @@ internal class AcroForm : IColorSpace {
             } else {
                 if (control is FormWidgetBase) {
                     if (control is TextFieldWidget) {
-                        if (control.a8().j("AP") || ((TextFieldWidget) control).Children.Count > 0) {
+                        if (control.a8().ContainsKey("AP") || ((TextFieldWidget) control).Children.Count > 0) {
                             // On a rebuilt form the background colour entry is dropped from the
                             // widget's characteristics.
-                            if (this.GetIsRebuilt() && control.a8().j("MK")) {
-                                PdfDictionary characteristics = control.a8().i("MK") as PdfDictionary;
-                                if (characteristics.j("BG")) {
-                                    characteristics.g("BG");
+                            if (this.GetIsRebuilt() && control.a8().ContainsKey("MK")) {
+                                PdfDictionary characteristics = control.a8().Get("MK") as PdfDictionary;
+                                if (characteristics.ContainsKey("BG")) {
+                                    characteristics.Remove("BG");
                                 }
                             }
                             // Appearance regeneration is skipped for rebuilt forms.
@@ -44,8 +44,8 @@ internal class AcroForm : IColorSpace {
     }
     internal void RemoveKidsArray(ControlBase control) {
         PdfDictionary controlDictionary = control.a8();
-        if (controlDictionary.j("Kids")) {
-            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+        if (controlDictionary.ContainsKey("Kids")) {
+            PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // The kids array is cleared and set back, so the entry remains but is empty.
             kids.f();
             controlDictionary.a("Kids", kids);
@@ -53,17 +53,17 @@ internal class AcroForm : IColorSpace {
     }
     internal void RegisterWidgetInPage(ControlBase control) {
         PdfDictionary controlDictionary = control.a8();
-        if (controlDictionary.j("Kids")) {
-            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+        if (controlDictionary.ContainsKey("Kids")) {
+            PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // Each kid widget is located through its own P page reference; a page without Annots
             // is left unchanged.
             for (int i = 0; i < kids.e(); i++) {
                 PdfReference kidReference = kids.c(i) as PdfReference;
                 PdfDictionary kidDictionary = kidReference.d() as PdfDictionary;
-                PdfReference pageReference = kidDictionary.i("P") as PdfReference;
+                PdfReference pageReference = kidDictionary.Get("P") as PdfReference;
                 PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
-                if (pageDictionary.j("Annots")) {
-                    PdfArray annots = pageDictionary.i("Annots") as PdfArray;
+                if (pageDictionary.ContainsKey("Annots")) {
+                    PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                     annots.a(kidReference);
                     // The reference is appended and then the list is processed so the page's
                     // Annots entry gets the updated array.
@@ -73,15 +73,15 @@ internal class AcroForm : IColorSpace {
             }
         } else {
             PdfReference pageReference = null;
-            if (controlDictionary.j("P")) {
-                pageReference = (controlDictionary.i("P") as PdfReference);
+            if (controlDictionary.ContainsKey("P")) {
+                pageReference = (controlDictionary.Get("P") as PdfReference);
             } else {
                 // With no P entry the page is taken from the control's owning page.
                 pageReference = new PdfReference(control.aq().k());
             }
             PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
-            if (pageDictionary.j("Annots")) {
-                PdfArray annots = pageDictionary.i("Annots") as PdfArray;
+            if (pageDictionary.ContainsKey("Annots")) {
+                PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                 annots.a(new PdfReference(controlDictionary));
                 annots.d();
                 pageDictionary.a("Annots", annots);

@@ -76,7 +76,7 @@ internal class PdfStream : ContentStream
 	{
 		SetName("Type", "3D");
 		SetName("Subtype", "U3D");
-		c(new DataChangedHandler(OnWriting));
+		AddDataChanged(new DataChangedHandler(OnWriting));
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ internal class Background : IColorSpace
 
 	protected virtual void InitializeDictionary()
 	{
-		dictionary.c(OnDictionaryWriting);
+		dictionary.AddDataChanged(OnDictionaryWriting);
 		dictionary.a("Type", new PdfName("3DBG"));
 	}
 

@@ -6,7 +6,7 @@ internal partial class DocumentInfo
 {
     private string GetText(string key)
     {
-        ByteEncoding value = PdfHelpers.CastAs<ByteEncoding>(dictionary.i(key));
+        ByteEncoding value = PdfHelpers.CastAs<ByteEncoding>(dictionary.Get(key));
         return value == null ? null : value.h();
     }
 
@@ -34,12 +34,12 @@ internal partial class DocumentInfo
     /// </summary>
     internal void Load(PdfDictionary info)
     {
-        foreach (PdfName key in info.q())
+        foreach (PdfName key in info.Keys())
         {
-            ContentEntry value = new ObjectResolver().d(info.c(key));
+            ContentEntry value = new ObjectResolver().d(info.Get(key));
             if (value != null)
             {
-                dictionary.o()[key] = value;
+                dictionary.Entries()[key] = value;
             }
         }
         System.DateTime date = Serializer.ParseDate(GetText("CreationDate"));

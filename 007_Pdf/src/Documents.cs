@@ -211,10 +211,10 @@ internal abstract class Document2 : IDisposable
 	internal static PdfDictionary CopyPageDictionary(PdfDictionary page)
 	{
 		PdfDictionary copy = (PdfDictionary)page.Copy();
-		copy.g("Parent");
+		copy.Remove("Parent");
 		foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 		{
-			if (!copy.j(key))
+			if (!copy.ContainsKey(key))
 			{
 				ContentEntry inherited = Inherited(page, key);
 				if (inherited != null)
@@ -231,12 +231,12 @@ internal abstract class Document2 : IDisposable
 		PdfDictionary node = page;
 		for (int depth = 0; node != null && depth < 64; depth++)
 		{
-			ContentEntry value = node.i(key);
+			ContentEntry value = node.Get(key);
 			if (value != null)
 			{
 				return value;
 			}
-			node = PdfHelpers.CastAs<PdfDictionary>(node.i("Parent"));
+			node = PdfHelpers.CastAs<PdfDictionary>(node.Get("Parent"));
 		}
 		return null;
 	}
@@ -407,7 +407,7 @@ internal partial class Document : Document2
 		}
 		foreach (string key in new string[] { "Title", "Author", "Subject", "Keywords", "Creator", "Producer" })
 		{
-			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).i(key) : null;
+			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).Get(key) : null;
 			if (value != null)
 			{
 				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).a(key, value);
@@ -473,7 +473,7 @@ internal partial class Document : Document2
 		}
 		WriteForm(catalog);
 		viewerPreferences.WriteTo(catalog);
-		if (outlines != null && outlines.j("First"))
+		if (outlines != null && outlines.ContainsKey("First"))
 		{
 			catalog.a("Outlines", new PdfReference(outlines));
 		}
@@ -902,7 +902,7 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	public PdfArray l()
 	{
-		ContentEntry contents = dictionary.i("Contents");
+		ContentEntry contents = dictionary.Get("Contents");
 		PdfArray array = contents as PdfArray;
 		if (array == null)
 		{
@@ -971,7 +971,7 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	internal PdfDictionary Resources()
 	{
-		ContentEntry value = dictionary.i("Resources");
+		ContentEntry value = dictionary.Get("Resources");
 		PdfDictionary resources = value as PdfDictionary;
 		if (resources == null)
 		{
@@ -1003,7 +1003,7 @@ internal abstract partial class Page : IColorSpace
 
 	private IEnumerable<ContentEntry> ContentStreams()
 	{
-		ContentEntry contents = new ObjectResolver().d(dictionary.i("Contents"));
+		ContentEntry contents = new ObjectResolver().d(dictionary.Get("Contents"));
 		PdfArray array = contents as PdfArray;
 		if (array != null)
 		{
@@ -1023,7 +1023,7 @@ internal abstract partial class Page : IColorSpace
 		using (MemoryStream content = new MemoryStream())
 		{
 			a(content);
-			form.SetContent(content.ToArray(), PdfHelpers.CastAs<PdfDictionary>(dictionary.i("Resources") ?? Document2.Inherited(dictionary, "Resources")), box);
+			form.SetContent(content.ToArray(), PdfHelpers.CastAs<PdfDictionary>(dictionary.Get("Resources") ?? Document2.Inherited(dictionary, "Resources")), box);
 		}
 		return form;
 	}
@@ -1162,7 +1162,7 @@ internal partial class HostContext : Page
 			}
 			else
 			{
-				dictionary.g("Rotate");
+				dictionary.Remove("Rotate");
 			}
 			PageTransitionDictionary transition = section.Settings.a();
 			if (transition.IsSet)
@@ -1171,7 +1171,7 @@ internal partial class HostContext : Page
 			}
 		}
 		Resources();
-		if (!dictionary.j("Contents"))
+		if (!dictionary.ContainsKey("Contents"))
 		{
 			l();
 		}

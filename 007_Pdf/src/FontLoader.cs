@@ -13,33 +13,33 @@ class FontLoader {
         // Names from the previous page are dropped. The shared decoders in sharedFonts are kept.
         this.pageFonts.Clear();
 
-        PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(page.k().i("Resources"));
+        PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(page.k().Get("Resources"));
 
         // A page with no Resources or no Font dictionary leaves pageFonts empty.
         if (resources == null) {
             return;
         }
 
-        PdfDictionary fonts = PdfHelpers.CastAs<PdfDictionary>(resources.i("Font"));
+        PdfDictionary fonts = PdfHelpers.CastAs<PdfDictionary>(resources.Get("Font"));
 
         if (fonts == null) {
             return;
         }
 
-        foreach (PdfName fontName in fonts.q()) {
+        foreach (PdfName fontName in fonts.Keys()) {
             string referenceKey = null;
 
             // Only fonts given by reference get a sharing key. Fonts written inline are built
             // again for every page.
-            if (PdfReference.a(fonts.c(fontName) as PdfReference, null) == true) {
-                referenceKey = (fonts.c(fontName) as PdfReference).e().ToString();
+            if (PdfReference.a(fonts.Get(fontName) as PdfReference, null) == true) {
+                referenceKey = (fonts.Get(fontName) as PdfReference).e().ToString();
             }
 
             FontDecoder decoder = null;
             
             if (referenceKey == null || this.sharedFonts.ContainsKey(referenceKey) == false) {
-                PdfDictionary fontDictionary = PdfHelpers.CastAs<PdfDictionary>(fonts.i(fontName.c()));
-                PdfName subtype = PdfHelpers.CastAs<PdfName>(fontDictionary.i("Subtype"));
+                PdfDictionary fontDictionary = PdfHelpers.CastAs<PdfDictionary>(fonts.Get(fontName.c()));
+                PdfName subtype = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("Subtype"));
 
                 // Type3, Type1 and TrueType all use FontMetrics, and Type0 uses CidFontDecoder.
                 // Any other subtype throws and stops loading the page's fonts.

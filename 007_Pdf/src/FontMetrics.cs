@@ -73,11 +73,11 @@ internal class FontMetrics : FontDecoder
     /// </summary>
     void LoadDifferences(PdfDictionary fontDictionary)
     {
-        PdfDictionary encodingDictionary = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("Encoding"));
+        PdfDictionary encodingDictionary = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.Get("Encoding"));
 
         if (encodingDictionary != null)
         {
-            PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.i("Differences"));
+            PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.Get("Differences"));
 
             if (differenceArray != null && differenceArray.e() > 0)
             {
@@ -114,7 +114,7 @@ internal class FontMetrics : FontDecoder
 
     bool LoadStandardMetrics(PdfDictionary fontDictionary)
     {
-        PdfName baseFont = PdfHelpers.CastAs<PdfName>(fontDictionary.i("BaseFont"));
+        PdfName baseFont = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("BaseFont"));
 
         if (PdfName.b(baseFont, null))
         {
@@ -156,7 +156,7 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("FontDescriptor"));
+            PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.Get("FontDescriptor"));
 
             if (descriptor == null)
             {
@@ -165,8 +165,8 @@ internal class FontMetrics : FontDecoder
                 return;
             }
 
-            PdfInteger capHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
-            PdfInteger xHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("XHeight"));
+            PdfInteger capHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.Get("CapHeight"));
+            PdfInteger xHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.Get("XHeight"));
 
             this.height = 0f;
 
@@ -197,9 +197,9 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfInteger first = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("FirstChar"));
-            PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("LastChar"));
-            PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("Widths"));
+            PdfInteger first = PdfHelpers.CastAs<PdfInteger>(fontDictionary.Get("FirstChar"));
+            PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.Get("LastChar"));
+            PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("Widths"));
 
             this.firstChar = first.a();
             this.lastChar = last.a();

@@ -584,7 +584,7 @@ internal class TrueTypeFontImpl : Font
 		if (fontDictionary == null)
 		{
 			fontDictionary = new PdfDictionary();
-			fontDictionary.c(new DataChangedHandler(OnWriting));
+			fontDictionary.AddDataChanged(new DataChangedHandler(OnWriting));
 		}
 		return fontDictionary;
 	}
@@ -653,7 +653,7 @@ internal class TrueTypeFontImpl : Font
 		}
 		cidFont.a("W", w);
 		fontDictionary.a("DescendantFonts", new PdfArray());
-		((PdfArray)fontDictionary.i("DescendantFonts")).b(new PdfReference(cidFont));
+		((PdfArray)fontDictionary.Get("DescendantFonts")).b(new PdfReference(cidFont));
 		ContentStream toUnicode = new ContentStream();
 		toUnicode.b(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
 		fontDictionary.a("ToUnicode", new PdfReference(toUnicode));

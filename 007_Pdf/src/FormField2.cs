@@ -165,7 +165,7 @@ internal abstract class FormField2 : ControlBase
 
         // An existing Annots entry is resolved through the reader because it may be an indirect
         // reference.
-        if (pageDictionary.Contains("Annots"))
+        if (pageDictionary.ContainsKey("Annots"))
             return page.Reader.Resolve(pageDictionary.Get("Annots")) as PdfArray;
 
         return new PdfArray();

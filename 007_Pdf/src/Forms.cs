@@ -94,10 +94,10 @@ internal abstract class ControlBase : IColorSpace
 	{
 		foreach (PdfDictionary widget in Widgets())
 		{
-			PdfDictionary appearance = PdfHelpers.CastAs<PdfDictionary>(widget.i("AP"));
-			ContentStream normal = appearance == null ? null : PdfHelpers.CastAs<ContentStream>(appearance.i("N"));
-			PdfArray rect = PdfHelpers.CastAs<PdfArray>(widget.i("Rect"));
-			PdfDictionary pageDictionary = PdfHelpers.CastAs<PdfDictionary>(widget.i("P"));
+			PdfDictionary appearance = PdfHelpers.CastAs<PdfDictionary>(widget.Get("AP"));
+			ContentStream normal = appearance == null ? null : PdfHelpers.CastAs<ContentStream>(appearance.Get("N"));
+			PdfArray rect = PdfHelpers.CastAs<PdfArray>(widget.Get("Rect"));
+			PdfDictionary pageDictionary = PdfHelpers.CastAs<PdfDictionary>(widget.Get("P"));
 			if (normal == null || rect == null || page == null)
 			{
 				continue;
@@ -120,7 +120,7 @@ internal abstract class ControlBase : IColorSpace
 	internal List<PdfDictionary> Widgets()
 	{
 		List<PdfDictionary> widgets = new List<PdfDictionary>();
-		PdfArray kids = PdfHelpers.CastAs<PdfArray>(dictionary.i("Kids"));
+		PdfArray kids = PdfHelpers.CastAs<PdfArray>(dictionary.Get("Kids"));
 		if (kids == null)
 		{
 			widgets.Add(dictionary);
@@ -168,7 +168,7 @@ internal abstract class ControlBase : IColorSpace
 
 	public DocumentFlags GetFieldFlags()
 	{
-		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.i("Ff"));
+		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.Get("Ff"));
 		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
 	}
 
@@ -256,15 +256,15 @@ internal class FormWidgetBase : ControlBase
 	{
 		for (int depth = 0; dictionary != null && depth < 32; depth++)
 		{
-			if (dictionary.j(key))
+			if (dictionary.ContainsKey(key))
 			{
-				return resolver.d(dictionary.i(key));
+				return resolver.d(dictionary.Get(key));
 			}
 			if (!inherited)
 			{
 				break;
 			}
-			dictionary = resolver.d(dictionary.i("Parent")) as PdfDictionary;
+			dictionary = resolver.d(dictionary.Get("Parent")) as PdfDictionary;
 		}
 		return null;
 	}
@@ -286,7 +286,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfArray ad()
 	{
-		return resolver.d(a8().i("Kids")) as PdfArray;
+		return resolver.d(a8().Get("Kids")) as PdfArray;
 	}
 
 	/// <summary>
@@ -294,7 +294,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
 	{
-		PdfArray kids = reader.d(field.i("Kids")) as PdfArray;
+		PdfArray kids = reader.d(field.Get("Kids")) as PdfArray;
 		if (kids != null && kids.e() > 0)
 		{
 			return reader.d(kids.c(0)) as PdfDictionary;
@@ -308,7 +308,7 @@ internal class FormWidgetBase : ControlBase
 	public RectangleF ag()
 	{
 		PdfDictionary widget = b(a8(), resolver);
-		PdfArray rect = resolver.d(widget.i("Rect")) as PdfArray;
+		PdfArray rect = resolver.d(widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.e() < 4)
 		{
 			return RectangleF.Empty;
@@ -329,8 +329,8 @@ internal class FormWidgetBase : ControlBase
 	public float au()
 	{
 		PdfDictionary widget = b(a8(), resolver);
-		PdfDictionary border = resolver.d(widget.i("BS")) as PdfDictionary;
-		PdfInteger width = border == null ? null : resolver.d(border.i("W")) as PdfInteger;
+		PdfDictionary border = resolver.d(widget.Get("BS")) as PdfDictionary;
+		PdfInteger width = border == null ? null : resolver.d(border.Get("W")) as PdfInteger;
 		return width == null ? 1f : width.c();
 	}
 
@@ -340,8 +340,8 @@ internal class FormWidgetBase : ControlBase
 	public RgbColor a2()
 	{
 		PdfDictionary widget = b(a8(), resolver);
-		PdfDictionary characteristics = resolver.d(widget.i("MK")) as PdfDictionary;
-		PdfArray background = characteristics == null ? null : resolver.d(characteristics.i("BG")) as PdfArray;
+		PdfDictionary characteristics = resolver.d(widget.Get("MK")) as PdfDictionary;
+		PdfArray background = characteristics == null ? null : resolver.d(characteristics.Get("BG")) as PdfArray;
 		return ColorOf(background, new RgbColor(255, 255, 255));
 	}
 
@@ -513,7 +513,7 @@ internal class LoadedForm
 
 	private PdfDictionary Form()
 	{
-		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().i("AcroForm"));
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().Get("AcroForm"));
 		if (form == null)
 		{
 			form = new PdfDictionary();
@@ -532,7 +532,7 @@ internal class LoadedForm
 
 	public bool h()
 	{
-		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().i("NeedAppearances"));
+		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().Get("NeedAppearances"));
 		return value != null && value.a();
 	}
 
@@ -541,7 +541,7 @@ internal class LoadedForm
 	/// </summary>
 	public PdfDictionary e()
 	{
-		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().i("DR"));
+		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().Get("DR"));
 		if (resources == null)
 		{
 			resources = new PdfDictionary();
@@ -591,7 +591,7 @@ internal class PageContext
 	/// </summary>
 	public RectangleF m()
 	{
-		PdfArray rect = field.a4().d(widget == null ? null : widget.i("Rect")) as PdfArray;
+		PdfArray rect = field.a4().d(widget == null ? null : widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.e() < 4)
 		{
 			return field.ag();
@@ -612,7 +612,7 @@ internal class PageContext
 	/// </summary>
 	public Page u()
 	{
-		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.i("P")) as PdfDictionary;
+		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.Get("P")) as PdfDictionary;
 		LoadedPage fieldPage = field.aq() as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{

@@ -163,27 +163,27 @@ internal class PageContext2
 	internal string AddResource(string category, string prefix, object resource)
 	{
 		PdfDictionary resources = Resources();
-		PdfDictionary group = PdfHelpers.CastAs<PdfDictionary>(resources.i(category));
+		PdfDictionary group = PdfHelpers.CastAs<PdfDictionary>(resources.Get(category));
 		if (group == null)
 		{
 			group = new PdfDictionary();
 			resources.a(category, group);
 		}
-		else if (!(resources.i(category) is PdfDictionary))
+		else if (!(resources.Get(category) is PdfDictionary))
 		{
 			group = (PdfDictionary)group.Copy();
 			resources.a(category, group);
 		}
 		PdfReference reference = resource as PdfReference ?? new PdfReference(resource);
-		foreach (PdfName key in group.q())
+		foreach (PdfName key in group.Keys())
 		{
-			if (reference.Equals(group.c(key)))
+			if (reference.Equals(group.Get(key)))
 			{
 				return key.c();
 			}
 		}
-		int n = group.q().Count + 1;
-		while (group.j(prefix + n))
+		int n = group.Keys().Count + 1;
+		while (group.ContainsKey(prefix + n))
 		{
 			n++;
 		}

@@ -12,7 +12,7 @@ class ImageStream : ColorSpace
 	#region Constructors
 	public ImageStream()
 	{
-		_Definition.c(new DataChangedHandler(_Definition_WriteEntity));
+		_Definition.AddDataChanged(new DataChangedHandler(_Definition_WriteEntity));
 
 		Init();
 	}

@@ -106,7 +106,7 @@ internal class Model3DStream : IColorSpace {
         }
         PdfHelpers.ResolveExistingFile(fileName);
         this.FilePath(fileName);
-        ((PdfDictionary)stream).c(new DataChangedHandler(this.OnWriting));
+        ((PdfDictionary)stream).AddDataChanged(new DataChangedHandler(this.OnWriting));
     }
     protected void LoadStream() {
         // Opens the path stored in FilePath, which is already made absolute; a missing or locked
@@ -161,7 +161,7 @@ internal class CrossSection3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
         dictionary.a("Type", (ContentEntry)new PdfName("3DCrossSection"));
     }
     protected virtual void WriteDictionary() {
@@ -317,7 +317,7 @@ internal class LightingScheme3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
         dictionary.a("Type", (ContentEntry)new PdfName("3DLightingScheme"));
     }
     protected virtual void WriteDictionary() {
@@ -385,7 +385,7 @@ internal class Projection3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
         dictionary.a("Type", (ContentEntry)new PdfName("P"));
     }
     protected virtual void WriteDictionary() {
@@ -509,7 +509,7 @@ internal class RenderMode3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
         dictionary.a("Type", (ContentEntry)new PdfName("3DRenderMode"));
     }
     protected virtual void WriteDictionary() {
@@ -590,7 +590,7 @@ internal class View3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
         this.Dictionary().b("Type", (ContentEntry)new PdfName("3DView"));
     }
     protected virtual void WriteDictionary() {

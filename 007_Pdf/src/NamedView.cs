@@ -26,7 +26,7 @@ internal class NamedView : IColorSpace
 
 	protected virtual void InitializeNode()
 	{
-		dictionary.c(OnDictionaryWriting);
+		dictionary.AddDataChanged(OnDictionaryWriting);
 		dictionary.a("Type", new PdfName("3DNode"));
 	}
 

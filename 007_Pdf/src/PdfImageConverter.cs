@@ -86,13 +86,13 @@ internal static class PdfImageConverter
             PdfDictionary pageDictionary = document.GetPages().GetItem(page).k();
             if (pageDictionary != null)
             {
-                PdfDictionary resources = pageDictionary.i("Resources") as PdfDictionary;
+                PdfDictionary resources = pageDictionary.Get("Resources") as PdfDictionary;
                 if (resources != null)
                 {
-                    PdfDictionary xObjects = resources.i("XObject") as PdfDictionary;
+                    PdfDictionary xObjects = resources.Get("XObject") as PdfDictionary;
                     if (xObjects != null)
                     {
-                        foreach (object item in xObjects.v())
+                        foreach (object item in xObjects.Values())
                         {
                             PdfReference reference = item as PdfReference;
                             if (!PdfReference.b(reference, null))
@@ -100,16 +100,16 @@ internal static class PdfImageConverter
                                 PdfDictionary dictionary = reference.d() as PdfDictionary;
                                 if (dictionary != null)
                                 {
-                                    PdfName type = dictionary.i("Type") as PdfName;
-                                    PdfName subtype = dictionary.i("Subtype") as PdfName;
+                                    PdfName type = dictionary.Get("Type") as PdfName;
+                                    PdfName subtype = dictionary.Get("Subtype") as PdfName;
                                     // Only image XObjects are taken; forms and other kinds are
                                     // passed over.
                                     if (!PdfName.b(type, null) && !PdfName.b(subtype, null) && type.c() == "XObject" && subtype.c() == "Image")
                                     {
                                         ContentStream stream = reference.d() as ContentStream;
                                         MemoryStream data = new MemoryStream(stream.g());
-                                        PdfName filter = stream.i("Filter") as PdfName;
-                                        PdfBoolean imageMask = stream.i("ImageMask") as PdfBoolean;
+                                        PdfName filter = stream.Get("Filter") as PdfName;
+                                        PdfBoolean imageMask = stream.Get("ImageMask") as PdfBoolean;
                                         // Image masks are stencils without colors of their own and
                                         // are skipped.
                                         if (imageMask == null || !imageMask.a())
@@ -126,8 +126,8 @@ internal static class PdfImageConverter
                                                 // JPEG data.
                                                 if (filter.c() == "FlateDecode")
                                                 {
-                                                    PdfInteger width = stream.i("Width") as PdfInteger;
-                                                    PdfInteger height = stream.i("Height") as PdfInteger;
+                                                    PdfInteger width = stream.Get("Width") as PdfInteger;
+                                                    PdfInteger height = stream.Get("Height") as PdfInteger;
                                                     FlateDecoder decoder = new FlateDecoder();
                                                     Image image = null;
                                                     using (MemoryStream decoded = decoder.a(data) as MemoryStream)

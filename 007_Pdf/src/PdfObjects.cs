@@ -612,41 +612,41 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// The entry under key as written, or null; a reference is not followed.
 	/// </summary>
-	public ContentEntry i(string key)
+	public ContentEntry Get(string key)
 	{
 		ContentEntry value;
 		items.TryGetValue(new PdfName(key), out value);
 		return value;
 	}
 
-	public ContentEntry c(PdfName key)
+	public ContentEntry Get(PdfName key)
 	{
 		ContentEntry value;
 		items.TryGetValue(key, out value);
 		return value;
 	}
 
-	public bool j(string key)
+	public bool ContainsKey(string key)
 	{
 		return items.ContainsKey(new PdfName(key));
 	}
 
-	public void g(string key)
+	public void Remove(string key)
 	{
 		items.Remove(new PdfName(key));
 	}
 
-	public IDictionary<PdfName, ContentEntry> o()
+	public IDictionary<PdfName, ContentEntry> Entries()
 	{
 		return items;
 	}
 
-	public ICollection<PdfName> q()
+	public ICollection<PdfName> Keys()
 	{
 		return new List<PdfName>(items.Keys);
 	}
 
-	public ICollection<ContentEntry> v()
+	public ICollection<ContentEntry> Values()
 	{
 		return new List<ContentEntry>(items.Values);
 	}
@@ -669,26 +669,6 @@ internal class PdfDictionary : ContentEntry
 	public void Set(string key, float value)
 	{
 		a(key, new PdfInteger(value));
-	}
-
-	public void Remove(string key)
-	{
-		g(key);
-	}
-
-	public ContentEntry Get(string key)
-	{
-		return i(key);
-	}
-
-	public bool Contains(string key)
-	{
-		return j(key);
-	}
-
-	public bool ContainsKey(string key)
-	{
-		return j(key);
 	}
 
 	public void Add(string key, ContentEntry value)
@@ -745,7 +725,7 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// Adds a handler that runs before the dictionary is written.
 	/// </summary>
-	public void c(DataChangedHandler handler)
+	public void AddDataChanged(DataChangedHandler handler)
 	{
 		dataChanged += handler;
 	}
@@ -966,8 +946,8 @@ internal class ContentStream : PdfDictionary
 	public void ResetData()
 	{
 		data = new MemoryStream();
-		g("Filter");
-		g("DecodeParms");
+		Remove("Filter");
+		Remove("DecodeParms");
 	}
 
 	/// <summary>
@@ -998,12 +978,12 @@ internal class ContentStream : PdfDictionary
 	/// </summary>
 	public void f()
 	{
-		List<string> filters = StreamFilter.Names(i("Filter"));
+		List<string> filters = StreamFilter.Names(Get("Filter"));
 		if (filters.Count == 0)
 		{
 			return;
 		}
-		List<ContentEntry> parms = StreamFilter.Parameters(i("DecodeParms"), filters.Count);
+		List<ContentEntry> parms = StreamFilter.Parameters(Get("DecodeParms"), filters.Count);
 		byte[] bytes = data.ToArray();
 		int done = 0;
 		while (done < filters.Count)
@@ -1024,8 +1004,8 @@ internal class ContentStream : PdfDictionary
 		data.Write(bytes, 0, bytes.Length);
 		if (done == filters.Count)
 		{
-			g("Filter");
-			g("DecodeParms");
+			Remove("Filter");
+			Remove("DecodeParms");
 		}
 		else
 		{
@@ -1065,7 +1045,7 @@ internal class ContentStream : PdfDictionary
 	{
 		RaiseDataChanged(writer);
 		byte[] bytes = data.ToArray();
-		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(o());
+		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(Entries());
 		StreamFilter filter = writer.Settings == null ? null : writer.Settings.ai();
 		if (filter != null && filter.g() && bytes.Length > 0 && !entries.ContainsKey(new PdfName("Filter")))
 		{

@@ -39,7 +39,7 @@ internal class PdfParser
 			xref.Clear();
 			trailer = null;
 		}
-		if (trailer == null || trailer.i("Root") == null)
+		if (trailer == null || trailer.Get("Root") == null)
 		{
 			Reconstruct();
 		}
@@ -47,10 +47,10 @@ internal class PdfParser
 		{
 			throw new Valrozo.Documents.Pdf.PdfException("The file is not a PDF document.");
 		}
-		PdfDictionary encrypt = PdfHelpers.CastAs<PdfDictionary>(trailer.i("Encrypt"));
+		PdfDictionary encrypt = PdfHelpers.CastAs<PdfDictionary>(trailer.Get("Encrypt"));
 		if (encrypt != null)
 		{
-			int encryptNumber = trailer.i("Encrypt") is PdfReference ? ((PdfReference)trailer.i("Encrypt")).e() : -1;
+			int encryptNumber = trailer.Get("Encrypt") is PdfReference ? ((PdfReference)trailer.Get("Encrypt")).e() : -1;
 			security = new SecurityHandler(encrypt, trailer, password ?? string.Empty, encryptNumber);
 		}
 	}
@@ -119,8 +119,8 @@ internal class PdfParser
 		}
 		container.f();
 		byte[] content = container.g();
-		int count = PdfHelpers.CastAs<PdfInteger>(container.i("N")).a();
-		int first = PdfHelpers.CastAs<PdfInteger>(container.i("First")).a();
+		int count = PdfHelpers.CastAs<PdfInteger>(container.Get("N")).a();
+		int first = PdfHelpers.CastAs<PdfInteger>(container.Get("First")).a();
 		PdfParser inner = new PdfParser(this, content);
 		for (int i = 0; i < count; i++)
 		{
@@ -165,7 +165,7 @@ internal class PdfParser
 		}
 		int start = position;
 		int length = -1;
-		ContentEntry lengthValue = dictionary.i("Length");
+		ContentEntry lengthValue = dictionary.Get("Length");
 		PdfInteger direct = lengthValue as PdfInteger;
 		if (direct != null)
 		{
@@ -196,7 +196,7 @@ internal class PdfParser
 
 	private static bool IsXrefStream(PdfDictionary dictionary)
 	{
-		PdfName type = dictionary.i("Type") as PdfName;
+		PdfName type = dictionary.Get("Type") as PdfName;
 		return type != null && type.c() == "XRef";
 	}
 
@@ -284,7 +284,7 @@ internal class PdfParser
 			if (Matches("xref"))
 			{
 				section = ReadXrefTable();
-				PdfInteger hybrid = section.i("XRefStm") as PdfInteger;
+				PdfInteger hybrid = section.Get("XRefStm") as PdfInteger;
 				if (hybrid != null && seen.Add(hybrid.a()))
 				{
 					position = hybrid.a();
@@ -299,7 +299,7 @@ internal class PdfParser
 			{
 				trailer = section;
 			}
-			PdfInteger previous = section.i("Prev") as PdfInteger;
+			PdfInteger previous = section.Get("Prev") as PdfInteger;
 			offset = previous == null ? 0 : previous.Size;
 		}
 	}
@@ -343,14 +343,14 @@ internal class PdfParser
 		ContentStream stream = ReadStreamData(dictionary, -1, 0);
 		stream.f();
 		byte[] bytes = stream.g();
-		PdfArray widths = (PdfArray)stream.i("W");
+		PdfArray widths = (PdfArray)stream.Get("W");
 		int[] w = new int[3];
 		for (int i = 0; i < 3; i++)
 		{
 			w[i] = ((PdfInteger)widths.c(i)).a();
 		}
-		int size = ((PdfInteger)stream.i("Size")).a();
-		PdfArray index = stream.i("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
+		int size = ((PdfInteger)stream.Get("Size")).a();
+		PdfArray index = stream.Get("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
 		int at = 0;
 		for (int pair = 0; pair + 1 < index.e(); pair += 2)
 		{
@@ -434,12 +434,12 @@ internal class PdfParser
 			position = trailerAt + 7;
 			trailer = ReadObject(-1, 0) as PdfDictionary;
 		}
-		if (trailer == null || trailer.i("Root") == null)
+		if (trailer == null || trailer.Get("Root") == null)
 		{
 			foreach (int number in new List<int>(xref.Keys))
 			{
 				PdfDictionary candidate = GetObject(number, 0) as PdfDictionary;
-				PdfName type = candidate == null ? null : candidate.i("Type") as PdfName;
+				PdfName type = candidate == null ? null : candidate.Get("Type") as PdfName;
 				if (type != null && type.c() == "Catalog")
 				{
 					trailer = new PdfDictionary();
@@ -535,7 +535,7 @@ internal class PdfParser
 					ContentEntry value = ReadObject(number, generation);
 					if (name != null && !(value is PdfNull))
 					{
-						dictionary.o()[name] = value;
+						dictionary.Entries()[name] = value;
 					}
 				}
 			}
@@ -724,7 +724,7 @@ internal class PdfParser
 		public SecurityHandler(PdfDictionary encrypt, PdfDictionary trailer, string password, int encryptNumber)
 		{
 			this.encryptNumber = encryptNumber;
-			PdfName filter = encrypt.i("Filter") as PdfName;
+			PdfName filter = encrypt.Get("Filter") as PdfName;
 			int revision = Number(encrypt, "R", 2);
 			if (filter == null || filter.c() != "Standard" || revision > 4)
 			{
@@ -734,23 +734,23 @@ internal class PdfParser
 			int length = version == 1 ? 40 : Number(encrypt, "Length", 40);
 			if (version == 4)
 			{
-				PdfDictionary filters = PdfHelpers.CastAs<PdfDictionary>(encrypt.i("CF"));
-				PdfName streamFilter = encrypt.i("StmF") as PdfName;
-				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.i(streamFilter.c()));
-				PdfName cfm = method == null ? null : method.i("CFM") as PdfName;
+				PdfDictionary filters = PdfHelpers.CastAs<PdfDictionary>(encrypt.Get("CF"));
+				PdfName streamFilter = encrypt.Get("StmF") as PdfName;
+				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.Get(streamFilter.c()));
+				PdfName cfm = method == null ? null : method.Get("CFM") as PdfName;
 				aes = cfm != null && cfm.c() == "AESV2";
-				length = method != null && method.j("Length") ? Number(method, "Length", 16) * 8 : 128;
+				length = method != null && method.ContainsKey("Length") ? Number(method, "Length", 16) * 8 : 128;
 				if (length <= 16 * 8 && length < 40)
 				{
 					length *= 8;
 				}
 			}
-			byte[] owner = ((ByteEncoding)encrypt.i("O")).GetBytes();
-			byte[] user = ((ByteEncoding)encrypt.i("U")).GetBytes();
+			byte[] owner = ((ByteEncoding)encrypt.Get("O")).GetBytes();
+			byte[] user = ((ByteEncoding)encrypt.Get("U")).GetBytes();
 			int permissions = Number(encrypt, "P", 0);
-			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.i("ID"));
+			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.Get("ID"));
 			byte[] id = ids != null && ids.e() > 0 && ids.c(0) is ByteEncoding ? ((ByteEncoding)ids.c(0)).GetBytes() : new byte[0];
-			PdfBoolean metadata = encrypt.i("EncryptMetadata") as PdfBoolean;
+			PdfBoolean metadata = encrypt.Get("EncryptMetadata") as PdfBoolean;
 			bool encryptMetadata = metadata == null || metadata.a();
 			int bytes = length / 8;
 			byte[] passwordBytes = Serializer.Latin1.GetBytes(password);
@@ -768,7 +768,7 @@ internal class PdfParser
 
 		private static int Number(PdfDictionary dictionary, string key, int fallback)
 		{
-			PdfInteger value = PdfHelpers.CastAs<PdfInteger>(dictionary.i(key));
+			PdfInteger value = PdfHelpers.CastAs<PdfInteger>(dictionary.Get(key));
 			return value == null ? fallback : value.a();
 		}
 
@@ -1010,13 +1010,13 @@ internal partial class PdfDocument : Document2
 	private void Open(byte[] bytes, string password)
 	{
 		parser = new PdfParser(bytes, password);
-		catalog = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.i("Root"));
+		catalog = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.Get("Root"));
 		if (catalog == null)
 		{
 			throw new Valrozo.Documents.Pdf.PdfException("The document has no catalog.");
 		}
 		pages = new LoadedPageList(this);
-		PdfDictionary tree = PdfHelpers.CastAs<PdfDictionary>(catalog.i("Pages"));
+		PdfDictionary tree = PdfHelpers.CastAs<PdfDictionary>(catalog.Get("Pages"));
 		if (tree != null)
 		{
 			pages.Load(tree, new HashSet<PdfDictionary>());
@@ -1027,7 +1027,7 @@ internal partial class PdfDocument : Document2
 	protected override DocumentInfo CreateInfo()
 	{
 		DocumentInfo info = new DocumentInfo();
-		PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.i("Info"));
+		PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.Get("Info"));
 		if (found != null)
 		{
 			info.Load(found);
@@ -1053,7 +1053,7 @@ internal partial class PdfDocument : Document2
 	/// </summary>
 	public PdfDictionary c()
 	{
-		return PdfHelpers.CastAs<PdfDictionary>(catalog.i("Outlines"));
+		return PdfHelpers.CastAs<PdfDictionary>(catalog.Get("Outlines"));
 	}
 
 	/// <summary>
@@ -1167,8 +1167,8 @@ internal class LoadedPageList
 		{
 			return;
 		}
-		PdfArray kids = PdfHelpers.CastAs<PdfArray>(node.i("Kids"));
-		PdfName type = node.i("Type") as PdfName;
+		PdfArray kids = PdfHelpers.CastAs<PdfArray>(node.Get("Kids"));
+		PdfName type = node.Get("Type") as PdfName;
 		if (kids == null || type != null && type.c() == "Page")
 		{
 			// The entries a page inherits from its parents are set on the page itself, so the
@@ -1176,7 +1176,7 @@ internal class LoadedPageList
 			// so adding to one page's resources leaves its siblings as they were.
 			foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 			{
-				if (!node.j(key))
+				if (!node.ContainsKey(key))
 				{
 					ContentEntry inherited = Document2.Inherited(node, key);
 					if (inherited != null)

@@ -161,12 +161,12 @@ internal class PdfTextExtractor
 
                         // The returned value is discarded. Only the Subtype entry decides the
                         // decoding.
-                        fontDictionary.i("BaseFont").ToString();
-                        if (fontDictionary.i("Subtype").ToString() == "/Type0")
+                        fontDictionary.Get("BaseFont").ToString();
+                        if (fontDictionary.Get("Subtype").ToString() == "/Type0")
                         {
                             fontSubtype = "Type0";
                         }
-                        else if (fontDictionary.i("Subtype").ToString() == "/TrueType")
+                        else if (fontDictionary.Get("Subtype").ToString() == "/TrueType")
                         {
                             fontSubtype = "TrueType";
                         }
@@ -1070,25 +1070,25 @@ internal class PdfTextExtractor
             {
                 PdfReference fontReference = fontReferences[i] as PdfReference;
                 PdfDictionary fontDictionary = resolver.d((ContentEntry)fontReference) as PdfDictionary;
-                string baseFont = fontDictionary.i("BaseFont").ToString();
+                string baseFont = fontDictionary.Get("BaseFont").ToString();
 
-                if (fontDictionary.i("Subtype").ToString() == "/Type0")
+                if (fontDictionary.Get("Subtype").ToString() == "/Type0")
                 {
                     return ExtractTextByFontSubtype(content, fontReferences, fontNames, resolver);                    
                 }
 
                 // The 14 standard PDF fonts are decoded as plain bytes even when they have a
                 // ToUnicode map.
-                if (!fontDictionary.j("ToUnicode") || baseFont == "/Times-Roman" || baseFont == "/Times-Bold" || baseFont == "/Times-Italic" || baseFont == "/Times-BoldItalic"
+                if (!fontDictionary.ContainsKey("ToUnicode") || baseFont == "/Times-Roman" || baseFont == "/Times-Bold" || baseFont == "/Times-Italic" || baseFont == "/Times-BoldItalic"
                                        || baseFont == "/Helvetica" || baseFont == "/Helvetica-Bold" || baseFont == "/Helvetica-Oblique" || baseFont == "/Helvetica-BoldOblique"
                                        || baseFont == "/Courier" || baseFont == "/Courier-Bold" || baseFont == "/Courier-Oblique" || baseFont == "/Courier-BoldOblique"
                                        || baseFont == "/Symbol" || baseFont == "/ZapfDingbats")
                 {
                     return ExtractPlainText(content);
                 }
-                if (fontDictionary.j("Encoding"))
+                if (fontDictionary.ContainsKey("Encoding"))
                 {
-                    PdfReference encodingReference = fontDictionary.i("Encoding") as PdfReference;
+                    PdfReference encodingReference = fontDictionary.Get("Encoding") as PdfReference;
 
                     // A non-null reference means the Encoding is an indirect dictionary, which is
                     // expected to carry a Differences array.
@@ -1096,7 +1096,7 @@ internal class PdfTextExtractor
                     {
                         return ExtractUnicodeMappedText(content, page, fontNames, fontReferences);
                     }
-                    else if (fontDictionary.i("Encoding").ToString() == "/WinAnsiEncoding")
+                    else if (fontDictionary.Get("Encoding").ToString() == "/WinAnsiEncoding")
                     {
                         return ExtractPlainText(content);
                     }
@@ -1107,7 +1107,7 @@ internal class PdfTextExtractor
                 }
                 else
                 {
-                    if (fontDictionary.j("ToUnicode"))
+                    if (fontDictionary.ContainsKey("ToUnicode"))
                     {
                         return ExtractUnicodeMappedText(content, page, fontNames, fontReferences);
                     }
@@ -1135,16 +1135,16 @@ internal class PdfTextExtractor
             {
                 PdfReference fontReference = fontReferences[i] as PdfReference;
                 PdfDictionary fontDictionary = resolver.d((ContentEntry)fontReference) as PdfDictionary;
-                PdfReference encodingReference = fontDictionary.i("Encoding") as PdfReference;
+                PdfReference encodingReference = fontDictionary.Get("Encoding") as PdfReference;
                 if (PdfReference.a(encodingReference, null))
                 {
                     PdfDictionary encodingDictionary = resolver.d((ContentEntry)encodingReference) as PdfDictionary;
-                    PdfArray differences = encodingDictionary.i("Differences") as PdfArray;
+                    PdfArray differences = encodingDictionary.Get("Differences") as PdfArray;
                     // diff_tables is filled but never read below.
                     diff_tables.Add(differences);
                 }
 
-                PdfReference toUnicodeReference = fontDictionary.i("ToUnicode") as PdfReference;
+                PdfReference toUnicodeReference = fontDictionary.Get("ToUnicode") as PdfReference;
                 if (PdfReference.a(toUnicodeReference, null))
                 {
                     ContentStream toUnicodeStream = resolver.d((ContentEntry)toUnicodeReference) as ContentStream;

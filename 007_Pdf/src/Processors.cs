@@ -28,7 +28,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         if (widget != null)
         {
-            PdfDictionary appearance = this.a4().d(widget.i("AP")) as PdfDictionary;
+            PdfDictionary appearance = this.a4().d(widget.Get("AP")) as PdfDictionary;
             // With no existing appearance dictionary a blank normal appearance of the right size
             // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
             // already there.
@@ -200,9 +200,9 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // An existing MK dictionary is updated in place so its other entries are kept; only BG
             // is replaced.
-            if (metadata.j("MK"))
+            if (metadata.ContainsKey("MK"))
             {
-                PdfDictionary characteristics = this.a4().d(metadata.i("MK")) as PdfDictionary;
+                PdfDictionary characteristics = this.a4().d(metadata.Get("MK")) as PdfDictionary;
                 PdfArray background = color.d();
                 characteristics.b("BG", background);
             }
@@ -261,9 +261,9 @@ internal class TextFieldWidget : FormWidgetBase
             PdfDictionary metadata = this.b(this.a8(), this.a4());
             // A DA string on the widget wins; without one the cached colour from the last read or
             // the black default is returned.
-            if ((metadata != null) && metadata.j("DA"))
+            if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                ByteEncoding str = this.a4().d(metadata.i("DA")) as ByteEncoding;
+                ByteEncoding str = this.a4().d(metadata.Get("DA")) as ByteEncoding;
                 this.defaultColor = this.h(str.h());
             }
             return this.defaultColor;
@@ -276,20 +276,20 @@ internal class TextFieldWidget : FormWidgetBase
             // The font name and size are kept from the existing DA, first from the widget and then
             // from the field, so only the colour changes; with no DA at all the form's default
             // font and size are used.
-            if ((metadata != null) && metadata.j("DA"))
+            if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
-                ByteEncoding str3 = metadata.i("DA") as ByteEncoding;
+                PdfDictionary dictionary2 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
                 str = this.a(str3.h(), out num);
-                PdfReference reference = dictionary2.i(str) as PdfReference;
+                PdfReference reference = dictionary2.Get(str) as PdfReference;
                 reference.d();
             }
-            else if ((metadata != null) && this.a8().j("DA"))
+            else if ((metadata != null) && this.a8().ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
-                ByteEncoding str4 = this.a8().i("DA") as ByteEncoding;
+                PdfDictionary dictionary4 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                ByteEncoding str4 = this.a8().Get("DA") as ByteEncoding;
                 str = this.a(str4.h(), out num);
-                PdfReference reference2 = dictionary4.i(str) as PdfReference;
+                PdfReference reference2 = dictionary4.Get(str) as PdfReference;
                 reference2.d();
             }
             // metadata is dereferenced in both branches, so this setter assumes the widget
@@ -320,9 +320,9 @@ internal class TextFieldWidget : FormWidgetBase
             PdfDictionary metadata = this.b(this.a8(), this.a4());
             Priority none = Priority.None;
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
-            if (metadata.j("H"))
+            if (metadata.ContainsKey("H"))
             {
-                PdfName name = this.a4().d(metadata.i("H")) as PdfName;
+                PdfName name = this.a4().d(metadata.Get("H")) as PdfName;
                 none = this.ParseHighlightMode(name);
             }
             return none;
@@ -485,7 +485,7 @@ internal class TextFieldWidget : FormWidgetBase
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.a4().d(metadata.i("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.a8().j("AP")))
+                if (!(this.a4().d(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.a8().ContainsKey("AP")))
                 {
                     base.w().a(true);
                 }
@@ -504,9 +504,9 @@ internal class TextFieldWidget : FormWidgetBase
         {
             PdfDictionary metadata = this.b(this.a8(), this.a4());
             BorderSide alignment = BorderSide.Left;
-            if (metadata.j("Q"))
+            if (metadata.ContainsKey("Q"))
             {
-                PdfInteger number = metadata.i("Q") as PdfInteger;
+                PdfInteger number = metadata.Get("Q") as PdfInteger;
                 // The stored Q integer is cast straight to the enum, so values outside its members
                 // pass through unchecked.
                 alignment = (BorderSide)number.a();

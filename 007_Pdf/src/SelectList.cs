@@ -35,9 +35,9 @@ internal class SelectList : FormWidgetBase
 	private int ReadSelectedIndex()
 	{
 		int index = -1;
-		if (this.a8().j("I"))
+		if (this.a8().ContainsKey("I"))
 		{
-			PdfArray indices = this.a4().d(this.a8().i("I")) as PdfArray;
+			PdfArray indices = this.a4().d(this.a8().Get("I")) as PdfArray;
 			if (indices.e() > 0)
 			{
 				PdfInteger first = this.a4().d(indices.c(0)) as PdfInteger;
@@ -53,9 +53,9 @@ internal class SelectList : FormWidgetBase
 	{
 		string value = null;
 		int index = this.GetSelectedIndex();
-		if (this.a8().j("V"))
+		if (this.a8().ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			ContentEntry entry = this.a4().d(this.a8().Get("V"));
 			if (entry is ByteEncoding)
 			{
 				return (entry as ByteEncoding).h();
@@ -116,9 +116,9 @@ internal class SelectList : FormWidgetBase
 			this.ApplySelectedIndex(found);
 		}
 		string value = A_0;
-		if (this.a8().j("V"))
+		if (this.a8().ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			ContentEntry entry = this.a4().d(this.a8().Get("V"));
 			if (entry == null || entry is ByteEncoding)
 			{
 				this.a8().c("V", value);

@@ -328,15 +328,15 @@ internal class StreamFilter
 		{
 			return data;
 		}
-		PdfInteger predictorValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Predictor"));
+		PdfInteger predictorValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Predictor"));
 		int predictor = predictorValue == null ? 1 : predictorValue.a();
 		if (predictor < 2)
 		{
 			return data;
 		}
-		PdfInteger colorsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Colors"));
-		PdfInteger bitsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("BitsPerComponent"));
-		PdfInteger columnsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Columns"));
+		PdfInteger colorsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Colors"));
+		PdfInteger bitsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("BitsPerComponent"));
+		PdfInteger columnsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Columns"));
 		int colors = colorsValue == null ? 1 : colorsValue.a();
 		int bits = bitsValue == null ? 8 : bitsValue.a();
 		int columns = columnsValue == null ? 1 : columnsValue.a();

@@ -61,7 +61,7 @@ internal class SoundObject : IColorSpace
         this.stream.Set("R", new PdfInteger(this.sampleRate));
         // Every data-changed notification reloads the file, so the file must still exist when the
         // stream is written.
-        this.stream.c(new DataChangedHandler(this.OnDataChanged));
+        this.stream.AddDataChanged(new DataChangedHandler(this.OnDataChanged));
     }
     /// <summary>
     /// Copies the content of the sound file into the stream.

@@ -27,7 +27,7 @@ internal class TextButtonWidget : FormField
 		PdfDictionary action = new PdfDictionary();
 		action.a("N", new PdfName("Print"));
 		action.a("S", new PdfName("Named"));
-		PdfArray kids = base.a8().i("Kids") as PdfArray;
+		PdfArray kids = base.a8().Get("Kids") as PdfArray;
 		PdfReference reference = kids.c(0) as PdfReference;
 		PdfDictionary widget = reference.d() as PdfDictionary;
 		widget.a("A", action);

@@ -37,30 +37,30 @@ internal class CidFontDecoder : FontDecoder
 
 	public CidFontDecoder(PdfDictionary fontDictionary)
 	{
-		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.i("Encoding"));
+		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("Encoding"));
 		if (encoding != null)
 		{
 			ucs2 = encoding.c().Contains("UCS2") || encoding.c().Contains("UTF16");
 			vertical = encoding.c().EndsWith("-V");
 		}
-		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.i("ToUnicode"));
+		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.Get("ToUnicode"));
 		if (map != null)
 		{
 			map.f();
 			toUnicode = new ToUnicodeCMap(map.g());
 		}
-		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("DescendantFonts"));
+		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("DescendantFonts"));
 		PdfDictionary cidFont = descendants == null || descendants.e() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.c(0));
 		if (cidFont != null)
 		{
-			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.i("DW"));
+			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.Get("DW"));
 			if (dw != null)
 			{
 				defaultWidth = dw.c();
 			}
-			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.i("W")));
-			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.i("FontDescriptor"));
-			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
+			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.Get("W")));
+			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.Get("FontDescriptor"));
+			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.Get("CapHeight"));
 			if (capHeight != null && capHeight.c() > 0f)
 			{
 				height = capHeight.c();

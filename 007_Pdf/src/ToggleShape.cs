@@ -63,7 +63,7 @@ internal class ToggleShape : ShapeBase
 					base.a8().b("V", "Yes");
 					return;
 				}
-				base.a8().g("V");
+				base.a8().Remove("V");
 			}
 		}
 	}

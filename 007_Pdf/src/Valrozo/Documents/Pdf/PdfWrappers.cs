@@ -93,8 +93,8 @@ internal class LoadedFieldList
 	public LoadedFieldList(PdfDocument document)
 	{
 		this.document = document;
-		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().i("AcroForm"));
-		PdfArray list = form == null ? null : PdfHelpers.CastAs<PdfArray>(form.i("Fields"));
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().Get("AcroForm"));
+		PdfArray list = form == null ? null : PdfHelpers.CastAs<PdfArray>(form.Get("Fields"));
 		if (list != null)
 		{
 			Collect(list, null, 0);
@@ -110,16 +110,16 @@ internal class LoadedFieldList
 			{
 				continue;
 			}
-			ByteEncoding title = PdfHelpers.CastAs<ByteEncoding>(field.i("T"));
+			ByteEncoding title = PdfHelpers.CastAs<ByteEncoding>(field.Get("T"));
 			string name = title == null ? prefix : (prefix == null ? title.h() : prefix + "." + title.h());
-			PdfArray kids = PdfHelpers.CastAs<PdfArray>(field.i("Kids"));
+			PdfArray kids = PdfHelpers.CastAs<PdfArray>(field.Get("Kids"));
 			bool hasFieldKids = false;
 			if (kids != null)
 			{
 				foreach (ContentEntry kid in kids)
 				{
 					PdfDictionary kidField = PdfHelpers.CastAs<PdfDictionary>(kid);
-					hasFieldKids |= kidField != null && kidField.j("T");
+					hasFieldKids |= kidField != null && kidField.ContainsKey("T");
 				}
 			}
 			if (hasFieldKids)
