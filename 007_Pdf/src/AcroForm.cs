@@ -3,7 +3,7 @@ internal class AcroForm : IColorSpace {
         // The field list is tied back to this form and listed under "Fields", so changes to it
         // show in the saved catalog.
         this.fields.a(this);
-        this.dictionary.a("Fields", this.fields);
+        this.dictionary.Set("Fields", this.fields);
         // Refresh runs whenever the dictionary reports a data change, which keeps removed widgets
         // out of their pages.
         this.dictionary.AddDataChanged(new DataChangedHandler(this.HandleRefresh));
@@ -48,7 +48,7 @@ internal class AcroForm : IColorSpace {
             PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // The kids array is cleared and set back, so the entry remains but is empty.
             kids.f();
-            controlDictionary.a("Kids", kids);
+            controlDictionary.Set("Kids", kids);
         }
     }
     internal void RegisterWidgetInPage(ControlBase control) {
@@ -68,7 +68,7 @@ internal class AcroForm : IColorSpace {
                     // The reference is appended and then the list is processed so the page's
                     // Annots entry gets the updated array.
                     annots.d();
-                    pageDictionary.a("Annots", annots);
+                    pageDictionary.Set("Annots", annots);
                 }
             }
         } else {
@@ -84,7 +84,7 @@ internal class AcroForm : IColorSpace {
                 PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                 annots.a(new PdfReference(controlDictionary));
                 annots.d();
-                pageDictionary.a("Annots", annots);
+                pageDictionary.Set("Annots", annots);
             }
         }
     }
@@ -162,7 +162,7 @@ internal class AcroForm : IColorSpace {
         if (this.needAppearances != value) {
             this.needAppearances = value;
             // NeedAppearances is written only when the value changes.
-            this.dictionary.a("NeedAppearances", value);
+            this.dictionary.Set("NeedAppearances", value);
         }
     }
     public virtual bool GetIsInteractive() {
@@ -176,7 +176,7 @@ internal class AcroForm : IColorSpace {
         // not written to the dictionary.
         if (this.resources == null) {
             this.resources = new FormResources();
-            this.dictionary.a("DR", this.resources);
+            this.dictionary.Set("DR", this.resources);
         }
         return this.resources;
     }
@@ -193,7 +193,7 @@ internal class AcroForm : IColorSpace {
         if (this.sigFlags != value) {
             this.sigFlags = value;
             // The flags are stored as their integer value.
-            this.dictionary.a("SigFlags", (int) this.sigFlags);
+            this.dictionary.Set("SigFlags", (int) this.sigFlags);
         }
     }
     ContentEntry IColorSpace.GetContentEntry() {

@@ -50,7 +50,7 @@ internal class UriAction : Action
 		set
 		{
 			uri = value ?? string.Empty;
-			o().a("URI", new ByteEncoding(uri));
+			o().Set("URI", new ByteEncoding(uri));
 		}
 	}
 
@@ -59,7 +59,7 @@ internal class UriAction : Action
 	/// </summary>
 	public void SetAction(Action next)
 	{
-		o().a("Next", next == null ? null : (ContentEntry)new PdfReference(next));
+		o().Set("Next", next == null ? null : (ContentEntry)new PdfReference(next));
 	}
 }
 
@@ -116,15 +116,15 @@ internal class PdfStream : ContentStream
 			{
 				list.b(new PdfReference(view));
 			}
-			a("VA", list);
+			Set("VA", list);
 		}
 		if (defaultViewIndex >= 0)
 		{
-			a("DV", defaultViewIndex);
+			Set("DV", defaultViewIndex);
 		}
 		else if (defaultViewName != null)
 		{
-			a("DV", new ByteEncoding(defaultViewName));
+			Set("DV", new ByteEncoding(defaultViewName));
 		}
 	}
 }

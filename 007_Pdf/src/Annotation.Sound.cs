@@ -16,13 +16,13 @@ internal class SoundAnnotation : AnnotationBase
     protected override void WriteSubtype()
     {
         base.WriteSubtype();
-        Dictionary.Add("Subtype", new PdfName("Sound"));
+        Dictionary.Set("Subtype", new PdfName("Sound"));
     }
     protected override void WriteAppearance()
     {
         base.WriteAppearance();
         // The sound is emitted as a reference to the object, not inlined into the annotation.
-        Dictionary.Add("Sound", (ContentEntry)new PdfReference(_sound));
+        Dictionary.Set("Sound", (ContentEntry)new PdfReference(_sound));
     }
 
     public override string FileName()
@@ -47,7 +47,7 @@ internal class SoundAnnotation : AnnotationBase
     }
     public void SetLabel(SoundSource value)
     {
-        if (_name != value) { _name = value; Dictionary.Set("Name", SoundSourceConverter.ToSourceName(_name)); }
+        if (_name != value) { _name = value; Dictionary.SetName("Name", SoundSourceConverter.ToSourceName(_name)); }
     }
     public SoundObject GetSoundData()
     {

@@ -19,7 +19,7 @@ internal class TextAnnotation : Annotation
     protected override void WriteSubtype()
     {
         base.WriteSubtype();
-        Dictionary.Add("Subtype", new PdfName("Text"));
+        Dictionary.Set("Subtype", new PdfName("Text"));
     }
 
     protected override void WriteAppearance()
@@ -28,7 +28,7 @@ internal class TextAnnotation : Annotation
         // AP is written only when a normal stream exists; otherwise the entry is omitted.
         if (_appearance != null && _appearance.Normal != null)
         {
-            Dictionary.Add("AP", _appearance);
+            Dictionary.Set("AP", _appearance);
         }
     }
 
@@ -48,7 +48,7 @@ internal class TextAnnotation : Annotation
     public void SetName(TextIcon value)
     {
         // Name is written only on change; repeating a value leaves Element untouched.
-        if (_name != value) { _name = value; Dictionary.Set("Name", TextIconConverter.ToIconName(_name)); }
+        if (_name != value) { _name = value; Dictionary.SetName("Name", TextIconConverter.ToIconName(_name)); }
     }
     public bool GetIsOpen()
     {
@@ -56,6 +56,6 @@ internal class TextAnnotation : Annotation
     }
     public void SetIsOpen(bool value)
     {
-        if (_open != value) { _open = value; Dictionary.Add("Open", _open); }
+        if (_open != value) { _open = value; Dictionary.Set("Open", _open); }
     }
 }

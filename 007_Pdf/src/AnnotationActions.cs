@@ -17,7 +17,7 @@ internal class AnnotationActions : IColorSpace {
             this.mouseDownAction = value;
             // Keys are C for mouse down, F for focus, K for key and V for validate; setting null
             // still writes the key.
-            this.dictionary.a("C", this.mouseDownAction);
+            this.dictionary.Set("C", this.mouseDownAction);
         }
     }
     public JavaScriptAction GetFocusAction() {
@@ -26,7 +26,7 @@ internal class AnnotationActions : IColorSpace {
     public void SetFocusAction(JavaScriptAction value) {
         if (this.focusAction != value) {
             this.focusAction = value;
-            this.dictionary.a("F", this.focusAction);
+            this.dictionary.Set("F", this.focusAction);
         }
     }
     /// <summary>
@@ -45,7 +45,7 @@ internal class AnnotationActions : IColorSpace {
     public void SetKeyAction(JavaScriptAction value) {
         if (this.keyAction != value) {
             this.keyAction = value;
-            this.dictionary.a("K", this.keyAction);
+            this.dictionary.Set("K", this.keyAction);
         }
     }
     public Action GetActionE() {
@@ -91,7 +91,7 @@ internal class AnnotationActions : IColorSpace {
     public void SetValidateAction(JavaScriptAction value) {
         if (this.validateAction != value) {
             this.validateAction = value;
-            this.dictionary.a("V", this.validateAction);
+            this.dictionary.Set("V", this.validateAction);
         }
     }
     private WidgetActions annotationActions;

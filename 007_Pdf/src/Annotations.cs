@@ -150,27 +150,27 @@ internal abstract class Annotation : IColorSpace
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
-		dictionary.a("Rect", PdfRectangle());
+		dictionary.Set("Rect", PdfRectangle());
 		if (flags != AnnotationFlags.None)
 		{
-			dictionary.a("F", (int)flags);
+			dictionary.Set("F", (int)flags);
 		}
 		if (content != null)
 		{
-			dictionary.a("Contents", new ByteEncoding(content));
+			dictionary.Set("Contents", new ByteEncoding(content));
 		}
 		if (text != null)
 		{
-			dictionary.a("T", new ByteEncoding(text));
+			dictionary.Set("T", new ByteEncoding(text));
 		}
-		dictionary.a("Border", new PdfArray(new float[] { 0f, 0f, border.Width }));
+		dictionary.Set("Border", new PdfArray(new float[] { 0f, 0f, border.Width }));
 		if (!color.IsEmpty)
 		{
-			dictionary.a("C", color.d());
+			dictionary.Set("C", color.d());
 		}
 		if (page != null)
 		{
-			dictionary.a("P", new PdfReference(page));
+			dictionary.Set("P", new PdfReference(page));
 		}
 		WriteSubtype();
 		WriteAppearance();
@@ -266,11 +266,11 @@ internal class AnnotationAppearance : IColorSpace
 		PdfDictionary appearance = new PdfDictionary();
 		if (normal != null)
 		{
-			appearance.a("N", new PdfReference(normal));
+			appearance.Set("N", new PdfReference(normal));
 		}
 		if (down != null)
 		{
-			appearance.a("D", new PdfReference(down));
+			appearance.Set("D", new PdfReference(down));
 		}
 		return appearance;
 	}
@@ -284,7 +284,7 @@ internal class JavaScriptAction : Action
 	public JavaScriptAction(string script)
 	{
 		o().SetName("S", "JavaScript");
-		o().a("JS", new ByteEncoding(script ?? string.Empty));
+		o().Set("JS", new ByteEncoding(script ?? string.Empty));
 	}
 }
 
@@ -322,7 +322,7 @@ internal class WidgetActions : IColorSpace
 		{
 			if (actions[slot] != null)
 			{
-				dictionary.a(Keys[slot], (IColorSpace)actions[slot]);
+				dictionary.Set(Keys[slot], (IColorSpace)actions[slot]);
 			}
 		}
 		return dictionary;
@@ -385,11 +385,11 @@ internal class AppearanceCharacteristics : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.a("BG", background.d());
-		dictionary.a("BC", border.d());
+		dictionary.Set("BG", background.d());
+		dictionary.Set("BC", border.d());
 		if (caption != null)
 		{
-			dictionary.a("CA", new ByteEncoding(caption));
+			dictionary.Set("CA", new ByteEncoding(caption));
 		}
 		return dictionary;
 	}
@@ -412,7 +412,7 @@ internal class BorderStyle : IColorSpace
 	{
 		PdfDictionary dictionary = new PdfDictionary();
 		dictionary.SetName("Type", "Border");
-		dictionary.a("W", width);
+		dictionary.Set("W", width);
 		dictionary.SetName("S", "SDBIU".Substring((int)style, 1));
 		return dictionary;
 	}
@@ -441,11 +441,11 @@ internal class AppearanceStates
 		PdfDictionary states = new PdfDictionary();
 		if (on != null)
 		{
-			states.a(onName, new PdfReference(on));
+			states.Set(onName, new PdfReference(on));
 		}
 		if (off != null)
 		{
-			states.a("Off", new PdfReference(off));
+			states.Set("Off", new PdfReference(off));
 		}
 		return states;
 	}
@@ -467,8 +467,8 @@ internal class LayoutInfo : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.a("N", normal.ToDictionary());
-		dictionary.a("D", down.ToDictionary());
+		dictionary.Set("N", normal.ToDictionary());
+		dictionary.Set("D", down.ToDictionary());
 		return dictionary;
 	}
 }

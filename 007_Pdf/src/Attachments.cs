@@ -110,25 +110,25 @@ internal class AttachmentImpl : IColorSpace
 		file.SetName("Type", "EmbeddedFile");
 		file.SetName("Subtype", string.IsNullOrEmpty(mimeType) ? "application/octet-stream" : mimeType);
 		PdfDictionary parameters = new PdfDictionary();
-		parameters.a("Size", data.Length);
+		parameters.Set("Size", data.Length);
 		parameters.SetValue("CreationDate", creationDate);
 		parameters.SetValue("ModDate", modificationDate);
 		using (MD5 md5 = MD5.Create())
 		{
-			parameters.a("CheckSum", new ByteEncoding(md5.ComputeHash(data), true));
+			parameters.Set("CheckSum", new ByteEncoding(md5.ComputeHash(data), true));
 		}
-		file.a("Params", parameters);
+		file.Set("Params", parameters);
 		PdfDictionary embedded = new PdfDictionary();
-		embedded.a("F", new PdfReference(file));
-		embedded.a("UF", new PdfReference(file));
+		embedded.Set("F", new PdfReference(file));
+		embedded.Set("UF", new PdfReference(file));
 		PdfDictionary specification = new PdfDictionary();
 		specification.SetName("Type", "Filespec");
-		specification.a("F", new ByteEncoding(fileName));
-		specification.a("UF", new ByteEncoding(fileName));
-		specification.a("EF", embedded);
+		specification.Set("F", new ByteEncoding(fileName));
+		specification.Set("UF", new ByteEncoding(fileName));
+		specification.Set("EF", embedded);
 		if (description != null)
 		{
-			specification.a("Desc", new ByteEncoding(description));
+			specification.Set("Desc", new ByteEncoding(description));
 		}
 		return specification;
 	}
@@ -190,7 +190,7 @@ internal class AttachmentListImpl : IColorSpace
 			names.b(new PdfReference(item));
 		}
 		PdfDictionary tree = new PdfDictionary();
-		tree.a("Names", names);
+		tree.Set("Names", names);
 		return tree;
 	}
 }
@@ -261,8 +261,8 @@ internal class PageTransitionDictionary : IColorSpace
 		transition.SetName("S", Styles[Math.Max(0, Math.Min(Styles.Length - 1, Style))]);
 				transition.SetName("Dm", Dimension == 0 ? "H" : "V");
 		transition.SetName("M", Motion == 0 ? "I" : "O");
-		transition.a("Di", Direction);
-		transition.a("Dur", new PdfInteger(Duration));
+		transition.Set("Di", Direction);
+		transition.Set("Dur", new PdfInteger(Duration));
 		return transition;
 	}
 }

@@ -34,7 +34,7 @@ internal class Background : IColorSpace
 	protected virtual void InitializeDictionary()
 	{
 		dictionary.AddDataChanged(OnDictionaryWriting);
-		dictionary.a("Type", new PdfName("3DBG"));
+		dictionary.Set("Type", new PdfName("3DBG"));
 	}
 
 	/// <summary>
@@ -42,14 +42,14 @@ internal class Background : IColorSpace
 	/// </summary>
 	protected virtual void BuildColorSpace()
 	{
-		GetDictionary().b("Subtype", new PdfName("SC"));
-		GetDictionary().a("CS", new PdfName("DeviceRGB"));
-		GetDictionary().a("EA", new PdfBoolean(externalAccess));
+		GetDictionary().Set("Subtype", new PdfName("SC"));
+		GetDictionary().Set("CS", new PdfName("DeviceRGB"));
+		GetDictionary().Set("EA", new PdfBoolean(externalAccess));
 		PdfArray components = new PdfArray();
 		components.a(0, new PdfInteger((float)(int)color.j() / 255f));
 		components.a(1, new PdfInteger((float)(int)color.c() / 255f));
 		components.a(2, new PdfInteger((float)(int)color.b() / 255f));
-		GetDictionary().b("C", new PdfArray(components));
+		GetDictionary().Set("C", new PdfArray(components));
 	}
 
 	public bool GetExternalAccess()

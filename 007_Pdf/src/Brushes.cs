@@ -339,8 +339,8 @@ internal abstract class BrushSettingsImpl : Brush2
 			return Interpolation(pieces[0][0], pieces[0][1]);
 		}
 		PdfDictionary stitching = new PdfDictionary();
-		stitching.a("FunctionType", 3);
-		stitching.a("Domain", new PdfArray(new int[] { 0, 1 }));
+		stitching.Set("FunctionType", 3);
+		stitching.Set("Domain", new PdfArray(new int[] { 0, 1 }));
 		PdfArray functions = new PdfArray();
 		PdfArray encode = new PdfArray();
 		foreach (RgbColor[] piece in pieces)
@@ -349,9 +349,9 @@ internal abstract class BrushSettingsImpl : Brush2
 			encode.b(new PdfInteger(0));
 			encode.b(new PdfInteger(1));
 		}
-		stitching.a("Functions", functions);
-		stitching.a("Bounds", new PdfArray(bounds.ToArray()));
-		stitching.a("Encode", encode);
+		stitching.Set("Functions", functions);
+		stitching.Set("Bounds", new PdfArray(bounds.ToArray()));
+		stitching.Set("Encode", encode);
 		return stitching;
 	}
 
@@ -364,31 +364,31 @@ internal abstract class BrushSettingsImpl : Brush2
 	private static PdfDictionary Interpolation(RgbColor start, RgbColor end)
 	{
 		PdfDictionary function = new PdfDictionary();
-		function.a("FunctionType", 2);
-		function.a("Domain", new PdfArray(new int[] { 0, 1 }));
-		function.a("C0", start.d());
-		function.a("C1", end.d());
-		function.a("N", 1);
+		function.Set("FunctionType", 2);
+		function.Set("Domain", new PdfArray(new int[] { 0, 1 }));
+		function.Set("C0", start.d());
+		function.Set("C1", end.d());
+		function.Set("N", 1);
 		return function;
 	}
 
 	protected string ShadingPattern(PageContext2 g, PdfDictionary shading)
 	{
 		shading.SetName("ColorSpace", "DeviceRGB");
-		shading.a("Function", ColorFunction());
-		shading.a("Extend", new PdfArray(new ContentEntry[] { new PdfBoolean(true), new PdfBoolean(true) }));
+		shading.Set("Function", ColorFunction());
+		shading.Set("Extend", new PdfArray(new ContentEntry[] { new PdfBoolean(true), new PdfBoolean(true) }));
 		if (antiAlias)
 		{
-			shading.a("AntiAlias", true);
+			shading.Set("AntiAlias", true);
 		}
 		if (!background.IsEmpty)
 		{
-			shading.a("Background", background.d());
+			shading.Set("Background", background.d());
 		}
 		PdfDictionary pattern = new PdfDictionary();
 		pattern.SetName("Type", "Pattern");
-		pattern.a("PatternType", 2);
-		pattern.a("Shading", shading);
+		pattern.Set("PatternType", 2);
+		pattern.Set("Shading", shading);
 		string name = g.AddResource("Pattern", "P", pattern);
 		return "/Pattern cs /" + name + " scn\n";
 	}
@@ -479,9 +479,9 @@ internal class GradientBrush : BrushSettingsImpl
 	internal override string FillOperators(PageContext2 g, RectangleF bounds)
 	{
 		PdfDictionary shading = new PdfDictionary();
-		shading.a("ShadingType", 2);
+		shading.Set("ShadingType", 2);
 		PointF p0 = g.ToPdf(start), p1 = g.ToPdf(end);
-		shading.a("Coords", new PdfArray(new float[] { p0.X, p0.Y, p1.X, p1.Y }));
+		shading.Set("Coords", new PdfArray(new float[] { p0.X, p0.Y, p1.X, p1.Y }));
 		return ShadingPattern(g, shading);
 	}
 }
@@ -563,9 +563,9 @@ internal class RadialGradientImpl : BrushSettingsImpl
 	internal override string FillOperators(PageContext2 g, RectangleF bounds)
 	{
 		PdfDictionary shading = new PdfDictionary();
-		shading.a("ShadingType", 3);
+		shading.Set("ShadingType", 3);
 		PointF p0 = g.ToPdf(startCentre), p1 = g.ToPdf(endCentre);
-		shading.a("Coords", new PdfArray(new float[] { p0.X, p0.Y, startRadius, p1.X, p1.Y, endRadius }));
+		shading.Set("Coords", new PdfArray(new float[] { p0.X, p0.Y, startRadius, p1.X, p1.Y, endRadius }));
 		return ShadingPattern(g, shading);
 	}
 }
@@ -617,15 +617,15 @@ internal class TilingBrushImpl : Brush2
 		ContentStream pattern = new ContentStream();
 		pattern.b(form.g());
 		pattern.SetName("Type", "Pattern");
-		pattern.a("PatternType", 1);
-		pattern.a("PaintType", 1);
-		pattern.a("TilingType", 1);
-		pattern.a("BBox", new PdfArray(new float[] { 0f, 0f, rectangle.Width, rectangle.Height }));
-		pattern.a("XStep", new PdfInteger(rectangle.Width));
-		pattern.a("YStep", new PdfInteger(rectangle.Height));
-		pattern.a("Resources", tile.Resources());
+		pattern.Set("PatternType", 1);
+		pattern.Set("PaintType", 1);
+		pattern.Set("TilingType", 1);
+		pattern.Set("BBox", new PdfArray(new float[] { 0f, 0f, rectangle.Width, rectangle.Height }));
+		pattern.Set("XStep", new PdfInteger(rectangle.Width));
+		pattern.Set("YStep", new PdfInteger(rectangle.Height));
+		pattern.Set("Resources", tile.Resources());
 		PointF origin = g.ToPdf(new PointF(rectangle.X, rectangle.Y + rectangle.Height));
-		pattern.a("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, origin.X, origin.Y }));
+		pattern.Set("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, origin.X, origin.Y }));
 		string name = g.AddResource("Pattern", "P", pattern);
 		return "/Pattern cs /" + name + " scn\n";
 	}

@@ -98,10 +98,10 @@ internal class LabColorSpace : ColorSpaceDefinition, IColorSpace
 		PdfArray space = new PdfArray();
 		space.b(new PdfName("Lab"));
 		PdfDictionary parameters = new PdfDictionary();
-		parameters.a("WhitePoint", new PdfArray(whitePoint));
+		parameters.Set("WhitePoint", new PdfArray(whitePoint));
 		if (Range != null)
 		{
-			parameters.a("Range", new PdfArray(Range));
+			parameters.Set("Range", new PdfArray(Range));
 		}
 		space.b(parameters);
 		((IPdfResource)this).SetSource(space);

@@ -13,7 +13,7 @@ internal class DestinationLink : LinkAnnotation2 {
         // Dest is written only when a destination exists, at the point the base annotation builds
         // its dictionary.
         if (this.destination != null) {
-            this.Dictionary.a("Dest", this.destination);
+            this.Dictionary.Set("Dest", this.destination);
         }
     }
     public Destination GetDestination() {

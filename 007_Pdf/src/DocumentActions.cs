@@ -31,7 +31,7 @@ internal class DocumentActions : IColorSpace {
             this.didPrintAction = value;
             // Each trigger is stored under its own key in the dictionary: DP did print, DS did
             // save, WC will close, WP will print, WS will save.
-            this.dictionary.a("DP", this.didPrintAction);
+            this.dictionary.Set("DP", this.didPrintAction);
         }
     }
     public JavaScriptAction GetDidSaveAction() {
@@ -40,7 +40,7 @@ internal class DocumentActions : IColorSpace {
     public void SetDidSaveAction(JavaScriptAction value) {
         if (value != this.didSaveAction) {
             this.didSaveAction = value;
-            this.dictionary.a("DS", this.didSaveAction);
+            this.dictionary.Set("DS", this.didSaveAction);
         }
     }
     public JavaScriptAction GetWillCloseAction() {
@@ -49,7 +49,7 @@ internal class DocumentActions : IColorSpace {
     public void SetWillCloseAction(JavaScriptAction value) {
         if (value != this.willCloseAction) {
             this.willCloseAction = value;
-            this.dictionary.a("WC", this.willCloseAction);
+            this.dictionary.Set("WC", this.willCloseAction);
         }
     }
     public JavaScriptAction GetWillPrintAction() {
@@ -58,7 +58,7 @@ internal class DocumentActions : IColorSpace {
     public void SetWillPrintAction(JavaScriptAction value) {
         if (value != this.willPrintAction) {
             this.willPrintAction = value;
-            this.dictionary.a("WP", this.willPrintAction);
+            this.dictionary.Set("WP", this.willPrintAction);
         }
     }
     public JavaScriptAction GetWillSaveAction() {
@@ -67,7 +67,7 @@ internal class DocumentActions : IColorSpace {
     public void SetWillSaveAction(JavaScriptAction value) {
         if (value != this.willSaveAction) {
             this.willSaveAction = value;
-            this.dictionary.a("WS", this.willSaveAction);
+            this.dictionary.Set("WS", this.willSaveAction);
         }
     }
     /// <summary>

@@ -12,7 +12,7 @@ internal partial class DocumentInfo
 
     private void SetText(string key, string value)
     {
-        dictionary.a(key, value == null ? null : new ByteEncoding(value));
+        dictionary.Set(key, value == null ? null : new ByteEncoding(value));
     }
 
     public string GetAuthor() { return GetText("Author"); }

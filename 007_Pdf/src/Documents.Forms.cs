@@ -17,7 +17,7 @@ internal partial class Document
 	{
 		if (form != null)
 		{
-			catalog.a("AcroForm", (IColorSpace)form);
+			catalog.Set("AcroForm", (IColorSpace)form);
 		}
 	}
 }
@@ -56,7 +56,7 @@ internal partial class HostContext
 	protected override PageAnnotationCollection CreateAnnotations()
 	{
 		PageAnnotationCollection collection = new PageAnnotationCollection(this);
-		dictionary.a("Annots", (IColorSpace)collection);
+		dictionary.Set("Annots", (IColorSpace)collection);
 		return collection;
 	}
 }

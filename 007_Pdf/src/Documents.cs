@@ -219,7 +219,7 @@ internal abstract class Document2 : IDisposable
 				ContentEntry inherited = Inherited(page, key);
 				if (inherited != null)
 				{
-					copy.a(key, inherited.Copy());
+					copy.Set(key, inherited.Copy());
 				}
 			}
 		}
@@ -410,7 +410,7 @@ internal partial class Document : Document2
 			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).Get(key) : null;
 			if (value != null)
 			{
-				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).a(key, value);
+				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).Set(key, value);
 			}
 		}
 		copy.w().SetCreationDate(w().GetCreationDate());
@@ -462,20 +462,20 @@ internal partial class Document : Document2
 			page.Prepare(tree);
 			kids.b(new PdfReference(page));
 		}
-		tree.a("Kids", kids);
-		tree.a("Count", list.Count);
-		catalog.a("Pages", new PdfReference(tree));
+		tree.Set("Kids", kids);
+		tree.Set("Count", list.Count);
+		catalog.Set("Pages", new PdfReference(tree));
 		if (attachments.Count > 0)
 		{
 			PdfDictionary names = new PdfDictionary();
-			names.a("EmbeddedFiles", new PdfReference(attachments));
-			catalog.a("Names", names);
+			names.Set("EmbeddedFiles", new PdfReference(attachments));
+			catalog.Set("Names", names);
 		}
 		WriteForm(catalog);
 		viewerPreferences.WriteTo(catalog);
 		if (outlines != null && outlines.ContainsKey("First"))
 		{
-			catalog.a("Outlines", new PdfReference(outlines));
+			catalog.Set("Outlines", new PdfReference(outlines));
 		}
 		return catalog;
 	}
@@ -912,7 +912,7 @@ internal abstract partial class Page : IColorSpace
 			{
 				array.b(contents);
 			}
-			dictionary.a("Contents", array);
+			dictionary.Set("Contents", array);
 		}
 		return array;
 	}
@@ -977,7 +977,7 @@ internal abstract partial class Page : IColorSpace
 		{
 			PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(value ?? Document2.Inherited(dictionary, "Resources"));
 			resources = found == null ? new PdfDictionary() : (PdfDictionary)found.Copy();
-			dictionary.a("Resources", resources);
+			dictionary.Set("Resources", resources);
 		}
 		return resources;
 	}
@@ -1150,15 +1150,15 @@ internal partial class HostContext : Page
 	/// </summary>
 	internal void Prepare(PdfDictionary parent)
 	{
-		dictionary.a("Parent", new PdfReference(parent));
+		dictionary.Set("Parent", new PdfReference(parent));
 		if (!copied && section != null)
 		{
 			SizeF size = section.Settings.Size;
-			dictionary.a("MediaBox", new PdfArray(new float[] { 0f, 0f, size.Width, size.Height }));
+			dictionary.Set("MediaBox", new PdfArray(new float[] { 0f, 0f, size.Width, size.Height }));
 			int rotate = (int)section.Settings.Background * 90;
 			if (rotate != 0)
 			{
-				dictionary.a("Rotate", rotate);
+				dictionary.Set("Rotate", rotate);
 			}
 			else
 			{
@@ -1167,7 +1167,7 @@ internal partial class HostContext : Page
 			PageTransitionDictionary transition = section.Settings.a();
 			if (transition.IsSet)
 			{
-				dictionary.a("Trans", (IColorSpace)transition);
+				dictionary.Set("Trans", (IColorSpace)transition);
 			}
 		}
 		Resources();

@@ -599,35 +599,35 @@ internal class TrueTypeFontImpl : Font
 		ContentStream program = new ContentStream();
 		byte[] subset = file.Subset(used.Keys);
 		program.b(subset);
-		program.a("Length1", subset.Length);
+		program.Set("Length1", subset.Length);
 		PdfDictionary descriptor = new PdfDictionary();
 		descriptor.SetName("Type", "FontDescriptor");
 		descriptor.SetName("FontName", baseFont);
-		descriptor.a("Flags", 32 + (p() ? 64 : 0));
+		descriptor.Set("Flags", 32 + (p() ? 64 : 0));
 		float scale = 1000f / file.UnitsPerEm;
-		descriptor.a("FontBBox", new PdfArray(new float[] { file.XMin * scale, file.YMin * scale, file.XMax * scale, file.YMax * scale }));
-		descriptor.a("ItalicAngle", new PdfInteger(file.ItalicAngle));
-		descriptor.a("Ascent", new PdfInteger(AscentUnits));
-		descriptor.a("Descent", new PdfInteger(-DescentUnits));
-		descriptor.a("CapHeight", new PdfInteger(file.CapHeight * scale));
-		descriptor.a("StemV", 80);
-		descriptor.a("FontFile2", new PdfReference(program));
+		descriptor.Set("FontBBox", new PdfArray(new float[] { file.XMin * scale, file.YMin * scale, file.XMax * scale, file.YMax * scale }));
+		descriptor.Set("ItalicAngle", new PdfInteger(file.ItalicAngle));
+		descriptor.Set("Ascent", new PdfInteger(AscentUnits));
+		descriptor.Set("Descent", new PdfInteger(-DescentUnits));
+		descriptor.Set("CapHeight", new PdfInteger(file.CapHeight * scale));
+		descriptor.Set("StemV", 80);
+		descriptor.Set("FontFile2", new PdfReference(program));
 		fontDictionary.SetName("Type", "Font");
 		fontDictionary.SetName("BaseFont", baseFont);
 		if (!unicode)
 		{
 			fontDictionary.SetName("Subtype", "TrueType");
 			fontDictionary.SetName("Encoding", "WinAnsiEncoding");
-			fontDictionary.a("FirstChar", 32);
-			fontDictionary.a("LastChar", 255);
+			fontDictionary.Set("FirstChar", 32);
+			fontDictionary.Set("LastChar", 255);
 			PdfArray widths = new PdfArray();
 			for (int code = 32; code <= 255; code++)
 			{
 				string text = WinAnsi.GetString(new byte[] { (byte)code });
 				widths.b(new PdfInteger((int)Math.Round(CharWidth(text[0]))));
 			}
-			fontDictionary.a("Widths", widths);
-			fontDictionary.a("FontDescriptor", new PdfReference(descriptor));
+			fontDictionary.Set("Widths", widths);
+			fontDictionary.Set("FontDescriptor", new PdfReference(descriptor));
 			return;
 		}
 		fontDictionary.SetName("Subtype", "Type0");
@@ -637,11 +637,11 @@ internal class TrueTypeFontImpl : Font
 		cidFont.SetName("Subtype", "CIDFontType2");
 		cidFont.SetName("BaseFont", baseFont);
 		PdfDictionary systemInfo = new PdfDictionary();
-		systemInfo.a("Registry", new ByteEncoding("Adobe"));
-		systemInfo.a("Ordering", new ByteEncoding("Identity"));
-		systemInfo.a("Supplement", 0);
-		cidFont.a("CIDSystemInfo", systemInfo);
-		cidFont.a("FontDescriptor", new PdfReference(descriptor));
+		systemInfo.Set("Registry", new ByteEncoding("Adobe"));
+		systemInfo.Set("Ordering", new ByteEncoding("Identity"));
+		systemInfo.Set("Supplement", 0);
+		cidFont.Set("CIDSystemInfo", systemInfo);
+		cidFont.Set("FontDescriptor", new PdfReference(descriptor));
 		cidFont.SetName("CIDToGIDMap", "Identity");
 		PdfArray w = new PdfArray();
 		List<int> glyphs = new List<int>(used.Keys);
@@ -651,12 +651,12 @@ internal class TrueTypeFontImpl : Font
 			w.b(new PdfInteger(glyph));
 			w.b(new PdfArray(new int[] { (int)Math.Round(file.Advance(glyph) * scale) }));
 		}
-		cidFont.a("W", w);
-		fontDictionary.a("DescendantFonts", new PdfArray());
+		cidFont.Set("W", w);
+		fontDictionary.Set("DescendantFonts", new PdfArray());
 		((PdfArray)fontDictionary.Get("DescendantFonts")).b(new PdfReference(cidFont));
 		ContentStream toUnicode = new ContentStream();
 		toUnicode.b(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
-		fontDictionary.a("ToUnicode", new PdfReference(toUnicode));
+		fontDictionary.Set("ToUnicode", new PdfReference(toUnicode));
 	}
 
 	private string ToUnicode(List<int> glyphs)
@@ -1198,27 +1198,27 @@ internal class CjkFontImpl : Font
 			cidFont.SetName("Subtype", "CIDFontType0");
 			cidFont.SetName("BaseFont", baseFont);
 			PdfDictionary systemInfo = new PdfDictionary();
-			systemInfo.a("Registry", new ByteEncoding("Adobe"));
-			systemInfo.a("Ordering", new ByteEncoding(collection[1]));
-			systemInfo.a("Supplement", int.Parse(collection[2], CultureInfo.InvariantCulture));
-			cidFont.a("CIDSystemInfo", systemInfo);
+			systemInfo.Set("Registry", new ByteEncoding("Adobe"));
+			systemInfo.Set("Ordering", new ByteEncoding(collection[1]));
+			systemInfo.Set("Supplement", int.Parse(collection[2], CultureInfo.InvariantCulture));
+			cidFont.Set("CIDSystemInfo", systemInfo);
 			PdfDictionary descriptor = new PdfDictionary();
 			descriptor.SetName("Type", "FontDescriptor");
 			descriptor.SetName("FontName", baseFont);
-			descriptor.a("Flags", 4);
-			descriptor.a("FontBBox", new PdfArray(new int[] { -200, -120, 1000, 880 }));
-			descriptor.a("ItalicAngle", 0);
-			descriptor.a("Ascent", 880);
-			descriptor.a("Descent", -120);
-			descriptor.a("CapHeight", 700);
-			descriptor.a("StemV", 80);
-			cidFont.a("FontDescriptor", new PdfReference(descriptor));
-			cidFont.a("DW", 1000);
+			descriptor.Set("Flags", 4);
+			descriptor.Set("FontBBox", new PdfArray(new int[] { -200, -120, 1000, 880 }));
+			descriptor.Set("ItalicAngle", 0);
+			descriptor.Set("Ascent", 880);
+			descriptor.Set("Descent", -120);
+			descriptor.Set("CapHeight", 700);
+			descriptor.Set("StemV", 80);
+			cidFont.Set("FontDescriptor", new PdfReference(descriptor));
+			cidFont.Set("DW", 1000);
 			PdfArray widths = new PdfArray(new int[] { 1, 95, 500 });
-			cidFont.a("W", widths);
+			cidFont.Set("W", widths);
 			PdfArray descendants = new PdfArray();
 			descendants.b(new PdfReference(cidFont));
-			fontDictionary.a("DescendantFonts", descendants);
+			fontDictionary.Set("DescendantFonts", descendants);
 		}
 		return fontDictionary;
 	}

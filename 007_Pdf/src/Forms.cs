@@ -31,7 +31,7 @@ internal abstract class ControlBase : IColorSpace
 			throw new ArgumentNullException("page");
 		}
 		this.page = page;
-		dictionary.a("T", new ByteEncoding(name ?? string.Empty));
+		dictionary.Set("T", new ByteEncoding(name ?? string.Empty));
 	}
 
 	internal ControlBase(PdfDictionary dictionary)
@@ -174,7 +174,7 @@ internal abstract class ControlBase : IColorSpace
 
 	public void SetFieldFlags(DocumentFlags value)
 	{
-		dictionary.a("Ff", (int)value);
+		dictionary.Set("Ff", (int)value);
 	}
 
 	internal virtual void AttachWidget()
@@ -277,7 +277,7 @@ internal class FormWidgetBase : ControlBase
 
 	public void a(DocumentFlags value)
 	{
-		a8().a("Ff", (int)value);
+		a8().Set("Ff", (int)value);
 		f(true);
 	}
 
@@ -517,7 +517,7 @@ internal class LoadedForm
 		if (form == null)
 		{
 			form = new PdfDictionary();
-			document.af().a("AcroForm", new PdfReference(form));
+			document.af().Set("AcroForm", new PdfReference(form));
 		}
 		return form;
 	}
@@ -527,7 +527,7 @@ internal class LoadedForm
 	/// </summary>
 	public void a(bool value)
 	{
-		Form().a("NeedAppearances", value);
+		Form().Set("NeedAppearances", value);
 	}
 
 	public bool h()
@@ -545,7 +545,7 @@ internal class LoadedForm
 		if (resources == null)
 		{
 			resources = new PdfDictionary();
-			Form().a("DR", resources);
+			Form().Set("DR", resources);
 		}
 		return resources;
 	}
@@ -820,10 +820,10 @@ internal class FormResources : IColorSpace
 	public FormResources()
 	{
 		PdfDictionary fonts = new PdfDictionary();
-		fonts.a("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
-		fonts.a("TiRo", new PdfReference(new FontStyle(BlendMode.TimesRoman, 12f).GetFontObject()));
-		fonts.a("ZaDb", new PdfReference(new FontStyle(BlendMode.ZapfDingbats, 12f).GetFontObject()));
-		dictionary.a("Font", fonts);
+		fonts.Set("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
+		fonts.Set("TiRo", new PdfReference(new FontStyle(BlendMode.TimesRoman, 12f).GetFontObject()));
+		fonts.Set("ZaDb", new PdfReference(new FontStyle(BlendMode.ZapfDingbats, 12f).GetFontObject()));
+		dictionary.Set("Font", fonts);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
@@ -868,7 +868,7 @@ internal class Sampler : IColorSpace
 		dictionary.SetName("SubFilter", "adbe.x509.rsa_sha1");
 		if (certificate != null)
 		{
-			dictionary.a("Cert", new ByteEncoding(certificate.RawData, true));
+			dictionary.Set("Cert", new ByteEncoding(certificate.RawData, true));
 			dictionary.SetString("Name", certificate.GetNameInfo(X509NameType.SimpleName, false));
 		}
 		dictionary.SetValue("M", DateTime.Now);

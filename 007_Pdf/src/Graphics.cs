@@ -167,12 +167,12 @@ internal class PageContext2
 		if (group == null)
 		{
 			group = new PdfDictionary();
-			resources.a(category, group);
+			resources.Set(category, group);
 		}
 		else if (!(resources.Get(category) is PdfDictionary))
 		{
 			group = (PdfDictionary)group.Copy();
-			resources.a(category, group);
+			resources.Set(category, group);
 		}
 		PdfReference reference = resource as PdfReference ?? new PdfReference(resource);
 		foreach (PdfName key in group.Keys())
@@ -187,7 +187,7 @@ internal class PageContext2
 		{
 			n++;
 		}
-		group.a(prefix + n, reference);
+		group.Set(prefix + n, reference);
 		return prefix + n;
 	}
 
@@ -814,12 +814,12 @@ internal class Drawable : IColorSpace
 	{
 		stream.SetName("Type", "XObject");
 		stream.SetName("Subtype", "Form");
-		stream.a("BBox", new PdfArray(new float[] { box.X, box.Y, box.X + size.Width, box.Y + size.Height }));
+		stream.Set("BBox", new PdfArray(new float[] { box.X, box.Y, box.X + size.Width, box.Y + size.Height }));
 		if (box.X != 0f || box.Y != 0f)
 		{
-			stream.a("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, -box.X, -box.Y }));
+			stream.Set("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, -box.X, -box.Y }));
 		}
-		stream.a("Resources", resources);
+		stream.Set("Resources", resources);
 		return stream;
 	}
 }

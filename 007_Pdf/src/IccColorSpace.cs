@@ -26,13 +26,13 @@ internal class IccColorSpace : ColorSpace, IColorSpace
         cal.Add(csName);
 
         PdfDictionary dict = new PdfDictionary();
-        dict.Add("WhitePoint", new PdfArray(whitePoint));
+        dict.Set("WhitePoint", new PdfArray(whitePoint));
         if (this.gamma !=null)
-            dict.Add("Gamma", new PdfArray(gamma));
+            dict.Set("Gamma", new PdfArray(gamma));
         if (blackPoint !=null)
-            dict.Add("BlackPoint", new PdfArray(blackPoint));
+            dict.Set("BlackPoint", new PdfArray(blackPoint));
         if (matrix !=null)
-            dict.Add("Matrix", new PdfArray(matrix));
+            dict.Set("Matrix", new PdfArray(matrix));
 
         cal.Add(dict);
 

@@ -838,9 +838,9 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 		stream = new ContentStream();
 		stream.SetName("Type", "XObject");
 		stream.SetName("Subtype", "Image");
-		stream.a("Width", image.Width);
-		stream.a("Height", image.Height);
-		stream.a("BitsPerComponent", 8);
+		stream.Set("Width", image.Width);
+		stream.Set("Height", image.Height);
+		stream.Set("BitsPerComponent", 8);
 		if (jpeg != null)
 		{
 			stream.b(jpeg);
@@ -882,12 +882,12 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 			ContentStream mask = new ContentStream();
 			mask.SetName("Type", "XObject");
 			mask.SetName("Subtype", "Image");
-			mask.a("Width", image.Width);
-			mask.a("Height", image.Height);
-			mask.a("BitsPerComponent", 8);
+			mask.Set("Width", image.Width);
+			mask.Set("Height", image.Height);
+			mask.Set("BitsPerComponent", 8);
 			mask.SetName("ColorSpace", "DeviceGray");
 			mask.b(alpha);
-			stream.a("SMask", new PdfReference(mask));
+			stream.Set("SMask", new PdfReference(mask));
 		}
 		return stream;
 	}

@@ -11,7 +11,7 @@ internal abstract class AnnotationBase : Annotation {
         // The AP entry is written only when the appearance exists and its c() result is non-null,
         // so calling Appearance() alone adds nothing to the output.
         if (appearance != null && appearance.c() != null) {
-            this.Dictionary.a("AP", (IColorSpace)appearance);
+            this.Dictionary.Set("AP", (IColorSpace)appearance);
         }
     }
     /// <summary>
@@ -45,16 +45,16 @@ internal class Annotation3D : AnnotationBase {
         base.WriteSubtype();
         // Adds the Subtype after the base entries, so the annotation dictionary is tagged as a 3D
         // annotation.
-        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("3D"));
+        this.Dictionary.Set("Subtype", (ContentEntry)new PdfName("3D"));
     }
     protected override void WriteAppearance() {
         base.WriteAppearance();
         // The 3DD entry refers to the model stream indirectly; building an annotation with only
         // bounds leaves modelStream null until FileName is set, so writing it before that will fail.
-        this.Dictionary.a("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
+        this.Dictionary.Set("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
         if (activation != null) {
             // 3DA is written only when activation settings were assigned.
-            this.Dictionary.b("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
+            this.Dictionary.Set("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
         }
     }
     public ActivationSettings Activation() {
@@ -162,11 +162,11 @@ internal class CrossSection3D : IColorSpace {
     }
     protected virtual void InitializeDictionary() {
         dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DCrossSection"));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DCrossSection"));
     }
     protected virtual void WriteDictionary() {
         if (color != null) {
-            this.Dictionary().a("C", (ContentEntry)new PdfArray(color));
+            this.Dictionary().Set("C", (ContentEntry)new PdfArray(color));
         }
         PdfArray offsetArray;
         if (offset != null) {
@@ -188,11 +188,11 @@ internal class CrossSection3D : IColorSpace {
             } else {
                 offsetArray.a(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
             }
-            this.Dictionary().b("O", (ContentEntry)new PdfArray(offsetArray));
+            this.Dictionary().Set("O", (ContentEntry)new PdfArray(offsetArray));
         }
         // Opacity and the plane and intersection colors are written on every save, whether or not
         // they were set.
-        this.Dictionary().a("PO", (ContentEntry)new PdfInteger(opacity));
+        this.Dictionary().Set("PO", (ContentEntry)new PdfInteger(opacity));
         // Channels are scaled from 0..255 to 0..1, e.g. a red of 255 gives 1.0 and 128 gives about
         // 0.502.
         float planeRed = planeColor.j() / 255f;
@@ -203,7 +203,7 @@ internal class CrossSection3D : IColorSpace {
         planeArray.a(1, (ContentEntry)new PdfInteger(planeRed));
         planeArray.a(2, (ContentEntry)new PdfInteger(planeGreen));
         planeArray.a(3, (ContentEntry)new PdfInteger(planeBlue));
-        this.Dictionary().b("PC", (ContentEntry)new PdfArray(planeArray));
+        this.Dictionary().Set("PC", (ContentEntry)new PdfArray(planeArray));
         float intersectionRed = intersectionColor.j() / 255f;
         float intersectionGreen = intersectionColor.c() / 255f;
         float intersectionBlue = intersectionColor.b() / 255f;
@@ -212,8 +212,8 @@ internal class CrossSection3D : IColorSpace {
         intersectionArray.a(1, (ContentEntry)new PdfInteger(intersectionRed));
         intersectionArray.a(2, (ContentEntry)new PdfInteger(intersectionGreen));
         intersectionArray.a(3, (ContentEntry)new PdfInteger(intersectionBlue));
-        this.Dictionary().b("IC", (ContentEntry)new PdfArray(intersectionArray));
-        this.Dictionary().a("IV", (ContentEntry)new PdfBoolean(intersectionVisible));
+        this.Dictionary().Set("IC", (ContentEntry)new PdfArray(intersectionArray));
+        this.Dictionary().Set("IV", (ContentEntry)new PdfBoolean(intersectionVisible));
     }
     public float[] Color() {
         return color;
@@ -318,11 +318,11 @@ internal class LightingScheme3D : IColorSpace {
     }
     protected virtual void InitializeDictionary() {
         dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DLightingScheme"));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DLightingScheme"));
     }
     protected virtual void WriteDictionary() {
         // The enum value's name is used as the Subtype name.
-        this.Dictionary().a("Subtype", (ContentEntry)new PdfName((System.Enum)scheme));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)scheme));
     }
     internal PdfDictionary Dictionary() {
         return dictionary;
@@ -386,60 +386,60 @@ internal class Projection3D : IColorSpace {
     }
     protected virtual void InitializeDictionary() {
         dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("P"));
+        dictionary.Set("Type", (ContentEntry)new PdfName("P"));
     }
     protected virtual void WriteDictionary() {
-        this.Dictionary().a("Subtype", (ContentEntry)new PdfName(projectionKind == Flow.a ? "O" : "P"));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName(projectionKind == Flow.a ? "O" : "P"));
         // Any coordinate system other than ResizeMode.a is written as ANF.
         if (this.CoordinateSystem() == ResizeMode.a) {
-            this.Dictionary().a("CS", (ContentEntry)new PdfName("XNF"));
+            this.Dictionary().Set("CS", (ContentEntry)new PdfName("XNF"));
         } else {
-            this.Dictionary().a("CS", (ContentEntry)new PdfName("ANF"));
+            this.Dictionary().Set("CS", (ContentEntry)new PdfName("ANF"));
         }
         // The scale factor is written only with ResizeMode.a, and a negative value leaves it out.
         if (this.CoordinateSystem() == ResizeMode.a && scaleFactor >= 0f) {
-            this.Dictionary().a("F", (ContentEntry)new PdfInteger(scaleFactor));
+            this.Dictionary().Set("F", (ContentEntry)new PdfInteger(scaleFactor));
         }
         // Near clip goes out for Flow.b whenever it is non-negative; for Flow.a it also needs
         // ResizeMode.a.
         if (projectionKind == Flow.b && nearClip >= 0f) {
-            this.Dictionary().a("N", (ContentEntry)new PdfInteger(nearClip));
+            this.Dictionary().Set("N", (ContentEntry)new PdfInteger(nearClip));
         } else if (projectionKind == Flow.a && coordinateSystem == ResizeMode.a && nearClip >= 0f) {
-            this.Dictionary().a("N", (ContentEntry)new PdfInteger(nearClip));
+            this.Dictionary().Set("N", (ContentEntry)new PdfInteger(nearClip));
         }
         if (projectionKind == Flow.b) {
-            this.Dictionary().a("FOV", (ContentEntry)new PdfInteger(fieldOfView));
+            this.Dictionary().Set("FOV", (ContentEntry)new PdfInteger(fieldOfView));
         }
         // Zero or negative scale is left out; the key depends on the projection kind, PS for
         // Flow.b and OS for Flow.a.
         if (scale > 0f) {
             if (projectionKind == Flow.b) {
-                this.Dictionary().a("PS", (ContentEntry)new PdfInteger(scale));
+                this.Dictionary().Set("PS", (ContentEntry)new PdfInteger(scale));
             }
             if (projectionKind == Flow.a) {
-                this.Dictionary().a("OS", (ContentEntry)new PdfInteger(scale));
+                this.Dictionary().Set("OS", (ContentEntry)new PdfInteger(scale));
             }
         }
         // Only one OB value is written; a mode that matches none of these cases writes no OB
         // entry.
         if (offBoxMode == global::OffBoxMode.e) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Absolute"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Absolute"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.b) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("H"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("H"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.d) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Max"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Max"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.c) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Min"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Min"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.a) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("W"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("W"));
         }
     }
     public ResizeMode CoordinateSystem() {
@@ -510,25 +510,25 @@ internal class RenderMode3D : IColorSpace {
     }
     protected virtual void InitializeDictionary() {
         dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DRenderMode"));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DRenderMode"));
     }
     protected virtual void WriteDictionary() {
         // Written on every save, so the ambient and face colors must be set before writing.
-        this.Dictionary().b("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
         PdfArray ambientArray = new PdfArray();
         ambientArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
         ambientArray.a(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
         ambientArray.a(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
         ambientArray.a(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
-        this.Dictionary().b("AC", (ContentEntry)new PdfArray(ambientArray));
+        this.Dictionary().Set("AC", (ContentEntry)new PdfArray(ambientArray));
         PdfArray faceArray = new PdfArray();
         faceArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
         faceArray.a(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
         faceArray.a(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
         faceArray.a(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
-        this.Dictionary().b("FC", (ContentEntry)new PdfArray(faceArray));
-        this.Dictionary().a("O", (ContentEntry)new PdfInteger(opacity));
-        this.Dictionary().a("CV", (ContentEntry)new PdfInteger(clipValue));
+        this.Dictionary().Set("FC", (ContentEntry)new PdfArray(faceArray));
+        this.Dictionary().Set("O", (ContentEntry)new PdfInteger(opacity));
+        this.Dictionary().Set("CV", (ContentEntry)new PdfInteger(clipValue));
     }
     public RgbColor AmbientColor() {
         return ambientColor;
@@ -591,50 +591,50 @@ internal class View3D : IColorSpace {
     }
     protected virtual void InitializeDictionary() {
         dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
-        this.Dictionary().b("Type", (ContentEntry)new PdfName("3DView"));
+        this.Dictionary().Set("Type", (ContentEntry)new PdfName("3DView"));
     }
     protected virtual void WriteDictionary() {
         // Empty names are treated like null and skipped.
         if (viewName != null && viewName.Length > 0) {
-            this.Dictionary().b("XN", (ContentEntry)new ByteEncoding(viewName));
+            this.Dictionary().Set("XN", (ContentEntry)new ByteEncoding(viewName));
         }
         if (internalName != null && internalName.Length > 0) {
-            this.Dictionary().b("IN", (ContentEntry)new ByteEncoding(internalName));
+            this.Dictionary().Set("IN", (ContentEntry)new ByteEncoding(internalName));
         }
         // A non-empty U3D source takes priority: the matrix is then ignored and the view is marked
         // with the U3D scheme instead.
         if (u3dSource != null && u3dSource.Length > 0) {
-            this.Dictionary().b("MS", (ContentEntry)new PdfName("U3D"));
-            this.Dictionary().b("U3DPath", (ContentEntry)new PdfName(u3dSource));
+            this.Dictionary().Set("MS", (ContentEntry)new PdfName("U3D"));
+            this.Dictionary().Set("U3DPath", (ContentEntry)new PdfName(u3dSource));
         } else {
             // A view without a U3D source must carry a camera-to-world matrix; leaving both unset
             // makes writing throw.
             if (cameraToWorld == null) {
                 throw new System.ArgumentNullException();
             }
-            this.Dictionary().b("MS", (ContentEntry)new PdfName("M"));
+            this.Dictionary().Set("MS", (ContentEntry)new PdfName("M"));
             PdfArray matrix = new PdfArray();
             // Writes every element of the array, so an array longer than 12 produces a longer C2W
             // entry; the setter only rejects arrays shorter than 12.
             for (int i = 0; i < cameraToWorld.Length; i++) {
                 matrix.a(i, (ContentEntry)new PdfInteger(cameraToWorld[i]));
             }
-            this.Dictionary().a("C2W", (ContentEntry)new PdfArray(matrix));
+            this.Dictionary().Set("C2W", (ContentEntry)new PdfArray(matrix));
         }
         if (cameraDistance > 0f) {
-            this.Dictionary().a("CO", (ContentEntry)new PdfInteger(cameraDistance));
+            this.Dictionary().Set("CO", (ContentEntry)new PdfInteger(cameraDistance));
         }
         if (projection != null) {
-            this.Dictionary().b("P", (ContentEntry)new PdfReference((IColorSpace)projection));
+            this.Dictionary().Set("P", (ContentEntry)new PdfReference((IColorSpace)projection));
         }
         if (background != null) {
-            this.Dictionary().b("BG", (ContentEntry)new PdfReference((IColorSpace)background));
+            this.Dictionary().Set("BG", (ContentEntry)new PdfReference((IColorSpace)background));
         }
         if (renderMode != null) {
-            this.Dictionary().b("RM", (ContentEntry)new PdfReference((IColorSpace)renderMode));
+            this.Dictionary().Set("RM", (ContentEntry)new PdfReference((IColorSpace)renderMode));
         }
         if (lightingScheme != null) {
-            this.Dictionary().b("LS", (ContentEntry)new PdfReference((IColorSpace)lightingScheme));
+            this.Dictionary().Set("LS", (ContentEntry)new PdfReference((IColorSpace)lightingScheme));
         }
         // Cross sections and named views are written as arrays of indirect references in list
         // order; empty lists add no entry.
@@ -643,17 +643,17 @@ internal class View3D : IColorSpace {
             for (int i = 0; i < crossSections.Count; i++) {
                 sections.a(i, (ContentEntry)new PdfReference((IColorSpace)crossSections[i]));
             }
-            this.Dictionary().a("SA", (ContentEntry)new PdfArray(sections));
+            this.Dictionary().Set("SA", (ContentEntry)new PdfArray(sections));
         }
         if (namedViews != null && namedViews.Count > 0) {
             PdfArray views = new PdfArray();
             for (int i = 0; i < namedViews.Count; i++) {
                 views.a(i, (ContentEntry)new PdfReference((IColorSpace)namedViews[i]));
             }
-            this.Dictionary().a("NA", (ContentEntry)new PdfArray(views));
+            this.Dictionary().Set("NA", (ContentEntry)new PdfArray(views));
         }
         // NR is always written, false by default.
-        this.Dictionary().a("NR", (ContentEntry)new PdfBoolean(notRendered));
+        this.Dictionary().Set("NR", (ContentEntry)new PdfBoolean(notRendered));
     }
     public Background Background() {
         return background;
@@ -771,7 +771,7 @@ internal abstract class LinkAnnotation2 : Annotation {
     }
     protected override void WriteSubtype() {
         base.WriteSubtype();
-        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("Link"));
+        this.Dictionary.Set("Subtype", (ContentEntry)new PdfName("Link"));
     }
 }
 internal abstract class ActionLinkBase : LinkAnnotation2 {
@@ -803,7 +803,7 @@ internal class ActionLink : ActionLinkBase {
         base.WriteAppearance();
         // Writes whatever Action() returns, so a link built without an action must have one set
         // before writing.
-        this.Dictionary.a("A", (IColorSpace)this.Action());
+        this.Dictionary.Set("A", (IColorSpace)this.Action());
     }
 }
 internal class ActionCollection : CollectionBase {

@@ -27,7 +27,7 @@ internal class NamedView : IColorSpace
 	protected virtual void InitializeNode()
 	{
 		dictionary.AddDataChanged(OnDictionaryWriting);
-		dictionary.a("Type", new PdfName("3DNode"));
+		dictionary.Set("Type", new PdfName("3DNode"));
 	}
 
 	/// <summary>
@@ -35,12 +35,12 @@ internal class NamedView : IColorSpace
 	/// </summary>
 	protected virtual void BuildNodeEntries()
 	{
-		GetNodeDictionary().a("O", new PdfInteger(opacity / 100f));
-		GetNodeDictionary().a("V", new PdfBoolean(visible));
+		GetNodeDictionary().Set("O", new PdfInteger(opacity / 100f));
+		GetNodeDictionary().Set("V", new PdfBoolean(visible));
 		// A null or empty name leaves N out.
 		if (name != null && name.Length > 0)
 		{
-			GetNodeDictionary().a("N", new PdfName(name));
+			GetNodeDictionary().Set("N", new PdfName(name));
 		}
 		// Only the first twelve values are written; a null or shorter array leaves M out.
 		if (transformMatrix != null && transformMatrix.Length >= 12)
@@ -49,7 +49,7 @@ internal class NamedView : IColorSpace
 			// Invariant culture keeps a dot as decimal separator on any locale; at most four
 			// decimals survive, so 1.23456 prints as 1.2346.
 			stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "[{0:0.####} {1:0.####} {2:0.####} {3:0.####} {4:0.####} {5:0.####} {6:0.####} {7:0.####} {8:0.####} {9:0.####} {10:0.####} {11:0.####}]\n", transformMatrix[0], transformMatrix[1], transformMatrix[2], transformMatrix[3], transformMatrix[4], transformMatrix[5], transformMatrix[6], transformMatrix[7], transformMatrix[8], transformMatrix[9], transformMatrix[10], transformMatrix[11]);
-			GetNodeDictionary().a("M", new PdfName(stringBuilder.ToString()));
+			GetNodeDictionary().Set("M", new PdfName(stringBuilder.ToString()));
 		}
 	}
 

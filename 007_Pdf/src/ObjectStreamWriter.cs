@@ -45,14 +45,14 @@ internal class ObjectStreamWriter : ContentStream
 				// first, both to come before the objects and for Position to count it.
 				WriteOffsets();
 				writer.Flush();
-				((PdfDictionary)this).b("First", new PdfInteger(writer.BaseStream.Position));
+				((PdfDictionary)this).Set("First", new PdfInteger(writer.BaseStream.Position));
 				WriteBuffer();
 				writer.Flush();
 				b(content.ToArray());
 			}
 		}
-		((PdfDictionary)this).b("N", new PdfInteger(bwx.Count));
-		((PdfDictionary)this).b("Type", new PdfName("ObjStm"));
+		((PdfDictionary)this).Set("N", new PdfInteger(bwx.Count));
+		((PdfDictionary)this).Set("Type", new PdfName("ObjStm"));
 		base.Save(stream);
 	}
 	private void WriteOffsets()

@@ -28,11 +28,11 @@ internal class CalibratedGray : ColorSpace, IColorSpace
             var cal = new PdfName("CalGray");
             internals.Add(cal);
             var obj = new PdfDictionary();
-            obj.AddName("WhitePoint", new PdfArray(_whitePoint));
-            obj.AddName("Gamma", new PdfInteger(_gamma));
+            obj.Set("WhitePoint", new PdfArray(_whitePoint));
+            obj.Set("Gamma", new PdfInteger(_gamma));
             if (_blackPoint != null)
             {
-                obj.AddName("BlackPoint", new PdfArray(_blackPoint));
+                obj.Set("BlackPoint", new PdfArray(_blackPoint));
             }
             internals.Add(obj);
         }

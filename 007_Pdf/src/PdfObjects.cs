@@ -547,7 +547,7 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// Sets an entry; a null value removes it.
 	/// </summary>
-	public void a(string key, ContentEntry value)
+	public void Set(string key, ContentEntry value)
 	{
 		if (value == null)
 		{
@@ -560,45 +560,19 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// Sets an entry to an indirect reference to the object a wrapper stands for.
 	/// </summary>
-	public void a(string key, IColorSpace value)
+	public void Set(string key, IColorSpace value)
 	{
-		a(key, value == null ? null : (ContentEntry)new PdfReference(value));
+		Set(key, value == null ? null : (ContentEntry)new PdfReference(value));
 	}
 
-	public void a(string key, bool value)
+	public void Set(string key, bool value)
 	{
-		a(key, new PdfBoolean(value));
+		Set(key, new PdfBoolean(value));
 	}
 
-	public void a(string key, int value)
+	public void Set(string key, int value)
 	{
-		a(key, new PdfInteger(value));
-	}
-
-	public void a(string key, string value)
-	{
-		a(key, new ByteEncoding(value));
-	}
-
-	/// <summary>
-	/// Replaces an entry, adding it when missing.
-	/// </summary>
-	public void b(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	/// <summary>
-	/// Replaces an entry with a name.
-	/// </summary>
-	public void b(string key, string value)
-	{
-		SetName(key, value);
-	}
-
-	public void c(string key, string value)
-	{
-		a(key, new ByteEncoding(value));
+		Set(key, new PdfInteger(value));
 	}
 
 	/// <summary>
@@ -606,7 +580,7 @@ internal class PdfDictionary : ContentEntry
 	/// </summary>
 	public static void a(PdfDictionary dictionary, string key, IColorSpace wrapper)
 	{
-		dictionary.a(key, wrapper);
+		dictionary.Set(key, wrapper);
 	}
 
 	/// <summary>
@@ -651,67 +625,24 @@ internal class PdfDictionary : ContentEntry
 		return new List<ContentEntry>(items.Values);
 	}
 
-	public void Set(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	public void Set(string key, IColorSpace value)
-	{
-		a(key, value);
-	}
-
-	public void Set(string key, int value)
-	{
-		a(key, value);
-	}
-
 	public void Set(string key, float value)
 	{
-		a(key, new PdfInteger(value));
-	}
-
-	public void Add(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	public void Add(string key, IColorSpace value)
-	{
-		a(key, value);
-	}
-
-	public void Add(string key, bool value)
-	{
-		a(key, value);
-	}
-
-	/// <summary>
-	/// Sets an entry to a name.
-	/// </summary>
-	public void Set(string key, string value)
-	{
-		SetName(key, value);
-	}
-
-	public void AddName(string key, ContentEntry value)
-	{
-		a(key, value);
+		Set(key, new PdfInteger(value));
 	}
 
 	public void SetName(string key, string value)
 	{
-		a(key, new PdfName(value));
+		Set(key, new PdfName(value));
 	}
 
 	public void SetString(string key, string value)
 	{
-		a(key, new ByteEncoding(value));
+		Set(key, new ByteEncoding(value));
 	}
 
 	public void SetValue(string key, int value)
 	{
-		a(key, new PdfInteger(value));
+		Set(key, new PdfInteger(value));
 	}
 
 	/// <summary>
@@ -719,7 +650,7 @@ internal class PdfDictionary : ContentEntry
 	/// </summary>
 	public void SetValue(string key, DateTime value)
 	{
-		a(key, new ByteEncoding(Serializer.FormatDate(value)));
+		Set(key, new ByteEncoding(Serializer.FormatDate(value)));
 	}
 
 	/// <summary>
@@ -1016,8 +947,8 @@ internal class ContentStream : PdfDictionary
 				rest.b(new PdfName(filters[k]));
 				restParms.b(parms[k] ?? PdfNull.Value);
 			}
-			a("Filter", rest);
-			a("DecodeParms", restParms);
+			Set("Filter", rest);
+			Set("DecodeParms", restParms);
 		}
 	}
 

@@ -443,7 +443,7 @@ internal class PdfParser
 				if (type != null && type.c() == "Catalog")
 				{
 					trailer = new PdfDictionary();
-					trailer.a("Root", new PdfReference(this, number, 0));
+					trailer.Set("Root", new PdfReference(this, number, 0));
 					break;
 				}
 			}
@@ -1063,8 +1063,8 @@ internal partial class PdfDocument : Document2
 	{
 		PdfDictionary outlines = new PdfDictionary();
 		outlines.SetName("Type", "Outlines");
-		outlines.a("Count", 0);
-		catalog.a("Outlines", new PdfReference(outlines));
+		outlines.Set("Count", 0);
+		catalog.Set("Outlines", new PdfReference(outlines));
 	}
 
 	/// <summary>
@@ -1136,13 +1136,13 @@ internal partial class PdfDocument : Document2
 			}
 			else
 			{
-				page.k().a("Parent", new PdfReference(tree));
+				page.k().Set("Parent", new PdfReference(tree));
 			}
 			kids.b(new PdfReference(page));
 		}
-		tree.a("Kids", kids);
-		tree.a("Count", pages.GetCount());
-		root.a("Pages", new PdfReference(tree));
+		tree.Set("Kids", kids);
+		tree.Set("Count", pages.GetCount());
+		root.Set("Pages", new PdfReference(tree));
 		return root;
 	}
 }
@@ -1181,7 +1181,7 @@ internal class LoadedPageList
 					ContentEntry inherited = Document2.Inherited(node, key);
 					if (inherited != null)
 					{
-						node.a(key, inherited.Copy());
+						node.Set(key, inherited.Copy());
 					}
 				}
 			}

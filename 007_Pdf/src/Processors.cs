@@ -39,15 +39,15 @@ internal class TextFieldWidget : FormWidgetBase
                 // the field's own rectangle.
                 RectangleF bounds = context == null ? this.ag() : context.m();
                 Drawable drawable = new Drawable(bounds.Size);
-                appearance.a("N", new PdfReference(drawable));
-                widget.a("AP", appearance);
+                appearance.Set("N", new PdfReference(drawable));
+                widget.Set("AP", appearance);
                 return;
             }
             RectangleF bBox = context == null ? this.ag() : context.m();
             Drawable formObject = new Drawable(bBox.Size);
             this.DrawText(formObject.k(), context);
-            appearance.a("N", new PdfReference(formObject));
-            widget.a("AP", appearance);
+            appearance.Set("N", new PdfReference(formObject));
+            widget.Set("AP", appearance);
         }
     }
 
@@ -204,14 +204,14 @@ internal class TextFieldWidget : FormWidgetBase
             {
                 PdfDictionary characteristics = this.a4().d(metadata.Get("MK")) as PdfDictionary;
                 PdfArray background = color.d();
-                characteristics.b("BG", background);
+                characteristics.Set("BG", background);
             }
             else
             {
                 PdfDictionary dictionary2 = new PdfDictionary();
                 PdfArray background2 = color.d();
-                dictionary2.b("BG", background2);
-                metadata.b("MK", dictionary2);
+                dictionary2.Set("BG", background2);
+                metadata.Set("MK", dictionary2);
             }
             // Changing the background marks the form so its appearances are rebuilt.
             base.w().a(true);
@@ -249,7 +249,7 @@ internal class TextFieldWidget : FormWidgetBase
                 throw new ArgumentNullException("DefaultValue");
             }
             string str = value;
-            this.a8().c("DV", str);
+            this.a8().SetString("DV", str);
             this.f(true);
         }
     }
@@ -300,7 +300,7 @@ internal class TextFieldWidget : FormWidgetBase
                 code.SetFontName(str);
                 code.SetFontSize(num);
                 code.SetTextColor(value);
-                metadata.b("DA", new ByteEncoding(code.ToString()));
+                metadata.Set("DA", new ByteEncoding(code.ToString()));
             }
             else
             {
@@ -308,7 +308,7 @@ internal class TextFieldWidget : FormWidgetBase
                 code2.SetFontName(this.x().n());
                 code2.SetFontSize(this.x().k());
                 code2.SetTextColor(value);
-                metadata.b("DA", new ByteEncoding(code2.ToString()));
+                metadata.Set("DA", new ByteEncoding(code2.ToString()));
             }
         }
     }
@@ -329,7 +329,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.a8(), this.a4()).b("H", new PdfName(this.ToHighlightName(value)));
+            this.b(this.a8(), this.a4()).Set("H", new PdfName(this.ToHighlightName(value)));
         }
     }
 
@@ -376,7 +376,7 @@ internal class TextFieldWidget : FormWidgetBase
         set
         {
             int num = value;
-            this.a8().a("MaxLen", num);
+            this.a8().Set("MaxLen", num);
             this.f(true);
         }
     }
@@ -480,7 +480,7 @@ internal class TextFieldWidget : FormWidgetBase
                 {
                     throw new ArgumentNullException("text");
                 }
-                this.a8().a("V", new ByteEncoding(value));
+                this.a8().Set("V", new ByteEncoding(value));
                 PdfDictionary metadata = this.b(this.a8(), this.a4());
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
@@ -515,7 +515,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.a8(), this.a4()).a("Q", new PdfInteger((int)value));
+            this.b(this.a8(), this.a4()).Set("Q", new PdfInteger((int)value));
         }
     }
 }

@@ -82,7 +82,7 @@ internal class SelectList : FormWidgetBase
 		int index = A_0;
 		if (!this.at())
 		{
-			this.a8().a("I", new PdfArray(new int[]
+			this.a8().Set("I", new PdfArray(new int[]
 			{
 				index
 			}));
@@ -121,7 +121,7 @@ internal class SelectList : FormWidgetBase
 			ContentEntry entry = this.a4().d(this.a8().Get("V"));
 			if (entry == null || entry is ByteEncoding)
 			{
-				this.a8().c("V", value);
+				this.a8().SetString("V", value);
 			}
 			else
 			{
@@ -129,12 +129,12 @@ internal class SelectList : FormWidgetBase
 				PdfArray values = entry as PdfArray;
 				values.f();
 				values.b(new ByteEncoding(value));
-				this.a8().a("V", values);
+				this.a8().Set("V", values);
 			}
 		}
 		else
 		{
-			this.a8().c("V", value);
+			this.a8().SetString("V", value);
 		}
 		this.f(true);
 	}

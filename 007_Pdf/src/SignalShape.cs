@@ -33,7 +33,7 @@ internal class SignalShape : TraceBase
 	protected override void Initialize()
 	{
 		base.Initialize();
-		base.a8().a("FT", new PdfName("Sig"));
+		base.a8().Set("FT", new PdfName("Sig"));
 	}
 	internal override void Refresh()
 	{
@@ -43,7 +43,7 @@ internal class SignalShape : TraceBase
 		if (this.source != null)
 		{
 			IColorSpace colorSpace = new Sampler(base.aq().f(), this.source, this.source.m());
-			base.a8().b("V", new PdfReference(colorSpace));
+			base.a8().Set("V", new PdfReference(colorSpace));
 		}
 	}
 	public AnnotationAppearance Geometry

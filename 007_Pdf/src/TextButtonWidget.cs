@@ -25,12 +25,12 @@ internal class TextButtonWidget : FormField
 	public void BuildMenuTree()
 	{
 		PdfDictionary action = new PdfDictionary();
-		action.a("N", new PdfName("Print"));
-		action.a("S", new PdfName("Named"));
+		action.Set("N", new PdfName("Print"));
+		action.Set("S", new PdfName("Named"));
 		PdfArray kids = base.a8().Get("Kids") as PdfArray;
 		PdfReference reference = kids.c(0) as PdfReference;
 		PdfDictionary widget = reference.d() as PdfDictionary;
-		widget.a("A", action);
+		widget.Set("A", action);
 	}
 	internal override void Draw()
 	{
@@ -71,7 +71,7 @@ internal class TextButtonWidget : FormField
 	{
 		base.Initialize();
 		// Marks the field as a button in the field dictionary, whatever the base wrote.
-		base.a8().a("FT", new PdfName("Btn"));
+		base.a8().Set("FT", new PdfName("Btn"));
 		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
 		base.a(base.am() | DocumentFlags.n);
 	}

@@ -60,7 +60,7 @@ internal class ToggleShape : ShapeBase
 				// Checking stores V as "Yes"; unchecking removes V rather than writing "Off".
 				if (this.enabled)
 				{
-					base.a8().b("V", "Yes");
+					base.a8().SetName("V", "Yes");
 					return;
 				}
 				base.a8().Remove("V");
