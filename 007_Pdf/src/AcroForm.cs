@@ -47,7 +47,7 @@ internal class AcroForm : IColorSpace {
         if (controlDictionary.ContainsKey("Kids")) {
             PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // The kids array is cleared and set back, so the entry remains but is empty.
-            kids.f();
+            kids.Clear();
             controlDictionary.Set("Kids", kids);
         }
     }
@@ -57,17 +57,17 @@ internal class AcroForm : IColorSpace {
             PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // Each kid widget is located through its own P page reference; a page without Annots
             // is left unchanged.
-            for (int i = 0; i < kids.e(); i++) {
-                PdfReference kidReference = kids.c(i) as PdfReference;
+            for (int i = 0; i < kids.Count(); i++) {
+                PdfReference kidReference = kids.Get(i) as PdfReference;
                 PdfDictionary kidDictionary = kidReference.d() as PdfDictionary;
                 PdfReference pageReference = kidDictionary.Get("P") as PdfReference;
                 PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
                 if (pageDictionary.ContainsKey("Annots")) {
                     PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
-                    annots.a(kidReference);
+                    annots.Remove(kidReference);
                     // The reference is appended and then the list is processed so the page's
                     // Annots entry gets the updated array.
-                    annots.d();
+                    annots.RemoveDuplicates();
                     pageDictionary.Set("Annots", annots);
                 }
             }
@@ -82,8 +82,8 @@ internal class AcroForm : IColorSpace {
             PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
             if (pageDictionary.ContainsKey("Annots")) {
                 PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
-                annots.a(new PdfReference(controlDictionary));
-                annots.d();
+                annots.Remove(new PdfReference(controlDictionary));
+                annots.RemoveDuplicates();
                 pageDictionary.Set("Annots", annots);
             }
         }

@@ -114,7 +114,7 @@ internal class PdfStream : ContentStream
 			PdfArray list = new PdfArray();
 			foreach (View3D view in views)
 			{
-				list.b(new PdfReference(view));
+				list.Add(new PdfReference(view));
 			}
 			Set("VA", list);
 		}

@@ -353,11 +353,11 @@ internal class Destination : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray destination = new PdfArray();
-		destination.b(new PdfReference(page));
-		destination.b(new PdfName("XYZ"));
-		destination.b(new PdfInteger(location.X));
-		destination.b(new PdfInteger(page.d().Height - location.Y));
-		destination.b(new PdfInteger(zoom));
+		destination.Add(new PdfReference(page));
+		destination.Add(new PdfName("XYZ"));
+		destination.Add(new PdfInteger(location.X));
+		destination.Add(new PdfInteger(page.d().Height - location.Y));
+		destination.Add(new PdfInteger(zoom));
 		return destination;
 	}
 }

@@ -186,8 +186,8 @@ internal class AttachmentListImpl : IColorSpace
 		PdfArray names = new PdfArray();
 		foreach (AttachmentImpl item in sorted)
 		{
-			names.b(new ByteEncoding(item.b()));
-			names.b(new PdfReference(item));
+			names.Add(new ByteEncoding(item.b()));
+			names.Add(new PdfReference(item));
 		}
 		PdfDictionary tree = new PdfDictionary();
 		tree.Set("Names", names);

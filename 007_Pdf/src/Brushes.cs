@@ -345,9 +345,9 @@ internal abstract class BrushSettingsImpl : Brush2
 		PdfArray encode = new PdfArray();
 		foreach (RgbColor[] piece in pieces)
 		{
-			functions.b(Interpolation(piece[0], piece[1]));
-			encode.b(new PdfInteger(0));
-			encode.b(new PdfInteger(1));
+			functions.Add(Interpolation(piece[0], piece[1]));
+			encode.Add(new PdfInteger(0));
+			encode.Add(new PdfInteger(1));
 		}
 		stitching.Set("Functions", functions);
 		stitching.Set("Bounds", new PdfArray(bounds.ToArray()));

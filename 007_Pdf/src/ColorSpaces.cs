@@ -96,14 +96,14 @@ internal class LabColorSpace : ColorSpaceDefinition, IColorSpace
 	private void Build()
 	{
 		PdfArray space = new PdfArray();
-		space.b(new PdfName("Lab"));
+		space.Add(new PdfName("Lab"));
 		PdfDictionary parameters = new PdfDictionary();
 		parameters.Set("WhitePoint", new PdfArray(whitePoint));
 		if (Range != null)
 		{
 			parameters.Set("Range", new PdfArray(Range));
 		}
-		space.b(parameters);
+		space.Add(parameters);
 		((IPdfResource)this).SetSource(space);
 	}
 }

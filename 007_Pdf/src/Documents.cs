@@ -460,7 +460,7 @@ internal partial class Document : Document2
 		foreach (HostContext page in list)
 		{
 			page.Prepare(tree);
-			kids.b(new PdfReference(page));
+			kids.Add(new PdfReference(page));
 		}
 		tree.Set("Kids", kids);
 		tree.Set("Count", list.Count);
@@ -869,14 +869,14 @@ internal abstract partial class Page : IColorSpace
 	internal RectangleF MediaBox()
 	{
 		PdfArray box = PdfHelpers.CastAs<PdfArray>(Document2.Inherited(dictionary, "MediaBox"));
-		if (box == null || box.e() < 4)
+		if (box == null || box.Count() < 4)
 		{
 			return new RectangleF(PointF.Empty, PaperSizes.A4);
 		}
 		float[] v = new float[4];
 		for (int i = 0; i < 4; i++)
 		{
-			PdfInteger number = PdfHelpers.CastAs<PdfInteger>(box.c(i));
+			PdfInteger number = PdfHelpers.CastAs<PdfInteger>(box.Get(i));
 			v[i] = number == null ? 0f : number.c();
 		}
 		return new RectangleF(Math.Min(v[0], v[2]), Math.Min(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
@@ -910,7 +910,7 @@ internal abstract partial class Page : IColorSpace
 			array = resolved as PdfArray != null ? new PdfArray((PdfArray)resolved) : new PdfArray();
 			if (contents != null && !(resolved is PdfArray))
 			{
-				array.b(contents);
+				array.Add(contents);
 			}
 			dictionary.Set("Contents", array);
 		}

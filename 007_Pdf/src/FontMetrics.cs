@@ -79,15 +79,15 @@ internal class FontMetrics : FontDecoder
         {
             PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.Get("Differences"));
 
-            if (differenceArray != null && differenceArray.e() > 0)
+            if (differenceArray != null && differenceArray.Count() > 0)
             {
                 // The first element must be an integer; otherwise the cast target is null and the
                 // call throws.
-                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.c(0)).a();
+                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(0)).a();
 
-                for (int i = 1; i < differenceArray.e(); i++)
+                for (int i = 1; i < differenceArray.Count(); i++)
                 {
-                    PdfInteger code = PdfHelpers.CastAs<PdfInteger>(differenceArray.c(i));
+                    PdfInteger code = PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(i));
 
                     if (code != null)
                     {
@@ -95,7 +95,7 @@ internal class FontMetrics : FontDecoder
                     }
                     else
                     {
-                        PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.c(i));
+                        PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.Get(i));
                         string s = GlyphNameMap.GlyphNameToUnicode(glyphName.c());
 
                         if (s != null)
@@ -203,11 +203,11 @@ internal class FontMetrics : FontDecoder
 
             this.firstChar = first.a();
             this.lastChar = last.a();
-            this.widths = new float[widthArray.e()];
+            this.widths = new float[widthArray.Count()];
 
-            for (int i = 0; i < widthArray.e(); i++)
+            for (int i = 0; i < widthArray.Count(); i++)
             {
-                PdfInteger width = widthArray.c(i) as PdfInteger;
+                PdfInteger width = widthArray.Get(i) as PdfInteger;
 
                 this.widths[i] = width.c();
             }

@@ -624,7 +624,7 @@ internal class TrueTypeFontImpl : Font
 			for (int code = 32; code <= 255; code++)
 			{
 				string text = WinAnsi.GetString(new byte[] { (byte)code });
-				widths.b(new PdfInteger((int)Math.Round(CharWidth(text[0]))));
+				widths.Add(new PdfInteger((int)Math.Round(CharWidth(text[0]))));
 			}
 			fontDictionary.Set("Widths", widths);
 			fontDictionary.Set("FontDescriptor", new PdfReference(descriptor));
@@ -648,12 +648,12 @@ internal class TrueTypeFontImpl : Font
 		glyphs.Sort();
 		foreach (int glyph in glyphs)
 		{
-			w.b(new PdfInteger(glyph));
-			w.b(new PdfArray(new int[] { (int)Math.Round(file.Advance(glyph) * scale) }));
+			w.Add(new PdfInteger(glyph));
+			w.Add(new PdfArray(new int[] { (int)Math.Round(file.Advance(glyph) * scale) }));
 		}
 		cidFont.Set("W", w);
 		fontDictionary.Set("DescendantFonts", new PdfArray());
-		((PdfArray)fontDictionary.Get("DescendantFonts")).b(new PdfReference(cidFont));
+		((PdfArray)fontDictionary.Get("DescendantFonts")).Add(new PdfReference(cidFont));
 		ContentStream toUnicode = new ContentStream();
 		toUnicode.b(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
 		fontDictionary.Set("ToUnicode", new PdfReference(toUnicode));
@@ -1217,7 +1217,7 @@ internal class CjkFontImpl : Font
 			PdfArray widths = new PdfArray(new int[] { 1, 95, 500 });
 			cidFont.Set("W", widths);
 			PdfArray descendants = new PdfArray();
-			descendants.b(new PdfReference(cidFont));
+			descendants.Add(new PdfReference(cidFont));
 			fontDictionary.Set("DescendantFonts", descendants);
 		}
 		return fontDictionary;

@@ -103,9 +103,9 @@ internal abstract class ControlBase : IColorSpace
 				continue;
 			}
 			float[] r = new float[4];
-			for (int k = 0; k < 4 && k < rect.e(); k++)
+			for (int k = 0; k < 4 && k < rect.Count(); k++)
 			{
-				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.c(k));
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.Get(k));
 				r[k] = value == null ? 0f : value.c();
 			}
 			PageContext2 g = page.p();
@@ -295,9 +295,9 @@ internal class FormWidgetBase : ControlBase
 	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
 	{
 		PdfArray kids = reader.d(field.Get("Kids")) as PdfArray;
-		if (kids != null && kids.e() > 0)
+		if (kids != null && kids.Count() > 0)
 		{
-			return reader.d(kids.c(0)) as PdfDictionary;
+			return reader.d(kids.Get(0)) as PdfDictionary;
 		}
 		return field;
 	}
@@ -309,14 +309,14 @@ internal class FormWidgetBase : ControlBase
 	{
 		PdfDictionary widget = b(a8(), resolver);
 		PdfArray rect = resolver.d(widget.Get("Rect")) as PdfArray;
-		if (rect == null || rect.e() < 4)
+		if (rect == null || rect.Count() < 4)
 		{
 			return RectangleF.Empty;
 		}
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = resolver.d(rect.c(k)) as PdfInteger;
+			PdfInteger number = resolver.d(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.c();
 		}
 		float height = aq() == null ? 0f : aq().d().Height;
@@ -347,14 +347,14 @@ internal class FormWidgetBase : ControlBase
 
 	private RgbColor ColorOf(PdfArray array, RgbColor fallback)
 	{
-		if (array == null || array.e() == 0)
+		if (array == null || array.Count() == 0)
 		{
 			return fallback;
 		}
-		float[] v = new float[array.e()];
+		float[] v = new float[array.Count()];
 		for (int k = 0; k < v.Length; k++)
 		{
-			PdfInteger number = resolver.d(array.c(k)) as PdfInteger;
+			PdfInteger number = resolver.d(array.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.c();
 		}
 		if (v.Length == 1)
@@ -592,14 +592,14 @@ internal class PageContext
 	public RectangleF m()
 	{
 		PdfArray rect = field.a4().d(widget == null ? null : widget.Get("Rect")) as PdfArray;
-		if (rect == null || rect.e() < 4)
+		if (rect == null || rect.Count() < 4)
 		{
 			return field.ag();
 		}
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = field.a4().d(rect.c(k)) as PdfInteger;
+			PdfInteger number = field.a4().d(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.c();
 		}
 		Page page = u();
@@ -669,11 +669,11 @@ internal class OptionList : CollectionBase, IColorSpace
 		{
 			if (item.c() != null && item.c() != item.a())
 			{
-				array.b(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
+				array.Add(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
 			}
 			else
 			{
-				array.b(new ByteEncoding(item.a()));
+				array.Add(new ByteEncoding(item.a()));
 			}
 		}
 		return array;
@@ -804,7 +804,7 @@ internal class FormFieldList : CollectionBase, IColorSpace
 		PdfArray fields = new PdfArray();
 		foreach (ControlBase control in ItemList())
 		{
-			fields.b(new PdfReference(control));
+			fields.Add(new PdfReference(control));
 		}
 		return fields;
 	}

@@ -174,19 +174,19 @@ internal class CrossSection3D : IColorSpace {
             // Each of the three slots becomes a number; a null slot is written as the name "null"
             // rather than left out, so the array always has three entries.
             if (offset[0] == null) {
-                offsetArray.a(0, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(0, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(0, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[0], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(0, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[0], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[1] == null) {
-                offsetArray.a(1, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(1, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(1, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[1], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(1, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[1], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[2] == null) {
-                offsetArray.a(2, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(2, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
             }
             this.Dictionary().Set("O", (ContentEntry)new PdfArray(offsetArray));
         }
@@ -199,19 +199,19 @@ internal class CrossSection3D : IColorSpace {
         float planeGreen = planeColor.c() / 255f;
         float planeBlue = planeColor.b() / 255f;
         PdfArray planeArray = new PdfArray();
-        planeArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        planeArray.a(1, (ContentEntry)new PdfInteger(planeRed));
-        planeArray.a(2, (ContentEntry)new PdfInteger(planeGreen));
-        planeArray.a(3, (ContentEntry)new PdfInteger(planeBlue));
+        planeArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        planeArray.Insert(1, (ContentEntry)new PdfInteger(planeRed));
+        planeArray.Insert(2, (ContentEntry)new PdfInteger(planeGreen));
+        planeArray.Insert(3, (ContentEntry)new PdfInteger(planeBlue));
         this.Dictionary().Set("PC", (ContentEntry)new PdfArray(planeArray));
         float intersectionRed = intersectionColor.j() / 255f;
         float intersectionGreen = intersectionColor.c() / 255f;
         float intersectionBlue = intersectionColor.b() / 255f;
         PdfArray intersectionArray = new PdfArray();
-        intersectionArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        intersectionArray.a(1, (ContentEntry)new PdfInteger(intersectionRed));
-        intersectionArray.a(2, (ContentEntry)new PdfInteger(intersectionGreen));
-        intersectionArray.a(3, (ContentEntry)new PdfInteger(intersectionBlue));
+        intersectionArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        intersectionArray.Insert(1, (ContentEntry)new PdfInteger(intersectionRed));
+        intersectionArray.Insert(2, (ContentEntry)new PdfInteger(intersectionGreen));
+        intersectionArray.Insert(3, (ContentEntry)new PdfInteger(intersectionBlue));
         this.Dictionary().Set("IC", (ContentEntry)new PdfArray(intersectionArray));
         this.Dictionary().Set("IV", (ContentEntry)new PdfBoolean(intersectionVisible));
     }
@@ -516,16 +516,16 @@ internal class RenderMode3D : IColorSpace {
         // Written on every save, so the ambient and face colors must be set before writing.
         this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
         PdfArray ambientArray = new PdfArray();
-        ambientArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        ambientArray.a(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
-        ambientArray.a(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
-        ambientArray.a(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
+        ambientArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        ambientArray.Insert(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
+        ambientArray.Insert(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
+        ambientArray.Insert(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
         this.Dictionary().Set("AC", (ContentEntry)new PdfArray(ambientArray));
         PdfArray faceArray = new PdfArray();
-        faceArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        faceArray.a(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
-        faceArray.a(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
-        faceArray.a(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
+        faceArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        faceArray.Insert(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
+        faceArray.Insert(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
+        faceArray.Insert(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
         this.Dictionary().Set("FC", (ContentEntry)new PdfArray(faceArray));
         this.Dictionary().Set("O", (ContentEntry)new PdfInteger(opacity));
         this.Dictionary().Set("CV", (ContentEntry)new PdfInteger(clipValue));
@@ -617,7 +617,7 @@ internal class View3D : IColorSpace {
             // Writes every element of the array, so an array longer than 12 produces a longer C2W
             // entry; the setter only rejects arrays shorter than 12.
             for (int i = 0; i < cameraToWorld.Length; i++) {
-                matrix.a(i, (ContentEntry)new PdfInteger(cameraToWorld[i]));
+                matrix.Insert(i, (ContentEntry)new PdfInteger(cameraToWorld[i]));
             }
             this.Dictionary().Set("C2W", (ContentEntry)new PdfArray(matrix));
         }
@@ -641,14 +641,14 @@ internal class View3D : IColorSpace {
         if (crossSections != null && crossSections.Count > 0) {
             PdfArray sections = new PdfArray();
             for (int i = 0; i < crossSections.Count; i++) {
-                sections.a(i, (ContentEntry)new PdfReference((IColorSpace)crossSections[i]));
+                sections.Insert(i, (ContentEntry)new PdfReference((IColorSpace)crossSections[i]));
             }
             this.Dictionary().Set("SA", (ContentEntry)new PdfArray(sections));
         }
         if (namedViews != null && namedViews.Count > 0) {
             PdfArray views = new PdfArray();
             for (int i = 0; i < namedViews.Count; i++) {
-                views.a(i, (ContentEntry)new PdfReference((IColorSpace)namedViews[i]));
+                views.Insert(i, (ContentEntry)new PdfReference((IColorSpace)namedViews[i]));
             }
             this.Dictionary().Set("NA", (ContentEntry)new PdfArray(views));
         }
@@ -827,15 +827,15 @@ internal class ActionCollection : CollectionBase {
     /// both at the same index.
     /// </summary>
     private int AddCore(Action action) {
-        references.b((ContentEntry)new PdfReference((IColorSpace)action));
+        references.Add((ContentEntry)new PdfReference((IColorSpace)action));
         return this.ItemList().Add((object)action);
     }
     private void ClearCore() {
-        references.f();
+        references.Clear();
         this.ItemList().Clear();
     }
     private void InsertCore(int index, Action action) {
-        references.a(index, (ContentEntry)new PdfReference((IColorSpace)action));
+        references.Insert(index, (ContentEntry)new PdfReference((IColorSpace)action));
         this.ItemList().Insert(index, (object)action);
     }
     /// <summary>
@@ -844,11 +844,11 @@ internal class ActionCollection : CollectionBase {
     /// </summary>
     private void RemoveCore(Action action) {
         int index = this.ItemList().IndexOf((object)action);
-        references.b(index);
+        references.RemoveAt(index);
         this.ItemList().Remove((object)action);
     }
     private void RemoveAtCore(int index) {
-        references.b(index);
+        references.RemoveAt(index);
         this.ItemList().RemoveAt(index);
     }
     public int IndexOfAction(Action action) {

@@ -59,12 +59,12 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	protected virtual int AppendAnnotation(Annotation annotation)
 	{
 		annotation.a((Page)this.page);
-		this.annotationReferences.b(new PdfReference(annotation));
+		this.annotationReferences.Add(new PdfReference(annotation));
 		return this.ItemList().Add(annotation);
 	}
 	protected virtual void ClearItems()
 	{
-		this.annotationReferences.f();
+		this.annotationReferences.Clear();
 		this.ItemList().Clear();
 	}
 	protected virtual void InsertItem(int index, Annotation annotation)
@@ -72,19 +72,19 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 		// The reference goes in at the same index as the annotation, so the two lists stay
 		// matched.
 		annotation.a((Page)this.page);
-		this.annotationReferences.a(index, new PdfReference(annotation));
+		this.annotationReferences.Insert(index, new PdfReference(annotation));
 		this.ItemList().Insert(index, annotation);
 	}
 	protected virtual void RemoveItem(Annotation annotation)
 	{
 		// This one position is used for both removals, so the two lists stay aligned.
 		int num = this.ItemList().IndexOf(annotation);
-		this.annotationReferences.b(num);
+		this.annotationReferences.RemoveAt(num);
 		this.ItemList().RemoveAt(num);
 	}
 	protected virtual void RemoveItemAt(int index)
 	{
-		this.annotationReferences.b(index);
+		this.annotationReferences.RemoveAt(index);
 		this.ItemList().RemoveAt(index);
 	}
 	public int Add(Annotation annotation)

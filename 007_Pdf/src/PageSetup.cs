@@ -49,7 +49,7 @@ internal class LayerCollection : CollectionBase
 			throw new ArgumentNullException("layer");
 		}
 		PdfReference item = new PdfReference(layer);
-		page.l().a(index, item);
+		page.l().Insert(index, item);
 	}
 	public void ClearLayers()
 	{
@@ -140,7 +140,7 @@ internal class LayerCollection : CollectionBase
 				// Wrap the stream when its closing byte matches b3. With a single contents entry
 				// the second-to-last byte is checked too. A stream shorter than two bytes makes
 				// the index negative; the catch below then skips that entry.
-				if ((contents.e() == 1 && stream.g()[stream.g().Length - 2] == b3) || stream.g()[stream.g().Length - 1] == b3) {
+				if ((contents.Count() == 1 && stream.g()[stream.g().Length - 2] == b3) || stream.g()[stream.g().Length - 1] == b3) {
 					// The new buffer is 4 bytes longer: two bytes go in front and two at the end.
 					// A 100-byte stream becomes 104 bytes, with the original copied starting at
 					// offset 2.
@@ -190,7 +190,7 @@ internal class LayerCollection : CollectionBase
 			throw new ArgumentNullException("layer");
 		}
 		PdfReference item = new PdfReference(layer);
-		page.l().a(item);
+		page.l().Remove(item);
 	}
 	public Layer this[int index]
 	{

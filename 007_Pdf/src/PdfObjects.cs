@@ -380,11 +380,6 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Adds an element at the end.
 	/// </summary>
-	public void b(ContentEntry entry)
-	{
-		items.Add(entry);
-	}
-
 	public void Add(ContentEntry entry)
 	{
 		items.Add(entry);
@@ -393,7 +388,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Inserts an element at an index.
 	/// </summary>
-	public void a(int index, ContentEntry entry)
+	public void Insert(int index, ContentEntry entry)
 	{
 		items.Insert(index, entry);
 	}
@@ -402,7 +397,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// Removes the first element equal to entry; references are equal when they point to the same
 	/// object.
 	/// </summary>
-	public void a(ContentEntry entry)
+	public void Remove(ContentEntry entry)
 	{
 		items.Remove(entry);
 	}
@@ -410,12 +405,12 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Removes the element at an index.
 	/// </summary>
-	public void b(int index)
+	public void RemoveAt(int index)
 	{
 		items.RemoveAt(index);
 	}
 
-	public ContentEntry c(int index)
+	public ContentEntry Get(int index)
 	{
 		return items[index];
 	}
@@ -423,12 +418,12 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Sets the element at an index.
 	/// </summary>
-	public void c(int index, ContentEntry entry)
+	public void Set(int index, ContentEntry entry)
 	{
 		items[index] = entry;
 	}
 
-	public int e()
+	public int Count()
 	{
 		return items.Count;
 	}
@@ -436,7 +431,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Removes every element.
 	/// </summary>
-	public void f()
+	public void Clear()
 	{
 		items.Clear();
 	}
@@ -444,7 +439,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Drops repeated elements, keeping the first of each.
 	/// </summary>
-	public void d()
+	public void RemoveDuplicates()
 	{
 		List<ContentEntry> distinct = new List<ContentEntry>();
 		foreach (ContentEntry entry in items)
@@ -455,21 +450,6 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 			}
 		}
 		items = distinct;
-	}
-
-	public void Insert(int index, ContentEntry entry)
-	{
-		items.Insert(index, entry);
-	}
-
-	public void RemoveAt(int index)
-	{
-		items.RemoveAt(index);
-	}
-
-	public void Clear()
-	{
-		items.Clear();
 	}
 
 	public int IndexOf(ContentEntry entry)
@@ -524,7 +504,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 }
 
 /// <summary>
-/// A PDF dictionary. Keys keep their insertion order. The handlers added with c(handler) run just
+/// A PDF dictionary. Keys keep their insertion order. The handlers added with AddDataChanged(handler) run just
 /// before the dictionary is written.
 /// </summary>
 internal class PdfDictionary : ContentEntry
@@ -944,8 +924,8 @@ internal class ContentStream : PdfDictionary
 			PdfArray restParms = new PdfArray();
 			for (int k = done; k < filters.Count; k++)
 			{
-				rest.b(new PdfName(filters[k]));
-				restParms.b(parms[k] ?? PdfNull.Value);
+				rest.Add(new PdfName(filters[k]));
+				restParms.Add(parms[k] ?? PdfNull.Value);
 			}
 			Set("Filter", rest);
 			Set("DecodeParms", restParms);

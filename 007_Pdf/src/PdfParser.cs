@@ -347,15 +347,15 @@ internal class PdfParser
 		int[] w = new int[3];
 		for (int i = 0; i < 3; i++)
 		{
-			w[i] = ((PdfInteger)widths.c(i)).a();
+			w[i] = ((PdfInteger)widths.Get(i)).a();
 		}
 		int size = ((PdfInteger)stream.Get("Size")).a();
 		PdfArray index = stream.Get("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
 		int at = 0;
-		for (int pair = 0; pair + 1 < index.e(); pair += 2)
+		for (int pair = 0; pair + 1 < index.Count(); pair += 2)
 		{
-			int first = ((PdfInteger)index.c(pair)).a();
-			int count = ((PdfInteger)index.c(pair + 1)).a();
+			int first = ((PdfInteger)index.Get(pair)).a();
+			int count = ((PdfInteger)index.Get(pair + 1)).a();
 			for (int i = 0; i < count && at + w[0] + w[1] + w[2] <= bytes.Length; i++)
 			{
 				long[] field = new long[3];
@@ -554,7 +554,7 @@ internal class PdfParser
 						position++;
 						return array;
 					}
-					array.b(ReadObject(number, generation));
+					array.Add(ReadObject(number, generation));
 				}
 			}
 		case "(":
@@ -749,7 +749,7 @@ internal class PdfParser
 			byte[] user = ((ByteEncoding)encrypt.Get("U")).GetBytes();
 			int permissions = Number(encrypt, "P", 0);
 			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.Get("ID"));
-			byte[] id = ids != null && ids.e() > 0 && ids.c(0) is ByteEncoding ? ((ByteEncoding)ids.c(0)).GetBytes() : new byte[0];
+			byte[] id = ids != null && ids.Count() > 0 && ids.Get(0) is ByteEncoding ? ((ByteEncoding)ids.Get(0)).GetBytes() : new byte[0];
 			PdfBoolean metadata = encrypt.Get("EncryptMetadata") as PdfBoolean;
 			bool encryptMetadata = metadata == null || metadata.a();
 			int bytes = length / 8;
@@ -1138,7 +1138,7 @@ internal partial class PdfDocument : Document2
 			{
 				page.k().Set("Parent", new PdfReference(tree));
 			}
-			kids.b(new PdfReference(page));
+			kids.Add(new PdfReference(page));
 		}
 		tree.Set("Kids", kids);
 		tree.Set("Count", pages.GetCount());

@@ -15,9 +15,9 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // One child reference is created per kid, keeping the kid's index so Children lines up
             // with the kids array.
-            for (int i = 0; i < kids.e(); i++)
+            for (int i = 0; i < kids.Count(); i++)
             {
-                PdfDictionary kid = resolver.d(kids.c(i)) as PdfDictionary;
+                PdfDictionary kid = resolver.d(kids.Get(i)) as PdfDictionary;
                 ChildWidgetRef child = new ChildWidgetRef(this, i, kid);
                 this.children.a(child);
             }
@@ -57,11 +57,11 @@ internal class TextFieldWidget : FormWidgetBase
         PdfArray kids = this.ad();
         if (kids != null)
         {
-            for (int i = 0; i < kids.e(); i++)
+            for (int i = 0; i < kids.Count(); i++)
             {
                 // Each kid is paired with the child in Children at the same index, so the two
                 // lists must stay in the same order as the constructor built them.
-                PdfDictionary value = this.a4().d(kids.c(i)) as PdfDictionary;
+                PdfDictionary value = this.a4().d(kids.Get(i)) as PdfDictionary;
                 this.SetNormalAppearance(value, this.Children.a(i));
             }
         }
@@ -78,7 +78,7 @@ internal class TextFieldWidget : FormWidgetBase
         PdfArray kids = this.ad();
         if (kids != null)
         {
-            for (int num = 0; num < kids.e(); num++)
+            for (int num = 0; num < kids.Count(); num++)
             {
                 PageContext context = this.Children.a(num);
                 // For a loaded page each child draws on its own page from its context; otherwise

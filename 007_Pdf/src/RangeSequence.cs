@@ -23,9 +23,9 @@ internal class RangeSequence : IntSequence
     /// </summary>
     internal override void WriteTo(PdfArray array)
     {
-        array.b((ContentEntry)new PdfInteger(this.FirstIndex));
-        array.b((ContentEntry)new PdfInteger(this.LastIndex));
-        array.b((ContentEntry)new PdfInteger(this.width));
+        array.Add((ContentEntry)new PdfInteger(this.FirstIndex));
+        array.Add((ContentEntry)new PdfInteger(this.LastIndex));
+        array.Add((ContentEntry)new PdfInteger(this.width));
     }
 
     internal override IntSequence Duplicate()

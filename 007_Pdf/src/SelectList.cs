@@ -12,9 +12,9 @@ internal class SelectList : FormWidgetBase
 	{
 		ItemCollection items = new ItemCollection(this);
 		PdfArray options = (FormWidgetBase.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
-		for (int i = 0, count = options.e(); i < count; i++)
+		for (int i = 0, count = options.Count(); i < count; i++)
 		{
-			ContentEntry entry = this.a4().d(options.c(i));
+			ContentEntry entry = this.a4().d(options.Get(i));
 			ListItem item = null;
 			if (entry is ByteEncoding)
 			{
@@ -24,8 +24,8 @@ internal class SelectList : FormWidgetBase
 			else
 			{
 				PdfArray pair = entry as PdfArray;
-				ByteEncoding exportValue = this.a4().d(pair.c(0)) as ByteEncoding;
-				ByteEncoding displayText = this.a4().d(pair.c(1)) as ByteEncoding;
+				ByteEncoding exportValue = this.a4().d(pair.Get(0)) as ByteEncoding;
+				ByteEncoding displayText = this.a4().d(pair.Get(1)) as ByteEncoding;
 				item = new ListItem(displayText.h(), exportValue.h(), this, this.a4());
 			}
 			items.c(item);
@@ -38,9 +38,9 @@ internal class SelectList : FormWidgetBase
 		if (this.a8().ContainsKey("I"))
 		{
 			PdfArray indices = this.a4().d(this.a8().Get("I")) as PdfArray;
-			if (indices.e() > 0)
+			if (indices.Count() > 0)
 			{
-				PdfInteger first = this.a4().d(indices.c(0)) as PdfInteger;
+				PdfInteger first = this.a4().d(indices.Get(0)) as PdfInteger;
 				index = first.a();
 			}
 		}
@@ -61,7 +61,7 @@ internal class SelectList : FormWidgetBase
 				return (entry as ByteEncoding).h();
 			}
 			PdfArray values = entry as PdfArray;
-			ByteEncoding first = this.a4().d(values.c(0)) as ByteEncoding;
+			ByteEncoding first = this.a4().d(values.Get(0)) as ByteEncoding;
 			return first.h();
 		}
 		else
@@ -127,8 +127,8 @@ internal class SelectList : FormWidgetBase
 			{
 				// An array V keeps its array form but is cut down to the one new value.
 				PdfArray values = entry as PdfArray;
-				values.f();
-				values.b(new ByteEncoding(value));
+				values.Clear();
+				values.Add(new ByteEncoding(value));
 				this.a8().Set("V", values);
 			}
 		}

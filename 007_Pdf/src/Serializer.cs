@@ -207,7 +207,7 @@ internal class StreamFilter
 		{
 			if (array != null)
 			{
-				list.Add(i < array.e() ? new ObjectResolver().d(array.c(i)) : null);
+				list.Add(i < array.Count() ? new ObjectResolver().d(array.Get(i)) : null);
 			}
 			else
 			{

@@ -28,7 +28,7 @@ internal class TextButtonWidget : FormField
 		action.Set("N", new PdfName("Print"));
 		action.Set("S", new PdfName("Named"));
 		PdfArray kids = base.a8().Get("Kids") as PdfArray;
-		PdfReference reference = kids.c(0) as PdfReference;
+		PdfReference reference = kids.Get(0) as PdfReference;
 		PdfDictionary widget = reference.d() as PdfDictionary;
 		widget.Set("A", action);
 	}

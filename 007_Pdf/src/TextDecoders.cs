@@ -50,7 +50,7 @@ internal class CidFontDecoder : FontDecoder
 			toUnicode = new ToUnicodeCMap(map.g());
 		}
 		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("DescendantFonts"));
-		PdfDictionary cidFont = descendants == null || descendants.e() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.c(0));
+		PdfDictionary cidFont = descendants == null || descendants.Count() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.Get(0));
 		if (cidFont != null)
 		{
 			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.Get("DW"));
@@ -75,27 +75,27 @@ internal class CidFontDecoder : FontDecoder
 			return;
 		}
 		int i = 0;
-		while (i + 1 < w.e())
+		while (i + 1 < w.Count())
 		{
-			PdfInteger first = PdfHelpers.CastAs<PdfInteger>(w.c(i));
-			PdfArray list = PdfHelpers.CastAs<PdfArray>(w.c(i + 1));
+			PdfInteger first = PdfHelpers.CastAs<PdfInteger>(w.Get(i));
+			PdfArray list = PdfHelpers.CastAs<PdfArray>(w.Get(i + 1));
 			if (first == null)
 			{
 				break;
 			}
 			if (list != null)
 			{
-				for (int k = 0; k < list.e(); k++)
+				for (int k = 0; k < list.Count(); k++)
 				{
-					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.c(k));
+					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.Get(k));
 					widths[first.a() + k] = value == null ? defaultWidth : value.c();
 				}
 				i += 2;
 			}
-			else if (i + 2 < w.e())
+			else if (i + 2 < w.Count())
 			{
-				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.c(i + 1));
-				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.c(i + 2));
+				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 1));
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 2));
 				for (int c = first.a(); last != null && value != null && c <= last.a() && c - first.a() < 65536; c++)
 				{
 					widths[c] = value.c();

@@ -18,9 +18,9 @@ internal class WidthSequence : IntSequence
 
     internal override void WriteTo(PdfArray array)
     {
-        array.b((ContentEntry)new PdfInteger(this.FirstIndex));
+        array.Add((ContentEntry)new PdfInteger(this.FirstIndex));
         PdfArray widthArray = new PdfArray(this.widths);
-        array.b((ContentEntry)widthArray);
+        array.Add((ContentEntry)widthArray);
     }
 
     internal override IntSequence Duplicate()
