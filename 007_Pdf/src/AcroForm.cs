@@ -59,9 +59,9 @@ internal class AcroForm : IColorSpace {
             // is left unchanged.
             for (int i = 0; i < kids.Count(); i++) {
                 PdfReference kidReference = kids.Get(i) as PdfReference;
-                PdfDictionary kidDictionary = kidReference.d() as PdfDictionary;
+                PdfDictionary kidDictionary = kidReference.Target() as PdfDictionary;
                 PdfReference pageReference = kidDictionary.Get("P") as PdfReference;
-                PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
+                PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
                 if (pageDictionary.ContainsKey("Annots")) {
                     PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                     annots.Remove(kidReference);
@@ -79,7 +79,7 @@ internal class AcroForm : IColorSpace {
                 // With no P entry the page is taken from the control's owning page.
                 pageReference = new PdfReference(control.aq().k());
             }
-            PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
+            PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
             if (pageDictionary.ContainsKey("Annots")) {
                 PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                 annots.Remove(new PdfReference(controlDictionary));

@@ -7,7 +7,7 @@ internal partial class DocumentInfo
     private string GetText(string key)
     {
         ByteEncoding value = PdfHelpers.CastAs<ByteEncoding>(dictionary.Get(key));
-        return value == null ? null : value.h();
+        return value == null ? null : value.Text();
     }
 
     private void SetText(string key, string value)

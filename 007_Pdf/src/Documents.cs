@@ -877,7 +877,7 @@ internal abstract partial class Page : IColorSpace
 		for (int i = 0; i < 4; i++)
 		{
 			PdfInteger number = PdfHelpers.CastAs<PdfInteger>(box.Get(i));
-			v[i] = number == null ? 0f : number.c();
+			v[i] = number == null ? 0f : number.FloatValue();
 		}
 		return new RectangleF(Math.Min(v[0], v[2]), Math.Min(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
@@ -885,7 +885,7 @@ internal abstract partial class Page : IColorSpace
 	internal int Rotation()
 	{
 		PdfInteger rotate = PdfHelpers.CastAs<PdfInteger>(Document2.Inherited(dictionary, "Rotate"));
-		return rotate == null ? 0 : ((rotate.a() % 360) + 360) % 360;
+		return rotate == null ? 0 : ((rotate.IntValue() % 360) + 360) % 360;
 	}
 
 	/// <summary>

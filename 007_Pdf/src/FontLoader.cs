@@ -32,18 +32,18 @@ class FontLoader {
             // Only fonts given by reference get a sharing key. Fonts written inline are built
             // again for every page.
             if (PdfReference.a(fonts.Get(fontName) as PdfReference, null) == true) {
-                referenceKey = (fonts.Get(fontName) as PdfReference).e().ToString();
+                referenceKey = (fonts.Get(fontName) as PdfReference).ObjectNumber().ToString();
             }
 
             FontDecoder decoder = null;
             
             if (referenceKey == null || this.sharedFonts.ContainsKey(referenceKey) == false) {
-                PdfDictionary fontDictionary = PdfHelpers.CastAs<PdfDictionary>(fonts.Get(fontName.c()));
+                PdfDictionary fontDictionary = PdfHelpers.CastAs<PdfDictionary>(fonts.Get(fontName.Value()));
                 PdfName subtype = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("Subtype"));
 
                 // Type3, Type1 and TrueType all use FontMetrics, and Type0 uses CidFontDecoder.
                 // Any other subtype throws and stops loading the page's fonts.
-                switch (subtype.c()) {
+                switch (subtype.Value()) {
                     case "Type3":
                     case "Type1":
                     case "TrueType":
@@ -53,7 +53,7 @@ class FontLoader {
                         decoder = new CidFontDecoder(fontDictionary);
                         break;
                     default:
-                        throw new ArgumentOutOfRangeException(string.Format("Unknown font subtype: {0}", subtype.c()));
+                        throw new ArgumentOutOfRangeException(string.Format("Unknown font subtype: {0}", subtype.Value()));
                 }
 
                 if (referenceKey != null) {
@@ -63,9 +63,9 @@ class FontLoader {
 
             if (referenceKey == null) {
                 // Dictionary.Add throws if the same resource name appears twice.
-                this.pageFonts.Add(fontName.c(), decoder);
+                this.pageFonts.Add(fontName.Value(), decoder);
             } else {
-                this.pageFonts.Add(fontName.c(), this.sharedFonts[referenceKey]);
+                this.pageFonts.Add(fontName.Value(), this.sharedFonts[referenceKey]);
             }
         }
     }

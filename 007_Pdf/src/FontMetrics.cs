@@ -83,7 +83,7 @@ internal class FontMetrics : FontDecoder
             {
                 // The first element must be an integer; otherwise the cast target is null and the
                 // call throws.
-                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(0)).a();
+                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(0)).IntValue();
 
                 for (int i = 1; i < differenceArray.Count(); i++)
                 {
@@ -91,12 +91,12 @@ internal class FontMetrics : FontDecoder
 
                     if (code != null)
                     {
-                        b = (byte)code.a();
+                        b = (byte)code.IntValue();
                     }
                     else
                     {
                         PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.Get(i));
-                        string s = GlyphNameMap.GlyphNameToUnicode(glyphName.c());
+                        string s = GlyphNameMap.GlyphNameToUnicode(glyphName.Value());
 
                         if (s != null)
                         {
@@ -121,7 +121,7 @@ internal class FontMetrics : FontDecoder
             return false;
         }
 
-        string s = baseFont.c();
+        string s = baseFont.Value();
         Match match = standardFontPattern.Match(s);
 
         if (match.Success)
@@ -172,15 +172,15 @@ internal class FontMetrics : FontDecoder
 
             if (capHeight != null && xHeight != null)
             {
-                this.height = (capHeight.c() + xHeight.c()) / 2f;
+                this.height = (capHeight.FloatValue() + xHeight.FloatValue()) / 2f;
             }
             else if (capHeight != null)
             {
-                this.height = capHeight.c();
+                this.height = capHeight.FloatValue();
             }
             else if (xHeight != null)
             {
-                this.height = xHeight.c();
+                this.height = xHeight.FloatValue();
             }
         }
         catch (System.Exception ex)
@@ -201,15 +201,15 @@ internal class FontMetrics : FontDecoder
             PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.Get("LastChar"));
             PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("Widths"));
 
-            this.firstChar = first.a();
-            this.lastChar = last.a();
+            this.firstChar = first.IntValue();
+            this.lastChar = last.IntValue();
             this.widths = new float[widthArray.Count()];
 
             for (int i = 0; i < widthArray.Count(); i++)
             {
                 PdfInteger width = widthArray.Get(i) as PdfInteger;
 
-                this.widths[i] = width.c();
+                this.widths[i] = width.FloatValue();
             }
         }
         catch (System.Exception ex)

@@ -106,7 +106,7 @@ internal abstract class ControlBase : IColorSpace
 			for (int k = 0; k < 4 && k < rect.Count(); k++)
 			{
 				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.Get(k));
-				r[k] = value == null ? 0f : value.c();
+				r[k] = value == null ? 0f : value.FloatValue();
 			}
 			PageContext2 g = page.p();
 			string name = g.AddResource("XObject", "Fm", normal);
@@ -169,7 +169,7 @@ internal abstract class ControlBase : IColorSpace
 	public DocumentFlags GetFieldFlags()
 	{
 		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.Get("Ff"));
-		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
 	public void SetFieldFlags(DocumentFlags value)
@@ -272,7 +272,7 @@ internal class FormWidgetBase : ControlBase
 	public DocumentFlags am()
 	{
 		PdfInteger flags = a(a8(), resolver, "Ff", true) as PdfInteger;
-		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
 	public void a(DocumentFlags value)
@@ -317,7 +317,7 @@ internal class FormWidgetBase : ControlBase
 		for (int k = 0; k < 4; k++)
 		{
 			PdfInteger number = resolver.d(rect.Get(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		float height = aq() == null ? 0f : aq().d().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
@@ -331,7 +331,7 @@ internal class FormWidgetBase : ControlBase
 		PdfDictionary widget = b(a8(), resolver);
 		PdfDictionary border = resolver.d(widget.Get("BS")) as PdfDictionary;
 		PdfInteger width = border == null ? null : resolver.d(border.Get("W")) as PdfInteger;
-		return width == null ? 1f : width.c();
+		return width == null ? 1f : width.FloatValue();
 	}
 
 	/// <summary>
@@ -355,7 +355,7 @@ internal class FormWidgetBase : ControlBase
 		for (int k = 0; k < v.Length; k++)
 		{
 			PdfInteger number = resolver.d(array.Get(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		if (v.Length == 1)
 		{
@@ -420,7 +420,7 @@ internal class FormWidgetBase : ControlBase
 	{
 		float size;
 		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
-		a(appearance == null ? null : appearance.h(), out size);
+		a(appearance == null ? null : appearance.Text(), out size);
 		if (size <= 0f)
 		{
 			size = GetAutoFontSize(BlendMode.Helvetica);
@@ -462,7 +462,7 @@ internal class FormWidgetBase : ControlBase
 		info.b = new Canvas(new RgbColor(0, 0, 0), au());
 		info.e = new ImmutableColorBrush(a2());
 		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
-		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.h()));
+		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.Text()));
 		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
 		info.h = x();
 		info.i = new StringFormat(BorderSide.Left, Quality.Center);
@@ -533,7 +533,7 @@ internal class LoadedForm
 	public bool h()
 	{
 		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().Get("NeedAppearances"));
-		return value != null && value.a();
+		return value != null && value.Value();
 	}
 
 	/// <summary>
@@ -600,7 +600,7 @@ internal class PageContext
 		for (int k = 0; k < 4; k++)
 		{
 			PdfInteger number = field.a4().d(rect.Get(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		Page page = u();
 		float height = page == null ? 0f : page.d().Height;

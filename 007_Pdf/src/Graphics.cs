@@ -179,7 +179,7 @@ internal class PageContext2
 		{
 			if (reference.Equals(group.Get(key)))
 			{
-				return key.c();
+				return key.Value();
 			}
 		}
 		int n = group.Keys().Count + 1;

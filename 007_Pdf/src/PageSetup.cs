@@ -68,7 +68,7 @@ internal class LayerCollection : CollectionBase
 	internal void WriteContents(Stream output)
 	{
 		bool loaded = page is LoadedPage;
-		byte[] newLine = ByteEncoding.a("\r\n");
+		byte[] newLine = ByteEncoding.ToBytes("\r\n");
 		for (int i = 0; i < Count; i++) {
 			Layer layer = this[i];
 			// Assumes every layer's content is a ContentStream. Any other type gives null here and

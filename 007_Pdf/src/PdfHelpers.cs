@@ -86,7 +86,7 @@ internal class PdfHelpers
 
                 if (PdfReference.a(temp, null))
                 {
-                    result = temp.d() as T;
+                    result = temp.Target() as T;
                 }
             }
         }

@@ -97,22 +97,22 @@ internal static class PdfImageConverter
                             PdfReference reference = item as PdfReference;
                             if (!PdfReference.b(reference, null))
                             {
-                                PdfDictionary dictionary = reference.d() as PdfDictionary;
+                                PdfDictionary dictionary = reference.Target() as PdfDictionary;
                                 if (dictionary != null)
                                 {
                                     PdfName type = dictionary.Get("Type") as PdfName;
                                     PdfName subtype = dictionary.Get("Subtype") as PdfName;
                                     // Only image XObjects are taken; forms and other kinds are
                                     // passed over.
-                                    if (!PdfName.b(type, null) && !PdfName.b(subtype, null) && type.c() == "XObject" && subtype.c() == "Image")
+                                    if (!PdfName.b(type, null) && !PdfName.b(subtype, null) && type.Value() == "XObject" && subtype.Value() == "Image")
                                     {
-                                        ContentStream stream = reference.d() as ContentStream;
+                                        ContentStream stream = reference.Target() as ContentStream;
                                         MemoryStream data = new MemoryStream(stream.g());
                                         PdfName filter = stream.Get("Filter") as PdfName;
                                         PdfBoolean imageMask = stream.Get("ImageMask") as PdfBoolean;
                                         // Image masks are stencils without colors of their own and
                                         // are skipped.
-                                        if (imageMask == null || !imageMask.a())
+                                        if (imageMask == null || !imageMask.Value())
                                         {
                                             // A missing or non-name Filter, or any decode failure,
                                             // lands in the catch, so that image is skipped and the
@@ -124,7 +124,7 @@ internal static class PdfImageConverter
                                                 // it. Other filters go to Image.FromStream, which
                                                 // reads only formats GDI+ knows, such as DCTDecode
                                                 // JPEG data.
-                                                if (filter.c() == "FlateDecode")
+                                                if (filter.Value() == "FlateDecode")
                                                 {
                                                     PdfInteger width = stream.Get("Width") as PdfInteger;
                                                     PdfInteger height = stream.Get("Height") as PdfInteger;
@@ -132,7 +132,7 @@ internal static class PdfImageConverter
                                                     Image image = null;
                                                     using (MemoryStream decoded = decoder.a(data) as MemoryStream)
                                                     {
-                                                        image = PdfImageConverter.DecodeRawImage(decoded.ToArray(), width.a(), height.a());
+                                                        image = PdfImageConverter.DecodeRawImage(decoded.ToArray(), width.IntValue(), height.IntValue());
                                                     }
                                                     if (image != null)
                                                     {

@@ -68,7 +68,7 @@ internal class PdfBoolean : ContentEntry
 		this.value = value;
 	}
 
-	public bool a()
+	public bool Value()
 	{
 		return value;
 	}
@@ -115,12 +115,12 @@ internal class PdfInteger : ContentEntry
 		this.value = value;
 	}
 
-	public int a()
+	public int IntValue()
 	{
 		return (int)Math.Round(value);
 	}
 
-	public float c()
+	public float FloatValue()
 	{
 		return (float)value;
 	}
@@ -163,7 +163,7 @@ internal class PdfName : ContentEntry
 	{
 	}
 
-	public string c()
+	public string Value()
 	{
 		return value;
 	}
@@ -259,7 +259,7 @@ internal class ByteEncoding : ContentEntry
 	/// <summary>
 	/// The bytes of a string, one byte a character; "\r\n" gives 13, 10.
 	/// </summary>
-	public static byte[] a(string text)
+	public static byte[] ToBytes(string text)
 	{
 		return Serializer.Latin1.GetBytes(text);
 	}
@@ -278,7 +278,7 @@ internal class ByteEncoding : ContentEntry
 	/// The text of the string: UTF-16BE when it starts with a byte order mark, otherwise one
 	/// character a byte.
 	/// </summary>
-	public string h()
+	public string Text()
 	{
 		if (data.Length >= 2 && data[0] == 0xfe && data[1] == 0xff)
 		{
@@ -710,7 +710,7 @@ internal class PdfReference : ContentEntry
 	/// <summary>
 	/// The object the reference points to, or null for a free or missing object.
 	/// </summary>
-	public ContentEntry d()
+	public ContentEntry Target()
 	{
 		object key = Key();
 		IColorSpace wrapper = key as IColorSpace;
@@ -724,7 +724,7 @@ internal class PdfReference : ContentEntry
 	/// <summary>
 	/// The object number in the file the reference was read from; 0 for an object in memory.
 	/// </summary>
-	public int e()
+	public int ObjectNumber()
 	{
 		return number;
 	}
@@ -816,7 +816,7 @@ internal class ObjectResolver
 		PdfReference reference = entry as PdfReference;
 		if (reference != null)
 		{
-			return reference.d();
+			return reference.Target();
 		}
 		return entry;
 	}

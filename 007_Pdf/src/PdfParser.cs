@@ -50,7 +50,7 @@ internal class PdfParser
 		PdfDictionary encrypt = PdfHelpers.CastAs<PdfDictionary>(trailer.Get("Encrypt"));
 		if (encrypt != null)
 		{
-			int encryptNumber = trailer.Get("Encrypt") is PdfReference ? ((PdfReference)trailer.Get("Encrypt")).e() : -1;
+			int encryptNumber = trailer.Get("Encrypt") is PdfReference ? ((PdfReference)trailer.Get("Encrypt")).ObjectNumber() : -1;
 			security = new SecurityHandler(encrypt, trailer, password ?? string.Empty, encryptNumber);
 		}
 	}
@@ -119,8 +119,8 @@ internal class PdfParser
 		}
 		container.f();
 		byte[] content = container.g();
-		int count = PdfHelpers.CastAs<PdfInteger>(container.Get("N")).a();
-		int first = PdfHelpers.CastAs<PdfInteger>(container.Get("First")).a();
+		int count = PdfHelpers.CastAs<PdfInteger>(container.Get("N")).IntValue();
+		int first = PdfHelpers.CastAs<PdfInteger>(container.Get("First")).IntValue();
 		PdfParser inner = new PdfParser(this, content);
 		for (int i = 0; i < count; i++)
 		{
@@ -169,12 +169,12 @@ internal class PdfParser
 		PdfInteger direct = lengthValue as PdfInteger;
 		if (direct != null)
 		{
-			length = direct.a();
+			length = direct.IntValue();
 		}
 		else if (lengthValue is PdfReference)
 		{
-			PdfInteger indirect = ((PdfReference)lengthValue).d() as PdfInteger;
-			length = indirect == null ? -1 : indirect.a();
+			PdfInteger indirect = ((PdfReference)lengthValue).Target() as PdfInteger;
+			length = indirect == null ? -1 : indirect.IntValue();
 		}
 		if (length < 0 || start + length > data.Length || !EndStreamAt(start + length))
 		{
@@ -197,7 +197,7 @@ internal class PdfParser
 	private static bool IsXrefStream(PdfDictionary dictionary)
 	{
 		PdfName type = dictionary.Get("Type") as PdfName;
-		return type != null && type.c() == "XRef";
+		return type != null && type.Value() == "XRef";
 	}
 
 	private bool EndStreamAt(int index)
@@ -285,9 +285,9 @@ internal class PdfParser
 			{
 				section = ReadXrefTable();
 				PdfInteger hybrid = section.Get("XRefStm") as PdfInteger;
-				if (hybrid != null && seen.Add(hybrid.a()))
+				if (hybrid != null && seen.Add(hybrid.IntValue()))
 				{
-					position = hybrid.a();
+					position = hybrid.IntValue();
 					ReadXrefStream();
 				}
 			}
@@ -347,15 +347,15 @@ internal class PdfParser
 		int[] w = new int[3];
 		for (int i = 0; i < 3; i++)
 		{
-			w[i] = ((PdfInteger)widths.Get(i)).a();
+			w[i] = ((PdfInteger)widths.Get(i)).IntValue();
 		}
-		int size = ((PdfInteger)stream.Get("Size")).a();
+		int size = ((PdfInteger)stream.Get("Size")).IntValue();
 		PdfArray index = stream.Get("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
 		int at = 0;
 		for (int pair = 0; pair + 1 < index.Count(); pair += 2)
 		{
-			int first = ((PdfInteger)index.Get(pair)).a();
-			int count = ((PdfInteger)index.Get(pair + 1)).a();
+			int first = ((PdfInteger)index.Get(pair)).IntValue();
+			int count = ((PdfInteger)index.Get(pair + 1)).IntValue();
 			for (int i = 0; i < count && at + w[0] + w[1] + w[2] <= bytes.Length; i++)
 			{
 				long[] field = new long[3];
@@ -440,7 +440,7 @@ internal class PdfParser
 			{
 				PdfDictionary candidate = GetObject(number, 0) as PdfDictionary;
 				PdfName type = candidate == null ? null : candidate.Get("Type") as PdfName;
-				if (type != null && type.c() == "Catalog")
+				if (type != null && type.Value() == "Catalog")
 				{
 					trailer = new PdfDictionary();
 					trailer.Set("Root", new PdfReference(this, number, 0));
@@ -726,7 +726,7 @@ internal class PdfParser
 			this.encryptNumber = encryptNumber;
 			PdfName filter = encrypt.Get("Filter") as PdfName;
 			int revision = Number(encrypt, "R", 2);
-			if (filter == null || filter.c() != "Standard" || revision > 4)
+			if (filter == null || filter.Value() != "Standard" || revision > 4)
 			{
 				throw new Valrozo.Documents.Pdf.PdfException("The encryption of this document is not supported.");
 			}
@@ -736,9 +736,9 @@ internal class PdfParser
 			{
 				PdfDictionary filters = PdfHelpers.CastAs<PdfDictionary>(encrypt.Get("CF"));
 				PdfName streamFilter = encrypt.Get("StmF") as PdfName;
-				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.Get(streamFilter.c()));
+				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.Get(streamFilter.Value()));
 				PdfName cfm = method == null ? null : method.Get("CFM") as PdfName;
-				aes = cfm != null && cfm.c() == "AESV2";
+				aes = cfm != null && cfm.Value() == "AESV2";
 				length = method != null && method.ContainsKey("Length") ? Number(method, "Length", 16) * 8 : 128;
 				if (length <= 16 * 8 && length < 40)
 				{
@@ -751,7 +751,7 @@ internal class PdfParser
 			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.Get("ID"));
 			byte[] id = ids != null && ids.Count() > 0 && ids.Get(0) is ByteEncoding ? ((ByteEncoding)ids.Get(0)).GetBytes() : new byte[0];
 			PdfBoolean metadata = encrypt.Get("EncryptMetadata") as PdfBoolean;
-			bool encryptMetadata = metadata == null || metadata.a();
+			bool encryptMetadata = metadata == null || metadata.Value();
 			int bytes = length / 8;
 			byte[] passwordBytes = Serializer.Latin1.GetBytes(password);
 			key = ComputeKey(passwordBytes, owner, permissions, id, revision, bytes, encryptMetadata);
@@ -769,7 +769,7 @@ internal class PdfParser
 		private static int Number(PdfDictionary dictionary, string key, int fallback)
 		{
 			PdfInteger value = PdfHelpers.CastAs<PdfInteger>(dictionary.Get(key));
-			return value == null ? fallback : value.a();
+			return value == null ? fallback : value.IntValue();
 		}
 
 		private static byte[] Pad(byte[] password)
@@ -1169,7 +1169,7 @@ internal class LoadedPageList
 		}
 		PdfArray kids = PdfHelpers.CastAs<PdfArray>(node.Get("Kids"));
 		PdfName type = node.Get("Type") as PdfName;
-		if (kids == null || type != null && type.c() == "Page")
+		if (kids == null || type != null && type.Value() == "Page")
 		{
 			// The entries a page inherits from its parents are set on the page itself, so the
 			// page reads the same wherever it is written or read; each page gets its own copy,

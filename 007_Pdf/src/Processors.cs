@@ -153,7 +153,7 @@ internal class TextFieldWidget : FormWidgetBase
     private Priority ParseHighlightMode(PdfName name)
     {
         string str;
-        if ((str = name.c()) != null)
+        if ((str = name.Value()) != null)
         {
             if (!(str == "P"))
             {
@@ -238,7 +238,7 @@ internal class TextFieldWidget : FormWidgetBase
             ByteEncoding str2 = FormWidgetBase.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
-                str = str2.h();
+                str = str2.Text();
             }
             return str;
         }
@@ -264,7 +264,7 @@ internal class TextFieldWidget : FormWidgetBase
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
                 ByteEncoding str = this.a4().d(metadata.Get("DA")) as ByteEncoding;
-                this.defaultColor = this.h(str.h());
+                this.defaultColor = this.h(str.Text());
             }
             return this.defaultColor;
         }
@@ -280,17 +280,17 @@ internal class TextFieldWidget : FormWidgetBase
             {
                 PdfDictionary dictionary2 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
-                str = this.a(str3.h(), out num);
+                str = this.a(str3.Text(), out num);
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
-                reference.d();
+                reference.Target();
             }
             else if ((metadata != null) && this.a8().ContainsKey("DA"))
             {
                 PdfDictionary dictionary4 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str4 = this.a8().Get("DA") as ByteEncoding;
-                str = this.a(str4.h(), out num);
+                str = this.a(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
-                reference2.d();
+                reference2.Target();
             }
             // metadata is dereferenced in both branches, so this setter assumes the widget
             // dictionary exists.
@@ -369,7 +369,7 @@ internal class TextFieldWidget : FormWidgetBase
             PdfInteger number = FormWidgetBase.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
-                num = number.a();
+                num = number.IntValue();
             }
             return num;
         }
@@ -466,7 +466,7 @@ internal class TextFieldWidget : FormWidgetBase
             ByteEncoding str = FormWidgetBase.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
             if (str != null)
             {
-                return str.h();
+                return str.Text();
             }
             // A missing V entry reads as an empty string, never null.
             return string.Empty;
@@ -509,7 +509,7 @@ internal class TextFieldWidget : FormWidgetBase
                 PdfInteger number = metadata.Get("Q") as PdfInteger;
                 // The stored Q integer is cast straight to the enum, so values outside its members
                 // pass through unchecked.
-                alignment = (BorderSide)number.a();
+                alignment = (BorderSide)number.IntValue();
             }
             return alignment;
         }

@@ -19,14 +19,14 @@ internal class SelectList : FormWidgetBase
 			if (entry is ByteEncoding)
 			{
 				ByteEncoding text = entry as ByteEncoding;
-				item = new ListItem(text.h(), null, this, this.a4());
+				item = new ListItem(text.Text(), null, this, this.a4());
 			}
 			else
 			{
 				PdfArray pair = entry as PdfArray;
 				ByteEncoding exportValue = this.a4().d(pair.Get(0)) as ByteEncoding;
 				ByteEncoding displayText = this.a4().d(pair.Get(1)) as ByteEncoding;
-				item = new ListItem(displayText.h(), exportValue.h(), this, this.a4());
+				item = new ListItem(displayText.Text(), exportValue.Text(), this, this.a4());
 			}
 			items.c(item);
 		}
@@ -41,7 +41,7 @@ internal class SelectList : FormWidgetBase
 			if (indices.Count() > 0)
 			{
 				PdfInteger first = this.a4().d(indices.Get(0)) as PdfInteger;
-				index = first.a();
+				index = first.IntValue();
 			}
 		}
 		return index;
@@ -58,11 +58,11 @@ internal class SelectList : FormWidgetBase
 			ContentEntry entry = this.a4().d(this.a8().Get("V"));
 			if (entry is ByteEncoding)
 			{
-				return (entry as ByteEncoding).h();
+				return (entry as ByteEncoding).Text();
 			}
 			PdfArray values = entry as PdfArray;
 			ByteEncoding first = this.a4().d(values.Get(0)) as ByteEncoding;
-			return first.h();
+			return first.Text();
 		}
 		else
 		{

@@ -181,7 +181,7 @@ internal class StreamFilter
 		PdfName name = value as PdfName;
 		if (name != null)
 		{
-			names.Add(name.c());
+			names.Add(name.Value());
 		}
 		PdfArray array = value as PdfArray;
 		if (array != null)
@@ -191,7 +191,7 @@ internal class StreamFilter
 				PdfName item = new ObjectResolver().d(entry) as PdfName;
 				if (item != null)
 				{
-					names.Add(item.c());
+					names.Add(item.Value());
 				}
 			}
 		}
@@ -329,7 +329,7 @@ internal class StreamFilter
 			return data;
 		}
 		PdfInteger predictorValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Predictor"));
-		int predictor = predictorValue == null ? 1 : predictorValue.a();
+		int predictor = predictorValue == null ? 1 : predictorValue.IntValue();
 		if (predictor < 2)
 		{
 			return data;
@@ -337,9 +337,9 @@ internal class StreamFilter
 		PdfInteger colorsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Colors"));
 		PdfInteger bitsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("BitsPerComponent"));
 		PdfInteger columnsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Columns"));
-		int colors = colorsValue == null ? 1 : colorsValue.a();
-		int bits = bitsValue == null ? 8 : bitsValue.a();
-		int columns = columnsValue == null ? 1 : columnsValue.a();
+		int colors = colorsValue == null ? 1 : colorsValue.IntValue();
+		int bits = bitsValue == null ? 8 : bitsValue.IntValue();
+		int columns = columnsValue == null ? 1 : columnsValue.IntValue();
 		int pixel = Math.Max(1, colors * bits / 8);
 		int row = (colors * bits * columns + 7) / 8;
 		MemoryStream output = new MemoryStream();

@@ -29,7 +29,7 @@ internal class TextButtonWidget : FormField
 		action.Set("S", new PdfName("Named"));
 		PdfArray kids = base.a8().Get("Kids") as PdfArray;
 		PdfReference reference = kids.Get(0) as PdfReference;
-		PdfDictionary widget = reference.d() as PdfDictionary;
+		PdfDictionary widget = reference.Target() as PdfDictionary;
 		widget.Set("A", action);
 	}
 	internal override void Draw()

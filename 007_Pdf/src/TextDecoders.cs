@@ -40,8 +40,8 @@ internal class CidFontDecoder : FontDecoder
 		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("Encoding"));
 		if (encoding != null)
 		{
-			ucs2 = encoding.c().Contains("UCS2") || encoding.c().Contains("UTF16");
-			vertical = encoding.c().EndsWith("-V");
+			ucs2 = encoding.Value().Contains("UCS2") || encoding.Value().Contains("UTF16");
+			vertical = encoding.Value().EndsWith("-V");
 		}
 		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.Get("ToUnicode"));
 		if (map != null)
@@ -56,14 +56,14 @@ internal class CidFontDecoder : FontDecoder
 			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.Get("DW"));
 			if (dw != null)
 			{
-				defaultWidth = dw.c();
+				defaultWidth = dw.FloatValue();
 			}
 			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.Get("W")));
 			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.Get("FontDescriptor"));
 			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.Get("CapHeight"));
-			if (capHeight != null && capHeight.c() > 0f)
+			if (capHeight != null && capHeight.FloatValue() > 0f)
 			{
-				height = capHeight.c();
+				height = capHeight.FloatValue();
 			}
 		}
 	}
@@ -88,7 +88,7 @@ internal class CidFontDecoder : FontDecoder
 				for (int k = 0; k < list.Count(); k++)
 				{
 					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.Get(k));
-					widths[first.a() + k] = value == null ? defaultWidth : value.c();
+					widths[first.IntValue() + k] = value == null ? defaultWidth : value.FloatValue();
 				}
 				i += 2;
 			}
@@ -96,9 +96,9 @@ internal class CidFontDecoder : FontDecoder
 			{
 				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 1));
 				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 2));
-				for (int c = first.a(); last != null && value != null && c <= last.a() && c - first.a() < 65536; c++)
+				for (int c = first.IntValue(); last != null && value != null && c <= last.IntValue() && c - first.IntValue() < 65536; c++)
 				{
-					widths[c] = value.c();
+					widths[c] = value.FloatValue();
 				}
 				i += 3;
 			}

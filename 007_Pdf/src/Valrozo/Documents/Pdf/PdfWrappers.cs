@@ -111,7 +111,7 @@ internal class LoadedFieldList
 				continue;
 			}
 			ByteEncoding title = PdfHelpers.CastAs<ByteEncoding>(field.Get("T"));
-			string name = title == null ? prefix : (prefix == null ? title.h() : prefix + "." + title.h());
+			string name = title == null ? prefix : (prefix == null ? title.Text() : prefix + "." + title.Text());
 			PdfArray kids = PdfHelpers.CastAs<PdfArray>(field.Get("Kids"));
 			bool hasFieldKids = false;
 			if (kids != null)
@@ -152,11 +152,11 @@ internal class LoadedFieldList
 		}
 		PdfName type = FormWidgetBase.a(field, document.ak(), "FT", true) as PdfName;
 		FormWidgetBase control;
-		if (type != null && type.c() == "Tx")
+		if (type != null && type.Value() == "Tx")
 		{
 			control = new TextFieldWidget(field, document.ak());
 		}
-		else if (type != null && type.c() == "Ch")
+		else if (type != null && type.Value() == "Ch")
 		{
 			control = new SelectList(field, document.ak());
 		}
