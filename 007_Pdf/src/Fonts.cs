@@ -28,37 +28,37 @@ internal abstract class Font
 		this.style = style;
 	}
 
-	public float k()
+	public float Size()
 	{
 		return size;
 	}
 
-	public FontStyleFlags l()
+	public FontStyleFlags Style()
 	{
 		return style;
 	}
 
-	public string n()
+	public string Name()
 	{
 		return name;
 	}
 
-	public bool j()
+	public bool IsBold()
 	{
 		return (style & FontStyleFlags.Bold) != 0;
 	}
 
-	public bool p()
+	public bool IsItalic()
 	{
 		return (style & FontStyleFlags.Italic) != 0;
 	}
 
-	public bool i()
+	public bool IsUnderline()
 	{
 		return (style & FontStyleFlags.Underline) != 0;
 	}
 
-	public bool r()
+	public bool IsStrikeout()
 	{
 		return (style & FontStyleFlags.Strikeout) != 0;
 	}
@@ -66,7 +66,7 @@ internal abstract class Font
 	/// <summary>
 	/// The line height: ascent, descent and line gap at this size.
 	/// </summary>
-	public float q()
+	public float Height()
 	{
 		return (AscentUnits + DescentUnits + LineGapUnits) * size / 1000f;
 	}
@@ -125,7 +125,7 @@ internal abstract class Font
 
 	public SizeF MeasureString(string text)
 	{
-		return new SizeF(Width(text ?? string.Empty), q());
+		return new SizeF(Width(text ?? string.Empty), Height());
 	}
 
 	public SizeF Measure(string text)
@@ -603,7 +603,7 @@ internal class TrueTypeFontImpl : Font
 		PdfDictionary descriptor = new PdfDictionary();
 		descriptor.SetName("Type", "FontDescriptor");
 		descriptor.SetName("FontName", baseFont);
-		descriptor.Set("Flags", 32 + (p() ? 64 : 0));
+		descriptor.Set("Flags", 32 + (IsItalic() ? 64 : 0));
 		float scale = 1000f / file.UnitsPerEm;
 		descriptor.Set("FontBBox", new PdfArray(new float[] { file.XMin * scale, file.YMin * scale, file.XMax * scale, file.YMax * scale }));
 		descriptor.Set("ItalicAngle", new PdfInteger(file.ItalicAngle));
@@ -1187,7 +1187,7 @@ internal class CjkFontImpl : Font
 		if (fontDictionary == null)
 		{
 			string[] collection = Collection();
-			string baseFont = name + (j() ? ",Bold" : string.Empty) + (p() ? (j() ? "Italic" : ",Italic") : string.Empty);
+			string baseFont = name + (IsBold() ? ",Bold" : string.Empty) + (IsItalic() ? (IsBold() ? "Italic" : ",Italic") : string.Empty);
 			fontDictionary = new PdfDictionary();
 			fontDictionary.SetName("Type", "Font");
 			fontDictionary.SetName("Subtype", "Type0");

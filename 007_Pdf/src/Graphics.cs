@@ -587,7 +587,7 @@ internal class PageContext2
 		{
 			text.Append(pen.Operators(this));
 		}
-		text.Append("BT\n/" + fontName + " " + N(font.k()) + " Tf\n" + mode + " Tr\n");
+		text.Append("BT\n/" + fontName + " " + N(font.Size()) + " Tf\n" + mode + " Tr\n");
 		float characterSpacing = format == null ? 0f : format.CharacterSpacing;
 		float wordSpacing = format == null ? 0f : format.WordSpacing;
 		float scale = format == null || format.HorizontalScale <= 0f ? 100f : format.HorizontalScale;
@@ -635,19 +635,19 @@ internal class PageContext2
 			text.Append(font.EncodeForShow(line)).Append(" Tj\n");
 		}
 		text.Append("ET\n");
-		if (font.l() != FontStyleFlags.Regular && ((font.l() & (FontStyleFlags.Underline | FontStyleFlags.Strikeout)) != 0))
+		if (font.Style() != FontStyleFlags.Regular && ((font.Style() & (FontStyleFlags.Underline | FontStyleFlags.Strikeout)) != 0))
 		{
 			text.Append(brush != null ? string.Empty : "0 g\n");
 			for (int i = 0; i < lines.Length; i++)
 			{
 				float width = TextMeasurer.Width(lines[i], font, format);
 				float baseline = top + i * lineHeight + ascent;
-				float thickness = Math.Max(0.5f, font.k() / 18f);
-				if ((font.l() & FontStyleFlags.Underline) != 0)
+				float thickness = Math.Max(0.5f, font.Size() / 18f);
+				if ((font.Style() & FontStyleFlags.Underline) != 0)
 				{
 					text.Append(Rect(new RectangleF(rect.X, baseline + thickness, width, thickness)) + "f\n");
 				}
-				if ((font.l() & FontStyleFlags.Strikeout) != 0)
+				if ((font.Style() & FontStyleFlags.Strikeout) != 0)
 				{
 					text.Append(Rect(new RectangleF(rect.X, baseline - ascent / 3f, width, thickness)) + "f\n");
 				}

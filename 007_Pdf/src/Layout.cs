@@ -110,7 +110,7 @@ internal class TextMeasurer
 {
 	internal static float LineHeight(Font font, StringFormat format)
 	{
-		return font.q() + (format == null ? 0f : format.LineSpacing);
+		return font.Height() + (format == null ? 0f : format.LineSpacing);
 	}
 
 	internal static float Width(string line, Font font, StringFormat format)
@@ -205,8 +205,8 @@ internal class TextMeasurer
 			string line = NextLine(rest, font, format, width, result.Lines.Count == 0 && format != null ? format.FirstLineIndent : 0f, out next);
 			result.Lines.Add(line);
 			FontInfo info = new FontInfo();
-			info.Name = font.n();
-			info.Size = font.k();
+			info.Name = font.Name();
+			info.Size = font.Size();
 			result.LineBreakData.Add(info);
 			maxWidth = Math.Max(maxWidth, Width(line, font, format));
 			rest = next;
@@ -1193,13 +1193,13 @@ internal class ElementRenderer
 		{
 			return bullet.Image.u().Width * MarkerScale(bullet.Image, font);
 		}
-		return font.q();
+		return font.Height();
 	}
 
 	private static float MarkerScale(PdfImageObject image, Font font)
 	{
 		SizeF size = image.u();
-		return size.Height > font.q() && size.Height > 0f ? font.q() / size.Height : 1f;
+		return size.Height > font.Height() && size.Height > 0f ? font.Height() / size.Height : 1f;
 	}
 
 	private static string NumberText(NumberLabel label, int index)
@@ -1276,14 +1276,14 @@ internal class ElementRenderer
 		case BulletHeadingStyle.Template:
 			if (bullet.Template != null)
 			{
-				g.DrawDrawable(bullet.Template, location, new SizeF(font.q(), font.q()));
+				g.DrawDrawable(bullet.Template, location, new SizeF(font.Height(), font.Height()));
 			}
 			break;
 		default:
-			float side = font.q();
+			float side = font.Height();
 			bullet.Size = new SizeF(side, side);
-			bullet.Brush = new FontStyle(BlendMode.ZapfDingbats, font.k() * 0.6f);
-			bullet.Draw(g, new PointF(location.X, location.Y + (side - bullet.Brush.q()) / 2f), bullet.GetBrush() ?? list.Scheme(), bullet.GetPen() ?? list.Style());
+			bullet.Brush = new FontStyle(BlendMode.ZapfDingbats, font.Size() * 0.6f);
+			bullet.Draw(g, new PointF(location.X, location.Y + (side - bullet.Brush.Height()) / 2f), bullet.GetBrush() ?? list.Scheme(), bullet.GetPen() ?? list.Style());
 			break;
 		}
 	}

@@ -305,8 +305,8 @@ internal class TextFieldWidget : FormWidgetBase
             else
             {
                 DefaultAppearance code2 = new DefaultAppearance();
-                code2.SetFontName(this.x().n());
-                code2.SetFontSize(this.x().k());
+                code2.SetFontName(this.x().Name());
+                code2.SetFontSize(this.x().Size());
                 code2.SetTextColor(value);
                 metadata.Set("DA", new ByteEncoding(code2.ToString()));
             }

@@ -218,12 +218,12 @@ internal class Renderer
 				location.X = 2f * doubleBorder;
 				// Row i sits at (i+2)·border + i·font.k(): border 1, k() 10 and i 2 give 24. The
 				// non-beveled form uses i+1.
-				location.Y = (i + 2) * borderWidth + font.k() * i;
+				location.Y = (i + 2) * borderWidth + font.Size() * i;
 			}
 			else
 			{
 				location.X = doubleBorder;
-				location.Y = (i + 1) * borderWidth + font.k() * i;
+				location.Y = (i + 1) * borderWidth + font.Size() * i;
 			}
 			Brush2 brush = paintParams.ParentRegion;
 			RectangleF bounds = paintParams.Bounds;
@@ -253,14 +253,14 @@ internal class Renderer
 					width -= doubleBorder;
 				}
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, 51, 153, byte.MaxValue));
-				g.a(brush, x, location.Y, width, font.q());
+				g.a(brush, x, location.Y, width, font.Height());
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 			}
 			// item.a() is preferred, and item.c() is used when it is null.
 			string text = (item.a() != null) ? item.a() : item.c();
 			// The width subtracts location.X, so both the indent and the selection narrowing
 			// shorten the text box.
-			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.q());
+			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.Height());
 			g.a(text, font, brush, rect, format);
 		}
 	}

@@ -312,7 +312,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.j();
+        return this.impl.IsBold();
       }
     }
 
@@ -323,7 +323,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.q();
+        return this.impl.Height();
       }
     }
 
@@ -334,7 +334,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.p();
+        return this.impl.IsItalic();
       }
     }
 
@@ -345,7 +345,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.n();
+        return this.impl.Name();
       }
     }
 
@@ -356,7 +356,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.k();
+        return this.impl.Size();
       }
     }
 
@@ -367,7 +367,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.r();
+        return this.impl.IsStrikeout();
       }
     }
 
@@ -380,7 +380,7 @@ namespace Valrozo.Documents.Pdf
       {
         // The cast back to PdfFontStyle is unchecked, so both flag enums must keep the same bit
         // values.
-        return (PdfFontStyle)this.impl.l();
+        return (PdfFontStyle)this.impl.Style();
       }
     }
 
@@ -391,7 +391,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.i();
+        return this.impl.IsUnderline();
       }
     }
     internal enum FontKind
