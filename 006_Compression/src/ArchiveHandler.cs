@@ -119,16 +119,6 @@ internal abstract class ArchiveHandler
 		}
 	}
 
-	public void j()
-	{
-		this.UpdateBegin();
-	}
-
-	public void n()
-	{
-		this.UpdateEnd();
-	}
-
 	public IDisposable UpdateZone()
 	{
 		return new Zone(this);

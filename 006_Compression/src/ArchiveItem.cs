@@ -100,7 +100,7 @@ internal abstract class ArchiveItem
 			throw new StorageException( "Trying to create an already existing item." );
 		}
 
-		this.Owner.j();
+		this.Owner.UpdateBegin();
 		try
 		{
 			try
@@ -122,7 +122,7 @@ internal abstract class ArchiveItem
 		}
 		finally
 		{
-			this.Owner.n();
+			this.Owner.UpdateEnd();
 		}
 	}
 
@@ -136,7 +136,7 @@ internal abstract class ArchiveItem
 			throw new StorageException( "Trying to delete a non-existing item." );
 		}
 
-		this.Owner.j();
+		this.Owner.UpdateBegin();
 		try
 		{
 			// Cleared before OnDelete so that Initialize sees the item as not created and marks
@@ -147,7 +147,7 @@ internal abstract class ArchiveItem
 		}
 		finally
 		{
-			this.Owner.n();
+			this.Owner.UpdateEnd();
 		}
 	}
 
@@ -250,7 +250,7 @@ internal abstract class ArchiveItem
 
 	private void OnStreamEvent( object sender , ContentProvider content )
 	{
-		this.Owner.j();
+		this.Owner.UpdateBegin();
 		try
 		{
 			using( Stream stream = content.Value as Stream )
@@ -263,7 +263,7 @@ internal abstract class ArchiveItem
 			// The writing flag is cleared and the lock released even if reading the content or
 			// OnStreamLoaded throws.
 			this.writing = false;
-			this.Owner.n();
+			this.Owner.UpdateEnd();
 		}
 	}
 
@@ -317,13 +317,13 @@ internal abstract class ArchiveItem
 		}
 		// An item whose handle reports zero returns an empty stream without taking the owner's
 		// lock.
-		if( Storage.Handle().f() == 0L ) {
+		if( Storage.Handle().TotalLength() == 0L ) {
 			return Stream.Null;
 		}
 
-		Owner.j();
+		Owner.UpdateBegin();
 		try {
-			Stream stream = Storage.Handle().a().OpenItemStream( Storage ) ;
+			Stream stream = Storage.Handle().Parent().OpenItemStream( Storage ) ;
 			try {
 				toRead = this.WrapReadStream( stream ) ;
 			} catch {
@@ -333,7 +333,7 @@ internal abstract class ArchiveItem
 				throw ;
 			}
 		} finally {
-			Owner.n();
+			Owner.UpdateEnd();
 		}
 		return toRead ;
 	}
@@ -352,13 +352,13 @@ internal abstract class ArchiveItem
 			throw new CompressedItemException( "Cannot open this file for writing more than once.", null );
 		}
 
-		Owner.j();
+		Owner.UpdateBegin();
 		// Runs before the try block, so an exception here skips the finally and leaves the owner's
 		// lock taken.
 		Initialize();
 		try
 		{
-			Stream local_2 = Storage.Handle().a().OpenItemWrite( Storage );
+			Stream local_2 = Storage.Handle().Parent().OpenItemWrite( Storage );
 			this.writing = true;
 			try {
 				stream = new CountingStream(local_2);
@@ -372,7 +372,7 @@ internal abstract class ArchiveItem
 				throw ;
 			}
 		} finally {
-			Owner.n();
+			Owner.UpdateEnd();
 		}
 		return toWrite ;
 	}
@@ -404,12 +404,12 @@ internal abstract class ArchiveItem
 		// The comparison is case-sensitive, so a change that only alters case still moves the
 		// item.
 		if( FullPath != name ) {
-			Owner.j();
+			Owner.UpdateBegin();
 			try {
 				ArchiveItem res = Owner.b( this.ParentPath , false ) ;
 				this.CopyTo( res , name ) ;
 			} finally {
-				Owner.n();
+				Owner.UpdateEnd();
 			}
 		}
 	}
@@ -463,7 +463,7 @@ internal abstract class ArchiveItem
 	/// </summary>
 	protected virtual void Initialize()
 	{
-		CompressedFolder manager = Storage.Handle().a();
+		CompressedFolder manager = Storage.Handle().Parent();
 		if( IsCreated ) {
 			Storage.State = ItemState.New;
 			if( manager == null ) {
@@ -499,10 +499,10 @@ internal abstract class ArchiveItem
 	{ get { return GetParentPath( FullPath ) ; } }
 
 	public bool HasContent
-	{ get { return this.Storage.Handle().a() != null; } }
+	{ get { return this.Storage.Handle().Parent() != null; } }
 
 	public long Size
-	{ get { return this.storage.Handle().d(); } }
+	{ get { return this.storage.Handle().DataLength(); } }
     #endregion
 }
 
@@ -514,7 +514,7 @@ internal class ItemScope : IDisposable
 	public ItemScope(ArchiveItem item)
 	{
 		this.item = item ;
-		this.item.Owner.j() ;
+		this.item.Owner.UpdateBegin() ;
 	}
 
 	#region IDisposable Members
@@ -525,7 +525,7 @@ internal class ItemScope : IDisposable
 		lock( this.item ) {
 			if (!disposed) {
 				disposed = true;
-				this.item.Owner.n() ;
+				this.item.Owner.UpdateEnd() ;
 			}
 		}
 	}

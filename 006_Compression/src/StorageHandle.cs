@@ -34,10 +34,4 @@ internal class StorageHandle
 	}
 
 	public void Add(CompressedFolder folder) { this.parent = folder; }
-
-	public CompressedFolder a() { return this.Parent(); }
-	public void a(long value) { this.SetDataLength(value); }
-	public long d() { return this.DataLength(); }
-	public long e() { return this.HeaderLength(); }
-	public long f() { return this.TotalLength(); }
 }

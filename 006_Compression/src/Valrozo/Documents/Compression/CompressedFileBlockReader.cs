@@ -31,11 +31,11 @@ namespace Valrozo.Documents.Compression
 			// e().
 			if (this.GetHost().i().Size != -1L)
 			{
-				item.Handle().a(this.GetHost().i().Size - item.Handle().e());
+				item.Handle().SetDataLength(this.GetHost().i().Size - item.Handle().HeaderLength());
 			}
 			else
 			{
-				item.Handle().a(item.WriteFooter(stream));
+				item.Handle().SetDataLength(item.WriteFooter(stream));
 			}
 			sizeResolved = true;
 			return item;
