@@ -77,12 +77,12 @@ internal abstract class ArchiveHandler
 		}
 	}
 
-	public CompressedFile i()
+	public CompressedFile HostFile()
 	{
 		return this.file;
 	}
 
-	public CompressedFolder h()
+	public CompressedFolder Storage()
 	{
 		return this.storage;
 	}

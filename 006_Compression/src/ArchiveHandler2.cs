@@ -49,7 +49,7 @@ internal class ArchiveHandler2 : ArchiveHandler
 		// A header without a stored name gets the name of the archive file less its extension,
 		// as gunzip does.
 		if (header.Key.Length == 0)
-			header.Key = Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(this.i().Name);
+			header.Key = Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(this.HostFile().Name);
 		return new EntryAccessor(this, (GZipItem)header);
 	}
 
@@ -79,7 +79,7 @@ internal class ArchiveHandler2 : ArchiveHandler
 			this.Root().CollectChildren(entries, true);
 			if (entries.Count > 0)
 				return new EntryHandle((EntryAccessor)entries[0]);
-			string name = Path.GetFileNameWithoutExtension(this.i().Name);
+			string name = Path.GetFileNameWithoutExtension(this.HostFile().Name);
 			return new EntryHandle((EntryAccessor)this.b(Path.DirectorySeparatorChar + name, create));
 		}
 		finally

@@ -467,7 +467,7 @@ internal abstract class ArchiveItem
 		if( IsCreated ) {
 			Storage.State = ItemState.New;
 			if( manager == null ) {
-				manager = Owner.h();
+				manager = Owner.Storage();
 			}
 			manager.ApplyItemState( Storage );
 		} else if( manager != null ) {

@@ -81,7 +81,7 @@ internal class CompressionJob
 			{
 				// Pending items are committed only once the count of items handled equals the
 				// count enqueued, or when no item counter exists.
-				if (ItemCounter == null || ItemCounter.c() == ItemCounter.b())
+				if (ItemCounter == null || ItemCounter.Current() == ItemCounter.Total())
 				{
 					CommitItems();
 				}
@@ -117,9 +117,9 @@ internal class CompressionJob
 			}
 			// Reports whatever is left of the current file's size in one step, so the file ends at
 			// its full size even when the last chunks were never reported.
-			if (PendingBytes.b() - PendingBytes.c() > 0L)
+			if (PendingBytes.Total() - PendingBytes.Current() > 0L)
 			{
-				Advance(PendingBytes.b() - PendingBytes.c());
+				Advance(PendingBytes.Total() - PendingBytes.Current());
 			}
 		}
 
@@ -132,13 +132,13 @@ internal class CompressionJob
 			}
 			// Remembers which 64 KB block the file's progress was in, so the host is only notified
 			// when a block boundary is crossed or the reporter reaches 100.
-			int block = (int)(PendingBytes.c() / 65536L);
-			PendingBytes.a(PendingBytes.c() + amount);
-			TotalBytes.a(TotalBytes.c() + amount);
+			int block = (int)(PendingBytes.Current() / 65536L);
+			PendingBytes.SetCurrent(PendingBytes.Current() + amount);
+			TotalBytes.SetCurrent(TotalBytes.Current() + amount);
 			Reporter.a(LastResult);
 			// Example: going from 60,000 to 70,000 bytes moves from block 0 to block 1 and fires
 			// one notification; going from 70,000 to 80,000 stays in block 1 and stays silent.
-			if (PendingBytes.c() / 65536L > block || PendingBytes.a() == 100)
+			if (PendingBytes.Current() / 65536L > block || PendingBytes.Percent() == 100)
 			{
 				try
 				{
@@ -161,7 +161,7 @@ internal class CompressionJob
 			{
 				return;
 			}
-			if (Writer.a().c() <= 0L)
+			if (Writer.a().Current() <= 0L)
 			{
 				return;
 			}
@@ -237,12 +237,12 @@ internal class CompressionJob
 				long size = ((CompressedFile)source).Size;
 				if (size > 0L)
 				{
-					TotalBytes.b(TotalBytes.b() + size);
+					TotalBytes.SetTotal(TotalBytes.Total() + size);
 				}
 			}
 			if (Host.b())
 			{
-				ItemCounter.b(ItemCounter.b() + 1L);
+				ItemCounter.SetTotal(ItemCounter.Total() + 1L);
 			}
 		}
 
@@ -265,7 +265,7 @@ internal class CompressionJob
 					throw new TargetInvocationException(e);
 				}
 				LastResult = Writer.f();
-				ItemCounter.a(ItemCounter.c() + 1L);
+				ItemCounter.SetCurrent(ItemCounter.Current() + 1L);
 			}
 			if (!Host.c() || !processFile)
 			{
@@ -275,14 +275,14 @@ internal class CompressionJob
 			Reporter.b(NextItem);
 			// Both counters are cleared before the new file's size is set, so progress from the
 			// previous file does not carry over.
-			PendingBytes.b(0L);
-			PendingBytes.a(0L);
+			PendingBytes.SetTotal(0L);
+			PendingBytes.SetCurrent(0L);
 			if (source is CompressedFile && source.Exists)
 			{
 				long size = ((CompressedFile)source).Size;
 				if (size > 0L)
 				{
-					PendingBytes.b(PendingBytes.b() + size);
+					PendingBytes.SetTotal(PendingBytes.Total() + size);
 				}
 			}
 			Reporter.a(LastResult);
@@ -326,7 +326,7 @@ internal class CompressionJob
 			}
 			// Takes the current file's bytes back out of the running total, so an abandoned file
 			// does not inflate overall progress.
-			TotalBytes.a(TotalBytes.c() - PendingBytes.c());
+			TotalBytes.SetCurrent(TotalBytes.Current() - PendingBytes.Current());
 		}
 
 

@@ -21,15 +21,15 @@ internal class ProgressCounter
 	private long current;
 	private long total;
 
-	public void a(long value) { this.current = value; }
-	public long b() { return this.total; }
-	public void b(long value) { this.total = value; }
-	public long c() { return this.current; }
+	public void SetCurrent(long value) { this.current = value; }
+	public long Total() { return this.total; }
+	public void SetTotal(long value) { this.total = value; }
+	public long Current() { return this.current; }
 
 	/// <summary>
 	/// Percentage done; 100 when the total is unknown.
 	/// </summary>
-	public int a()
+	public int Percent()
 	{
 		if (this.total <= 0L)
 			return 100;

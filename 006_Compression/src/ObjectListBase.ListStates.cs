@@ -3,12 +3,12 @@
 /// </summary>
 internal abstract partial class ObjectListBase
 {
-    protected virtual bool b()
+    protected virtual bool IsReadOnly()
     {
         return false;
     }
 
-    protected virtual bool c()
+    protected virtual bool IsFixedSize()
     {
         return false;
     }

@@ -374,42 +374,42 @@ internal abstract partial class ObjectListBase : IList
     }
 
     /// <summary>
-    /// The IList entry points go through these wrappers, which throw NotSupportedException when b()
-    /// or c() is true. SetAt checks only b().
+    /// The IList entry points go through these wrappers, which throw NotSupportedException when IsReadOnly()
+    /// or IsFixedSize() is true. SetAt checks only IsReadOnly().
     /// </summary>
     protected int AddChecked(Object value)
     {
-        if (b() || c()) throw new NotSupportedException();
+        if (IsReadOnly() || IsFixedSize()) throw new NotSupportedException();
         return AddUnique(value);
     }
 
     protected void ClearChecked()
     {
-        if (b() || c()) throw new NotSupportedException();
+        if (IsReadOnly() || IsFixedSize()) throw new NotSupportedException();
         ClearAll();
     }
 
     protected void InsertChecked(int index, Object value)
     {
-        if (b() || c()) throw new NotSupportedException();
+        if (IsReadOnly() || IsFixedSize()) throw new NotSupportedException();
         SetItemAt(index, value);
     }
 
     protected void RemoveChecked(Object value)
     {
-        if (b() || c()) throw new NotSupportedException();
+        if (IsReadOnly() || IsFixedSize()) throw new NotSupportedException();
         RemoveItem(value);
     }
 
     protected void RemoveAtChecked(int index)
     {
-        if (b() || c()) throw new NotSupportedException();
+        if (IsReadOnly() || IsFixedSize()) throw new NotSupportedException();
         RemoveAtIndex(index);
     }
 
     protected void SetAt(int index, Object value)
     {
-        if (b()) throw new NotSupportedException();
+        if (IsReadOnly()) throw new NotSupportedException();
         ReplaceItem(index, value);
     }
 

@@ -29,9 +29,9 @@ namespace Valrozo.Documents.Compression
 			}
 			// A size of -1 means unknown; otherwise the entry length is the container size minus
 			// e().
-			if (this.GetHost().i().Size != -1L)
+			if (this.GetHost().HostFile().Size != -1L)
 			{
-				item.Handle().SetDataLength(this.GetHost().i().Size - item.Handle().HeaderLength());
+				item.Handle().SetDataLength(this.GetHost().HostFile().Size - item.Handle().HeaderLength());
 			}
 			else
 			{

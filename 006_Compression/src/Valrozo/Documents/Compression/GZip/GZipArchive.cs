@@ -64,6 +64,6 @@ namespace Valrozo.Documents.Compression.GZip
 
 		internal override CompressedDirectory DoParentFolder { get { return null; } }
 		internal override CompressedDirectory DoRootFolder { get { return this; } }
-		internal override CompressedFile HostFile_ { get { return this.handler.i(); } }
+		internal override CompressedFile HostFile_ { get { return this.handler.HostFile(); } }
 	}
 }

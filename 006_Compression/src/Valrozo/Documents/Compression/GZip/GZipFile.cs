@@ -216,7 +216,7 @@ namespace Valrozo.Documents.Compression.GZip
 			}
 			catch (Exception ex)
 			{
-				throw TranslateException(ex, handler.i());
+				throw TranslateException(ex, handler.HostFile());
 			}
 			this.handler = handler;
 			// Unlike the public constructors, this name is kept exactly as passed, without
@@ -860,7 +860,7 @@ namespace Valrozo.Documents.Compression.GZip
 		{
 			get
 			{
-				return handler.i();
+				return handler.HostFile();
 			}
 		}
 

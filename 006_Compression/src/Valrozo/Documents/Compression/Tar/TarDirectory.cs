@@ -138,7 +138,7 @@ namespace Valrozo.Documents.Compression.Tar
 			get { return new TarDirectory(this.handler, Path.DirectorySeparatorChar.ToString()); }
 		}
 
-		internal override CompressedFile HostFile_ { get { return this.handler.i(); } }
+		internal override CompressedFile HostFile_ { get { return this.handler.HostFile(); } }
 
 		internal override IBatchUpdateable BatchUpdateable { get { return this.handler; } }
 	}

@@ -104,7 +104,7 @@ namespace Valrozo.Documents.Compression.Tar
 			}
 		}
 
-		internal override CompressedFile HostFile_ { get { return this.handler.i(); } }
+		internal override CompressedFile HostFile_ { get { return this.handler.HostFile(); } }
 
 		internal override IBatchUpdateable BatchUpdateable { get { return this.handler; } }
 	}
