@@ -23,7 +23,7 @@ internal class EnvelopeFetchCommand : ImapFetchCommand
             switch (jobs[index].GetState())
             {
                 case AuthStatus.Data:
-                    TokenReader2 reader = new TokenReader2(jobs[index].f());
+                    TokenReader2 reader = new TokenReader2(jobs[index].GetText());
                     string[] tokens = new string[4];
 
                     if (3 == reader.ReadInto(3, tokens))
@@ -63,7 +63,7 @@ internal class EnvelopeFetchCommand : ImapFetchCommand
                     {
                         while (reader.MoveNext())
                         {
-                            string token = reader.b();
+                            string token = reader.Current;
 
                             if (token == "ENVELOPE")
                             {
@@ -100,9 +100,9 @@ internal class EnvelopeFetchCommand : ImapFetchCommand
                     }
                     break;
                 case AuthStatus.Status:
-                    if (jobs[index].b() == 0)
+                    if (jobs[index].GetErrorCode() == 0)
                     {
-                        throw new Imap4Exception((ImapErrorCode)jobs[index].b(), jobs[index].f());
+                        throw new Imap4Exception((ImapErrorCode)jobs[index].GetErrorCode(), jobs[index].GetText());
                     }
                     break;
             }

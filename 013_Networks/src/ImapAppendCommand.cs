@@ -36,7 +36,7 @@ internal class ImapAppendCommand : ImapCommand
     session.Buffer().a(arguments);
     session.Buffer().d();
     Job[] jobs = AsyncCommandHelper.ExecuteCommand(session, tag);
-    if (jobs[0].b() == 1 && jobs[0].GetState() == AuthStatus.d)
+    if (jobs[0].GetErrorCode() == 1 && jobs[0].GetState() == AuthStatus.d)
     {
       Stream stream = session.GetStream();
       // Rewinds the body so a previously read stream is still sent whole.

@@ -170,13 +170,13 @@ internal class ImapSession : MailSession
   /// </summary>
   internal void ParseAuthCapabilities(JobList capabilities)
   {
-    Job[] jobs = capabilities.d();
+    Job[] jobs = capabilities.Items();
     this.authMechanisms = ImapSession.AuthMechanisms.None;
     int index = 0;
     while (index < jobs.Length)
     {
       Job job = jobs[index];
-      string text = job.f();
+      string text = job.GetText();
       int start = 0;
       int end;
       do
@@ -276,7 +276,7 @@ internal class ImapSession : MailSession
       Job greeting = this.reader.a((string) null).b();
       // A greeting containing PREAUTH past its first character marks the session signed in and
       // skips authentication.
-      if (greeting.b() != 1 && greeting.f() != null && greeting.f().IndexOf("PREAUTH") > 0)
+      if (greeting.GetErrorCode() != 1 && greeting.GetText() != null && greeting.GetText().IndexOf("PREAUTH") > 0)
         this.loggedIn = true;
     }
     // Capabilities are queried after the TLS upgrade, so they reflect what the encrypted session
@@ -326,12 +326,12 @@ internal class ImapSession : MailSession
             else
             {
               result = command.LoadResolved(this, null);
-              if (result.d()[0].GetState() == AuthStatus.d)
+              if (result.Items()[0].GetState() == AuthStatus.d)
                 result = command.Refresh(this, response.b());
             }
             // Success needs the tagged final line with a result code of 1; untagged lines such as
             // CAPABILITY may come before it.
-            if (result.FindLast() != null && result.FindLast().b() == 1)
+            if (result.FindLast() != null && result.FindLast().GetErrorCode() == 1)
               this.loggedIn = true;
           }
         }
@@ -350,16 +350,16 @@ internal class ImapSession : MailSession
       return;
     ImapCommand login = CommandFactory.Instance.Create(CommandKind.m);
     Job job = login.LoadResolved(this, fallbackResponse.b()).FindLast();
-    if (job.GetState() == AuthStatus.Status && job.b() == 1)
+    if (job.GetState() == AuthStatus.Status && job.GetErrorCode() == 1)
     {
       this.loggedIn = true;
       return;
     }
     // A code of 1 without the final state ends quietly; any other code is thrown as an error
     // carrying that code.
-    if (job.b() == 1)
+    if (job.GetErrorCode() == 1)
       return;
-    throw new Imap4Exception((ImapErrorCode) job.b(), job.ToString());
+    throw new Imap4Exception((ImapErrorCode) job.GetErrorCode(), job.ToString());
   }
 
   private AuthCredential CreateCredential(AuthMechanism mechanism, NetworkCredential credential, CommandRequest request)

@@ -16,8 +16,6 @@ internal class ItemList<T> where T : Item
         this.items = value;
     }
 
-    public T[] d() => this.Items();
-
     public T[] GetEntries() => this.Items();
 
     /// <summary>

@@ -42,13 +42,11 @@ internal class Job : Item
     }
 
     // The command classes read the line, its code and its tag under these names.
-    public string f() => this.GetCode();
 
     public string GetText() => this.GetCode();
 
     public string Data => this.GetCode();
 
-    public int b() => this.GetRank();
 
     public int Result => this.GetRank();
 

@@ -34,9 +34,9 @@ internal class MessageFetchCommand : ImapFetchCommand
 
                     break;
                 case AuthStatus.Status:
-                    if (0 == jobs[index].b())
+                    if (0 == jobs[index].GetErrorCode())
                     {
-                        throw new Imap4Exception((ImapErrorCode)jobs[index].b(), jobs[index].f());
+                        throw new Imap4Exception((ImapErrorCode)jobs[index].GetErrorCode(), jobs[index].GetText());
                     }
                     break;
             }
@@ -53,9 +53,9 @@ internal class MessageFetchCommand : ImapFetchCommand
                 case AuthStatus.Data:
                     return jobs[index].GetNote();
                 case AuthStatus.Status:
-                    if (jobs[index].b() == 0)
+                    if (jobs[index].GetErrorCode() == 0)
                     {
-                        throw new Imap4Exception((ImapErrorCode)jobs[index].b(), jobs[index].f());
+                        throw new Imap4Exception((ImapErrorCode)jobs[index].GetErrorCode(), jobs[index].GetText());
                     }
                     break;
             }

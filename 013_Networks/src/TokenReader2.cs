@@ -147,7 +147,5 @@ internal class TokenReader2 : IEnumerator<string>
 
     public string CurrentToken => this.GetToken();
 
-    public string b() => this.GetToken();
-
     public int ReadTokens(int max, string[] items) => this.ReadInto(max, items);
 }
