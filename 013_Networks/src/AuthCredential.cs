@@ -22,8 +22,4 @@ internal class AuthCredential
     {
         get { return this.isCompleted; }
     }
-
-    internal string b() => this.Token;
-
-    internal bool e() => this.IsCompleted;
 }

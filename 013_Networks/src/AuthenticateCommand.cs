@@ -10,7 +10,7 @@ internal class AuthenticateCommand : ImapCommand
 
     public override string ResolveKey(ImapSession session, string arguments)
     {
-        string tag = session.PendingCommands().a();
+        string tag = session.PendingCommands().NextTag();
 
         session.Buffer().a(tag);
         session.Buffer().a((byte)' ');

@@ -470,15 +470,8 @@ internal class Channel : Stream
         set { SetTarget(value); }
     }
 
-    internal void t() => Release();
-
-    internal Stream b() => GetStream();
-
-    internal void a(Stream stream) => SetStream(stream);
-
     internal void Open() => LoadTimeout();
 
-    internal void p() => LoadTimeout();
 
     #endregion
 

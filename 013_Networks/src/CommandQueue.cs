@@ -11,6 +11,4 @@ internal class CommandQueue
     {
         return "A" + Interlocked.Increment(ref this.counter).ToString("D4");
     }
-
-    public string a() => this.NextTag();
 }

@@ -11,7 +11,6 @@ internal static class CommandResponseFactory
         return session.Reader.ReadResponse(command, multiLine);
     }
 
-    internal static EntryList a(Pop3Session session, string command) => Create(session, command);
 
     /// <summary>
     /// length is that of the buffered line, CRLF included: "LIST\r\n" is 6.

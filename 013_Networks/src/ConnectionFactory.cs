@@ -7,6 +7,4 @@ internal static class ConnectionFactory
     {
         return new Endpoint(info, group, callbackFactory);
     }
-
-    internal static Endpoint a(ConnectionInfo info, string group, CallbackFactory callbackFactory) => Create(info, group, callbackFactory);
 }

@@ -26,9 +26,6 @@ internal class ConnectionInfo
         get { return this.port; }
     }
 
-    internal string f() => this.Host;
-
-    internal int d() => this.Port;
 
     /// <summary>
     /// Lifetime of a channel in milliseconds; -1 means no limit.

@@ -14,7 +14,7 @@ internal class CopyCommand : ImapCommand
     {
         string arguments = string.Format("{0} {1}", this.SourceSet(), this.Destination());
 
-        string tag = session.PendingCommands().a();
+        string tag = session.PendingCommands().NextTag();
 
         session.Buffer().a(tag);
         session.Buffer().a((byte)' ');
@@ -33,7 +33,7 @@ internal class CopyCommand : ImapCommand
     {
         string arguments = string.Format("{0} {1}", this.SequenceNumber(), this.Destination());
 
-        string tag = session.PendingCommands().a();
+        string tag = session.PendingCommands().NextTag();
 
         session.Buffer().a(tag);
         session.Buffer().a((byte)' ');

@@ -38,7 +38,6 @@ internal static class DateParser
         return new DateTimeOffset(year, month, day, hour, minute, second, offset).LocalDateTime;
     }
 
-    internal static DateTime b(string text) => Parse(text);
 
     private static TimeSpan ParseZone(string zone)
     {

@@ -38,6 +38,4 @@ internal class Endpoint
         }
         return channel;
     }
-
-    internal Channel a(object owner, CommandCallback callback, int timeout) => this.Acquire(owner, callback, timeout);
 }

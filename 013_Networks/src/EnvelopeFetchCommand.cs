@@ -77,7 +77,7 @@ internal class EnvelopeFetchCommand : ImapFetchCommand
                         try
                         {
                             message.Subject = SecureString.EncodeToString(tokens[1]);
-                            DateTime date = DateParser.b(tokens[0]);
+                            DateTime date = DateParser.Parse(tokens[0]);
                             message.Date = date;
                         }
                         catch { }
@@ -137,7 +137,7 @@ internal class EnvelopeFetchCommand : ImapFetchCommand
 
     public override string ResolveKey(ImapSession session, string arguments)
     {
-        string tag = session.PendingCommands().a();
+        string tag = session.PendingCommands().NextTag();
 
         session.Buffer().a(tag);
         session.Buffer().a((byte)' ');

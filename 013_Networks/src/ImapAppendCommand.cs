@@ -28,7 +28,7 @@ internal class ImapAppendCommand : ImapCommand
   /// </summary>
   public override JobList LoadResolved(ImapSession session, string arguments)
   {
-    string tag = session.PendingCommands().a();
+    string tag = session.PendingCommands().NextTag();
     session.Buffer().a(tag);
     session.Buffer().a((byte) 32);
     session.Buffer().a("APPEND");

@@ -146,7 +146,7 @@ internal class ImapSession : MailSession
           {
             if (this.connection != null)
             {
-              this.connection.t();
+              this.connection.Release();
               this.connection = null;
             }
             this.isClosed = true;
@@ -158,9 +158,9 @@ internal class ImapSession : MailSession
     catch (Exception ex)
     {
       // Release failures are swallowed and only traced when tracing is on.
-      if (!TraceLog<ImapInfo>.g())
+      if (!TraceLog<ImapInfo>.IsErrorEnabled)
         return;
-      TraceLog<ImapInfo>.a("{A1C7A606-B420-496F-9D1E-24DCEA8B11B1}#" + this.GetHashCode(), "ReleaseConnection", ex);
+      TraceLog<ImapInfo>.Write("{A1C7A606-B420-496F-9D1E-24DCEA8B11B1}#" + this.GetHashCode(), "ReleaseConnection", ex);
     }
   }
 
@@ -238,21 +238,21 @@ internal class ImapSession : MailSession
     ConnectionInfo info = new ConnectionInfo(host, port);
     // The factory may hand back a channel whose protocol layer rejects this owner; such channels
     // are released and replaced until one accepts.
-    this.pendingResult = ConnectionFactory.a(info, "", new CallbackFactory(this.CreateConnection));
-    Channel channel = this.pendingResult.a((object) this, (CommandCallback) null, this.Timeout());
+    this.pendingResult = ConnectionFactory.Create(info, "", new CallbackFactory(this.CreateConnection));
+    Channel channel = this.pendingResult.Acquire((object) this, (CommandCallback) null, this.Timeout());
     ProtocolChannel protocol = ((ChannelWithTimeout) channel).Tag as ProtocolChannel;
-    while (protocol != null && !protocol.a(this.owner))
+    while (protocol != null && !protocol.Matches(this.owner))
     {
-      channel.t();
-      channel = this.pendingResult.a((object) this, (CommandCallback) null, this.Timeout());
+      channel.Release();
+      channel = this.pendingResult.Acquire((object) this, (CommandCallback) null, this.Timeout());
       protocol = ((ChannelWithTimeout) channel).Tag as ProtocolChannel;
     }
     // Assigned under the lock so Close sees either no channel or this one.
     lock (this)
       this.connection = channel;
     ((ChannelWithTimeout) channel).Tag = this.owner;
-    this.reader = new ResponseReader(channel.b(), this);
-    channel.p();
+    this.reader = new ResponseReader(channel.GetStream(), this);
+    channel.LoadTimeout();
     this.connectionInfo = info;
     this.activeChannel = channel;
     bool readGreeting = true;
@@ -265,15 +265,15 @@ internal class ImapSession : MailSession
         CommandFactory.Instance.Create(CommandKind.q).Load(this);
         readGreeting = false;
       }
-      SslStream tlsStream = new TlsStream(info.f(), channel.b(), this.clientCertificates, info, this.Client, null, ((ConnectionBase) this.Owner).CertificateValidator);
-      channel.a((Stream) tlsStream);
+      SslStream tlsStream = new TlsStream(info.Host, channel.GetStream(), this.clientCertificates, info, this.Client, null, ((ConnectionBase) this.Owner).CertificateValidator);
+      channel.SetStream((Stream) tlsStream);
       // The reader must be recreated so later reads go through the TLS stream instead of the raw
       // channel.
-      this.reader = new ResponseReader(channel.b(), this);
+      this.reader = new ResponseReader(channel.GetStream(), this);
     }
     if (readGreeting)
     {
-      Job greeting = this.reader.a((string) null).b();
+      Job greeting = this.reader.Prepare((string) null).b();
       // A greeting containing PREAUTH past its first character marks the session signed in and
       // skips authentication.
       if (greeting.GetErrorCode() != 1 && greeting.GetText() != null && greeting.GetText().IndexOf("PREAUTH") > 0)
@@ -308,26 +308,26 @@ internal class ImapSession : MailSession
     {
       if (this.IsAuthenticatorSupported(this.servers[index]))
       {
-        NetworkCredential credential = this.owner.LookupCredentials(info.f(), info.d(), this.servers[index].GetUserName());
+        NetworkCredential credential = this.owner.LookupCredentials(info.Host, info.Port, this.servers[index].GetUserName());
         if (credential != null)
         {
           AuthCredential response = this.CreateCredential(this.servers[index], credential, (CommandRequest) null);
           AuthenticateCommand command = new AuthenticateCommand();
           command.Load(this.servers[index].GetUserName());
-          if (response != null && response.b() != null)
+          if (response != null && response.Token != null)
           {
             JobList result;
             // Inline responses go with the command; otherwise the server's continuation is awaited
             // and the response sent after it.
-            if (response.e())
+            if (response.IsCompleted)
             {
-              result = command.LoadResolved(this, response.b());
+              result = command.LoadResolved(this, response.Token);
             }
             else
             {
               result = command.LoadResolved(this, null);
               if (result.Items()[0].GetState() == AuthStatus.d)
-                result = command.Refresh(this, response.b());
+                result = command.Refresh(this, response.Token);
             }
             // Success needs the tagged final line with a result code of 1; untagged lines such as
             // CAPABILITY may come before it.
@@ -342,14 +342,14 @@ internal class ImapSession : MailSession
       return;
     // Fallback uses the first mechanism, so callers must place the plain login mechanism at index
     // 0.
-    NetworkCredential fallbackCredential = this.owner.LookupCredentials(info.f(), info.d(), this.servers[0].GetUserName());
+    NetworkCredential fallbackCredential = this.owner.LookupCredentials(info.Host, info.Port, this.servers[0].GetUserName());
     if (fallbackCredential == null)
       return;
     AuthCredential fallbackResponse = this.CreateCredential(this.servers[0], fallbackCredential, (CommandRequest) null);
-    if (fallbackResponse == null || fallbackResponse.b() == null)
+    if (fallbackResponse == null || fallbackResponse.Token == null)
       return;
     ImapCommand login = CommandFactory.Instance.Create(CommandKind.m);
-    Job job = login.LoadResolved(this, fallbackResponse.b()).FindLast();
+    Job job = login.LoadResolved(this, fallbackResponse.Token).FindLast();
     if (job.GetState() == AuthStatus.Status && job.GetErrorCode() == 1)
     {
       this.loggedIn = true;

@@ -27,7 +27,7 @@ internal class MessageFetchCommand : ImapFetchCommand
 
                         using (StringBackedStream stream = new StringBackedStream(ref text))
                         {
-                            message = MailMessage.a(stream);
+                            message = MailMessage.Load(stream);
                         }
                     }
                     catch { }
@@ -85,7 +85,7 @@ internal class MessageFetchCommand : ImapFetchCommand
 
     public override string ResolveKey(ImapSession session, string arguments)
     {
-        string tag = session.PendingCommands().a();
+        string tag = session.PendingCommands().NextTag();
 
         session.Buffer().a(tag);
         session.Buffer().a((byte)' ');

@@ -195,7 +195,7 @@ internal class Pop3Session2 : ConnectionBase
 		// the size of the message.
 		StringBuilder content = this.RetrieveRawMessage(number);
 		StringBuilderStream stream = new StringBuilderStream(content);
-		return MailMessage.a(stream);
+		return MailMessage.Load(stream);
 	}
 
 	public StringBuilder RetrieveRawMessage(int number)

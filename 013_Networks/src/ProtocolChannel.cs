@@ -28,6 +28,4 @@ internal class ProtocolChannel : ProxySettings
         ProtocolChannel other = owner as ProtocolChannel;
         return other != null && other.userName == this.userName && other.password == this.password;
     }
-
-    internal bool a(object owner) => this.Matches(owner);
 }

@@ -6,7 +6,7 @@ internal abstract class ProviderLoader : EntityLoader<Pop3Session, EntryList, En
     /// </summary>
     public override EntryList Fetch(Pop3Session session, string key)
     {
-        return CommandResponseFactory.a(session, key);
+        return CommandResponseFactory.Create(session, key);
     }
 
     protected ProviderLoader()

@@ -34,7 +34,6 @@ internal class ResponseReader : LineReader
         return this.transport;
     }
 
-    internal ImapTransport a(string tag) => this.Prepare(tag);
 
     protected override bool OnDataReceiving(ReadBufferedStream stream, byte[] buffer, int offset, int count, ref int read)
     {

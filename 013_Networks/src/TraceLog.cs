@@ -30,8 +30,6 @@ internal static class TraceLog<T>
         get { return traceSwitch.TraceVerbose; }
     }
 
-    internal static bool g() => IsErrorEnabled;
-
     internal static void Write(string id, string method, string text)
     {
         Trace.WriteLine(string.Format("{0} {1}: {2}", id, method, text), typeof(T).Name);
@@ -46,8 +44,6 @@ internal static class TraceLog<T>
     {
         Write(id, method, Encoding.ASCII.GetString(data, offset, count));
     }
-
-    internal static void a(string id, string method, Exception exception) => Write(id, method, exception);
 
     internal static void Append(string id, string method, string text) => Write(id, method, text);
 }

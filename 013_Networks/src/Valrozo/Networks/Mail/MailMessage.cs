@@ -34,7 +34,6 @@ namespace Valrozo.Networks.Mail
             }
         }
 
-        internal static MailMessage a(Stream stream) => Load(stream);
 
         /// <summary>
         /// Writes the message to a stream.
