@@ -22,11 +22,11 @@ internal class AcroForm : IColorSpace {
             } else {
                 if (control is FormWidgetBase) {
                     if (control is TextFieldWidget) {
-                        if (control.a8().ContainsKey("AP") || ((TextFieldWidget) control).Children.Count > 0) {
+                        if (control.Dictionary.ContainsKey("AP") || ((TextFieldWidget) control).Children.Count > 0) {
                             // On a rebuilt form the background colour entry is dropped from the
                             // widget's characteristics.
-                            if (this.GetIsRebuilt() && control.a8().ContainsKey("MK")) {
-                                PdfDictionary characteristics = control.a8().Get("MK") as PdfDictionary;
+                            if (this.GetIsRebuilt() && control.Dictionary.ContainsKey("MK")) {
+                                PdfDictionary characteristics = control.Dictionary.Get("MK") as PdfDictionary;
                                 if (characteristics.ContainsKey("BG")) {
                                     characteristics.Remove("BG");
                                 }
@@ -43,7 +43,7 @@ internal class AcroForm : IColorSpace {
         }
     }
     internal void RemoveKidsArray(ControlBase control) {
-        PdfDictionary controlDictionary = control.a8();
+        PdfDictionary controlDictionary = control.Dictionary;
         if (controlDictionary.ContainsKey("Kids")) {
             PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // The kids array is cleared and set back, so the entry remains but is empty.
@@ -52,7 +52,7 @@ internal class AcroForm : IColorSpace {
         }
     }
     internal void RegisterWidgetInPage(ControlBase control) {
-        PdfDictionary controlDictionary = control.a8();
+        PdfDictionary controlDictionary = control.Dictionary;
         if (controlDictionary.ContainsKey("Kids")) {
             PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // Each kid widget is located through its own P page reference; a page without Annots
@@ -77,7 +77,7 @@ internal class AcroForm : IColorSpace {
                 pageReference = (controlDictionary.Get("P") as PdfReference);
             } else {
                 // With no P entry the page is taken from the control's owning page.
-                pageReference = new PdfReference(control.aq().k());
+                pageReference = new PdfReference(control.Page.k());
             }
             PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
             if (pageDictionary.ContainsKey("Annots")) {

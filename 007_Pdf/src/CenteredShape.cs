@@ -17,7 +17,7 @@ internal class CenteredShape : ChoiceField
 		base.Draw();
 		if (base.aj().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(base.n().c(), base.t());
+			base.Page.p().a(base.n().c(), base.t());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
@@ -37,7 +37,7 @@ internal class CenteredShape : ChoiceField
 		}
 		Renderer.DrawInset(drawable.k(), context);
 		drawable.k().a(text, font, base.ai(), rectangleF, base.r());
-		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{

@@ -14,14 +14,14 @@ internal abstract class ChoiceField : FormField {
         base.Initialize();
         // Marks the field dictionary as a choice field; runs once during initialization after the
         // base entries exist.
-        base.a8().Set("FT", (ContentEntry) new PdfName("Ch"));
+        base.Dictionary.Set("FT", (ContentEntry) new PdfName("Ch"));
     }
     public OptionList GetOptions() {
         // The option list is created lazily and attached under "Opt" at the same time, so the
         // dictionary and the field always share one list.
         if (this.options == null) {
             this.options = new OptionList();
-            base.a8().Set("Opt", this.options);
+            base.Dictionary.Set("Opt", this.options);
         }
         return this.options;
     }
@@ -36,7 +36,7 @@ internal abstract class ChoiceField : FormField {
         if (this.selectedIndex != index) {
             this.selectedIndex = index;
             // The selection is written as a one-element array, for example index 2 becomes [2].
-            base.a8().Set("I", new PdfArray(new int[] { this.selectedIndex }));
+            base.Dictionary.Set("I", new PdfArray(new int[] { this.selectedIndex }));
         }
     }
     public OptionItem GetSelectedItem() {

@@ -39,19 +39,9 @@ internal abstract class ControlBase : IColorSpace
 		this.dictionary = dictionary;
 	}
 
-	public PdfDictionary a8()
-	{
-		return dictionary;
-	}
-
 	public PdfDictionary Dictionary
 	{
 		get { return dictionary; }
-	}
-
-	public Page aq()
-	{
-		return page;
 	}
 
 	public Page Page
@@ -271,13 +261,13 @@ internal class FormWidgetBase : ControlBase
 
 	public DocumentFlags am()
 	{
-		PdfInteger flags = a(a8(), resolver, "Ff", true) as PdfInteger;
+		PdfInteger flags = a(Dictionary, resolver, "Ff", true) as PdfInteger;
 		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
 	public void a(DocumentFlags value)
 	{
-		a8().Set("Ff", (int)value);
+		Dictionary.Set("Ff", (int)value);
 		f(true);
 	}
 
@@ -286,7 +276,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfArray ad()
 	{
-		return resolver.d(a8().Get("Kids")) as PdfArray;
+		return resolver.d(Dictionary.Get("Kids")) as PdfArray;
 	}
 
 	/// <summary>
@@ -307,7 +297,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public RectangleF ag()
 	{
-		PdfDictionary widget = b(a8(), resolver);
+		PdfDictionary widget = b(Dictionary, resolver);
 		PdfArray rect = resolver.d(widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
@@ -319,7 +309,7 @@ internal class FormWidgetBase : ControlBase
 			PdfInteger number = resolver.d(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
-		float height = aq() == null ? 0f : aq().d().Height;
+		float height = Page == null ? 0f : Page.d().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
 
@@ -328,7 +318,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public float au()
 	{
-		PdfDictionary widget = b(a8(), resolver);
+		PdfDictionary widget = b(Dictionary, resolver);
 		PdfDictionary border = resolver.d(widget.Get("BS")) as PdfDictionary;
 		PdfInteger width = border == null ? null : resolver.d(border.Get("W")) as PdfInteger;
 		return width == null ? 1f : width.FloatValue();
@@ -339,7 +329,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public RgbColor a2()
 	{
-		PdfDictionary widget = b(a8(), resolver);
+		PdfDictionary widget = b(Dictionary, resolver);
 		PdfDictionary characteristics = resolver.d(widget.Get("MK")) as PdfDictionary;
 		PdfArray background = characteristics == null ? null : resolver.d(characteristics.Get("BG")) as PdfArray;
 		return ColorOf(background, new RgbColor(255, 255, 255));
@@ -419,7 +409,7 @@ internal class FormWidgetBase : ControlBase
 	public Font x()
 	{
 		float size;
-		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
+		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
 		a(appearance == null ? null : appearance.Text(), out size);
 		if (size <= 0f)
 		{
@@ -446,7 +436,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public LoadedForm w()
 	{
-		PdfDocument document = aq() is LoadedPage ? ((LoadedPage)aq()).e() : null;
+		PdfDocument document = Page is LoadedPage ? ((LoadedPage)Page).e() : null;
 		return document == null ? null : new LoadedForm(document);
 	}
 
@@ -461,7 +451,7 @@ internal class FormWidgetBase : ControlBase
 		info.c = ButtonKind.Solid;
 		info.b = new Canvas(new RgbColor(0, 0, 0), au());
 		info.e = new ImmutableColorBrush(a2());
-		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
+		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
 		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.Text()));
 		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
 		info.h = x();
@@ -613,7 +603,7 @@ internal class PageContext
 	public Page u()
 	{
 		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.Get("P")) as PdfDictionary;
-		LoadedPage fieldPage = field.aq() as LoadedPage;
+		LoadedPage fieldPage = field.Page as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{
 			LoadedPageList pages = fieldPage.e().GetPages();
@@ -625,7 +615,7 @@ internal class PageContext
 				}
 			}
 		}
-		return field.aq();
+		return field.Page;
 	}
 }
 

@@ -14,7 +14,7 @@ internal class OutlinedShape : ChoiceField
 		base.Draw();
 		if (base.aj().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(base.n().c(), base.t());
+			base.Page.p().a(base.n().c(), base.t());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
@@ -27,7 +27,7 @@ internal class OutlinedShape : ChoiceField
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
-		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{

@@ -67,7 +67,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         else
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             this.SetNormalAppearance(metadata, null);
         }
     }
@@ -83,19 +83,19 @@ internal class TextFieldWidget : FormWidgetBase
                 PageContext context = this.Children.a(num);
                 // For a loaded page each child draws on its own page from its context; otherwise
                 // every child draws on the field's single page.
-                if (this.aq() is LoadedPage)
+                if (this.Page is LoadedPage)
                 {
                     this.DrawText(context.u().p(), context);
                 }
                 else
                 {
-                    this.DrawText(this.aq().p(), context);
+                    this.DrawText(this.Page.p(), context);
                 }
             }
         }
         else
         {
-            this.DrawText(this.aq().p(), null);
+            this.DrawText(this.Page.p(), null);
         }
     }
 
@@ -195,7 +195,7 @@ internal class TextFieldWidget : FormWidgetBase
 
     private void SetBackground(RgbColor color)
     {
-        PdfDictionary metadata = this.b(this.a8(), this.a4());
+        PdfDictionary metadata = this.b(this.Dictionary, this.a4());
         if (metadata != null)
         {
             // An existing MK dictionary is updated in place so its other entries are kept; only BG
@@ -235,7 +235,7 @@ internal class TextFieldWidget : FormWidgetBase
         get
         {
             string str = null;
-            ByteEncoding str2 = FormWidgetBase.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
+            ByteEncoding str2 = FormWidgetBase.a(this.Dictionary, this.a4(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
                 str = str2.Text();
@@ -249,7 +249,7 @@ internal class TextFieldWidget : FormWidgetBase
                 throw new ArgumentNullException("DefaultValue");
             }
             string str = value;
-            this.a8().SetString("DV", str);
+            this.Dictionary.SetString("DV", str);
             this.f(true);
         }
     }
@@ -258,7 +258,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             // A DA string on the widget wins; without one the cached colour from the last read or
             // the black default is returned.
             if ((metadata != null) && metadata.ContainsKey("DA"))
@@ -270,7 +270,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             float num = 0f;
             string str = null;
             // The font name and size are kept from the existing DA, first from the widget and then
@@ -284,10 +284,10 @@ internal class TextFieldWidget : FormWidgetBase
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
                 reference.Target();
             }
-            else if ((metadata != null) && this.a8().ContainsKey("DA"))
+            else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
                 PdfDictionary dictionary4 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
-                ByteEncoding str4 = this.a8().Get("DA") as ByteEncoding;
+                ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
                 str = this.a(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
                 reference2.Target();
@@ -317,7 +317,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             Priority none = Priority.None;
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
             if (metadata.ContainsKey("H"))
@@ -329,7 +329,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.a8(), this.a4()).Set("H", new PdfName(this.ToHighlightName(value)));
+            this.b(this.Dictionary, this.a4()).Set("H", new PdfName(this.ToHighlightName(value)));
         }
     }
 
@@ -366,7 +366,7 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Zero means no length limit was found.
             int num = 0;
-            PdfInteger number = FormWidgetBase.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
+            PdfInteger number = FormWidgetBase.a(this.Dictionary, this.a4(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
                 num = number.IntValue();
@@ -376,7 +376,7 @@ internal class TextFieldWidget : FormWidgetBase
         set
         {
             int num = value;
-            this.a8().Set("MaxLen", num);
+            this.Dictionary.Set("MaxLen", num);
             this.f(true);
         }
     }
@@ -463,7 +463,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            ByteEncoding str = FormWidgetBase.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
+            ByteEncoding str = FormWidgetBase.a(this.Dictionary, this.a4(), "V", true) as ByteEncoding;
             if (str != null)
             {
                 return str.Text();
@@ -480,12 +480,12 @@ internal class TextFieldWidget : FormWidgetBase
                 {
                     throw new ArgumentNullException("text");
                 }
-                this.a8().Set("V", new ByteEncoding(value));
-                PdfDictionary metadata = this.b(this.a8(), this.a4());
+                this.Dictionary.Set("V", new ByteEncoding(value));
+                PdfDictionary metadata = this.b(this.Dictionary, this.a4());
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.a4().d(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.a8().ContainsKey("AP")))
+                if (!(this.a4().d(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
                 {
                     base.w().a(true);
                 }
@@ -502,7 +502,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             BorderSide alignment = BorderSide.Left;
             if (metadata.ContainsKey("Q"))
             {
@@ -515,7 +515,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.a8(), this.a4()).Set("Q", new PdfInteger((int)value));
+            this.b(this.Dictionary, this.a4()).Set("Q", new PdfInteger((int)value));
         }
     }
 }

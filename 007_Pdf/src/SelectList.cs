@@ -11,7 +11,7 @@ internal class SelectList : FormWidgetBase
 	internal ItemCollection CreateItems()
 	{
 		ItemCollection items = new ItemCollection(this);
-		PdfArray options = (FormWidgetBase.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
+		PdfArray options = (FormWidgetBase.a(this.Dictionary, this.a4(), "Opt", true) as PdfArray);
 		for (int i = 0, count = options.Count(); i < count; i++)
 		{
 			ContentEntry entry = this.a4().d(options.Get(i));
@@ -35,9 +35,9 @@ internal class SelectList : FormWidgetBase
 	private int ReadSelectedIndex()
 	{
 		int index = -1;
-		if (this.a8().ContainsKey("I"))
+		if (this.Dictionary.ContainsKey("I"))
 		{
-			PdfArray indices = this.a4().d(this.a8().Get("I")) as PdfArray;
+			PdfArray indices = this.a4().d(this.Dictionary.Get("I")) as PdfArray;
 			if (indices.Count() > 0)
 			{
 				PdfInteger first = this.a4().d(indices.Get(0)) as PdfInteger;
@@ -53,9 +53,9 @@ internal class SelectList : FormWidgetBase
 	{
 		string value = null;
 		int index = this.GetSelectedIndex();
-		if (this.a8().ContainsKey("V"))
+		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().Get("V"));
+			ContentEntry entry = this.a4().d(this.Dictionary.Get("V"));
 			if (entry is ByteEncoding)
 			{
 				return (entry as ByteEncoding).Text();
@@ -82,7 +82,7 @@ internal class SelectList : FormWidgetBase
 		int index = A_0;
 		if (!this.at())
 		{
-			this.a8().Set("I", new PdfArray(new int[]
+			this.Dictionary.Set("I", new PdfArray(new int[]
 			{
 				index
 			}));
@@ -116,12 +116,12 @@ internal class SelectList : FormWidgetBase
 			this.ApplySelectedIndex(found);
 		}
 		string value = A_0;
-		if (this.a8().ContainsKey("V"))
+		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().Get("V"));
+			ContentEntry entry = this.a4().d(this.Dictionary.Get("V"));
 			if (entry == null || entry is ByteEncoding)
 			{
-				this.a8().SetString("V", value);
+				this.Dictionary.SetString("V", value);
 			}
 			else
 			{
@@ -129,12 +129,12 @@ internal class SelectList : FormWidgetBase
 				PdfArray values = entry as PdfArray;
 				values.Clear();
 				values.Add(new ByteEncoding(value));
-				this.a8().Set("V", values);
+				this.Dictionary.Set("V", values);
 			}
 		}
 		else
 		{
-			this.a8().SetString("V", value);
+			this.Dictionary.SetString("V", value);
 		}
 		this.f(true);
 	}

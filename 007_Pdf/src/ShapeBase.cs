@@ -37,7 +37,7 @@ internal class ShapeBase : ShapeBaseType
 	protected override void Initialize()
 	{
 		base.Initialize();
-		base.a8().Set("FT", new PdfName("Btn"));
+		base.Dictionary.Set("FT", new PdfName("Btn"));
 	}
 	private void ReleaseShape(Drawable shape)
 	{

@@ -17,7 +17,7 @@ internal class SignalShape : TraceBase
 		base.ArrangeChildren();
 		if (base.u().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(this.Geometry.c(), base.j());
+			base.Page.p().a(this.Geometry.c(), base.j());
 		}
 	}
 	protected override void PaintSignal(Drawable drawable)
@@ -33,7 +33,7 @@ internal class SignalShape : TraceBase
 	protected override void Initialize()
 	{
 		base.Initialize();
-		base.a8().Set("FT", new PdfName("Sig"));
+		base.Dictionary.Set("FT", new PdfName("Sig"));
 	}
 	internal override void Refresh()
 	{
@@ -42,8 +42,8 @@ internal class SignalShape : TraceBase
 		// null source leaves any earlier V untouched.
 		if (this.source != null)
 		{
-			IColorSpace colorSpace = new Sampler(base.aq().f(), this.source, this.source.m());
-			base.a8().Set("V", new PdfReference(colorSpace));
+			IColorSpace colorSpace = new Sampler(base.Page.f(), this.source, this.source.m());
+			base.Dictionary.Set("V", new PdfReference(colorSpace));
 		}
 	}
 	public AnnotationAppearance Geometry

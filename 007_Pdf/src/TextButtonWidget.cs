@@ -27,7 +27,7 @@ internal class TextButtonWidget : FormField
 		PdfDictionary action = new PdfDictionary();
 		action.Set("N", new PdfName("Print"));
 		action.Set("S", new PdfName("Named"));
-		PdfArray kids = base.a8().Get("Kids") as PdfArray;
+		PdfArray kids = base.Dictionary.Get("Kids") as PdfArray;
 		PdfReference reference = kids.Get(0) as PdfReference;
 		PdfDictionary widget = reference.Target() as PdfDictionary;
 		widget.Set("A", action);
@@ -39,7 +39,7 @@ internal class TextButtonWidget : FormField
 		// has been built yet.
 		if (base.aj().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(base.n().c(), base.t());
+			base.Page.p().a(base.n().c(), base.t());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
@@ -54,7 +54,7 @@ internal class TextButtonWidget : FormField
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.r());
-		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
@@ -71,7 +71,7 @@ internal class TextButtonWidget : FormField
 	{
 		base.Initialize();
 		// Marks the field as a button in the field dictionary, whatever the base wrote.
-		base.a8().Set("FT", new PdfName("Btn"));
+		base.Dictionary.Set("FT", new PdfName("Btn"));
 		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
 		base.a(base.am() | DocumentFlags.n);
 	}

@@ -19,7 +19,7 @@ internal class ToggleShape : ShapeBase
 		{
 			alignment = Alignment2.Off;
 		}
-		Renderer.DrawCheckBox(base.aq().p(), context, base.GetAnchorCode(base.Anchor), alignment);
+		Renderer.DrawCheckBox(base.Page.p(), context, base.GetAnchorCode(base.Anchor), alignment);
 	}
 	protected override void ApplyLayout()
 	{
@@ -60,10 +60,10 @@ internal class ToggleShape : ShapeBase
 				// Checking stores V as "Yes"; unchecking removes V rather than writing "Off".
 				if (this.enabled)
 				{
-					base.a8().SetName("V", "Yes");
+					base.Dictionary.SetName("V", "Yes");
 					return;
 				}
-				base.a8().Remove("V");
+				base.Dictionary.Remove("V");
 			}
 		}
 	}
