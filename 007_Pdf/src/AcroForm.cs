@@ -77,7 +77,7 @@ internal class AcroForm : IColorSpace {
                 pageReference = (controlDictionary.Get("P") as PdfReference);
             } else {
                 // With no P entry the page is taken from the control's owning page.
-                pageReference = new PdfReference(control.Page.k());
+                pageReference = new PdfReference(control.Page.Dictionary);
             }
             PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
             if (pageDictionary.ContainsKey("Annots")) {

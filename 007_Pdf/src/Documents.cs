@@ -376,7 +376,7 @@ internal partial class Document : Document2
 	public void b(PdfDocument source, int index)
 	{
 		Page page = source.GetPages().GetItem(index);
-		HostContext host = new HostContext(CopyPageDictionary(page.k()));
+		HostContext host = new HostContext(CopyPageDictionary(page.Dictionary));
 		pages.b(host);
 	}
 
@@ -588,15 +588,15 @@ internal class DocumentPageList
 			return;
 		}
 		HostContext before = list[index];
-		before.i().Insert(before.i().Pages.IndexOf(before), host);
+		before.GetOwner().Insert(before.GetOwner().Pages.IndexOf(before), host);
 	}
 
 	public void a(Page page)
 	{
 		HostContext host = page as HostContext;
-		if (host != null && host.i() != null)
+		if (host != null && host.GetOwner() != null)
 		{
-			host.i().Remove(host);
+			host.GetOwner().Remove(host);
 		}
 	}
 
@@ -679,9 +679,9 @@ internal class PageBox
 
 	internal void Insert(int index, HostContext page)
 	{
-		if (page.i() != null)
+		if (page.GetOwner() != null)
 		{
-			page.i().Remove(page);
+			page.GetOwner().Remove(page);
 		}
 		page.Attach(this);
 		pages.Insert(index, page);
@@ -732,7 +732,7 @@ internal class PageBox
 			return new RectangleF(PointF.Empty, size);
 		}
 		MarginSet margins = settings.Margins;
-		return new RectangleF(margins.d(), margins.b(), size.Width - margins.d() - margins.e(), size.Height - margins.b() - margins.c());
+		return new RectangleF(margins.Left(), margins.Top, size.Width - margins.Left() - margins.Right(), size.Height - margins.Top - margins.Bottom());
 	}
 
 	public RectangleF c(Document2 document, HostContext host, bool full)
@@ -745,7 +745,7 @@ internal class PageBox
 	/// </summary>
 	public float e(Document2 document, HostContext host, bool full)
 	{
-		return full ? 0f : settings.Margins.e();
+		return full ? 0f : settings.Margins.Right();
 	}
 
 	/// <summary>
@@ -753,7 +753,7 @@ internal class PageBox
 	/// </summary>
 	public float f(Document2 document, HostContext host, bool full)
 	{
-		return full ? 0f : settings.Margins.c();
+		return full ? 0f : settings.Margins.Bottom();
 	}
 }
 
@@ -786,27 +786,22 @@ internal class MarginSet : ICloneable
 		left = top = right = bottom = all;
 	}
 
-	public float b()
-	{
-		return top;
-	}
-
-	public float c()
+	public float Bottom()
 	{
 		return bottom;
 	}
 
-	public float d()
+	public float Left()
 	{
 		return left;
 	}
 
-	public void d(float value)
+	public void SetLeft(float value)
 	{
 		left = value;
 	}
 
-	public float e()
+	public float Right()
 	{
 		return right;
 	}
@@ -830,11 +825,6 @@ internal abstract partial class Page : IColorSpace
 	protected PdfDictionary dictionary;
 	private LayerCollection layers;
 	private PageContext2 graphics;
-
-	public PdfDictionary k()
-	{
-		return dictionary;
-	}
 
 	public PdfDictionary Dictionary
 	{
@@ -949,7 +939,7 @@ internal abstract partial class Page : IColorSpace
 	public Document2 f()
 	{
 		LoadedPage loaded = this as LoadedPage;
-		return loaded != null ? loaded.e() : (Document2)((HostContext)this).f();
+		return loaded != null ? loaded.GetDocument() : (Document2)((HostContext)this).f();
 	}
 
 	/// <summary>
@@ -1053,11 +1043,6 @@ internal partial class HostContext : Page
 	internal void Attach(PageBox owner)
 	{
 		section = owner;
-	}
-
-	public PageBox i()
-	{
-		return section;
 	}
 
 	public PageBox GetOwner()
@@ -1194,11 +1179,6 @@ internal class LoadedPage : Page
 	public ObjectResolver b()
 	{
 		return document.ak();
-	}
-
-	public PdfDocument e()
-	{
-		return document;
 	}
 
 	public PdfDocument GetDocument()

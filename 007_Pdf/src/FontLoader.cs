@@ -13,7 +13,7 @@ class FontLoader {
         // Names from the previous page are dropped. The shared decoders in sharedFonts are kept.
         this.pageFonts.Clear();
 
-        PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(page.k().Get("Resources"));
+        PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(page.Dictionary.Get("Resources"));
 
         // A page with no Resources or no Font dictionary leaves pageFonts empty.
         if (resources == null) {

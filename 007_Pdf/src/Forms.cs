@@ -436,7 +436,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public LoadedForm w()
 	{
-		PdfDocument document = Page is LoadedPage ? ((LoadedPage)Page).e() : null;
+		PdfDocument document = Page is LoadedPage ? ((LoadedPage)Page).GetDocument() : null;
 		return document == null ? null : new LoadedForm(document);
 	}
 
@@ -606,10 +606,10 @@ internal class PageContext
 		LoadedPage fieldPage = field.Page as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{
-			LoadedPageList pages = fieldPage.e().GetPages();
+			LoadedPageList pages = fieldPage.GetDocument().GetPages();
 			for (int k = 0; k < pages.GetCount(); k++)
 			{
-				if (ReferenceEquals(pages.GetItem(k).k(), pageDictionary))
+				if (ReferenceEquals(pages.GetItem(k).Dictionary, pageDictionary))
 				{
 					return pages.GetItem(k);
 				}

@@ -29,7 +29,7 @@ internal class LabelResolver : ViewElement
 		}
 		if (context.GetCurrentPage() is LoadedPage)
 		{
-			label = PageNodeBase.GetPage(context).e().w().GetAuthor();
+			label = PageNodeBase.GetPage(context).GetDocument().w().GetAuthor();
 		}
 		// Null unless q() is a HostContext or LoadedPage.
 		return label;

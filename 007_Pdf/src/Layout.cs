@@ -404,7 +404,7 @@ internal abstract class FlowBase
 	/// </summary>
 	protected HostContext AddPage(HostContext page)
 	{
-		PageBox section = page.i();
+		PageBox section = page.GetOwner();
 		if (section == null)
 		{
 			throw new LayoutException("The page is in no document.");
@@ -1164,7 +1164,7 @@ internal class ElementRenderer
 
 	private static HostContext NextPage(HostContext page)
 	{
-		PageBox section = page.i();
+		PageBox section = page.GetOwner();
 		int at = section.Pages.IndexOf(page);
 		return at + 1 < section.Pages.Count ? section.Pages[at + 1] : section.k();
 	}

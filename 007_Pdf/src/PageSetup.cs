@@ -424,8 +424,8 @@ internal partial class PageSetup : ICloneable
 	/// </summary>
 	internal SizeF ContentArea()
 	{
-		float width = Width - (Margins.d() + Margins.e());
-		return new SizeF(width, Height - (Margins.b() + Margins.c()));
+		float width = Width - (Margins.Left() + Margins.Right());
+		return new SizeF(width, Height - (Margins.Top + Margins.Bottom()));
 	}
 	internal AnnotationList PeekAnnotations()
 	{
@@ -728,7 +728,7 @@ internal class Placement
 		RectangleF result = Bounds;
 		// Positions are computed relative to this box. For example, with a box width of 500 and a
 		// Width of 100, centring gives x = 200.
-		RectangleF box = host.i().c(document, host, false);
+		RectangleF box = host.GetOwner().c(document, host, false);
 		float x = X;
 		float y = Y;
 		switch (anchor)
@@ -782,7 +782,7 @@ internal class Placement
 		if (document == null) {
 			throw new ArgumentNullException("document");
 		}
-		RectangleF box = host.i().c(document, host, false);
+		RectangleF box = host.GetOwner().c(document, host, false);
 		float x = X;
 		float y = Y;
 		float width = Width;
@@ -831,7 +831,7 @@ internal class Placement
 			throw new ArgumentNullException("document");
 		}
 		RectangleF result = Bounds;
-		PageBox pageBox = host.i();
+		PageBox pageBox = host.GetOwner();
 		RectangleF box = pageBox.c(document, host, false);
 		float x = X;
 		float y = Y;
@@ -918,7 +918,7 @@ internal class Placement
 		if (document == null) {
 			throw new ArgumentNullException("document");
 		}
-		PageBox pageBox = host.i();
+		PageBox pageBox = host.GetOwner();
 		RectangleF box = pageBox.c(document, host, false);
 		// Top and bottom docks on a side span the full page width, not only the box width.
 		SizeF pageSize = pageBox.r().g();

@@ -83,7 +83,7 @@ internal static class PdfImageConverter
         }
         foreach (int page in pages)
         {
-            PdfDictionary pageDictionary = document.GetPages().GetItem(page).k();
+            PdfDictionary pageDictionary = document.GetPages().GetItem(page).Dictionary;
             if (pageDictionary != null)
             {
                 PdfDictionary resources = pageDictionary.Get("Resources") as PdfDictionary;

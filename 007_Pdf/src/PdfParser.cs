@@ -1136,7 +1136,7 @@ internal partial class PdfDocument : Document2
 			}
 			else
 			{
-				page.k().Set("Parent", new PdfReference(tree));
+				page.Dictionary.Set("Parent", new PdfReference(tree));
 			}
 			kids.Add(new PdfReference(page));
 		}
@@ -1218,7 +1218,7 @@ internal class LoadedPageList
 	/// </summary>
 	public Page a(PdfDocument source, Page page)
 	{
-		LoadedPage copy = new LoadedPage(document, Document2.CopyPageDictionary(page.k()));
+		LoadedPage copy = new LoadedPage(document, Document2.CopyPageDictionary(page.Dictionary));
 		pages.Add(copy);
 		return copy;
 	}

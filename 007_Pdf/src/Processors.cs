@@ -554,16 +554,16 @@ internal class DateFieldFormat : DynamicFieldBase
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.i().csy is PdfDocument)
+            if (host.GetOwner().csy is PdfDocument)
             {
-                PdfDocument csy = host.i().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().csy as PdfDocument;
                 return csy.w().GetCreationDate().ToString(this.format);
             }
             return host.f().w().GetCreationDate().ToString(this.format);
         }
         if (page.GetCurrentPage() is LoadedPage)
         {
-            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            PdfDocument csy2 = PageNodeBase.GetPage(page).GetDocument() as PdfDocument;
             str = csy2.w().GetCreationDate().ToString(this.format);
         }
         return str;
@@ -663,19 +663,19 @@ internal class NumericFieldFormat : DynamicFieldBase
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.i().csy is PdfDocument)
+            if (host.GetOwner().csy is PdfDocument)
             {
-                PdfDocument csy = host.i().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().csy as PdfDocument;
                 // When csy is a PdfDocument the number is shown with the plain ToString, and NumberStyle is
                 // not applied.
                 return csy.GetPages().GetCount().ToString();
             }
-            return NumberFormatter.Format(host.i().f().d().r().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.GetOwner().f().d().r().c(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
         if (page.GetCurrentPage() is LoadedPage)
         {
-            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            PdfDocument csy2 = PageNodeBase.GetPage(page).GetDocument() as PdfDocument;
             str = NumberFormatter.Format(csy2.GetPages().GetCount(), this.NumberStyle);
         }
         return str;

@@ -547,7 +547,7 @@ internal class Renderer
 		// drawn with Order ignored.
 		if (g.h() != null && g.GetCurrentPage() != null)
 		{
-			unrotated = (g.GetCurrentPage().k().ContainsKey("Rotate") && (g.GetCurrentPage().k().Get("Rotate") as PdfInteger).IntValue() == 0);
+			unrotated = (g.GetCurrentPage().Dictionary.ContainsKey("Rotate") && (g.GetCurrentPage().Dictionary.Get("Rotate") as PdfInteger).IntValue() == 0);
 		}
 		if (paintParams.Order > 0 && unrotated)
 		{

@@ -299,8 +299,8 @@ namespace Valrozo.Documents.Pdf
 			// ContentArea. With values 40 and 50 and a content area of 500 by 700, the result is
 			// (40, 50, 500, 700). With false, the result is the full page Size at (0, 0).
 			SizeF size = contentArea ? this.PageSettings.GetImpl().ContentArea() : this.PageSettings.Size;
-			float x = contentArea ? this.PageSettings.GetImpl().Margins.d() : 0f;
-			float y = contentArea ? this.PageSettings.GetImpl().Margins.b() : 0f;
+			float x = contentArea ? this.PageSettings.GetImpl().Margins.Left() : 0f;
+			float y = contentArea ? this.PageSettings.GetImpl().Margins.Top : 0f;
 			return new RectangleF(new PointF(x, y), size);
 		}
 	}

@@ -660,11 +660,11 @@ namespace Valrozo.Documents.Pdf {
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
                 pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
-                margins.d(40f);
+                margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
-                HostContext pageAccessor = new HostContext(srcPage.k());
+                HostContext pageAccessor = new HostContext(srcPage.Dictionary);
                 newPage.d(pageAccessor);
                 // location is advanced after each page, so the pages keep their array order.
                 // Location 2 with { 5, 1 } puts source page 5 at index 2 and source page 1 at
@@ -742,11 +742,11 @@ namespace Valrozo.Documents.Pdf {
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
                 pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
-                margins.d(40f);
+                margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
-                HostContext pageAccessor = new HostContext(srcPage.k());
+                HostContext pageAccessor = new HostContext(srcPage.Dictionary);
                 newPage.d(pageAccessor);
                 destdoc.GetPages().a(newPage, location++);
             }
