@@ -208,11 +208,6 @@ internal class AnnotationAppearance : IColorSpace
 		set { normal = value; }
 	}
 
-	public Drawable c()
-	{
-		return Normal;
-	}
-
 	public Drawable GetTemplate()
 	{
 		return Normal;
@@ -254,11 +249,6 @@ internal class AnnotationAppearance : IColorSpace
 	public Drawable e()
 	{
 		return down;
-	}
-
-	public Drawable f()
-	{
-		return Down;
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
@@ -428,10 +418,8 @@ internal class AppearanceStates
 	private Drawable off;
 	private string onName = "Yes";
 
-	public Drawable a() { return on; }
-	public void a(Drawable value) { on = value; }
-	public Drawable c() { return off; }
-	public void b(Drawable value) { off = value; }
+	public void SetOn(Drawable value) { on = value; }
+	public void SetOff(Drawable value) { off = value; }
 	public Drawable GetOn() { return on; }
 	public Drawable GetOff() { return off; }
 	public void SetOnName(string value) { onName = value; }
@@ -459,8 +447,6 @@ internal class LayoutInfo : IColorSpace
 	private AppearanceStates normal = new AppearanceStates();
 	private AppearanceStates down = new AppearanceStates();
 
-	public AppearanceStates a() { return normal; }
-	public AppearanceStates b() { return down; }
 	public AppearanceStates GetNormal() { return normal; }
 	public AppearanceStates GetDown() { return down; }
 

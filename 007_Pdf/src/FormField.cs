@@ -21,7 +21,7 @@ internal abstract class FormField : ShapeBaseType
 		// false.
 		if (this.w() != null && !this.w().b() && this.aj().GetNormalAppearance() == null)
 		{
-			this.OnValidate(this.aj().GetNormalAppearanceStream().c());
+			this.OnValidate(this.aj().GetNormalAppearanceStream().GetTemplate());
 		}
 	}
 	public AnnotationAppearance Definition()

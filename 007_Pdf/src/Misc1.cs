@@ -10,7 +10,7 @@ internal abstract class AnnotationBase : Annotation {
         base.WriteAppearance();
         // The AP entry is written only when the appearance exists and its c() result is non-null,
         // so calling Appearance() alone adds nothing to the output.
-        if (appearance != null && appearance.c() != null) {
+        if (appearance != null && appearance.GetTemplate() != null) {
             this.Dictionary.Set("AP", (IColorSpace)appearance);
         }
     }

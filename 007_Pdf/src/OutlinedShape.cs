@@ -14,7 +14,7 @@ internal class OutlinedShape : ChoiceField
 		base.Draw();
 		if (base.aj().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.n().c(), base.t());
+			base.Page.p().a(base.n().GetTemplate(), base.t());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();

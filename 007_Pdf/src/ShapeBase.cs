@@ -58,10 +58,10 @@ internal class ShapeBase : ShapeBaseType
 			this.EnsureShape(ref this.quaternaryShape);
 			this.EnsureShape(ref this.secondaryShape);
 			this.EnsureShape(ref this.tertiaryShape);
-			base.aj().GetMouseOverAppearance().a().a(this.primaryShape);
-			base.aj().GetMouseOverAppearance().a().b(this.quaternaryShape);
-			base.aj().GetMouseOverAppearance().b().a(this.secondaryShape);
-			base.aj().GetMouseOverAppearance().b().b(this.tertiaryShape);
+			base.aj().GetMouseOverAppearance().GetNormal().SetOn(this.primaryShape);
+			base.aj().GetMouseOverAppearance().GetNormal().SetOff(this.quaternaryShape);
+			base.aj().GetMouseOverAppearance().GetDown().SetOn(this.secondaryShape);
+			base.aj().GetMouseOverAppearance().GetDown().SetOff(this.tertiaryShape);
 			this.ApplyLayout();
 			return;
 		}

@@ -17,7 +17,7 @@ internal class SignalShape : TraceBase
 		base.ArrangeChildren();
 		if (base.u().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(this.Geometry.c(), base.j());
+			base.Page.p().a(this.Geometry.GetTemplate(), base.j());
 		}
 	}
 	protected override void PaintSignal(Drawable drawable)

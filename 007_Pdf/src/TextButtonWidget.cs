@@ -39,7 +39,7 @@ internal class TextButtonWidget : FormField
 		// has been built yet.
 		if (base.aj().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.n().c(), base.t());
+			base.Page.p().a(base.n().GetTemplate(), base.t());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
@@ -82,7 +82,7 @@ internal class TextButtonWidget : FormField
 		// pushed back into the field.
 		if (base.w() != null && !base.w().b() && base.aj().GetNormalAppearanceStream().e() == null)
 		{
-			base.b(base.aj().GetNormalAppearanceStream().f());
+			base.b(base.aj().GetNormalAppearanceStream().Down);
 		}
 	}
 	public string Text

@@ -27,10 +27,10 @@ internal class ToggleShape : ShapeBase
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		// Each of the four rollover drawables gets its own alignment, pairing checked and
 		// unchecked looks per sub-entry.
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().a().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().a().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().b().a().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().b().c().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
+		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetNormal().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
+		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetNormal().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
+		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetDown().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
+		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetDown().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
 	}
 	internal override void Refresh()
 	{
