@@ -440,7 +440,7 @@ internal class AppearanceStates
 }
 
 /// <summary>
-/// The appearance of a check box or radio button: the normal states (a) and the down states (b).
+/// The appearance of a check box or radio button: the normal states (GetNormal) and the down states (GetDown).
 /// </summary>
 internal class LayoutInfo : IColorSpace
 {

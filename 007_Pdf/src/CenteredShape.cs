@@ -22,7 +22,7 @@ internal class CenteredShape : ChoiceField
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
 		rectangleF.Location = PointF.Empty;
-		Font font = base.u();
+		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
@@ -36,7 +36,7 @@ internal class CenteredShape : ChoiceField
 			text = base.GetSelectedItem().a();
 		}
 		Renderer.DrawInset(drawable.k(), context);
-		drawable.k().a(text, font, base.ai(), rectangleF, base.r());
+		drawable.k().a(text, font, base.ai(), rectangleF, base.GetTextFormat());
 		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)

@@ -19,28 +19,28 @@ internal class OutlinedShape : ChoiceField
 		}
 		global::System.Drawing.RectangleF rectangleF = base.m();
 		rectangleF.Location = PointF.Empty;
-		Font font = base.u();
+		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
 		}
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
 		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Font font = base.u();
+		Font font = base.GetFont();
 		// Falls back to a 12 point font when none is set, unlike Draw, which uses the document
 		// default.
 		if (font == null)
 		{
 			font = new FontStyle(BlendMode.TimesRoman, 12f);
 		}
-		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.r());
+		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{

@@ -184,11 +184,6 @@ internal abstract class ShapeBaseType : FormField2
 		font = value;
 	}
 
-	public Font u()
-	{
-		return font;
-	}
-
 	/// <summary>
 	/// The font appearances are drawn in: the field's, else Times-Roman 12, the font of the
 	/// default appearance (TiRo).
@@ -204,11 +199,6 @@ internal abstract class ShapeBaseType : FormField2
 	}
 
 	public StringFormat GetTextFormat()
-	{
-		return format;
-	}
-
-	public StringFormat r()
 	{
 		return format;
 	}

@@ -14,7 +14,7 @@ internal class TextButtonWidget : FormField
 	public TextButtonWidget(Page page, string name) : base(page, name)
 	{
 		this.text = string.Empty;
-		base.r().a(BorderSide.Center);
+		base.GetTextFormat().a(BorderSide.Center);
 		base.aj().GetMarkup().a(name);
 		base.aj().SetQuadding(BorderSide.Center);
 	}
@@ -46,26 +46,26 @@ internal class TextButtonWidget : FormField
 		// The drawable has its own origin, so the box is drawn at zero and placed at the field
 		// location when emitted.
 		rectangleF.Location = PointF.Empty;
-		Font font = base.u();
+		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
 		}
 		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.r());
+		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.GetTextFormat());
 		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.r());
+		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.GetTextFormat());
 	}
 	protected override void PaintBorder(Drawable drawable)
 	{
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.r());
+		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{
