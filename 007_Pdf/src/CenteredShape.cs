@@ -15,19 +15,19 @@ internal class CenteredShape : ChoiceField
 	internal override void Draw()
 	{
 		base.Draw();
-		if (base.aj().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.n().GetTemplate(), base.t());
+			base.Page.p().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
-		global::System.Drawing.RectangleF rectangleF = base.m();
+		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
 		rectangleF.Location = PointF.Empty;
 		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		string text = string.Empty;
 		// A selected index of -1 means nothing is chosen, leaving the text empty.
@@ -36,19 +36,19 @@ internal class CenteredShape : ChoiceField
 			text = base.GetSelectedItem().a();
 		}
 		Renderer.DrawInset(drawable.k(), context);
-		drawable.k().a(text, font, base.ai(), rectangleF, base.GetTextFormat());
-		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
+		drawable.k().a(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
+		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Renderer.DrawInset(drawable.k(), context);
 	}
 	protected override void Initialize()
 	{
 		base.Initialize();
-		base.a(base.am() | DocumentFlags.b);
+		base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.b);
 	}
 	public bool IsCentered
 	{
@@ -64,10 +64,10 @@ internal class CenteredShape : ChoiceField
 				if (this.centered)
 				{
 					// Sets or clears the flag bit without touching other flags.
-					base.a(base.am() | DocumentFlags.g);
+					base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.g);
 					return;
 				}
-				base.a(base.am() & ~DocumentFlags.g);
+				base.SetFieldFlags(base.GetFieldFlags() & ~DocumentFlags.g);
 			}
 		}
 	}

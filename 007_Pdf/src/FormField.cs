@@ -19,13 +19,13 @@ internal abstract class FormField : ShapeBaseType
 		base.UpdateDefaults();
 		// A default look is built only when there is no normal appearance and w() is set with b()
 		// false.
-		if (this.w() != null && !this.w().b() && this.aj().GetNormalAppearance() == null)
+		if (this.GetForm() != null && !this.GetForm().b() && this.GetWidgetAnnotation().GetNormalAppearance() == null)
 		{
-			this.OnValidate(this.aj().GetNormalAppearanceStream().GetTemplate());
+			this.OnValidate(this.GetWidgetAnnotation().GetNormalAppearanceStream().GetTemplate());
 		}
 	}
 	public AnnotationAppearance Definition()
 	{
-		return this.aj().GetNormalAppearanceStream();
+		return this.GetWidgetAnnotation().GetNormalAppearanceStream();
 	}
 }

@@ -12,27 +12,27 @@ internal class OutlinedShape : ChoiceField
 	internal override void Draw()
 	{
 		base.Draw();
-		if (base.aj().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.n().GetTemplate(), base.t());
+			base.Page.p().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
-		global::System.Drawing.RectangleF rectangleF = base.m();
+		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
 		rectangleF.Location = PointF.Empty;
 		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
-		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
+		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Font font = base.GetFont();
 		// Falls back to a 12 point font when none is set, unlike Draw, which uses the document
 		// default.
@@ -59,13 +59,13 @@ internal class OutlinedShape : ChoiceField
 				this.outlined = value;
 				if (this.outlined)
 				{
-					base.a(base.am() | DocumentFlags.j);
+					base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.j);
 					return;
 				}
 				// Clearing subtracts a fixed bit value rather than masking it out, so it relies on
 				// that bit being set, which the changed-value check guarantees only if nothing
 				// else cleared it.
-				base.a(base.am() - 2097152);
+				base.SetFieldFlags(base.GetFieldFlags() - 2097152);
 			}
 		}
 	}

@@ -22,10 +22,10 @@ internal class ShapeBase : ShapeBaseType
 	{
 		if (shape == null)
 		{
-			shape = new Drawable(base.ah());
+			shape = new Drawable(base.GetSize());
 			return;
 		}
-		shape.b(base.ah());
+		shape.b(base.GetSize());
 	}
 	internal override void Draw()
 	{
@@ -44,7 +44,7 @@ internal class ShapeBase : ShapeBaseType
 		if (shape != null)
 		{
 			shape.l();
-			base.aj().SetMouseOverAppearance(null);
+			base.GetWidgetAnnotation().SetMouseOverAppearance(null);
 		}
 	}
 	internal override void Refresh()
@@ -52,16 +52,16 @@ internal class ShapeBase : ShapeBaseType
 		base.Refresh();
 		// The four drawables are bound in pairs to the two rollover sub-entries; ApplyLayout runs
 		// last so subclasses paint into shapes already sized and attached.
-		if (base.w() != null && !base.w().b())
+		if (base.GetForm() != null && !base.GetForm().b())
 		{
 			this.EnsureShape(ref this.primaryShape);
 			this.EnsureShape(ref this.quaternaryShape);
 			this.EnsureShape(ref this.secondaryShape);
 			this.EnsureShape(ref this.tertiaryShape);
-			base.aj().GetMouseOverAppearance().GetNormal().SetOn(this.primaryShape);
-			base.aj().GetMouseOverAppearance().GetNormal().SetOff(this.quaternaryShape);
-			base.aj().GetMouseOverAppearance().GetDown().SetOn(this.secondaryShape);
-			base.aj().GetMouseOverAppearance().GetDown().SetOff(this.tertiaryShape);
+			base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().SetOn(this.primaryShape);
+			base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().SetOff(this.quaternaryShape);
+			base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().SetOn(this.secondaryShape);
+			base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().SetOff(this.tertiaryShape);
 			this.ApplyLayout();
 			return;
 		}
@@ -143,7 +143,7 @@ internal class ShapeBase : ShapeBaseType
 			if (this.anchor != value)
 			{
 				this.anchor = value;
-				base.aj().GetMarkup().a(this.GetAnchorCode(this.anchor));
+				base.GetWidgetAnnotation().GetMarkup().a(this.GetAnchorCode(this.anchor));
 			}
 		}
 	}

@@ -80,16 +80,6 @@ internal abstract class ShapeBaseType : FormField2
 		return GetWidgetAnnotation();
 	}
 
-	public WidgetAnnotation aj()
-	{
-		return GetWidgetAnnotation();
-	}
-
-	public AcroForm w()
-	{
-		return GetForm();
-	}
-
 	public virtual RectangleF GetBounds()
 	{
 		return GetRect();
@@ -98,11 +88,6 @@ internal abstract class ShapeBaseType : FormField2
 	public virtual void SetBounds(RectangleF value)
 	{
 		SetRect(value);
-	}
-
-	public RectangleF m()
-	{
-		return GetBounds();
 	}
 
 	public RectangleF ToPageBounds(Page page, RectangleF rect)
@@ -115,47 +100,12 @@ internal abstract class ShapeBaseType : FormField2
 		PositionOnPage(page, rect);
 	}
 
-	public SizeF ah()
-	{
-		return GetSize();
-	}
-
-	public Brush2 ac()
-	{
-		return GetBackgroundColor();
-	}
-
 	/// <summary>
 	/// The brush of the text: the text colour of the widget's default appearance.
 	/// </summary>
 	public Brush2 GetForeColor()
 	{
 		return new ImmutableColorBrush(GetWidgetAnnotation().GetDefaultAppearance().GetTextColor());
-	}
-
-	public Brush2 ai()
-	{
-		return GetForeColor();
-	}
-
-	public Canvas o()
-	{
-		return GetDashPattern();
-	}
-
-	public ButtonKind y()
-	{
-		return GetBorderStyle();
-	}
-
-	public int ab()
-	{
-		return GetBorderWidth();
-	}
-
-	public Brush2 z()
-	{
-		return GetBorderColor();
 	}
 
 	/// <summary>
@@ -193,11 +143,6 @@ internal abstract class ShapeBaseType : FormField2
 		return font ?? new FontStyle(BlendMode.TimesRoman, 12f);
 	}
 
-	public Font af()
-	{
-		return GetAppearanceFont();
-	}
-
 	public StringFormat GetTextFormat()
 	{
 		return format;
@@ -208,29 +153,9 @@ internal abstract class ShapeBaseType : FormField2
 		return GetWidgetAnnotation().GetNormalAppearanceStream();
 	}
 
-	public AnnotationAppearance n()
-	{
-		return GetAppearance();
-	}
-
 	public RectangleF GetAppearanceBounds()
 	{
 		return GetBounds();
-	}
-
-	public RectangleF t()
-	{
-		return GetAppearanceBounds();
-	}
-
-	public DocumentFlags am()
-	{
-		return GetFieldFlags();
-	}
-
-	public void a(DocumentFlags value)
-	{
-		SetFieldFlags(value);
 	}
 
 	/// <summary>

@@ -15,8 +15,8 @@ internal class TextButtonWidget : FormField
 	{
 		this.text = string.Empty;
 		base.GetTextFormat().a(BorderSide.Center);
-		base.aj().GetMarkup().a(name);
-		base.aj().SetQuadding(BorderSide.Center);
+		base.GetWidgetAnnotation().GetMarkup().a(name);
+		base.GetWidgetAnnotation().SetQuadding(BorderSide.Center);
 	}
 	/// <summary>
 	/// Attaches a Named "Print" action to the first kid widget; assumes "Kids" is present with at
@@ -37,12 +37,12 @@ internal class TextButtonWidget : FormField
 		base.Draw();
 		// An existing normal appearance is reused as is, so the caption is rendered only when none
 		// has been built yet.
-		if (base.aj().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.n().GetTemplate(), base.t());
+			base.Page.p().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
-		global::System.Drawing.RectangleF rectangleF = base.m();
+		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
 		// The drawable has its own origin, so the box is drawn at zero and placed at the field
 		// location when emitted.
 		rectangleF.Location = PointF.Empty;
@@ -51,21 +51,21 @@ internal class TextButtonWidget : FormField
 		{
 			font = Document.a();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.GetTextFormat());
-		base.Page.p().a(drawable, base.m().Location, rectangleF.Size);
+		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.GetTextFormat());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		Renderer.DrawLabel(drawable.k(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void PaintBorder(Drawable drawable)
 	{
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.GetTextFormat());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{
@@ -73,16 +73,16 @@ internal class TextButtonWidget : FormField
 		// Marks the field as a button in the field dictionary, whatever the base wrote.
 		base.Dictionary.Set("FT", new PdfName("Btn"));
 		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
-		base.a(base.am() | DocumentFlags.n);
+		base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.n);
 	}
 	internal override void Refresh()
 	{
 		base.Refresh();
 		// Only when a widget exists and its normal stream has no content is the stream's value
 		// pushed back into the field.
-		if (base.w() != null && !base.w().b() && base.aj().GetNormalAppearanceStream().e() == null)
+		if (base.GetForm() != null && !base.GetForm().b() && base.GetWidgetAnnotation().GetNormalAppearanceStream().e() == null)
 		{
-			base.b(base.aj().GetNormalAppearanceStream().Down);
+			base.b(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
 		}
 	}
 	public string Text
@@ -101,7 +101,7 @@ internal class TextButtonWidget : FormField
 			if (this.text != value)
 			{
 				this.text = value;
-				base.aj().GetMarkup().a(this.text);
+				base.GetWidgetAnnotation().GetMarkup().a(this.text);
 			}
 		}
 	}

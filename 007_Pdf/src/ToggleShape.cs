@@ -12,7 +12,7 @@ internal class ToggleShape : ShapeBase
 	internal override void Draw()
 	{
 		base.Draw();
-		DrawContext context = new DrawContext(base.m(), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(base.GetBounds(), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		// The unchecked state is drawn with the alternate alignment.
 		Alignment2 alignment = Alignment2.On;
 		if (!this.IsEnabled)
@@ -24,26 +24,26 @@ internal class ToggleShape : ShapeBase
 	protected override void ApplyLayout()
 	{
 		base.ApplyLayout();
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		// Each of the four rollover drawables gets its own alignment, pairing checked and
 		// unchecked looks per sub-entry.
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetNormal().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetNormal().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetDown().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
-		Renderer.DrawCheckBox(base.aj().GetMouseOverAppearance().GetDown().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
 	}
 	internal override void Refresh()
 	{
 		base.Refresh();
-		if (base.w() != null && !base.w().b())
+		if (base.GetForm() != null && !base.GetForm().b())
 		{
 			// The appearance state name must match the value written by IsEnabled, "Yes" or "Off".
 			if (!this.IsEnabled)
 			{
-				base.aj().SetAppearanceState("Off");
+				base.GetWidgetAnnotation().SetAppearanceState("Off");
 				return;
 			}
-			base.aj().SetAppearanceState("Yes");
+			base.GetWidgetAnnotation().SetAppearanceState("Yes");
 		}
 	}
 	public bool IsEnabled
