@@ -15,9 +15,9 @@ internal class SignalShape : TraceBase
 	internal override void ArrangeChildren()
 	{
 		base.ArrangeChildren();
-		if (base.u().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(this.Geometry.GetTemplate(), base.j());
+			base.Page.p().a(this.Geometry.GetTemplate(), base.GetRect());
 		}
 	}
 	protected override void PaintSignal(Drawable drawable)
@@ -26,7 +26,7 @@ internal class SignalShape : TraceBase
 		// The signature mark is painted only when a source exists and reports true from g().
 		if (this.source != null && this.source.g())
 		{
-			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.t()), base.k(), null, base.e(), base.n(), base.p(), base.o(), base.@as());
+			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), null, base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 			Renderer.DrawFrame(drawable.k(), context);
 		}
 	}
@@ -50,7 +50,7 @@ internal class SignalShape : TraceBase
 	{
 		get
 		{
-			return base.u().GetNormalAppearanceStream();
+			return base.GetWidgetAnnotation().GetNormalAppearanceStream();
 		}
 	}
 	public ISignal Source

@@ -1,8 +1,8 @@
 using System.Drawing;
 
 /// <summary>
-/// FormField2 under the names the signature field (SignalShape) calls it by, a renaming pass of its
-/// own; each member stands for a member of FormField2.
+/// The drawing of the signature field (SignalShape): flattening, painting and the rotation of its
+/// widget.
 /// </summary>
 internal abstract partial class TraceBase
 {
@@ -23,22 +23,6 @@ internal abstract partial class TraceBase
     /// Paints the normal appearance.
     /// </summary>
     protected virtual void PaintSignal(Drawable drawable) {}
-
-    public WidgetAnnotation u() { return GetWidgetAnnotation(); }
-
-    public RectangleF j() { return GetRect(); }
-
-    public SizeF t() { return GetSize(); }
-
-    public Brush2 k() { return GetBackgroundColor(); }
-
-    public Canvas e() { return GetDashPattern(); }
-
-    public ButtonKind n() { return GetBorderStyle(); }
-
-    public int p() { return GetBorderWidth(); }
-
-    public Brush2 o() { return GetBorderColor(); }
 
     /// <summary>
     /// The rotation of the widget: its characteristics keep none (/R), so it is drawn unturned.
