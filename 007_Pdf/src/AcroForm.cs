@@ -33,7 +33,7 @@ internal class AcroForm : IColorSpace {
                             }
                             // Appearance regeneration is skipped for rebuilt forms.
                             if (!this.GetIsRebuilt()) {
-                                ((FormWidgetBase) control).d();
+                                ((FormWidgetBase) control).UpdateAppearances();
                             }
                         }
                     }

@@ -35,15 +35,15 @@ internal class CenteredShape : ChoiceField
 		{
 			text = base.GetSelectedItem().a();
 		}
-		Renderer.DrawInset(drawable.k(), context);
-		drawable.k().a(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
+		Renderer.DrawInset(drawable.GetGraphics(), context);
+		drawable.GetGraphics().a(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
 		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
-		Renderer.DrawInset(drawable.k(), context);
+		Renderer.DrawInset(drawable.GetGraphics(), context);
 	}
 	protected override void Initialize()
 	{

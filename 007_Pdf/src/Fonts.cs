@@ -211,14 +211,6 @@ internal class FontStyle : Font
 		get { return family == BlendMode.Symbol || family == BlendMode.ZapfDingbats; }
 	}
 
-	/// <summary>
-	/// The size of one line of text.
-	/// </summary>
-	public SizeF b(string text)
-	{
-		return MeasureString(text);
-	}
-
 	internal override float AscentUnits
 	{
 		get { return afm.Ascender; }

@@ -479,14 +479,6 @@ internal class FormWidgetBase : ControlBase
 	{
 		return 12f;
 	}
-
-	/// <summary>
-	/// Refreshes the appearance when the form is written.
-	/// </summary>
-	public void d()
-	{
-		UpdateAppearances();
-	}
 }
 
 /// <summary>

@@ -742,11 +742,6 @@ internal class Drawable : IColorSpace
 		return graphics;
 	}
 
-	public PageContext2 k()
-	{
-		return GetGraphics();
-	}
-
 	public SizeF h()
 	{
 		return size;

@@ -256,16 +256,6 @@ internal class LayoutOptions
 	{
 		get { return RectangleLocate != RectangleF.Empty; }
 	}
-
-	public OpenMode e()
-	{
-		return Mode;
-	}
-
-	public LayoutRenderFlags f()
-	{
-		return Flags;
-	}
 }
 
 /// <summary>

@@ -186,7 +186,7 @@ internal class LayoutBase : FlowBase
 		bool fits = this.Fits(bounds, area);
 		// KeepTogether content that does not fit is skipped on its starting page and rendered only
 		// on later pages.
-		bool render = param.Style.e() != OpenMode.KeepTogether || fits || currentPage != param.Source;
+		bool render = param.Style.Mode != OpenMode.KeepTogether || fits || currentPage != param.Source;
 		bool complete = false;
 		if (render)
 		{
@@ -197,7 +197,7 @@ internal class LayoutBase : FlowBase
 			complete = (bounds.Height >= area.Height);
 		}
 		// OnePage ends the layout after the first page whatever is left.
-		result.IsComplete = (complete || param.Style.f() == LayoutRenderFlags.OnePage);
+		result.IsComplete = (complete || param.Style.Flags == LayoutRenderFlags.OnePage);
 		result.Page = currentPage;
 		return result;
 	}

@@ -26,7 +26,7 @@ internal class OutlinedShape : ChoiceField
 		}
 		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
+		Renderer.DrawItemList(drawable.GetGraphics(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
 		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
@@ -40,7 +40,7 @@ internal class OutlinedShape : ChoiceField
 		{
 			font = new FontStyle(BlendMode.TimesRoman, 12f);
 		}
-		Renderer.DrawItemList(drawable.k(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
+		Renderer.DrawItemList(drawable.GetGraphics(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{

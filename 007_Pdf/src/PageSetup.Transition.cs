@@ -1,7 +1,7 @@
 using System.Drawing;
 
 /// <summary>
-/// The transition of the pages of a page setup, and the size of its pages inside the margins.
+/// The transition of the pages of a page setup.
 /// </summary>
 internal partial class PageSetup
 {
@@ -17,13 +17,5 @@ internal partial class PageSetup
 			transition = new PageTransitionDictionary();
 		}
 		return transition;
-	}
-
-	/// <summary>
-	/// The size inside the margins, which headers and footers are made as wide as and docked over.
-	/// </summary>
-	internal SizeF g()
-	{
-		return ContentArea();
 	}
 }

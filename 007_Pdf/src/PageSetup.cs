@@ -921,7 +921,7 @@ internal class Placement
 		PageBox pageBox = host.GetOwner();
 		RectangleF box = pageBox.c(document, host, false);
 		// Top and bottom docks on a side span the full page width, not only the box width.
-		SizeF pageSize = pageBox.r().g();
+		SizeF pageSize = pageBox.r().ContentArea();
 		float x = X;
 		float y = Y;
 		float width = Width;
@@ -1114,7 +1114,7 @@ internal class Placement
 	{
 		get
 		{
-			return Dimensions.k();
+			return Dimensions.GetGraphics();
 		}
 	}
 	public float Height

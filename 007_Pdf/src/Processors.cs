@@ -45,7 +45,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
             RectangleF bBox = context == null ? this.ag() : context.m();
             Drawable formObject = new Drawable(bBox.Size);
-            this.DrawText(formObject.k(), context);
+            this.DrawText(formObject.GetGraphics(), context);
             appearance.Set("N", new PdfReference(formObject));
             widget.Set("AP", appearance);
         }
@@ -131,7 +131,7 @@ internal class TextFieldWidget : FormWidgetBase
         FontStyle font = new FontStyle(layout, 12f);
         if (!this.IsMultiline)
         {
-            SizeF ef = font.b(this.Value);
+            SizeF ef = font.MeasureString(this.Value);
             float width = ef.Width;
             // Scales the 12pt size by how much of the usable width the text needs: usable width is
             // the box width less 4 times au() on both sides. Example: box 100 wide, au() 1, text

@@ -27,7 +27,7 @@ internal class SignalShape : TraceBase
 		if (this.source != null && this.source.g())
 		{
 			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), null, base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
-			Renderer.DrawFrame(drawable.k(), context);
+			Renderer.DrawFrame(drawable.GetGraphics(), context);
 		}
 	}
 	protected override void Initialize()

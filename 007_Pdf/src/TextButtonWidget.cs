@@ -53,19 +53,19 @@ internal class TextButtonWidget : FormField
 		}
 		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.GetTextFormat());
+		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, font, base.GetTextFormat());
 		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
-		Renderer.DrawLabel(drawable.k(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
+		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void PaintBorder(Drawable drawable)
 	{
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
-		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
+		Renderer.DrawInsetText(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{

@@ -27,10 +27,10 @@ internal class ToggleShape : ShapeBase
 		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		// Each of the four rollover drawables gets its own alignment, pairing checked and
 		// unchecked looks per sub-entry.
-		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
-		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
-		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOn().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
-		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOff().k(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOff().GetGraphics(), context, base.GetAnchorCode(base.Anchor), Alignment2.Off);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOn().GetGraphics(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOn);
+		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetDown().GetOff().GetGraphics(), context, base.GetAnchorCode(base.Anchor), Alignment2.DownOff);
 	}
 	internal override void Refresh()
 	{
