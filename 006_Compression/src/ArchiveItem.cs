@@ -363,8 +363,8 @@ internal abstract class ArchiveItem
 			try {
 				stream = new CountingStream(local_2);
 				reader = new ArchiveStream( WrapWriteStream( stream ) , local_2 );
-				reader.b(new ErrorCallback(this.OnStreamEvent));
-				reader.a(new ErrorHandler(this.OnStreamEvent));
+				reader.SetErrorCallback(new ErrorCallback(this.OnStreamEvent));
+				reader.SetCloseHandler(new ErrorHandler(this.OnStreamEvent));
 				toWrite = reader;
 			} catch {
 				local_2.Close();

@@ -31,11 +31,7 @@ internal class ArchiveStream : Stream
 
 	public void SetCloseHandler(ErrorHandler handler) { this.CloseHandler += handler; }
 
-	public void a(ErrorHandler handler) { this.CloseHandler += handler; }
-
 	public void SetErrorCallback(ErrorCallback handler) { this.DataWritten += handler; }
-
-	public void b(ErrorCallback handler) { this.DataWritten += handler; }
 
 	public void AddDataWrite(DataWriteHandler handler) { this.dataWrite += handler; }
 

@@ -17,11 +17,6 @@ internal static class DosDateTime
 		time = (ushort)((value.Hour << 11) | (value.Minute << 5) | (value.Second / 2));
 	}
 
-	public static void a(DateTime value, out ushort date, out ushort time)
-	{
-		Encode(value, out date, out time);
-	}
-
 	public static DateTime ToDateTime(ushort date, ushort time)
 	{
 		return new DateTime(1980 + (date >> 9), (date >> 5) & 0x0F, date & 0x1F, time >> 11, (time >> 5) & 0x3F, (time & 0x1F) * 2);

@@ -58,7 +58,7 @@ internal class NameFilter : CompressionFilter
         // not tried.
         foreach (String mask in Patterns)
         {
-            if (NameMatcher.a(item.Name, mask, Negated))
+            if (NameMatcher.Matches(item.Name, mask, Negated))
             {
                 return true;
             }

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal static class NameMatcher
 {
-	public static bool a(string name, string mask, bool ignoreCase)
+	public static bool Matches(string name, string mask, bool ignoreCase)
 	{
 		string pattern = "^" + Regex.Escape(mask).Replace("\\*", ".*").Replace("\\?", ".") + "$";
 		return Regex.IsMatch(name, pattern, ignoreCase ? RegexOptions.IgnoreCase : RegexOptions.None);

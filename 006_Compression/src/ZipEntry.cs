@@ -178,7 +178,7 @@ internal class ZipEntry
         get
         {
             ushort date = 0, time = 0;
-            DosDateTime.a(this.creationTime, out date, out time);
+            DosDateTime.Encode(this.creationTime, out date, out time);
             return time;
         }
     }
