@@ -5,18 +5,18 @@
 // (TextItem, FlagItem, NumericItem).
 
 /// <summary>0x1067 BOPPOPCUSTOM.</summary>
-internal class aam : RecordBase2
+internal class BopPopCustomRecord : RecordBase2
 {
-	public aam()
+	public BopPopCustomRecord()
 	{
 		this.z(0x1067);
 	}
 }
 
 /// <summary>0x1066 GELFRAME.</summary>
-internal class bc3 : RecordBase2
+internal class GelFrameRecord : RecordBase2
 {
-	public bc3()
+	public GelFrameRecord()
 	{
 		this.z(0x1066);
 	}
@@ -32,9 +32,9 @@ internal class ChannelDriver : RecordBase2
 }
 
 /// <summary>0x1061 BOPPOP.</summary>
-internal class bak : RecordBase2
+internal class BopPopRecord : RecordBase2
 {
-	public bak()
+	public BopPopRecord()
 	{
 		this.z(0x1061);
 	}
@@ -50,27 +50,27 @@ internal class FlagRecord : RecordBase2
 }
 
 /// <summary>0x105D SERFMT.</summary>
-internal class ase : RecordBase2
+internal class SerFmtRecord : RecordBase2
 {
-	public ase()
+	public SerFmtRecord()
 	{
 		this.z(0x105D);
 	}
 }
 
 /// <summary>0x1050 ALRUNS.</summary>
-internal class am3 : RecordBase2
+internal class AlRunsRecord : RecordBase2
 {
-	public am3()
+	public AlRunsRecord()
 	{
 		this.z(0x1050);
 	}
 }
 
 /// <summary>0x1045 SERTOCRT.</summary>
-internal class h6 : RecordBase2
+internal class SerToCrtRecord : RecordBase2
 {
-	public h6()
+	public SerToCrtRecord()
 	{
 		this.z(0x1045);
 	}
@@ -86,36 +86,36 @@ internal class ChartTheme : RecordBase2
 }
 
 /// <summary>0x103D DROPBAR.</summary>
-internal class a57 : RecordBase2
+internal class DropBarRecord : RecordBase2
 {
-	public a57()
+	public DropBarRecord()
 	{
 		this.z(0x103D);
 	}
 }
 
 /// <summary>0x1035 PLOTAREA.</summary>
-internal class awc : RecordBase2
+internal class PlotAreaRecord : RecordBase2
 {
-	public awc()
+	public PlotAreaRecord()
 	{
 		this.z(0x1035);
 	}
 }
 
 /// <summary>0x1034 END.</summary>
-internal class zq : RecordBase2
+internal class EndRecord : RecordBase2
 {
-	public zq()
+	public EndRecord()
 	{
 		this.z(0x1034);
 	}
 }
 
 /// <summary>0x1032 FRAME.</summary>
-internal class pe : RecordBase2
+internal class FrameRecord : RecordBase2
 {
-	public pe()
+	public FrameRecord()
 	{
 		this.z(0x1032);
 	}

@@ -74,9 +74,9 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[549] = new WordPairRecord();
 		RecordFactory2.prototypes[1048] = new IValueStore();
 		RecordFactory2.prototypes[2129] = new ChildRecord();
-		RecordFactory2.prototypes[4165] = new h6();
+		RecordFactory2.prototypes[4165] = new SerToCrtRecord();
 		RecordFactory2.prototypes[4135] = new ThreeWordRecord();
-		RecordFactory2.prototypes[4198] = new bc3();
+		RecordFactory2.prototypes[4198] = new GelFrameRecord();
 		RecordFactory2.prototypes[4098] = new LayoutElement();
 		RecordFactory2.prototypes[4191] = new FlagRecord();
 		RecordFactory2.prototypes[218] = new av8();
@@ -104,7 +104,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[19] = new UInt16Field();
 		RecordFactory2.prototypes[93] = new ElementList2();
 		RecordFactory2.prototypes[440] = new ws();
-		RecordFactory2.prototypes[4193] = new bak();
+		RecordFactory2.prototypes[4193] = new BopPopRecord();
 		RecordFactory2.prototypes[4161] = new StateFlags();
 		RecordFactory2.prototypes[2135] = new f();
 		RecordFactory2.prototypes[433] = new CellRecord();
@@ -116,7 +116,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[2150] = new aoy();
 		RecordFactory2.prototypes[1054] = new RecordData();
 		RecordFactory2.prototypes[4164] = new ChartTheme();
-		RecordFactory2.prototypes[4199] = new aam();
+		RecordFactory2.prototypes[4199] = new BopPopCustomRecord();
 		RecordFactory2.prototypes[89] = new PairRecord();
 		RecordFactory2.prototypes[352] = new a5o();
 		RecordFactory2.prototypes[214] = new RecordBlock();
@@ -138,7 +138,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[353] = new jw();
 		RecordFactory2.prototypes[82] = new p3();
 		RecordFactory2.prototypes[4133] = new FlagsRecord2();
-		RecordFactory2.prototypes[4149] = new awc();
+		RecordFactory2.prototypes[4149] = new PlotAreaRecord();
 		RecordFactory2.prototypes[4103] = new ExtendedRecord();
 		RecordFactory2.prototypes[4117] = new a55();
 		RecordFactory2.prototypes[15] = new HiddenRecord();
@@ -205,7 +205,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4095] = new bay();
 		RecordFactory2.prototypes[22] = new a1k();
 		RecordFactory2.prototypes[224] = new BoolTarget();
-		RecordFactory2.prototypes[4148] = new zq();
+		RecordFactory2.prototypes[4148] = new EndRecord();
 		RecordFactory2.prototypes[16] = new OpacityRecord();
 		RecordFactory2.prototypes[85] = new al5();
 		RecordFactory2.prototypes[80] = new awl();
@@ -228,7 +228,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[51] = new TierRecord();
 		RecordFactory2.prototypes[4126] = new aeu();
 		RecordFactory2.prototypes[4160] = new FlaggedWordRecord();
-		RecordFactory2.prototypes[4146] = new pe();
+		RecordFactory2.prototypes[4146] = new FrameRecord();
 		RecordFactory2.prototypes[4134] = new PointStyle();
 		RecordFactory2.prototypes[4116] = new CounterRecord();
 		RecordFactory2.prototypes[239] = new TripleWordRecord();
@@ -246,7 +246,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[225] = new r6();
 		RecordFactory2.prototypes[81] = new an3();
 		RecordFactory2.prototypes[4127] = new ais();
-		RecordFactory2.prototypes[4189] = new ase();
+		RecordFactory2.prototypes[4189] = new SerFmtRecord();
 		RecordFactory2.prototypes[2134] = new a1i();
 		RecordFactory2.prototypes[545] = new StoredRecord();
 		RecordFactory2.prototypes[160] = new TitleElement();
@@ -260,7 +260,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[512] = new SensorRecord();
 		RecordFactory2.prototypes[4159] = new StatusRecord2();
 		RecordFactory2.prototypes[4187] = new ConfigRecord2();
-		RecordFactory2.prototypes[4157] = new a57();
+		RecordFactory2.prototypes[4157] = new DropBarRecord();
 		RecordFactory2.prototypes[4124] = new TypedValueRecord();
 		RecordFactory2.prototypes[13] = new ModeRecord();
 		RecordFactory2.prototypes[158] = new BlockRecord();
@@ -275,7 +275,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4156] = new DeviceSettings();
 		RecordFactory2.prototypes[4128] = new ChannelConfig();
 		RecordFactory2.prototypes[4194] = new StatusReport();
-		RecordFactory2.prototypes[4176] = new am3();
+		RecordFactory2.prototypes[4176] = new AlRunsRecord();
 		RecordFactory2.prototypes[4154] = new ServoConfig();
 		RecordFactory2.prototypes[157] = new WordRecord5();
 		RecordFactory2.prototypes[127] = new EmptySection();
