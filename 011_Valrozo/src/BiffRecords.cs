@@ -131,54 +131,54 @@ internal class a4y : RecordBase2
 }
 
 /// <summary>0x101F VALUERANGE.</summary>
-internal class ais : RecordBase2
+internal class ValueRangeRecord : RecordBase2
 {
-	public ais()
+	public ValueRangeRecord()
 	{
 		this.z(0x101F);
 	}
 }
 
 /// <summary>0x101E TICK.</summary>
-internal class aeu : RecordBase2
+internal class TickRecord : RecordBase2
 {
-	public aeu()
+	public TickRecord()
 	{
 		this.z(0x101E);
 	}
 }
 
 /// <summary>0x101A AREA.</summary>
-internal class ib : RecordBase2
+internal class AreaRecord : RecordBase2
 {
-	public ib()
+	public AreaRecord()
 	{
 		this.z(0x101A);
 	}
 }
 
 /// <summary>0x1019 PIE.</summary>
-internal class ams : RecordBase2
+internal class PieRecord : RecordBase2
 {
-	public ams()
+	public PieRecord()
 	{
 		this.z(0x1019);
 	}
 }
 
 /// <summary>0x1018 LINE.</summary>
-internal class aqa : RecordBase2
+internal class LineRecord : RecordBase2
 {
-	public aqa()
+	public LineRecord()
 	{
 		this.z(0x1018);
 	}
 }
 
 /// <summary>0x1015 LEGEND.</summary>
-internal class a55 : RecordBase2
+internal class LegendRecord : RecordBase2
 {
-	public a55()
+	public LegendRecord()
 	{
 		this.z(0x1015);
 	}
@@ -203,36 +203,36 @@ internal class f : RecordBase2
 }
 
 /// <summary>0x0856 CATLAB.</summary>
-internal class a1i : RecordBase2
+internal class CatLabRecord : RecordBase2
 {
-	public a1i()
+	public CatLabRecord()
 	{
 		this.z(0x0856);
 	}
 }
 
 /// <summary>0x01C1 RECALCID.</summary>
-internal class x : RecordBase2
+internal class RecalcIdRecord : RecordBase2
 {
-	public x()
+	public RecalcIdRecord()
 	{
 		this.z(0x01C1);
 	}
 }
 
 /// <summary>0x01C0 EXCEL9FILE.</summary>
-internal class hc : RecordBase2
+internal class Excel9FileRecord : RecordBase2
 {
-	public hc()
+	public Excel9FileRecord()
 	{
 		this.z(0x01C0);
 	}
 }
 
 /// <summary>Record 0x01BD.</summary>
-internal class fn : RecordBase2
+internal class ObNoMacrosRecord : RecordBase2
 {
-	public fn()
+	public ObNoMacrosRecord()
 	{
 		this.z(0x01BD);
 	}

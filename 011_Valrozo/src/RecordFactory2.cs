@@ -44,8 +44,8 @@ internal class RecordFactory2
 
 	private static void RegisterPrototypes()
 	{
-		RecordFactory2.prototypes[449] = new x();
-		RecordFactory2.prototypes[448] = new hc();
+		RecordFactory2.prototypes[449] = new RecalcIdRecord();
+		RecordFactory2.prototypes[448] = new Excel9FileRecord();
 		RecordFactory2.prototypes[29] = new ColumnWidth();
 		RecordFactory2.prototypes[42] = new WordRecord();
 		RecordFactory2.prototypes[246] = new au();
@@ -55,7 +55,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[34] = new ayp();
 		RecordFactory2.prototypes[4197] = new UShortField2();
 		RecordFactory2.prototypes[4099] = new SixFieldRecord();
-		RecordFactory2.prototypes[4121] = new ams();
+		RecordFactory2.prototypes[4121] = new PieRecord();
 		RecordFactory2.prototypes[4130] = new FixedPayloadRecord();
 		RecordFactory2.prototypes[4125] = new SerialPart();
 		RecordFactory2.prototypes[4166] = new BarModel();
@@ -80,7 +80,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4098] = new LayoutElement();
 		RecordFactory2.prototypes[4191] = new FlagRecord();
 		RecordFactory2.prototypes[218] = new av8();
-		RecordFactory2.prototypes[445] = new fn();
+		RecordFactory2.prototypes[445] = new ObNoMacrosRecord();
 		RecordFactory2.prototypes[6] = new CellBuffer();
 		RecordFactory2.prototypes[47] = new AuthenticatedHeader();
 		RecordFactory2.prototypes[4129] = new a4y();
@@ -125,7 +125,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[66] = new cg();
 		RecordFactory2.prototypes[4132] = new GroupElement();
 		RecordFactory2.prototypes[4102] = new BasicRecord();
-		RecordFactory2.prototypes[4122] = new ib();
+		RecordFactory2.prototypes[4122] = new AreaRecord();
 		RecordFactory2.prototypes[134] = new abg();
 		RecordFactory2.prototypes[431] = new sb();
 		RecordFactory2.prototypes[241] = new bf2();
@@ -140,7 +140,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4133] = new FlagsRecord2();
 		RecordFactory2.prototypes[4149] = new PlotAreaRecord();
 		RecordFactory2.prototypes[4103] = new ExtendedRecord();
-		RecordFactory2.prototypes[4117] = new a55();
+		RecordFactory2.prototypes[4117] = new LegendRecord();
 		RecordFactory2.prototypes[15] = new HiddenRecord();
 		RecordFactory2.prototypes[14] = new ajs();
 		RecordFactory2.prototypes[178] = new lw();
@@ -213,7 +213,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[442] = new ix();
 		RecordFactory2.prototypes[4118] = new MarkerStyle();
 		RecordFactory2.prototypes[4196] = new ChannelDriver();
-		RecordFactory2.prototypes[4120] = new aqa();
+		RecordFactory2.prototypes[4120] = new LineRecord();
 		RecordFactory2.prototypes[513] = new LabelNode();
 		RecordFactory2.prototypes[519] = new CellNote();
 		RecordFactory2.prototypes[252] = new BufferResizer();
@@ -226,7 +226,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[251] = new WordPairRecord2();
 		RecordFactory2.prototypes[90] = new ValueRecord2();
 		RecordFactory2.prototypes[51] = new TierRecord();
-		RecordFactory2.prototypes[4126] = new aeu();
+		RecordFactory2.prototypes[4126] = new TickRecord();
 		RecordFactory2.prototypes[4160] = new FlaggedWordRecord();
 		RecordFactory2.prototypes[4146] = new FrameRecord();
 		RecordFactory2.prototypes[4134] = new PointStyle();
@@ -245,9 +245,9 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[351] = new eo();
 		RecordFactory2.prototypes[225] = new r6();
 		RecordFactory2.prototypes[81] = new an3();
-		RecordFactory2.prototypes[4127] = new ais();
+		RecordFactory2.prototypes[4127] = new ValueRangeRecord();
 		RecordFactory2.prototypes[4189] = new SerFmtRecord();
-		RecordFactory2.prototypes[2134] = new a1i();
+		RecordFactory2.prototypes[2134] = new CatLabRecord();
 		RecordFactory2.prototypes[545] = new StoredRecord();
 		RecordFactory2.prototypes[160] = new TitleElement();
 		RecordFactory2.prototypes[221] = new axh();
