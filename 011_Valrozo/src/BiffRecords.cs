@@ -248,18 +248,18 @@ internal class wg : RecordBase2
 }
 
 /// <summary>0x01BA CODENAME.</summary>
-internal class ix : RecordBase2
+internal class CodeNameRecord : RecordBase2
 {
-	public ix()
+	public CodeNameRecord()
 	{
 		this.z(0x01BA);
 	}
 }
 
 /// <summary>0x01B5 DCONBIN.</summary>
-internal class a72 : RecordBase2
+internal class DConBinRecord : RecordBase2
 {
-	public a72()
+	public DConBinRecord()
 	{
 		this.z(0x01B5);
 	}
@@ -275,54 +275,54 @@ internal class ItemHandle : RecordBase2
 }
 
 /// <summary>0x01AF PROT4REV.</summary>
-internal class sb : RecordBase2
+internal class Prot4RevRecord : RecordBase2
 {
-	public sb()
+	public Prot4RevRecord()
 	{
 		this.z(0x01AF);
 	}
 }
 
 /// <summary>0x0161 DSF.</summary>
-internal class jw : RecordBase2
+internal class DsfRecord : RecordBase2
 {
-	public jw()
+	public DsfRecord()
 	{
 		this.z(0x0161);
 	}
 }
 
 /// <summary>0x0160 USESELFS.</summary>
-internal class a5o : RecordBase2
+internal class UsesElfsRecord : RecordBase2
 {
-	public a5o()
+	public UsesElfsRecord()
 	{
 		this.z(0x0160);
 	}
 }
 
 /// <summary>0x015F LABELRANGES.</summary>
-internal class eo : RecordBase2
+internal class LabelRangesRecord : RecordBase2
 {
-	public eo()
+	public LabelRangesRecord()
 	{
 		this.z(0x015F);
 	}
 }
 
 /// <summary>0x013D TABID.</summary>
-internal class ay5 : RecordBase2
+internal class TabIdRecord : RecordBase2
 {
-	public ay5()
+	public TabIdRecord()
 	{
 		this.z(0x013D);
 	}
 }
 
 /// <summary>0x00FF EXTSST, under the name RecordFactory2 creates it by (ChunkIndex).</summary>
-internal class aod : ChunkIndex
+internal class ExtSstRecord : ChunkIndex
 {
-	public aod()
+	public ExtSstRecord()
 	{
 		this.z(0x00FF);
 	}
@@ -383,9 +383,9 @@ internal class bf2 : RecordBase2
 }
 
 /// <summary>0x00EC MSODRAWING.</summary>
-internal class a4k : RecordBase2
+internal class MsoDrawingRecord : RecordBase2
 {
-	public a4k()
+	public MsoDrawingRecord()
 	{
 		this.z(0x00EC);
 	}
@@ -401,9 +401,9 @@ internal class avn : RecordBase2
 }
 
 /// <summary>0x00E1 INTERFACEHDR.</summary>
-internal class r6 : RecordBase2
+internal class InterfaceHdrRecord : RecordBase2
 {
-	public r6()
+	public InterfaceHdrRecord()
 	{
 		this.z(0x00E1);
 	}

@@ -65,7 +65,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[180] = new anm();
 		RecordFactory2.prototypes[181] = new ad6();
 		RecordFactory2.prototypes[189] = new RunSegment();
-		RecordFactory2.prototypes[236] = new a4k();
+		RecordFactory2.prototypes[236] = new MsoDrawingRecord();
 		RecordFactory2.prototypes[38] = new be0();
 		RecordFactory2.prototypes[39] = new fe();
 		RecordFactory2.prototypes[40] = new anh();
@@ -118,16 +118,16 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4164] = new ChartTheme();
 		RecordFactory2.prototypes[4199] = new BopPopCustomRecord();
 		RecordFactory2.prototypes[89] = new PairRecord();
-		RecordFactory2.prototypes[352] = new a5o();
+		RecordFactory2.prototypes[352] = new UsesElfsRecord();
 		RecordFactory2.prototypes[214] = new RecordBlock();
 		RecordFactory2.prototypes[222] = new baq();
-		RecordFactory2.prototypes[437] = new a72();
+		RecordFactory2.prototypes[437] = new DConBinRecord();
 		RecordFactory2.prototypes[66] = new cg();
 		RecordFactory2.prototypes[4132] = new GroupElement();
 		RecordFactory2.prototypes[4102] = new BasicRecord();
 		RecordFactory2.prototypes[4122] = new AreaRecord();
 		RecordFactory2.prototypes[134] = new abg();
-		RecordFactory2.prototypes[431] = new sb();
+		RecordFactory2.prototypes[431] = new Prot4RevRecord();
 		RecordFactory2.prototypes[241] = new bf2();
 		RecordFactory2.prototypes[227] = new avn();
 		RecordFactory2.prototypes[202] = new a1o();
@@ -135,7 +135,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[444] = new ReservedField();
 		RecordFactory2.prototypes[190] = new bv();
 		RecordFactory2.prototypes[253] = new CellRecord2();
-		RecordFactory2.prototypes[353] = new jw();
+		RecordFactory2.prototypes[353] = new DsfRecord();
 		RecordFactory2.prototypes[82] = new p3();
 		RecordFactory2.prototypes[4133] = new FlagsRecord2();
 		RecordFactory2.prototypes[4149] = new PlotAreaRecord();
@@ -191,7 +191,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4109] = new PrefixedStringRecord();
 		RecordFactory2.prototypes[133] = new FileEntry();
 		RecordFactory2.prototypes[574] = new LayoutNode();
-		RecordFactory2.prototypes[317] = new ay5();
+		RecordFactory2.prototypes[317] = new TabIdRecord();
 		RecordFactory2.prototypes[77] = new ChildSettings();
 		RecordFactory2.prototypes[208] = new aww();
 		RecordFactory2.prototypes[201] = new DoubleRecord();
@@ -201,7 +201,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[21] = new xo();
 		RecordFactory2.prototypes[20] = new bda();
 		RecordFactory2.prototypes[156] = new eb();
-		RecordFactory2.prototypes[255] = new aod();
+		RecordFactory2.prototypes[255] = new ExtSstRecord();
 		RecordFactory2.prototypes[4095] = new bay();
 		RecordFactory2.prototypes[22] = new a1k();
 		RecordFactory2.prototypes[224] = new BoolTarget();
@@ -210,7 +210,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[85] = new al5();
 		RecordFactory2.prototypes[80] = new awl();
 		RecordFactory2.prototypes[60] = new BinaryRecord();
-		RecordFactory2.prototypes[442] = new ix();
+		RecordFactory2.prototypes[442] = new CodeNameRecord();
 		RecordFactory2.prototypes[4118] = new MarkerStyle();
 		RecordFactory2.prototypes[4196] = new ChannelDriver();
 		RecordFactory2.prototypes[4120] = new LineRecord();
@@ -242,8 +242,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[207] = new amu();
 		RecordFactory2.prototypes[210] = new fr();
 		RecordFactory2.prototypes[515] = new DoubleRecord2();
-		RecordFactory2.prototypes[351] = new eo();
-		RecordFactory2.prototypes[225] = new r6();
+		RecordFactory2.prototypes[351] = new LabelRangesRecord();
+		RecordFactory2.prototypes[225] = new InterfaceHdrRecord();
 		RecordFactory2.prototypes[81] = new an3();
 		RecordFactory2.prototypes[4127] = new ValueRangeRecord();
 		RecordFactory2.prototypes[4189] = new SerFmtRecord();
