@@ -410,18 +410,18 @@ internal class InterfaceHdrRecord : RecordBase2
 }
 
 /// <summary>0x00DE OLESIZE.</summary>
-internal class baq : RecordBase2
+internal class OleSizeRecord : RecordBase2
 {
-	public baq()
+	public OleSizeRecord()
 	{
 		this.z(0x00DE);
 	}
 }
 
 /// <summary>0x00DD SCENPROTECT.</summary>
-internal class axh : RecordBase2
+internal class ScenProtectRecord : RecordBase2
 {
-	public axh()
+	public ScenProtectRecord()
 	{
 		this.z(0x00DD);
 	}
@@ -437,9 +437,9 @@ internal class cr : RecordBase2
 }
 
 /// <summary>0x00DA BOOKBOOL.</summary>
-internal class av8 : RecordBase2
+internal class BookBoolRecord : RecordBase2
 {
-	public av8()
+	public BookBoolRecord()
 	{
 		this.z(0x00DA);
 	}
@@ -509,18 +509,18 @@ internal class a1o : RecordBase2
 }
 
 /// <summary>0x00C1 MMS.</summary>
-internal class au9 : RecordBase2
+internal class MmsRecord : RecordBase2
 {
-	public au9()
+	public MmsRecord()
 	{
 		this.z(0x00C1);
 	}
 }
 
 /// <summary>0x00BE MULBLANK.</summary>
-internal class bv : RecordBase2
+internal class MulBlankRecord : RecordBase2
 {
-	public bv()
+	public MulBlankRecord()
 	{
 		this.z(0x00BE);
 	}
@@ -554,57 +554,57 @@ internal class lw : RecordBase2
 }
 
 /// <summary>0x009C FNGROUPCOUNT.</summary>
-internal class eb : RecordBase2
+internal class FnGroupCountRecord : RecordBase2
 {
-	public eb()
+	public FnGroupCountRecord()
 	{
 		this.z(0x009C);
 	}
 }
 
 /// <summary>0x0092 PALETTE.</summary>
-internal class y3 : RecordBase2
+internal class PaletteRecord : RecordBase2
 {
-	public y3()
+	public PaletteRecord()
 	{
 		this.z(0x0092);
 	}
 }
 
 /// <summary>0x0086 WRITEPROT.</summary>
-internal class abg : RecordBase2
+internal class WriteProtRecord : RecordBase2
 {
-	public abg()
+	public WriteProtRecord()
 	{
 		this.z(0x0086);
 	}
 }
 
 /// <summary>0x0084 VCENTER: its flag (<see cref="FlagItem"/>).</summary>
-internal class adh : FlagItem
+internal class VCenterRecord : FlagItem
 {
-	public adh()
+	public VCenterRecord()
 	{
 		this.z(0x0084);
 	}
 }
 
 /// <summary>0x0083 HCENTER: its flag (<see cref="FlagItem"/>).</summary>
-internal class bae : FlagItem
+internal class HCenterRecord : FlagItem
 {
-	public bae()
+	public HCenterRecord()
 	{
 		this.z(0x0083);
 	}
 }
 
 /// <summary>0x0081 WSBOOL [MS-XLS 2.4.351]: the sheet's outline and fit-to-page options.</summary>
-internal class bdc : RecordBase2
+internal class WsBoolRecord : RecordBase2
 {
 	/// <summary>fShowAutoBreaks, fRowSumsBelow, fColSumsRight and fDspGuts set: what a new sheet has.</summary>
 	private ushort options = 0x04C1;
 
-	public bdc()
+	public WsBoolRecord()
 	{
 		this.z(0x0081);
 	}

@@ -92,7 +92,7 @@ internal partial class BinaryTableReader
 	}
 
 	/// <summary>The multi-cell record at <paramref name="offset"/> when it is of the kind of <paramref name="segment"/>.</summary>
-	private IWorksheetCollection a(int offset, bv source, RunSegment segment, out int length)
+	private IWorksheetCollection a(int offset, MulBlankRecord source, RunSegment segment, out int length)
 	{
 		length = this.buffer.ReadUInt16(offset + 2) + 4;
 		if ((RecordKind2)this.buffer.ReadInt16(offset) != ((CellAddress)segment).GetKind())

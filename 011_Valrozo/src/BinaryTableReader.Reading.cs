@@ -267,7 +267,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         return buffer.ReadInt16(offset + 4 + length - 2);
     }
 
-    private ArrayList CollectMatches(bv source, RunSegment segment, out int saved)
+    private ArrayList CollectMatches(MulBlankRecord source, RunSegment segment, out int saved)
     {
         saved = 0;
         int offset = 0;

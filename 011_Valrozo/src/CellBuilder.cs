@@ -13,7 +13,7 @@ internal partial class CellBuilder : PageSetup
 	private WordRecord2 gridSet;
 	private QuadWordRecord guts;
 	private WordPairRecord defaultRowHeight;
-	private bdc options;
+	private WsBoolRecord options;
 	private RangeTableRecord columnBreaks;
 
 	public CellBuilder(OwnerContext owner, object target)
@@ -25,7 +25,7 @@ internal partial class CellBuilder : PageSetup
 		this.gridSet.Value(1);
 		this.guts = (QuadWordRecord)RecordFactory2.Create((RecordKind2)0x0080);
 		this.defaultRowHeight = (WordPairRecord)RecordFactory2.Create((RecordKind2)0x0225);
-		this.options = (bdc)RecordFactory2.Create((RecordKind2)0x0081);
+		this.options = (WsBoolRecord)RecordFactory2.Create((RecordKind2)0x0081);
 	}
 
 	/// <summary>The page setup read from a sheet's kept records, from <paramref name="index"/> on.</summary>
@@ -55,7 +55,7 @@ internal partial class CellBuilder : PageSetup
 				this.defaultRowHeight = (WordPairRecord)item;
 				return true;
 			case 0x0081:
-				this.options = (bdc)item;
+				this.options = (WsBoolRecord)item;
 				return true;
 			case 0x001B:
 				this.GetItems().LoadFrom((RangeListRecord)item);
@@ -172,7 +172,7 @@ internal partial class CellBuilder : PageSetup
 		copy.gridSet = (WordRecord2)this.gridSet.Clone();
 		copy.guts = (QuadWordRecord)this.guts.Clone();
 		copy.defaultRowHeight = (WordPairRecord)this.defaultRowHeight.Clone();
-		copy.options = (bdc)this.options.Clone();
+		copy.options = (WsBoolRecord)this.options.Clone();
 		return copy;
 	}
 
