@@ -637,63 +637,63 @@ internal class WsBoolRecord : RecordBase2
 }
 
 /// <summary>0x0063 OBJPROTECT.</summary>
-internal class pm : RecordBase2
+internal class ObjProtectRecord : RecordBase2
 {
-	public pm()
+	public ObjProtectRecord()
 	{
 		this.z(0x0063);
 	}
 }
 
 /// <summary>0x005C WRITEACCESS.</summary>
-internal class sd : RecordBase2
+internal class WriteAccessRecord : RecordBase2
 {
-	public sd()
+	public WriteAccessRecord()
 	{
 		this.z(0x005C);
 	}
 }
 
 /// <summary>0x0052 DCONNAME.</summary>
-internal class p3 : RecordBase2
+internal class DConNameRecord : RecordBase2
 {
-	public p3()
+	public DConNameRecord()
 	{
 		this.z(0x0052);
 	}
 }
 
 /// <summary>0x0051 DCONREF.</summary>
-internal class an3 : RecordBase2
+internal class DConRefRecord : RecordBase2
 {
-	public an3()
+	public DConRefRecord()
 	{
 		this.z(0x0051);
 	}
 }
 
 /// <summary>0x0050 DCON.</summary>
-internal class awl : RecordBase2
+internal class DConRecord : RecordBase2
 {
-	public awl()
+	public DConRecord()
 	{
 		this.z(0x0050);
 	}
 }
 
 /// <summary>0x0050 DCON.</summary>
-internal class ad9 : RecordBase2
+internal class FirstDConRecord : RecordBase2
 {
-	public ad9()
+	public FirstDConRecord()
 	{
 		this.z(0x0050);
 	}
 }
 
 /// <summary>0x0042 CODEPAGE; made in memory it gives 1200, the code page of BIFF8 strings.</summary>
-internal class cg : RecordBase2
+internal class CodePageRecord : RecordBase2
 {
-	public cg()
+	public CodePageRecord()
 	{
 		this.z(0x0042);
 		this.b(new byte[] { 0xB0, 0x04 });
@@ -704,9 +704,9 @@ internal class cg : RecordBase2
 /// 0x003D WINDOW1; made in memory it holds a window at 0,0 of 0x4000 by 0x2000 twips showing the tabs and
 /// scroll bars (0x38), the first sheet active and selected, and a tab ratio of 600.
 /// </summary>
-internal class iq : RecordBase2
+internal class Window1Record : RecordBase2
 {
-	public iq()
+	public Window1Record()
 	{
 		this.z(0x003D);
 		this.b(new byte[] { 0, 0, 0, 0, 0, 0x40, 0, 0x20, 0x38, 0, 0, 0, 0, 0, 1, 0, 0x58, 0x02 });
@@ -723,27 +723,27 @@ internal class gx : RecordBase2
 }
 
 /// <summary>0x0022 DATEMODE.</summary>
-internal class ayp : RecordBase2
+internal class DateModeRecord : RecordBase2
 {
-	public ayp()
+	public DateModeRecord()
 	{
 		this.z(0x0022);
 	}
 }
 
 /// <summary>0x0019 WINDOWPROTECT.</summary>
-internal class bdf : RecordBase2
+internal class WindowProtectRecord : RecordBase2
 {
-	public bdf()
+	public WindowProtectRecord()
 	{
 		this.z(0x0019);
 	}
 }
 
 /// <summary>0x0016 EXTERNCOUNT.</summary>
-internal class a1k : RecordBase2
+internal class ExternCountRecord : RecordBase2
 {
-	public a1k()
+	public ExternCountRecord()
 	{
 		this.z(0x0016);
 	}
