@@ -750,63 +750,63 @@ internal class ExternCountRecord : RecordBase2
 }
 
 /// <summary>0x0015 FOOTER: its text (<see cref="TextItem"/>).</summary>
-internal class xo : TextItem
+internal class PageFooterRecord : TextItem
 {
-	public xo()
+	public PageFooterRecord()
 	{
 		this.z(0x0015);
 	}
 }
 
 /// <summary>0x0014 HEADER: its text (<see cref="TextItem"/>).</summary>
-internal class bda : TextItem
+internal class PageHeaderRecord : TextItem
 {
-	public bda()
+	public PageHeaderRecord()
 	{
 		this.z(0x0014);
 	}
 }
 
 /// <summary>0x0012 PROTECT.</summary>
-internal class a28 : RecordBase2
+internal class ProtectRecord : RecordBase2
 {
-	public a28()
+	public ProtectRecord()
 	{
 		this.z(0x0012);
 	}
 }
 
 /// <summary>0x000E PRECISION.</summary>
-internal class ajs : RecordBase2
+internal class PrecisionRecord : RecordBase2
 {
-	public ajs()
+	public PrecisionRecord()
 	{
 		this.z(0x000E);
 	}
 }
 
 /// <summary>0x000A EOF.</summary>
-internal class a39 : RecordBase2
+internal class EofRecord : RecordBase2
 {
-	public a39()
+	public EofRecord()
 	{
 		this.z(0x000A);
 	}
 }
 
 /// <summary>0x0026 LEFTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class be0 : NumericItem
+internal class LeftMarginRecord : NumericItem
 {
-	public be0()
+	public LeftMarginRecord()
 	{
 		this.z(0x0026);
 	}
 }
 
 /// <summary>0x0027 RIGHTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class fe : NumericItem
+internal class RightMarginRecord : NumericItem
 {
-	public fe()
+	public RightMarginRecord()
 	{
 		this.z(0x0027);
 	}
@@ -822,9 +822,9 @@ internal class anh : NumericItem
 }
 
 /// <summary>0x0029 BOTTOMMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class anl : NumericItem
+internal class BottomMarginRecord : NumericItem
 {
-	public anl()
+	public BottomMarginRecord()
 	{
 		this.z(0x0029);
 	}

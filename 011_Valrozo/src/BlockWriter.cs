@@ -17,8 +17,8 @@ internal class BlockWriter : x8
                 this.d();
                 this.f();
                 chunkCount++;
-                this.fnw.a(this.fnu, aoy.ejf, 0, aoy.d);
-                this.d(aoy.d);
+                this.fnw.a(this.fnu, HFPictureRecord.ejf, 0, HFPictureRecord.d);
+                this.d(HFPictureRecord.d);
                 int length = ((end - position >= fnt) ? fnt : (end - position));
                 this.fnw.a(this.fnu, buffer, position, length);
                 this.d(length);
@@ -34,6 +34,6 @@ internal class BlockWriter : x8
 
     public override int ChunkSize()
     {
-        return 8224 - aoy.d;
+        return 8224 - HFPictureRecord.d;
     }
 }

@@ -22,7 +22,7 @@ internal class CommentList : ContainerNode
 
 	internal override void WriteContent(Stream stream, FixedTagBlock block, ArrayList items, ArrayList parts)
 	{
-		stream.Write(aoy.c, 0, aoy.c.Length);
+		stream.Write(HFPictureRecord.c, 0, HFPictureRecord.c.Length);
 		base.WriteContent(stream, block, items, parts);
 	}
 
@@ -35,7 +35,7 @@ internal class CommentList : ContainerNode
 		return new CaptureBuffer(this.GetOwner(), this, frame);
 	}
 
-	public void Attach(aoy element, ControlSite site)
+	public void Attach(HFPictureRecord element, ControlSite site)
 	{
 		this.BuildChildren(element.g(), site);
 	}

@@ -7,7 +7,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
 {
     private ArrayList xfs;
     private LabelledRecord header;
-    private a9y timeRecord;
+    private SxDbExRecord timeRecord;
     private int index;
     private ItemCollection3 mg;
     private List<PayloadRecord> rows;
@@ -19,7 +19,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
     {
         xfs = new ArrayList();
         this.header = (LabelledRecord)RecordFactory2.Create(RecordKind2.o);
-        timeRecord = (a9y)RecordFactory2.Create(RecordKind2.p);
+        timeRecord = (SxDbExRecord)RecordFactory2.Create(RecordKind2.p);
         index = -1;
         mg = new ItemCollection3();
         this.rows = new List<PayloadRecord>();
@@ -31,7 +31,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
     {
         xfs = new ArrayList();
         this.header = (LabelledRecord)RecordFactory2.Create(RecordKind2.o);
-        timeRecord = (a9y)RecordFactory2.Create(RecordKind2.p);
+        timeRecord = (SxDbExRecord)RecordFactory2.Create(RecordKind2.p);
         index = -1;
         mg = new ItemCollection3();
         this.rows = new List<PayloadRecord>();

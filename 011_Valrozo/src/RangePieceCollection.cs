@@ -329,7 +329,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
 {
     internal Hyperlink(OwnerContext env, object parent) : base(env, parent)
     {
-        this.record = (ws)(object)RecordFactory2.Create(RecordKind2.c7);
+        this.record = (HLinkRecord)(object)RecordFactory2.Create(RecordKind2.c7);
         this.ResolveWorksheet();
     }
 
@@ -351,7 +351,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
         Hyperlink obj = (Hyperlink)base.MemberwiseClone();
         ((ProxyWrapper)obj).SetTarget(newParent);
         obj.ResolveWorksheet();
-        obj.record = (ws)DeepCopyHelper.CloneOrNull((ICloneable)this.record);
+        obj.record = (HLinkRecord)DeepCopyHelper.CloneOrNull((ICloneable)this.record);
 
         obj.range = null;
         return obj;
@@ -363,12 +363,12 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
 
         res = (RecordBase2)list[start];
         res.b(RecordKind2.c7);
-        this.record = (ws)(object)res;
+        this.record = (HLinkRecord)(object)res;
         start++;
         res = (RecordBase2)list[start];
         if (res.ek() == RecordKind2.eu)
         {
-            this.address = ((rd)(object)res).a();
+            this.address = ((HLinkTooltipRecord)(object)res).a();
             start++;
         }
         return start;
@@ -383,7 +383,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
         stream.AddItem((IArchiveWriter)this.record);
         if (this.address != null && this.address.Length > 0)
         {
-            rd v05_to_write = (rd)(object)RecordFactory2.Create(RecordKind2.eu);
+            HLinkTooltipRecord v05_to_write = (HLinkTooltipRecord)(object)RecordFactory2.Create(RecordKind2.eu);
             v05_to_write.a(this.address);
             v05_to_write.a(new Bounds((int)this.record.y(),
                 (int)this.record.am(), (int)this.record.ae(),
@@ -593,7 +593,7 @@ internal class Hyperlink : ProxyWrapper, ik, IValueConverter
         }
     }
 
-    private ws record;
+    private HLinkRecord record;
 
     private CellRange range;
 

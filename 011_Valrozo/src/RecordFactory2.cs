@@ -51,7 +51,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[246] = new au();
 		RecordFactory2.prototypes[80] = new FirstDConRecord();
 		RecordFactory2.prototypes[516] = new NullSpan();
-		RecordFactory2.prototypes[10] = new a39();
+		RecordFactory2.prototypes[10] = new EofRecord();
 		RecordFactory2.prototypes[34] = new DateModeRecord();
 		RecordFactory2.prototypes[4197] = new UShortField2();
 		RecordFactory2.prototypes[4099] = new SixFieldRecord();
@@ -61,15 +61,15 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4166] = new BarModel();
 		RecordFactory2.prototypes[92] = new WriteAccessRecord();
 		RecordFactory2.prototypes[54] = new gx();
-		RecordFactory2.prototypes[18] = new a28();
+		RecordFactory2.prototypes[18] = new ProtectRecord();
 		RecordFactory2.prototypes[180] = new anm();
 		RecordFactory2.prototypes[181] = new ad6();
 		RecordFactory2.prototypes[189] = new RunSegment();
 		RecordFactory2.prototypes[236] = new MsoDrawingRecord();
-		RecordFactory2.prototypes[38] = new be0();
-		RecordFactory2.prototypes[39] = new fe();
+		RecordFactory2.prototypes[38] = new LeftMarginRecord();
+		RecordFactory2.prototypes[39] = new RightMarginRecord();
 		RecordFactory2.prototypes[40] = new anh();
-		RecordFactory2.prototypes[41] = new anl();
+		RecordFactory2.prototypes[41] = new BottomMarginRecord();
 		RecordFactory2.prototypes[434] = new RecordHeader();
 		RecordFactory2.prototypes[549] = new WordPairRecord();
 		RecordFactory2.prototypes[1048] = new IValueStore();
@@ -103,7 +103,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[220] = new cr();
 		RecordFactory2.prototypes[19] = new UInt16Field();
 		RecordFactory2.prototypes[93] = new ElementList2();
-		RecordFactory2.prototypes[440] = new ws();
+		RecordFactory2.prototypes[440] = new HLinkRecord();
 		RecordFactory2.prototypes[4193] = new BopPopRecord();
 		RecordFactory2.prototypes[4161] = new StateFlags();
 		RecordFactory2.prototypes[2135] = new f();
@@ -113,7 +113,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[161] = new ConfigRecord();
 		RecordFactory2.prototypes[523] = new LayoutInfo();
 		RecordFactory2.prototypes[235] = new RootObject();
-		RecordFactory2.prototypes[2150] = new aoy();
+		RecordFactory2.prototypes[2150] = new HFPictureRecord();
 		RecordFactory2.prototypes[1054] = new RecordData();
 		RecordFactory2.prototypes[4164] = new ChartTheme();
 		RecordFactory2.prototypes[4199] = new BopPopCustomRecord();
@@ -131,7 +131,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[241] = new bf2();
 		RecordFactory2.prototypes[227] = new avn();
 		RecordFactory2.prototypes[202] = new a1o();
-		RecordFactory2.prototypes[290] = new a9y();
+		RecordFactory2.prototypes[290] = new SxDbExRecord();
 		RecordFactory2.prototypes[444] = new ReservedField();
 		RecordFactory2.prototypes[190] = new MulBlankRecord();
 		RecordFactory2.prototypes[253] = new CellRecord2();
@@ -142,7 +142,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4103] = new ExtendedRecord();
 		RecordFactory2.prototypes[4117] = new LegendRecord();
 		RecordFactory2.prototypes[15] = new HiddenRecord();
-		RecordFactory2.prototypes[14] = new ajs();
+		RecordFactory2.prototypes[14] = new PrecisionRecord();
 		RecordFactory2.prototypes[178] = new lw();
 		RecordFactory2.prototypes[177] = new StyleSettings();
 		RecordFactory2.prototypes[248] = new alo();
@@ -198,8 +198,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[206] = new DateTimeRecord();
 		RecordFactory2.prototypes[209] = new f6();
 		RecordFactory2.prototypes[193] = new MmsRecord();
-		RecordFactory2.prototypes[21] = new xo();
-		RecordFactory2.prototypes[20] = new bda();
+		RecordFactory2.prototypes[21] = new PageFooterRecord();
+		RecordFactory2.prototypes[20] = new PageHeaderRecord();
 		RecordFactory2.prototypes[156] = new FnGroupCountRecord();
 		RecordFactory2.prototypes[255] = new ExtSstRecord();
 		RecordFactory2.prototypes[4095] = new bay();
@@ -207,7 +207,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[224] = new BoolTarget();
 		RecordFactory2.prototypes[4148] = new EndRecord();
 		RecordFactory2.prototypes[16] = new OpacityRecord();
-		RecordFactory2.prototypes[85] = new al5();
+		RecordFactory2.prototypes[85] = new DefColWidthRecord();
 		RecordFactory2.prototypes[80] = new DConRecord();
 		RecordFactory2.prototypes[60] = new BinaryRecord();
 		RecordFactory2.prototypes[442] = new CodeNameRecord();
@@ -219,7 +219,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[252] = new BufferResizer();
 		RecordFactory2.prototypes[132] = new VCenterRecord();
 		RecordFactory2.prototypes[131] = new HCenterRecord();
-		RecordFactory2.prototypes[2048] = new rd();
+		RecordFactory2.prototypes[2048] = new HLinkTooltipRecord();
 		RecordFactory2.prototypes[43] = new IndexRecord();
 		RecordFactory2.prototypes[213] = new zc();
 		RecordFactory2.prototypes[176] = new HeaderRecord();

@@ -55,7 +55,7 @@ internal partial class Worksheet
 			aqv.CopyTo(records);
 
 		t(records);
-		al5 zoom = (al5)RecordFactory2.Create(RecordKind2.cc);
+		DefColWidthRecord zoom = (DefColWidthRecord)RecordFactory2.Create(RecordKind2.cc);
 		zoom.a((ushort)zoomFactor);
 		records.AddItem((IArchiveWriter)zoom);
 		WriteColumnInfos(records);

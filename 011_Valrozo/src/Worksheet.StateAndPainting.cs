@@ -207,7 +207,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			return;
 		case RecordKind2.cc:
 		{
-			al5 zoom = (al5)record;
+			DefColWidthRecord zoom = (DefColWidthRecord)record;
 			if (zoom.a() != 8)
 			{
 				zoomFactor = base.k.b((double)zoom.a());

@@ -1,10 +1,10 @@
 /// <summary>0x0122 SXDBEX [MS-XLS 2.4.275]: when the pivot cache was last refreshed (an OLE date) and its count of formulas.</summary>
-internal class a9y : RecordBase2
+internal class SxDbExRecord : RecordBase2
 {
 	private double refreshed;
 	private uint formulaCount;
 
-	public a9y()
+	public SxDbExRecord()
 	{
 		this.SetRecordType(290);
 	}

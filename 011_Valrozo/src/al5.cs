@@ -1,9 +1,9 @@
 /// <summary>0x0055 DEFCOLWIDTH [MS-XLS 2.4.89]: the default column width in characters (8 unless set).</summary>
-internal class al5 : RecordBase2
+internal class DefColWidthRecord : RecordBase2
 {
 	private ushort width = 8;
 
-	public al5()
+	public DefColWidthRecord()
 	{
 		this.SetRecordType(85);
 	}

@@ -5,7 +5,7 @@ using System.IO;
 /// header, the flags (a drawing, a drawing group, or the continuation of the record before), then the drawing
 /// records. c and ejf are the header bytes of a first and of a continuing record, d their length.
 /// </summary>
-internal class aoy : RecordBase2
+internal class HFPictureRecord : RecordBase2
 {
 	internal static readonly byte[] c = new byte[] { 0x66, 0x08, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0x01, 0x00 };
 	internal static readonly byte[] ejf = new byte[] { 0x66, 0x08, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0x05, 0x00 };
@@ -14,7 +14,7 @@ internal class aoy : RecordBase2
 	private ushort flags = 0x0001;
 	private byte[] drawing = new byte[0];
 
-	public aoy()
+	public HFPictureRecord()
 	{
 		this.SetRecordType(2150);
 	}
@@ -47,7 +47,7 @@ internal class aoy : RecordBase2
 
 	public override object Clone()
 	{
-		aoy copy = (aoy)base.Clone();
+		HFPictureRecord copy = (HFPictureRecord)base.Clone();
 		copy.drawing = (byte[])this.drawing.Clone();
 		return copy;
 	}

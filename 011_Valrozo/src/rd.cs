@@ -2,12 +2,12 @@
 /// 0x0800 HLINKTOOLTIP [MS-XLS 2.4.141]: the tooltip of the hyperlink (HLINK) before it: the future-record header
 /// (FrtRefHeaderNoGrbit: the record type and the cells of the link, no flags) and the text, ending in a null character.
 /// </summary>
-internal class rd : RecordBase2
+internal class HLinkTooltipRecord : RecordBase2
 {
 	private Bounds cells;
 	private string text = string.Empty;
 
-	public rd()
+	public HLinkTooltipRecord()
 	{
 		this.SetRecordType(2048);
 	}

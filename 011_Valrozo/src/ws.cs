@@ -7,7 +7,7 @@ using System.Text;
 /// and the location inside the target. The kinds (AlignmentKind2): b a URL, c a file, d a path kept as text,
 /// e a link with no target outside (its display text names it).
 /// </summary>
-internal class ws : RecordBase2
+internal class HLinkRecord : RecordBase2
 {
 	private static readonly Guid LinkClass = new Guid("79EAC9D0-BAF9-11CE-8C82-00AA004BA90B");
 	private static readonly Guid UrlMoniker = new Guid("79EAC9E0-BAF9-11CE-8C82-00AA004BA90B");
@@ -32,7 +32,7 @@ internal class ws : RecordBase2
 	private string location;
 	private bool absolute = true;
 
-	public ws()
+	public HLinkRecord()
 	{
 		this.SetRecordType(440);
 	}
