@@ -239,9 +239,9 @@ internal class ObNoMacrosRecord : RecordBase2
 }
 
 /// <summary>Record 0x01BB.</summary>
-internal class wg : RecordBase2
+internal class SxFdbTypeRecord : RecordBase2
 {
-	public wg()
+	public SxFdbTypeRecord()
 	{
 		this.z(0x01BB);
 	}
@@ -329,27 +329,27 @@ internal class ExtSstRecord : ChunkIndex
 }
 
 /// <summary>Record 0x00F9.</summary>
-internal class ag2 : RecordBase2
+internal class SxFmlaRecord : RecordBase2
 {
-	public ag2()
+	public SxFmlaRecord()
 	{
 		this.z(0x00F9);
 	}
 }
 
 /// <summary>Record 0x00F8.</summary>
-internal class alo : RecordBase2
+internal class SxPairRecord : RecordBase2
 {
-	public alo()
+	public SxPairRecord()
 	{
 		this.z(0x00F8);
 	}
 }
 
 /// <summary>Record 0x00F7.</summary>
-internal class f7 : RecordBase2
+internal class SxSelectRecord : RecordBase2
 {
-	public f7()
+	public SxSelectRecord()
 	{
 		this.z(0x00F7);
 	}
@@ -365,18 +365,18 @@ internal class au : RecordBase2
 }
 
 /// <summary>Record 0x00F2.</summary>
-internal class arc : RecordBase2
+internal class SxFiltRecord : RecordBase2
 {
-	public arc()
+	public SxFiltRecord()
 	{
 		this.z(0x00F2);
 	}
 }
 
 /// <summary>Record 0x00F1.</summary>
-internal class bf2 : RecordBase2
+internal class SxExRecord : RecordBase2
 {
-	public bf2()
+	public SxExRecord()
 	{
 		this.z(0x00F1);
 	}
@@ -392,9 +392,9 @@ internal class MsoDrawingRecord : RecordBase2
 }
 
 /// <summary>Record 0x00E3.</summary>
-internal class avn : RecordBase2
+internal class SxvsRecord : RecordBase2
 {
-	public avn()
+	public SxvsRecord()
 	{
 		this.z(0x00E3);
 	}
@@ -428,9 +428,9 @@ internal class ScenProtectRecord : RecordBase2
 }
 
 /// <summary>Record 0x00DC.</summary>
-internal class cr : RecordBase2
+internal class DbOrParamQryRecord : RecordBase2
 {
-	public cr()
+	public DbOrParamQryRecord()
 	{
 		this.z(0x00DC);
 	}
@@ -446,9 +446,9 @@ internal class BookBoolRecord : RecordBase2
 }
 
 /// <summary>Record 0x00D5.</summary>
-internal class zc : RecordBase2
+internal class SxStreamIdRecord : RecordBase2
 {
-	public zc()
+	public SxStreamIdRecord()
 	{
 		this.z(0x00D5);
 	}

@@ -87,7 +87,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[2057] = new ZipFileHeader();
 		RecordFactory2.prototypes[129] = new WsBoolRecord();
 		RecordFactory2.prototypes[26] = new RangeTableRecord();
-		RecordFactory2.prototypes[443] = new wg();
+		RecordFactory2.prototypes[443] = new SxFdbTypeRecord();
 		RecordFactory2.prototypes[205] = new awg();
 		RecordFactory2.prototypes[28] = new TextRecord();
 		RecordFactory2.prototypes[432] = new ItemHandle();
@@ -100,7 +100,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4108] = new StatusRecord();
 		RecordFactory2.prototypes[517] = new ArrayValue();
 		RecordFactory2.prototypes[95] = new CounterRecord2();
-		RecordFactory2.prototypes[220] = new cr();
+		RecordFactory2.prototypes[220] = new DbOrParamQryRecord();
 		RecordFactory2.prototypes[19] = new UInt16Field();
 		RecordFactory2.prototypes[93] = new ElementList2();
 		RecordFactory2.prototypes[440] = new HLinkRecord();
@@ -128,8 +128,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4122] = new AreaRecord();
 		RecordFactory2.prototypes[134] = new WriteProtRecord();
 		RecordFactory2.prototypes[431] = new Prot4RevRecord();
-		RecordFactory2.prototypes[241] = new bf2();
-		RecordFactory2.prototypes[227] = new avn();
+		RecordFactory2.prototypes[241] = new SxExRecord();
+		RecordFactory2.prototypes[227] = new SxvsRecord();
 		RecordFactory2.prototypes[202] = new a1o();
 		RecordFactory2.prototypes[290] = new SxDbExRecord();
 		RecordFactory2.prototypes[444] = new ReservedField();
@@ -145,7 +145,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[14] = new PrecisionRecord();
 		RecordFactory2.prototypes[178] = new lw();
 		RecordFactory2.prototypes[177] = new StyleSettings();
-		RecordFactory2.prototypes[248] = new alo();
+		RecordFactory2.prototypes[248] = new SxPairRecord();
 		RecordFactory2.prototypes[99] = new ObjProtectRecord();
 		RecordFactory2.prototypes[27] = new RangeListRecord();
 		RecordFactory2.prototypes[141] = new WordField();
@@ -221,7 +221,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[131] = new HCenterRecord();
 		RecordFactory2.prototypes[2048] = new HLinkTooltipRecord();
 		RecordFactory2.prototypes[43] = new IndexRecord();
-		RecordFactory2.prototypes[213] = new zc();
+		RecordFactory2.prototypes[213] = new SxStreamIdRecord();
 		RecordFactory2.prototypes[176] = new HeaderRecord();
 		RecordFactory2.prototypes[251] = new WordPairRecord2();
 		RecordFactory2.prototypes[90] = new ValueRecord2();
@@ -237,8 +237,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[638] = new FloatingValue();
 		RecordFactory2.prototypes[439] = new SingleWordRecord();
 		RecordFactory2.prototypes[2152] = new Entry2();
-		RecordFactory2.prototypes[247] = new f7();
-		RecordFactory2.prototypes[242] = new arc();
+		RecordFactory2.prototypes[247] = new SxSelectRecord();
+		RecordFactory2.prototypes[242] = new SxFiltRecord();
 		RecordFactory2.prototypes[207] = new amu();
 		RecordFactory2.prototypes[210] = new fr();
 		RecordFactory2.prototypes[515] = new DoubleRecord2();
@@ -253,7 +253,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[221] = new ScenProtectRecord();
 		RecordFactory2.prototypes[256] = new ControlHeader();
 		RecordFactory2.prototypes[199] = new NamedEntry();
-		RecordFactory2.prototypes[249] = new ag2();
+		RecordFactory2.prototypes[249] = new SxFmlaRecord();
 		RecordFactory2.prototypes[65] = new IndexBlock();
 		RecordFactory2.prototypes[146] = new PaletteRecord();
 		RecordFactory2.prototypes[49] = new FontProperties();
