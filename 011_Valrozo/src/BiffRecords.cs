@@ -455,54 +455,54 @@ internal class SxStreamIdRecord : RecordBase2
 }
 
 /// <summary>Record 0x00D2.</summary>
-internal class fr : RecordBase2
+internal class SxTbpgRecord : RecordBase2
 {
-	public fr()
+	public SxTbpgRecord()
 	{
 		this.z(0x00D2);
 	}
 }
 
 /// <summary>Record 0x00D1.</summary>
-internal class f6 : RecordBase2
+internal class SxTbrgiitmRecord : RecordBase2
 {
-	public f6()
+	public SxTbrgiitmRecord()
 	{
 		this.z(0x00D1);
 	}
 }
 
 /// <summary>Record 0x00D0.</summary>
-internal class aww : RecordBase2
+internal class SxTblRecord : RecordBase2
 {
-	public aww()
+	public SxTblRecord()
 	{
 		this.z(0x00D0);
 	}
 }
 
 /// <summary>Record 0x00CF.</summary>
-internal class amu : RecordBase2
+internal class SxNilRecord : RecordBase2
 {
-	public amu()
+	public SxNilRecord()
 	{
 		this.z(0x00CF);
 	}
 }
 
 /// <summary>Record 0x00CD.</summary>
-internal class awg : RecordBase2
+internal class SxStringRecord : RecordBase2
 {
-	public awg()
+	public SxStringRecord()
 	{
 		this.z(0x00CD);
 	}
 }
 
 /// <summary>Record 0x00CA.</summary>
-internal class a1o : RecordBase2
+internal class SxBoolRecord : RecordBase2
 {
-	public a1o()
+	public SxBoolRecord()
 	{
 		this.z(0x00CA);
 	}
@@ -527,18 +527,18 @@ internal class MulBlankRecord : RecordBase2
 }
 
 /// <summary>Record 0x00B5.</summary>
-internal class ad6 : RecordBase2
+internal class SxliRecord : RecordBase2
 {
-	public ad6()
+	public SxliRecord()
 	{
 		this.z(0x00B5);
 	}
 }
 
 /// <summary>Record 0x00B4.</summary>
-internal class anm : RecordBase2
+internal class SxIvdRecord : RecordBase2
 {
-	public anm()
+	public SxIvdRecord()
 	{
 		this.z(0x00B4);
 	}

@@ -62,8 +62,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[92] = new WriteAccessRecord();
 		RecordFactory2.prototypes[54] = new gx();
 		RecordFactory2.prototypes[18] = new ProtectRecord();
-		RecordFactory2.prototypes[180] = new anm();
-		RecordFactory2.prototypes[181] = new ad6();
+		RecordFactory2.prototypes[180] = new SxIvdRecord();
+		RecordFactory2.prototypes[181] = new SxliRecord();
 		RecordFactory2.prototypes[189] = new RunSegment();
 		RecordFactory2.prototypes[236] = new MsoDrawingRecord();
 		RecordFactory2.prototypes[38] = new LeftMarginRecord();
@@ -88,7 +88,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[129] = new WsBoolRecord();
 		RecordFactory2.prototypes[26] = new RangeTableRecord();
 		RecordFactory2.prototypes[443] = new SxFdbTypeRecord();
-		RecordFactory2.prototypes[205] = new awg();
+		RecordFactory2.prototypes[205] = new SxStringRecord();
 		RecordFactory2.prototypes[28] = new TextRecord();
 		RecordFactory2.prototypes[432] = new ItemHandle();
 		RecordFactory2.prototypes[4097] = new WordRecord3();
@@ -130,7 +130,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[431] = new Prot4RevRecord();
 		RecordFactory2.prototypes[241] = new SxExRecord();
 		RecordFactory2.prototypes[227] = new SxvsRecord();
-		RecordFactory2.prototypes[202] = new a1o();
+		RecordFactory2.prototypes[202] = new SxBoolRecord();
 		RecordFactory2.prototypes[290] = new SxDbExRecord();
 		RecordFactory2.prototypes[444] = new ReservedField();
 		RecordFactory2.prototypes[190] = new MulBlankRecord();
@@ -193,10 +193,10 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[574] = new LayoutNode();
 		RecordFactory2.prototypes[317] = new TabIdRecord();
 		RecordFactory2.prototypes[77] = new ChildSettings();
-		RecordFactory2.prototypes[208] = new aww();
+		RecordFactory2.prototypes[208] = new SxTblRecord();
 		RecordFactory2.prototypes[201] = new DoubleRecord();
 		RecordFactory2.prototypes[206] = new DateTimeRecord();
-		RecordFactory2.prototypes[209] = new f6();
+		RecordFactory2.prototypes[209] = new SxTbrgiitmRecord();
 		RecordFactory2.prototypes[193] = new MmsRecord();
 		RecordFactory2.prototypes[21] = new PageFooterRecord();
 		RecordFactory2.prototypes[20] = new PageHeaderRecord();
@@ -239,8 +239,8 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[2152] = new Entry2();
 		RecordFactory2.prototypes[247] = new SxSelectRecord();
 		RecordFactory2.prototypes[242] = new SxFiltRecord();
-		RecordFactory2.prototypes[207] = new amu();
-		RecordFactory2.prototypes[210] = new fr();
+		RecordFactory2.prototypes[207] = new SxNilRecord();
+		RecordFactory2.prototypes[210] = new SxTbpgRecord();
 		RecordFactory2.prototypes[515] = new DoubleRecord2();
 		RecordFactory2.prototypes[351] = new LabelRangesRecord();
 		RecordFactory2.prototypes[225] = new InterfaceHdrRecord();
