@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 internal class AesCipher
 {
     // The chaining mode; standard encryption ciphers each block alone.
-    internal enum kk
+    internal enum ChainingMode
     {
         a
     }
@@ -13,7 +13,7 @@ internal class AesCipher
 
     private readonly ICryptoTransform decryptor;
 
-    internal AesCipher(kk mode, byte[] key)
+    internal AesCipher(ChainingMode mode, byte[] key)
     {
         RijndaelManaged aes = new RijndaelManaged();
         aes.Mode = CipherMode.ECB;

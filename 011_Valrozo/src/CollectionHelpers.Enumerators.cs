@@ -6,7 +6,7 @@ using System.Threading;
 internal partial class CollectionHelpers
 {
 	/// <summary>Messages of the sequence functions.</summary>
-	internal static class i
+	internal static class SequenceMessages
 	{
 		internal static readonly string b = "The count must not be negative.";
 	}

@@ -535,7 +535,7 @@ internal partial class CollectionHelpers
                         this.state = -1;
                         if (this.remaining < 0)
                         {
-                            throw new ArgumentOutOfRangeException(Module.Decode("", 19), this.remaining, CollectionHelpers.i.b);
+                            throw new ArgumentOutOfRangeException(Module.Decode("", 19), this.remaining, CollectionHelpers.SequenceMessages.b);
                         }
                         break;
 

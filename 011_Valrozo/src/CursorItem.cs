@@ -109,7 +109,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
             throw new ArgumentNullException(Module.Decode("", 13));
         RecordKind2 kind = reader.PeekRecord();
         if (kind != RecordKind2.o)
-            throw new abw(kind);
+            throw new UnexpectedRecordException(kind);
         this.header = (LabelledRecord)reader.ReadEntryWith(decryptor);
         RecordBase2 record = this.header;
         while (record.ek() != RecordKind2.ck)

@@ -5,12 +5,12 @@ using System;
 /// (<see cref="NativeCallback"/>, <see cref="ProgressHandler"/>, <see cref="Valrozo.Documents.Xls.ItemPredicate"/>).
 /// Their own classes are lost; they carry nothing, as no caller gives them anything.
 /// </summary>
-internal class a0d
+internal class CallbackOwner
 {
 }
 
 /// <summary>The arguments of a progress event (<see cref="ProgressHandler"/>).</summary>
-internal class bah : EventArgs
+internal class ProgressArgs : EventArgs
 {
 }
 

@@ -26,7 +26,7 @@ internal class EncryptedArchiveWriter
 
     private byte[] Encrypt(byte[] data, byte[] key)
     {
-        return StreamIO.a(data, new StreamIO.BlockCallback(new AesCipher(AesCipher.kk.a, key).a), key.Length);
+        return StreamIO.a(data, new StreamIO.BlockCallback(new AesCipher(AesCipher.ChainingMode.a, key).a), key.Length);
     }
 
     public void WriteEncryptedArchive(Stream source, string password, IResourceTree storage)
@@ -53,7 +53,7 @@ internal class EncryptedArchiveWriter
 
     private void EncryptStream(Stream source, byte[] key, Stream destination)
     {
-        AesCipher cipher = new AesCipher(AesCipher.kk.a, key);
+        AesCipher cipher = new AesCipher(AesCipher.ChainingMode.a, key);
         byte[] rgbIv = new byte[EncryptedArchiveWriter.BlockSize];
         byte[] rgbIn = new byte[EncryptedArchiveWriter.BlockSize];
         while (true)

@@ -56,7 +56,7 @@ internal class EncryptedPayload
 
     private static byte[] Decrypt(byte[] data, byte[] cipherKey)
     {
-        AesCipher cipher = new AesCipher(AesCipher.kk.a, cipherKey);
+        AesCipher cipher = new AesCipher(AesCipher.ChainingMode.a, cipherKey);
         return StreamIO.a(data, new StreamIO.BlockCallback(cipher.b), cipherKey.Length);
     }
 

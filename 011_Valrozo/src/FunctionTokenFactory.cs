@@ -2,11 +2,11 @@ class FunctionTokenFactory : UnsupportedTokenFactory
 {
     internal override FormulaToken Create()
     {
-        return new a1e();
+        return new RefError3dToken();
     }
 
     internal override FormulaToken CreateFromTextWithFormat(string text, Document2 format)
     {
-        return new a1e(text, format);
+        return new RefError3dToken(text, format);
     }
 }

@@ -4,7 +4,7 @@ internal class GridAxis
 	/// <summary>The size in pixels of row or column <c>index</c> (1-based).</summary>
 	internal delegate int SizeProvider(int index);
 
-	internal delegate int te(int index);
+	internal delegate int SizeCallback(int index);
 
 	private readonly SizeProvider sizes;
 
@@ -13,7 +13,7 @@ internal class GridAxis
 		this.sizes = sizes;
 	}
 
-	internal GridAxis(te sizes)
+	internal GridAxis(SizeCallback sizes)
 	{
 		this.sizes = new SizeProvider(sizes);
 	}

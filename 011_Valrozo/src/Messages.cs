@@ -59,9 +59,9 @@ internal class InvalidStateException : XlsDocumentEngineException
 }
 
 /// <summary>A record other than the one a reader expects stands where it reads.</summary>
-internal class abw : XlsDocumentEngineException
+internal class UnexpectedRecordException : XlsDocumentEngineException
 {
-	internal abw(RecordKind2 kind) : base("Unexpected record 0x" + ((int)kind).ToString("X4") + ".") { }
+	internal UnexpectedRecordException(RecordKind2 kind) : base("Unexpected record 0x" + ((int)kind).ToString("X4") + ".") { }
 }
 
 internal class InvalidCfbException : XlsDocumentEngineException

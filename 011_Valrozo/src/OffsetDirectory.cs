@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal class OffsetDirectory : List<agz> {
+internal class OffsetDirectory : List<PropertyOffset> {
     internal int FindOffset(int id)
     {
         int index = 0;

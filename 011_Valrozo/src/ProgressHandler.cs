@@ -1,4 +1,4 @@
 /// <summary>
-/// Subscribers receive bah event data.
+/// Subscribers receive ProgressArgs event data.
 /// </summary>
-internal delegate void ProgressHandler(object sender, bah e);
+internal delegate void ProgressHandler(object sender, ProgressArgs e);

@@ -37,7 +37,7 @@ internal class PropertySet {
         int i = 0;
         while (i < count)
         {
-            directory.Add(new agz(reader));
+            directory.Add(new PropertyOffset(reader));
             i++;
         }
 
@@ -92,16 +92,16 @@ internal class PropertySet {
         OffsetDirectory directory = new OffsetDirectory();
         if (hasDictionary)
         {
-            directory.Add(new agz(0, (int)stream.Position));
+            directory.Add(new PropertyOffset(0, (int)stream.Position));
             WriteDictionary(writer, this.entries, this.codePage);
         }
 
-        directory.Add(new agz(1, (int)stream.Position));
+        directory.Add(new PropertyOffset(1, (int)stream.Position));
         WriteValue(writer, (short)this.codePage, this.codePage, true);
         for (int i = 0; i < this.entries.Count; i++)
         {
             PropertyEntry entry = this.entries[i];
-            directory.Add(new agz(entry.Id, (int)stream.Position));
+            directory.Add(new PropertyOffset(entry.Id, (int)stream.Position));
             WriteValue(writer, entry.Value, this.codePage, true);
         }
 

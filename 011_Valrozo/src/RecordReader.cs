@@ -137,7 +137,7 @@ internal class RecordReader : System.IDisposable
                 {
 
                     blockSize = version;
-                    accessor = new aed(buffer);
+                    accessor = new Biff5ByteBuffer(buffer);
                 }
 
                 stream.Position -= 6;

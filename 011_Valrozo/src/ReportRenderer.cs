@@ -111,8 +111,8 @@ internal class ReportRenderer
     public Image RenderImageCore(Worksheet sheet, int firstRow, int firstColumn, int lastRow, int lastColumn, ToggleMode mode, System.IO.Stream stream, EmfType emfType)
     {
         // 获取截取范围的行高和列宽
-        var rows = new GridAxis(new GridAxis.te(sheet.s));
-        var columns = new GridAxis(new GridAxis.te(sheet.GetRowIndex));
+        var rows = new GridAxis(new GridAxis.SizeCallback(sheet.s));
+        var columns = new GridAxis(new GridAxis.SizeCallback(sheet.GetRowIndex));
 
         var h = rows.a(firstRow, lastRow);
         var w = columns.a(firstColumn, lastColumn);

@@ -3,11 +3,11 @@ internal class TokenFactory : UnsupportedTokenFactory
 {
     internal override FormulaToken Create()
     {
-        return new rv();
+        return new MemNoMemoryNToken();
     }
 
     internal override FormulaToken CreateFromText(string text)
     {
-        return new rv(text);
+        return new MemNoMemoryNToken(text);
     }
 }

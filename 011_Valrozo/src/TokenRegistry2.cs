@@ -66,7 +66,7 @@ class TokenRegistry2
     internal System.Collections.Hashtable codeByName = new Hashtable(6);
     internal System.Collections.Hashtable factoryByKey = new Hashtable(25);
     internal System.Collections.Hashtable tokenByKind = new Hashtable();
-    internal Type[] knownTypes = new Type[] { typeof(CellRef), typeof(ErrorToken), typeof(BoolToken), typeof(StringConcatOperator), typeof(SingleTokenOperator), typeof(ArrayLiteral), typeof(GridSpan), typeof(CallFactory), typeof(Segment), typeof(CellRecord3), typeof(a1e), typeof(ExtendedRef), typeof(FunctionFactory), typeof(NumberItem), typeof(CharClassifier), typeof(QuotedStringType), typeof(ElementReference), typeof(FlaggedRecord), typeof(WordDescriptor), typeof(DataToken), typeof(SmallIntToken), typeof(SerialDateItem), typeof(ShortValue), typeof(ShortValueVariant), typeof(CalendarField), typeof(UShortField), typeof(ReferenceToken), typeof(TextNode), typeof(ElementNode), typeof(ComponentNode), typeof(CellRef) };
+    internal Type[] knownTypes = new Type[] { typeof(CellRef), typeof(ErrorToken), typeof(BoolToken), typeof(StringConcatOperator), typeof(SingleTokenOperator), typeof(ArrayLiteral), typeof(GridSpan), typeof(CallFactory), typeof(Segment), typeof(CellRecord3), typeof(RefError3dToken), typeof(ExtendedRef), typeof(FunctionFactory), typeof(NumberItem), typeof(CharClassifier), typeof(QuotedStringType), typeof(ElementReference), typeof(FlaggedRecord), typeof(WordDescriptor), typeof(DataToken), typeof(SmallIntToken), typeof(SerialDateItem), typeof(ShortValue), typeof(ShortValueVariant), typeof(CalendarField), typeof(UShortField), typeof(ReferenceToken), typeof(TextNode), typeof(ElementNode), typeof(ComponentNode), typeof(CellRef) };
     internal TokenRegistry2()
     {
         int key = 8;
@@ -97,7 +97,7 @@ class TokenRegistry2
             Register(typeof(CallFactory), new ControlRecordFactory(), CallFactory.CreateEntries());
             Register(typeof(Segment), new MemberFactory(), Segment.a());
             Register(typeof(CellRecord3), new CellRecordFactory(), CellRecord3.CreateKinds());
-            Register(typeof(a1e), new FunctionTokenFactory(), a1e.a());
+            Register(typeof(RefError3dToken), new FunctionTokenFactory(), RefError3dToken.a());
             Register(typeof(ExtendedRef), new RangeFactory(), ExtendedRef.a());
             Register(typeof(FunctionFactory), new BaseRecordFactory(), FunctionFactory.CreateEntries());
             Register(typeof(NumberItem), new DocumentFactory(), NumberItem.a());
@@ -105,7 +105,7 @@ class TokenRegistry2
             Register(typeof(QuotedStringType), new LiteralFactory(), QuotedStringType.CreateEntries());
             Register(typeof(ElementReference), new ReferenceTokenFactory(), ElementReference.GetVariants());
             Register(typeof(FlaggedRecord), new InstructionEmitter(), FlaggedRecord.CreateEntries());
-            Register(typeof(WordDescriptor), new avp(), WordDescriptor.CreateDefaultOrientations());
+            Register(typeof(WordDescriptor), new WordDescriptorFactory(), WordDescriptor.CreateDefaultOrientations());
             Register(typeof(DataToken), new DataRecordFactory(), DataToken.a());
             Register(typeof(SmallIntToken), new FormatRecordFactory(), SmallIntToken.GetSupportedKinds());
             Register(typeof(SerialDateItem), new StyleRecordFactory(), SerialDateItem.CreateEntries());

@@ -1,24 +1,24 @@
 using System.Globalization;
 
 /// <summary>3-D reference to a deleted cell (ptgRefErr3d): the EXTERNSHEET index, then 4 unused bytes.</summary>
-internal class a1e : ExtendedRef
+internal class RefError3dToken : ExtendedRef
 {
 	internal static new CellDescriptor[] a()
 	{
 		return new CellDescriptor[] { new CellDescriptor(TokenKind3.RefError3d), new CellDescriptor(TokenKind3.RefError3dValue), new CellDescriptor(TokenKind3.RefError3dArray) };
 	}
 
-	public a1e()
+	public RefError3dToken()
 	{
 	}
 
-	public a1e(string text, Document2 document)
+	public RefError3dToken(string text, Document2 document)
 		: base(text, document)
 	{
 		this.SetKind(TokenKind3.RefError3d);
 	}
 
-	public a1e(BinaryAccessor data, int offset, SerializationContext context)
+	public RefError3dToken(BinaryAccessor data, int offset, SerializationContext context)
 		: base(data, offset, context)
 	{
 	}

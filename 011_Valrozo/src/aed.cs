@@ -5,9 +5,9 @@ using System.Text;
 /// (BIFF5/BIFF7): their strings carry a length but no option-flags byte, and are all 8-bit, in the code page
 /// of the workbook.
 /// </summary>
-internal class aed : ByteBuffer
+internal class Biff5ByteBuffer : ByteBuffer
 {
-	internal aed(byte[] data) : base(data)
+	internal Biff5ByteBuffer(byte[] data) : base(data)
 	{
 	}
 

@@ -4,19 +4,19 @@ using System.IO;
 /// One entry of a property set's directory (PropertyIdentifierAndOffset, [MS-OLEPS] 2.19): the property id
 /// and the offset of its value from the start of the property set.
 /// </summary>
-internal class agz
+internal class PropertyOffset
 {
     internal int ccc;
 
     internal int b;
 
-    internal agz(BinaryReader reader)
+    internal PropertyOffset(BinaryReader reader)
     {
         this.ccc = reader.ReadInt32();
         this.b = reader.ReadInt32();
     }
 
-    internal agz(int id, int offset)
+    internal PropertyOffset(int id, int offset)
     {
         this.ccc = id;
         this.b = offset;

@@ -1,5 +1,5 @@
 /// <summary>Creates the relative area tokens (<see cref="WordDescriptor"/>, ptgAreaN) of shared formulas.</summary>
-internal class avp : UnsupportedTokenFactory
+internal class WordDescriptorFactory : UnsupportedTokenFactory
 {
 	internal override FormulaToken Create()
 	{

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// A memory area of a relative formula that did not fit (ptgMemNoMemN):  the byte count of the tokens it encloses. It adds nothing to the formula text.
 /// </summary>
-internal class rv : FormulaToken
+internal class MemNoMemoryNToken : FormulaToken
 {
 	private byte[] payload = new byte[2];
 
@@ -12,16 +12,16 @@ internal class rv : FormulaToken
 		return new CellDescriptor[] { new CellDescriptor(TokenKind3.MemNoMemoryN), new CellDescriptor(TokenKind3.MemNoMemoryNValue), new CellDescriptor(TokenKind3.MemNoMemoryNArray) };
 	}
 
-	public rv()
+	public MemNoMemoryNToken()
 	{
 	}
 
-	public rv(string text)
+	public MemNoMemoryNToken(string text)
 	{
 		this.SetKind(TokenKind3.MemNoMemoryN);
 	}
 
-	public rv(BinaryAccessor data, int offset, SerializationContext context)
+	public MemNoMemoryNToken(BinaryAccessor data, int offset, SerializationContext context)
 		: base(data, offset, context)
 	{
 	}

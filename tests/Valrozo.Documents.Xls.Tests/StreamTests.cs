@@ -73,7 +73,7 @@ public class StreamTests
 		{
 			plain[i] = (byte)(i * 17);
 		}
-		AesCipher cipher = new AesCipher(AesCipher.kk.a, salt);
+		AesCipher cipher = new AesCipher(AesCipher.ChainingMode.a, salt);
 		byte[] encrypted = StreamIO.a(plain, new StreamIO.BlockCallback(cipher.a), 16);
 		Assert.Equal(32, encrypted.Length);
 		Assert.Equal("69c4e0d86a7b0430d8cdb78070b4c55a", Hex(encrypted).Substring(0, 32));
