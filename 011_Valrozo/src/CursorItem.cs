@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, wy
+internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, ICursorItem
 {
     private ArrayList xfs;
     private LabelledRecord header;

@@ -57,17 +57,17 @@ internal interface IBookmarkCollection
 }
 
 /// <summary>A cursor item (<see cref="CursorItem"/>).</summary>
-internal interface wy
+internal interface ICursorItem
 {
 }
 
 /// <summary>A hyperlink (<see cref="Hyperlink"/>).</summary>
-internal interface ik
+internal interface IHyperlink
 {
 }
 
 /// <summary>The hyperlinks of a sheet (<see cref="HyperlinkCollection"/>).</summary>
-internal interface dd
+internal interface IHyperlinkCollection
 {
 }
 

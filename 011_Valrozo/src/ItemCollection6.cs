@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-internal class ItemCollection6 : ObservableList, alh, IArchiveWriter
+internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArchiveWriter
 {
 	private Document2 document;
 

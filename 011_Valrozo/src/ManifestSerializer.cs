@@ -42,7 +42,7 @@ internal class ManifestSerializer
 			writer.WriteAttributeString(Module.Decode("", key), column.RangeName());
 			XmlBoolWriter.WriteStringAttribute(writer, Module.Decode("", key), column.Tag(), null);
 			if (column.GetOperation() != Operation.Value0)
-				writer.WriteAttributeString(Module.Decode("", key), global::b.a.FindKey((int)column.GetOperation()));
+				writer.WriteAttributeString(Module.Decode("", key), global::TotalsRowFunctionNames.a.FindKey((int)column.GetOperation()));
 			if (column.GetCustomValue() != null)
 				writer.WriteElementString(Module.Decode("", key), column.GetCustomValue());
 			writer.WriteEndElement();

@@ -7,7 +7,7 @@ using System.IO;
 
 #region Hyperlink collection class
 
-internal class HyperlinkCollection : ObservableList, dd, IValueConverter
+internal class HyperlinkCollection : ObservableList, IHyperlinkCollection, IValueConverter
 {
     internal void InsertHyperlink(int index, Hyperlink value)
     {
@@ -325,7 +325,7 @@ internal class HyperlinkCollection : ObservableList, dd, IValueConverter
 
 #region Hyperlink class
 
-internal class Hyperlink : ProxyWrapper, ik, IValueConverter
+internal class Hyperlink : ProxyWrapper, IHyperlink, IValueConverter
 {
     internal Hyperlink(OwnerContext env, object parent) : base(env, parent)
     {

@@ -1,15 +1,15 @@
 using System;
 using System.Windows.Forms;
 
-internal class RangeReference : ProxyWrapper, er
+internal class RangeReference : ProxyWrapper, IHorizontalPageBreak
 {
-    private asr style;
+    private PageBreakStyle style;
     private RangeListRecord.RangeEntry range;
     private Worksheet worksheet;
     private NodeKind kind;
     private RangeReference(OwnerContext owner, System.Object target) : base(owner, target)
     {
-        style = asr.b;
+        style = PageBreakStyle.b;
         kind = NodeKind.b;
         BindWorksheet();
     }
@@ -69,7 +69,7 @@ internal class RangeReference : ProxyWrapper, er
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public asr Style()
+    public PageBreakStyle Style()
     {
         return style;
     }

@@ -156,7 +156,7 @@ internal class StyleWriter
 		writer.WriteStartElement("÷\u0b66");
 		if (kind != 0 && kind != TextAlign.b)
 		{
-			writer.WriteAttributeString("÷௬", amm.a.a((int)section.Kind));
+			writer.WriteAttributeString("÷௬", PivotAxisNames.a.a((int)section.Kind));
 		}
 		XmlBoolWriter.b(writer, "÷௰", section.Number, 0);
 		writer.WriteAttributeString("÷౮", "÷౮爬౮梲ࡸ઺，ᄾ");
@@ -275,7 +275,7 @@ internal class StyleWriter
 	{
 		if (mode != 0 && mode != CellFlags2.Strike)
 		{
-			writer.WriteAttributeString("÷ዧ", ax9.a.a((int)mode));
+			writer.WriteAttributeString("÷ዧ", SubtotalFunctionNames.a.a((int)mode));
 		}
 	}
 

@@ -26,7 +26,7 @@ internal class XmlBoolWriter
 	}
 
 	/// <summary>The kind of a cell formula (the t attribute of its f element).</summary>
-	internal enum sg
+	internal enum FormulaKind
 	{
 		a,
 		b,
@@ -42,17 +42,17 @@ internal class XmlBoolWriter
 	}
 
 	/// <summary>The names of the formula kinds.</summary>
-	internal sealed class si : ValueRegistry
+	internal sealed class FormulaKindNames : ValueRegistry
 	{
-		internal static readonly ValueRegistry a = new si();
+		internal static readonly ValueRegistry a = new FormulaKindNames();
 
-		private si()
+		private FormulaKindNames()
 		{
 			const int key = 7;
-			entries.Add(Module.Decode("", key), sg.a);
-			entries.Add(Module.Decode("", key), sg.b);
-			entries.Add(Module.Decode("", key), sg.c);
-			entries.Add(Module.Decode("", key), sg.d);
+			entries.Add(Module.Decode("", key), FormulaKind.a);
+			entries.Add(Module.Decode("", key), FormulaKind.b);
+			entries.Add(Module.Decode("", key), FormulaKind.c);
+			entries.Add(Module.Decode("", key), FormulaKind.d);
 		}
 	}
 

@@ -305,11 +305,11 @@ internal partial class XmlDocumentReader
 		string text = null;
 		string left = Module.Decode("灺柚柆", 6);
 		uint num = 0u;
-		XmlBoolWriter.sg sg = XmlBoolWriter.sg.c;
+		XmlBoolWriter.FormulaKind sg = XmlBoolWriter.FormulaKind.c;
 		CellStore store = sheet.GridCoreAccess();
 		if (reader.MoveToAttribute(Module.Decode("灺柚柆", 6)))
 		{
-			sg = (XmlBoolWriter.sg)XmlBoolWriter.si.a.a(reader.Value);
+			sg = (XmlBoolWriter.FormulaKind)XmlBoolWriter.FormulaKindNames.a.a(reader.Value);
 		}
 		if (reader.MoveToAttribute(Module.Decode("灺柚柆", 6)))
 		{
@@ -328,10 +328,10 @@ internal partial class XmlDocumentReader
 		}
 		switch (sg)
 		{
-		case XmlBoolWriter.sg.a:
+		case XmlBoolWriter.FormulaKind.a:
 			this.ApplyStyle(sheet, left, text, styleIndex);
 			break;
-		case XmlBoolWriter.sg.c:
+		case XmlBoolWriter.FormulaKind.c:
 			left = InteropHelpers.TrimFirstCharacter(left);
 			if (left.Length > 0)
 			{
@@ -343,7 +343,7 @@ internal partial class XmlDocumentReader
 				store.b(row, column, cell);
 			}
 			break;
-		case XmlBoolWriter.sg.d:
+		case XmlBoolWriter.FormulaKind.d:
 			this.ApplyCellFormat(sheet, left, text, num, row, column, styleIndex);
 			break;
 		}

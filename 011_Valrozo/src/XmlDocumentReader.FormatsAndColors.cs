@@ -278,7 +278,7 @@ internal partial class XmlDocumentReader
 
     private SortOrder2 ParseUnit(string A_0)
     {
-        return (SortOrder2)Array.IndexOf(bbx.al, A_0);
+        return (SortOrder2)Array.IndexOf(XmlValueNames.al, A_0);
     }
 
     internal static double InterpolateComponent(double A_0, double A_1, double A_2)

@@ -213,7 +213,7 @@ internal partial class XmlDocumentReader
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {
-            entries.Mode = (Tone) Array.IndexOf<string>(bbx.ak, reader.Value);
+            entries.Mode = (Tone) Array.IndexOf<string>(XmlValueNames.ak, reader.Value);
         }
         if (reader.MoveToAttribute(Module.Decode("", 8)))
         {

@@ -134,7 +134,7 @@ internal class XmlElementReader2
 		}
 		if (reader.MoveToAttribute(Module.Decode("", key)))
 		{
-			item.a((Operation)global::b.a.Get(reader.Value));
+			item.a((Operation)global::TotalsRowFunctionNames.a.Get(reader.Value));
 		}
 		reader.MoveToElement();
 		reader.Skip();

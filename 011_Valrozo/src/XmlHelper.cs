@@ -340,7 +340,7 @@ internal partial class XmlHelper {
     private static void ReadPathBounds(XmlReader reader, RecordCollection path) {
         bool isEmptyElement = reader.IsEmptyElement;
         reader.MoveToAttribute("pt");
-        path.SetKind((PaperSize) nu.a.a(reader.Value));
+        path.SetKind((PaperSize) PathKindNames.a.a(reader.Value));
         if (isEmptyElement) {
             return;
         }

@@ -47,11 +47,11 @@ internal class BrushDecoder : ValueRegistry
 }
 
 /// <summary>The names of the kinds of a drawing path.</summary>
-internal class nu : ValueRegistry
+internal class PathKindNames : ValueRegistry
 {
-	internal static readonly ValueRegistry a = new nu();
+	internal static readonly ValueRegistry a = new PathKindNames();
 
-	private nu()
+	private PathKindNames()
 	{
 		const int key = 8;
 		entries.Add(Module.Decode("", key), PaperSize.Size0);
@@ -62,11 +62,11 @@ internal class nu : ValueRegistry
 }
 
 /// <summary>The names of the totals-row functions of a table column.</summary>
-internal class b : ValueRegistry
+internal class TotalsRowFunctionNames : ValueRegistry
 {
-	internal static readonly ValueRegistry a = new b();
+	internal static readonly ValueRegistry a = new TotalsRowFunctionNames();
 
-	private b()
+	private TotalsRowFunctionNames()
 	{
 		const int key = 9;
 		entries.Add(Module.Decode("", key), Operation.Value0);
@@ -82,11 +82,11 @@ internal class b : ValueRegistry
 }
 
 /// <summary>The names of the subtotal functions of a pivot field.</summary>
-internal class ax9 : ValueRegistry
+internal class SubtotalFunctionNames : ValueRegistry
 {
-	internal static readonly ValueRegistry a = new ax9();
+	internal static readonly ValueRegistry a = new SubtotalFunctionNames();
 
-	private ax9()
+	private SubtotalFunctionNames()
 	{
 		const int key = 10;
 		entries.Add(Module.Decode("", key), CellFlags2.Strike);
@@ -105,11 +105,11 @@ internal class ax9 : ValueRegistry
 }
 
 /// <summary>The names of the axes of a pivot field.</summary>
-internal class amm : ValueRegistry
+internal class PivotAxisNames : ValueRegistry
 {
-	internal static readonly ValueRegistry a = new amm();
+	internal static readonly ValueRegistry a = new PivotAxisNames();
 
-	private amm()
+	private PivotAxisNames()
 	{
 		const int key = 11;
 		entries.Add(Module.Decode("", key), TextAlign.Align0);

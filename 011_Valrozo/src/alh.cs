@@ -4,6 +4,6 @@ using System.Collections;
 /// The horizontal page breaks of a page setup (<see cref="ItemCollection6"/>) as a sequence; nothing else reaches
 /// them through this interface.
 /// </summary>
-internal interface alh : IEnumerable
+internal interface IHorizontalPageBreakList : IEnumerable
 {
 }

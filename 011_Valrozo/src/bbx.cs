@@ -2,7 +2,7 @@
 /// The names the XML readers look values up by position: <see cref="al"/> the <see cref="SortOrder2"/> values in
 /// their order, <see cref="ak"/> the <see cref="Tone"/> values in theirs. The names are the product's hidden strings.
 /// </summary>
-internal static class bbx
+internal static class XmlValueNames
 {
 	internal static readonly string[] al = new string[]
 	{
