@@ -10,9 +10,9 @@ internal partial class XmlModelReader
         Boolean isArray = false;
         int f1 = 0;
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(439642));
-        if (table == null) throw new ArgumentNullException(atp.cw.a(439700));
-        if (reader.LocalName != atp.cw.a(445744)) throw new System.Xml.XmlException(atp.cw.a(439764));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(439642));
+        if (table == null) throw new ArgumentNullException(StringTable.ByOffset.a(439700));
+        if (reader.LocalName != StringTable.ByOffset.a(445744)) throw new System.Xml.XmlException(StringTable.ByOffset.a(439764));
 
         reader.Read();
         f1 = 0;
@@ -28,18 +28,18 @@ internal partial class XmlModelReader
                     continue;
                 }
 
-                if (elementName == atp.cw.a(445538))
+                if (elementName == StringTable.ByOffset.a(445538))
                 {
                     f1 = int.Parse(XmlHelper.ReadAttributeText(reader));
                     continue;
                 }
-                if (elementName == atp.cw.a(445424))
+                if (elementName == StringTable.ByOffset.a(445424))
                 {
                     isArray = XmlHelper.ReadBoolElement(reader);
                     table.aa().a(f1).a(isArray);
                     continue;
                 }
-                if (elementName == atp.cw.a(445704))
+                if (elementName == StringTable.ByOffset.a(445704))
                 {
                     IDocumentNode node = table.aa().a(f1).l() as IDocumentNode;
                     ReadBlock(reader, node, info);
@@ -55,9 +55,9 @@ internal partial class XmlModelReader
     {
         List<SeriesItem> to = null;
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(445712));
-        if (sheet == null) throw new ArgumentNullException(atp.cw.a(446150));
-        if (reader.LocalName != atp.cw.a(446398)) throw new System.Xml.XmlException(atp.cw.a(447000));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(445712));
+        if (sheet == null) throw new ArgumentNullException(StringTable.ByOffset.a(446150));
+        if (reader.LocalName != StringTable.ByOffset.a(446398)) throw new System.Xml.XmlException(StringTable.ByOffset.a(447000));
 
         reader.Read();
         to = new List<SeriesItem>();
@@ -65,7 +65,7 @@ internal partial class XmlModelReader
         while (true)
         {
             if (reader.NodeType == XmlNodeType.EndElement) break;
-            if (reader.LocalName != atp.cw.a(446436))
+            if (reader.LocalName != StringTable.ByOffset.a(446436))
             {
                 reader.Skip();
                 continue;
@@ -82,8 +82,8 @@ internal partial class XmlModelReader
         string elementName = null;
         AttributeList2 curRow = default(AttributeList2);
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(447572));
-        if (sheet == null) throw new ArgumentNullException(atp.cw.a(447630));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(447572));
+        if (sheet == null) throw new ArgumentNullException(StringTable.ByOffset.a(447630));
 
         reader.Read();
         to = new List<SeriesItem>();
@@ -103,11 +103,11 @@ internal partial class XmlModelReader
             {
                 reader.Skip();
             }
-            else if (elementName == atp.cw.a(447320))
+            else if (elementName == StringTable.ByOffset.a(447320))
             {
                 ReadSection(reader, c, info);
             }
-            else if (elementName == atp.cw.a(447356))
+            else if (elementName == StringTable.ByOffset.a(447356))
             {
                 if (XmlHelper.ReadBoolElement(reader))
                 {
@@ -115,11 +115,11 @@ internal partial class XmlModelReader
                     curRow.ax();
                 }
             }
-            else if (elementName == atp.cw.a(447214))
+            else if (elementName == StringTable.ByOffset.a(447214))
             {
                 ReadDefault(reader, c);
             }
-            else if (elementName == atp.cw.a(447404))
+            else if (elementName == StringTable.ByOffset.a(447404))
             {
                 MapItemIndices(reader, to, sharedFormules);
             }
@@ -139,8 +139,8 @@ internal partial class XmlModelReader
         string t = null;
         SeriesItem formulaCell = default(SeriesItem);
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(448042));
-        if (sheet == null) throw new ArgumentNullException(atp.cw.a(448084));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(448042));
+        if (sheet == null) throw new ArgumentNullException(StringTable.ByOffset.a(448084));
 
         isFormulaAccepted = true;
         refs = null;
@@ -158,26 +158,26 @@ internal partial class XmlModelReader
                 continue;
             }
 
-            if (t == atp.cw.a(448080))
+            if (t == StringTable.ByOffset.a(448080))
             {
                 refs = XmlHelper.ReadAttributeText(reader);
             }
-            else if (t == atp.cw.a(448046))
+            else if (t == StringTable.ByOffset.a(448046))
             {
                 XmlHelper.ReadBoolElement(reader);
             }
-            else if (t == atp.cw.a(447968))
+            else if (t == StringTable.ByOffset.a(447968))
             {
                 RecordKind r = ParseStateName(refs, isCollectFormulaCells);
                 formulaCell = ReadCell(reader, sheet, r, info);
                 to.Add(formulaCell);
                 if (c == null) c = formulaCell;
             }
-            else if (t == atp.cw.a(448102))
+            else if (t == StringTable.ByOffset.a(448102))
             {
                 reader.Skip();
             }
-            else if (t == atp.cw.a(448062))
+            else if (t == StringTable.ByOffset.a(448062))
             {
                 reader.Skip();
             }
@@ -198,8 +198,8 @@ internal partial class XmlModelReader
         Int32 nt = default(Int32);
         IWorkbookLink links;
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(448124));
-        if (sheet == null) throw new ArgumentNullException(atp.cw.a(448166));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(448124));
+        if (sheet == null) throw new ArgumentNullException(StringTable.ByOffset.a(448166));
 
         c = sheet.GetMonitor().d(key);
         ReadMetadata(reader, c, info);
@@ -219,14 +219,14 @@ internal partial class XmlModelReader
                 if (Lookups.TokenTable19 == null)
                 {
                     Dictionary<String, Int32> c1 = new Dictionary<String, Int32>(8);
-                    c1.Add(atp.cw.a(448374), 0);
-                    c1.Add(atp.cw.a(448138), 1);
-                    c1.Add(atp.cw.a(448536), 2);
-                    c1.Add(atp.cw.a(448528), 3);
-                    c1.Add(atp.cw.a(448382), 4);
-                    c1.Add(atp.cw.a(448228), 5);
-                    c1.Add(atp.cw.a(448750), 6);
-                    c1.Add(atp.cw.a(448332), 7);
+                    c1.Add(StringTable.ByOffset.a(448374), 0);
+                    c1.Add(StringTable.ByOffset.a(448138), 1);
+                    c1.Add(StringTable.ByOffset.a(448536), 2);
+                    c1.Add(StringTable.ByOffset.a(448528), 3);
+                    c1.Add(StringTable.ByOffset.a(448382), 4);
+                    c1.Add(StringTable.ByOffset.a(448228), 5);
+                    c1.Add(StringTable.ByOffset.a(448750), 6);
+                    c1.Add(StringTable.ByOffset.a(448332), 7);
                     Lookups.TokenTable19 = c1;
                 }
 
@@ -279,9 +279,9 @@ internal partial class XmlModelReader
         string s = default(string);
         ve kind;
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(449242));
-        if (c == null) throw new ArgumentNullException(atp.cw.a(449284));
-        if (reader.LocalName != atp.cw.a(443780)) throw new System.Xml.XmlException(atp.cw.a(449534));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(449242));
+        if (c == null) throw new ArgumentNullException(StringTable.ByOffset.a(449284));
+        if (reader.LocalName != StringTable.ByOffset.a(443780)) throw new System.Xml.XmlException(StringTable.ByOffset.a(449534));
         if (reader.IsEmptyElement)
         {
             reader.Read();
@@ -303,13 +303,13 @@ internal partial class XmlModelReader
             {
                 reader.Skip();
             }
-            else if (elementName == atp.cw.a(446192))
+            else if (elementName == StringTable.ByOffset.a(446192))
             {
                 s = XmlHelper.ReadAttributeText(reader);
                 kind = (ve)bc9.a.a(s);
                 c.ao().a((AxisKind)kind);
             }
-            else if (elementName == atp.cw.a(449320))
+            else if (elementName == StringTable.ByOffset.a(449320))
             {
                 c.ao().a(XmlHelper.ReadIntElement(reader));
             }
@@ -325,8 +325,8 @@ internal partial class XmlModelReader
     {
         string res = null, elementName;
 
-        if (reader == null) throw new ArgumentNullException(atp.cw.a(449706));
-        if (reader.LocalName != atp.cw.a(449386)) throw new System.Xml.XmlException(atp.cw.a(449742));
+        if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(449706));
+        if (reader.LocalName != StringTable.ByOffset.a(449386)) throw new System.Xml.XmlException(StringTable.ByOffset.a(449742));
 
         reader.Read();
         res = null;
@@ -336,7 +336,7 @@ internal partial class XmlModelReader
             if (reader.NodeType == XmlNodeType.Element)
             {
                 elementName = reader.LocalName;
-                if (elementName != atp.cw.a(449728))
+                if (elementName != StringTable.ByOffset.a(449728))
                 {
                     reader.Skip();
                     continue;
