@@ -6,12 +6,12 @@ internal class ArwRegistry : ValueRegistry
 
     private ArwRegistry()
     {
-        entries.Add("Default", arw.a);
-        entries.Add("Boolean", arw.b);
-        entries.Add("Currency", arw.c);
-        entries.Add("DateTime", arw.a);
-        entries.Add("Number", arw.e);
-        entries.Add("Percent", arw.f);
-        entries.Add("Text", arw.g);
+        entries.Add("Default", PatternStyle.a);
+        entries.Add("Boolean", PatternStyle.b);
+        entries.Add("Currency", PatternStyle.c);
+        entries.Add("DateTime", PatternStyle.a);
+        entries.Add("Number", PatternStyle.e);
+        entries.Add("Percent", PatternStyle.f);
+        entries.Add("Text", PatternStyle.g);
     }
 }

@@ -1,6 +1,6 @@
 internal class BlockWriter : x8
 {
-    public BlockWriter(nb owner) : base(owner)
+    public BlockWriter(ItemBase owner) : base(owner)
     {
         this.a(RecordKind2.c5);
         this.b(RecordKind2.c5);

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IValueConverter
 {
     public FontItem(IVisualElement A_0)
-    : this((ns)A_0.GetOwnerProxy(), A_0.GetTargetProxy())
+    : this((OwnerContext)A_0.GetOwnerProxy(), A_0.GetTargetProxy())
     {
         if (A_0 is FontItem)
         {
@@ -28,7 +28,7 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         this.SyncColor();
     }
 
-    public FontItem(ns A_0, object A_1) : base(A_0, A_1)
+    public FontItem(OwnerContext A_0, object A_1) : base(A_0, A_1)
     {
         this.cacheIndex = -1;
         this.charSet = 1;
@@ -39,18 +39,18 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         this.ResolveDocument();
     }
 
-    public FontItem(ns A_0, object A_1, FontProperties A_2) : this(A_0, A_1)
+    public FontItem(OwnerContext A_0, object A_1, FontProperties A_2) : this(A_0, A_1)
     {
         this.settings = A_2;
         this.SyncColor();
     }
 
-    public FontItem(ns A_0, object A_1, RecordReader A_2) : this(A_0, A_1)
+    public FontItem(OwnerContext A_0, object A_1, RecordReader A_2) : this(A_0, A_1)
     {
         this.Load(A_2);
     }
 
-    public FontItem(ns A_0, object A_1, Font A_2) : this(A_0, A_1)
+    public FontItem(OwnerContext A_0, object A_1, Font A_2) : this(A_0, A_1)
     {
         this.SetFont(A_2);
     }
@@ -181,7 +181,7 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
 
     private void InitializeColor()
     {
-        this.color = new ColorValue((aah) this.settings.m());
+        this.color = new ColorValue((Alignment2) this.settings.m());
         this.color.changedCallback = new ColorValue.ChangedCallback(this.OnColorChanged);
     }
 
@@ -316,7 +316,7 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
 
     private void SyncColor()
     {
-        this.color.SetIndex((aah) this.settings.m());
+        this.color.SetIndex((Alignment2) this.settings.m());
     }
 
     internal static int LookupCacheIndex(int A_0, IDictionary A_1, ControlSite A_2)
@@ -412,17 +412,17 @@ internal class FontItem : ProxyWrapper, ICloneable, IComparable, CellStyle2, IVa
         this.charSet = A_0;
     }
 
-    public aah Kind()
+    public Alignment2 Kind()
     {
         return this.color.ResolveIndex(this.document);
     }
 
-    public void Key(aah A_0)
+    public void Key(Alignment2 A_0)
     {
         this.color.SetIndex(A_0);
     }
 
-    void IVisualElement.Kind(aah A_0)
+    void IVisualElement.Kind(Alignment2 A_0)
     {
         this.Key(A_0);
     }

@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 
-internal class ImageHolder : nb
+internal class ImageHolder : ItemBase
 {
 	private const int RowAlignment = 4;
 

@@ -36,7 +36,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		int num3 = bkb;
 		if (num > 0)
 		{
-			azb obj = (azb)(object)GetRangeAccess().GetCellByBounds(num, start, br, start + count - 1);
+			CellRange2 obj = (CellRange2)(object)GetRangeAccess().GetCellByBounds(num, start, br, start + count - 1);
 			if (!obj.HasNoEntries())
 			{
 				throw new XlsInvalidRangeException();
@@ -55,8 +55,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				num2 = start + count;
 				if (num2 <= num3)
 				{
-					aw4 source = GetRangeAccess().GetCellByBounds(num, num2, br, num3);
-					aw4 target = GetRangeAccess().GetCell(num, start);
+					CellRange source = GetRangeAccess().GetCellByBounds(num, num2, br, num3);
+					CellRange target = GetRangeAccess().GetCell(num, start);
 					a(target, source, PrintFlags.Wrap | PrintFlags.Values2 | PrintFlags.Merged, false);
 				}
 			}
@@ -111,7 +111,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		if (first > 0)
 		{
-			_ = (azb)(object)GetRangeAccess().GetCellByBounds(start, left, start + count - 1, right);
+			_ = (CellRange2)(object)GetRangeAccess().GetCellByBounds(start, left, start + count - 1, right);
 			first = start + count;
 			Rectangle[] rectangles = new Rectangle[1]
 			{
@@ -120,8 +120,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			Rows.RemoveMatching(rectangles);
 			if (first <= last)
 			{
-				aw4 source = GetRangeAccess().GetCellByBounds(first, left, last, right);
-				aw4 target = GetRangeAccess().GetCell(start, left);
+				CellRange source = GetRangeAccess().GetCellByBounds(first, left, last, right);
+				CellRange target = GetRangeAccess().GetCell(start, left);
 				IRefreshable callback = new RefreshCallback(this, start, count);
 				a(target, source, PrintFlags.Wrap | PrintFlags.Merged, true, callback);
 			}
@@ -158,7 +158,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return (int)(base.k.a(width) * 256.0);
 	}
 
-	internal DataTable ToDataTable(aw4 range, CellFlags options)
+	internal DataTable ToDataTable(CellRange range, CellFlags options)
 	{
 		if (range == null)
 		{
@@ -345,14 +345,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 	}
 
-	private aw4[] FindRangesByName(string name)
+	private CellRange[] FindRangesByName(string name)
 	{
 		Refresh();
 		IDictionary names = base.k.ar().b(name);
 		return ToCellArray(cellStore.b(names));
 	}
 
-	internal aw4[] GetRangesByFlags(aw4 range, byte flags, bool exact, bool firstOnly)
+	internal CellRange[] GetRangesByFlags(CellRange range, byte flags, bool exact, bool firstOnly)
 	{
 		if (range != null)
 		{
@@ -362,7 +362,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		throw new ArgumentNullException(Module.Decode("ڏҗԟؕԓΙˑ", 15));
 	}
 
-	internal aw4[] GetRangesAt(aw4 range, double value, EntryFlags options, bool firstOnly)
+	internal CellRange[] GetRangesAt(CellRange range, double value, EntryFlags options, bool firstOnly)
 	{
 		if (range != null)
 		{
@@ -372,7 +372,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		throw new ArgumentNullException(Module.Decode("ڏҗԟؕԓΙˑ", 3));
 	}
 
-	internal aw4[] GetRangesByText(aw4 range, string text, EntryFlags options, bool firstOnly)
+	internal CellRange[] GetRangesByText(CellRange range, string text, EntryFlags options, bool firstOnly)
 	{
 		if (range == null)
 		{
@@ -386,9 +386,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return ToCellArray(cellStore.a(range, text, options, firstOnly));
 	}
 
-	internal aw4[] GetCurrentRanges(bool selected)
+	internal CellRange[] GetCurrentRanges(bool selected)
 	{
-		aw4 range = a6();
+		CellRange range = a6();
 		byte flag = 0;
 		if (selected)
 		{
@@ -397,19 +397,19 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return GetRangesByFlags(range, flag, false, false);
 	}
 
-	internal aw4[] GetRangesOnDate(DateTime date)
+	internal CellRange[] GetRangesOnDate(DateTime date)
 	{
 		double value = InteropHelpers.ToExcelDate(date);
 		return GetRangesAtValue(value, EntryFlags.d | EntryFlags.e);
 	}
 
-	internal aw4[] GetRangesForSpan(TimeSpan span)
+	internal CellRange[] GetRangesForSpan(TimeSpan span)
 	{
 		double totalDays = span.TotalDays;
 		return GetRangesAtValue(totalDays, EntryFlags.d | EntryFlags.e);
 	}
 
-	internal aw4[] GetRangesAtValue(double value, EntryFlags options)
+	internal CellRange[] GetRangesAtValue(double value, EntryFlags options)
 	{
 		bool num = (options & EntryFlags.d) == EntryFlags.d;
 		bool flag = (options & EntryFlags.e) == EntryFlags.e;
@@ -420,7 +420,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		throw new ArgumentException(Module.Decode("ڏҗԟؕԓΙːʆӆҐ", 14), Module.Decode("ڏҗԟؕԓΙːʆӆҐ", 14));
 	}
 
-	internal aw4[] GetRangesByPattern(string text, EntryFlags options)
+	internal CellRange[] GetRangesByPattern(string text, EntryFlags options)
 	{
 		if (text == null || text.Length == 0)
 		{
@@ -429,15 +429,15 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return GetRangesByText(a6(), text, options, false);
 	}
 
-	internal aw4 GetCurrentRange(bool selected)
+	internal CellRange GetCurrentRange(bool selected)
 	{
-		aw4 range = a6();
+		CellRange range = a6();
 		byte flag = 0;
 		if (selected)
 		{
 			flag = 1;
 		}
-		aw4[] array = GetRangesByFlags(range, flag, false, true);
+		CellRange[] array = GetRangesByFlags(range, flag, false, true);
 		if (array == null)
 		{
 			return null;
@@ -445,10 +445,10 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return array[0];
 	}
 
-	internal aw4 FindRangeOn(DateTime date)
+	internal CellRange FindRangeOn(DateTime date)
 	{
 		double value = InteropHelpers.ToExcelDate(date);
-		aw4[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
+		CellRange[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
 		if (array == null)
 		{
 			return null;
@@ -456,10 +456,10 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return array[0];
 	}
 
-	internal aw4 FindRangeFor(TimeSpan span)
+	internal CellRange FindRangeFor(TimeSpan span)
 	{
 		double value = (double)span.Days + (double)(span.Hours * 360000 + span.Minutes * 6000 + span.Seconds * 100 + span.Milliseconds / 10) / 8.64E+06;
-		aw4[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
+		CellRange[] array = GetRangesAt(a6(), value, EntryFlags.e, true);
 		if (array == null)
 		{
 			return null;
@@ -467,9 +467,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return array[0];
 	}
 
-	internal aw4 FindRangeAt(double value, EntryFlags options)
+	internal CellRange FindRangeAt(double value, EntryFlags options)
 	{
-		aw4[] array = GetRangesAt(a6(), value, options, true);
+		CellRange[] array = GetRangesAt(a6(), value, options, true);
 		if (array == null)
 		{
 			return null;
@@ -477,9 +477,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return array[0];
 	}
 
-	internal aw4 FindRangeByText(string text, EntryFlags options)
+	internal CellRange FindRangeByText(string text, EntryFlags options)
 	{
-		aw4[] array = GetRangesByText(a6(), text, options, true);
+		CellRange[] array = GetRangesByText(a6(), text, options, true);
 		if (array == null)
 		{
 			return null;

@@ -101,9 +101,9 @@ internal partial class XmlDocumentReader
         bool hasIndex = false;
         int index = -1;
         bool tinted = false;
-        hz wdith = null;
+        CellFormula wdith = null;
         Worksheet ext = null;
-        hz tmpcolor = null;
+        CellFormula tmpcolor = null;
         if (does == null) throw new ArgumentNullException(Module.Decode("̶͙̣", 11));
         if (does.LocalName != Module.Decode("̴͹͛̾Ώ͐͊ͷ͌ͯ͌μ", 11)) return colorIndex;
 

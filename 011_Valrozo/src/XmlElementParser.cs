@@ -52,7 +52,7 @@ internal class XmlElementParser
     /// <param name="table">Таблица.</param>
     /// <param name="formatting">Настройки чтения и записи.</param>
     /// <param name="version">Версия целевого формата документа.</param>
-    private void ReadTableContent(XmlReader reader, qd table, ItemRegistry formatting, RecordKind version)
+    private void ReadTableContent(XmlReader reader, AxisCore table, ItemRegistry formatting, RecordKind version)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -209,7 +209,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель канала.</param>
     /// <param name="table">Таблица.</param>
-    private void ReadColumns(XmlReader reader, qd table)
+    private void ReadColumns(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -268,7 +268,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель канала.</param>
     /// <param name="table">Таблица.</param>
-    private void ReadColumnWidth(XmlReader reader, qd table)
+    private void ReadColumnWidth(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -299,7 +299,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель канала.</param>
     /// <param name="table">Таблица.</param>
-    private void ReadStyles(XmlReader reader, qd table)
+    private void ReadStyles(XmlReader reader, AxisCore table)
     {
         while (true)
         {
@@ -327,7 +327,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель канала.</param>
     /// <param name="table">Таблица.</param>
-    private void ReadFlagNode(XmlReader reader, qd table)
+    private void ReadFlagNode(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -357,7 +357,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель канала.</param>
     /// <param name="table">Таблица.</param>
-    private void SkipExpected(XmlReader reader, qd table)
+    private void SkipExpected(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -700,7 +700,7 @@ internal class XmlElementParser
     /// <param name="reader">Читатель IXmlReader.</param>
     /// <param name="table">Страница.</param>
     /// <returns>Строка! Получаемый текст</returns>
-    private string ReadClassName(XmlReader reader, qd table)
+    private string ReadClassName(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -720,7 +720,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель IXmlReader.</param>
     /// <param name="table">Страница.</param>
-    private void ReadStyleId(XmlReader reader, qd table)
+    private void ReadStyleId(XmlReader reader, AxisCore table)
     {
         if (reader == null)
             throw new ArgumentNullException("reader");
@@ -769,7 +769,7 @@ internal class XmlElementParser
     /// </summary>
     /// <param name="reader">Читатель IXmlReader.</param>
     /// <param name="table">Страница.</param>
-    private void ReadFillPattern(XmlReader reader, qd table)
+    private void ReadFillPattern(XmlReader reader, AxisCore table)
     {
         if (reader == null)
         {

@@ -277,7 +277,7 @@ internal partial class XmlModelReader
     {
         string elementName = null;
         string s = default(string);
-        ve kind;
+        AxisKind kind;
 
         if (reader == null) throw new ArgumentNullException(StringTable.ByOffset.a(449242));
         if (c == null) throw new ArgumentNullException(StringTable.ByOffset.a(449284));
@@ -306,7 +306,7 @@ internal partial class XmlModelReader
             else if (elementName == StringTable.ByOffset.a(446192))
             {
                 s = XmlHelper.ReadAttributeText(reader);
-                kind = (ve)bc9.a.a(s);
+                kind = (AxisKind)MarkerStyleNames.a.a(s);
                 c.ao().a((AxisKind)kind);
             }
             else if (elementName == StringTable.ByOffset.a(449320))

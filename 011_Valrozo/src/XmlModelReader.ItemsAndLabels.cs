@@ -386,7 +386,7 @@ internal partial class XmlModelReader {
                     switch (index) {
                         case 0: {
                                 string text = XmlHelper.ReadAttributeText(reader);
-                                aab kind = (aab)a8w.a.a(text);
+                                FunctionKind kind = (FunctionKind)LabelPositionNames.a.a(text);
                                 labels.Function((FunctionKind)kind);
                                 break;
                             }
