@@ -74,13 +74,13 @@ internal class AttributeList : Record, IBinaryWriter
 	public override void WriteBody(Stream stream, int position, ArrayList offsets, ArrayList records)
 	{
 		this.j(this.entries.Count);
-		this.wp = 0;
+		this.dataSize = 0;
 		for (int index = 0; index < this.entries.Count; index++)
 		{
 			RecordReader entry = (RecordReader)this.entries[index];
 			byte[] bytes = entry.i();
 			stream.Write(bytes, 0, bytes.Length);
-			this.wp += bytes.Length;
+			this.dataSize += bytes.Length;
 		}
 		for (int index = 0; index < this.entries.Count; index++)
 		{
@@ -88,7 +88,7 @@ internal class AttributeList : Record, IBinaryWriter
 			if (data != null && data.Length > 0)
 			{
 				stream.Write(data, 0, data.Length);
-				this.wp += data.Length;
+				this.dataSize += data.Length;
 			}
 		}
 	}

@@ -84,7 +84,7 @@ internal class AuthenticatedHeader : RecordBase2
 				offset += this.other.Length;
 			}
 		}
-		this.wp = offset - start;
+		this.dataSize = offset - start;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

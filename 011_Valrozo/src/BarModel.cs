@@ -18,7 +18,7 @@ internal class BarModel : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.count);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -611,7 +611,7 @@ internal class WsBoolRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 2;
+		this.dataSize = 2;
 		accessor.WriteUInt16(offset, this.options);
 	}
 

@@ -63,7 +63,7 @@ internal class BitFlagRecord : Record
         Record.a(ref this.bits, this.locked, 10);
         Record.a(ref this.bits, this.defaultFlag, 11);
         Record.a(stream, this.bits);
-        this.wp = 8;
+        this.dataSize = 8;
         return;
     }
     public override void ReadBody(Stream stream)

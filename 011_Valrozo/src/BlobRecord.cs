@@ -29,11 +29,11 @@ internal class BlobRecord : RecordBase, System.ICloneable
     public BlobRecord(BinaryReader input, out int count)
     {
         this.z(0);
-        this.wo = input.ReadInt16();
-        this.wp = input.ReadInt16();
-        this.cqe = new byte[this.wp];
-        input.BaseStream.Read(this.cqe, 0, this.wp);
-        count = this.wp;
+        this.recordTypeId = input.ReadInt16();
+        this.dataSize = input.ReadInt16();
+        this.rawData = new byte[this.dataSize];
+        input.BaseStream.Read(this.rawData, 0, this.dataSize);
+        count = this.dataSize;
     }
 
     public BlobRecord(Stream input, out int count)
@@ -55,7 +55,7 @@ internal class BlobRecord : RecordBase, System.ICloneable
 
     internal override int GetSize(SerializationContext context)
     {
-        return this.wp;
+        return this.dataSize;
     }
 
     public override void Prepare(SerializationContext context)
@@ -64,18 +64,18 @@ internal class BlobRecord : RecordBase, System.ICloneable
 
     public override void Restore()
     {
-        this.snapshot = new byte[this.cqe.Length];
-        this.cqe.CopyTo(this.snapshot, 0);
+        this.snapshot = new byte[this.rawData.Length];
+        this.rawData.CopyTo(this.snapshot, 0);
     }
 
     public int DataLength()
     {
-        return this.wp;
+        return this.dataSize;
     }
 
     public void DataLength(int value)
     {
-        this.wp = value;
+        this.dataSize = value;
     }
      
     internal static RecordBase2 Default()
@@ -95,6 +95,6 @@ internal class BlobRecord : RecordBase, System.ICloneable
 
     internal void Position(int value)
     {
-        this.wo = value;
+        this.recordTypeId = value;
     }
 }

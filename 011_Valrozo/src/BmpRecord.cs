@@ -66,7 +66,7 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 		{
 			bitmapStream.Close();
 		}
-		int dataLength = wp - length;
+		int dataLength = dataSize - length;
 		bool standard = IsStandardFormat();
 		int fileLength = dataLength + (standard ? BmpFileHeaderSize : 0);
 		bitmapStream = new MemoryStream(dataLength + BmpFileHeaderSize);
@@ -121,11 +121,11 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 		{
 			base.a((CommandId)0xF01E);
 		}
-		wp = 0;
+		dataSize = 0;
 		stream.Write(checksum, 0, 16);
-		wp += 16;
+		dataSize += 16;
 		stream.WriteByte(marker);
-		wp++;
+		dataSize++;
 		int skip = IsStandardFormat() ? BmpFileHeaderSize : 0;
 		MemoryStream memoryStream = new MemoryStream();
 		image.Save(memoryStream, PictureRecord.ToImageFormat((x() as PictureRecord).GetKind()));
@@ -140,7 +140,7 @@ internal class BmpRecord : Record, IDisposable, IImageHolder
 			stream.Write(buffer, 0, read);
 			offset += read;
 		}
-		wp += length - skip;
+		dataSize += length - skip;
 	}
 
 	protected override object CreateCopy()

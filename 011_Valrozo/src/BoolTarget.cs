@@ -52,7 +52,7 @@ internal partial class BoolTarget : RecordBase2
 		accessor.WriteInt32(offset + 10, (int)this.border1);
 		accessor.WriteInt32(offset + 14, (int)this.border2);
 		accessor.WriteUInt16(offset + 18, this.fill);
-		this.wp = RecordSize;
+		this.dataSize = RecordSize;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

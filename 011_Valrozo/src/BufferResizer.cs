@@ -145,7 +145,7 @@ internal class BufferResizer : RecordBase2
 	{
 		byte[][] records = this.Build(offset - 4);
 		accessor.WriteByteRange(offset, records[0], 4, records[0].Length - 4);
-		this.wp = records[0].Length - 4;
+		this.dataSize = records[0].Length - 4;
 	}
 
 	/// <summary>Writes the SST record and its CONTINUE records; returns the bytes written.</summary>

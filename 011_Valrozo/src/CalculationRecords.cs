@@ -14,7 +14,7 @@ internal class WidthRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 2;
+		this.dataSize = 2;
 		accessor.WriteUInt16(offset, this.count);
 	}
 
@@ -51,7 +51,7 @@ internal class HiddenRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 2;
+		this.dataSize = 2;
 		accessor.WriteUInt16(offset, this.mode);
 	}
 
@@ -88,7 +88,7 @@ internal class OpacityRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 8;
+		this.dataSize = 8;
 		accessor.WriteDouble(offset, this.delta);
 	}
 

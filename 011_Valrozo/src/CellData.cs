@@ -36,7 +36,7 @@ internal class CellData : RecordBase2, IComparable, CellHandle
 		accessor.WriteUInt16(offset + 6, this.format);
 		accessor.WriteUInt16(offset + 8, this.options);
 		accessor.WriteUInt16(offset + 10, 0);
-		this.wp = RecordSize;
+		this.dataSize = RecordSize;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

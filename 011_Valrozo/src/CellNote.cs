@@ -19,7 +19,7 @@ internal class CellNote : RecordBase2
 		int position = offset + 2;
 		accessor.WriteByte(position, 1);
 		accessor.WriteByteRange(position + 1, System.Text.Encoding.Unicode.GetBytes(this.text), 0, 2 * this.text.Length);
-		this.wp = 3 + 2 * this.text.Length;
+		this.dataSize = 3 + 2 * this.text.Length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

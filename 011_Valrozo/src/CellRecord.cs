@@ -133,7 +133,7 @@ internal class CellRecord : RecordBase2
 		position += rgce1.Length;
 		accessor.WriteByteArray(position, rgce2);
 		position += rgce2.Length;
-		this.wp = position - offset;
+		this.dataSize = position - offset;
 	}
 
 	public override object Clone()

@@ -23,13 +23,13 @@ internal class ChildRecord : RecordBase2
 		int length = 4;
 		if (this.record != null)
 		{
-			this.record.wp = this.record.GetSize(context);
+			this.record.dataSize = this.record.GetSize(context);
 			this.record.WriteFields(accessor, offset + 8, context);
 			accessor.WriteUInt16(offset + 4, (ushort)this.record.GetRecordId());
-			accessor.WriteUInt16(offset + 6, (ushort)this.record.wp);
-			length += 4 + this.record.wp;
+			accessor.WriteUInt16(offset + 6, (ushort)this.record.dataSize);
+			length += 4 + this.record.dataSize;
 		}
-		this.wp = length;
+		this.dataSize = length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -57,7 +57,7 @@ internal class ChunkIndex : RecordBase2
 			accessor.WriteUInt16(offset + 6 + 8 * i, this.slots[i].Offset);
 			accessor.WriteUInt16(offset + 8 + 8 * i, 0);
 		}
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

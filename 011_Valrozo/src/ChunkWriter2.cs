@@ -21,11 +21,11 @@ internal class ChunkWriter2 : IDisposable
 
 	private void Put(byte[] bytes, int offset, int count)
 	{
-		if (this.record.cqe == null || this.record.cqe.Length < this.position + count)
+		if (this.record.rawData == null || this.record.rawData.Length < this.position + count)
 		{
 			this.record.ebz.SetLength(this.position + count);
 		}
-		Buffer.BlockCopy(bytes, offset, this.record.cqe, this.position, count);
+		Buffer.BlockCopy(bytes, offset, this.record.rawData, this.position, count);
 		this.position += count;
 	}
 
@@ -77,15 +77,15 @@ internal class ChunkWriter2 : IDisposable
 		if (count > 0)
 		{
 			int header = this.record.b[count - 1];
-			BitConverter.GetBytes((ushort)0x3C).CopyTo(this.record.cqe, header);
-			BitConverter.GetBytes((ushort)(this.position - header - this.headerSize)).CopyTo(this.record.cqe, header + 2);
+			BitConverter.GetBytes((ushort)0x3C).CopyTo(this.record.rawData, header);
+			BitConverter.GetBytes((ushort)(this.position - header - this.headerSize)).CopyTo(this.record.rawData, header + 2);
 		}
 	}
 
 	public void Dispose()
 	{
 		this.Close();
-		if (this.record.cqe != null && this.record.cqe.Length > this.position)
+		if (this.record.rawData != null && this.record.rawData.Length > this.position)
 		{
 			this.record.ebz.SetLength(this.position);
 		}

@@ -82,7 +82,7 @@ internal class ColumnWidth : RecordBase2
 			accessor.WriteByte(at + 4, this.spans[i].FirstColumn);
 			accessor.WriteByte(at + 5, this.spans[i].LastColumn);
 		}
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -129,7 +129,7 @@ internal class ConfigRecord : RecordBase2 {
 
 	public override void WriteFields(BinaryAccessor buffer, int offset, SerializationContext context)
 	{
-		this.wp = 34;
+		this.dataSize = 34;
 		buffer.WriteUInt16(offset, this.word0);
 		offset = offset + 2;
 		buffer.WriteUInt16(offset, this.word2);
@@ -165,7 +165,7 @@ internal class ConfigRecord : RecordBase2 {
 
 	public override void ReadFields(BinaryAccessor buffer, int offset, int length, SerializationContext context)
 	{
-		this.wp = 34;
+		this.dataSize = 34;
 		this.word0 = buffer.ReadUInt16(offset);
 		offset = offset + 2;
 		this.word2 = buffer.ReadUInt16(offset);

@@ -89,7 +89,7 @@ internal class ConfigRecord2 : RecordBase2
 		accessor.WriteByte(position + 3, this.level);
 		accessor.WriteDouble(position + 4, this.scale);
 		accessor.WriteUInt16(position + 12, this.offset);
-		this.wp = 14;
+		this.dataSize = 14;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int position, int size, SerializationContext context)

@@ -94,7 +94,7 @@ internal class ConfigRecord3 : RecordBase2 {
     public override void WriteFields(BinaryAccessor destination, int offset, SerializationContext wholeStorageData) {
         // This class does not override GetLength, so the written size comes from the base
         // implementation rather than from ConfigSize.
-        this.wp = this.GetLength(wholeStorageData);
+        this.dataSize = this.GetLength(wholeStorageData);
         destination.WriteInt32(offset, this.start); //0
         // Each step moves offset by the width just written: 4 for the int fields, 2 for the words.
         // Together they reach 20 bytes.

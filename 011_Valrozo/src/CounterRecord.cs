@@ -52,7 +52,7 @@ internal class CounterRecord : RecordBase2
     {
         this._firstValue = this._secondValue = this._thirdValue = this._fourthValue = 0;
         this._flags &= 1;
-        this.wp = this.GetSize(context);
+        this.dataSize = this.GetSize(context);
         accessor.WriteInt32(offset, this._firstValue);
         offset += 4;
         accessor.WriteInt32(offset, this._secondValue);
@@ -180,7 +180,7 @@ internal class EmptyRecord2 : RecordBase2
 
     public override void WriteFields( BinaryAccessor accessor, int offset, SerializationContext context )
     {
-        this.wp = 0;
+        this.dataSize = 0;
     }
 
     public override void ReadFields( BinaryAccessor accessor, int offset, int length, SerializationContext context )
@@ -224,7 +224,7 @@ internal class SingleWordRecord : RecordBase2
     public override void WriteFields( BinaryAccessor accessor, int offset, SerializationContext context )
     {
         accessor.WriteUInt16(offset, this._value);
-        this.wp = LENGTH;
+        this.dataSize = LENGTH;
     }
 
     public override void ReadFields( BinaryAccessor accessor, int offset, int length, SerializationContext context )

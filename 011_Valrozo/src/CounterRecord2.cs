@@ -31,7 +31,7 @@ internal class CounterRecord2 : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		// The written length is fixed at 2 bytes, matching GetFixedSize and GetMinSize.
-		wp = 2;
+		dataSize = 2;
 		accessor.WriteUInt16(offset, this.value);
 	}
 

@@ -161,11 +161,11 @@ internal class DataBlock : RecordBase2, System.ICloneable
 		accessor.WriteUInt16(position, this.length);
 		position += 2;
 		// Bytes written so far: 8 for the header, plus the token bytes when there are any.
-		this.wp = 8;
+		this.dataSize = 8;
 		if (array != null)
 		{
 			accessor.WriteByteRange(position, array, 0, (int)this.length);
-			this.wp += this.length;
+			this.dataSize += this.length;
 		}
 	}
 

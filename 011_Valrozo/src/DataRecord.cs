@@ -52,7 +52,7 @@ internal class DataRecord : RecordBase2
 		accessor.WriteByte(offset + 11, this.Visible ? (byte)1 : (byte)0);
 		accessor.WriteDouble(offset + 12, this.Scale);
 		accessor.WriteDouble(offset + 20, this.Ratio);
-		this.wp = 28;
+		this.dataSize = 28;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

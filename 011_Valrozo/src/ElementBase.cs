@@ -34,12 +34,12 @@ internal abstract class ElementBase : Record
 			int offset = position + (int)(stream.Position - start);
 			((Record)this.children[i]).b(stream, offset + HeaderSize, offsets, records);
 		}
-		this.wp = (int)(stream.Position - start);
+		this.dataSize = (int)(stream.Position - start);
 	}
 
 	public override void ReadBody(Stream stream)
 	{
-		long end = stream.Position + this.wp;
+		long end = stream.Position + this.dataSize;
 		this.children.Clear();
 		while (stream.Position + HeaderSize <= end)
 		{

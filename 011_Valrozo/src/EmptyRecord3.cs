@@ -36,7 +36,7 @@ internal class EmptyRecord3 : RecordBase2 {
     /// <param name="wholeStorageData">Блок байтов хранилища всех объектных данных.</param>
     public override void WriteFields(BinaryAccessor destination, int offset, SerializationContext wholeStorageData) {
         // Nothing is written to the destination, and the size is set to 0 to match.
-        this.wp = 0;
+        this.dataSize = 0;
     }
 
     /// <summary>

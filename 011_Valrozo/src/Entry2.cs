@@ -68,7 +68,7 @@ internal class Entry2 : RecordBase2
 			position += 8;
 		}
 		accessor.WriteInt32(position, (int)this.kinds);
-		this.wp = HeaderSize + 8 * this.areas.Length + 4;
+		this.dataSize = HeaderSize + 8 * this.areas.Length + 4;
 	}
 
 	internal override int GetSize(SerializationContext context)

@@ -75,7 +75,7 @@ internal class ExtendedRecord : RecordBase2
         offset += 2;
         accessor.WriteUInt16(offset, this.tag);
         // Size is recorded after writing, always 12 whatever the context.
-        this.wp = this.GetSize(context);
+        this.dataSize = this.GetSize(context);
     }
 
     public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
@@ -234,7 +234,7 @@ internal class BasicRecord : RecordBase2
         // bits set is written back with only bit 0 kept.
         this.status = (ushort)(this.status & 1);
         // Here the size is recorded before writing, always 8.
-        this.wp = this.GetSize(context);
+        this.dataSize = this.GetSize(context);
         accessor.WriteUInt16(offset, this.width);
         offset += 2;
         accessor.WriteUInt16(offset, this.height);

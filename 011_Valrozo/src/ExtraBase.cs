@@ -52,6 +52,6 @@ internal abstract class ExtraBase : RecordBase2
 	/// <summary>The payload length read or written.</summary>
 	internal int GetLength()
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 }

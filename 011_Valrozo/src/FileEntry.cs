@@ -74,7 +74,7 @@ internal class FileEntry : RecordBase2
 		accessor.WriteByte(offset + 5, entryKind);
 		offset += 6;
 		accessor.WriteLengthPrefixedString(ref offset, entryName);
-		wp = offset - start;
+		dataSize = offset - start;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -30,8 +30,8 @@ internal class FixedPayloadRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 10;
-		accessor.WriteByteRange(offset, FixedPayloadRecord.DefaultPayload, 0, this.wp);
+		this.dataSize = 10;
+		accessor.WriteByteRange(offset, FixedPayloadRecord.DefaultPayload, 0, this.dataSize);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

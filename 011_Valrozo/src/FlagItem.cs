@@ -19,7 +19,7 @@ internal abstract class FlagItem : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 		accessor.WriteUInt16(offset, this.value);
 	}
 

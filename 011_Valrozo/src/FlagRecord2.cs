@@ -78,7 +78,7 @@ internal class FlagRecord2 : RecordBase2 {
         destination.WriteBool(offset + 4, isEnabled, 0); //4
         destination.WriteBool(offset + 4, isHidden, 1); //4
         destination.WriteBool(offset + 4, isLocked, 2); //4
-        this.wp = FlagRecordSize;
+        this.dataSize = FlagRecordSize;
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ internal class FlaggedWordRecord : RecordBase2
         accessor.WriteUInt16(offset, this._hes);
         accessor.WriteBool(offset, this._fSelected, 0);
         accessor.WriteUInt16(offset + 2, this._cch);
-        this.wp = 4;
+        this.dataSize = 4;
     }
 
     public override void ReadFields( BinaryAccessor accessor, int offset, int length, SerializationContext context )

@@ -43,7 +43,7 @@ internal class FlagsRecord3 : RecordBase2
 		accessor.WriteBool(offset, isLocked, 0);
 		accessor.WriteBool(offset, isSealed, 1);
 		accessor.WriteUInt16(offset + 2, count);
-		wp = 4;
+		dataSize = 4;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -43,7 +43,7 @@ internal class FontProperties : RecordBase2
 		accessor.WriteByte(offset + 14, (byte)this.name.Length);
 		accessor.WriteByte(offset + 15, 1);
 		accessor.WriteByteRange(offset + 16, System.Text.Encoding.Unicode.GetBytes(this.name), 0, 2 * this.name.Length);
-		this.wp = 16 + 2 * this.name.Length;
+		this.dataSize = 16 + 2 * this.name.Length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -29,7 +29,7 @@ internal class GroupElement : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, (ushort)this.type);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -28,7 +28,7 @@ internal class GroupRecord : Record
 
 	public override void WriteBody(Stream stream, int position, ArrayList offsets, ArrayList records)
 	{
-		this.wp = BodySize;
+		this.dataSize = BodySize;
 		Record.a(stream, this.left);
 		Record.a(stream, this.top);
 		Record.a(stream, this.right);

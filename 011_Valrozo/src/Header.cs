@@ -63,7 +63,7 @@ internal class Header : RecordBase2, CellHandle
 		accessor.WriteInt32(offset + 6, 0);
 		accessor.WriteUInt16(offset + 10, this.options);
 		accessor.WriteUInt16(offset + 12, this.format);
-		this.wp = offset + 14 - start;
+		this.dataSize = offset + 14 - start;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

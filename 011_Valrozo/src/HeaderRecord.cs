@@ -151,9 +151,9 @@ internal class HeaderRecord : RecordBase
         this.SetLittleEndian(0x26, this._cmdTarget);
         this.SetLittleEndian(0x28, this._cchPlanetInfoFile);
         this.SetLittleEndian(0x2a, this._cchPufName);
-        this.wp = 0x2c;
-        this.wp = this.wp + this.SetUnicodeString(0x2c, this._targetForInstance);
-        this.wp = this.wp + this.SetUnicodeString(this.wp, this._planetInfoFile);
+        this.dataSize = 0x2c;
+        this.dataSize = this.dataSize + this.SetUnicodeString(0x2c, this._targetForInstance);
+        this.dataSize = this.dataSize + this.SetUnicodeString(this.dataSize, this._planetInfoFile);
     }
 
     public override void Restore()

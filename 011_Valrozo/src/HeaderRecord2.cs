@@ -64,8 +64,8 @@ internal class HeaderRecord2 : RecordBase {
     public override void Prepare(SerializationContext wholeStorageData) {
         // The buffer is sized from GetByteSize, so the last field, serial at 14 to 17, must fit
         // inside 18 bytes.
-        this.wp = this.GetFixedSize();
-        this.cqe = new byte[this.wp];
+        this.dataSize = this.GetFixedSize();
+        this.rawData = new byte[this.dataSize];
         // Flags is written before the flag bits in byte 1, so the bit writes that follow set bits
         // on top of it. Bit 9 (fLockText of [MS-XLS] TxO) keeps the bit read into flags and is
         // also set by the flag.
@@ -96,7 +96,7 @@ internal class HeaderRecord2 : RecordBase {
         this.serial = this.t(14); //14
         // After the fields are read, the buffer is replaced with an empty array, so the raw bytes
         // are gone until Serialize runs again.
-        this.cqe = new byte[0];
+        this.rawData = new byte[0];
     }
 
     /// <summary>

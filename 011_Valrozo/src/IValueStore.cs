@@ -31,7 +31,7 @@ internal class IValueStore : RecordBase2
 		accessor.WriteByte(offset + 6, (byte)nameBytes.Length);
 		accessor.WriteByteRange(offset + 7, nameBytes, 0, nameBytes.Length);
 		accessor.WriteByteRange(offset + 7 + nameBytes.Length, dataBytes, 0, dataBytes.Length);
-		this.wp = 7 + nameBytes.Length + dataBytes.Length;
+		this.dataSize = 7 + nameBytes.Length + dataBytes.Length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -76,7 +76,7 @@ internal class ImageHolder : ItemBase
 		int rowLength = Math.Abs(stride);
 		int dataLength = Math.Abs(stride) * this.bitmap.Height;
 		int totalLength = dataLength + this.HeaderLength + 8;
-		this.wp = totalLength;
+		this.dataSize = totalLength;
 		this.imageDataSize = totalLength - 8;
 		byte[] pixels = new byte[dataLength];
 		IntPtr row = bitmapData.Scan0;
@@ -97,16 +97,16 @@ internal class ImageHolder : ItemBase
 		}
 		this.bitmap.UnlockBits(bitmapData);
 		this.p(true);
-		this.wp = totalLength > this.e ? this.e : totalLength;
+		this.dataSize = totalLength > this.e ? this.e : totalLength;
 		int headerEnd = this.WriteHeader();
-		this.a(headerEnd, pixels, 0, this.wp - headerEnd);
+		this.a(headerEnd, pixels, 0, this.dataSize - headerEnd);
 		base.Save(context);
 		if (totalLength > this.e)
 		{
-			int written = this.wp - headerEnd;
+			int written = this.dataSize - headerEnd;
 			int remaining = dataLength - written;
 			this.o().a(pixels, written, remaining);
-			this.wp = this.o().g();
+			this.dataSize = this.o().g();
 		}
 	}
 
@@ -137,7 +137,7 @@ internal class ImageHolder : ItemBase
 
 		long available = (long)this.ImageDataSize - this.HeaderLength;
 		long start64 = 8L + this.HeaderLength;
-		if (this.HeaderLength < 0 || available < 0 || this.cqe == null || start64 + available > this.cqe.Length || (long)stride * this.imageHeight > available)
+		if (this.HeaderLength < 0 || available < 0 || this.rawData == null || start64 + available > this.rawData.Length || (long)stride * this.imageHeight > available)
 		{
 			throw new DataException("ImageDataSize");
 		}
@@ -146,7 +146,7 @@ internal class ImageHolder : ItemBase
 		IntPtr buffer = Marshal.AllocHGlobal(length);
 		IntPtr scan = (IntPtr)(buffer.ToInt64() + length - stride);
 		int start = 8 + this.HeaderLength;
-		Marshal.Copy(this.cqe, start, buffer, length);
+		Marshal.Copy(this.rawData, start, buffer, length);
 		this.bitmap = new Bitmap(this.imageWidth, this.imageHeight, -stride, PixelFormat.Format24bppRgb, scan);
 	}
 

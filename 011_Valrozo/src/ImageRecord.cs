@@ -144,7 +144,7 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
     }
 
     mStream.Position = 0;
-    wp = loadedPictureDataLength;
+    dataSize = loadedPictureDataLength;
 
     compressedSize = (int)mStream.Length;
 
@@ -239,7 +239,7 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
 
     writer.Write(mPictureData, 0x0, mPictureData.Length); size += mPictureData.Length;
 
-    wp = size;
+    dataSize = size;
   }
 
   /// <summary>
@@ -312,7 +312,7 @@ internal class ImageRecord : Record, IDisposable, IImageHolder {
     bgPicturesForWorkSheet = new MemoryStream();
 
     long _nextOffSet = reader.Position - _currentOffSet;
-    int _leftToRead = wp - (int)_nextOffSet;
+    int _leftToRead = dataSize - (int)_nextOffSet;
     if (_leftToRead < 0 || _leftToRead > reader.Length - reader.Position) {
       throw new InvalidDataException();
     }

@@ -55,7 +55,7 @@ internal class IntervalRecord : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		// The written length is always 20, whatever the field values.
-		wp = GetSize(context);
+		dataSize = GetSize(context);
 		accessor.WriteUInt16(offset, kind);
 		offset += 2;
 		accessor.WriteUInt16(offset, version);

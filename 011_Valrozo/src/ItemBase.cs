@@ -36,15 +36,15 @@ internal abstract class ItemBase : RecordBase2
 	protected ItemBase(Stream stream, out int bytesRead)
 		: base(stream, out bytesRead)
 	{
-		this.source = this.cqe;
+		this.source = this.rawData;
 		this.dirty = false;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
 		base.ReadFields(accessor, offset, length, context);
-		this.source = this.cqe;
-		this.content = this.cqe;
+		this.source = this.rawData;
+		this.content = this.rawData;
 		this.continueRecords.Clear();
 		this.dirty = false;
 	}
@@ -94,11 +94,11 @@ internal abstract class ItemBase : RecordBase2
 	/// <summary>Builds the payload; the kinds write their data and call this at the end.</summary>
 	public virtual void Save(SerializationContext context)
 	{
-		if (this.cqe == null)
+		if (this.rawData == null)
 		{
-			this.cqe = new byte[0];
+			this.rawData = new byte[0];
 		}
-		this.wp = this.cqe.Length;
+		this.dataSize = this.rawData.Length;
 		this.c(context);
 	}
 
@@ -121,7 +121,7 @@ internal abstract class ItemBase : RecordBase2
 	internal override int GetSize(SerializationContext context)
 	{
 		this.ComputeLength(context);
-		return this.cqe == null ? 0 : this.GetContinuation().GetLength();
+		return this.rawData == null ? 0 : this.GetContinuation().GetLength();
 	}
 
 	public override int WriteTo(BinaryWriter writer, BinaryAccessor accessor, IStreamWriter encryptor, int offset)
@@ -167,16 +167,16 @@ internal abstract class ItemBase : RecordBase2
 	/// <summary>Copies <paramref name="count"/> bytes of <paramref name="data"/> into the payload at <paramref name="offset"/>.</summary>
 	internal void CopyToData(int offset, byte[] data, int dataOffset, int count)
 	{
-		if (this.cqe == null || this.cqe.Length != offset + count)
+		if (this.rawData == null || this.rawData.Length != offset + count)
 		{
 			byte[] payload = new byte[offset + count];
-			if (this.cqe != null)
+			if (this.rawData != null)
 			{
-				Array.Copy(this.cqe, payload, Math.Min(offset, this.cqe.Length));
+				Array.Copy(this.rawData, payload, Math.Min(offset, this.rawData.Length));
 			}
-			this.cqe = payload;
+			this.rawData = payload;
 		}
-		Array.Copy(data, dataOffset, this.cqe, offset, count);
+		Array.Copy(data, dataOffset, this.rawData, offset, count);
 	}
 
 	internal Continuation GetContinuation()
@@ -206,27 +206,27 @@ internal abstract class ItemBase : RecordBase2
 	internal void a(int offset, ushort value)
 	{
 		this.EnsurePayload(offset + 2);
-		BitConverter.GetBytes(value).CopyTo(this.cqe, offset);
+		BitConverter.GetBytes(value).CopyTo(this.rawData, offset);
 	}
 
 	/// <summary>Writes a 32-bit value into the payload at <paramref name="offset"/>.</summary>
 	internal void g(int offset, int value)
 	{
 		this.EnsurePayload(offset + 4);
-		BitConverter.GetBytes(value).CopyTo(this.cqe, offset);
+		BitConverter.GetBytes(value).CopyTo(this.rawData, offset);
 	}
 
 	private void EnsurePayload(int length)
 	{
-		length = Math.Max(length, this.wp);
-		if (this.cqe == null || this.cqe.Length < length)
+		length = Math.Max(length, this.dataSize);
+		if (this.rawData == null || this.rawData.Length < length)
 		{
 			byte[] payload = new byte[length];
-			if (this.cqe != null)
+			if (this.rawData != null)
 			{
-				this.cqe.CopyTo(payload, 0);
+				this.rawData.CopyTo(payload, 0);
 			}
-			this.cqe = payload;
+			this.rawData = payload;
 		}
 	}
 
@@ -235,7 +235,7 @@ internal abstract class ItemBase : RecordBase2
 	{
 		if (this.content != null)
 		{
-			this.cqe = this.content;
+			this.rawData = this.content;
 		}
 	}
 
@@ -295,7 +295,7 @@ internal abstract class ItemBase : RecordBase2
 		/// <summary>The payload length plus the CONTINUE records with their headers.</summary>
 		internal int GetLength()
 		{
-			int length = this.owner.cqe == null ? 0 : this.owner.cqe.Length;
+			int length = this.owner.rawData == null ? 0 : this.owner.rawData.Length;
 			for (int i = 0; i < this.owner.continueRecords.Count; i++)
 			{
 				length += 4 + ((RecordBase2)this.owner.continueRecords[i]).bc();

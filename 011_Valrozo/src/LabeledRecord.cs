@@ -86,7 +86,7 @@ internal class LabeledRecord : RecordBase2
 		{
 			accessor.WriteStringRef(ref offset, label);
 		}
-		wp = offset - start;
+		dataSize = offset - start;
 	}
 
 	/// <summary>

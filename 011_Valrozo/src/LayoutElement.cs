@@ -34,7 +34,7 @@ internal class LayoutElement : RecordBase2
 		accessor.WriteInt32(offset + 4, this.top);
 		accessor.WriteInt32(offset + 8, this.width);
 		accessor.WriteInt32(offset + 12, this.height);
-		this.wp = 16;
+		this.dataSize = 16;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

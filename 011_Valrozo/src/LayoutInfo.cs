@@ -31,7 +31,7 @@ internal class LayoutInfo : RecordBase2
 		{
 			accessor.WriteInt32(offset + 16 + 4 * i, this.offsets[i]);
 		}
-		this.wp = 16 + 4 * this.offsets.Length;
+		this.dataSize = 16 + 4 * this.offsets.Length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -69,7 +69,7 @@ internal partial class LayoutNode : RecordBase2
 		accessor.WriteUInt16(offset + 10, this.previewZoom);
 		accessor.WriteUInt16(offset + 12, this.normalZoom);
 		accessor.WriteUInt32(offset + 14, 0);
-		this.wp = RecordSize;
+		this.dataSize = RecordSize;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -70,7 +70,7 @@ internal class LayoutRecord : Record
 
 		if(!this.isCompact)
 		{
-			this.wp = FullLength;
+			this.dataSize = FullLength;
 
 			a(ref this.flags, this.isHidden, 0);
 			a(ref this.flags, this.isLocked, 1);
@@ -84,7 +84,7 @@ internal class LayoutRecord : Record
 			return;
 		}
 
-		this.wp = CompactLength;
+		this.dataSize = CompactLength;
 
 		Record.a(stream, this.indices);
 		Record.a(stream, unionA);
@@ -95,7 +95,7 @@ internal class LayoutRecord : Record
 		DWORD unionA;
 		DWORD unionB = 0;
 
-		this.isCompact = (this.wp == CompactLength);
+		this.isCompact = (this.dataSize == CompactLength);
 
 		if(this.isCompact)
 		{

@@ -22,7 +22,7 @@ internal class MarkerStyle : RecordBase2
 		{
 			accessor.WriteUInt16(offset + 2 + 2 * i, this.values[i]);
 		}
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

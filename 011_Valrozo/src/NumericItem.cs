@@ -23,7 +23,7 @@ internal abstract class NumericItem : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 8;
+		this.dataSize = 8;
 		accessor.WriteDouble(offset, this.value);
 	}
 

@@ -38,7 +38,7 @@ internal class ObjectBuilder : Record
 
 	public override void WriteBody(Stream stream, int position, ArrayList offsets, ArrayList records)
 	{
-		this.wp = 0;
+		this.dataSize = 0;
 		if (offsets != null && records != null)
 		{
 			ArrayList following = new ArrayList(1);

@@ -113,7 +113,7 @@ internal class PackedStatusRecord : RecordBase2 {
         destination.WriteUInt16(offset + 4, counter); //4
         destination.WriteUInt16(offset + 6, trailer); //6
         // Counter and trailer come after the packed area, so the record ends at byte 8.
-        this.wp = PackedSize;
+        this.dataSize = PackedSize;
     }
 
     /// <summary>

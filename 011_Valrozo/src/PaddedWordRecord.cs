@@ -53,7 +53,7 @@ internal class PaddedWordRecord : RecordBase2 {
     public override void WriteFields(BinaryAccessor destination, int offset, SerializationContext wholeStorageData) {
         // The size is taken from GetLength here, so changing PaddedWordSize changes the written
         // length and the reported size together.
-        this.wp = this.GetSize(wholeStorageData);
+        this.dataSize = this.GetSize(wholeStorageData);
         // Only 2 bytes from offset are touched; the word is the whole body.
         destination.WriteUInt16(offset, this.word); //0
     }

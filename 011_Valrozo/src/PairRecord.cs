@@ -24,7 +24,7 @@ internal class PairRecord : RecordBase2 {
 	// Methods
 	public override void WriteFields(BinaryAccessor buffer, int offset, SerializationContext context)
 	{
-		this.wp = 4;
+		this.dataSize = 4;
 		buffer.WriteUInt16(offset, this.firstWord);
 		buffer.WriteUInt16(offset + 2, this.secondWord);
 	}

@@ -211,7 +211,7 @@ internal class PictureRecord : Record
     {
         recordSize = 0;
         textLength = 0;
-        wp = HeaderSize;
+        dataSize = HeaderSize;
         stream.WriteByte(firstHeaderByte);
         stream.WriteByte(secondHeaderByte);
         stream.Position += 18L;
@@ -228,14 +228,14 @@ internal class PictureRecord : Record
             byte[] bytes = Encoding.Unicode.GetBytes(text);
             int length = bytes.Length;
             stream.Write(bytes, 0, length);
-            wp += length;
+            dataSize += length;
         }
         if (childObject != null)
         {
             long position = stream.Position;
             childObject.g(stream);
             recordSize = (uint) (stream.Position - position);
-            wp += (int) recordSize;
+            dataSize += (int) recordSize;
             position = stream.Position;
             stream.Position = sizePosition;
             Record.a(stream, recordSize);
@@ -263,7 +263,7 @@ internal class PictureRecord : Record
             text = Encoding.Unicode.GetString(buffer);
             bytesRead += textLength;
         }
-        if (bytesRead == wp)
+        if (bytesRead == dataSize)
         {
             childObject = null;
             return;

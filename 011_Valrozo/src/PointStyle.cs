@@ -19,7 +19,7 @@ internal class PointStyle : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.font);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -38,29 +38,29 @@ internal class RangeListRecord : RecordBase
     public override void Prepare(SerializationContext context)
     {
 
-        cqe = new System.Byte[GetSize(SerializationContext.Default2)];
+        rawData = new System.Byte[GetSize(SerializationContext.Default2)];
         a(0, count);
-        wp = 2;
+        dataSize = 2;
         for (System.Int32 index = 0; index < count; index++)
         {
 
-            a(wp, ranges[index].FirstIndex());
-            a(wp + 2, ranges[index].LastIndex());
-            a(wp + 4, ranges[index].Stride());
-            wp += 6;
+            a(dataSize, ranges[index].FirstIndex());
+            a(dataSize + 2, ranges[index].LastIndex());
+            a(dataSize + 4, ranges[index].Stride());
+            dataSize += 6;
         }
     }
 
     public override void Restore()
     {
 
-        if (wp < CountSizeBytes)
+        if (dataSize < CountSizeBytes)
         {
             throw new DataException();
         }
 
         count = this.q(0);
-        if (CountSizeBytes + EntrySizeBytes * count > wp)
+        if (CountSizeBytes + EntrySizeBytes * count > dataSize)
         {
             throw new DataException();
         }
@@ -76,7 +76,7 @@ internal class RangeListRecord : RecordBase
             position += 6;
         }
 
-        if (position != wp)
+        if (position != dataSize)
         {
             throw new DataException();
         }
@@ -85,9 +85,9 @@ internal class RangeListRecord : RecordBase
     public override void ReadFields(BinaryAccessor source, System.Int32 offset, Int32 length, SerializationContext context)
     {
 
-        cqe = new Byte[length];
-        wp = length;
-        source.WriteBytes(offset, cqe, 0, length);
+        rawData = new Byte[length];
+        dataSize = length;
+        source.WriteBytes(offset, rawData, 0, length);
 
         if (length < CountSizeBytes)
         {

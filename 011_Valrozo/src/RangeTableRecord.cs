@@ -39,13 +39,13 @@ internal class RangeTableRecord : RecordBase2
     public override void WriteFields(BinaryAccessor writer, int startpos, SerializationContext context)
     {
         writer.WriteUInt16(startpos, this.count);
-        base.wp = 2;
+        base.dataSize = 2;
         for (var i = 0; i < this.count; i++)
         {
-            writer.WriteUInt16(startpos + base.wp, this.entries[i].StartCode());
-            writer.WriteUInt16(startpos + base.wp + 2, (ushort)this.entries[i].EndCode());
-            writer.WriteUInt16(startpos + base.wp + 4, (ushort)this.entries[i].MappedValue());
-            base.wp += 6;
+            writer.WriteUInt16(startpos + base.dataSize, this.entries[i].StartCode());
+            writer.WriteUInt16(startpos + base.dataSize + 2, (ushort)this.entries[i].EndCode());
+            writer.WriteUInt16(startpos + base.dataSize + 4, (ushort)this.entries[i].MappedValue());
+            base.dataSize += 6;
         }
     }
 

@@ -5,7 +5,7 @@ using System.IO;
 /// <summary>
 /// Base of the Office Art (drawing) records [MS-ODRAW 2.2.1]: an 8-byte header (version in the low
 /// 4 bits and instance in the high 12 bits of the first word, the record type, the body length) and
-/// the body, which each kind reads in ReadBody and writes in WriteBody (setting <see cref="wp"/>).
+/// the body, which each kind reads in ReadBody and writes in WriteBody (setting <see cref="dataSize"/>).
 /// Not the BIFF record base (<see cref="RecordBase2"/>): a drawing travels inside MSODRAWING and
 /// MSODRAWINGGROUP records, and the client records (OBJ, TXO) that follow it come from a
 /// <see cref="FrameOptions"/> loader.
@@ -15,7 +15,7 @@ internal abstract class Record : ICloneable, IDisposable
 	internal const int HeaderSize = 8;
 
 	/// <summary>The body length: read from the header, or set by WriteBody.</summary>
-	internal int wp;
+	internal int dataSize;
 
 	private int version;
 	private int instance;
@@ -57,10 +57,10 @@ internal abstract class Record : ICloneable, IDisposable
 	/// records that follow the cut to <paramref name="records"/>.</summary>
 	public virtual void WriteBody(Stream stream, int position, ArrayList offsets, ArrayList records)
 	{
-		this.wp = 0;
+		this.dataSize = 0;
 	}
 
-	/// <summary>Reads the body (<see cref="wp"/> bytes).</summary>
+	/// <summary>Reads the body (<see cref="dataSize"/> bytes).</summary>
 	public virtual void ReadBody(Stream stream)
 	{
 	}
@@ -68,7 +68,7 @@ internal abstract class Record : ICloneable, IDisposable
 	/// <summary>The body length in the given format.</summary>
 	internal virtual int GetRecordSize(SerializationContext context)
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 
 	internal virtual bool HasPayload()
@@ -146,7 +146,7 @@ internal abstract class Record : ICloneable, IDisposable
 
 	internal int bc()
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 
 	/// <summary>Sets the instance: the image records take their instance from their format's table.</summary>
@@ -178,7 +178,7 @@ internal abstract class Record : ICloneable, IDisposable
 		}
 		Record.a(stream, (ushort)(this.version | (this.instance << 4)));
 		Record.a(stream, (ushort)this.commandId);
-		Record.a(stream, this.wp);
+		Record.a(stream, this.dataSize);
 	}
 
 	private void ReadHeader(Stream stream)
@@ -187,7 +187,7 @@ internal abstract class Record : ICloneable, IDisposable
 		this.version = first & 0x0F;
 		this.instance = first >> 4;
 		this.commandId = (CommandId)Record.c(stream);
-		this.wp = Record.d(stream);
+		this.dataSize = Record.d(stream);
 	}
 
 	#endregion
@@ -200,7 +200,7 @@ internal abstract class Record : ICloneable, IDisposable
 		this.ReadHeader(stream);
 		long start = stream.Position;
 		this.ReadBody(stream);
-		stream.Position = start + this.wp;
+		stream.Position = start + this.dataSize;
 	}
 
 	/// <summary>Reads the record (header and body) at <paramref name="offset"/> of <paramref name="data"/>.</summary>
@@ -226,7 +226,7 @@ internal abstract class Record : ICloneable, IDisposable
 		stream.Position = start + HeaderSize;
 		this.WriteBody(stream, position, offsets, records);
 		long end = stream.Position;
-		this.wp = (int)(end - start - HeaderSize);
+		this.dataSize = (int)(end - start - HeaderSize);
 		stream.Position = start;
 		this.WriteHeader(stream);
 		stream.Position = end;

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 
 /// <summary>
-/// Base of the records that keep their payload as bytes (cqe): Prepare fills the bytes from the
+/// Base of the records that keep their payload as bytes (rawData): Prepare fills the bytes from the
 /// fields before the record is written, Restore fills the fields from the bytes after it is read.
 /// </summary>
 internal abstract class RecordBase : RecordBase2
@@ -36,7 +36,7 @@ internal abstract class RecordBase : RecordBase2
 	internal override int GetSize(SerializationContext context)
 	{
 		this.Prepare(context);
-		return this.cqe == null ? 0 : this.cqe.Length;
+		return this.rawData == null ? 0 : this.rawData.Length;
 	}
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
@@ -68,7 +68,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal int a2()
 	{
-		return this.wo;
+		return this.recordTypeId;
 	}
 
 	internal void a8()
@@ -80,26 +80,26 @@ internal abstract class RecordBase : RecordBase2
 
 	internal byte[] m_pBytes
 	{
-		get { return this.cqe; }
-		set { this.cqe = value; }
+		get { return this.rawData; }
+		set { this.rawData = value; }
 	}
 
 	internal byte[] data
 	{
-		get { return this.cqe; }
-		set { this.cqe = value; }
+		get { return this.rawData; }
+		set { this.rawData = value; }
 	}
 
 	internal byte[] RawData
 	{
-		get { return this.cqe; }
-		set { this.cqe = value; }
+		get { return this.rawData; }
+		set { this.rawData = value; }
 	}
 
 	internal byte[] Buffer
 	{
-		get { return this.cqe; }
-		set { this.cqe = value; }
+		get { return this.rawData; }
+		set { this.rawData = value; }
 	}
 
 	internal bool GetDirectMode()
@@ -129,29 +129,29 @@ internal abstract class RecordBase : RecordBase2
 
 	internal void Reset()
 	{
-		this.cqe = new byte[0];
-		this.wp = 0;
+		this.rawData = new byte[0];
+		this.dataSize = 0;
 	}
 
 	/// <summary>Grows the payload bytes to hold end bytes.</summary>
 	private void Reserve(int end)
 	{
-		if (this.cqe == null)
+		if (this.rawData == null)
 		{
-			this.cqe = new byte[end];
+			this.rawData = new byte[end];
 		}
-		else if (this.cqe.Length < end)
+		else if (this.rawData.Length < end)
 		{
 			byte[] grown = new byte[end];
-			System.Buffer.BlockCopy(this.cqe, 0, grown, 0, this.cqe.Length);
-			this.cqe = grown;
+			System.Buffer.BlockCopy(this.rawData, 0, grown, 0, this.rawData.Length);
+			this.rawData = grown;
 		}
 	}
 
 	internal void a(int offset, byte value)
 	{
 		this.Reserve(offset + 1);
-		this.cqe[offset] = value;
+		this.rawData[offset] = value;
 	}
 
 	internal void WriteByte(int offset, byte value)
@@ -166,14 +166,14 @@ internal abstract class RecordBase : RecordBase2
 
 	internal byte ReadByte(int offset)
 	{
-		return this.cqe[offset];
+		return this.rawData[offset];
 	}
 
 	internal void a(int offset, ushort value)
 	{
 		this.Reserve(offset + 2);
-		this.cqe[offset] = (byte)value;
-		this.cqe[offset + 1] = (byte)(value >> 8);
+		this.rawData[offset] = (byte)value;
+		this.rawData[offset + 1] = (byte)(value >> 8);
 	}
 
 	internal void WriteUInt16(int offset, ushort value)
@@ -188,7 +188,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal ushort q(int offset)
 	{
-		return (ushort)(this.cqe[offset] | (this.cqe[offset + 1] << 8));
+		return (ushort)(this.rawData[offset] | (this.rawData[offset + 1] << 8));
 	}
 
 	internal ushort ReadUInt16(int offset)
@@ -204,7 +204,7 @@ internal abstract class RecordBase : RecordBase2
 	internal void a(int offset, uint value)
 	{
 		this.Reserve(offset + 4);
-		System.Buffer.BlockCopy(BitConverter.GetBytes(value), 0, this.cqe, offset, 4);
+		System.Buffer.BlockCopy(BitConverter.GetBytes(value), 0, this.rawData, offset, 4);
 	}
 
 	internal void a(int offset, int value)
@@ -229,7 +229,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal uint t(int offset)
 	{
-		return BitConverter.ToUInt32(this.cqe, offset);
+		return BitConverter.ToUInt32(this.rawData, offset);
 	}
 
 	internal uint ReadUInt32(int offset)
@@ -240,7 +240,7 @@ internal abstract class RecordBase : RecordBase2
 	internal void SetBiffData(int offset, double value)
 	{
 		this.Reserve(offset + 8);
-		System.Buffer.BlockCopy(BitConverter.GetBytes(value), 0, this.cqe, offset, 8);
+		System.Buffer.BlockCopy(BitConverter.GetBytes(value), 0, this.rawData, offset, 8);
 	}
 
 	/// <summary>Sets or clears one bit of the byte at offset.</summary>
@@ -249,11 +249,11 @@ internal abstract class RecordBase : RecordBase2
 		this.Reserve(offset + 1);
 		if (value)
 		{
-			this.cqe[offset] |= (byte)(1 << bit);
+			this.rawData[offset] |= (byte)(1 << bit);
 		}
 		else
 		{
-			this.cqe[offset] &= (byte)~(1 << bit);
+			this.rawData[offset] &= (byte)~(1 << bit);
 		}
 	}
 
@@ -264,7 +264,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal bool f(int offset, int bit)
 	{
-		return (this.cqe[offset] & (1 << bit)) != 0;
+		return (this.rawData[offset] & (1 << bit)) != 0;
 	}
 
 	internal bool HasBit(int offset, int bit)
@@ -285,7 +285,7 @@ internal abstract class RecordBase : RecordBase2
 	internal void a(int offset, byte[] data, int start, int count)
 	{
 		this.Reserve(offset + count);
-		System.Buffer.BlockCopy(data, start, this.cqe, offset, count);
+		System.Buffer.BlockCopy(data, start, this.rawData, offset, count);
 	}
 
 	internal void b(int offset, byte[] data)
@@ -311,7 +311,7 @@ internal abstract class RecordBase : RecordBase2
 	internal byte[] e(int offset, ushort count)
 	{
 		byte[] data = new byte[count];
-		System.Buffer.BlockCopy(this.cqe, offset, data, 0, count);
+		System.Buffer.BlockCopy(this.rawData, offset, data, 0, count);
 		return data;
 	}
 
@@ -352,7 +352,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal string GetUnicodeString(int offset, ushort count)
 	{
-		return Encoding.Unicode.GetString(this.cqe, offset, count * 2);
+		return Encoding.Unicode.GetString(this.rawData, offset, count * 2);
 	}
 
 	internal string GetUnicodeString(ref int offset, ushort count)
@@ -364,7 +364,7 @@ internal abstract class RecordBase : RecordBase2
 
 	internal string ReadString(int offset, int count)
 	{
-		return Encoding.Unicode.GetString(this.cqe, offset, count * 2);
+		return Encoding.Unicode.GetString(this.rawData, offset, count * 2);
 	}
 
 	/// <summary>
@@ -393,9 +393,9 @@ internal abstract class RecordBase : RecordBase2
 	internal string a(ref int offset, out bool unicode)
 	{
 		int count = this.q(offset);
-		unicode = (this.cqe[offset + 2] & 1) != 0;
+		unicode = (this.rawData[offset + 2] & 1) != 0;
 		offset += 3;
-		string text = unicode ? Encoding.Unicode.GetString(this.cqe, offset, count * 2) : RecordBase2.a().GetString(this.cqe, offset, count);
+		string text = unicode ? Encoding.Unicode.GetString(this.rawData, offset, count * 2) : RecordBase2.a().GetString(this.rawData, offset, count);
 		offset += unicode ? count * 2 : count;
 		return text;
 	}

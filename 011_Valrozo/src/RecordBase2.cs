@@ -16,13 +16,13 @@ internal abstract partial class RecordBase2 : ICloneable
 	internal const int MaxPayload = 8224;
 
 	/// <summary>The record type.</summary>
-	internal int wo;
+	internal int recordTypeId;
 
 	/// <summary>The payload length: read from the header, or written by WriteFields.</summary>
-	internal int wp;
+	internal int dataSize;
 
 	/// <summary>The raw payload of records that keep their data as bytes.</summary>
-	internal byte[] cqe;
+	internal byte[] rawData;
 
 	private SerializationContext context;
 	private long streamOffset = -1;
@@ -38,7 +38,7 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	public RecordBase2(int length)
 	{
-		this.wp = length;
+		this.dataSize = length;
 	}
 
 	/// <summary>
@@ -48,29 +48,29 @@ internal abstract partial class RecordBase2 : ICloneable
 	{
 		byte[] header = new byte[4];
 		bytesRead = stream.Read(header, 0, 4);
-		this.wo = BitConverter.ToUInt16(header, 0);
-		this.wp = BitConverter.ToUInt16(header, 2);
-		this.cqe = new byte[this.wp];
-		bytesRead += stream.Read(this.cqe, 0, this.wp);
+		this.recordTypeId = BitConverter.ToUInt16(header, 0);
+		this.dataSize = BitConverter.ToUInt16(header, 2);
+		this.rawData = new byte[this.dataSize];
+		bytesRead += stream.Read(this.rawData, 0, this.dataSize);
 	}
 
 	#region Slots
 
-	/// <summary>Writes the payload at offset and sets wp to its length.</summary>
+	/// <summary>Writes the payload at offset and sets dataSize to its length.</summary>
 	public virtual void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		if (this.cqe != null)
+		if (this.rawData != null)
 		{
-			accessor.WriteByteRange(offset, this.cqe, 0, this.cqe.Length);
-			this.wp = this.cqe.Length;
+			accessor.WriteByteRange(offset, this.rawData, 0, this.rawData.Length);
+			this.dataSize = this.rawData.Length;
 		}
 	}
 
 	/// <summary>Reads the payload of the given length at offset.</summary>
 	public virtual void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
-		this.cqe = new byte[length];
-		accessor.WriteBytes(offset, this.cqe, 0, length);
+		this.rawData = new byte[length];
+		accessor.WriteBytes(offset, this.rawData, 0, length);
 	}
 
 	/// <summary>The payload length in the given format.</summary>
@@ -79,19 +79,19 @@ internal abstract partial class RecordBase2 : ICloneable
 		int size = this.GetFixedSize();
 		if (size > 0 || this.measuring)
 		{
-			return size > 0 ? size : this.wp;
+			return size > 0 ? size : this.dataSize;
 		}
-		if (this.cqe != null)
+		if (this.rawData != null)
 		{
-			return this.cqe.Length;
+			return this.rawData.Length;
 		}
-		// Variable records that set wp when written are measured by writing them.
+		// Variable records that set dataSize when written are measured by writing them.
 		this.measuring = true;
 		try
 		{
 			ByteBuffer scratch = new ByteBuffer(new byte[MaxPayload + 4]);
 			this.WriteFields(scratch, 0, context);
-			return this.wp;
+			return this.dataSize;
 		}
 		finally
 		{
@@ -136,9 +136,9 @@ internal abstract partial class RecordBase2 : ICloneable
 	public virtual object Clone()
 	{
 		RecordBase2 copy = (RecordBase2)this.MemberwiseClone();
-		if (this.cqe != null)
+		if (this.rawData != null)
 		{
-			copy.cqe = (byte[])this.cqe.Clone();
+			copy.rawData = (byte[])this.rawData.Clone();
 		}
 		return copy;
 	}
@@ -149,42 +149,42 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	internal void z(int type)
 	{
-		this.wo = type;
+		this.recordTypeId = type;
 	}
 
 	internal void SetRecordType(int type)
 	{
-		this.wo = type;
+		this.recordTypeId = type;
 	}
 
 	internal void SetRecordId(int type)
 	{
-		this.wo = type;
+		this.recordTypeId = type;
 	}
 
 	internal void SetBytes(int type)
 	{
-		this.wo = type;
+		this.recordTypeId = type;
 	}
 
 	internal RecordKind2 ek()
 	{
-		return (RecordKind2)this.wo;
+		return (RecordKind2)this.recordTypeId;
 	}
 
 	internal RecordKind2 GetKind()
 	{
-		return (RecordKind2)this.wo;
+		return (RecordKind2)this.recordTypeId;
 	}
 
 	internal RecordKind2 GetRecordKind()
 	{
-		return (RecordKind2)this.wo;
+		return (RecordKind2)this.recordTypeId;
 	}
 
 	internal RecordKind2 GetRecordType()
 	{
-		return (RecordKind2)this.wo;
+		return (RecordKind2)this.recordTypeId;
 	}
 
 	/// <summary>Whether the record is written even when it holds only defaults.</summary>
@@ -195,7 +195,7 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	internal int GetRecordId()
 	{
-		return this.wo;
+		return this.recordTypeId;
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ internal abstract partial class RecordBase2 : ICloneable
 	/// </summary>
 	internal void b(RecordKind2 expected)
 	{
-		if ((RecordKind2)this.wo != expected)
+		if ((RecordKind2)this.recordTypeId != expected)
 		{
 			throw new XlsFormatException();
 		}
@@ -211,86 +211,86 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	internal int bc()
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 
 	internal int GetDataLength()
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 
 	internal int GetDataEnd()
 	{
-		return this.wp;
+		return this.dataSize;
 	}
 
 	internal void y(int length)
 	{
-		this.wp = length;
+		this.dataSize = length;
 	}
 
 	internal void SetLength(int length)
 	{
-		this.wp = length;
+		this.dataSize = length;
 	}
 
 	internal void SetDataLength(int length)
 	{
-		this.wp = length;
+		this.dataSize = length;
 	}
 
 	internal int DataLength
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int RecordSize
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int DataSize
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int ByteCount
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int WrittenLength
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int recordSize
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int recordLength
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int dataLength
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal int contentLength
 	{
-		get { return this.wp; }
-		set { this.wp = value; }
+		get { return this.dataSize; }
+		set { this.dataSize = value; }
 	}
 
 	internal void c(SerializationContext value)
@@ -324,18 +324,18 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	internal void b(byte[] data)
 	{
-		this.cqe = data;
+		this.rawData = data;
 	}
 
 	internal byte[] a4()
 	{
-		return this.cqe;
+		return this.rawData;
 	}
 
 	/// <summary>Releases the raw payload once written.</summary>
 	internal void a1()
 	{
-		this.cqe = null;
+		this.rawData = null;
 	}
 
 	/// <summary>Whether the record keeps its data after it is written.</summary>
@@ -391,7 +391,7 @@ internal abstract partial class RecordBase2 : ICloneable
 
 	internal void a(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
-		this.wp = length;
+		this.dataSize = length;
 		this.ReadFields(accessor, offset, length, context);
 	}
 
@@ -417,9 +417,9 @@ internal abstract partial class RecordBase2 : ICloneable
 	internal void a(BinaryReader reader, BinaryAccessor accessor, IBlockWriter decryptor, byte[] buffer, SerializationContext context)
 	{
 		this.streamOffset = reader.BaseStream.Position;
-		this.wo = reader.ReadUInt16();
+		this.recordTypeId = reader.ReadUInt16();
 		int length = reader.ReadUInt16();
-		this.wp = length;
+		this.dataSize = length;
 		if (accessor == null)
 		{
 			accessor = new ByteBuffer(buffer);
@@ -429,9 +429,9 @@ internal abstract partial class RecordBase2 : ICloneable
 			buffer = new byte[length + 4];
 			accessor = new ByteBuffer(buffer);
 		}
-		if (decryptor != null && IsEncrypted(this.wo))
+		if (decryptor != null && IsEncrypted(this.recordTypeId))
 		{
-			int clear = this.wo == 0x0085 ? Math.Min(4, length) : 0;
+			int clear = this.recordTypeId == 0x0085 ? Math.Min(4, length) : 0;
 			accessor.ReadInto(reader, 4, clear, buffer);
 			accessor.ReadIntoWithCallback(reader, 4 + clear, length - clear, buffer, decryptor);
 		}
@@ -473,14 +473,14 @@ internal abstract partial class RecordBase2 : ICloneable
 		this.streamOffset = offset;
 		int size = this.GetSize(this.context);
 		accessor.ClearAt(Math.Max(size, MaxPayload) + 4);
-		this.wp = size;
+		this.dataSize = size;
 		this.WriteFields(accessor, 4, this.context);
-		int length = this.wp;
-		accessor.WriteUInt16(0, (ushort)this.wo);
+		int length = this.dataSize;
+		accessor.WriteUInt16(0, (ushort)this.recordTypeId);
 		accessor.WriteUInt16(2, (ushort)length);
-		if (encryptor != null && IsEncrypted(this.wo))
+		if (encryptor != null && IsEncrypted(this.recordTypeId))
 		{
-			int clear = this.wo == 0x0085 ? Math.Min(4, length) : 0;
+			int clear = this.recordTypeId == 0x0085 ? Math.Min(4, length) : 0;
 			encryptor.ApplyKeystream(accessor, 4 + clear, length - clear, offset + 4 + clear);
 		}
 		accessor.WriteTo(writer, 0, length + 4, new byte[Math.Min(length + 4, 8228)]);

@@ -20,7 +20,7 @@ internal class RecordData : RecordBase2
 		accessor.WriteUInt16(offset + 2, (ushort)this.name.Length);
 		accessor.WriteByte(offset + 4, 1);
 		accessor.WriteByteRange(offset + 5, System.Text.Encoding.Unicode.GetBytes(this.name), 0, 2 * this.name.Length);
-		this.wp = 5 + 2 * this.name.Length;
+		this.dataSize = 5 + 2 * this.name.Length;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -62,18 +62,18 @@ internal class RecordPacket : RecordBase
         bool oldState;
         oldState = ((RecordBase2)(this)).az();
         ((RecordBase2)(this)).p(true);
-        wp = 0;
+        dataSize = 0;
         // In the packed layout only the flags go at offset 0; six bytes are skipped, so the label
         // starts at offset 6 as it does in the flagged layout.
-        this.a(wp, (ushort)(RecordFlags)flags);
-        wp += 2;
-        this.g(wp, 0);
-        wp += 4;
-        wp += this.a(wp, label);
+        this.a(dataSize, (ushort)(RecordFlags)flags);
+        dataSize += 2;
+        this.g(dataSize, 0);
+        dataSize += 4;
+        dataSize += this.a(dataSize, label);
         if (this.payload != null && this.payload.Length > 0)
         {
-            this.b(wp, this.payload);
-            wp += this.payload.Length;
+            this.b(dataSize, this.payload);
+            dataSize += this.payload.Length;
         }
 
         ((RecordBase2)(this)).p(oldState);
@@ -104,20 +104,20 @@ internal class RecordPacket : RecordBase
         this.a(0, (ushort)(RecordFlags)flags);
         this.a(2, sequenceNumber);
         this.a(4, trailerWord);
-        this.wp = 6;
-        // The label write takes wp by reference, so it moves the position past the label itself;
+        this.dataSize = 6;
+        // The label write takes dataSize by reference, so it moves the position past the label itself;
         // the later writes rely on that.
-        this.a(ref wp, label);
+        this.a(ref dataSize, label);
         // In this layout the two-byte payload length and the payload are written only when the
         // flags are zero or Compressed alone.
         if ((RecordFlags)0 == flags || RecordFlags.Compressed == flags)
         {
-            this.a(this.wp, payloadLength);
-            this.wp += 2;
+            this.a(this.dataSize, payloadLength);
+            this.dataSize += 2;
             if (0 < payloadLength)
             {
-                this.a(wp, payload, 0, (int)payloadLength);
-                this.wp += payloadLength;
+                this.a(dataSize, payload, 0, (int)payloadLength);
+                this.dataSize += payloadLength;
             }
         }
 
@@ -150,14 +150,14 @@ internal class RecordPacket : RecordBase
         }
         else if (!this.HasLocked())
         {
-            // With neither Compressed nor Locked set, the payload runs from here to wp, so wp must
+            // With neither Compressed nor Locked set, the payload runs from here to dataSize, so dataSize must
             // hold the end of the data before reading.
-            this.payloadLength = (ushort)(this.wp - offset);
+            this.payloadLength = (ushort)(this.dataSize - offset);
         }
 
         // This caps the length at the bytes left in the buffer, so a stored length larger than the
         // record cannot read past its end; if the offset is past the end, the payload is empty.
-        int available = Math.Max(0, this.cqe.Length - offset);
+        int available = Math.Max(0, this.rawData.Length - offset);
         if (this.payloadLength > available)
         {
             this.payloadLength = (ushort)available;
@@ -167,7 +167,7 @@ internal class RecordPacket : RecordBase
         this.payload = new byte[this.payloadLength];
         if (this.payloadLength > 0)
         {
-            System.Buffer.BlockCopy(this.cqe, offset, this.payload, 0, this.payloadLength);
+            System.Buffer.BlockCopy(this.rawData, offset, this.payload, 0, this.payloadLength);
         }
         offset += this.payloadLength;
     }

@@ -85,8 +85,8 @@ internal class RecordTable : RecordBase
 
     public override void Prepare(SerializationContext A_0)
     {
-        this.wp = this.GetSize(SerializationContext.Default2);
-        this.cqe = new byte[this.wp];
+        this.dataSize = this.GetSize(SerializationContext.Default2);
+        this.rawData = new byte[this.dataSize];
         this.a(0, this.recordCount);
         if (this.records == null)
         {
@@ -110,13 +110,13 @@ internal class RecordTable : RecordBase
 
     public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)
     {
-        this.cqe = new byte[A_2];
-        this.wp = A_2;
-        A_0.WriteBytes(A_1, this.cqe, 0, A_2);
+        this.rawData = new byte[A_2];
+        this.dataSize = A_2;
+        A_0.WriteBytes(A_1, this.rawData, 0, A_2);
         if (A_3 != SerializationContext.Compact)
         {
             this.a8();
-            if (this.wp != this.recordCount * 6 + 2)
+            if (this.dataSize != this.recordCount * 6 + 2)
             {
                 throw new DataException();
             }
@@ -130,7 +130,7 @@ internal class RecordTable : RecordBase
         }
         if (!this.t())
         {
-            this.cqe = new byte[0];
+            this.rawData = new byte[0];
             this.p(true);
         }
     }

@@ -55,19 +55,19 @@ internal class RecordTable2 : RecordBase, System.ICloneable {
     /// <param name="wholeStorageData">Блок байтов хранилища всех объектных данных.</param>
     public override void Prepare(SerializationContext wholeStorageData) {
         int count = this.records.Count; //0
-        this.wp = 0;
+        this.dataSize = 0;
         // The buffer holds exactly 6 bytes per entry. Example: 3 entries give 18 bytes; with no
         // entries it is empty.
-        this.cqe = new byte[count * 6];
+        this.rawData = new byte[count * 6];
         for (int i = 0; i < count; i++) {
             RecordTable2.Entry2 entry = this.records[i]; //0
             // The running position starts at 0 and grows by 2 per word, so it ends at count * 6.
-            this.a(this.wp, entry.First); //0
-            this.wp = this.wp + 2; //2
-            this.a(this.wp, entry.Second); //2
-            this.wp = this.wp + 2; //4
-            this.a(this.wp, entry.Extra); //4
-            this.wp = this.wp + 2; //6
+            this.a(this.dataSize, entry.First); //0
+            this.dataSize = this.dataSize + 2; //2
+            this.a(this.dataSize, entry.Second); //2
+            this.dataSize = this.dataSize + 2; //4
+            this.a(this.dataSize, entry.Extra); //4
+            this.dataSize = this.dataSize + 2; //6
         }
     }
 
@@ -78,7 +78,7 @@ internal class RecordTable2 : RecordBase, System.ICloneable {
         int offset = 0; //0
         // Entries are read in 6-byte steps until the stored length is reached. They are added to
         // the current list without clearing it first.
-        while (offset < this.wp) {
+        while (offset < this.dataSize) {
             RecordTable2.Entry2 entry = new RecordTable2.Entry2();
             entry.First = this.q(offset); //0
             offset = offset + 2; //2

@@ -229,8 +229,8 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
     }
     
     public override void Prepare(SerializationContext context) {
-        wp = GetSize(context);
-        cqe = new byte[wp];
+        dataSize = GetSize(context);
+        rawData = new byte[dataSize];
         this.a(0, this.flags);
         this.a(0, hidden, 7);
         this.a(1, visible, 0);
@@ -307,7 +307,7 @@ internal class RecordTable3 : RecordBase, System.ICloneable {
             this.records.Add(this.n(offset));
             offset = (offset + 8);
         }
-        if ((offset != wp)) {
+        if ((offset != dataSize)) {
             throw new DataException();
         }
     }

@@ -25,7 +25,7 @@ internal class ReservedField : RecordBase2
 	public override void WriteFields(BinaryAccessor A_0, int A_1, SerializationContext A_2)
 	{
 		A_0.WriteUInt16(A_1, this.reserved);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)

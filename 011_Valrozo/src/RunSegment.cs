@@ -106,7 +106,7 @@ internal class RunSegment : DataRecordBase, IWorksheetCollection
     /// </summary>
     protected override void WriteExtra(BinaryAccessor accessor, int offset, SerializationContext context)
     {
-        wp = ((RecordBase2)this).GetSize(context);
+        dataSize = ((RecordBase2)this).GetSize(context);
         offset -= 2;
 
         int s = 0;

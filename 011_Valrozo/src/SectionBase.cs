@@ -71,30 +71,30 @@ internal abstract class SectionBase : RecordBase, ChunkBase
 		this.Prepare(this.ax());
 		List<int> headers = this.b;
 		int skip = 4;
-		if (headers.Count == 0 && this.cqe != null && this.continueLimit > 0 && this.cqe.Length > this.continueLimit)
+		if (headers.Count == 0 && this.rawData != null && this.continueLimit > 0 && this.rawData.Length > this.continueLimit)
 		{
 			// a long payload kept as bytes goes on in CONTINUE records at the limit
 			headers = new List<int>();
-			for (int at = this.continueLimit; at < this.cqe.Length; at += this.continueLimit)
+			for (int at = this.continueLimit; at < this.rawData.Length; at += this.continueLimit)
 			{
 				headers.Add(at);
 			}
 			skip = 0;
 		}
-		if (headers.Count == 0 || this.cqe == null)
+		if (headers.Count == 0 || this.rawData == null)
 		{
 			return base.WriteTo(writer, accessor, encryptor, offset);
 		}
 		int written = 0;
 		int start = 0;
-		int type = this.wo;
+		int type = this.recordTypeId;
 		for (int i = 0; i <= headers.Count; i++)
 		{
-			int end = i < headers.Count ? headers[i] : this.cqe.Length;
+			int end = i < headers.Count ? headers[i] : this.rawData.Length;
 			byte[] record = new byte[4 + end - start];
 			System.BitConverter.GetBytes((ushort)type).CopyTo(record, 0);
 			System.BitConverter.GetBytes((ushort)(end - start)).CopyTo(record, 2);
-			System.Buffer.BlockCopy(this.cqe, start, record, 4, end - start);
+			System.Buffer.BlockCopy(this.rawData, start, record, 4, end - start);
 			if (encryptor != null)
 			{
 				encryptor.ApplyKeystreamBytes(record, 4, record.Length - 4, offset + written + 4);
@@ -128,7 +128,7 @@ internal class SectionData
 
 	private byte[] Bytes
 	{
-		get { return this.record.cqe ?? new byte[0]; }
+		get { return this.record.rawData ?? new byte[0]; }
 	}
 
 	internal bool IsEmpty()
@@ -141,7 +141,7 @@ internal class SectionData
 	{
 		byte[] bytes = new byte[length];
 		System.Buffer.BlockCopy(this.Bytes, 0, bytes, 0, System.Math.Min(length, this.Bytes.Length));
-		this.record.cqe = bytes;
+		this.record.rawData = bytes;
 	}
 
 	internal void b(int length)

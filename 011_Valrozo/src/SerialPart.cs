@@ -29,7 +29,7 @@ internal class SerialPart : RecordBase2
 	{
 		accessor.WriteUInt16(offset, (ushort)this.kind);
 		accessor.WriteByteRange(offset + 2, new byte[16], 0, 16);
-		this.wp = 18;
+		this.dataSize = 18;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -26,7 +26,7 @@ internal class ShortRecord : RecordBase2
    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
    {
       accessor.WriteUInt16(offset, this.storedValue);
-      wp = 2;
+      dataSize = 2;
    }
 
    public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -47,7 +47,7 @@ internal class ShortRecord2 : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.number);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

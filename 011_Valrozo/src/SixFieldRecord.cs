@@ -45,7 +45,7 @@ internal class SixFieldRecord : RecordBase2
 
    public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
    {
-      this.wp = ((RecordBase2)this).GetSize(context);
+      this.dataSize = ((RecordBase2)this).GetSize(context);
       accessor.WriteUInt16(offset, this.firstKind);
       offset += 2;
       accessor.WriteUInt16(offset, this.secondKind);

@@ -20,7 +20,7 @@ internal class StateFlags : RecordBase2
 	{
 		accessor.WriteUInt16(offset, this.axis);
 		accessor.WriteByteRange(offset + 2, new byte[16], 0, 16);
-		this.wp = 18;
+		this.dataSize = 18;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -27,8 +27,8 @@ internal class StringField : RecordBase2
 	{
 		A_0.WriteUInt16(A_1, this.code);
 		A_0.WriteUInt16(A_1 + 2, this.length);
-		this.wp = 4;
-		this.wp += A_0.WriteStringCount(A_1 + 4, this.text);
+		this.dataSize = 4;
+		this.dataSize += A_0.WriteStringCount(A_1 + 4, this.text);
 	}
 
 	public override void ReadFields(BinaryAccessor A_0, int A_1, int A_2, SerializationContext A_3)

@@ -17,7 +17,7 @@ internal partial class StringTableSection : SectionBase
             ((ChunkBase)this).b(A_0);
             this.r(false);
         }
-        return this.wp;
+        return this.dataSize;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ internal partial class StringTableSection : SectionBase
         {
             this.evb = (ushort)this.euy.Length;
         }
-        this.wp = 0;
+        this.dataSize = 0;
         writer = new ChunkWriter2(this, 4);
         writer.a(this.GetCount());
         writer.a(this.evb);
@@ -69,7 +69,7 @@ internal partial class StringTableSection : SectionBase
                 }
             }
         }
-        this.wp = writer.j();
+        this.dataSize = writer.j();
         this.ecb = writer.g();
         writer.Dispose();
         writer = null;
@@ -82,10 +82,10 @@ internal partial class StringTableSection : SectionBase
     {
         this.eva = this.ebz.f(0);
         this.evb = this.ebz.f(2);
-        this.eux = (this.wp == 4) && (this.evb == 0x401);
+        this.eux = (this.dataSize == 4) && (this.evb == 0x401);
         if (!this.eux)
         {
-            this.d = (this.wp == 4) && (this.evb == 0x3a01);
+            this.d = (this.dataSize == 4) && (this.evb == 0x3a01);
         }
         if (!this.eux && !this.d)
         {
@@ -99,12 +99,12 @@ internal partial class StringTableSection : SectionBase
             {
                 string item = this.ebz.a(ref num2);
                 this.euw.Add(item);
-                if (num2 > this.wp)
+                if (num2 > this.dataSize)
                 {
                     throw new DataException();
                 }
             }
-            if (num2 != this.wp)
+            if (num2 != this.dataSize)
             {
                 throw new DataException();
             }

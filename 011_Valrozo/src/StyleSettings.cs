@@ -46,7 +46,7 @@ internal class StyleSettings : RecordBase2
 			byte[] chars = System.Text.Encoding.Unicode.GetBytes(this.name);
 			accessor.WriteByteRange(offset + 11, chars, 0, chars.Length);
 		}
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -33,19 +33,19 @@ internal abstract class TextItem : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = this.GetSize(context);
-		if (this.wp <= 0)
+		this.dataSize = this.GetSize(context);
+		if (this.dataSize <= 0)
 			return;
 		accessor.WriteUnicodeString(ref offset, this.text);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)
 	{
-		if (this.wp > 0)
+		if (this.dataSize > 0)
 		{
 			int readLength;
 			this.text = accessor.ReadPrefixedString(offset, out readLength);
-			if (readLength != this.wp)
+			if (readLength != this.dataSize)
 			{
 				throw new DataException(new StackFrame(8).GetMethod().Name);
 			}

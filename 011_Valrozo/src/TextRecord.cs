@@ -72,7 +72,7 @@ internal class TextRecord : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		GetSize(SerializationContext.Default2);
-		wp = 0;
+		dataSize = 0;
 		int start = offset;
 		accessor.WriteUInt16(offset, id);
 		accessor.WriteUInt16(offset + 2, sequence);
@@ -89,15 +89,15 @@ internal class TextRecord : RecordBase2
 		{
 			accessor.WriteByte(offset++, (byte)0);
 			accessor.WriteByte(offset++, (byte)0);
-			wp = offset - start;
+			dataSize = offset - start;
 			return;
 		}
 		accessor.WriteStringRef(ref offset, text);
-		wp = offset - start;
-		if (wp % 2 != 0)
+		dataSize = offset - start;
+		if (dataSize % 2 != 0)
 		{
 			accessor.WriteByte(offset, (byte)0);
-			wp++;
+			dataSize++;
 		}
 	}
 

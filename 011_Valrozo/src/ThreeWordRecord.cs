@@ -32,7 +32,7 @@ internal class ThreeWordRecord : RecordBase2
 
     public override void WriteFields(BinaryAccessor rx, int startAt, SerializationContext context)
     {
-        this.wp = this.GetSize(context);
+        this.dataSize = this.GetSize(context);
         rx.WriteUInt16(startAt, this.kind);
         startAt += 2;
         rx.WriteUInt16(startAt, this.middleWord);

@@ -21,7 +21,7 @@ internal class TitleElement : RecordBase2
 	{
 		accessor.WriteUInt16(offset, this.numerator);
 		accessor.WriteUInt16(offset + 2, this.denominator);
-		this.wp = 4;
+		this.dataSize = 4;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -72,7 +72,7 @@ internal class ToggleRecord : RecordBase2, IToggleable {
         // Level is cut to its low four bits before writing, and the stored field changes too.
         // Example: 0x1F becomes 0x0F. Those four bits are then replaced by the flag bits below.
         this.level = (ushort)((int)this.level & 0x0F);
-        this.wp = this.GetSize(wholeStorageData);
+        this.dataSize = this.GetSize(wholeStorageData);
         destination.WriteUInt16(offset, this.delta); //0
         offset = offset + 2; //2
         destination.WriteUInt16(offset, this.threshold); //2

@@ -15,7 +15,7 @@ internal class UShortField2 : RecordBase2 {
 		return 2;
 	}
 	public override void WriteFields(BinaryAccessor Param_Stream, Int32 nOffset, SerializationContext return_Index) {
-		this.wp = this.GetSize(return_Index);
+		this.dataSize = this.GetSize(return_Index);
 		Param_Stream.WriteUInt16(nOffset, this.rawValue);
 	}
 	public override void ReadFields(BinaryAccessor Param_Stream, Int32 nOffset, int nActualRecordSize, SerializationContext return_Index) {

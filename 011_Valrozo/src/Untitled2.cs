@@ -46,7 +46,7 @@ internal class RecordBlock2 : RecordBase2, IPageLayout {
         accessor.WriteUInt16(offset, payloadLength);
         offset += 2;
         accessor.WriteByteRange(offset, payload, 0, payloadLength);
-        wp = offset + payloadLength;
+        dataSize = offset + payloadLength;
     }
 
     public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context) {

@@ -30,7 +30,7 @@ internal class ValueEntry : RecordBase2
 		accessor.WriteUInt16(offset + 4, this.fontHeight);
 		accessor.WriteUInt16(offset + 6, this.scale);
 		accessor.WriteUInt16(offset + 8, this.font);
-		this.wp = 10;
+		this.dataSize = 10;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -42,7 +42,7 @@ internal class WordOnlyRecord : RecordBase2 {
     public override void WriteFields(BinaryAccessor destination, int offset, SerializationContext wholeStorageData) {
         // Only 2 bytes are written; the sizes below must stay 2 to match.
         destination.WriteUInt16(offset, this.code); //0
-        this.wp = 2;
+        this.dataSize = 2;
     }
 
     /// <summary>

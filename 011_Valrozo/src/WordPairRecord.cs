@@ -32,7 +32,7 @@ internal class WordPairRecord : RecordBase2
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		wp = 4;
+		dataSize = 4;
 		accessor.WriteUInt16(offset, this.firstWord);
 		offset += 2;
 		accessor.WriteUInt16(offset, this.secondWord);

@@ -38,7 +38,7 @@ internal class WordPairRecord2 : RecordBase2
     {
         accessor.WriteUInt16(offset, this._rwMac);
         accessor.WriteUInt16(offset + 2, this._reserved);
-        this.wp = 4;
+        this.dataSize = 4;
     }
 
     public override void ReadFields( BinaryAccessor accessor, int offset, int length, SerializationContext context )

@@ -22,7 +22,7 @@ internal class WordRecord : RecordBase2 {
 	public override void WriteFields(BinaryAccessor buffer, int offset, SerializationContext context)
 	{
 		buffer.WriteUInt16(offset, this.word);
-		this.wp = 2;
+		this.dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor buffer, int offset, int length, SerializationContext context)

@@ -40,7 +40,7 @@ internal class WordRecord2 : RecordBase2
     public override void WriteFields(BinaryAccessor writer, int pos, SerializationContext context)
     {
         writer.WriteUInt16(pos, this.value);
-        base.wp = 2;
+        base.dataSize = 2;
     }
 
     public override void ReadFields(BinaryAccessor reader, int startpos, int endpos, SerializationContext context)

@@ -28,7 +28,7 @@ internal class WordRecord3 : RecordBase2
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
 		accessor.WriteUInt16(offset, this.value);
-		wp = 2;
+		dataSize = 2;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

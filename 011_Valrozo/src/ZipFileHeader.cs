@@ -71,7 +71,7 @@ internal class ZipFileHeader : ExtraBase
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		wp = 16;
+		dataSize = 16;
 		accessor.WriteUInt16(offset, versionNeeded);
 		offset += 2;
 		accessor.WriteUInt16(offset, compressionMethod);

@@ -55,7 +55,7 @@ internal class WordField : RecordBase2 {
         // The word is written at the start of the block; nothing follows it, so the block needs
         // only 2 bytes from offset.
         destination.WriteUInt16(offset, this.word); //0
-        this.wp = ValueSize;
+        this.dataSize = ValueSize;
     }
 
     /// <summary>

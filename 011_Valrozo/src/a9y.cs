@@ -21,7 +21,7 @@ internal class SxDbExRecord : RecordBase2
 	{
 		accessor.WriteDouble(offset, this.refreshed);
 		accessor.WriteUInt32(offset + 8, this.formulaCount);
-		this.wp = 12;
+		this.dataSize = 12;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -35,7 +35,7 @@ internal class HFPictureRecord : RecordBase2
 		accessor.WriteByteRange(offset, c, 0, 12);
 		accessor.WriteUInt16(offset + 12, this.flags);
 		accessor.WriteByteRange(offset + d, this.drawing, 0, this.drawing.Length);
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

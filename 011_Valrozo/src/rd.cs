@@ -27,7 +27,7 @@ internal class HLinkTooltipRecord : RecordBase2
 		accessor.WriteRectFields(offset + 2, this.cells);
 		byte[] chars = System.Text.Encoding.Unicode.GetBytes(this.text + "\0");
 		accessor.WriteByteRange(offset + 10, chars, 0, chars.Length);
-		this.wp = this.GetSize(context);
+		this.dataSize = this.GetSize(context);
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

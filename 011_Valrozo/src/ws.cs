@@ -175,7 +175,7 @@ internal class HLinkRecord : RecordBase2
 		{
 			offset = WriteText(accessor, offset, this.location);
 		}
-		this.wp = offset - start;
+		this.dataSize = offset - start;
 	}
 
 	/// <summary>A HyperlinkString: the character count with the ending null, then the characters.</summary>

@@ -16,18 +16,18 @@ namespace Valrozo.Documents.Xls
 
         public override void WriteBody(Stream stream, Int32 position, ArrayList offsets, ArrayList records)
         {
-            if (wp > 0)
+            if (dataSize > 0)
             {
-                stream.Write(payload, 0, wp);
+                stream.Write(payload, 0, dataSize);
             }
         }
 
         public override void ReadBody(Stream stream)
         {
-            if (wp > 0)
+            if (dataSize > 0)
             {
-                payload = new Byte[wp];
-                stream.Read(payload, 0, wp);
+                payload = new Byte[dataSize];
+                stream.Read(payload, 0, dataSize);
             }
         }
 

@@ -34,7 +34,7 @@ namespace Valrozo.Documents.Xls
             a(stream, thirdValue);
             a(stream, secondValue);
             a(stream, fourthValue);
-            wp = HeaderSize;
+            dataSize = HeaderSize;
         }
 
         public override void ReadBody(Stream stream)

@@ -81,7 +81,7 @@ namespace Valrozo.Documents.Xls
             accessor.WriteStringRef(ref offset, note);
             accessor.WriteByte(offset, (byte)0);
             offset++;
-            wp = offset - start;
+            dataSize = offset - start;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

@@ -47,7 +47,7 @@ namespace Valrozo.Documents.Xls
         }
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
-            wp = GetSize(context);
+            dataSize = GetSize(context);
             accessor.WriteUInt16(offset, (ushort)2151);
             accessor.WriteByteRange(offset + 11, headerBytes, 0, 8);
             if (isExtended)

@@ -30,7 +30,7 @@ namespace Valrozo.Documents.Xls
         {
             accessor.WriteUInt16(offset, id);
             accessor.WriteInt16(offset + 2, delta);
-            wp = 4;
+            dataSize = 4;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

@@ -48,14 +48,14 @@ namespace Valrozo.Documents.Xls
             a(stream, nextIndex);
             a(stream, checksum);
             a(stream, entryCount);
-            wp = HeaderSize;
+            dataSize = HeaderSize;
             index = 0;
             count = entries.Count;
             while (index < count)
             {
                 ((IndexEntry)entries[index]).WriteTo(stream);
                 index++;
-                wp += IndexEntry.GetSize();
+                dataSize += IndexEntry.GetSize();
             }
         }
 
@@ -94,7 +94,7 @@ namespace Valrozo.Documents.Xls
             entryCount = b(stream);
             if (nextIndex > 0)
             {
-                available = (wp - HeaderSize) / IndexEntry.GetSize();
+                available = (dataSize - HeaderSize) / IndexEntry.GetSize();
                 index = 0;
                 while (index < nextIndex - 1 && index < available)
                 {

@@ -82,7 +82,7 @@ namespace Valrozo.Documents.Xls
             accessor.WriteUInt16(offset + 18, labelLength);
             offset += 20;
             accessor.WriteStringWithFlag(ref offset, label, false);
-            wp = offset - start;
+            dataSize = offset - start;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

@@ -25,7 +25,7 @@ namespace Valrozo.Documents.Xls
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
             accessor.WriteUInt16(offset, mode);
-            wp = 2;
+            dataSize = 2;
             this.z(13);
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)

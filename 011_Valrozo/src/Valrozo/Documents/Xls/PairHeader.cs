@@ -31,7 +31,7 @@ namespace Valrozo.Documents.Xls
 
         public override void WriteBody(Stream stream, Int32 position, ArrayList offsets, ArrayList records)
         {
-            wp = RecordSize;
+            dataSize = RecordSize;
             a(stream, offset);
             a(stream, count);
         }

@@ -35,7 +35,7 @@ namespace Valrozo.Documents.Xls
 
         public override void WriteBody(Stream stream, Int32 position, ArrayList offsets, ArrayList records)
         {
-            wp = HeaderSize;
+            dataSize = HeaderSize;
             a(stream, firstValue);
             a(stream, secondValue);
             a(stream, thirdValue);

@@ -36,7 +36,7 @@ namespace Valrozo.Documents.Xls
             accessor.WriteUInt16(offset + 2, valueB);
             accessor.WriteUInt16(offset + 4, valueC);
             accessor.WriteUInt16(offset + 6, valueD);
-            wp = 8;
+            dataSize = 8;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

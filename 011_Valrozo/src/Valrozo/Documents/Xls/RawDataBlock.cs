@@ -20,24 +20,24 @@ namespace Valrozo.Documents.Xls
         {
             if (data != null)
             {
-                wp = data.Length;
+                dataSize = data.Length;
             }
             else
             {
-                wp = 0;
+                dataSize = 0;
             }
-            if (wp > 0)
+            if (dataSize > 0)
             {
-                stream.Write(data, 0, wp);
+                stream.Write(data, 0, dataSize);
             }
         }
 
         public override void ReadBody(Stream stream)
         {
-            if (wp > 0)
+            if (dataSize > 0)
             {
-                data = new Byte[wp];
-                stream.Read(data, 0, wp);
+                data = new Byte[dataSize];
+                stream.Read(data, 0, dataSize);
             }
         }
     }

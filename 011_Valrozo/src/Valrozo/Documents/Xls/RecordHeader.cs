@@ -65,7 +65,7 @@ namespace Valrozo.Documents.Xls
 
     public override void WriteFields(BinaryAccessor buffer, int offset, SerializationContext context)
     {
-      this.wp = base.a(context);
+      this.dataSize = base.a(context);
       buffer.WriteUInt16(offset, this.format);
       buffer.WriteBool(offset, this.locked, 0);
       buffer.WriteBool(offset, this.visible, 1);

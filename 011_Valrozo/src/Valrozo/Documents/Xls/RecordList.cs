@@ -66,12 +66,12 @@ namespace Valrozo.Documents.Xls
 
         public override void WriteBody(Stream stream, Int32 position, ArrayList offsets, ArrayList records)
         {
-            wp = 0;
+            dataSize = 0;
             if (offsets != null)
             {
                 if (records != null)
                 {
-                    offsets.Add(wp + position);
+                    offsets.Add(dataSize + position);
                     records.Add(entries);
                 }
             }

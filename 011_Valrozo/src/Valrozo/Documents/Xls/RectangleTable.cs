@@ -36,7 +36,7 @@ namespace Valrozo.Documents.Xls
 		public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 		{
 			accessor.WriteUInt16(offset, count);
-			wp = this.GetSize(context);
+			dataSize = this.GetSize(context);
 			offset += 2;
 			for (int i = 0; i < count; ++i)
 			{
@@ -50,7 +50,7 @@ namespace Valrozo.Documents.Xls
 
 		private void Validate()
 		{
-			if ((wp - 2) % 8 != 0 || wp != (int)count * 8 + 2)
+			if ((dataSize - 2) % 8 != 0 || dataSize != (int)count * 8 + 2)
 				throw new DataException(Module.Decode("X", 4));
 		}
 

@@ -30,7 +30,7 @@ namespace Valrozo.Documents.Xls
         }
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
-            wp = 14;
+            dataSize = 14;
             accessor.WriteInt32(offset, start);
             offset += 4;
             accessor.WriteInt32(offset, length);

@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Xls
             accessor.WriteUInt16(offset, code);
             accessor.WriteBool(offset, isReady, 0);
             accessor.WriteBool(offset, isActive, 1);
-            wp = 2;
+            dataSize = 2;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

@@ -27,7 +27,7 @@ namespace Valrozo.Documents.Xls
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
             accessor.WriteUInt16(offset, this.nodeType);
-            wp = 2;
+            dataSize = 2;
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
         {

@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Xls
         }
         public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
         {
-            wp = 2;
+            dataSize = 2;
             accessor.WriteUInt16(offset, this.rawValue);
         }
         public override void ReadFields(BinaryAccessor accessor, int offset, int size, SerializationContext context)
