@@ -89,7 +89,7 @@ internal class CellImageSet : ProxyWrapper
 		this.Shapes().RemoveChild(picture);
 		if (picture.GetImageId() > 0u)
 		{
-			this.sheet.k.GetImageEncoder().RemoveImage(picture.GetImageId(), true);
+			this.sheet.ownerWorkbook.GetImageEncoder().RemoveImage(picture.GetImageId(), true);
 		}
 	}
 

@@ -6,7 +6,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 {
     public bool IsAttached()
     {
-        return base.k.@as();
+        return base.ownerWorkbook.@as();
     }
 
     public bool IsPendingActivation()
@@ -356,7 +356,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 
     public AxisModel GetResultCache()
     {
-        if (this.Cache == null && !base.k.@as())
+        if (this.Cache == null && !base.ownerWorkbook.@as())
         {
             this.Cache = new AxisModel(this.h7(), this, true);
         }

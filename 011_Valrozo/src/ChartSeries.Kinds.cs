@@ -348,7 +348,7 @@ SetSeriesIndex(value);
 [System.Runtime.CompilerServices.SpecialName]
 public AxisModel GetTitleBox()
 {
-if (!base.k.@as())
+if (!base.ownerWorkbook.@as())
 {
 IsListeningState();
 }
@@ -531,7 +531,7 @@ return b2;
 [System.Runtime.CompilerServices.SpecialName]
 public Document2 GetPlot()
 {
-return base.k;
+return base.ownerWorkbook;
 }
 [System.Runtime.CompilerServices.SpecialName]
 public bool IsNonAxisKind()

@@ -287,15 +287,15 @@ internal partial class ChartSeries
 		this.activeUnit = new DocumentView(owner, this, empty);
 		this.pairedUnit = new DocumentView(owner, this, false);
 		this.pairedUnit.Setup(false);
-		bool loading = this.k.IsLoading();
-		this.k.SetLoading(!empty || loading);
+		bool loading = this.ownerWorkbook.IsLoading();
+		this.ownerWorkbook.SetLoading(!empty || loading);
 		try
 		{
 			this.activeUnit.InitializeTree();
 		}
 		finally
 		{
-			this.k.SetLoading(loading);
+			this.ownerWorkbook.SetLoading(loading);
 		}
 		this.properties = (ChartTheme)RecordFactory2.Create(ShtPropsId);
 		ChartRecords.SetBytes(this.properties, new byte[] { 0x0A, 0x00, 0x00, 0x00 });
@@ -356,14 +356,14 @@ internal partial class ChartSeries
 	/// <summary>Builds the chart model from the kept records (once; the records are then dropped).</summary>
 	internal override void Refresh()
 	{
-		if (this.f.Count == 0 || this.IsMaterializing() || this.k == null || this.k.IsLoading())
+		if (this.f.Count == 0 || this.IsMaterializing() || this.ownerWorkbook == null || this.ownerWorkbook.IsLoading())
 		{
 			return;
 		}
 		ArrayList records = new ArrayList(this.f);
 		this.t(true);
-		bool loading = this.k.IsLoading();
-		this.k.SetLoading(true);
+		bool loading = this.ownerWorkbook.IsLoading();
+		this.ownerWorkbook.SetLoading(true);
 		try
 		{
 			this.CreateParts(false);
@@ -375,7 +375,7 @@ internal partial class ChartSeries
 		}
 		finally
 		{
-			this.k.SetLoading(loading);
+			this.ownerWorkbook.SetLoading(loading);
 			this.t(false);
 		}
 	}
@@ -1165,7 +1165,7 @@ internal partial class ChartSeries
 
 	internal Document2 GetDocument()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
 	/// <summary>Whether the chart is unchanged since it was read, so its XML part can be kept as it is.</summary>
@@ -1257,7 +1257,7 @@ internal partial class ChartSeries
 
 	bool IWorksheetPart2.IsReadOnly()
 	{
-		return this.k.IsReadOnly();
+		return this.ownerWorkbook.IsReadOnly();
 	}
 
 	string IWorksheetPart2.Name()
@@ -1287,7 +1287,7 @@ internal partial class ChartSeries
 
 	void IWorksheetPart2.TabColor(Color value)
 	{
-		this.SetBaseBinding(this.k.GetColorIndex(value, 8));
+		this.SetBaseBinding(this.ownerWorkbook.GetColorIndex(value, 8));
 	}
 
 	int IWorksheetPart2.Index()
@@ -1307,7 +1307,7 @@ internal partial class ChartSeries
 
 	Document2 IWorksheetPart2.Document()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
 	#endregion

@@ -10,7 +10,7 @@ using System.Drawing;
 internal abstract partial class SheetBase : ProxyWrapper
 {
 	/// <summary>The workbook.</summary>
-	internal Document2 k;
+	internal Document2 ownerWorkbook;
 
 	/// <summary>Last used row (1-based), -1 while the sheet is empty.</summary>
 	internal int z = -1;
@@ -59,7 +59,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	internal SheetBase(OwnerContext owner, object parent, RecordReader reader, ControlSite site, bool hasXF, Hashtable tableStyle, IBlockWriter writer)
 		: this(owner, parent)
 	{
-		this.k.SetLoading(true);
+		this.ownerWorkbook.SetLoading(true);
 		// Held as being materialized while read: a part looked up on the way builds nothing before its records are kept.
 		this.t(true);
 		try
@@ -73,15 +73,15 @@ internal abstract partial class SheetBase : ProxyWrapper
 		finally
 		{
 			this.t(false);
-			this.k.SetLoading(false);
+			this.ownerWorkbook.SetLoading(false);
 		}
 	}
 
 	/// <summary>Finds the workbook; every constructor calls it.</summary>
 	internal virtual void Initialize()
 	{
-		this.k = this.FindWorkbook();
-		if (this.k == null)
+		this.ownerWorkbook = this.FindWorkbook();
+		if (this.ownerWorkbook == null)
 		{
 			throw new ArgumentNullException(Module.Decode("", 8));
 		}
@@ -342,23 +342,23 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal Document2 Document
 	{
-		get { return this.k; }
-		set { this.k = value; }
+		get { return this.ownerWorkbook; }
+		set { this.ownerWorkbook = value; }
 	}
 
 	internal Document2 Context
 	{
-		get { return this.k; }
+		get { return this.ownerWorkbook; }
 	}
 
 	internal Document2 Workbook()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
 	internal Document2 hz()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
 	internal IList RawRecords
@@ -369,13 +369,13 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Tab position of the sheet.</summary>
 	internal int GetIndex()
 	{
-		return ((IList)this.k.GetSheets()).IndexOf(this);
+		return ((IList)this.ownerWorkbook.GetSheets()).IndexOf(this);
 	}
 
 	/// <summary>Makes the sheet the workbook's active one.</summary>
 	internal void Activate()
 	{
-		this.k.a(this);
+		this.ownerWorkbook.a(this);
 	}
 
 	internal void a8()
@@ -588,7 +588,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal SettingsStore GetSettings()
 	{
-		return this.k.GetSettings();
+		return this.ownerWorkbook.GetSettings();
 	}
 
 	#endregion

@@ -29,7 +29,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	}
 	private int FindLastVisibleIndex(int A_0) {
 		Worksheet bu = null;
-		for (int bp = A_0, br = base.k.ey(); bp < br; bp++) { if ((bu = base.k.bg().b(bp) as Worksheet) != null) return bu.gt(); } return base.k.b4().Count - 1;
+		for (int bp = A_0, br = base.ownerWorkbook.ey(); bp < br; bp++) { if ((bu = base.ownerWorkbook.bg().b(bp) as Worksheet) != null) return bu.gt(); } return base.ownerWorkbook.b4().Count - 1;
 	}
 
 	#endregion
@@ -38,17 +38,17 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void SelectCell(int A_0, int A_1) { this.Refresh(); this.GridCoreAccess().e(A_0, A_1); }
 	internal bool HasValue(int A_0, int A_1) { this.Refresh(); return cellStore.q().l(A_0, A_1) > 0; }
 	internal ExportState ComputeSpan(int A_0, int A_1, bool A_2) { this.Refresh(); return cellStore.q().a(A_0, A_1, A_2); }
-	internal double GetColumnWidth(int A_0) { if (A_0 < 1 || A_0 > base.k.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_281", 18)); return this.GetScale(A_0); }
-	internal int GetRowIndex(int A_0) { if (A_0 < 1 || A_0 > base.k.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_282", 6)); double bp = this.GetScale(A_0); return this.ScaleToInt(bp); }
+	internal double GetColumnWidth(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_281", 18)); return this.GetScale(A_0); }
+	internal int GetRowIndex(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_282", 6)); double bp = this.GetScale(A_0); return this.ScaleToInt(bp); }
 	internal CellView GetRowView(int A_0) {
 		this.Refresh();
-		if (A_0 < 1 || A_0 > base.k.aw()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
+		if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
 		CellHandle bp = cells[A_0];
-		return new ItemEditor(base.k, bp != null ? bp.Level() : base.k.bo());
+		return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo());
 	}
-	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.k, bp != null ? bp.Level() : base.k.bo()); }
+	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo()); }
 	internal CellView GetViewAt(int A_0) {
-		if (A_0 >= 1 && A_0 <= base.k.by()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.k, (bp != null && base.k.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.k.bo())); }
+		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.by()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.bo())); }
 		throw new System.ArgumentOutOfRangeException(Module.Decode("pt_285", 14), A_0, Module.Decode("pt_285", 14));
 	}
 	internal string GetText(int A_0, int A_1)
@@ -73,17 +73,17 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return Weekday.Formula;
 	}
 	internal CellFormat5 GetCellByOffset(long A_0) { this.Refresh(); CellAddress bp = cellStore.l(A_0); if (bp == null)
-{		return null; } int br = bp.ShortValue(); return base.k.ay().a(br); }
-	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.k.ay(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.k.eh().a(br.bo()); }
+{		return null; } int br = bp.ShortValue(); return base.ownerWorkbook.ay().a(br); }
+	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.ownerWorkbook.ay(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.ownerWorkbook.eh().a(br.bo()); }
 	private Level GetCellKind(int A_0, int A_1, bool A_2) {
 		int bp;
 		if (A_2) { CellData br = cells[A_1]; if (br == null) return Level.Blank; bp = br.d(); }
-		else { CellAddress bu = cellStore.b(A_0, A_1); bp = (bu == null) ? base.k.bo() : bu.ShortValue(); }
-		CellFormat5 bw = base.k.ay().a(bp); int bz = bw.Level(); SymbolEntry cc = base.k.fj().a(bz); return cc.GetValue(1d);
+		else { CellAddress bu = cellStore.b(A_0, A_1); bp = (bu == null) ? base.ownerWorkbook.bo() : bu.ShortValue(); }
+		CellFormat5 bw = base.ownerWorkbook.ay().a(bp); int bz = bw.Level(); SymbolEntry cc = base.ownerWorkbook.fj().a(bz); return cc.GetValue(1d);
 	}
-	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.k.el()); }
-	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.k.el(), A_3); }
-	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.k.el(), A_3, A_4); }
+	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.ownerWorkbook.el()); }
+	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.ownerWorkbook.el(), A_3); }
+	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.ownerWorkbook.el(), A_3, A_4); }
 	internal string FormatWithFormatter(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValues(--A_0, --A_1, bp, A_2, A_3); }
 	private string FormatValues(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4)
 	{
@@ -99,23 +99,23 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return cellStore.q().h(A_0, A_1);
 	}
 	private string FormatDisplay(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4, bool A_5) { if (A_2 == null) return null; return Module.Decode("pt_289", 16) + A_4.a(A_2, A_0, A_1, A_3, null, false, A_5, this); }
-	private string GetCellText(CellBuffer A_0) { StoredRecord bp = this.GridCoreAccess().i(((DataRecordBase)A_0).LeftValue() + 1, A_0.RightValue() + 1); if (bp == null) return null; return base.k.el().a(bp.Entries2(), bp.Depth(), bp.Top(), false); }
+	private string GetCellText(CellBuffer A_0) { StoredRecord bp = this.GridCoreAccess().i(((DataRecordBase)A_0).LeftValue() + 1, A_0.RightValue() + 1); if (bp == null) return null; return base.ownerWorkbook.el().a(bp.Entries2(), bp.Depth(), bp.Top(), false); }
 	internal bool HasAnnotation(int A_0, int A_1) { this.Refresh(); return cellStore.q().b(A_0, A_1) > 0; }
 	internal string GetFormula(int A_0, int A_1) { this.Refresh(); return cellStore.q().k(A_0, A_1); }
 	internal double GetNumber(int A_0, int A_1) { this.Refresh(); return cellStore.q().d(A_0, A_1); }
-	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.q().a(A_0, A_1, base.k.ar()); }
+	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.q().a(A_0, A_1, base.ownerWorkbook.ar()); }
 	private int AdjustIndex(int A_0, int A_1, Tier A_2) { switch (A_2) { case Tier.Backward: A_0--; return A_0; case Tier.Forward: A_0 += A_1; return A_0; } A_0 = -1; return A_0; }
-	private int ResolveIndex(int A_0, System.Collections.Hashtable A_1) { if (null == A_1) throw new ArgumentNullException(Module.Decode("pt_290", 12)); BoolTarget bp = (BoolTarget)base.k.ft()[A_0]; int br = bp.an(); return (int)A_1[br]; }
+	private int ResolveIndex(int A_0, System.Collections.Hashtable A_1) { if (null == A_1) throw new ArgumentNullException(Module.Decode("pt_290", 12)); BoolTarget bp = (BoolTarget)base.ownerWorkbook.ft()[A_0]; int br = bp.an(); return (int)A_1[br]; }
 	internal TextRecord GetFrame(int A_0) { if (A_0 >= 0) { this.Refresh(); if (aqx != null)
 				return aqx.b(A_0) as TextRecord; return null; }
 		throw new ArgumentOutOfRangeException(Module.Decode("pt_291", 4)); }
 	internal double GetMeasure(int A_0, int A_1) { this.Refresh(); return cellStore.q().m(A_0, A_1); }
-	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.q().a(A_0, this.h9().l(), A_1, base.k.fs()); }
+	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.q().a(A_0, this.h9().l(), A_1, base.ownerWorkbook.fs()); }
 	#endregion
 	#region Field3.5.6
 	internal CellRange ParseExpression(string A_0) {
 		if (A_0 == null || A_0.Length == 0) return null;
-		ExcelReferenceParser cs = (base.k.@as()) ? new ExcelReferenceParser(this.h7(), (object)base.k, System.Globalization.NumberFormatInfo.InvariantInfo, ',', ';') : base.k.el(); FormulaToken[] bp = cs.d(A_0);
+		ExcelReferenceParser cs = (base.ownerWorkbook.@as()) ? new ExcelReferenceParser(this.h7(), (object)base.ownerWorkbook, System.Globalization.NumberFormatInfo.InvariantInfo, ',', ';') : base.ownerWorkbook.el(); FormulaToken[] bp = cs.d(A_0);
 		Stack br = new System.Collections.Stack();
 		List<CellRange> bu = new System.Collections.Generic.List<CellRange>(); int bw = 0, bz = bp.Length;
 		for (; bw < bz; bw++) {

@@ -83,7 +83,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	{
 		int cellRecordOffset = ResolveIndex(row, column);
 		CellBuffer cellRecord = (CellBuffer)ApplyCellStyle(RecordKind2.Merged, row, column, cellRecordOffset);
-		cellRecord.a(k.el().a(text, this, null, row - 1, column - 1, parse));
+		cellRecord.a(ownerWorkbook.el().a(text, this, null, row - 1, column - 1, parse));
 		AssignRecord(column, row, cellRecord);
 	}
 
@@ -101,7 +101,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			}
 			return;
 		}
-		if (index < 0 || index >= k.ar().g())
+		if (index < 0 || index >= ownerWorkbook.ar().g())
 		{
 			throw new ArgumentOutOfRangeException("AccessViolationException");
 		}
@@ -148,7 +148,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal void SetRowHeight(int rowIndex, double height)
 	{
-		if (rowIndex < 1 || rowIndex > k.by())
+		if (rowIndex < 1 || rowIndex > ownerWorkbook.by())
 		{
 			throw new ArgumentOutOfRangeException("rowIndex", rowIndex, "Specified row is out of range!");
 		}
@@ -162,7 +162,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private void StoreTextCell(int row, int column, string text)
 	{
 		int cellRecordOffset = ResolveIndex(row, column);
-		int num = k.ar().c(text);
+		int num = ownerWorkbook.ar().c(text);
 		CellRecord2 record = (CellRecord2)ApplyCellStyle(RecordKind2.Protected, row, column, cellRecordOffset);
 		record.a(num);
 		AssignRecord(column, row, record);
@@ -214,7 +214,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void SetColumnHidden(int index, bool visible)
 	{
 		Refresh();
-		if (index < 0 || index > k.aw())
+		if (index < 0 || index > ownerWorkbook.aw())
 		{
 			throw new ArgumentOutOfRangeException("index", index, "SheetIndex can not be < 0");
 		}
@@ -224,7 +224,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			column = (CellData)RecordFactory2.Create(RecordKind2.bz);
 			column.b((ushort)(index - 1));
 			column.d((ushort)(index - 1));
-			column.e((ushort)k.bo());
+			column.e((ushort)ownerWorkbook.bo());
 			cells[index] = column;
 		}
 		else if (visible && column.k() == 0)
@@ -237,7 +237,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	/// <summary>Shows (<paramref name="locked"/> true) or hides a row: the ROW record's zero-height bit (fDyZero).</summary>
 	internal void SetColumnLocked(int index, bool locked)
 	{
-		if (index < 1 || index > k.by())
+		if (index < 1 || index > ownerWorkbook.by())
 		{
 			throw new ArgumentOutOfRangeException("rowIndex");
 		}
@@ -377,11 +377,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			Segment segment = (Segment)token;
 			int sheetIndex = segment.gf();
 			int itemIndex = segment.d();
-			if (k.q(sheetIndex))
+			if (ownerWorkbook.q(sheetIndex))
 			{
 				continue;
 			}
-			CacheNode node = k.c9().a(sheetIndex);
+			CacheNode node = ownerWorkbook.c9().a(sheetIndex);
 			segment.b((ushort)(node.a(itemIndex - 1) + 1));
 		}
 	}
@@ -402,7 +402,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			throw new ArgumentOutOfRangeException("defaultWidth");
 		}
 		cellStore.c(width);
-		int defaultWidth = k.bo();
+		int defaultWidth = ownerWorkbook.bo();
 		int num = 0;
 		int num2 = cells.Length;
 		while (true)

@@ -35,7 +35,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal int ComputeSlot(int index, Document2 source, Hashtable map) {
-        return base.k.ay().a(source.ay().a(index), map);
+        return base.ownerWorkbook.ay().a(source.ay().a(index), map);
     }
 
     internal override void Initialize() {
@@ -47,8 +47,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         dataBinding = new DataBinding(this.Owner(), this);
         Rows = new KeyedItemList(this.Owner(), this);
         Merges = new RegionCollection(this.Owner(), this);
-        cells = new CellData[base.k.aw() + 2];
-        at(base.k.b4().Count);
+        cells = new CellData[base.ownerWorkbook.aw() + 2];
+        at(base.ownerWorkbook.b4().Count);
         dirtyFrames = new ArrayList();
         this.b(this.Owner().p());
         c(this.Owner().r());
@@ -121,7 +121,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal double GetHeight(int row, bool unused) {
-        if (row < 1 || row > base.k.by()) {
+        if (row < 1 || row > base.ownerWorkbook.by()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", 7));
         }
         BinaryTableReader info = GetSnapshot(row - 1, false);
@@ -191,24 +191,24 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     internal void InsertCells(int index, int count, Tier mode) {
         int message = 17;
         this.Refresh();
-        if (index < 1 || index > base.k.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message));
         }
         if (!TryExpandRight(index, count, mode)) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (!gy().a(index, count, false, base.k.aw())) {
+        if (!gy().a(index, count, false, base.ownerWorkbook.aw())) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (count < 1 || count > base.k.aw()) {
+        if (count < 1 || count > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)count, Module.Decode("", message));
         }
         int first = bjy;
         if (Protection != null) {
             Protection.b(index, count);
         }
-        base.k.fc().a(index, count, gh());
-        if (index <= bkb && bjz > 0 && bjz <= base.k.by()) {
+        base.ownerWorkbook.fc().a(index, count, gh());
+        if (index <= bkb && bjz > 0 && bjz <= base.ownerWorkbook.by()) {
             if (index >= first) {
                 first = index;
             }
@@ -225,7 +225,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     private void ShiftCells2(int index, int count, Tier mode) {
         this.Refresh();
         CellData data = null;
-        for (int target = base.k.aw(); target > index + count - 1; target--) {
+        for (int target = base.ownerWorkbook.aw(); target > index + count - 1; target--) {
             int source = target - count;
             data = cells[source];
             if (data != null) {
@@ -266,21 +266,21 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     internal void RemoveCells(int index, int count, Tier mode) {
         int message = 7;
         this.Refresh();
-        if (index < 1 || index > base.k.by()) {
+        if (index < 1 || index > base.ownerWorkbook.by()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message));
         }
         if (!TryExpandLeft(index, count, mode)) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (!gy().a(index, count, true, base.k.by())) {
+        if (!gy().a(index, count, true, base.ownerWorkbook.by())) {
             throw new ArgumentException(Module.Decode("", message));
         }
         if (Protection != null) {
             Protection.e(index, count);
         }
-        base.k.fc().b(index, count, gh());
+        base.ownerWorkbook.fc().b(index, count, gh());
         if (index <= base.z) {
-            if (bjy >= base.k.aw()) {
+            if (bjy >= base.ownerWorkbook.aw()) {
                 base.z += count;
                 cellStore.q().a(index - 1, count);
             } else {
@@ -345,13 +345,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     private bool CheckSlot(int index, bool ignoreBlank) {
         int message = 9;
         this.Refresh();
-        if (index < 1 || index > base.k.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)index, Module.Decode("", message));
         }
         if (index < bjy || index > bkb) {
             return true;
         }
-        int defaultStyle = base.k.bo();
+        int defaultStyle = base.ownerWorkbook.bo();
         for (int row = bjz; row <= base.z; row++) {
             long key = CellRange2.ToLinearIndex(index, row);
             if (!cellStore.i(key)) {
@@ -373,7 +373,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal bool IsCellEmpty(int index) {
-        if (index < 1 || index > base.k.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", 0), (object)index, Module.Decode("", 0));
         }
         this.Refresh();

@@ -254,7 +254,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 else if (!items.ContainsKey(item.cb()))
                 {
                     MetadataRecord record = (MetadataRecord)item.b6().Clone();
-                    EntryCollection2.CopyDefinition(record, item.a6(), sheetMap, itemMap, base.k);
+                    EntryCollection2.CopyDefinition(record, item.a6(), sheetMap, itemMap, base.ownerWorkbook);
                     CellFormula created = items.CreateFromDescriptor(record);
                     indexMap[key] = created.e6();
                 }

@@ -99,7 +99,7 @@ internal partial class Worksheet
 	/// <summary>The range of the whole sheet.</summary>
 	internal CellRange GetAllCells()
 	{
-		this.EnsureActiveRegion(1, 1, base.k.by(), base.k.aw());
+		this.EnsureActiveRegion(1, 1, base.ownerWorkbook.by(), base.ownerWorkbook.aw());
 		return this.activeRegion;
 	}
 
@@ -127,7 +127,7 @@ internal partial class Worksheet
 		{
 			return true;
 		}
-		int defaultStyle = base.k.bo();
+		int defaultStyle = base.ownerWorkbook.bo();
 		for (int column = this.bjy; column <= this.bkb; column++)
 		{
 			long key = CellRange2.ToLinearIndex(column, row);
@@ -164,38 +164,38 @@ internal partial class Worksheet
 
 	private Document2 workbook
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
 	private Document2 Book
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
 	private Document2 Parameters
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
 	private Document2 Settings
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
 	private Document2 document
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
 	internal new Document2 Workbook
 	{
-		get { return base.k; }
+		get { return base.ownerWorkbook; }
 	}
 
-	internal Document2 GetWorkbook() { return base.k; }
-	internal Document2 GetDocument() { return base.k; }
-	internal Document2 GetParentWorkbook() { return base.k; }
-	internal Document2 hl() { return base.k; }
+	internal Document2 GetWorkbook() { return base.ownerWorkbook; }
+	internal Document2 GetDocument() { return base.ownerWorkbook; }
+	internal Document2 GetParentWorkbook() { return base.ownerWorkbook; }
+	internal Document2 hl() { return base.ownerWorkbook; }
 	internal OwnerContext GetOwner() { return this.Owner(); }
 	internal OwnerContext GetEnvironment() { return this.Owner(); }
 
@@ -286,7 +286,7 @@ internal partial class Worksheet
 	/// <summary>Moves the sheet to a tab position.</summary>
 	internal void ag(int position)
 	{
-		base.k.GetSheets().Resize(this.eo(), position);
+		base.ownerWorkbook.GetSheets().Resize(this.eo(), position);
 	}
 
 	/// <summary>Whether the sheet's tab is selected.</summary>
@@ -361,5 +361,5 @@ internal partial class Worksheet
 	private int minRow { get { return this.bjz; } }
 	private int rowCount { get { return base.z - this.bjz + 1; } }
 
-	internal int MaxColumn() { return base.k.MaxColumn(); }
+	internal int MaxColumn() { return base.ownerWorkbook.MaxColumn(); }
 }

@@ -41,7 +41,7 @@ internal partial class Worksheet : IWorksheetPart2
 
 	bool IWorksheetPart2.IsReadOnly()
 	{
-		return base.k.IsReadOnly();
+		return base.ownerWorkbook.IsReadOnly();
 	}
 
 	string IWorksheetPart2.Name()
@@ -71,7 +71,7 @@ internal partial class Worksheet : IWorksheetPart2
 
 	void IWorksheetPart2.TabColor(Color value)
 	{
-		this.SetBaseBinding(base.k.GetColorIndex(value, 8));
+		this.SetBaseBinding(base.ownerWorkbook.GetColorIndex(value, 8));
 	}
 
 	int IWorksheetPart2.Index()
@@ -91,6 +91,6 @@ internal partial class Worksheet : IWorksheetPart2
 
 	Document2 IWorksheetPart2.Document()
 	{
-		return base.k;
+		return base.ownerWorkbook;
 	}
 }

@@ -14,7 +14,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void InvalidateRange(int start, int count)
 	{
 		Refresh();
-		if (start < 1 || start > base.k.aw())
+		if (start < 1 || start > base.ownerWorkbook.aw())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
 		}
@@ -22,9 +22,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
 		}
-		if (start + count > base.k.aw())
+		if (start + count > base.ownerWorkbook.aw())
 		{
-			count = base.k.aw() - start;
+			count = base.ownerWorkbook.aw() - start;
 		}
 		if (count == 0)
 		{
@@ -65,7 +65,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				Protection.c(start, count);
 			}
 		}
-		base.k.fc().b(start, gh(), count);
+		base.ownerWorkbook.fc().b(start, gh(), count);
 		ShiftCells(start, count, Tier.Standard);
 		gy().a(start, count, false, true);
 		if (a6().GetColumnEnd() < start)
@@ -92,7 +92,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 9));
 		}
-		if (start > base.k.by() - count + 1)
+		if (start > base.ownerWorkbook.by() - count + 1)
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡럣딥귧듅딣팥", 9));
 		}
@@ -130,7 +130,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				Protection.a(start, count);
 			}
 		}
-		base.k.fc().a(start, gh(), count);
+		base.ownerWorkbook.fc().a(start, gh(), count);
 		gy().a(start, count, true, true);
 		int num = Math.Min(last - start + 1, count);
 		if (num > 0)
@@ -141,21 +141,21 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal void WireHandlers()
 	{
-		if (base.k.fn().f(Module.Decode("쬹뺣늋", 2)))
+		if (base.ownerWorkbook.fn().f(Module.Decode("쬹뺣늋", 2)))
 		{
-			((object)base.k.fn().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
+			((object)base.ownerWorkbook.fn().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
 		}
 	}
 
 	internal int SnapDown(int value)
 	{
-		return (int)(base.k.b((double)value / 256.0) * 256.0);
+		return (int)(base.ownerWorkbook.b((double)value / 256.0) * 256.0);
 	}
 
 	internal int SnapUp(int value)
 	{
-		double width = base.k.e((double)value / 256.0);
-		return (int)(base.k.a(width) * 256.0);
+		double width = base.ownerWorkbook.e((double)value / 256.0);
+		return (int)(base.ownerWorkbook.a(width) * 256.0);
 	}
 
 	internal DataTable ToDataTable(CellRange range, CellFlags options)
@@ -180,11 +180,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal DataTable BuildDataTable(int firstRow, int firstColumn, int rowCount, int columnCount, CellFlags options)
 	{
-		if (firstRow < 1 || firstRow > base.k.by())
+		if (firstRow < 1 || firstRow > base.ownerWorkbook.by())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡벣", 17));
 		}
-		if (firstColumn < 1 || firstColumn > base.k.aw())
+		if (firstColumn < 1 || firstColumn > base.ownerWorkbook.aw())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡", 17));
 		}
@@ -194,8 +194,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		bool flag3 = (options & CellFlags.d) != 0;
 		bool flag4 = (options & CellFlags.c) != 0;
 		DataTable dataTable = new DataTable(gh());
-		columnCount = Math.Min(columnCount, base.k.aw() - firstColumn + 1);
-		rowCount = Math.Min(rowCount + (flag ? 1 : 0), base.k.by() - firstRow + (flag ? 2 : 1));
+		columnCount = Math.Min(columnCount, base.ownerWorkbook.aw() - firstColumn + 1);
+		rowCount = Math.Min(rowCount + (flag ? 1 : 0), base.ownerWorkbook.by() - firstRow + (flag ? 2 : 1));
 		Weekday[] array = flag3 ? new Weekday[columnCount] : null;
 		int dataRow = flag ? (firstRow + 1) : firstRow;
 		for (int i = 0; i < columnCount; i++)
@@ -243,7 +243,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			RecordBase2 record = base.f[i];
 			if (Array.IndexOf<RecordKind2>(DisplayOptions.DefaultKeys, record.ek()) != -1)
 			{
-				return base.k.ff().a((IList)base.f, i);
+				return base.ownerWorkbook.ff().a((IList)base.f, i);
 			}
 			i++;
 		}
@@ -348,7 +348,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private CellRange[] FindRangesByName(string name)
 	{
 		Refresh();
-		IDictionary names = base.k.ar().b(name);
+		IDictionary names = base.ownerWorkbook.ar().b(name);
 		return ToCellArray(cellStore.b(names));
 	}
 

@@ -48,7 +48,7 @@ internal partial class Worksheet
 			records.AddItem((IArchiveWriter)index);
 		}
 
-		base.k.ff().a(records);
+		base.ownerWorkbook.ff().a(records);
 		records.AddItem((IArchiveWriter)Header);
 
 		if (aqv != null)
@@ -140,7 +140,7 @@ internal partial class Worksheet
 		info.SetMaxSize((ushort)(lastColumn + 1));
 		info.d((ushort)255);
 		info.SetSectionIndex((ushort)SnapDown((int)(bo() * 256d)));
-		info.e((ushort)base.k.bo());
+		info.e((ushort)base.ownerWorkbook.bo());
 		records.AddItem((IArchiveWriter)info);
 	}
 
@@ -331,7 +331,7 @@ internal partial class Worksheet
 
 	internal void ApplyColumnWidth(int column, double width)
 	{
-		if (column < 1 || column > base.k.aw())
+		if (column < 1 || column > base.ownerWorkbook.aw())
 			throw new ArgumentOutOfRangeException(Module.Decode("", 3), column, Module.Decode("", 3));
 
 		if (GetScale(column) == width)
@@ -344,7 +344,7 @@ internal partial class Worksheet
 			ushort position = (ushort)(column - 1);
 			info.d(position);
 			info.SetMaxSize(position);
-			info.e((ushort)base.k.bo());
+			info.e((ushort)base.ownerWorkbook.bo());
 			info.SetSectionIndex((ushort)(Owner().p() * 256d));
 			cells[column] = info;
 		}

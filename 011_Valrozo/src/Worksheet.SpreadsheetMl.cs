@@ -60,5 +60,5 @@ internal partial class Worksheet
 	internal void SetLastIndex(int column) { this.SetLastColumn(column); }
 
 	/// <summary>The workbook, whose file format bounds the sheet's rows and columns.</summary>
-	internal Document2 GetLimits() { return base.k; }
+	internal Document2 GetLimits() { return base.ownerWorkbook; }
 }

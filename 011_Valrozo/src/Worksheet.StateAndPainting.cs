@@ -12,7 +12,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		if (restyle)
 		{
-			cell.e((ushort)base.k.bo());
+			cell.e((ushort)base.ownerWorkbook.bo());
 		}
 		cell.c((ushort)SnapUp((int)cell.k()));
 		cell.d();
@@ -174,7 +174,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal override void AddNode(RecordBase2 record, bool remap, Hashtable map)
 	{
-		if (base.k.c4() && record.ek() == RecordKind2.Merged)
+		if (base.ownerWorkbook.c4() && record.ek() == RecordKind2.Merged)
 		{
 			ApplyStyles((CellBuffer)record);
 		}
@@ -210,7 +210,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			DefColWidthRecord zoom = (DefColWidthRecord)record;
 			if (zoom.a() != 8)
 			{
-				zoomFactor = base.k.b((double)zoom.a());
+				zoomFactor = base.ownerWorkbook.b((double)zoom.a());
 			}
 			return;
 		}
@@ -302,7 +302,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		if (restyle)
 		{
-			header.e((ushort)base.k.bo());
+			header.e((ushort)base.ownerWorkbook.bo());
 			header.g(false);
 		}
 		GetSnapshot((int)header.q(), true).a(header, h9().f());
@@ -331,7 +331,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			return;
 		}
-		DocumentPackage package = base.k.a3();
+		DocumentPackage package = base.ownerWorkbook.a3();
 		a(package);
 	}
 
@@ -361,7 +361,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal double ToPixels(int value)
 	{
-		return base.k.a((double)value);
+		return base.ownerWorkbook.a((double)value);
 	}
 
 	internal override void ClearState(ControlSite site, bool disposing)
@@ -416,7 +416,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			Rows.Clear();
 		}
-		base.k.cn().d(gt());
+		base.ownerWorkbook.cn().d(gt());
 		Shapes.Clear();
 		Dispose();
 	}
