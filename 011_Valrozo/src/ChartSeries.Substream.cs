@@ -338,14 +338,14 @@ internal partial class ChartSeries
 			{
 				this.headerRecord = (ZipFileHeader)record;
 			}
-			this.f.Add(record);
+			this.keptRecords.Add(record);
 			return index + 1;
 		}
 		if (index == 0)
 		{
 			return index;
 		}
-		this.f.Add(record);
+		this.keptRecords.Add(record);
 		if (id == EofId)
 		{
 			return index <= 1 ? -1 : index - 1;
@@ -356,11 +356,11 @@ internal partial class ChartSeries
 	/// <summary>Builds the chart model from the kept records (once; the records are then dropped).</summary>
 	internal override void Refresh()
 	{
-		if (this.f.Count == 0 || this.IsMaterializing() || this.ownerWorkbook == null || this.ownerWorkbook.IsLoading())
+		if (this.keptRecords.Count == 0 || this.IsMaterializing() || this.ownerWorkbook == null || this.ownerWorkbook.IsLoading())
 		{
 			return;
 		}
-		ArrayList records = new ArrayList(this.f);
+		ArrayList records = new ArrayList(this.keptRecords);
 		this.t(true);
 		bool loading = this.ownerWorkbook.IsLoading();
 		this.ownerWorkbook.SetLoading(true);
@@ -370,7 +370,7 @@ internal partial class ChartSeries
 			this.ReadRecords(records);
 			this.WriteItems();
 			this.AfterRead();
-			this.f.Clear();
+			this.keptRecords.Clear();
 			this.w(true);
 		}
 		finally
@@ -994,10 +994,10 @@ internal partial class ChartSeries
 		this.ApplyOptions(records);
 		ChartSeries copy = (ChartSeries)this.MemberwiseClone();
 		copy.SetTarget(owner);
-		copy.f = new ItemCollection8();
+		copy.keptRecords = new ItemCollection8();
 		foreach (object record in records)
 		{
-			copy.f.Add((RecordBase2)((RecordBase2)record).Clone());
+			copy.keptRecords.Add((RecordBase2)((RecordBase2)record).Clone());
 		}
 		copy.series = null;
 		copy.itemList = new ArrayList();
@@ -1044,7 +1044,7 @@ internal partial class ChartSeries
 	/// <summary>Writes the chart substream; the legend goes into the first chart group first.</summary>
 	public override void ApplyOptions(ItemCollection2 items)
 	{
-		if (this.f.Count == 0)
+		if (this.keptRecords.Count == 0)
 		{
 			this.SyncLegend();
 		}

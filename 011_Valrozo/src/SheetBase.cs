@@ -13,16 +13,16 @@ internal abstract partial class SheetBase : ProxyWrapper
 	internal Document2 ownerWorkbook;
 
 	/// <summary>Last used row (1-based), -1 while the sheet is empty.</summary>
-	internal int z = -1;
+	internal int maxUsedRow = -1;
 
 	/// <summary>The records read for the sheet and kept as they are until it is materialized.</summary>
-	internal ItemCollection8 f = new ItemCollection8();
+	internal ItemCollection8 keptRecords = new ItemCollection8();
 
-	/// <summary>Whether the record being read has already been kept in <see cref="f"/> (where a part starts at it).</summary>
-	internal bool d;
+	/// <summary>Whether the record being read has already been kept in <see cref="keptRecords"/> (where a part starts at it).</summary>
+	internal bool recordKept;
 
 	/// <summary>The Office Open XML part of the sheet, which reads the sheet's content when it is materialized.</summary>
-	internal CommentsWriter bjv;
+	internal CommentsWriter xmlPart;
 
 	private bool materializing;
 	private bool materialized;
@@ -126,15 +126,15 @@ internal abstract partial class SheetBase : ProxyWrapper
 			return index;
 		}
 		this.AddNode(record, append, map);
-		if (!this.d)
+		if (!this.recordKept)
 		{
-			this.f.Add(record);
+			this.keptRecords.Add(record);
 		}
-		this.d = false;
+		this.recordKept = false;
 		return index;
 	}
 
-	/// <summary>Sorts a record read into the sheet's parts (overrides); the reader keeps in <see cref="f"/> each one not kept here.</summary>
+	/// <summary>Sorts a record read into the sheet's parts (overrides); the reader keeps in <see cref="keptRecords"/> each one not kept here.</summary>
 	internal virtual void AddNode(RecordBase2 record, bool remap, Hashtable map)
 	{
 	}
@@ -147,13 +147,13 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Takes the sheet dimensions of a DIMENSIONS record.</summary>
 	internal virtual void ApplyState(SensorRecord state)
 	{
-		this.z = Math.Max(this.z, state.GetLengthValue());
+		this.maxUsedRow = Math.Max(this.maxUsedRow, state.GetLengthValue());
 	}
 
 	internal virtual void ClearState(ControlSite site, bool disposing)
 	{
-		this.f.Clear();
-		this.d = false;
+		this.keptRecords.Clear();
+		this.recordKept = false;
 		this.materialized = false;
 		this.viewsReady = false;
 	}
@@ -170,7 +170,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Adds the sheet's records, from its BOF to its EOF, for saving.</summary>
 	public virtual void ApplyOptions(ItemCollection2 records)
 	{
-		records.CopyFromList(this.f);
+		records.CopyFromList(this.keptRecords);
 	}
 
 	/// <summary>Maps the cell-format indexes in the sheet's parts (old index to new).</summary>
@@ -216,14 +216,14 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		SheetBase copy = (SheetBase)this.MemberwiseClone();
 		copy.SetTarget(owner);
-		copy.f = new ItemCollection8();
-		for (int i = 0; i < this.f.Count; i++)
+		copy.keptRecords = new ItemCollection8();
+		for (int i = 0; i < this.keptRecords.Count; i++)
 		{
-			copy.f.Add((RecordBase2)this.f[i].Clone());
+			copy.keptRecords.Add((RecordBase2)this.keptRecords[i].Clone());
 		}
 		copy.shapes = null;
 		copy.comments = null;
-		copy.bjv = null;
+		copy.xmlPart = null;
 		copy.pictures = null;
 		copy.pageSetup = null;
 		copy.Initialize();
@@ -233,7 +233,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Copies the settings another sheet has as a sheet.</summary>
 	internal virtual void CopyFrom(SheetBase source)
 	{
-		this.z = source.z;
+		this.maxUsedRow = source.maxUsedRow;
 		this.visibility = source.visibility;
 		this.tabColor = source.tabColor;
 		this.rightToLeft = source.rightToLeft;
@@ -363,7 +363,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal IList RawRecords
 	{
-		get { return this.f; }
+		get { return this.keptRecords; }
 	}
 
 	/// <summary>Tab position of the sheet.</summary>
@@ -491,19 +491,19 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal CommentsWriter Comments
 	{
-		get { return this.bjv; }
+		get { return this.xmlPart; }
 	}
 
 	internal CommentsWriter GetCommentsWriter()
 	{
-		return this.bjv;
+		return this.xmlPart;
 	}
 
 	internal CommentsWriter g6() { return this.GetCommentsWriter(); }
 
 	internal void SetComments(CommentsWriter writer)
 	{
-		this.bjv = writer;
+		this.xmlPart = writer;
 	}
 
 	internal void a(CommentsWriter writer) { this.SetComments(writer); }

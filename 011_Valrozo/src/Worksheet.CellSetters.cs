@@ -426,6 +426,6 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		bjy = ((bjy > column || bjy == int.MaxValue) ? ((ushort)column) : bjy);
 		bkb = ((bkb < column || bkb == int.MaxValue) ? ((ushort)column) : bkb);
 		bjz = ((bjz > row || bjz < 0) ? row : bjz);
-		base.z = ((base.z < row || base.z < 0) ? row : base.z);
+		base.maxUsedRow = ((base.maxUsedRow < row || base.maxUsedRow < 0) ? row : base.maxUsedRow);
 	}
 }

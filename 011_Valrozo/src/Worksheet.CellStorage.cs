@@ -117,7 +117,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         firstColumn = bjy;
         lastColumn = bkb;
         firstRow = bjz;
-        lastRow = base.z;
+        lastRow = base.maxUsedRow;
     }
 
     internal double GetHeight(int row, bool unused) {
@@ -212,7 +212,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             if (index >= first) {
                 first = index;
             }
-            CellRange region = this.GetRangeAccess().GetCellByBounds(bjz, first, base.z, bkb);
+            CellRange region = this.GetRangeAccess().GetCellByBounds(bjz, first, base.maxUsedRow, bkb);
             PrintFlags flags = PrintFlags.Wrap | PrintFlags.Merged;
             this.a(this.GetRangeAccess().GetCell(bjz, first + count), region, flags, false);
             this.ShiftCells2(index, count, mode);
@@ -279,15 +279,15 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             Protection.e(index, count);
         }
         base.ownerWorkbook.fc().b(index, count, gh());
-        if (index <= base.z) {
+        if (index <= base.maxUsedRow) {
             if (bjy >= base.ownerWorkbook.aw()) {
-                base.z += count;
+                base.maxUsedRow += count;
                 cellStore.q().a(index - 1, count);
             } else {
                 int first = index;
-                CellRange region = this.GetRangeAccess().GetCellByBounds(first, bjy, base.z, bkb);
+                CellRange region = this.GetRangeAccess().GetCellByBounds(first, bjy, base.maxUsedRow, bkb);
                 PrintFlags flags = PrintFlags.Wrap | PrintFlags.Merged;
-                CellRange target = this.GetRangeAccess().GetCellByBounds(first + count, bjy, base.z + count, bkb);
+                CellRange target = this.GetRangeAccess().GetCellByBounds(first + count, bjy, base.maxUsedRow + count, bkb);
                 this.a(target, region, flags, true);
             }
             this.WriteColumns(index, count, mode, true);
@@ -330,7 +330,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     private bool HasFreeColumn(int index) {
-        for (int row = bjz; row <= base.z; row++) {
+        for (int row = bjz; row <= base.maxUsedRow; row++) {
             if ((int)ComputeSpan(row, index, false) != 0) {
                 return false;
             }
@@ -352,7 +352,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             return true;
         }
         int defaultStyle = base.ownerWorkbook.bo();
-        for (int row = bjz; row <= base.z; row++) {
+        for (int row = bjz; row <= base.maxUsedRow; row++) {
             long key = CellRange2.ToLinearIndex(index, row);
             if (!cellStore.i(key)) {
                 continue;

@@ -63,7 +63,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if ((flags & CopyFlags2.d) != 0)
         {
             this.bjz = source.bjz;
-            base.z = ((SheetBase)source).z;
+            base.maxUsedRow = ((SheetBase)source).maxUsedRow;
             this.bjy = source.bjy;
             this.az(source.gq());
             this.bkb = source.bkb;

@@ -48,8 +48,8 @@ internal partial class Worksheet
 
 	private int lastUsedRow
 	{
-		get { return base.z; }
-		set { base.z = value; }
+		get { return base.maxUsedRow; }
+		set { base.maxUsedRow = value; }
 	}
 
 	private int firstUsedColumn
@@ -65,16 +65,16 @@ internal partial class Worksheet
 	}
 
 	internal int hq() { return this.bjz; }
-	internal int he() { return base.z; }
+	internal int he() { return base.maxUsedRow; }
 	internal int hi() { return this.bjy; }
 	internal int gd() { return this.bkb; }
 	internal void ay(int row) { this.bjz = row; }
-	internal void aw(int row) { base.z = row; }
+	internal void aw(int row) { base.maxUsedRow = row; }
 	internal void ax(int column) { this.bjy = column; }
 	internal void @as(int column) { this.bkb = column; }
 
 	internal int GetFirstRow() { this.Refresh(); return this.bjz; }
-	internal int GetLastRow() { this.Refresh(); return base.z; }
+	internal int GetLastRow() { this.Refresh(); return base.maxUsedRow; }
 	internal int GetFirstColumn() { this.Refresh(); return this.bjy; }
 	internal int GetLastColumn() { this.Refresh(); return this.bkb; }
 	internal int FirstColumn() { return this.GetFirstColumn(); }
@@ -90,7 +90,7 @@ internal partial class Worksheet
 		{
 			return this.GetRangeAccess().GetCellByBounds(1, 1, 1, 1);
 		}
-		return this.GetRangeAccess().GetCellByBounds(this.bjz, this.bjy, base.z, this.bkb);
+		return this.GetRangeAccess().GetCellByBounds(this.bjz, this.bjy, base.maxUsedRow, this.bkb);
 	}
 
 	internal CellRange UsedRange() { return this.a6(); }
@@ -123,7 +123,7 @@ internal partial class Worksheet
 	/// <summary>Whether a row may be dropped at the bottom of the sheet: it holds no cell but blank default cells.</summary>
 	private bool CanMoveRowTo(int row)
 	{
-		if (row < this.bjz || row > base.z || this.bjy == int.MaxValue)
+		if (row < this.bjz || row > base.maxUsedRow || this.bjy == int.MaxValue)
 		{
 			return true;
 		}
@@ -359,7 +359,7 @@ internal partial class Worksheet
 	private int minColumn { get { return this.bjy; } }
 	private int maxColumn { get { return this.bkb; } }
 	private int minRow { get { return this.bjz; } }
-	private int rowCount { get { return base.z - this.bjz + 1; } }
+	private int rowCount { get { return base.maxUsedRow - this.bjz + 1; } }
 
 	internal int MaxColumn() { return base.ownerWorkbook.MaxColumn(); }
 }

@@ -10,9 +10,9 @@ internal partial class Worksheet
 	/// </summary>
 	internal ZipFileHeader GetBof()
 	{
-		if (this.bjp == null && base.f.Count > 0)
+		if (this.bjp == null && base.keptRecords.Count > 0)
 		{
-			this.bjp = base.f[0] as ZipFileHeader;
+			this.bjp = base.keptRecords[0] as ZipFileHeader;
 		}
 		if (this.bjp == null)
 		{

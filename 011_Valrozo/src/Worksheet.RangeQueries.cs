@@ -31,7 +31,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			return;
 		}
 		int num = bjz;
-		int br = base.z;
+		int br = base.maxUsedRow;
 		int num2 = bjy;
 		int num3 = bkb;
 		if (num > 0)
@@ -237,13 +237,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal int FirstMatchIndex()
 	{
 		int i = 0;
-		int count = base.f.Count;
+		int count = base.keptRecords.Count;
 		while (i < count)
 		{
-			RecordBase2 record = base.f[i];
+			RecordBase2 record = base.keptRecords[i];
 			if (Array.IndexOf<RecordKind2>(DisplayOptions.DefaultKeys, record.ek()) != -1)
 			{
-				return base.ownerWorkbook.ff().a((IList)base.f, i);
+				return base.ownerWorkbook.ff().a((IList)base.keptRecords, i);
 			}
 			i++;
 		}
@@ -261,7 +261,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		ArrayList arrayList = new ArrayList();
 		while (scanning)
 		{
-			RecordBase2 record = base.f[index];
+			RecordBase2 record = base.keptRecords[index];
 			switch (record.ek())
 			{
 			case RecordKind2.b0:
@@ -293,14 +293,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ہڛࡏ؉ג֕яОяϙύ͑́˃ǅŧ", 10));
 		}
-		aqv = new EntryCollection((IList)base.f, index);
+		aqv = new EntryCollection((IList)base.keptRecords, index);
 	}
 
 	internal void CreateHeaderView(int index)
 	{
 		if (index >= 0)
 		{
-			CellValues = new NodeCollection3(h7(), (object)this, base.f, ref index);
+			CellValues = new NodeCollection3(h7(), (object)this, base.keptRecords, ref index);
 			return;
 		}
 		throw new ArgumentOutOfRangeException(Module.Decode("ڟ֙΍ʉǋó", 11));
@@ -311,7 +311,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		if (index >= 0)
 		{
 			CreateCellEditor().Clear();
-			CreateCellEditor().a((IList)base.f, index);
+			CreateCellEditor().a((IList)base.keptRecords, index);
 		}
 	}
 
@@ -321,13 +321,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ڟ֙΍ʉǋœêǡš", 19));
 		}
-		int count = base.f.Count;
+		int count = base.keptRecords.Count;
 		for (int i = index; i < count; i++)
 		{
-			RecordKind2 kind = base.f[i].ek();
+			RecordKind2 kind = base.keptRecords[i].ek();
 			if (kind == RecordKind2.eq || kind == RecordKind2.cd)
 			{
-				Header = new CellBuilder(h7(), (object)this, base.f, i);
+				Header = new CellBuilder(h7(), (object)this, base.keptRecords, i);
 				return;
 			}
 		}
@@ -341,7 +341,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			{
 				columnMap = new ColumnMap(h7(), this);
 			}
-			columnMap.a((IList)base.f, index);
+			columnMap.a((IList)base.keptRecords, index);
 		}
 	}
 

@@ -30,7 +30,7 @@ internal partial class Worksheet
 		records.AddItem((IArchiveWriter)bjp);
 
 		LayoutInfo index = null;
-		int rowCount = base.z - bjz + 1;
+		int rowCount = base.maxUsedRow - bjz + 1;
 		int blockCount = 0;
 		if (rowCount > 0)
 		{
@@ -43,8 +43,8 @@ internal partial class Worksheet
 		{
 			index = (LayoutInfo)RecordFactory2.Create(RecordKind2.da);
 			index.a(new int[blockCount]);
-			index.a(base.z == bjz && bjz == -1 ? 0 : bjz - 1);
-			index.b(base.z == bjz && bjz == -1 ? 0 : base.z);
+			index.a(base.maxUsedRow == bjz && bjz == -1 ? 0 : bjz - 1);
+			index.b(base.maxUsedRow == bjz && bjz == -1 ? 0 : base.maxUsedRow);
 			records.AddItem((IArchiveWriter)index);
 		}
 
@@ -65,9 +65,9 @@ internal partial class Worksheet
 			records.CopyFromList((IList)bands);
 
 		SensorRecord bounds = (SensorRecord)RecordFactory2.Create(RecordKind2.cf);
-		bounds.SetLength(base.z == bjz && bjz == -1 ? 0 : base.z);
+		bounds.SetLength(base.maxUsedRow == bjz && bjz == -1 ? 0 : base.maxUsedRow);
 		bounds.SetHigh(bkb == bjy && bjy == int.MaxValue ? (ushort)0 : (ushort)bkb);
-		bounds.SetStart(base.z == bjz && bjz == -1 ? 0 : bjz - 1);
+		bounds.SetStart(base.maxUsedRow == bjz && bjz == -1 ? 0 : bjz - 1);
 		bounds.SetLow(bkb == bjy && bjy == int.MaxValue ? (ushort)0 : (ushort)(bjy - 1));
 		records.AddItem((IArchiveWriter)bounds);
 

@@ -60,7 +60,7 @@ internal partial class Worksheet
 	internal void b(ItemCollection2 records)
 	{
 		records.AddItem(this.GetBof());
-		records.CopyFromList((IList)base.f);
+		records.CopyFromList((IList)base.keptRecords);
 		records.AddItem((IArchiveWriter)RecordFactory2.Create((RecordKind2)EofId));
 	}
 

@@ -37,9 +37,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			return;
 		}
 		base.t(true);
-		if (bjv != null)
+		if (xmlPart != null)
 		{
-			bjv.LoadCommentsPart(this);
+			xmlPart.LoadCommentsPart(this);
 		}
 		else if (!hc())
 		{
@@ -69,7 +69,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal override void ApplyState(SensorRecord state)
 	{
 		base.ApplyState(state);
-		cellStore.q().g(base.z);
+		cellStore.q().g(base.maxUsedRow);
 	}
 
 	private void RouteEntry(Entry2 entry)
@@ -221,54 +221,54 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			e().Add(record);
 			return;
 		case RecordKind2.eh:
-			if (!base.d)
+			if (!base.recordKept)
 			{
-				base.d = true;
-				base.f.Add(record);
+				base.recordKept = true;
+				base.keptRecords.Add(record);
 			}
 			if (anchorIndex < 0)
 			{
-				anchorIndex = base.f.Count - 1;
+				anchorIndex = base.keptRecords.Count - 1;
 			}
 			return;
 		case RecordKind2.dj:
 			GetRangeMap().a((RectangleTable)record);
 			return;
 		case RecordKind2.b0:
-			if (!base.d)
+			if (!base.recordKept)
 			{
-				base.d = true;
-				base.f.Add(record);
+				base.recordKept = true;
+				base.keptRecords.Add(record);
 			}
 			if (lastCellIndex < 0)
 			{
-				lastCellIndex = base.f.Count - 1;
+				lastCellIndex = base.keptRecords.Count - 1;
 			}
 			return;
 		case RecordKind2.ci:
 		{
-			if (!base.d)
+			if (!base.recordKept)
 			{
-				base.d = true;
-				base.f.Add(record);
+				base.recordKept = true;
+				base.keptRecords.Add(record);
 			}
 			RecordHeader header = (RecordHeader)record;
 			header.Hidden = false;
 			if (lastColumnIndex < 0)
 			{
-				lastColumnIndex = base.f.Count - 1;
+				lastColumnIndex = base.keptRecords.Count - 1;
 			}
 			return;
 		}
 		case RecordKind2.c7:
-			if (!base.d)
+			if (!base.recordKept)
 			{
-				base.d = true;
-				base.f.Add(record);
+				base.recordKept = true;
+				base.keptRecords.Add(record);
 			}
 			if (lastNodeIndex < 0)
 			{
-				lastNodeIndex = base.f.Count - 1;
+				lastNodeIndex = base.keptRecords.Count - 1;
 			}
 			return;
 		case RecordKind2.e0:
@@ -278,14 +278,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			activeLayout = (LayoutInfo)record;
 			return;
 		case RecordKind2.b4:
-			if (!base.d)
+			if (!base.recordKept)
 			{
-				base.d = true;
-				base.f.Add(record);
+				base.recordKept = true;
+				base.keptRecords.Add(record);
 			}
 			if (lastRowIndex < 0)
 			{
-				lastRowIndex = base.f.Count - 1;
+				lastRowIndex = base.keptRecords.Count - 1;
 			}
 			return;
 		case RecordKind2.ev:

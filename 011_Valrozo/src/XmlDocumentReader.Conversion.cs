@@ -212,8 +212,8 @@ internal partial class XmlDocumentReader {
         }
 
         sheet.a(new CommentsWriter(package, descriptor, physicalRoot));
-        sheet.bjv.b(key);
-        sheet.bjv.c(style);
+        sheet.xmlPart.b(key);
+        sheet.xmlPart.c(style);
         sheet.w(true);
         this.ApplyTextAlignment(sheet, alignment);
         items.Remove(key);
