@@ -423,9 +423,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void ExpandBounds(int row, int column)
 	{
 		Refresh();
-		bjy = ((bjy > column || bjy == int.MaxValue) ? ((ushort)column) : bjy);
-		bkb = ((bkb < column || bkb == int.MaxValue) ? ((ushort)column) : bkb);
-		bjz = ((bjz > row || bjz < 0) ? row : bjz);
+		minUsedColumn = ((minUsedColumn > column || minUsedColumn == int.MaxValue) ? ((ushort)column) : minUsedColumn);
+		maxUsedColumn = ((maxUsedColumn < column || maxUsedColumn == int.MaxValue) ? ((ushort)column) : maxUsedColumn);
+		minUsedRow = ((minUsedRow > row || minUsedRow < 0) ? row : minUsedRow);
 		base.maxUsedRow = ((base.maxUsedRow < row || base.maxUsedRow < 0) ? row : base.maxUsedRow);
 	}
 }

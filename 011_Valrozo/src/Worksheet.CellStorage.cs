@@ -114,9 +114,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
     internal void GetBounds(out int firstColumn, out int firstRow, out int lastColumn, out int lastRow) {
         this.Refresh();
-        firstColumn = bjy;
-        lastColumn = bkb;
-        firstRow = bjz;
+        firstColumn = minUsedColumn;
+        lastColumn = maxUsedColumn;
+        firstRow = minUsedRow;
         lastRow = base.maxUsedRow;
     }
 
@@ -203,18 +203,18 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (count < 1 || count > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)count, Module.Decode("", message));
         }
-        int first = bjy;
+        int first = minUsedColumn;
         if (Protection != null) {
             Protection.b(index, count);
         }
         base.ownerWorkbook.fc().a(index, count, gh());
-        if (index <= bkb && bjz > 0 && bjz <= base.ownerWorkbook.by()) {
+        if (index <= maxUsedColumn && minUsedRow > 0 && minUsedRow <= base.ownerWorkbook.by()) {
             if (index >= first) {
                 first = index;
             }
-            CellRange region = this.GetRangeAccess().GetCellByBounds(bjz, first, base.maxUsedRow, bkb);
+            CellRange region = this.GetRangeAccess().GetCellByBounds(minUsedRow, first, base.maxUsedRow, maxUsedColumn);
             PrintFlags flags = PrintFlags.Wrap | PrintFlags.Merged;
-            this.a(this.GetRangeAccess().GetCell(bjz, first + count), region, flags, false);
+            this.a(this.GetRangeAccess().GetCell(minUsedRow, first + count), region, flags, false);
             this.ShiftCells2(index, count, mode);
         }
         this.WriteColumns(index, count, mode, false);
@@ -280,14 +280,14 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         }
         base.ownerWorkbook.fc().b(index, count, gh());
         if (index <= base.maxUsedRow) {
-            if (bjy >= base.ownerWorkbook.aw()) {
+            if (minUsedColumn >= base.ownerWorkbook.aw()) {
                 base.maxUsedRow += count;
                 cellStore.q().a(index - 1, count);
             } else {
                 int first = index;
-                CellRange region = this.GetRangeAccess().GetCellByBounds(first, bjy, base.maxUsedRow, bkb);
+                CellRange region = this.GetRangeAccess().GetCellByBounds(first, minUsedColumn, base.maxUsedRow, maxUsedColumn);
                 PrintFlags flags = PrintFlags.Wrap | PrintFlags.Merged;
-                CellRange target = this.GetRangeAccess().GetCellByBounds(first + count, bjy, base.maxUsedRow + count, bkb);
+                CellRange target = this.GetRangeAccess().GetCellByBounds(first + count, minUsedColumn, base.maxUsedRow + count, maxUsedColumn);
                 this.a(target, region, flags, true);
             }
             this.WriteColumns(index, count, mode, true);
@@ -330,7 +330,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     private bool HasFreeColumn(int index) {
-        for (int row = bjz; row <= base.maxUsedRow; row++) {
+        for (int row = minUsedRow; row <= base.maxUsedRow; row++) {
             if ((int)ComputeSpan(row, index, false) != 0) {
                 return false;
             }
@@ -348,11 +348,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (index < 1 || index > base.ownerWorkbook.aw()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)index, Module.Decode("", message));
         }
-        if (index < bjy || index > bkb) {
+        if (index < minUsedColumn || index > maxUsedColumn) {
             return true;
         }
         int defaultStyle = base.ownerWorkbook.bo();
-        for (int row = bjz; row <= base.maxUsedRow; row++) {
+        for (int row = minUsedRow; row <= base.maxUsedRow; row++) {
             long key = CellRange2.ToLinearIndex(index, row);
             if (!cellStore.i(key)) {
                 continue;

@@ -62,11 +62,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         this.a((SheetBase)source, sheetMap, indexMap, nameMap, flags, rowMap);
         if ((flags & CopyFlags2.d) != 0)
         {
-            this.bjz = source.bjz;
+            this.minUsedRow = source.minUsedRow;
             base.maxUsedRow = ((SheetBase)source).maxUsedRow;
-            this.bjy = source.bjy;
+            this.minUsedColumn = source.minUsedColumn;
             this.az(source.gq());
-            this.bkb = source.bkb;
+            this.maxUsedColumn = source.maxUsedColumn;
             this.cellStore.a(source.cellStore, sheetMap, indexMap, rowMap, itemMap, nameMap);
             this.CopyRanges(source.Merges);
             this.CopyPageSetup(source.arr);

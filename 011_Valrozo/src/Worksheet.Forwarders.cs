@@ -19,10 +19,10 @@ internal partial class Worksheet
 		Other = General
 	}
 
-	/// <summary>The used area: first row, first column and last column (1-based); the last row is <see cref="SheetBase.z"/>.</summary>
-	private int bjz = -1;
-	private int bjy = int.MaxValue;
-	private int bkb = int.MaxValue;
+	/// <summary>The used area: first row, first column and last column (1-based); the last row is <see cref="SheetBase.maxUsedRow"/>.</summary>
+	private int minUsedRow = -1;
+	private int minUsedColumn = int.MaxValue;
+	private int maxUsedColumn = int.MaxValue;
 
 	private string name;
 	private int tabIndex;
@@ -42,8 +42,8 @@ internal partial class Worksheet
 
 	private int firstUsedRow
 	{
-		get { return this.bjz; }
-		set { this.bjz = value; }
+		get { return this.minUsedRow; }
+		set { this.minUsedRow = value; }
 	}
 
 	private int lastUsedRow
@@ -54,43 +54,43 @@ internal partial class Worksheet
 
 	private int firstUsedColumn
 	{
-		get { return this.bjy; }
-		set { this.bjy = value; }
+		get { return this.minUsedColumn; }
+		set { this.minUsedColumn = value; }
 	}
 
 	private int lastUsedColumn
 	{
-		get { return this.bkb; }
-		set { this.bkb = value; }
+		get { return this.maxUsedColumn; }
+		set { this.maxUsedColumn = value; }
 	}
 
-	internal int hq() { return this.bjz; }
+	internal int hq() { return this.minUsedRow; }
 	internal int he() { return base.maxUsedRow; }
-	internal int hi() { return this.bjy; }
-	internal int gd() { return this.bkb; }
-	internal void ay(int row) { this.bjz = row; }
+	internal int hi() { return this.minUsedColumn; }
+	internal int gd() { return this.maxUsedColumn; }
+	internal void ay(int row) { this.minUsedRow = row; }
 	internal void aw(int row) { base.maxUsedRow = row; }
-	internal void ax(int column) { this.bjy = column; }
-	internal void @as(int column) { this.bkb = column; }
+	internal void ax(int column) { this.minUsedColumn = column; }
+	internal void @as(int column) { this.maxUsedColumn = column; }
 
-	internal int GetFirstRow() { this.Refresh(); return this.bjz; }
+	internal int GetFirstRow() { this.Refresh(); return this.minUsedRow; }
 	internal int GetLastRow() { this.Refresh(); return base.maxUsedRow; }
-	internal int GetFirstColumn() { this.Refresh(); return this.bjy; }
-	internal int GetLastColumn() { this.Refresh(); return this.bkb; }
+	internal int GetFirstColumn() { this.Refresh(); return this.minUsedColumn; }
+	internal int GetLastColumn() { this.Refresh(); return this.maxUsedColumn; }
 	internal int FirstColumn() { return this.GetFirstColumn(); }
 	internal int LastColumn() { return this.GetLastColumn(); }
-	internal void SetFirstColumn(int column) { this.bjy = column; }
-	internal void SetLastColumn(int column) { this.bkb = column; }
+	internal void SetFirstColumn(int column) { this.minUsedColumn = column; }
+	internal void SetLastColumn(int column) { this.maxUsedColumn = column; }
 
 	/// <summary>The used area as a range; the whole first cell when the sheet is empty.</summary>
 	internal CellRange a6()
 	{
 		this.Refresh();
-		if (this.bjz < 0 || this.bjy == int.MaxValue)
+		if (this.minUsedRow < 0 || this.minUsedColumn == int.MaxValue)
 		{
 			return this.GetRangeAccess().GetCellByBounds(1, 1, 1, 1);
 		}
-		return this.GetRangeAccess().GetCellByBounds(this.bjz, this.bjy, base.maxUsedRow, this.bkb);
+		return this.GetRangeAccess().GetCellByBounds(this.minUsedRow, this.minUsedColumn, base.maxUsedRow, this.maxUsedColumn);
 	}
 
 	internal CellRange UsedRange() { return this.a6(); }
@@ -106,11 +106,11 @@ internal partial class Worksheet
 	/// <summary>Whether no cell of the row, in the used columns, holds a value.</summary>
 	private bool HasFreeRow(int row)
 	{
-		if (this.bjy == int.MaxValue)
+		if (this.minUsedColumn == int.MaxValue)
 		{
 			return true;
 		}
-		for (int column = this.bjy; column <= this.bkb; column++)
+		for (int column = this.minUsedColumn; column <= this.maxUsedColumn; column++)
 		{
 			if ((int)this.ComputeSpan(row, column, false) != 0)
 			{
@@ -123,12 +123,12 @@ internal partial class Worksheet
 	/// <summary>Whether a row may be dropped at the bottom of the sheet: it holds no cell but blank default cells.</summary>
 	private bool CanMoveRowTo(int row)
 	{
-		if (row < this.bjz || row > base.maxUsedRow || this.bjy == int.MaxValue)
+		if (row < this.minUsedRow || row > base.maxUsedRow || this.minUsedColumn == int.MaxValue)
 		{
 			return true;
 		}
 		int defaultStyle = base.ownerWorkbook.bo();
-		for (int column = this.bjy; column <= this.bkb; column++)
+		for (int column = this.minUsedColumn; column <= this.maxUsedColumn; column++)
 		{
 			long key = CellRange2.ToLinearIndex(column, row);
 			if (!this.cellStore.i(key))
@@ -356,10 +356,10 @@ internal partial class Worksheet
 	internal PageBreakList b6() { return this.GetPageBreaks(); }
 
 	/// <summary>The used area as the row and column shifts read it: first and last used column, first used row, used rows.</summary>
-	private int minColumn { get { return this.bjy; } }
-	private int maxColumn { get { return this.bkb; } }
-	private int minRow { get { return this.bjz; } }
-	private int rowCount { get { return base.maxUsedRow - this.bjz + 1; } }
+	private int minColumn { get { return this.minUsedColumn; } }
+	private int maxColumn { get { return this.maxUsedColumn; } }
+	private int minRow { get { return this.minUsedRow; } }
+	private int rowCount { get { return base.maxUsedRow - this.minUsedRow + 1; } }
 
 	internal int MaxColumn() { return base.ownerWorkbook.MaxColumn(); }
 }

@@ -30,10 +30,10 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			return;
 		}
-		int num = bjz;
+		int num = minUsedRow;
 		int br = base.maxUsedRow;
-		int num2 = bjy;
-		int num3 = bkb;
+		int num2 = minUsedColumn;
+		int num3 = maxUsedColumn;
 		if (num > 0)
 		{
 			CellRange2 obj = (CellRange2)(object)GetRangeAccess().GetCellByBounds(num, start, br, start + count - 1);
@@ -99,12 +99,12 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		CellRow row = cellStore.q();
 		int first = row.FirstIndex + 1;
 		int last = row.LastIndex + 1;
-		int left = bjy;
+		int left = minUsedColumn;
 		if (left <= 0)
 		{
 			left = 1;
 		}
-		int right = bkb;
+		int right = maxUsedColumn;
 		if (right <= 0)
 		{
 			right = 1;

@@ -30,7 +30,7 @@ internal partial class Worksheet
 		records.AddItem((IArchiveWriter)bjp);
 
 		LayoutInfo index = null;
-		int rowCount = base.maxUsedRow - bjz + 1;
+		int rowCount = base.maxUsedRow - minUsedRow + 1;
 		int blockCount = 0;
 		if (rowCount > 0)
 		{
@@ -43,8 +43,8 @@ internal partial class Worksheet
 		{
 			index = (LayoutInfo)RecordFactory2.Create(RecordKind2.da);
 			index.a(new int[blockCount]);
-			index.a(base.maxUsedRow == bjz && bjz == -1 ? 0 : bjz - 1);
-			index.b(base.maxUsedRow == bjz && bjz == -1 ? 0 : base.maxUsedRow);
+			index.a(base.maxUsedRow == minUsedRow && minUsedRow == -1 ? 0 : minUsedRow - 1);
+			index.b(base.maxUsedRow == minUsedRow && minUsedRow == -1 ? 0 : base.maxUsedRow);
 			records.AddItem((IArchiveWriter)index);
 		}
 
@@ -65,10 +65,10 @@ internal partial class Worksheet
 			records.CopyFromList((IList)bands);
 
 		SensorRecord bounds = (SensorRecord)RecordFactory2.Create(RecordKind2.cf);
-		bounds.SetLength(base.maxUsedRow == bjz && bjz == -1 ? 0 : base.maxUsedRow);
-		bounds.SetHigh(bkb == bjy && bjy == int.MaxValue ? (ushort)0 : (ushort)bkb);
-		bounds.SetStart(base.maxUsedRow == bjz && bjz == -1 ? 0 : bjz - 1);
-		bounds.SetLow(bkb == bjy && bjy == int.MaxValue ? (ushort)0 : (ushort)(bjy - 1));
+		bounds.SetLength(base.maxUsedRow == minUsedRow && minUsedRow == -1 ? 0 : base.maxUsedRow);
+		bounds.SetHigh(maxUsedColumn == minUsedColumn && minUsedColumn == int.MaxValue ? (ushort)0 : (ushort)maxUsedColumn);
+		bounds.SetStart(base.maxUsedRow == minUsedRow && minUsedRow == -1 ? 0 : minUsedRow - 1);
+		bounds.SetLow(maxUsedColumn == minUsedColumn && minUsedColumn == int.MaxValue ? (ushort)0 : (ushort)(minUsedColumn - 1));
 		records.AddItem((IArchiveWriter)bounds);
 
 		ArrayList offsets = new ArrayList();
