@@ -165,7 +165,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         {
             this.ResetItems(true);
             TileCollection tiles = engine.hw();
-            CommentCore comment = tiles.a(this.dr(), this.dp());
+            CommentCore comment = tiles.a(this.TopRow(), this.LeftColumn());
             if (comment != null)
                 tiles.RemoveTile(comment);
         }
@@ -194,11 +194,11 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         if (cells == null)
             cells = new Hashtable();
         CellStore store = engine.GridCoreAccess();
-        int first = this.dr();
+        int first = this.TopRow();
         int last = this.GetRowStart();
         for (int outer = first; outer <= last; ++outer)
         {
-            int index = this.dp();
+            int index = this.LeftColumn();
             int end = this.GetColumnEnd();
             while (index <= end)
             {
@@ -208,7 +208,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
                     StoredRecord record = store.i(outer, index);
                     if (record != null && !cells.Contains((object) record))
                     {
-                        if (record.Depth() + 1 < this.dr() || record.Offset() + 1 > last || record.Top() + 1 < this.dp() || record.Weight() + 1 > end)
+                        if (record.Depth() + 1 < this.TopRow() || record.Offset() + 1 > last || record.Top() + 1 < this.LeftColumn() || record.Weight() + 1 > end)
                             return false;
                         cells.Add((object) record, (object) null);
                     }

@@ -9,7 +9,7 @@ internal partial class CellRange2
 	{
 		l();
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -27,7 +27,7 @@ internal partial class CellRange2
 	{
 		l();
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -65,7 +65,7 @@ internal partial class CellRange2
 	{
 		l();
 		int num2;
-		for (int num = dy(); num <= GetRowStart(); num++)
+		for (int num = GetFirstRow(); num <= GetRowStart(); num++)
 		{
 			for (num2 = FirstColumn(); num2 <= GetColumnEnd(); num2++)
 			{
@@ -133,7 +133,7 @@ internal partial class CellRange2
 	public void GetRectangles(CellFormat3 A_0)
 	{
 		RegionCollection vq = engine.GetFocusRing();
-		System.Drawing.Rectangle rectangle = System.Drawing.Rectangle.FromLTRB(FirstColumn() - 1, dy() - 1, GetColumnEnd() - 1, GetRowStart() - 1);
+		System.Drawing.Rectangle rectangle = System.Drawing.Rectangle.FromLTRB(FirstColumn() - 1, GetFirstRow() - 1, GetColumnEnd() - 1, GetRowStart() - 1);
 		if (A_0 == CellFormat3.e)
 		{
 			System.Drawing.Rectangle[] rects = new System.Drawing.Rectangle[] { rectangle };
@@ -184,7 +184,7 @@ internal partial class CellRange2
 	{
 		l();
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -202,7 +202,7 @@ internal partial class CellRange2
 	{
 		l();
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -220,7 +220,7 @@ internal partial class CellRange2
 	{
 		l();
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -237,7 +237,7 @@ internal partial class CellRange2
 	public bool HasUsedStyles()
 	{
 		l();
-		int first = dp();
+		int first = LeftColumn();
 		int last = GetColumnEnd();
 		if (first == last)
 		{
@@ -248,7 +248,7 @@ internal partial class CellRange2
 			}
 			return false;
 		}
-		int row = dr();
+		int row = TopRow();
 		for (int column = first; column <= last; column++)
 		{
 			if (!GetCell(row, column).HasUsedStyles())
@@ -262,7 +262,7 @@ internal partial class CellRange2
 	public bool HasShadedItems()
 	{
 		l();
-		int first = dr();
+		int first = TopRow();
 		int last = GetRowStart();
 		if (first == last)
 		{
@@ -273,7 +273,7 @@ internal partial class CellRange2
 			}
 			return false;
 		}
-		int column = dp();
+		int column = LeftColumn();
 		for (int row = first; row <= last; row++)
 		{
 			if (!GetCell(row, column).HasShadedItems())
@@ -293,7 +293,7 @@ internal partial class CellRange2
 	public bool IsSameRange()
 	{
 		l();
-		Rectangle rectangle = new Rectangle(dp() - 1, dr() - 1, 0, 0);
+		Rectangle rectangle = new Rectangle(LeftColumn() - 1, TopRow() - 1, 0, 0);
 		if (IsSingleCell())
 		{
 			return engine.GetRangeMap().b(rectangle) != null;
@@ -494,13 +494,13 @@ internal partial class CellRange2
 	public double GetAverageValue()
 	{
 		l();
-		double value = engine.GetMeasure(dy(), FirstColumn());
+		double value = engine.GetMeasure(GetFirstRow(), FirstColumn());
 		if (double.IsNaN(value))
 		{
 			return value;
 		}
 		int lastRow = GetRowStart();
-		for (int row = dy(); row <= lastRow; row++)
+		for (int row = GetFirstRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
 			for (int column = FirstColumn(); column <= lastColumn; column++)
@@ -525,10 +525,10 @@ internal partial class CellRange2
 		}
 		ClearMappedEntries();
 		int lastRow = GetRowStart();
-		for (int row = dr(); row <= lastRow; row++)
+		for (int row = TopRow(); row <= lastRow; row++)
 		{
 			int lastColumn = GetColumnEnd();
-			for (int column = dp(); column <= lastColumn; column++)
+			for (int column = LeftColumn(); column <= lastColumn; column++)
 			{
 				GetCell(row, column).FillValue(value);
 			}

@@ -53,13 +53,13 @@ internal partial class CellRange2 : CellRange
 	}
 
 	/// <summary>First row.</summary>
-	internal int dr()
+	internal int TopRow()
 	{
 		return this.RowEnd;
 	}
 
 	/// <summary>First column.</summary>
-	internal int dp()
+	internal int LeftColumn()
 	{
 		return this.ColumnStart;
 	}

@@ -41,7 +41,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	private RectangleTable.RectangleEntry GetMergedArea()
 	{
-		Rectangle rectangle = new Rectangle(this.dp() - 1, this.dr() - 1, 0, 0);
+		Rectangle rectangle = new Rectangle(this.LeftColumn() - 1, this.TopRow() - 1, 0, 0);
 		if (this.IsSingleCell())
 		{
 			return this.engine.GetRangeMap().b(rectangle);
@@ -58,7 +58,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	internal RecordBase2 GetRecord()
 	{
-		return (RecordBase2)this.engine.GetCellAt(this.dr(), this.dp());
+		return (RecordBase2)this.engine.GetCellAt(this.TopRow(), this.LeftColumn());
 	}
 
 	internal void AddRecord(RecordBase2 A_0)
@@ -88,13 +88,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public int GetFirstRow()
 	{
 		this.l();
-		return this.dr();
+		return this.TopRow();
 	}
 
 	public int GetCommonIndex()
 	{
 		this.l();
-		int dr = this.dr();
+		int dr = this.TopRow();
 		int dq = this.GetRowStart();
 		if (dr == dq)
 		{
@@ -105,7 +105,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			}
 			return handle.SectionIndex();
 		}
-		int num = this.dp();
+		int num = this.LeftColumn();
 		int num2 = this.GetCell(dr, num).GetColumnCount();
 		for (int i = dr + 1; i <= dq; i++)
 		{
@@ -144,11 +144,11 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public CellRange[] GetRowRanges()
 	{
 		this.l();
-		CellRange[] array = new CellRange[this.GetRowStart() - this.dr() + 1];
-		int dr = this.dr();
+		CellRange[] array = new CellRange[this.GetRowStart() - this.TopRow() + 1];
+		int dr = this.TopRow();
 		while (dr <= this.GetRowStart())
 		{
-			array[dr - this.dr()] = this.engine.GetRangeAccess().GetCellByBounds(dr, this.dp(), dr, this.GetColumnEnd());
+			array[dr - this.TopRow()] = this.engine.GetRangeAccess().GetCellByBounds(dr, this.LeftColumn(), dr, this.GetColumnEnd());
 			dr++;
 		}
 		return array;
@@ -173,7 +173,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	int CellAddress.RightValue()
 	{
-		return this.dp() - 1;
+		return this.LeftColumn() - 1;
 	}
 
 	void CellAddress.RightValue(int A_0)
@@ -189,7 +189,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	int CellAddress.LeftValue()
 	{
-		return this.dr() - 1;
+		return this.TopRow() - 1;
 	}
 
 	void CellAddress.LeftValue(int A_0)

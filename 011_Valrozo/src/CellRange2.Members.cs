@@ -10,23 +10,15 @@ internal partial class CellRange2
 {
 	#region Bounds
 
-	/// <summary>First row, after the range is checked.</summary>
-	internal int dy()
-	{
-		return this.GetFirstRow();
-	}
-
 	public int FirstRow()
 	{
 		return this.GetFirstRow();
 	}
 
-	internal int FirstRowIndex() { return this.dr(); }
-	internal int TopRow() { return this.dr(); }
-	internal int GetTopRow() { return this.dr(); }
-	internal int FirstColumnIndex() { return this.dp(); }
-	internal int LeftColumn() { return this.dp(); }
-	internal int GetLeftColumn() { return this.dp(); }
+	internal int FirstRowIndex() { return this.TopRow(); }
+	internal int GetTopRow() { return this.TopRow(); }
+	internal int FirstColumnIndex() { return this.LeftColumn(); }
+	internal int GetLeftColumn() { return this.LeftColumn(); }
 
 	/// <summary>Sets the first row.</summary>
 	internal void g(int row)
@@ -41,13 +33,13 @@ internal partial class CellRange2
 	}
 
 	internal void SetLastRow(int row) { this.g(row); }
-	internal int GetRowOrigin() { return this.dr(); }
+	internal int GetRowOrigin() { return this.TopRow(); }
 	internal void AttachRecord(CellBuffer record) { this.StoreRecord(record); }
 
 	/// <summary>The validation of the range's first cell, or null.</summary>
 	internal CellView2 GetLink()
 	{
-		return this.engine.GetHitTester().FindSlotByCoords(this.dr(), this.dp());
+		return this.engine.GetHitTester().FindSlotByCoords(this.TopRow(), this.LeftColumn());
 	}
 
 	internal void AttachLink(CellView2 view) { this.AttachView(view); }
@@ -63,7 +55,7 @@ internal partial class CellRange2
 			target.AddHyperlink(copy);
 		}
 	}
-	internal int GetColumnOrigin() { return this.dp(); }
+	internal int GetColumnOrigin() { return this.LeftColumn(); }
 	internal Worksheet GetParent() { return this.engine; }
 	internal void SetFirstColumn(int column) { this.l(column); }
 
@@ -119,7 +111,7 @@ internal partial class CellRange2
 	/// <summary>Gives the single cell the cell format (XF) at <paramref name="index"/>.</summary>
 	internal void a(ushort index)
 	{
-		this.engine.GridCoreAccess().SetStyle(this.dr(), this.dp(), index);
+		this.engine.GridCoreAccess().SetStyle(this.TopRow(), this.LeftColumn(), index);
 		if (this.cursor != null)
 		{
 			this.cursor.c(index);
@@ -143,9 +135,9 @@ internal partial class CellRange2
 		CellStore store = this.engine.GridCoreAccess();
 		int lastRow = this.GetRowStart();
 		int lastColumn = this.GetColumnEnd();
-		for (int row = this.dr(); row <= lastRow; row++)
+		for (int row = this.TopRow(); row <= lastRow; row++)
 		{
-			int column = this.dp();
+			int column = this.LeftColumn();
 			while (column <= lastColumn)
 			{
 				column = store.a(RecordKind2.Merged, row, column, lastColumn);
@@ -236,7 +228,7 @@ internal partial class CellRange2
 	/// <summary>The text of a string cell.</summary>
 	internal string GetStoredText()
 	{
-		return this.engine.GetFormattedText(this.dr(), this.dp());
+		return this.engine.GetFormattedText(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>Writes an error value given by its name (<c>#N/A</c>, …).</summary>

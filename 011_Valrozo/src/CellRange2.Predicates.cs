@@ -5,9 +5,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 {
     public string ReadText() {
         this.l();
-        string text = engine.GetFormula(dy(), FirstColumn());
+        string text = engine.GetFormula(GetFirstRow(), FirstColumn());
         if (!IsSingleCell() && text != null) {
-            for (int row = dy(), lastRow = GetRowStart(); row <= lastRow; row++) {
+            for (int row = GetFirstRow(), lastRow = GetRowStart(); row <= lastRow; row++) {
                 for (int col = FirstColumn(), lastCol = GetColumnEnd(); col <= lastCol; col++) {
                     if (text != engine.GetFormula(row, col)) {
                         return null;
@@ -70,9 +70,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public double ReadNumber() {
         this.l();
-        double number = engine.GetNumber(dy(), FirstColumn());
+        double number = engine.GetNumber(GetFirstRow(), FirstColumn());
         if (!IsSingleCell() && !double.IsNaN(number)) {
-            for (int row = dy(), lastRow = GetRowStart(); row <= lastRow; row++) {
+            for (int row = GetFirstRow(), lastRow = GetRowStart(); row <= lastRow; row++) {
                 for (int col = FirstColumn(), lastCol = GetColumnEnd(); col <= lastCol; col++) {
                     if (number != engine.GetNumber(row, col)) {
                         return double.NaN;
@@ -105,12 +105,12 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         string result = null;
         if (!IsSingleCell()) {
             BoundStub stub = new BoundStub(this.RowStore(), engine);
-            stub.AssignBounds(dy(), FirstColumn());
+            stub.AssignBounds(GetFirstRow(), FirstColumn());
             result = stub.ReadFormatted();
             if (result == null) {
                 return result;
             }
-            for (int row = dy(), lastRow = GetRowStart(); row <= lastRow; row++) {
+            for (int row = GetFirstRow(), lastRow = GetRowStart(); row <= lastRow; row++) {
                 for (int col = FirstColumn(), lastCol = GetColumnEnd(); col <= lastCol; col++) {
                     stub.AssignBounds(row, col);
                     string text = stub.ReadFormatted();
@@ -125,7 +125,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         if (HasMark()) {
             return string.Format(Module.Decode("顦頦類賢郞厐郌卒圐器傐厄壌郔償角賨頰", 13), this.ca());
         }
-        return engine.FormatCell(dy(), FirstColumn(), true);
+        return engine.FormatCell(GetFirstRow(), FirstColumn(), true);
     }
 
     public void ParseInput(string value) {
@@ -144,9 +144,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public string ReadLabel() {
         this.l();
-        string text = engine.GetDisplayText(dy(), FirstColumn());
+        string text = engine.GetDisplayText(GetFirstRow(), FirstColumn());
         if (!IsSingleCell() && text != null) {
-            for (int row = dy(), lastRow = GetRowStart(); row <= lastRow; row++) {
+            for (int row = GetFirstRow(), lastRow = GetRowStart(); row <= lastRow; row++) {
                 for (int col = FirstColumn(), lastCol = GetColumnEnd(); col <= lastCol; col++) {
                     if (text != engine.GetDisplayText(row, col)) {
                         return null;
@@ -171,7 +171,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool CheckFlagB() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 if (engine.ComputeSpan(i, j, false) != Worksheet.ExportState.b) {
                     return false;
@@ -217,7 +217,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool HasNumericValue() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 double num = engine.GetMeasure(i, j);
                 if (double.IsNaN(num)) {
@@ -232,7 +232,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     }
 
     public bool HasContent() {
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 if (!engine.d(i, j)) {
                     return false;
@@ -244,7 +244,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool CheckFlagD() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 if (engine.ComputeSpan(i, j, false) != Worksheet.ExportState.d) {
                     return false;
@@ -256,7 +256,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool HasMark() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 if (!engine.IsReferenceRange(i, j)) {
                     return false;
@@ -268,7 +268,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool HasFlags() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 Worksheet.ExportState state = engine.ComputeSpan(i, j, true);
                 if ((state & Worksheet.ExportState.d) != Worksheet.ExportState.d) {
@@ -284,7 +284,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool HasNumber() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 double num = engine.GetNumber(i, j);
                 if (double.IsNaN(num)) {
@@ -300,7 +300,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     public bool HasFlagsCD() {
         this.l();
-        for (int i = dy(), last = GetRowStart(); i <= last; i++) {
+        for (int i = GetFirstRow(), last = GetRowStart(); i <= last; i++) {
             for (int j = FirstColumn(), lastCol = GetColumnEnd(); j <= lastCol; j++) {
                 Worksheet.ExportState state = engine.ComputeSpan(i, j, true);
                 if ((state & Worksheet.ExportState.d) != Worksheet.ExportState.d) {

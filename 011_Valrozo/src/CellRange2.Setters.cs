@@ -23,9 +23,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	private void ApplyRankStyle(Rank rank)
 	{
-		int firstRow = dr();
+		int firstRow = TopRow();
 		int lastRow = GetRowStart();
-		int firstColumn = dp();
+		int firstColumn = LeftColumn();
 		int lastColumn = GetColumnEnd();
 
 		Alignment2 border = (Alignment2)65;
@@ -97,9 +97,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		if (!headers && !totals)
 			return;
 
-		int firstRow = dr();
+		int firstRow = TopRow();
 		int lastRow = GetRowStart();
-		int firstColumn = dp();
+		int firstColumn = LeftColumn();
 		int lastColumn = GetColumnEnd();
 		bool singleRow = firstRow == lastRow;
 
@@ -130,12 +130,12 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		if (rank == Rank.q)
 			return;
 
-		int firstRow = dr();
+		int firstRow = TopRow();
 		int lastRow = GetRowStart();
 		for (int row = firstRow; row <= lastRow; row++)
 			ed().ae(row);
 
-		int firstColumn = dp();
+		int firstColumn = LeftColumn();
 		int lastColumn = GetColumnEnd();
 		for (int column = firstColumn; column <= lastColumn; column++)
 			ed().ad(column);
@@ -247,7 +247,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			formula = formula.Substring(1, formula.Length - 1);
 		}
-		int row = dy() - 1;
+		int row = GetFirstRow() - 1;
 		int column = FirstColumn() - 1;
 		FormulaToken[] tokens = sheet.el().a(formula, engine, context, row, column, shared);
 		CellBuffer buffer = (CellBuffer)Lookup(RecordKind2.Merged);
@@ -277,11 +277,11 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		FontFlags flags = FontFlags.a | FontFlags.f;
 		if (strict)
 			flags |= FontFlags.g;
-		FormulaToken[] tokens = sheet.el().b(formula, engine, null, 0, null, flags, dy() - 1, FirstColumn() - 1);
+		FormulaToken[] tokens = sheet.el().b(formula, engine, null, 0, null, flags, GetFirstRow() - 1, FirstColumn() - 1);
 		StoredRecord table = (StoredRecord)RecordFactory2.Create(RecordKind2.a);
 		table.Entries(tokens);
-		table.Height(dr() - 1);
-		table.Left(dp() - 1);
+		table.Height(TopRow() - 1);
+		table.Left(LeftColumn() - 1);
 		table.Top(GetRowStart() - 1);
 		table.Width(GetColumnEnd() - 1);
 		this.AddTable(table);
@@ -349,9 +349,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	private void ApplyBandedBorders(bool narrow, Alignment2 border, Alignment2 shadow)
 	{
-		int firstRow = dr();
+		int firstRow = TopRow();
 		int lastRow = GetRowStart();
-		int firstColumn = dp();
+		int firstColumn = LeftColumn();
 		int lastColumn = GetColumnEnd();
 		ApplyBorders(border, lastRow, lastRow, firstColumn, lastColumn, shadow, CellStyleKey.n);
 
@@ -450,7 +450,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		if (height < 0.0 || height > 409.5)
 			throw new System.ArgumentOutOfRangeException(Module.Decode("付低偢偘倰個僀伸俲", 2), height, Module.Decode("付低偢偘倰", 2));
 
-		int firstRow = this.dr();
+		int firstRow = this.TopRow();
 		int lastRow = GetRowStart();
 		for (int row = firstRow; row <= lastRow; row++)
 			engine.ApplyWidth(row, height, custom, MeasureUnit.g, true);

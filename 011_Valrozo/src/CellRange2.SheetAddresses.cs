@@ -7,17 +7,17 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 {
 	private void PushBoundsToGrid()
 	{
-		if (this.engine.hq() > this.dr() || this.engine.hq() == -1)
+		if (this.engine.hq() > this.TopRow() || this.engine.hq() == -1)
 		{
-			this.engine.ay(this.dr());
+			this.engine.ay(this.TopRow());
 		}
 		if (this.engine.he() < this.GetRowStart())
 		{
 			this.engine.aw(this.GetRowStart());
 		}
-		if (this.engine.hi() > this.dp() || this.engine.hi() == int.MaxValue)
+		if (this.engine.hi() > this.LeftColumn() || this.engine.hi() == int.MaxValue)
 		{
-			this.engine.ax(this.dp());
+			this.engine.ax(this.LeftColumn());
 		}
 		if (this.engine.gd() < this.GetColumnEnd() || this.engine.gd() == int.MaxValue)
 		{
@@ -56,7 +56,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			format = format.f(this.sheet.ay().a((int)this.fn()));
 		}
 		level = format.cf();
-		this.engine.GridCoreAccess().b(this.dy(), this.FirstColumn(), level);
+		this.engine.GridCoreAccess().b(this.GetFirstRow(), this.FirstColumn(), level);
 		if (this.cursor != null)
 		{
 			this.cursor.c(level);
@@ -81,13 +81,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		CellRange2.CellSelector selector;
 		if (kind == ValueKind.Integer)
 		{
-			first = this.dr();
+			first = this.TopRow();
 			last = this.GetRowStart();
 			selector = new CellRange2.CellSelector(this.GetItemAt);
 		}
 		else
 		{
-			first = this.dp();
+			first = this.LeftColumn();
 			last = this.GetColumnEnd();
 			selector = new CellRange2.CellSelector(this.GetOrCreateCell);
 		}
@@ -181,7 +181,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public void InvalidateRegion()
 	{
 		this.l();
-		Rectangle r = Rectangle.FromLTRB(this.dp() - 1, this.dr() - 1, this.GetColumnEnd() - 1, this.GetRowStart() - 1);
+		Rectangle r = Rectangle.FromLTRB(this.LeftColumn() - 1, this.TopRow() - 1, this.GetColumnEnd() - 1, this.GetRowStart() - 1);
 		this.engine.GetRangeMap().d(r);
 	}
 
@@ -222,8 +222,8 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	private void CopyAnchorTo(CellAddress target, CellRange2 source, int mode)
 	{
-		target.LeftValue(source.dr() - 1);
-		target.RightValue(source.dp() - 1);
+		target.LeftValue(source.TopRow() - 1);
+		target.RightValue(source.LeftColumn() - 1);
 		if (mode == -1)
 		{
 			target.SetChecksum(source.fn());
@@ -252,7 +252,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public string RangeText()
 	{
 		string text = string.Empty;
-		string text2 = Handle(this.dp(), this.dr());
+		string text2 = Handle(this.LeftColumn(), this.TopRow());
 		if (this.IsSingleCell())
 		{
 			return text + text2;
@@ -264,7 +264,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public string FormatAddress()
 	{
 		this.l();
-		return FormatRangeAddress(this.dr(), this.dp(), this.GetRowStart(), this.GetColumnEnd());
+		return FormatRangeAddress(this.TopRow(), this.LeftColumn(), this.GetRowStart(), this.GetColumnEnd());
 	}
 
 	public string SheetQualifiedCorner()
@@ -276,7 +276,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public string CornerAddress()
 	{
 		this.l();
-		string text = string.Format("R{0}C{1}", this.dy(), this.FirstColumn());
+		string text = string.Format("R{0}C{1}", this.GetFirstRow(), this.FirstColumn());
 		if (!this.IsSingleCell())
 		{
 			text = text + ':' + string.Format("R{0}C{1}", this.GetRowStart(), this.GetColumnEnd());
@@ -302,7 +302,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public bool AllCellsSatisfy()
 	{
 		this.l();
-		int row = this.dy();
+		int row = this.GetFirstRow();
 		int lastRow = this.GetRowStart();
 		while (row <= lastRow)
 		{
@@ -363,7 +363,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (this.IsSingleCell())
 		{
-			return ToLinearIndex(this.dp(), this.dr());
+			return ToLinearIndex(this.LeftColumn(), this.TopRow());
 		}
 		return -1L;
 	}
@@ -372,7 +372,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (this.IsSingleCell())
 		{
-			return FormatAddress(this.dp(), this.dr());
+			return FormatAddress(this.LeftColumn(), this.TopRow());
 		}
 		return null;
 	}
@@ -393,7 +393,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
 	public int Version()
 	{
-		return (this.GetRowStart() - this.dr() + 1) * (this.GetColumnEnd() - this.dp() + 1);
+		return (this.GetRowStart() - this.TopRow() + 1) * (this.GetColumnEnd() - this.LeftColumn() + 1);
 	}
 
 	internal ArrayList GetCellList()
@@ -511,13 +511,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public int FirstColumn()
 	{
 		this.l();
-		return this.dp();
+		return this.LeftColumn();
 	}
 
 	public int FindFirstMatchIndex()
 	{
 		this.l();
-		int firstColumn = this.dp();
+		int firstColumn = this.LeftColumn();
 		int lastColumn = this.GetColumnEnd();
 		if (firstColumn == lastColumn)
 		{
@@ -528,7 +528,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			}
 			return data.h();
 		}
-		int row = this.dr();
+		int row = this.TopRow();
 		int first = this.GetCell(row, firstColumn).FindFirstMatchIndex();
 		for (int column = firstColumn + 1; column <= lastColumn; column++)
 		{
@@ -543,18 +543,18 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public CellRange[] GetColumnRanges()
 	{
 		this.l();
-		if (this.dp() == 0)
+		if (this.LeftColumn() == 0)
 		{
 			return new CellRange[0];
 		}
-		if (this.dp() > this.sheet.aw())
+		if (this.LeftColumn() > this.sheet.aw())
 		{
 			return new CellRange[0];
 		}
-		CellRange[] array = new CellRange[this.GetColumnEnd() - this.dp() + 1];
-		for (int column = this.dp(); column <= this.GetColumnEnd(); column++)
+		CellRange[] array = new CellRange[this.GetColumnEnd() - this.LeftColumn() + 1];
+		for (int column = this.LeftColumn(); column <= this.GetColumnEnd(); column++)
 		{
-			array[column - this.dp()] = this.engine.GetRangeAccess().GetCellByBounds(this.dr(), column, this.GetRowStart(), column);
+			array[column - this.LeftColumn()] = this.engine.GetRangeAccess().GetCellByBounds(this.TopRow(), column, this.GetRowStart(), column);
 		}
 		return array;
 	}

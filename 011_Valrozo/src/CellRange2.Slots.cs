@@ -13,14 +13,14 @@ internal partial class CellRange2
 	public CellRange Copy()
 	{
 		this.l();
-		return this.engine.GetRangeAccess().GetCellByBounds(this.dr(), this.dp(), this.GetRowStart(), this.GetColumnEnd());
+		return this.engine.GetRangeAccess().GetCellByBounds(this.TopRow(), this.LeftColumn(), this.GetRowStart(), this.GetColumnEnd());
 	}
 
 	/// <summary>The comment of the range's first cell, made when it has none.</summary>
 	public CommentCore AddComment()
 	{
 		this.l();
-		return this.engine.hw().GetOrCreateTile(this.dr(), this.dp());
+		return this.engine.hw().GetOrCreateTile(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>Empties the cells and drops their comments.</summary>
@@ -34,9 +34,9 @@ internal partial class CellRange2
 	{
 		this.l();
 		ushort index = (ushort)this.sheet.GetDefaultStyleIndex();
-		for (int row = this.dr(); row <= this.GetRowStart(); row++)
+		for (int row = this.TopRow(); row <= this.GetRowStart(); row++)
 		{
-			for (int column = this.dp(); column <= this.GetColumnEnd(); column++)
+			for (int column = this.LeftColumn(); column <= this.GetColumnEnd(); column++)
 			{
 				this.engine.GridCoreAccess().SetStyle(row, column, index);
 			}
@@ -62,9 +62,9 @@ internal partial class CellRange2
 	public void ApplyBorder(BorderStyle style, Alignment2 color)
 	{
 		this.l();
-		for (int row = this.dr(); row <= this.GetRowStart(); row++)
+		for (int row = this.TopRow(); row <= this.GetRowStart(); row++)
 		{
-			for (int column = this.dp(); column <= this.GetColumnEnd(); column++)
+			for (int column = this.LeftColumn(); column <= this.GetColumnEnd(); column++)
 			{
 				CellRange2 cell = this.CellAt(row, column);
 				cell.SetStyleBorder(Style.Left2, style, color);
@@ -95,9 +95,9 @@ internal partial class CellRange2
 	public void ApplyOutline(BorderStyle style, Alignment2 color)
 	{
 		this.l();
-		int firstRow = this.dr();
+		int firstRow = this.TopRow();
 		int lastRow = this.GetRowStart();
-		int firstColumn = this.dp();
+		int firstColumn = this.LeftColumn();
 		int lastColumn = this.GetColumnEnd();
 		for (int column = firstColumn; column <= lastColumn; column++)
 		{
@@ -141,7 +141,7 @@ internal partial class CellRange2
 	public CommentCore Comment()
 	{
 		this.l();
-		return this.engine.hw().a(this.dr(), this.dp());
+		return this.engine.hw().a(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>The conditional formats of the range.</summary>
@@ -177,23 +177,23 @@ internal partial class CellRange2
 	public CellRange GetEntireRow()
 	{
 		this.l();
-		return this.engine.GetRangeAccess().GetCellByBounds(this.dr(), 1, this.GetRowStart(), this.sheet.aw());
+		return this.engine.GetRangeAccess().GetCellByBounds(this.TopRow(), 1, this.GetRowStart(), this.sheet.aw());
 	}
 
 	/// <summary>The columns of the range, down all rows.</summary>
 	public CellRange GetEntireColumn()
 	{
 		this.l();
-		return this.engine.GetRangeAccess().GetCellByBounds(1, this.dp(), this.sheet.by(), this.GetColumnEnd());
+		return this.engine.GetRangeAccess().GetCellByBounds(1, this.LeftColumn(), this.sheet.by(), this.GetColumnEnd());
 	}
 
 	/// <summary>The range grown as long as a cell next to it holds a record: the block of data around it.</summary>
 	public CellRange GetCurrentRegion()
 	{
 		this.l();
-		int firstRow = this.dr();
+		int firstRow = this.TopRow();
 		int lastRow = this.GetRowStart();
-		int firstColumn = this.dp();
+		int firstColumn = this.LeftColumn();
 		int lastColumn = this.GetColumnEnd();
 		CellStore store = this.engine.GridCoreAccess();
 		bool grown = true;
@@ -244,7 +244,7 @@ internal partial class CellRange2
 	public string GetFormulaR1C1()
 	{
 		this.l();
-		return this.engine.FormatCell(this.dy(), this.FirstColumn(), true);
+		return this.engine.FormatCell(this.GetFirstRow(), this.FirstColumn(), true);
 	}
 
 	public void SetFormulaR1C1(string value)

@@ -19,7 +19,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.d3() == A_0)
         {
-            engine.WriteTable(A_1, A_2, dy(), FirstColumn());
+            engine.WriteTable(A_1, A_2, GetFirstRow(), FirstColumn());
         }
     }
 
@@ -29,7 +29,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.d3() == A_0)
         {
-            engine.WriteDoubles(A_1, dy(), FirstColumn(), A_2);
+            engine.WriteDoubles(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
     }
 
@@ -39,7 +39,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.d3() == A_0)
         {
-            engine.WriteInts(A_1, dy(), FirstColumn(), A_2);
+            engine.WriteInts(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
     }
 
@@ -49,7 +49,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.d3() == A_0)
         {
-            engine.WriteStrings(A_1, dy(), FirstColumn(), A_2);
+            engine.WriteStrings(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
     }
 
@@ -59,7 +59,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.d3() == A_0)
         {
-            engine.WriteColumn(A_1, A_2, dy(), FirstColumn());
+            engine.WriteColumn(A_1, A_2, GetFirstRow(), FirstColumn());
         }
     }
 
@@ -140,9 +140,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     private void ApplyStages(Rank A_0)
     {
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
 
         if (A_0 == Rank.q)
@@ -277,9 +277,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         NodeCollection4 border = sheet.eh();
 
@@ -320,7 +320,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         NodeCollection4 border = sheet.eh();
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
-        this.ApplyElement(font, dy(), GetRowStart(), FirstColumn(), GetColumnEnd());
+        this.ApplyElement(font, GetFirstRow(), GetRowStart(), FirstColumn(), GetColumnEnd());
     }
 
     private void ApplyRankG(bool A_0, bool A_1)
@@ -330,9 +330,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         NodeCollection4 border = sheet.eh();
 
@@ -373,9 +373,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         NodeCollection4 border = sheet.eh();
 
@@ -408,9 +408,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         bool singleRow = top == bottom;
 
@@ -446,9 +446,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         NodeCollection4 border = sheet.eh();
 
@@ -488,9 +488,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        int top = this.dr();
+        int top = this.TopRow();
         int bottom = GetRowStart();
-        int left = dp();
+        int left = LeftColumn();
         int right = GetColumnEnd();
         NodeCollection4 border = sheet.eh();
 
@@ -523,7 +523,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int level = 0;
         int lastRow = GetRowStart();
 
-        for (int row = dy() + 1; row <= lastRow; ++row)
+        for (int row = GetFirstRow() + 1; row <= lastRow; ++row)
         {
             int lastColumn = GetColumnEnd();
 
@@ -534,7 +534,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
                 if (plain == false)
                 {
-                    level = row == dy() + 1 ? 44 : 43;
+                    level = row == GetFirstRow() + 1 ? 44 : 43;
                 }
 
                 view.Level(level);

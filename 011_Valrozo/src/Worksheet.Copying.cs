@@ -305,7 +305,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             int firstColumn = source.FirstColumn();
             if (block.IsSingleCell() && !targetRange.IsSingleCell())
             {
-                int lastRow = row + targetRange.GetRowStart() - targetRange.dy();
+                int lastRow = row + targetRange.GetRowStart() - targetRange.GetFirstRow();
                 int lastColumn = firstColumn + targetRange.GetColumnEnd() - targetRange.FirstColumn();
                 block = (CellRange2)block.GetCellByBounds(row, firstColumn, lastRow, lastColumn);
                 source = block;

@@ -17,12 +17,12 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        if (index < 0 || index > range.GetRowStart() - range.dr())
+        if (index < 0 || index > range.GetRowStart() - range.TopRow())
         {
           throw new System.ArgumentOutOfRangeException(Module.Decode("", 15));
         }
 
-        return new XlsRow(index, range.ed().d1().GetCellByBounds(range.dr() + index, range.dp(), range.dr() + index, range.GetColumnEnd()));
+        return new XlsRow(index, range.ed().d1().GetCellByBounds(range.TopRow() + index, range.LeftColumn(), range.TopRow() + index, range.GetColumnEnd()));
       }
     }
 
@@ -30,15 +30,15 @@ namespace Valrozo.Documents.Xls
     {
       get
       {
-        return range.GetRowStart() - range.dr() + 1;
+        return range.GetRowStart() - range.TopRow() + 1;
       }
     }
 
     public IEnumerator<XlsRow> GetEnumerator()
     {
-      for (int position = 0; position <= range.GetRowStart() - range.dr(); position++)
+      for (int position = 0; position <= range.GetRowStart() - range.TopRow(); position++)
       {
-        yield return new XlsRow(position, range.ed().d1().GetCellByBounds(range.dr() + position, range.dp(), range.dr() + position, range.GetColumnEnd()));
+        yield return new XlsRow(position, range.ed().d1().GetCellByBounds(range.TopRow() + position, range.LeftColumn(), range.TopRow() + position, range.GetColumnEnd()));
       }
     }
 
