@@ -26,7 +26,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		bqp = true;
 		this.d1().b(PatternFill.PaperColor);
 		ek().b(Color.Black);
-		caption = bqw.u().hl().du();
+		caption = bqw.u().GetWorkbook().du();
 		this.r(false);
 		((ChartLayoutCore)this).l(false);
 	}
@@ -61,7 +61,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 			ek().b(Color.Black);
 		}
 
-		caption = bqw.u().hl().du();
+		caption = bqw.u().GetWorkbook().du();
 		this.r(false);
 		((ChartLayoutCore)this).l(false);
 

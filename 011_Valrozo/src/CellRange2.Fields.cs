@@ -39,7 +39,7 @@ internal partial class CellRange2 : CellRange
 	internal CellRange2(OwnerContext owner, object worksheet, int firstColumn, int firstRow, int lastColumn, int lastRow)
 	{
 		this.engine = (Worksheet)worksheet;
-		this.sheet = this.engine.hl();
+		this.sheet = this.engine.GetWorkbook();
 		this.ColumnStart = Math.Min(firstColumn, lastColumn);
 		this.ColumnEnd = Math.Max(firstColumn, lastColumn);
 		this.RowEnd = Math.Min(firstRow, lastRow);

@@ -34,7 +34,7 @@ internal partial class CellStore
 	internal void a(StoredRecord table)
 	{
 		int sheetIndex = this.worksheet.GetCurrentIndex();
-		this.rows.GetOrCreateCell(table.Depth(), sheetIndex, true, this.worksheet.hl().GetFormat()).WriteRecordObject(table.Top(), table, sheetIndex);
+		this.rows.GetOrCreateCell(table.Depth(), sheetIndex, true, this.worksheet.GetWorkbook().GetFormat()).WriteRecordObject(table.Top(), table, sheetIndex);
 	}
 
 	/// <summary>Text typed into a cell, stored as it is.</summary>
@@ -49,7 +49,7 @@ internal partial class CellStore
 	/// </summary>
 	internal bool a(LayoutInfo index, RecordReader reader, bool remap, Hashtable map)
 	{
-		return this.rows.LoadFromStream(index, reader, remap, this.worksheet.hl().ar(), this.worksheet);
+		return this.rows.LoadFromStream(index, reader, remap, this.worksheet.GetWorkbook().ar(), this.worksheet);
 	}
 
 	/// <summary>
@@ -71,7 +71,7 @@ internal partial class CellStore
 				if (this.lastFormula != null)
 				{
 					int sheetIndex = this.worksheet.GetCurrentIndex();
-					this.rows.GetOrCreateCell(this.lastFormula.LeftValue(), sheetIndex, true, this.worksheet.hl().GetFormat())
+					this.rows.GetOrCreateCell(this.lastFormula.LeftValue(), sheetIndex, true, this.worksheet.GetWorkbook().GetFormat())
 						.WriteStringRecord(this.lastFormula.RightValue(), ((CellNote)record).GetText(), sheetIndex);
 				}
 				return;
@@ -165,8 +165,8 @@ internal partial class CellStore
 	internal CellRow CopyRegion(CellRange target, CellRange source, out System.Drawing.Rectangle bounds)
 	{
 		bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn(), source.FirstRow(), source.GetColumnEnd(), source.GetRowStart());
-		CellRow copy = new CellRow(this.worksheet.hl().by(), this.worksheet);
-		int capacity = this.worksheet.hl().Owner().ai();
+		CellRow copy = new CellRow(this.worksheet.GetWorkbook().by(), this.worksheet);
+		int capacity = this.worksheet.GetWorkbook().Owner().ai();
 		for (int row = bounds.Top - 1; row <= bounds.Bottom - 1; row++)
 		{
 			BinaryTableReader cells = this.rows.Cells.b(row);
@@ -206,7 +206,7 @@ internal partial class CellStore
 		CellRecord2 label = copy as CellRecord2;
 		if (label != null && text != null)
 		{
-			label.a(this.worksheet.hl().ar().c(text));
+			label.a(this.worksheet.GetWorkbook().ar().c(text));
 		}
 		this.SetCell(key, copy);
 	}

@@ -12,17 +12,17 @@ internal partial class CellStore
 
 	internal ArrayList a(CellRange range, byte flags, bool exact, bool firstOnly)
 	{
-		return this.rows.CollectRange(range, flags, exact, firstOnly, this.worksheet.hl());
+		return this.rows.CollectRange(range, flags, exact, firstOnly, this.worksheet.GetWorkbook());
 	}
 
 	internal ArrayList a(CellRange range, double value, EntryFlags options, bool firstOnly)
 	{
-		return this.rows.CollectNumericRange(range, value, options, firstOnly, this.worksheet.hl());
+		return this.rows.CollectNumericRange(range, value, options, firstOnly, this.worksheet.GetWorkbook());
 	}
 
 	internal ArrayList a(CellRange range, string text, EntryFlags options, bool firstOnly)
 	{
-		return this.rows.CollectNamedRange(range, text, options, firstOnly, this.worksheet.hl());
+		return this.rows.CollectNamedRange(range, text, options, firstOnly, this.worksheet.GetWorkbook());
 	}
 
 	/// <summary>
@@ -32,6 +32,6 @@ internal partial class CellStore
 	internal void a(CellStore source, Hashtable sheetMap, Hashtable indexMap, Dictionary<int, int> formatMap, Hashtable itemMap, IDictionary nameMap)
 	{
 		this.ResetIndex();
-		this.rows.CopyFrom(source.rows, source.worksheet.hl().ar(), this.worksheet.hl().ar(), formatMap, sheetMap, nameMap, itemMap);
+		this.rows.CopyFrom(source.rows, source.worksheet.GetWorkbook().ar(), this.worksheet.GetWorkbook().ar(), formatMap, sheetMap, nameMap, itemMap);
 	}
 }

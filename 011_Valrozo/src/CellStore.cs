@@ -20,7 +20,7 @@ internal partial class CellStore : ProxyWrapper
 		: base(owner, worksheet)
 	{
 		this.worksheet = worksheet;
-		this.rows = new CellRow(worksheet.hl().by(), worksheet);
+		this.rows = new CellRow(worksheet.GetWorkbook().by(), worksheet);
 		this.ranges = new Hashtable();
 		this.factory = new RecordFactory();
 	}
@@ -84,7 +84,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Writes the pending changes of the row blocks into their buffers.</summary>
 	internal void Flush()
 	{
-		this.rows.ApplyEntries(this.worksheet.hl());
+		this.rows.ApplyEntries(this.worksheet.GetWorkbook());
 	}
 
 	internal void Clear()
@@ -190,7 +190,7 @@ internal partial class CellStore : ProxyWrapper
 	internal int GetStyleIndex(int row, int column)
 	{
 		CellAddress cell = this.GetCell(row, column);
-		return cell == null ? this.worksheet.hl().bo() : cell.ShortValue();
+		return cell == null ? this.worksheet.GetWorkbook().bo() : cell.ShortValue();
 	}
 
 	internal int GetStyleIndex(long key)
@@ -211,7 +211,7 @@ internal partial class CellStore : ProxyWrapper
 	{
 		int row = CellStore.RowOf(key);
 		int column = CellStore.ColumnOf(key);
-		DisplayOptions2 strings = this.worksheet.hl().ar();
+		DisplayOptions2 strings = this.worksheet.GetWorkbook().ar();
 		string text = this.rows.GetString(row, column, strings) ?? this.rows.GetDisplayText(row, column, strings);
 		if (text != null)
 		{
@@ -223,7 +223,7 @@ internal partial class CellStore : ProxyWrapper
 
 	internal string GetString(long key)
 	{
-		return this.rows.GetString(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.hl().ar());
+		return this.rows.GetString(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.GetWorkbook().ar());
 	}
 
 	/// <summary>The number of a number cell or a formula's cached number; double.MinValue when the cell holds none.</summary>
@@ -281,13 +281,13 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>The formatting view of the cell.</summary>
 	internal CellView GetView(long key)
 	{
-		return new ItemEditor(this.worksheet.hl(), this.GetStyleIndex(key));
+		return new ItemEditor(this.worksheet.GetWorkbook(), this.GetStyleIndex(key));
 	}
 
 	internal IVisualElement GetFont(long key)
 	{
-		CellFormat5 format = this.worksheet.hl().ay().a(this.GetStyleIndex(key));
-		return this.worksheet.hl().GetFonts()[format.GetFontIndex()];
+		CellFormat5 format = this.worksheet.GetWorkbook().ay().a(this.GetStyleIndex(key));
+		return this.worksheet.GetWorkbook().GetFonts()[format.GetFontIndex()];
 	}
 
 	/// <summary>The shared or array formula that a formula cell refers to.</summary>
@@ -321,7 +321,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Text in a cell, added to the shared string table.</summary>
 	internal void b(int row, int column, string text, int style)
 	{
-		int index = this.worksheet.hl().ar().FindOrAddIndex(text, true);
+		int index = this.worksheet.GetWorkbook().ar().FindOrAddIndex(text, true);
 		this.b(row, column, style, index);
 	}
 
@@ -335,7 +335,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Rich text in a cell: the runs with their fonts.</summary>
 	internal void a(int row, int column, int style, SortedIntMap runs)
 	{
-		int index = this.worksheet.hl().ar().FindOrAddIndex(runs, true);
+		int index = this.worksheet.GetWorkbook().ar().FindOrAddIndex(runs, true);
 		this.b(row, column, style, index);
 	}
 

@@ -62,7 +62,7 @@ internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArch
 			while (enumerator.MoveNext())
 			{
 				RangeReference item = (RangeReference)enumerator.Current;
-				Document2 current = ((CellBuilder)base.GetTag()).ai().hl();
+				Document2 current = ((CellBuilder)base.GetTag()).ai().GetWorkbook();
 				RangeListRecord.RangeEntry range = item.Range();
 				if (range.FirstIndex() > current.by())
 				{

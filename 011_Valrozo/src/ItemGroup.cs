@@ -11,7 +11,7 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
         items = new ArrayList();
         items.AddRange(A_0.GetCells());
         Worksheet sheet = A_0.GetWorksheet();
-        document = sheet.hl();
+        document = sheet.GetWorkbook();
     }
 
     public virtual void Activate()

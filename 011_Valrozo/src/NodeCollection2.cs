@@ -77,7 +77,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(other[0].hl(), Sizing.End, out mapFormatIds, out idMap);
+		Hashtable styleMap = this.document.au().a(other[0].GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
 		for (int i = 0; i < count; i++)
 		{
 			sheets[i] = this.AddRenamed(other[i].gh(), nameMap);
@@ -105,7 +105,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 	{
 		Worksheet sheet;
 		Hashtable nameMap;
-		if (local || ReferenceEquals(source.hl().b4(), this))
+		if (local || ReferenceEquals(source.GetWorkbook().b4(), this))
 		{
 			sheet = this.GetOwnerBase().j(this);
 			nameMap = new Hashtable(1);
@@ -115,15 +115,15 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 			sheet.CopyFrom(source, new Hashtable(), nameMap, null, flags);
 			return sheet;
 		}
-		var sourceFormat = source.hl().fs();
+		var sourceFormat = source.GetWorkbook().fs();
 		if (sourceFormat != this.document.fs() && (int)sourceFormat != 0)
 		{
 			throw new CryptoException();
 		}
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(source.hl(), Sizing.End, out mapFormatIds, out idMap);
-		Document2 sourceDocument = source.hl();
+		Hashtable styleMap = this.document.au().a(source.GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
+		Document2 sourceDocument = source.GetWorkbook();
 		nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();
 		Hashtable mapChartsheets = this.document.c9().a(sourceDocument.c9());

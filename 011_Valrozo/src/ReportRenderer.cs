@@ -411,7 +411,7 @@ internal class ReportRenderer
             return;
         }
 
-        var pen = sheet.gi() ? Pens.LightGray : new Pen(sheet.hl().a(sheet.gv()));
+        var pen = sheet.gi() ? Pens.LightGray : new Pen(sheet.GetWorkbook().a(sheet.gv()));
 
         g.DrawLine(pen, 0, 0, width, 0);
 
@@ -735,7 +735,7 @@ internal class ReportRenderer
                         return StringAlign.Near;
                     }
 
-                    var document = range.GetWorksheet().hl();
+                    var document = range.GetWorksheet().GetWorkbook();
                     var entry = document.fj().a(format.Level());
 
                     return entry.GetValue(range.GetAverageValue()) == Level.Text ? StringAlign.Near : StringAlign.Far;
@@ -877,7 +877,7 @@ internal class ReportRenderer
     {
         var targetRow = row + rowShift;
         var targetColumn = column + columnShift;
-        var document = sheet.hl();
+        var document = sheet.GetWorkbook();
         var lastRow = document.by();
         var lastColumn = document.aw();
 

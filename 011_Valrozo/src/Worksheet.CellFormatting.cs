@@ -119,7 +119,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		Stack br = new System.Collections.Stack();
 		List<CellRange> bu = new System.Collections.Generic.List<CellRange>(); int bw = 0, bz = bp.Length;
 		for (; bw < bz; bw++) {
-			if (bp[bw] is IRowFormatter) { List<CellRange> cq = (bu == null) ? (new System.Collections.Generic.List<CellRange>()) : (bu); CellRange ce = ((IRowFormatter)bp[bw]).Resolve(this.hl(), this); cq.Add(ce); br.Push(cq); bu = null; }
+			if (bp[bw] is IRowFormatter) { List<CellRange> cq = (bu == null) ? (new System.Collections.Generic.List<CellRange>()) : (bu); CellRange ce = ((IRowFormatter)bp[bw]).Resolve(this.GetWorkbook(), this); cq.Add(ce); br.Push(cq); bu = null; }
 			else if (bp[bw].w() == TokenKind3.Reference) { bu = (List<CellRange>)br.Pop(); ((List<CellRange>)br.Peek()).AddRange(bu); bu.Clear(); }
 		}
 		if (br.Count != 1) return null;

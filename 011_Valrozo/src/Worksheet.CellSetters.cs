@@ -280,7 +280,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentNullException("sourceTable");
 		}
-		Document2 document = sheet.hl();
+		Document2 document = sheet.GetWorkbook();
 		record.Entries(document.el().a(record.Entries2(), row, column));
 	}
 

@@ -195,7 +195,6 @@ internal partial class Worksheet
 	internal Document2 GetWorkbook() { return base.ownerWorkbook; }
 	internal Document2 GetDocument() { return base.ownerWorkbook; }
 	internal Document2 GetParentWorkbook() { return base.ownerWorkbook; }
-	internal Document2 hl() { return base.ownerWorkbook; }
 	internal OwnerContext GetOwner() { return this.Owner(); }
 	internal OwnerContext GetEnvironment() { return this.Owner(); }
 

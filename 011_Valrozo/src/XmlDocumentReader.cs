@@ -31,7 +31,7 @@ internal partial class XmlDocumentReader
   {
     Region2 region = new Region2(format);
     string[] tokens = areas.Split(' ');
-    Document2 document = worksheet.hl();
+    Document2 document = worksheet.GetWorkbook();
 
     for (int i = 0, iMax = tokens.Length; i < iMax; i++)
     {

@@ -33,7 +33,7 @@ public class ContentTests
 		Assert.Contains("SubscribeRefresh", Assert.Throws<ArgumentException>(() => new XlsWorkbook().Open(new MemoryStream(new byte[] { 0x31 }), ";")).StackTrace);
 		XlsWorkbook book = Book();
 		XlsWorksheet sheet = book.Worksheets[0];
-		sheet.GetCore().hl().LoadText(new MemoryStream(Encoding.UTF8.GetBytes("1;a b;\"x;y\"\n3;4")), ";", 1, 1);
+		sheet.GetCore().GetWorkbook().LoadText(new MemoryStream(Encoding.UTF8.GetBytes("1;a b;\"x;y\"\n3;4")), ";", 1, 1);
 		// A field is kept as raw text when the cell's number-format key equals a hidden name: both are "" here, so
 		// every field stays text. The closing quote is a hidden string too, so a quoted field runs to the line's end.
 		Assert.Equal("1", sheet.GetString(1, 1));
@@ -177,7 +177,7 @@ public class ContentTests
 		Assert.Equal(1, book.DisplayedTab);
 		Assert.False(book.DisplayWorkbookTabs);
 		// The public palette holds no member; the workbook's palette below it.
-		Document2 document = sheet.GetCore().hl();
+		Document2 document = sheet.GetCore().GetWorkbook();
 		Assert.Equal(System.Drawing.Color.Red.ToArgb(), document.GetColor((Alignment2)10).ToArgb());
 		document.a(10, System.Drawing.Color.FromArgb(1, 2, 3));
 		Assert.Equal(10, (int)document.GetColorIndex(System.Drawing.Color.FromArgb(1, 2, 3), 8));

@@ -62,7 +62,7 @@ public class PackageAndDrawingTests
 		NotSupportedException error = Assert.Throws<NotSupportedException>(() => Book().Open(new MemoryStream(File.ReadAllBytes(path))));
 		Assert.Contains("LoadIndexes", error.StackTrace);
 		File.Delete(path);
-		Document2 document = sheet.GetCore().hl();
+		Document2 document = sheet.GetCore().GetWorkbook();
 		XmlBoolWriter writer = new XmlBoolWriter(document);
 		Assert.Equal("< =\"\"><>< =\"1\">< =\"A1\" =\"15\"><>2.5</></>< =\"B1\" =\"15\" =\"\"><>0</></></></></>",
 			Part(w => writer.WriteWorksheet(w, document.GetWorksheets()[0], null, null, null)));
@@ -99,7 +99,7 @@ public class PackageAndDrawingTests
 		Assert.Equal(XlsShapeType.Picture, picture.ShapeType);
 		Assert.Equal(4, picture.Width);
 		ItemCollection2 records = new ItemCollection2();
-		sheet.GetCore().hl().GetImageEncoder().Build(records, RecordKind2.Code235);
+		sheet.GetCore().GetWorkbook().GetImageEncoder().Build(records, RecordKind2.Code235);
 		byte[] group = Bytes(records);
 		Assert.Equal(0xEB, BitConverter.ToUInt16(group, 0));
 		Assert.Equal(0xF000, BitConverter.ToUInt16(group, 6));
@@ -145,7 +145,7 @@ public class PackageAndDrawingTests
 				file.SaveTo(output);
 			}
 		}
-		Assert.Single(new XlsWorkbook(path).Worksheets[0].GetCore().hl().GetImageEncoder().GetItems());
+		Assert.Single(new XlsWorkbook(path).Worksheets[0].GetCore().GetWorkbook().GetImageEncoder().GetItems());
 		File.Delete(path);
 		TypeInitializationException error = Assert.Throws<TypeInitializationException>(() => book.Save(new MemoryStream()));
 		Assert.Equal("PatternFill", error.TypeName);
@@ -158,7 +158,7 @@ public class PackageAndDrawingTests
 	public void PieChartSheetIsSavedAsAChartSubstream()
 	{
 		XlsWorkbook book = Book();
-		XlsChartSheet chart = new XlsChartSheetCollection(book.Worksheets[0].GetCore().hl().GetCharts()).Add("C1");
+		XlsChartSheet chart = new XlsChartSheetCollection(book.Worksheets[0].GetCore().GetWorkbook().GetCharts()).Add("C1");
 		chart.ChartType = XlsChartType.Pie;
 		Assert.Equal(XlsChartType.Pie, chart.ChartType);
 		string path = Path.GetTempFileName();
@@ -166,7 +166,7 @@ public class PackageAndDrawingTests
 		Assert.Contains("named 'C1' (type 0x02 = Chart)", Tool.Python("import xlrd; xlrd.open_workbook('" + path + "', verbosity=1)"));
 		// Opened again: the chart sheet comes back by its name; the substream checked below is the reopened book's, saved again.
 		XlsWorkbook reopened = new XlsWorkbook(path);
-		Assert.Equal("C1", Assert.Single(new XlsChartSheetCollection(reopened.Worksheets[0].GetCore().hl().GetCharts())).Name);
+		Assert.Equal("C1", Assert.Single(new XlsChartSheetCollection(reopened.Worksheets[0].GetCore().GetWorkbook().GetCharts())).Name);
 		reopened.Save(path);
 		byte[] data;
 		using (CompoundFile file = new CompoundFile(new MemoryStream(File.ReadAllBytes(path))))

@@ -199,7 +199,7 @@ public class WorkbookTests
 		Assert.NotEqual(System.Drawing.Color.Blue.ToArgb(), book.Styles[0].Font.Color.ToArgb());
 		// A number in the styled row takes a cell format (XF) whose parent is the style's format.
 		sheet.SetDouble(3, 1, 1.5);
-		Document2 document = sheet.GetCore().hl();
+		Document2 document = sheet.GetCore().GetWorkbook();
 		CellFormat5 format = document.GetCellFormats()[sheet.GetCore().GridCoreAccess().GetStyleIndex(3, 1)];
 		Assert.True(format.IsCellFormat());
 		CellFormat5 parent = document.GetCellFormats()[format.GetParentIndex()];

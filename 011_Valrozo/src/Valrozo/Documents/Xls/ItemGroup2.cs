@@ -273,7 +273,7 @@ namespace Valrozo.Documents.Xls
                 // Only the first cell's workbook palette is consulted; an empty group makes this
                 // index throw.
                 CellRange first = (CellRange)this.cells[0];
-                return first.GetWorksheet().hl().GetPalette().GetColor(kind);
+                return first.GetWorksheet().GetWorkbook().GetPalette().GetColor(kind);
             }
             set
             {

@@ -68,7 +68,7 @@ namespace Valrozo.Documents.Xls
 		{
 			operation = value;
 			CellRange cell;
-			Document2 document = (cell = GetCell()).GetWorksheet().hl();
+			Document2 document = (cell = GetCell()).GetWorksheet().GetWorkbook();
 			string text = document.cf();
 			if (value != 0)
 			{

@@ -52,7 +52,7 @@ namespace Valrozo.Documents.Xls
 
 		internal XlsWorksheet(Worksheet range)
 		{
-			this._workbook = range.hl();
+			this._workbook = range.GetWorkbook();
 			this._sheet = range;
 		}
 
@@ -671,7 +671,7 @@ namespace Valrozo.Documents.Xls
 		/// <summary>
 		/// Gets parent workbook.
 		/// </summary>
-		public XlsWorkbook Workbook => new(this._sheet.hl());
+		public XlsWorkbook Workbook => new(this._sheet.GetWorkbook());
 
 		#endregion
 	}
