@@ -33,7 +33,7 @@ internal class CalendarField : CellRef
   {
     int row = !this.IsColumnRelative ? this.Row : rowOffset + this.Row;
     int column = !this.IsRowRelative ? this.Column : columnOffset + this.Column;
-    if ((int) document.fs() == 0)
+    if ((int) document.GetFormat() == 0)
       column = (int) (byte) column;
     FormulaToken token = (FormulaToken) new CellRef(row, column, this.Flags);
     token.b(CellRef.IntToKind(CalendarField.KindToIndex(this.w())));

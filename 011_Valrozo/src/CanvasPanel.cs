@@ -140,7 +140,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		cp.CopyFrom(this, documentMap);
 
 		if (isCut)
-			cp.e9().hw().c((CommentCore)cp);
+			cp.e9().GetTiles().c((CommentCore)cp);
 
 		return cp;
 	}
@@ -176,7 +176,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		if (worksheet == null)
 			throw new ArgumentNullException("worksheet");
 
-		if (worksheet.hw().a(area.Y, area.X) != null)
+		if (worksheet.GetTiles().a(area.Y, area.X) != null)
 			return null;
 
 		Worksheet source = this.e4().u();
@@ -186,7 +186,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		panel.IsSelected = IsSelected;
 
 		if (!isCut)
-			source.hw().a((CommentCore)this);
+			source.GetTiles().a((CommentCore)this);
 
 		panel.ApplyDefaultAnchor();
 		panel.g(this.es());
@@ -236,7 +236,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	internal override void RegisterAsListener()
 	{
 		base.RegisterAsListener();
-		bqw.r().hw().d((CommentCore)this);
+		bqw.r().GetTiles().d((CommentCore)this);
 	}
 
 	/// <summary>
@@ -270,7 +270,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 	public override void UnregisterAsListener()
 	{
-		bqw.r().hw().c((CommentCore)this);
+		bqw.r().GetTiles().c((CommentCore)this);
 	}
 
 	internal override void WriteProperties(AttributeList properties)

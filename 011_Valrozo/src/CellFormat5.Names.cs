@@ -3,7 +3,6 @@ using System.Drawing;
 /// <summary>The members of the cell format (<see cref="CellFormat5"/>) under the other names its callers use.</summary>
 internal partial class CellFormat5
 {
-	internal Document2 dz() { return this.GetDocument(); }
 	internal VertexList ay() { return this.GetList(); }
 
 	internal int cf() { return this.GetIndex(); }
@@ -20,7 +19,6 @@ internal partial class CellFormat5
 	internal void a(BoolTarget.Kind kind) { this.SetKind(kind); }
 	internal bool dn() { return this.IsCellFormat(); }
 
-	internal int cl() { return this.GetParentIndex(); }
 	internal int GetParentId() { return this.GetParentIndex(); }
 	internal int ParentStyleIndex() { return this.GetParentIndex(); }
 	internal int GetStyleNameIndex() { return this.GetParentIndex(); }

@@ -3,7 +3,6 @@
 /// </summary>
 internal partial class CellFormula
 {
-	internal string cb() { return GetName(); }
 	internal string GetDisplayName() { return GetName(); }
 	internal int e6() { return Index; }
 	internal int GetIndex() { return Index; }

@@ -92,7 +92,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return (CellRange) this;
         if (flag3 && this.ReadLabel() != null && this.ReadLabel() == text)
             return (CellRange) this;
-        if (flag2 && this.HasFlaggedCells() && this.d3() == text)
+        if (flag2 && this.HasFlaggedCells() && this.GetCommonFormattedText() == text)
             return (CellRange) this;
         return (CellRange) null;
     }
@@ -164,7 +164,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         else
         {
             this.ResetItems(true);
-            TileCollection tiles = engine.hw();
+            TileCollection tiles = engine.GetTiles();
             CommentCore comment = tiles.a(this.TopRow(), this.LeftColumn());
             if (comment != null)
                 tiles.RemoveTile(comment);
@@ -342,7 +342,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             case CellKind.Fraction:
                 return engine.GetFormattedText(RowEnd, ColumnStart);
             case CellKind.Decimal:
-                return this.d7();
+                return this.GetValueText();
             default:
                 return string.Empty;
         }

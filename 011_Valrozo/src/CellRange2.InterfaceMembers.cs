@@ -337,7 +337,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		}
 		BoundStub ame = new BoundStub(this.RowStore(), this.engine);
 		ame.AssignBounds(this.GetFirstRow(), this.FirstColumn());
-		string text = ame.d7();
+		string text = ame.GetValueText();
 		int a_ = this.GetFirstRow();
 		int dq = this.GetRowStart();
 		for (int i = a_; i <= dq; i++)
@@ -347,7 +347,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			while (j <= columnEnd)
 			{
 				ame.AssignBounds(i, j);
-				if (ame.d7() != text)
+				if (ame.GetValueText() != text)
 				{
 					return null;
 				}

@@ -272,17 +272,15 @@ internal partial class CellRange2
 
 	#region Text searched and compared
 
-	internal string d3() { return this.GetCommonFormattedText(); }
 	internal void d4(string text) { this.SetText(text); }
-	internal string GetReferenceText() { return this.d3(); }
-	internal string GetFlaggedText() { return this.d3(); }
+	internal string GetReferenceText() { return this.GetCommonFormattedText(); }
+	internal string GetFlaggedText() { return this.GetCommonFormattedText(); }
 	internal string b3() { return this.GetFormula(); }
 	internal string GetMergedText() { return this.b3(); }
 	internal string b5() { return this.ReadFormatted(); }
 	internal string GetNumberText() { return this.b5(); }
 	internal TimeSpan d5() { return this.GetTimeSpan(); }
 	internal void d6(TimeSpan value) { this.SetTimeSpan(value); }
-	internal string d7() { return this.GetValueText(); }
 	internal void d8(string text) { this.SetValueText(text); }
 	internal void du(double value) { this.FillValue(value); }
 	internal IWorksheetPart dx() { return this.GetOutput(); }
@@ -436,7 +434,7 @@ internal partial class CellRange2
 
 	public string GetNumberFormat()
 	{
-		return this.d3();
+		return this.GetCommonFormattedText();
 	}
 
 	public void SetNumberFormat(string value)

@@ -233,7 +233,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	internal void OnContentChanged(object sender, EventArgs e)
 	{
 		CellRange2.CellKind state = this.GetCurrentState();
-		string text = this.d7();
+		string text = this.GetValueText();
 		this.ApplyValue(text, text);
 		this.RefreshState(state);
 	}
@@ -446,7 +446,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			RecordBase2 record = this.ff();
 			if (record == null || record.ek() == RecordKind2.Merged)
 			{
-				string text = this.d7();
+				string text = this.GetValueText();
 				this.ApplyValue(text, text);
 			}
 			this.RefreshState(state);
@@ -483,7 +483,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				name = CellStyle3.Names[0];
 			}
 			this.f(name);
-			string text = this.d7();
+			string text = this.GetValueText();
 			this.ApplyValue(text, text);
 			this.RefreshState(state);
 			this.ey();

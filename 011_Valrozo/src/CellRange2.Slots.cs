@@ -20,7 +20,7 @@ internal partial class CellRange2
 	public CommentCore AddComment()
 	{
 		this.l();
-		return this.engine.hw().GetOrCreateTile(this.TopRow(), this.LeftColumn());
+		return this.engine.GetTiles().GetOrCreateTile(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>Empties the cells and drops their comments.</summary>
@@ -141,7 +141,7 @@ internal partial class CellRange2
 	public CommentCore Comment()
 	{
 		this.l();
-		return this.engine.hw().a(this.TopRow(), this.LeftColumn());
+		return this.engine.GetTiles().a(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>The conditional formats of the range.</summary>

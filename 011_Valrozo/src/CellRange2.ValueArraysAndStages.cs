@@ -7,7 +7,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             d4(A_1);
         }
@@ -17,7 +17,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             engine.WriteTable(A_1, A_2, GetFirstRow(), FirstColumn());
         }
@@ -27,7 +27,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             engine.WriteDoubles(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
@@ -37,7 +37,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             engine.WriteInts(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
@@ -47,7 +47,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             engine.WriteStrings(A_1, GetFirstRow(), FirstColumn(), A_2);
         }
@@ -57,7 +57,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
     {
         this.l();
 
-        if (IsSingleCell() == true && this.d3() == A_0)
+        if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
             engine.WriteColumn(A_1, A_2, GetFirstRow(), FirstColumn());
         }

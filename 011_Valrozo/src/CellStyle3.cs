@@ -397,7 +397,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         this.Model.a(BoolTarget.Kind.a);
         this.record.a((ushort)this.Model.cf());
         this.record.a(builtIn);
-        if (builtIn && this.OwnerDocument.fs() == SerializationContext.Long)
+        if (builtIn && this.OwnerDocument.GetFormat() == SerializationContext.Long)
         {
             if (num >= 0x0A)
             {
@@ -564,7 +564,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         int num = this.Index();
         for (int i = 0; i < formats.Count; i++)
         {
-            if (formats.a(i).cl() == num)
+            if (formats.a(i).GetParentIndex() == num)
             {
                 list.Add(i);
             }

@@ -65,7 +65,7 @@ internal class ChartPartWriter : ElementSerializer
         string lo_ChartUri = A_2 = GetChartPartName(A_0, A_1);
         DocumentXmlWriter2 lo_ChartSpace = new DocumentXmlWriter2();
         DocumentPackage lo_Book = A_0.PackageContext();
-        if (A_1.g6() == null)
+        if (A_1.GetCommentsWriter() == null)
         {
             lo_Book.StoreItem((SheetBase)A_1, lo_ChartUri);
         }

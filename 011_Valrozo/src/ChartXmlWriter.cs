@@ -114,7 +114,7 @@ internal class ChartXmlWriter
 		{
 			return;
 		}
-		DocumentPackage package = series.g6().o();
+		DocumentPackage package = series.GetCommentsWriter().o();
 		ItemRegistry registry = series.GetExtras();
 		ChartXmlWriter.WriteObjectContent(writer, source, package, registry, flag);
 	}

@@ -20,7 +20,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 	public DisplayOptions2(Document2 owner)
 	{
 		_owner = owner;
-		_counts = OwnerContext.a(_owner.fd(), owner.fs());
+		_counts = OwnerContext.a(_owner.fd(), owner.GetFormat());
 		_counts.Commit();
 	}
 
@@ -140,7 +140,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 		}
 
 		clone._block = (BufferResizer)DeepCopyHelper.CloneOrNull(_block);
-		clone._counts = OwnerContext.a(owner.fd(), owner.fs());
+		clone._counts = OwnerContext.a(owner.fd(), owner.GetFormat());
 		clone._counts.ClearAt(_counts.Size);
 		_counts.CopyTo2(0, clone._counts, 0, _counts.Size);
 

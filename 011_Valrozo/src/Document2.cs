@@ -131,7 +131,6 @@ internal partial class Document2 : ProxyWrapper
 		}
 	}
 
-	internal SerializationContext fs() { return this.GetFormat(); }
 	internal SerializationContext GetFileFormat() { return this.GetFormat(); }
 	internal SerializationContext FileFormat() { return this.GetFormat(); }
 
@@ -494,7 +493,7 @@ internal partial class Document2 : ProxyWrapper
 		for (int i = 0; i < this.cellFormats.Count; i++)
 		{
 			CellFormat5 format = this.cellFormats.a(i);
-			if (format.cl() == index)
+			if (format.GetParentIndex() == index)
 			{
 				format.d(this.styleParentIndex);
 			}
@@ -554,7 +553,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.supBooks;
 	}
 
-	internal ColumnCollection c9() { return this.GetSupBooks(); }
 	internal ColumnCollection GetLinks() { return this.GetSupBooks(); }
 
 	/// <summary>The sheet references of formulas (EXTERNSHEET).</summary>

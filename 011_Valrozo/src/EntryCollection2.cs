@@ -175,7 +175,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
     {
         for (var i = this.Count - 1; i >= 0; i--)
         {
-            this.Remove(this[i].cb());
+            this.Remove(this[i].GetName());
         }
     }
 
@@ -255,7 +255,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
     protected override void OnInsertComplete(int index, object value)
     {
         CellFormula name = (CellFormula)value;
-        string symbolName = name.cb();
+        string symbolName = name.GetName();
         if (!this.document.@as() || !this.entriesByName.Contains(symbolName))
         {
             this.entriesByName[symbolName] = value;
@@ -295,7 +295,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.entriesByName.Remove(oldSymbol);
-        this.entriesByName.Add(symbol.cb(), symbol);
+        this.entriesByName.Add(symbol.GetName(), symbol);
     }
 
     private void BindWorksheet()

@@ -17,6 +17,6 @@ class EvalContext
         StartColumn = startColumn;
         Context = context;
         this.Format = format;
-        Options = this.Format.fs();
+        Options = this.Format.GetFormat();
     }
 }

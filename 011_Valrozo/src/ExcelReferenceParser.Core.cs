@@ -434,7 +434,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 			argumentCount = definedName.GetIndex();
 			return true;
 		}
-		return book.c9().ContainsName(name);
+		return book.GetSupBooks().ContainsName(name);
 	}
 
 	/// <summary>Whether <paramref name="text"/> is a defined name of the sheet or of the workbook.</summary>

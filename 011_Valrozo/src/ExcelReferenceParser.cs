@@ -75,7 +75,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         int argumentCount;
         string name = this.ResolveIndexed(text, position);
         Document2 document = book;
-        int functionIndex = document.c9().IndexOfName(name, out argumentCount);
+        int functionIndex = document.GetSupBooks().IndexOfName(name, out argumentCount);
         return this.ParseCustomFunction(functionCode, text, position, functionIndex, argumentCount, book, sheet, sheetAliases, flags, row, column);
     }
 
@@ -193,7 +193,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         int falseLength = 0;
         FormulaToken[] trueTokens = (FormulaToken[]) parts[1];
         FormulaToken[] falseTokens = null;
-        SerializationContext context = book.fs();
+        SerializationContext context = book.GetFormat();
         for (int i = 0; i < trueTokens.Length; ++i)
             trueLength += trueTokens[i].a(context);
         if (arguments.Length == 3)

@@ -27,7 +27,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
     public CellFormula RegisterItem(CellFormula A_0)
     {
         bool flag1 = A_0.bg();
-        if ((!this.document.@as() && !flag1) && (!A_0.eu() && this.itemsByKey.Contains(A_0.cb())))
+        if ((!this.document.@as() && !flag1) && (!A_0.eu() && this.itemsByKey.Contains(A_0.GetName())))
         {
             throw new ArgumentException(Module.Decode("", 16));
         }
@@ -105,7 +105,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         {
             throw new ArgumentNullException(Module.Decode("", 2));
         }
-        string text1 = A_0.cb();
+        string text1 = A_0.GetName();
         this.document.a(A_1);
         CellFormula formula1 = A_0;
         MetadataRecord record1 = formula1.b6().Clone() as MetadataRecord;
@@ -221,7 +221,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentNullException(Module.Decode("", 5));
         }
         LookupTable table1 = new LookupTable();
-        string text1 = A_0.cb();
+        string text1 = A_0.GetName();
         NodeCollection2 sheets1 = this.document.b4();
         int num1 = A_0.b6().Extra();
         Worksheet sheet1 = A_0.a5();
@@ -423,7 +423,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         base.OnInsertComplete(A_0, A_1);
         if ((!formula1.cj() && !formula1.bg()) && !formula1.eu())
         {
-            this.itemsByKey[formula1.cb()] = formula1;
+            this.itemsByKey[formula1.GetName()] = formula1;
         }
     }
 
@@ -466,7 +466,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 throw new ArgumentOutOfRangeException(Module.Decode("", 10));
             }
             CellFormula formula1 = (CellFormula) this.List[num3];
-            this.itemsByKey.Remove(formula1.cb());
+            this.itemsByKey.Remove(formula1.GetName());
             this.List.RemoveAt(num3);
             this.SetSuspended(true);
             num2--;
@@ -491,7 +491,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentOutOfRangeException(Module.Decode("", 10), index, Module.Decode("", 10));
         }
         CellFormula formula1 = this.NotifyEntries(index);
-        this.itemsByKey.Remove(formula1.cb());
+        this.itemsByKey.Remove(formula1.GetName());
         IList list1 = this.List;
         list1.RemoveAt(index);
         this.SetSuspended(true);

@@ -73,7 +73,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		Worksheet[] sheets = new Worksheet[count];
 		Hashtable nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();
-		Hashtable mapChartsheets = this.document.c9().a(sourceDocument.c9());
+		Hashtable mapChartsheets = this.document.GetSupBooks().a(sourceDocument.GetSupBooks());
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
@@ -115,8 +115,8 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 			sheet.CopyFrom(source, new Hashtable(), nameMap, null, flags);
 			return sheet;
 		}
-		var sourceFormat = source.GetWorkbook().fs();
-		if (sourceFormat != this.document.fs() && (int)sourceFormat != 0)
+		var sourceFormat = source.GetWorkbook().GetFormat();
+		if (sourceFormat != this.document.GetFormat() && (int)sourceFormat != 0)
 		{
 			throw new CryptoException();
 		}
@@ -126,12 +126,12 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		Document2 sourceDocument = source.GetWorkbook();
 		nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();
-		Hashtable mapChartsheets = this.document.c9().a(sourceDocument.c9());
+		Hashtable mapChartsheets = this.document.GetSupBooks().a(sourceDocument.GetSupBooks());
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		sheet = this.AddRenamed(source.gh(), nameMap);
 		sheet.CopyFrom(source, styleMap, nameMap, mapFormatIds, flags, idMap, externMap, sheetMap);
 		var sheetFormat = sheet.a1();
-		var documentFormat = this.document.fs();
+		var documentFormat = this.document.GetFormat();
 		if (sheetFormat != documentFormat)
 		{
 			sheet.a(documentFormat);

@@ -17,7 +17,7 @@ internal class SectionSerializer : XmlObjectReader
 			throw new ArgumentNullException(str2);
 		}
 		reader.Skip();
-		return sheet.h9().c(sheet.bh());
+		return sheet.h9().c(sheet.GetShapes());
 	}
 
 	internal override void OnAttributeMap(PropertyStore store, Dictionary<string, string> attributes)
@@ -75,6 +75,6 @@ internal class SectionSerializer : XmlObjectReader
 	{
 		base.ResolveOwner(store);
 		Worksheet worksheet = (Worksheet)store.e9();
-		worksheet.hw().c((object)store as CommentCore);
+		worksheet.GetTiles().c((object)store as CommentCore);
 	}
 }

@@ -74,7 +74,7 @@ internal class Segment : FormulaToken
 			RecordTable.Record[] references = document.e4().Records();
 			if (references != null && this.sheetId < references.Length)
 			{
-				CacheNode node = document.c9()[references[this.sheetId].Major()];
+				CacheNode node = document.GetSupBooks()[references[this.sheetId].Major()];
 				ItemCollection4 names = node == null ? null : node.GetNames();
 				if (names != null && this.nameIndex >= 1 && this.nameIndex <= names.Count)
 				{

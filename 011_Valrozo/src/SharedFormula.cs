@@ -40,9 +40,9 @@ internal class SharedFormula : ProxyWrapper, abo, IValueConverter
     {
         if (this.GetTargetProxy() == -1)
         {
-            return this.document.fw().NotifyEntries(this.GetFormulaIndex()).cb();
+            return this.document.fw().NotifyEntries(this.GetFormulaIndex()).GetName();
         }
-        CacheNode node = this.document.c9()[this.GetTargetProxy()];
+        CacheNode node = this.document.GetSupBooks()[this.GetTargetProxy()];
         return node.GetNames()[this.GetFormulaIndex()].GetTargetProxy();
     }
 

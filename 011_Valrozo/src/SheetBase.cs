@@ -447,7 +447,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 	}
 
 	internal ShapeCollection Shapes() { return this.GetShapes(); }
-	internal ShapeCollection bh() { return this.GetShapes(); }
 	internal ContainerNode GetContainer() { return this.GetShapes(); }
 	internal ContainerNode GetDrawingContainer() { return this.GetShapes(); }
 	internal ContainerNode gy() { return this.GetShapes(); }
@@ -499,7 +498,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 		return this.xmlPart;
 	}
 
-	internal CommentsWriter g6() { return this.GetCommentsWriter(); }
 
 	internal void SetComments(CommentsWriter writer)
 	{
@@ -531,7 +529,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 		this.vmlContent = value;
 	}
 
-	internal TileCollection hw() { return this.GetTiles(); }
 
 	internal TileCollection GetTiles()
 	{

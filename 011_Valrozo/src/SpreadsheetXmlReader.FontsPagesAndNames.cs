@@ -19,7 +19,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			return;
 		}
-		IVisualElement element = new FontItem(this.Owner(), (object)format.dz().eh());
+		IVisualElement element = new FontItem(this.Owner(), (object)format.GetDocument().eh());
 		if (reader.MoveToAttribute(Module.Decode("*", key), Module.Decode("*", key)))
 		{
 			element.Enabled(XmlConvert.ToBoolean(reader.Value));
@@ -66,13 +66,13 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (format.cf() != 0)
 		{
-			element = format.dz().eh().a(element);
+			element = format.GetDocument().eh().a(element);
 			format.a(((CellStyle2)(object)element).Sequence());
 		}
 		else
 		{
-			((FontItem)(object)element).CopyFrom((FontItem)(object)format.dz().eh().a(0));
-			format.a(((CellStyle2)(object)format.dz().eh().a(0)).Sequence());
+			((FontItem)(object)element).CopyFrom((FontItem)(object)format.GetDocument().eh().a(0));
+			format.a(((CellStyle2)(object)format.GetDocument().eh().a(0)).Sequence());
 		}
 		reader.MoveToElement();
 		if ((int)format.ej() == 0)

@@ -70,7 +70,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
             if (reader.LocalName == Module.Decode("", 3) &&
                 reader.NamespaceURI == Module.Decode("", 3))
             {
-                reader.Read(); sheet.gw().a(XmlConvert.ToUInt16(reader.Value));
+                reader.Read(); sheet.GetWindow().a(XmlConvert.ToUInt16(reader.Value));
 
                 reader.Skip();
             }
@@ -94,13 +94,13 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
             if (reader.LocalName == Module.Decode("", 3) &&
                 reader.NamespaceURI == Module.Decode("", 3))
             {
-                sheet.gw().k(true);
+                sheet.GetWindow().k(true);
             }
 
             if (reader.LocalName == Module.Decode("", 3) &&
                 reader.NamespaceURI == Module.Decode("", 3))
             {
-                sheet.gw().f(true);
+                sheet.GetWindow().f(true);
             }
 
             if (reader.LocalName == Module.Decode("", 3) &&

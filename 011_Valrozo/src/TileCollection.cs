@@ -59,7 +59,7 @@ class TileCollection : ObservableList, ITileList
 
     public CommentCore CreateTile(int row, int column, bool createNew)
     {
-        CanvasPanel panel = worksheet.bh().GetSheet(string.Empty, createNew) as CanvasPanel;
+        CanvasPanel panel = worksheet.GetShapes().GetSheet(string.Empty, createNew) as CanvasPanel;
         panel.Left = column;
         panel.Top = row;
         LayoutRecord layout = panel.ei();
@@ -134,7 +134,7 @@ class TileCollection : ObservableList, ITileList
     public void RemoveTile(CommentCore tile)
     {
         List.Remove((Object)tile);
-        ((ShapeCollection)worksheet.bh()).Remove(tile);
+        ((ShapeCollection)worksheet.GetShapes()).Remove(tile);
     }
 
     internal void RebuildIndex()

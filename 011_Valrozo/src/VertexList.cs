@@ -28,7 +28,7 @@ internal partial class VertexList : ObservableList {
 		if(this.registered.Contains(format)) {
 			original = format;
 			format = (CellFormat5)this.registered[format];
-			if((int)this.FirstSolid.fs() != 0 || format.cf() == 0 || format.cf() >= 15) {
+			if((int)this.FirstSolid.GetFormat() != 0 || format.cf() == 0 || format.cf() >= 15) {
 				append = false;
 			}
 			else {
@@ -36,7 +36,7 @@ internal partial class VertexList : ObservableList {
 			}
 		}
 		else {
-			Document2 document = base.Count > 0 ? this.FirstSolid : format.dz();
+			Document2 document = base.Count > 0 ? this.FirstSolid : format.GetDocument();
 			document.av();
 			this.registered.Add(format, format);
 		}
@@ -61,7 +61,7 @@ internal partial class VertexList : ObservableList {
 		CellFormat5 format = this[index];
 		result.Add(format);
 		if(format.dn()) {
-			CollectChildren(visited, result, format.cl());
+			CollectChildren(visited, result, format.GetParentIndex());
 		}
 	}
 
@@ -114,7 +114,7 @@ internal partial class VertexList : ObservableList {
 			bottom = target.eq().a(Style.Bottom2);
 		}
 		else {
-			CellFormat5 parent = this[target.cl()];
+			CellFormat5 parent = this[target.GetParentIndex()];
 			right = parent.eq().a(Style.Right2);
 			bottom = parent.eq().a(Style.Bottom2);
 		}
@@ -137,7 +137,7 @@ internal partial class VertexList : ObservableList {
 			CellFormat5 temp = list[i] as CellFormat5;
 			if(temp.ej() == BoolTarget.Kind.b) {
 				int prevIndex = temp.cf();
-				int prevLine = temp.cl();
+				int prevLine = temp.GetParentIndex();
 
 				if(ht.Contains(prevLine)) {
 					ArrayList previndexlist=(ArrayList)ht[prevLine];
@@ -163,7 +163,7 @@ internal partial class VertexList : ObservableList {
 			item = ((CellFormat5)items[i]).bo();
 			dictionary[item] = -1;
 		}
-		Document2 ws_next = ((CellFormat5)items[0]).dz();
+		Document2 ws_next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This=(Document2)base.FindAncestor(typeof(Document2));
 		return ws_This.eh().a((ICollection<int>)dictionary.Keys, ws_next.eh());
 	}
@@ -181,7 +181,7 @@ internal partial class VertexList : ObservableList {
 			CellFormat5 format = (CellFormat5)items[i];
 			dictionary[format.fw()] = -1;
 		}
-		Document2 ws_Next = ((CellFormat5)items[0]).dz();
+		Document2 ws_Next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This = (Document2)(base.FindAncestor(typeof(Document2)));
 		return ws_This.fj().a((IDictionary)dictionary, ws_Next.fj());
 	}
@@ -200,7 +200,7 @@ internal partial class VertexList : ObservableList {
 		}
 
 		CellFormat5 copy = format.b((object)this);
-		int num0 = copy.cl();
+		int num0 = copy.GetParentIndex();
 		if(parentMap.Contains(num0)) {
 			num0 = (int)parentMap[num0];
 		}
@@ -228,7 +228,7 @@ internal partial class VertexList : ObservableList {
 		if(items.Count == 0) {
 			return null;
 		}
-		Document2 sourceDocument = ((CellFormat5)items[0]).dz();
+		Document2 sourceDocument = ((CellFormat5)items[0]).GetDocument();
 		Document2 document = base.FindAncestor(typeof(Document2)) as Document2;
 		if(document == null) {
 			throw new ArgumentNullException(Module.Decode("B5BB46E532C90F15222E640B98D07B26055F54711C1F331CF8226054FD42040A", 13));
@@ -273,7 +273,7 @@ internal partial class VertexList : ObservableList {
 		}
 
 		VertexList owner = record.ay();
-		int row = record.cl();
+		int row = record.GetParentIndex();
 		if(record.dn()) {
 			if(!indexMap.ContainsKey(row)) {
 				this.CopyRecord(owner[row], indexMap, primaryMap, secondaryMap);
@@ -318,7 +318,7 @@ internal partial class VertexList : ObservableList {
 
 		for(int i = 0; i < count; i++) {
 			record = this[i];
-			if(record == null || record.cl() != index) {
+			if(record == null || record.GetParentIndex() != index) {
 				continue;
 			}
 			this.registered.Remove(record);
@@ -369,7 +369,7 @@ internal partial class VertexList : ObservableList {
 			if(record == null) {
 				continue;
 			}
-			int parent = record.cl();
+			int parent = record.GetParentIndex();
 			if(parent == 4095 || !indexMap.Contains(i)) {
 				continue;
 			}
@@ -417,7 +417,7 @@ internal partial class VertexList : ObservableList {
 	//access function
 	public Document2 FirstSolid {
 		get {
-			return this[0].dz();
+			return this[0].GetDocument();
 		}
 	}
 
@@ -427,7 +427,7 @@ internal partial class VertexList : ObservableList {
 	/// <param name="count">new count</param>
 	public void TruncateTo(int count) {
 		if(this.Count > 0) {
-			Document2 document = this[0].dz();
+			Document2 document = this[0].GetDocument();
 			int _dimensionLastRow = document.av();
 			ArrayList list = this.InnerList;
 			int num1 = list.Count;
@@ -436,7 +436,7 @@ internal partial class VertexList : ObservableList {
 			}
 			for(int i = 0, j = this.Count; i < j; i++) {
 				CellFormat5 format = (CellFormat5)list[i];
-				if(format.cl() == _dimensionLastRow) {
+				if(format.GetParentIndex() == _dimensionLastRow) {
 					format.d(count);
 				}
 			}

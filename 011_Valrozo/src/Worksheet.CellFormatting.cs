@@ -110,7 +110,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				return aqx.b(A_0) as TextRecord; return null; }
 		throw new ArgumentOutOfRangeException(Module.Decode("pt_291", 4)); }
 	internal double GetMeasure(int A_0, int A_1) { this.Refresh(); return cellStore.q().m(A_0, A_1); }
-	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.q().a(A_0, this.h9().l(), A_1, base.ownerWorkbook.fs()); }
+	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.q().a(A_0, this.h9().l(), A_1, base.ownerWorkbook.GetFormat()); }
 	#endregion
 	#region Field3.5.6
 	internal CellRange ParseExpression(string A_0) {

@@ -381,7 +381,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			{
 				continue;
 			}
-			CacheNode node = ownerWorkbook.c9().a(sheetIndex);
+			CacheNode node = ownerWorkbook.GetSupBooks().a(sheetIndex);
 			segment.b((ushort)(node.a(itemIndex - 1) + 1));
 		}
 	}

@@ -251,7 +251,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                         indexMap[key] = copy.e6();
                     }
                 }
-                else if (!items.ContainsKey(item.cb()))
+                else if (!items.ContainsKey(item.GetName()))
                 {
                     MetadataRecord record = (MetadataRecord)item.b6().Clone();
                     EntryCollection2.CopyDefinition(record, item.a6(), sheetMap, itemMap, base.ownerWorkbook);

@@ -45,7 +45,6 @@ internal partial class Worksheet
 		this.GetWindow().f(frozen);
 	}
 
-	internal LayoutNode gw() { return this.GetWindow(); }
 	internal LayoutNode GetPaneLayout() { return this.GetWindow(); }
 	internal LayoutNode GetSelectionState() { return this.GetWindow(); }
 }

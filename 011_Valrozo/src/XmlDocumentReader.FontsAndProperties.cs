@@ -80,7 +80,7 @@ partial class XmlDocumentReader
             {
                 if (reader.LocalName == "UserDefined")
                 {
-                    writer = userDefine.g6();
+                    writer = userDefine.GetCommentsWriter();
                     MemoryStream stream;
                     XmlWriter xmlWriter;
                     (xmlWriter = new XmlTextWriter(stream = new MemoryStream(), 
@@ -318,7 +318,7 @@ partial class XmlDocumentReader
                     if (reader.MoveToAttribute("ss", "Type"))
                     {
                         type = reader.Value;
-                        property.CellCollectionAccess().a(name).a(this.ReadEmbeddedText(type, property.g6()));
+                        property.CellCollectionAccess().a(name).a(this.ReadEmbeddedText(type, property.GetCommentsWriter()));
 
                         reader.MoveToElement();
                         reader.Skip();

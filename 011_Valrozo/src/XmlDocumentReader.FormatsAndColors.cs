@@ -122,7 +122,7 @@ internal partial class XmlDocumentReader
             return result;
         }
 
-        IControlContainer container = A_1.bh().bw();
+        IControlContainer container = A_1.GetShapes().bw();
         result = (ChartLayoutCore)(object)container;
         XmlElementReader.ReadDocumentElement((IStyledNode)container, A_0, this);
         return result;

@@ -42,7 +42,7 @@ internal partial class XmlDocumentReader
         }
         if (reader.MoveToAttribute(""))
         {
-            worksheet.gw().g(XmlConvert.ToBoolean(reader.Value));
+            worksheet.GetWindow().g(XmlConvert.ToBoolean(reader.Value));
         }
         if (reader.MoveToAttribute(""))
         {
@@ -50,7 +50,7 @@ internal partial class XmlDocumentReader
         }
         if (reader.MoveToAttribute("") && (reader.Value == ""))
         {
-            worksheet.gw().e(true);
+            worksheet.GetWindow().e(true);
         }
         reader.MoveToElement();
         if (!reader.IsEmptyElement)
@@ -372,7 +372,7 @@ internal partial class XmlDocumentReader
             throw new XmlException();
         }
         string value = reader.Value;
-        worksheet.g6().a(worksheet, value, context);
+        worksheet.GetCommentsWriter().a(worksheet, value, context);
         reader.MoveToElement();
         reader.Skip();
         return value;

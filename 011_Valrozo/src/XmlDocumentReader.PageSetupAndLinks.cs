@@ -184,7 +184,7 @@ internal partial class XmlDocumentReader
             throw new System.ArgumentNullException(Module.Decode("", 13));
         }
         HyperlinkCollection hyperlinks = worksheet.CreateCellEditor();
-        ItemRegistry relationships = worksheet.g6().DrawingRelations();
+        ItemRegistry relationships = worksheet.GetCommentsWriter().DrawingRelations();
         reader.Read();
         while (reader.NodeType != XmlNodeType.EndElement)
         {
@@ -348,7 +348,7 @@ internal partial class XmlDocumentReader
             throw new System.Xml.XmlException(Module.Decode("", 19));
         }
         string relationId = reader.Value;
-        CommentsWriter writer = sheet.g6();
+        CommentsWriter writer = sheet.GetCommentsWriter();
         writer.a(sheet, relationId);
         writer.CommentsRelId = relationId;
         reader.MoveToElement();
@@ -374,7 +374,7 @@ internal partial class XmlDocumentReader
             throw new System.Xml.XmlException(Module.Decode("", 3));
         }
         string relationId = reader.Value;
-        CommentsWriter writer = sheet.g6();
+        CommentsWriter writer = sheet.GetCommentsWriter();
         writer.VmlRelId = relationId;
         writer.a(sheet, relationId);
         reader.MoveToElement();

@@ -167,7 +167,7 @@ internal partial class XmlDocumentReader {
             A_1.SetScrollOffsetX((int)ao);
         }
         if (A_0.MoveToAttribute("Rotation")) {
-            ar = A_1.gw();
+            ar = A_1.GetWindow();
             this.ApplyModeName(ar, A_0.Value);
         }
     }

@@ -60,7 +60,7 @@ internal class XmlElementParser
         if (table != null)
         {
             ChartSeries series = table.c4();
-            DocumentPackage documentStyle = series.g6().o();
+            DocumentPackage documentStyle = series.GetCommentsWriter().o();
             ItemRegistry storageType = series.GetExtras();
 
             bool isCreated = true;

@@ -371,7 +371,7 @@ internal partial class XmlModelReader
 	{
 		XmlElementParser parser = new XmlElementParser();
 		series.GetSession();
-		series.g6().o();
+		series.GetCommentsWriter().o();
 		int count = 0;
 		RecordKind kind = series.GetKind();
 		while (reader.NodeType != XmlNodeType.EndElement)

@@ -176,7 +176,7 @@ internal partial class XmlModelReader {
             throw new System.Xml.XmlException(Module.Decode("", 4));
         }
         reader.Read();
-        package = series.g6().o();
+        package = series.GetCommentsWriter().o();
         config = null;
 
         while (reader.NodeType != System.Xml.XmlNodeType.EndElement) {

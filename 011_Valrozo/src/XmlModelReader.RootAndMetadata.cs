@@ -9,7 +9,7 @@ internal partial class XmlModelReader
         System.Collections.Generic.Dictionary<int, int> indexMap;
         ResolvedServices services;
         frame = chart.GetSession();
-        package = chart.g6().o();
+        package = chart.GetCommentsWriter().o();
         indexMap = new System.Collections.Generic.Dictionary<int, int>();
         while (reader.NodeType != System.Xml.XmlNodeType.EndElement)
         {

@@ -22,7 +22,7 @@ internal partial class XmlModelReader
             throw new XmlException(Module.Decode("", 7));
         }
         attributes = item.ao();
-        package = item.ab().g6().o();
+        package = item.ab().GetCommentsWriter().o();
         wrapper = new ItemWrapper2(attributes);
         XmlHelper.ReadContainer(reader, (IWorkbookLink)wrapper, package, registry);
     }

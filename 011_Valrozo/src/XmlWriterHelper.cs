@@ -88,7 +88,7 @@ internal class XmlWriterHelper
         if (Axis == null)
             throw new ArgumentNullException(Module.Decode("", Index));
         Series = Axis.c4();
-        Package = Series.g6().o();
+        Package = Series.GetCommentsWriter().o();
         Registry = Series.GetExtras();
         ChartXmlWriter.WriteTextElement(Writer, Module.Decode("", Index), Axis.bm().ToString());
         this.WriteScaling(Writer, Axis);

@@ -868,7 +868,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 			if (row >= this.length || row < 0) {
 				throw new ArgumentOutOfRangeException(Module.Decode("", 1));
 			}
-			BinaryTableReader cell = GetOrCreateCell(row, this.worksheet.GetCurrentIndex(), !(value == null), this.context.fs());
+			BinaryTableReader cell = GetOrCreateCell(row, this.worksheet.GetCurrentIndex(), !(value == null), this.context.GetFormat());
 			if (cell != null) {
 				cell.b(column, (CellAddress)value, this.SecondaryMetrics.ai());
 			}

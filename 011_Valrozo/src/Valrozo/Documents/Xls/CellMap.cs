@@ -32,11 +32,11 @@ namespace Valrozo.Documents.Xls
                 item = document.fw().NotifyEntries(columnNo);
                 if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
                 {
-                    hashtable.Add((item.fm() + "\n" + item.cb()).ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add((item.fm() + "\n" + item.GetName()).ToUpper(), item.fb().Replace("\n", ""));
                 }
                 else
                 {
-                    hashtable.Add(item.cb().ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add(item.GetName().ToUpper(), item.fb().Replace("\n", ""));
                 }
                 ++columnNo;
             }

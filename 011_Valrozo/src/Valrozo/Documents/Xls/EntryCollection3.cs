@@ -18,7 +18,7 @@ namespace Valrozo.Documents.Xls
     {
       hashtable = new Hashtable();
       Initialize();
-      _Source.c9().AddInserted(new ObservableList.CollectionChangeHandler(OnInserted));
+      _Source.GetSupBooks().AddInserted(new ObservableList.CollectionChangeHandler(OnInserted));
     }
 
     internal int AddPath(string path)
@@ -50,7 +50,7 @@ namespace Valrozo.Documents.Xls
       if (path != null)
         path = System.IO.Path.GetFullPath(path);
 
-      ColumnCollection columns = _Source.c9();
+      ColumnCollection columns = _Source.GetSupBooks();
       int key;
       if (this.Contains(path))
       {
@@ -85,7 +85,7 @@ namespace Valrozo.Documents.Xls
     {
       if (source._unnamedNode != null)
       {
-        _unnamedNode = _Source.c9().a(source._unnamedNode.ac());
+        _unnamedNode = _Source.GetSupBooks().a(source._unnamedNode.ac());
       }
 
       ArrayList innerList = source.InnerList;
@@ -130,7 +130,7 @@ namespace Valrozo.Documents.Xls
       if (index <= this.Count - 1)
       {
         SharedFormula formula = (SharedFormula)this.List[index];
-        CacheNode node = this._Source.c9().a(formula.GetTargetProxy());
+        CacheNode node = this._Source.GetSupBooks().a(formula.GetTargetProxy());
         node.ag().RemoveAt(formula.GetFormulaIndex());
       }
       else
