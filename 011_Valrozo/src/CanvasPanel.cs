@@ -229,7 +229,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		base.InitializeStore();
 		this.p(true);
 
-		if (this.e9().g4())
+		if (this.e9().AreViewsReady())
 			ApplyDefaultAnchor();
 	}
 

@@ -37,7 +37,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         this.l();
         if (this.IsSingleCell())
         {
-            if (this.HasNumericValue() && this.d5() == span)
+            if (this.HasNumericValue() && this.GetTimeSpan() == span)
                 return (CellRange) this;
             return (CellRange) null;
         }
@@ -86,9 +86,9 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
                 return (CellRange) null;
             return ranges[0];
         }
-        if (flag4 && this.HasMergedCells() && this.b3() == text)
+        if (flag4 && this.HasMergedCells() && this.GetFormula() == text)
             return (CellRange) this;
-        if (flag1 && this.CheckFlagD() && this.b5() == text)
+        if (flag1 && this.CheckFlagD() && this.ReadFormatted() == text)
             return (CellRange) this;
         if (flag3 && this.ReadLabel() != null && this.ReadLabel() == text)
             return (CellRange) this;

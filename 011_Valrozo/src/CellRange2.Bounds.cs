@@ -58,7 +58,7 @@ internal partial class CellRange2
 		{
 			return false;
 		}
-		return dx().IsReady;
+		return GetOutput().IsReady;
 	}
 
 	public bool HasFlaggedCells()

@@ -275,16 +275,11 @@ internal partial class CellRange2
 	internal void d4(string text) { this.SetText(text); }
 	internal string GetReferenceText() { return this.GetCommonFormattedText(); }
 	internal string GetFlaggedText() { return this.GetCommonFormattedText(); }
-	internal string b3() { return this.GetFormula(); }
-	internal string GetMergedText() { return this.b3(); }
-	internal string b5() { return this.ReadFormatted(); }
-	internal string GetNumberText() { return this.b5(); }
-	internal TimeSpan d5() { return this.GetTimeSpan(); }
+	internal string GetMergedText() { return this.GetFormula(); }
+	internal string GetNumberText() { return this.ReadFormatted(); }
 	internal void d6(TimeSpan value) { this.SetTimeSpan(value); }
 	internal void d8(string text) { this.SetValueText(text); }
 	internal void du(double value) { this.FillValue(value); }
-	internal IWorksheetPart dx() { return this.GetOutput(); }
-	internal FormulaToken[] e4() { return this.GetFormulaTokens(); }
 
 	/// <summary>Writes values from the cell whose text is <paramref name="name"/> on.</summary>
 	internal void SetValues(string name, double[] values, bool vertical) { this.SetNumericValues(name, values, vertical); }

@@ -445,7 +445,7 @@ internal class ReportRenderer
             return;
         }
 
-        var pictures = ((SheetBase)sheet).bg();
+        var pictures = ((SheetBase)sheet).GetImageStore();
         var left = columns.a(firstColumn - 1);
         var top = rows.a(firstRow - 1);
         var right = columns.a(lastColumn);

@@ -312,9 +312,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 		return this.viewsReady;
 	}
 
-	internal bool gl() { return this.IsMaterializing(); }
-	internal bool hy() { return this.IsMaterialized(); }
-	internal bool g4() { return this.AreViewsReady(); }
 
 	/// <summary>An Office Open XML sheet part has been read: its parts are built from what was read.</summary>
 	internal void q()
@@ -334,7 +331,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 	}
 
 	/// <summary>Whether the sheet was changed: its kept records are then no longer built into parts.</summary>
-	internal bool hc() { return this.IsModified(); }
 
 	#endregion
 
@@ -551,7 +547,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal CellImageSet Pictures() { return this.GetImageStore(); }
 	internal CellImageSet GetPictures() { return this.GetImageStore(); }
-	internal CellImageSet bg() { return this.GetImageStore(); }
 
 	internal ArrayList GetCheckBoxes()
 	{

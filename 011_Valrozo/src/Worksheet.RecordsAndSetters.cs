@@ -14,13 +14,13 @@ internal partial class Worksheet
 		if (records == null)
 			throw new ArgumentNullException(Module.Decode("", 15));
 
-		if (!hy())
+		if (!IsMaterialized())
 		{
 			b(records);
 			return;
 		}
 
-		if (!g4())
+		if (!AreViewsReady())
 		{
 			b(records);
 			return;

@@ -32,7 +32,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal override void Refresh()
 	{
-		if (g4() || gl())
+		if (AreViewsReady() || IsMaterializing())
 		{
 			return;
 		}
@@ -41,7 +41,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			xmlPart.LoadCommentsPart(this);
 		}
-		else if (!hc())
+		else if (!IsModified())
 		{
 			int num = FirstMatchIndex();
 			FlushBuffer();
@@ -178,7 +178,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			ApplyStyles((CellBuffer)record);
 		}
-		if (hc())
+		if (IsModified())
 		{
 			return;
 		}

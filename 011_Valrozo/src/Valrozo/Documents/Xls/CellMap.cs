@@ -67,7 +67,7 @@ namespace Valrozo.Documents.Xls
             CellRange2 range = grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm) as CellRange2;
             if (range == null)
                 return;
-            FormulaToken[] tokens = range.e4();
+            FormulaToken[] tokens = range.GetFormulaTokens();
             for (int index = 0; index < tokens.Length; ++index)
             {
                 if (tokens[index] is CellRef)

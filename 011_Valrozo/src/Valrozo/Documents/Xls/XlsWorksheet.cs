@@ -573,7 +573,7 @@ namespace Valrozo.Documents.Xls
 		/// <summary>
 		/// Gets picture collection in worksheet.
 		/// </summary>
-		public XlsPictureCollection Pictures => this._pictures ??= new XlsPictureCollection(((SheetBase)this._sheet).bg());
+		public XlsPictureCollection Pictures => this._pictures ??= new XlsPictureCollection(((SheetBase)this._sheet).GetImageStore());
 
 		/// <summary>
 		/// Gets the worksheet area object.
