@@ -67,7 +67,7 @@ internal class BoundWrapper : ItemEditor, CellView
         }
 
         this.Model = this.OwnerDocument.a(this.Model);
-        this.sheet.a((ushort)this.Model.cf());
+        this.sheet.a((ushort)this.Model.GetIndex());
 
         base.Refresh();
         this.t();

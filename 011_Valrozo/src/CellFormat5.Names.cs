@@ -3,9 +3,7 @@ using System.Drawing;
 /// <summary>The members of the cell format (<see cref="CellFormat5"/>) under the other names its callers use.</summary>
 internal partial class CellFormat5
 {
-	internal VertexList ay() { return this.GetList(); }
 
-	internal int cf() { return this.GetIndex(); }
 	internal int Id() { return this.GetIndex(); }
 	internal int GetItemIndex() { return this.GetIndex(); }
 	internal int GetStyleId() { return this.GetIndex(); }
@@ -13,11 +11,8 @@ internal partial class CellFormat5
 	internal void f(int value) { this.SetIndex(value); }
 	internal void SetId(ushort value) { this.SetIndex(value); }
 
-	internal BoolTarget cj() { return this.GetTarget(); }
-	internal BoolTarget.Kind ej() { return this.GetKind(); }
 	internal BoolTarget.Kind GetDefinedState() { return this.GetKind(); }
 	internal void a(BoolTarget.Kind kind) { this.SetKind(kind); }
-	internal bool dn() { return this.IsCellFormat(); }
 
 	internal int GetParentId() { return this.GetParentIndex(); }
 	internal int ParentStyleIndex() { return this.GetParentIndex(); }
@@ -31,7 +26,6 @@ internal partial class CellFormat5
 	internal int g(CellFormat5 other) { return this.CompareTo(other); }
 	internal CellFormat5 b(object container) { return this.CopyTo(container); }
 
-	internal int bo() { return this.GetFontIndex(); }
 	internal int GetStyleIndex() { return this.GetFontIndex(); }
 	internal int GetStringValue() { return this.GetFontIndex(); }
 	internal void a(int value) { this.SetFontIndex(value); }
@@ -63,11 +57,8 @@ internal partial class CellFormat5
 
 	internal CellStyleKey GetPattern() { return this.Alignment(); }
 	internal void e4(CellStyleKey value) { this.Alignment(value); }
-	internal ColorValue aj() { return this.GetBackground(); }
-	internal ColorValue eu() { return this.GetPatternColor(); }
 	internal void es(Color value) { this.BorderColor(value); }
 	internal void f2(Color value) { this.ShadowColor(value); }
-	internal IColorCollection ek() { return this.GetGradient(); }
 	internal void a(IColorCollection value) { this.SetGradient(value); }
 	internal void SetColors(IColorCollection value) { this.SetGradient(value); }
 

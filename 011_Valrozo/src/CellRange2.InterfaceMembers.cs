@@ -162,7 +162,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		}
 		if (this.cursor != null)
 		{
-			return (ushort)this.cursor.n().cf();
+			return (ushort)this.cursor.n().GetIndex();
 		}
 		if (this.GetRecord() != null)
 		{

@@ -347,7 +347,7 @@ internal partial class CellRange2
 	internal void f(string name)
 	{
 		CellStyle3 style = (CellStyle3)this.sheet.fn().e(name);
-		this.a((ushort)style.Resume().cf());
+		this.a((ushort)style.Resume().GetIndex());
 	}
 
 	/// <summary>The cell format (XF) of the single cell, read without making a view of it.</summary>

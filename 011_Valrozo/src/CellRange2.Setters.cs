@@ -417,7 +417,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				cellFormat = cellFormat.Clone() as CellFormat5;
 				cellFormat.Level(formatIndex);
 				cellFormat = sheet.ay().b(cellFormat);
-				address.SetChecksum((ushort)cellFormat.cf());
+				address.SetChecksum((ushort)cellFormat.GetIndex());
 			}
 		}
 

@@ -47,7 +47,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			throw new ArgumentOutOfRangeException("A_0", level, "valor de color fuera de rango");
 		}
 		CellFormat5 format = this.sheet.ay().a(level);
-		if ((int)format.cj().@as() != 0)
+		if ((int)format.GetTarget().@as() != 0)
 		{
 			format = format.dj();
 		}
@@ -55,7 +55,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			format = format.f(this.sheet.ay().a((int)this.fn()));
 		}
-		level = format.cf();
+		level = format.GetIndex();
 		this.engine.GridCoreAccess().b(this.GetFirstRow(), this.FirstColumn(), level);
 		if (this.cursor != null)
 		{
@@ -434,13 +434,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			ushort num;
 			if (view is ItemEditor)
 			{
-				num = (ushort)(view as ItemEditor).Resume().cf();
+				num = (ushort)(view as ItemEditor).Resume().GetIndex();
 			}
 			else
 			{
 				string name = view == null ? CellStyle3.Names[0] : view.Title();
 				CellStyle3 style = (CellStyle3)this.sheet.fn().e(name);
-				num = (ushort)style.Resume().cf();
+				num = (ushort)style.Resume().GetIndex();
 			}
 			this.a(num);
 			RecordBase2 record = this.ff();

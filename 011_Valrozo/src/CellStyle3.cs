@@ -395,7 +395,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         }
         this.Model.d(this.OwnerDocument.av());
         this.Model.a(BoolTarget.Kind.a);
-        this.record.a((ushort)this.Model.cf());
+        this.record.a((ushort)this.Model.GetIndex());
         this.record.a(builtIn);
         if (builtIn && this.OwnerDocument.GetFormat() == SerializationContext.Long)
         {
@@ -583,7 +583,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
 
     public void GetOwnerProxy()
     {
-        this.record.a((ushort)this.Model.cf());
+        this.record.a((ushort)this.Model.GetIndex());
     }
 
     /// <summary>
@@ -599,7 +599,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     /// </summary>
     public int Index()
     {
-        return this.Model.cf();
+        return this.Model.GetIndex();
     }
 
     internal int s()

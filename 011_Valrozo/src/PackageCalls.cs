@@ -110,7 +110,7 @@ internal static class CellFormatCalls
 	internal static Hyperlink Add(this HyperlinkCollection links, CellRange range) { return links.CreateHyperlink(range); }
 
 	/// <summary>The index of a cell format in the workbook.</summary>
-	internal static int GetPosition(this CellFormat5 format) { return format.cf(); }
+	internal static int GetPosition(this CellFormat5 format) { return format.GetIndex(); }
 }
 
 /// <summary>

@@ -64,7 +64,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			element = a(element, reader.Value);
 		}
-		if (format.cf() != 0)
+		if (format.GetIndex() != 0)
 		{
 			element = format.GetDocument().eh().a(element);
 			format.a(((CellStyle2)(object)element).Sequence());
@@ -75,7 +75,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			format.a(((CellStyle2)(object)format.GetDocument().eh().a(0)).Sequence());
 		}
 		reader.MoveToElement();
-		if ((int)format.ej() == 0)
+		if ((int)format.GetKind() == 0)
 		{
 			format.ff(false);
 		}
@@ -150,7 +150,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			format.e4((CellStyleKey)Array.IndexOf(DocumentXmlWriter.ValueTypeNames, reader.Value));
 		}
 		reader.MoveToElement();
-		if ((int)format.ej() == 0)
+		if ((int)format.GetKind() == 0)
 		{
 			format.fj(false);
 		}

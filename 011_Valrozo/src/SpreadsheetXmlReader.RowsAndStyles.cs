@@ -56,7 +56,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (xml == null) throw new ArgumentNullException(Module.Decode("", 19));
 
 		NodeCollection4 fonts = sheetContext.eh();
-		int fontIndex = sheetContext.ay().a(styleIndex).bo();
+		int fontIndex = sheetContext.ay().a(styleIndex).GetFontIndex();
 		FontItem font = (FontItem)fonts.a(fontIndex);
 		string text = "";
 		font = font.CreateCopy(sheetContext.eh());

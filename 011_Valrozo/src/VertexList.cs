@@ -28,7 +28,7 @@ internal partial class VertexList : ObservableList {
 		if(this.registered.Contains(format)) {
 			original = format;
 			format = (CellFormat5)this.registered[format];
-			if((int)this.FirstSolid.GetFormat() != 0 || format.cf() == 0 || format.cf() >= 15) {
+			if((int)this.FirstSolid.GetFormat() != 0 || format.GetIndex() == 0 || format.GetIndex() >= 15) {
 				append = false;
 			}
 			else {
@@ -60,7 +60,7 @@ internal partial class VertexList : ObservableList {
 		visited.Add(index, null);
 		CellFormat5 format = this[index];
 		result.Add(format);
-		if(format.dn()) {
+		if(format.IsCellFormat()) {
 			CollectChildren(visited, result, format.GetParentIndex());
 		}
 	}
@@ -135,8 +135,8 @@ internal partial class VertexList : ObservableList {
 		int n = list.Count;
 		for(int i = 0; i < n; ++i) {
 			CellFormat5 temp = list[i] as CellFormat5;
-			if(temp.ej() == BoolTarget.Kind.b) {
-				int prevIndex = temp.cf();
+			if(temp.GetKind() == BoolTarget.Kind.b) {
+				int prevIndex = temp.GetIndex();
 				int prevLine = temp.GetParentIndex();
 
 				if(ht.Contains(prevLine)) {
@@ -160,7 +160,7 @@ internal partial class VertexList : ObservableList {
 		Dictionary<int, object> dictionary = new Dictionary<int, object>();
 		int item;
 		for(int i = 0, j = items.Count; i < j; i++) {
-			item = ((CellFormat5)items[i]).bo();
+			item = ((CellFormat5)items[i]).GetFontIndex();
 			dictionary[item] = -1;
 		}
 		Document2 ws_next = ((CellFormat5)items[0]).GetDocument();
@@ -194,7 +194,7 @@ internal partial class VertexList : ObservableList {
 		if(parentMap == null) {
 			throw new ArgumentNullException(Module.Decode("", 18));
 		}
-		int index = format.cf();
+		int index = format.GetIndex();
 		if(this.Count > index && this[index] == format) {
 			return index;
 		}
@@ -205,7 +205,7 @@ internal partial class VertexList : ObservableList {
 			num0 = (int)parentMap[num0];
 		}
 		copy.d(num0);
-		return this.Canonicalize(copy).cf();
+		return this.Canonicalize(copy).GetIndex();
 	}
 
 	public Dictionary<int, int> Remap(IList items) {
@@ -253,7 +253,7 @@ internal partial class VertexList : ObservableList {
 		Dictionary<int, int> deepClonedDictionary = new Dictionary<int, int>(count);
 		for(int i = 0; i < count; ++i) {
 			CellFormat5 record = (CellFormat5)items[i];
-			int num1 = record.cf();
+			int num1 = record.GetIndex();
 			if(deepClonedDictionary.ContainsKey(num1)) {
 				continue;
 			}
@@ -272,29 +272,29 @@ internal partial class VertexList : ObservableList {
 			throw new ArgumentNullException(Module.Decode("F3994C229CE2E59FEBBBE1B703E1C1F002519AACD69569369F5949EC07771D045BD07068384C25AD9FAFC1D772EAC74997D534520EC040AC751858623B79F2B3", 11));
 		}
 
-		VertexList owner = record.ay();
+		VertexList owner = record.GetList();
 		int row = record.GetParentIndex();
-		if(record.dn()) {
+		if(record.IsCellFormat()) {
 			if(!indexMap.ContainsKey(row)) {
 				this.CopyRecord(owner[row], indexMap, primaryMap, secondaryMap);
 			}
 			row = indexMap[row];
 		}
 
-		int oldIndex = record.cf();
+		int oldIndex = record.GetIndex();
 		CellFormat5 copy = record.b((object)this);
-		int secondaryKey = record.cj().an();
-		int primaryKey = record.cj().aq();
-		if(record.dn()) {
+		int secondaryKey = record.GetTarget().an();
+		int primaryKey = record.GetTarget().aq();
+		if(record.IsCellFormat()) {
 			copy.d(row);
 		}
-		copy.cj().d((ushort)primaryMap[primaryKey]);
+		copy.GetTarget().d((ushort)primaryMap[primaryKey]);
 		if(secondaryMap != null && secondaryMap.ContainsKey(secondaryKey)) {
 			secondaryKey = secondaryMap[secondaryKey];
-			copy.cj().j((ushort)secondaryKey);
+			copy.GetTarget().j((ushort)secondaryKey);
 		}
 		copy = this.Canonicalize(copy);
-		indexMap.Add(oldIndex, copy.cf());
+		indexMap.Add(oldIndex, copy.GetIndex());
 	}
 
 
@@ -361,7 +361,7 @@ internal partial class VertexList : ObservableList {
 		for(int i = 0; i < num2; i++) {
 			int item = (int)merged.c(i);
 			record = (CellFormat5)merged.b(item);
-			indexMap[item] = record.cf();
+			indexMap[item] = record.GetIndex();
 		}
 
 		for(int i = 0; i < count; i++) {

@@ -74,7 +74,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	}
 	internal CellFormat5 GetCellByOffset(long A_0) { this.Refresh(); CellAddress bp = cellStore.l(A_0); if (bp == null)
 {		return null; } int br = bp.ShortValue(); return base.ownerWorkbook.ay().a(br); }
-	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.ownerWorkbook.ay(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.ownerWorkbook.eh().a(br.bo()); }
+	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.ownerWorkbook.ay(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.ownerWorkbook.eh().a(br.GetFontIndex()); }
 	private Level GetCellKind(int A_0, int A_1, bool A_2) {
 		int bp;
 		if (A_2) { CellData br = cells[A_1]; if (br == null) return Level.Blank; bp = br.d(); }
@@ -125,7 +125,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		if (br.Count != 1) return null;
 		bu = (List<CellRange>)br.Pop(); int ci = bu.Count;
 		if (ci == 1) return bu[0];
-		IItemCollection ck = bu[0].GetWorksheet().eh(); for (int cm = 0; cm < ci; cm++) ck.b(bu[cm]); return ck;
+		IItemCollection ck = bu[0].GetWorksheet().GetRenderSettings(); for (int cm = 0; cm < ci; cm++) ck.b(bu[cm]); return ck;
 	}
 	#endregion
 }

@@ -159,7 +159,6 @@ internal partial class Worksheet
 	}
 
 	/// <summary>An empty range of several areas of this sheet.</summary>
-	internal IItemCollection eh() { return this.GetRenderSettings(); }
 
 	/// <summary>The areas of both ranges as one range.</summary>
 	internal CellRange Union(CellRange first, CellRange second)

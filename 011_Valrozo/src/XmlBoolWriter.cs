@@ -395,7 +395,7 @@ internal class XmlBoolWriter
 		for (int i = 0; i < formats.Count; i++)
 		{
 			CellFormat5 format = (CellFormat5)formats.GetAt(i);
-			map[format.cf()] = i;
+			map[format.GetIndex()] = i;
 			writer.WriteStartElement(Module.Decode("", key));
 			writer.WriteAttributeString(Module.Decode("", key), format.Level().ToString());
 			writer.WriteAttributeString(Module.Decode("", key), format.GetFontIndex().ToString());

@@ -116,7 +116,7 @@ internal partial class XmlDocumentReader
 		{
 			throw new ArgumentNullException(Module.Decode("柫枭柔", 9));
 		}
-		BoolTarget target = format.cj();
+		BoolTarget target = format.GetTarget();
 		if (reader.MoveToAttribute(Module.Decode("柫枭柔", 9)))
 		{
 			int num = XmlConvert.ToInt32(reader.Value);

@@ -69,18 +69,18 @@ internal partial class XmlDocumentReader
         if (A_0.e() == Direction.Default2)
         {
             A_1.a((IColorCollection)new PatternFill(A_1.h7(), A_1, Direction.Default2));
-            IColorCollection fill = A_1.ek();
+            IColorCollection fill = A_1.GetGradient();
             fill.Palette(A_0.g());
             fill.Style(A_0.d());
             fill.d().a(A_0.b(), true);
             fill.PaintSurface().a(A_0.f(), true);
-            A_1.cj().a((ushort)4000);
+            A_1.GetTarget().a((ushort)4000);
         }
         else
         {
             A_1.fj(true);
-            A_1.eu().a(A_0.f(), true);
-            A_1.aj().a(A_0.b(), true);
+            A_1.GetPatternColor().a(A_0.f(), true);
+            A_1.GetBackground().a(A_0.b(), true);
             A_1.e4(A_0.a());
         }
     }

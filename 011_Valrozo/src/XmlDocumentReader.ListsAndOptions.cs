@@ -203,7 +203,7 @@ internal partial class XmlDocumentReader
             {
                 format = ReadItem(does, ids, entries, extras, null);
                 format = documentContext.ay().b(format);
-                list.Add(format.cf());
+                list.Add(format.GetIndex());
             }
             does.Read();
         }

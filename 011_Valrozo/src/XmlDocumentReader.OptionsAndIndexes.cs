@@ -321,7 +321,7 @@ internal partial class XmlDocumentReader
         ItemEditor editor = (ItemEditor)documentContext.au().e("");
         CellFormat5 format = editor.Resume().dj();
         format = documentContext.ay().b(format);
-        documentContext.n(format.cf());
+        documentContext.n(format.GetIndex());
         return result;
     }
     private void ReadEntries(XmlReader reader, ArrayList indexes)
