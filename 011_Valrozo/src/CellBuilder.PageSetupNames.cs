@@ -4,17 +4,14 @@ using System.Text.RegularExpressions;
 internal partial class CellBuilder
 {
 	/// <summary>Pages down the sheet is fitted to.</summary>
-	internal int ag() { return this.GetFitHeight(); }
 
 	internal void c(int value) { this.SetFitHeight(value); }
 
 	/// <summary>Pages across the sheet is fitted to.</summary>
-	internal int aj() { return this.GetFitWidth(); }
 
 	internal void b(int value) { this.SetFitWidth(value); }
 
 	/// <summary>Whether the gridlines are printed (PRINTGRIDLINES).</summary>
-	internal bool al() { return this.PrintsGridLines(); }
 
 	internal void a(bool value) { this.SetGridlines(value); }
 

@@ -136,7 +136,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
     internal Worksheet FindNamedItem(string name)
     {
-        Worksheet worksheet = this.sheet.b4().d(name);
+        Worksheet worksheet = this.sheet.GetWorksheets().d(name);
         if (worksheet == null)
             throw new ArgumentException(nameof (name));
         return worksheet;

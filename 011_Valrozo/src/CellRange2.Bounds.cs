@@ -408,7 +408,7 @@ internal partial class CellRange2
 
 	public void SetColumnEnd(int value)
 	{
-		if (value < 1 || value > sheet.aw())
+		if (value < 1 || value > sheet.ColumnCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ydedc`,nghuqm$ok *", 2));
 		}
@@ -428,7 +428,7 @@ internal partial class CellRange2
 
 	public void SetColumnStart(int value)
 	{
-		if (value < 1 || value > sheet.aw())
+		if (value < 1 || value > sheet.ColumnCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ydedc`,nghuqm$ok *", 5));
 		}
@@ -448,7 +448,7 @@ internal partial class CellRange2
 
 	public void SetRowStart(int value)
 	{
-		if (value < 1 || value > sheet.by())
+		if (value < 1 || value > sheet.RowCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ydedc`,nghuqm$ok *", 7));
 		}
@@ -468,7 +468,7 @@ internal partial class CellRange2
 
 	public void SetRowEnd(int value)
 	{
-		if (value < 1 || value > sheet.by())
+		if (value < 1 || value > sheet.RowCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("ydedc`,nghuqm$ok *", 3));
 		}

@@ -547,7 +547,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			return new CellRange[0];
 		}
-		if (this.LeftColumn() > this.sheet.aw())
+		if (this.LeftColumn() > this.sheet.ColumnCount())
 		{
 			return new CellRange[0];
 		}

@@ -177,14 +177,14 @@ internal partial class CellRange2
 	public CellRange GetEntireRow()
 	{
 		this.l();
-		return this.engine.GetRangeAccess().GetCellByBounds(this.TopRow(), 1, this.GetRowStart(), this.sheet.aw());
+		return this.engine.GetRangeAccess().GetCellByBounds(this.TopRow(), 1, this.GetRowStart(), this.sheet.ColumnCount());
 	}
 
 	/// <summary>The columns of the range, down all rows.</summary>
 	public CellRange GetEntireColumn()
 	{
 		this.l();
-		return this.engine.GetRangeAccess().GetCellByBounds(1, this.LeftColumn(), this.sheet.by(), this.GetColumnEnd());
+		return this.engine.GetRangeAccess().GetCellByBounds(1, this.LeftColumn(), this.sheet.RowCount(), this.GetColumnEnd());
 	}
 
 	/// <summary>The range grown as long as a cell next to it holds a record: the block of data around it.</summary>
@@ -205,7 +205,7 @@ internal partial class CellRange2
 				firstRow--;
 				grown = true;
 			}
-			if (lastRow < this.sheet.by() && this.HasCellIn(store, lastRow + 1, lastRow + 1, firstColumn - 1, lastColumn + 1))
+			if (lastRow < this.sheet.RowCount() && this.HasCellIn(store, lastRow + 1, lastRow + 1, firstColumn - 1, lastColumn + 1))
 			{
 				lastRow++;
 				grown = true;
@@ -215,7 +215,7 @@ internal partial class CellRange2
 				firstColumn--;
 				grown = true;
 			}
-			if (lastColumn < this.sheet.aw() && this.HasCellIn(store, firstRow - 1, lastRow + 1, lastColumn + 1, lastColumn + 1))
+			if (lastColumn < this.sheet.ColumnCount() && this.HasCellIn(store, firstRow - 1, lastRow + 1, lastColumn + 1, lastColumn + 1))
 			{
 				lastColumn++;
 				grown = true;

@@ -454,7 +454,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		int row = IsColumnRelative ? Row + rowOffset : Row;
 		int column = IsRowRelative ? Column + columnOffset : Column;
 
-		if (row < 0 || row > document.by() - 1 || column < 0 || column > document.aw() - 1)
+		if (row < 0 || row > document.RowCount() - 1 || column < 0 || column > document.ColumnCount() - 1)
 			return ExcelReferenceParser.CreateWithContext(Kind(), b(document.el()), document);
 
 		result.Row = row;
@@ -514,7 +514,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 
 	private FormulaToken MoveTo(int sheet, int targetSheet, int row, int column, ref bool changed, Document2 document)
 	{
-		if (row < 0 || row > document.by() - 1 || column < 0 || column > document.aw() - 1)
+		if (row < 0 || row > document.RowCount() - 1 || column < 0 || column > document.ColumnCount() - 1)
 			return ExcelReferenceParser.CreateFromText(Kind(), ToString());
 
 		if (sheet == targetSheet)

@@ -165,7 +165,7 @@ internal partial class CellStore
 	internal CellRow CopyRegion(CellRange target, CellRange source, out System.Drawing.Rectangle bounds)
 	{
 		bounds = System.Drawing.Rectangle.FromLTRB(source.FirstColumn(), source.FirstRow(), source.GetColumnEnd(), source.GetRowStart());
-		CellRow copy = new CellRow(this.worksheet.GetWorkbook().by(), this.worksheet);
+		CellRow copy = new CellRow(this.worksheet.GetWorkbook().RowCount(), this.worksheet);
 		int capacity = this.worksheet.GetWorkbook().Owner().ai();
 		for (int row = bounds.Top - 1; row <= bounds.Bottom - 1; row++)
 		{

@@ -20,7 +20,7 @@ internal partial class CellStore : ProxyWrapper
 		: base(owner, worksheet)
 	{
 		this.worksheet = worksheet;
-		this.rows = new CellRow(worksheet.GetWorkbook().by(), worksheet);
+		this.rows = new CellRow(worksheet.GetWorkbook().RowCount(), worksheet);
 		this.ranges = new Hashtable();
 		this.factory = new RecordFactory();
 	}

@@ -80,10 +80,10 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         Document2 document = copy.Document();
         copy.SetRegions(new Rectangle[]
         {
-            Rectangle.FromLTRB(0, 0, document.aw() - 1, top - 2),
+            Rectangle.FromLTRB(0, 0, document.ColumnCount() - 1, top - 2),
             Rectangle.FromLTRB(0, top - 1, left - 2, top + rowCount - 1),
-            Rectangle.FromLTRB(0, top + rowCount - 1, document.aw() - 1, document.by() - 1),
-            Rectangle.FromLTRB(left + columnCount - 1, top - 1, document.aw() - 1, top + rowCount - 1)
+            Rectangle.FromLTRB(0, top + rowCount - 1, document.ColumnCount() - 1, document.RowCount() - 1),
+            Rectangle.FromLTRB(left + columnCount - 1, top - 1, document.ColumnCount() - 1, top + rowCount - 1)
         });
         copy.regions.Offset(offsetX, offsetY);
         return copy;
@@ -417,7 +417,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         document = this.Document();
         option = document.cj().u();
         text = tokens[0].a(this.Document().el(), 0, 0, option);
-        return this.Document().b4().a(0).GetRangeAccess().GetCellByName(text);
+        return this.Document().GetWorksheets().a(0).GetRangeAccess().GetCellByName(text);
     }
 
     public void Target(CellRange range)

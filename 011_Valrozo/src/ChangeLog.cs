@@ -291,13 +291,13 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	/// <summary>An area (0-based) after rows were inserted or deleted at <paramref name="index"/> (0-based); null when it is gone or pushed off the sheet.</summary>
 	internal static RectangleTable.RectangleEntry a(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
 	{
-		return ChangeLog.Shift(entry, index, delete, count, true, document.by() - 1);
+		return ChangeLog.Shift(entry, index, delete, count, true, document.RowCount() - 1);
 	}
 
 	/// <summary>An area (0-based) after columns were inserted or deleted.</summary>
 	internal static RectangleTable.RectangleEntry b(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
 	{
-		return ChangeLog.Shift(entry, index, delete, count, false, document.aw() - 1);
+		return ChangeLog.Shift(entry, index, delete, count, false, document.ColumnCount() - 1);
 	}
 
 	private static RectangleTable.RectangleEntry Shift(RectangleTable.RectangleEntry entry, int index, bool delete, int count, bool rows, int limit)

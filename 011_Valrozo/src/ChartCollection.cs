@@ -13,7 +13,7 @@ internal class ChartCollection : ObservableList, IChartCollection
 	{
 		this.chartsByName = new Hashtable();
 		this.ResolveDocument();
-		this.document.bg().b(new ItemChangedHandler(this.OnItemMoved));
+		this.document.GetSheets().b(new ItemChangedHandler(this.OnItemMoved));
 	}
 
 	public ISheetSettings AddNew()
@@ -27,7 +27,7 @@ internal class ChartCollection : ObservableList, IChartCollection
 	public ISheetSettings Add(ISheetSettings A_0)
 	{
 		this.Register(A_0);
-		this.document.bg().a((IRangeSource)A_0);
+		this.document.GetSheets().a((IRangeSource)A_0);
 		return A_0;
 	}
 
@@ -153,7 +153,7 @@ internal class ChartCollection : ObservableList, IChartCollection
 		}
 		ISheetSettings chart = (ISheetSettings)this.chartsByName[A_0];
 		base.List.Remove(chart);
-		this.document.bg().RemoveAt(((IRangeSource)chart).eo());
+		this.document.GetSheets().RemoveAt(((IRangeSource)chart).eo());
 		return chart;
 	}
 

@@ -10,6 +10,6 @@ internal partial class ChartSeries
 			return sheet;
 		}
 		CellRange range = this.GetContainer();
-		return range != null ? range.GetWorksheet() : this.ownerWorkbook.b4().a(0);
+		return range != null ? range.GetWorksheet() : this.ownerWorkbook.GetWorksheets().a(0);
 	}
 }

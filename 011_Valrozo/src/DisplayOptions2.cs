@@ -555,7 +555,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 
 	internal void SaveItems(IDictionary map)
 	{
-		NodeCollection2 nodes = _owner.b4();
+		NodeCollection2 nodes = _owner.GetWorksheets();
 		int count = nodes.Count;
 		for (int i = 0; i < count; i++)
 		{

@@ -154,8 +154,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.format == SerializationContext.Long ? 16384 : 256;
 	}
 
-	internal int by() { return this.RowCount(); }
-	internal int aw() { return this.ColumnCount(); }
 	internal int MaxRow() { return this.RowCount(); }
 	internal int MaxColumn() { return this.ColumnCount(); }
 	internal int MaxCol() { return this.ColumnCount(); }
@@ -179,15 +177,12 @@ internal partial class Document2 : ProxyWrapper
 		return this.worksheets;
 	}
 
-	internal NodeCollection2 b4() { return this.GetWorksheets(); }
-	internal NodeCollection2 cn() { return this.GetWorksheets(); }
 
 	internal ChartCollection GetCharts()
 	{
 		return this.charts;
 	}
 
-	internal ChartCollection ez() { return this.GetCharts(); }
 
 	/// <summary>All sheets, worksheets and chart sheets, in tab order.</summary>
 	internal ItemCollection5 GetSheets()
@@ -195,7 +190,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.sheets;
 	}
 
-	internal ItemCollection5 bg() { return this.GetSheets(); }
 	internal IRangeCollection e9() { return this.GetSheets(); }
 
 	/// <summary>Number of sheets of every kind.</summary>
@@ -255,7 +249,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.activeSheet;
 	}
 
-	internal SheetBase fq() { return this.GetActiveSheet(); }
 
 	/// <summary>Makes a sheet the active one.</summary>
 	internal void a(SheetBase sheet)

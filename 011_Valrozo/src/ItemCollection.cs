@@ -222,7 +222,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         }
         LookupTable table1 = new LookupTable();
         string text1 = A_0.GetName();
-        NodeCollection2 sheets1 = this.document.b4();
+        NodeCollection2 sheets1 = this.document.GetWorksheets();
         int num1 = A_0.b6().Extra();
         Worksheet sheet1 = A_0.a5();
         int num2 = 0;
@@ -297,7 +297,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
 
     private LookupTable CreateSheetTable()
     {
-        NodeCollection2 sheets1 = this.document.b4();
+        NodeCollection2 sheets1 = this.document.GetWorksheets();
         int num1 = sheets1.Count;
         LookupTable table1 = new LookupTable(num1);
         for (int num2 = 0; num2 < num1; num2++)
@@ -347,11 +347,11 @@ internal partial class ItemCollection : ObservableList, IRowSet
         int num1;
         if (A_3)
         {
-            num1 = this.document.by();
+            num1 = this.document.RowCount();
         }
         else
         {
-            num1 = this.document.aw();
+            num1 = this.document.ColumnCount();
         }
         if ((A_1 < 1) || (A_1 > num1))
         {

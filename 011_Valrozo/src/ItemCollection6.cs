@@ -64,18 +64,18 @@ internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArch
 				RangeReference item = (RangeReference)enumerator.Current;
 				Document2 current = ((CellBuilder)base.GetTag()).ai().GetWorkbook();
 				RangeListRecord.RangeEntry range = item.Range();
-				if (range.FirstIndex() > current.by())
+				if (range.FirstIndex() > current.RowCount())
 				{
 					removed.Add(item);
 					continue;
 				}
-				if (range.LastIndex() > current.aw() - 1)
+				if (range.LastIndex() > current.ColumnCount() - 1)
 				{
-					range.LastIndex((ushort)(current.aw() - 1));
+					range.LastIndex((ushort)(current.ColumnCount() - 1));
 				}
-				if (range.Stride() > current.aw() - 1)
+				if (range.Stride() > current.ColumnCount() - 1)
 				{
-					range.Stride((ushort)(current.aw() - 1));
+					range.Stride((ushort)(current.ColumnCount() - 1));
 				}
 			}
 		}
@@ -169,7 +169,7 @@ internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArch
 		for (int i = 0; i < ranges.Length; i++)
 		{
 			RangeListRecord.RangeEntry range = ranges[i];
-			if (range.LastIndex() >= this.document.aw())
+			if (range.LastIndex() >= this.document.ColumnCount())
 			{
 				continue;
 			}

@@ -17,7 +17,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentNullException(Module.Decode("", 5));
 		}
-		this.document.bg().b(new ItemChangedHandler(this.OnItemMoved));
+		this.document.GetSheets().b(new ItemChangedHandler(this.OnItemMoved));
 	}
 
 	public Worksheet AddNamedNode(string name)
@@ -105,7 +105,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 	{
 		Worksheet sheet;
 		Hashtable nameMap;
-		if (local || ReferenceEquals(source.GetWorkbook().b4(), this))
+		if (local || ReferenceEquals(source.GetWorkbook().GetWorksheets(), this))
 		{
 			sheet = this.GetOwnerBase().j(this);
 			nameMap = new Hashtable(1);
@@ -437,21 +437,21 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("", 7), index, Module.Decode("", 7));
 		}
-		if (this.document.bg().Count == 1)
+		if (this.document.GetSheets().Count == 1)
 		{
 			throw new ArgumentException(Module.Decode("", 7), Module.Decode("", 7));
 		}
 		Worksheet sheet = this[index];
 		int position = ((IRangeSource)sheet).eo();
 		this.List.RemoveAt(index);
-		ItemCollection5 items = this.document.bg();
+		ItemCollection5 items = this.document.GetSheets();
 		items.RemoveAt(position);
 		int itemCount = items.Count;
 		for (int i = position; i < itemCount; i++)
 		{
 			items.b(i).ep(i);
 		}
-		if (ReferenceEquals(this.document.fq(), sheet))
+		if (ReferenceEquals(this.document.GetActiveSheet(), sheet))
 		{
 			this.document.a((SheetBase)this[0]);
 		}
@@ -573,7 +573,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("", 0));
 		}
-		if (this.document.bg().Count == 1)
+		if (this.document.GetSheets().Count == 1)
 		{
 			throw new ArgumentException(Module.Decode("", 0), Module.Decode("", 0));
 		}
@@ -783,14 +783,14 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 
 	internal Worksheet InsertNode(int index, Worksheet sheet)
 	{
-		this.document.bg().a(sheet);
+		this.document.GetSheets().a(sheet);
 		this.List.Insert(index, sheet);
 		return sheet;
 	}
 
 	internal Worksheet AddNode(Worksheet sheet)
 	{
-		this.document.bg().a(sheet);
+		this.document.GetSheets().a(sheet);
 		this.List.Add(sheet);
 		return sheet;
 	}

@@ -325,7 +325,7 @@ internal class ReportRenderer
         var cell = new BoundStub(sheet.h7(), sheet);
         var neighbour = new BoundStub(sheet.h7(), sheet);
 
-        cell.f0().aw();
+        cell.f0().ColumnCount();
 
         for (int row = firstRow; row <= lastRow; row++)
         {
@@ -598,7 +598,7 @@ internal class ReportRenderer
         var start = range.FirstColumn();
         var column = start;
         var sheet = range.GetWorksheet();
-        var lastColumn = sheet.hz().aw();
+        var lastColumn = sheet.hz().ColumnCount();
         var size = sheet.a(range, false, false);
         var width = columns.b(start);
         var textWidth = (int)size.Width;
@@ -878,8 +878,8 @@ internal class ReportRenderer
         var targetRow = row + rowShift;
         var targetColumn = column + columnShift;
         var document = sheet.GetWorkbook();
-        var lastRow = document.by();
-        var lastColumn = document.aw();
+        var lastRow = document.RowCount();
+        var lastColumn = document.ColumnCount();
 
         if (targetRow <= 0 || targetRow > lastRow || targetColumn <= 0 || targetColumn > lastColumn)
         {

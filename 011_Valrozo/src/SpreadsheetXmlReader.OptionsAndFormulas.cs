@@ -130,7 +130,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
             throw new ArgumentNullException(Module.Decode("", 16));
 
         ExcelReferenceParser parser = document.el();
-        NodeCollection2 sheets = document.cn();
+        NodeCollection2 sheets = document.GetWorksheets();
 
         parser.a(NumberFormatInfo.InvariantInfo);
 

@@ -71,14 +71,14 @@ class TileCollection : ObservableList, ITileList
         layout.RangeEnd(0xf0);
         layout.OffsetY(0xf0);
         layout.SizeY(0xf0);
-        int maxColumn = worksheet.GetWorkbook().aw() - 1;
+        int maxColumn = worksheet.GetWorkbook().ColumnCount() - 1;
         if (layout.RangeStart() > maxColumn)
         {
             int overflow = layout.RangeStart() - maxColumn;
             layout.RangeStart(maxColumn);
             layout.FirstIndex(layout.FirstIndex() - (overflow + 1));
         }
-        int maxRow = worksheet.GetWorkbook().by();
+        int maxRow = worksheet.GetWorkbook().RowCount();
         if (layout.SizeX() >= maxRow)
         {
             int overflow = layout.SizeX() - maxRow + 1;

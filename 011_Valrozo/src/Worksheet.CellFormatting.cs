@@ -29,7 +29,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	}
 	private int FindLastVisibleIndex(int A_0) {
 		Worksheet bu = null;
-		for (int bp = A_0, br = base.ownerWorkbook.ey(); bp < br; bp++) { if ((bu = base.ownerWorkbook.bg().b(bp) as Worksheet) != null) return bu.gt(); } return base.ownerWorkbook.b4().Count - 1;
+		for (int bp = A_0, br = base.ownerWorkbook.ey(); bp < br; bp++) { if ((bu = base.ownerWorkbook.GetSheets().b(bp) as Worksheet) != null) return bu.gt(); } return base.ownerWorkbook.GetWorksheets().Count - 1;
 	}
 
 	#endregion
@@ -38,17 +38,17 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void SelectCell(int A_0, int A_1) { this.Refresh(); this.GridCoreAccess().e(A_0, A_1); }
 	internal bool HasValue(int A_0, int A_1) { this.Refresh(); return cellStore.q().l(A_0, A_1) > 0; }
 	internal ExportState ComputeSpan(int A_0, int A_1, bool A_2) { this.Refresh(); return cellStore.q().a(A_0, A_1, A_2); }
-	internal double GetColumnWidth(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_281", 18)); return this.GetScale(A_0); }
-	internal int GetRowIndex(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new ArgumentOutOfRangeException(Module.Decode("pt_282", 6)); double bp = this.GetScale(A_0); return this.ScaleToInt(bp); }
+	internal double GetColumnWidth(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new ArgumentOutOfRangeException(Module.Decode("pt_281", 18)); return this.GetScale(A_0); }
+	internal int GetRowIndex(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new ArgumentOutOfRangeException(Module.Decode("pt_282", 6)); double bp = this.GetScale(A_0); return this.ScaleToInt(bp); }
 	internal CellView GetRowView(int A_0) {
 		this.Refresh();
-		if (A_0 < 1 || A_0 > base.ownerWorkbook.aw()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
+		if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
 		CellHandle bp = cells[A_0];
 		return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo());
 	}
 	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo()); }
 	internal CellView GetViewAt(int A_0) {
-		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.by()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.bo())); }
+		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.RowCount()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.bo())); }
 		throw new System.ArgumentOutOfRangeException(Module.Decode("pt_285", 14), A_0, Module.Decode("pt_285", 14));
 	}
 	internal string GetText(int A_0, int A_1)

@@ -148,7 +148,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal void SetRowHeight(int rowIndex, double height)
 	{
-		if (rowIndex < 1 || rowIndex > ownerWorkbook.by())
+		if (rowIndex < 1 || rowIndex > ownerWorkbook.RowCount())
 		{
 			throw new ArgumentOutOfRangeException("rowIndex", rowIndex, "Specified row is out of range!");
 		}
@@ -214,7 +214,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void SetColumnHidden(int index, bool visible)
 	{
 		Refresh();
-		if (index < 0 || index > ownerWorkbook.aw())
+		if (index < 0 || index > ownerWorkbook.ColumnCount())
 		{
 			throw new ArgumentOutOfRangeException("index", index, "SheetIndex can not be < 0");
 		}
@@ -237,7 +237,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	/// <summary>Shows (<paramref name="locked"/> true) or hides a row: the ROW record's zero-height bit (fDyZero).</summary>
 	internal void SetColumnLocked(int index, bool locked)
 	{
-		if (index < 1 || index > ownerWorkbook.by())
+		if (index < 1 || index > ownerWorkbook.RowCount())
 		{
 			throw new ArgumentOutOfRangeException("rowIndex");
 		}

@@ -47,8 +47,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         dataBinding = new DataBinding(this.Owner(), this);
         Rows = new KeyedItemList(this.Owner(), this);
         Merges = new RegionCollection(this.Owner(), this);
-        cells = new CellData[base.ownerWorkbook.aw() + 2];
-        at(base.ownerWorkbook.b4().Count);
+        cells = new CellData[base.ownerWorkbook.ColumnCount() + 2];
+        at(base.ownerWorkbook.GetWorksheets().Count);
         dirtyFrames = new ArrayList();
         this.b(this.Owner().p());
         c(this.Owner().r());
@@ -121,7 +121,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal double GetHeight(int row, bool unused) {
-        if (row < 1 || row > base.ownerWorkbook.by()) {
+        if (row < 1 || row > base.ownerWorkbook.RowCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", 7));
         }
         BinaryTableReader info = GetSnapshot(row - 1, false);
@@ -191,16 +191,16 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     internal void InsertCells(int index, int count, Tier mode) {
         int message = 17;
         this.Refresh();
-        if (index < 1 || index > base.ownerWorkbook.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.ColumnCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message));
         }
         if (!TryExpandRight(index, count, mode)) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (!gy().a(index, count, false, base.ownerWorkbook.aw())) {
+        if (!gy().a(index, count, false, base.ownerWorkbook.ColumnCount())) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (count < 1 || count > base.ownerWorkbook.aw()) {
+        if (count < 1 || count > base.ownerWorkbook.ColumnCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)count, Module.Decode("", message));
         }
         int first = minUsedColumn;
@@ -208,7 +208,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             Protection.b(index, count);
         }
         base.ownerWorkbook.fc().a(index, count, gh());
-        if (index <= maxUsedColumn && minUsedRow > 0 && minUsedRow <= base.ownerWorkbook.by()) {
+        if (index <= maxUsedColumn && minUsedRow > 0 && minUsedRow <= base.ownerWorkbook.RowCount()) {
             if (index >= first) {
                 first = index;
             }
@@ -225,7 +225,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     private void ShiftCells2(int index, int count, Tier mode) {
         this.Refresh();
         CellData data = null;
-        for (int target = base.ownerWorkbook.aw(); target > index + count - 1; target--) {
+        for (int target = base.ownerWorkbook.ColumnCount(); target > index + count - 1; target--) {
             int source = target - count;
             data = cells[source];
             if (data != null) {
@@ -266,13 +266,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     internal void RemoveCells(int index, int count, Tier mode) {
         int message = 7;
         this.Refresh();
-        if (index < 1 || index > base.ownerWorkbook.by()) {
+        if (index < 1 || index > base.ownerWorkbook.RowCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message));
         }
         if (!TryExpandLeft(index, count, mode)) {
             throw new ArgumentException(Module.Decode("", message));
         }
-        if (!gy().a(index, count, true, base.ownerWorkbook.by())) {
+        if (!gy().a(index, count, true, base.ownerWorkbook.RowCount())) {
             throw new ArgumentException(Module.Decode("", message));
         }
         if (Protection != null) {
@@ -280,7 +280,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         }
         base.ownerWorkbook.fc().b(index, count, gh());
         if (index <= base.maxUsedRow) {
-            if (minUsedColumn >= base.ownerWorkbook.aw()) {
+            if (minUsedColumn >= base.ownerWorkbook.ColumnCount()) {
                 base.maxUsedRow += count;
                 cellStore.q().a(index - 1, count);
             } else {
@@ -345,7 +345,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     private bool CheckSlot(int index, bool ignoreBlank) {
         int message = 9;
         this.Refresh();
-        if (index < 1 || index > base.ownerWorkbook.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.ColumnCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", message), (object)index, Module.Decode("", message));
         }
         if (index < minUsedColumn || index > maxUsedColumn) {
@@ -373,7 +373,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal bool IsCellEmpty(int index) {
-        if (index < 1 || index > base.ownerWorkbook.aw()) {
+        if (index < 1 || index > base.ownerWorkbook.ColumnCount()) {
             throw new ArgumentOutOfRangeException(Module.Decode("", 0), (object)index, Module.Decode("", 0));
         }
         this.Refresh();

@@ -99,7 +99,7 @@ internal partial class Worksheet
 	/// <summary>The range of the whole sheet.</summary>
 	internal CellRange GetAllCells()
 	{
-		this.EnsureActiveRegion(1, 1, base.ownerWorkbook.by(), base.ownerWorkbook.aw());
+		this.EnsureActiveRegion(1, 1, base.ownerWorkbook.RowCount(), base.ownerWorkbook.ColumnCount());
 		return this.activeRegion;
 	}
 

@@ -14,7 +14,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void InvalidateRange(int start, int count)
 	{
 		Refresh();
-		if (start < 1 || start > base.ownerWorkbook.aw())
+		if (start < 1 || start > base.ownerWorkbook.ColumnCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
 		}
@@ -22,9 +22,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 5));
 		}
-		if (start + count > base.ownerWorkbook.aw())
+		if (start + count > base.ownerWorkbook.ColumnCount())
 		{
-			count = base.ownerWorkbook.aw() - start;
+			count = base.ownerWorkbook.ColumnCount() - start;
 		}
 		if (count == 0)
 		{
@@ -92,7 +92,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡덣씥컧묩볫듭럯", 9));
 		}
-		if (start > base.ownerWorkbook.by() - count + 1)
+		if (start > base.ownerWorkbook.RowCount() - count + 1)
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡럣딥귧듅딣팥", 9));
 		}
@@ -180,11 +180,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal DataTable BuildDataTable(int firstRow, int firstColumn, int rowCount, int columnCount, CellFlags options)
 	{
-		if (firstRow < 1 || firstRow > base.ownerWorkbook.by())
+		if (firstRow < 1 || firstRow > base.ownerWorkbook.RowCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡벣", 17));
 		}
-		if (firstColumn < 1 || firstColumn > base.ownerWorkbook.aw())
+		if (firstColumn < 1 || firstColumn > base.ownerWorkbook.ColumnCount())
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡", 17));
 		}
@@ -194,8 +194,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		bool flag3 = (options & CellFlags.d) != 0;
 		bool flag4 = (options & CellFlags.c) != 0;
 		DataTable dataTable = new DataTable(gh());
-		columnCount = Math.Min(columnCount, base.ownerWorkbook.aw() - firstColumn + 1);
-		rowCount = Math.Min(rowCount + (flag ? 1 : 0), base.ownerWorkbook.by() - firstRow + (flag ? 2 : 1));
+		columnCount = Math.Min(columnCount, base.ownerWorkbook.ColumnCount() - firstColumn + 1);
+		rowCount = Math.Min(rowCount + (flag ? 1 : 0), base.ownerWorkbook.RowCount() - firstRow + (flag ? 2 : 1));
 		Weekday[] array = flag3 ? new Weekday[columnCount] : null;
 		int dataRow = flag ? (firstRow + 1) : firstRow;
 		for (int i = 0; i < columnCount; i++)

@@ -331,7 +331,7 @@ internal partial class Worksheet
 
 	internal void ApplyColumnWidth(int column, double width)
 	{
-		if (column < 1 || column > base.ownerWorkbook.aw())
+		if (column < 1 || column > base.ownerWorkbook.ColumnCount())
 			throw new ArgumentOutOfRangeException(Module.Decode("", 3), column, Module.Decode("", 3));
 
 		if (GetScale(column) == width)

@@ -416,7 +416,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			Rows.Clear();
 		}
-		base.ownerWorkbook.cn().d(gt());
+		base.ownerWorkbook.GetWorksheets().d(gt());
 		Shapes.Clear();
 		Dispose();
 	}

@@ -111,7 +111,7 @@ internal partial class XmlDocumentReader {
 
                     xmlWriter.WriteEndElement();
                     xmlWriter.Flush();
-                    sheets = this.documentContext.bg();
+                    sheets = this.documentContext.GetSheets();
                     i = 0;
                     count = sheets.Count;
                     while (i < count) {
@@ -204,9 +204,9 @@ internal partial class XmlDocumentReader {
         sheet = null;
         kind = descriptor.Value;
         if (kind == "worksheet") {
-            sheet = this.documentContext.cn().c(name);
+            sheet = this.documentContext.GetWorksheets().c(name);
         } else if (kind == "chartsheet") {
-            sheet = (SheetBase)this.documentContext.ez().c(name);
+            sheet = (SheetBase)this.documentContext.GetCharts().c(name);
         } else {
             throw new XmlException("不明な種類：" + descriptor.Value);
         }

@@ -320,9 +320,9 @@ internal partial class XmlDocumentReader
             int column = A_0.Left + 1;
             int row = A_0.Top + 1;
 
-            if (row > A_1.GetWorkbook().by())
+            if (row > A_1.GetWorkbook().RowCount())
             {
-                A_0.Y = A_1.GetWorkbook().by() - 1;
+                A_0.Y = A_1.GetWorkbook().RowCount() - 1;
                 height = 256;
             }
             else
@@ -332,9 +332,9 @@ internal partial class XmlDocumentReader
                 height = height != 0 ? (int)Math.Round(heightUnits * 256.0 / height) : 0;
             }
 
-            if (column > A_1.GetWorkbook().aw())
+            if (column > A_1.GetWorkbook().ColumnCount())
             {
-                A_0.X = A_1.GetWorkbook().aw() - 1;
+                A_0.X = A_1.GetWorkbook().ColumnCount() - 1;
                 width = 1024;
             }
             else

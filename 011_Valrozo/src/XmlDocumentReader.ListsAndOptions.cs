@@ -117,7 +117,7 @@ internal partial class XmlDocumentReader
         if (does.MoveToAttribute(Module.Decode("̵̸̿ͫ̊ͦʺ̋͐ͣͥ̓ͫͥ", 11)))
             tinted = XmlConvert.ToBoolean(does.Value);
 
-        ext = hasIndex ? (documentContext.bg().b(index) as Worksheet) : null;
+        ext = hasIndex ? (documentContext.GetSheets().b(index) as Worksheet) : null;
         if (hasIndex)
             wdith = ext.GetThemeColors().a(color);
         else

@@ -120,7 +120,7 @@ internal partial class XmlModelReader
         {
             text = text.Substring(1, text.Length - 2);
         }
-        sheet = item.al().b4().a(0);
+        sheet = item.al().GetWorksheets().a(0);
         if (text != null)
         {
             return sheet.ParseExpression(text);

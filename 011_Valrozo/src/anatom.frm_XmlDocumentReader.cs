@@ -356,9 +356,9 @@ internal partial class XmlDocumentReader
                 {
                         throw new System.Xml.XmlException(Module.Decode("", 7) + reader.Name);
                 }
-                documentContext.bg().Clear();
-                documentContext.cn().Clear();
-                documentContext.ez().Clear();
+                documentContext.GetSheets().Clear();
+                documentContext.GetWorksheets().Clear();
+                documentContext.GetCharts().Clear();
                 reader.Read();
                 while (reader.NodeType != System.Xml.XmlNodeType.EndElement)
                 {

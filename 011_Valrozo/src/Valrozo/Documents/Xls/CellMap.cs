@@ -17,12 +17,12 @@ namespace Valrozo.Documents.Xls
             Hashtable hashtable = null;
             int columnNo = 0;
             CellFormula item = null;
-            SheetGrid[] array = new SheetGrid[document.b4().Count];
+            SheetGrid[] array = new SheetGrid[document.GetWorksheets().Count];
             string text = "";
-            for (int i = 0; i < document.b4().Count; i++)
+            for (int i = 0; i < document.GetWorksheets().Count; i++)
             {
-                array[i] = new SheetGrid(document.b4().a(i));
-                array[i].SetTitle(document.b4().a(i).gh());
+                array[i] = new SheetGrid(document.GetWorksheets().a(i));
+                array[i].SetTitle(document.GetWorksheets().a(i).gh());
                 string title = array[i].Title();
                 text = text + title + "\n";
             }

@@ -16,7 +16,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public int FitToPagesTall
 		{
-			get => this._innerObject.ag();
+			get => this._innerObject.GetFitHeight();
 			set => this._innerObject.c(value);
 		}
 
@@ -25,7 +25,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public int FitToPagesWide
 		{
-			get => this._innerObject.aj();
+			get => this._innerObject.GetFitWidth();
 			set => this._innerObject.b(value);
 		}
 
@@ -44,7 +44,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public bool PrintGridlines
 		{
-			get => this._innerObject.al();
+			get => this._innerObject.PrintsGridLines();
 			set => this._innerObject.a(value);
 		}
 

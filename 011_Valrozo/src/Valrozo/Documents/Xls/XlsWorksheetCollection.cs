@@ -11,31 +11,31 @@ namespace Valrozo.Documents.Xls
 
       while (true)
       {
-        if (i >= document.b4().Count)
+        if (i >= document.GetWorksheets().Count)
         {
           break;
         }
 
-        base.Add(new XlsWorksheet(document.b4().a(i)));
+        base.Add(new XlsWorksheet(document.GetWorksheets().a(i)));
         i++;
       }
     }
 
     public XlsWorksheet Add(string name)
     {
-      XlsWorksheet sheet = new XlsWorksheet(document, document.b4().c(name));
+      XlsWorksheet sheet = new XlsWorksheet(document, document.GetWorksheets().c(name));
       base.Add(sheet);
       return sheet;
     }
 
     public XlsWorksheet AddCopy(int sheetIndex)
     {
-      if (sheetIndex < 0 || sheetIndex >= document.b4().Count)
+      if (sheetIndex < 0 || sheetIndex >= document.GetWorksheets().Count)
       {
         throw new System.ArgumentOutOfRangeException();
       }
 
-      XlsWorksheet sheet = new XlsWorksheet(document, document.b4().c(sheetIndex));
+      XlsWorksheet sheet = new XlsWorksheet(document, document.GetWorksheets().c(sheetIndex));
       base.Add(sheet);
       return sheet;
     }
@@ -47,12 +47,12 @@ namespace Valrozo.Documents.Xls
         throw new System.ArgumentNullException(Module.Decode("", 5));
       }
 
-      if (document.b4().d(sheetName) == null)
+      if (document.GetWorksheets().d(sheetName) == null)
       {
         throw new System.ArgumentException(string.Format(Module.Decode("", 5), (object)sheetName));
       }
 
-      XlsWorksheet sheet = new XlsWorksheet(document, document.b4().c(document.b4().d(sheetName).gt()));
+      XlsWorksheet sheet = new XlsWorksheet(document, document.GetWorksheets().c(document.GetWorksheets().d(sheetName).gt()));
       base.Add(sheet);
       return sheet;
     }
@@ -64,14 +64,14 @@ namespace Valrozo.Documents.Xls
         throw new System.ArgumentNullException();
       }
 
-      XlsWorksheet sheet = new XlsWorksheet(document, document.b4().e(worksheet.GetCore()));
+      XlsWorksheet sheet = new XlsWorksheet(document, document.GetWorksheets().e(worksheet.GetCore()));
       base.Add(sheet);
       return sheet;
     }
 
     public void Remove(string name)
     {
-      document.b4().e(name);
+      document.GetWorksheets().e(name);
       int found = -1;
 
       for (int i = 0; i < Count; i++)
@@ -112,7 +112,7 @@ namespace Valrozo.Documents.Xls
 
     public new void Add(XlsWorksheet item)
     {
-      document.b4().c(item.GetCore());
+      document.GetWorksheets().c(item.GetCore());
       base.Add(item);
     }
 
@@ -126,13 +126,13 @@ namespace Valrozo.Documents.Xls
 
     public new void Clear()
     {
-      document.b4().Clear();
+      document.GetWorksheets().Clear();
       base.Clear();
     }
 
     public new void Insert(int index, XlsWorksheet item)
     {
-      document.b4().a(index, item.GetCore());
+      document.GetWorksheets().a(index, item.GetCore());
       base.Insert(index, item);
     }
 
@@ -146,7 +146,7 @@ namespace Valrozo.Documents.Xls
 
     public new bool Remove(XlsWorksheet item)
     {
-      document.b4().a(item.GetCore());
+      document.GetWorksheets().a(item.GetCore());
       return base.Remove(item);
     }
 
@@ -172,7 +172,7 @@ namespace Valrozo.Documents.Xls
 
     public new void RemoveAt(int index)
     {
-      document.b4().b(index);
+      document.GetWorksheets().b(index);
       base.RemoveAt(index);
     }
 
@@ -180,7 +180,7 @@ namespace Valrozo.Documents.Xls
     {
       for (int i = 0; i < count; i++)
       {
-        document.b4().b(index);
+        document.GetWorksheets().b(index);
         base.RemoveAt(index);
       }
     }
