@@ -169,7 +169,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
             }
             else
             {
-                newSection = (UInt16) document.bo();
+                newSection = (UInt16) document.GetDefaultStyleIndex();
             }
             this.SetSectionIndex(newSection);
         }

@@ -316,7 +316,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             ushort index = (ushort) (column - 1);
             cell.d(index);
             cell.SetMaxSize(index);
-            cell.e((ushort) this.sheet.bo());
+            cell.e((ushort) this.sheet.GetDefaultStyleIndex());
             engine.GetColumns2()[column] = cell;
         }
         return (CellHandle) cell;

@@ -83,7 +83,7 @@ internal partial class CellRange2
 		l();
 		bool locked = cursor != null && cursor.cz();
 		int index = fn();
-		bool differs = index != 0 && index != sheet.bo();
+		bool differs = index != 0 && index != sheet.GetDefaultStyleIndex();
 		return locked || differs;
 	}
 
@@ -172,7 +172,7 @@ internal partial class CellRange2
 	public SymbolEntry GetNamedStyle()
 	{
 		int fw = sheet.d(fn()).fw();
-		return sheet.fj().a(fw);
+		return sheet.GetNumberFormats().a(fw);
 	}
 
 	internal Worksheet GetCellStore()
@@ -375,7 +375,7 @@ internal partial class CellRange2
 		{
 			return FindNamedItem(sheetName).GetRangeAccess().GetCellByName(name);
 		}
-		CellFormula hz = sheet.fw().d(name);
+		CellFormula hz = sheet.GetNames().d(name);
 		if (hz != null)
 		{
 			return hz.GetReferencedRange();

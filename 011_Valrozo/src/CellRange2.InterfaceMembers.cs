@@ -158,7 +158,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (!this.IsSingleCell())
 		{
-			return (ushort)this.sheet.bo();
+			return (ushort)this.sheet.GetDefaultStyleIndex();
 		}
 		if (this.cursor != null)
 		{
@@ -168,7 +168,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			return ((CellAddress)this.GetRecord()).ShortValue();
 		}
-		return (ushort)this.sheet.bo();
+		return (ushort)this.sheet.GetDefaultStyleIndex();
 	}
 
 	int CellAddress.RightValue()

@@ -346,14 +346,14 @@ internal partial class CellRange2
 	/// <summary>Gives the single cell the named style.</summary>
 	internal void f(string name)
 	{
-		CellStyle3 style = (CellStyle3)this.sheet.fn().e(name);
+		CellStyle3 style = (CellStyle3)this.sheet.GetStyles().e(name);
 		this.a((ushort)style.Resume().GetIndex());
 	}
 
 	/// <summary>The cell format (XF) of the single cell, read without making a view of it.</summary>
 	private CellFormat5 FormatSource()
 	{
-		return this.sheet.ay().a((int)this.fn());
+		return this.sheet.GetCellFormats().a((int)this.fn());
 	}
 
 	/// <summary>The worksheet.</summary>

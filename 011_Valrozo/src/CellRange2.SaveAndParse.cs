@@ -177,8 +177,8 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			return;
 		}
-		int index = sheet.ay().a(GetStyleIndex()).Level();
-		SymbolEntry akk = sheet.fj().a(index);
+		int index = sheet.GetCellFormats().a(GetStyleIndex()).Level();
+		SymbolEntry akk = sheet.GetNumberFormats().a(index);
 		DateTime result = DateTime.FromOADate(0d);
 		double value;
 		bool isNumber = double.TryParse(A_1, NumberStyles.Any, null, out value);

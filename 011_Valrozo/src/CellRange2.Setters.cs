@@ -106,8 +106,8 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		if (!headers)
 			return;
 
-		FontItem font = (FontItem)sheet.eh().a(0);
-		font = font.CreateCopy(sheet.eh());
+		FontItem font = (FontItem)sheet.GetFonts().a(0);
+		font = font.CreateCopy(sheet.GetFonts());
 		a(font, firstRow + 1, lastRow, firstColumn + 1, lastColumn);
 
 		int lastLabelRow;
@@ -117,7 +117,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			lastLabelRow = lastRow - 1;
 		a(font, firstRow, lastLabelRow, firstColumn, firstColumn);
 
-		font = font.CreateCopy(sheet.eh());
+		font = font.CreateCopy(sheet.GetFonts());
 		font.Enabled(true);
 		a(font, firstRow, firstRow, firstColumn + 1, lastColumn);
 
@@ -340,7 +340,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				this.a(this.Lookup(RecordKind2.g));
 			return;
 		}
-		if (index < 0 || index >= sheet.ar().g())
+		if (index < 0 || index >= sheet.GetSharedStrings().g())
 			throw new System.ArgumentOutOfRangeException(Module.Decode("几偑偯", key));
 		CellRecord2 record = (CellRecord2)Lookup(RecordKind2.Protected);
 		record.a(index);
@@ -404,19 +404,19 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		RecordBase2 record = this.BuildAt(value);
 		CellAddress address = record as CellAddress;
 		int styleIndex = address.ShortValue();
-		CellFormat5 cellFormat = sheet.ay().a(styleIndex);
+		CellFormat5 cellFormat = sheet.GetCellFormats().a(styleIndex);
 		int formatIndex = cellFormat.Level();
-		SymbolEntry entry = sheet.fj().a(formatIndex);
+		SymbolEntry entry = sheet.GetNumberFormats().a(formatIndex);
 
 		if (entry.Key() != Module.Decode("偺侐健", key))
 		{
 			Level level = entry.GetValue(value);
 			if (level != Level.d && level != Level.Blank)
 			{
-				formatIndex = sheet.fj().c(Module.Decode("偺侐健", key));
+				formatIndex = sheet.GetNumberFormats().c(Module.Decode("偺侐健", key));
 				cellFormat = cellFormat.Clone() as CellFormat5;
 				cellFormat.Level(formatIndex);
-				cellFormat = sheet.ay().b(cellFormat);
+				cellFormat = sheet.GetCellFormats().b(cellFormat);
 				address.SetChecksum((ushort)cellFormat.GetIndex());
 			}
 		}

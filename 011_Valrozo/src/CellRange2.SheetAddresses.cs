@@ -46,14 +46,14 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		{
 			throw new ArgumentOutOfRangeException("A_0", level, "valor de color fuera de rango");
 		}
-		CellFormat5 format = this.sheet.ay().a(level);
+		CellFormat5 format = this.sheet.GetCellFormats().a(level);
 		if ((int)format.GetTarget().@as() != 0)
 		{
 			format = format.dj();
 		}
 		else
 		{
-			format = format.f(this.sheet.ay().a((int)this.fn()));
+			format = format.f(this.sheet.GetCellFormats().a((int)this.fn()));
 		}
 		level = format.GetIndex();
 		this.engine.GridCoreAccess().b(this.GetFirstRow(), this.FirstColumn(), level);
@@ -439,7 +439,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			else
 			{
 				string name = view == null ? CellStyle3.Names[0] : view.Title();
-				CellStyle3 style = (CellStyle3)this.sheet.fn().e(name);
+				CellStyle3 style = (CellStyle3)this.sheet.GetStyles().e(name);
 				num = (ushort)style.Resume().GetIndex();
 			}
 			this.a(num);

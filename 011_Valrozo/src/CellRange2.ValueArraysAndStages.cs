@@ -281,7 +281,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int bottom = GetRowStart();
         int left = LeftColumn();
         int right = GetColumnEnd();
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
 
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
@@ -317,7 +317,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             return;
         }
 
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
         this.ApplyElement(font, GetFirstRow(), GetRowStart(), FirstColumn(), GetColumnEnd());
@@ -334,7 +334,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int bottom = GetRowStart();
         int left = LeftColumn();
         int right = GetColumnEnd();
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
 
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
@@ -377,7 +377,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int bottom = GetRowStart();
         int left = LeftColumn();
         int right = GetColumnEnd();
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
 
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
@@ -414,12 +414,12 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int right = GetColumnEnd();
         bool singleRow = top == bottom;
 
-        FontItem font = (FontItem)sheet.eh().a(0);
-        font = font.CreateCopy(sheet.eh());
+        FontItem font = (FontItem)sheet.GetFonts().a(0);
+        font = font.CreateCopy(sheet.GetFonts());
         this.ApplyElement(font, top + 1, bottom, left + 1, right);
         int lastRow = singleRow == true ? bottom : bottom - 1;
         this.ApplyElement(font, top, lastRow, left, left);
-        font = font.CreateCopy(sheet.eh());
+        font = font.CreateCopy(sheet.GetFonts());
         font.Enabled(true);
         this.ApplyElement(font, top, top, left + 1, right);
 
@@ -433,7 +433,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
             this.ApplyElement(font, top, top, right, right);
         }
 
-        font = font.CreateCopy(sheet.eh());
+        font = font.CreateCopy(sheet.GetFonts());
         font.Enabled(false);
         font.Selected(true);
         this.ApplyElement(font, top, top, left + 1, right - 1);
@@ -450,7 +450,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int bottom = GetRowStart();
         int left = LeftColumn();
         int right = GetColumnEnd();
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
 
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);
@@ -492,7 +492,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
         int bottom = GetRowStart();
         int left = LeftColumn();
         int right = GetColumnEnd();
-        NodeCollection4 border = sheet.eh();
+        NodeCollection4 border = sheet.GetFonts();
 
         FontItem font = (FontItem)border.a(0);
         font = font.CreateCopy(border);

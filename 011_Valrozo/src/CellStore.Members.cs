@@ -49,7 +49,7 @@ internal partial class CellStore
 	/// </summary>
 	internal bool a(LayoutInfo index, RecordReader reader, bool remap, Hashtable map)
 	{
-		return this.rows.LoadFromStream(index, reader, remap, this.worksheet.GetWorkbook().ar(), this.worksheet);
+		return this.rows.LoadFromStream(index, reader, remap, this.worksheet.GetWorkbook().GetSharedStrings(), this.worksheet);
 	}
 
 	/// <summary>
@@ -206,7 +206,7 @@ internal partial class CellStore
 		CellRecord2 label = copy as CellRecord2;
 		if (label != null && text != null)
 		{
-			label.a(this.worksheet.GetWorkbook().ar().c(text));
+			label.a(this.worksheet.GetWorkbook().GetSharedStrings().c(text));
 		}
 		this.SetCell(key, copy);
 	}

@@ -32,6 +32,6 @@ internal partial class CellStore
 	internal void a(CellStore source, Hashtable sheetMap, Hashtable indexMap, Dictionary<int, int> formatMap, Hashtable itemMap, IDictionary nameMap)
 	{
 		this.ResetIndex();
-		this.rows.CopyFrom(source.rows, source.worksheet.GetWorkbook().ar(), this.worksheet.GetWorkbook().ar(), formatMap, sheetMap, nameMap, itemMap);
+		this.rows.CopyFrom(source.rows, source.worksheet.GetWorkbook().GetSharedStrings(), this.worksheet.GetWorkbook().GetSharedStrings(), formatMap, sheetMap, nameMap, itemMap);
 	}
 }

@@ -190,7 +190,7 @@ internal partial class CellStore : ProxyWrapper
 	internal int GetStyleIndex(int row, int column)
 	{
 		CellAddress cell = this.GetCell(row, column);
-		return cell == null ? this.worksheet.GetWorkbook().bo() : cell.ShortValue();
+		return cell == null ? this.worksheet.GetWorkbook().GetDefaultStyleIndex() : cell.ShortValue();
 	}
 
 	internal int GetStyleIndex(long key)
@@ -211,7 +211,7 @@ internal partial class CellStore : ProxyWrapper
 	{
 		int row = CellStore.RowOf(key);
 		int column = CellStore.ColumnOf(key);
-		DisplayOptions2 strings = this.worksheet.GetWorkbook().ar();
+		DisplayOptions2 strings = this.worksheet.GetWorkbook().GetSharedStrings();
 		string text = this.rows.GetString(row, column, strings) ?? this.rows.GetDisplayText(row, column, strings);
 		if (text != null)
 		{
@@ -223,7 +223,7 @@ internal partial class CellStore : ProxyWrapper
 
 	internal string GetString(long key)
 	{
-		return this.rows.GetString(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.GetWorkbook().ar());
+		return this.rows.GetString(CellStore.RowOf(key), CellStore.ColumnOf(key), this.worksheet.GetWorkbook().GetSharedStrings());
 	}
 
 	/// <summary>The number of a number cell or a formula's cached number; double.MinValue when the cell holds none.</summary>
@@ -286,7 +286,7 @@ internal partial class CellStore : ProxyWrapper
 
 	internal IVisualElement GetFont(long key)
 	{
-		CellFormat5 format = this.worksheet.GetWorkbook().ay().a(this.GetStyleIndex(key));
+		CellFormat5 format = this.worksheet.GetWorkbook().GetCellFormats().a(this.GetStyleIndex(key));
 		return this.worksheet.GetWorkbook().GetFonts()[format.GetFontIndex()];
 	}
 
@@ -321,7 +321,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Text in a cell, added to the shared string table.</summary>
 	internal void b(int row, int column, string text, int style)
 	{
-		int index = this.worksheet.GetWorkbook().ar().FindOrAddIndex(text, true);
+		int index = this.worksheet.GetWorkbook().GetSharedStrings().FindOrAddIndex(text, true);
 		this.b(row, column, style, index);
 	}
 
@@ -335,7 +335,7 @@ internal partial class CellStore : ProxyWrapper
 	/// <summary>Rich text in a cell: the runs with their fonts.</summary>
 	internal void a(int row, int column, int style, SortedIntMap runs)
 	{
-		int index = this.worksheet.GetWorkbook().ar().FindOrAddIndex(runs, true);
+		int index = this.worksheet.GetWorkbook().GetSharedStrings().FindOrAddIndex(runs, true);
 		this.b(row, column, style, index);
 	}
 

@@ -549,7 +549,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         }
         foreach (int current in this.FindReferencingFormats())
         {
-            this.OwnerDocument.ay().a(current).an();
+            this.OwnerDocument.GetCellFormats().a(current).an();
         }
     }
 
@@ -560,7 +560,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     private List<int> FindReferencingFormats()
     {
         List<int> list = new List<int>();
-        VertexList formats = this.OwnerDocument.ay();
+        VertexList formats = this.OwnerDocument.GetCellFormats();
         int num = this.Index();
         for (int i = 0; i < formats.Count; i++)
         {
@@ -610,7 +610,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     public bool HasMatch()
     {
         string d = CellStyle3.Names[0];
-        return !(this.Name() == d) && !ComponentCollection.a((CellView)this, this.OwnerDocument.fn().e(d));
+        return !(this.Name() == d) && !ComponentCollection.a((CellView)this, this.OwnerDocument.GetStyles().e(d));
     }
 
     public string Name()

@@ -162,7 +162,7 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	private CellFormat5 GetFormat(Rectangle area)
 	{
 		long key = CellRange2.ToLinearIndex(area.Left + 1, area.Top + 1);
-		return this.sheet.GetWorkbook().ay().a(this.sheet.GridCoreAccess().GetStyleIndex(key));
+		return this.sheet.GetWorkbook().GetCellFormats().a(this.sheet.GridCoreAccess().GetStyleIndex(key));
 	}
 
 	/// <summary>Unmerges the areas that meet the given area.</summary>

@@ -389,9 +389,9 @@ internal partial class ComponentCollection : ObservableList, IElementList2
 		{
 			return null;
 		}
-		ComponentCollection styles = document.au();
+		ComponentCollection styles = document.GetStyles();
 		Hashtable hashtable = new Hashtable();
-		formatMap = this.document.ay().RemapDetailed((IList)document.ay(), out indexMap);
+		formatMap = this.document.GetCellFormats().RemapDetailed((IList)document.GetCellFormats(), out indexMap);
 		int count = styles.Count;
 		for (int i = 0; i < count; i++)
 		{

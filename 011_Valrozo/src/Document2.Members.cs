@@ -33,7 +33,7 @@ internal partial class Document2
 	internal ItemCollection5 Registry() { return this.GetSheets(); }
 
 	/// <summary>The arguments a row's cell records are made with: the default cell format, the block size and the heap.</summary>
-	internal int GetVersion() { return this.bo(); }
+	internal int GetVersion() { return this.GetDefaultStyleIndex(); }
 	internal int GetMode() { return this.Owner().ai(); }
 	internal System.IntPtr GetOptions() { return this.fd(); }
 

@@ -386,8 +386,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.styles;
 	}
 
-	internal ComponentCollection au() { return this.GetStyles(); }
-	internal ComponentCollection fn() { return this.GetStyles(); }
 	internal ComponentCollection Styles() { return this.GetStyles(); }
 	internal ComponentCollection GetNamedStyles() { return this.GetStyles(); }
 	internal ComponentCollection GetStyleViews() { return this.GetStyles(); }
@@ -397,8 +395,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.fonts;
 	}
 
-	internal NodeCollection4 eh() { return this.GetFonts(); }
-	internal NodeCollection4 dk() { return this.GetFonts(); }
 	internal NodeCollection4 Fonts() { return this.GetFonts(); }
 	internal NodeCollection4 GetNodes() { return this.GetFonts(); }
 	internal NodeCollection4 GetFontTable() { return this.GetFonts(); }
@@ -409,7 +405,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.cellFormats;
 	}
 
-	internal VertexList ay() { return this.GetCellFormats(); }
 	internal VertexList Formats() { return this.GetCellFormats(); }
 	internal VertexList GetFormats() { return this.GetCellFormats(); }
 	internal VertexList GetStyleList() { return this.GetCellFormats(); }
@@ -421,7 +416,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.numberFormats;
 	}
 
-	internal SymbolTable fj() { return this.GetNumberFormats(); }
 	internal SymbolTable NumberFormats() { return this.GetNumberFormats(); }
 
 	/// <summary>Index of the cell format cells take when none is set.</summary>
@@ -430,7 +424,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.defaultStyleIndex;
 	}
 
-	internal int bo() { return this.GetDefaultStyleIndex(); }
 	internal int DefaultStyleIndex() { return this.GetDefaultStyleIndex(); }
 	internal int DefaultFormatIndex() { return this.GetDefaultStyleIndex(); }
 
@@ -536,8 +529,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.names;
 	}
 
-	internal ItemCollection fc() { return this.GetNames(); }
-	internal ItemCollection fw() { return this.GetNames(); }
 	internal ItemCollection GetNameTable() { return this.GetNames(); }
 
 	/// <summary>The external workbooks referenced (SUPBOOK), the own workbook among them.</summary>
@@ -591,7 +582,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.sharedStrings;
 	}
 
-	internal DisplayOptions2 ar() { return this.GetSharedStrings(); }
 	internal DisplayOptions2 SharedStrings() { return this.GetSharedStrings(); }
 	internal DisplayOptions2 GetDisplayOptions() { return this.GetSharedStrings(); }
 

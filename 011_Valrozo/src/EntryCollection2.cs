@@ -88,7 +88,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.List.Add(symbol);
-        this.document.fw().a(symbol, binded);
+        this.document.GetNames().a(symbol, binded);
         return symbol;
     }
 
@@ -278,7 +278,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.entriesByName.Remove(symbolName);
-        this.document.fw().RemoveAt(symbol.e6());
+        this.document.GetNames().RemoveAt(symbol.e6());
         this.List.Remove(symbol);
     }
 

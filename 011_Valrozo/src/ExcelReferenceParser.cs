@@ -66,7 +66,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         }
         if (this.a5.d8())
             throw new ChartStateException(Module.Decode("", 16) + text);
-        this.a5.fw().Find(text);
+        this.a5.GetNames().Find(text);
         return CreateWithContext(ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags)), text, this.a5);
     }
 

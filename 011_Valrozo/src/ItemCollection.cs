@@ -238,7 +238,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         }
         if (num1 != 0)
         {
-            this.AddFound(table1, (IRowSet) this.document.fw(), text1, A_1);
+            this.AddFound(table1, (IRowSet) this.document.GetNames(), text1, A_1);
             A_1 = sheet1.gh();
         }
         table1.Add(A_1, A_0);

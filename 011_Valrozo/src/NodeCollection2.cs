@@ -77,7 +77,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(other[0].GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
+		Hashtable styleMap = this.document.GetStyles().a(other[0].GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
 		for (int i = 0; i < count; i++)
 		{
 			sheets[i] = this.AddRenamed(other[i].gh(), nameMap);
@@ -122,7 +122,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		}
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(source.GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
+		Hashtable styleMap = this.document.GetStyles().a(source.GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
 		Document2 sourceDocument = source.GetWorkbook();
 		nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();

@@ -147,12 +147,12 @@ internal class HyperlinkCollection : ObservableList, IHyperlinkCollection, IValu
     {
         IVisualElement columnInfoChunk;
         {
-            if (this.document.au().c("RANGE_COL_CHUNK"))
+            if (this.document.GetStyles().c("RANGE_COL_CHUNK"))
             {
                 return;
             }
 
-            columnInfoChunk = this.document.au().b("RANGE_COL_CHUNK").e5();
+            columnInfoChunk = this.document.GetStyles().b("RANGE_COL_CHUNK").e5();
             columnInfoChunk.Alignment(Direction2.Both2);
             columnInfoChunk.Kind(Alignment2.f);
         }

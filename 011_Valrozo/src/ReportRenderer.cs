@@ -278,7 +278,7 @@ internal class ReportRenderer
         }
 
         var index = cell.fn();
-        var format = cell.f0().ay().a(index);
+        var format = cell.f0().GetCellFormats().a(index);
 
         DrawText(format, cell, bounds, textBounds, g);
     }
@@ -736,7 +736,7 @@ internal class ReportRenderer
                     }
 
                     var document = range.GetWorksheet().GetWorkbook();
-                    var entry = document.fj().a(format.Level());
+                    var entry = document.GetNumberFormats().a(format.Level());
 
                     return entry.GetValue(range.GetAverageValue()) == Level.Text ? StringAlign.Near : StringAlign.Far;
                 }

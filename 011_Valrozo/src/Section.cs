@@ -136,7 +136,7 @@ internal class Section : IValueConverter, ISectionState
 	{
 		get
 		{
-			SymbolEntry entry = this.document.fj().a(this.Number);
+			SymbolEntry entry = this.document.GetNumberFormats().a(this.Number);
 			string result;
 			if (entry == null)
 			{
@@ -150,7 +150,7 @@ internal class Section : IValueConverter, ISectionState
 		}
 		set
 		{
-			this.Number = this.document.fj().c(value);
+			this.Number = this.document.GetNumberFormats().c(value);
 		}
 	}
 

@@ -40,7 +40,7 @@ internal class SharedFormula : ProxyWrapper, abo, IValueConverter
     {
         if (this.GetTargetProxy() == -1)
         {
-            return this.document.fw().NotifyEntries(this.GetFormulaIndex()).GetName();
+            return this.document.GetNames().NotifyEntries(this.GetFormulaIndex()).GetName();
         }
         CacheNode node = this.document.GetSupBooks()[this.GetTargetProxy()];
         return node.GetNames()[this.GetFormulaIndex()].GetTargetProxy();

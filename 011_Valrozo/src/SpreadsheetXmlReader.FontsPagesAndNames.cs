@@ -19,7 +19,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			return;
 		}
-		IVisualElement element = new FontItem(this.Owner(), (object)format.GetDocument().eh());
+		IVisualElement element = new FontItem(this.Owner(), (object)format.GetDocument().GetFonts());
 		if (reader.MoveToAttribute(Module.Decode("*", key), Module.Decode("*", key)))
 		{
 			element.Enabled(XmlConvert.ToBoolean(reader.Value));
@@ -66,13 +66,13 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		}
 		if (format.GetIndex() != 0)
 		{
-			element = format.GetDocument().eh().a(element);
+			element = format.GetDocument().GetFonts().a(element);
 			format.a(((CellStyle2)(object)element).Sequence());
 		}
 		else
 		{
-			((FontItem)(object)element).CopyFrom((FontItem)(object)format.GetDocument().eh().a(0));
-			format.a(((CellStyle2)(object)format.GetDocument().eh().a(0)).Sequence());
+			((FontItem)(object)element).CopyFrom((FontItem)(object)format.GetDocument().GetFonts().a(0));
+			format.a(((CellStyle2)(object)format.GetDocument().GetFonts().a(0)).Sequence());
 		}
 		reader.MoveToElement();
 		if ((int)format.GetKind() == 0)

@@ -169,7 +169,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
         if (document == null)
             throw new ArgumentNullException(Module.Decode("", 16));
 
-        ItemCollection collection = document.fc();
+        ItemCollection collection = document.GetNames();
 
         for (int i = 0, z = collectedItems.Count; i < z; i++)
         {

@@ -12,7 +12,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		bool adjust = false;
 		int span = 0;
 		double height = sheet.cp();
-		int styleIndex = sheet.hz().bo();
+		int styleIndex = sheet.hz().GetDefaultStyleIndex();
 		int cellIndex = 0;
 		bool packed;
 
@@ -55,11 +55,11 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 	{
 		if (xml == null) throw new ArgumentNullException(Module.Decode("", 19));
 
-		NodeCollection4 fonts = sheetContext.eh();
-		int fontIndex = sheetContext.ay().a(styleIndex).GetFontIndex();
+		NodeCollection4 fonts = sheetContext.GetFonts();
+		int fontIndex = sheetContext.GetCellFormats().a(styleIndex).GetFontIndex();
 		FontItem font = (FontItem)fonts.a(fontIndex);
 		string text = "";
-		font = font.CreateCopy(sheetContext.eh());
+		font = font.CreateCopy(sheetContext.GetFonts());
 		xml.Read();
 		while (xml.NodeType != XmlNodeType.EndElement || xml.LocalName != Module.Decode("", 19))
 		{
@@ -129,7 +129,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		if (xml == null) throw new ArgumentNullException(Module.Decode("", 5));
 		if (doc == null) throw new ArgumentNullException(Module.Decode("", 5));
 
-		VertexList styles = doc.ay();
+		VertexList styles = doc.GetCellFormats();
 		string id = null, parentId = null, name = null;
 		if (xml.MoveToAttribute(Module.Decode("", 5), Module.Decode("", 5))) { id = xml.Value; }
 		if (xml.MoveToAttribute(Module.Decode("", 5), Module.Decode("", 5))) { name = xml.Value; }

@@ -165,7 +165,7 @@ internal partial class VertexList : ObservableList {
 		}
 		Document2 ws_next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This=(Document2)base.FindAncestor(typeof(Document2));
-		return ws_This.eh().a((ICollection<int>)dictionary.Keys, ws_next.eh());
+		return ws_This.GetFonts().a((ICollection<int>)dictionary.Keys, ws_next.GetFonts());
 	}
 
 	private Dictionary<int, int> MapSecondaryKeys(IList items) {
@@ -183,7 +183,7 @@ internal partial class VertexList : ObservableList {
 		}
 		Document2 ws_Next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This = (Document2)(base.FindAncestor(typeof(Document2)));
-		return ws_This.fj().a((IDictionary)dictionary, ws_Next.fj());
+		return ws_This.GetNumberFormats().a((IDictionary)dictionary, ws_Next.GetNumberFormats());
 	}
 
 	//Get the index of the record in this list, copying it in when it is missing
@@ -233,8 +233,8 @@ internal partial class VertexList : ObservableList {
 		if(document == null) {
 			throw new ArgumentNullException(Module.Decode("B5BB46E532C90F15222E640B98D07B26055F54711C1F331CF8226054FD42040A", 13));
 		}
-		primaryMap = document.eh().a(sourceDocument.eh());
-		Dictionary<int, int> secondaryMap = document.fj().a(sourceDocument.fj());
+		primaryMap = document.GetFonts().a(sourceDocument.GetFonts());
+		Dictionary<int, int> secondaryMap = document.GetNumberFormats().a(sourceDocument.GetNumberFormats());
 		return this.CopyRecords(items, primaryMap, secondaryMap);
 	}
 

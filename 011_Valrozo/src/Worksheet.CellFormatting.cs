@@ -44,11 +44,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		this.Refresh();
 		if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new System.ArgumentOutOfRangeException(Module.Decode("pt_283", 5), A_0, Module.Decode("pt_283", 5));
 		CellHandle bp = cells[A_0];
-		return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo());
+		return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.GetDefaultStyleIndex());
 	}
-	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.bo()); }
+	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.GetDefaultStyleIndex()); }
 	internal CellView GetViewAt(int A_0) {
-		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.RowCount()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.bo())); }
+		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.RowCount()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.GetDefaultStyleIndex())); }
 		throw new System.ArgumentOutOfRangeException(Module.Decode("pt_285", 14), A_0, Module.Decode("pt_285", 14));
 	}
 	internal string GetText(int A_0, int A_1)
@@ -73,13 +73,13 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return Weekday.Formula;
 	}
 	internal CellFormat5 GetCellByOffset(long A_0) { this.Refresh(); CellAddress bp = cellStore.l(A_0); if (bp == null)
-{		return null; } int br = bp.ShortValue(); return base.ownerWorkbook.ay().a(br); }
-	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.ownerWorkbook.ay(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.ownerWorkbook.eh().a(br.GetFontIndex()); }
+{		return null; } int br = bp.ShortValue(); return base.ownerWorkbook.GetCellFormats().a(br); }
+	private FontItem ResolveOwner(CellAddress A_0, out int A_1) { VertexList bp = base.ownerWorkbook.GetCellFormats(); if (bp.Count <= A_0.ShortValue()) throw new ArgumentException(Module.Decode("pt_286", 3)); CellFormat5 br = bp.a((int)A_0.ShortValue()); A_1 = br.Order(); return (FontItem)base.ownerWorkbook.GetFonts().a(br.GetFontIndex()); }
 	private Level GetCellKind(int A_0, int A_1, bool A_2) {
 		int bp;
 		if (A_2) { CellData br = cells[A_1]; if (br == null) return Level.Blank; bp = br.d(); }
-		else { CellAddress bu = cellStore.b(A_0, A_1); bp = (bu == null) ? base.ownerWorkbook.bo() : bu.ShortValue(); }
-		CellFormat5 bw = base.ownerWorkbook.ay().a(bp); int bz = bw.Level(); SymbolEntry cc = base.ownerWorkbook.fj().a(bz); return cc.GetValue(1d);
+		else { CellAddress bu = cellStore.b(A_0, A_1); bp = (bu == null) ? base.ownerWorkbook.GetDefaultStyleIndex() : bu.ShortValue(); }
+		CellFormat5 bw = base.ownerWorkbook.GetCellFormats().a(bp); int bz = bw.Level(); SymbolEntry cc = base.ownerWorkbook.GetNumberFormats().a(bz); return cc.GetValue(1d);
 	}
 	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.ownerWorkbook.el()); }
 	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.ownerWorkbook.el(), A_3); }
@@ -103,7 +103,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal bool HasAnnotation(int A_0, int A_1) { this.Refresh(); return cellStore.q().b(A_0, A_1) > 0; }
 	internal string GetFormula(int A_0, int A_1) { this.Refresh(); return cellStore.q().k(A_0, A_1); }
 	internal double GetNumber(int A_0, int A_1) { this.Refresh(); return cellStore.q().d(A_0, A_1); }
-	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.q().a(A_0, A_1, base.ownerWorkbook.ar()); }
+	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.q().a(A_0, A_1, base.ownerWorkbook.GetSharedStrings()); }
 	private int AdjustIndex(int A_0, int A_1, Tier A_2) { switch (A_2) { case Tier.Backward: A_0--; return A_0; case Tier.Forward: A_0 += A_1; return A_0; } A_0 = -1; return A_0; }
 	private int ResolveIndex(int A_0, System.Collections.Hashtable A_1) { if (null == A_1) throw new ArgumentNullException(Module.Decode("pt_290", 12)); BoolTarget bp = (BoolTarget)base.ownerWorkbook.ft()[A_0]; int br = bp.an(); return (int)A_1[br]; }
 	internal TextRecord GetFrame(int A_0) { if (A_0 >= 0) { this.Refresh(); if (aqx != null)

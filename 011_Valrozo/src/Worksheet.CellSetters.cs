@@ -101,7 +101,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			}
 			return;
 		}
-		if (index < 0 || index >= ownerWorkbook.ar().g())
+		if (index < 0 || index >= ownerWorkbook.GetSharedStrings().g())
 		{
 			throw new ArgumentOutOfRangeException("AccessViolationException");
 		}
@@ -162,7 +162,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private void StoreTextCell(int row, int column, string text)
 	{
 		int cellRecordOffset = ResolveIndex(row, column);
-		int num = ownerWorkbook.ar().c(text);
+		int num = ownerWorkbook.GetSharedStrings().c(text);
 		CellRecord2 record = (CellRecord2)ApplyCellStyle(RecordKind2.Protected, row, column, cellRecordOffset);
 		record.a(num);
 		AssignRecord(column, row, record);
@@ -224,7 +224,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			column = (CellData)RecordFactory2.Create(RecordKind2.bz);
 			column.b((ushort)(index - 1));
 			column.d((ushort)(index - 1));
-			column.e((ushort)ownerWorkbook.bo());
+			column.e((ushort)ownerWorkbook.GetDefaultStyleIndex());
 			cells[index] = column;
 		}
 		else if (visible && column.k() == 0)
@@ -402,7 +402,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			throw new ArgumentOutOfRangeException("defaultWidth");
 		}
 		cellStore.c(width);
-		int defaultWidth = ownerWorkbook.bo();
+		int defaultWidth = ownerWorkbook.GetDefaultStyleIndex();
 		int num = 0;
 		int num2 = cells.Length;
 		while (true)

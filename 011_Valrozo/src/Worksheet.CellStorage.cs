@@ -35,7 +35,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     }
 
     internal int ComputeSlot(int index, Document2 source, Hashtable map) {
-        return base.ownerWorkbook.ay().a(source.ay().a(index), map);
+        return base.ownerWorkbook.GetCellFormats().a(source.GetCellFormats().a(index), map);
     }
 
     internal override void Initialize() {
@@ -207,7 +207,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (Protection != null) {
             Protection.b(index, count);
         }
-        base.ownerWorkbook.fc().a(index, count, gh());
+        base.ownerWorkbook.GetNames().a(index, count, gh());
         if (index <= maxUsedColumn && minUsedRow > 0 && minUsedRow <= base.ownerWorkbook.RowCount()) {
             if (index >= first) {
                 first = index;
@@ -278,7 +278,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (Protection != null) {
             Protection.e(index, count);
         }
-        base.ownerWorkbook.fc().b(index, count, gh());
+        base.ownerWorkbook.GetNames().b(index, count, gh());
         if (index <= base.maxUsedRow) {
             if (minUsedColumn >= base.ownerWorkbook.ColumnCount()) {
                 base.maxUsedRow += count;
@@ -351,7 +351,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (index < minUsedColumn || index > maxUsedColumn) {
             return true;
         }
-        int defaultStyle = base.ownerWorkbook.bo();
+        int defaultStyle = base.ownerWorkbook.GetDefaultStyleIndex();
         for (int row = minUsedRow; row <= base.maxUsedRow; row++) {
             long key = CellRange2.ToLinearIndex(index, row);
             if (!cellStore.i(key)) {

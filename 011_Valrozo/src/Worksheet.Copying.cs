@@ -232,8 +232,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 sheetMap.Add(gh(), source.gh());
             }
             this.Shapes.CopyEntriesInto(source.Shapes, sheetMap, indexMap, CopyFlags2.d, itemMap);
-            IRowSet sourceItems = source.GetWorkbook().fw();
-            ItemCollection items = this.GetWorkbook().fw();
+            IRowSet sourceItems = source.GetWorkbook().GetNames();
+            ItemCollection items = this.GetWorkbook().GetNames();
             for (int index = 0, count = sourceItems.Count; index < count; ++index)
             {
                 CellFormula item = sourceItems.NotifyEntries(index);

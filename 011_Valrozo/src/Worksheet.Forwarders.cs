@@ -127,7 +127,7 @@ internal partial class Worksheet
 		{
 			return true;
 		}
-		int defaultStyle = base.ownerWorkbook.bo();
+		int defaultStyle = base.ownerWorkbook.GetDefaultStyleIndex();
 		for (int column = this.minUsedColumn; column <= this.maxUsedColumn; column++)
 		{
 			long key = CellRange2.ToLinearIndex(column, row);

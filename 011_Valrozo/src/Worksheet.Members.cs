@@ -113,7 +113,7 @@ internal partial class Worksheet
 	/// <summary>The default cell format, whose font the column widths are measured in.</summary>
 	internal CellFormat5 Descriptor()
 	{
-		return base.ownerWorkbook.ay().a(base.ownerWorkbook.bo());
+		return base.ownerWorkbook.GetCellFormats().a(base.ownerWorkbook.GetDefaultStyleIndex());
 	}
 
 	/// <summary>Whether the next entry of a sorted list is <paramref name="value"/>; the position moves past it.</summary>

@@ -65,7 +65,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				Protection.c(start, count);
 			}
 		}
-		base.ownerWorkbook.fc().b(start, gh(), count);
+		base.ownerWorkbook.GetNames().b(start, gh(), count);
 		ShiftCells(start, count, Tier.Standard);
 		gy().a(start, count, false, true);
 		if (a6().GetColumnEnd() < start)
@@ -130,7 +130,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 				Protection.a(start, count);
 			}
 		}
-		base.ownerWorkbook.fc().a(start, gh(), count);
+		base.ownerWorkbook.GetNames().a(start, gh(), count);
 		gy().a(start, count, true, true);
 		int num = Math.Min(last - start + 1, count);
 		if (num > 0)
@@ -141,9 +141,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal void WireHandlers()
 	{
-		if (base.ownerWorkbook.fn().f(Module.Decode("쬹뺣늋", 2)))
+		if (base.ownerWorkbook.GetStyles().f(Module.Decode("쬹뺣늋", 2)))
 		{
-			((object)base.ownerWorkbook.fn().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
+			((object)base.ownerWorkbook.GetStyles().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
 		}
 	}
 
@@ -348,7 +348,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private CellRange[] FindRangesByName(string name)
 	{
 		Refresh();
-		IDictionary names = base.ownerWorkbook.ar().b(name);
+		IDictionary names = base.ownerWorkbook.GetSharedStrings().b(name);
 		return ToCellArray(cellStore.b(names));
 	}
 

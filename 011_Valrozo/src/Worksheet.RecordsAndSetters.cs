@@ -140,7 +140,7 @@ internal partial class Worksheet
 		info.SetMaxSize((ushort)(lastColumn + 1));
 		info.d((ushort)255);
 		info.SetSectionIndex((ushort)SnapDown((int)(bo() * 256d)));
-		info.e((ushort)base.ownerWorkbook.bo());
+		info.e((ushort)base.ownerWorkbook.GetDefaultStyleIndex());
 		records.AddItem((IArchiveWriter)info);
 	}
 
@@ -344,7 +344,7 @@ internal partial class Worksheet
 			ushort position = (ushort)(column - 1);
 			info.d(position);
 			info.SetMaxSize(position);
-			info.e((ushort)base.ownerWorkbook.bo());
+			info.e((ushort)base.ownerWorkbook.GetDefaultStyleIndex());
 			info.SetSectionIndex((ushort)(Owner().p() * 256d));
 			cells[column] = info;
 		}

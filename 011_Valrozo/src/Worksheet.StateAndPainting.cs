@@ -12,7 +12,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		if (restyle)
 		{
-			cell.e((ushort)base.ownerWorkbook.bo());
+			cell.e((ushort)base.ownerWorkbook.GetDefaultStyleIndex());
 		}
 		cell.c((ushort)SnapUp((int)cell.k()));
 		cell.d();
@@ -302,7 +302,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		if (restyle)
 		{
-			header.e((ushort)base.ownerWorkbook.bo());
+			header.e((ushort)base.ownerWorkbook.GetDefaultStyleIndex());
 			header.g(false);
 		}
 		GetSnapshot((int)header.q(), true).a(header, h9().f());

@@ -105,7 +105,7 @@ internal partial class XmlDocumentReader
 		}
 		else
 		{
-			cell.e((ushort)documentContext.bo());
+			cell.e((ushort)documentContext.GetDefaultStyleIndex());
 		}
 		if (reader.MoveToAttribute(Module.Decode("", 16)))
 		{

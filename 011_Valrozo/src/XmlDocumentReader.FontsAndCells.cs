@@ -86,7 +86,7 @@ internal partial class XmlDocumentReader
 		FontItem font = (FontItem)documentContext.a((IVisualElement)null, false);
 		reader.Read();
 		this.ReadProperties(reader, font);
-		font = (FontItem)this.documentContext.eh().a((IVisualElement)font);
+		font = (FontItem)this.documentContext.GetFonts().a((IVisualElement)font);
 		if (indexes != null)
 		{
 			indexes.Add(font.CacheIndex());

@@ -208,7 +208,7 @@ partial class XmlDocumentReader
                 switch (reader.LocalName)
                 {
                     case "Font":
-                        ReadProperties(reader, documentContext.dk());
+                        ReadProperties(reader, documentContext.GetFonts());
                         break;
                     default:
                         reader.Skip();

@@ -121,7 +121,7 @@ internal partial class XmlDocumentReader
         if (hasIndex)
             wdith = ext.GetThemeColors().a(color);
         else
-            wdith = documentContext.fw().c(color);
+            wdith = documentContext.GetNames().c(color);
 
         does.Read();
         colorIndex = does.Value;
@@ -168,7 +168,7 @@ internal partial class XmlDocumentReader
             else
                 does.Read();
         }
-        wdith = documentContext.fw();
+        wdith = documentContext.GetNames();
         i = 0;
         count = cnavas.Count;
         while (i < count)
@@ -202,7 +202,7 @@ internal partial class XmlDocumentReader
             if (does.NodeType == XmlNodeType.Element)
             {
                 format = ReadItem(does, ids, entries, extras, null);
-                format = documentContext.ay().b(format);
+                format = documentContext.GetCellFormats().b(format);
                 list.Add(format.GetIndex());
             }
             does.Read();
@@ -230,7 +230,7 @@ internal partial class XmlDocumentReader
             color = does.Value;
         else throw new XmlException(Module.Decode("̢̪", 3));
 
-        documentContext.fj().a(index, color);
+        documentContext.GetNumberFormats().a(index, color);
     }
 
     /// <summary>

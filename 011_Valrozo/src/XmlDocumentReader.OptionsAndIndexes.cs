@@ -124,7 +124,7 @@ internal partial class XmlDocumentReader
         reader.Read();
         int index = 0;
         Hashtable result = new Hashtable();
-        DisplayOptions2 options = documentContext.ar();
+        DisplayOptions2 options = documentContext.GetSharedStrings();
         while (reader.NodeType != XmlNodeType.EndElement)
         {
             if (reader.LocalName == "")
@@ -170,7 +170,7 @@ internal partial class XmlDocumentReader
         reader.Read();
         if (reader.IsEmptyElement)
         {
-            result = documentContext.ar().a(string.Empty, false);
+            result = documentContext.GetSharedStrings().a(string.Empty, false);
             reader.Skip();
             return result;
         }
@@ -226,7 +226,7 @@ internal partial class XmlDocumentReader
         {
             entry.a(XmlConvert.ToByte(reader.Value));
         }
-        documentContext.au().a(entry);
+        documentContext.GetStyles().a(entry);
     }
     public ArrayList ReadDocument(XmlReader reader, ref Stream embedded)
     {
@@ -318,9 +318,9 @@ internal partial class XmlDocumentReader
                 reader.Read();
             }
         }
-        ItemEditor editor = (ItemEditor)documentContext.au().e("");
+        ItemEditor editor = (ItemEditor)documentContext.GetStyles().e("");
         CellFormat5 format = editor.Resume().dj();
-        format = documentContext.ay().b(format);
+        format = documentContext.GetCellFormats().b(format);
         documentContext.n(format.GetIndex());
         return result;
     }
@@ -339,7 +339,7 @@ internal partial class XmlDocumentReader
             throw new XmlException("" + reader.Name);
         }
         reader.Read();
-        documentContext.au().Clear();
+        documentContext.GetStyles().Clear();
         while (reader.NodeType != XmlNodeType.EndElement)
         {
             if (reader.NodeType == XmlNodeType.Element)

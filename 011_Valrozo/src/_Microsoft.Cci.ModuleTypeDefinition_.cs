@@ -163,7 +163,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 	}
 
 	public virtual BinaryTableReader CreateCell(int index, int column, SerializationContext mode) {
-		BinaryTableReader cell = new BinaryTableReader(index, column, this.context.bo());
+		BinaryTableReader cell = new BinaryTableReader(index, column, this.context.GetDefaultStyleIndex());
 		cell.SetContext(mode);
 		switch (mode) {
 			case SerializationContext.Long:
@@ -729,7 +729,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		if (this.firstIndex < 0) {
 			return;
 		}
-		int offset = this.context.bo();
+		int offset = this.context.GetDefaultStyleIndex();
 		for (int i = this.firstIndex; i <= this.lastIndex; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell != null) {

@@ -27,9 +27,9 @@ namespace Valrozo.Documents.Xls
                 text = text + title + "\n";
             }
             hashtable = new Hashtable();
-            while (columnNo < document.fw().Count)
+            while (columnNo < document.GetNames().Count)
             {
-                item = document.fw().NotifyEntries(columnNo);
+                item = document.GetNames().NotifyEntries(columnNo);
                 if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
                 {
                     hashtable.Add((item.fm() + "\n" + item.GetName()).ToUpper(), item.fb().Replace("\n", ""));

@@ -29,7 +29,7 @@ namespace Valrozo.Documents.Xls
       if (path.Length == 0)
         throw new ArgumentException("path");
     
-      int num = _Source.fc().a(path);
+      int num = _Source.GetNames().a(path);
       return this.List.Add(new SharedFormula(GetOwner(), this, NoIndex, num));
     }
 
