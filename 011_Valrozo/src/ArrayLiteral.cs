@@ -48,7 +48,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
         for (int i = 0; i < arrayList.Count; i++)
         {
             string row = (string)arrayList[i];
-            array[i] = parser.a(row, parser.ac());
+            array[i] = parser.a(row, parser.GetListSeparator());
             if (i > 0 && array[i].Count != array[i - 1].Count)
             {
                 throw new System.ArgumentException(Module.Decode("", 9));
@@ -379,7 +379,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
         string text3 = ArrayLiteral.RowSeparator;
         if (parser != null)
         {
-            text2 = parser.ac();
+            text2 = parser.GetListSeparator();
             text3 = parser.ab();
         }
         for (int i = 0; i <= this.lastRow; i++)
@@ -405,7 +405,7 @@ internal class ArrayLiteral : FormulaToken, IValueReader, System.ICloneable
         string text3 = ArrayLiteral.RowSeparator;
         if (parser != null)
         {
-            text2 = parser.ac();
+            text2 = parser.GetListSeparator();
             text3 = parser.ab();
         }
         for (int i = 0; i <= this.lastRow; i++)

@@ -53,7 +53,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
             {
                 IEntryCollection entries = (IEntryCollection) RecordFactory2.ReadRecord(this.buffer, offset, this.GetContext());
                 FormulaToken[] tokens = entries.Entries();
-                if (A_0.el().a(tokens, A_1))
+                if (A_0.GetParser().a(tokens, A_1))
                 {
                     entries.Entries(tokens);
                 }

@@ -290,7 +290,7 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
             {
                 CellBuffer cells = (object)RecordFactory2.ReadRecord(buffer, position, this.GetContext()) as CellBuffer;
                 FormulaToken[] cellTokens = cells.j();
-                cells.a(document.el().a(cellTokens, first, second, sourceArea, sourceIndex, targetArea, ((DataRecordBase)cells).LeftValue() + 1, cells.e() + 1));
+                cells.a(document.GetParser().a(cellTokens, first, second, sourceArea, sourceIndex, targetArea, ((DataRecordBase)cells).LeftValue() + 1, cells.e() + 1));
                 InsertNode(position, length + 4, ((RecordBase2)cells).a(this.GetContext()) + 4, (RecordBase2)cells, flags);
                 length = ((RecordBase2)cells).a(this.GetContext());
             }
@@ -298,7 +298,7 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
             {
                 StoredRecord stored = (object)RecordFactory2.ReadRecord(buffer, position, this.GetContext()) as StoredRecord;
                 FormulaToken[] storedTokens = stored.Entries2();
-                stored.Entries(document.el().a(storedTokens, first, second, sourceArea, sourceIndex, targetArea, stored.Depth() + 1, stored.Top() + 1));
+                stored.Entries(document.GetParser().a(storedTokens, first, second, sourceArea, sourceIndex, targetArea, stored.Depth() + 1, stored.Top() + 1));
                 int oldSize = length + 4;
                 InsertNode(position, oldSize, ((RecordBase2)stored).a(this.GetContext()) + 4, (RecordBase2)stored, flags);
                 length = ((RecordBase2)stored).a(this.GetContext());
@@ -411,7 +411,7 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
             {
                 IEntryCollection collection = (IEntryCollection)(object)RecordFactory2.ReadRecord(buffer, position, this.GetContext());
                 FormulaToken[] tokens = collection.Entries();
-                if (document.el().b(tokens, indices))
+                if (document.GetParser().b(tokens, indices))
                 {
                     collection.Entries(tokens);
                 }

@@ -422,7 +422,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	}
 	public string Text()
 	{
-		return FormatText(document.el(), true);
+		return FormatText(document.GetParser(), true);
 	}
 	public void Text(string value)
 	{
@@ -432,7 +432,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		}
 		if (this.Text() != value)
 		{
-			record.a(document.el().d(value));
+			record.a(document.GetParser().d(value));
 		}
 	}
 	void ICellProperties.DisplayText(string value)
@@ -447,7 +447,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 			return null;
 		}
 
-		return document.el().a(tokens, 0, 0, true);
+		return document.GetParser().a(tokens, 0, 0, true);
 	}
 	string ICellProperties.CellData()
 	{
@@ -852,7 +852,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 	}
 	public string DisplayText()
 	{
-		return FormatText(document.el(), false);
+		return FormatText(document.GetParser(), false);
 	}
 	public void DisplayText(string value)
 	{
@@ -862,7 +862,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		}
 		if (this.DisplayText() != value)
 		{
-			record.b(document.el().d(value));
+			record.b(document.GetParser().d(value));
 		}
 	}
 	void ICellProperties.FormulaText(string value)
@@ -877,7 +877,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 			return null;
 		}
 
-		return document.el().a(tokens, 0, 0, true);
+		return document.GetParser().a(tokens, 0, 0, true);
 	}
 	FormulaToken[] ISheetRange.FormulaTokens()
 	{

@@ -6,7 +6,6 @@ internal partial class CellFormula
 	internal string GetDisplayName() { return GetName(); }
 	internal int e6() { return Index; }
 	internal int GetIndex() { return Index; }
-	internal MetadataRecord b6() { return GetRecord(); }
 	internal void a(MetadataRecord value) { SetRecord(value); }
 	internal void a(SerializationContext context) { PrepareTokens(context); }
 	internal void a(FormulaToken[] tokens) { SetTokens(tokens); }
@@ -15,7 +14,6 @@ internal partial class CellFormula
 	internal void a(int sheetIndex) { SetSheetIndex(sheetIndex); }
 	internal void c(int index) { SetIndex(index); }
 	internal void a(int index, bool notify) { SetIndex(index, notify); }
-	internal Worksheet a5() { return GetWorksheet(); }
 	internal Worksheet GetSheet() { return GetWorksheet(); }
 	internal Document2 a6() { return GetDocument(); }
 	internal Document2 GetWorkbook() { return GetDocument(); }

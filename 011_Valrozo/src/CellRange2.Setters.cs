@@ -249,7 +249,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		}
 		int row = GetFirstRow() - 1;
 		int column = FirstColumn() - 1;
-		FormulaToken[] tokens = sheet.el().a(formula, engine, context, row, column, shared);
+		FormulaToken[] tokens = sheet.GetParser().a(formula, engine, context, row, column, shared);
 		CellBuffer buffer = (CellBuffer)Lookup(RecordKind2.Merged);
 		buffer.a(tokens);
 		buffer.e(true);
@@ -277,7 +277,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		FontFlags flags = FontFlags.a | FontFlags.f;
 		if (strict)
 			flags |= FontFlags.g;
-		FormulaToken[] tokens = sheet.el().b(formula, engine, null, 0, null, flags, GetFirstRow() - 1, FirstColumn() - 1);
+		FormulaToken[] tokens = sheet.GetParser().b(formula, engine, null, 0, null, flags, GetFirstRow() - 1, FirstColumn() - 1);
 		StoredRecord table = (StoredRecord)RecordFactory2.Create(RecordKind2.a);
 		table.Entries(tokens);
 		table.Height(TopRow() - 1);

@@ -195,7 +195,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				throw new ArgumentNullException(nameof(indexes));
 			}
 			FormulaToken[] array = buffer.j();
-			if (this.sheet.el().b(array, indexes))
+			if (this.sheet.GetParser().b(array, indexes))
 			{
 				buffer.a(array);
 			}

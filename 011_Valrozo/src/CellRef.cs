@@ -455,7 +455,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		int column = IsRowRelative ? Column + columnOffset : Column;
 
 		if (row < 0 || row > document.RowCount() - 1 || column < 0 || column > document.ColumnCount() - 1)
-			return ExcelReferenceParser.CreateWithContext(Kind(), b(document.el()), document);
+			return ExcelReferenceParser.CreateWithContext(Kind(), b(document.GetParser()), document);
 
 		result.Row = row;
 		result.Column = column;

@@ -223,7 +223,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         }
         else
         {
-            tokens = document.el().b(formula, null, limits, 0, (Hashtable)null, FontFlags.c, 0, 0);
+            tokens = document.GetParser().b(formula, null, limits, 0, (Hashtable)null, FontFlags.c, 0, 0);
         }
         if (this.StartsWithNumber(tokens))
         {
@@ -282,7 +282,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
 
     public void Initialize()
     {
-        ExcelReferenceParser parser = this.Document().el();
+        ExcelReferenceParser parser = this.Document().GetParser();
         FormulaToken[] tokens = this.record.PrimaryBlocks();
         if (tokens != null && tokens.Length > 0)
         {
@@ -332,7 +332,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         {
             throw new ArgumentNullException(Module.Decode("DigitsTemplateVisibleDigits\uE005_\uE006\uE007", 27270));
         }
-        parser = this.Document().el();
+        parser = this.Document().GetParser();
         parser.b(this.record.PrimaryBlocks(), indexes);
         parser.b(this.record.SecondaryBlocks(), indexes);
     }
@@ -344,7 +344,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         {
             throw new ArgumentNullException(Module.Decode("DigitsTemplateTransfer\uE005_\uE006\uE007", 28215));
         }
-        parser = this.Document().el();
+        parser = this.Document().GetParser();
         parser.a(this.record.PrimaryBlocks(), properties);
         parser.a(this.record.SecondaryBlocks(), properties);
     }
@@ -416,7 +416,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         }
         document = this.Document();
         option = document.cj().u();
-        text = tokens[0].a(this.Document().el(), 0, 0, option);
+        text = tokens[0].a(this.Document().GetParser(), 0, 0, option);
         return this.Document().GetWorksheets().a(0).GetRangeAccess().GetCellByName(text);
     }
 

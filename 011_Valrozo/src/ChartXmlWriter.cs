@@ -535,7 +535,7 @@ internal class ChartXmlWriter
 		{
 			return;
 		}
-		DocumentPackage package = document.a3();
+		DocumentPackage package = document.GetPackage();
 		writer.WriteStartElement(Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B|V\u0019\u0012\u0006G\u0011\u0014", num), Module.Decode("\u00CC\u000F\u0005\u0011\u001A\\M{B|V\u0019\u0012\u0006G\u0011\u0014", num));
 		ChartXmlWriter.WriteStyleSheetGroup(writer, sheet, document);
 		ChartXmlWriter.WriteObjectContent(writer, (IRowSource)sheet.Border(), package, registry, false);

@@ -113,6 +113,6 @@ internal class CommentList : ContainerNode
 
 	public override ImageEncoder CreateFooter()
 	{
-		return this.GetDocumentSettings().a8();
+		return this.GetDocumentSettings().GetImageEncoder();
 	}
 }

@@ -626,7 +626,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.parser;
 	}
 
-	internal ExcelReferenceParser el() { return this.GetParser(); }
 	internal ExcelReferenceParser ReferenceParser() { return this.GetParser(); }
 	internal ExcelReferenceParser GetFormulaEngine() { return this.GetParser(); }
 	internal ExcelReferenceParser GetFormulaFormatter() { return this.GetParser(); }
@@ -743,7 +742,6 @@ internal partial class Document2 : ProxyWrapper
 		this.recalculation = value;
 	}
 
-	internal bool d8() { return this.GetRecalculation(); }
 	internal void g(bool value) { this.SetRecalculation(value); }
 
 	internal bool c4()
@@ -851,8 +849,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.images;
 	}
 
-	internal ImageEncoder ep() { return this.GetImageEncoder(); }
-	internal ImageEncoder a8() { return this.GetImageEncoder(); }
 	internal ImageEncoder GetPictures() { return this.GetImageEncoder(); }
 
 	internal CursorRecordSet GetCursorRecords()
@@ -874,7 +870,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.package;
 	}
 
-	internal DocumentPackage a3() { return this.GetPackage(); }
 
 	/// <summary>A graphics surface to measure text on.</summary>
 	internal Graphics a5()

@@ -157,7 +157,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
 
         string str = "_xlnm." + this.worksheet.gh() + "!";
 
-        var parser = this.document.el();
+        var parser = this.document.GetParser();
         for (var i = 0; i < name_Refs.Length; i++)
         {
             MetadataRecord name_Ref = name_Refs[i];
@@ -214,7 +214,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         for (var i = 0; i < range; i++)
         {
             var name = cols[i];
-            var item = (MetadataRecord)name.b6().Clone();
+            var item = (MetadataRecord)name.GetRecord().Clone();
             item.Extra((ushort)(this.worksheet.eo() + 1));
 
             CopyDefinition(item, source, name_Index_Table, names_to_inserted, this.document);

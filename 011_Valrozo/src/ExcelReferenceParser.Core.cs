@@ -242,7 +242,6 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		return this.ba;
 	}
 
-	internal string ac() { return this.GetListSeparator(); }
 
 	/// <summary>The text of the union operator.</summary>
 	internal string GetR1C1Format() { return this.ba; }

@@ -175,7 +175,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 
     public string Resolve(string text, int position)
     {
-        return Lookup(text, position, BuildSortedList(new string[1] { ac() }), false);
+        return Lookup(text, position, BuildSortedList(new string[1] { GetListSeparator() }), false);
     }
 
     internal static int ComputeState(Type type, int row, Hashtable descriptors, int index, FontFlags flags)

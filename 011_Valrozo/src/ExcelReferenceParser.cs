@@ -64,7 +64,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         catch (FormatException)
         {
         }
-        if (this.a5.d8())
+        if (this.a5.GetRecalculation())
             throw new ChartStateException(Module.Decode("", 16) + text);
         this.a5.GetNames().Find(text);
         return CreateWithContext(ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags)), text, this.a5);

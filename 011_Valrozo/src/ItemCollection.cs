@@ -108,7 +108,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         string text1 = A_0.GetName();
         this.document.a(A_1);
         CellFormula formula1 = A_0;
-        MetadataRecord record1 = formula1.b6().Clone() as MetadataRecord;
+        MetadataRecord record1 = formula1.GetRecord().Clone() as MetadataRecord;
         Document2 document1 = formula1.a6();
         EntryCollection2.CopyDefinition(record1, document1, A_3, A_2, this.document);
         if (this.ContainsKey(text1))
@@ -223,8 +223,8 @@ internal partial class ItemCollection : ObservableList, IRowSet
         LookupTable table1 = new LookupTable();
         string text1 = A_0.GetName();
         NodeCollection2 sheets1 = this.document.GetWorksheets();
-        int num1 = A_0.b6().Extra();
-        Worksheet sheet1 = A_0.a5();
+        int num1 = A_0.GetRecord().Extra();
+        Worksheet sheet1 = A_0.GetWorksheet();
         int num2 = 0;
         int num3 = sheets1.Count;
         while (num2 < num3)
@@ -252,7 +252,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentOutOfRangeException(Module.Decode("", 10));
         }
         CellFormula formula1 = this.NotifyEntries(A_0);
-        return formula1.b6();
+        return formula1.GetRecord();
     }
 
     private int[] Reorder(LookupTable A_0)
@@ -276,7 +276,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 continue;
             }
             CellFormula formula1 = (CellFormula) arrayList1[num4];
-            formula1.a5();
+            formula1.GetWorksheet();
             LookupTable table2 = this.CollectReferences(formula1, text2);
             int num5 = table2.Count;
             for (int num6 = 0; num6 < num5; num6++)
@@ -376,7 +376,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         for (int num4 = 0; num4 < num3; num4++)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num4];
-            MetadataRecord record1 = formula1.b6();
+            MetadataRecord record1 = formula1.GetRecord();
             FormulaToken[] tokenArray1 = record1.Items();
             if (tokenArray1 == null)
             {
@@ -387,7 +387,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 IRectangleCloneable cloneable1 = tokenArray1[num5] as IRectangleCloneable;
                 if (cloneable1 != null)
                 {
-                    FormulaToken token1 = this.ShiftToken(cloneable1, A_0, A_1, A_2, A_3, A_4, formula1.a5());
+                    FormulaToken token1 = this.ShiftToken(cloneable1, A_0, A_1, A_2, A_3, A_4, formula1.GetWorksheet());
                     if (token1 == null)
                     {
                         token1 = cloneable1.a();
@@ -412,7 +412,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         while (num1 < num2)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num1];
-            ExcelReferenceParser.a(formula1.b6().Items(), A_0);
+            ExcelReferenceParser.a(formula1.GetRecord().Items(), A_0);
             num1++;
         }
     }
@@ -638,7 +638,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         while (num1 < num2)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num1];
-            MetadataRecord record1 = formula1.b6();
+            MetadataRecord record1 = formula1.GetRecord();
             FormulaToken[] tokenArray1 = record1.Items();
             if (ExcelReferenceParser.a(tokenArray1, A_0))
             {

@@ -219,7 +219,7 @@ internal static class DefinedNameCalls
 	internal static CellFormula c(this ItemCollection names, string name) { return names.Remove(name); }
 
 	/// <summary>Whether the name is hidden (NAME fHidden).</summary>
-	internal static void f(this CellFormula name, bool hidden) { name.b6().FlagZeroZero2(hidden); }
+	internal static void f(this CellFormula name, bool hidden) { name.GetRecord().FlagZeroZero2(hidden); }
 
 	/// <summary>The 1-based index of the sheet a name is local to (NAME itab).</summary>
 	internal static void b(this MetadataRecord record, ushort sheet) { record.Extra(sheet); }

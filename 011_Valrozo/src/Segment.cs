@@ -32,7 +32,7 @@ internal class Segment : FormulaToken
 		this.SetKind(TokenKind3.NameX);
 		int index;
 		int count;
-		if (!document.el().a(name, document, out index, out count))
+		if (!document.GetParser().a(name, document, out index, out count))
 		{
 			throw new ArgumentException(name);
 		}

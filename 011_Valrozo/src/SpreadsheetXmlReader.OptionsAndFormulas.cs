@@ -129,7 +129,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
         if (document == null)
             throw new ArgumentNullException(Module.Decode("", 16));
 
-        ExcelReferenceParser parser = document.el();
+        ExcelReferenceParser parser = document.GetParser();
         NodeCollection2 sheets = document.GetWorksheets();
 
         parser.a(NumberFormatInfo.InvariantInfo);

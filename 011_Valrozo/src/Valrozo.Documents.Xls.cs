@@ -663,7 +663,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
         else
         {
             imageIndex = (int)pendingSource.f();
-            PictureRecord record = document.ep().a(imageIndex);
+            PictureRecord record = document.GetImageEncoder().a(imageIndex);
             PreviewImage = record.GetChildObject().GetSignature();
         }
 
@@ -1201,7 +1201,7 @@ internal class PatternFill : ProxyWrapper, IFillHost, IColorCollection
             throw new ArgumentNullException(Module.Decode("", 2));
         }
 
-        ImageEncoder encoder = document.ep();
+        ImageEncoder encoder = document.GetImageEncoder();
         if (imageIndex >= 0)
         {
             PictureRecord record = encoder.a(imageIndex);

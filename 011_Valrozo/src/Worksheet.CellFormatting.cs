@@ -81,9 +81,9 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		else { CellAddress bu = cellStore.b(A_0, A_1); bp = (bu == null) ? base.ownerWorkbook.GetDefaultStyleIndex() : bu.ShortValue(); }
 		CellFormat5 bw = base.ownerWorkbook.GetCellFormats().a(bp); int bz = bw.Level(); SymbolEntry cc = base.ownerWorkbook.GetNumberFormats().a(bz); return cc.GetValue(1d);
 	}
-	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.ownerWorkbook.el()); }
-	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.ownerWorkbook.el(), A_3); }
-	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.ownerWorkbook.el(), A_3, A_4); }
+	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.ownerWorkbook.GetParser()); }
+	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.ownerWorkbook.GetParser(), A_3); }
+	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.ownerWorkbook.GetParser(), A_3, A_4); }
 	internal string FormatWithFormatter(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValues(--A_0, --A_1, bp, A_2, A_3); }
 	private string FormatValues(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4)
 	{
@@ -99,7 +99,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return cellStore.q().h(A_0, A_1);
 	}
 	private string FormatDisplay(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4, bool A_5) { if (A_2 == null) return null; return Module.Decode("pt_289", 16) + A_4.a(A_2, A_0, A_1, A_3, null, false, A_5, this); }
-	private string GetCellText(CellBuffer A_0) { StoredRecord bp = this.GridCoreAccess().i(((DataRecordBase)A_0).LeftValue() + 1, A_0.RightValue() + 1); if (bp == null) return null; return base.ownerWorkbook.el().a(bp.Entries2(), bp.Depth(), bp.Top(), false); }
+	private string GetCellText(CellBuffer A_0) { StoredRecord bp = this.GridCoreAccess().i(((DataRecordBase)A_0).LeftValue() + 1, A_0.RightValue() + 1); if (bp == null) return null; return base.ownerWorkbook.GetParser().a(bp.Entries2(), bp.Depth(), bp.Top(), false); }
 	internal bool HasAnnotation(int A_0, int A_1) { this.Refresh(); return cellStore.q().b(A_0, A_1) > 0; }
 	internal string GetFormula(int A_0, int A_1) { this.Refresh(); return cellStore.q().k(A_0, A_1); }
 	internal double GetNumber(int A_0, int A_1) { this.Refresh(); return cellStore.q().d(A_0, A_1); }
@@ -115,7 +115,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	#region Field3.5.6
 	internal CellRange ParseExpression(string A_0) {
 		if (A_0 == null || A_0.Length == 0) return null;
-		ExcelReferenceParser cs = (base.ownerWorkbook.@as()) ? new ExcelReferenceParser(this.h7(), (object)base.ownerWorkbook, System.Globalization.NumberFormatInfo.InvariantInfo, ',', ';') : base.ownerWorkbook.el(); FormulaToken[] bp = cs.d(A_0);
+		ExcelReferenceParser cs = (base.ownerWorkbook.@as()) ? new ExcelReferenceParser(this.h7(), (object)base.ownerWorkbook, System.Globalization.NumberFormatInfo.InvariantInfo, ',', ';') : base.ownerWorkbook.GetParser(); FormulaToken[] bp = cs.d(A_0);
 		Stack br = new System.Collections.Stack();
 		List<CellRange> bu = new System.Collections.Generic.List<CellRange>(); int bw = 0, bz = bp.Length;
 		for (; bw < bz; bw++) {

@@ -83,7 +83,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	{
 		int cellRecordOffset = ResolveIndex(row, column);
 		CellBuffer cellRecord = (CellBuffer)ApplyCellStyle(RecordKind2.Merged, row, column, cellRecordOffset);
-		cellRecord.a(ownerWorkbook.el().a(text, this, null, row - 1, column - 1, parse));
+		cellRecord.a(ownerWorkbook.GetParser().a(text, this, null, row - 1, column - 1, parse));
 		AssignRecord(column, row, cellRecord);
 	}
 
@@ -281,7 +281,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			throw new ArgumentNullException("sourceTable");
 		}
 		Document2 document = sheet.GetWorkbook();
-		record.Entries(document.el().a(record.Entries2(), row, column));
+		record.Entries(document.GetParser().a(record.Entries2(), row, column));
 	}
 
 	private SizeF MeasureWidth(SizeF size, int angle, CellStore store, long key)

@@ -253,7 +253,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 }
                 else if (!items.ContainsKey(item.GetName()))
                 {
-                    MetadataRecord record = (MetadataRecord)item.b6().Clone();
+                    MetadataRecord record = (MetadataRecord)item.GetRecord().Clone();
                     EntryCollection2.CopyDefinition(record, item.a6(), sheetMap, itemMap, base.ownerWorkbook);
                     CellFormula created = items.CreateFromDescriptor(record);
                     indexMap[key] = created.e6();

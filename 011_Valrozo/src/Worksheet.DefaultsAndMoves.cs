@@ -130,7 +130,6 @@ internal partial class Worksheet
 internal partial class Worksheet
 {
 	/// <summary>All the cells of the sheet as one range.</summary>
-	internal CellRange d1() { return this.GetRangeAccess(); }
 }
 
 internal partial class Worksheet

@@ -352,7 +352,6 @@ internal partial class Worksheet
 
 	/// <summary>The vertical page breaks, which the page setup holds.</summary>
 	internal PageBreakList GetPageBreaks() { return this.Header.b6(); }
-	internal PageBreakList b6() { return this.GetPageBreaks(); }
 
 	/// <summary>The used area as the row and column shifts read it: first and last used column, first used row, used rows.</summary>
 	private int minColumn { get { return this.minUsedColumn; } }

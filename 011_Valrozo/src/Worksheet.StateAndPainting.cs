@@ -331,7 +331,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			return;
 		}
-		DocumentPackage package = base.ownerWorkbook.a3();
+		DocumentPackage package = base.ownerWorkbook.GetPackage();
 		a(package);
 	}
 

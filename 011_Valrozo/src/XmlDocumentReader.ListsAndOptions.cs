@@ -128,7 +128,7 @@ internal partial class XmlDocumentReader
         tmpcolor = wdith;
         tmpcolor.f(!tinted);
         if (hasIndex)
-            tmpcolor.b6().b((ushort)(index + 1));
+            tmpcolor.GetRecord().b((ushort)(index + 1));
         does.Skip();
         return colorIndex;
     }

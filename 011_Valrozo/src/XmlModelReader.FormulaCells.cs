@@ -203,7 +203,7 @@ internal partial class XmlModelReader
 
         c = sheet.GetMonitor().d(key);
         ReadMetadata(reader, c, info);
-        cellStyle = c.al().a3();
+        cellStyle = c.al().GetPackage();
         while (true)
         {
             if (reader.NodeType == XmlNodeType.EndElement) break;

@@ -147,7 +147,7 @@ internal partial class XmlModelReader {
             }
             else if (name == Module.Decode("", 13)) {
                 IWorkbookLink link = new ResolvedServices(frame.ai(), frame.c(), frame.a() as IFillHost);
-                XmlHelper.ReadContainer(reader, link, series.hz().a3(), registry);
+                XmlHelper.ReadContainer(reader, link, series.hz().GetPackage(), registry);
             }
             else if (name == Module.Decode("", 13)) {
                 series.SetIndex(XmlHelper.ReadIntElement(reader));
@@ -283,7 +283,7 @@ internal partial class XmlModelReader {
                 labels = item.a8().Item(position).s();
             }
             else {
-                documentReader = item.al().a3().y();
+                documentReader = item.al().GetPackage().y();
                 ReadProperties(reader, labels, documentReader);
             }
         }
@@ -314,7 +314,7 @@ internal partial class XmlModelReader {
             }
             else {
                 labels = item.a8().GetOwnerProxy().s();
-                documentReader = item.al().a3().y();
+                documentReader = item.al().GetPackage().y();
                 ReadProperties(reader, labels, documentReader);
             }
         }
@@ -460,7 +460,7 @@ internal partial class XmlModelReader {
                         attributes.q(true);
                         attributes.g(true);
                         ResolvedServices services = new ResolvedServices(attributes.bo(), attributes.b6(), attributes.q() as IFillHost);
-                        DocumentPackage package = item.ab().hz().a3();
+                        DocumentPackage package = item.ab().hz().GetPackage();
                         XmlHelper.ReadContainer(reader, services, package, registry);
                     }
                     else {

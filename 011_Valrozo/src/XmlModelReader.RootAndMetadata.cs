@@ -382,7 +382,7 @@ internal partial class XmlModelReader
             {
             case 0:
                 attributes = item.ao();
-                package = item.al().a3();
+                package = item.al().GetPackage();
                 wrapper = new ItemWrapper2(attributes);
                 XmlHelper.ReadContainer(reader, wrapper, package, registry);
                 break;

@@ -13,7 +13,7 @@ public class FormulaTokenTests
 	private static ExcelReferenceParser Parser()
 	{
 		OwnerContext owner = new OwnerContext();
-		return new Document2(owner, owner, SerializationContext.Default2, 0).el();
+		return new Document2(owner, owner, SerializationContext.Default2, 0).GetParser();
 	}
 
 	// [MS-XLS] 2.5.198: each token reads its fields after the kind byte and writes the same bytes

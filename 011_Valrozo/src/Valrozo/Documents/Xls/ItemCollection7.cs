@@ -272,7 +272,7 @@ namespace Valrozo.Documents.Xls
       }
       if (this.deferred)
       {
-        var parser = this.Factory().el();
+        var parser = this.Factory().GetParser();
         var num2 = 0;
         var count2 = this.entries.Count;
         while (num2 < count2)
@@ -303,7 +303,7 @@ namespace Valrozo.Documents.Xls
       }
       if (this.deferred)
       {
-        var parser = this.Factory().el();
+        var parser = this.Factory().GetParser();
         var num2 = 0;
         var count2 = this.entries.Count;
         while (num2 < count2)

@@ -213,7 +213,7 @@ namespace Valrozo.Documents.Xls
 			byte[] array;
 			if (reader.h() == null || reader.h().Length == 0)
 			{
-				PictureRecord record = document.ep().a((int)reader.f());
+				PictureRecord record = document.GetImageEncoder().a((int)reader.f());
 				MemoryStream memoryStream = new MemoryStream(record.bc());
 				record.WriteBody(memoryStream, 0, null, null);
 				array = new byte[record.bc() - 36];

@@ -72,7 +72,7 @@ namespace Valrozo.Documents.Xls
 			string text = document.cf();
 			if (value != 0)
 			{
-				bool previous = document.d8();
+				bool previous = document.GetRecalculation();
 				document.g(false);
 				cell.SetFormulaR1C1(string.Format(Module.Decode("", 14), (int)value, text, rangeName));
 				document.g(previous);

@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Xls
           throw new System.ArgumentOutOfRangeException(Module.Decode("", 15));
         }
 
-        return new XlsRow(index, range.ed().d1().GetCellByBounds(range.TopRow() + index, range.LeftColumn(), range.TopRow() + index, range.GetColumnEnd()));
+        return new XlsRow(index, range.ed().GetRangeAccess().GetCellByBounds(range.TopRow() + index, range.LeftColumn(), range.TopRow() + index, range.GetColumnEnd()));
       }
     }
 
@@ -38,7 +38,7 @@ namespace Valrozo.Documents.Xls
     {
       for (int position = 0; position <= range.GetRowStart() - range.TopRow(); position++)
       {
-        yield return new XlsRow(position, range.ed().d1().GetCellByBounds(range.TopRow() + position, range.LeftColumn(), range.TopRow() + position, range.GetColumnEnd()));
+        yield return new XlsRow(position, range.ed().GetRangeAccess().GetCellByBounds(range.TopRow() + position, range.LeftColumn(), range.TopRow() + position, range.GetColumnEnd()));
       }
     }
 

@@ -15,10 +15,10 @@ namespace Valrozo.Documents.Xls
 		{
 			this._range = range;
 
-			int count = range.b6().Count;
+			int count = range.GetPageBreaks().Count;
 			for (int i = 0; i < count; i++)
 			{
-				CellRangeObject vPageBreak = range.b6().a(i);
+				CellRangeObject vPageBreak = range.GetPageBreaks().a(i);
 				XlsVPageBreak pageBreak = new(vPageBreak);
 				base.Add(pageBreak);
 			}
@@ -35,7 +35,7 @@ namespace Valrozo.Documents.Xls
 		/// <returns>The newly inserted page break.</returns>
 		public XlsVPageBreak Add(int startRow, int endRow, int column)
 		{
-			CellRangeObject pageBreak = this._range.b6().a(startRow, endRow, column);
+			CellRangeObject pageBreak = this._range.GetPageBreaks().a(startRow, endRow, column);
 			XlsVPageBreak xlsPageBreak = new(pageBreak);
 			base.Add(xlsPageBreak);
 			return xlsPageBreak;
@@ -47,7 +47,7 @@ namespace Valrozo.Documents.Xls
 		/// <param name="item">The new page break object.</param>
 		public new void Add(XlsVPageBreak item)
 		{
-			this._range.b6().b(item.GetHandle());
+			this._range.GetPageBreaks().b(item.GetHandle());
 			base.Add(item);
 		}
 
@@ -65,7 +65,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public new void Clear()
 		{
-			this._range.b6().Clear();
+			this._range.GetPageBreaks().Clear();
 			base.Clear();
 		}
 		
@@ -76,7 +76,7 @@ namespace Valrozo.Documents.Xls
 		/// <param name="item">The new page break object.</param> 
 		public new void Insert(int index, XlsVPageBreak item)
 		{
-			this._range.b6().a(index, item.GetHandle());
+			this._range.GetPageBreaks().a(index, item.GetHandle());
 			base.Insert(index, item);
 		}
 
@@ -97,7 +97,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public new bool Remove(XlsVPageBreak item)
 		{
-			this._range.b6().a(item.GetHandle());
+			this._range.GetPageBreaks().a(item.GetHandle());
 			return base.Remove(item);
 		}
 
@@ -131,7 +131,7 @@ namespace Valrozo.Documents.Xls
 		/// </summary>
 		public new void RemoveAt(int index)
 		{
-			this._range.b6().RemoveAt(index);
+			this._range.GetPageBreaks().RemoveAt(index);
 			base.RemoveAt(index);
 		}
 
@@ -144,7 +144,7 @@ namespace Valrozo.Documents.Xls
 		{
 			for (int i = 0; i < count; i++)
 			{
-				this._range.b6().RemoveAt(index);
+				this._range.GetPageBreaks().RemoveAt(index);
 				base.RemoveAt(index);
 			}
 		}
