@@ -15,16 +15,9 @@ internal partial class CellFormula
 	internal void c(int index) { SetIndex(index); }
 	internal void a(int index, bool notify) { SetIndex(index, notify); }
 	internal Worksheet GetSheet() { return GetWorksheet(); }
-	internal Document2 a6() { return GetDocument(); }
 	internal Document2 GetWorkbook() { return GetDocument(); }
-	internal bool bg() { return IsBuiltIn(); }
-	internal bool cj() { return IsFunction(); }
-	internal bool eu() { return IsLocal(); }
 	internal bool IsVisible() { return IsShown(); }
-	internal CellRange c4() { return GetReferencedRange(); }
 	internal CellRange GetRange() { return GetReferencedRange(); }
 	internal void SetRefersTo(CellRange range) { SetRange(range); }
-	internal string fm() { return GetScopeName(); }
-	internal string fb() { return GetFormula(); }
 	internal string GetReference() { return GetFormula(); }
 }

@@ -26,8 +26,8 @@ internal partial class ItemCollection : ObservableList, IRowSet
 
     public CellFormula RegisterItem(CellFormula A_0)
     {
-        bool flag1 = A_0.bg();
-        if ((!this.document.@as() && !flag1) && (!A_0.eu() && this.itemsByKey.Contains(A_0.GetName())))
+        bool flag1 = A_0.IsBuiltIn();
+        if ((!this.document.@as() && !flag1) && (!A_0.IsLocal() && this.itemsByKey.Contains(A_0.GetName())))
         {
             throw new ArgumentException(Module.Decode("", 16));
         }
@@ -109,7 +109,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         this.document.a(A_1);
         CellFormula formula1 = A_0;
         MetadataRecord record1 = formula1.GetRecord().Clone() as MetadataRecord;
-        Document2 document1 = formula1.a6();
+        Document2 document1 = formula1.GetDocument();
         EntryCollection2.CopyDefinition(record1, document1, A_3, A_2, this.document);
         if (this.ContainsKey(text1))
         {
@@ -421,7 +421,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
     {
         CellFormula formula1 = (CellFormula) A_1;
         base.OnInsertComplete(A_0, A_1);
-        if ((!formula1.cj() && !formula1.bg()) && !formula1.eu())
+        if ((!formula1.IsFunction() && !formula1.IsBuiltIn()) && !formula1.IsLocal())
         {
             this.itemsByKey[formula1.GetName()] = formula1;
         }

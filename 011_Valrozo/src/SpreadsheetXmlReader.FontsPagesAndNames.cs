@@ -272,6 +272,6 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		{
 			return;
 		}
-		sheet.DataBinding().a(formula.c4());
+		sheet.DataBinding().a(formula.GetReferencedRange());
 	}
 }

@@ -237,11 +237,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             for (int index = 0, count = sourceItems.Count; index < count; ++index)
             {
                 CellFormula item = sourceItems.NotifyEntries(index);
-                if (item.eu())
+                if (item.IsLocal())
                 {
                     continue;
                 }
-                CellRange range = item.c4();
+                CellRange range = item.GetReferencedRange();
                 int key = item.e6();
                 if (range != null)
                 {
@@ -254,7 +254,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
                 else if (!items.ContainsKey(item.GetName()))
                 {
                     MetadataRecord record = (MetadataRecord)item.GetRecord().Clone();
-                    EntryCollection2.CopyDefinition(record, item.a6(), sheetMap, itemMap, base.ownerWorkbook);
+                    EntryCollection2.CopyDefinition(record, item.GetDocument(), sheetMap, itemMap, base.ownerWorkbook);
                     CellFormula created = items.CreateFromDescriptor(record);
                     indexMap[key] = created.e6();
                 }

@@ -30,13 +30,13 @@ namespace Valrozo.Documents.Xls
             while (columnNo < document.GetNames().Count)
             {
                 item = document.GetNames().NotifyEntries(columnNo);
-                if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
+                if (item.GetScopeName().Length > 0 && text.IndexOf("\n" + item.GetScopeName() + "\n") > -1)
                 {
-                    hashtable.Add((item.fm() + "\n" + item.GetName()).ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add((item.GetScopeName() + "\n" + item.GetName()).ToUpper(), item.GetFormula().Replace("\n", ""));
                 }
                 else
                 {
-                    hashtable.Add(item.GetName().ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add(item.GetName().ToUpper(), item.GetFormula().Replace("\n", ""));
                 }
                 ++columnNo;
             }
