@@ -336,7 +336,7 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
         int index = CellRecord2.d(buffer, position, this.GetContext());
         if (remove)
         {
-            target.e(index);
+            target.Release(index);
             return;
         }
 

@@ -42,9 +42,7 @@ internal class CellDescriptor
 		return this.postfix;
 	}
 
-	internal TokenKind3 a() { return this.GetKind(); }
 	internal TokenKind3 GetCode() { return this.GetKind(); }
-	internal string b() { return this.GetText(); }
 	internal string GetName() { return this.GetText(); }
 	internal bool IsReference() { return this.IsMarked(); }
 }

@@ -138,7 +138,7 @@ internal partial class CellFormat2 : ProxyWrapper, ISheetRange, IValueConverter
 		{
 			return null;
 		}
-		return parser.a(tokens, 0, 0, document.cj().u());
+		return parser.a(tokens, 0, 0, document.cj().IsHidden());
 	}
 	public override int GetHashCode()
 	{

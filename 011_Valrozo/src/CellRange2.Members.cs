@@ -272,7 +272,6 @@ internal partial class CellRange2
 
 	#region Text searched and compared
 
-	internal void d4(string text) { this.SetText(text); }
 	internal string GetReferenceText() { return this.GetCommonFormattedText(); }
 	internal string GetFlaggedText() { return this.GetCommonFormattedText(); }
 	internal string GetMergedText() { return this.GetFormula(); }
@@ -434,7 +433,7 @@ internal partial class CellRange2
 
 	public void SetNumberFormat(string value)
 	{
-		this.d4(value);
+		this.SetText(value);
 	}
 
 	public DateTime DateValue()

@@ -416,7 +416,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 				formatIndex = sheet.GetNumberFormats().c(Module.Decode("偺侐健", key));
 				cellFormat = cellFormat.Clone() as CellFormat5;
 				cellFormat.Level(formatIndex);
-				cellFormat = sheet.GetCellFormats().b(cellFormat);
+				cellFormat = sheet.GetCellFormats().Canonicalize(cellFormat);
 				address.SetChecksum((ushort)cellFormat.GetIndex());
 			}
 		}
@@ -460,7 +460,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		if (value == null)
 		{
-			this.d4("");
+			this.SetText("");
 			return;
 		}
 

@@ -9,7 +9,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 
         if (IsSingleCell() == true && this.GetCommonFormattedText() == A_0)
         {
-            d4(A_1);
+            SetText(A_1);
         }
     }
 

@@ -415,7 +415,7 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
             return null;
         }
         document = this.Document();
-        option = document.cj().u();
+        option = document.cj().IsHidden();
         text = tokens[0].a(this.Document().GetParser(), 0, 0, option);
         return this.Document().GetWorksheets().a(0).GetRangeAccess().GetCellByName(text);
     }

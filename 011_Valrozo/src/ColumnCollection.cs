@@ -370,5 +370,4 @@ internal class ColumnCollection : ObservableList
 
     internal CacheNode a(int index) { return this[index]; }
 
-    internal int c(string path) { return this.AddExternalSheet(path); }
 }

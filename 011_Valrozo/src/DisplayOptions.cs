@@ -153,7 +153,6 @@ internal class DisplayOptions
 	internal void a(ItemCollection2 items) { this.CopyTo(items); }
 
 	/// <summary>Whether references read R1C1 (REFMODE).</summary>
-	internal bool u() { return this.IsHidden(); }
 
 	public new Sign2 GetTargetProxy()
 	{

@@ -18,7 +18,6 @@ internal partial class DisplayOptions2
 
 	/// <summary>One cell more, or one fewer, refers to the string at <paramref name="index"/>.</summary>
 	internal void AddReference(int index) { this.IncrementCount(index); }
-	internal void e(int index) { this.Release(index); }
 
 	/// <summary>The number of cells that refer to the string at <paramref name="index"/>.</summary>
 	internal int GetUseCount(int index) { return this.GetCount(index); }
@@ -27,5 +26,4 @@ internal partial class DisplayOptions2
 	internal int g() { return this.TotalCount; }
 
 	/// <summary>The indexes of the strings whose text is <paramref name="name"/>.</summary>
-	internal IDictionary b(string name) { return this.BuildNameMap(name); }
 }

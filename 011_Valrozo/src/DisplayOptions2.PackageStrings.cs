@@ -9,5 +9,4 @@ internal partial class DisplayOptions2
 	internal void Load(IDictionary indexMap) { this.SaveItems(indexMap); }
 
 	/// <summary>Makes room for the use counts of the strings read.</summary>
-	internal void j() { this.EnsureCapacity(); }
 }

@@ -41,8 +41,8 @@ class StringConcatOperator : OperatorBase
 		for (int i = 0; i < AllEntries.Length; i++)
 		{
 			CellDescriptor obj31 = AllEntries[i];
-			TokenKind3 a = obj31.a();
-			System.String b = obj31.b();
+			TokenKind3 a = obj31.GetKind();
+			System.String b = obj31.GetText();
 			KindsByName.Add(b, a);
 			NamesByKind.Add(a, b);
 		}

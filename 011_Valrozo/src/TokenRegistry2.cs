@@ -129,8 +129,8 @@ class TokenRegistry2
         FormulaToken token = factory.Create();
         for (int k = 0; k < descriptors.Length; k++)
         {
-            TokenKind3 kind = descriptors[k].a();
-            factoryByKey.Add(descriptors[k].a(), factory);
+            TokenKind3 kind = descriptors[k].GetKind();
+            factoryByKey.Add(descriptors[k].GetKind(), factory);
             tokenByKind.Add(kind, token);
         }
     }

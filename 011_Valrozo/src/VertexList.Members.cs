@@ -10,7 +10,6 @@ internal partial class VertexList
 	internal CellFormat5 Find(int index) { return this[index]; }
 
 	/// <summary>The registered format equal to <paramref name="format"/>, or <paramref name="format"/> appended.</summary>
-	internal CellFormat5 b(CellFormat5 format) { return this.Canonicalize(format); }
 	internal CellFormat5 Intern(CellFormat5 format) { return this.Canonicalize(format); }
 
 	internal int a(CellFormat5 format, Hashtable parentMap) { return this.IndexOf(format, parentMap); }

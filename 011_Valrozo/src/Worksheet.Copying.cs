@@ -224,7 +224,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         {
             for (int index = this.Shapes.Count - 1; index >= 0; --index)
             {
-                this.Shapes.b(index).ei();
+                this.Shapes.b(index).Delete();
             }
             if (sheetMap == null)
             {

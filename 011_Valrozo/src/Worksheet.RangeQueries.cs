@@ -348,7 +348,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private CellRange[] FindRangesByName(string name)
 	{
 		Refresh();
-		IDictionary names = base.ownerWorkbook.GetSharedStrings().b(name);
+		IDictionary names = base.ownerWorkbook.GetSharedStrings().BuildNameMap(name);
 		return ToCellArray(cellStore.b(names));
 	}
 

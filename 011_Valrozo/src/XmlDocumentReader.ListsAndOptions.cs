@@ -202,7 +202,7 @@ internal partial class XmlDocumentReader
             if (does.NodeType == XmlNodeType.Element)
             {
                 format = ReadItem(does, ids, entries, extras, null);
-                format = documentContext.GetCellFormats().b(format);
+                format = documentContext.GetCellFormats().Canonicalize(format);
                 list.Add(format.GetIndex());
             }
             does.Read();

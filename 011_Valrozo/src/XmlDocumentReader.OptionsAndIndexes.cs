@@ -138,7 +138,7 @@ internal partial class XmlDocumentReader
             }
             reader.Skip();
         }
-        options.j();
+        options.EnsureCapacity();
         return result;
     }
     private List<ColorValue> ReadItemList(XmlReader reader)
@@ -320,7 +320,7 @@ internal partial class XmlDocumentReader
         }
         ItemEditor editor = (ItemEditor)documentContext.GetStyles().e("");
         CellFormat5 format = editor.Resume().dj();
-        format = documentContext.GetCellFormats().b(format);
+        format = documentContext.GetCellFormats().Canonicalize(format);
         documentContext.n(format.GetIndex());
         return result;
     }

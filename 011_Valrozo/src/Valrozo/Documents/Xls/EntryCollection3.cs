@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Xls
           key = this._unnamedNode.ac();
       }
       else
-        key = columns.c(path);
+        key = columns.AddExternalSheet(path);
 
       CacheNode node = columns.a(key);
       if (path == null)
