@@ -19,11 +19,8 @@ internal partial class CellFormat5
 	internal int GetStyleNameIndex() { return this.GetParentIndex(); }
 	internal void d(int value) { this.SetParentIndex(value); }
 
-	internal CellFormat5 dj() { return this.Derive(); }
 	internal CellFormat5 Resolve() { return this.Derive(); }
 	internal CellFormat5 f(CellFormat5 current) { return this.Merge(current); }
-	internal void an() { this.Inherit(); }
-	internal int g(CellFormat5 other) { return this.CompareTo(other); }
 	internal CellFormat5 b(object container) { return this.CopyTo(container); }
 
 	internal int GetStyleIndex() { return this.GetFontIndex(); }

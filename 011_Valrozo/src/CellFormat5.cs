@@ -470,7 +470,7 @@ internal partial class CellFormat5 : ProxyWrapper, ISheetFormat, ICloneable
 
 	public void Label(string value)
 	{
-		this.Level(this.document.GetNumberFormats().c(value));
+		this.Level(this.document.GetNumberFormats().IndexOf(value));
 	}
 
 	public string Hint()

@@ -276,7 +276,6 @@ internal partial class CellRange2
 	internal string GetFlaggedText() { return this.GetCommonFormattedText(); }
 	internal string GetMergedText() { return this.GetFormula(); }
 	internal string GetNumberText() { return this.ReadFormatted(); }
-	internal void d6(TimeSpan value) { this.SetTimeSpan(value); }
 	internal void d8(string text) { this.SetValueText(text); }
 	internal void du(double value) { this.FillValue(value); }
 

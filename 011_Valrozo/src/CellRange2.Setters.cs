@@ -138,7 +138,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		int firstColumn = LeftColumn();
 		int lastColumn = GetColumnEnd();
 		for (int column = firstColumn; column <= lastColumn; column++)
-			ed().ad(column);
+			ed().ApplyFrameWidth(column);
 	}
 	#endregion
 
@@ -413,7 +413,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			Level level = entry.GetValue(value);
 			if (level != Level.d && level != Level.Blank)
 			{
-				formatIndex = sheet.GetNumberFormats().c(Module.Decode("偺侐健", key));
+				formatIndex = sheet.GetNumberFormats().IndexOf(Module.Decode("偺侐健", key));
 				cellFormat = cellFormat.Clone() as CellFormat5;
 				cellFormat.Level(formatIndex);
 				cellFormat = sheet.GetCellFormats().Canonicalize(cellFormat);
@@ -474,7 +474,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			if (value is System.DateTime)
 				this.by((System.DateTime)value);
 			else if (value is System.TimeSpan)
-				this.d6((System.TimeSpan)value);
+				this.SetTimeSpan((System.TimeSpan)value);
 			else if (value is System.Double)
 				this.FillValue((Double)value);
 			else if (value is System.Int32)

@@ -49,7 +49,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		CellFormat5 format = this.sheet.GetCellFormats().a(level);
 		if ((int)format.GetTarget().@as() != 0)
 		{
-			format = format.dj();
+			format = format.Derive();
 		}
 		else
 		{

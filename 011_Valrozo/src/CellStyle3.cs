@@ -445,7 +445,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         {
             return num;
         }
-        num = this.Model.g(other.Model);
+        num = this.Model.CompareTo(other.Model);
         if (num != 0)
         {
             return num;
@@ -549,7 +549,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         }
         foreach (int current in this.FindReferencingFormats())
         {
-            this.OwnerDocument.GetCellFormats().a(current).an();
+            this.OwnerDocument.GetCellFormats().a(current).Inherit();
         }
     }
 

@@ -57,7 +57,6 @@ internal partial class Document2
 	internal bool ContainsSheet(int index) { return this.l(index); }
 	internal int GetDefaultIndex() { return this.GetDefaultStyleIndex(); }
 	internal DisplayOptions2 GetReferences() { return this.GetSharedStrings(); }
-	internal bool f(int index) { return this.HasStyle(index); }
 
 	/// <summary>Position of the defined name in the name table, or -1.</summary>
 	internal int IndexOfName(string name)

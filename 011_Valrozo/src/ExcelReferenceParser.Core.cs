@@ -235,7 +235,6 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		return this.a5;
 	}
 
-	internal Document2 af() { return this.GetDocument(); }
 
 	internal string GetListSeparator()
 	{

@@ -199,7 +199,6 @@ internal partial class FormulaEvaluator : IDisposable
 	int StackCapacity() { return maxIterations; }
 
 	/// <summary>Starts a new calculation generation.</summary>
-	internal void w() { IncrementVersion(); }
 
 	#endregion
 

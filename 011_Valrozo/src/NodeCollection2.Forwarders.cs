@@ -12,7 +12,6 @@ internal partial class NodeCollection2
 	internal Worksheet c(int index) { return this.CloneAt(index); }
 	internal Worksheet c(Worksheet source) { return this.AddClone(source); }
 	internal Worksheet e(Worksheet source) { return this.AddClone(source); }
-	internal void b(int index) { this.RemoveByIndex(index); }
 	internal void d(int index) { this.RemoveAt(index); }
 	internal void e(string name) { this.RemoveByName(name); }
 	internal void a(Worksheet sheet) { this.DetachNode(sheet); }

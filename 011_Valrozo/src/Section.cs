@@ -150,7 +150,7 @@ internal class Section : IValueConverter, ISectionState
 		}
 		set
 		{
-			this.Number = this.document.GetNumberFormats().c(value);
+			this.Number = this.document.GetNumberFormats().IndexOf(value);
 		}
 	}
 

@@ -175,7 +175,7 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
     string empty = string.Empty;
     string reference = base.FormatText(parser, row, column, flag);
     if (parser != null)
-      empty = parser.af().e((int) this.sheetIndex).Replace(Module.Decode("cga123", 3), Module.Decode("cga124", 3));
+      empty = parser.GetDocument().e((int) this.sheetIndex).Replace(Module.Decode("cga123", 3), Module.Decode("cga124", 3));
     return Module.Decode("cga123", 3) + empty + Module.Decode("cga123", 3) + reference;
   }
 
@@ -185,7 +185,7 @@ internal class ShortValue : GridSpan, FixupEntry, IRowFormatter
     string reference = base.FormatTextCulture(parser, row, column, flag, numberFormat, alternate);
     if (parser != null)
     {
-      sheetName = parser.af().b((int) this.sheetIndex, false);
+      sheetName = parser.GetDocument().b((int) this.sheetIndex, false);
       if (sheetName == null)
         sheetName = string.Empty;
       else

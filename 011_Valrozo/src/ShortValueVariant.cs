@@ -68,7 +68,7 @@ internal class ShortValueVariant : ShortValue, IRowFormatter
 
   public override string FormatText(ExcelReferenceParser parser, int row, int column, bool flag)
   {
-    Document2 document = !(parser != null) ? (Document2) null : parser.af();
+    Document2 document = !(parser != null) ? (Document2) null : parser.GetDocument();
     string sheetName = ExtendedRef.a(document, (int) this.Value());
     if (document == null)
       return Module.Decode("qrs134", 6);
@@ -77,7 +77,7 @@ internal class ShortValueVariant : ShortValue, IRowFormatter
 
   public override string FormatTextCulture(ExcelReferenceParser parser, int row, int column, bool flag, System.Globalization.NumberFormatInfo numberFormat, bool alternate)
   {
-    Document2 document = !(parser != null) ? (Document2) null : parser.af();
+    Document2 document = !(parser != null) ? (Document2) null : parser.GetDocument();
     string sheetName = ExtendedRef.a(document, (int) this.Value());
     if (document == null)
       return Module.Decode("qrs134", 1);

@@ -17,7 +17,6 @@ internal partial class SymbolTable
 	internal SymbolEntry a(int index) { return this.GetByIndex(index); }
 	internal SymbolEntry GetFormat(int index) { return this.GetByIndex(index); }
 	internal void a(int index, string name) { this.Add(index, name); }
-	internal int c(string name) { return this.IndexOf(name); }
 	internal Dictionary<int, int> a(IDictionary keys, SymbolTable source) { return this.MapKeysToIndex(keys, source); }
 	internal Dictionary<int, int> a(SymbolTable source) { return this.MapIdToIndex(source); }
 }

@@ -323,7 +323,7 @@ internal partial class VertexList : ObservableList {
 			}
 			this.registered.Remove(record);
 			record.d(0);
-			record.an();
+			record.Inherit();
 			merged.Add(i, null);
 		}
 

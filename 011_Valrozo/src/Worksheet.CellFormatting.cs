@@ -48,7 +48,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	}
 	private CellView LookupView(System.Collections.IDictionary A_0, int A_1) { if (null == A_0) throw new ArgumentNullException(Module.Decode("pt_284", 8)); CellHandle bp = (CellHandle)A_0[A_1]; return new ItemEditor(base.ownerWorkbook, bp != null ? bp.Level() : base.ownerWorkbook.GetDefaultStyleIndex()); }
 	internal CellView GetViewAt(int A_0) {
-		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.RowCount()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.f(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.GetDefaultStyleIndex())); }
+		if (A_0 >= 1 && A_0 <= base.ownerWorkbook.RowCount()) { BinaryTableReader bp = GetSnapshot(A_0 - 1, false); return new ItemEditor(base.ownerWorkbook, (bp != null && base.ownerWorkbook.HasStyle(bp.GetSectionIndex())) ? (bp.GetSectionIndex()) : (base.ownerWorkbook.GetDefaultStyleIndex())); }
 		throw new System.ArgumentOutOfRangeException(Module.Decode("pt_285", 14), A_0, Module.Decode("pt_285", 14));
 	}
 	internal string GetText(int A_0, int A_1)

@@ -106,7 +106,6 @@ internal partial class Worksheet
 	internal void ae(int row) { this.ApplyFrameHeight(row); }
 
 	/// <summary>Fits the width of a column to its cells.</summary>
-	internal void ad(int column) { this.ApplyFrameWidth(column); }
 
 	/// <summary>Whether the cell holds a record.</summary>
 	internal bool d(int row, int column) { return this.HasCell(row, column); }

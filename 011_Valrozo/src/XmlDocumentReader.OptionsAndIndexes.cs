@@ -319,7 +319,7 @@ internal partial class XmlDocumentReader
             }
         }
         ItemEditor editor = (ItemEditor)documentContext.GetStyles().e("");
-        CellFormat5 format = editor.Resume().dj();
+        CellFormat5 format = editor.Resume().Derive();
         format = documentContext.GetCellFormats().Canonicalize(format);
         documentContext.n(format.GetIndex());
         return result;

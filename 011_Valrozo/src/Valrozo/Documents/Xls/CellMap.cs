@@ -106,7 +106,7 @@ namespace Valrozo.Documents.Xls
         internal void Recalculate(int index, string name)
         {
             this.GetItems().GetItemAt(index).SetAllowEdit(false);
-            this.GetItems().GetItemAt(index).formatter.w();
+            this.GetItems().GetItemAt(index).formatter.IncrementVersion();
             SheetGrid grid = (SheetGrid)this.GetItems().GetItemAt(index);
             Dictionary<string, CellNode> nodes = new Dictionary<string, CellNode>();
             int recordNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).FirstRow();

@@ -172,7 +172,7 @@ namespace Valrozo.Documents.Xls
 
     public new void RemoveAt(int index)
     {
-      document.GetWorksheets().b(index);
+      document.GetWorksheets().RemoveByIndex(index);
       base.RemoveAt(index);
     }
 
@@ -180,7 +180,7 @@ namespace Valrozo.Documents.Xls
     {
       for (int i = 0; i < count; i++)
       {
-        document.GetWorksheets().b(index);
+        document.GetWorksheets().RemoveByIndex(index);
         base.RemoveAt(index);
       }
     }
