@@ -182,7 +182,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	{
 		this.l();
 		Rectangle r = Rectangle.FromLTRB(this.LeftColumn() - 1, this.TopRow() - 1, this.GetColumnEnd() - 1, this.GetRowStart() - 1);
-		this.engine.GetRangeMap().d(r);
+		this.engine.GetRangeMap().Clear(r);
 	}
 
 	public void ApplyFormatIndexes(int[] indexes)

@@ -53,7 +53,6 @@ internal partial class CellStore : ProxyWrapper
 		return this.rows;
 	}
 
-	internal CellRow q() { return this.GetRows(); }
 	internal CellRow DefaultRow() { return this.GetRows(); }
 	internal CellRow RowData() { return this.GetRows(); }
 
@@ -424,7 +423,6 @@ internal partial class CellStore : ProxyWrapper
 		this.ranges.Clear();
 	}
 
-	internal void ag() { this.ResetIndex(); }
 
 	#endregion
 }

@@ -128,7 +128,6 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	}
 
 	internal RectangleTable.RectangleEntry b(Rectangle cell) { return this.FindEntry(cell); }
-	internal void d(Rectangle area) { this.Clear(area); }
 
 	/// <summary>The merged area a cell lies in, or null.</summary>
 	internal RectangleTable.RectangleEntry FindEntry(Rectangle cell)

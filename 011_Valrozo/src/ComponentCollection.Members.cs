@@ -9,8 +9,6 @@ internal partial class ComponentCollection
 	internal CellView GetByName(string name) { return this.GetItem(name); }
 	internal CellView e(string name) { return this.GetItem(name); }
 	internal CellView b(string name) { return this.Add(name); }
-	internal bool c(string name) { return this.ContainsStyle(name); }
-	internal bool f(string name) { return this.ContainsStyle(name); }
 	internal bool Contains(string name) { return this.ContainsStyle(name); }
 	internal CellStyle3 Find(int index) { return this.FindByIndex(index); }
 	internal CellView Find(string name) { return this.GetItem(name); }

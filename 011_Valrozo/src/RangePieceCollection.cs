@@ -147,7 +147,7 @@ internal class HyperlinkCollection : ObservableList, IHyperlinkCollection, IValu
     {
         IVisualElement columnInfoChunk;
         {
-            if (this.document.GetStyles().c("RANGE_COL_CHUNK"))
+            if (this.document.GetStyles().ContainsStyle("RANGE_COL_CHUNK"))
             {
                 return;
             }

@@ -27,7 +27,7 @@ internal class RefreshCallback : IRefreshable
 	public void a()
 	{
 		BinaryTableReader reader = null;
-		ItemList2 items = worksheet.GridCoreAccess().q().g();
+		ItemList2 items = worksheet.GridCoreAccess().GetRows().g();
 		int index = 0;
 		int position = start - 1;
 		while (index < count)

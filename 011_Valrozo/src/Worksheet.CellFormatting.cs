@@ -36,8 +36,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	#region Field3.2.5
 	internal void RenderRange(CellRange A_0) { int bu = 0, bw; for (int bp = A_0.FirstRow(), br = A_0.GetRowStart(); bp <= br; bp++) for (bw = A_0.FirstColumn(), bu = A_0.GetColumnEnd(); bw <= bu; bw += 1) SelectCell(bp, bw); }
 	internal void SelectCell(int A_0, int A_1) { this.Refresh(); this.GridCoreAccess().e(A_0, A_1); }
-	internal bool HasValue(int A_0, int A_1) { this.Refresh(); return cellStore.q().l(A_0, A_1) > 0; }
-	internal ExportState ComputeSpan(int A_0, int A_1, bool A_2) { this.Refresh(); return cellStore.q().a(A_0, A_1, A_2); }
+	internal bool HasValue(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().l(A_0, A_1) > 0; }
+	internal ExportState ComputeSpan(int A_0, int A_1, bool A_2) { this.Refresh(); return cellStore.GetRows().a(A_0, A_1, A_2); }
 	internal double GetColumnWidth(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new ArgumentOutOfRangeException(Module.Decode("pt_281", 18)); return this.GetScale(A_0); }
 	internal int GetRowIndex(int A_0) { if (A_0 < 1 || A_0 > base.ownerWorkbook.ColumnCount()) throw new ArgumentOutOfRangeException(Module.Decode("pt_282", 6)); double bp = this.GetScale(A_0); return this.ScaleToInt(bp); }
 	internal CellView GetRowView(int A_0) {
@@ -54,7 +54,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal string GetText(int A_0, int A_1)
 	{
 		this.Refresh();
-		return this.cellStore.q().n(A_0, A_1);
+		return this.cellStore.GetRows().n(A_0, A_1);
 	}
 	private Weekday ClassifyCell(Level A_0, int A_1, int A_2, int A_3, CellFlags A_4) {
 		ArrayValue bw = null;
@@ -83,8 +83,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	}
 	internal string FormatCell(int A_0, int A_1, bool A_2) { return this.FormatWithFormatter(A_0, A_1, A_2, base.ownerWorkbook.GetParser()); }
 	public string FormatRange(int A_0, int A_1, bool A_2, bool A_3) { return this.FormatRangeUsing(A_0, A_1, A_2, base.ownerWorkbook.GetParser(), A_3); }
-	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.ownerWorkbook.GetParser(), A_3, A_4); }
-	internal string FormatWithFormatter(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatValues(--A_0, --A_1, bp, A_2, A_3); }
+	public string FormatRangeWithFlag(int A_0, int A_1, bool A_2, bool A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.GetRows().h(A_0, A_1); return this.FormatValuesFull(--A_0, --A_1, bp, A_2, base.ownerWorkbook.GetParser(), A_3, A_4); }
+	internal string FormatWithFormatter(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3) { this.Refresh(); FormulaToken[] bp = cellStore.GetRows().h(A_0, A_1); return this.FormatValues(--A_0, --A_1, bp, A_2, A_3); }
 	private string FormatValues(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4)
 	{
 		if (A_2 == null)
@@ -92,25 +92,25 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		return Module.Decode("pt_287", 3) + A_4.a(A_2, A_0, A_1, A_3);
 	}
 	private string FormatValuesFull(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4, bool A_5, bool A_6) { if (A_2 == null) return null; return Module.Decode("pt_288", 6) + A_4.b(A_2, A_0, A_1, A_3, null, false, false, null); }
-	public string FormatRangeUsing(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.q().h(A_0, A_1); return this.FormatDisplay(--A_0, --A_1, bp, A_2, A_3, A_4); }
+	public string FormatRangeUsing(int A_0, int A_1, bool A_2, ExcelReferenceParser A_3, bool A_4) { this.Refresh(); FormulaToken[] bp = cellStore.GetRows().h(A_0, A_1); return this.FormatDisplay(--A_0, --A_1, bp, A_2, A_3, A_4); }
 	public FormulaToken[] GetValues(int A_0, int A_1)
 	{
 		this.Refresh();
-		return cellStore.q().h(A_0, A_1);
+		return cellStore.GetRows().h(A_0, A_1);
 	}
 	private string FormatDisplay(int A_0, int A_1, FormulaToken[] A_2, bool A_3, ExcelReferenceParser A_4, bool A_5) { if (A_2 == null) return null; return Module.Decode("pt_289", 16) + A_4.a(A_2, A_0, A_1, A_3, null, false, A_5, this); }
 	private string GetCellText(CellBuffer A_0) { StoredRecord bp = this.GridCoreAccess().i(((DataRecordBase)A_0).LeftValue() + 1, A_0.RightValue() + 1); if (bp == null) return null; return base.ownerWorkbook.GetParser().a(bp.Entries2(), bp.Depth(), bp.Top(), false); }
-	internal bool HasAnnotation(int A_0, int A_1) { this.Refresh(); return cellStore.q().b(A_0, A_1) > 0; }
-	internal string GetFormula(int A_0, int A_1) { this.Refresh(); return cellStore.q().k(A_0, A_1); }
-	internal double GetNumber(int A_0, int A_1) { this.Refresh(); return cellStore.q().d(A_0, A_1); }
-	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.q().a(A_0, A_1, base.ownerWorkbook.GetSharedStrings()); }
+	internal bool HasAnnotation(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().b(A_0, A_1) > 0; }
+	internal string GetFormula(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().k(A_0, A_1); }
+	internal double GetNumber(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().d(A_0, A_1); }
+	internal string GetDisplayText(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().a(A_0, A_1, base.ownerWorkbook.GetSharedStrings()); }
 	private int AdjustIndex(int A_0, int A_1, Tier A_2) { switch (A_2) { case Tier.Backward: A_0--; return A_0; case Tier.Forward: A_0 += A_1; return A_0; } A_0 = -1; return A_0; }
 	private int ResolveIndex(int A_0, System.Collections.Hashtable A_1) { if (null == A_1) throw new ArgumentNullException(Module.Decode("pt_290", 12)); BoolTarget bp = (BoolTarget)base.ownerWorkbook.ft()[A_0]; int br = bp.an(); return (int)A_1[br]; }
 	internal TextRecord GetFrame(int A_0) { if (A_0 >= 0) { this.Refresh(); if (aqx != null)
 				return aqx.b(A_0) as TextRecord; return null; }
 		throw new ArgumentOutOfRangeException(Module.Decode("pt_291", 4)); }
-	internal double GetMeasure(int A_0, int A_1) { this.Refresh(); return cellStore.q().m(A_0, A_1); }
-	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.q().a(A_0, this.h9().l(), A_1, base.ownerWorkbook.GetFormat()); }
+	internal double GetMeasure(int A_0, int A_1) { this.Refresh(); return cellStore.GetRows().m(A_0, A_1); }
+	internal BinaryTableReader GetSnapshot(int A_0, bool A_1) { this.Refresh(); if (null == cellStore) return null; return cellStore.GetRows().a(A_0, this.h9().l(), A_1, base.ownerWorkbook.GetFormat()); }
 	#endregion
 	#region Field3.5.6
 	internal CellRange ParseExpression(string A_0) {

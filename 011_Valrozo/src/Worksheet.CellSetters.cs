@@ -76,7 +76,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	private void StoreCellValue(int row, int column, double value, CellNote note)
 	{
 		Refresh();
-		cellStore.q().a(row, column, value, note);
+		cellStore.GetRows().a(row, column, value, note);
 	}
 
 	private void StoreText(int row, int column, string text, bool parse)

@@ -282,7 +282,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         if (index <= base.maxUsedRow) {
             if (minUsedColumn >= base.ownerWorkbook.ColumnCount()) {
                 base.maxUsedRow += count;
-                cellStore.q().a(index - 1, count);
+                cellStore.GetRows().a(index - 1, count);
             } else {
                 int first = index;
                 CellRange region = this.GetRangeAccess().GetCellByBounds(first, minUsedColumn, base.maxUsedRow, maxUsedColumn);

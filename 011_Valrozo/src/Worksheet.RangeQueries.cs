@@ -96,7 +96,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("쬍빏몑낓륕댗밙뵛됝럟뚡럣딥귧듅딣팥", 9));
 		}
-		CellRow row = cellStore.q();
+		CellRow row = cellStore.GetRows();
 		int first = row.FirstIndex + 1;
 		int last = row.LastIndex + 1;
 		int left = minUsedColumn;
@@ -141,7 +141,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 
 	internal void WireHandlers()
 	{
-		if (base.ownerWorkbook.GetStyles().f(Module.Decode("쬹뺣늋", 2)))
+		if (base.ownerWorkbook.GetStyles().ContainsStyle(Module.Decode("쬹뺣늋", 2)))
 		{
 			((object)base.ownerWorkbook.GetStyles().e(Module.Decode("쬹뺣늋", 2)).e5() as ItemWrapper3).RemoveChanged(new EventHandler(a));
 		}

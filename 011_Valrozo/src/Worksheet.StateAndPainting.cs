@@ -69,7 +69,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal override void ApplyState(SensorRecord state)
 	{
 		base.ApplyState(state);
-		cellStore.q().g(base.maxUsedRow);
+		cellStore.GetRows().g(base.maxUsedRow);
 	}
 
 	private void RouteEntry(Entry2 entry)
@@ -402,7 +402,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal void Restart()
 	{
 		Refresh();
-		cellStore.ag();
+		cellStore.ResetIndex();
 	}
 
 	internal void ReleaseResources()
