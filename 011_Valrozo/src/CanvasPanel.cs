@@ -23,10 +23,10 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	{
 		InitializeStore();
 		((ChartLayoutCore)this).a(CommandId2.e);
-		bqp = true;
+		propertiesChanged = true;
 		this.d1().b(PatternFill.PaperColor);
 		ek().b(Color.Black);
-		caption = bqw.u().GetWorkbook().du();
+		caption = containingDrawing.u().GetWorkbook().du();
 		this.r(false);
 		((ChartLayoutCore)this).l(false);
 	}
@@ -56,12 +56,12 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 		if (initDefaults)
 		{
-			bqp = true;
+			propertiesChanged = true;
 			this.d1().b(PatternFill.PaperColor);
 			ek().b(Color.Black);
 		}
 
-		caption = bqw.u().GetWorkbook().du();
+		caption = containingDrawing.u().GetWorkbook().du();
 		this.r(false);
 		((ChartLayoutCore)this).l(false);
 
@@ -90,7 +90,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		: base(owner, parent, frame, site)
 	{
 		((ChartLayoutCore)this).a(CommandId2.e);
-		bqo = true;
+		keepsText = true;
 
 		ArrayList items = frame.a();
 
@@ -160,7 +160,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		text.LoadState(toCopyText, documentMap);
 		e(toCopy.d());
 
-		if (bqp)
+		if (propertiesChanged)
 			((ChartLayoutCore)this).a((ChartLayoutCore)toCopy, documentMap);
 	}
 
@@ -236,7 +236,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	internal override void RegisterAsListener()
 	{
 		base.RegisterAsListener();
-		bqw.r().GetTiles().d((CommentCore)this);
+		containingDrawing.r().GetTiles().d((CommentCore)this);
 	}
 
 	/// <summary>
@@ -244,11 +244,11 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	/// </summary>
 	internal override void InitializeAppearance()
 	{
-		bqv = (BitFlagRecord)ElementFactory.a(CommandId.z);
-		((Record)bqv).i(2);
-		((Record)bqv).j(DefaultHeight);
-		bqv.SetPersistent(true);
-		bqv.SetDefault(true);
+		shapeRecord = (BitFlagRecord)ElementFactory.a(CommandId.z);
+		((Record)shapeRecord).i(2);
+		((Record)shapeRecord).j(DefaultHeight);
+		shapeRecord.SetPersistent(true);
+		shapeRecord.SetDefault(true);
 	}
 
 	/// <summary>
@@ -270,7 +270,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 
 	public override void UnregisterAsListener()
 	{
-		bqw.r().GetTiles().c((CommentCore)this);
+		containingDrawing.r().GetTiles().c((CommentCore)this);
 	}
 
 	internal override void WriteProperties(AttributeList properties)
@@ -297,7 +297,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		record.Text = Caption;
 		record.IsEnabled = IsSelected;
 		record.Checksum = checksum;
-		bqw.u().RegisterSpan(record);
+		containingDrawing.u().RegisterSpan(record);
 	}
 
 	internal void AddHeaderSection(AttributeList properties)
@@ -346,7 +346,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		}
 
 		line.a(fm() > 0u ? (ushort)fm() : (ushort)this.fj().dn());
-		frame.a((Record)bqv);
+		frame.a((Record)shapeRecord);
 
 		AttributeList properties = ((ChartLayoutCore)this).a((Record)frame);
 
@@ -412,7 +412,7 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		top = newTop;
 		left = newLeft;
 
-		ShapeCollection shapes = (ShapeCollection)bqw;
+		ShapeCollection shapes = (ShapeCollection)containingDrawing;
 		shapes.CurrentAdapter().a(true);
 
 		if (isRow)
@@ -462,10 +462,10 @@ internal class CanvasPanel : PropertyStore, CommentCore
 	{
 		get
 		{
-			if (bqv == null)
+			if (shapeRecord == null)
 				return DefaultHeight;
 
-			return bqv.y();
+			return shapeRecord.y();
 		}
 	}
 

@@ -66,11 +66,11 @@ internal class CaptureBuffer : ChartLayoutCore
 
 	internal override void InitializeAppearance()
 	{
-		this.bqv = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
-		((Record)this.bqv).i(2);
-		((Record)this.bqv).j(PictureFrame);
-		this.bqv.SetPersistent(true);
-		this.bqv.SetDefault(true);
+		this.shapeRecord = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
+		((Record)this.shapeRecord).i(2);
+		((Record)this.shapeRecord).j(PictureFrame);
+		this.shapeRecord.SetPersistent(true);
+		this.shapeRecord.SetDefault(true);
 	}
 
 	internal override void WriteProperties(AttributeList properties)
@@ -113,7 +113,7 @@ internal class CaptureBuffer : ChartLayoutCore
 	internal void SetImageId(uint value)
 	{
 		this.imageId = value;
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	internal uint n()

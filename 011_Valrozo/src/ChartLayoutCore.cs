@@ -20,16 +20,16 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	private const int RowUnits = 256;
 
 	/// <summary>The drawing the shape is in.</summary>
-	internal ContainerNode bqw;
+	internal ContainerNode containingDrawing;
 
 	/// <summary>The shape keeps text (text boxes and comments).</summary>
-	internal bool bqo;
+	internal bool keepsText;
 
 	/// <summary>The shape's properties changed: the property table is built again when it is written.</summary>
-	internal bool bqp;
+	internal bool propertiesChanged;
 
 	/// <summary>The shape record (FSP): its id, type (instance) and flags.</summary>
-	internal BitFlagRecord bqv;
+	internal BitFlagRecord shapeRecord;
 
 	/// <summary>The property table, as read or as last built.</summary>
 	internal AttributeList y;
@@ -62,7 +62,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	public ChartLayoutCore(OwnerContext owner, object parent)
 		: base(owner, parent)
 	{
-		this.bqw = parent as ContainerNode;
+		this.containingDrawing = parent as ContainerNode;
 		this.anchor = (LayoutRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.ClientAnchor);
 	}
 
@@ -104,7 +104,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 			Record record = (Record)records[i];
 			if (record is BitFlagRecord)
 			{
-				this.bqv = (BitFlagRecord)record;
+				this.shapeRecord = (BitFlagRecord)record;
 			}
 			else if (record is AttributeList)
 			{
@@ -171,11 +171,11 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>Makes the shape record of a new shape.</summary>
 	internal virtual void InitializeAppearance()
 	{
-		this.bqv = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
-		((Record)this.bqv).i(2);
-		((Record)this.bqv).j(this.Height);
-		this.bqv.SetPersistent(true);
-		this.bqv.SetDefault(true);
+		this.shapeRecord = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
+		((Record)this.shapeRecord).i(2);
+		((Record)this.shapeRecord).j(this.Height);
+		this.shapeRecord.SetPersistent(true);
+		this.shapeRecord.SetDefault(true);
 	}
 
 	/// <summary>The shape type (msospt) the shape record carries as its instance.</summary>
@@ -183,9 +183,9 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	{
 		get
 		{
-			if (this.bqv != null)
+			if (this.shapeRecord != null)
 			{
-				return this.bqv.y();
+				return this.shapeRecord.y();
 			}
 			switch (this.command)
 			{
@@ -245,7 +245,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>The property table of the shape: built again when the properties changed.</summary>
 	internal virtual AttributeList GetAttributes(Record record)
 	{
-		if (this.bqp || this.y == null)
+		if (this.propertiesChanged || this.y == null)
 		{
 			this.y = this.BuildPropertyBag();
 			this.f(this.y);
@@ -265,7 +265,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 			return;
 		}
 		FrameElement frame = (FrameElement)Valrozo.Documents.Xls.ElementFactory.a(CommandId.aa);
-		frame.a((Record)this.bqv);
+		frame.a((Record)this.shapeRecord);
 		AttributeList properties = this.GetAttributes(frame);
 		if (properties.b().Length > 0)
 		{
@@ -324,8 +324,8 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	{
 		ChartLayoutCore copy = (ChartLayoutCore)this.MemberwiseClone();
 		((ProxyWrapper)copy).SetTarget(parent);
-		copy.bqw = parent as ContainerNode;
-		copy.bqv = this.bqv == null ? null : (BitFlagRecord)this.bqv.Clone();
+		copy.containingDrawing = parent as ContainerNode;
+		copy.shapeRecord = this.shapeRecord == null ? null : (BitFlagRecord)this.shapeRecord.Clone();
 		copy.y = this.y == null ? null : (AttributeList)this.y.Clone();
 		copy.anchor = (LayoutRecord)this.anchor.Clone();
 		copy.objectRecord = this.objectRecord == null ? null : (ElementList2)this.objectRecord.Clone();
@@ -363,9 +363,9 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 		target.SizeX(area.Y - 1 + rows);
 		copy.RecalculateBounds();
 		shapes.AddChild(copy);
-		if (isCut && this.bqw != null)
+		if (isCut && this.containingDrawing != null)
 		{
-			this.bqw.RemoveChild(this);
+			this.containingDrawing.RemoveChild(this);
 		}
 		return copy;
 	}
@@ -416,14 +416,14 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>Readies the shape record before the drawing is written: a new shape gets one, and its id follows the group's.</summary>
 	internal void ev()
 	{
-		if (this.bqv == null)
+		if (this.shapeRecord == null)
 		{
 			this.InitializeAppearance();
 		}
-		if (this.bqw != null)
+		if (this.containingDrawing != null)
 		{
-			int first = this.bqw.GetStyleId() != 0 ? this.bqw.GetStyleId() : this.bqw.GetSectionIndex() << 10;
-			this.bqv.SetVersion(first + 1 + this.bqw.IndexOf(this));
+			int first = this.containingDrawing.GetStyleId() != 0 ? this.containingDrawing.GetStyleId() : this.containingDrawing.GetSectionIndex() << 10;
+			this.shapeRecord.SetVersion(first + 1 + this.containingDrawing.IndexOf(this));
 		}
 	}
 
@@ -570,12 +570,12 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>The shape record.</summary>
 	internal BitFlagRecord ea()
 	{
-		return this.bqv;
+		return this.shapeRecord;
 	}
 
 	internal BitFlagRecord GetContent()
 	{
-		return this.bqv;
+		return this.shapeRecord;
 	}
 
 	/// <summary>The OBJ record read with the shape.</summary>
@@ -598,19 +598,19 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>Marks the properties changed (see <see cref="bqp"/>).</summary>
 	internal void p(bool value)
 	{
-		this.bqp = value;
+		this.propertiesChanged = value;
 	}
 
 	/// <summary>The drawing.</summary>
 	internal ContainerNode e4()
 	{
-		return this.bqw;
+		return this.containingDrawing;
 	}
 
 	/// <summary>The sheet.</summary>
 	internal SheetBase e9()
 	{
-		return this.bqw != null ? this.bqw.GetDocument() : this.GetAs(typeof(SheetBase)) as SheetBase;
+		return this.containingDrawing != null ? this.containingDrawing.GetDocument() : this.GetAs(typeof(SheetBase)) as SheetBase;
 	}
 
 	internal SheetBase GetParentSheet()
@@ -651,7 +651,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	internal void e(string value)
 	{
 		this.name = value;
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	public string GetName()
@@ -673,7 +673,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	internal void i(string value)
 	{
 		this.alternativeText = value;
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	/// <summary>The kind of shape.</summary>
@@ -710,7 +710,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	internal void q(bool value)
 	{
 		this.visible = value;
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	public void SetVisible(bool value)
@@ -726,7 +726,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	public void SetLocked(bool value)
 	{
 		this.locked = value;
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	bool IDeepCopyable.GetTargetProxy()
@@ -816,7 +816,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	/// <summary>The position of the shape in its drawing.</summary>
 	public int GetZOrder()
 	{
-		return this.bqw == null ? 0 : this.bqw.IndexOf(this);
+		return this.containingDrawing == null ? 0 : this.containingDrawing.IndexOf(this);
 	}
 
 	internal int ew()
@@ -1079,7 +1079,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 		this.ToColumn(this.left + this.width, out column, out offset);
 		this.anchor.RangeStart(column);
 		this.anchor.RangeEnd(offset);
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	private void UpdateRows()
@@ -1092,7 +1092,7 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 		this.ToRow(this.top + this.height, out row, out offset);
 		this.anchor.SizeX(row);
 		this.anchor.SizeY(offset);
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	/// <summary>The width in pixels of a 1-based column of the sheet.</summary>
@@ -1240,13 +1240,13 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	{
 		this.fill = other.fill == null ? null : other.fill.Duplicate(this);
 		this.line = other.line == null ? null : other.line.CopyWith(this);
-		this.bqp = true;
+		this.propertiesChanged = true;
 	}
 
 	/// <summary>The drawing the shape is in changed (a copied sheet): the parts follow it.</summary>
 	internal void RefreshOwner()
 	{
-		this.bqw = this.GetTargetProxy() as ContainerNode;
+		this.containingDrawing = this.GetTargetProxy() as ContainerNode;
 		if (this.fill != null)
 		{
 			this.fill = this.fill.Duplicate(this);
@@ -1261,9 +1261,9 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	internal void fe()
 	{
 		this.UnregisterAsListener();
-		if (this.bqw != null)
+		if (this.containingDrawing != null)
 		{
-			this.bqw.RemoveChild(this);
+			this.containingDrawing.RemoveChild(this);
 		}
 	}
 

@@ -23,11 +23,11 @@ internal class CheckBoxItem : PropertyStore
 
 	internal override void InitializeAppearance()
 	{
-		this.bqv = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
-		((Record)this.bqv).i(2);
-		((Record)this.bqv).j(HostControl);
-		this.bqv.SetPersistent(true);
-		this.bqv.SetDefault(true);
+		this.shapeRecord = (BitFlagRecord)Valrozo.Documents.Xls.ElementFactory.a(CommandId.z);
+		((Record)this.shapeRecord).i(2);
+		((Record)this.shapeRecord).j(HostControl);
+		this.shapeRecord.SetPersistent(true);
+		this.shapeRecord.SetDefault(true);
 	}
 
 	internal NumericKind l()

@@ -189,7 +189,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	private SortedList[] groupIndexes;
 
 	/// <summary>Reserved names.</summary>
-	private Hashtable a1 = new Hashtable();
+	private Hashtable reservedNames = new Hashtable();
 
 	private string[] a2 = new string[0];
 
@@ -198,14 +198,14 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	#region Instance state
 
 	/// <summary>The workbook.</summary>
-	private Document2 a5;
+	private Document2 parserWorkbook;
 
 	private Document2 context;
 
-	private NumberFormatInfo a7;
+	private NumberFormatInfo numberFormatInfo;
 
 	/// <summary>The union operator, the list separator.</summary>
-	private string ba;
+	private string unionOperator;
 
 	private string rowSeparator;
 
@@ -213,9 +213,9 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		: base(owner, parent)
 	{
 		this.InitializeHost();
-		this.a5 = this.context;
-		this.a7 = numberFormat;
-		this.ba = listSeparator.ToString();
+		this.parserWorkbook = this.context;
+		this.numberFormatInfo = numberFormat;
+		this.unionOperator = listSeparator.ToString();
 		this.rowSeparator = rowSeparator.ToString();
 		this.nameGroups = new string[][]
 		{
@@ -224,7 +224,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 			new string[] { "+", "-" },
 			new string[] { "&" },
 			new string[] { "=", "<>", "<=", ">=", "<", ">" },
-			new string[] { this.ba },
+			new string[] { this.unionOperator },
 		};
 		this.groupIndexes = new SortedList[this.nameGroups.Length];
 		this.BuildIndex();
@@ -232,18 +232,18 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 
 	internal Document2 GetDocument()
 	{
-		return this.a5;
+		return this.parserWorkbook;
 	}
 
 
 	internal string GetListSeparator()
 	{
-		return this.ba;
+		return this.unionOperator;
 	}
 
 
 	/// <summary>The text of the union operator.</summary>
-	internal string GetR1C1Format() { return this.ba; }
+	internal string GetR1C1Format() { return this.unionOperator; }
 
 	/// <summary>The separator of the rows of an array constant.</summary>
 	internal string ab()
@@ -253,12 +253,12 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 
 	internal NumberFormatInfo ae()
 	{
-		return this.a7;
+		return this.numberFormatInfo;
 	}
 
 	internal void a(NumberFormatInfo numberFormat)
 	{
-		this.a7 = numberFormat;
+		this.numberFormatInfo = numberFormat;
 	}
 
 	#endregion
@@ -268,7 +268,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	/// <summary>A formula of the workbook, A1 form, at the first cell.</summary>
 	internal FormulaToken[] d(string text)
 	{
-		return this.a(text, this.a5, null, null, 0, null, FontFlags.None, 0, 0);
+		return this.a(text, this.parserWorkbook, null, null, 0, null, FontFlags.None, 0, 0);
 	}
 
 	internal FormulaToken[] a(string formula, Worksheet sheet, Hashtable sheetAliases)
@@ -279,7 +279,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	/// <summary>A cell formula of <paramref name="sheet"/> at <paramref name="row"/>, <paramref name="column"/>; <paramref name="sheetAliases"/> maps sheet names.</summary>
 	internal FormulaToken[] Parse(string formula, Worksheet sheet, Hashtable sheetAliases, int row, int column, bool r1c1)
 	{
-		return this.a(formula, this.a5, sheet, null, 0, sheetAliases, r1c1 ? FontFlags.g : FontFlags.None, row, column);
+		return this.a(formula, this.parserWorkbook, sheet, null, 0, sheetAliases, r1c1 ? FontFlags.g : FontFlags.None, row, column);
 	}
 
 	internal FormulaToken[] a(string formula, Worksheet sheet, Hashtable sheetAliases, int row, int column, bool r1c1)
@@ -290,7 +290,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 	/// <summary>A formula whose operands take the classes <paramref name="typeStates"/> gives (validation, conditional formats).</summary>
 	internal FormulaToken[] b(string formula, Worksheet sheet, Hashtable typeStates, int depth, Hashtable sheetAliases, FontFlags flags, int row, int column)
 	{
-		return this.a(formula, this.a5, sheet, typeStates, depth, sheetAliases, flags, row, column);
+		return this.a(formula, this.parserWorkbook, sheet, typeStates, depth, sheetAliases, flags, row, column);
 	}
 
 	internal FormulaToken[] Parse(string formula, Worksheet sheet, Hashtable typeStates, int depth, Hashtable sheetAliases, FontFlags flags, int row, int column)
@@ -304,7 +304,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
 		FormulaToken[] tokens = this.Parse(formula, sheet, null, row, column, false);
 		for (int i = 0; i < tokens.Length; i++)
 		{
-			tokens[i] = tokens[i].OffsetBy(this.a5, row, column);
+			tokens[i] = tokens[i].OffsetBy(this.parserWorkbook, row, column);
 		}
 		return tokens;
 	}

@@ -9,7 +9,7 @@ internal partial class ExcelReferenceParser
 		FormulaToken[] moved = new FormulaToken[tokens.Length];
 		for (int i = 0; i < tokens.Length; i++)
 		{
-			moved[i] = tokens[i].MoveClamped(rows, columns, this.a5);
+			moved[i] = tokens[i].MoveClamped(rows, columns, this.parserWorkbook);
 		}
 		return moved;
 	}
@@ -24,7 +24,7 @@ internal partial class ExcelReferenceParser
 		for (int i = 0; i < tokens.Length; i++)
 		{
 			bool changed;
-			moved[i] = tokens[i].CloneWithValue(sheetIndex, row, column, sourceSheet, source, targetSheet, target, out changed, this.a5);
+			moved[i] = tokens[i].CloneWithValue(sheetIndex, row, column, sourceSheet, source, targetSheet, target, out changed, this.parserWorkbook);
 		}
 		return moved;
 	}

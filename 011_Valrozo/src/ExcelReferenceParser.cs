@@ -23,7 +23,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         if (text[0] == '{')
             return NamedRecordFactory.NodeBinder.CreateWithKind(ArrayLiteral.GetTypeFromCode(ComputeState(typeof (ArrayLiteral), 2, typeStates, depth, flags)), text, this);
         if (this.TryParseRequest(text, alternate, out first, out second, out third, out fourth))
-            return CreateWithStrings(GridSpan.IntToKind(ComputeState(typeof (GridSpan), 0, typeStates, depth, flags)), row, column, first, second, third, fourth, alternate, this.a5);
+            return CreateWithStrings(GridSpan.IntToKind(ComputeState(typeof (GridSpan), 0, typeStates, depth, flags)), row, column, first, second, third, fourth, alternate, this.parserWorkbook);
         if (TryParseTarget(text, alternate, out first, out second))
             return CreateWithLabels(CellRef.IntToKind(ComputeState(typeof (CellRef), 0, typeStates, depth, flags)), row, column, first, second, alternate);
         if (this.TryParseFull(text, alternate, out sheetName, out first, out second, out third, out fourth))
@@ -31,29 +31,29 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             kind = ShortValue.IntToKind(ComputeState(typeof (ShortValue), 0, typeStates, depth, flags));
             if (sheetAliases != null && sheetAliases.Contains((object) sheetName))
                 text = text.Replace(sheetName, (string) sheetAliases[(object) sheetName]);
-            sheetIndex = this.a5.d(sheetName);
-            return ElementFactory2.Instance.CreateExternalWithKind(kind, row, column, sheetIndex, first, second, third, fourth, alternate, this.a5);
+            sheetIndex = this.parserWorkbook.d(sheetName);
+            return ElementFactory2.Instance.CreateExternalWithKind(kind, row, column, sheetIndex, first, second, third, fourth, alternate, this.parserWorkbook);
         }
         if (TryParseLink(text, alternate, out sheetName, out first, out second))
         {
             kind = ExtendedRef.a(ComputeState(typeof (ExtendedRef), 0, typeStates, depth, flags));
             if (sheetAliases != null && sheetAliases.Contains((object) sheetName))
                 sheetName = (string) sheetAliases[(object) sheetName];
-            sheetIndex = this.a5.d(sheetName);
+            sheetIndex = this.parserWorkbook.d(sheetName);
             return RangeFactory.Instance.CreateWithKind(kind, row, column, sheetIndex, first, second, alternate);
         }
-        if (this.a(text, this.a5, sheet))
+        if (this.a(text, this.parserWorkbook, sheet))
         {
             kind = ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags));
             if (sheet == null)
-                return ReferenceTokenFactory.Instance.CreateTokenNamedNoBook(kind, text, this.a5);
-            return ReferenceTokenFactory.Instance.CreateTokenNamed(kind, text, this.a5, sheet);
+                return ReferenceTokenFactory.Instance.CreateTokenNamedNoBook(kind, text, this.parserWorkbook);
+            return ReferenceTokenFactory.Instance.CreateTokenNamed(kind, text, this.parserWorkbook, sheet);
         }
         parsed = double.TryParse(text, NumberStyles.Integer, (IFormatProvider) null, out number);
         if (parsed && number <= 65535.0 && number >= 0.0)
             return CreateFromText(TokenKind3.a0, text);
         if (!parsed)
-            parsed = double.TryParse(text, NumberStyles.Any, (IFormatProvider) this.a7, out number);
+            parsed = double.TryParse(text, NumberStyles.Any, (IFormatProvider) this.numberFormatInfo, out number);
         if (parsed)
             return DocumentFactory.Instance.CreateNumber(TokenKind3.bu, number);
         try
@@ -64,10 +64,10 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         catch (FormatException)
         {
         }
-        if (this.a5.GetRecalculation())
+        if (this.parserWorkbook.GetRecalculation())
             throw new ChartStateException(Module.Decode("", 16) + text);
-        this.a5.GetNames().Find(text);
-        return CreateWithContext(ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags)), text, this.a5);
+        this.parserWorkbook.GetNames().Find(text);
+        return CreateWithContext(ElementReference.FromCode(ComputeState(typeof (ElementReference), 0, typeStates, depth, flags)), text, this.parserWorkbook);
     }
 
     private FormulaToken[] ParseNamedFunction(int functionCode, string text, int position, Document2 book, Worksheet sheet, Hashtable sheetAliases, FontFlags flags, int row, int column)
@@ -219,7 +219,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
     private OperatorBase CreateOperator(string name)
     {
         TokenKind3 kind;
-        if (name == this.ba)
+        if (name == this.unionOperator)
             kind = (TokenKind3) 16;
         else
             kind = (TokenKind3) StringConcatOperator.FromName(name);
@@ -350,7 +350,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
     private void InitializeKeys()
     {
         for (int i = 0; i < a2.Length; ++i)
-            this.a1.Add((object) a2[i], (object) null);
+            this.reservedNames.Add((object) a2[i], (object) null);
     }
 
     internal static void Touch()

@@ -45,13 +45,13 @@ private void Initialize() {
 }
 
 internal override void InitializeAppearance() {
-	if (bqv != null) {
+	if (shapeRecord != null) {
 		return;
 	}
-	bqv = (BitFlagRecord)ElementFactory.a(CommandId.z);
-	bqv.j(201);
-	bqv.SetPersistent(true);
-	bqv.SetDefault(true);
+	shapeRecord = (BitFlagRecord)ElementFactory.a(CommandId.z);
+	shapeRecord.j(201);
+	shapeRecord.SetPersistent(true);
+	shapeRecord.SetDefault(true);
 }
 
 internal override void ImportOptions(ObjectBuilder builder, ControlSite site) {
@@ -70,7 +70,7 @@ for (int i = 0; i < arrayList.Count; i++) {
 }
 
 internal override AttributeList GetAttributes(Record record) {
-		if (!bqp && this.y != null) {
+		if (!propertiesChanged && this.y != null) {
 	return this.y;
 }
 AttributeList attributes = base.GetAttributes(record);
@@ -106,8 +106,8 @@ elements.Add(accessChain);
 elements.Add(options);
 elements.Add(statusBlock);
 builder.b(elements);
-AttributeList attributes = GetAttributes(bqv);
-frame.a(bqv);
+AttributeList attributes = GetAttributes(shapeRecord);
+frame.a(shapeRecord);
 frame.a(attributes);
 ei().a(1);
 frame.a(ei());

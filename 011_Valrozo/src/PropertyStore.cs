@@ -160,7 +160,7 @@ internal class PropertyStore : ChartLayoutCore
     internal virtual void InitializeStore()
     {
         this.store = new RichTextDocument(this.h7(), this.fj(), false, true);
-        this.bqo = true;
+        this.keepsText = true;
     }
     internal virtual void WriteEntry(RecordList list, ControlSite site)
     {
@@ -257,7 +257,7 @@ internal class PropertyStore : ChartLayoutCore
     internal override AttributeList GetAttributes(Record record)
     {
         AttributeList list = this.y;
-        if (this.bqp || this.y == null)
+        if (this.propertiesChanged || this.y == null)
         {
             this.y = this.BuildPropertyBag();
             list = this.f(this.y);

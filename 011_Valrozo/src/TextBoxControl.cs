@@ -52,15 +52,15 @@ internal class TextBoxControl : PropertyStore, IControlContainer
     private void ResetCommand()
     {
         this.a(CommandId2.u);
-        this.bqp = true;
+        this.propertiesChanged = true;
     }
     internal override void InitializeAppearance()
     {
-        this.bqv = (BitFlagRecord)ElementFactory.a(CommandId.z);
-        ((Record)this.bqv).i(ObjectFlags);
-        ((Record)this.bqv).j(ObjectKind);
-        this.bqv.SetPersistent(true);
-        this.bqv.SetDefault(true);
+        this.shapeRecord = (BitFlagRecord)ElementFactory.a(CommandId.z);
+        ((Record)this.shapeRecord).i(ObjectFlags);
+        ((Record)this.shapeRecord).j(ObjectKind);
+        this.shapeRecord.SetPersistent(true);
+        this.shapeRecord.SetDefault(true);
     }
     internal override void BuildContent(RenderContext A_0)
     {
@@ -97,7 +97,7 @@ internal class TextBoxControl : PropertyStore, IControlContainer
         {
             lo_Font.a((ushort)this.fj().dn());
         }
-        lo_Ob.a(this.bqv);
+        lo_Ob.a(this.shapeRecord);
         AttributeList lo_Text = this.a(lo_Ob);
         if (lo_Text.b().Length > 0)
         {

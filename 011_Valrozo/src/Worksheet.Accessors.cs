@@ -471,11 +471,11 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 	internal HyperlinkCollection CreateCellEditor()
 	{
 		Refresh();
-		if (arr == null)
+		if (hyperlinkList == null)
 		{
-			arr = new HyperlinkCollection(Owner(), this);
+			hyperlinkList = new HyperlinkCollection(Owner(), this);
 		}
-		return arr;
+		return hyperlinkList;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]

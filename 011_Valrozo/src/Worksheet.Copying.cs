@@ -69,7 +69,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
             this.maxUsedColumn = source.maxUsedColumn;
             this.cellStore.a(source.cellStore, sheetMap, indexMap, rowMap, itemMap, nameMap);
             this.CopyRanges(source.Merges);
-            this.CopyPageSetup(source.arr);
+            this.CopyPageSetup(source.hyperlinkList);
         }
         if ((flags & CopyFlags2.h) != 0)
         {
@@ -95,7 +95,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
     private void CopyPageSetup(HyperlinkCollection source)
     {
         this.Refresh();
-        this.arr = (HyperlinkCollection)DeepCopyHelper.TransformOrNull(source, this);
+        this.hyperlinkList = (HyperlinkCollection)DeepCopyHelper.TransformOrNull(source, this);
     }
     internal void CopyProtection(Worksheet source)
     {

@@ -32,10 +32,10 @@ internal partial class Worksheet
 	private ChangeHandler renamed;
 	private LookupTable spansByKey;
 	private LookupTable spansByPosition;
-	private HyperlinkCollection arr;
+	private HyperlinkCollection hyperlinkList;
 	private EntryCollection aqv;
 	private EntryCollection entryCollection;
-	private ZipFileHeader bjp;
+	private ZipFileHeader bofRecord;
 	private int boundIndex = -1;
 
 	#region Used area

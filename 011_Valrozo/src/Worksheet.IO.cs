@@ -10,16 +10,16 @@ internal partial class Worksheet
 	/// </summary>
 	internal ZipFileHeader GetBof()
 	{
-		if (this.bjp == null && base.keptRecords.Count > 0)
+		if (this.bofRecord == null && base.keptRecords.Count > 0)
 		{
-			this.bjp = base.keptRecords[0] as ZipFileHeader;
+			this.bofRecord = base.keptRecords[0] as ZipFileHeader;
 		}
-		if (this.bjp == null)
+		if (this.bofRecord == null)
 		{
-			this.bjp = (ZipFileHeader)RecordFactory2.Create(Worksheet.BofId);
-			this.bjp.CompressionMethod = ZipFileHeader.CompressionMethod2.Buffered;
+			this.bofRecord = (ZipFileHeader)RecordFactory2.Create(Worksheet.BofId);
+			this.bofRecord.CompressionMethod = ZipFileHeader.CompressionMethod2.Buffered;
 		}
-		return this.bjp;
+		return this.bofRecord;
 	}
 
 	/// <summary>One line of delimited text into the cells of a row, from <paramref name="column"/> on.</summary>

@@ -27,7 +27,7 @@ internal partial class Worksheet
 		}
 
 		GetBof().CompressionMethod = ZipFileHeader.CompressionMethod2.Buffered;
-		records.AddItem((IArchiveWriter)bjp);
+		records.AddItem((IArchiveWriter)bofRecord);
 
 		LayoutInfo index = null;
 		int rowCount = base.maxUsedRow - minUsedRow + 1;
@@ -109,8 +109,8 @@ internal partial class Worksheet
 
 		records.AddItem((IArchiveWriter)RecordFactory2.Create(RecordKind2.ft));
 
-		if (arr != null)
-			arr.ApplyToEach(records);
+		if (hyperlinkList != null)
+			hyperlinkList.ApplyToEach(records);
 
 		SaveRows(records);
 		SaveCellValues(records);
