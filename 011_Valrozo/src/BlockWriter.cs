@@ -12,21 +12,21 @@ internal class BlockWriter : x8
         {
             int chunkCount = 0;
             int end = offset + count;
-            for (int position = offset; position < end; position += fnt)
+            for (int position = offset; position < end; position += chunkCapacity)
             {
                 this.d();
                 this.f();
                 chunkCount++;
-                this.fnw.a(this.fnu, HFPictureRecord.ejf, 0, HFPictureRecord.d);
+                this.targetRecord.a(this.recordPosition, HFPictureRecord.ejf, 0, HFPictureRecord.d);
                 this.d(HFPictureRecord.d);
-                int length = ((end - position >= fnt) ? fnt : (end - position));
-                this.fnw.a(this.fnu, buffer, position, length);
+                int length = ((end - position >= chunkCapacity) ? chunkCapacity : (end - position));
+                this.targetRecord.a(this.recordPosition, buffer, position, length);
                 this.d(length);
             }
             this.d();
             return chunkCount;
         }
-        this.fnw.a(this.fnu, buffer, offset, count);
+        this.targetRecord.a(this.recordPosition, buffer, offset, count);
         this.d(count);
         this.d();
         return 0;

@@ -20,10 +20,10 @@ internal class DocumentView : ProxyWrapper
 		private Counter counter;
 
 		/// <summary>The category (or date) axis of the group [AXIS kind 0].</summary>
-		private PageRenderer fmt;
+		private PageRenderer categoryAxis;
 
 		/// <summary>The value axis of the group [AXIS kind 1].</summary>
-		private ChartControl g;
+		private ChartControl valueAxis;
 		
 		public DocumentView(OwnerContext context, object target): this(context, target, true) {
 		}
@@ -32,8 +32,8 @@ internal class DocumentView : ProxyWrapper
 			stateFlags = (StateFlags)RecordFactory2.Create(RecordKind2.ag);
 			
 			if (createParts) {
-				fmt = new PageRenderer(context, this, BindingMode.a, IsEnabled());
-				g = new ChartControl(context, this, BindingMode.b, IsEnabled());	
+				categoryAxis = new PageRenderer(context, this, BindingMode.a, IsEnabled());
+				valueAxis = new ChartControl(context, this, BindingMode.b, IsEnabled());	
 			}
 			if(!IsEnabled()){
 				stateFlags.a(1);
@@ -43,13 +43,13 @@ internal class DocumentView : ProxyWrapper
 		
 		
 		public void Unload() {
-			if (fmt != null) {
-				fmt.p(false);
-				fmt.o(false);
+			if (categoryAxis != null) {
+				categoryAxis.p(false);
+				categoryAxis.o(false);
 			}
-			if (g != null) {
-				g.p(false);
-				g.o(false);
+			if (valueAxis != null) {
+				valueAxis.p(false);
+				valueAxis.o(false);
 			}
 			if (counter != null) {
 				counter.p(false);
@@ -74,11 +74,11 @@ internal class DocumentView : ProxyWrapper
 			if (counter != null){
 				clone.counter = (Counter)counter.a(clone, firstMap, secondMap);
 			}
-			if (g != null){
-				clone.g = (ChartControl)g.a(clone, firstMap, secondMap);
+			if (valueAxis != null){
+				clone.valueAxis = (ChartControl)valueAxis.a(clone, firstMap, secondMap);
 			}
-			if (fmt != null){
-				clone.fmt = (PageRenderer)fmt.a(clone, firstMap, secondMap);
+			if (categoryAxis != null){
+				clone.categoryAxis = (PageRenderer)categoryAxis.a(clone, firstMap, secondMap);
 			}
 			return clone;
 		}
@@ -94,11 +94,11 @@ internal class DocumentView : ProxyWrapper
 		}
 		
 		public void WriteBooleans(bool[] values){
-			if (g != null){
-				g.a(values);
+			if (valueAxis != null){
+				valueAxis.a(values);
 			}
-			if (fmt != null){
-				((AxisCore)fmt).a(values);
+			if (categoryAxis != null){
+				((AxisCore)categoryAxis).a(values);
 			}
 			if (counter != null){
 				counter.a(values);
@@ -157,9 +157,9 @@ internal class DocumentView : ProxyWrapper
 				SerialPart part = (SerialPart)records[index];
 				SerialPart.PartKind kind = part.g();
 				if (kind == SerialPart.PartKind.b){
-					g = new ChartControl(Owner(), this, records, ref index, stateFlags.f() == 0);
+					valueAxis = new ChartControl(Owner(), this, records, ref index, stateFlags.f() == 0);
 				}else if (kind == SerialPart.PartKind.a){
-					fmt = new PageRenderer(Owner(), this, records, ref index, stateFlags.f() == 0);
+					categoryAxis = new PageRenderer(Owner(), this, records, ref index, stateFlags.f() == 0);
 				}else if(kind == SerialPart.PartKind.c){
 					counter = new Counter(Owner(), this, records, ref index, stateFlags.f() == 0);
 				}else{
@@ -198,13 +198,13 @@ internal class DocumentView : ProxyWrapper
 				switch (kind){
 					
 					case Encoding2.Dashed2b:
-						if (fmt != null){
-							fmt.b(options);
+						if (categoryAxis != null){
+							categoryAxis.b(options);
 						}
 						break;
 					case Encoding2.Dotted2b:
-						if (g != null){
-							g.b(options);
+						if (valueAxis != null){
+							valueAxis.b(options);
 						}
 						break;
 					case Encoding2.Double2:
@@ -230,20 +230,20 @@ internal class DocumentView : ProxyWrapper
 				if (interval != null){
 					items.AddItem((IArchiveWriter)(RecordBase2)interval.Clone());
 				}
-				if (fmt != null){
-					((AxisCore)fmt).a(items);
+				if (categoryAxis != null){
+					((AxisCore)categoryAxis).a(items);
 				}
-				if (g != null){
-					g.a(items);
+				if (valueAxis != null){
+					valueAxis.a(items);
 				}
 				if (counter != null && stateFlags.f() == 0 && mapped){
 					counter.a(items);
 				}
-				if (fmt != null){
-					fmt.f(items);
+				if (categoryAxis != null){
+					categoryAxis.f(items);
 				}
-				if (g != null){
-					g.f(items);
+				if (valueAxis != null){
+					valueAxis.f(items);
 				}
 				if (counter != null && stateFlags.f() == 0 && mapped){
 					counter.f(items);
@@ -268,11 +268,11 @@ internal class DocumentView : ProxyWrapper
 		}
 		
 		public void ApplyIndices(int[] indices){
-			if (g != null){
-				g.a(indices);
+			if (valueAxis != null){
+				valueAxis.a(indices);
 			}
-			if (fmt != null){
-				((AxisCore)fmt).a(indices);
+			if (categoryAxis != null){
+				((AxisCore)categoryAxis).a(indices);
 			}
 			if (this.counter != null){
 				this.counter.a(indices);
@@ -284,11 +284,11 @@ internal class DocumentView : ProxyWrapper
 			stateFlags.a(1);
 			interval =  (IntervalRecord)RecordFactory2.Create(RecordKind2.bc);
 			if (createParts){
-				if (fmt == null){
-					fmt = new PageRenderer(Owner(), this, BindingMode.a, false);
+				if (categoryAxis == null){
+					categoryAxis = new PageRenderer(Owner(), this, BindingMode.a, false);
 				}
-				if (g == null){
-					g = new ChartControl(Owner(), this, BindingMode.b, false);
+				if (valueAxis == null){
+					valueAxis = new ChartControl(Owner(), this, BindingMode.b, false);
 				}
 			}
 		}
@@ -296,13 +296,13 @@ internal class DocumentView : ProxyWrapper
 		[SpecialName]
 		public PageRenderer Renderer()
 		{
-			return fmt;
+			return categoryAxis;
 		}
 		
 		[SpecialName]
 		public void SetRenderer(PageRenderer renderer)
 		{
-			fmt = renderer;
+			categoryAxis = renderer;
 		}
 		
 		[SpecialName]
@@ -348,12 +348,12 @@ internal class DocumentView : ProxyWrapper
 		
 		[SpecialName]
 		public ChartControl GetOwnerProxy(){
-			return g;
+			return valueAxis;
 		}
 		
 		[SpecialName]
 		public void SetController(ChartControl controller)
 		{
-			g = controller;
+			valueAxis = controller;
 		}
 	}

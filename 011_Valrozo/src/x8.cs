@@ -1,20 +1,20 @@
 /// <summary>
 /// The base of a writer that puts data into a record longer than one record holds (<see cref="ItemBase"/>),
-/// such as <see cref="BlockWriter"/>. A subclass writes the data of the current record with <c>fnw.a(fnu, ...)</c>
+/// such as <see cref="BlockWriter"/>. A subclass writes the data of the current record with <c>targetRecord.a(recordPosition, ...)</c>
 /// and <c>d(count)</c>; <c>f()</c> begins a continuing record and <c>d()</c> ends it: the first record's data
-/// stays the payload of <see cref="fnw"/>, each continuing record goes to its continueRecords, with the kind
+/// stays the payload of <see cref="targetRecord"/>, each continuing record goes to its continueRecords, with the kind
 /// given to <c>b(kind)</c>.
 /// </summary>
 internal abstract class x8
 {
 	/// <summary>The record the data goes to.</summary>
-	protected readonly ItemBase fnw;
+	protected readonly ItemBase targetRecord;
 
 	/// <summary>The write position in the data of the current record.</summary>
-	protected int fnu;
+	protected int recordPosition;
 
 	/// <summary>The most data a continuing record holds after its header.</summary>
-	protected int fnt;
+	protected int chunkCapacity;
 
 	private RecordKind2 nextKind = RecordKind2.b1;
 
@@ -24,8 +24,8 @@ internal abstract class x8
 
 	protected x8(ItemBase owner)
 	{
-		this.fnw = owner;
-		this.fnt = this.ChunkSize();
+		this.targetRecord = owner;
+		this.chunkCapacity = this.ChunkSize();
 	}
 
 	/// <summary>Writes the data; returns the number of continuing records begun.</summary>
@@ -40,7 +40,7 @@ internal abstract class x8
 	/// <summary>The kind of the first record.</summary>
 	protected void a(RecordKind2 kind)
 	{
-		this.fnw.SetRecordType((int)kind);
+		this.targetRecord.SetRecordType((int)kind);
 	}
 
 	/// <summary>The kind of the continuing records.</summary>
@@ -52,12 +52,12 @@ internal abstract class x8
 	/// <summary>Whether <paramref name="count"/> more bytes overflow the current record.</summary>
 	protected bool b(int count)
 	{
-		return this.fnu + count > 8224;
+		return this.recordPosition + count > 8224;
 	}
 
 	protected void d(int count)
 	{
-		this.fnu += count;
+		this.recordPosition += count;
 	}
 
 	/// <summary>Begins a continuing record.</summary>
@@ -65,15 +65,15 @@ internal abstract class x8
 	{
 		if (this.first == null)
 		{
-			byte[] data = this.fnw.a4();
-			this.first = new byte[this.fnu];
+			byte[] data = this.targetRecord.a4();
+			this.first = new byte[this.recordPosition];
 			if (data != null)
 			{
-				System.Buffer.BlockCopy(data, 0, this.first, 0, System.Math.Min(this.fnu, data.Length));
+				System.Buffer.BlockCopy(data, 0, this.first, 0, System.Math.Min(this.recordPosition, data.Length));
 			}
 		}
-		this.fnw.b(null);
-		this.fnu = 0;
+		this.targetRecord.b(null);
+		this.recordPosition = 0;
 		this.open = true;
 	}
 
@@ -84,15 +84,15 @@ internal abstract class x8
 		{
 			return;
 		}
-		byte[] data = new byte[this.fnu];
-		System.Buffer.BlockCopy(this.fnw.a4(), 0, data, 0, this.fnu);
+		byte[] data = new byte[this.recordPosition];
+		System.Buffer.BlockCopy(this.targetRecord.a4(), 0, data, 0, this.recordPosition);
 		BinaryRecord record = new BinaryRecord();
 		record.SetRecordType((int)this.nextKind);
 		record.a(data);
 		record.a(data.Length);
-		this.fnw.continueRecords.Add(record);
-		this.fnw.b(this.first);
-		this.fnu = this.first.Length;
+		this.targetRecord.continueRecords.Add(record);
+		this.targetRecord.b(this.first);
+		this.recordPosition = this.first.Length;
 		this.open = false;
 	}
 }
