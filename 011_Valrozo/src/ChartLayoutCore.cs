@@ -968,34 +968,26 @@ internal class ChartLayoutCore : ProxyWrapper, IDeepCopyable
 	}
 
 	/// <summary>The left column of the anchor (0-based) and its offset.</summary>
-	internal int ej() { return this.anchor.FirstIndex(); }
-	internal int e7() { return this.anchor.SecondIndex(); }
+	internal int GetFromColumn() { return this.anchor.FirstIndex(); }
+	internal int GetFromColumnOffset() { return this.anchor.SecondIndex(); }
 	/// <summary>The top row of the anchor and its offset.</summary>
-	internal int fg() { return this.anchor.OffsetX(); }
-	internal int em() { return this.anchor.OffsetY(); }
+	internal int GetFromRow() { return this.anchor.OffsetX(); }
+	internal int GetFromRowOffset() { return this.anchor.OffsetY(); }
 	/// <summary>The right column of the anchor and its offset.</summary>
-	internal int e5() { return this.anchor.RangeStart(); }
-	internal int fc() { return this.anchor.RangeEnd(); }
+	internal int GetToColumn() { return this.anchor.RangeStart(); }
+	internal int GetToColumnOffset() { return this.anchor.RangeEnd(); }
 	/// <summary>The bottom row of the anchor and its offset.</summary>
-	internal int ec() { return this.anchor.SizeX(); }
-	internal int e6() { return this.anchor.SizeY(); }
+	internal int GetToRow() { return this.anchor.SizeX(); }
+	internal int GetToRowOffset() { return this.anchor.SizeY(); }
 
-	internal int GetFromColumn() { return this.ej(); }
-	internal int GetFromColumnOffset() { return this.e7(); }
-	internal int GetFromRow() { return this.fg(); }
-	internal int GetFromRowOffset() { return this.em(); }
-	internal int GetToColumn() { return this.e5(); }
-	internal int GetToColumnOffset() { return this.fc(); }
-	internal int GetToRow() { return this.ec(); }
-	internal int GetToRowOffset() { return this.e6(); }
-	internal int GetLeftColumn() { return this.ej(); }
-	internal int GetLeftOffset() { return this.e7(); }
-	internal int GetTopRow() { return this.fg(); }
-	internal int GetTopOffset() { return this.em(); }
-	internal int GetRightColumn() { return this.e5(); }
-	internal int GetRightOffset() { return this.fc(); }
-	internal int GetBottomRow() { return this.ec(); }
-	internal int GetBottomOffset() { return this.e6(); }
+	internal int GetLeftColumn() { return this.GetFromColumn(); }
+	internal int GetLeftOffset() { return this.GetFromColumnOffset(); }
+	internal int GetTopRow() { return this.GetFromRow(); }
+	internal int GetTopOffset() { return this.GetFromRowOffset(); }
+	internal int GetRightColumn() { return this.GetToColumn(); }
+	internal int GetRightOffset() { return this.GetToColumnOffset(); }
+	internal int GetBottomRow() { return this.GetToRow(); }
+	internal int GetBottomOffset() { return this.GetToRowOffset(); }
 
 	/// <summary>The anchor cells, 1-based.</summary>
 	public int Left { get { return this.anchor.FirstIndex() + 1; } }

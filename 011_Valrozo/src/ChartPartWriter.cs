@@ -43,8 +43,8 @@ internal class ChartPartWriter : ElementSerializer
         string lo_ChartUri;
         string lo_RelationId = this.WriteChartContent(A_2, lo_Chart, out lo_ChartUri);
         A_0.WriteStartElement("cx", "chartSpace");
-        this.b(A_0, "a", A_1.ej(), A_1.e7(), A_1.fg(), A_1.em(), (Worksheet)A_1.e9(), "c");
-        this.b(A_0, "a", A_1.e5(), A_1.fc(), A_1.ec(), A_1.e6(), (Worksheet)A_1.e9(), "c");
+        this.b(A_0, "a", A_1.GetFromColumn(), A_1.GetFromColumnOffset(), A_1.GetFromRow(), A_1.GetFromRowOffset(), (Worksheet)A_1.e9(), "c");
+        this.b(A_0, "a", A_1.GetToColumn(), A_1.GetToColumnOffset(), A_1.GetToRow(), A_1.GetToRowOffset(), (Worksheet)A_1.e9(), "c");
         this.WriteAnchor(A_0, lo_ChartArray, lo_RelationId, A_2);
         A_0.WriteEndElement();
         A_2.WriteRelationFile(lo_Chart.GetExtras(), lo_ChartUri.Substring(1));

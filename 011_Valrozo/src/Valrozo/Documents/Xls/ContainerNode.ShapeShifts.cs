@@ -16,7 +16,7 @@ namespace Valrozo.Documents.Xls
 				{
 					continue;
 				}
-				int last = rows ? shape.ec() : shape.e5();
+				int last = rows ? shape.GetToRow() : shape.GetToColumn();
 				if (last >= index - 1 && last + count >= limit)
 				{
 					return false;

@@ -12,26 +12,26 @@ namespace Valrozo.Documents.Xls
 
     public int BottomRow
     {
-      get => _chart.ec();
+      get => _chart.GetToRow();
       // Some setters cast to ChartLayoutCore, so the wrapped chart must also be one of those.
       set => ((ChartLayoutCore) _chart).s(value);
     }
 
     public int LeftColumn
     {
-      get => _chart.ej();
+      get => _chart.GetFromColumn();
       set => ((ChartLayoutCore) _chart).j(value);
     }
 
     public int RightColumn
     {
-      get => _chart.e5();
+      get => _chart.GetToColumn();
       set => _chart.m(value);
     }
 
     public int TopRow
     {
-      get => _chart.fg();
+      get => _chart.GetFromRow();
       // Both TopRow and IsMoveWithCell call the core method r, one with an int and one with a
       // bool, so the argument type chooses the overload.
       set => _chart.r(value);
