@@ -513,7 +513,7 @@ internal abstract class AxisCore : ProxyWrapper, IDocumentState
 
 	private Document2 GetDocument()
 	{
-		return this.chart == null ? (Document2)GetAs(typeof(Document2)) : this.chart.hz();
+		return this.chart == null ? (Document2)GetAs(typeof(Document2)) : this.chart.GetOwnerWorkbook();
 	}
 
 	/// <summary>The font of the tick labels.</summary>

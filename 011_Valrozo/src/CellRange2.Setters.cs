@@ -436,13 +436,13 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 		if (this.GetSheetObject() == (object)worksheet)
 			return;
 		engine = worksheet;
-		sheet = worksheet.hz();
+		sheet = worksheet.GetOwnerWorkbook();
 	}
 
 	private void AttachOwner(object owner)
 	{
 		engine = owner as Worksheet;
-		sheet = engine.hz();
+		sheet = engine.GetOwnerWorkbook();
 	}
 
 	public void SetRowHeight(double height, bool custom)

@@ -7,19 +7,19 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 {
 	private void PushBoundsToGrid()
 	{
-		if (this.engine.hq() > this.TopRow() || this.engine.hq() == -1)
+		if (this.engine.UsedFirstRow() > this.TopRow() || this.engine.UsedFirstRow() == -1)
 		{
 			this.engine.ay(this.TopRow());
 		}
-		if (this.engine.he() < this.GetRowStart())
+		if (this.engine.UsedLastRow() < this.GetRowStart())
 		{
 			this.engine.aw(this.GetRowStart());
 		}
-		if (this.engine.hi() > this.LeftColumn() || this.engine.hi() == int.MaxValue)
+		if (this.engine.UsedFirstColumn() > this.LeftColumn() || this.engine.UsedFirstColumn() == int.MaxValue)
 		{
 			this.engine.ax(this.LeftColumn());
 		}
-		if (this.engine.gd() < this.GetColumnEnd() || this.engine.gd() == int.MaxValue)
+		if (this.engine.UsedLastColumn() < this.GetColumnEnd() || this.engine.UsedLastColumn() == int.MaxValue)
 		{
 			this.engine.@as(this.GetColumnEnd());
 		}

@@ -249,7 +249,7 @@ internal partial class CellStore
 	/// <summary>Last row that holds a cell in the columns from <paramref name="firstColumn"/> to <paramref name="lastColumn"/>.</summary>
 	internal int UpperBound(int firstColumn, int lastColumn)
 	{
-		for (int row = this.worksheet.he(); row >= 1; row--)
+		for (int row = this.worksheet.UsedLastRow(); row >= 1; row--)
 		{
 			if (this.HasCellIn(row, row, firstColumn, lastColumn))
 			{
@@ -262,7 +262,7 @@ internal partial class CellStore
 	/// <summary>First row that holds a cell in the columns from <paramref name="firstColumn"/> to <paramref name="lastColumn"/>.</summary>
 	internal int UpperLimit(int firstColumn, int lastColumn)
 	{
-		int last = this.worksheet.he();
+		int last = this.worksheet.UsedLastRow();
 		for (int row = 1; row <= last; row++)
 		{
 			if (this.HasCellIn(row, row, firstColumn, lastColumn))

@@ -88,7 +88,7 @@ internal class DocumentView : ProxyWrapper
 			Host().GetActiveUnit().listPair = pair;
 			Host().GetPairedUnit().listPair = pair;
 			
-			if (!HostProvider.hz().@as()){
+			if (!HostProvider.GetOwnerWorkbook().@as()){
 				pair.PrimaryList().b(new ChartKindNames(Owner(), pair.PrimaryList()));
 			}	
 		}

@@ -306,7 +306,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
             throw new System.ArgumentNullException("wb");
         }
 
-        this.document = this.worksheet.hz();
+        this.document = this.worksheet.GetOwnerWorkbook();
     }
 
     public void NotifyEntries(int value)

@@ -266,7 +266,7 @@ internal class NodeCollection3 : ObservableList
     [System.Runtime.CompilerServices.SpecialName]
     public Document2 Container()
     {
-        return this.worksheet.hz();
+        return this.worksheet.GetOwnerWorkbook();
     }
 
     [System.Runtime.CompilerServices.SpecialName]

@@ -598,7 +598,7 @@ internal class ReportRenderer
         var start = range.FirstColumn();
         var column = start;
         var sheet = range.GetWorksheet();
-        var lastColumn = sheet.hz().ColumnCount();
+        var lastColumn = sheet.GetOwnerWorkbook().ColumnCount();
         var size = sheet.a(range, false, false);
         var width = columns.b(start);
         var textWidth = (int)size.Width;

@@ -65,7 +65,7 @@ internal class SeriesCollection : ObservableList, ISeriesCollection, IValueConve
         }
         this.List.Add(A_0);
         A_0.e(this.List.Count - 1);
-        if (!this.chart.hz().@as())
+        if (!this.chart.GetOwnerWorkbook().@as())
         {
             A_0.a(A_0.ax());
         }

@@ -291,7 +291,7 @@ internal class SeriesItem : ProxyWrapper, IValueConverter
 	public Document2 al()
 	{
 		ChartSeries chart = this.ab();
-		return chart != null ? chart.hz() : (Document2)GetAs(typeof(Document2));
+		return chart != null ? chart.GetOwnerWorkbook() : (Document2)GetAs(typeof(Document2));
 	}
 
 	public Document2 GetDocument()

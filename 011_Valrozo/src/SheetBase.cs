@@ -352,7 +352,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 		return this.ownerWorkbook;
 	}
 
-	internal Document2 hz()
+	internal Document2 GetOwnerWorkbook()
 	{
 		return this.ownerWorkbook;
 	}

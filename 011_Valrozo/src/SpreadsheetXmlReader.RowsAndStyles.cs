@@ -12,7 +12,7 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 		bool adjust = false;
 		int span = 0;
 		double height = sheet.cp();
-		int styleIndex = sheet.hz().GetDefaultStyleIndex();
+		int styleIndex = sheet.GetOwnerWorkbook().GetDefaultStyleIndex();
 		int cellIndex = 0;
 		bool packed;
 
@@ -33,8 +33,8 @@ internal partial class SpreadsheetXmlReader : ProxyWrapper
 			record.SetCompressed(true);
 			record.SetSectionIndex((ushort)styleIndex);
 			record.SetPacked(packed);
-			if (sheet.hq() < 0 || sheet.hq() > current) { sheet.ay(current); }
-			if (sheet.he() < current) { sheet.aw(current); }
+			if (sheet.UsedFirstRow() < 0 || sheet.UsedFirstRow() > current) { sheet.ay(current); }
+			if (sheet.UsedLastRow() < current) { sheet.aw(current); }
 		}
 
 		xml.MoveToElement();

@@ -82,8 +82,8 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
         this.Refresh();
         last = -1;
         first = -1;
-        int end = he();
-        for (int column = this.hq(); column <= end; column++) {
+        int end = UsedLastRow();
+        for (int column = this.UsedFirstRow(); column <= end; column++) {
             long key = CellRange2.ToLinearIndex(row, column);
             if (!cellStore.i(key)) {
                 continue;

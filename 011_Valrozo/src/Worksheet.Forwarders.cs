@@ -64,10 +64,10 @@ internal partial class Worksheet
 		set { this.maxUsedColumn = value; }
 	}
 
-	internal int hq() { return this.minUsedRow; }
-	internal int he() { return base.maxUsedRow; }
-	internal int hi() { return this.minUsedColumn; }
-	internal int gd() { return this.maxUsedColumn; }
+	internal int UsedFirstRow() { return this.minUsedRow; }
+	internal int UsedLastRow() { return base.maxUsedRow; }
+	internal int UsedFirstColumn() { return this.minUsedColumn; }
+	internal int UsedLastColumn() { return this.maxUsedColumn; }
 	internal void ay(int row) { this.minUsedRow = row; }
 	internal void aw(int row) { base.maxUsedRow = row; }
 	internal void ax(int column) { this.minUsedColumn = column; }

@@ -43,7 +43,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			}
 			Rectangle[] rectangles = new Rectangle[1]
 			{
-				Rectangle.FromLTRB(start - 1, hq() - 1, start + count - 1, he() - 1)
+				Rectangle.FromLTRB(start - 1, UsedFirstRow() - 1, start + count - 1, UsedLastRow() - 1)
 			};
 			Rows.RemoveMatching(rectangles);
 			if (CellValues != null)
@@ -115,7 +115,7 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 			first = start + count;
 			Rectangle[] rectangles = new Rectangle[1]
 			{
-				Rectangle.FromLTRB(hi() - 1, start - 1, gd() - 1, start + count - 2)
+				Rectangle.FromLTRB(UsedFirstColumn() - 1, start - 1, UsedLastColumn() - 1, start + count - 2)
 			};
 			Rows.RemoveMatching(rectangles);
 			if (first <= last)

@@ -307,19 +307,19 @@ internal partial class Worksheet : SheetBase, ICellSource, IRangeSource, IActiva
 		}
 		GetSnapshot((int)header.q(), true).a(header, h9().f());
 		int num = header.q() + 1;
-		if (num < hq())
+		if (num < UsedFirstRow())
 		{
 			ay(num);
 		}
-		if (num > he())
+		if (num > UsedLastRow())
 		{
 			aw(num);
 		}
-		if (hi() == int.MaxValue)
+		if (UsedFirstColumn() == int.MaxValue)
 		{
 			ax(0);
 		}
-		if (gd() == int.MaxValue)
+		if (UsedLastColumn() == int.MaxValue)
 		{
 			@as(1);
 		}

@@ -147,7 +147,7 @@ internal partial class XmlModelReader {
             }
             else if (name == Module.Decode("", 13)) {
                 IWorkbookLink link = new ResolvedServices(frame.ai(), frame.c(), frame.a() as IFillHost);
-                XmlHelper.ReadContainer(reader, link, series.hz().GetPackage(), registry);
+                XmlHelper.ReadContainer(reader, link, series.GetOwnerWorkbook().GetPackage(), registry);
             }
             else if (name == Module.Decode("", 13)) {
                 series.SetIndex(XmlHelper.ReadIntElement(reader));
@@ -460,7 +460,7 @@ internal partial class XmlModelReader {
                         attributes.q(true);
                         attributes.g(true);
                         ResolvedServices services = new ResolvedServices(attributes.bo(), attributes.b6(), attributes.q() as IFillHost);
-                        DocumentPackage package = item.ab().hz().GetPackage();
+                        DocumentPackage package = item.ab().GetOwnerWorkbook().GetPackage();
                         XmlHelper.ReadContainer(reader, services, package, registry);
                     }
                     else {

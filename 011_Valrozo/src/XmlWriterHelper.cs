@@ -97,7 +97,7 @@ internal class XmlWriterHelper
         this.WriteBindingKind(Writer, Axis);
         this.WriteGridLines(Writer, Axis);
         if (Axis.Title() != null)
-            ChartXmlWriter.WriteTemplateElement(Writer, Axis.Layout(), Series.hz(), Registry);
+            ChartXmlWriter.WriteTemplateElement(Writer, Axis.Layout(), Series.GetOwnerWorkbook(), Registry);
         this.WriteHeader(Writer, Axis);
         this.WriteItemMode(Writer, Module.Decode("", Index), Axis.Alignment());
         this.WriteItemMode(Writer, Module.Decode("", Index), Axis.Padding());
@@ -249,7 +249,7 @@ internal class XmlWriterHelper
             throw new ArgumentNullException(Module.Decode("", Index));
         if (Axis == null)
             throw new ArgumentNullException(Module.Decode("", Index));
-        Document = Axis.c4().hz();
+        Document = Axis.c4().GetOwnerWorkbook();
         if (Axis.IsVisible())
             this.WriteGridLine(Writer, Axis.Origin(), Module.Decode("", Index), Document);
         if (Axis.IsLocked())
@@ -342,7 +342,7 @@ internal class XmlWriterHelper
         Writer.WriteEndElement();
         Writer.WriteStartElement(Module.Decode("", Index), Module.Decode("", Index));
         Writer.WriteStartElement(Module.Decode("", Index), Module.Decode("", Index));
-        ChartXmlWriter.WriteCellContent(Writer, Axis.Shadow(), Module.Decode("", Index), Axis.c4().hz());
+        ChartXmlWriter.WriteCellContent(Writer, Axis.Shadow(), Module.Decode("", Index), Axis.c4().GetOwnerWorkbook());
         Writer.WriteEndElement();
         Writer.WriteEndElement();
         Writer.WriteEndElement();

@@ -20,7 +20,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		this.firstIndex = -1;
 		this.lastIndex = -1;
 		this.worksheet = worksheet;
-		this.context = worksheet.hz();
+		this.context = worksheet.GetOwnerWorkbook();
 		this.length = length;
 	}
 
@@ -30,7 +30,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		this.lastIndex = -1;
 		this.length = source.length;
 		this.worksheet = worksheet;
-		this.context = worksheet.hz();
+		this.context = worksheet.GetOwnerWorkbook();
 		if (copyCells) {
 			this.firstIndex = source.firstIndex;
 			this.lastIndex = source.lastIndex;

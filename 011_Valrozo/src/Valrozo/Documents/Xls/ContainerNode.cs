@@ -415,7 +415,7 @@ namespace Valrozo.Documents.Xls
 
 		public Document2 GetDocumentSettings()
 		{
-			return document.hz();
+			return document.GetOwnerWorkbook();
 		}
 
 		public Worksheet AsTextDocument()

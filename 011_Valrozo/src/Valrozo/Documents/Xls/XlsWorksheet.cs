@@ -33,10 +33,10 @@ namespace Valrozo.Documents.Xls
 				table.Columns.Add(col.FormatAddress(), typeof(object));
 			}
 
-			for (int rowIndex = this._sheet.hq(); rowIndex <= this._sheet.he(); rowIndex++)
+			for (int rowIndex = this._sheet.UsedFirstRow(); rowIndex <= this._sheet.UsedLastRow(); rowIndex++)
 			{
 				DataRow row = table.NewRow();
-				for (int col = this._sheet.hi(); col <= this._sheet.gd(); col++)
+				for (int col = this._sheet.UsedFirstColumn(); col <= this._sheet.UsedLastColumn(); col++)
 					row[col - 1] = this._sheet.GetRangeByPoint(rowIndex,col).GetValue();
 				table.Rows.Add(row);
 			}
