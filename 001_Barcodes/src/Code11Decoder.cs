@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Text;
 
-internal class Code11Decoder : TileRenderer
+internal class Code11Decoder : SymbolDecoder
 {
 	private static readonly int stopCode;
 
@@ -19,11 +19,11 @@ internal class Code11Decoder : TileRenderer
 
 	private static readonly int elementCount;
 
-	internal static TileRenderer[] Create(RenderContext context)
+	internal static SymbolDecoder[] Create(ScanSource context)
 	{
-		return new TileRenderer[1]
+		return new SymbolDecoder[1]
 		{
-			new Code11Decoder(context.bm())
+			new Code11Decoder(context.CheckCharacters)
 		};
 	}
 
@@ -68,10 +68,10 @@ internal class Code11Decoder : TileRenderer
 	{
 	}
 
-	internal override void Prepare(RenderContext context)
+	internal override void Prepare(ScanSource context)
 	{
 		this.values = new DigitList();
-		this.twoCheckDigits = context.bm();
+		this.twoCheckDigits = context.CheckCharacters;
 		this.quietZoneScale = 1;
 	}
 

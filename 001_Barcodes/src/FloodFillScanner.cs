@@ -12,7 +12,7 @@ internal class FloodFillScanner
     private int threshold;
     private int height;
     private byte[,] cells;
-    private RenderContext context;
+    private ScanSource context;
     private byte[][] visited;
     private int width;
     private PointList regions;
@@ -20,7 +20,7 @@ internal class FloodFillScanner
     private Stack pending = new Stack();
     private long sizeLimit = 64;
 
-    internal FloodFillScanner(int width, int height, RenderContext context, int threshold, Canvas canvas)
+    internal FloodFillScanner(int width, int height, ScanSource context, int threshold, ScanOptions canvas)
     {
         this.width = width;
         this.height = height;
@@ -64,7 +64,7 @@ internal class FloodFillScanner
         {
             // With gap bridging a single light pixel does not end the run, so the walk left
             // continues while either of the two pixels to the left is dark.
-            while (context.a6(x - 1, y) < threshold || context.a6(x - 2, y) < threshold)
+            while (context.GetPixelValue(x - 1, y) < threshold || context.GetPixelValue(x - 2, y) < threshold)
             {
                 x--;
             }
@@ -73,7 +73,7 @@ internal class FloodFillScanner
             {
                 // A run start needs two light pixels before it, so a one pixel gap stays inside
                 // the previous run and is not counted as a new start.
-                if (context.a6(x - 2, y) >= threshold && context.a6(x - 1, y) >= threshold && context.a6(x, y) < threshold)
+                if (context.GetPixelValue(x - 2, y) >= threshold && context.GetPixelValue(x - 1, y) >= threshold && context.GetPixelValue(x, y) < threshold)
                 {
                     if (visited[y][x] == 0)
                     {
@@ -88,14 +88,14 @@ internal class FloodFillScanner
         }
         else
         {
-            while (context.a6(x - 1, y) < threshold)
+            while (context.GetPixelValue(x - 1, y) < threshold)
             {
                 x--;
             }
 
             for (; x <= right; x++)
             {
-                if (context.a6(x - 1, y) >= threshold && context.a6(x, y) < threshold)
+                if (context.GetPixelValue(x - 1, y) >= threshold && context.GetPixelValue(x, y) < threshold)
                 {
                     if (visited[y][x] == 0)
                     {
@@ -120,10 +120,10 @@ internal class FloodFillScanner
         // Cells marked 2 lie inside a solid dark block, and the run stops at them so large dark
         // areas are not filled pixel by pixel.
         while (cells[cellRow, x / CellSize] != 2
-            && (context.a6(x, y) < threshold || (bridgeGaps && context.a6(x + 1, y) < threshold)))
+            && (context.GetPixelValue(x, y) < threshold || (bridgeGaps && context.GetPixelValue(x + 1, y) < threshold)))
         {
             visited[y][x] = 1;
-            region.a(x++, y);
+            region.AddPixel(x++, y);
         }
 
         return x - 1;
@@ -150,9 +150,9 @@ internal class FloodFillScanner
         }
     }
 
-    private int ComputeThreshold(RenderContext source, int rows, int columns, Canvas canvas)
+    private int ComputeThreshold(ScanSource source, int rows, int columns, ScanOptions canvas)
     {
-        bool histogramDone = canvas.e();
+        bool histogramDone = canvas.IsSettled();
         int solidCells = 0;
 
         for (int row = 0; row < rows; row++)
@@ -165,10 +165,10 @@ internal class FloodFillScanner
             int column = 0;
             for (int x = 0; x < width; x++)
             {
-                int value = source.a6(x, y);
+                int value = source.GetPixelValue(x, y);
                 if (!histogramDone)
                 {
-                    canvas.aog[value]++;
+                    canvas.Histogram[value]++;
                 }
 
                 if (value < threshold)
@@ -223,25 +223,25 @@ internal class FloodFillScanner
             }
         }
 
-        if (canvas.e())
+        if (canvas.IsSettled())
         {
             return threshold;
         }
 
-        canvas.b();
-        if (!canvas.d())
+        canvas.Settle();
+        if (!canvas.HasThreshold())
         {
             return threshold;
         }
 
         // When the canvas gives back the same threshold, the cell marks already match it and no
         // second pass is needed.
-        if (canvas.a(threshold) == threshold)
+        if (canvas.GetThreshold(threshold) == threshold)
         {
             return threshold;
         }
 
-        threshold = canvas.a(threshold);
+        threshold = canvas.GetThreshold(threshold);
         // The cell marks came from the old threshold, so they are cleared before the recursive
         // pass rebuilds them with the new one.
         for (int row = 0; row < rows; row++)
@@ -262,17 +262,17 @@ internal class FloodFillScanner
     {
         // The start point must have a dark pixel to its left; otherwise no nested region is looked
         // for.
-        if (this.context.a6(x - 1, y) >= threshold)
+        if (this.context.GetPixelValue(x - 1, y) >= threshold)
         {
             return false;
         }
 
-        while (this.context.a6(x - 1, y) < threshold)
+        while (this.context.GetPixelValue(x - 1, y) < threshold)
         {
             x--;
         }
 
-        DrawRectangle bounds = region.e().b();
+        DrawRectangle bounds = region.GetFrame().GetBounds();
         // The region bounds can reach past the image, so they are clipped before visited flags are
         // reset inside them.
         if (bounds.Y < 0 || bounds.Y + bounds.Height >= height || bounds.X < 0 || bounds.X + bounds.Width >= width)
@@ -303,13 +303,13 @@ internal class FloodFillScanner
         // The inner region counts as nested only if both of its measures fall between a quarter
         // and three quarters of the region's; for example, with a region value of 100 the inner
         // value must lie in 25..74.
-        return inner.j() < 3 * region.j() / 4
-            && inner.h() < 3 * region.h() / 4
-            && inner.j() >= region.j() / 4
-            && inner.h() >= region.h() / 4;
+        return inner.Width() < 3 * region.Width() / 4
+            && inner.Height() < 3 * region.Height() / 4
+            && inner.Width() >= region.Width() / 4
+            && inner.Height() >= region.Height() / 4;
     }
 
-    private void Scan(long limit, RenderContext source, int rows, int columns)
+    private void Scan(long limit, ScanSource source, int rows, int columns)
     {
         Candidate candidate = null;
         RangeIndex index = new RangeIndex(0, width, height);
@@ -322,7 +322,7 @@ internal class FloodFillScanner
             int previous = 255;
             for (int x = 0; x < width; x++)
             {
-                int value = source.a6(x, y);
+                int value = source.GetPixelValue(x, y);
                 if (previous >= threshold && value < threshold && visited[y][x] == 0)
                 {
                     if (candidate == null)
@@ -341,13 +341,13 @@ internal class FloodFillScanner
 
                     // When this call returns false the same candidate is reused for the next run,
                     // after c() is called on it.
-                    if (candidate.a(limit, this.regions))
+                    if (candidate.TryAccept(limit, this.regions))
                     {
                         candidate = null;
                     }
                     else
                     {
-                        candidate.c();
+                        candidate.Clear();
                     }
 
                     index.Reset();

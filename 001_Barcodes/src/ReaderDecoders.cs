@@ -11,7 +11,7 @@ using ZXing.Common;
 /// start and stop guards of the engine, and the line traced between them is decoded again in
 /// TryFit, so the placement gathers the readings of all lines.
 /// </summary>
-internal abstract class RowReaderDecoder : TileRenderer
+internal abstract class RowReaderDecoder : SymbolDecoder
 {
     private long flags;
 
@@ -21,7 +21,7 @@ internal abstract class RowReaderDecoder : TileRenderer
     /// <summary>Decoder flags of the symbology read for the given reader mask.</summary>
     protected abstract long FlagsFor(long limit);
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         flags = FlagsFor(context.GetFlags());
     }
@@ -150,7 +150,7 @@ internal abstract class RowReaderDecoder : TileRenderer
 }
 
 /// <summary>
-/// Code 128 decoder (ZXing.Net's Code128Reader). Run is the preparation of each scan; c() makes
+/// Code 128 decoder (ZXing.Net's Code128Reader). Run is the preparation of each scan; EnableGs1() makes
 /// the decoder read GS1-128: the leading FNC1 is required and later ones become the group
 /// separator.
 /// </summary>
@@ -158,17 +158,17 @@ internal class StepBase : RowReaderDecoder
 {
     private bool gs1;
 
-    internal override void Prepare(RenderContext context)
+    internal override void Prepare(ScanSource context)
     {
         Run(context);
     }
 
-    internal virtual void Run(RenderContext context)
+    internal virtual void Run(ScanSource context)
     {
         base.Prepare(context);
     }
 
-    internal void c()
+    internal void EnableGs1()
     {
         gs1 = true;
     }
@@ -306,9 +306,9 @@ internal class MSIDecoder : RowReaderDecoder
 /// QR Code decoder: locates and decodes the symbols of the whole image with ZXing.Net's
 /// QRCodeReader and adds a placement framed by the finder patterns for each.
 /// </summary>
-internal class QRCodeDecoder : TileRenderer
+internal class QRCodeDecoder : SymbolDecoder
 {
-    internal override void Prepare(RenderContext context) { }
+    internal override void Prepare(ScanSource context) { }
     internal override long GetFlags() { return 131072L; }
     internal override double Measure() { return 0; }
     internal override double Weight() { return 0; }
@@ -318,11 +318,11 @@ internal class QRCodeDecoder : TileRenderer
     internal override bool TryFit(int count, int[] runs, Segment first, Segment second) { return false; }
     internal override int ComputeSpan(int x, int y, int count, int[] runs, int angle, int threshold) { return int.MaxValue; }
 
-    internal override void RenderFrame(RenderContext context, Orientation2 orientation, int[] widths, SegmentList results)
+    internal override void RenderFrame(ScanSource context, Orientation2 orientation, int[] widths, PlacementList results)
     {
     }
 
-    internal override void PrepareScan(RenderContext context, int[] thresholds, RegionSet regions, Canvas canvas)
+    internal override void PrepareScan(ScanSource context, int[] thresholds, RegionSet regions, ScanOptions canvas)
     {
         int width = context.GetImageWidth();
         int height = context.GetImageHeight();

@@ -6,9 +6,9 @@ using Valrozo.Barcodes;
 
 /// <summary>
 /// What a decoder reads from: the image, its pixel reader and the scan settings. The scanner
-/// (BitmapBarcodeScanner) implements it; the short names are the ones the decoders call.
+/// (BitmapBarcodeScanner) implements it.
 /// </summary>
-internal abstract class RenderContext
+internal abstract class ScanSource
 {
     internal abstract int GetPixelValue(int x, int y);
     internal abstract Color GetBackColor();
@@ -24,7 +24,7 @@ internal abstract class RenderContext
     internal abstract Orientation GetMode();
     internal abstract int GetImageWidth();
     internal abstract int GetImageHeight();
-    internal abstract Canvas GetScanOptions();
+    internal abstract ScanOptions GetScanOptions();
     internal abstract ResultHandler GetResultHandler();
     internal abstract bool IsPartial();
     internal abstract int GetSampleStep();
@@ -32,15 +32,6 @@ internal abstract class RenderContext
     internal abstract void SetResultHandler(ResultHandler handler);
     internal abstract bool IsComplete();
 
-    internal int a6(int x, int y) { return GetPixelValue(x, y); }
-    internal Bitmap be() { return GetSourceBitmap(); }
-    internal PixelReader bg() { return GetPixelSource(); }
-    internal Rectangle bf() { return GetScanRegion(); }
-    internal int bi() { return GetImageWidth(); }
-    internal int bj() { return GetImageHeight(); }
-    internal int bb() { return GetBitmapWidth(); }
-    internal int ba() { return GetBitmapHeight(); }
-    internal long bo() { return GetEvaluationLimit(); }
     internal Bitmap Image() { return GetSourceBitmap(); }
     internal PixelReader Reader() { return GetPixelSource(); }
     internal Rectangle Area() { return GetScanRegion(); }
@@ -54,7 +45,7 @@ internal abstract class RenderContext
     internal long GetFlags() { return GetEvaluationLimit(); }
 
     /// <summary>Guard runs left out of a Both pass; no reader sets any.</summary>
-    internal CellList Exclusions() { return null; }
+    internal SegmentList Exclusions() { return null; }
 
     /// <summary>Whether the codes carry check characters that the decoders verify (Code 39 and
     /// 2 of 5 check character, Code 11 second check digit); off unless set.</summary>
@@ -63,15 +54,12 @@ internal abstract class RenderContext
     /// <summary>Whether decoded postal placements keep the spans found while decoding.</summary>
     internal bool KeepSpans;
 
-    internal bool bm() { return CheckCharacters; }
-    internal bool bq() { return KeepSpans; }
-    internal int bn() { return GetSampleStep(); }
 }
 
 /// <summary>
 /// Base of the decoders that look their element widths up in a pattern table.
 /// </summary>
-internal abstract class EncoderBase : TileRenderer
+internal abstract class EncoderBase : SymbolDecoder
 {
     private readonly Hashtable patterns;
 
@@ -86,7 +74,7 @@ internal abstract class EncoderBase : TileRenderer
     /// digits (3, 2, 1, 1 gives 3211) and looked up in the pattern table. Returns the code when it
     /// lies between min and max, otherwise -1.
     /// </summary>
-    internal int a(int[] runs, int start, int count, int modules, int min, int max)
+    internal int MatchPattern(int[] runs, int start, int count, int modules, int min, int max)
     {
         int total = 0;
         for (int i = 0; i < count; i++)
@@ -130,8 +118,8 @@ internal abstract class EncoderBase : TileRenderer
         return value >= min && value <= max ? value : -1;
     }
 
-    // A decoder overrides either these names or the TileRenderer ones they stand for.
-    internal virtual void ResetState(RenderContext context) { }
+    // A decoder overrides either these names or the SymbolDecoder ones they stand for.
+    internal virtual void ResetState(ScanSource context) { }
     internal virtual long GetFormatFlags() { return 0; }
     internal virtual double GetMaxAverageVariance() { return 0; }
     internal virtual string DecodeDigitString(string text) { return text; }
@@ -142,7 +130,7 @@ internal abstract class EncoderBase : TileRenderer
     internal virtual bool UsesChecksum() { return false; }
     protected internal virtual void ValidateChecksum(WordPlacement placement) { }
 
-    internal override void Prepare(RenderContext context) { ResetState(context); }
+    internal override void Prepare(ScanSource context) { ResetState(context); }
     internal override long GetFlags() { return GetFormatFlags(); }
     internal override double Measure() { return GetMaxAverageVariance(); }
     internal override string TranslateName(string name) { return DecodeDigitString(name); }
@@ -172,24 +160,19 @@ internal enum Orientation2
 
 
 /// <summary>Placements (decoded words) found by a decoder.</summary>
-internal class SegmentList : List<WordPlacement>
+internal class PlacementList : List<WordPlacement>
 {
-    internal WordPlacement b(int index) { return this[index]; }
     internal WordPlacement ItemAt(int index) { return this[index]; }
     internal void Append(WordPlacement placement) { Add(placement); }
     internal void AddCode(WordPlacement placement) { Add(placement); }
     internal void Delete(WordPlacement placement) { Remove(placement); }
-    internal void AddItems(SegmentList placements) { AddRange(placements); }
-    internal void d(WordPlacement placement) { Add(placement); }
-    internal void c(WordPlacement placement) { Remove(placement); }
+    internal void AddItems(PlacementList placements) { AddRange(placements); }
     internal WordPlacement GetItem(int index) { return this[index]; }
 }
 
 /// <summary>Guard runs (segments) found on the scan lines.</summary>
-internal class CellList : List<Segment>
+internal class SegmentList : List<Segment>
 {
-    internal Segment b(int index) { return this[index]; }
-    internal void d(Segment segment) { Add(segment); }
     internal Segment ItemAt(int index) { return this[index]; }
     internal void Append(Segment segment) { Add(segment); }
 }
@@ -199,7 +182,6 @@ internal class DigitList : List<int>
 {
     internal DigitList() { }
     internal DigitList(int capacity) : base(capacity) { }
-    internal int a(int index) { return this[index]; }
     internal void SetValue(int index, int value) { this[index] = value; }
     internal int DigitAt(int index) { return this[index]; }
     internal int GetValue(int index) { return this[index]; }
@@ -208,9 +190,9 @@ internal class DigitList : List<int>
 /// <summary>Regions (candidates) found by a region scanner.</summary>
 internal class PointList : List<Candidate> { }
 
-internal class RegionList : List<TileRenderer>
+internal class DecoderList : List<SymbolDecoder>
 {
-    internal TileRenderer b(int index) { return this[index]; }
+    internal SymbolDecoder ItemAt(int index) { return this[index]; }
 }
 
 /// <summary>
@@ -219,11 +201,6 @@ internal class RegionList : List<TileRenderer>
 internal abstract class IProcessingStage
 {
     internal abstract void Collect(DecodeContext context);
-
-    internal void u(DecodeContext context)
-    {
-        Collect(context);
-    }
 }
 
 /// <summary>
@@ -231,17 +208,17 @@ internal abstract class IProcessingStage
 /// </summary>
 internal class DecodeContext
 {
-    private readonly RenderContext renderContext;
-    private readonly SegmentList results;
+    private readonly ScanSource source;
+    private readonly PlacementList results;
 
-    internal DecodeContext(RenderContext renderContext, SegmentList results)
+    internal DecodeContext(ScanSource source, PlacementList results)
     {
-        this.renderContext = renderContext;
+        this.source = source;
         this.results = results;
     }
 
-    internal RenderContext GetRenderContext() { return renderContext; }
-    internal SegmentList GetResults() { return results; }
+    internal ScanSource GetSource() { return source; }
+    internal PlacementList GetResults() { return results; }
 }
 
 /// <summary>
@@ -268,19 +245,19 @@ internal abstract class PipelineBase : IProcessingStage
 
 /// <summary>
 /// Locates two-dimensional symbols: the decoder scans the image for symbol regions
-/// (TileRenderer.PrepareScan) and adds a placement for each one it decodes. Line decoders
+/// (SymbolDecoder.PrepareScan) and adds a placement for each one it decodes. Line decoders
 /// locate nothing here.
 /// </summary>
-internal class LocateStage<T0> : IProcessingStage where T0 : TileRenderer, new()
+internal class LocateStage<T0> : IProcessingStage where T0 : SymbolDecoder, new()
 {
     internal override void Collect(DecodeContext context)
     {
-        RenderContext render = context.GetRenderContext();
-        TileRenderer renderer = new T0();
+        ScanSource render = context.GetSource();
+        SymbolDecoder renderer = new T0();
         renderer.Prepare(render);
-        Canvas canvas = render.GetScanOptions();
+        ScanOptions canvas = render.GetScanOptions();
         using (new ScanSession(render.GetPixelSource()))
-            renderer.PrepareScan(render, new int[] { canvas.a(128) }, new RegionSet(context.GetResults()), canvas);
+            renderer.PrepareScan(render, new int[] { canvas.GetThreshold(128) }, new RegionSet(context.GetResults()), canvas);
     }
 }
 
@@ -307,7 +284,7 @@ internal class ResultStage : IProcessingStage
 {
     internal override void Collect(DecodeContext context)
     {
-        SegmentList results = context.GetResults();
+        PlacementList results = context.GetResults();
         results.RemoveAll(delegate(WordPlacement placement) { return placement.Word() == null; });
         for (int i = results.Count - 1; i > 0; i--)
         {
@@ -333,7 +310,7 @@ internal class DecodeStage : IProcessingStage
 {
     internal override void Collect(DecodeContext context)
     {
-        long limit = context.GetRenderContext().GetEvaluationLimit();
+        long limit = context.GetSource().GetEvaluationLimit();
         if (limit == -1L)
             return;
         context.GetResults().RemoveAll(delegate(WordPlacement placement) { return (placement.Tag() & limit) == 0; });
@@ -350,14 +327,14 @@ internal class SimpleScanRunner : PipelineBase
     {
         SetStages(new IProcessingStage[]
         {
-            new RotatedSymbolRenderer<Ean13Reader>(),
-            new RotatedSymbolRenderer<Ean8Reader>(),
-            new RotatedSymbolRenderer<DataBarEncoder2>(),
-            new RotatedSymbolRenderer<BarcodeEncoder>(),
-            new RotatedSymbolRenderer<StepBase>(),
-            new RotatedSymbolRenderer<CodabarReader>(),
-            new RotatedSymbolRenderer<Interleaved2Of5BarcodeDecoder>(),
-            new RotatedSymbolRenderer<Code93Decoder>(),
+            new RotatedDecodeStage<Ean13Reader>(),
+            new RotatedDecodeStage<Ean8Reader>(),
+            new RotatedDecodeStage<UpcADecoder>(),
+            new RotatedDecodeStage<Code39Decoder>(),
+            new RotatedDecodeStage<StepBase>(),
+            new RotatedDecodeStage<CodabarReader>(),
+            new RotatedDecodeStage<Interleaved2Of5BarcodeDecoder>(),
+            new RotatedDecodeStage<Code93Decoder>(),
             new ScanStage(),
             new ResultStage(),
             new DecodeStage()

@@ -7,9 +7,7 @@ using Valrozo.Barcodes.Writing.WindowsForms;
 /// </summary>
 internal partial class BitmapBarcodeScanner<TBarcode>
 {
-    internal BarcodeObjectList b(long limit) { return ScanWithLimit(limit); }
     internal BarcodeObjectList Scan(long limit) { return ScanWithLimit(limit); }
-    internal void a(bool disposing) { ReleaseResources(disposing); }
     internal void Close(bool disposing) { ReleaseResources(disposing); }
     internal void Dispose() { ReleaseResources(true); }
     internal void Dispose(bool disposing) { ReleaseResources(disposing); }
@@ -36,31 +34,31 @@ namespace Valrozo.Barcodes.Reading
 {
     public sealed partial class EAN13BarcodeReader
     {
-        private EncodingBarcodeScanner<EAN13Barcode, Ean13Reader> a;
+        private EncodingBarcodeScanner<EAN13Barcode, Ean13Reader> scanner;
     }
 
     public sealed partial class EAN8BarcodeReader
     {
-        private EncodingBarcodeScanner<EAN8Barcode, Ean8Reader> a;
+        private EncodingBarcodeScanner<EAN8Barcode, Ean8Reader> scanner;
     }
 
     public sealed partial class UPCABarcodeReader
     {
-        private EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2> a;
+        private EncodingBarcodeScanner<UPCABarcode, UpcADecoder> scanner;
     }
 
     public sealed partial class BooklandEANBarcodeReader
     {
-        private EncodingBarcodeScanner<BooklandEANBarcode, UpcAReader> _st;
+        private EncodingBarcodeScanner<BooklandEANBarcode, BooklandDecoder> scanner;
     }
 
     public sealed partial class ISSNBarcodeReader
     {
-        private EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader> _st;
+        private EncodingBarcodeScanner<ISSNBarcode, ExtendedEan13Reader> scanner;
     }
 
     public sealed partial class ISMNBarcodeReader
     {
-        private EncodingBarcodeScanner<ISMNBarcode, FileSizeLimit> _st;
+        private EncodingBarcodeScanner<ISMNBarcode, IsmnDecoder> scanner;
     }
 }

@@ -2,11 +2,11 @@
 /// Stages run in this array order, so rendering and locating come before scanning, collecting
 /// results and decoding.
 /// </summary>
-internal class ReaderRegistry<T0> : PipelineBase where T0 : TileRenderer, new()
+internal class ReaderRegistry<T0> : PipelineBase where T0 : SymbolDecoder, new()
 {
     public ReaderRegistry()
     {
-        RotatedSymbolRenderer<T0> renderStage = new RotatedSymbolRenderer<T0>();
+        RotatedDecodeStage<T0> renderStage = new RotatedDecodeStage<T0>();
         LocateStage<T0> locateStage = new LocateStage<T0>();
         ScanStage scanStage = new ScanStage();
         ResultStage resultStage = new ResultStage();

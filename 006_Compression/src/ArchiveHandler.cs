@@ -77,12 +77,12 @@ internal abstract class ArchiveHandler
 		}
 	}
 
-	public CompressedFile i()
+	public CompressedFile HostFile()
 	{
 		return this.file;
 	}
 
-	public CompressedFolder h()
+	public CompressedFolder Storage()
 	{
 		return this.storage;
 	}
@@ -117,16 +117,6 @@ internal abstract class ArchiveHandler
 			this.lockCount--;
 			Monitor.Exit(this.sync);
 		}
-	}
-
-	public void j()
-	{
-		this.UpdateBegin();
-	}
-
-	public void n()
-	{
-		this.UpdateEnd();
 	}
 
 	public IDisposable UpdateZone()

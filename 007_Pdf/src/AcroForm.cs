@@ -3,13 +3,13 @@ internal class AcroForm : IColorSpace {
         // The field list is tied back to this form and listed under "Fields", so changes to it
         // show in the saved catalog.
         this.fields.a(this);
-        this.dictionary.a("Fields", this.fields);
+        this.dictionary.Set("Fields", this.fields);
         // Refresh runs whenever the dictionary reports a data change, which keeps removed widgets
         // out of their pages.
-        this.dictionary.c(new DataChangedHandler(this.HandleRefresh));
+        this.dictionary.AddDataChanged(new DataChangedHandler(this.HandleRefresh));
     }
     private void Refresh() {
-        for (int i = 0; i < this.fields.g(); i++) {
+        for (int i = 0; i < this.fields.Count; i++) {
             ControlBase control = this.fields.b(i);
             // A control flagged for removal is detached, dropped from the list, handled on its
             // page and stripped of kids; i-- revisits the index now held by the next control.
@@ -22,18 +22,18 @@ internal class AcroForm : IColorSpace {
             } else {
                 if (control is FormWidgetBase) {
                     if (control is TextFieldWidget) {
-                        if (control.a8().j("AP") || ((TextFieldWidget) control).Children.g() > 0) {
+                        if (control.Dictionary.ContainsKey("AP") || ((TextFieldWidget) control).Children.Count > 0) {
                             // On a rebuilt form the background colour entry is dropped from the
                             // widget's characteristics.
-                            if (this.GetIsRebuilt() && control.a8().j("MK")) {
-                                PdfDictionary characteristics = control.a8().i("MK") as PdfDictionary;
-                                if (characteristics.j("BG")) {
-                                    characteristics.g("BG");
+                            if (this.GetIsRebuilt() && control.Dictionary.ContainsKey("MK")) {
+                                PdfDictionary characteristics = control.Dictionary.Get("MK") as PdfDictionary;
+                                if (characteristics.ContainsKey("BG")) {
+                                    characteristics.Remove("BG");
                                 }
                             }
                             // Appearance regeneration is skipped for rebuilt forms.
                             if (!this.GetIsRebuilt()) {
-                                ((FormWidgetBase) control).d();
+                                ((FormWidgetBase) control).UpdateAppearances();
                             }
                         }
                     }
@@ -43,48 +43,48 @@ internal class AcroForm : IColorSpace {
         }
     }
     internal void RemoveKidsArray(ControlBase control) {
-        PdfDictionary controlDictionary = control.a8();
-        if (controlDictionary.j("Kids")) {
-            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+        PdfDictionary controlDictionary = control.Dictionary;
+        if (controlDictionary.ContainsKey("Kids")) {
+            PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // The kids array is cleared and set back, so the entry remains but is empty.
-            kids.f();
-            controlDictionary.a("Kids", kids);
+            kids.Clear();
+            controlDictionary.Set("Kids", kids);
         }
     }
     internal void RegisterWidgetInPage(ControlBase control) {
-        PdfDictionary controlDictionary = control.a8();
-        if (controlDictionary.j("Kids")) {
-            PdfArray kids = controlDictionary.i("Kids") as PdfArray;
+        PdfDictionary controlDictionary = control.Dictionary;
+        if (controlDictionary.ContainsKey("Kids")) {
+            PdfArray kids = controlDictionary.Get("Kids") as PdfArray;
             // Each kid widget is located through its own P page reference; a page without Annots
             // is left unchanged.
-            for (int i = 0; i < kids.e(); i++) {
-                PdfReference kidReference = kids.c(i) as PdfReference;
-                PdfDictionary kidDictionary = kidReference.d() as PdfDictionary;
-                PdfReference pageReference = kidDictionary.i("P") as PdfReference;
-                PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
-                if (pageDictionary.j("Annots")) {
-                    PdfArray annots = pageDictionary.i("Annots") as PdfArray;
-                    annots.a(kidReference);
+            for (int i = 0; i < kids.Count(); i++) {
+                PdfReference kidReference = kids.Get(i) as PdfReference;
+                PdfDictionary kidDictionary = kidReference.Target() as PdfDictionary;
+                PdfReference pageReference = kidDictionary.Get("P") as PdfReference;
+                PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
+                if (pageDictionary.ContainsKey("Annots")) {
+                    PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
+                    annots.Remove(kidReference);
                     // The reference is appended and then the list is processed so the page's
                     // Annots entry gets the updated array.
-                    annots.d();
-                    pageDictionary.a("Annots", annots);
+                    annots.RemoveDuplicates();
+                    pageDictionary.Set("Annots", annots);
                 }
             }
         } else {
             PdfReference pageReference = null;
-            if (controlDictionary.j("P")) {
-                pageReference = (controlDictionary.i("P") as PdfReference);
+            if (controlDictionary.ContainsKey("P")) {
+                pageReference = (controlDictionary.Get("P") as PdfReference);
             } else {
                 // With no P entry the page is taken from the control's owning page.
-                pageReference = new PdfReference(control.aq().k());
+                pageReference = new PdfReference(control.Page.Dictionary);
             }
-            PdfDictionary pageDictionary = pageReference.d() as PdfDictionary;
-            if (pageDictionary.j("Annots")) {
-                PdfArray annots = pageDictionary.i("Annots") as PdfArray;
-                annots.a(new PdfReference(controlDictionary));
-                annots.d();
-                pageDictionary.a("Annots", annots);
+            PdfDictionary pageDictionary = pageReference.Target() as PdfDictionary;
+            if (pageDictionary.ContainsKey("Annots")) {
+                PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
+                annots.Remove(new PdfReference(controlDictionary));
+                annots.RemoveDuplicates();
+                pageDictionary.Set("Annots", annots);
             }
         }
     }
@@ -136,7 +136,7 @@ internal class AcroForm : IColorSpace {
     internal System.Collections.Generic.List<string> GetFieldNames() {
         return this.fieldNames;
     }
-    public we GetFields() {
+    public FormFieldList GetFields() {
         return this.fields;
     }
     public bool GetIsModified() {
@@ -162,7 +162,7 @@ internal class AcroForm : IColorSpace {
         if (this.needAppearances != value) {
             this.needAppearances = value;
             // NeedAppearances is written only when the value changes.
-            this.dictionary.a("NeedAppearances", value);
+            this.dictionary.Set("NeedAppearances", value);
         }
     }
     public virtual bool GetIsInteractive() {
@@ -171,29 +171,29 @@ internal class AcroForm : IColorSpace {
     public virtual void SetIsInteractive(bool value) {
         this.isInteractive = value;
     }
-    internal virtual l8 GetResources() {
+    internal virtual FormResources GetResources() {
         // Resources are created lazily and registered under "DR"; a value set via the setter is
         // not written to the dictionary.
         if (this.resources == null) {
-            this.resources = new l8();
-            this.dictionary.a("DR", this.resources);
+            this.resources = new FormResources();
+            this.dictionary.Set("DR", this.resources);
         }
         return this.resources;
     }
-    internal virtual void SetResources(l8 value) {
+    internal virtual void SetResources(FormResources value) {
         if (value == null) {
             throw new System.ArgumentNullException("resources");
         }
         this.resources = value;
     }
-    internal virtual w5 GetSigFlags() {
+    internal virtual SignatureFlags GetSigFlags() {
         return this.sigFlags;
     }
-    internal virtual void SetSigFlags(w5 value) {
+    internal virtual void SetSigFlags(SignatureFlags value) {
         if (this.sigFlags != value) {
             this.sigFlags = value;
             // The flags are stored as their integer value.
-            this.dictionary.a("SigFlags", (int) this.sigFlags);
+            this.dictionary.Set("SigFlags", (int) this.sigFlags);
         }
     }
     ContentEntry IColorSpace.GetContentEntry() {
@@ -203,8 +203,8 @@ internal class AcroForm : IColorSpace {
     private bool isRebuilt;
     private bool needAppearances;
     private bool isInteractive;
-    private l8 resources;
-    private w5 sigFlags;
+    private FormResources resources;
+    private SignatureFlags sigFlags;
     /// <summary>
     /// Calculation is on by default.
     /// </summary>
@@ -212,5 +212,5 @@ internal class AcroForm : IColorSpace {
     private PdfDictionary dictionary = new PdfDictionary();
     private System.Collections.Generic.List<string> fieldNames = new System.Collections.Generic.List<string>();
     private System.Collections.Generic.List<string> usedNames = new System.Collections.Generic.List<string>();
-    private we fields = new we();
+    private FormFieldList fields = new FormFieldList();
 }

@@ -150,27 +150,27 @@ internal abstract class Annotation : IColorSpace
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
-		dictionary.a("Rect", PdfRectangle());
+		dictionary.Set("Rect", PdfRectangle());
 		if (flags != AnnotationFlags.None)
 		{
-			dictionary.a("F", (int)flags);
+			dictionary.Set("F", (int)flags);
 		}
 		if (content != null)
 		{
-			dictionary.a("Contents", new ByteEncoding(content));
+			dictionary.Set("Contents", new ByteEncoding(content));
 		}
 		if (text != null)
 		{
-			dictionary.a("T", new ByteEncoding(text));
+			dictionary.Set("T", new ByteEncoding(text));
 		}
-		dictionary.a("Border", new PdfArray(new float[] { 0f, 0f, border.Width }));
+		dictionary.Set("Border", new PdfArray(new float[] { 0f, 0f, border.Width }));
 		if (!color.IsEmpty)
 		{
-			dictionary.a("C", color.d());
+			dictionary.Set("C", color.d());
 		}
 		if (page != null)
 		{
-			dictionary.a("P", new PdfReference(page));
+			dictionary.Set("P", new PdfReference(page));
 		}
 		WriteSubtype();
 		WriteAppearance();
@@ -206,11 +206,6 @@ internal class AnnotationAppearance : IColorSpace
 			return normal;
 		}
 		set { normal = value; }
-	}
-
-	public Drawable c()
-	{
-		return Normal;
 	}
 
 	public Drawable GetTemplate()
@@ -256,21 +251,16 @@ internal class AnnotationAppearance : IColorSpace
 		return down;
 	}
 
-	public Drawable f()
-	{
-		return Down;
-	}
-
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary appearance = new PdfDictionary();
 		if (normal != null)
 		{
-			appearance.a("N", new PdfReference(normal));
+			appearance.Set("N", new PdfReference(normal));
 		}
 		if (down != null)
 		{
-			appearance.a("D", new PdfReference(down));
+			appearance.Set("D", new PdfReference(down));
 		}
 		return appearance;
 	}
@@ -279,12 +269,12 @@ internal class AnnotationAppearance : IColorSpace
 /// <summary>
 /// A JavaScript action: runs a script (/S /JavaScript /JS).
 /// </summary>
-internal class mi : Action
+internal class JavaScriptAction : Action
 {
-	public mi(string script)
+	public JavaScriptAction(string script)
 	{
 		o().SetName("S", "JavaScript");
-		o().a("JS", new ByteEncoding(script ?? string.Empty));
+		o().Set("JS", new ByteEncoding(script ?? string.Empty));
 	}
 }
 
@@ -322,7 +312,7 @@ internal class WidgetActions : IColorSpace
 		{
 			if (actions[slot] != null)
 			{
-				dictionary.a(Keys[slot], (IColorSpace)actions[slot]);
+				dictionary.Set(Keys[slot], (IColorSpace)actions[slot]);
 			}
 		}
 		return dictionary;
@@ -332,13 +322,13 @@ internal class WidgetActions : IColorSpace
 /// <summary>
 /// A destination: a page, the point at its top left and the zoom (/Dest [page /XYZ x y zoom]).
 /// </summary>
-internal class pp : IColorSpace
+internal class Destination : IColorSpace
 {
 	private Page page;
 	private System.Drawing.PointF location;
 	private float zoom;
 
-	public pp(Page page, System.Drawing.PointF location)
+	public Destination(Page page, System.Drawing.PointF location)
 	{
 		this.page = page;
 		this.location = location;
@@ -353,11 +343,11 @@ internal class pp : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray destination = new PdfArray();
-		destination.b(new PdfReference(page));
-		destination.b(new PdfName("XYZ"));
-		destination.b(new PdfInteger(location.X));
-		destination.b(new PdfInteger(page.d().Height - location.Y));
-		destination.b(new PdfInteger(zoom));
+		destination.Add(new PdfReference(page));
+		destination.Add(new PdfName("XYZ"));
+		destination.Add(new PdfInteger(location.X));
+		destination.Add(new PdfInteger(page.d().Height - location.Y));
+		destination.Add(new PdfInteger(zoom));
 		return destination;
 	}
 }
@@ -385,11 +375,11 @@ internal class AppearanceCharacteristics : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.a("BG", background.d());
-		dictionary.a("BC", border.d());
+		dictionary.Set("BG", background.d());
+		dictionary.Set("BC", border.d());
 		if (caption != null)
 		{
-			dictionary.a("CA", new ByteEncoding(caption));
+			dictionary.Set("CA", new ByteEncoding(caption));
 		}
 		return dictionary;
 	}
@@ -412,7 +402,7 @@ internal class BorderStyle : IColorSpace
 	{
 		PdfDictionary dictionary = new PdfDictionary();
 		dictionary.SetName("Type", "Border");
-		dictionary.a("W", width);
+		dictionary.Set("W", width);
 		dictionary.SetName("S", "SDBIU".Substring((int)style, 1));
 		return dictionary;
 	}
@@ -428,10 +418,8 @@ internal class AppearanceStates
 	private Drawable off;
 	private string onName = "Yes";
 
-	public Drawable a() { return on; }
-	public void a(Drawable value) { on = value; }
-	public Drawable c() { return off; }
-	public void b(Drawable value) { off = value; }
+	public void SetOn(Drawable value) { on = value; }
+	public void SetOff(Drawable value) { off = value; }
 	public Drawable GetOn() { return on; }
 	public Drawable GetOff() { return off; }
 	public void SetOnName(string value) { onName = value; }
@@ -441,34 +429,32 @@ internal class AppearanceStates
 		PdfDictionary states = new PdfDictionary();
 		if (on != null)
 		{
-			states.a(onName, new PdfReference(on));
+			states.Set(onName, new PdfReference(on));
 		}
 		if (off != null)
 		{
-			states.a("Off", new PdfReference(off));
+			states.Set("Off", new PdfReference(off));
 		}
 		return states;
 	}
 }
 
 /// <summary>
-/// The appearance of a check box or radio button: the normal states (a) and the down states (b).
+/// The appearance of a check box or radio button: the normal states (GetNormal) and the down states (GetDown).
 /// </summary>
 internal class LayoutInfo : IColorSpace
 {
 	private AppearanceStates normal = new AppearanceStates();
 	private AppearanceStates down = new AppearanceStates();
 
-	public AppearanceStates a() { return normal; }
-	public AppearanceStates b() { return down; }
 	public AppearanceStates GetNormal() { return normal; }
 	public AppearanceStates GetDown() { return down; }
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.a("N", normal.ToDictionary());
-		dictionary.a("D", down.ToDictionary());
+		dictionary.Set("N", normal.ToDictionary());
+		dictionary.Set("D", down.ToDictionary());
 		return dictionary;
 	}
 }

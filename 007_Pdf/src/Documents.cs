@@ -211,15 +211,15 @@ internal abstract class Document2 : IDisposable
 	internal static PdfDictionary CopyPageDictionary(PdfDictionary page)
 	{
 		PdfDictionary copy = (PdfDictionary)page.Copy();
-		copy.g("Parent");
+		copy.Remove("Parent");
 		foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 		{
-			if (!copy.j(key))
+			if (!copy.ContainsKey(key))
 			{
 				ContentEntry inherited = Inherited(page, key);
 				if (inherited != null)
 				{
-					copy.a(key, inherited.Copy());
+					copy.Set(key, inherited.Copy());
 				}
 			}
 		}
@@ -231,12 +231,12 @@ internal abstract class Document2 : IDisposable
 		PdfDictionary node = page;
 		for (int depth = 0; node != null && depth < 64; depth++)
 		{
-			ContentEntry value = node.i(key);
+			ContentEntry value = node.Get(key);
 			if (value != null)
 			{
 				return value;
 			}
-			node = PdfHelpers.CastAs<PdfDictionary>(node.i("Parent"));
+			node = PdfHelpers.CastAs<PdfDictionary>(node.Get("Parent"));
 		}
 		return null;
 	}
@@ -376,7 +376,7 @@ internal partial class Document : Document2
 	public void b(PdfDocument source, int index)
 	{
 		Page page = source.GetPages().GetItem(index);
-		HostContext host = new HostContext(CopyPageDictionary(page.k()));
+		HostContext host = new HostContext(CopyPageDictionary(page.Dictionary));
 		pages.b(host);
 	}
 
@@ -407,10 +407,10 @@ internal partial class Document : Document2
 		}
 		foreach (string key in new string[] { "Title", "Author", "Subject", "Keywords", "Creator", "Producer" })
 		{
-			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).i(key) : null;
+			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).Get(key) : null;
 			if (value != null)
 			{
-				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).a(key, value);
+				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).Set(key, value);
 			}
 		}
 		copy.w().SetCreationDate(w().GetCreationDate());
@@ -460,22 +460,22 @@ internal partial class Document : Document2
 		foreach (HostContext page in list)
 		{
 			page.Prepare(tree);
-			kids.b(new PdfReference(page));
+			kids.Add(new PdfReference(page));
 		}
-		tree.a("Kids", kids);
-		tree.a("Count", list.Count);
-		catalog.a("Pages", new PdfReference(tree));
+		tree.Set("Kids", kids);
+		tree.Set("Count", list.Count);
+		catalog.Set("Pages", new PdfReference(tree));
 		if (attachments.Count > 0)
 		{
 			PdfDictionary names = new PdfDictionary();
-			names.a("EmbeddedFiles", new PdfReference(attachments));
-			catalog.a("Names", names);
+			names.Set("EmbeddedFiles", new PdfReference(attachments));
+			catalog.Set("Names", names);
 		}
 		WriteForm(catalog);
 		viewerPreferences.WriteTo(catalog);
-		if (outlines != null && outlines.j("First"))
+		if (outlines != null && outlines.ContainsKey("First"))
 		{
-			catalog.a("Outlines", new PdfReference(outlines));
+			catalog.Set("Outlines", new PdfReference(outlines));
 		}
 		return catalog;
 	}
@@ -588,15 +588,15 @@ internal class DocumentPageList
 			return;
 		}
 		HostContext before = list[index];
-		before.i().Insert(before.i().Pages.IndexOf(before), host);
+		before.GetOwner().Insert(before.GetOwner().Pages.IndexOf(before), host);
 	}
 
 	public void a(Page page)
 	{
 		HostContext host = page as HostContext;
-		if (host != null && host.i() != null)
+		if (host != null && host.GetOwner() != null)
 		{
-			host.i().Remove(host);
+			host.GetOwner().Remove(host);
 		}
 	}
 
@@ -679,9 +679,9 @@ internal class PageBox
 
 	internal void Insert(int index, HostContext page)
 	{
-		if (page.i() != null)
+		if (page.GetOwner() != null)
 		{
-			page.i().Remove(page);
+			page.GetOwner().Remove(page);
 		}
 		page.Attach(this);
 		pages.Insert(index, page);
@@ -732,7 +732,7 @@ internal class PageBox
 			return new RectangleF(PointF.Empty, size);
 		}
 		MarginSet margins = settings.Margins;
-		return new RectangleF(margins.d(), margins.b(), size.Width - margins.d() - margins.e(), size.Height - margins.b() - margins.c());
+		return new RectangleF(margins.Left(), margins.Top, size.Width - margins.Left() - margins.Right(), size.Height - margins.Top - margins.Bottom());
 	}
 
 	public RectangleF c(Document2 document, HostContext host, bool full)
@@ -745,7 +745,7 @@ internal class PageBox
 	/// </summary>
 	public float e(Document2 document, HostContext host, bool full)
 	{
-		return full ? 0f : settings.Margins.e();
+		return full ? 0f : settings.Margins.Right();
 	}
 
 	/// <summary>
@@ -753,7 +753,7 @@ internal class PageBox
 	/// </summary>
 	public float f(Document2 document, HostContext host, bool full)
 	{
-		return full ? 0f : settings.Margins.c();
+		return full ? 0f : settings.Margins.Bottom();
 	}
 }
 
@@ -786,27 +786,22 @@ internal class MarginSet : ICloneable
 		left = top = right = bottom = all;
 	}
 
-	public float b()
-	{
-		return top;
-	}
-
-	public float c()
+	public float Bottom()
 	{
 		return bottom;
 	}
 
-	public float d()
+	public float Left()
 	{
 		return left;
 	}
 
-	public void d(float value)
+	public void SetLeft(float value)
 	{
 		left = value;
 	}
 
-	public float e()
+	public float Right()
 	{
 		return right;
 	}
@@ -830,11 +825,6 @@ internal abstract partial class Page : IColorSpace
 	protected PdfDictionary dictionary;
 	private LayerCollection layers;
 	private PageContext2 graphics;
-
-	public PdfDictionary k()
-	{
-		return dictionary;
-	}
 
 	public PdfDictionary Dictionary
 	{
@@ -869,15 +859,15 @@ internal abstract partial class Page : IColorSpace
 	internal RectangleF MediaBox()
 	{
 		PdfArray box = PdfHelpers.CastAs<PdfArray>(Document2.Inherited(dictionary, "MediaBox"));
-		if (box == null || box.e() < 4)
+		if (box == null || box.Count() < 4)
 		{
 			return new RectangleF(PointF.Empty, PaperSizes.A4);
 		}
 		float[] v = new float[4];
 		for (int i = 0; i < 4; i++)
 		{
-			PdfInteger number = PdfHelpers.CastAs<PdfInteger>(box.c(i));
-			v[i] = number == null ? 0f : number.c();
+			PdfInteger number = PdfHelpers.CastAs<PdfInteger>(box.Get(i));
+			v[i] = number == null ? 0f : number.FloatValue();
 		}
 		return new RectangleF(Math.Min(v[0], v[2]), Math.Min(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
@@ -885,7 +875,7 @@ internal abstract partial class Page : IColorSpace
 	internal int Rotation()
 	{
 		PdfInteger rotate = PdfHelpers.CastAs<PdfInteger>(Document2.Inherited(dictionary, "Rotate"));
-		return rotate == null ? 0 : ((rotate.a() % 360) + 360) % 360;
+		return rotate == null ? 0 : ((rotate.IntValue() % 360) + 360) % 360;
 	}
 
 	/// <summary>
@@ -902,7 +892,7 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	public PdfArray l()
 	{
-		ContentEntry contents = dictionary.i("Contents");
+		ContentEntry contents = dictionary.Get("Contents");
 		PdfArray array = contents as PdfArray;
 		if (array == null)
 		{
@@ -910,9 +900,9 @@ internal abstract partial class Page : IColorSpace
 			array = resolved as PdfArray != null ? new PdfArray((PdfArray)resolved) : new PdfArray();
 			if (contents != null && !(resolved is PdfArray))
 			{
-				array.b(contents);
+				array.Add(contents);
 			}
-			dictionary.a("Contents", array);
+			dictionary.Set("Contents", array);
 		}
 		return array;
 	}
@@ -949,7 +939,7 @@ internal abstract partial class Page : IColorSpace
 	public Document2 f()
 	{
 		LoadedPage loaded = this as LoadedPage;
-		return loaded != null ? loaded.e() : (Document2)((HostContext)this).f();
+		return loaded != null ? loaded.GetDocument() : (Document2)((HostContext)this).f();
 	}
 
 	/// <summary>
@@ -971,13 +961,13 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	internal PdfDictionary Resources()
 	{
-		ContentEntry value = dictionary.i("Resources");
+		ContentEntry value = dictionary.Get("Resources");
 		PdfDictionary resources = value as PdfDictionary;
 		if (resources == null)
 		{
 			PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(value ?? Document2.Inherited(dictionary, "Resources"));
 			resources = found == null ? new PdfDictionary() : (PdfDictionary)found.Copy();
-			dictionary.a("Resources", resources);
+			dictionary.Set("Resources", resources);
 		}
 		return resources;
 	}
@@ -1003,7 +993,7 @@ internal abstract partial class Page : IColorSpace
 
 	private IEnumerable<ContentEntry> ContentStreams()
 	{
-		ContentEntry contents = new ObjectResolver().d(dictionary.i("Contents"));
+		ContentEntry contents = new ObjectResolver().d(dictionary.Get("Contents"));
 		PdfArray array = contents as PdfArray;
 		if (array != null)
 		{
@@ -1023,7 +1013,7 @@ internal abstract partial class Page : IColorSpace
 		using (MemoryStream content = new MemoryStream())
 		{
 			a(content);
-			form.SetContent(content.ToArray(), PdfHelpers.CastAs<PdfDictionary>(dictionary.i("Resources") ?? Document2.Inherited(dictionary, "Resources")), box);
+			form.SetContent(content.ToArray(), PdfHelpers.CastAs<PdfDictionary>(dictionary.Get("Resources") ?? Document2.Inherited(dictionary, "Resources")), box);
 		}
 		return form;
 	}
@@ -1053,11 +1043,6 @@ internal partial class HostContext : Page
 	internal void Attach(PageBox owner)
 	{
 		section = owner;
-	}
-
-	public PageBox i()
-	{
-		return section;
 	}
 
 	public PageBox GetOwner()
@@ -1150,28 +1135,28 @@ internal partial class HostContext : Page
 	/// </summary>
 	internal void Prepare(PdfDictionary parent)
 	{
-		dictionary.a("Parent", new PdfReference(parent));
+		dictionary.Set("Parent", new PdfReference(parent));
 		if (!copied && section != null)
 		{
 			SizeF size = section.Settings.Size;
-			dictionary.a("MediaBox", new PdfArray(new float[] { 0f, 0f, size.Width, size.Height }));
+			dictionary.Set("MediaBox", new PdfArray(new float[] { 0f, 0f, size.Width, size.Height }));
 			int rotate = (int)section.Settings.Background * 90;
 			if (rotate != 0)
 			{
-				dictionary.a("Rotate", rotate);
+				dictionary.Set("Rotate", rotate);
 			}
 			else
 			{
-				dictionary.g("Rotate");
+				dictionary.Remove("Rotate");
 			}
 			PageTransitionDictionary transition = section.Settings.a();
 			if (transition.IsSet)
 			{
-				dictionary.a("Trans", (IColorSpace)transition);
+				dictionary.Set("Trans", (IColorSpace)transition);
 			}
 		}
 		Resources();
-		if (!dictionary.j("Contents"))
+		if (!dictionary.ContainsKey("Contents"))
 		{
 			l();
 		}
@@ -1194,11 +1179,6 @@ internal class LoadedPage : Page
 	public ObjectResolver b()
 	{
 		return document.ak();
-	}
-
-	public PdfDocument e()
-	{
-		return document;
 	}
 
 	public PdfDocument GetDocument()
@@ -1272,14 +1252,9 @@ internal abstract class CollectionBase
 {
 	private ArrayList list = new ArrayList();
 
-	public ArrayList h()
+	public ArrayList ItemList()
 	{
 		return list;
-	}
-
-	public int g()
-	{
-		return list.Count;
 	}
 
 	public int Count

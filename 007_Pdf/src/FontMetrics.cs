@@ -10,7 +10,7 @@ internal class FontMetrics : FontDecoder
     int lastChar;
     float[] widths;
     float height;
-    pr afmMetrics;
+    AfmMetrics afmMetrics;
 
     /// <summary>
     /// The alternation takes the first alternative that matches at the leftmost position, so
@@ -73,30 +73,30 @@ internal class FontMetrics : FontDecoder
     /// </summary>
     void LoadDifferences(PdfDictionary fontDictionary)
     {
-        PdfDictionary encodingDictionary = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("Encoding"));
+        PdfDictionary encodingDictionary = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.Get("Encoding"));
 
         if (encodingDictionary != null)
         {
-            PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.i("Differences"));
+            PdfArray differenceArray = PdfHelpers.CastAs<PdfArray>(encodingDictionary.Get("Differences"));
 
-            if (differenceArray != null && differenceArray.e() > 0)
+            if (differenceArray != null && differenceArray.Count() > 0)
             {
                 // The first element must be an integer; otherwise the cast target is null and the
                 // call throws.
-                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.c(0)).a();
+                byte b = (byte)PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(0)).IntValue();
 
-                for (int i = 1; i < differenceArray.e(); i++)
+                for (int i = 1; i < differenceArray.Count(); i++)
                 {
-                    PdfInteger code = PdfHelpers.CastAs<PdfInteger>(differenceArray.c(i));
+                    PdfInteger code = PdfHelpers.CastAs<PdfInteger>(differenceArray.Get(i));
 
                     if (code != null)
                     {
-                        b = (byte)code.a();
+                        b = (byte)code.IntValue();
                     }
                     else
                     {
-                        PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.c(i));
-                        string s = GlyphNameMap.GlyphNameToUnicode(glyphName.c());
+                        PdfName glyphName = PdfHelpers.CastAs<PdfName>(differenceArray.Get(i));
+                        string s = GlyphNameMap.GlyphNameToUnicode(glyphName.Value());
 
                         if (s != null)
                         {
@@ -114,14 +114,14 @@ internal class FontMetrics : FontDecoder
 
     bool LoadStandardMetrics(PdfDictionary fontDictionary)
     {
-        PdfName baseFont = PdfHelpers.CastAs<PdfName>(fontDictionary.i("BaseFont"));
+        PdfName baseFont = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("BaseFont"));
 
         if (PdfName.b(baseFont, null))
         {
             return false;
         }
 
-        string s = baseFont.c();
+        string s = baseFont.Value();
         Match match = standardFontPattern.Match(s);
 
         if (match.Success)
@@ -129,7 +129,7 @@ internal class FontMetrics : FontDecoder
             // Resource keys use underscores in place of hyphens, so "Times-Roman" is looked up as
             // "Times_Roman".
             byte[] b = (byte[])PdfAfmResource.ResourceManager.GetObject(match.Value.Replace('-', '_'));
-            this.afmMetrics = new pr(b);
+            this.afmMetrics = new AfmMetrics(b);
 
             return true;
         }
@@ -140,7 +140,7 @@ internal class FontMetrics : FontDecoder
         {
             string s2 = windowsFontNames[match.Value];
             byte[] b = (byte[])PdfAfmResource.ResourceManager.GetObject(s2.Replace('-', '_'));
-            this.afmMetrics = new pr(b);
+            this.afmMetrics = new AfmMetrics(b);
 
             return true;
         }
@@ -156,7 +156,7 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.i("FontDescriptor"));
+            PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(fontDictionary.Get("FontDescriptor"));
 
             if (descriptor == null)
             {
@@ -165,22 +165,22 @@ internal class FontMetrics : FontDecoder
                 return;
             }
 
-            PdfInteger capHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
-            PdfInteger xHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.i("XHeight"));
+            PdfInteger capHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.Get("CapHeight"));
+            PdfInteger xHeight = PdfHelpers.CastAs<PdfInteger>(descriptor.Get("XHeight"));
 
             this.height = 0f;
 
             if (capHeight != null && xHeight != null)
             {
-                this.height = (capHeight.c() + xHeight.c()) / 2f;
+                this.height = (capHeight.FloatValue() + xHeight.FloatValue()) / 2f;
             }
             else if (capHeight != null)
             {
-                this.height = capHeight.c();
+                this.height = capHeight.FloatValue();
             }
             else if (xHeight != null)
             {
-                this.height = xHeight.c();
+                this.height = xHeight.FloatValue();
             }
         }
         catch (System.Exception ex)
@@ -197,19 +197,19 @@ internal class FontMetrics : FontDecoder
     {
         try
         {
-            PdfInteger first = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("FirstChar"));
-            PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.i("LastChar"));
-            PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("Widths"));
+            PdfInteger first = PdfHelpers.CastAs<PdfInteger>(fontDictionary.Get("FirstChar"));
+            PdfInteger last = PdfHelpers.CastAs<PdfInteger>(fontDictionary.Get("LastChar"));
+            PdfArray widthArray = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("Widths"));
 
-            this.firstChar = first.a();
-            this.lastChar = last.a();
-            this.widths = new float[widthArray.e()];
+            this.firstChar = first.IntValue();
+            this.lastChar = last.IntValue();
+            this.widths = new float[widthArray.Count()];
 
-            for (int i = 0; i < widthArray.e(); i++)
+            for (int i = 0; i < widthArray.Count(); i++)
             {
-                PdfInteger width = widthArray.c(i) as PdfInteger;
+                PdfInteger width = widthArray.Get(i) as PdfInteger;
 
-                this.widths[i] = width.c();
+                this.widths[i] = width.FloatValue();
             }
         }
         catch (System.Exception ex)

@@ -28,37 +28,37 @@ internal abstract class Font
 		this.style = style;
 	}
 
-	public float k()
+	public float Size()
 	{
 		return size;
 	}
 
-	public FontStyleFlags l()
+	public FontStyleFlags Style()
 	{
 		return style;
 	}
 
-	public string n()
+	public string Name()
 	{
 		return name;
 	}
 
-	public bool j()
+	public bool IsBold()
 	{
 		return (style & FontStyleFlags.Bold) != 0;
 	}
 
-	public bool p()
+	public bool IsItalic()
 	{
 		return (style & FontStyleFlags.Italic) != 0;
 	}
 
-	public bool i()
+	public bool IsUnderline()
 	{
 		return (style & FontStyleFlags.Underline) != 0;
 	}
 
-	public bool r()
+	public bool IsStrikeout()
 	{
 		return (style & FontStyleFlags.Strikeout) != 0;
 	}
@@ -66,7 +66,7 @@ internal abstract class Font
 	/// <summary>
 	/// The line height: ascent, descent and line gap at this size.
 	/// </summary>
-	public float q()
+	public float Height()
 	{
 		return (AscentUnits + DescentUnits + LineGapUnits) * size / 1000f;
 	}
@@ -125,7 +125,7 @@ internal abstract class Font
 
 	public SizeF MeasureString(string text)
 	{
-		return new SizeF(Width(text ?? string.Empty), q());
+		return new SizeF(Width(text ?? string.Empty), Height());
 	}
 
 	public SizeF Measure(string text)
@@ -164,10 +164,10 @@ internal abstract class Font
 internal class FontStyle : Font
 {
 	private static Dictionary<string, PdfDictionary> dictionaries = new Dictionary<string, PdfDictionary>();
-	private static Dictionary<string, pr> metrics = new Dictionary<string, pr>();
+	private static Dictionary<string, AfmMetrics> metrics = new Dictionary<string, AfmMetrics>();
 	private static readonly Encoding WinAnsi = Encoding.GetEncoding(1252, new EncoderReplacementFallback("?"), new DecoderReplacementFallback("?"));
 	private BlendMode family;
-	private pr afm;
+	private AfmMetrics afm;
 
 	public FontStyle(BlendMode family, float size) : this(family, size, FontStyleFlags.Regular)
 	{
@@ -181,7 +181,7 @@ internal class FontStyle : Font
 		{
 			if (!metrics.TryGetValue(name, out afm))
 			{
-				afm = new pr((byte[])Valrozo.Documents.Pdf.Resources.PdfAfmResource.ResourceManager.GetObject(name.Replace('-', '_')));
+				afm = new AfmMetrics((byte[])Valrozo.Documents.Pdf.Resources.PdfAfmResource.ResourceManager.GetObject(name.Replace('-', '_')));
 				metrics[name] = afm;
 			}
 		}
@@ -209,14 +209,6 @@ internal class FontStyle : Font
 	private bool IsSymbolic
 	{
 		get { return family == BlendMode.Symbol || family == BlendMode.ZapfDingbats; }
-	}
-
-	/// <summary>
-	/// The size of one line of text.
-	/// </summary>
-	public SizeF b(string text)
-	{
-		return MeasureString(text);
 	}
 
 	internal override float AscentUnits
@@ -289,7 +281,7 @@ internal class FontStyle : Font
 /// Reads an AFM file: the width and box of each glyph by name and code, and the ascender,
 /// descender, cap height and x height. Blank lines are skipped.
 /// </summary>
-internal class pr
+internal class AfmMetrics
 {
 	private Dictionary<string, float[]> glyphs = new Dictionary<string, float[]>();
 	private Dictionary<int, float> codes = new Dictionary<int, float>();
@@ -299,7 +291,7 @@ internal class pr
 	internal float XHeight;
 	private float[] box = new float[4];
 
-	public pr(byte[] data)
+	public AfmMetrics(byte[] data)
 	{
 		using (StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.ASCII))
 		{
@@ -584,7 +576,7 @@ internal class TrueTypeFontImpl : Font
 		if (fontDictionary == null)
 		{
 			fontDictionary = new PdfDictionary();
-			fontDictionary.c(new DataChangedHandler(OnWriting));
+			fontDictionary.AddDataChanged(new DataChangedHandler(OnWriting));
 		}
 		return fontDictionary;
 	}
@@ -599,35 +591,35 @@ internal class TrueTypeFontImpl : Font
 		ContentStream program = new ContentStream();
 		byte[] subset = file.Subset(used.Keys);
 		program.b(subset);
-		program.a("Length1", subset.Length);
+		program.Set("Length1", subset.Length);
 		PdfDictionary descriptor = new PdfDictionary();
 		descriptor.SetName("Type", "FontDescriptor");
 		descriptor.SetName("FontName", baseFont);
-		descriptor.a("Flags", 32 + (p() ? 64 : 0));
+		descriptor.Set("Flags", 32 + (IsItalic() ? 64 : 0));
 		float scale = 1000f / file.UnitsPerEm;
-		descriptor.a("FontBBox", new PdfArray(new float[] { file.XMin * scale, file.YMin * scale, file.XMax * scale, file.YMax * scale }));
-		descriptor.a("ItalicAngle", new PdfInteger(file.ItalicAngle));
-		descriptor.a("Ascent", new PdfInteger(AscentUnits));
-		descriptor.a("Descent", new PdfInteger(-DescentUnits));
-		descriptor.a("CapHeight", new PdfInteger(file.CapHeight * scale));
-		descriptor.a("StemV", 80);
-		descriptor.a("FontFile2", new PdfReference(program));
+		descriptor.Set("FontBBox", new PdfArray(new float[] { file.XMin * scale, file.YMin * scale, file.XMax * scale, file.YMax * scale }));
+		descriptor.Set("ItalicAngle", new PdfInteger(file.ItalicAngle));
+		descriptor.Set("Ascent", new PdfInteger(AscentUnits));
+		descriptor.Set("Descent", new PdfInteger(-DescentUnits));
+		descriptor.Set("CapHeight", new PdfInteger(file.CapHeight * scale));
+		descriptor.Set("StemV", 80);
+		descriptor.Set("FontFile2", new PdfReference(program));
 		fontDictionary.SetName("Type", "Font");
 		fontDictionary.SetName("BaseFont", baseFont);
 		if (!unicode)
 		{
 			fontDictionary.SetName("Subtype", "TrueType");
 			fontDictionary.SetName("Encoding", "WinAnsiEncoding");
-			fontDictionary.a("FirstChar", 32);
-			fontDictionary.a("LastChar", 255);
+			fontDictionary.Set("FirstChar", 32);
+			fontDictionary.Set("LastChar", 255);
 			PdfArray widths = new PdfArray();
 			for (int code = 32; code <= 255; code++)
 			{
 				string text = WinAnsi.GetString(new byte[] { (byte)code });
-				widths.b(new PdfInteger((int)Math.Round(CharWidth(text[0]))));
+				widths.Add(new PdfInteger((int)Math.Round(CharWidth(text[0]))));
 			}
-			fontDictionary.a("Widths", widths);
-			fontDictionary.a("FontDescriptor", new PdfReference(descriptor));
+			fontDictionary.Set("Widths", widths);
+			fontDictionary.Set("FontDescriptor", new PdfReference(descriptor));
 			return;
 		}
 		fontDictionary.SetName("Subtype", "Type0");
@@ -637,26 +629,26 @@ internal class TrueTypeFontImpl : Font
 		cidFont.SetName("Subtype", "CIDFontType2");
 		cidFont.SetName("BaseFont", baseFont);
 		PdfDictionary systemInfo = new PdfDictionary();
-		systemInfo.a("Registry", new ByteEncoding("Adobe"));
-		systemInfo.a("Ordering", new ByteEncoding("Identity"));
-		systemInfo.a("Supplement", 0);
-		cidFont.a("CIDSystemInfo", systemInfo);
-		cidFont.a("FontDescriptor", new PdfReference(descriptor));
+		systemInfo.Set("Registry", new ByteEncoding("Adobe"));
+		systemInfo.Set("Ordering", new ByteEncoding("Identity"));
+		systemInfo.Set("Supplement", 0);
+		cidFont.Set("CIDSystemInfo", systemInfo);
+		cidFont.Set("FontDescriptor", new PdfReference(descriptor));
 		cidFont.SetName("CIDToGIDMap", "Identity");
 		PdfArray w = new PdfArray();
 		List<int> glyphs = new List<int>(used.Keys);
 		glyphs.Sort();
 		foreach (int glyph in glyphs)
 		{
-			w.b(new PdfInteger(glyph));
-			w.b(new PdfArray(new int[] { (int)Math.Round(file.Advance(glyph) * scale) }));
+			w.Add(new PdfInteger(glyph));
+			w.Add(new PdfArray(new int[] { (int)Math.Round(file.Advance(glyph) * scale) }));
 		}
-		cidFont.a("W", w);
-		fontDictionary.a("DescendantFonts", new PdfArray());
-		((PdfArray)fontDictionary.i("DescendantFonts")).b(new PdfReference(cidFont));
+		cidFont.Set("W", w);
+		fontDictionary.Set("DescendantFonts", new PdfArray());
+		((PdfArray)fontDictionary.Get("DescendantFonts")).Add(new PdfReference(cidFont));
 		ContentStream toUnicode = new ContentStream();
 		toUnicode.b(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
-		fontDictionary.a("ToUnicode", new PdfReference(toUnicode));
+		fontDictionary.Set("ToUnicode", new PdfReference(toUnicode));
 	}
 
 	private string ToUnicode(List<int> glyphs)
@@ -1187,7 +1179,7 @@ internal class CjkFontImpl : Font
 		if (fontDictionary == null)
 		{
 			string[] collection = Collection();
-			string baseFont = name + (j() ? ",Bold" : string.Empty) + (p() ? (j() ? "Italic" : ",Italic") : string.Empty);
+			string baseFont = name + (IsBold() ? ",Bold" : string.Empty) + (IsItalic() ? (IsBold() ? "Italic" : ",Italic") : string.Empty);
 			fontDictionary = new PdfDictionary();
 			fontDictionary.SetName("Type", "Font");
 			fontDictionary.SetName("Subtype", "Type0");
@@ -1198,27 +1190,27 @@ internal class CjkFontImpl : Font
 			cidFont.SetName("Subtype", "CIDFontType0");
 			cidFont.SetName("BaseFont", baseFont);
 			PdfDictionary systemInfo = new PdfDictionary();
-			systemInfo.a("Registry", new ByteEncoding("Adobe"));
-			systemInfo.a("Ordering", new ByteEncoding(collection[1]));
-			systemInfo.a("Supplement", int.Parse(collection[2], CultureInfo.InvariantCulture));
-			cidFont.a("CIDSystemInfo", systemInfo);
+			systemInfo.Set("Registry", new ByteEncoding("Adobe"));
+			systemInfo.Set("Ordering", new ByteEncoding(collection[1]));
+			systemInfo.Set("Supplement", int.Parse(collection[2], CultureInfo.InvariantCulture));
+			cidFont.Set("CIDSystemInfo", systemInfo);
 			PdfDictionary descriptor = new PdfDictionary();
 			descriptor.SetName("Type", "FontDescriptor");
 			descriptor.SetName("FontName", baseFont);
-			descriptor.a("Flags", 4);
-			descriptor.a("FontBBox", new PdfArray(new int[] { -200, -120, 1000, 880 }));
-			descriptor.a("ItalicAngle", 0);
-			descriptor.a("Ascent", 880);
-			descriptor.a("Descent", -120);
-			descriptor.a("CapHeight", 700);
-			descriptor.a("StemV", 80);
-			cidFont.a("FontDescriptor", new PdfReference(descriptor));
-			cidFont.a("DW", 1000);
+			descriptor.Set("Flags", 4);
+			descriptor.Set("FontBBox", new PdfArray(new int[] { -200, -120, 1000, 880 }));
+			descriptor.Set("ItalicAngle", 0);
+			descriptor.Set("Ascent", 880);
+			descriptor.Set("Descent", -120);
+			descriptor.Set("CapHeight", 700);
+			descriptor.Set("StemV", 80);
+			cidFont.Set("FontDescriptor", new PdfReference(descriptor));
+			cidFont.Set("DW", 1000);
 			PdfArray widths = new PdfArray(new int[] { 1, 95, 500 });
-			cidFont.a("W", widths);
+			cidFont.Set("W", widths);
 			PdfArray descendants = new PdfArray();
-			descendants.b(new PdfReference(cidFont));
-			fontDictionary.a("DescendantFonts", descendants);
+			descendants.Add(new PdfReference(cidFont));
+			fontDictionary.Set("DescendantFonts", descendants);
 		}
 		return fontDictionary;
 	}

@@ -31,7 +31,7 @@ internal abstract class ControlBase : IColorSpace
 			throw new ArgumentNullException("page");
 		}
 		this.page = page;
-		dictionary.a("T", new ByteEncoding(name ?? string.Empty));
+		dictionary.Set("T", new ByteEncoding(name ?? string.Empty));
 	}
 
 	internal ControlBase(PdfDictionary dictionary)
@@ -39,19 +39,9 @@ internal abstract class ControlBase : IColorSpace
 		this.dictionary = dictionary;
 	}
 
-	public PdfDictionary a8()
-	{
-		return dictionary;
-	}
-
 	public PdfDictionary Dictionary
 	{
 		get { return dictionary; }
-	}
-
-	public Page aq()
-	{
-		return page;
 	}
 
 	public Page Page
@@ -94,19 +84,19 @@ internal abstract class ControlBase : IColorSpace
 	{
 		foreach (PdfDictionary widget in Widgets())
 		{
-			PdfDictionary appearance = PdfHelpers.CastAs<PdfDictionary>(widget.i("AP"));
-			ContentStream normal = appearance == null ? null : PdfHelpers.CastAs<ContentStream>(appearance.i("N"));
-			PdfArray rect = PdfHelpers.CastAs<PdfArray>(widget.i("Rect"));
-			PdfDictionary pageDictionary = PdfHelpers.CastAs<PdfDictionary>(widget.i("P"));
+			PdfDictionary appearance = PdfHelpers.CastAs<PdfDictionary>(widget.Get("AP"));
+			ContentStream normal = appearance == null ? null : PdfHelpers.CastAs<ContentStream>(appearance.Get("N"));
+			PdfArray rect = PdfHelpers.CastAs<PdfArray>(widget.Get("Rect"));
+			PdfDictionary pageDictionary = PdfHelpers.CastAs<PdfDictionary>(widget.Get("P"));
 			if (normal == null || rect == null || page == null)
 			{
 				continue;
 			}
 			float[] r = new float[4];
-			for (int k = 0; k < 4 && k < rect.e(); k++)
+			for (int k = 0; k < 4 && k < rect.Count(); k++)
 			{
-				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.c(k));
-				r[k] = value == null ? 0f : value.c();
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.Get(k));
+				r[k] = value == null ? 0f : value.FloatValue();
 			}
 			PageContext2 g = page.p();
 			string name = g.AddResource("XObject", "Fm", normal);
@@ -120,7 +110,7 @@ internal abstract class ControlBase : IColorSpace
 	internal List<PdfDictionary> Widgets()
 	{
 		List<PdfDictionary> widgets = new List<PdfDictionary>();
-		PdfArray kids = PdfHelpers.CastAs<PdfArray>(dictionary.i("Kids"));
+		PdfArray kids = PdfHelpers.CastAs<PdfArray>(dictionary.Get("Kids"));
 		if (kids == null)
 		{
 			widgets.Add(dictionary);
@@ -168,13 +158,13 @@ internal abstract class ControlBase : IColorSpace
 
 	public DocumentFlags GetFieldFlags()
 	{
-		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.i("Ff"));
-		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+		PdfInteger flags = PdfHelpers.CastAs<PdfInteger>(dictionary.Get("Ff"));
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
 	public void SetFieldFlags(DocumentFlags value)
 	{
-		dictionary.a("Ff", (int)value);
+		dictionary.Set("Ff", (int)value);
 	}
 
 	internal virtual void AttachWidget()
@@ -225,7 +215,7 @@ internal class FormWidgetBase : ControlBase
 	private ObjectResolver resolver;
 	private bool changed;
 
-	internal struct yw
+	internal struct FieldDrawInfo
 	{
 		public RectangleF a;
 		public Canvas b;
@@ -256,28 +246,28 @@ internal class FormWidgetBase : ControlBase
 	{
 		for (int depth = 0; dictionary != null && depth < 32; depth++)
 		{
-			if (dictionary.j(key))
+			if (dictionary.ContainsKey(key))
 			{
-				return resolver.d(dictionary.i(key));
+				return resolver.d(dictionary.Get(key));
 			}
 			if (!inherited)
 			{
 				break;
 			}
-			dictionary = resolver.d(dictionary.i("Parent")) as PdfDictionary;
+			dictionary = resolver.d(dictionary.Get("Parent")) as PdfDictionary;
 		}
 		return null;
 	}
 
 	public DocumentFlags am()
 	{
-		PdfInteger flags = a(a8(), resolver, "Ff", true) as PdfInteger;
-		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.a();
+		PdfInteger flags = a(Dictionary, resolver, "Ff", true) as PdfInteger;
+		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
 	public void a(DocumentFlags value)
 	{
-		a8().a("Ff", (int)value);
+		Dictionary.Set("Ff", (int)value);
 		f(true);
 	}
 
@@ -286,7 +276,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfArray ad()
 	{
-		return resolver.d(a8().i("Kids")) as PdfArray;
+		return resolver.d(Dictionary.Get("Kids")) as PdfArray;
 	}
 
 	/// <summary>
@@ -294,10 +284,10 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
 	{
-		PdfArray kids = reader.d(field.i("Kids")) as PdfArray;
-		if (kids != null && kids.e() > 0)
+		PdfArray kids = reader.d(field.Get("Kids")) as PdfArray;
+		if (kids != null && kids.Count() > 0)
 		{
-			return reader.d(kids.c(0)) as PdfDictionary;
+			return reader.d(kids.Get(0)) as PdfDictionary;
 		}
 		return field;
 	}
@@ -307,19 +297,19 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public RectangleF ag()
 	{
-		PdfDictionary widget = b(a8(), resolver);
-		PdfArray rect = resolver.d(widget.i("Rect")) as PdfArray;
-		if (rect == null || rect.e() < 4)
+		PdfDictionary widget = b(Dictionary, resolver);
+		PdfArray rect = resolver.d(widget.Get("Rect")) as PdfArray;
+		if (rect == null || rect.Count() < 4)
 		{
 			return RectangleF.Empty;
 		}
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = resolver.d(rect.c(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			PdfInteger number = resolver.d(rect.Get(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
-		float height = aq() == null ? 0f : aq().d().Height;
+		float height = Page == null ? 0f : Page.d().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
 
@@ -328,10 +318,10 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public float au()
 	{
-		PdfDictionary widget = b(a8(), resolver);
-		PdfDictionary border = resolver.d(widget.i("BS")) as PdfDictionary;
-		PdfInteger width = border == null ? null : resolver.d(border.i("W")) as PdfInteger;
-		return width == null ? 1f : width.c();
+		PdfDictionary widget = b(Dictionary, resolver);
+		PdfDictionary border = resolver.d(widget.Get("BS")) as PdfDictionary;
+		PdfInteger width = border == null ? null : resolver.d(border.Get("W")) as PdfInteger;
+		return width == null ? 1f : width.FloatValue();
 	}
 
 	/// <summary>
@@ -339,23 +329,23 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public RgbColor a2()
 	{
-		PdfDictionary widget = b(a8(), resolver);
-		PdfDictionary characteristics = resolver.d(widget.i("MK")) as PdfDictionary;
-		PdfArray background = characteristics == null ? null : resolver.d(characteristics.i("BG")) as PdfArray;
+		PdfDictionary widget = b(Dictionary, resolver);
+		PdfDictionary characteristics = resolver.d(widget.Get("MK")) as PdfDictionary;
+		PdfArray background = characteristics == null ? null : resolver.d(characteristics.Get("BG")) as PdfArray;
 		return ColorOf(background, new RgbColor(255, 255, 255));
 	}
 
 	private RgbColor ColorOf(PdfArray array, RgbColor fallback)
 	{
-		if (array == null || array.e() == 0)
+		if (array == null || array.Count() == 0)
 		{
 			return fallback;
 		}
-		float[] v = new float[array.e()];
+		float[] v = new float[array.Count()];
 		for (int k = 0; k < v.Length; k++)
 		{
-			PdfInteger number = resolver.d(array.c(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			PdfInteger number = resolver.d(array.Get(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		if (v.Length == 1)
 		{
@@ -419,8 +409,8 @@ internal class FormWidgetBase : ControlBase
 	public Font x()
 	{
 		float size;
-		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
-		a(appearance == null ? null : appearance.h(), out size);
+		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
+		a(appearance == null ? null : appearance.Text(), out size);
 		if (size <= 0f)
 		{
 			size = GetAutoFontSize(BlendMode.Helvetica);
@@ -446,23 +436,23 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public LoadedForm w()
 	{
-		PdfDocument document = aq() is LoadedPage ? ((LoadedPage)aq()).e() : null;
+		PdfDocument document = Page is LoadedPage ? ((LoadedPage)Page).GetDocument() : null;
 		return document == null ? null : new LoadedForm(document);
 	}
 
 	/// <summary>
 	/// What drawing the field's text needs: its rectangle, pen, border, colours, font and format.
 	/// </summary>
-	public void a(out yw info, PageContext context)
+	public void a(out FieldDrawInfo info, PageContext context)
 	{
-		info = new yw();
+		info = new FieldDrawInfo();
 		info.a = context == null ? ag() : context.m();
 		info.d = 1;
 		info.c = ButtonKind.Solid;
 		info.b = new Canvas(new RgbColor(0, 0, 0), au());
 		info.e = new ImmutableColorBrush(a2());
-		ByteEncoding appearance = a(a8(), resolver, "DA", true) as ByteEncoding;
-		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.h()));
+		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
+		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.Text()));
 		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
 		info.h = x();
 		info.i = new StringFormat(BorderSide.Left, Quality.Center);
@@ -489,14 +479,6 @@ internal class FormWidgetBase : ControlBase
 	{
 		return 12f;
 	}
-
-	/// <summary>
-	/// Refreshes the appearance when the form is written.
-	/// </summary>
-	public void d()
-	{
-		UpdateAppearances();
-	}
 }
 
 /// <summary>
@@ -513,11 +495,11 @@ internal class LoadedForm
 
 	private PdfDictionary Form()
 	{
-		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().i("AcroForm"));
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().Get("AcroForm"));
 		if (form == null)
 		{
 			form = new PdfDictionary();
-			document.af().a("AcroForm", new PdfReference(form));
+			document.af().Set("AcroForm", new PdfReference(form));
 		}
 		return form;
 	}
@@ -527,13 +509,13 @@ internal class LoadedForm
 	/// </summary>
 	public void a(bool value)
 	{
-		Form().a("NeedAppearances", value);
+		Form().Set("NeedAppearances", value);
 	}
 
 	public bool h()
 	{
-		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().i("NeedAppearances"));
-		return value != null && value.a();
+		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().Get("NeedAppearances"));
+		return value != null && value.Value();
 	}
 
 	/// <summary>
@@ -541,11 +523,11 @@ internal class LoadedForm
 	/// </summary>
 	public PdfDictionary e()
 	{
-		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().i("DR"));
+		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().Get("DR"));
 		if (resources == null)
 		{
 			resources = new PdfDictionary();
-			Form().a("DR", resources);
+			Form().Set("DR", resources);
 		}
 		return resources;
 	}
@@ -563,12 +545,12 @@ internal class WidgetCollection : CollectionBase
 {
 	public void a(ChildWidgetRef child)
 	{
-		h().Add(child);
+		ItemList().Add(child);
 	}
 
 	public ChildWidgetRef a(int index)
 	{
-		return (ChildWidgetRef)h()[index];
+		return (ChildWidgetRef)ItemList()[index];
 	}
 }
 
@@ -591,16 +573,16 @@ internal class PageContext
 	/// </summary>
 	public RectangleF m()
 	{
-		PdfArray rect = field.a4().d(widget == null ? null : widget.i("Rect")) as PdfArray;
-		if (rect == null || rect.e() < 4)
+		PdfArray rect = field.a4().d(widget == null ? null : widget.Get("Rect")) as PdfArray;
+		if (rect == null || rect.Count() < 4)
 		{
 			return field.ag();
 		}
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = field.a4().d(rect.c(k)) as PdfInteger;
-			v[k] = number == null ? 0f : number.c();
+			PdfInteger number = field.a4().d(rect.Get(k)) as PdfInteger;
+			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		Page page = u();
 		float height = page == null ? 0f : page.d().Height;
@@ -612,20 +594,20 @@ internal class PageContext
 	/// </summary>
 	public Page u()
 	{
-		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.i("P")) as PdfDictionary;
-		LoadedPage fieldPage = field.aq() as LoadedPage;
+		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.Get("P")) as PdfDictionary;
+		LoadedPage fieldPage = field.Page as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{
-			LoadedPageList pages = fieldPage.e().GetPages();
+			LoadedPageList pages = fieldPage.GetDocument().GetPages();
 			for (int k = 0; k < pages.GetCount(); k++)
 			{
-				if (ReferenceEquals(pages.GetItem(k).k(), pageDictionary))
+				if (ReferenceEquals(pages.GetItem(k).Dictionary, pageDictionary))
 				{
 					return pages.GetItem(k);
 				}
 			}
 		}
-		return field.aq();
+		return field.Page;
 	}
 }
 
@@ -654,26 +636,26 @@ internal class OptionList : CollectionBase, IColorSpace
 {
 	public OptionItem c(int index)
 	{
-		return (OptionItem)h()[index];
+		return (OptionItem)ItemList()[index];
 	}
 
 	public void Add(OptionItem item)
 	{
-		h().Add(item);
+		ItemList().Add(item);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray array = new PdfArray();
-		foreach (OptionItem item in h())
+		foreach (OptionItem item in ItemList())
 		{
 			if (item.c() != null && item.c() != item.a())
 			{
-				array.b(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
+				array.Add(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
 			}
 			else
 			{
-				array.b(new ByteEncoding(item.a()));
+				array.Add(new ByteEncoding(item.a()));
 			}
 		}
 		return array;
@@ -724,17 +706,17 @@ internal class ItemCollection : CollectionBase, IEnumerable
 
 	public void c(ListItem item)
 	{
-		h().Add(item);
+		ItemList().Add(item);
 	}
 
 	public ListItem b(int index)
 	{
-		return (ListItem)h()[index];
+		return (ListItem)ItemList()[index];
 	}
 
 	public IEnumerator GetEnumerator()
 	{
-		return h().GetEnumerator();
+		return ItemList().GetEnumerator();
 	}
 }
 
@@ -771,7 +753,7 @@ internal class ListItem
 /// <summary>
 /// The fields of a new form, written as its /Fields array.
 /// </summary>
-internal class we : CollectionBase, IColorSpace
+internal class FormFieldList : CollectionBase, IColorSpace
 {
 	private AcroForm form;
 
@@ -785,26 +767,26 @@ internal class we : CollectionBase, IColorSpace
 
 	public ControlBase b(int index)
 	{
-		return (ControlBase)h()[index];
+		return (ControlBase)ItemList()[index];
 	}
 
 	public void Add(ControlBase control)
 	{
-		h().Add(control);
+		ItemList().Add(control);
 		control.AttachWidget();
 	}
 
 	public void e(ControlBase control)
 	{
-		h().Remove(control);
+		ItemList().Remove(control);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfArray fields = new PdfArray();
-		foreach (ControlBase control in h())
+		foreach (ControlBase control in ItemList())
 		{
-			fields.b(new PdfReference(control));
+			fields.Add(new PdfReference(control));
 		}
 		return fields;
 	}
@@ -813,17 +795,17 @@ internal class we : CollectionBase, IColorSpace
 /// <summary>
 /// The default resources of a new form (/DR): the fonts its fields' default appearances name.
 /// </summary>
-internal class l8 : IColorSpace
+internal class FormResources : IColorSpace
 {
 	private PdfDictionary dictionary = new PdfDictionary();
 
-	public l8()
+	public FormResources()
 	{
 		PdfDictionary fonts = new PdfDictionary();
-		fonts.a("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
-		fonts.a("TiRo", new PdfReference(new FontStyle(BlendMode.TimesRoman, 12f).GetFontObject()));
-		fonts.a("ZaDb", new PdfReference(new FontStyle(BlendMode.ZapfDingbats, 12f).GetFontObject()));
-		dictionary.a("Font", fonts);
+		fonts.Set("Helv", new PdfReference(new FontStyle(BlendMode.Helvetica, 12f).GetFontObject()));
+		fonts.Set("TiRo", new PdfReference(new FontStyle(BlendMode.TimesRoman, 12f).GetFontObject()));
+		fonts.Set("ZaDb", new PdfReference(new FontStyle(BlendMode.ZapfDingbats, 12f).GetFontObject()));
+		dictionary.Set("Font", fonts);
 	}
 
 	ContentEntry IColorSpace.GetContentEntry()
@@ -836,7 +818,7 @@ internal class l8 : IColorSpace
 /// Signature flags of a form (/SigFlags).
 /// </summary>
 [Flags]
-internal enum w5
+internal enum SignatureFlags
 {
 	None = 0,
 	SignaturesExist = 1,
@@ -868,14 +850,14 @@ internal class Sampler : IColorSpace
 		dictionary.SetName("SubFilter", "adbe.x509.rsa_sha1");
 		if (certificate != null)
 		{
-			dictionary.a("Cert", new ByteEncoding(certificate.RawData, true));
+			dictionary.Set("Cert", new ByteEncoding(certificate.RawData, true));
 			dictionary.SetString("Name", certificate.GetNameInfo(X509NameType.SimpleName, false));
 		}
 		dictionary.SetValue("M", DateTime.Now);
 		Document created = document as Document;
 		if (created != null && created.m() != null)
 		{
-			created.m().SetSigFlags(w5.SignaturesExist | w5.AppendOnly);
+			created.m().SetSigFlags(SignatureFlags.SignaturesExist | SignatureFlags.AppendOnly);
 		}
 	}
 

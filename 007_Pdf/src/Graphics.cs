@@ -21,8 +21,8 @@ internal class PageContext2
 	private float paperHeight;
 	private PointF mediaOffset;
 	private List<TextPlacement> textElements = new List<TextPlacement>();
-	private Stack<na> states = new Stack<na>();
-	private na state = new na();
+	private Stack<SavedGraphicsState> states = new Stack<SavedGraphicsState>();
+	private SavedGraphicsState state = new SavedGraphicsState();
 	private DeviceKind colorSpace = DeviceKind.DeviceRGB;
 
 	public PageContext2(Page page, ContentStream stream, PointF origin, SizeF size, SizeF paper) : this(page, stream, origin, size, paper, PointF.Empty)
@@ -163,31 +163,31 @@ internal class PageContext2
 	internal string AddResource(string category, string prefix, object resource)
 	{
 		PdfDictionary resources = Resources();
-		PdfDictionary group = PdfHelpers.CastAs<PdfDictionary>(resources.i(category));
+		PdfDictionary group = PdfHelpers.CastAs<PdfDictionary>(resources.Get(category));
 		if (group == null)
 		{
 			group = new PdfDictionary();
-			resources.a(category, group);
+			resources.Set(category, group);
 		}
-		else if (!(resources.i(category) is PdfDictionary))
+		else if (!(resources.Get(category) is PdfDictionary))
 		{
 			group = (PdfDictionary)group.Copy();
-			resources.a(category, group);
+			resources.Set(category, group);
 		}
 		PdfReference reference = resource as PdfReference ?? new PdfReference(resource);
-		foreach (PdfName key in group.q())
+		foreach (PdfName key in group.Keys())
 		{
-			if (reference.Equals(group.c(key)))
+			if (reference.Equals(group.Get(key)))
 			{
-				return key.c();
+				return key.Value();
 			}
 		}
-		int n = group.q().Count + 1;
-		while (group.j(prefix + n))
+		int n = group.Keys().Count + 1;
+		while (group.ContainsKey(prefix + n))
 		{
 			n++;
 		}
-		group.a(prefix + n, reference);
+		group.Set(prefix + n, reference);
 		return prefix + n;
 	}
 
@@ -232,28 +232,28 @@ internal class PageContext2
 	/// <summary>
 	/// Saves the graphics state; a(state) restores it.
 	/// </summary>
-	public na p()
+	public SavedGraphicsState p()
 	{
 		Write("q\n");
-		na saved = state;
+		SavedGraphicsState saved = state;
 		states.Push(saved);
 		state = saved.Clone();
 		state.Depth = states.Count;
 		return saved;
 	}
 
-	public void a(na saved)
+	public void a(SavedGraphicsState saved)
 	{
 		while (states.Count > 0)
 		{
-			na top = states.Pop();
+			SavedGraphicsState top = states.Pop();
 			Write("Q\n");
 			if (ReferenceEquals(top, saved))
 			{
 				break;
 			}
 		}
-		state = saved ?? new na();
+		state = saved ?? new SavedGraphicsState();
 	}
 
 	/// <summary>
@@ -349,7 +349,7 @@ internal class PageContext2
 	/// <summary>
 	/// Fills the closed figures of a path.
 	/// </summary>
-	public void a(Brush2 brush, ol path)
+	public void a(Brush2 brush, PolygonPath path)
 	{
 		StringBuilder text = new StringBuilder();
 		foreach (PointF[] figure in path.Figures)
@@ -587,7 +587,7 @@ internal class PageContext2
 		{
 			text.Append(pen.Operators(this));
 		}
-		text.Append("BT\n/" + fontName + " " + N(font.k()) + " Tf\n" + mode + " Tr\n");
+		text.Append("BT\n/" + fontName + " " + N(font.Size()) + " Tf\n" + mode + " Tr\n");
 		float characterSpacing = format == null ? 0f : format.CharacterSpacing;
 		float wordSpacing = format == null ? 0f : format.WordSpacing;
 		float scale = format == null || format.HorizontalScale <= 0f ? 100f : format.HorizontalScale;
@@ -635,19 +635,19 @@ internal class PageContext2
 			text.Append(font.EncodeForShow(line)).Append(" Tj\n");
 		}
 		text.Append("ET\n");
-		if (font.l() != FontStyleFlags.Regular && ((font.l() & (FontStyleFlags.Underline | FontStyleFlags.Strikeout)) != 0))
+		if (font.Style() != FontStyleFlags.Regular && ((font.Style() & (FontStyleFlags.Underline | FontStyleFlags.Strikeout)) != 0))
 		{
 			text.Append(brush != null ? string.Empty : "0 g\n");
 			for (int i = 0; i < lines.Length; i++)
 			{
 				float width = TextMeasurer.Width(lines[i], font, format);
 				float baseline = top + i * lineHeight + ascent;
-				float thickness = Math.Max(0.5f, font.k() / 18f);
-				if ((font.l() & FontStyleFlags.Underline) != 0)
+				float thickness = Math.Max(0.5f, font.Size() / 18f);
+				if ((font.Style() & FontStyleFlags.Underline) != 0)
 				{
 					text.Append(Rect(new RectangleF(rect.X, baseline + thickness, width, thickness)) + "f\n");
 				}
-				if ((font.l() & FontStyleFlags.Strikeout) != 0)
+				if ((font.Style() & FontStyleFlags.Strikeout) != 0)
 				{
 					text.Append(Rect(new RectangleF(rect.X, baseline - ascent / 3f, width, thickness)) + "f\n");
 				}
@@ -661,20 +661,20 @@ internal class PageContext2
 /// <summary>
 /// A saved graphics state of a PageContext2.
 /// </summary>
-internal class na
+internal class SavedGraphicsState
 {
 	internal int Depth;
 
-	internal na Clone()
+	internal SavedGraphicsState Clone()
 	{
-		return (na)MemberwiseClone();
+		return (SavedGraphicsState)MemberwiseClone();
 	}
 }
 
 /// <summary>
 /// A path of closed figures, each a polygon.
 /// </summary>
-internal class ol
+internal class PolygonPath
 {
 	private List<PointF[]> figures = new List<PointF[]>();
 
@@ -740,11 +740,6 @@ internal class Drawable : IColorSpace
 			graphics = new PageContext2(this, stream);
 		}
 		return graphics;
-	}
-
-	public PageContext2 k()
-	{
-		return GetGraphics();
 	}
 
 	public SizeF h()
@@ -814,12 +809,12 @@ internal class Drawable : IColorSpace
 	{
 		stream.SetName("Type", "XObject");
 		stream.SetName("Subtype", "Form");
-		stream.a("BBox", new PdfArray(new float[] { box.X, box.Y, box.X + size.Width, box.Y + size.Height }));
+		stream.Set("BBox", new PdfArray(new float[] { box.X, box.Y, box.X + size.Width, box.Y + size.Height }));
 		if (box.X != 0f || box.Y != 0f)
 		{
-			stream.a("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, -box.X, -box.Y }));
+			stream.Set("Matrix", new PdfArray(new float[] { 1f, 0f, 0f, 1f, -box.X, -box.Y }));
 		}
-		stream.a("Resources", resources);
+		stream.Set("Resources", resources);
 		return stream;
 	}
 }

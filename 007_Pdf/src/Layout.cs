@@ -110,7 +110,7 @@ internal class TextMeasurer
 {
 	internal static float LineHeight(Font font, StringFormat format)
 	{
-		return font.q() + (format == null ? 0f : format.LineSpacing);
+		return font.Height() + (format == null ? 0f : format.LineSpacing);
 	}
 
 	internal static float Width(string line, Font font, StringFormat format)
@@ -205,8 +205,8 @@ internal class TextMeasurer
 			string line = NextLine(rest, font, format, width, result.Lines.Count == 0 && format != null ? format.FirstLineIndent : 0f, out next);
 			result.Lines.Add(line);
 			FontInfo info = new FontInfo();
-			info.Name = font.n();
-			info.Size = font.k();
+			info.Name = font.Name();
+			info.Size = font.Size();
 			result.LineBreakData.Add(info);
 			maxWidth = Math.Max(maxWidth, Width(line, font, format));
 			rest = next;
@@ -255,16 +255,6 @@ internal class LayoutOptions
 	public bool IsDefault
 	{
 		get { return RectangleLocate != RectangleF.Empty; }
-	}
-
-	public OpenMode e()
-	{
-		return Mode;
-	}
-
-	public LayoutRenderFlags f()
-	{
-		return Flags;
 	}
 }
 
@@ -404,7 +394,7 @@ internal abstract class FlowBase
 	/// </summary>
 	protected HostContext AddPage(HostContext page)
 	{
-		PageBox section = page.i();
+		PageBox section = page.GetOwner();
 		if (section == null)
 		{
 			throw new LayoutException("The page is in no document.");
@@ -601,7 +591,7 @@ internal abstract class PageElement
 	/// </summary>
 	public virtual void DrawAt(PageContext2 context, float x, float y)
 	{
-		na state = context.p();
+		SavedGraphicsState state = context.p();
 		try
 		{
 			context.Write("1 0 0 1 " + PageContext2.N(x) + " " + PageContext2.N(-y) + " cm\n");
@@ -680,7 +670,7 @@ internal abstract class ComponentBase
 	/// </summary>
 	public void b(PageContext2 graphics, PointF location)
 	{
-		na state = graphics.p();
+		SavedGraphicsState state = graphics.p();
 		try
 		{
 			graphics.Write("1 0 0 1 " + PageContext2.N(location.X) + " " + PageContext2.N(-location.Y) + " cm\n");
@@ -838,9 +828,9 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 		stream = new ContentStream();
 		stream.SetName("Type", "XObject");
 		stream.SetName("Subtype", "Image");
-		stream.a("Width", image.Width);
-		stream.a("Height", image.Height);
-		stream.a("BitsPerComponent", 8);
+		stream.Set("Width", image.Width);
+		stream.Set("Height", image.Height);
+		stream.Set("BitsPerComponent", 8);
 		if (jpeg != null)
 		{
 			stream.b(jpeg);
@@ -882,12 +872,12 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 			ContentStream mask = new ContentStream();
 			mask.SetName("Type", "XObject");
 			mask.SetName("Subtype", "Image");
-			mask.a("Width", image.Width);
-			mask.a("Height", image.Height);
-			mask.a("BitsPerComponent", 8);
+			mask.Set("Width", image.Width);
+			mask.Set("Height", image.Height);
+			mask.Set("BitsPerComponent", 8);
 			mask.SetName("ColorSpace", "DeviceGray");
 			mask.b(alpha);
-			stream.a("SMask", new PdfReference(mask));
+			stream.Set("SMask", new PdfReference(mask));
 		}
 		return stream;
 	}
@@ -1164,7 +1154,7 @@ internal class ElementRenderer
 
 	private static HostContext NextPage(HostContext page)
 	{
-		PageBox section = page.i();
+		PageBox section = page.GetOwner();
 		int at = section.Pages.IndexOf(page);
 		return at + 1 < section.Pages.Count ? section.Pages[at + 1] : section.k();
 	}
@@ -1193,13 +1183,13 @@ internal class ElementRenderer
 		{
 			return bullet.Image.u().Width * MarkerScale(bullet.Image, font);
 		}
-		return font.q();
+		return font.Height();
 	}
 
 	private static float MarkerScale(PdfImageObject image, Font font)
 	{
 		SizeF size = image.u();
-		return size.Height > font.q() && size.Height > 0f ? font.q() / size.Height : 1f;
+		return size.Height > font.Height() && size.Height > 0f ? font.Height() / size.Height : 1f;
 	}
 
 	private static string NumberText(NumberLabel label, int index)
@@ -1276,14 +1266,14 @@ internal class ElementRenderer
 		case BulletHeadingStyle.Template:
 			if (bullet.Template != null)
 			{
-				g.DrawDrawable(bullet.Template, location, new SizeF(font.q(), font.q()));
+				g.DrawDrawable(bullet.Template, location, new SizeF(font.Height(), font.Height()));
 			}
 			break;
 		default:
-			float side = font.q();
+			float side = font.Height();
 			bullet.Size = new SizeF(side, side);
-			bullet.Brush = new FontStyle(BlendMode.ZapfDingbats, font.k() * 0.6f);
-			bullet.Draw(g, new PointF(location.X, location.Y + (side - bullet.Brush.q()) / 2f), bullet.GetBrush() ?? list.Scheme(), bullet.GetPen() ?? list.Style());
+			bullet.Brush = new FontStyle(BlendMode.ZapfDingbats, font.Size() * 0.6f);
+			bullet.Draw(g, new PointF(location.X, location.Y + (side - bullet.Brush.Height()) / 2f), bullet.GetBrush() ?? list.Scheme(), bullet.GetPen() ?? list.Style());
 			break;
 		}
 	}
@@ -1331,21 +1321,21 @@ internal class CachedEntry
 /// <summary>
 /// Base of the automatic fields that give their text through b(page).
 /// </summary>
-internal abstract class ay : PageNodeBase
+internal abstract class DynamicFieldBase : PageNodeBase
 {
-	public ay()
+	public DynamicFieldBase()
 	{
 	}
 
-	public ay(Font font) : base(font)
+	public DynamicFieldBase(Font font) : base(font)
 	{
 	}
 
-	public ay(Font font, Brush2 brush) : base(font, brush)
+	public DynamicFieldBase(Font font, Brush2 brush) : base(font, brush)
 	{
 	}
 
-	public ay(Font font, RectangleF bounds) : base(font, bounds)
+	public DynamicFieldBase(Font font, RectangleF bounds) : base(font, bounds)
 	{
 	}
 
@@ -1360,21 +1350,21 @@ internal abstract class ay : PageNodeBase
 /// <summary>
 /// Base of the automatic fields that give a fixed text through b(page).
 /// </summary>
-internal abstract class kr : TextElement
+internal abstract class StaticFieldBase : TextElement
 {
-	public kr()
+	public StaticFieldBase()
 	{
 	}
 
-	public kr(Font font) : base(font)
+	public StaticFieldBase(Font font) : base(font)
 	{
 	}
 
-	public kr(Font font, Brush2 brush) : base(font, brush)
+	public StaticFieldBase(Font font, Brush2 brush) : base(font, brush)
 	{
 	}
 
-	public kr(Font font, RectangleF bounds) : base(font, bounds)
+	public StaticFieldBase(Font font, RectangleF bounds) : base(font, bounds)
 	{
 	}
 

@@ -10,8 +10,8 @@ internal abstract class AnnotationBase : Annotation {
         base.WriteAppearance();
         // The AP entry is written only when the appearance exists and its c() result is non-null,
         // so calling Appearance() alone adds nothing to the output.
-        if (appearance != null && appearance.c() != null) {
-            this.Dictionary.a("AP", (IColorSpace)appearance);
+        if (appearance != null && appearance.GetTemplate() != null) {
+            this.Dictionary.Set("AP", (IColorSpace)appearance);
         }
     }
     /// <summary>
@@ -45,16 +45,16 @@ internal class Annotation3D : AnnotationBase {
         base.WriteSubtype();
         // Adds the Subtype after the base entries, so the annotation dictionary is tagged as a 3D
         // annotation.
-        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("3D"));
+        this.Dictionary.Set("Subtype", (ContentEntry)new PdfName("3D"));
     }
     protected override void WriteAppearance() {
         base.WriteAppearance();
         // The 3DD entry refers to the model stream indirectly; building an annotation with only
         // bounds leaves modelStream null until FileName is set, so writing it before that will fail.
-        this.Dictionary.a("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
+        this.Dictionary.Set("3DD", (ContentEntry)new PdfReference((IColorSpace)modelStream));
         if (activation != null) {
             // 3DA is written only when activation settings were assigned.
-            this.Dictionary.b("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
+            this.Dictionary.Set("3DA", (ContentEntry)new PdfReference((IColorSpace)activation));
         }
     }
     public ActivationSettings Activation() {
@@ -106,7 +106,7 @@ internal class Model3DStream : IColorSpace {
         }
         PdfHelpers.ResolveExistingFile(fileName);
         this.FilePath(fileName);
-        ((PdfDictionary)stream).c(new DataChangedHandler(this.OnWriting));
+        ((PdfDictionary)stream).AddDataChanged(new DataChangedHandler(this.OnWriting));
     }
     protected void LoadStream() {
         // Opens the path stored in FilePath, which is already made absolute; a missing or locked
@@ -161,12 +161,12 @@ internal class CrossSection3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DCrossSection"));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DCrossSection"));
     }
     protected virtual void WriteDictionary() {
         if (color != null) {
-            this.Dictionary().a("C", (ContentEntry)new PdfArray(color));
+            this.Dictionary().Set("C", (ContentEntry)new PdfArray(color));
         }
         PdfArray offsetArray;
         if (offset != null) {
@@ -174,46 +174,46 @@ internal class CrossSection3D : IColorSpace {
             // Each of the three slots becomes a number; a null slot is written as the name "null"
             // rather than left out, so the array always has three entries.
             if (offset[0] == null) {
-                offsetArray.a(0, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(0, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(0, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[0], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(0, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[0], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[1] == null) {
-                offsetArray.a(1, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(1, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(1, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[1], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(1, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[1], System.Globalization.CultureInfo.InvariantCulture)));
             }
             if (offset[2] == null) {
-                offsetArray.a(2, (ContentEntry)new PdfName("null"));
+                offsetArray.Insert(2, (ContentEntry)new PdfName("null"));
             } else {
-                offsetArray.a(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
+                offsetArray.Insert(2, (ContentEntry)new PdfInteger(System.Convert.ToSingle(offset[2], System.Globalization.CultureInfo.InvariantCulture)));
             }
-            this.Dictionary().b("O", (ContentEntry)new PdfArray(offsetArray));
+            this.Dictionary().Set("O", (ContentEntry)new PdfArray(offsetArray));
         }
         // Opacity and the plane and intersection colors are written on every save, whether or not
         // they were set.
-        this.Dictionary().a("PO", (ContentEntry)new PdfInteger(opacity));
+        this.Dictionary().Set("PO", (ContentEntry)new PdfInteger(opacity));
         // Channels are scaled from 0..255 to 0..1, e.g. a red of 255 gives 1.0 and 128 gives about
         // 0.502.
         float planeRed = planeColor.j() / 255f;
         float planeGreen = planeColor.c() / 255f;
         float planeBlue = planeColor.b() / 255f;
         PdfArray planeArray = new PdfArray();
-        planeArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        planeArray.a(1, (ContentEntry)new PdfInteger(planeRed));
-        planeArray.a(2, (ContentEntry)new PdfInteger(planeGreen));
-        planeArray.a(3, (ContentEntry)new PdfInteger(planeBlue));
-        this.Dictionary().b("PC", (ContentEntry)new PdfArray(planeArray));
+        planeArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        planeArray.Insert(1, (ContentEntry)new PdfInteger(planeRed));
+        planeArray.Insert(2, (ContentEntry)new PdfInteger(planeGreen));
+        planeArray.Insert(3, (ContentEntry)new PdfInteger(planeBlue));
+        this.Dictionary().Set("PC", (ContentEntry)new PdfArray(planeArray));
         float intersectionRed = intersectionColor.j() / 255f;
         float intersectionGreen = intersectionColor.c() / 255f;
         float intersectionBlue = intersectionColor.b() / 255f;
         PdfArray intersectionArray = new PdfArray();
-        intersectionArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        intersectionArray.a(1, (ContentEntry)new PdfInteger(intersectionRed));
-        intersectionArray.a(2, (ContentEntry)new PdfInteger(intersectionGreen));
-        intersectionArray.a(3, (ContentEntry)new PdfInteger(intersectionBlue));
-        this.Dictionary().b("IC", (ContentEntry)new PdfArray(intersectionArray));
-        this.Dictionary().a("IV", (ContentEntry)new PdfBoolean(intersectionVisible));
+        intersectionArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        intersectionArray.Insert(1, (ContentEntry)new PdfInteger(intersectionRed));
+        intersectionArray.Insert(2, (ContentEntry)new PdfInteger(intersectionGreen));
+        intersectionArray.Insert(3, (ContentEntry)new PdfInteger(intersectionBlue));
+        this.Dictionary().Set("IC", (ContentEntry)new PdfArray(intersectionArray));
+        this.Dictionary().Set("IV", (ContentEntry)new PdfBoolean(intersectionVisible));
     }
     public float[] Color() {
         return color;
@@ -317,12 +317,12 @@ internal class LightingScheme3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DLightingScheme"));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DLightingScheme"));
     }
     protected virtual void WriteDictionary() {
         // The enum value's name is used as the Subtype name.
-        this.Dictionary().a("Subtype", (ContentEntry)new PdfName((System.Enum)scheme));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)scheme));
     }
     internal PdfDictionary Dictionary() {
         return dictionary;
@@ -385,61 +385,61 @@ internal class Projection3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("P"));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
+        dictionary.Set("Type", (ContentEntry)new PdfName("P"));
     }
     protected virtual void WriteDictionary() {
-        this.Dictionary().a("Subtype", (ContentEntry)new PdfName(projectionKind == Flow.a ? "O" : "P"));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName(projectionKind == Flow.a ? "O" : "P"));
         // Any coordinate system other than ResizeMode.a is written as ANF.
         if (this.CoordinateSystem() == ResizeMode.a) {
-            this.Dictionary().a("CS", (ContentEntry)new PdfName("XNF"));
+            this.Dictionary().Set("CS", (ContentEntry)new PdfName("XNF"));
         } else {
-            this.Dictionary().a("CS", (ContentEntry)new PdfName("ANF"));
+            this.Dictionary().Set("CS", (ContentEntry)new PdfName("ANF"));
         }
         // The scale factor is written only with ResizeMode.a, and a negative value leaves it out.
         if (this.CoordinateSystem() == ResizeMode.a && scaleFactor >= 0f) {
-            this.Dictionary().a("F", (ContentEntry)new PdfInteger(scaleFactor));
+            this.Dictionary().Set("F", (ContentEntry)new PdfInteger(scaleFactor));
         }
         // Near clip goes out for Flow.b whenever it is non-negative; for Flow.a it also needs
         // ResizeMode.a.
         if (projectionKind == Flow.b && nearClip >= 0f) {
-            this.Dictionary().a("N", (ContentEntry)new PdfInteger(nearClip));
+            this.Dictionary().Set("N", (ContentEntry)new PdfInteger(nearClip));
         } else if (projectionKind == Flow.a && coordinateSystem == ResizeMode.a && nearClip >= 0f) {
-            this.Dictionary().a("N", (ContentEntry)new PdfInteger(nearClip));
+            this.Dictionary().Set("N", (ContentEntry)new PdfInteger(nearClip));
         }
         if (projectionKind == Flow.b) {
-            this.Dictionary().a("FOV", (ContentEntry)new PdfInteger(fieldOfView));
+            this.Dictionary().Set("FOV", (ContentEntry)new PdfInteger(fieldOfView));
         }
         // Zero or negative scale is left out; the key depends on the projection kind, PS for
         // Flow.b and OS for Flow.a.
         if (scale > 0f) {
             if (projectionKind == Flow.b) {
-                this.Dictionary().a("PS", (ContentEntry)new PdfInteger(scale));
+                this.Dictionary().Set("PS", (ContentEntry)new PdfInteger(scale));
             }
             if (projectionKind == Flow.a) {
-                this.Dictionary().a("OS", (ContentEntry)new PdfInteger(scale));
+                this.Dictionary().Set("OS", (ContentEntry)new PdfInteger(scale));
             }
         }
         // Only one OB value is written; a mode that matches none of these cases writes no OB
         // entry.
         if (offBoxMode == global::OffBoxMode.e) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Absolute"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Absolute"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.b) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("H"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("H"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.d) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Max"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Max"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.c) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("Min"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("Min"));
             return;
         }
         if (offBoxMode == global::OffBoxMode.a) {
-            this.Dictionary().a("OB", (ContentEntry)new PdfName("W"));
+            this.Dictionary().Set("OB", (ContentEntry)new PdfName("W"));
         }
     }
     public ResizeMode CoordinateSystem() {
@@ -509,26 +509,26 @@ internal class RenderMode3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
-        dictionary.a("Type", (ContentEntry)new PdfName("3DRenderMode"));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
+        dictionary.Set("Type", (ContentEntry)new PdfName("3DRenderMode"));
     }
     protected virtual void WriteDictionary() {
         // Written on every save, so the ambient and face colors must be set before writing.
-        this.Dictionary().b("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
+        this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
         PdfArray ambientArray = new PdfArray();
-        ambientArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        ambientArray.a(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
-        ambientArray.a(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
-        ambientArray.a(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
-        this.Dictionary().b("AC", (ContentEntry)new PdfArray(ambientArray));
+        ambientArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        ambientArray.Insert(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
+        ambientArray.Insert(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
+        ambientArray.Insert(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
+        this.Dictionary().Set("AC", (ContentEntry)new PdfArray(ambientArray));
         PdfArray faceArray = new PdfArray();
-        faceArray.a(0, (ContentEntry)new PdfName("DeviceRGB"));
-        faceArray.a(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
-        faceArray.a(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
-        faceArray.a(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
-        this.Dictionary().b("FC", (ContentEntry)new PdfArray(faceArray));
-        this.Dictionary().a("O", (ContentEntry)new PdfInteger(opacity));
-        this.Dictionary().a("CV", (ContentEntry)new PdfInteger(clipValue));
+        faceArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
+        faceArray.Insert(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
+        faceArray.Insert(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
+        faceArray.Insert(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
+        this.Dictionary().Set("FC", (ContentEntry)new PdfArray(faceArray));
+        this.Dictionary().Set("O", (ContentEntry)new PdfInteger(opacity));
+        this.Dictionary().Set("CV", (ContentEntry)new PdfInteger(clipValue));
     }
     public RgbColor AmbientColor() {
         return ambientColor;
@@ -590,70 +590,70 @@ internal class View3D : IColorSpace {
         this.WriteDictionary();
     }
     protected virtual void InitializeDictionary() {
-        dictionary.c(new DataChangedHandler(this.OnWriting));
-        this.Dictionary().b("Type", (ContentEntry)new PdfName("3DView"));
+        dictionary.AddDataChanged(new DataChangedHandler(this.OnWriting));
+        this.Dictionary().Set("Type", (ContentEntry)new PdfName("3DView"));
     }
     protected virtual void WriteDictionary() {
         // Empty names are treated like null and skipped.
         if (viewName != null && viewName.Length > 0) {
-            this.Dictionary().b("XN", (ContentEntry)new ByteEncoding(viewName));
+            this.Dictionary().Set("XN", (ContentEntry)new ByteEncoding(viewName));
         }
         if (internalName != null && internalName.Length > 0) {
-            this.Dictionary().b("IN", (ContentEntry)new ByteEncoding(internalName));
+            this.Dictionary().Set("IN", (ContentEntry)new ByteEncoding(internalName));
         }
         // A non-empty U3D source takes priority: the matrix is then ignored and the view is marked
         // with the U3D scheme instead.
         if (u3dSource != null && u3dSource.Length > 0) {
-            this.Dictionary().b("MS", (ContentEntry)new PdfName("U3D"));
-            this.Dictionary().b("U3DPath", (ContentEntry)new PdfName(u3dSource));
+            this.Dictionary().Set("MS", (ContentEntry)new PdfName("U3D"));
+            this.Dictionary().Set("U3DPath", (ContentEntry)new PdfName(u3dSource));
         } else {
             // A view without a U3D source must carry a camera-to-world matrix; leaving both unset
             // makes writing throw.
             if (cameraToWorld == null) {
                 throw new System.ArgumentNullException();
             }
-            this.Dictionary().b("MS", (ContentEntry)new PdfName("M"));
+            this.Dictionary().Set("MS", (ContentEntry)new PdfName("M"));
             PdfArray matrix = new PdfArray();
             // Writes every element of the array, so an array longer than 12 produces a longer C2W
             // entry; the setter only rejects arrays shorter than 12.
             for (int i = 0; i < cameraToWorld.Length; i++) {
-                matrix.a(i, (ContentEntry)new PdfInteger(cameraToWorld[i]));
+                matrix.Insert(i, (ContentEntry)new PdfInteger(cameraToWorld[i]));
             }
-            this.Dictionary().a("C2W", (ContentEntry)new PdfArray(matrix));
+            this.Dictionary().Set("C2W", (ContentEntry)new PdfArray(matrix));
         }
         if (cameraDistance > 0f) {
-            this.Dictionary().a("CO", (ContentEntry)new PdfInteger(cameraDistance));
+            this.Dictionary().Set("CO", (ContentEntry)new PdfInteger(cameraDistance));
         }
         if (projection != null) {
-            this.Dictionary().b("P", (ContentEntry)new PdfReference((IColorSpace)projection));
+            this.Dictionary().Set("P", (ContentEntry)new PdfReference((IColorSpace)projection));
         }
         if (background != null) {
-            this.Dictionary().b("BG", (ContentEntry)new PdfReference((IColorSpace)background));
+            this.Dictionary().Set("BG", (ContentEntry)new PdfReference((IColorSpace)background));
         }
         if (renderMode != null) {
-            this.Dictionary().b("RM", (ContentEntry)new PdfReference((IColorSpace)renderMode));
+            this.Dictionary().Set("RM", (ContentEntry)new PdfReference((IColorSpace)renderMode));
         }
         if (lightingScheme != null) {
-            this.Dictionary().b("LS", (ContentEntry)new PdfReference((IColorSpace)lightingScheme));
+            this.Dictionary().Set("LS", (ContentEntry)new PdfReference((IColorSpace)lightingScheme));
         }
         // Cross sections and named views are written as arrays of indirect references in list
         // order; empty lists add no entry.
         if (crossSections != null && crossSections.Count > 0) {
             PdfArray sections = new PdfArray();
             for (int i = 0; i < crossSections.Count; i++) {
-                sections.a(i, (ContentEntry)new PdfReference((IColorSpace)crossSections[i]));
+                sections.Insert(i, (ContentEntry)new PdfReference((IColorSpace)crossSections[i]));
             }
-            this.Dictionary().a("SA", (ContentEntry)new PdfArray(sections));
+            this.Dictionary().Set("SA", (ContentEntry)new PdfArray(sections));
         }
         if (namedViews != null && namedViews.Count > 0) {
             PdfArray views = new PdfArray();
             for (int i = 0; i < namedViews.Count; i++) {
-                views.a(i, (ContentEntry)new PdfReference((IColorSpace)namedViews[i]));
+                views.Insert(i, (ContentEntry)new PdfReference((IColorSpace)namedViews[i]));
             }
-            this.Dictionary().a("NA", (ContentEntry)new PdfArray(views));
+            this.Dictionary().Set("NA", (ContentEntry)new PdfArray(views));
         }
         // NR is always written, false by default.
-        this.Dictionary().a("NR", (ContentEntry)new PdfBoolean(notRendered));
+        this.Dictionary().Set("NR", (ContentEntry)new PdfBoolean(notRendered));
     }
     public Background Background() {
         return background;
@@ -771,7 +771,7 @@ internal abstract class LinkAnnotation2 : Annotation {
     }
     protected override void WriteSubtype() {
         base.WriteSubtype();
-        this.Dictionary.a("Subtype", (ContentEntry)new PdfName("Link"));
+        this.Dictionary.Set("Subtype", (ContentEntry)new PdfName("Link"));
     }
 }
 internal abstract class ActionLinkBase : LinkAnnotation2 {
@@ -803,7 +803,7 @@ internal class ActionLink : ActionLinkBase {
         base.WriteAppearance();
         // Writes whatever Action() returns, so a link built without an action must have one set
         // before writing.
-        this.Dictionary.a("A", (IColorSpace)this.Action());
+        this.Dictionary.Set("A", (IColorSpace)this.Action());
     }
 }
 internal class ActionCollection : CollectionBase {
@@ -820,42 +820,42 @@ internal class ActionCollection : CollectionBase {
         if (action == null) {
             throw new System.ArgumentNullException("action");
         }
-        return this.h().Contains((object)action);
+        return this.ItemList().Contains((object)action);
     }
     /// <summary>
     /// The references array and the inner list must stay in the same order, so every change updates
     /// both at the same index.
     /// </summary>
     private int AddCore(Action action) {
-        references.b((ContentEntry)new PdfReference((IColorSpace)action));
-        return this.h().Add((object)action);
+        references.Add((ContentEntry)new PdfReference((IColorSpace)action));
+        return this.ItemList().Add((object)action);
     }
     private void ClearCore() {
-        references.f();
-        this.h().Clear();
+        references.Clear();
+        this.ItemList().Clear();
     }
     private void InsertCore(int index, Action action) {
-        references.a(index, (ContentEntry)new PdfReference((IColorSpace)action));
-        this.h().Insert(index, (object)action);
+        references.Insert(index, (ContentEntry)new PdfReference((IColorSpace)action));
+        this.ItemList().Insert(index, (object)action);
     }
     /// <summary>
     /// Looks up the index before removal; if the action is not present the index is -1 and is
     /// passed to references as is.
     /// </summary>
     private void RemoveCore(Action action) {
-        int index = this.h().IndexOf((object)action);
-        references.b(index);
-        this.h().Remove((object)action);
+        int index = this.ItemList().IndexOf((object)action);
+        references.RemoveAt(index);
+        this.ItemList().Remove((object)action);
     }
     private void RemoveAtCore(int index) {
-        references.b(index);
-        this.h().RemoveAt(index);
+        references.RemoveAt(index);
+        this.ItemList().RemoveAt(index);
     }
     public int IndexOfAction(Action action) {
         if (action == null) {
             throw new System.ArgumentNullException("action");
         }
-        return this.h().IndexOf((object)action);
+        return this.ItemList().IndexOf((object)action);
     }
     public void InsertAction(int index, Action action) {
         if (action == null) {

@@ -68,7 +68,7 @@ internal class PdfBoolean : ContentEntry
 		this.value = value;
 	}
 
-	public bool a()
+	public bool Value()
 	{
 		return value;
 	}
@@ -115,12 +115,12 @@ internal class PdfInteger : ContentEntry
 		this.value = value;
 	}
 
-	public int a()
+	public int IntValue()
 	{
 		return (int)Math.Round(value);
 	}
 
-	public float c()
+	public float FloatValue()
 	{
 		return (float)value;
 	}
@@ -163,7 +163,7 @@ internal class PdfName : ContentEntry
 	{
 	}
 
-	public string c()
+	public string Value()
 	{
 		return value;
 	}
@@ -259,7 +259,7 @@ internal class ByteEncoding : ContentEntry
 	/// <summary>
 	/// The bytes of a string, one byte a character; "\r\n" gives 13, 10.
 	/// </summary>
-	public static byte[] a(string text)
+	public static byte[] ToBytes(string text)
 	{
 		return Serializer.Latin1.GetBytes(text);
 	}
@@ -278,7 +278,7 @@ internal class ByteEncoding : ContentEntry
 	/// The text of the string: UTF-16BE when it starts with a byte order mark, otherwise one
 	/// character a byte.
 	/// </summary>
-	public string h()
+	public string Text()
 	{
 		if (data.Length >= 2 && data[0] == 0xfe && data[1] == 0xff)
 		{
@@ -380,11 +380,6 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Adds an element at the end.
 	/// </summary>
-	public void b(ContentEntry entry)
-	{
-		items.Add(entry);
-	}
-
 	public void Add(ContentEntry entry)
 	{
 		items.Add(entry);
@@ -393,7 +388,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Inserts an element at an index.
 	/// </summary>
-	public void a(int index, ContentEntry entry)
+	public void Insert(int index, ContentEntry entry)
 	{
 		items.Insert(index, entry);
 	}
@@ -402,7 +397,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// Removes the first element equal to entry; references are equal when they point to the same
 	/// object.
 	/// </summary>
-	public void a(ContentEntry entry)
+	public void Remove(ContentEntry entry)
 	{
 		items.Remove(entry);
 	}
@@ -410,12 +405,12 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Removes the element at an index.
 	/// </summary>
-	public void b(int index)
+	public void RemoveAt(int index)
 	{
 		items.RemoveAt(index);
 	}
 
-	public ContentEntry c(int index)
+	public ContentEntry Get(int index)
 	{
 		return items[index];
 	}
@@ -423,12 +418,12 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Sets the element at an index.
 	/// </summary>
-	public void c(int index, ContentEntry entry)
+	public void Set(int index, ContentEntry entry)
 	{
 		items[index] = entry;
 	}
 
-	public int e()
+	public int Count()
 	{
 		return items.Count;
 	}
@@ -436,7 +431,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Removes every element.
 	/// </summary>
-	public void f()
+	public void Clear()
 	{
 		items.Clear();
 	}
@@ -444,7 +439,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 	/// <summary>
 	/// Drops repeated elements, keeping the first of each.
 	/// </summary>
-	public void d()
+	public void RemoveDuplicates()
 	{
 		List<ContentEntry> distinct = new List<ContentEntry>();
 		foreach (ContentEntry entry in items)
@@ -455,21 +450,6 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 			}
 		}
 		items = distinct;
-	}
-
-	public void Insert(int index, ContentEntry entry)
-	{
-		items.Insert(index, entry);
-	}
-
-	public void RemoveAt(int index)
-	{
-		items.RemoveAt(index);
-	}
-
-	public void Clear()
-	{
-		items.Clear();
 	}
 
 	public int IndexOf(ContentEntry entry)
@@ -524,7 +504,7 @@ internal class PdfArray : ContentEntry, IEnumerable<ContentEntry>
 }
 
 /// <summary>
-/// A PDF dictionary. Keys keep their insertion order. The handlers added with c(handler) run just
+/// A PDF dictionary. Keys keep their insertion order. The handlers added with AddDataChanged(handler) run just
 /// before the dictionary is written.
 /// </summary>
 internal class PdfDictionary : ContentEntry
@@ -547,7 +527,7 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// Sets an entry; a null value removes it.
 	/// </summary>
-	public void a(string key, ContentEntry value)
+	public void Set(string key, ContentEntry value)
 	{
 		if (value == null)
 		{
@@ -560,45 +540,19 @@ internal class PdfDictionary : ContentEntry
 	/// <summary>
 	/// Sets an entry to an indirect reference to the object a wrapper stands for.
 	/// </summary>
-	public void a(string key, IColorSpace value)
+	public void Set(string key, IColorSpace value)
 	{
-		a(key, value == null ? null : (ContentEntry)new PdfReference(value));
+		Set(key, value == null ? null : (ContentEntry)new PdfReference(value));
 	}
 
-	public void a(string key, bool value)
+	public void Set(string key, bool value)
 	{
-		a(key, new PdfBoolean(value));
+		Set(key, new PdfBoolean(value));
 	}
 
-	public void a(string key, int value)
+	public void Set(string key, int value)
 	{
-		a(key, new PdfInteger(value));
-	}
-
-	public void a(string key, string value)
-	{
-		a(key, new ByteEncoding(value));
-	}
-
-	/// <summary>
-	/// Replaces an entry, adding it when missing.
-	/// </summary>
-	public void b(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	/// <summary>
-	/// Replaces an entry with a name.
-	/// </summary>
-	public void b(string key, string value)
-	{
-		SetName(key, value);
-	}
-
-	public void c(string key, string value)
-	{
-		a(key, new ByteEncoding(value));
+		Set(key, new PdfInteger(value));
 	}
 
 	/// <summary>
@@ -606,132 +560,69 @@ internal class PdfDictionary : ContentEntry
 	/// </summary>
 	public static void a(PdfDictionary dictionary, string key, IColorSpace wrapper)
 	{
-		dictionary.a(key, wrapper);
+		dictionary.Set(key, wrapper);
 	}
 
 	/// <summary>
 	/// The entry under key as written, or null; a reference is not followed.
 	/// </summary>
-	public ContentEntry i(string key)
+	public ContentEntry Get(string key)
 	{
 		ContentEntry value;
 		items.TryGetValue(new PdfName(key), out value);
 		return value;
 	}
 
-	public ContentEntry c(PdfName key)
+	public ContentEntry Get(PdfName key)
 	{
 		ContentEntry value;
 		items.TryGetValue(key, out value);
 		return value;
 	}
 
-	public bool j(string key)
+	public bool ContainsKey(string key)
 	{
 		return items.ContainsKey(new PdfName(key));
 	}
 
-	public void g(string key)
+	public void Remove(string key)
 	{
 		items.Remove(new PdfName(key));
 	}
 
-	public IDictionary<PdfName, ContentEntry> o()
+	public IDictionary<PdfName, ContentEntry> Entries()
 	{
 		return items;
 	}
 
-	public ICollection<PdfName> q()
+	public ICollection<PdfName> Keys()
 	{
 		return new List<PdfName>(items.Keys);
 	}
 
-	public ICollection<ContentEntry> v()
+	public ICollection<ContentEntry> Values()
 	{
 		return new List<ContentEntry>(items.Values);
 	}
 
-	public void Set(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	public void Set(string key, IColorSpace value)
-	{
-		a(key, value);
-	}
-
-	public void Set(string key, int value)
-	{
-		a(key, value);
-	}
-
 	public void Set(string key, float value)
 	{
-		a(key, new PdfInteger(value));
-	}
-
-	public void Remove(string key)
-	{
-		g(key);
-	}
-
-	public ContentEntry Get(string key)
-	{
-		return i(key);
-	}
-
-	public bool Contains(string key)
-	{
-		return j(key);
-	}
-
-	public bool ContainsKey(string key)
-	{
-		return j(key);
-	}
-
-	public void Add(string key, ContentEntry value)
-	{
-		a(key, value);
-	}
-
-	public void Add(string key, IColorSpace value)
-	{
-		a(key, value);
-	}
-
-	public void Add(string key, bool value)
-	{
-		a(key, value);
-	}
-
-	/// <summary>
-	/// Sets an entry to a name.
-	/// </summary>
-	public void Set(string key, string value)
-	{
-		SetName(key, value);
-	}
-
-	public void AddName(string key, ContentEntry value)
-	{
-		a(key, value);
+		Set(key, new PdfInteger(value));
 	}
 
 	public void SetName(string key, string value)
 	{
-		a(key, new PdfName(value));
+		Set(key, new PdfName(value));
 	}
 
 	public void SetString(string key, string value)
 	{
-		a(key, new ByteEncoding(value));
+		Set(key, new ByteEncoding(value));
 	}
 
 	public void SetValue(string key, int value)
 	{
-		a(key, new PdfInteger(value));
+		Set(key, new PdfInteger(value));
 	}
 
 	/// <summary>
@@ -739,13 +630,13 @@ internal class PdfDictionary : ContentEntry
 	/// </summary>
 	public void SetValue(string key, DateTime value)
 	{
-		a(key, new ByteEncoding(Serializer.FormatDate(value)));
+		Set(key, new ByteEncoding(Serializer.FormatDate(value)));
 	}
 
 	/// <summary>
 	/// Adds a handler that runs before the dictionary is written.
 	/// </summary>
-	public void c(DataChangedHandler handler)
+	public void AddDataChanged(DataChangedHandler handler)
 	{
 		dataChanged += handler;
 	}
@@ -819,7 +710,7 @@ internal class PdfReference : ContentEntry
 	/// <summary>
 	/// The object the reference points to, or null for a free or missing object.
 	/// </summary>
-	public ContentEntry d()
+	public ContentEntry Target()
 	{
 		object key = Key();
 		IColorSpace wrapper = key as IColorSpace;
@@ -833,7 +724,7 @@ internal class PdfReference : ContentEntry
 	/// <summary>
 	/// The object number in the file the reference was read from; 0 for an object in memory.
 	/// </summary>
-	public int e()
+	public int ObjectNumber()
 	{
 		return number;
 	}
@@ -925,7 +816,7 @@ internal class ObjectResolver
 		PdfReference reference = entry as PdfReference;
 		if (reference != null)
 		{
-			return reference.d();
+			return reference.Target();
 		}
 		return entry;
 	}
@@ -966,8 +857,8 @@ internal class ContentStream : PdfDictionary
 	public void ResetData()
 	{
 		data = new MemoryStream();
-		g("Filter");
-		g("DecodeParms");
+		Remove("Filter");
+		Remove("DecodeParms");
 	}
 
 	/// <summary>
@@ -998,12 +889,12 @@ internal class ContentStream : PdfDictionary
 	/// </summary>
 	public void f()
 	{
-		List<string> filters = StreamFilter.Names(i("Filter"));
+		List<string> filters = StreamFilter.Names(Get("Filter"));
 		if (filters.Count == 0)
 		{
 			return;
 		}
-		List<ContentEntry> parms = StreamFilter.Parameters(i("DecodeParms"), filters.Count);
+		List<ContentEntry> parms = StreamFilter.Parameters(Get("DecodeParms"), filters.Count);
 		byte[] bytes = data.ToArray();
 		int done = 0;
 		while (done < filters.Count)
@@ -1024,8 +915,8 @@ internal class ContentStream : PdfDictionary
 		data.Write(bytes, 0, bytes.Length);
 		if (done == filters.Count)
 		{
-			g("Filter");
-			g("DecodeParms");
+			Remove("Filter");
+			Remove("DecodeParms");
 		}
 		else
 		{
@@ -1033,11 +924,11 @@ internal class ContentStream : PdfDictionary
 			PdfArray restParms = new PdfArray();
 			for (int k = done; k < filters.Count; k++)
 			{
-				rest.b(new PdfName(filters[k]));
-				restParms.b(parms[k] ?? PdfNull.Value);
+				rest.Add(new PdfName(filters[k]));
+				restParms.Add(parms[k] ?? PdfNull.Value);
 			}
-			a("Filter", rest);
-			a("DecodeParms", restParms);
+			Set("Filter", rest);
+			Set("DecodeParms", restParms);
 		}
 	}
 
@@ -1065,7 +956,7 @@ internal class ContentStream : PdfDictionary
 	{
 		RaiseDataChanged(writer);
 		byte[] bytes = data.ToArray();
-		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(o());
+		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(Entries());
 		StreamFilter filter = writer.Settings == null ? null : writer.Settings.ai();
 		if (filter != null && filter.g() && bytes.Length > 0 && !entries.ContainsKey(new PdfName("Filter")))
 		{

@@ -39,7 +39,7 @@ internal class PdfParser
 			xref.Clear();
 			trailer = null;
 		}
-		if (trailer == null || trailer.i("Root") == null)
+		if (trailer == null || trailer.Get("Root") == null)
 		{
 			Reconstruct();
 		}
@@ -47,10 +47,10 @@ internal class PdfParser
 		{
 			throw new Valrozo.Documents.Pdf.PdfException("The file is not a PDF document.");
 		}
-		PdfDictionary encrypt = PdfHelpers.CastAs<PdfDictionary>(trailer.i("Encrypt"));
+		PdfDictionary encrypt = PdfHelpers.CastAs<PdfDictionary>(trailer.Get("Encrypt"));
 		if (encrypt != null)
 		{
-			int encryptNumber = trailer.i("Encrypt") is PdfReference ? ((PdfReference)trailer.i("Encrypt")).e() : -1;
+			int encryptNumber = trailer.Get("Encrypt") is PdfReference ? ((PdfReference)trailer.Get("Encrypt")).ObjectNumber() : -1;
 			security = new SecurityHandler(encrypt, trailer, password ?? string.Empty, encryptNumber);
 		}
 	}
@@ -119,8 +119,8 @@ internal class PdfParser
 		}
 		container.f();
 		byte[] content = container.g();
-		int count = PdfHelpers.CastAs<PdfInteger>(container.i("N")).a();
-		int first = PdfHelpers.CastAs<PdfInteger>(container.i("First")).a();
+		int count = PdfHelpers.CastAs<PdfInteger>(container.Get("N")).IntValue();
+		int first = PdfHelpers.CastAs<PdfInteger>(container.Get("First")).IntValue();
 		PdfParser inner = new PdfParser(this, content);
 		for (int i = 0; i < count; i++)
 		{
@@ -165,16 +165,16 @@ internal class PdfParser
 		}
 		int start = position;
 		int length = -1;
-		ContentEntry lengthValue = dictionary.i("Length");
+		ContentEntry lengthValue = dictionary.Get("Length");
 		PdfInteger direct = lengthValue as PdfInteger;
 		if (direct != null)
 		{
-			length = direct.a();
+			length = direct.IntValue();
 		}
 		else if (lengthValue is PdfReference)
 		{
-			PdfInteger indirect = ((PdfReference)lengthValue).d() as PdfInteger;
-			length = indirect == null ? -1 : indirect.a();
+			PdfInteger indirect = ((PdfReference)lengthValue).Target() as PdfInteger;
+			length = indirect == null ? -1 : indirect.IntValue();
 		}
 		if (length < 0 || start + length > data.Length || !EndStreamAt(start + length))
 		{
@@ -196,8 +196,8 @@ internal class PdfParser
 
 	private static bool IsXrefStream(PdfDictionary dictionary)
 	{
-		PdfName type = dictionary.i("Type") as PdfName;
-		return type != null && type.c() == "XRef";
+		PdfName type = dictionary.Get("Type") as PdfName;
+		return type != null && type.Value() == "XRef";
 	}
 
 	private bool EndStreamAt(int index)
@@ -284,10 +284,10 @@ internal class PdfParser
 			if (Matches("xref"))
 			{
 				section = ReadXrefTable();
-				PdfInteger hybrid = section.i("XRefStm") as PdfInteger;
-				if (hybrid != null && seen.Add(hybrid.a()))
+				PdfInteger hybrid = section.Get("XRefStm") as PdfInteger;
+				if (hybrid != null && seen.Add(hybrid.IntValue()))
 				{
-					position = hybrid.a();
+					position = hybrid.IntValue();
 					ReadXrefStream();
 				}
 			}
@@ -299,7 +299,7 @@ internal class PdfParser
 			{
 				trailer = section;
 			}
-			PdfInteger previous = section.i("Prev") as PdfInteger;
+			PdfInteger previous = section.Get("Prev") as PdfInteger;
 			offset = previous == null ? 0 : previous.Size;
 		}
 	}
@@ -343,19 +343,19 @@ internal class PdfParser
 		ContentStream stream = ReadStreamData(dictionary, -1, 0);
 		stream.f();
 		byte[] bytes = stream.g();
-		PdfArray widths = (PdfArray)stream.i("W");
+		PdfArray widths = (PdfArray)stream.Get("W");
 		int[] w = new int[3];
 		for (int i = 0; i < 3; i++)
 		{
-			w[i] = ((PdfInteger)widths.c(i)).a();
+			w[i] = ((PdfInteger)widths.Get(i)).IntValue();
 		}
-		int size = ((PdfInteger)stream.i("Size")).a();
-		PdfArray index = stream.i("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
+		int size = ((PdfInteger)stream.Get("Size")).IntValue();
+		PdfArray index = stream.Get("Index") as PdfArray ?? new PdfArray(new int[] { 0, size });
 		int at = 0;
-		for (int pair = 0; pair + 1 < index.e(); pair += 2)
+		for (int pair = 0; pair + 1 < index.Count(); pair += 2)
 		{
-			int first = ((PdfInteger)index.c(pair)).a();
-			int count = ((PdfInteger)index.c(pair + 1)).a();
+			int first = ((PdfInteger)index.Get(pair)).IntValue();
+			int count = ((PdfInteger)index.Get(pair + 1)).IntValue();
 			for (int i = 0; i < count && at + w[0] + w[1] + w[2] <= bytes.Length; i++)
 			{
 				long[] field = new long[3];
@@ -434,16 +434,16 @@ internal class PdfParser
 			position = trailerAt + 7;
 			trailer = ReadObject(-1, 0) as PdfDictionary;
 		}
-		if (trailer == null || trailer.i("Root") == null)
+		if (trailer == null || trailer.Get("Root") == null)
 		{
 			foreach (int number in new List<int>(xref.Keys))
 			{
 				PdfDictionary candidate = GetObject(number, 0) as PdfDictionary;
-				PdfName type = candidate == null ? null : candidate.i("Type") as PdfName;
-				if (type != null && type.c() == "Catalog")
+				PdfName type = candidate == null ? null : candidate.Get("Type") as PdfName;
+				if (type != null && type.Value() == "Catalog")
 				{
 					trailer = new PdfDictionary();
-					trailer.a("Root", new PdfReference(this, number, 0));
+					trailer.Set("Root", new PdfReference(this, number, 0));
 					break;
 				}
 			}
@@ -535,7 +535,7 @@ internal class PdfParser
 					ContentEntry value = ReadObject(number, generation);
 					if (name != null && !(value is PdfNull))
 					{
-						dictionary.o()[name] = value;
+						dictionary.Entries()[name] = value;
 					}
 				}
 			}
@@ -554,7 +554,7 @@ internal class PdfParser
 						position++;
 						return array;
 					}
-					array.b(ReadObject(number, generation));
+					array.Add(ReadObject(number, generation));
 				}
 			}
 		case "(":
@@ -724,9 +724,9 @@ internal class PdfParser
 		public SecurityHandler(PdfDictionary encrypt, PdfDictionary trailer, string password, int encryptNumber)
 		{
 			this.encryptNumber = encryptNumber;
-			PdfName filter = encrypt.i("Filter") as PdfName;
+			PdfName filter = encrypt.Get("Filter") as PdfName;
 			int revision = Number(encrypt, "R", 2);
-			if (filter == null || filter.c() != "Standard" || revision > 4)
+			if (filter == null || filter.Value() != "Standard" || revision > 4)
 			{
 				throw new Valrozo.Documents.Pdf.PdfException("The encryption of this document is not supported.");
 			}
@@ -734,24 +734,24 @@ internal class PdfParser
 			int length = version == 1 ? 40 : Number(encrypt, "Length", 40);
 			if (version == 4)
 			{
-				PdfDictionary filters = PdfHelpers.CastAs<PdfDictionary>(encrypt.i("CF"));
-				PdfName streamFilter = encrypt.i("StmF") as PdfName;
-				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.i(streamFilter.c()));
-				PdfName cfm = method == null ? null : method.i("CFM") as PdfName;
-				aes = cfm != null && cfm.c() == "AESV2";
-				length = method != null && method.j("Length") ? Number(method, "Length", 16) * 8 : 128;
+				PdfDictionary filters = PdfHelpers.CastAs<PdfDictionary>(encrypt.Get("CF"));
+				PdfName streamFilter = encrypt.Get("StmF") as PdfName;
+				PdfDictionary method = filters == null || streamFilter == null ? null : PdfHelpers.CastAs<PdfDictionary>(filters.Get(streamFilter.Value()));
+				PdfName cfm = method == null ? null : method.Get("CFM") as PdfName;
+				aes = cfm != null && cfm.Value() == "AESV2";
+				length = method != null && method.ContainsKey("Length") ? Number(method, "Length", 16) * 8 : 128;
 				if (length <= 16 * 8 && length < 40)
 				{
 					length *= 8;
 				}
 			}
-			byte[] owner = ((ByteEncoding)encrypt.i("O")).GetBytes();
-			byte[] user = ((ByteEncoding)encrypt.i("U")).GetBytes();
+			byte[] owner = ((ByteEncoding)encrypt.Get("O")).GetBytes();
+			byte[] user = ((ByteEncoding)encrypt.Get("U")).GetBytes();
 			int permissions = Number(encrypt, "P", 0);
-			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.i("ID"));
-			byte[] id = ids != null && ids.e() > 0 && ids.c(0) is ByteEncoding ? ((ByteEncoding)ids.c(0)).GetBytes() : new byte[0];
-			PdfBoolean metadata = encrypt.i("EncryptMetadata") as PdfBoolean;
-			bool encryptMetadata = metadata == null || metadata.a();
+			PdfArray ids = PdfHelpers.CastAs<PdfArray>(trailer.Get("ID"));
+			byte[] id = ids != null && ids.Count() > 0 && ids.Get(0) is ByteEncoding ? ((ByteEncoding)ids.Get(0)).GetBytes() : new byte[0];
+			PdfBoolean metadata = encrypt.Get("EncryptMetadata") as PdfBoolean;
+			bool encryptMetadata = metadata == null || metadata.Value();
 			int bytes = length / 8;
 			byte[] passwordBytes = Serializer.Latin1.GetBytes(password);
 			key = ComputeKey(passwordBytes, owner, permissions, id, revision, bytes, encryptMetadata);
@@ -768,8 +768,8 @@ internal class PdfParser
 
 		private static int Number(PdfDictionary dictionary, string key, int fallback)
 		{
-			PdfInteger value = PdfHelpers.CastAs<PdfInteger>(dictionary.i(key));
-			return value == null ? fallback : value.a();
+			PdfInteger value = PdfHelpers.CastAs<PdfInteger>(dictionary.Get(key));
+			return value == null ? fallback : value.IntValue();
 		}
 
 		private static byte[] Pad(byte[] password)
@@ -1010,13 +1010,13 @@ internal partial class PdfDocument : Document2
 	private void Open(byte[] bytes, string password)
 	{
 		parser = new PdfParser(bytes, password);
-		catalog = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.i("Root"));
+		catalog = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.Get("Root"));
 		if (catalog == null)
 		{
 			throw new Valrozo.Documents.Pdf.PdfException("The document has no catalog.");
 		}
 		pages = new LoadedPageList(this);
-		PdfDictionary tree = PdfHelpers.CastAs<PdfDictionary>(catalog.i("Pages"));
+		PdfDictionary tree = PdfHelpers.CastAs<PdfDictionary>(catalog.Get("Pages"));
 		if (tree != null)
 		{
 			pages.Load(tree, new HashSet<PdfDictionary>());
@@ -1027,7 +1027,7 @@ internal partial class PdfDocument : Document2
 	protected override DocumentInfo CreateInfo()
 	{
 		DocumentInfo info = new DocumentInfo();
-		PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.i("Info"));
+		PdfDictionary found = PdfHelpers.CastAs<PdfDictionary>(parser.Trailer.Get("Info"));
 		if (found != null)
 		{
 			info.Load(found);
@@ -1053,7 +1053,7 @@ internal partial class PdfDocument : Document2
 	/// </summary>
 	public PdfDictionary c()
 	{
-		return PdfHelpers.CastAs<PdfDictionary>(catalog.i("Outlines"));
+		return PdfHelpers.CastAs<PdfDictionary>(catalog.Get("Outlines"));
 	}
 
 	/// <summary>
@@ -1063,8 +1063,8 @@ internal partial class PdfDocument : Document2
 	{
 		PdfDictionary outlines = new PdfDictionary();
 		outlines.SetName("Type", "Outlines");
-		outlines.a("Count", 0);
-		catalog.a("Outlines", new PdfReference(outlines));
+		outlines.Set("Count", 0);
+		catalog.Set("Outlines", new PdfReference(outlines));
 	}
 
 	/// <summary>
@@ -1136,13 +1136,13 @@ internal partial class PdfDocument : Document2
 			}
 			else
 			{
-				page.k().a("Parent", new PdfReference(tree));
+				page.Dictionary.Set("Parent", new PdfReference(tree));
 			}
-			kids.b(new PdfReference(page));
+			kids.Add(new PdfReference(page));
 		}
-		tree.a("Kids", kids);
-		tree.a("Count", pages.GetCount());
-		root.a("Pages", new PdfReference(tree));
+		tree.Set("Kids", kids);
+		tree.Set("Count", pages.GetCount());
+		root.Set("Pages", new PdfReference(tree));
 		return root;
 	}
 }
@@ -1167,21 +1167,21 @@ internal class LoadedPageList
 		{
 			return;
 		}
-		PdfArray kids = PdfHelpers.CastAs<PdfArray>(node.i("Kids"));
-		PdfName type = node.i("Type") as PdfName;
-		if (kids == null || type != null && type.c() == "Page")
+		PdfArray kids = PdfHelpers.CastAs<PdfArray>(node.Get("Kids"));
+		PdfName type = node.Get("Type") as PdfName;
+		if (kids == null || type != null && type.Value() == "Page")
 		{
 			// The entries a page inherits from its parents are set on the page itself, so the
 			// page reads the same wherever it is written or read; each page gets its own copy,
 			// so adding to one page's resources leaves its siblings as they were.
 			foreach (string key in new string[] { "Resources", "MediaBox", "CropBox", "Rotate" })
 			{
-				if (!node.j(key))
+				if (!node.ContainsKey(key))
 				{
 					ContentEntry inherited = Document2.Inherited(node, key);
 					if (inherited != null)
 					{
-						node.a(key, inherited.Copy());
+						node.Set(key, inherited.Copy());
 					}
 				}
 			}
@@ -1218,7 +1218,7 @@ internal class LoadedPageList
 	/// </summary>
 	public Page a(PdfDocument source, Page page)
 	{
-		LoadedPage copy = new LoadedPage(document, Document2.CopyPageDictionary(page.k()));
+		LoadedPage copy = new LoadedPage(document, Document2.CopyPageDictionary(page.Dictionary));
 		pages.Add(copy);
 		return copy;
 	}

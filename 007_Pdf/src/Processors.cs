@@ -15,9 +15,9 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // One child reference is created per kid, keeping the kid's index so Children lines up
             // with the kids array.
-            for (int i = 0; i < kids.e(); i++)
+            for (int i = 0; i < kids.Count(); i++)
             {
-                PdfDictionary kid = resolver.d(kids.c(i)) as PdfDictionary;
+                PdfDictionary kid = resolver.d(kids.Get(i)) as PdfDictionary;
                 ChildWidgetRef child = new ChildWidgetRef(this, i, kid);
                 this.children.a(child);
             }
@@ -28,7 +28,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         if (widget != null)
         {
-            PdfDictionary appearance = this.a4().d(widget.i("AP")) as PdfDictionary;
+            PdfDictionary appearance = this.a4().d(widget.Get("AP")) as PdfDictionary;
             // With no existing appearance dictionary a blank normal appearance of the right size
             // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
             // already there.
@@ -39,15 +39,15 @@ internal class TextFieldWidget : FormWidgetBase
                 // the field's own rectangle.
                 RectangleF bounds = context == null ? this.ag() : context.m();
                 Drawable drawable = new Drawable(bounds.Size);
-                appearance.a("N", new PdfReference(drawable));
-                widget.a("AP", appearance);
+                appearance.Set("N", new PdfReference(drawable));
+                widget.Set("AP", appearance);
                 return;
             }
             RectangleF bBox = context == null ? this.ag() : context.m();
             Drawable formObject = new Drawable(bBox.Size);
-            this.DrawText(formObject.k(), context);
-            appearance.a("N", new PdfReference(formObject));
-            widget.a("AP", appearance);
+            this.DrawText(formObject.GetGraphics(), context);
+            appearance.Set("N", new PdfReference(formObject));
+            widget.Set("AP", appearance);
         }
     }
 
@@ -57,17 +57,17 @@ internal class TextFieldWidget : FormWidgetBase
         PdfArray kids = this.ad();
         if (kids != null)
         {
-            for (int i = 0; i < kids.e(); i++)
+            for (int i = 0; i < kids.Count(); i++)
             {
                 // Each kid is paired with the child in Children at the same index, so the two
                 // lists must stay in the same order as the constructor built them.
-                PdfDictionary value = this.a4().d(kids.c(i)) as PdfDictionary;
+                PdfDictionary value = this.a4().d(kids.Get(i)) as PdfDictionary;
                 this.SetNormalAppearance(value, this.Children.a(i));
             }
         }
         else
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             this.SetNormalAppearance(metadata, null);
         }
     }
@@ -78,30 +78,30 @@ internal class TextFieldWidget : FormWidgetBase
         PdfArray kids = this.ad();
         if (kids != null)
         {
-            for (int num = 0; num < kids.e(); num++)
+            for (int num = 0; num < kids.Count(); num++)
             {
                 PageContext context = this.Children.a(num);
                 // For a loaded page each child draws on its own page from its context; otherwise
                 // every child draws on the field's single page.
-                if (this.aq() is LoadedPage)
+                if (this.Page is LoadedPage)
                 {
                     this.DrawText(context.u().p(), context);
                 }
                 else
                 {
-                    this.DrawText(this.aq().p(), context);
+                    this.DrawText(this.Page.p(), context);
                 }
             }
         }
         else
         {
-            this.DrawText(this.aq().p(), null);
+            this.DrawText(this.Page.p(), null);
         }
     }
 
     private void DrawText(PageContext2 page, PageContext context)
     {
-        FormWidgetBase.yw borderInfo;
+        FormWidgetBase.FieldDrawInfo borderInfo;
         this.a(out borderInfo, context);
         // When a9() is false the border rectangle is moved to the origin, because the text is
         // drawn into a form object whose own coordinates start at zero.
@@ -131,7 +131,7 @@ internal class TextFieldWidget : FormWidgetBase
         FontStyle font = new FontStyle(layout, 12f);
         if (!this.IsMultiline)
         {
-            SizeF ef = font.b(this.Value);
+            SizeF ef = font.MeasureString(this.Value);
             float width = ef.Width;
             // Scales the 12pt size by how much of the usable width the text needs: usable width is
             // the box width less 4 times au() on both sides. Example: box 100 wide, au() 1, text
@@ -153,7 +153,7 @@ internal class TextFieldWidget : FormWidgetBase
     private Priority ParseHighlightMode(PdfName name)
     {
         string str;
-        if ((str = name.c()) != null)
+        if ((str = name.Value()) != null)
         {
             if (!(str == "P"))
             {
@@ -195,23 +195,23 @@ internal class TextFieldWidget : FormWidgetBase
 
     private void SetBackground(RgbColor color)
     {
-        PdfDictionary metadata = this.b(this.a8(), this.a4());
+        PdfDictionary metadata = this.b(this.Dictionary, this.a4());
         if (metadata != null)
         {
             // An existing MK dictionary is updated in place so its other entries are kept; only BG
             // is replaced.
-            if (metadata.j("MK"))
+            if (metadata.ContainsKey("MK"))
             {
-                PdfDictionary characteristics = this.a4().d(metadata.i("MK")) as PdfDictionary;
+                PdfDictionary characteristics = this.a4().d(metadata.Get("MK")) as PdfDictionary;
                 PdfArray background = color.d();
-                characteristics.b("BG", background);
+                characteristics.Set("BG", background);
             }
             else
             {
                 PdfDictionary dictionary2 = new PdfDictionary();
                 PdfArray background2 = color.d();
-                dictionary2.b("BG", background2);
-                metadata.b("MK", dictionary2);
+                dictionary2.Set("BG", background2);
+                metadata.Set("MK", dictionary2);
             }
             // Changing the background marks the form so its appearances are rebuilt.
             base.w().a(true);
@@ -235,10 +235,10 @@ internal class TextFieldWidget : FormWidgetBase
         get
         {
             string str = null;
-            ByteEncoding str2 = FormWidgetBase.a(this.a8(), this.a4(), "DV", true) as ByteEncoding;
+            ByteEncoding str2 = FormWidgetBase.a(this.Dictionary, this.a4(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
-                str = str2.h();
+                str = str2.Text();
             }
             return str;
         }
@@ -249,7 +249,7 @@ internal class TextFieldWidget : FormWidgetBase
                 throw new ArgumentNullException("DefaultValue");
             }
             string str = value;
-            this.a8().c("DV", str);
+            this.Dictionary.SetString("DV", str);
             this.f(true);
         }
     }
@@ -258,39 +258,39 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             // A DA string on the widget wins; without one the cached colour from the last read or
             // the black default is returned.
-            if ((metadata != null) && metadata.j("DA"))
+            if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                ByteEncoding str = this.a4().d(metadata.i("DA")) as ByteEncoding;
-                this.defaultColor = this.h(str.h());
+                ByteEncoding str = this.a4().d(metadata.Get("DA")) as ByteEncoding;
+                this.defaultColor = this.h(str.Text());
             }
             return this.defaultColor;
         }
         set
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             float num = 0f;
             string str = null;
             // The font name and size are kept from the existing DA, first from the widget and then
             // from the field, so only the colour changes; with no DA at all the form's default
             // font and size are used.
-            if ((metadata != null) && metadata.j("DA"))
+            if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
-                ByteEncoding str3 = metadata.i("DA") as ByteEncoding;
-                str = this.a(str3.h(), out num);
-                PdfReference reference = dictionary2.i(str) as PdfReference;
-                reference.d();
+                PdfDictionary dictionary2 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
+                str = this.a(str3.Text(), out num);
+                PdfReference reference = dictionary2.Get(str) as PdfReference;
+                reference.Target();
             }
-            else if ((metadata != null) && this.a8().j("DA"))
+            else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.a4().d(base.w().e().i("Font")) as PdfDictionary;
-                ByteEncoding str4 = this.a8().i("DA") as ByteEncoding;
-                str = this.a(str4.h(), out num);
-                PdfReference reference2 = dictionary4.i(str) as PdfReference;
-                reference2.d();
+                PdfDictionary dictionary4 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
+                str = this.a(str4.Text(), out num);
+                PdfReference reference2 = dictionary4.Get(str) as PdfReference;
+                reference2.Target();
             }
             // metadata is dereferenced in both branches, so this setter assumes the widget
             // dictionary exists.
@@ -300,15 +300,15 @@ internal class TextFieldWidget : FormWidgetBase
                 code.SetFontName(str);
                 code.SetFontSize(num);
                 code.SetTextColor(value);
-                metadata.b("DA", new ByteEncoding(code.ToString()));
+                metadata.Set("DA", new ByteEncoding(code.ToString()));
             }
             else
             {
                 DefaultAppearance code2 = new DefaultAppearance();
-                code2.SetFontName(this.x().n());
-                code2.SetFontSize(this.x().k());
+                code2.SetFontName(this.x().Name());
+                code2.SetFontSize(this.x().Size());
                 code2.SetTextColor(value);
-                metadata.b("DA", new ByteEncoding(code2.ToString()));
+                metadata.Set("DA", new ByteEncoding(code2.ToString()));
             }
         }
     }
@@ -317,19 +317,19 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             Priority none = Priority.None;
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
-            if (metadata.j("H"))
+            if (metadata.ContainsKey("H"))
             {
-                PdfName name = this.a4().d(metadata.i("H")) as PdfName;
+                PdfName name = this.a4().d(metadata.Get("H")) as PdfName;
                 none = this.ParseHighlightMode(name);
             }
             return none;
         }
         set
         {
-            this.b(this.a8(), this.a4()).b("H", new PdfName(this.ToHighlightName(value)));
+            this.b(this.Dictionary, this.a4()).Set("H", new PdfName(this.ToHighlightName(value)));
         }
     }
 
@@ -366,17 +366,17 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Zero means no length limit was found.
             int num = 0;
-            PdfInteger number = FormWidgetBase.a(this.a8(), this.a4(), "MaxLen", true) as PdfInteger;
+            PdfInteger number = FormWidgetBase.a(this.Dictionary, this.a4(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
-                num = number.a();
+                num = number.IntValue();
             }
             return num;
         }
         set
         {
             int num = value;
-            this.a8().a("MaxLen", num);
+            this.Dictionary.Set("MaxLen", num);
             this.f(true);
         }
     }
@@ -463,10 +463,10 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            ByteEncoding str = FormWidgetBase.a(this.a8(), this.a4(), "V", true) as ByteEncoding;
+            ByteEncoding str = FormWidgetBase.a(this.Dictionary, this.a4(), "V", true) as ByteEncoding;
             if (str != null)
             {
-                return str.h();
+                return str.Text();
             }
             // A missing V entry reads as an empty string, never null.
             return string.Empty;
@@ -480,12 +480,12 @@ internal class TextFieldWidget : FormWidgetBase
                 {
                     throw new ArgumentNullException("text");
                 }
-                this.a8().a("V", new ByteEncoding(value));
-                PdfDictionary metadata = this.b(this.a8(), this.a4());
+                this.Dictionary.Set("V", new ByteEncoding(value));
+                PdfDictionary metadata = this.b(this.Dictionary, this.a4());
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.a4().d(metadata.i("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.a8().j("AP")))
+                if (!(this.a4().d(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
                 {
                     base.w().a(true);
                 }
@@ -502,25 +502,25 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.a8(), this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
             BorderSide alignment = BorderSide.Left;
-            if (metadata.j("Q"))
+            if (metadata.ContainsKey("Q"))
             {
-                PdfInteger number = metadata.i("Q") as PdfInteger;
+                PdfInteger number = metadata.Get("Q") as PdfInteger;
                 // The stored Q integer is cast straight to the enum, so values outside its members
                 // pass through unchecked.
-                alignment = (BorderSide)number.a();
+                alignment = (BorderSide)number.IntValue();
             }
             return alignment;
         }
         set
         {
-            this.b(this.a8(), this.a4()).a("Q", new PdfInteger((int)value));
+            this.b(this.Dictionary, this.a4()).Set("Q", new PdfInteger((int)value));
         }
     }
 }
 
-internal class DateFieldFormat : ay
+internal class DateFieldFormat : DynamicFieldBase
 {
     private string format;
 
@@ -554,16 +554,16 @@ internal class DateFieldFormat : ay
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.i().csy is PdfDocument)
+            if (host.GetOwner().csy is PdfDocument)
             {
-                PdfDocument csy = host.i().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().csy as PdfDocument;
                 return csy.w().GetCreationDate().ToString(this.format);
             }
             return host.f().w().GetCreationDate().ToString(this.format);
         }
         if (page.GetCurrentPage() is LoadedPage)
         {
-            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            PdfDocument csy2 = PageNodeBase.GetPage(page).GetDocument() as PdfDocument;
             str = csy2.w().GetCreationDate().ToString(this.format);
         }
         return str;
@@ -582,7 +582,7 @@ internal class DateFieldFormat : ay
     }
 }
 
-internal class TimeStampFormat : kr
+internal class TimeStampFormat : StaticFieldBase
 {
     private DateTime timestamp;
     private string format;
@@ -633,7 +633,7 @@ internal class TimeStampFormat : kr
     }
 }
 
-internal class NumericFieldFormat : ay
+internal class NumericFieldFormat : DynamicFieldBase
 {
     private NumberedHeadingStyle numberStyle;
 
@@ -663,19 +663,19 @@ internal class NumericFieldFormat : ay
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.i().csy is PdfDocument)
+            if (host.GetOwner().csy is PdfDocument)
             {
-                PdfDocument csy = host.i().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().csy as PdfDocument;
                 // When csy is a PdfDocument the number is shown with the plain ToString, and NumberStyle is
                 // not applied.
                 return csy.GetPages().GetCount().ToString();
             }
-            return NumberFormatter.Format(host.i().f().d().r().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.GetOwner().f().d().r().c(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
         if (page.GetCurrentPage() is LoadedPage)
         {
-            PdfDocument csy2 = PageNodeBase.GetPage(page).e() as PdfDocument;
+            PdfDocument csy2 = PageNodeBase.GetPage(page).GetDocument() as PdfDocument;
             str = NumberFormatter.Format(csy2.GetPages().GetCount(), this.NumberStyle);
         }
         return str;

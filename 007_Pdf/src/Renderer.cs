@@ -173,7 +173,7 @@ internal class Renderer
 	/// </summary>
 	private static void DrawTopLeftBevel(PageContext2 g, RectangleF bounds, int width, Brush2 brush)
 	{
-		ol path = new ol();
+		PolygonPath path = new PolygonPath();
 		PointF[] points = new PointF[6];
 		points[0] = new PointF(bounds.X + width, bounds.Y + width);
 		points[1] = new PointF(bounds.X + width, bounds.Bottom - width);
@@ -204,7 +204,7 @@ internal class Renderer
 			throw new ArgumentNullException("font");
 		}
 		Renderer.DrawBackgroundAndBorder(g, paintParams);
-		for (int i = 0; i < items.g(); i++)
+		for (int i = 0; i < items.Count; i++)
 		{
 			OptionItem item = items.c(i);
 			PointF location = PointF.Empty;
@@ -218,12 +218,12 @@ internal class Renderer
 				location.X = 2f * doubleBorder;
 				// Row i sits at (i+2)·border + i·font.k(): border 1, k() 10 and i 2 give 24. The
 				// non-beveled form uses i+1.
-				location.Y = (i + 2) * borderWidth + font.k() * i;
+				location.Y = (i + 2) * borderWidth + font.Size() * i;
 			}
 			else
 			{
 				location.X = doubleBorder;
-				location.Y = (i + 1) * borderWidth + font.k() * i;
+				location.Y = (i + 1) * borderWidth + font.Size() * i;
 			}
 			Brush2 brush = paintParams.ParentRegion;
 			RectangleF bounds = paintParams.Bounds;
@@ -253,14 +253,14 @@ internal class Renderer
 					width -= doubleBorder;
 				}
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, 51, 153, byte.MaxValue));
-				g.a(brush, x, location.Y, width, font.q());
+				g.a(brush, x, location.Y, width, font.Height());
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 			}
 			// item.a() is preferred, and item.c() is used when it is null.
 			string text = (item.a() != null) ? item.a() : item.c();
 			// The width subtracts location.X, so both the indent and the selection narrowing
 			// shorten the text box.
-			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.q());
+			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.Height());
 			g.a(text, font, brush, rect, format);
 		}
 	}
@@ -418,7 +418,7 @@ internal class Renderer
 	/// </summary>
 	private static void DrawBottomRightBevel(PageContext2 g, RectangleF bounds, int width, Brush2 brush)
 	{
-		ol path = new ol();
+		PolygonPath path = new PolygonPath();
 		PointF[] points = new PointF[6];
 		points[0] = new PointF(bounds.X + width, bounds.Bottom - width);
 		points[1] = new PointF(bounds.X + 2f * width, bounds.Bottom - 2f * width);
@@ -547,11 +547,11 @@ internal class Renderer
 		// drawn with Order ignored.
 		if (g.h() != null && g.GetCurrentPage() != null)
 		{
-			unrotated = (g.GetCurrentPage().k().j("Rotate") && (g.GetCurrentPage().k().i("Rotate") as PdfInteger).a() == 0);
+			unrotated = (g.GetCurrentPage().Dictionary.ContainsKey("Rotate") && (g.GetCurrentPage().Dictionary.Get("Rotate") as PdfInteger).IntValue() == 0);
 		}
 		if (paintParams.Order > 0 && unrotated)
 		{
-			na state = g.p();
+			SavedGraphicsState state = g.p();
 			float x = rect.X;
 			// Width and height swap, and X becomes −(X+Height): X 4 with height 20 gives X −24 and
 			// Y 4.

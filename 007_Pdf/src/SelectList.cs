@@ -11,22 +11,22 @@ internal class SelectList : FormWidgetBase
 	internal ItemCollection CreateItems()
 	{
 		ItemCollection items = new ItemCollection(this);
-		PdfArray options = (FormWidgetBase.a(this.a8(), this.a4(), "Opt", true) as PdfArray);
-		for (int i = 0, count = options.e(); i < count; i++)
+		PdfArray options = (FormWidgetBase.a(this.Dictionary, this.a4(), "Opt", true) as PdfArray);
+		for (int i = 0, count = options.Count(); i < count; i++)
 		{
-			ContentEntry entry = this.a4().d(options.c(i));
+			ContentEntry entry = this.a4().d(options.Get(i));
 			ListItem item = null;
 			if (entry is ByteEncoding)
 			{
 				ByteEncoding text = entry as ByteEncoding;
-				item = new ListItem(text.h(), null, this, this.a4());
+				item = new ListItem(text.Text(), null, this, this.a4());
 			}
 			else
 			{
 				PdfArray pair = entry as PdfArray;
-				ByteEncoding exportValue = this.a4().d(pair.c(0)) as ByteEncoding;
-				ByteEncoding displayText = this.a4().d(pair.c(1)) as ByteEncoding;
-				item = new ListItem(displayText.h(), exportValue.h(), this, this.a4());
+				ByteEncoding exportValue = this.a4().d(pair.Get(0)) as ByteEncoding;
+				ByteEncoding displayText = this.a4().d(pair.Get(1)) as ByteEncoding;
+				item = new ListItem(displayText.Text(), exportValue.Text(), this, this.a4());
 			}
 			items.c(item);
 		}
@@ -35,13 +35,13 @@ internal class SelectList : FormWidgetBase
 	private int ReadSelectedIndex()
 	{
 		int index = -1;
-		if (this.a8().j("I"))
+		if (this.Dictionary.ContainsKey("I"))
 		{
-			PdfArray indices = this.a4().d(this.a8().i("I")) as PdfArray;
-			if (indices.e() > 0)
+			PdfArray indices = this.a4().d(this.Dictionary.Get("I")) as PdfArray;
+			if (indices.Count() > 0)
 			{
-				PdfInteger first = this.a4().d(indices.c(0)) as PdfInteger;
-				index = first.a();
+				PdfInteger first = this.a4().d(indices.Get(0)) as PdfInteger;
+				index = first.IntValue();
 			}
 		}
 		return index;
@@ -53,16 +53,16 @@ internal class SelectList : FormWidgetBase
 	{
 		string value = null;
 		int index = this.GetSelectedIndex();
-		if (this.a8().j("V"))
+		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			ContentEntry entry = this.a4().d(this.Dictionary.Get("V"));
 			if (entry is ByteEncoding)
 			{
-				return (entry as ByteEncoding).h();
+				return (entry as ByteEncoding).Text();
 			}
 			PdfArray values = entry as PdfArray;
-			ByteEncoding first = this.a4().d(values.c(0)) as ByteEncoding;
-			return first.h();
+			ByteEncoding first = this.a4().d(values.Get(0)) as ByteEncoding;
+			return first.Text();
 		}
 		else
 		{
@@ -75,14 +75,14 @@ internal class SelectList : FormWidgetBase
 	}
 	private void ApplySelectedIndex(int A_0)
 	{
-		if (A_0 < 0 || A_0 >= this.GetItems().g())
+		if (A_0 < 0 || A_0 >= this.GetItems().Count)
 		{
 			throw new ArgumentOutOfRangeException("SelectedIndex");
 		}
 		int index = A_0;
 		if (!this.at())
 		{
-			this.a8().a("I", new PdfArray(new int[]
+			this.Dictionary.Set("I", new PdfArray(new int[]
 			{
 				index
 			}));
@@ -116,25 +116,25 @@ internal class SelectList : FormWidgetBase
 			this.ApplySelectedIndex(found);
 		}
 		string value = A_0;
-		if (this.a8().j("V"))
+		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().d(this.a8().i("V"));
+			ContentEntry entry = this.a4().d(this.Dictionary.Get("V"));
 			if (entry == null || entry is ByteEncoding)
 			{
-				this.a8().c("V", value);
+				this.Dictionary.SetString("V", value);
 			}
 			else
 			{
 				// An array V keeps its array form but is cut down to the one new value.
 				PdfArray values = entry as PdfArray;
-				values.f();
-				values.b(new ByteEncoding(value));
-				this.a8().a("V", values);
+				values.Clear();
+				values.Add(new ByteEncoding(value));
+				this.Dictionary.Set("V", values);
 			}
 		}
 		else
 		{
-			this.a8().c("V", value);
+			this.Dictionary.SetString("V", value);
 		}
 		this.f(true);
 	}

@@ -181,7 +181,7 @@ internal class StreamFilter
 		PdfName name = value as PdfName;
 		if (name != null)
 		{
-			names.Add(name.c());
+			names.Add(name.Value());
 		}
 		PdfArray array = value as PdfArray;
 		if (array != null)
@@ -191,7 +191,7 @@ internal class StreamFilter
 				PdfName item = new ObjectResolver().d(entry) as PdfName;
 				if (item != null)
 				{
-					names.Add(item.c());
+					names.Add(item.Value());
 				}
 			}
 		}
@@ -207,7 +207,7 @@ internal class StreamFilter
 		{
 			if (array != null)
 			{
-				list.Add(i < array.e() ? new ObjectResolver().d(array.c(i)) : null);
+				list.Add(i < array.Count() ? new ObjectResolver().d(array.Get(i)) : null);
 			}
 			else
 			{
@@ -328,18 +328,18 @@ internal class StreamFilter
 		{
 			return data;
 		}
-		PdfInteger predictorValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Predictor"));
-		int predictor = predictorValue == null ? 1 : predictorValue.a();
+		PdfInteger predictorValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Predictor"));
+		int predictor = predictorValue == null ? 1 : predictorValue.IntValue();
 		if (predictor < 2)
 		{
 			return data;
 		}
-		PdfInteger colorsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Colors"));
-		PdfInteger bitsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("BitsPerComponent"));
-		PdfInteger columnsValue = PdfHelpers.CastAs<PdfInteger>(parms.i("Columns"));
-		int colors = colorsValue == null ? 1 : colorsValue.a();
-		int bits = bitsValue == null ? 8 : bitsValue.a();
-		int columns = columnsValue == null ? 1 : columnsValue.a();
+		PdfInteger colorsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Colors"));
+		PdfInteger bitsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("BitsPerComponent"));
+		PdfInteger columnsValue = PdfHelpers.CastAs<PdfInteger>(parms.Get("Columns"));
+		int colors = colorsValue == null ? 1 : colorsValue.IntValue();
+		int bits = bitsValue == null ? 8 : bitsValue.IntValue();
+		int columns = columnsValue == null ? 1 : columnsValue.IntValue();
 		int pixel = Math.Max(1, colors * bits / 8);
 		int row = (colors * bits * columns + 7) / 8;
 		MemoryStream output = new MemoryStream();

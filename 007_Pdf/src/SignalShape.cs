@@ -15,9 +15,9 @@ internal class SignalShape : TraceBase
 	internal override void ArrangeChildren()
 	{
 		base.ArrangeChildren();
-		if (base.u().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(this.Geometry.c(), base.j());
+			base.Page.p().a(this.Geometry.GetTemplate(), base.GetRect());
 		}
 	}
 	protected override void PaintSignal(Drawable drawable)
@@ -26,14 +26,14 @@ internal class SignalShape : TraceBase
 		// The signature mark is painted only when a source exists and reports true from g().
 		if (this.source != null && this.source.g())
 		{
-			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.t()), base.k(), null, base.e(), base.n(), base.p(), base.o(), base.@as());
-			Renderer.DrawFrame(drawable.k(), context);
+			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), null, base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+			Renderer.DrawFrame(drawable.GetGraphics(), context);
 		}
 	}
 	protected override void Initialize()
 	{
 		base.Initialize();
-		base.a8().a("FT", new PdfName("Sig"));
+		base.Dictionary.Set("FT", new PdfName("Sig"));
 	}
 	internal override void Refresh()
 	{
@@ -42,15 +42,15 @@ internal class SignalShape : TraceBase
 		// null source leaves any earlier V untouched.
 		if (this.source != null)
 		{
-			IColorSpace colorSpace = new Sampler(base.aq().f(), this.source, this.source.m());
-			base.a8().b("V", new PdfReference(colorSpace));
+			IColorSpace colorSpace = new Sampler(base.Page.f(), this.source, this.source.m());
+			base.Dictionary.Set("V", new PdfReference(colorSpace));
 		}
 	}
 	public AnnotationAppearance Geometry
 	{
 		get
 		{
-			return base.u().GetNormalAppearanceStream();
+			return base.GetWidgetAnnotation().GetNormalAppearanceStream();
 		}
 	}
 	public ISignal Source

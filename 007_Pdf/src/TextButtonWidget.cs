@@ -14,9 +14,9 @@ internal class TextButtonWidget : FormField
 	public TextButtonWidget(Page page, string name) : base(page, name)
 	{
 		this.text = string.Empty;
-		base.r().a(BorderSide.Center);
-		base.aj().GetMarkup().a(name);
-		base.aj().SetQuadding(BorderSide.Center);
+		base.GetTextFormat().a(BorderSide.Center);
+		base.GetWidgetAnnotation().GetMarkup().a(name);
+		base.GetWidgetAnnotation().SetQuadding(BorderSide.Center);
 	}
 	/// <summary>
 	/// Attaches a Named "Print" action to the first kid widget; assumes "Kids" is present with at
@@ -25,64 +25,64 @@ internal class TextButtonWidget : FormField
 	public void BuildMenuTree()
 	{
 		PdfDictionary action = new PdfDictionary();
-		action.a("N", new PdfName("Print"));
-		action.a("S", new PdfName("Named"));
-		PdfArray kids = base.a8().i("Kids") as PdfArray;
-		PdfReference reference = kids.c(0) as PdfReference;
-		PdfDictionary widget = reference.d() as PdfDictionary;
-		widget.a("A", action);
+		action.Set("N", new PdfName("Print"));
+		action.Set("S", new PdfName("Named"));
+		PdfArray kids = base.Dictionary.Get("Kids") as PdfArray;
+		PdfReference reference = kids.Get(0) as PdfReference;
+		PdfDictionary widget = reference.Target() as PdfDictionary;
+		widget.Set("A", action);
 	}
 	internal override void Draw()
 	{
 		base.Draw();
 		// An existing normal appearance is reused as is, so the caption is rendered only when none
 		// has been built yet.
-		if (base.aj().GetNormalAppearance() != null)
+		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.aq().p().a(base.n().c(), base.t());
+			base.Page.p().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
-		global::System.Drawing.RectangleF rectangleF = base.m();
+		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
 		// The drawable has its own origin, so the box is drawn at zero and placed at the field
 		// location when emitted.
 		rectangleF.Location = PointF.Empty;
-		Font font = base.u();
+		Font font = base.GetFont();
 		if (font == null)
 		{
 			font = Document.a();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
-		Renderer.DrawLabel(drawable.k(), context, this.Text, font, base.r());
-		base.aq().p().a(drawable, base.m().Location, rectangleF.Size);
+		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, font, base.GetTextFormat());
+		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawLabel(drawable.k(), context, this.Text, base.af(), base.r());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void PaintBorder(Drawable drawable)
 	{
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.ah()), base.ac(), base.ai(), base.o(), base.y(), base.ab(), base.z(), base.@as());
-		Renderer.DrawInsetText(drawable.k(), context, this.Text, base.af(), base.r());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		Renderer.DrawInsetText(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void Initialize()
 	{
 		base.Initialize();
 		// Marks the field as a button in the field dictionary, whatever the base wrote.
-		base.a8().a("FT", new PdfName("Btn"));
+		base.Dictionary.Set("FT", new PdfName("Btn"));
 		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
-		base.a(base.am() | DocumentFlags.n);
+		base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.n);
 	}
 	internal override void Refresh()
 	{
 		base.Refresh();
 		// Only when a widget exists and its normal stream has no content is the stream's value
 		// pushed back into the field.
-		if (base.w() != null && !base.w().b() && base.aj().GetNormalAppearanceStream().e() == null)
+		if (base.GetForm() != null && !base.GetForm().b() && base.GetWidgetAnnotation().GetNormalAppearanceStream().e() == null)
 		{
-			base.b(base.aj().GetNormalAppearanceStream().f());
+			base.b(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
 		}
 	}
 	public string Text
@@ -101,7 +101,7 @@ internal class TextButtonWidget : FormField
 			if (this.text != value)
 			{
 				this.text = value;
-				base.aj().GetMarkup().a(this.text);
+				base.GetWidgetAnnotation().GetMarkup().a(this.text);
 			}
 		}
 	}

@@ -37,33 +37,33 @@ internal class CidFontDecoder : FontDecoder
 
 	public CidFontDecoder(PdfDictionary fontDictionary)
 	{
-		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.i("Encoding"));
+		PdfName encoding = PdfHelpers.CastAs<PdfName>(fontDictionary.Get("Encoding"));
 		if (encoding != null)
 		{
-			ucs2 = encoding.c().Contains("UCS2") || encoding.c().Contains("UTF16");
-			vertical = encoding.c().EndsWith("-V");
+			ucs2 = encoding.Value().Contains("UCS2") || encoding.Value().Contains("UTF16");
+			vertical = encoding.Value().EndsWith("-V");
 		}
-		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.i("ToUnicode"));
+		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.Get("ToUnicode"));
 		if (map != null)
 		{
 			map.f();
 			toUnicode = new ToUnicodeCMap(map.g());
 		}
-		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.i("DescendantFonts"));
-		PdfDictionary cidFont = descendants == null || descendants.e() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.c(0));
+		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("DescendantFonts"));
+		PdfDictionary cidFont = descendants == null || descendants.Count() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.Get(0));
 		if (cidFont != null)
 		{
-			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.i("DW"));
+			PdfInteger dw = PdfHelpers.CastAs<PdfInteger>(cidFont.Get("DW"));
 			if (dw != null)
 			{
-				defaultWidth = dw.c();
+				defaultWidth = dw.FloatValue();
 			}
-			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.i("W")));
-			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.i("FontDescriptor"));
-			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.i("CapHeight"));
-			if (capHeight != null && capHeight.c() > 0f)
+			ReadWidths(PdfHelpers.CastAs<PdfArray>(cidFont.Get("W")));
+			PdfDictionary descriptor = PdfHelpers.CastAs<PdfDictionary>(cidFont.Get("FontDescriptor"));
+			PdfInteger capHeight = descriptor == null ? null : PdfHelpers.CastAs<PdfInteger>(descriptor.Get("CapHeight"));
+			if (capHeight != null && capHeight.FloatValue() > 0f)
 			{
-				height = capHeight.c();
+				height = capHeight.FloatValue();
 			}
 		}
 	}
@@ -75,30 +75,30 @@ internal class CidFontDecoder : FontDecoder
 			return;
 		}
 		int i = 0;
-		while (i + 1 < w.e())
+		while (i + 1 < w.Count())
 		{
-			PdfInteger first = PdfHelpers.CastAs<PdfInteger>(w.c(i));
-			PdfArray list = PdfHelpers.CastAs<PdfArray>(w.c(i + 1));
+			PdfInteger first = PdfHelpers.CastAs<PdfInteger>(w.Get(i));
+			PdfArray list = PdfHelpers.CastAs<PdfArray>(w.Get(i + 1));
 			if (first == null)
 			{
 				break;
 			}
 			if (list != null)
 			{
-				for (int k = 0; k < list.e(); k++)
+				for (int k = 0; k < list.Count(); k++)
 				{
-					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.c(k));
-					widths[first.a() + k] = value == null ? defaultWidth : value.c();
+					PdfInteger value = PdfHelpers.CastAs<PdfInteger>(list.Get(k));
+					widths[first.IntValue() + k] = value == null ? defaultWidth : value.FloatValue();
 				}
 				i += 2;
 			}
-			else if (i + 2 < w.e())
+			else if (i + 2 < w.Count())
 			{
-				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.c(i + 1));
-				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.c(i + 2));
-				for (int c = first.a(); last != null && value != null && c <= last.a() && c - first.a() < 65536; c++)
+				PdfInteger last = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 1));
+				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(w.Get(i + 2));
+				for (int c = first.IntValue(); last != null && value != null && c <= last.IntValue() && c - first.IntValue() < 65536; c++)
 				{
-					widths[c] = value.c();
+					widths[c] = value.FloatValue();
 				}
 				i += 3;
 			}

@@ -44,7 +44,7 @@ internal class CutoutEffect : ContainerElement
     {
         // The copy is made through the generic helper with this exact type, so the clone keeps the
         // derived class rather than the base container.
-        return this.dv<CutoutEffect>(deeply);
+        return this.TypedClone<CutoutEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -75,26 +75,26 @@ internal class CutoutEffect : ContainerElement
     {
         // The cast throws InvalidCastException if slot 0 holds something other than an
         // IntConverter. An empty slot yields null instead of throwing.
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
         // This replaces the slot directly. Passing null stores null, and no range check is made on
         // the integer it carries.
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
         // Slot 1 is the second entry in _props, here "numberOfShades". Reordering _props without
         // changing this index would read the wrong setting.
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ internal class PaintStrokesEffect : ContainerElement
     {
         // The type argument must name this class, or the copy would come back as a different
         // effect.
-        return this.dv<PaintStrokesEffect>(deeply);
+        return this.TypedClone<PaintStrokesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -163,22 +163,22 @@ internal class PaintStrokesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -212,7 +212,7 @@ internal class GlassEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The clone type must match the declaring class.
-        return this.dv<GlassEffect>(deeply);
+        return this.TypedClone<GlassEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -237,22 +237,22 @@ internal class GlassEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -283,7 +283,7 @@ internal class GlowDiffusedEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The generic argument must be GlowDiffusedEffect for the copy to keep its type.
-        return this.dv<GlowDiffusedEffect>(deeply);
+        return this.TypedClone<GlowDiffusedEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -306,22 +306,22 @@ internal class GlowDiffusedEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -353,7 +353,7 @@ internal class GlowEdgesEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The clone keeps its concrete type only because of this type argument.
-        return this.dv<GlowEdgesEffect>(deeply);
+        return this.TypedClone<GlowEdgesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -376,22 +376,22 @@ internal class GlowEdgesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -422,7 +422,7 @@ internal class LightScreenEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as LightScreenEffect through the generic argument.
-        return this.dv<LightScreenEffect>(deeply);
+        return this.TypedClone<LightScreenEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -449,22 +449,22 @@ internal class LightScreenEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -496,7 +496,7 @@ internal class LineDrawingEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The type argument keeps the copy a LineDrawingEffect.
-        return this.dv<LineDrawingEffect>(deeply);
+        return this.TypedClone<LineDrawingEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -522,22 +522,22 @@ internal class LineDrawingEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -569,7 +569,7 @@ internal class PaintBrushEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the PaintBrushEffect type through this argument.
-        return this.dv<PaintBrushEffect>(deeply);
+        return this.TypedClone<PaintBrushEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -595,22 +595,22 @@ internal class PaintBrushEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -641,7 +641,7 @@ internal class MarkerEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is made as a MarkerEffect.
-        return this.dv<MarkerEffect>(deeply);
+        return this.TypedClone<MarkerEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -667,22 +667,22 @@ internal class MarkerEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -714,7 +714,7 @@ internal class PencilGrayscaleEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The generic argument keeps the copy typed as PencilGrayscaleEffect.
-        return this.dv<PencilGrayscaleEffect>(deeply);
+        return this.TypedClone<PencilGrayscaleEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -740,22 +740,22 @@ internal class PencilGrayscaleEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -786,7 +786,7 @@ internal class PastelsSmoothEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the PastelsSmoothEffect type.
-        return this.dv<PastelsSmoothEffect>(deeply);
+        return this.TypedClone<PastelsSmoothEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -809,22 +809,22 @@ internal class PastelsSmoothEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -859,7 +859,7 @@ internal class CrisscrossEtchingEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as CrisscrossEtchingEffect.
-        return this.dv<CrisscrossEtchingEffect>(deeply);
+        return this.TypedClone<CrisscrossEtchingEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -883,22 +883,22 @@ internal class CrisscrossEtchingEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -933,7 +933,7 @@ internal class MosaicBubblesEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the MosaicBubblesEffect type.
-        return this.dv<MosaicBubblesEffect>(deeply);
+        return this.TypedClone<MosaicBubblesEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -956,22 +956,22 @@ internal class MosaicBubblesEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1002,7 +1002,7 @@ internal class ChalkSketchEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy is typed as ChalkSketchEffect.
-        return this.dv<ChalkSketchEffect>(deeply);
+        return this.TypedClone<ChalkSketchEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1025,22 +1025,22 @@ internal class ChalkSketchEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1074,7 +1074,7 @@ internal class CementEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the CementEffect type.
-        return this.dv<CementEffect>(deeply);
+        return this.TypedClone<CementEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1097,22 +1097,22 @@ internal class CementEffect : ContainerElement
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];
@@ -1143,7 +1143,7 @@ internal class FilmGrainEffect : ContainerElement
     public override XmlNode CreateProperties(bool deeply)
     {
         // The copy keeps the FilmGrainEffect type.
-        return this.dv<FilmGrainEffect>(deeply);
+        return this.TypedClone<FilmGrainEffect>(deeply);
     }
 
     internal override ChildElement GetProperty(Byte group, String name)
@@ -1169,22 +1169,22 @@ internal class FilmGrainEffect : ContainerElement
     /// </summary>
     public IntConverter GetSecondValue()
     {
-        return (IntConverter)c7()[1];
+        return (IntConverter)AttributeSlots()[1];
     }
 
     public void SetSecondValue(IntConverter value)
     {
-        c7()[1] = value;
+        AttributeSlots()[1] = value;
     }
 
     public IntConverter GetFirstValue()
     {
-        return (IntConverter)c7()[0];
+        return (IntConverter)AttributeSlots()[0];
     }
 
     public void SetFirstValue(IntConverter value)
     {
-        c7()[0] = value;
+        AttributeSlots()[0] = value;
     }
 
     private static readonly Byte[] _data = new Byte[2];

@@ -24,7 +24,7 @@ internal class BStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BStrValue>(deep);
+        return this.TypedClone<BStrValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class BStrValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

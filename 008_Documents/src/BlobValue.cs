@@ -23,7 +23,7 @@ internal class BlobValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BlobValue>(deep);
+        return this.TypedClone<BlobValue>(deep);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ internal class BlobValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -24,7 +24,7 @@ internal class BoolValue2 : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<BoolValue2>(deep);
+        return this.TypedClone<BoolValue2>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class BoolValue2 : TextElement
     internal override ChildElement CreateValue(string text)
     {
         BoolValue value = new BoolValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -29,7 +29,7 @@ internal class Cell3DProperties : CompositeSchemaElement
         return base.CreateColorChild(namespaceId, localName);
     }
 
-    public override XmlNode CloneNode(bool deep) { return this.dv<Cell3DProperties>(deep); }
+    public override XmlNode CloneNode(bool deep) { return this.TypedClone<Cell3DProperties>(deep); }
 
     /// <summary>
     /// Children other than bevel, lightRig or extLst in namespace 10 return null.
@@ -83,9 +83,9 @@ internal class Cell3DProperties : CompositeSchemaElement
     internal override Quadrant2 Category() { return Quadrant2.Default; }
 
     public EnumConverter<ShapeMaterial> PresetMaterial() {
-        return (EnumConverter<ShapeMaterial>)this.c7()[0];
+        return (EnumConverter<ShapeMaterial>)this.AttributeSlots()[0];
     }
-    public void PresetMaterial(EnumConverter<ShapeMaterial> value) { this.c7()[0] = value; }
+    public void PresetMaterial(EnumConverter<ShapeMaterial> value) { this.AttributeSlots()[0] = value; }
     internal override byte[] ColorKinds() { return materialKinds; }
     /// <summary>
     /// One zero entry matching the single name in materialNames; PresetMaterial reads and writes

@@ -25,7 +25,7 @@ internal class ClsIdValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ClsIdValue>(deep);
+        return this.TypedClone<ClsIdValue>(deep);
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ internal class ClsIdValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

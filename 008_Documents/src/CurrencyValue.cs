@@ -23,7 +23,7 @@ internal class CurrencyValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<CurrencyValue>(deep);
+        return this.TypedClone<CurrencyValue>(deep);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ internal class CurrencyValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -24,7 +24,7 @@ internal class DateValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<DateValue>(deep);
+        return this.TypedClone<DateValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class DateValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DateTimeValue value = new DateTimeValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -24,7 +24,7 @@ internal class DecimalValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<DecimalValue>(deep);
+        return this.TypedClone<DecimalValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class DecimalValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DecimalConverter value = new DecimalConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -13,11 +13,11 @@ internal abstract class Entity
 {
     private WorkbookSource package;
     private PackagePart packagePart;
-    private readonly List<a2l> parts = new List<a2l>();
-    private readonly List<bfy> externals = new List<bfy>();
+    private readonly List<IdPartPair> parts = new List<IdPartPair>();
+    private readonly List<ExternalRelationship> externals = new List<ExternalRelationship>();
 
     /// <summary>The relationship type that points to parts of this kind.</summary>
-    internal abstract string ag();
+    internal abstract string RelationshipType();
 
     /// <summary>The content type a new part of this kind gets.</summary>
     internal abstract string DefaultContentType { get; }
@@ -40,7 +40,7 @@ internal abstract class Entity
     }
 
     /// <summary>The content type of the part.</summary>
-    internal string ae()
+    internal string GetContentType()
     {
         return this.packagePart != null ? this.packagePart.ContentType : this.DefaultContentType;
     }
@@ -60,7 +60,7 @@ internal abstract class Entity
         get { return this.package; }
     }
 
-    internal IEnumerable<a2l> Parts
+    internal IEnumerable<IdPartPair> Parts
     {
         get { return this.parts; }
     }
@@ -74,10 +74,10 @@ internal abstract class Entity
 
     internal void AddLoadedPart(string id, Entity part)
     {
-        this.parts.Add(new a2l(id, part));
+        this.parts.Add(new IdPartPair(id, part));
     }
 
-    internal void AddLoadedExternal(bfy relationship)
+    internal void AddLoadedExternal(ExternalRelationship relationship)
     {
         this.externals.Add(relationship);
     }
@@ -104,19 +104,19 @@ internal abstract class Entity
     public T AddNewPart<T>(string contentType, string id) where T : Entity, new()
     {
         T part = this.package.CreatePart<T>(this.packagePart.Uri, contentType);
-        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.RelationshipType(), id);
+        this.parts.Add(new IdPartPair(id, part));
         return part;
     }
 
     /// <summary>The part that the relationship id points to, or null.</summary>
-    public Entity q(string id)
+    public Entity FindPartById(string id)
     {
-        foreach (a2l pair in this.parts)
+        foreach (IdPartPair pair in this.parts)
         {
-            if (pair.a() == id)
+            if (pair.RelationshipId() == id)
             {
-                return pair.b();
+                return pair.OpenXmlPart();
             }
         }
         return null;
@@ -124,7 +124,7 @@ internal abstract class Entity
 
     public Entity GetPartById(string id)
     {
-        Entity part = this.q(id);
+        Entity part = this.FindPartById(id);
         if (part == null)
         {
             throw new ArgumentOutOfRangeException("id");
@@ -133,9 +133,9 @@ internal abstract class Entity
     }
 
     /// <summary>The external relationship with the id, or null.</summary>
-    public bfy l(string id)
+    public ExternalRelationship FindExternalRelationship(string id)
     {
-        foreach (bfy relationship in this.externals)
+        foreach (ExternalRelationship relationship in this.externals)
         {
             if (relationship.Id == id)
             {
@@ -145,21 +145,21 @@ internal abstract class Entity
         return null;
     }
 
-    public bfy GetRelationship(string id)
+    public ExternalRelationship GetRelationship(string id)
     {
-        return this.l(id);
+        return this.FindExternalRelationship(id);
     }
 
     /// <summary>Adds a hyperlink relationship to the uri.</summary>
-    public bfy a(Uri uri, bool isExternal, string id)
+    public ExternalRelationship a(Uri uri, bool isExternal, string id)
     {
         return this.AddExternalRelationship("http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink", uri, id);
     }
 
-    public bfy AddExternalRelationship(string relationshipType, Uri uri, string id)
+    public ExternalRelationship AddExternalRelationship(string relationshipType, Uri uri, string id)
     {
         this.packagePart.CreateRelationship(uri, TargetMode.External, relationshipType, id);
-        bfy relationship = new bfy(id, relationshipType, uri, true);
+        ExternalRelationship relationship = new ExternalRelationship(id, relationshipType, uri, true);
         this.externals.Add(relationship);
         return relationship;
     }
@@ -171,7 +171,7 @@ internal abstract class Entity
     }
 
     /// <summary>A new embedded part of the content type, not yet pointed to.</summary>
-    public EmbeddingPart e(string contentType)
+    public EmbeddingPart CreateEmbeddingPart(string contentType)
     {
         return this.package.CreatePart<EmbeddingPart>(this.packagePart.Uri, contentType);
     }
@@ -180,7 +180,7 @@ internal abstract class Entity
     public T a<T>(Entity part) where T : EmbeddedPartBase, new()
     {
         int number = 1;
-        while (this.q("rId" + number) != null || this.l("rId" + number) != null)
+        while (this.FindPartById("rId" + number) != null || this.FindExternalRelationship("rId" + number) != null)
         {
             number++;
         }
@@ -190,8 +190,8 @@ internal abstract class Entity
     /// <summary>Points to the part under the given relationship id.</summary>
     public T a<T>(Entity part, string id) where T : EmbeddedPartBase, new()
     {
-        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.packagePart.CreateRelationship(System.IO.Packaging.PackUriHelper.GetRelativeUri(this.packagePart.Uri, part.Uri), TargetMode.Internal, part.RelationshipType(), id);
+        this.parts.Add(new IdPartPair(id, part));
         T reference = new T();
         reference.b = id;
         reference.Part = part;
@@ -223,7 +223,7 @@ internal abstract class Entity
 
     public string ContentType
     {
-        get { return this.ae(); }
+        get { return this.GetContentType(); }
     }
 
     /// <summary>Writes what the part holds in memory to the package (an element tree for XML parts).</summary>
@@ -292,45 +292,45 @@ internal abstract class ElementContainer2 : Entity
 }
 
 /// <summary>A relationship id and the part it points to.</summary>
-internal class a2l
+internal class IdPartPair
 {
     private readonly string id;
     private readonly Entity part;
 
-    public a2l(string id, Entity part)
+    public IdPartPair(string id, Entity part)
     {
         this.id = id;
         this.part = part;
     }
 
     /// <summary>The relationship id.</summary>
-    public string a()
+    public string RelationshipId()
     {
         return this.id;
     }
 
     /// <summary>The part.</summary>
-    public Entity b()
+    public Entity OpenXmlPart()
     {
         return this.part;
     }
 }
 
 /// <summary>A relationship to a target outside the package (a hyperlink, a linked picture).</summary>
-internal class bfy
+internal class ExternalRelationship
 {
     /// <summary>The target.</summary>
-    public readonly Uri e;
+    public readonly Uri Target;
 
     /// <summary>True for a target outside the package.</summary>
-    public readonly bool c;
+    public readonly bool IsExternal;
 
-    public bfy(string id, string relationshipType, Uri target, bool isExternal)
+    public ExternalRelationship(string id, string relationshipType, Uri target, bool isExternal)
     {
         this.Id = id;
         this.RelationshipType = relationshipType;
-        this.e = target;
-        this.c = isExternal;
+        this.Target = target;
+        this.IsExternal = isExternal;
     }
 
     public string Id { get; private set; }
@@ -339,7 +339,7 @@ internal class bfy
 
     public Uri TargetUri
     {
-        get { return this.e; }
+        get { return this.Target; }
     }
 }
 

@@ -23,7 +23,7 @@ internal class ErrorValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<ErrorValue>(deep);
+        return this.TypedClone<ErrorValue>(deep);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ internal class ErrorValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -54,7 +54,7 @@ internal class BinaryDocument
     public void ParseSegments(BlockIndex blocks)
     {
         System.Collections.Generic.IEnumerable<BiffRecord> records = blocks.BlocksBetween(blocks.UnmatchedSpans()[0].e, blocks.UnmatchedSpans()[0].f + 4ul);
-        this.Directory.a(new IdFilterEnumerator(records.GetEnumerator()), blocks);
+        this.Directory.ReadRecords(new IdFilterEnumerator(records.GetEnumerator()), blocks);
         int i = 1;
         while (i < blocks.UnmatchedSpans().Count)
         {
@@ -81,11 +81,11 @@ internal class BinaryDocument
         filter.fsk = writer;
         using (Filter2 context = filter)
         {
-            this.Directory.cs(context);
+            this.Directory.WriteRecords(context);
 
             for (int i = 0; i < this.Entries.Count; i++)
             {
-                this.Entries[i].cs(context);
+                this.Entries[i].WriteRecords(context);
             }
         }
     }
@@ -93,7 +93,7 @@ internal class BinaryDocument
     [System.Runtime.CompilerServices.SpecialName]
     public uint? Timestamp()
     {
-        return this.Directory.ap();
+        return this.Directory.CalcEngineBuild();
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -108,8 +108,8 @@ internal class BinaryDocument
     /// </summary>
     public string ResolveName(ushort id)
     {
-        ar0 names = this.Directory.ai();
-        bnn entry = names?.a((int)id);
+        SheetReferenceTable names = this.Directory.ai();
+        XtiEntry entry = names?.GetEntry((int)id);
         if (entry == null)
         {
             return null;
@@ -120,8 +120,8 @@ internal class BinaryDocument
             return null;
         }
 
-        short first = entry.b.a().Value;
-        short last = entry.c.a().Value;
+        short first = entry.FirstSheet.a().Value;
+        short last = entry.LastSheet.a().Value;
 
         if (first == last)
         {

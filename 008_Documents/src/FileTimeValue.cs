@@ -24,7 +24,7 @@ internal class FileTimeValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<FileTimeValue>(deep);
+        return this.TypedClone<FileTimeValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class FileTimeValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         DateTimeValue value = new DateTimeValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

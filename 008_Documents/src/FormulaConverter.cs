@@ -14,7 +14,7 @@ internal class FormulaConverter
     /// No workbook is attached here, so any node that resolves a sheet dereferences a null lookup
     /// and defined names cannot be resolved; use this only for formulas without sheet references or names.
     /// </summary>
-    public static List<Token2> Convert(bgj expression)
+    public static List<Token2> Convert(FormulaExpression expression)
     {
         FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
 
@@ -22,12 +22,12 @@ internal class FormulaConverter
 
         FormulaConverter.FormulaTranslator visitor = translator;
 
-        expression.cf(visitor);
+        expression.Accept(visitor);
 
         return visitor.GetResults();
     }
 
-    public static List<Token2> ConvertWith(bgj expression, WorkbookPart workbook)
+    public static List<Token2> ConvertWith(FormulaExpression expression, WorkbookPart workbook)
     {
         FormulaConverter.FormulaTranslator translator = new FormulaConverter.FormulaTranslator();
 
@@ -35,7 +35,7 @@ internal class FormulaConverter
 
         FormulaConverter.FormulaTranslator visitor = translator;
 
-        expression.cf(visitor);
+        expression.Accept(visitor);
 
         return visitor.GetResults();
     }
@@ -46,23 +46,23 @@ internal class FormulaConverter
     /// </summary>
     public static List<Token2> ConvertText(String formula, WorkbookPart workbook)
     {
-        bgj expression = FormulaConverter.ParseFormula(formula);
+        FormulaExpression expression = FormulaConverter.ParseFormula(formula);
 
         return FormulaConverter.ConvertWith(expression, workbook);
     }
 
-    public static bgj ParseFormula(String formula)
+    public static FormulaExpression ParseFormula(String formula)
     {
-        avm reader = new avm(new StringReader(formula), null);
-        bff lexer = new bff((ReaderState)new bm3(), false);
+        FormulaTextReader reader = new FormulaTextReader(new StringReader(formula), null);
+        FormulaLexer lexer = new FormulaLexer((ReaderState)new DefaultReaderState(), false);
 
-        lexer.ek(null, reader, null, Cursor.iqr);
+        lexer.Load(null, reader, null, Cursor.Start);
 
-        au5 parser = new au5(lexer, new bm3(), ln.ixw, Options2.None);
+        FormulaParser parser = new FormulaParser(lexer, new DefaultReaderState(), ln.ixw, Options2.None);
 
-        parser.a(reader);
+        parser.Begin(reader);
 
-        bgj expression = parser.ad();
+        FormulaExpression expression = parser.ParseFormula();
 
         return expression;
     }
@@ -172,28 +172,28 @@ internal class FormulaConverter
         /// Only string, Int32 and Double literals produce a token; a literal of any other type is
         /// dropped silently.
         /// </summary>
-        public override void bl(bxu literal)
+        public override void VisitConstant(ConstantExpression literal)
         {
-            if (literal.a() is String)
+            if (literal.Value() is String)
             {
-                this.GetResults().Add(new StringLiteralToken((String)literal.a()));
+                this.GetResults().Add(new StringLiteralToken((String)literal.Value()));
             }
-            else if (literal.a() is Int32)
+            else if (literal.Value() is Int32)
             {
-                this.GetResults().Add(new NumberLiteral2((Int32)literal.a()));
+                this.GetResults().Add(new NumberLiteral2((Int32)literal.Value()));
             }
-            else if (literal.a() is Double)
+            else if (literal.Value() is Double)
             {
-                this.GetResults().Add(new NumberLiteral2((Double)literal.a()));
+                this.GetResults().Add(new NumberLiteral2((Double)literal.Value()));
             }
         }
 
         /// <summary>
         /// Unary operators other than the three handled kinds produce no token.
         /// </summary>
-        public override void bm(qb unary)
+        public override void VisitUnary(UnaryExpression unary)
         {
-            ColumnIndex2 kind = unary.a();
+            ColumnIndex2 kind = unary.Operator();
 
             switch (kind)
             {
@@ -215,12 +215,12 @@ internal class FormulaConverter
         /// Returning false here keeps the visitor from descending into the area's two corner nodes,
         /// so they are not emitted as separate references before the area token.
         /// </summary>
-        public override Boolean bt(a9h area)
+        public override Boolean EnterRange(RangeExpression area)
         {
             return false;
         }
 
-        public override void bs(a9h area)
+        public override void VisitRange(RangeExpression area)
         {
             // Only an area of type x0 carries a sheet name; any other area is treated as local to
             // the current sheet.
@@ -229,11 +229,11 @@ internal class FormulaConverter
 
             if (sheetArea != null)
             {
-                sheetName = sheetArea.a().ToString();
+                sheetName = sheetArea.Sheet().ToString();
             }
 
-            FormulaConverter.CellReference2 first = this.ParseCellReference(area.f());
-            FormulaConverter.CellReference2 last = this.ParseCellReference(area.b());
+            FormulaConverter.CellReference2 first = this.ParseCellReference(area.First());
+            FormulaConverter.CellReference2 last = this.ParseCellReference(area.Last());
 
             this.GetResults().Add(this.BuildAreaToken(sheetName, first, last));
         }
@@ -287,7 +287,7 @@ internal class FormulaConverter
         /// by '$'. A part is absolute only when it has no '$'. Text without letters, without
         /// digits, or empty throws.
         /// </summary>
-        private FormulaConverter.CellReference2 ParseCellReference(bgj expression)
+        private FormulaConverter.CellReference2 ParseCellReference(FormulaExpression expression)
         {
             String text = expression.ToString();
             String letterPart = null;
@@ -373,9 +373,9 @@ internal class FormulaConverter
         /// <summary>
         /// Binary operators outside the listed kinds produce no token.
         /// </summary>
-        public override void bn(ou binary)
+        public override void VisitBinary(BinaryExpression binary)
         {
-            switch (binary.e())
+            switch (binary.Operator())
             {
                 case ColumnIndex2.w:
                     this.GetResults().Add(new GreaterThanOperatorToken());
@@ -430,7 +430,7 @@ internal class FormulaConverter
             }
         }
 
-        public override void br(byc token)
+        public override void VisitParentheses(ParenthesizedExpression token)
         {
             this.GetResults().Add(new CodeTwentyOneOperator());
         }
@@ -439,19 +439,19 @@ internal class FormulaConverter
         /// Returning false keeps the visitor out of the child nodes, so only the single combined
         /// token from bv is emitted.
         /// </summary>
-        public override Boolean bu(zp reference)
+        public override Boolean EnterSheetCell(SheetCellExpression reference)
         {
             return false;
         }
 
-        public override void bv(zp reference)
+        public override void VisitSheetCell(SheetCellExpression reference)
         {
-            FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.b());
+            FormulaConverter.CellReference2 cell = this.ParseCellReference(reference.Cell());
             Int32 sheetIndex = 0;
 
             // A reference of this kind always names a sheet, so resolution is required and failure
             // throws.
-            if (!this.GetSheetLookup().a(reference.a().ToString(), out sheetIndex))
+            if (!this.GetSheetLookup().a(reference.Sheet().ToString(), out sheetIndex))
             {
                 throw new InvalidDataException("Cannot resolve the sheet name.");
             }
@@ -466,12 +466,12 @@ internal class FormulaConverter
         /// case-insensitively, and only then is the text parsed as a cell address, so a defined
         /// name that looks like an address wins.
         /// </summary>
-        public override void bo(b30 name)
+        public override void VisitName(NameExpression name)
         {
             String text = name.ToString();
             Int32 nameIndex = -1;
 
-            if (this.GetSheetLookup() != null && this.GetSheetLookup().b().d().a(text, out nameIndex))
+            if (this.GetSheetLookup() != null && this.GetSheetLookup().b().d().TryFindName(text, out nameIndex))
             {
                 ParenthesesToken nameToken = new ParenthesesToken();
 
@@ -507,19 +507,19 @@ internal class FormulaConverter
         /// operands precede the function in the list. Returning false stops the default traversal
         /// from visiting them a second time.
         /// </summary>
-        public override Boolean bw(bbp call)
+        public override Boolean EnterCall(CallExpression call)
         {
-            if (call.c() != null)
+            if (call.Arguments() != null)
             {
-                a8k[] arguments = call.c();
+                ArgumentExpression[] arguments = call.Arguments();
 
                 for (Int32 index = 0; index < arguments.Length; index++)
                 {
-                    a8k argument = arguments[index];
+                    ArgumentExpression argument = arguments[index];
 
-                    // An argument of kind agw is emitted as a single token rather than being
+                    // An argument of kind MissingArgumentExpression is emitted as a single token rather than being
                     // visited.
-                    if (argument.b() is agw)
+                    if (argument.Expression() is MissingArgumentExpression)
                     {
                         IntersectionToken intersection = new IntersectionToken();
 
@@ -527,7 +527,7 @@ internal class FormulaConverter
                     }
                     else
                     {
-                        argument.cf(this);
+                        argument.Accept(this);
                     }
                 }
             }
@@ -535,14 +535,14 @@ internal class FormulaConverter
             return false;
         }
 
-        public override void bp(bbp call)
+        public override void VisitCall(CallExpression call)
         {
             ArrayFunctionToken token = new ArrayFunctionToken();
 
-            token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.b().ToString())));
+            token.e.a(new Nullable<UInt16>((UInt16)(Int32)ExcelFunctionLookup.GetFunctionId(call.Name().ToString())));
             // The argument count is written as a byte, so more than 255 arguments wrap around. A
             // call with no argument array is written with a count of zero.
-            token.d.a(new Nullable<Byte>((Byte)(call.c() == null ? 0 : call.c().Length)));
+            token.d.a(new Nullable<Byte>((Byte)(call.Arguments() == null ? 0 : call.Arguments().Length)));
 
             this.GetResults().Add(token);
         }

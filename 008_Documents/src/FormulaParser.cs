@@ -4,9 +4,9 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
-// The formula text front end that FormulaConverter.ParseFormula drives: the source reader (avm),
-// the lexer (bff), the parser (au5) and the expression tree (bgj and its nodes) that a visitor
-// (bkh) walks. It reads Excel formula text: numbers, strings, names, cell and range references
+// The formula text front end that FormulaConverter.ParseFormula drives: the source reader (FormulaTextReader),
+// the lexer (FormulaLexer), the parser (FormulaParser) and the expression tree (FormulaExpression and its nodes) that a visitor
+// (ExpressionVisitor) walks. It reads Excel formula text: numbers, strings, names, cell and range references
 // with an optional sheet, function calls, parentheses and the Excel operators, with Excel's
 // precedence. The operators of ColumnIndex2 that Excel formulas lack (In, Is, FloorDivide...) are
 // never produced.
@@ -15,7 +15,7 @@ using System.Text;
 internal struct Cursor
 {
     /// <summary>The start of the text.</summary>
-    public static readonly Cursor iqr = new Cursor(0);
+    public static readonly Cursor Start = new Cursor(0);
 
     private readonly int index;
 
@@ -36,7 +36,7 @@ internal class ReaderState
 }
 
 /// <summary>The default lexer and parser state.</summary>
-internal class bm3 : ReaderState
+internal class DefaultReaderState : ReaderState
 {
 }
 
@@ -52,12 +52,12 @@ internal enum ln
 }
 
 /// <summary>The formula text, read through the given reader.</summary>
-internal class avm : TextReader
+internal class FormulaTextReader : TextReader
 {
     private readonly TextReader reader;
 
     /// <summary>The source names where the text comes from; formulas have none.</summary>
-    public avm(TextReader reader, object source)
+    public FormulaTextReader(TextReader reader, object source)
     {
         this.reader = reader;
     }
@@ -136,7 +136,7 @@ internal class Token
 /// The lexer: splits formula text into numbers, "strings", names (which include cell
 /// references, with their '$'), 'quoted sheet names' and operators. A leading '=' is skipped.
 /// </summary>
-internal class bff : TokenReaderBase
+internal class FormulaLexer : TokenReaderBase
 {
     private ReaderState state;
 
@@ -146,12 +146,12 @@ internal class bff : TokenReaderBase
 
     private Token current;
 
-    public bff(ReaderState state, bool verbatim)
+    public FormulaLexer(ReaderState state, bool verbatim)
     {
         this.state = state;
     }
 
-    public void ek(object source, avm reader, ParseContext context, Cursor start)
+    public void Load(object source, FormulaTextReader reader, ParseContext context, Cursor start)
     {
         this.Read(source, reader, context, start);
     }
@@ -316,27 +316,27 @@ internal class bff : TokenReaderBase
 /// The parser: builds the expression tree of the formula with Excel's precedence, from loosest
 /// to tightest: comparisons, &amp;, + and -, * and /, ^, unary - and +, %, then ranges (:).
 /// </summary>
-internal class au5
+internal class FormulaParser
 {
-    private readonly bff lexer;
+    private readonly FormulaLexer lexer;
 
     private Token current;
 
-    public au5(bff lexer, ReaderState state, ln mode, Options2 options)
+    public FormulaParser(FormulaLexer lexer, ReaderState state, ln mode, Options2 options)
     {
         this.lexer = lexer;
     }
 
     /// <summary>Starts reading: the lexer already holds the reader's text.</summary>
-    public void a(avm reader)
+    public void Begin(FormulaTextReader reader)
     {
         this.current = this.lexer.NextToken();
     }
 
     /// <summary>Parses the whole formula; text left over after it is an error.</summary>
-    public bgj ad()
+    public FormulaExpression ParseFormula()
     {
-        bgj expression = this.Comparison();
+        FormulaExpression expression = this.Comparison();
         if (this.current.Type != FormulaTokenType.End)
         {
             throw new InvalidDataException("Unexpected '" + this.current.Text + "' in the formula.");
@@ -354,9 +354,9 @@ internal class au5
         return this.current.Type == FormulaTokenType.Operator && this.current.Text == text;
     }
 
-    private bgj Comparison()
+    private FormulaExpression Comparison()
     {
-        bgj left = this.Concatenation();
+        FormulaExpression left = this.Concatenation();
         while (this.current.Type == FormulaTokenType.Operator)
         {
             ColumnIndex2 kind;
@@ -371,124 +371,124 @@ internal class au5
                 default: return left;
             }
             this.Next();
-            left = new ou(kind, left, this.Concatenation());
+            left = new BinaryExpression(kind, left, this.Concatenation());
         }
         return left;
     }
 
-    private bgj Concatenation()
+    private FormulaExpression Concatenation()
     {
-        bgj left = this.Additive();
+        FormulaExpression left = this.Additive();
         while (this.IsOperator("&"))
         {
             this.Next();
-            left = new ou(ColumnIndex2.l, left, this.Additive());
+            left = new BinaryExpression(ColumnIndex2.l, left, this.Additive());
         }
         return left;
     }
 
-    private bgj Additive()
+    private FormulaExpression Additive()
     {
-        bgj left = this.Multiplicative();
+        FormulaExpression left = this.Multiplicative();
         while (this.IsOperator("+") || this.IsOperator("-"))
         {
             ColumnIndex2 kind = this.current.Text == "+" ? ColumnIndex2.f : ColumnIndex2.g;
             this.Next();
-            left = new ou(kind, left, this.Multiplicative());
+            left = new BinaryExpression(kind, left, this.Multiplicative());
         }
         return left;
     }
 
-    private bgj Multiplicative()
+    private FormulaExpression Multiplicative()
     {
-        bgj left = this.Power();
+        FormulaExpression left = this.Power();
         while (this.IsOperator("*") || this.IsOperator("/"))
         {
             ColumnIndex2 kind = this.current.Text == "*" ? ColumnIndex2.h : ColumnIndex2.i;
             this.Next();
-            left = new ou(kind, left, this.Power());
+            left = new BinaryExpression(kind, left, this.Power());
         }
         return left;
     }
 
-    private bgj Power()
+    private FormulaExpression Power()
     {
-        bgj left = this.Unary();
+        FormulaExpression left = this.Unary();
         while (this.IsOperator("^"))
         {
             this.Next();
-            left = new ou(ColumnIndex2.q, left, this.Unary());
+            left = new BinaryExpression(ColumnIndex2.q, left, this.Unary());
         }
         return left;
     }
 
-    private bgj Unary()
+    private FormulaExpression Unary()
     {
         if (this.IsOperator("-"))
         {
             this.Next();
-            return new qb(ColumnIndex2.e, this.Unary());
+            return new UnaryExpression(ColumnIndex2.e, this.Unary());
         }
         if (this.IsOperator("+"))
         {
             this.Next();
-            return new qb(ColumnIndex2.c, this.Unary());
+            return new UnaryExpression(ColumnIndex2.c, this.Unary());
         }
         return this.Percent();
     }
 
-    private bgj Percent()
+    private FormulaExpression Percent()
     {
-        bgj operand = this.Primary();
+        FormulaExpression operand = this.Primary();
         while (this.IsOperator("%"))
         {
             this.Next();
-            operand = new qb(ColumnIndex2.k, operand);
+            operand = new UnaryExpression(ColumnIndex2.k, operand);
         }
         return operand;
     }
 
-    private bgj Primary()
+    private FormulaExpression Primary()
     {
         Token token = this.current;
         switch (token.Type)
         {
             case FormulaTokenType.Number:
                 this.Next();
-                return new bxu(ParseNumber(token.Text));
+                return new ConstantExpression(ParseNumber(token.Text));
             case FormulaTokenType.String:
                 this.Next();
-                return new bxu(token.Text);
+                return new ConstantExpression(token.Text);
             case FormulaTokenType.OpenParenthesis:
             {
                 this.Next();
-                bgj inner = this.Comparison();
+                FormulaExpression inner = this.Comparison();
                 this.Expect(FormulaTokenType.CloseParenthesis);
-                return new byc(inner);
+                return new ParenthesizedExpression(inner);
             }
             case FormulaTokenType.SheetName:
             {
                 this.Next();
                 this.Expect(FormulaTokenType.Exclamation);
-                return this.Reference(new b30(token.Text));
+                return this.Reference(new NameExpression(token.Text));
             }
             case FormulaTokenType.Name:
             {
                 this.Next();
                 if (this.current.Type == FormulaTokenType.OpenParenthesis)
                 {
-                    return this.Call(new b30(token.Text));
+                    return this.Call(new NameExpression(token.Text));
                 }
                 if (this.current.Type == FormulaTokenType.Exclamation)
                 {
                     this.Next();
-                    return this.Reference(new b30(token.Text));
+                    return this.Reference(new NameExpression(token.Text));
                 }
-                b30 name = new b30(token.Text);
+                NameExpression name = new NameExpression(token.Text);
                 if (this.current.Type == FormulaTokenType.Colon)
                 {
                     this.Next();
-                    return new a9h(name, this.ReferenceName());
+                    return new RangeExpression(name, this.ReferenceName());
                 }
                 return name;
             }
@@ -498,18 +498,18 @@ internal class au5
     }
 
     /// <summary>A cell or range after "Sheet!".</summary>
-    private bgj Reference(b30 sheet)
+    private FormulaExpression Reference(NameExpression sheet)
     {
-        b30 first = this.ReferenceName();
+        NameExpression first = this.ReferenceName();
         if (this.current.Type == FormulaTokenType.Colon)
         {
             this.Next();
             return new x0(sheet, first, this.ReferenceName());
         }
-        return new zp(sheet, first);
+        return new SheetCellExpression(sheet, first);
     }
 
-    private b30 ReferenceName()
+    private NameExpression ReferenceName()
     {
         Token token = this.current;
         if (token.Type != FormulaTokenType.Name && token.Type != FormulaTokenType.Number)
@@ -517,24 +517,24 @@ internal class au5
             throw new InvalidDataException("A cell reference is missing in the formula.");
         }
         this.Next();
-        return new b30(token.Text);
+        return new NameExpression(token.Text);
     }
 
-    private bgj Call(b30 name)
+    private FormulaExpression Call(NameExpression name)
     {
         this.Next();
-        List<a8k> arguments = new List<a8k>();
+        List<ArgumentExpression> arguments = new List<ArgumentExpression>();
         if (this.current.Type != FormulaTokenType.CloseParenthesis)
         {
             while (true)
             {
                 if (this.current.Type == FormulaTokenType.Comma || this.current.Type == FormulaTokenType.CloseParenthesis)
                 {
-                    arguments.Add(new a8k(new agw()));
+                    arguments.Add(new ArgumentExpression(new MissingArgumentExpression()));
                 }
                 else
                 {
-                    arguments.Add(new a8k(this.Comparison()));
+                    arguments.Add(new ArgumentExpression(this.Comparison()));
                 }
                 if (this.current.Type != FormulaTokenType.Comma)
                 {
@@ -544,7 +544,7 @@ internal class au5
             }
         }
         this.Expect(FormulaTokenType.CloseParenthesis);
-        return new bbp(name, arguments.ToArray());
+        return new CallExpression(name, arguments.ToArray());
     }
 
     private void Expect(FormulaTokenType type)
@@ -572,71 +572,71 @@ internal class au5
 /// Walks an expression tree: each node calls the walk method of its kind (which tells whether
 /// to visit its children), its children, then the method of its kind.
 /// </summary>
-internal abstract class bkh
+internal abstract class ExpressionVisitor
 {
-    public abstract void bk(a8k node);
+    public abstract void VisitArgument(ArgumentExpression node);
 
-    public abstract void bl(bxu node);
+    public abstract void VisitConstant(ConstantExpression node);
 
-    public abstract void bm(qb node);
+    public abstract void VisitUnary(UnaryExpression node);
 
-    public abstract void bn(ou node);
+    public abstract void VisitBinary(BinaryExpression node);
 
-    public abstract void bo(b30 node);
+    public abstract void VisitName(NameExpression node);
 
-    public abstract void bp(bbp node);
+    public abstract void VisitCall(CallExpression node);
 
-    public abstract void bq(agw node);
+    public abstract void VisitMissingArgument(MissingArgumentExpression node);
 
-    public abstract void br(byc node);
+    public abstract void VisitParentheses(ParenthesizedExpression node);
 
-    public abstract void bs(a9h node);
+    public abstract void VisitRange(RangeExpression node);
 
-    public virtual bool bt(a9h node)
+    public virtual bool EnterRange(RangeExpression node)
     {
         return true;
     }
 
-    public virtual bool bu(zp node)
+    public virtual bool EnterSheetCell(SheetCellExpression node)
     {
         return true;
     }
 
-    public virtual void bv(zp node)
+    public virtual void VisitSheetCell(SheetCellExpression node)
     {
     }
 
-    public virtual bool bw(bbp node)
+    public virtual bool EnterCall(CallExpression node)
     {
         return true;
     }
 }
 
 /// <summary>An expression of the formula.</summary>
-internal abstract class bgj
+internal abstract class FormulaExpression
 {
     /// <summary>Lets the visitor walk this expression.</summary>
-    public abstract void cf(bkh visitor);
+    public abstract void Accept(ExpressionVisitor visitor);
 }
 
 /// <summary>A constant: a string, an Int32 or a Double.</summary>
-internal class bxu : bgj
+internal class ConstantExpression : FormulaExpression
 {
     private readonly object value;
 
-    public bxu(object value)
+    public ConstantExpression(object value)
     {
         this.value = value;
     }
 
-    public object a()
+    public object Value()
     {
         return this.value;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bl(this);
+        visitor.VisitConstant(this);
     }
 
     public override string ToString()
@@ -646,18 +646,18 @@ internal class bxu : bgj
 }
 
 /// <summary>A name as written: a cell reference, TRUE or FALSE, a defined name or a sheet name.</summary>
-internal class b30 : bgj
+internal class NameExpression : FormulaExpression
 {
     private readonly string text;
 
-    public b30(string text)
+    public NameExpression(string text)
     {
         this.text = text;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bo(this);
+        visitor.VisitName(this);
     }
 
     public override string ToString()
@@ -667,223 +667,223 @@ internal class b30 : bgj
 }
 
 /// <summary>A unary operator (Negate, Positive or Percentage) and its operand.</summary>
-internal class qb : bgj
+internal class UnaryExpression : FormulaExpression
 {
     private readonly ColumnIndex2 kind;
 
-    private readonly bgj operand;
+    private readonly FormulaExpression operand;
 
-    public qb(ColumnIndex2 kind, bgj operand)
+    public UnaryExpression(ColumnIndex2 kind, FormulaExpression operand)
     {
         this.kind = kind;
         this.operand = operand;
     }
 
-    public ColumnIndex2 a()
+    public ColumnIndex2 Operator()
     {
         return this.kind;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.operand.cf(visitor);
-        visitor.bm(this);
+        this.operand.Accept(visitor);
+        visitor.VisitUnary(this);
     }
 }
 
 /// <summary>A binary operator and its two operands.</summary>
-internal class ou : bgj
+internal class BinaryExpression : FormulaExpression
 {
     private readonly ColumnIndex2 kind;
 
-    private readonly bgj left;
+    private readonly FormulaExpression left;
 
-    private readonly bgj right;
+    private readonly FormulaExpression right;
 
-    public ou(ColumnIndex2 kind, bgj left, bgj right)
+    public BinaryExpression(ColumnIndex2 kind, FormulaExpression left, FormulaExpression right)
     {
         this.kind = kind;
         this.left = left;
         this.right = right;
     }
 
-    public ColumnIndex2 e()
+    public ColumnIndex2 Operator()
     {
         return this.kind;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.left.cf(visitor);
-        this.right.cf(visitor);
-        visitor.bn(this);
+        this.left.Accept(visitor);
+        this.right.Accept(visitor);
+        visitor.VisitBinary(this);
     }
 }
 
 /// <summary>An expression in parentheses.</summary>
-internal class byc : bgj
+internal class ParenthesizedExpression : FormulaExpression
 {
-    private readonly bgj inner;
+    private readonly FormulaExpression inner;
 
-    public byc(bgj inner)
+    public ParenthesizedExpression(FormulaExpression inner)
     {
         this.inner = inner;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.inner.cf(visitor);
-        visitor.br(this);
+        this.inner.Accept(visitor);
+        visitor.VisitParentheses(this);
     }
 }
 
 /// <summary>An argument left out of a call, as in IF(A1,,1).</summary>
-internal class agw : bgj
+internal class MissingArgumentExpression : FormulaExpression
 {
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        visitor.bq(this);
+        visitor.VisitMissingArgument(this);
     }
 }
 
 /// <summary>One argument of a call.</summary>
-internal class a8k : bgj
+internal class ArgumentExpression : FormulaExpression
 {
-    private readonly bgj expression;
+    private readonly FormulaExpression expression;
 
-    public a8k(bgj expression)
+    public ArgumentExpression(FormulaExpression expression)
     {
         this.expression = expression;
     }
 
-    public bgj b()
+    public FormulaExpression Expression()
     {
         return this.expression;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        this.expression.cf(visitor);
-        visitor.bk(this);
+        this.expression.Accept(visitor);
+        visitor.VisitArgument(this);
     }
 }
 
-/// <summary>A function call: its name (b) and its arguments (c).</summary>
-internal class bbp : bgj
+/// <summary>A function call: its name and its arguments.</summary>
+internal class CallExpression : FormulaExpression
 {
-    private readonly b30 name;
+    private readonly NameExpression name;
 
-    private readonly a8k[] arguments;
+    private readonly ArgumentExpression[] arguments;
 
-    public bbp(b30 name, a8k[] arguments)
+    public CallExpression(NameExpression name, ArgumentExpression[] arguments)
     {
         this.name = name;
         this.arguments = arguments;
     }
 
-    public b30 b()
+    public NameExpression Name()
     {
         return this.name;
     }
 
-    public a8k[] c()
+    public ArgumentExpression[] Arguments()
     {
         return this.arguments;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bw(this))
+        if (visitor.EnterCall(this))
         {
-            foreach (a8k argument in this.arguments)
+            foreach (ArgumentExpression argument in this.arguments)
             {
-                argument.cf(visitor);
+                argument.Accept(visitor);
             }
         }
-        visitor.bp(this);
+        visitor.VisitCall(this);
     }
 }
 
-/// <summary>A range of the formula's sheet: its first (f) and last (b) cell.</summary>
-internal class a9h : bgj
+/// <summary>A range of the formula's sheet: its first and last cell.</summary>
+internal class RangeExpression : FormulaExpression
 {
-    private readonly b30 first;
+    private readonly NameExpression first;
 
-    private readonly b30 last;
+    private readonly NameExpression last;
 
-    public a9h(b30 first, b30 last)
+    public RangeExpression(NameExpression first, NameExpression last)
     {
         this.first = first;
         this.last = last;
     }
 
-    public b30 f()
+    public NameExpression First()
     {
         return this.first;
     }
 
-    public b30 b()
+    public NameExpression Last()
     {
         return this.last;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bt(this))
+        if (visitor.EnterRange(this))
         {
-            this.first.cf(visitor);
-            this.last.cf(visitor);
+            this.first.Accept(visitor);
+            this.last.Accept(visitor);
         }
-        visitor.bs(this);
+        visitor.VisitRange(this);
     }
 }
 
-/// <summary>A range of another sheet: the sheet (a), then the range.</summary>
-internal class x0 : a9h
+/// <summary>A range of another sheet: the sheet, then the range.</summary>
+internal class x0 : RangeExpression
 {
-    private readonly b30 sheet;
+    private readonly NameExpression sheet;
 
-    public x0(b30 sheet, b30 first, b30 last)
+    public x0(NameExpression sheet, NameExpression first, NameExpression last)
         : base(first, last)
     {
         this.sheet = sheet;
     }
 
-    public b30 a()
+    public NameExpression Sheet()
     {
         return this.sheet;
     }
 }
 
-/// <summary>A cell of another sheet: the sheet (a) and the cell (b).</summary>
-internal class zp : bgj
+/// <summary>A cell of another sheet: the sheet and the cell.</summary>
+internal class SheetCellExpression : FormulaExpression
 {
-    private readonly b30 sheet;
+    private readonly NameExpression sheet;
 
-    private readonly b30 cell;
+    private readonly NameExpression cell;
 
-    public zp(b30 sheet, b30 cell)
+    public SheetCellExpression(NameExpression sheet, NameExpression cell)
     {
         this.sheet = sheet;
         this.cell = cell;
     }
 
-    public b30 a()
+    public NameExpression Sheet()
     {
         return this.sheet;
     }
 
-    public b30 b()
+    public NameExpression Cell()
     {
         return this.cell;
     }
 
-    public override void cf(bkh visitor)
+    public override void Accept(ExpressionVisitor visitor)
     {
-        if (visitor.bu(this))
+        if (visitor.EnterSheetCell(this))
         {
-            this.cell.cf(visitor);
+            this.cell.Accept(visitor);
         }
-        visitor.bv(this);
+        visitor.VisitSheetCell(this);
     }
 }

@@ -13,13 +13,13 @@ internal class I2Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I2Value>(deep);
+        return this.TypedClone<I2Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         IntConverter value = new IntConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -23,7 +23,7 @@ internal class I4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<I4Value>(deep);
+        return this.TypedClone<I4Value>(deep);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ internal class I4Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         IntConverter value = new IntConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

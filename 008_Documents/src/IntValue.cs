@@ -24,7 +24,7 @@ internal class IntValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<IntValue>(deep);
+        return this.TypedClone<IntValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class IntValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         IntConverter value = new IntConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -24,7 +24,7 @@ internal class LpStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<LpStrValue>(deep);
+        return this.TypedClone<LpStrValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class LpStrValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

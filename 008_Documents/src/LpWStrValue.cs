@@ -24,7 +24,7 @@ internal class LpWStrValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<LpWStrValue>(deep);
+        return this.TypedClone<LpWStrValue>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class LpWStrValue : TextElement
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -2,25 +2,25 @@
 /// Base visitor whose handlers all do nothing, so a subclass overrides only the node kinds it turns
 /// into output.
 /// </summary>
-internal class NoOpVisitor : bkh
+internal class NoOpVisitor : ExpressionVisitor
 {
-    public override void bk(a8k node) { }
+    public override void VisitArgument(ArgumentExpression node) { }
 
-    public override void bl(bxu node) { }
+    public override void VisitConstant(ConstantExpression node) { }
 
-    public override void bm(qb node) { }
+    public override void VisitUnary(UnaryExpression node) { }
 
-    public override void bn(ou node) { }
+    public override void VisitBinary(BinaryExpression node) { }
 
-    public override void bo(b30 node) { }
+    public override void VisitName(NameExpression node) { }
 
-    public override void bp(bbp node) { }
+    public override void VisitCall(CallExpression node) { }
 
-    public override void bq(agw node) { }
+    public override void VisitMissingArgument(MissingArgumentExpression node) { }
 
-    public override void br(byc node) { }
+    public override void VisitParentheses(ParenthesizedExpression node) { }
 
-    public override void bs(a9h node) { }
+    public override void VisitRange(RangeExpression node) { }
 
     public NoOpVisitor() { }
 }

@@ -13,13 +13,13 @@ internal class OBlobValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OBlobValue>(deep);
+        return this.TypedClone<OBlobValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

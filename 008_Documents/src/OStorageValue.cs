@@ -13,13 +13,13 @@ internal class OStorageValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OStorageValue>(deep);
+        return this.TypedClone<OStorageValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -13,13 +13,13 @@ internal class OStreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<OStreamValue>(deep);
+        return this.TypedClone<OStreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

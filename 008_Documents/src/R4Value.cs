@@ -24,7 +24,7 @@ internal class R4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<R4Value>(deep);
+        return this.TypedClone<R4Value>(deep);
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ internal class R4Value : TextElement
     internal override ChildElement CreateValue(string text)
     {
         FloatConverter value = new FloatConverter();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

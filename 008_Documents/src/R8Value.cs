@@ -13,13 +13,13 @@ internal class R8Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<R8Value>(deep);
+        return this.TypedClone<R8Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         DoubleValue2 value = new DoubleValue2();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

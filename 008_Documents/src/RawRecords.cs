@@ -3,47 +3,47 @@
 // unchanged (see UnknownRecord). The comment gives the record's name in MS-XLS.
 
 /// <summary>EOF (0x000A).</summary>
-internal class b9x : UnknownRecord
+internal class EofRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCCOUNT (0x000C).</summary>
-internal class bdh : UnknownRecord
+internal class CalcCountRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCMODE (0x000D).</summary>
-internal class qr : UnknownRecord
+internal class CalcModeRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCPRECISION (0x000E).</summary>
-internal class a8f : UnknownRecord
+internal class CalcPrecisionRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCREFMODE (0x000F).</summary>
-internal class aek : UnknownRecord
+internal class CalcRefModeRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCDELTA (0x0010).</summary>
-internal class ake : UnknownRecord
+internal class CalcDeltaRecord : UnknownRecord
 {
 }
 
 /// <summary>CALCITER (0x0011).</summary>
-internal class at6 : UnknownRecord
+internal class CalcIterRecord : UnknownRecord
 {
 }
 
 /// <summary>WINPROTECT (0x0019).</summary>
-internal class byx : UnknownRecord
+internal class WinProtectRecord : UnknownRecord
 {
 }
 
 /// <summary>NOTE (0x001C).</summary>
-internal class bf6 : UnknownRecord
+internal class CellNoteRecord : UnknownRecord
 {
 }
 
@@ -53,27 +53,27 @@ internal class h7 : UnknownRecord
 }
 
 /// <summary>EXTERNNAME (0x0023).</summary>
-internal class agy : UnknownRecord
+internal class ExternNameRecord : UnknownRecord
 {
 }
 
 /// <summary>PRINTROWCOL (0x002A).</summary>
-internal class bcg : UnknownRecord
+internal class PrintRowColRecord : UnknownRecord
 {
 }
 
 /// <summary>PRINTGRID (0x002B).</summary>
-internal class b0k : UnknownRecord
+internal class PrintGridRecord : UnknownRecord
 {
 }
 
 /// <summary>PRINTSIZE (0x0033).</summary>
-internal class bs9 : UnknownRecord
+internal class PrintSizeRecord : UnknownRecord
 {
 }
 
 /// <summary>CONTINUE (0x003C).</summary>
-internal class mn : UnknownRecord
+internal class ContinueRecord : UnknownRecord
 {
 }
 
@@ -83,7 +83,7 @@ internal class gl : UnknownRecord
 }
 
 /// <summary>BACKUP (0x0040).</summary>
-internal class yr : UnknownRecord
+internal class BackupRecord : UnknownRecord
 {
 }
 
@@ -93,32 +93,32 @@ internal class ef : UnknownRecord
 }
 
 /// <summary>PLS (0x004D).</summary>
-internal class v5 : UnknownRecord
+internal class PlsRecord : UnknownRecord
 {
 }
 
 /// <summary>DCON (0x0050).</summary>
-internal class ba1 : UnknownRecord
+internal class DconRecord : UnknownRecord
 {
 }
 
 /// <summary>DCONREF (0x0051).</summary>
-internal class bv7 : UnknownRecord
+internal class DconRefRecord : UnknownRecord
 {
 }
 
 /// <summary>DCONNAME (0x0052).</summary>
-internal class a4r : UnknownRecord
+internal class DconNameRecord : UnknownRecord
 {
 }
 
 /// <summary>CRN (0x005A).</summary>
-internal class btg : UnknownRecord
+internal class CrnRecord : UnknownRecord
 {
 }
 
 /// <summary>WRITEACCESS (0x005C).</summary>
-internal class z9 : UnknownRecord
+internal class WriteAccessRecord : UnknownRecord
 {
 }
 
@@ -138,27 +138,27 @@ internal class avt : UnknownRecord
 }
 
 /// <summary>GUTS (0x0080).</summary>
-internal class b3i : UnknownRecord
+internal class GutsRecord : UnknownRecord
 {
 }
 
 /// <summary>GRIDSET (0x0082).</summary>
-internal class xn : UnknownRecord
+internal class GridSetRecord : UnknownRecord
 {
 }
 
 /// <summary>HCENTER (0x0083).</summary>
-internal class atn : UnknownRecord
+internal class HCenterRecord : UnknownRecord
 {
 }
 
 /// <summary>VCENTER (0x0084).</summary>
-internal class axv : UnknownRecord
+internal class VCenterRecord : UnknownRecord
 {
 }
 
 /// <summary>WRITEPROTECT (0x0086).</summary>
-internal class aby : UnknownRecord
+internal class WriteProtectRecord : UnknownRecord
 {
 }
 
@@ -168,17 +168,17 @@ internal class xw : UnknownRecord
 }
 
 /// <summary>HIDEOBJ (0x008D).</summary>
-internal class a2c : UnknownRecord
+internal class HideObjRecord : UnknownRecord
 {
 }
 
 /// <summary>FNGROUPCOUNT (0x009C).</summary>
-internal class bn8 : UnknownRecord
+internal class FnGroupCountRecord : UnknownRecord
 {
 }
 
 /// <summary>AUTOFILTERINFO (0x009D).</summary>
-internal class a38 : UnknownRecord
+internal class AutoFilterInfoRecord : UnknownRecord
 {
 }
 
@@ -188,27 +188,27 @@ internal class h3 : UnknownRecord
 }
 
 /// <summary>BOOKBOOL (0x00DA).</summary>
-internal class as5 : UnknownRecord
+internal class BookBoolRecord : UnknownRecord
 {
 }
 
 /// <summary>OLESIZE (0x00DE).</summary>
-internal class bij : UnknownRecord
+internal class OleSizeRecord : UnknownRecord
 {
 }
 
 /// <summary>INTERFACEHDR (0x00E1).</summary>
-internal class b2q : UnknownRecord
+internal class InterfaceHdrRecord : UnknownRecord
 {
 }
 
 /// <summary>INTERFACEEND (0x00E2).</summary>
-internal class bli : UnknownRecord
+internal class InterfaceEndRecord : UnknownRecord
 {
 }
 
 /// <summary>BKHIM (0x00E9).</summary>
-internal class ae8 : UnknownRecord
+internal class BkHimRecord : UnknownRecord
 {
 }
 
@@ -218,37 +218,37 @@ internal class acz : UnknownRecord
 }
 
 /// <summary>EXTSST (0x00FF).</summary>
-internal class bb1 : UnknownRecord
+internal class ExtSstRecord : UnknownRecord
 {
 }
 
 /// <summary>TABID (0x013D).</summary>
-internal class a0b : UnknownRecord
+internal class TabIdRecord : UnknownRecord
 {
 }
 
 /// <summary>USESELFS (0x0160).</summary>
-internal class ao0 : UnknownRecord
+internal class UsesElfsRecord : UnknownRecord
 {
 }
 
 /// <summary>DSF (0x0161).</summary>
-internal class bmf : UnknownRecord
+internal class DsfRecord : UnknownRecord
 {
 }
 
 /// <summary>USERSVIEWEND (0x01AB).</summary>
-internal class bdy : UnknownRecord
+internal class UserSViewEndRecord : UnknownRecord
 {
 }
 
 /// <summary>SUPBOOK (0x01AE).</summary>
-internal class ag9 : UnknownRecord
+internal class SupBookRecord : UnknownRecord
 {
 }
 
 /// <summary>PROT4REV (0x01AF).</summary>
-internal class lb : UnknownRecord
+internal class Prot4RevRecord : UnknownRecord
 {
 }
 
@@ -268,52 +268,52 @@ internal class f9 : UnknownRecord
 }
 
 /// <summary>TXO (0x01B6).</summary>
-internal class b9o : UnknownRecord
+internal class TxoRecord : UnknownRecord
 {
 }
 
 /// <summary>REFRESHALL (0x01B7).</summary>
-internal class t0 : UnknownRecord
+internal class RefreshAllRecord : UnknownRecord
 {
 }
 
 /// <summary>CODENAME (0x01BA).</summary>
-internal class ca1 : UnknownRecord
+internal class CodeNameRecord : UnknownRecord
 {
 }
 
 /// <summary>PROT4REVPASS (0x01BC).</summary>
-internal class aya : UnknownRecord
+internal class Prot4RevPassRecord : UnknownRecord
 {
 }
 
 /// <summary>DV (0x01BE).</summary>
-internal class bhw : UnknownRecord
+internal class DvRecord : UnknownRecord
 {
 }
 
 /// <summary>EXCEL9FILE (0x01C0).</summary>
-internal class aka : UnknownRecord
+internal class Excel9FileRecord : UnknownRecord
 {
 }
 
 /// <summary>BOOKEXT (0x0863).</summary>
-internal class bkt : UnknownRecord
+internal class BookExtRecord : UnknownRecord
 {
 }
 
 /// <summary>FEATHDR (0x0867).</summary>
-internal class by7 : UnknownRecord
+internal class FeatHdrRecord : UnknownRecord
 {
 }
 
 /// <summary>COMPAT12 (0x088C).</summary>
-internal class anq : UnknownRecord
+internal class Compat12Record : UnknownRecord
 {
 }
 
 /// <summary>STYLEEXT (0x0892).</summary>
-internal class bwr : UnknownRecord
+internal class StyleExtRecord : UnknownRecord
 {
 }
 
@@ -323,22 +323,22 @@ internal class nb : UnknownRecord
 }
 
 /// <summary>COMPRESSPICTURES (0x089B).</summary>
-internal class a71 : UnknownRecord
+internal class CompressPicturesRecord : UnknownRecord
 {
 }
 
 /// <summary>TEXTPROPSSTREAM (0x08A5).</summary>
-internal class b84 : UnknownRecord
+internal class TextPropsStreamRecord : UnknownRecord
 {
 }
 
 /// <summary>Units (0x1001).</summary>
-internal class bbt : UnknownRecord
+internal class UnitsRecord : UnknownRecord
 {
 }
 
 /// <summary>Chart (0x1002).</summary>
-internal class b4m : UnknownRecord
+internal class ChartAreaRecord : UnknownRecord
 {
 }
 
@@ -348,7 +348,7 @@ internal class a4y : UnknownRecord
 }
 
 /// <summary>DataFormat (0x1006).</summary>
-internal class b6k : UnknownRecord
+internal class SeriesDataFormatRecord : UnknownRecord
 {
 }
 
@@ -358,37 +358,37 @@ internal class ah : UnknownRecord
 }
 
 /// <summary>PieFormat (0x100B).</summary>
-internal class jg : UnknownRecord
+internal class PieFormatRecord : UnknownRecord
 {
 }
 
 /// <summary>ChartFormat (0x1014).</summary>
-internal class arl : UnknownRecord
+internal class ChartFormatRecord : UnknownRecord
 {
 }
 
 /// <summary>Bar (0x1017).</summary>
-internal class b4f : UnknownRecord
+internal class BarRecord : UnknownRecord
 {
 }
 
 /// <summary>FontX (0x1026).</summary>
-internal class a3c : UnknownRecord
+internal class FontXRecord : UnknownRecord
 {
 }
 
 /// <summary>Begin (0x1033).</summary>
-internal class boh : UnknownRecord
+internal class BlockBeginRecord : UnknownRecord
 {
 }
 
 /// <summary>End (0x1034).</summary>
-internal class v6 : UnknownRecord
+internal class BlockEndRecord : UnknownRecord
 {
 }
 
 /// <summary>Chart3d (0x103A).</summary>
-internal class ox : UnknownRecord
+internal class Chart3dRecord : UnknownRecord
 {
 }
 
@@ -398,42 +398,42 @@ internal class di : UnknownRecord
 }
 
 /// <summary>RadarArea (0x1040).</summary>
-internal class a3y : UnknownRecord
+internal class RadarAreaRecord : UnknownRecord
 {
 }
 
 /// <summary>LegendException (0x1043).</summary>
-internal class abx : UnknownRecord
+internal class LegendExceptionRecord : UnknownRecord
 {
 }
 
 /// <summary>ShtProps (0x1044).</summary>
-internal class azf : UnknownRecord
+internal class ChartSheetPropsRecord : UnknownRecord
 {
 }
 
 /// <summary>BRAI (0x1051).</summary>
-internal class bxy : UnknownRecord
+internal class BraiRecord : UnknownRecord
 {
 }
 
 /// <summary>SerFmt (0x105D).</summary>
-internal class a7t : UnknownRecord
+internal class SerFmtRecord : UnknownRecord
 {
 }
 
 /// <summary>Chart3DBarShape (0x105F).</summary>
-internal class b54 : UnknownRecord
+internal class Chart3DBarShapeRecord : UnknownRecord
 {
 }
 
 /// <summary>AxcExt (0x1062).</summary>
-internal class amr : UnknownRecord
+internal class AxcExtRecord : UnknownRecord
 {
 }
 
 /// <summary>SIIndex (0x1065).</summary>
-internal class auc : UnknownRecord
+internal class SIIndexRecord : UnknownRecord
 {
 }
 

@@ -44,25 +44,25 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value6:
 			return new xu();
 		case ColorIndex3.Value10:
-			return new b9x();
+			return new EofRecord();
 		case ColorIndex3.Value12:
-			return new bdh();
+			return new CalcCountRecord();
 		case ColorIndex3.Value13:
-			return new qr();
+			return new CalcModeRecord();
 		case ColorIndex3.Value14:
-			return new a8f();
+			return new CalcPrecisionRecord();
 		case ColorIndex3.Value15:
-			return new aek();
+			return new CalcRefModeRecord();
 		case ColorIndex3.Value16:
-			return new ake();
+			return new CalcDeltaRecord();
 		case ColorIndex3.Value17:
-			return new at6();
+			return new CalcIterRecord();
 		case ColorIndex3.Value18:
-			return new b1e();
+			return new ProtectRecord();
 		case ColorIndex3.Value19:
 			return new d0();
 		case ColorIndex3.Value20:
-			return new btd();
+			return new PageHeaderRecord();
 		case ColorIndex3.Value21:
 			return new StringRecord3();
 		case ColorIndex3.Value23:
@@ -70,65 +70,65 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value24:
 			return new NameRecord();
 		case ColorIndex3.Value25:
-			return new byx();
+			return new WinProtectRecord();
 		case ColorIndex3.Value26:
-			return new m1();
+			return new VerticalPageBreaksRecord();
 		case ColorIndex3.Value27:
-			return new bp9();
+			return new PageBreaksRecord();
 		case ColorIndex3.Value28:
-			return new bf6();
+			return new CellNoteRecord();
 		case ColorIndex3.Value29:
 			return new RangeReferenceRecord();
 		case ColorIndex3.Value34:
 			return new h7();
 		case ColorIndex3.Value35:
-			return new agy();
+			return new ExternNameRecord();
 		case ColorIndex3.Value38:
 			return new NumberedRecord();
 		case ColorIndex3.Value39:
 			return new t();
 		case ColorIndex3.Value40:
-			return new azn();
+			return new TopMarginRecord();
 		case ColorIndex3.Value41:
-			return new ara();
+			return new BottomMarginRecord();
 		case ColorIndex3.Value42:
-			return new bcg();
+			return new PrintRowColRecord();
 		case ColorIndex3.Value43:
-			return new b0k();
+			return new PrintGridRecord();
 		case ColorIndex3.Value47:
 			return new EncryptionInfo2();
 		case ColorIndex3.Value49:
 			return new FontRecord();
 		case ColorIndex3.Value51:
-			return new bs9();
+			return new PrintSizeRecord();
 		case ColorIndex3.Value60:
-			return new mn();
+			return new ContinueRecord();
 		case ColorIndex3.Value61:
 			return new gl();
 		case ColorIndex3.Value64:
-			return new yr();
+			return new BackupRecord();
 		case ColorIndex3.Value65:
-			return new bjx();
+			return new PaneRecord();
 		case ColorIndex3.Value66:
 			return new ef();
 		case ColorIndex3.Value77:
-			return new v5();
+			return new PlsRecord();
 		case ColorIndex3.Value80:
-			return new ba1();
+			return new DconRecord();
 		case ColorIndex3.Value81:
-			return new bv7();
+			return new DconRefRecord();
 		case ColorIndex3.Value82:
-			return new a4r();
+			return new DconNameRecord();
 		case ColorIndex3.Value85:
-			return new a8y();
+			return new DefColWidthRecord();
 		case ColorIndex3.Value89:
 			return new ExternSheetCountRecord();
 		case ColorIndex3.Value90:
-			return new btg();
+			return new CrnRecord();
 		case ColorIndex3.Value91:
 			return new FileSharingRecord();
 		case ColorIndex3.Value92:
-			return new z9();
+			return new WriteAccessRecord();
 		case ColorIndex3.Value93:
 			return new c5();
 		// Three different type codes share one handler class. A handler that writes its code back
@@ -140,37 +140,37 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value96:
 			return new avt();
 		case ColorIndex3.Value99:
-			return new b48();
+			return new ObjProtectRecord();
 		case ColorIndex3.Value125:
-			return new bb2();
+			return new ColInfoRecord();
 		case ColorIndex3.Value128:
-			return new b3i();
+			return new GutsRecord();
 		case ColorIndex3.Value129:
 			return new WsBoolRecord();
 		case ColorIndex3.Value130:
-			return new xn();
+			return new GridSetRecord();
 		case ColorIndex3.Value131:
-			return new atn();
+			return new HCenterRecord();
 		case ColorIndex3.Value132:
-			return new axv();
+			return new VCenterRecord();
 		case ColorIndex3.Value133:
-			return new us();
+			return new BoundSheet8Record();
 		case ColorIndex3.Value134:
-			return new aby();
+			return new WriteProtectRecord();
 		case ColorIndex3.Value140:
 			return new xw();
 		case ColorIndex3.Value141:
-			return new a2c();
+			return new HideObjRecord();
 		case ColorIndex3.Value144:
 			return new IndexTagRecord();
 		case ColorIndex3.Value146:
-			return new b6p();
+			return new PaletteRecord();
 		case ColorIndex3.Value155:
 			return new GenericRecord();
 		case ColorIndex3.Value156:
-			return new bn8();
+			return new FnGroupCountRecord();
 		case ColorIndex3.Value157:
-			return new a38();
+			return new AutoFilterInfoRecord();
 		case ColorIndex3.Value158:
 			return new AnchorBodyRecord();
 		case ColorIndex3.Value160:
@@ -184,23 +184,23 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value193:
 			return new ReservedRecord();
 		case ColorIndex3.Value215:
-			return new xg();
+			return new DbCellRecord();
 		case ColorIndex3.Value218:
-			return new as5();
+			return new BookBoolRecord();
 		case ColorIndex3.Value221:
-			return new axs();
+			return new ScenProtectRecord();
 		case ColorIndex3.Value222:
-			return new bij();
+			return new OleSizeRecord();
 		case ColorIndex3.Value224:
 			return new StyleXfRecord();
 		case ColorIndex3.Value225:
-			return new b2q();
+			return new InterfaceHdrRecord();
 		case ColorIndex3.Value226:
-			return new bli();
+			return new InterfaceEndRecord();
 		case ColorIndex3.Value229:
 			return new RangeListRecord();
 		case ColorIndex3.Value233:
-			return new ae8();
+			return new BkHimRecord();
 		case ColorIndex3.Value235:
 			return new DrawingGroupRecord();
 		case ColorIndex3.Value236:
@@ -210,25 +210,25 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value252:
 			return new SharedStringTable();
 		case ColorIndex3.Value253:
-			return new akt();
+			return new LabelSstRecord();
 		case ColorIndex3.Value255:
-			return new bb1();
+			return new ExtSstRecord();
 		case ColorIndex3.Value317:
-			return new a0b();
+			return new TabIdRecord();
 		case ColorIndex3.Value352:
-			return new ao0();
+			return new UsesElfsRecord();
 		case ColorIndex3.Value353:
-			return new bmf();
+			return new DsfRecord();
 		case ColorIndex3.Value425:
 			return new SheetMetadataRecord();
 		case ColorIndex3.Value426:
-			return new bvg();
+			return new UserSViewBeginRecord();
 		case ColorIndex3.Value427:
-			return new bdy();
+			return new UserSViewEndRecord();
 		case ColorIndex3.Value430:
-			return new ag9();
+			return new SupBookRecord();
 		case ColorIndex3.Value431:
-			return new lb();
+			return new Prot4RevRecord();
 		case ColorIndex3.Value432:
 			return new anh();
 		case ColorIndex3.Value433:
@@ -236,45 +236,45 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value434:
 			return new f9();
 		case ColorIndex3.Value438:
-			return new b9o();
+			return new TxoRecord();
 		case ColorIndex3.Value439:
-			return new t0();
+			return new RefreshAllRecord();
 		case ColorIndex3.Value440:
-			return new kd();
+			return new HLinkRecord();
 		case ColorIndex3.Value442:
-			return new ca1();
+			return new CodeNameRecord();
 		case ColorIndex3.Value444:
-			return new aya();
+			return new Prot4RevPassRecord();
 		case ColorIndex3.Value446:
-			return new bhw();
+			return new DvRecord();
 		case ColorIndex3.Value448:
-			return new aka();
+			return new Excel9FileRecord();
 		case ColorIndex3.Value449:
-			return new ahs();
+			return new RecalcIdRecord();
 		case ColorIndex3.Value512:
 			return new ColorRangeRecord();
 		case ColorIndex3.Value513:
-			return new a9q();
+			return new BlankRecord();
 		case ColorIndex3.Value515:
 			return new auu();
 		case ColorIndex3.Value516:
-			return new r3();
+			return new LabelRecord();
 		case ColorIndex3.Value517:
-			return new a9m();
+			return new BoolErrRecord();
 		case ColorIndex3.Value519:
 			return new StringRecord();
 		case ColorIndex3.Value520:
-			return new aez();
+			return new RowRecord();
 		case ColorIndex3.Value523:
-			return new uc();
+			return new RowBlockIndexRecord();
 		case ColorIndex3.Value545:
 			return new ReferenceRecord();
 		case ColorIndex3.Value549:
-			return new b1u();
+			return new DefaultRowHeightRecord();
 		case ColorIndex3.Value574:
-			return new ai5();
+			return new Window2Record();
 		case ColorIndex3.Value638:
-			return new ahf();
+			return new RkRecord();
 		case ColorIndex3.Value659:
 			return new StyleRecord();
 		case ColorIndex3.Value1054:
@@ -292,9 +292,9 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2134:
 			return new CategoryAxisLabelRecord();
 		case ColorIndex3.Value2147:
-			return new bkt();
+			return new BookExtRecord();
 		case ColorIndex3.Value2151:
-			return new by7();
+			return new FeatHdrRecord();
 		case ColorIndex3.Value2155:
 			return new SeriesTextRecord();
 		case ColorIndex3.Value2172:
@@ -302,19 +302,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2173:
 			return new ExtSheetRecord();
 		case ColorIndex3.Value2187:
-			return new byw();
+			return new PlvRecord();
 		case ColorIndex3.Value2188:
-			return new anq();
+			return new Compat12Record();
 		case ColorIndex3.Value2190:
 			return new TableStylesRecord();
 		case ColorIndex3.Value2194:
-			return new bwr();
+			return new StyleExtRecord();
 		case ColorIndex3.Value2198:
 			return new nb();
 		case ColorIndex3.Value2202:
 			return new ThreadingSettingsRecord();
 		case ColorIndex3.Value2203:
-			return new a71();
+			return new CompressPicturesRecord();
 		case ColorIndex3.Value2204:
 			return new au();
 		case ColorIndex3.Value2205:
@@ -328,17 +328,17 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2212:
 			return new ObjectLinkRecord();
 		case ColorIndex3.Value2213:
-			return new b84();
+			return new TextPropsStreamRecord();
 		case ColorIndex3.Value2215:
 			return new PositionedShapeRecord();
 		case ColorIndex3.Value4097:
-			return new bbt();
+			return new UnitsRecord();
 		case ColorIndex3.Value4098:
-			return new b4m();
+			return new ChartAreaRecord();
 		case ColorIndex3.Value4099:
 			return new a4y();
 		case ColorIndex3.Value4102:
-			return new b6k();
+			return new SeriesDataFormatRecord();
 		case ColorIndex3.Value4103:
 			return new ah();
 		case ColorIndex3.Value4105:
@@ -346,13 +346,13 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4106:
 			return new FillPatternRecord();
 		case ColorIndex3.Value4107:
-			return new jg();
+			return new PieFormatRecord();
 		case ColorIndex3.Value4116:
-			return new arl();
+			return new ChartFormatRecord();
 		case ColorIndex3.Value4117:
 			return new ChartObjectRecord();
 		case ColorIndex3.Value4119:
-			return new b4f();
+			return new BarRecord();
 		case ColorIndex3.Value4120:
 			return new FormatFlagsRecord();
 		case ColorIndex3.Value4121:
@@ -380,31 +380,31 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4133:
 			return new DataLabelRecord();
 		case ColorIndex3.Value4134:
-			return new a3c();
+			return new FontXRecord();
 		case ColorIndex3.Value4135:
 			return new ObjectLinkRecord2();
 		case ColorIndex3.Value4146:
 			return new AutoLayoutRecord();
 		case ColorIndex3.Value4147:
-			return new boh();
+			return new BlockBeginRecord();
 		case ColorIndex3.Value4148:
-			return new v6();
+			return new BlockEndRecord();
 		case ColorIndex3.Value4149:
 			return new RecordHeader2();
 		case ColorIndex3.Value4154:
-			return new ox();
+			return new Chart3dRecord();
 		case ColorIndex3.Value4158:
 			return new AxisLabelRecord();
 		case ColorIndex3.Value4159:
 			return new di();
 		case ColorIndex3.Value4160:
-			return new a3y();
+			return new RadarAreaRecord();
 		case ColorIndex3.Value4161:
 			return new AxisIndexRecord();
 		case ColorIndex3.Value4163:
-			return new abx();
+			return new LegendExceptionRecord();
 		case ColorIndex3.Value4164:
-			return new azf();
+			return new ChartSheetPropsRecord();
 		case ColorIndex3.Value4165:
 			return new ObjectIdRecord();
 		case ColorIndex3.Value4166:
@@ -412,19 +412,19 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4175:
 			return new BoundingBoxRecord();
 		case ColorIndex3.Value4177:
-			return new bxy();
+			return new BraiRecord();
 		case ColorIndex3.Value4189:
-			return new a7t();
+			return new SerFmtRecord();
 		case ColorIndex3.Value4191:
-			return new b54();
+			return new Chart3DBarShapeRecord();
 		case ColorIndex3.Value4192:
 			return new BasisRecord();
 		case ColorIndex3.Value4193:
 			return new PieChartRecord();
 		case ColorIndex3.Value4194:
-			return new amr();
+			return new AxcExtRecord();
 		case ColorIndex3.Value4197:
-			return new auc();
+			return new SIIndexRecord();
 		case ColorIndex3.Value4198:
 			return new OptionsRecord();
 		case ColorIndex3.Value4199:

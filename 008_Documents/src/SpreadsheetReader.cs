@@ -23,15 +23,15 @@ internal class SpreadsheetReader : System.IDisposable
     }
 
     public SpreadsheetReader(string path, bool flag) {
-        this.SetPackage(WorkbookSource.a(path, flag));
+        this.SetPackage(WorkbookSource.Open(path, flag));
     }
 
     public SpreadsheetReader(Package package) {
-        this.SetPackage(WorkbookSource.a(package));
+        this.SetPackage(WorkbookSource.Open(package));
     }
 
     public SpreadsheetReader(Stream stream, bool flag) {
-        this.SetPackage(WorkbookSource.a(stream, flag));
+        this.SetPackage(WorkbookSource.Open(stream, flag));
     }
 
     public SpreadsheetReader(WorkbookSource source) {
@@ -47,24 +47,24 @@ internal class SpreadsheetReader : System.IDisposable
         var exporter = new SpreadsheetExporter(this.GetPackage());
         exporter.Document = document;
         document.CoreFileProperties = new CoreFileProperties();
-        DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().s(), document.CoreFileProperties);
-        foreach (a2l relationship in this.GetPackage().a1()) {
-            var relationshipType = relationship.b().ag();
+        DocumentPropertyMapper.CopyFromPackageProperties(this.GetPackage().GetPackageProperties(), document.CoreFileProperties);
+        foreach (IdPartPair relationship in this.GetPackage().GetParts()) {
+            var relationshipType = relationship.OpenXmlPart().RelationshipType();
             if (relationshipType != null) {
                 switch (relationshipType) {
                     case OfficeDocumentRelationshipType:
-                        this.ReadWorkbook((ExportSettings2)relationship.b(), document, exporter);
+                        this.ReadWorkbook((ExportSettings2)relationship.OpenXmlPart(), document, exporter);
                         break;
                     case ExtendedPropertiesRelationshipType:
-                        this.ReadExtendedProperties((ExtendedPropertyPart)relationship.b(), document);
+                        this.ReadExtendedProperties((ExtendedPropertyPart)relationship.OpenXmlPart(), document);
                         break;
                     case ThumbnailRelationshipType:
-                        this.ReadThumbnail((ThumbnailPart)relationship.b(), document);
+                        this.ReadThumbnail((ThumbnailPart)relationship.OpenXmlPart(), document);
                         break;
                 }
             }
         }
-        document.DocumentType = (SpreadsheetDocumentType)this.GetPackage().m();
+        document.DocumentType = (SpreadsheetDocumentType)this.GetPackage().DocumentType();
         return document;
     }
 
@@ -86,31 +86,31 @@ internal class SpreadsheetReader : System.IDisposable
         var workbook = new Workbook(document);
         document.Workbook = workbook;
         exporter.WorkbookModel = document.Workbook;
-        if (workbookPart.f() != null) {
-            SheetXmlConverter.ReadWorkbook(workbookPart.f(), workbook, exporter);
+        if (workbookPart.GetRoot() != null) {
+            SheetXmlConverter.ReadWorkbook(workbookPart.GetRoot(), workbook, exporter);
         }
-        if (workbookPart.h() != null) {
+        if (workbookPart.GetSharedStringTablePart() != null) {
             var sharedStrings = new SharedStringList();
             sharedStrings.a(workbook);
             workbook.SharedStringTable = sharedStrings;
-            SheetXmlConverter.ReadSharedStrings(workbookPart.h().a(), sharedStrings, exporter);
+            SheetXmlConverter.ReadSharedStrings(workbookPart.GetSharedStringTablePart().GetRoot(), sharedStrings, exporter);
         }
-        if (workbookPart.g() != null) {
+        if (workbookPart.GetThemePart() != null) {
             var theme = new Valrozo.Documents.Drawing.Theme();
             workbook.Theme = theme;
-            DrawingMapper.ReadTheme(workbookPart.g().a(), workbook.Theme, exporter);
+            DrawingMapper.ReadTheme(workbookPart.GetThemePart().GetRoot(), workbook.Theme, exporter);
         }
-        if (workbookPart.j() != null) {
+        if (workbookPart.GetStylesPart() != null) {
             var styleSheet = new Stylesheet2();
             styleSheet.a(workbook);
             workbook.StyleSheeet = styleSheet;
-            SheetXmlConverter.ReadStyleSheet(workbookPart.j().a(), styleSheet);
+            SheetXmlConverter.ReadStyleSheet(workbookPart.GetStylesPart().GetRoot(), styleSheet);
         }
         if (workbook.SheetList != null) {
             foreach (SheetElement sheetElement in workbook.SheetList) {
                 try {
-                    var part = workbookPart.q(sheetElement.b());
-                    var contentType = part.ae();
+                    var part = workbookPart.FindPartById(sheetElement.b());
+                    var contentType = part.GetContentType();
                     if (contentType != null) {
                         switch (contentType) {
                             case "application/vnd.openxmlformats-officedocument.spreadsheetml.chartsheet+xml":
@@ -129,7 +129,7 @@ internal class SpreadsheetReader : System.IDisposable
                                 worksheet.State = sheetElement.a();
                                 ((Sheet)worksheet).Workbook = workbook;
                                 workbook.Worksheets.Add(worksheet);
-                                ReadWorksheet((bfq)part, worksheet, exporter);
+                                ReadWorksheet((WorksheetPart)part, worksheet, exporter);
                                 break;
                         }
                     }
@@ -140,11 +140,11 @@ internal class SpreadsheetReader : System.IDisposable
     }
 
     private void ReadChartsheet(aah chartsheetPart, Chartsheet chartsheet, SpreadsheetExporter exporter) {
-        SheetXmlConverter.ReadChartsheetChildren(chartsheetPart.e(), chartsheet, exporter);
+        SheetXmlConverter.ReadChartsheetChildren(chartsheetPart.GetRoot(), chartsheet, exporter);
         if (chartsheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(chartsheet.BackgroundPicture.Id)) {
                 try {
-                    var image = (ImageData)chartsheetPart.q(chartsheet.BackgroundPicture.Id);
+                    var image = (ImageData)chartsheetPart.FindPartById(chartsheet.BackgroundPicture.Id);
                     chartsheet.BackgroundPicture.a(image);
                 } catch {
                     chartsheet.BackgroundPicture = null;
@@ -153,30 +153,30 @@ internal class SpreadsheetReader : System.IDisposable
         }
     }
 
-    private static void ReadWorksheet(bfq worksheetPart, Worksheet worksheet, SpreadsheetExporter exporter) {
-        SheetXmlConverter.ReadSheetElements(worksheetPart.r(), worksheet, exporter);
+    private static void ReadWorksheet(WorksheetPart worksheetPart, Worksheet worksheet, SpreadsheetExporter exporter) {
+        SheetXmlConverter.ReadSheetElements(worksheetPart.GetRoot(), worksheet, exporter);
         if (worksheet.Hyperlinks != null) {
             if (worksheet.Hyperlinks.Count > 0) {
                 foreach (var hyperlink in worksheet.Hyperlinks) {
                     if (!string.IsNullOrEmpty(hyperlink.Id)) {
-                        var relationship = worksheetPart.l(hyperlink.Id) as bfy;
+                        var relationship = worksheetPart.FindExternalRelationship(hyperlink.Id) as ExternalRelationship;
                         if (relationship != null) {
-                            if (relationship.e != null) {
-                                hyperlink.Location = relationship.e.OriginalString;
-                                hyperlink.IsExternal = new System.Nullable<bool>(relationship.c);
+                            if (relationship.Target != null) {
+                                hyperlink.Location = relationship.Target.OriginalString;
+                                hyperlink.IsExternal = new System.Nullable<bool>(relationship.IsExternal);
                             }
                         }
                     }
                 }
             }
         }
-        if (worksheetPart.o() != null) {
-            if (worksheetPart.o().a() != null) {
+        if (worksheetPart.GetCommentsPart() != null) {
+            if (worksheetPart.GetCommentsPart().GetRoot() != null) {
                 var comments = new Comments();
                 worksheet.Comments = comments;
-                SheetXmlConverter.ReadCommentAuthors(worksheetPart.o().a(), comments, exporter);
+                SheetXmlConverter.ReadCommentAuthors(worksheetPart.GetCommentsPart().GetRoot(), comments, exporter);
                 if (worksheet.LegacyDrawing != null) {
-                    var vmlPart = worksheetPart.q(worksheet.LegacyDrawing) as ShapeLayoutElement;
+                    var vmlPart = worksheetPart.FindPartById(worksheet.LegacyDrawing) as ShapeLayoutElement;
                     if (vmlPart != null) {
                         var drawing = new ShapeLayoutModel();
                         SheetXmlConverter.ReadShapeLayouts(vmlPart, drawing, exporter);
@@ -200,18 +200,18 @@ internal class SpreadsheetReader : System.IDisposable
         if (worksheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(worksheet.BackgroundPicture.Id)) {
                 try {
-                    var image = (ImageData)worksheetPart.q(worksheet.BackgroundPicture.Id);
+                    var image = (ImageData)worksheetPart.FindPartById(worksheet.BackgroundPicture.Id);
                     worksheet.BackgroundPicture.a(image);
                 } catch {
                     worksheet.BackgroundPicture = null;
                 }
             }
         }
-        if (worksheetPart.j() != null) {
-            foreach (bpr tablePart in worksheetPart.j()) {
+        if (worksheetPart.GetTableParts() != null) {
+            foreach (TableDefinitionPart tablePart in worksheetPart.GetTableParts()) {
                 var table = new Table();
                 worksheet.Tables.Add(table);
-                SheetXmlConverter.ReadTable(tablePart.a(), table);
+                SheetXmlConverter.ReadTable(tablePart.GetRoot(), table);
             }
         }
     }

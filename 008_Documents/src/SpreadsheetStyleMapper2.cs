@@ -7,8 +7,8 @@ internal class SpreadsheetStyleMapper2
 {
     public static void WriteSheetMetadata(BiffRecord record, ObjectOptions options, SpreadsheetStyleMapper mapper)
     {
-        record.z();
-        SheetMetadataRecord metadata = (SheetMetadataRecord)record.aa();
+        record.EnsureParsed();
+        SheetMetadataRecord metadata = (SheetMetadataRecord)record.GetSpecification();
         // efm.a() must have a value, or .Value throws. The four optional values that follow are
         // copied only when both present and nonzero, so zero leaves the option unset.
         options.a(new Guid?(metadata.efm.a().Value));
@@ -89,7 +89,7 @@ internal class SpreadsheetStyleMapper2
             FormulaCellRecord formula = new FormulaCellRecord(new BiffRecord(RecordFactory2.a.dh(6)));
             formula.d();
             List<Token2> tokens = FormulaConverter.ConvertText(cell.Formula, indexer.WorkbookPart);
-            formula.c().b.a = tokens;
+            formula.c().ParsedTokens.a = tokens;
             formula.c(new ushort?(row));
             formula.a(new ushort?(column));
             record = formula;

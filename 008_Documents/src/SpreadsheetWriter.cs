@@ -29,15 +29,15 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     public SpreadsheetWriter(Package package) {
-        this.SetOpcPackage(WorkbookSource.a(package, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(package, Level5.Value0));
     }
 
     public SpreadsheetWriter(string path) {
-        this.SetOpcPackage(WorkbookSource.a(path, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(path, Level5.Value0));
     }
 
     public SpreadsheetWriter(Stream stream) {
-        this.SetOpcPackage(WorkbookSource.a(stream, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(stream, Level5.Value0));
     }
 
     public SpreadsheetWriter(SpreadsheetDocument document) {
@@ -45,12 +45,12 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     public void Load(string path) {
-        this.SetOpcPackage(WorkbookSource.a(path, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(path, Level5.Value0));
         this.WriteDocument(this.GetDocument(), this.GetOpcPackage());
     }
 
     public void Load(Stream stream) {
-        this.SetOpcPackage(WorkbookSource.a(stream, Level5.Value0));
+        this.SetOpcPackage(WorkbookSource.CreateNew(stream, Level5.Value0));
         this.WriteDocument(this.GetDocument(), this.GetOpcPackage());
     }
 
@@ -59,21 +59,21 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     private void WriteDocument(SpreadsheetDocument document, WorkbookSource target) {
-        var workbookPart = target.g();
+        var workbookPart = target.GetWorkbookPart();
         var context = new ExcelWritingContext(document);
         context.Theme = target;
         context.Drawings = workbookPart;
         this.WriteWorkbook(document.Workbook, workbookPart, context);
         if (document.ExtendedFileProperties != null) {
-            var extendedPart = target.n<ExtendedPropertyPart>(this.packageRelationshipIds.NextRelationshipId());
+            var extendedPart = target.AddNewPart<ExtendedPropertyPart>(this.packageRelationshipIds.NextRelationshipId());
             this.WriteExtendedProperties(document.ExtendedFileProperties, extendedPart);
         }
         if (document.CoreFileProperties != null) {
-            var corePart = target.n<PackagePropertiesPart>(this.packageRelationshipIds.NextRelationshipId());
+            var corePart = target.AddNewPart<PackagePropertiesPart>(this.packageRelationshipIds.NextRelationshipId());
             this.WriteCoreProperties(document.CoreFileProperties, corePart);
         }
         if (document.Thumbnail != null) {
-            var thumbnailPart = target.d3<ThumbnailPart>(document.Thumbnail.ContentType, this.packageRelationshipIds.NextRelationshipId());
+            var thumbnailPart = target.AddNewPart<ThumbnailPart>(document.Thumbnail.ContentType, this.packageRelationshipIds.NextRelationshipId());
             thumbnailPart.a(document.Thumbnail.GetStream());
         }
     }
@@ -83,20 +83,20 @@ internal class SpreadsheetWriter : System.IDisposable
         elements.e("xsi", "http://www.w3.org/2001/XMLSchema-instance");
         elements.e("dcterms", "http://purl.org/dc/terms/");
         elements.e("dc", "http://purl.org/dc/elements/1.1/");
-        part.a(elements);
+        part.SetRoot(elements);
         DocumentPropertyMapper.WriteCoreProperties(properties, part);
     }
 
     private void WriteExtendedProperties(ExtendedFileProperties properties, ExtendedPropertyPart part) {
         var elements = new ExtendedPropertyList();
         elements.e("vt", "http://schemas.openxmlformats.org/officeDocument/2006/docPropsVTypes");
-        part.a(elements);
+        part.SetRoot(elements);
         DocumentPropertyMapper.WriteExtendedProperties(properties, part);
     }
 
     private void WriteWorkbook(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context) {
         var workbookElement = new WorkbookElement();
-        workbookPart.a(workbookElement);
+        workbookPart.SetRoot(workbookElement);
         workbookElement.e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (workbook.Sheets != null && workbook.Sheets.Count > 0) {
             if (workbook.SheetList != null) {
@@ -138,22 +138,22 @@ internal class SpreadsheetWriter : System.IDisposable
         if (context.SharedStrings.Count > 0) {
             this.workbookRelationshipIds.NextValue();
             var sharedStringsPart = workbookPart.n<cap>(this.workbookRelationshipIds.CurrentRelationshipId());
-            sharedStringsPart.a(context.Finish());
+            sharedStringsPart.SetRoot(context.Finish());
         }
     }
 
     private void WriteStyles(Workbook workbook, ExportSettings2 workbookPart) {
         if (workbook.StyleSheeet != null) {
             this.workbookRelationshipIds.NextValue();
-            var stylesPart = workbookPart.n<ak6>(this.workbookRelationshipIds.CurrentRelationshipId());
+            var stylesPart = workbookPart.n<WorkbookStylesPart>(this.workbookRelationshipIds.CurrentRelationshipId());
             var styleSheetElement = new StyleSheetElement();
-            var ignorable = new bvd();
+            var ignorable = new MarkupCompatibilityAttributes();
             ignorable.d(StringValue.a("x14ac"));
             styleSheetElement.c(ignorable);
-            stylesPart.a(styleSheetElement);
-            stylesPart.a().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
-            stylesPart.a().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
-            SheetXmlConverter.WriteStyleSheet(workbook.StyleSheeet, stylesPart.a());
+            stylesPart.SetRoot(styleSheetElement);
+            stylesPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+            stylesPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+            SheetXmlConverter.WriteStyleSheet(workbook.StyleSheeet, stylesPart.GetRoot());
         }
     }
 
@@ -161,15 +161,15 @@ internal class SpreadsheetWriter : System.IDisposable
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
         context.MinColumn = context.MinRow = context.MaxColumn = context.MaxRow = null;
-        var worksheetPart = workbookPart.n<bfq>(relationshipId);
+        var worksheetPart = workbookPart.n<WorksheetPart>(relationshipId);
         var worksheetElement = new IElementContainer();
-        var ignorable = new bvd();
+        var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a("x14ac"));
         worksheetElement.c(ignorable);
-        worksheetPart.a(worksheetElement);
-        worksheetPart.r().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
-        worksheetPart.r().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
-        worksheetPart.r().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
+        worksheetPart.SetRoot(worksheetElement);
+        worksheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+        worksheetPart.GetRoot().e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
+        worksheetPart.GetRoot().e("x14ac", "http://schemas.microsoft.com/office/spreadsheetml/2009/9/ac");
         if (worksheet.Hyperlinks != null && worksheet.Hyperlinks.Count > 0) {
             foreach (var hyperlink in worksheet.Hyperlinks) {
                 System.Uri uri = null;
@@ -195,54 +195,54 @@ internal class SpreadsheetWriter : System.IDisposable
             imagePart.a(worksheet.BackgroundPicture.GetStream());
             worksheet.BackgroundPicture.Id = pictureId;
         }
-        SheetXmlConverter.WriteWorksheet(worksheet, worksheetPart.r(), context);
+        SheetXmlConverter.WriteWorksheet(worksheet, worksheetPart.GetRoot(), context);
         WriteComments(worksheet, sheetRelationshipIds, worksheetPart);
         if (worksheet.LegacyVmlDrawing != null) {
             var legacyDrawing = new ILegacyDrawingElement();
             legacyDrawing.a(StringValue.a(sheetRelationshipIds.NextRelationshipId()));
-            worksheetPart.r().a(new XmlNode[] { legacyDrawing });
+            worksheetPart.GetRoot().a(new XmlNode[] { legacyDrawing });
             var vmlPart = worksheetPart.n<ShapeLayoutElement>(legacyDrawing.a().a());
-            vmlPart.a(new bbc());
+            vmlPart.SetRoot(new VmlDrawingElement());
             SheetXmlConverter.WriteShapeLayouts(worksheet.LegacyVmlDrawing, vmlPart, context);
         }
         if (worksheet.Tables != null && worksheet.Tables.Count > 0) {
             var tableParts = new TableParts();
             tableParts.a(UIntValue.a((uint)worksheet.Tables.Count));
-            worksheetPart.r().a(new XmlNode[] { tableParts });
+            worksheetPart.GetRoot().a(new XmlNode[] { tableParts });
             foreach (Table table in worksheet.Tables) {
                 var tableId = sheetRelationshipIds.NextRelationshipId();
-                var tablePart = worksheetPart.n<bpr>(tableId);
-                tablePart.a(new TableElement());
-                SheetXmlConverter.WriteTable(table, tablePart.a());
+                var tablePart = worksheetPart.n<TableDefinitionPart>(tableId);
+                tablePart.SetRoot(new TableElement());
+                SheetXmlConverter.WriteTable(table, tablePart.GetRoot());
                 var tablePartElement = new TablePart();
                 tablePartElement.a(StringValue.a(tableId));
                 tableParts.a(new XmlNode[] { tablePartElement });
             }
         }
-        context.WriteWorksheetDimension(worksheet, worksheetPart.r());
+        context.WriteWorksheetDimension(worksheet, worksheetPart.GetRoot());
     }
 
     private void WriteChartsheet(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context, string relationshipId, Chartsheet chartsheet) {
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
         var chartsheetPart = workbookPart.n<aah>(relationshipId);
-        chartsheetPart.a(new ParentElement2());
-        chartsheetPart.e().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+        chartsheetPart.SetRoot(new ParentElement2());
+        chartsheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (chartsheet.BackgroundPicture != null) {
             var pictureId = sheetRelationshipIds.NextRelationshipId();
             var imagePart = chartsheetPart.d3<ImageData>(chartsheet.BackgroundPicture.ContentType, pictureId);
             imagePart.a(chartsheet.BackgroundPicture.GetStream());
             chartsheet.BackgroundPicture.Id = pictureId;
         }
-        SheetXmlConverter.WriteChartsheet(chartsheet, chartsheetPart.e(), context);
-        context.WriteChartsheet(chartsheet, chartsheetPart.e());
+        SheetXmlConverter.WriteChartsheet(chartsheet, chartsheetPart.GetRoot(), context);
+        context.WriteChartsheet(chartsheet, chartsheetPart.GetRoot());
     }
 
-    private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, bfq worksheetPart) {
+    private static void WriteComments(Worksheet worksheet, UnsignedRelationshipIdCounter relationshipIds, WorksheetPart worksheetPart) {
         if (worksheet.Comments != null && worksheet.Comments.Count > 0) {
-            var commentsPart = worksheetPart.n<aaj>(relationshipIds.NextRelationshipId());
-            commentsPart.a(new CommentsElement());
-            SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.a());
+            var commentsPart = worksheetPart.n<WorksheetCommentsPart>(relationshipIds.NextRelationshipId());
+            commentsPart.SetRoot(new CommentsElement());
+            SheetXmlConverter.WriteCommentAuthors(worksheet.Comments, commentsPart.GetRoot());
             EnsureLegacyDrawing(worksheet);
             for (int index = worksheet.Comments.Count - 1; index >= 0; index--) {
                 if (worksheet.Comments[index].CommentShape == null) {
@@ -356,7 +356,7 @@ internal class SpreadsheetWriter : System.IDisposable
 
     private void WriteTheme(Valrozo.Documents.Drawing.Theme theme, du themePart, ExcelWritingContext context) {
         var themeXml = new ThemeXml();
-        var ignorable = new bvd();
+        var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a(""));
         themeXml.c(ignorable);
         themeXml.e("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
@@ -364,7 +364,7 @@ internal class SpreadsheetWriter : System.IDisposable
         themeXml.e("thm15", "http://schemas.microsoft.com/office/thememl/2012/main");
         themeXml.a(new dc("thm15", "id", "http://schemas.microsoft.com/office/thememl/2012/main", "{62F939B6-93AF-4DB8-9C6B-D6C7DFDC589F}"));
         DrawingMapper.WriteTheme(theme, themeXml, context);
-        themePart.a(themeXml);
+        themePart.SetRoot(themeXml);
     }
 
     private void CopyCoreProperties(CoreFileProperties properties, PackageProperties packageProperties) {
@@ -373,7 +373,7 @@ internal class SpreadsheetWriter : System.IDisposable
 
     public void Dispose() {
         if (this.GetOpcPackage() != null) {
-            this.GetOpcPackage().w();
+            this.GetOpcPackage().Close();
             this.SetOpcPackage(null);
         }
     }

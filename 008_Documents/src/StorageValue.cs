@@ -13,13 +13,13 @@ internal class StorageValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<StorageValue>(deep);
+        return this.TypedClone<StorageValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

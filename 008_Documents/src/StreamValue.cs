@@ -13,13 +13,13 @@ internal class StreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<StreamValue>(deep);
+        return this.TypedClone<StreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

@@ -13,13 +13,13 @@ internal class UI1Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI1Value>(deep);
+        return this.TypedClone<UI1Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         ByteValue value = new ByteValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

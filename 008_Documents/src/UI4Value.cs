@@ -13,13 +13,13 @@ internal class UI4Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI4Value>(deep);
+        return this.TypedClone<UI4Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         UIntValue value = new UIntValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

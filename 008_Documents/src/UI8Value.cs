@@ -13,13 +13,13 @@ internal class UI8Value : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<UI8Value>(deep);
+        return this.TypedClone<UI8Value>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         StringValue value = new StringValue();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 

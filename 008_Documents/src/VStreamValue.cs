@@ -24,13 +24,13 @@ internal class VStreamValue : TextElement
 
     public override XmlNode Duplicate(bool deep)
     {
-        return this.dv<VStreamValue>(deep);
+        return this.TypedClone<VStreamValue>(deep);
     }
 
     internal override ChildElement CreateValue(string text)
     {
         Base64Value value = new Base64Value();
-        value.av(text);
+        value.SetXmlText(text);
         return value;
     }
 
@@ -57,8 +57,8 @@ internal class VStreamValue : TextElement
     /// <summary>The version attribute, slot 0.</summary>
     public StringValue Version
     {
-        get { return (StringValue)this.c7()[0]; }
-        set { this.c7()[0] = value; }
+        get { return (StringValue)this.AttributeSlots()[0]; }
+        set { this.AttributeSlots()[0] = value; }
     }
 
     public override string TypeName

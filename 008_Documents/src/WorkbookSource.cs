@@ -17,7 +17,7 @@ internal class WorkbookSource : IDisposable
     private MemoryStream buffer;
     private Stream target;
     private Level5 documentType;
-    private readonly List<a2l> parts = new List<a2l>();
+    private readonly List<IdPartPair> parts = new List<IdPartPair>();
     private readonly Dictionary<Uri, Entity> loaded = new Dictionary<Uri, Entity>();
 
     private WorkbookSource(Package package)
@@ -28,24 +28,24 @@ internal class WorkbookSource : IDisposable
     #region Open and create
 
     /// <summary>Opens the package at the path, for writing too when editable.</summary>
-    public static WorkbookSource a(string path, bool editable)
+    public static WorkbookSource Open(string path, bool editable)
     {
         Package package = Package.Open(path, FileMode.Open, editable ? FileAccess.ReadWrite : FileAccess.Read, editable ? FileShare.None : FileShare.Read);
         return Load(package);
     }
 
-    public static WorkbookSource a(Stream stream, bool editable)
+    public static WorkbookSource Open(Stream stream, bool editable)
     {
         return Load(Package.Open(stream, FileMode.Open, editable ? FileAccess.ReadWrite : FileAccess.Read));
     }
 
-    public static WorkbookSource a(Package package)
+    public static WorkbookSource Open(Package package)
     {
         return Load(package);
     }
 
     /// <summary>Creates an empty package of the document type at the path (an existing file is replaced).</summary>
-    public static WorkbookSource a(string path, Level5 type)
+    public static WorkbookSource CreateNew(string path, Level5 type)
     {
         return Create(Package.Open(path, FileMode.Create, FileAccess.ReadWrite), type);
     }
@@ -54,7 +54,7 @@ internal class WorkbookSource : IDisposable
     /// A package needs a stream it can read and seek; for any other (such as a web response) the
     /// package is built in memory and copied to the stream when it is closed.
     /// </summary>
-    public static WorkbookSource a(Stream stream, Level5 type)
+    public static WorkbookSource CreateNew(Stream stream, Level5 type)
     {
         if (stream.CanRead && stream.CanSeek)
         {
@@ -67,7 +67,7 @@ internal class WorkbookSource : IDisposable
         return source;
     }
 
-    public static WorkbookSource a(Package package, Level5 type)
+    public static WorkbookSource CreateNew(Package package, Level5 type)
     {
         return Create(package, type);
     }
@@ -90,11 +90,11 @@ internal class WorkbookSource : IDisposable
             Entity part = source.LoadPart(new Uri("/", UriKind.Relative), relationship);
             if (part != null)
             {
-                source.parts.Add(new a2l(relationship.Id, part));
+                source.parts.Add(new IdPartPair(relationship.Id, part));
             }
         }
-        ExportSettings2 workbook = source.g();
-        source.documentType = workbook != null ? DocumentTypeOf(workbook.ae()) : Level5.Value0;
+        ExportSettings2 workbook = source.GetWorkbookPart();
+        source.documentType = workbook != null ? DocumentTypeOf(workbook.GetContentType()) : Level5.Value0;
         return source;
     }
 
@@ -130,7 +130,7 @@ internal class WorkbookSource : IDisposable
         {
             if (child.TargetMode == TargetMode.External)
             {
-                part.AddLoadedExternal(new bfy(child.Id, child.RelationshipType, child.TargetUri, true));
+                part.AddLoadedExternal(new ExternalRelationship(child.Id, child.RelationshipType, child.TargetUri, true));
                 continue;
             }
             Entity childPart = this.LoadPart(partUri, child);
@@ -147,7 +147,7 @@ internal class WorkbookSource : IDisposable
     {
         foreach (Entity candidate in KnownParts())
         {
-            if (candidate.ag() == relationshipType)
+            if (candidate.RelationshipType() == relationshipType)
             {
                 return (Entity)Activator.CreateInstance(candidate.GetType());
             }
@@ -161,13 +161,13 @@ internal class WorkbookSource : IDisposable
         yield return new ExtendedPropertyPart();
         yield return new PackagePropertiesPart();
         yield return new ThumbnailPart();
-        yield return new bfq();
+        yield return new WorksheetPart();
         yield return new aah();
         yield return new du();
         yield return new cap();
-        yield return new ak6();
-        yield return new aaj();
-        yield return new bpr();
+        yield return new WorkbookStylesPart();
+        yield return new WorksheetCommentsPart();
+        yield return new TableDefinitionPart();
         yield return new ShapeLayoutElement();
         yield return new DrawingPart();
         yield return new ChartPart();
@@ -221,33 +221,33 @@ internal class WorkbookSource : IDisposable
     }
 
     /// <summary>Adds a new package-level part of type T under the relationship id.</summary>
-    public T n<T>(string id) where T : Entity, new()
+    public T AddNewPart<T>(string id) where T : Entity, new()
     {
-        return this.d3<T>(null, id);
+        return this.AddNewPart<T>(null, id);
     }
 
-    public T d3<T>(string contentType, string id) where T : Entity, new()
+    public T AddNewPart<T>(string contentType, string id) where T : Entity, new()
     {
         T part = this.CreatePart<T>(new Uri("/", UriKind.Relative), contentType);
-        this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.ag(), id);
-        this.parts.Add(new a2l(id, part));
+        this.package.CreateRelationship(new Uri(part.Uri.OriginalString.TrimStart('/'), UriKind.Relative), TargetMode.Internal, part.RelationshipType(), id);
+        this.parts.Add(new IdPartPair(id, part));
         return part;
     }
 
     /// <summary>The package-level parts with their relationship ids.</summary>
-    public IEnumerable<a2l> a1()
+    public IEnumerable<IdPartPair> GetParts()
     {
         return this.parts;
     }
 
     /// <summary>The workbook part; a package opened for writing gets one when it has none.</summary>
-    public ExportSettings2 g()
+    public ExportSettings2 GetWorkbookPart()
     {
-        foreach (a2l pair in this.parts)
+        foreach (IdPartPair pair in this.parts)
         {
-            if (pair.b() is ExportSettings2)
+            if (pair.OpenXmlPart() is ExportSettings2)
             {
-                return (ExportSettings2)pair.b();
+                return (ExportSettings2)pair.OpenXmlPart();
             }
         }
         if (this.package.FileOpenAccess == FileAccess.Read)
@@ -256,18 +256,18 @@ internal class WorkbookSource : IDisposable
         }
         // The writer numbers the other package relationships rId1, rId2...; the workbook part takes
         // an id outside that sequence, as OPC libraries do for the parts they add themselves.
-        ExportSettings2 workbook = this.d3<ExportSettings2>(ContentTypeOf(this.documentType), "R" + Guid.NewGuid().ToString("N").Substring(0, 16));
+        ExportSettings2 workbook = this.AddNewPart<ExportSettings2>(ContentTypeOf(this.documentType), "R" + Guid.NewGuid().ToString("N").Substring(0, 16));
         return workbook;
     }
 
     /// <summary>The core properties of the package.</summary>
-    public PackageProperties s()
+    public PackageProperties GetPackageProperties()
     {
         return this.package.PackageProperties;
     }
 
     /// <summary>The document type (workbook, template, macro-enabled, add-in).</summary>
-    public Level5 m()
+    public Level5 DocumentType()
     {
         return this.documentType;
     }
@@ -275,7 +275,7 @@ internal class WorkbookSource : IDisposable
     /// <summary>
     /// The package holds no workbook model; the reader hands its own to the exporter.
     /// </summary>
-    public Workbook f()
+    public Workbook GetWorkbook()
     {
         return null;
     }
@@ -305,7 +305,7 @@ internal class WorkbookSource : IDisposable
     #region Save and close
 
     /// <summary>Writes the element trees of all parts and closes the package.</summary>
-    public void w()
+    public void Close()
     {
         if (this.package == null)
         {

@@ -284,7 +284,7 @@ internal partial class WorkbookWriter : IDisposable
                         out beginColIndex8u,
                         out endRowIndex16u,
                         out endColIndex8u);
-                    xlsWorksheet.l().a(
+                    xlsWorksheet.l().AddHyperlink(
                         (int)beginRowIndex16u,
                         (int)beginColIndex8u,
                         (int)endRowIndex16u,
@@ -306,7 +306,7 @@ internal partial class WorkbookWriter : IDisposable
                 // to parse is skipped.
                 if (CellAddress.a(reference, out beginRowIndex16u, out beginColIndex8u, out endRowIndex16u, out endColIndex8u))
                 {
-                    xlsWorksheet.l().a(
+                    xlsWorksheet.l().MergeCellRange(
                         beginRowIndex16u,
                         beginColIndex8u,
                         endRowIndex16u,
@@ -332,7 +332,7 @@ internal partial class WorkbookWriter : IDisposable
                     out beginRowIndex16u,
                     out beginColIndex8u);
 
-                xlsWorksheet.l().a(
+                xlsWorksheet.l().AddComment(
                     beginRowIndex16u,
                     beginColIndex8u,
                     comment.Author,
@@ -421,7 +421,7 @@ internal partial class WorkbookWriter : IDisposable
             {
                 using (Image image = Image.FromStream(drawingObject.Picture.GetStream()))
                 {
-                    xlsWorksheet.a(
+                    xlsWorksheet.AddPicture(
                         (ushort)twoCellAnchor.FromMarker.RowIndex.Value,
                         (ushort)twoCellAnchor.FromMarker.ColumnIndex.Value,
                         (ushort)twoCellAnchor.ToMarker.RowIndex.Value,
@@ -456,7 +456,7 @@ internal partial class WorkbookWriter : IDisposable
                         int toColumnIndex, toColumnDx;
                         worksheet.b(image.Width, fromColumnIndex, 0, out toColumnIndex, out toColumnDx);
 
-                        xlsWorksheet.a(
+                        xlsWorksheet.AddPicture(
                             (ushort)oneCellAnchor.FromMarker.RowIndex.Value,
                             (ushort)oneCellAnchor.FromMarker.ColumnIndex.Value,
                             (ushort)toRowIndex,
@@ -485,7 +485,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -504,7 +504,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -522,7 +522,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -547,7 +547,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -594,7 +594,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
         
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {
@@ -612,7 +612,7 @@ internal partial class WorkbookWriter : IDisposable
         ushort yBegin, xBegin, yEnd, xEnd;
         GetRange(chart, drawing.Anchor, out yBegin, out xBegin, out yEnd, out xEnd);
 
-        ChartObjectPart obj = xlsWorksheet.a(yBegin, xBegin, yEnd, xEnd, shapeType);
+        ChartObjectPart obj = xlsWorksheet.AddChart(yBegin, xBegin, yEnd, xEnd, shapeType);
 
         for (int i = 0; i < chart.Serieses.Count; i++)
         {

@@ -15,7 +15,7 @@ internal class CellPart : BiffRecord
 
 	protected CellRecordBase Cell()
 	{
-		return (CellRecordBase)this.aa();
+		return (CellRecordBase)this.GetSpecification();
 	}
 
 	public ushort? GetRow()
@@ -72,7 +72,7 @@ internal class CellPart : BiffRecord
 	/// <summary>Wraps a cell record of the stream in the class for its type; other records give null.</summary>
 	public static CellPart Create(BiffRecord record)
 	{
-		switch (record.ac())
+		switch (record.RecordTypeId())
 		{
 		case 0x0201:
 			return new BlankCellRecord(record);
@@ -117,12 +117,12 @@ internal class NumberCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((auu)this.aa()).Number.a().GetValueOrDefault();
+		return ((auu)this.GetSpecification()).Number.a().GetValueOrDefault();
 	}
 
 	public void a(double? value)
 	{
-		((auu)this.aa()).Number = new DoubleValue(value);
+		((auu)this.GetSpecification()).Number = new DoubleValue(value);
 	}
 }
 
@@ -141,13 +141,13 @@ internal class DateCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((ahf)this.aa()).Number.GetNumber();
+		return ((RkRecord)this.GetSpecification()).Number.GetNumber();
 	}
 
 	/// <summary>Stores the number (exactly when it is a 30-bit integer).</summary>
 	public void e4(double value)
 	{
-		this.a(new bpb(value));
+		this.a(new RkNumber(value));
 	}
 
 	public void a(double? value)
@@ -161,12 +161,12 @@ internal class DateCellRecord : CellPart
 	/// <summary>True when the RK form holds the number exactly.</summary>
 	public static bool a(double value)
 	{
-		return new bpb(value).GetNumber() == value;
+		return new RkNumber(value).GetNumber() == value;
 	}
 
-	public void a(bpb value)
+	public void a(RkNumber value)
 	{
-		((ahf)this.aa()).Number = value;
+		((RkRecord)this.GetSpecification()).Number = value;
 	}
 }
 
@@ -185,12 +185,12 @@ internal class StringCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return document.Directory.GetString(((akt)this.aa()).StringIndex.Value().GetValueOrDefault());
+		return document.Directory.GetString(((LabelSstRecord)this.GetSpecification()).StringIndex.Value().GetValueOrDefault());
 	}
 
 	public void a(uint? index)
 	{
-		((akt)this.aa()).StringIndex.Value(index);
+		((LabelSstRecord)this.GetSpecification()).StringIndex.Value(index);
 	}
 }
 
@@ -209,13 +209,13 @@ internal class LyricEvent : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		string text = ((r3)this.aa()).Text.Text();
+		string text = ((LabelRecord)this.GetSpecification()).Text.Text();
 		return new NamedNode(text ?? string.Empty);
 	}
 
 	public void a(string text)
 	{
-		((r3)this.aa()).Text = new VariableString(text);
+		((LabelRecord)this.GetSpecification()).Text = new VariableString(text);
 	}
 }
 
@@ -230,12 +230,12 @@ internal class BoolCellRecord : CellPart
 	/// <summary>An error value is none of the kinds the model reads; it counts as blank.</summary>
 	public override Unit GetCellType()
 	{
-		return ((a9m)this.aa()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
+		return ((BoolErrRecord)this.GetSpecification()).IsError.Value().GetValueOrDefault() == 0 ? Unit.Bool : Unit.Blank;
 	}
 
 	public override object GetValue(BinaryDocument document)
 	{
-		a9m record = (a9m)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.GetSpecification();
 		if (record.IsError.Value().GetValueOrDefault() != 0)
 		{
 			return null;
@@ -245,7 +245,7 @@ internal class BoolCellRecord : CellPart
 
 	public void a(bool? value)
 	{
-		a9m record = (a9m)this.aa();
+		BoolErrRecord record = (BoolErrRecord)this.GetSpecification();
 		record.Value.Value(value.HasValue ? new byte?(value.Value ? (byte)1 : (byte)0) : null);
 		record.IsError.Value(new byte?(0));
 	}
@@ -269,7 +269,7 @@ internal class FormulaCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		EntryListRecord2 tokens = this.c().b;
+		EntryListRecord2 tokens = this.c().ParsedTokens;
 		if (tokens == null || tokens.Entries == null)
 		{
 			return string.Empty;
@@ -277,16 +277,16 @@ internal class FormulaCellRecord : CellPart
 		return FormulaWriter.ToFormulaString(tokens.Entries, document);
 	}
 
-	/// <summary>The FORMULA fields: b holds the parsed formula.</summary>
+	/// <summary>The FORMULA fields: ParsedTokens holds the parsed formula.</summary>
 	public xu c()
 	{
-		return (xu)this.aa();
+		return (xu)this.GetSpecification();
 	}
 
 	/// <summary>Starts an empty formula, for tokens set in code.</summary>
 	public void d()
 	{
-		this.c().b = new EntryListRecord2();
+		this.c().ParsedTokens = new EntryListRecord2();
 	}
 }
 
@@ -300,9 +300,9 @@ internal class Column2 : BiffRecord
 	{
 	}
 
-	private aez Row()
+	private RowRecord Row()
 	{
-		return (aez)this.aa();
+		return (RowRecord)this.GetSpecification();
 	}
 
 	private byte? Bits(BitField field, int start, int count)
@@ -483,7 +483,7 @@ internal class SequenceBuilder : BiffRecord
 	public SequenceBuilder(BiffRecord record)
 		: base(record)
 	{
-		xg cell = (xg)this.aa();
+		DbCellRecord cell = (DbCellRecord)this.GetSpecification();
 		if (cell.CellOffsets == null)
 		{
 			cell.CellOffsets = new List<BitField>();
@@ -492,12 +492,12 @@ internal class SequenceBuilder : BiffRecord
 
 	public void a(uint? rowOffset)
 	{
-		((xg)this.aa()).RowOffset.Value(rowOffset);
+		((DbCellRecord)this.GetSpecification()).RowOffset.Value(rowOffset);
 	}
 
 	public List<BitField> a()
 	{
-		return ((xg)this.aa()).CellOffsets;
+		return ((DbCellRecord)this.GetSpecification()).CellOffsets;
 	}
 }
 

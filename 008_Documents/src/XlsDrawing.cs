@@ -90,9 +90,9 @@ internal static class OfficeArt
 	public static byte[] Joined(List<BiffRecord> records, int at)
 	{
 		MemoryStream data = new MemoryStream();
-		for (int i = at; i < records.Count && (i == at || records[i].ac() == 0x003C); i++)
+		for (int i = at; i < records.Count && (i == at || records[i].RecordTypeId() == 0x003C); i++)
 		{
-			byte[] bytes = records[i].aa().ToBytes();
+			byte[] bytes = records[i].GetSpecification().ToBytes();
 			data.Write(bytes, 4, bytes.Length - 4);
 		}
 		return data.ToArray();
@@ -490,13 +490,13 @@ internal partial class PageSetupSource
 	/// <summary>True when the sheet has drawing objects of its own (OBJ records).</summary>
 	public bool HasObjects()
 	{
-		return this.records.Exists(r => r.ac() == 0x005D);
+		return this.records.Exists(r => r.RecordTypeId() == 0x005D);
 	}
 
 	/// <summary>
 	/// A comment on the cell: its author and text, in a hidden box to the right of the cell.
 	/// </summary>
-	public void a(uint row, uint column, string author, string text)
+	public void AddComment(uint row, uint column, string author, string text)
 	{
 		DrawingShape shape = new DrawingShape();
 		shape.Row = (ushort)row;
@@ -520,7 +520,7 @@ internal partial class PageSetupSource
 		List<CommentSource> notes = new List<CommentSource>();
 		foreach (BiffRecord record in this.records)
 		{
-			if (record.ac() == 0x001C)
+			if (record.RecordTypeId() == 0x001C)
 			{
 				CommentSource note = new CommentSource(record);
 				note.Text = this.ObjectText(note.GetObjectId());
@@ -535,7 +535,7 @@ internal partial class PageSetupSource
 	{
 		for (int i = 0; i < this.records.Count; i++)
 		{
-			if (this.records[i].ac() != 0x005D)
+			if (this.records[i].RecordTypeId() != 0x005D)
 			{
 				continue;
 			}
@@ -544,16 +544,16 @@ internal partial class PageSetupSource
 			{
 				continue;
 			}
-			for (int j = i + 1; j < this.records.Count && this.records[j].ac() != 0x005D; j++)
+			for (int j = i + 1; j < this.records.Count && this.records[j].RecordTypeId() != 0x005D; j++)
 			{
-				if (this.records[j].ac() != 0x01B6)
+				if (this.records[j].RecordTypeId() != 0x01B6)
 				{
 					continue;
 				}
 				byte[] txo = OfficeArt.Joined(this.records, j);
 				int length = BitConverter.ToUInt16(txo, 10);
 				StringBuilder text = new StringBuilder();
-				for (int k = j + 1; k < this.records.Count && this.records[k].ac() == 0x003C && text.Length < length; k++)
+				for (int k = j + 1; k < this.records.Count && this.records[k].RecordTypeId() == 0x003C && text.Length < length; k++)
 				{
 					byte[] part = OfficeArt.Joined(this.records, k);
 					if (part.Length < 1)
@@ -577,7 +577,7 @@ internal partial class SheetSource
 	/// A picture between the cells (two-cell anchor, no offsets); JPEG pictures keep their data,
 	/// others are stored as PNG.
 	/// </summary>
-	public void a(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, Image image)
+	public void AddPicture(ushort firstRow, ushort firstColumn, ushort lastRow, ushort lastColumn, Image image)
 	{
 		DrawingShape shape = new DrawingShape();
 		shape.Row1 = firstRow;
@@ -599,7 +599,7 @@ internal partial class SheetSource
 	{
 		List<byte[]> store = new List<byte[]>();
 		List<BiffRecord> globals = this.Owner.GetWorkbook().Directory.Records();
-		int group = globals.FindIndex(r => r.ac() == 0x00EB);
+		int group = globals.FindIndex(r => r.RecordTypeId() == 0x00EB);
 		if (group >= 0)
 		{
 			byte[] dgg = OfficeArt.Joined(globals, group);
@@ -615,9 +615,9 @@ internal partial class SheetSource
 		MemoryStream drawing = new MemoryStream();
 		foreach (BiffRecord record in this.Source.GetRecords())
 		{
-			if (record.ac() == 0x00EC)
+			if (record.RecordTypeId() == 0x00EC)
 			{
-				byte[] bytes = record.aa().ToBytes();
+				byte[] bytes = record.GetSpecification().ToBytes();
 				drawing.Write(bytes, 4, bytes.Length - 4);
 			}
 		}
@@ -673,7 +673,7 @@ internal partial class CommentSource
 
 	public CommentSource(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		this.note = new byte[bytes.Length - 4];
 		Array.Copy(bytes, 4, this.note, 0, this.note.Length);
 	}

@@ -5,7 +5,7 @@ using Valrozo.Documents.Spreadsheets;
 
 /// <summary>
 /// One sheet substream of a BIFF8 workbook: its records in file order, with the rows and cells
-/// kept in the cell table (MidiTrack). Saving writes the records back in order: the cell table
+/// kept in the cell table (CellTable). Saving writes the records back in order: the cell table
 /// goes where the rows stood (after DIMENSIONS in a sheet without rows), INDEX and DIMENSIONS are
 /// written from the cell table, and EOF closes the sheet.
 /// </summary>
@@ -13,7 +13,7 @@ internal partial class PageSetupSource
 {
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
-	private readonly MidiTrack rows = new MidiTrack();
+	private readonly CellTable rows = new CellTable();
 	private readonly List<ColumnPart> columns = new List<ColumnPart>();
 	private int cellTable = -1;
 
@@ -24,14 +24,14 @@ internal partial class PageSetupSource
 		while (source.MoveNext())
 		{
 			BiffRecord record = source.Current;
-			short type = record.ac();
+			short type = record.RecordTypeId();
 			// The substream of an embedded chart (its BOF to its EOF) is kept as it is.
 			if (type == 0x0809 && this.records.Count > 0)
 			{
 				this.records.Add(record);
 				for (int depth = 1; depth > 0 && source.MoveNext(); )
 				{
-					short inner = source.Current.ac();
+					short inner = source.Current.RecordTypeId();
 					depth += inner == 0x0809 ? 1 : inner == 0x000A ? -1 : 0;
 					this.records.Add(source.Current);
 				}
@@ -55,7 +55,7 @@ internal partial class PageSetupSource
 			{
 				if (cell is FormulaCellRecord)
 				{
-					((xu)cell.aa()).Following = this.ReadFollowing(source);
+					((xu)cell.GetSpecification()).Following = this.ReadFollowing(source);
 				}
 				this.rows.AddEvent(cell.GetRow().Value, cell.GetColumn().Value, cell);
 				this.MarkCellTable();
@@ -85,7 +85,7 @@ internal partial class PageSetupSource
 
 	private void MarkCellTable()
 	{
-		int at = this.records.FindIndex(r => r.ac() == 0x0200);
+		int at = this.records.FindIndex(r => r.RecordTypeId() == 0x0200);
 		this.cellTable = at < 0 ? this.records.Count : Math.Max(at + 1, Math.Min(this.cellTable < 0 ? this.records.Count : this.cellTable, this.records.Count));
 	}
 
@@ -95,7 +95,7 @@ internal partial class PageSetupSource
 		List<BiffRecord> following = new List<BiffRecord>();
 		while (source.MoveNext())
 		{
-			short type = source.Current.ac();
+			short type = source.Current.RecordTypeId();
 			if (type != 0x0207 && type != 0x04BC && type != 0x0221 && type != 0x0236)
 			{
 				source.Unread(source.Current);
@@ -109,20 +109,20 @@ internal partial class PageSetupSource
 	/// <summary>MULRK and MULBLANK become one RK or BLANK record per cell.</summary>
 	private void AddCells(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		RecordReader reader = new RecordReader(bytes, 0L, bytes.Length);
 		reader.ReadBytes(4UL);
 		ushort row = reader.ReadUInt16().Value;
 		ushort column = reader.ReadUInt16().Value;
-		int count = (int)((record.x() - record.w() - 10L) / (record.ac() == 0x00BD ? 6 : 2));
+		int count = (int)((record.EndPosition() - record.StartPosition() - 10L) / (record.RecordTypeId() == 0x00BD ? 6 : 2));
 		for (int i = 0; i < count; i++)
 		{
 			ushort xf = reader.ReadUInt16().Value;
 			CellPart cell;
-			if (record.ac() == 0x00BD)
+			if (record.RecordTypeId() == 0x00BD)
 			{
 				DateCellRecord number = new DateCellRecord(RecordFactory2.a.dh(0x027E));
-				number.a(new bpb(reader));
+				number.a(new RkNumber(reader));
 				cell = number;
 			}
 			else
@@ -137,7 +137,7 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>The workbook the sheet belongs to.</summary>
-	public BinaryDocument ad()
+	public BinaryDocument GetWorkbook()
 	{
 		return this.document;
 	}
@@ -148,7 +148,7 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>The cell table: the rows and their cells.</summary>
-	public MidiTrack GetRows()
+	public CellTable GetRows()
 	{
 		return this.rows;
 	}
@@ -178,10 +178,10 @@ internal partial class PageSetupSource
 	/// <summary>Adds a column record after the others, or in front of DIMENSIONS.</summary>
 	public void a(ColumnPart column)
 	{
-		int at = this.records.FindLastIndex(r => r.ac() == 0x007D) + 1;
+		int at = this.records.FindLastIndex(r => r.RecordTypeId() == 0x007D) + 1;
 		if (at == 0)
 		{
-			at = this.records.FindIndex(r => r.ac() == 0x0200);
+			at = this.records.FindIndex(r => r.RecordTypeId() == 0x0200);
 		}
 		if (at < 0)
 		{
@@ -231,7 +231,7 @@ internal partial class PageSetupSource
 	/// with the first and last row and the positions of DEFCOLWIDTH and the DBCELL records,
 	/// DIMENSIONS from the cells, and EOF.
 	/// </summary>
-	public void cs(Filter2 context)
+	public void WriteRecords(Filter2 context)
 	{
 		RecordWriter writer = context.fsk;
 		context.AddSheetStart(writer.GetOffset());
@@ -247,7 +247,7 @@ internal partial class PageSetupSource
 			{
 				foreach (BiffRecord record in this.rows)
 				{
-					if (record.ac() == 0x00D7)
+					if (record.RecordTypeId() == 0x00D7)
 					{
 						blocks.Add(writer.GetOffset());
 					}
@@ -259,21 +259,21 @@ internal partial class PageSetupSource
 				break;
 			}
 			BiffRecord next = this.records[i];
-			if (nested > 0 || (next.ac() == 0x0809 && i > 0))
+			if (nested > 0 || (next.RecordTypeId() == 0x0809 && i > 0))
 			{
-				nested += next.ac() == 0x0809 ? 1 : next.ac() == 0x000A ? -1 : 0;
+				nested += next.RecordTypeId() == 0x0809 ? 1 : next.RecordTypeId() == 0x000A ? -1 : 0;
 				context.Write(next);
 				continue;
 			}
 			// With drawings added, the sheet's own (empty) drawing gives way to the one made
 			// anew, which goes in front of the window settings.
-			if (context.Drawings != null && (next.ac() == 0x00EC || (next.ac() == 0x003C && dropped)))
+			if (context.Drawings != null && (next.RecordTypeId() == 0x00EC || (next.RecordTypeId() == 0x003C && dropped)))
 			{
 				dropped = true;
 				continue;
 			}
 			dropped = false;
-			if (next.ac() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
+			if (next.RecordTypeId() == 0x023E && !drawn && context.Drawings != null && context.Drawings.Draws(this))
 			{
 				foreach (BiffRecord record in context.Drawings.SheetRecords(this, context))
 				{
@@ -281,7 +281,7 @@ internal partial class PageSetupSource
 				}
 				drawn = true;
 			}
-			switch (next.ac())
+			switch (next.RecordTypeId())
 			{
 			case 0x020B:
 				index = writer.GetOffset();
@@ -314,7 +314,7 @@ internal partial class PageSetupSource
 		BitConverter.GetBytes(Math.Max(lastRow, firstRow)).CopyTo(body, 4);
 		BitConverter.GetBytes((ushort)this.rows.FindFirstNoteTick()).CopyTo(body, 8);
 		BitConverter.GetBytes((ushort)this.rows.FindLastNoteTickEnd()).CopyTo(body, 10);
-		Record(0x0200, body).aa().WriteTo(writer);
+		Record(0x0200, body).GetSpecification().WriteTo(writer);
 	}
 
 	/// <summary>
@@ -339,7 +339,7 @@ internal partial class PageSetupSource
 		byte[] rest = new byte[stream.Length - at];
 		stream.Read(rest, 0, rest.Length);
 		stream.Seek(at, SeekOrigin.Begin);
-		Record(0x020B, body).aa().WriteTo(writer);
+		Record(0x020B, body).GetSpecification().WriteTo(writer);
 		writer.Write(rest);
 	}
 }

@@ -37,7 +37,7 @@ internal partial class PageSetupSource
 		int nested = 0;
 		for (int i = 0; i < this.records.Count; i++)
 		{
-			short type = this.records[i].ac();
+			short type = this.records[i].RecordTypeId();
 			if (type == 0x0809 && i > 0)
 			{
 				nested++;
@@ -65,7 +65,7 @@ internal partial class PageSetupSource
 	{
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			if (this.records[i].ac() == type)
+			if (this.records[i].RecordTypeId() == type)
 			{
 				return this.records[i];
 			}
@@ -78,7 +78,7 @@ internal partial class PageSetupSource
 		List<BiffRecord> found = new List<BiffRecord>();
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			if (this.records[i].ac() == type)
+			if (this.records[i].RecordTypeId() == type)
 			{
 				found.Add(this.records[i]);
 			}
@@ -104,17 +104,17 @@ internal partial class PageSetupSource
 	/// </summary>
 	private void Insert(BiffRecord record)
 	{
-		int rank = Array.IndexOf(RecordOrder, record.ac());
+		int rank = Array.IndexOf(RecordOrder, record.RecordTypeId());
 		int at = 0;
 		foreach (int i in this.SheetRecordIndexes())
 		{
-			int other = Array.IndexOf(RecordOrder, this.records[i].ac());
+			int other = Array.IndexOf(RecordOrder, this.records[i].RecordTypeId());
 			if (other >= 0 && other <= rank)
 			{
 				at = i + 1;
 			}
 		}
-		while (at < this.records.Count && this.records[at].ac() == 0x003C)
+		while (at < this.records.Count && this.records[at].RecordTypeId() == 0x003C)
 		{
 			at++;
 		}
@@ -127,7 +127,7 @@ internal partial class PageSetupSource
 
 	private static byte[] Body(BiffRecord record)
 	{
-		byte[] bytes = record.aa().ToBytes();
+		byte[] bytes = record.GetSpecification().ToBytes();
 		byte[] body = new byte[bytes.Length - 4];
 		Array.Copy(bytes, 4, body, 0, body.Length);
 		return body;
@@ -517,7 +517,7 @@ internal partial class PageSetupSource
 	public ushort? GetDefaultColumnWidth()
 	{
 		BiffRecord record = this.Find(0x0055);
-		return record == null ? null : ((a8y)record.aa()).Width.Value;
+		return record == null ? null : ((DefColWidthRecord)record.GetSpecification()).Width.Value;
 	}
 
 	/// <summary>The default row height in twips (of hidden rows when rows are hidden by default).</summary>
@@ -554,7 +554,7 @@ internal partial class PageSetupSource
 	/// <summary>The default column width, in characters (the fraction is dropped).</summary>
 	public void h(double width)
 	{
-		((a8y)this.Put(0x0055, 8, 0).aa()).Width.Value = (ushort)width;
+		((DefColWidthRecord)this.Put(0x0055, 8, 0).GetSpecification()).Width.Value = (ushort)width;
 	}
 
 	/// <summary>The default row height, in twips.</summary>
@@ -604,7 +604,7 @@ internal partial class PageSetupSource
 	private List<PageBreakEntry> Breaks(short type)
 	{
 		BiffRecord record = this.Find(type);
-		return record == null ? null : ((bp9)record.aa()).Breaks;
+		return record == null ? null : ((PageBreaksRecord)record.GetSpecification()).Breaks;
 	}
 
 	public SheetRecordList<RowBreakSource> RowBreaks
@@ -628,13 +628,13 @@ internal partial class PageSetupSource
 	/// <summary>A manual page break before the row, across all columns.</summary>
 	public void AddRowBreak(uint row)
 	{
-		((bp9)this.Put(0x001B, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
+		((PageBreaksRecord)this.Put(0x001B, 0, 0).GetSpecification()).Breaks.Add(new PageBreakEntry((ushort)row, 0, 255));
 	}
 
 	/// <summary>A manual page break before the column, across all rows.</summary>
 	public void AddColumnBreak(uint column)
 	{
-		((bp9)this.Put(0x001A, 0, 0).aa()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
+		((PageBreaksRecord)this.Put(0x001A, 0, 0).GetSpecification()).Breaks.Add(new PageBreakEntry((ushort)column, 0, 65535));
 	}
 
 	// ---- views
@@ -648,7 +648,7 @@ internal partial class PageSetupSource
 			foreach (int i in this.SheetRecordIndexes())
 			{
 				BiffRecord record = this.records[i];
-				switch (record.ac())
+				switch (record.RecordTypeId())
 				{
 				case 0x023E:
 					views.Add(new SheetViewSource(new WindowPart(record)));
@@ -678,12 +678,12 @@ internal partial class PageSetupSource
 		CustomSheetSource view = null;
 		foreach (BiffRecord record in this.records)
 		{
-			if (record.ac() == 0x01AA)
+			if (record.RecordTypeId() == 0x01AA)
 			{
 				view = new CustomSheetSource(record);
 				views.Add(view);
 			}
-			else if (record.ac() == 0x01AB)
+			else if (record.RecordTypeId() == 0x01AB)
 			{
 				view = null;
 			}
@@ -709,16 +709,16 @@ internal partial class PageSetupSource
 	}
 
 	/// <summary>Merges the range; a MERGECELLS record holds up to 1026 ranges.</summary>
-	public void a(uint firstRow, uint firstColumn, uint lastRow, uint lastColumn)
+	public void MergeCellRange(uint firstRow, uint firstColumn, uint lastRow, uint lastColumn)
 	{
 		List<BiffRecord> merges = this.FindAll(0x00E5);
 		BiffRecord record = merges.Count > 0 ? merges[merges.Count - 1] : null;
-		if (record == null || ((RangeListRecord)record.aa()).RangeRefs.Count >= 1026)
+		if (record == null || ((RangeListRecord)record.GetSpecification()).RangeRefs.Count >= 1026)
 		{
 			record = Record(0x00E5, 0, 0);
 			this.Insert(record);
 		}
-		((RangeListRecord)record.aa()).RangeRefs.Add(new MergeRange((ushort)firstRow, (ushort)lastRow, (ushort)firstColumn, (ushort)lastColumn));
+		((RangeListRecord)record.GetSpecification()).RangeRefs.Add(new MergeRange((ushort)firstRow, (ushort)lastRow, (ushort)firstColumn, (ushort)lastColumn));
 	}
 
 	// ---- hyperlinks
@@ -735,7 +735,7 @@ internal partial class PageSetupSource
 	/// A hyperlink on the range to an address (a URL, or a place in the workbook such as
 	/// Sheet2!A1), with a description.
 	/// </summary>
-	public void a(int firstRow, int firstColumn, int lastRow, int lastColumn, string description, string address)
+	public void AddHyperlink(int firstRow, int firstColumn, int lastRow, int lastColumn, string description, string address)
 	{
 		this.Insert(Record(0x01B8, HyperlinkSource.Build(firstRow, firstColumn, lastRow, lastColumn, description, address)));
 	}
@@ -758,7 +758,7 @@ internal partial class PageSetupSource
 		MemoryStream data = new MemoryStream();
 		byte[] body = Body(this.records[at]);
 		data.Write(body, 0, body.Length);
-		for (int i = at + 1; i < this.records.Count && this.records[i].ac() == 0x003C; i++)
+		for (int i = at + 1; i < this.records.Count && this.records[i].RecordTypeId() == 0x003C; i++)
 		{
 			body = Body(this.records[i]);
 			data.Write(body, 0, body.Length);
@@ -788,7 +788,7 @@ internal partial class PageSetupSource
 		if (at >= 0)
 		{
 			int count = 1;
-			while (at + count < this.records.Count && this.records[at + count].ac() == 0x003C)
+			while (at + count < this.records.Count && this.records[at + count].RecordTypeId() == 0x003C)
 			{
 				count++;
 			}
@@ -884,7 +884,7 @@ internal class SheetFlagPart : BiffRecord
 
 	public short? GetValue()
 	{
-		return ((ProtectionRecord)this.aa()).Value.Value();
+		return ((ProtectionRecord)this.GetSpecification()).Value.Value();
 	}
 }
 
@@ -950,9 +950,9 @@ internal class WindowPart : BiffRecord
 	{
 	}
 
-	private ai5 Window()
+	private Window2Record Window()
 	{
-		return (ai5)this.aa();
+		return (Window2Record)this.GetSpecification();
 	}
 
 	private byte? Flag(int bit)
@@ -1040,13 +1040,13 @@ internal class PageLayoutViewPart : BiffRecord
 	public byte? GetSheetLayoutViewSettings()
 	{
 		byte value;
-		((byw)this.aa()).Flags.GetBits(out value, 0, 1);
+		((PlvRecord)this.GetSpecification()).Flags.GetBits(out value, 0, 1);
 		return value;
 	}
 
 	public ushort? GetMagnificationFactor()
 	{
-		return ((byw)this.aa()).Scale.Value;
+		return ((PlvRecord)this.GetSpecification()).Scale.Value;
 	}
 }
 
@@ -1058,9 +1058,9 @@ internal class PanePart : BiffRecord
 	{
 	}
 
-	private bjx Pane()
+	private PaneRecord Pane()
 	{
-		return (bjx)this.aa();
+		return (PaneRecord)this.GetSpecification();
 	}
 
 	public ushort? GetXSplit()
@@ -1105,7 +1105,7 @@ internal class CustomSheetSource
 
 	private BiffRecord Find(short type)
 	{
-		return this.Records.Find(r => r.ac() == type);
+		return this.Records.Find(r => r.RecordTypeId() == type);
 	}
 
 	private double? Margin(short type)
@@ -1116,7 +1116,7 @@ internal class CustomSheetSource
 
 	public Guid? GetViewId()
 	{
-		return ((bvg)this.begin.aa()).View.GetGuid();
+		return ((UserSViewBeginRecord)this.begin.GetSpecification()).View.GetGuid();
 	}
 
 	public BiffRecord GetLeftMarginRecord()
@@ -1186,7 +1186,7 @@ internal class MergeSource : BiffRecord
 
 	public List<MergeRange> GetAreas()
 	{
-		return ((RangeListRecord)this.aa()).RangeRefs;
+		return ((RangeListRecord)this.GetSpecification()).RangeRefs;
 	}
 }
 
@@ -1219,7 +1219,7 @@ internal class HyperlinkSource : BiffRecord
 
 	public FeatureEntry GetRange()
 	{
-		return ((kd)this.aa()).Range;
+		return ((HLinkRecord)this.GetSpecification()).Range;
 	}
 
 	public string GetHyperlink()
@@ -1240,7 +1240,7 @@ internal class HyperlinkSource : BiffRecord
 
 	private void Decode()
 	{
-		kd link = (kd)this.aa();
+		HLinkRecord link = (HLinkRecord)this.GetSpecification();
 		uint flags = link.Flags.Value().GetValueOrDefault();
 		BinaryReader reader = new BinaryReader(new MemoryStream(link.Data.GetByteArray()));
 		try

@@ -16,7 +16,7 @@ internal class FontPart : BiffRecord
 
 	private FontRecord Font()
 	{
-		return (FontRecord)this.aa();
+		return (FontRecord)this.GetSpecification();
 	}
 
 	private static bool? Flag(BitFlag flag)
@@ -177,7 +177,7 @@ internal class CellFormatPart : BiffRecord
 
 	private StyleXfRecord Xf()
 	{
-		return (StyleXfRecord)this.aa();
+		return (StyleXfRecord)this.GetSpecification();
 	}
 
 	public ushort? h()
@@ -256,7 +256,7 @@ internal class CellStylePart : BiffRecord
 
 	private StyleRecord Style()
 	{
-		return (StyleRecord)this.aa();
+		return (StyleRecord)this.GetSpecification();
 	}
 
 	public string c()
@@ -318,7 +318,7 @@ internal class NumberFormatRecord2 : BiffRecord
 
 	private NumberFormatRecord Format()
 	{
-		return (NumberFormatRecord)this.aa();
+		return (NumberFormatRecord)this.GetSpecification();
 	}
 
 	public ushort? a()
@@ -353,9 +353,9 @@ internal class ColumnPart : BiffRecord
 	{
 	}
 
-	private bb2 Column()
+	private ColInfoRecord Column()
 	{
-		return (bb2)this.aa();
+		return (ColInfoRecord)this.GetSpecification();
 	}
 
 	private byte? Bits(int start, int count)
@@ -481,7 +481,7 @@ internal class ColumnPart : BiffRecord
 }
 
 /// <summary>COLINFO (0x007D): first and last column, width, XF index, flags and an unused word.</summary>
-internal class bb2 : BiffRecordSpecification
+internal class ColInfoRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField FirstColumn;
@@ -496,7 +496,7 @@ internal class bb2 : BiffRecordSpecification
 	[FieldId(7UL)]
 	public BitField Unused;
 
-	public bb2()
+	public ColInfoRecord()
 	{
 	}
 
@@ -541,14 +541,14 @@ internal class bb2 : BiffRecordSpecification
 }
 
 /// <summary>PALETTE (0x0092): the colours that replace the default ones from index 8 on.</summary>
-internal class b6p : BiffRecordSpecification
+internal class PaletteRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Count;
 	[FieldId(3UL)]
 	public List<ColorValue> Colours;
 
-	public b6p()
+	public PaletteRecord()
 	{
 	}
 

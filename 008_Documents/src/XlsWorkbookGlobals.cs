@@ -20,18 +20,18 @@ internal class ul
 	private readonly StyleRecordList styles = new StyleRecordList();
 	private readonly List<BiffRecord> customViews = new List<BiffRecord>();
 	private readonly NameList names;
-	private readonly ar0 references;
+	private readonly SheetReferenceTable references;
 	private readonly TabList tabs = new TabList();
 	private BiffRecord stringTable;
-	private ahs recalc;
-	private b6p palette;
+	private RecalcIdRecord recalc;
+	private PaletteRecord palette;
 
 	public ul(BinaryDocument document)
 	{
 		this.document = document;
 		this.sheets = new SheetList(this);
 		this.names = new NameList(this);
-		this.references = new ar0(this);
+		this.references = new SheetReferenceTable(this);
 	}
 
 	public BinaryDocument GetDocument()
@@ -72,12 +72,12 @@ internal class ul
 	}
 
 	/// <summary>The sheet references (EXTERNSHEET) that 3D formula tokens use.</summary>
-	public ar0 SheetReferences
+	public SheetReferenceTable SheetReferences
 	{
 		get { return this.references; }
 	}
 
-	public ar0 ai()
+	public SheetReferenceTable ai()
 	{
 		return this.references;
 	}
@@ -157,7 +157,7 @@ internal class ul
 	}
 
 	/// <summary>The colour palette (PALETTE), or null for the default colours.</summary>
-	public b6p GetColourPaletteRecord()
+	public PaletteRecord GetColourPaletteRecord()
 	{
 		return this.palette;
 	}
@@ -169,7 +169,7 @@ internal class ul
 	}
 
 	/// <summary>The build of the calculation engine (RECALCID), if the book has one.</summary>
-	public uint? ap()
+	public uint? CalcEngineBuild()
 	{
 		return this.recalc == null ? null : this.recalc.Build.Value();
 	}
@@ -191,7 +191,7 @@ internal class ul
 			this.stringTable = new BiffRecord((short)0xFC, 8, data, 0L, 0L, data.Length);
 			this.Insert(this.stringTable, 0x0863);
 		}
-		SharedStringTable table = (SharedStringTable)this.stringTable.aa();
+		SharedStringTable table = (SharedStringTable)this.stringTable.GetSpecification();
 		if (table.Entries == null)
 		{
 			table.Entries = new List<NamedNode>();
@@ -231,7 +231,7 @@ internal class ul
 	}
 
 	/// <summary>The index of the defined name, ignoring case; false when there is none.</summary>
-	public bool a(string name, out int index)
+	public bool TryFindName(string name, out int index)
 	{
 		List<NameEntry> items = this.names.GetItems();
 		for (int i = 0; i < items.Count; i++)
@@ -251,10 +251,10 @@ internal class ul
 	/// </summary>
 	internal void Insert(BiffRecord record, int beforeType)
 	{
-		int at = this.records.FindIndex(r => r.ac() == beforeType);
+		int at = this.records.FindIndex(r => r.RecordTypeId() == beforeType);
 		if (at < 0)
 		{
-			at = this.records.FindIndex(r => r.ac() == 0x000A);
+			at = this.records.FindIndex(r => r.RecordTypeId() == 0x000A);
 		}
 		this.records.Insert(at < 0 ? this.records.Count : at, record);
 	}
@@ -263,18 +263,18 @@ internal class ul
 	/// Reads the records of the globals; CONTINUE records that follow the shared string table are
 	/// read as part of it.
 	/// </summary>
-	public void a(IdFilterEnumerator source, BlockIndex blocks)
+	public void ReadRecords(IdFilterEnumerator source, BlockIndex blocks)
 	{
 		while (source.MoveNext())
 		{
 			BiffRecord record = source.Current;
-			switch (record.ac())
+			switch (record.RecordTypeId())
 			{
 			case 0x00FC:
 				List<BiffRecord> continuations = new List<BiffRecord>();
 				while (source.MoveNext())
 				{
-					if (source.Current.ac() != 0x003C)
+					if (source.Current.RecordTypeId() != 0x003C)
 					{
 						source.Unread(source.Current);
 						break;
@@ -304,7 +304,7 @@ internal class ul
 				this.styles.a((CellStylePart)record);
 				break;
 			case 0x0092:
-				this.palette = (b6p)record.aa();
+				this.palette = (PaletteRecord)record.GetSpecification();
 				break;
 			case 0x01A9:
 				this.customViews.Add(record);
@@ -319,7 +319,7 @@ internal class ul
 				this.tabs.Read(record);
 				break;
 			case 0x01C1:
-				this.recalc = (ahs)record.aa();
+				this.recalc = (RecalcIdRecord)record.GetSpecification();
 				break;
 			}
 			this.records.Add(record);
@@ -331,7 +331,7 @@ internal class ul
 	/// sheet ids and the shared strings as they stand now. The sheet positions of BOUNDSHEET8 are
 	/// filled in when the save ends.
 	/// </summary>
-	public void cs(Filter2 context)
+	public void WriteRecords(Filter2 context)
 	{
 		HashSet<int> written = new HashSet<int>();
 		// Drawings added to the sheets make the drawing group anew, in the place of the one read
@@ -341,7 +341,7 @@ internal class ul
 		bool replaced = false;
 		foreach (BiffRecord record in this.records)
 		{
-			int type = record.ac();
+			int type = record.RecordTypeId();
 			if (context.Drawings != null)
 			{
 				if (replaced && type == 0x003C)
@@ -606,9 +606,9 @@ internal class SheetData : BiffRecord
 	{
 	}
 
-	private us Sheet()
+	private BoundSheet8Record Sheet()
 	{
-		return (us)this.aa();
+		return (BoundSheet8Record)this.GetSpecification();
 	}
 
 	public string a()
@@ -661,7 +661,7 @@ internal class TabList
 
 	internal void Read(BiffRecord record)
 	{
-		this.count = (int)(record.x() - record.w() - 4L) / 2;
+		this.count = (int)(record.EndPosition() - record.StartPosition() - 4L) / 2;
 	}
 
 	public void Add()
@@ -691,33 +691,33 @@ internal class TabList
 }
 
 /// <summary>
-/// The sheet references of EXTERNSHEET (entries bnn: supporting link, first and last sheet). A
+/// The sheet references of EXTERNSHEET (entries XtiEntry: supporting link, first and last sheet). A
 /// book that has none gets the SUPBOOK of its own sheets and an empty EXTERNSHEET on Initialize.
 /// </summary>
-internal class ar0
+internal class SheetReferenceTable
 {
 	private readonly ul globals;
 	private awb record;
 
-	public ar0(ul globals)
+	public SheetReferenceTable(ul globals)
 	{
 		this.globals = globals;
 	}
 
 	internal void Read(BiffRecord source)
 	{
-		this.record = (awb)source.aa();
+		this.record = (awb)source.GetSpecification();
 	}
 
-	public List<bnn> GetEntries()
+	public List<XtiEntry> GetEntries()
 	{
-		return this.record == null ? new List<bnn>() : this.record.Entries;
+		return this.record == null ? new List<XtiEntry>() : this.record.Entries;
 	}
 
 	/// <summary>The entry at the index, or null.</summary>
-	public bnn a(int index)
+	public XtiEntry GetEntry(int index)
 	{
-		List<bnn> entries = this.GetEntries();
+		List<XtiEntry> entries = this.GetEntries();
 		return index >= 0 && index < entries.Count ? entries[index] : null;
 	}
 
@@ -735,19 +735,19 @@ internal class ar0
 		byte[] references = new byte[] { 0x17, 0x00, 0x02, 0x00, 0x00, 0x00 };
 		BiffRecord externSheet = new BiffRecord((short)0x17, 2, references, 0L, 0L, references.Length);
 		List<BiffRecord> records = this.globals.Records();
-		int at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C) + 1;
+		int at = records.FindLastIndex(r => r.RecordTypeId() == 0x0085 || r.RecordTypeId() == 0x008C) + 1;
 		records.Insert(at, new BiffRecord((short)0x1AE, 4, book, 0L, 0L, book.Length));
 		records.Insert(at + 1, externSheet);
-		this.record = (awb)externSheet.aa();
+		this.record = (awb)externSheet.GetSpecification();
 	}
 
 	/// <summary>The entry for the one sheet, or -1.</summary>
 	public int Find(int sheet)
 	{
-		List<bnn> entries = this.GetEntries();
+		List<XtiEntry> entries = this.GetEntries();
 		for (int i = 0; i < entries.Count; i++)
 		{
-			if (entries[i].a.a() == 0 && entries[i].b.a() == sheet && entries[i].c.a() == sheet)
+			if (entries[i].SupBookIndex.a() == 0 && entries[i].FirstSheet.a() == sheet && entries[i].LastSheet.a() == sheet)
 			{
 				return i;
 			}
@@ -759,7 +759,7 @@ internal class ar0
 	public int Add(int sheet)
 	{
 		this.Initialize();
-		this.record.Entries.Add(new bnn(0, (short)sheet, (short)sheet));
+		this.record.Entries.Add(new XtiEntry(0, (short)sheet, (short)sheet));
 		return this.record.Entries.Count - 1;
 	}
 }
@@ -811,10 +811,10 @@ internal class NameList : RecordList<NameEntry>
 		Array.Copy(rgce, 0, data, 19 + text.Length, rgce.Length);
 		NameEntry entry = new NameEntry(new BiffRecord((short)0x18, size, data, 0L, 0L, data.Length));
 		List<BiffRecord> records = this.globals.Records();
-		int at = records.FindLastIndex(r => r.ac() == 0x0018 || r.ac() == 0x0017);
+		int at = records.FindLastIndex(r => r.RecordTypeId() == 0x0018 || r.RecordTypeId() == 0x0017);
 		if (at < 0)
 		{
-			at = records.FindLastIndex(r => r.ac() == 0x0085 || r.ac() == 0x008C);
+			at = records.FindLastIndex(r => r.RecordTypeId() == 0x0085 || r.RecordTypeId() == 0x008C);
 		}
 		records.Insert(at + 1, entry);
 		this.a(entry);
@@ -831,17 +831,17 @@ internal class NameEntry : BiffRecord
 
 	public string GetName()
 	{
-		return ((NameRecord)this.aa()).GetName();
+		return ((NameRecord)this.GetSpecification()).GetName();
 	}
 
 	public EntryListRecord2 GetResultFormula()
 	{
-		return ((NameRecord)this.aa()).FormulaTokens;
+		return ((NameRecord)this.GetSpecification()).FormulaTokens;
 	}
 
 	public ushort? GetSheetIndex()
 	{
-		return ((NameRecord)this.aa()).SheetIndex.Value();
+		return ((NameRecord)this.GetSpecification()).SheetIndex.Value();
 	}
 }
 
@@ -876,7 +876,7 @@ internal class Filter2 : IDisposable
 
 	public void Write(BiffRecord record)
 	{
-		record.aa().WriteTo(this.fsk);
+		record.GetSpecification().WriteTo(this.fsk);
 	}
 
 	internal void AddSheetEntry(long offset)

@@ -231,7 +231,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     #region Names
 
     /// <summary>The local name (the callers' spellings).</summary>
-    public string e()
+    public string ElementLocalName()
     {
         return this.Schema.LocalName;
     }
@@ -285,7 +285,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// <summary>
     /// The attribute slots, one per entry of the attribute name table, in table order.
     /// </summary>
-    internal ChildElement[] c7()
+    internal ChildElement[] AttributeSlots()
     {
         if (this.attributeSlots == null)
         {
@@ -297,17 +297,17 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     internal ChildElement[] GetAttributes()
     {
-        return this.c7();
+        return this.AttributeSlots();
     }
 
     internal ChildElement[] GetAttributeValues()
     {
-        return this.c7();
+        return this.AttributeSlots();
     }
 
     internal ChildElement[] Attributes
     {
-        get { return this.c7(); }
+        get { return this.AttributeSlots(); }
     }
 
     /// <summary>True when an attribute is set (the converters' spelling of HasAttributes).</summary>
@@ -320,7 +320,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     {
         get
         {
-            foreach (ChildElement value in this.c7())
+            foreach (ChildElement value in this.AttributeSlots())
             {
                 if (value != null)
                 {
@@ -377,8 +377,8 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             if (index >= 0)
             {
                 ChildElement value = this.NewAttributeValue(namespaceId, reader.LocalName) ?? new StringValue();
-                value.av(reader.Value);
-                this.c7()[index] = value;
+                value.SetXmlText(reader.Value);
+                this.AttributeSlots()[index] = value;
             }
             else
             {
@@ -449,7 +449,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
         }
         this.WriteCompatibility(writer);
-        ChildElement[] slots = this.c7();
+        ChildElement[] slots = this.AttributeSlots();
         string[] names = this.Schema.AttributeNames;
         byte[] namespaces = this.Schema.AttributeNamespaces;
         for (int i = 0; i < slots.Length; i++)
@@ -510,24 +510,24 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     }
 
     /// <summary>The child elements in order (the callers' spellings).</summary>
-    public IEnumerable<XmlNode> c8()
+    public IEnumerable<XmlNode> ChildNodeArray()
     {
         return this.childList == null ? (IEnumerable<XmlNode>)new XmlNode[0] : this.childList.ToArray();
     }
 
     public IEnumerable<XmlNode> GetChildren()
     {
-        return this.c8();
+        return this.ChildNodeArray();
     }
 
     public IEnumerable<XmlNode> ChildNodes
     {
-        get { return this.c8(); }
+        get { return this.ChildNodeArray(); }
     }
 
     public IEnumerable<XmlNode> ChildElements
     {
-        get { return this.c8(); }
+        get { return this.ChildNodeArray(); }
     }
 
     public bool HasChildNodes()
@@ -552,7 +552,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public IEnumerable<T> Elements<T>() where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T)
             {
@@ -563,7 +563,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public T GetFirstChild<T>() where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T)
             {
@@ -682,7 +682,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// </summary>
     internal T GetElement<T>(int index) where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (child is T && this.ChildIndex(child) == index)
             {
@@ -698,7 +698,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
     /// </summary>
     internal void SetElement<T>(int index, T value) where T : XmlNode
     {
-        foreach (XmlNode child in this.c8())
+        foreach (XmlNode child in this.ChildNodeArray())
         {
             if (this.ChildIndex(child) == index)
             {
@@ -712,7 +712,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         if (this.Schema.Kind == Quadrant2.c)
         {
             // A choice holds one child of its table at a time.
-            foreach (XmlNode child in this.c8())
+            foreach (XmlNode child in this.ChildNodeArray())
             {
                 if (this.ChildIndex(child) >= 0)
                 {
@@ -778,7 +778,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     public IEnumerator<XmlNode> GetEnumerator()
     {
-        return this.c8().GetEnumerator();
+        return this.ChildNodeArray().GetEnumerator();
     }
 
     IEnumerator IEnumerable.GetEnumerator()
@@ -944,7 +944,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
                 {
                     holder.Load(reader, Toggle4.Default);
                 }
-                foreach (XmlNode child in holder.c8())
+                foreach (XmlNode child in holder.ChildNodeArray())
                 {
                     this.AppendChild(child);
                 }
@@ -981,7 +981,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         get
         {
             System.Text.StringBuilder text = new System.Text.StringBuilder();
-            foreach (XmlNode child in this.c8())
+            foreach (XmlNode child in this.ChildNodeArray())
             {
                 text.Append(child.Value);
             }
@@ -1019,7 +1019,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         return copy;
     }
 
-    internal T dv<T>(bool deep) where T : XmlNode, new()
+    internal T TypedClone<T>(bool deep) where T : XmlNode, new()
     {
         return this.Finish<T>(deep);
     }
@@ -1056,8 +1056,8 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 
     private void CopyFrom(XmlNode source, bool deep)
     {
-        ChildElement[] from = source.c7();
-        ChildElement[] to = this.c7();
+        ChildElement[] from = source.AttributeSlots();
+        ChildElement[] to = this.AttributeSlots();
         for (int i = 0; i < from.Length && i < to.Length; i++)
         {
             to[i] = from[i] == null ? null : from[i].CloneValue();
@@ -1072,7 +1072,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (deep)
         {
-            foreach (XmlNode child in source.c8())
+            foreach (XmlNode child in source.ChildNodeArray())
             {
                 this.AppendChild(child.CloneNode(true));
             }
@@ -1113,7 +1113,7 @@ internal sealed class dc
 /// <summary>
 /// The markup compatibility attributes of an element (mc:Ignorable).
 /// </summary>
-internal sealed class bvd
+internal sealed class MarkupCompatibilityAttributes
 {
     private StringValue ignorable;
 
@@ -1131,7 +1131,7 @@ internal sealed class bvd
 
 internal abstract partial class XmlNode
 {
-    private bvd compatibility;
+    private MarkupCompatibilityAttributes compatibility;
 
     /// <summary>Appends the nodes as children (the callers' short spelling).</summary>
     public void a(params XmlNode[] nodes)
@@ -1153,7 +1153,7 @@ internal abstract partial class XmlNode
     }
 
     /// <summary>Sets the markup compatibility attributes.</summary>
-    public void c(bvd value)
+    public void c(MarkupCompatibilityAttributes value)
     {
         this.compatibility = value;
     }

@@ -640,7 +640,7 @@ internal class SpreadsheetExporter : PictureProvider
     this.Source = source ;
     // The workbook model is taken from the source once at construction; replacing Source later
     // does not refresh it.
-    this.WorkbookModel = source.f () ;
+    this.WorkbookModel = source.GetWorkbook () ;
   }
 
   #endregion
@@ -736,7 +736,7 @@ internal class SpreadsheetExporter : PictureProvider
   {
     // Resolver must be set before pictures are created; the part it returns is cast to ImageData,
     // so any other part type throws InvalidCastException.
-    ImageData imageData = (ImageData) Resolver.q ( name ) ;
+    ImageData imageData = (ImageData) Resolver.FindPartById ( name ) ;
     Valrozo.Documents.Drawing.Picture a2Picture = new Valrozo.Documents.Drawing.Picture () ;
     a2Picture.LoadFrom ( imageData ) ;
     return a2Picture ;

@@ -63,11 +63,11 @@ class BlockDecoder : ParserBase, IDisposable
 
     private void EmitContent(bw element)
     {
-        ParseSource.jf root = element.ab();
-        ParseSource.jf items = root.d();
-        while (items.e())
+        ParseSource.RunWalker root = element.ab();
+        ParseSource.RunWalker items = root.Rewind();
+        while (items.MoveNext())
         {
-            ElementToken token = items.c();
+            ElementToken token = items.Current();
             // Only these two token kinds produce output; any other kind is skipped without
             // writing.
             if (token.p() != 16777216u)
@@ -78,7 +78,7 @@ class BlockDecoder : ParserBase, IDisposable
                 }
                 continue;
             }
-            EncodingKind kind = token.h();
+            EncodingKind kind = token.Flags();
             switch (kind)
             {
                 case EncodingKind.a:
@@ -158,7 +158,7 @@ class BlockDecoder : ParserBase, IDisposable
                 if (!rawMode && sink.e())
                 {
                     int codePage = source.c().y();
-                    sink.a(CodePageTable.a(codePage));
+                    sink.a(CodePageTable.EncodingOf(codePage));
                 }
                 break;
         }

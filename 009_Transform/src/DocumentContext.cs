@@ -18,13 +18,13 @@ internal class DocumentContext : RtfReader, IDisposable
 
 	private bool endOfInput;
 
-	private IOutputSink[] runs = new IOutputSink[MaxRuns];
+	private RtfRun[] runs = new RtfRun[MaxRuns];
 
 	private RtfDecoder decoder;
 
 	private bool hasPending;
 
-	private IOutputSink pending;
+	private RtfRun pending;
 
 	private int pendingStart;
 
@@ -107,7 +107,7 @@ internal class DocumentContext : RtfReader, IDisposable
 		this.ApplyFontCodePage();
 	}
 
-	public RtfDecoder l()
+	public RtfDecoder GetDecoder()
 	{
 		return this.decoder;
 	}
@@ -115,7 +115,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Reads more input into the buffer; false when nothing could be added.
 	/// </summary>
-	public bool a(bool compact)
+	public bool ReadMore(bool compact)
 	{
 		if (this.endOfInput || this.IsFinal2())
 		{
@@ -142,27 +142,27 @@ internal class DocumentContext : RtfReader, IDisposable
 	}
 
 	/// <summary>
-	/// Tokenises the next run into OutputSink; false when more input is needed first.
+	/// Tokenises the next run into CurrentRun; false when more input is needed first.
 	/// </summary>
 	private bool NextRun()
 	{
 		while (!this.ProcessNextToken())
 		{
-			if (!this.a(true))
+			if (!this.ReadMore(true))
 			{
 				return false;
 			}
 		}
-		this.Apply(ref this.OutputSink);
+		this.Apply(ref this.CurrentRun);
 		return true;
 	}
 
 	/// <summary>
 	/// Mode detection: steps to the next run; true when there is one.
 	/// </summary>
-	public bool y()
+	public bool DetectNextRun()
 	{
-		if (this.AtEnd() && this.OutputSink.d() == RtfTokenKind.d)
+		if (this.AtEnd() && this.CurrentRun.GetKind() == RtfTokenKind.d)
 		{
 			return false;
 		}
@@ -170,26 +170,26 @@ internal class DocumentContext : RtfReader, IDisposable
 		{
 			return false;
 		}
-		this.Apply(ref this.OutputSink);
+		this.Apply(ref this.CurrentRun);
 		return true;
 	}
 
-	public RtfTokenKind z()
+	public RtfTokenKind GetRunKind()
 	{
-		return this.OutputSink.d();
+		return this.CurrentRun.GetKind();
 	}
 
-	public short ac()
+	public short GetKeyword()
 	{
-		return this.OutputSink.i();
+		return this.CurrentRun.GetKeyword();
 	}
 
-	public int ae()
+	public int GetParameter()
 	{
-		return this.OutputSink.h();
+		return this.CurrentRun.GetValue();
 	}
 
-	public bool ag()
+	public bool IsAtEnd()
 	{
 		return this.IsFinal2() && this.AtEnd();
 	}
@@ -197,7 +197,7 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// <summary>
 	/// Goes back to the start of the input, which mode detection leaves in the buffer.
 	/// </summary>
-	public void f()
+	public void Rewind()
 	{
 		this.Reset();
 		this.ResetState();
@@ -222,16 +222,16 @@ internal class DocumentContext : RtfReader, IDisposable
 		{
 			if (this.GetReadIndex() == this.GetWriteIndex() && !this.IsFinal2())
 			{
-				this.a(true);
+				this.ReadMore(true);
 			}
 			start = this.GetReadIndex();
 			if (!this.NextRun())
 			{
 				return (Charset)0;
 			}
-			this.runs[count++] = this.OutputSink;
+			this.runs[count++] = this.CurrentRun;
 		}
-		Charset kind = RtfDecoder.CharsetOf(this.runs[0].d());
+		Charset kind = RtfDecoder.CharsetOf(this.runs[0].GetKind());
 		// Group starts, group ends and the end of input stand alone; other runs of one kind are
 		// gathered while the buffer holds them.
 		if (kind != Charset.a && kind != Charset.c && kind != Charset.d)
@@ -243,15 +243,15 @@ internal class DocumentContext : RtfReader, IDisposable
 				{
 					break;
 				}
-				if (RtfDecoder.CharsetOf(this.OutputSink.d()) != kind)
+				if (RtfDecoder.CharsetOf(this.CurrentRun.GetKind()) != kind)
 				{
-					this.pending = this.OutputSink;
+					this.pending = this.CurrentRun;
 					this.pendingStart = runStart;
 					this.hasPending = true;
 					break;
 				}
-				this.Apply(ref this.OutputSink);
-				this.runs[count++] = this.OutputSink;
+				this.Apply(ref this.CurrentRun);
+				this.runs[count++] = this.CurrentRun;
 			}
 		}
 		this.decoder.SetCodePage(this.CodePageOf(this.state.Font), CodePageInfo.c);
@@ -263,9 +263,9 @@ internal class DocumentContext : RtfReader, IDisposable
 	/// Updates the group and font state for a run as it is read, so the runs after it are read
 	/// with the right code page.
 	/// </summary>
-	private void Apply(ref IOutputSink run)
+	private void Apply(ref RtfRun run)
 	{
-		RtfTokenKind kind = run.d();
+		RtfTokenKind kind = run.GetKind();
 		if (kind == RtfTokenKind.a)
 		{
 			this.states.Push(this.state);
@@ -289,8 +289,8 @@ internal class DocumentContext : RtfReader, IDisposable
 		}
 		bool first = this.state.FirstInGroup;
 		this.state.FirstInGroup = false;
-		int value = run.h();
-		switch (KeywordName(run.i()))
+		int value = run.GetValue();
+		switch (KeywordName(run.GetKeyword()))
 		{
 		case "fonttbl":
 			this.state.InFontTable = true;
@@ -300,7 +300,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			{
 				// The font being defined is also the current font of its entry, as the writer
 				// reads it back after each keyword.
-				this.definingFont = this.c((short)value);
+				this.definingFont = this.GetFontIndex((short)value);
 				this.state.Font = (short)this.definingFont;
 			}
 			else
@@ -335,7 +335,7 @@ internal class DocumentContext : RtfReader, IDisposable
 			if (this.definingFont >= 0)
 			{
 				FontDef def = this.fonts[this.definingFont];
-				def.Family = (byte)Array.IndexOf(Families, KeywordName(run.i()));
+				def.Family = (byte)Array.IndexOf(Families, KeywordName(run.GetKeyword()));
 				this.fonts[this.definingFont] = def;
 			}
 			break;
@@ -403,13 +403,13 @@ internal class DocumentContext : RtfReader, IDisposable
 
 	private static string KeywordName(short id)
 	{
-		return System.Text.Encoding.ASCII.GetString(KeywordTable.it[id].f);
+		return System.Text.Encoding.ASCII.GetString(KeywordTable.Entries[id].Word);
 	}
 
 	/// <summary>
 	/// Index of an RTF font number in the font list, adding it when it is new.
 	/// </summary>
-	public short c(short number)
+	public short GetFontIndex(short number)
 	{
 		short index = this.Find(number);
 		if (index < 0)
@@ -487,37 +487,37 @@ internal class DocumentContext : RtfReader, IDisposable
 		}
 	}
 
-	public short s()
+	public short GetFont()
 	{
 		return this.state.Font;
 	}
 
-	public short q()
+	public short GetFontSize()
 	{
 		return this.state.Size;
 	}
 
-	public short t()
+	public short GetLanguage()
 	{
 		return this.state.Language;
 	}
 
-	public bool o()
+	public bool IsHidden()
 	{
 		return this.state.Hidden;
 	}
 
-	public bool n()
+	public bool IsStrike()
 	{
 		return this.state.Strike;
 	}
 
-	public bool r()
+	public bool IsBold()
 	{
 		return this.state.Bold;
 	}
 
-	public bool h()
+	public bool IsItalic()
 	{
 		return this.state.Italic;
 	}

@@ -29,10 +29,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     private WrappingTextWriter emitter;
     private bool linksEnabled = true;
     private bool imagesEnabled = true;
-    private EncoderFactory source;
+    private HtmlTokenSource source;
     private Buffer2 scratch;
     private CodePageInfo codePage;
-    private Document current;
+    private HtmlToken current;
     private bool plainSpaces;
     private OutputBuffer linkBuffer;
     private Buffer2 urlBuffer;
@@ -41,10 +41,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// A nested writer leaves the emitter and connection alone, which is why Release, HasMore and
     /// Dispose skip the emitter when nested.
     /// </summary>
-    public MarkupWriter(EncoderFactory source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
+    public MarkupWriter(HtmlTokenSource source, WrappingTextWriter emitter, OutputSinkBase connection, bool nested, bool preformatted, bool plainSpaces, System.IO.Stream stream, bool extraFlag, int extraValue)
     {
         // Editable sources take the simpler text path that writes every line break as one space.
-        this.IsEditable = (source is EditableDocument);
+        this.IsEditable = (source is HtmlNormalizer);
         this.plainSpaces = plainSpaces;
         this.nested = nested;
         this.emitter = emitter;
@@ -70,7 +70,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// </summary>
     private void CloseLink()
     {
-        if (this.linkBuffer.d())
+        if (this.linkBuffer.IsWholeUrl())
         {
             this.emitter.ResetPendingText();
         }
@@ -83,7 +83,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             this.emitter.WriteTag();
         }
         this.linkOpen = false;
-        this.linkBuffer.c();
+        this.linkBuffer.Reset();
     }
     /// <summary>
     /// Unlike EndBlock, this always writes a newline and cancels any blank line that was asked for.
@@ -127,37 +127,37 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         return this.finished;
     }
-    private static Parser.ParseNode GetNode(TagKind kind)
+    private static HtmlElements.ParseNode GetNode(TagKind kind)
     {
         if (kind != 0)
         {
-            return Parser.aaa[(byte)kind];
+            return HtmlElements.Nodes[(byte)kind];
         }
         return null;
     }
     /// <summary>
-    /// The source's concrete type decides where the text goes: EditableDocument when IsEditable,
-    /// otherwise RtfStreamWriter. The writer is reset afterwards.
+    /// The source's concrete type decides where the text goes: HtmlNormalizer when IsEditable,
+    /// otherwise HtmlTokenizer. The writer is reset afterwards.
     /// </summary>
     public void WriteText(string text, bool flag)
     {
         if (this.IsEditable)
         {
-            ((EditableDocument)this.source).a(text, flag);
+            ((HtmlNormalizer)this.source).Restart(text, flag);
         }
         else
         {
-            ((RtfStreamWriter)this.source).b(text, flag);
+            ((HtmlTokenizer)this.source).Restart(text, flag);
         }
         ((IAutoFlushable)this).HasMore();
     }
-    private void LeaveMode(Parser.ReadMode mode)
+    private void LeaveMode(HtmlElements.ReadMode mode)
     {
         // Leaving a mode clears LastChar, so no word is joined across the mode boundary.
         this.spacing.LastChar = '\0';
         if (this.spacing.SpacePending)
         {
-            if (mode == Parser.ReadMode.c)
+            if (mode == HtmlElements.ReadMode.c)
             {
                 if (!this.lineOpen)
                 {
@@ -168,21 +168,21 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             }
             // Under ReadMode.c the pending space is written at once and further spaces are
             // suppressed; under ReadMode.b it stays pending; under any other mode it is dropped.
-            this.spacing.SpacePending = (mode == Parser.ReadMode.b);
+            this.spacing.SpacePending = (mode == HtmlElements.ReadMode.b);
         }
     }
-    private void BreakBeforeStart(Parser.ParseNode node)
+    private void BreakBeforeStart(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.LeaveMode(node.h.c());
+            this.LeaveMode(node.Breaks.c());
         }
     }
-    private void BreakBeforeEnd(Parser.ParseNode node)
+    private void BreakBeforeEnd(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.LeaveMode(node.h.b());
+            this.LeaveMode(node.Breaks.b());
         }
     }
     bool IAutoFlushable.IsOpen()
@@ -221,7 +221,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.linkOpen = false;
         if (this.linkBuffer != null)
         {
-            this.linkBuffer.c();
+            this.linkBuffer.Reset();
         }
         this.listDepth = 0;
         this.listItemNumber = 0;
@@ -274,7 +274,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             // The pending space is dropped only when the two words are joined by a single line
             // break and CharClass.b accepts that pair of characters; after any other gap the space
             // is always written.
-            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.b(this.spacing.LastChar, token.CurrentChar()))
+            if ((this.spacing.LastChar == '\0') || !this.spacing.JoinedByBreak || !CharClass.JoinsWithoutSpace(this.spacing.LastChar, token.CurrentChar()))
             {
                 this.emitter.EnsureLineFits(1);
             }
@@ -317,26 +317,26 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     }
     private void WriteCollapsedText()
     {
-        ParseSource.je reader = this.current.ae();
-        reader.a(true);
-        while (reader.h())
+        ParseSource.RunReader reader = this.current.GetRunReader();
+        reader.MoveNext(true);
+        while (reader.IsOnRun())
         {
-            ElementToken token = reader.d();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 int breaks = 0;
                 do
                 {
-                    ElementToken lineBreak = reader.d();
+                    ElementToken lineBreak = reader.Current();
                     // A line-break token counts 1 when its kind is EncodingKind.f and 2 otherwise,
                     // so only a lone single break adds up to exactly 1.
                     breaks += (lineBreak.Flags() == EncodingKind.f) ? 1 : 2;
-                    if (!reader.a(true))
+                    if (!reader.MoveNext(true))
                     {
                         break;
                     }
                 }
-                while ((uint)reader.d().h() <= 0x20000000u);
+                while ((uint)reader.Current().Flags() <= 0x20000000u);
                 // Breaks between words become one pending space, never a newline; breaks == 1 lets
                 // the next word join the last one without a space where CharClass allows it.
                 this.MarkLineBreak(breaks == 1);
@@ -344,12 +344,12 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             else if (token.Flags() != EncodingKind.e)
             {
                 this.WriteToken(token);
-                reader.a(true);
+                reader.MoveNext(true);
             }
             else
             {
                 this.WriteSpaces(token.GetIntValue());
-                reader.a(true);
+                reader.MoveNext(true);
             }
         }
     }
@@ -361,9 +361,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         }
         this.emitter.WriteString(text, this.codePage);
     }
-    private void HandleEndTag(Parser.ParseNode node)
+    private void HandleEndTag(HtmlElements.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 if (this.linkOpen)
@@ -437,7 +437,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             default:
-                if (node.aab)
+                if (node.IsBlock)
                 {
                     this.EndBlock(false);
                 }
@@ -483,10 +483,10 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 }
                 // Link text is copied into linkBuffer while the link is open, which lets CloseLink
                 // see whether the link had any content.
-                if (this.linkOpen && this.linkBuffer.b())
+                if (this.linkOpen && this.linkBuffer.IsMatching())
                 {
-                    ParseSource.f text = this.current.aa();
-                    text.a((ITextSink)this.linkBuffer);
+                    ParseSource.TokenText text = this.current.GetText();
+                    text.WriteTo((ITextSink)this.linkBuffer);
                 }
                 if (this.preformatted)
                 {
@@ -505,26 +505,26 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             case ParserEvent.a:
                 if (this.emitter.GetWriterFlag())
                 {
-                    int pageNumber = this.current.y();
-                    this.emitter.SetEncoding(CodePageTable.a(pageNumber));
+                    int pageNumber = this.current.GetArgument();
+                    this.emitter.SetEncoding(CodePageTable.EncodingOf(pageNumber));
                 }
                 break;
 
             case ParserEvent.i:
                 {
                     // Tag kinds at or below 7 are skipped.
-                    if ((byte)this.current.m() <= 7)
+                    if ((byte)this.current.GetTagKind() <= 7)
                     {
                         break;
                     }
-                    Parser.ParseNode node = GetNode(this.current.m());
+                    HtmlElements.ParseNode node = GetNode(this.current.GetTagKind());
                     // Editable sources get the tag handling only; the break-before logic and the
                     // start and end text are used only for non-editable output.
                     if (!this.IsEditable)
                     {
-                        if (this.current.p())
+                        if (this.current.IsEndTag())
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.BreakBeforeEnd(node);
                                 this.HandleEndTag(node);
@@ -533,7 +533,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         }
                         else
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.BreakBeforeStart(node);
                                 this.HandleStartTag(node);
@@ -544,16 +544,16 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     else
                     {
-                        if (this.current.p())
+                        if (this.current.IsEndTag())
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.HandleEndTag(node);
                             }
                         }
                         else
                         {
-                            if (this.current.j())
+                            if (this.current.HasName())
                             {
                                 this.HandleStartTag(node);
                             }
@@ -570,11 +570,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.jf lines = this.current.ab();
-        ParseSource.jf reader = lines.d();
-        while (reader.e())
+        ParseSource.RunWalker lines = this.current.GetRunWalker();
+        ParseSource.RunWalker reader = lines.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 EncodingKind kind = token.Flags();
@@ -620,20 +620,20 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
     /// Reads a length attribute as a number. A value held inline is used directly; otherwise up to
     /// 4096 characters are copied into scratch first.
     /// </summary>
-    private Operand ReadLength(cx attribute)
+    private Operand ReadLength(AttributeCursor attribute)
     {
-        Document.c value = attribute.ReaderView();
-        if (value.e())
+        HtmlToken.AttributeValue value = attribute.ReaderView();
+        if (value.IsSingleSegment())
         {
-            return c1.a(attribute.ReaderView().f(), c1.kz.g);
+            return HtmlValues.ParseNumber(attribute.ReaderView().AsSegment(), HtmlValues.NumberKind.g);
         }
-        this.scratch.g();
-        this.scratch.a(attribute, 4096);
-        return c1.a(this.scratch.d(), c1.kz.g);
+        this.scratch.Clear();
+        this.scratch.AppendFromSource(attribute, 4096);
+        return HtmlValues.ParseNumber(this.scratch.GetSegment(), HtmlValues.NumberKind.g);
     }
-    private void HandleElementAttributes(Parser.ParseNode node)
+    private void HandleElementAttributes(HtmlElements.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 {
@@ -641,30 +641,30 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
-                    while (attributes.b())
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.cg)
                         {
                             // The URL is copied only from the first matching attribute, at most
                             // 4096 characters.
-                            this.urlBuffer.a(attribute, 4096);
+                            this.urlBuffer.AppendFromSource(attribute, 4096);
                             break;
                         }
                     }
                     // Attributes may arrive across several events; the link is opened only when
                     // x() reports the element's attributes are complete.
-                    if (!this.current.x())
+                    if (!this.current.HasTagEnd())
                     {
                         return;
                     }
-                    CharSegment href = this.urlBuffer.d();
+                    CharSegment href = this.urlBuffer.GetSegment();
                     href.TrimEnd();
                     // Empty targets and those starting with '#', '?' or ';' open no link, so their
                     // text is written plain.
-                    if (href.Length() != 0 && href.a(0) != '#' && href.a(0) != '?' && href.a(0) != ';')
+                    if (href.Length() != 0 && href.CharAt(0) != '#' && href.CharAt(0) != '?' && href.CharAt(0) != ';')
                     {
                         if (!this.lineOpen)
                         {
@@ -682,33 +682,33 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         {
                             this.linkBuffer = new OutputBuffer();
                         }
-                        this.linkBuffer.a(url);
+                        this.linkBuffer.Start(url);
                     }
                     // The URL buffer is cleared even when no link was opened, so one element's
                     // value never carries into the next.
-                    this.urlBuffer.g();
+                    this.urlBuffer.Clear();
                     return;
                 }
 
             case TagKind.aq:
                 {
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
-                    while (attributes.b())
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.bt)
                         {
-                            this.scratch.g();
-                            this.scratch.a(attribute, 4096);
-                            ao detector = default(ao);
+                            this.scratch.Clear();
+                            this.scratch.AppendFromSource(attribute, 4096);
+                            SymbolFontDetector detector = default(SymbolFontDetector);
                             int index = 0;
                             // Characters are fed to the detector until it reports it is done or
                             // the attribute text runs out; its result then sets the code page for
                             // the text that follows.
-                            while (index < this.scratch.a() && !detector.b())
+                            while (index < this.scratch.GetLength() && !detector.b())
                             {
-                                detector.a(this.scratch.b()[index]);
+                                detector.a(this.scratch.GetBuffer()[index]);
                                 index++;
                             }
                             this.codePage = detector.a();
@@ -725,19 +725,19 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     {
                         return;
                     }
-                    Document.d element = this.current.o();
-                    Document.d attributes = element.g();
-                    while (attributes.b())
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
+                    HtmlToken.AttributeList attributes = element.Rewind();
+                    while (attributes.MoveNext())
                     {
-                        cx attribute = attributes.ady();
+                        AttributeCursor attribute = attributes.Current();
                         if (attribute.Token() == FrameTag.ep)
                         {
-                            this.urlBuffer.a(attribute, 4096);
+                            this.urlBuffer.AppendFromSource(attribute, 4096);
                         }
                         else if (attribute.Token() == FrameTag.ce)
                         {
                             Operand height = this.ReadLength(attribute);
-                            if (height.az())
+                            if (height.IsAnyLength())
                             {
                                 this.imageHeight = height.ToPixels();
                                 // A value that reads as 0 becomes 1, so 0 is kept free to mean no
@@ -752,7 +752,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         else if (attribute.Token() == FrameTag.fq)
                         {
                             Operand width = this.ReadLength(attribute);
-                            if (width.az())
+                            if (width.IsAnyLength())
                             {
                                 this.imageWidth = width.ToPixels();
                                 if (this.imageWidth == 0)
@@ -764,11 +764,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                     }
                     // As with links, the image is written only after the last attribute event,
                     // with whatever sizes were read so far.
-                    if (!this.current.x())
+                    if (!this.current.HasTagEnd())
                     {
                         return;
                     }
-                    CharSegment src = this.urlBuffer.d();
+                    CharSegment src = this.urlBuffer.GetSegment();
                     src.TrimEnd();
                     if (src.Length() != 0)
                     {
@@ -783,7 +783,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         }
                         this.emitter.WriteReference(url, (string)null, this.imageWidth, this.imageHeight);
                     }
-                    this.urlBuffer.g();
+                    this.urlBuffer.Clear();
                     this.imageHeight = 0;
                     this.imageWidth = 0;
                     return;
@@ -791,18 +791,18 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
 
             case TagKind.bt:
                 {
-                    Document.d element = this.current.o();
+                    HtmlToken.AttributeList element = this.current.GetAttributes();
                     // Only a paragraph carrying the attribute tested here is checked; if its value
                     // matches "msonormal", the blank lines before and after that paragraph are
                     // dropped.
-                    if (!element.a((FrameTag)24))
+                    if (!element.Find((FrameTag)24))
                     {
                         return;
                     }
-                    Document.d styled = this.current.o();
-                    cx style = styled.ady();
-                    Document.c value = style.ReaderView();
-                    if (value.a("msonormal"))
+                    HtmlToken.AttributeList styled = this.current.GetAttributes();
+                    AttributeCursor style = styled.Current();
+                    HtmlToken.AttributeValue value = style.ReaderView();
+                    if (value.MatchesFolded("msonormal"))
                     {
                         this.blankLinePending = false;
                         this.spaceAfterParagraph = false;
@@ -817,11 +817,11 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         {
             this.OpenLine();
         }
-        ParseSource.jf lines = this.current.ab();
-        ParseSource.jf reader = lines.d();
-        while (reader.e())
+        ParseSource.RunWalker lines = this.current.GetRunWalker();
+        ParseSource.RunWalker reader = lines.Rewind();
+        while (reader.MoveNext())
         {
-            ElementToken token = reader.c();
+            ElementToken token = reader.Current();
             if (token.IsSmall())
             {
                 this.emitter.EnsureLineFits(1);
@@ -847,9 +847,9 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
             }
         }
     }
-    private void HandleStartTag(Parser.ParseNode node)
+    private void HandleStartTag(HtmlElements.ParseNode node)
     {
-        switch (node.t)
+        switch (node.Tag)
         {
             case TagKind.i:
                 if (this.linkOpen)
@@ -901,7 +901,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                         this.listItemNumber = 1;
                         // Numbering and the ordered flag are set only at the first level; inner
                         // lists reuse the outer list's ordered flag.
-                        this.orderedList = this.current.m() == TagKind.bq;
+                        this.orderedList = this.current.GetTagKind() == TagKind.bq;
                     }
                 }
                 this.spaceAfterParagraph = false;
@@ -971,7 +971,7 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
                 break;
 
             default:
-                if (node.aab)
+                if (node.IsBlock)
                 {
                     this.EndBlock(false);
                 }
@@ -980,37 +980,37 @@ internal class MarkupWriter : ParserBase, IAutoFlushable, IDisposable
         this.listItemStarted = false;
         // listItemStarted lasts only until the next tag, so only a paragraph that comes right
         // after the marker is affected.
-        if (node.t == TagKind.bd)
+        if (node.Tag == TagKind.bd)
         {
             this.listItemStarted = true;
         }
     }
-    private void EnterMode(Parser.ReadMode mode)
+    private void EnterMode(HtmlElements.ReadMode mode)
     {
         // ReadMode.a drops a pending space and suppresses new ones; ReadMode.c lets spaces be
         // queued again.
-        if (mode == Parser.ReadMode.a)
+        if (mode == HtmlElements.ReadMode.a)
         {
             this.spacing.SpacePending = false;
             this.spacing.SpaceSuppressed = true;
         }
-        else if (mode == Parser.ReadMode.c)
+        else if (mode == HtmlElements.ReadMode.c)
         {
             this.spacing.SpaceSuppressed = false;
         }
     }
-    private void WriteStartText(Parser.ParseNode node)
+    private void WriteStartText(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.EnterMode(node.h.d());
+            this.EnterMode(node.Breaks.d());
         }
     }
-    private void WriteEndText(Parser.ParseNode node)
+    private void WriteEndText(HtmlElements.ParseNode node)
     {
         if (!this.preformatted)
         {
-            this.EnterMode(node.h.a());
+            this.EnterMode(node.Breaks.a());
         }
     }
     /// <summary>

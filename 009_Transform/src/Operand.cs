@@ -3,14 +3,14 @@ using Valrozo.Documents.Transform;
 
 /// <summary>
 /// One property value of the format tree: a kind and an integer. Lengths are held in twips, colours
-/// as a PackedColor, strings and lists as the index of their entry in the store (dx).
+/// as a PackedColor, strings and lists as the index of their entry in the store (FormatTreeStore).
 /// </summary>
 internal struct Operand
 {
 	/// <summary>
 	/// The value of an unset property.
 	/// </summary>
-	internal static readonly Operand yp = default(Operand);
+	internal static readonly Operand Unset = default(Operand);
 
 	private ValueKind kind;
 
@@ -204,13 +204,4 @@ internal struct Operand
 		}
 		return size;
 	}
-
-	// The letters the 009 callers use.
-	public bool ad() { return this.IsBool(); }
-
-	public bool aw() { return this.GetBool(); }
-
-	public bool k() { return this.IsEmpty(); }
-
-	public bool az() { return this.IsAnyLength(); }
 }

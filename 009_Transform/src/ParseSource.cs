@@ -2,8 +2,8 @@ using System;
 using System.Text;
 
 /// <summary>
-/// Base of the tokens the HTML and CSS tokenizers build: the characters they read (sm) and the runs
-/// that describe them (so). A run is normal text, a character written as a reference, markup, or
+/// Base of the tokens the HTML and CSS tokenizers build: the characters they read (Chars) and the runs
+/// that describe them (Runs). A run is normal text, a character written as a reference, markup, or
 /// characters to skip; a fragment is a range of runs (BufferPosition), a position is a run and an
 /// offset in it (Cursor).
 /// </summary>
@@ -12,49 +12,44 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The characters the token was read from.
 	/// </summary>
-	internal char[] sm;
+	internal char[] Chars;
 
-	internal SavedToken[] so;
+	internal SavedToken[] Runs;
 
 	/// <summary>
 	/// The whole token.
 	/// </summary>
-	internal BufferPosition i;
+	internal BufferPosition TokenRange;
 
 	/// <summary>
 	/// The run being read.
 	/// </summary>
-	internal Cursor j;
+	internal Cursor ReadCursor;
 
 	/// <summary>
 	/// The kind of token.
 	/// </summary>
-	internal NodeBase ss;
+	internal NodeBase NodeKind;
 
 	/// <summary>
 	/// The token's argument.
 	/// </summary>
-	internal int sl;
+	internal int Argument;
 
 	/// <summary>
 	/// Empties the token.
 	/// </summary>
-	internal void b()
+	internal void Clear()
 	{
-		this.ss = (NodeBase)0;
-		this.sl = 0;
-		this.i.a(0, this.i.c);
-		this.j.a(this.i);
+		this.NodeKind = (NodeBase)0;
+		this.Argument = 0;
+		this.TokenRange.Start(0, this.TokenRange.HeadOffset);
+		this.ReadCursor.MoveToStart(this.TokenRange);
 	}
 
-	internal NodeBase a()
+	internal NodeBase GetNodeKind()
 	{
-		return this.ss;
-	}
-
-	internal bool a(int position, string text, int start)
-	{
-		return this.MatchText(position, text, start);
+		return this.NodeKind;
 	}
 
 	/// <summary>
@@ -64,7 +59,7 @@ internal abstract class ParseSource
 	{
 		for (int k = start; k < text.Length; k++)
 		{
-			if (CharClass.b(this.sm[position++]) != text[k])
+			if (CharClass.Fold(this.Chars[position++]) != text[k])
 			{
 				return false;
 			}
@@ -87,12 +82,12 @@ internal abstract class ParseSource
 
 	internal static char GetFirstChar(int codePoint)
 	{
-		return (codePoint > 0xffff) ? CharClass.c(codePoint) : (char)codePoint;
+		return (codePoint > 0xffff) ? CharClass.HighSurrogate(codePoint) : (char)codePoint;
 	}
 
 	internal static char GetSecondChar(int codePoint)
 	{
-		return (codePoint > 0xffff) ? CharClass.a(codePoint) : (char)codePoint;
+		return (codePoint > 0xffff) ? CharClass.LowSurrogate(codePoint) : (char)codePoint;
 	}
 
 	/// <summary>
@@ -114,12 +109,12 @@ internal abstract class ParseSource
 	/// </summary>
 	internal int TextLength(int run)
 	{
-		switch (this.so[run].e())
+		switch (this.Runs[run].GetOrigin())
 		{
 		case Origin.d:
-			return this.so[run].a();
+			return this.Runs[run].GetLength();
 		case Origin.b:
-			return GetCharCount(this.so[run].d());
+			return GetCharCount(this.Runs[run].GetValue());
 		default:
 			return 0;
 		}
@@ -128,10 +123,10 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Length of the text of a fragment.
 	/// </summary>
-	internal int e(ref BufferPosition fragment)
+	internal int FragmentLength(ref BufferPosition fragment)
 	{
 		int length = 0;
-		for (int run = fragment.st; run < fragment.su; run++)
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
 			length += this.TextLength(run);
 		}
@@ -141,20 +136,20 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Reads text of a fragment from position on; returns how many characters were read.
 	/// </summary>
-	internal int a(ref BufferPosition fragment, ref Cursor position, char[] buffer, int offset, int count)
+	internal int ReadFragment(ref BufferPosition fragment, ref Cursor position, char[] buffer, int offset, int count)
 	{
 		int start = offset;
-		while (count != 0 && position.d < fragment.su)
+		while (count != 0 && position.RunIndex < fragment.EndRun)
 		{
-			int read = this.h(ref position, buffer, offset, count);
+			int read = this.ReadRun(ref position, buffer, offset, count);
 			offset += read;
 			count -= read;
-			position.g += read;
-			if (position.g >= this.TextLength(position.d))
+			position.ReadCount += read;
+			if (position.ReadCount >= this.TextLength(position.RunIndex))
 			{
-				position.b += this.so[position.d].a();
-				position.d++;
-				position.g = 0;
+				position.RunStart += this.Runs[position.RunIndex].GetLength();
+				position.RunIndex++;
+				position.ReadCount = 0;
 			}
 		}
 		return offset - start;
@@ -163,23 +158,23 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Reads text of the run at position, after the characters already read from it.
 	/// </summary>
-	internal int h(ref Cursor position, char[] buffer, int offset, int count)
+	internal int ReadRun(ref Cursor position, char[] buffer, int offset, int count)
 	{
-		int run = position.d;
-		switch (this.so[run].e())
+		int run = position.RunIndex;
+		switch (this.Runs[run].GetOrigin())
 		{
 		case Origin.d:
 		{
-			int length = Math.Min(count, this.so[run].a() - position.g);
+			int length = Math.Min(count, this.Runs[run].GetLength() - position.ReadCount);
 			if (length <= 0)
 			{
 				return 0;
 			}
-			Array.Copy(this.sm, position.b + position.g, buffer, offset, length);
+			Array.Copy(this.Chars, position.RunStart + position.ReadCount, buffer, offset, length);
 			return length;
 		}
 		case Origin.b:
-			return CopyValue(this.so[run].d(), position.g, buffer, offset, count);
+			return CopyValue(this.Runs[run].GetValue(), position.ReadCount, buffer, offset, count);
 		default:
 			return 0;
 		}
@@ -188,17 +183,17 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Moves position to the next run of the token that holds text or markup; false at the end.
 	/// </summary>
-	internal bool ap(ref Cursor position)
+	internal bool NextRun(ref Cursor position)
 	{
-		while (position.d < this.i.su)
+		while (position.RunIndex < this.TokenRange.EndRun)
 		{
-			if (position.d >= 0 && position.g != int.MinValue)
+			if (position.RunIndex >= 0 && position.ReadCount != int.MinValue)
 			{
-				position.b += this.so[position.d].a();
+				position.RunStart += this.Runs[position.RunIndex].GetLength();
 			}
-			position.d++;
-			position.g = 0;
-			if (position.d < this.i.su && this.so[position.d].e() != Origin.a)
+			position.RunIndex++;
+			position.ReadCount = 0;
+			if (position.RunIndex < this.TokenRange.EndRun && this.Runs[position.RunIndex].GetOrigin() != Origin.a)
 			{
 				return true;
 			}
@@ -209,49 +204,44 @@ internal abstract class ParseSource
 	/// <summary>
 	/// Writes the text of a fragment into sink.
 	/// </summary>
-	internal void a(ref BufferPosition fragment, ITextSink sink)
+	internal void WriteFragment(ref BufferPosition fragment, ITextSink sink)
 	{
-		int offset = fragment.c;
-		for (int run = fragment.st; run < fragment.su; run++)
+		int offset = fragment.HeadOffset;
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			if (this.so[run].e() == Origin.d)
+			if (this.Runs[run].GetOrigin() == Origin.d)
 			{
-				sink.AppendChars(this.sm, offset, this.so[run].a());
+				sink.AppendChars(this.Chars, offset, this.Runs[run].GetLength());
 			}
-			else if (this.so[run].e() == Origin.b)
+			else if (this.Runs[run].GetOrigin() == Origin.b)
 			{
-				sink.Advance(this.so[run].d());
+				sink.Advance(this.Runs[run].GetValue());
 			}
-			offset += this.so[run].a();
+			offset += this.Runs[run].GetLength();
 		}
 	}
 
 	/// <summary>
 	/// The text of a fragment, up to limit characters.
 	/// </summary>
-	internal string a(ref BufferPosition fragment, int limit)
+	internal string GetFragmentText(ref BufferPosition fragment, int limit)
 	{
 		StringBuilder text = new StringBuilder();
 		char[] two = new char[2];
-		int offset = fragment.c;
-		for (int run = fragment.st; run < fragment.su && text.Length < limit; run++)
+		int offset = fragment.HeadOffset;
+		for (int run = fragment.HeadRun; run < fragment.EndRun && text.Length < limit; run++)
 		{
-			if (this.so[run].e() == Origin.d)
+			if (this.Runs[run].GetOrigin() == Origin.d)
 			{
-				text.Append(this.sm, offset, Math.Min(this.so[run].a(), limit - text.Length));
+				text.Append(this.Chars, offset, Math.Min(this.Runs[run].GetLength(), limit - text.Length));
 			}
-			else if (this.so[run].e() == Origin.b)
+			else if (this.Runs[run].GetOrigin() == Origin.b)
 			{
-				text.Append(two, 0, CopyValue(this.so[run].d(), 0, two, 0, 2));
+				text.Append(two, 0, CopyValue(this.Runs[run].GetValue(), 0, two, 0, 2));
 			}
-			offset += this.so[run].a();
+			offset += this.Runs[run].GetLength();
 		}
 		return text.ToString();
-	}
-
-	internal string an(ref BufferPosition fragment, int limit)
-	{
-		return this.a(ref fragment, limit);
 	}
 
 	/// <summary>
@@ -260,21 +250,21 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The fragment is one run of text in the buffer, readable as one segment.
 	/// </summary>
-	internal bool a(ref BufferPosition fragment)
+	internal bool IsSingleSegment(ref BufferPosition fragment)
 	{
-		return fragment.su == fragment.st + 1 && this.so[fragment.st].e() == Origin.d;
+		return fragment.EndRun == fragment.HeadRun + 1 && this.Runs[fragment.HeadRun].GetOrigin() == Origin.d;
 	}
 
-	internal bool a(ref BufferPosition fragment, string text)
+	internal bool MatchesFolded(ref BufferPosition fragment, string text)
 	{
-		string value = this.a(ref fragment, text.Length + 1);
+		string value = this.GetFragmentText(ref fragment, text.Length + 1);
 		if (value.Length != text.Length)
 		{
 			return false;
 		}
 		for (int k = 0; k < value.Length; k++)
 		{
-			if (CharClass.b(value[k]) != CharClass.b(text[k]))
+			if (CharClass.Fold(value[k]) != CharClass.Fold(text[k]))
 			{
 				return false;
 			}
@@ -285,19 +275,19 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of a fragment equals text exactly.
 	/// </summary>
-	internal bool b(ref BufferPosition fragment, string text)
+	internal bool MatchesExactly(ref BufferPosition fragment, string text)
 	{
-		return this.a(ref fragment, text.Length + 1) == text;
+		return this.GetFragmentText(ref fragment, text.Length + 1) == text;
 	}
 
 	/// <summary>
 	/// Drops the text of a fragment.
 	/// </summary>
-	internal void b(ref BufferPosition fragment)
+	internal void DropText(ref BufferPosition fragment)
 	{
-		for (int run = fragment.st; run < fragment.su; run++)
+		for (int run = fragment.HeadRun; run < fragment.EndRun; run++)
 		{
-			this.so[run].a(Origin.a, EncodingKind.j, 0u, this.so[run].a(), 0);
+			this.Runs[run].Set(Origin.a, EncodingKind.j, 0u, this.Runs[run].GetLength(), 0);
 		}
 	}
 
@@ -312,64 +302,64 @@ internal abstract class ParseSource
 	/// <summary>
 	/// The text of the token.
 	/// </summary>
-	internal struct f
+	internal struct TokenText
 	{
 		private ParseSource token;
 
-		internal f(ParseSource token)
+		internal TokenText(ParseSource token)
 		{
 			this.token = token;
 		}
 
-		public void a(ITextSink sink)
+		public void WriteTo(ITextSink sink)
 		{
-			this.token.a(ref this.token.i, sink);
+			this.token.WriteFragment(ref this.token.TokenRange, sink);
 		}
 	}
 
 	/// <summary>
 	/// The runs of the token, one at a time, with a step over white space.
 	/// </summary>
-	internal struct je
+	internal struct RunReader
 	{
 		private ParseSource token;
 
-		internal je(ParseSource token)
+		internal RunReader(ParseSource token)
 		{
 			this.token = token;
-			token.j.a(token.i);
-			token.j.d--;
-			token.j.g = int.MinValue;
+			token.ReadCursor.MoveToStart(token.TokenRange);
+			token.ReadCursor.RunIndex--;
+			token.ReadCursor.ReadCount = int.MinValue;
 		}
 
 		/// <summary>
 		/// The enumerator stands on a run of the token.
 		/// </summary>
-		public bool h()
+		public bool IsOnRun()
 		{
-			return this.token.j.d >= this.token.i.st && this.token.j.d < this.token.i.su;
+			return this.token.ReadCursor.RunIndex >= this.token.TokenRange.HeadRun && this.token.ReadCursor.RunIndex < this.token.TokenRange.EndRun;
 		}
 
 		/// <summary>
 		/// Steps to the next run; with skipInvalid, past the runs that are no part of the text (the
 		/// gaps). False at the end.
 		/// </summary>
-		public bool a(bool skipInvalid)
+		public bool MoveNext(bool skipInvalid)
 		{
-			ref Cursor position = ref this.token.j;
-			while (position.d < this.token.i.su)
+			ref Cursor position = ref this.token.ReadCursor;
+			while (position.RunIndex < this.token.TokenRange.EndRun)
 			{
-				if (position.d >= this.token.i.st && position.g != int.MinValue)
+				if (position.RunIndex >= this.token.TokenRange.HeadRun && position.ReadCount != int.MinValue)
 				{
-					position.b += this.token.so[position.d].a();
+					position.RunStart += this.token.Runs[position.RunIndex].GetLength();
 				}
-				position.d++;
-				position.g = 0;
-				if (position.d >= this.token.i.su)
+				position.RunIndex++;
+				position.ReadCount = 0;
+				if (position.RunIndex >= this.token.TokenRange.EndRun)
 				{
 					break;
 				}
-				if (!skipInvalid || this.token.so[position.d].e() != Origin.a)
+				if (!skipInvalid || this.token.Runs[position.RunIndex].GetOrigin() != Origin.a)
 				{
 					return true;
 				}
@@ -377,7 +367,7 @@ internal abstract class ParseSource
 			return false;
 		}
 
-		public ElementToken d()
+		public ElementToken Current()
 		{
 			return new ElementToken(this.token);
 		}
@@ -392,9 +382,9 @@ internal abstract class ParseSource
 			this.source = source;
 		}
 
-		public int e(char[] buffer, int offset, int count)
+		public int Read(char[] buffer, int offset, int count)
 		{
-			return this.source.a(ref this.source.i, ref this.source.j, buffer, offset, count);
+			return this.source.ReadFragment(ref this.source.TokenRange, ref this.source.ReadCursor, buffer, offset, count);
 		}
 	}
 
@@ -413,7 +403,7 @@ internal abstract class ParseSource
 
 		private int value;
 
-		public void a(Origin kind, EncodingKind type, uint flags, int length, int value)
+		public void Set(Origin kind, EncodingKind type, uint flags, int length, int value)
 		{
 			this.kind = kind;
 			this.type = type;
@@ -422,143 +412,136 @@ internal abstract class ParseSource
 			this.value = value;
 		}
 
-		public int a()
+		public int GetLength()
 		{
 			return this.length;
 		}
 
-		public EncodingKind b()
+		public EncodingKind GetEncodingKind()
 		{
 			return this.type;
 		}
 
-		public uint c()
+		public uint GetFlags()
 		{
 			return this.flags;
 		}
 
-		public int d()
+		public int GetValue()
 		{
 			return this.value;
 		}
 
-		public Origin e()
+		public Origin GetOrigin()
 		{
 			return this.kind;
 		}
 	}
 
 	/// <summary>
-	/// A range of runs: head run st, end run su, and c the offset in the buffer of the head run.
+	/// A range of runs: HeadRun, EndRun, and HeadOffset, the offset in the buffer of the head run.
 	/// </summary>
 	internal struct BufferPosition
 	{
-		public int st;
+		public int HeadRun;
 
-		public int su;
+		public int EndRun;
 
-		public int c;
+		public int HeadOffset;
 
-		public void a(int run, int offset)
+		public void Start(int run, int offset)
 		{
-			this.st = this.su = run;
-			this.c = offset;
+			this.HeadRun = this.EndRun = run;
+			this.HeadOffset = offset;
 		}
 
 		/// <summary>
 		/// Takes the value of another fragment.
 		/// </summary>
-		public void a(BufferPosition other)
+		public void CopyFrom(BufferPosition other)
 		{
-			this.st = other.st;
-			this.su = other.su;
-			this.c = other.c;
+			this.HeadRun = other.HeadRun;
+			this.EndRun = other.EndRun;
+			this.HeadOffset = other.HeadOffset;
 		}
 
-		public void b()
+		public void Clear()
 		{
-			this.su = this.st;
+			this.EndRun = this.HeadRun;
 		}
 
 		public bool IsEmpty()
 		{
-			return this.su == this.st;
-		}
-
-		/// <summary>
-		/// The fragment is empty (009 letter).
-		/// </summary>
-		public bool a()
-		{
-			return this.IsEmpty();
+			return this.EndRun == this.HeadRun;
 		}
 	}
 
 	/// <summary>
-	/// A place in the runs: run d, whose characters start at b in the buffer, g of them read.
+	/// A place in the runs: run RunIndex, whose characters start at RunStart in the buffer, ReadCount
+	/// of them read.
 	/// </summary>
 	internal struct Cursor
 	{
-		public int d;
+		public int RunIndex;
 
-		public int b;
+		public int RunStart;
 
-		public int g;
+		public int ReadCount;
 
 		/// <summary>
 		/// Goes to the start of a fragment, before its first run.
 		/// </summary>
-		public void a(BufferPosition fragment)
+		public void MoveToStart(BufferPosition fragment)
 		{
-			this.d = fragment.st;
-			this.b = fragment.c;
-			this.g = 0;
+			this.RunIndex = fragment.HeadRun;
+			this.RunStart = fragment.HeadOffset;
+			this.ReadCount = 0;
 		}
 	}
 
 	/// <summary>
 	/// Walks the runs of a token's text.
 	/// </summary>
-	internal struct jf
+	internal struct RunWalker
 	{
 		private ParseSource source;
 
 		private bool started;
 
-		internal jf(ParseSource source)
+		internal RunWalker(ParseSource source)
 		{
 			this.source = source;
 			this.started = false;
 		}
 
-		public jf d()
+		public RunWalker Rewind()
 		{
-			this.source.j.a(this.source.i);
-			this.source.j.d--;
-			this.source.j.g = int.MinValue;
+			this.source.ReadCursor.MoveToStart(this.source.TokenRange);
+			this.source.ReadCursor.RunIndex--;
+			this.source.ReadCursor.ReadCount = int.MinValue;
 			this.started = false;
 			return this;
 		}
 
-		public bool e()
+		public bool MoveNext()
 		{
 			if (!this.started)
 			{
 				this.started = true;
-				ref Cursor position = ref this.source.j;
-				position.d++;
-				position.g = 0;
-				while (position.d < this.source.i.su && this.source.so[position.d].e() == Origin.a)
+				ref Cursor position = ref this.source.ReadCursor;
+				position.RunIndex++;
+				position.ReadCount = 0;
+				while (position.RunIndex < this.source.TokenRange.EndRun && this.source.Runs[position.RunIndex].GetOrigin() == Origin.a)
 				{
-					position.b += this.source.so[position.d].a();
-					position.d++;
+					position.RunStart += this.source.Runs[position.RunIndex].GetLength();
+					position.RunIndex++;
 				}
-				return position.d < this.source.i.su;
+				return position.RunIndex < this.source.TokenRange.EndRun;
 			}
-			return this.source.ap(ref this.source.j);
+			return this.source.NextRun(ref this.source.ReadCursor);
 		}
 
-		public ElementToken c()
+		public ElementToken Current()
 		{
 			return new ElementToken(this.source);
 		}

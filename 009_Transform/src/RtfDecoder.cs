@@ -25,14 +25,14 @@ internal class RtfDecoder
     private DecoderSlot[] decoderSlots;
     private int slotIndex;
     private int baseOffset;
-    private IOutputSink[] runs;
+    private RtfRun[] runs;
     private int endRunIndex;
     private bool flushing;
     private int codePage;
     private CodePageInfo codePageInfo;
     private List<StringBuilder> pictureHex = new List<StringBuilder> ();
 
-    public RtfDecoder (byte[] bytes, IOutputSink[] buffers) {
+    public RtfDecoder (byte[] bytes, RtfRun[] buffers) {
         source = bytes;
         runs = buffers;
     }
@@ -74,21 +74,21 @@ internal class RtfDecoder
         // already waiting.
         if (byteBuffer.Length == byteCount)
             return false;
-        RtfTokenKind kind = runs [runIndex].d ();
+        RtfTokenKind kind = runs [runIndex].GetKind ();
         if (kind == RtfTokenKind.j) {
             // This copies only what is left of the run and fits in the buffer. runOffset records
             // the part taken, so the next call resumes mid-run.
-            int memSize = Math.Min (runs [runIndex].b () - runOffset, byteBuffer.Length - byteCount);
+            int memSize = Math.Min (runs [runIndex].GetLength () - runOffset, byteBuffer.Length - byteCount);
             System.Buffer.BlockCopy (source, dataStart + runOffset, byteBuffer, byteStart + byteCount, memSize);
             byteCount += memSize;
             runOffset += memSize;
         } else if (kind == RtfTokenKind.e) {
             // This run adds a single byte and is always reported as finished.
-            byteBuffer [byteStart + byteCount] = (byte) runs [runIndex].h ();
+            byteBuffer [byteStart + byteCount] = (byte) runs [runIndex].GetValue ();
             byteCount++;
             return true;
         } else if (kind == RtfTokenKind.l) {
-            int memSize = Math.Min (runs [runIndex].b () - runOffset, byteBuffer.Length - byteCount);
+            int memSize = Math.Min (runs [runIndex].GetLength () - runOffset, byteBuffer.Length - byteCount);
             // While flushing, the run's bytes are passed over without output. Otherwise each byte
             // becomes one space (32).
             if (!flushing) {
@@ -100,16 +100,16 @@ internal class RtfDecoder
             runOffset += memSize;
         }
         // True means the run is fully consumed and the caller should advance to the next one.
-        return runOffset == runs [runIndex].b ();
+        return runOffset == runs [runIndex].GetLength ();
     }
     private bool IsSkipRun () {
-        return runs [runIndex].e ();
+        return runs [runIndex].IsSkipped ();
     }
     private bool IsByteRun () {
-        return runs [runIndex].a ();
+        return runs [runIndex].IsCodePageText ();
     }
     private bool IsCharRun () {
-        return runs [runIndex].f ();
+        return runs [runIndex].IsUnicodeChar ();
     }
     private bool FillCharBuffer () {
         if (charBuffer == null)
@@ -175,7 +175,7 @@ internal class RtfDecoder
                     if (!IsSkipRun ()) {
                         if (!IsCharRun ())
                             break;
-                        int value = runs [runIndex].h ();
+                        int value = runs [runIndex].GetValue ();
                         // A value above 65535 takes two UTF-16 chars, so two free slots are
                         // required before either one is written.
                         if (outBufferLen < 2)
@@ -184,8 +184,8 @@ internal class RtfDecoder
                             charBuffer [outBufferIndex++] = (char) value;
                             outBufferLen--;
                         } else {
-                            charBuffer [outBufferIndex++] = CharClass.c (value);
-                            charBuffer [outBufferIndex++] = CharClass.a (value);
+                            charBuffer [outBufferIndex++] = CharClass.HighSurrogate (value);
+                            charBuffer [outBufferIndex++] = CharClass.LowSurrogate (value);
                             outBufferLen -= 2;
                         }
                     }
@@ -199,7 +199,7 @@ internal class RtfDecoder
             Decoder directDecoder = GetDecoder ();
             // This checks the run after the current one, wrapping to 0 past the last run.
             bool lastChunk = IsLastChunk ((runIndex + 1) % runs.Length);
-            directDecoder.Convert (source, dataStart + runOffset, runs [runIndex].b () - runOffset,
+            directDecoder.Convert (source, dataStart + runOffset, runs [runIndex].GetLength () - runOffset,
                 charBuffer, outBufferIndex, outBufferLen, lastChunk, out bytesUsed, out charsUsed, out completed);
             outBufferIndex += charsUsed;
             outBufferLen -= charsUsed;
@@ -240,7 +240,7 @@ internal class RtfDecoder
                 encodingKind = EncodingKind.c;
                 do
                     c = charBuffer [++l];
-                while (CharClass.a (CharClass.i (c)) && c != ' ');
+                while (CharClass.IsWhiteSpace (CharClass.GetClass (c)) && c != ' ');
                 break;
             case ' ':
                 encodingKind = EncodingKind.h;
@@ -263,7 +263,7 @@ internal class RtfDecoder
                 break;
             default:
                 encodingKind = EncodingKind.a;
-                while (CharClass.z (CharClass.i (charBuffer [++l]))) {
+                while (CharClass.IsControl (CharClass.GetClass (charBuffer [++l]))) {
                 }
                 break;
             }
@@ -275,7 +275,7 @@ internal class RtfDecoder
         charCount -= consumed;
         return true;
     }
-    private bool IsLastChunk (int bufferType) { return (bufferType == endRunIndex) ? true : runs [bufferType].d () == RtfTokenKind.k; }
+    private bool IsLastChunk (int bufferType) { return (bufferType == endRunIndex) ? true : runs [bufferType].GetKind () == RtfTokenKind.k; }
     /// <summary>
     /// A character that is not a hex digit throws rather than being skipped.
     /// </summary>
@@ -323,7 +323,7 @@ internal class RtfDecoder
             // Code page 42 is decoded with 28591.
             if (encoding == 42)
                 encoding = 28591;
-            decoder = CodePageTable.a (encoding).GetDecoder ();
+            decoder = CodePageTable.EncodingOf (encoding).GetDecoder ();
         }
         // reuse the oldest slot and keep its decoder for later.
         this.slotIndex = (this.slotIndex + 1) % this.decoderSlots.Length;
@@ -342,7 +342,7 @@ internal class RtfDecoder
         // dataStart adds up the sizes of finished runs, so it stays the offset of the current run
         // in source.
         if (runIndex >= 0)
-            dataStart += runs [runIndex].b ();
+            dataStart += runs [runIndex].GetLength ();
         runOffset = 0;
         ++this.runIndex;
     }
@@ -396,7 +396,7 @@ internal class RtfDecoder
                 case '\r':
                     do
                         c = charBuffer [++pos];
-                    while (CharClass.a (CharClass.i (c)) && c != ' ');
+                    while (CharClass.IsWhiteSpace (CharClass.GetClass (c)) && c != ' ');
                     // A run of tab, line-break or form-feed chars is reported as one unit,
                     // whatever its length.
                     write.EnsureLineFits (1);
@@ -429,7 +429,7 @@ internal class RtfDecoder
                 default:
                     do
                         c = charBuffer [++pos];
-                    while (CharClass.z (CharClass.i (c)));
+                    while (CharClass.IsControl (CharClass.GetClass (c)));
                     write.WriteChars (charBuffer, start, pos - start, codePageInfo);
                     break;
                 }
@@ -513,7 +513,7 @@ internal class RtfDecoder
     }
     public int GetFieldLimit () { return fieldLimit; }
     public int GetBaseOffset () { return baseOffset; }
-    internal IOutputSink[] GetRuns () { return runs; }
+    internal RtfRun[] GetRuns () { return runs; }
     public int GetCodePage () { return codePage; }
     public CodePageInfo GetConverter () { return codePageInfo; }
 
@@ -523,56 +523,56 @@ internal class RtfDecoder
     public CharReader CreateCharReader () { return new CharReader (this); }
 
     internal struct CursorState {
-        private RtfDecoder o;
-        internal CursorState (RtfDecoder reader) { this.o = reader; }
-        public int GetEndRunIndex () { return this.o.endRunIndex; }
-        public global::ChunkCursor CreateSnapshot () { return new global::ChunkCursor (this.o); }
+        private RtfDecoder decoder;
+        internal CursorState (RtfDecoder reader) { this.decoder = reader; }
+        public int GetEndRunIndex () { return this.decoder.endRunIndex; }
+        public global::ChunkCursor CreateSnapshot () { return new global::ChunkCursor (this.decoder); }
 
         /// <summary>
         /// Return true if there is more data to read. false else.
         /// </summary>
         public bool Advance () {
             // Once the end run is reached, Advance does nothing more and keeps returning false.
-            if (this.o.runIndex == this.o.endRunIndex)
+            if (this.decoder.runIndex == this.decoder.endRunIndex)
                 return false;
-            this.o.NextRun ();
-            return this.o.runIndex != this.o.endRunIndex;
+            this.decoder.NextRun ();
+            return this.decoder.runIndex != this.decoder.endRunIndex;
         }
-        public void Reset () { this.o.ResetState (); }
+        public void Reset () { this.decoder.ResetState (); }
         public CursorState Self () { return this; }
     }
     internal struct ChunkCursor {
-        private RtfDecoder p;
-        internal ChunkCursor (RtfDecoder reader) { this.p = reader; }
-        public int GetEndRunIndex () { return this.p.endRunIndex; }
-        public ChunkSnapshot CreateSnapshot () { return new ChunkSnapshot (this.p); }
+        private RtfDecoder decoder;
+        internal ChunkCursor (RtfDecoder reader) { this.decoder = reader; }
+        public int GetEndRunIndex () { return this.decoder.endRunIndex; }
+        public ChunkSnapshot CreateSnapshot () { return new ChunkSnapshot (this.decoder); }
 
         /// <summary>
         /// Return true if there is more data to read. false else.
         /// </summary>
         public bool Advance () {
-            if (this.p.runIndex == this.p.endRunIndex)
+            if (this.decoder.runIndex == this.decoder.endRunIndex)
                 return false;
-            this.p.NextRun ();
-            return this.p.runIndex != this.p.endRunIndex;
+            this.decoder.NextRun ();
+            return this.decoder.runIndex != this.decoder.endRunIndex;
         }
-        public void Reset () { this.p.ResetState (); }
+        public void Reset () { this.decoder.ResetState (); }
         public ChunkCursor Self () { return this; }
     }
     internal struct ControlParser {
-        private RtfDecoder ad;
-        internal ControlParser (RtfDecoder reader) { this.ad = reader; }
-        public ControlSource CreateControlSource () { return new ControlSource (this.ad); }
-        public bool ReadControlWord () { return this.ad.ScanControlWord (); }
-        public bool ReadControlWordFlag (bool flag) { return this.ad.ScanControlWord (); }
-        public void Reset () { this.ad.ResetState (); }
+        private RtfDecoder decoder;
+        internal ControlParser (RtfDecoder reader) { this.decoder = reader; }
+        public ControlSource CreateControlSource () { return new ControlSource (this.decoder); }
+        public bool ReadControlWord () { return this.decoder.ScanControlWord (); }
+        public bool ReadControlWordFlag (bool flag) { return this.decoder.ScanControlWord (); }
+        public void Reset () { this.decoder.ResetState (); }
         public ControlParser Self () { return this; }
-        public void EmitText (WrappingTextWriter write, bool nonBreaking) { this.ad.EmitTextTo (write, nonBreaking); }
-        public void ReadPictureHex (bool flag) { this.ad.CollectPictureHex (flag); }
+        public void EmitText (WrappingTextWriter write, bool nonBreaking) { this.decoder.EmitTextTo (write, nonBreaking); }
+        public void ReadPictureHex (bool flag) { this.decoder.CollectPictureHex (flag); }
     }
     internal struct CharReader {
-        private RtfDecoder ad;
-        internal CharReader (RtfDecoder reader) { this.ad = reader; }
+        private RtfDecoder decoder;
+        internal CharReader (RtfDecoder reader) { this.decoder = reader; }
 
         /// <summary>
         /// Reads a section from current stream text into the supplied array.
@@ -585,17 +585,17 @@ internal class RtfDecoder
             int position = start;
 
             // Nothing is copied once both buffers are empty and the end run has been reached.
-            if (this.ad.IsAtEnd ())
+            if (this.decoder.IsAtEnd ())
                 return 0;
-            while (this.ad.charCount != 0 || this.ad.FillCharBuffer ()) {
-                int count = Math.Min (size, this.ad.charCount);
+            while (this.decoder.charCount != 0 || this.decoder.FillCharBuffer ()) {
+                int count = Math.Min (size, this.decoder.charCount);
                 // BlockCopy counts bytes, so char offsets and counts are doubled. For example,
                 // charPos 10 starts at byte 20.
-                System.Buffer.BlockCopy (this.ad.charBuffer, this.ad.charPos * 2, buffer, start * 2, count * 2);
+                System.Buffer.BlockCopy (this.decoder.charBuffer, this.decoder.charPos * 2, buffer, start * 2, count * 2);
                 start += count;
                 size -= count;
-                this.ad.charPos += count;
-                this.ad.charCount -= count;
+                this.decoder.charPos += count;
+                this.decoder.charCount -= count;
                 // The loop stops once the request is met, leaving any extra chars for the next
                 // call.
                 if (size == 0)
@@ -603,8 +603,8 @@ internal class RtfDecoder
             }
             return start - position;
         }
-        public void Reset () { this.ad.ResetState (); }
-        public int FlushTo (ITextSink store) { return this.ad.CopyAllTo (store); }
+        public void Reset () { this.decoder.ResetState (); }
+        public int FlushTo (ITextSink store) { return this.decoder.CopyAllTo (store); }
     }
     private struct DecoderSlot { public int CodePage; public Decoder DecoderInstance; }
 }

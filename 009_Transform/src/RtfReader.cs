@@ -53,7 +53,7 @@ internal class RtfReader
 
 	private int markIndex;
 
-	protected IOutputSink OutputSink;
+	protected RtfRun CurrentRun;
 
 	public RtfReader(int bufferSize, bool minimal)
 	{
@@ -123,22 +123,22 @@ internal class RtfReader
 		this.charMap = default(CharMapTable);
 		this.HasPendingChar = false;
 		this.ParseState = ByteUtil.ParseState.m;
-		this.OutputSink.j();
+		this.CurrentRun.Clear();
 	}
 
 	private short LookupKeyword(short hash, int start, int length)
 	{
-		short index = KeywordTable.@is[(int)hash];
+		short index = KeywordTable.HashIndex[(int)hash];
 		if (index == 0)
 		{
 			return 0;
 		}
 		while (true)
 		{
-			if (KeywordTable.it[(int)index].f.Length == length && KeywordTable.it[(int)index].f[0] == this.buffer[start])
+			if (KeywordTable.Entries[(int)index].Word.Length == length && KeywordTable.Entries[(int)index].Word[0] == this.buffer[start])
 			{
 				int i = 1;
-				while (i < length && KeywordTable.it[(int)index].f[i] == this.buffer[start + i])
+				while (i < length && KeywordTable.Entries[(int)index].Word[i] == this.buffer[start + i])
 				{
 					i++;
 				}
@@ -148,7 +148,7 @@ internal class RtfReader
 				}
 			}
 			index++;
-			if (index >= KeywordTable.it.Length || KeywordTable.it[(int)index].a != hash)
+			if (index >= KeywordTable.Entries.Length || KeywordTable.Entries[(int)index].Hash != hash)
 			{
 				return 0;
 			}
@@ -163,7 +163,7 @@ internal class RtfReader
 		do
 		{
 			word.Append((char)current);
-			hash = KeywordTable.a(hash, current);
+			hash = KeywordTable.NextHash(hash, current);
 			current = this.buffer[++index];
 		}
 		while ((current >= 65 && current <= 90) || (current >= 97 && current <= 122));
@@ -241,11 +241,11 @@ internal class RtfReader
 		else
 		{
 			short keyword = this.LookupKeyword(hash, this.readIndex + 1, length);
-			if (KeywordTable.it[(int)keyword].c == 0)
+			if (KeywordTable.Entries[(int)keyword].Char == 0)
 			{
 				if (!hasParameter)
 				{
-					parameter = KeywordTable.it[(int)keyword].d;
+					parameter = KeywordTable.Entries[(int)keyword].DefaultParameter;
 				}
 				if (keyword == 46)
 				{
@@ -254,14 +254,14 @@ internal class RtfReader
 					this.binaryRemaining = (parameter > 0) ? parameter : 0;
 				}
 				bool consumed = (keyword == 46 && this.binaryRemaining != 0) ? false : this.ConsumeSkip(1);
-				this.OutputSink.a(keyword, parameter, index - this.readIndex, consumed, this.afterGroupStart);
+				this.CurrentRun.SetControlWord(keyword, parameter, index - this.readIndex, consumed, this.afterGroupStart);
 				this.readIndex = index;
 				return true;
 			}
-			parameter = KeywordTable.it[(int)keyword].c;
+			parameter = KeywordTable.Entries[(int)keyword].Char;
 		}
 		// Keywords with a nonzero c field are emitted as that character instead of a control word.
-		this.OutputSink.a(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.f((char)parameter));
+		this.CurrentRun.Set(TokenUnicodeChar, index - this.readIndex, parameter, this.ConsumeSkip(1), CharClass.IsHighSurrogate((char)parameter));
 		this.readIndex = index;
 		// The skip count is added after emitting, so the escape itself does not consume its own
 		// fallback characters.
@@ -277,7 +277,7 @@ internal class RtfReader
 			{
 				return false;
 			}
-			this.OutputSink.a(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+			this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 			this.readIndex++;
 			return true;
 		}
@@ -287,28 +287,28 @@ internal class RtfReader
 		{
 		case '\t':
 			this.HasPendingChar = false;
-			this.OutputSink.a((short)125, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)125, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '\n':
 		case '\r':
 			this.HasPendingChar = false;
-			this.OutputSink.a((short)67, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)67, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '*':
 			this.HasPendingChar = false;
-			this.OutputSink.a((short)1, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)1, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case ':':
 			this.HasPendingChar = false;
-			this.OutputSink.a((short)3, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)3, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '|':
 			this.HasPendingChar = false;
-			this.OutputSink.a((short)2, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
+			this.CurrentRun.SetControlWord((short)2, 0, 2, this.ConsumeSkip(1), this.afterGroupStart);
 			this.readIndex += 2;
 			return true;
 		case '-':
@@ -331,7 +331,7 @@ internal class RtfReader
 				{
 					return false;
 				}
-				this.OutputSink.a(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+				this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 				this.readIndex++;
 				this.HasPendingChar = false;
 				return true;
@@ -343,7 +343,7 @@ internal class RtfReader
 				// keyword instead of a character.
 				if ((value == 13 || value == 10) && !this.HasPendingChar)
 				{
-					this.OutputSink.a((short)67, 0, 4, this.ConsumeSkip(1), this.afterGroupStart);
+					this.CurrentRun.SetControlWord((short)67, 0, 4, this.ConsumeSkip(1), this.afterGroupStart);
 					this.readIndex += 4;
 					return true;
 				}
@@ -353,7 +353,7 @@ internal class RtfReader
 				}
 				// Tracks double-byte pairs: a lead byte sets HasPendingChar, and the next byte
 				// always clears it.
-				this.HasPendingChar = this.HasPendingChar ? false : CharClass.b((byte)value, this.charMap);
+				this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte((byte)value, this.charMap);
 			}
 			else
 			{
@@ -362,17 +362,17 @@ internal class RtfReader
 				if (this.HasPendingChar)
 				{
 					this.HasPendingChar = false;
-					this.OutputSink.a(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
+					this.CurrentRun.Set(TokenInvalid, 1, 0, this.ConsumeSkip(1), false);
 					this.readIndex++;
 					return true;
 				}
 				value = 63;
 			}
-			this.OutputSink.a(TokenByteChar, 4, value, this.ConsumeSkip(1), this.HasPendingChar);
+			this.CurrentRun.Set(TokenByteChar, 4, value, this.ConsumeSkip(1), this.HasPendingChar);
 			this.readIndex += 4;
 			return true;
 		default:
-			if (CharClass.aa(CharClass.a(symbol)))
+			if (CharClass.IsAlpha(CharClass.GetByteClass(symbol)))
 			{
 				this.HasPendingChar = false;
 				return this.ParseControlWord(symbol);
@@ -385,7 +385,7 @@ internal class RtfReader
 	{
 		this.EnsureCharset();
 		this.HasPendingChar = false;
-		this.OutputSink.a(TokenUnicodeChar, 2, value, this.ConsumeSkip(1), false);
+		this.CurrentRun.Set(TokenUnicodeChar, 2, value, this.ConsumeSkip(1), false);
 		this.readIndex += 2;
 		return true;
 	}
@@ -393,8 +393,8 @@ internal class RtfReader
 	private bool EmitByteSymbol(int value)
 	{
 		this.EnsureCharset();
-		this.HasPendingChar = this.HasPendingChar ? false : CharClass.b((byte)value, this.charMap);
-		this.OutputSink.a(TokenByteChar, 2, value, this.ConsumeSkip(1), this.HasPendingChar);
+		this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte((byte)value, this.charMap);
+		this.CurrentRun.Set(TokenByteChar, 2, value, this.ConsumeSkip(1), this.HasPendingChar);
 		this.readIndex += 2;
 		return true;
 	}
@@ -407,7 +407,7 @@ internal class RtfReader
 			{
 				return false;
 			}
-			this.OutputSink.a(TokenEndOfInput, 0, 0);
+			this.CurrentRun.Set(TokenEndOfInput, 0, 0);
 			return true;
 		}
 		// Binary data is passed through in chunks as large as the buffered bytes allow, without
@@ -415,7 +415,7 @@ internal class RtfReader
 		if (this.binaryRemaining != 0)
 		{
 			int count = Math.Min(this.writeIndex - this.readIndex, this.binaryRemaining);
-			this.OutputSink.a(TokenBinary, count, 0, this.skipCount != 0, false);
+			this.CurrentRun.Set(TokenBinary, count, 0, this.skipCount != 0, false);
 			this.binaryRemaining -= count;
 			this.readIndex += count;
 			// When binary data ends, it counts as one skipped character.
@@ -432,7 +432,7 @@ internal class RtfReader
 		case 9:
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.a((short)125, 0, 1, this.ConsumeSkip(1), this.afterGroupStart);
+				this.CurrentRun.SetControlWord((short)125, 0, 1, this.ConsumeSkip(1), this.afterGroupStart);
 				this.readIndex++;
 				this.afterGroupStart = false;
 				return true;
@@ -447,7 +447,7 @@ internal class RtfReader
 				current = this.buffer[++index];
 			}
 			while (current == 13 || current == 10);
-			this.OutputSink.a(TokenLineBreak, index - this.readIndex, 0, false, false);
+			this.CurrentRun.Set(TokenLineBreak, index - this.readIndex, 0, false, false);
 			this.readIndex = index;
 			return true;
 		case 92:
@@ -461,7 +461,7 @@ internal class RtfReader
 			// A brace right after a lead byte is a trail byte, so it falls through to text.
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.a(TokenGroupStart, 1, 0);
+				this.CurrentRun.Set(TokenGroupStart, 1, 0);
 				this.readIndex++;
 				this.afterGroupStart = true;
 				// Entering or leaving a group cancels any pending Unicode fallback skip.
@@ -472,7 +472,7 @@ internal class RtfReader
 		case 125:
 			if (!this.HasPendingChar)
 			{
-				this.OutputSink.a(TokenGroupEnd, 1, 0);
+				this.CurrentRun.Set(TokenGroupEnd, 1, 0);
 				this.readIndex++;
 				this.afterGroupStart = false;
 				this.skipCount = 0;
@@ -504,7 +504,7 @@ internal class RtfReader
 				current = this.buffer[++index];
 			}
 			while (current == 0 && index != limit);
-			this.OutputSink.a(RtfTokenKind.l, index - this.readIndex, 0, this.ConsumeSkip(index - this.readIndex), this.HasPendingChar);
+			this.CurrentRun.Set(RtfTokenKind.l, index - this.readIndex, 0, this.ConsumeSkip(index - this.readIndex), this.HasPendingChar);
 			this.readIndex = index;
 			return true;
 		}
@@ -519,7 +519,7 @@ internal class RtfReader
 				{
 					current = this.buffer[++index];
 				}
-				while (!CharClass.e(CharClass.a(current)));
+				while (!CharClass.IsRtfSpecial(CharClass.GetByteClass(current)));
 				consumed = false;
 			}
 			else
@@ -528,7 +528,7 @@ internal class RtfReader
 				{
 					current = this.buffer[++index];
 				}
-				while (index != limit && !CharClass.e(CharClass.a(current)));
+				while (index != limit && !CharClass.IsRtfSpecial(CharClass.GetByteClass(current)));
 				consumed = this.ConsumeSkip(index - this.readIndex);
 			}
 		}
@@ -536,9 +536,9 @@ internal class RtfReader
 		{
 			while (true)
 			{
-				this.HasPendingChar = this.HasPendingChar ? false : CharClass.b(current, this.charMap);
+				this.HasPendingChar = this.HasPendingChar ? false : CharClass.IsLeadByte(current, this.charMap);
 				current = this.buffer[++index];
-				if (index != limit && !CharClass.e(CharClass.a(current)))
+				if (index != limit && !CharClass.IsRtfSpecial(CharClass.GetByteClass(current)))
 				{
 					continue;
 				}
@@ -567,7 +567,7 @@ internal class RtfReader
 			}
 			consumed = this.ConsumeSkip(index - this.readIndex);
 		}
-		this.OutputSink.a(RtfTokenKind.j, index - this.readIndex, 0, consumed, this.HasPendingChar);
+		this.CurrentRun.Set(RtfTokenKind.j, index - this.readIndex, 0, consumed, this.HasPendingChar);
 		this.readIndex = index;
 		return true;
 	}
@@ -591,7 +591,7 @@ internal class RtfReader
 		if (charset != this.CurrentCharset)
 		{
 			this.CurrentCharset = charset;
-			this.charMap = CharClass.d((int)charset);
+			this.charMap = CharClass.LeadByteTable((int)charset);
 		}
 		if (encoding != this.CurrentEncoding)
 		{
@@ -627,12 +627,12 @@ internal class RtfReader
 
 	public short GetStyleValue()
 	{
-		return this.OutputSink.i();
+		return this.CurrentRun.GetKeyword();
 	}
 
 	public int GetEmitterCount()
 	{
-		return this.OutputSink.h();
+		return this.CurrentRun.GetValue();
 	}
 
 	public byte[] GetBuffer()
@@ -667,6 +667,6 @@ internal class RtfReader
 
 	public RtfTokenKind GetEmitterState()
 	{
-		return this.OutputSink.d();
+		return this.CurrentRun.GetKind();
 	}
 }

@@ -151,29 +151,6 @@ internal class TokenScanner : ParseSource
 			}
 			Flags = (EntryFlags)value;
 		}
-
-		// The letters the declaration cursor (TreeCursor) reads the record by.
-		internal bool b() { return this.IsStringTag(); }
-
-		internal bool a() { return this.IsCompound(); }
-
-		internal bool h() { return this.IsMarked(); }
-
-		internal bool d() { return this.IsTerminal(); }
-
-		internal bool e() { return this.IsAttributeSet(); }
-
-		internal bool f() { return this.IsQuoted(); }
-
-		internal NameRef tr { get { return this.Name; } }
-
-		internal byte ts { get { return this.Padding; } }
-
-		internal ParseSource.BufferPosition tv { get { return this.ValueSpan; } }
-
-		internal ParseSource.BufferPosition tw { get { return this.NameSpan; } }
-
-		internal void a(EntryAttributes attributes) { this.SetAttributes(attributes); }
 	}
 
 	internal struct ValueAccessor
@@ -188,32 +165,32 @@ internal class TokenScanner : ParseSource
 
 		internal int ValueLength()
 		{
-			return owner.e(ref owner.EntryArray[owner.CurrentEntry].ValueSpan);
+			return owner.FragmentLength(ref owner.EntryArray[owner.CurrentEntry].ValueSpan);
 		}
 
 		internal int ReadValueInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, ref owner.TextCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, ref owner.TextCursor, buffer, offset, count);
 		}
 
 		internal void SkipValue()
 		{
-			owner.TextCursor.a(owner.EntryArray[owner.CurrentEntry].ValueSpan);
+			owner.TextCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].ValueSpan);
 		}
 
 		internal void WriteValueTo(ITextSink sink)
 		{
-			owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, sink);
+			owner.WriteFragment(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, sink);
 		}
 
 		internal string ReadValue(int limit)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, limit);
+			return owner.GetFragmentText(ref owner.EntryArray[owner.CurrentEntry].ValueSpan, limit);
 		}
 
 		internal void ClearValue()
 		{
-			owner.EntryArray[owner.CurrentEntry].ValueSpan.b();
+			owner.EntryArray[owner.CurrentEntry].ValueSpan.Clear();
 			this.SkipValue();
 		}
 	}
@@ -230,48 +207,48 @@ internal class TokenScanner : ParseSource
 
 		internal int DetailLength()
 		{
-			return owner.e(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			return owner.FragmentLength(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
 		}
 
 		internal int ReadDetailInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, ref owner.DetailCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, ref owner.DetailCursor, buffer, offset, count);
 		}
 
 		internal void SkipDetail()
 		{
-			owner.DetailCursor.a(owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			owner.DetailCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].ValueSpan);
 		}
 
 		internal void WriteDetailTo(ITextSink sink)
 		{
-			owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, sink);
+			owner.WriteFragment(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, sink);
 		}
 
 		internal string ReadDetail(int limit)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, limit);
+			return owner.GetFragmentText(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, limit);
 		}
 
 		internal bool DetailEquals(string text)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
+			return owner.MatchesFolded(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
 		}
 
 		internal bool DetailMatches(string text)
 		{
-			return owner.b(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
+			return owner.MatchesExactly(ref owner.FrameArray[owner.CurrentFrame].ValueSpan, text);
 		}
 
 		internal void RemoveDetail()
 		{
-			owner.b(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
+			owner.DropText(ref owner.FrameArray[owner.CurrentFrame].ValueSpan);
 			this.SkipDetail();
 		}
 
 		internal void ClearDetail()
 		{
-			owner.FrameArray[owner.CurrentFrame].ValueSpan.b();
+			owner.FrameArray[owner.CurrentFrame].ValueSpan.Clear();
 			this.SkipDetail();
 		}
 	}
@@ -331,8 +308,8 @@ internal class TokenScanner : ParseSource
 			get
 			{
 				owner.CurrentEntry = index;
-				owner.TextCursor.a(owner.EntryArray[index].ValueSpan);
-				owner.ValueCursor.a(owner.EntryArray[index].NameSpan);
+				owner.TextCursor.MoveToStart(owner.EntryArray[index].ValueSpan);
+				owner.ValueCursor.MoveToStart(owner.EntryArray[index].NameSpan);
 				return new TreeCursor(owner);
 			}
 		}
@@ -348,8 +325,8 @@ internal class TokenScanner : ParseSource
 				owner.CurrentEntry++;
 				if (owner.CurrentEntry != owner.EntryEnd)
 				{
-					owner.TextCursor.a(owner.EntryArray[owner.CurrentEntry].ValueSpan);
-					owner.ValueCursor.a(owner.EntryArray[owner.CurrentEntry].NameSpan);
+					owner.TextCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].ValueSpan);
+					owner.ValueCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].NameSpan);
 				}
 			}
 			return owner.CurrentEntry != owner.EntryEnd;
@@ -375,8 +352,8 @@ internal class TokenScanner : ParseSource
 				if (owner.EntryArray[i].Name == name)
 				{
 					owner.CurrentEntry = i;
-					owner.TextCursor.a(owner.EntryArray[i].ValueSpan);
-					owner.ValueCursor.a(owner.EntryArray[i].NameSpan);
+					owner.TextCursor.MoveToStart(owner.EntryArray[i].ValueSpan);
+					owner.ValueCursor.MoveToStart(owner.EntryArray[i].NameSpan);
 					return true;
 				}
 			}
@@ -396,58 +373,58 @@ internal class TokenScanner : ParseSource
 
 		internal int NameLength()
 		{
-			return owner.e(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			return owner.FragmentLength(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal bool IsNameAvailable()
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			return owner.IsSingleSegment(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal CharSegment NameSlice()
 		{
-			return new CharSegment(owner.sm, owner.EntryArray[owner.CurrentEntry].NameSpan.c, owner.so[owner.EntryArray[owner.CurrentEntry].NameSpan.st].a());
+			return new CharSegment(owner.Chars, owner.EntryArray[owner.CurrentEntry].NameSpan.HeadOffset, owner.Runs[owner.EntryArray[owner.CurrentEntry].NameSpan.HeadRun].GetLength());
 		}
 
 		internal int ReadNameInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, ref owner.ValueCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.EntryArray[owner.CurrentEntry].NameSpan, ref owner.ValueCursor, buffer, offset, count);
 		}
 
 		internal void AdvanceName()
 		{
-			owner.ValueCursor.a(owner.EntryArray[owner.CurrentEntry].NameSpan);
+			owner.ValueCursor.MoveToStart(owner.EntryArray[owner.CurrentEntry].NameSpan);
 		}
 
 		internal void WriteNameTo(ITextSink sink)
 		{
-			owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, sink);
+			owner.WriteFragment(ref owner.EntryArray[owner.CurrentEntry].NameSpan, sink);
 		}
 
 		internal string ReadName(int limit)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, limit);
+			return owner.GetFragmentText(ref owner.EntryArray[owner.CurrentEntry].NameSpan, limit);
 		}
 
 		internal bool NameEquals(string text)
 		{
-			return owner.a(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
+			return owner.MatchesFolded(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
 		}
 
 		internal bool NameMatches(string text)
 		{
-			return owner.b(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
+			return owner.MatchesExactly(ref owner.EntryArray[owner.CurrentEntry].NameSpan, text);
 		}
 
 		internal void RemoveName()
 		{
-			owner.b(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
+			owner.DropText(ref owner.EntryArray[owner.CurrentEntry].NameSpan);
 			this.AdvanceName();
 		}
 
 		internal void ClearName()
 		{
-			owner.EntryArray[owner.CurrentEntry].NameSpan.b();
+			owner.EntryArray[owner.CurrentEntry].NameSpan.Clear();
 			this.AdvanceName();
 		}
 	}
@@ -476,18 +453,8 @@ internal class TokenScanner : ParseSource
 			Active = active;
 		}
 
-		// The letters the selector cursor (NodeCursor) reads the record by.
-		internal bool a() { return this.Active; }
-
-		internal FrameTag ub { get { return this.Tag; } }
-
-		internal ParseSource.BufferPosition c { get { return this.NameSpan; } }
-
-		internal ParseSource.BufferPosition d { get { return this.ValueSpan; } }
-
-		internal Annotation e { get { return this.Info; } }
-
-		internal FrameExtra f { get { return this.Extra; } }
+		// What the selector cursor (NodeCursor) reads the record by.
+		internal bool IsActive() { return this.Active; }
 	}
 
 	internal struct FrameCollection
@@ -541,8 +508,8 @@ internal class TokenScanner : ParseSource
 			get
 			{
 				owner.CurrentFrame = index;
-				owner.NameCursor.a(owner.FrameArray[index].NameSpan);
-				owner.DetailCursor.a(owner.FrameArray[index].ValueSpan);
+				owner.NameCursor.MoveToStart(owner.FrameArray[index].NameSpan);
+				owner.DetailCursor.MoveToStart(owner.FrameArray[index].ValueSpan);
 				return new NodeCursor(owner);
 			}
 		}
@@ -557,8 +524,8 @@ internal class TokenScanner : ParseSource
 				owner.CurrentFrame++;
 				if (owner.CurrentFrame != owner.FrameEnd)
 				{
-					owner.NameCursor.a(owner.FrameArray[owner.CurrentFrame].NameSpan);
-					owner.DetailCursor.a(owner.FrameArray[owner.CurrentFrame].ValueSpan);
+					owner.NameCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].NameSpan);
+					owner.DetailCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].ValueSpan);
 				}
 			}
 			return owner.CurrentFrame != owner.FrameEnd;
@@ -581,8 +548,8 @@ internal class TokenScanner : ParseSource
 				if (owner.FrameArray[i].Tag == tag)
 				{
 					owner.CurrentFrame = i;
-					owner.NameCursor.a(owner.FrameArray[i].NameSpan);
-					owner.DetailCursor.a(owner.FrameArray[i].ValueSpan);
+					owner.NameCursor.MoveToStart(owner.FrameArray[i].NameSpan);
+					owner.DetailCursor.MoveToStart(owner.FrameArray[i].ValueSpan);
 					return true;
 				}
 			}
@@ -602,32 +569,32 @@ internal class TokenScanner : ParseSource
 
 		internal int PrimaryLength()
 		{
-			return owner.e(ref owner.FrameArray[owner.CurrentFrame].NameSpan);
+			return owner.FragmentLength(ref owner.FrameArray[owner.CurrentFrame].NameSpan);
 		}
 
 		internal int ReadPrimaryInto(char[] buffer, int offset, int count)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, ref owner.NameCursor, buffer, offset, count);
+			return owner.ReadFragment(ref owner.FrameArray[owner.CurrentFrame].NameSpan, ref owner.NameCursor, buffer, offset, count);
 		}
 
 		internal void SkipPrimary()
 		{
-			owner.NameCursor.a(owner.FrameArray[owner.CurrentFrame].NameSpan);
+			owner.NameCursor.MoveToStart(owner.FrameArray[owner.CurrentFrame].NameSpan);
 		}
 
 		internal void WritePrimaryTo(ITextSink sink)
 		{
-			owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, sink);
+			owner.WriteFragment(ref owner.FrameArray[owner.CurrentFrame].NameSpan, sink);
 		}
 
 		internal string ReadPrimary(int limit)
 		{
-			return owner.a(ref owner.FrameArray[owner.CurrentFrame].NameSpan, limit);
+			return owner.GetFragmentText(ref owner.FrameArray[owner.CurrentFrame].NameSpan, limit);
 		}
 
 		internal void ClearPrimary()
 		{
-			owner.FrameArray[owner.CurrentFrame].NameSpan.b();
+			owner.FrameArray[owner.CurrentFrame].NameSpan.Clear();
 			this.SkipPrimary();
 		}
 	}
@@ -673,7 +640,7 @@ internal class TokenScanner : ParseSource
 		}
 		index++;
 		ch = buffer[index];
-		RtfToken token = CharClass.i(ch);
+		RtfToken token = CharClass.GetClass(ch);
 		// Caps the hex run at six digits after the backslash, clamped to limit, so "\41 " reads as
 		// 0x41 with the trailing space consumed, while a seventh hex digit starts the next
 		// character.
@@ -682,7 +649,7 @@ internal class TokenScanner : ParseSource
 		{
 			end = limit;
 		}
-		if (CharClass.y(token))
+		if (CharClass.IsHexDigit(token))
 		{
 			int value = 0;
 			do
@@ -690,12 +657,12 @@ internal class TokenScanner : ParseSource
 				// Each digit shifts the value four bits; six digits can reach 0xFFFFFF, which the
 				// cast to char below truncates to its low sixteen bits.
 				value <<= 4;
-				value |= CharClass.k(ch);
+				value |= CharClass.HexValue(ch);
 				index++;
 				ch = buffer[index];
-				token = CharClass.i(ch);
+				token = CharClass.GetClass(ch);
 			}
-			while (index < end && CharClass.y(token));
+			while (index < end && CharClass.IsHexDigit(token));
 			// A single whitespace character after the hex digits terminates the escape and is
 			// swallowed, so "\41 B" yields "AB" rather than "A B".
 			if (ch == ' ' || ch == '\t' || ch == '\r' || ch == '\n' || ch == '\f')
@@ -726,12 +693,12 @@ internal class TokenScanner : ParseSource
 		int i = start;
 		while (i < text.Length)
 		{
-			char c = sm[position];
-			if (!TryUnescape(sm, sm.Length - 1, ref c, ref position))
+			char c = Chars[position];
+			if (!TryUnescape(Chars, Chars.Length - 1, ref c, ref position))
 			{
 				position++;
 			}
-			if (CharClass.b(c) != text[i++])
+			if (CharClass.Fold(c) != text[i++])
 			{
 				return false;
 			}
@@ -785,6 +752,6 @@ internal class TokenScanner : ParseSource
 
 	internal Node AsReaderHandle()
 	{
-		return (Node)base.a();
+		return (Node)base.GetNodeKind();
 	}
 }

@@ -1,25 +1,15 @@
 using System;
 
-using HtmlWriter = RtfGroupTracker;
-using BufferedChannel = RtfStreamWriter;
-using BufferedSink = EditableDocument;
-using ArchiveReader = CacheCore;
-using EscapingStreamWriter = EncodingStreamWriter;
-using FileSource = TextBuffer;
-using WordHtmlWriter = MarkupWriter;
-using CharacterMap = FontTableSpec;
-using NameToken = FrameTag;
-using DataFormat = DocumentFormat;
 internal class ArchiveEntryWriter : OutputSinkBase {
- protected CharacterMap Options;
- protected EncoderFactory PendingSink;
+ protected FontTableSpec Options;
+ protected HtmlTokenSource PendingSink;
  protected bool IsLegacy;
- protected BufferedChannel DataStream;
- protected ArchiveReader Reader;
+ protected HtmlTokenizer DataStream;
+ protected EncapsulatedHtmlWriter Reader;
  private EntryCompressor compressor;
- protected WordHtmlWriter Writer;
+ protected MarkupWriter Writer;
  protected bool IsRetained;
- public ArchiveEntryWriter(string title, string subject, DataFormat format, bool isLegacy, CharacterMap options, bool isFinished, System.IO.Stream output) {
+ public ArchiveEntryWriter(string title, string subject, DocumentFormat format, bool isLegacy, FontTableSpec options, bool isFinished, System.IO.Stream output) {
   Title = title;
   Subject = subject;
   Metadata = format;
@@ -28,7 +18,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   IsFinished = isFinished;
   Output = output;
  }
- public override void Configure(EscapingStreamWriter writer) {
+ public override void Configure(EncodingStreamWriter writer) {
   // The compressor is created once, on the first call, from whichever of title and subject is
   // present; later calls only run c(). With both null it stays null and c() throws.
   if (compressor == null) {
@@ -48,12 +38,12 @@ internal class ArchiveEntryWriter : OutputSinkBase {
  private void CreateReader(string source, HtmlWriter html) {
   // Legacy sources get an extra 4096-sized buffered layer over the channel before the reader sees
   // them.
-  BufferedChannel channel = new BufferedChannel(new FileSource(source), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
-  EncoderFactory sink = channel;
-  if (Metadata == DataFormat.Legacy) {
-   sink = new BufferedSink(channel, null, false, 4096, IsFinished, null, true, 0);
+  HtmlTokenizer channel = new HtmlTokenizer(new TextBuffer(source), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+  HtmlTokenSource sink = channel;
+  if (Metadata == DocumentFormat.Legacy) {
+   sink = new HtmlNormalizer(channel, null, false, 4096, IsFinished, null, true, 0);
   }
-  Reader = new ArchiveReader(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
+  Reader = new EncapsulatedHtmlWriter(sink, html, true, false, IsLegacy, Options, true, false, Output, true, 0, -1, false);
  }
  protected override void Dispose2(bool disposing) {
   if (Reader != null) {
@@ -76,15 +66,15 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   // without the flag, which reuses the open Reader.
   if (titleOnly) {
    if (Title != null && !Active) {
-    if (Metadata == DataFormat.Modern) {
-     html.bn(NameToken.fb);
-     html.bn(NameToken.dz);
+    if (Metadata == DocumentFormat.Modern) {
+     html.WriteStartTag(FrameTag.fb);
+     html.WriteStartTag(FrameTag.dz);
      html.an();
     }
     this.CreateReader(Title, html);
     // Drains the reader completely before the section is marked written; the empty loop body is
     // intended.
-    while (!Reader.c()) {
+    while (!Reader.HasMore()) {
     }
     Active = true;
     // The reader is kept open when a subject follows, so the later subject pass can reuse it
@@ -93,9 +83,9 @@ internal class ArchiveEntryWriter : OutputSinkBase {
      ((System.IDisposable)Reader).Dispose();
      Reader = null;
     }
-    if (Metadata == DataFormat.Modern) {
-     html.bq(NameToken.dz);
-     html.bq(NameToken.fb);
+    if (Metadata == DocumentFormat.Modern) {
+     html.WriteEndTag(FrameTag.dz);
+     html.WriteEndTag(FrameTag.fb);
     }
    }
    return;
@@ -106,33 +96,33 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    Active = true;
   }
   if (Subject != null && !Buffered) {
-   if (Metadata == DataFormat.Modern) {
-    html.bn(NameToken.fb);
-    html.bn(NameToken.dz);
+   if (Metadata == DocumentFormat.Modern) {
+    html.WriteStartTag(FrameTag.fb);
+    html.WriteStartTag(FrameTag.dz);
     html.an();
    }
    if (Reader != null) {
-    Reader.b8(Subject, Metadata == DataFormat.Modern);
+    Reader.b8(Subject, Metadata == DocumentFormat.Modern);
    } else {
     this.CreateReader(Subject, html);
    }
-   while (!Reader.c()) {
+   while (!Reader.HasMore()) {
    }
    ((System.IDisposable)Reader).Dispose();
    Reader = null;
    Buffered = true;
-   if (Metadata == DataFormat.Modern) {
-    html.bq(NameToken.dz);
-    html.bq(NameToken.fb);
+   if (Metadata == DocumentFormat.Modern) {
+    html.WriteEndTag(FrameTag.dz);
+    html.WriteEndTag(FrameTag.fb);
    }
   }
  }
  public override void WriteEntry(bool titleOnly, WrappingTextWriter text) {
-  BufferedChannel channel;
+  HtmlTokenizer channel;
   if (titleOnly) {
    if (Title != null && !Active) {
-    channel = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
-    Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
+    channel = new HtmlTokenizer(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
     while (!Writer.HasMore()) {
     }
     Active = true;
@@ -148,10 +138,10 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   if (Subject != null && !Buffered) {
    if (Writer != null) {
-    Writer.WriteText(Subject, Metadata == DataFormat.Modern);
+    Writer.WriteText(Subject, Metadata == DocumentFormat.Modern);
    } else {
-    channel = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
-    Writer = new WordHtmlWriter(channel, text, null, true, Metadata == DataFormat.Modern, false, Output, true, 0);
+    channel = new HtmlTokenizer(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
+    Writer = new MarkupWriter(channel, text, null, true, Metadata == DocumentFormat.Modern, false, Output, true, 0);
    }
    while (!Writer.HasMore()) {
    }
@@ -184,7 +174,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    compressor.b(offset);
   }
  }
- public EncoderFactory TakePendingSink() {
+ public HtmlTokenSource TakePendingSink() {
   // IsRetained tells which section the buffered channel was handed out for: true for the title,
   // false for the subject. That section is marked written here.
   if (IsRetained) {
@@ -200,7 +190,7 @@ internal class ArchiveEntryWriter : OutputSinkBase {
    ((System.IDisposable)DataStream).Dispose();
    DataStream = null;
   }
-  EncoderFactory sink = PendingSink;
+  HtmlTokenSource sink = PendingSink;
   PendingSink = null;
   return sink;
  }
@@ -208,16 +198,16 @@ internal class ArchiveEntryWriter : OutputSinkBase {
  /// Returns the given sink unchanged when the section is absent or already written; otherwise it
  /// holds that sink until TakePendingSink and returns a channel over the section source.
  /// </summary>
- public EncoderFactory ReplaceSink(bool titleOnly, EncoderFactory sink) {
+ public HtmlTokenSource ReplaceSink(bool titleOnly, HtmlTokenSource sink) {
   if (titleOnly) {
    if (Title == null || Active) {
     return sink;
    }
    PendingSink = sink;
    if (DataStream != null) {
-    DataStream.b(Title, Metadata == DataFormat.Modern);
+    DataStream.Restart(Title, Metadata == DocumentFormat.Modern);
    } else {
-    DataStream = new BufferedChannel(new FileSource(Title), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
+    DataStream = new HtmlTokenizer(new TextBuffer(Title), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
    }
    IsRetained = true;
    return DataStream;
@@ -230,21 +220,15 @@ internal class ArchiveEntryWriter : OutputSinkBase {
   }
   PendingSink = sink;
   if (DataStream != null) {
-   DataStream.b(Subject, Metadata == DataFormat.Modern);
+   DataStream.Restart(Subject, Metadata == DocumentFormat.Modern);
   } else {
-   DataStream = new BufferedChannel(new FileSource(Subject), false, Metadata == DataFormat.Modern, 64, 8, IsFinished);
+   DataStream = new HtmlTokenizer(new TextBuffer(Subject), false, Metadata == DocumentFormat.Modern, 64, 8, IsFinished);
   }
   IsRetained = false;
   return DataStream;
  }
  public bool HasPendingSink() {
   return !(PendingSink == null);
- }
- /// <summary>
- /// There is a tail (subject) to write (009 letter).
- /// </summary>
- public bool i() {
-  return this.HasSubject();
  }
  public bool IsBuffered2() {
   return IsRetained;

@@ -3,29 +3,18 @@ using System.IO;
 using System.Text;
 using Valrozo.Documents.Transform;
 
-using FontInfo = Brush;
-using LineBox = Operand;
-using SlotTable = dx;
-using ConverterBase2 = IRtfSink;
-using HtmlWriter = RtfGroupTracker;
-using EncodingData = c1;
-using IPictureCursor = IAutoFlushable;
-using CharacterMap = FontTableSpec;
-using CharCode = Opcode;
-using Mode = ElementKind;
-using NameToken = FrameTag;
-internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
+internal class HtmlStyleWriter : FormatTreeWalker, IAutoFlushable
 {
-	private const NameToken ListStartAttribute = (NameToken)26;
-	private const NameToken WidthAttribute = (NameToken)47;
-	private const NameToken DirectionAttribute = (NameToken)52;
-	private const NameToken ColumnSpanAttribute = (NameToken)65;
-	private const NameToken RowSpanAttribute = (NameToken)199;
-	private const NameToken HeightAttribute = (NameToken)201;
+	private const FrameTag ListStartAttribute = (FrameTag)26;
+	private const FrameTag WidthAttribute = (FrameTag)47;
+	private const FrameTag DirectionAttribute = (FrameTag)52;
+	private const FrameTag ColumnSpanAttribute = (FrameTag)65;
+	private const FrameTag RowSpanAttribute = (FrameTag)199;
+	private const FrameTag HeightAttribute = (FrameTag)201;
 
 	private static string[] listTypes = new string[] { null, null, "1", "a", "A", "i", "I" };
 
-	private CharacterMap characterMap;
+	private FontTableSpec characterMap;
 	private TextRunWriter runWriter;
 	private NestingEntry[] nesting;
 	private int nestingCount;
@@ -36,7 +25,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 	private bool writeFragment;
 	internal HtmlWriter writer;
 
-	public HtmlStyleWriter(HtmlWriter writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, CharacterMap characterMap)
+	public HtmlStyleWriter(HtmlWriter writer, ArchiveEntryWriter headerWriter, bool writeFragment, Stream sourceStream, bool optionFlag, FontTableSpec characterMap)
 	{
 		this.writer = writer;
 		this.headerWriter = headerWriter;
@@ -46,82 +35,82 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		this.characterMap = characterMap;
 	}
 
-	private void OpenFormattingTags(FontInfo info)
+	private void OpenFormattingTags(FormatNode info)
 	{
-		d6 properties = info.Properties();
+		PropertyEnumerator properties = info.Properties();
 		if (!properties.MoveNext())
 		{
 			return;
 		}
-		CharRange property = properties.c();
+		CharRange property = properties.Current();
 		while (true)
 		{
 			switch (property.GetCode())
 			{
-				case CharCode.c:
+				case Opcode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.y);
+						writer.WriteStartTag(FrameTag.y);
 					}
 					break;
-				case CharCode.y:
+				case Opcode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.cl);
+						writer.WriteStartTag(FrameTag.cl);
 					}
 					break;
-				case CharCode.ay:
+				case Opcode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.fd);
+						writer.WriteStartTag(FrameTag.fd);
 					}
 					break;
-				case CharCode.at:
+				case Opcode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.ev);
+						writer.WriteStartTag(FrameTag.ev);
 					}
 					break;
-				case CharCode.au:
+				case Opcode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.ex);
+						writer.WriteStartTag(FrameTag.ex);
 					}
 					break;
-				case CharCode.@as:
+				case Opcode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.bn(NameToken.es);
+						writer.WriteStartTag(FrameTag.es);
 					}
 					break;
-				case CharCode.ar:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
+				case Opcode.ar:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "font-variant: small-caps;" : "font-variant: normal;");
 					break;
-				case CharCode.i:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
+				case Opcode.i:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "text-transform: uppercase;" : "text-transform: none;");
 					break;
-				case CharCode.aq:
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.bj);
-					writer.bf(property.GetNode().GetBool() ? "rtl" : "ltr");
+				case Opcode.aq:
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.bj);
+					writer.WriteAttributeValue(property.GetNode().GetBool() ? "rtl" : "ltr");
 					break;
-				case CharCode.p:
+				case Opcode.p:
 				{
-					writer.bn(NameToken.eo);
-					writer.bo(NameToken.eu);
-					writer.bf("background-color:");
+					writer.WriteStartTag(FrameTag.eo);
+					writer.WriteAttributeName(FrameTag.eu);
+					writer.WriteAttributeValue("background-color:");
 					PackedColor color = property.GetNode().GetColor();
-					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
+					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 					break;
 				}
-				case CharCode.q:
-				case CharCode.s:
-				case CharCode.r:
-					writer.bn(NameToken.bz);
+				case Opcode.q:
+				case Opcode.s:
+				case Opcode.r:
+					writer.WriteStartTag(FrameTag.bz);
 					if (!WriteFontAttributes(ref properties, ref property))
 					{
 						continue;
@@ -132,68 +121,68 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
-	private bool WriteFontAttributes(ref d6 properties, ref CharRange property)
+	private bool WriteFontAttributes(ref PropertyEnumerator properties, ref CharRange property)
 	{
 		while (true)
 		{
-			CharCode code = property.GetCode();
-			if (code == CharCode.r)
+			Opcode code = property.GetCode();
+			if (code == Opcode.r)
 			{
-				writer.bo(NameToken.bt);
+				writer.WriteAttributeName(FrameTag.bt);
 				if (property.GetNode().IsMulti())
 				{
-					ArrayRef names = this.a4().GetArray(property.GetNode());
+					ArrayRef names = this.GetStore().GetArray(property.GetNode());
 					for (int i = 0; i < names.Count(); i++)
 					{
 						string name = names.GetEntry(i).Text();
 						if (i != 0)
 						{
-							writer.bf(", ");
+							writer.WriteAttributeValue(", ");
 						}
-						writer.bf(name);
+						writer.WriteAttributeValue(name);
 					}
 				}
 				else
 				{
-					string name = this.a4().GetString(property.GetNode()).Text();
-					writer.bf(name);
+					string name = this.GetStore().GetString(property.GetNode()).Text();
+					writer.WriteAttributeValue(name);
 				}
 			}
-			else if (code == CharCode.s)
+			else if (code == Opcode.s)
 			{
-				LineBox size = property.GetNode();
+				Operand size = property.GetNode();
 				if (size.IsLength())
 				{
-					writer.bo(NameToken.el);
-					writer.bf(LineBox.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
+					writer.WriteAttributeName(FrameTag.el);
+					writer.WriteAttributeValue(Operand.HtmlFontUnitsFromTwips(size.ToInt32()).ToString());
 				}
 				else if (size.IsHtmlFontUnits())
 				{
-					writer.bo(NameToken.el);
-					writer.bf(size.ToInt32().ToString());
+					writer.WriteAttributeName(FrameTag.el);
+					writer.WriteAttributeValue(size.ToInt32().ToString());
 				}
 				else if (size.IsRelativeHtmlFontUnits() && size.ToInt32() != 0)
 				{
-					writer.bo(NameToken.el);
+					writer.WriteAttributeName(FrameTag.el);
 					if (size.ToInt32() > 0)
 					{
-						writer.bf("+" + size.ToInt32().ToString());
+						writer.WriteAttributeValue("+" + size.ToInt32().ToString());
 					}
 					else
 					{
-						writer.bf(size.ToInt32().ToString());
+						writer.WriteAttributeValue(size.ToInt32().ToString());
 					}
 				}
 			}
-			else if (code == CharCode.q)
+			else if (code == Opcode.q)
 			{
-				writer.bo(NameToken.a5);
+				writer.WriteAttributeName(FrameTag.a5);
 				PackedColor color = property.GetNode().GetColor();
-				writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
+				writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}", color.Red(), color.Green(), color.Blue()));
 			}
 			else
 			{
@@ -203,75 +192,75 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return true;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
-	private void CloseFormattingTags(FontInfo info)
+	private void CloseFormattingTags(FormatNode info)
 	{
-		ek properties = info.ReverseProperties();
+		ReversePropertyEnumerator properties = info.ReverseProperties();
 		if (!properties.MoveNext())
 		{
 			return;
 		}
-		CharRange property = properties.c();
+		CharRange property = properties.Current();
 		while (true)
 		{
 			switch (property.GetCode())
 			{
-				case CharCode.c:
+				case Opcode.c:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.y);
+						writer.WriteEndTag(FrameTag.y);
 					}
 					break;
-				case CharCode.y:
+				case Opcode.y:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.cl);
+						writer.WriteEndTag(FrameTag.cl);
 					}
 					break;
-				case CharCode.ay:
+				case Opcode.ay:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.fd);
+						writer.WriteEndTag(FrameTag.fd);
 					}
 					break;
-				case CharCode.at:
+				case Opcode.at:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.ev);
+						writer.WriteEndTag(FrameTag.ev);
 					}
 					break;
-				case CharCode.au:
+				case Opcode.au:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.ex);
+						writer.WriteEndTag(FrameTag.ex);
 					}
 					break;
-				case CharCode.@as:
+				case Opcode.@as:
 					if (property.GetNode().GetBool())
 					{
-						writer.bq(NameToken.es);
+						writer.WriteEndTag(FrameTag.es);
 					}
 					break;
-				case CharCode.ar:
-				case CharCode.i:
-				case CharCode.aq:
-				case CharCode.p:
-					writer.bq(NameToken.eo);
+				case Opcode.ar:
+				case Opcode.i:
+				case Opcode.aq:
+				case Opcode.p:
+					writer.WriteEndTag(FrameTag.eo);
 					break;
-				case CharCode.q:
-				case CharCode.s:
-				case CharCode.r:
+				case Opcode.q:
+				case Opcode.s:
+				case Opcode.r:
 				{
-					writer.bq(NameToken.bz);
+					writer.WriteEndTag(FrameTag.bz);
 					bool exhausted = true;
 					while (properties.MoveNext())
 					{
-						property = properties.c();
-						CharCode code = property.GetCode();
-						if (code != CharCode.r && code != CharCode.s && code != CharCode.q)
+						property = properties.Current();
+						Opcode code = property.GetCode();
+						if (code != Opcode.r && code != Opcode.s && code != Opcode.q)
 						{
 							exhausted = false;
 							break;
@@ -288,49 +277,49 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				return;
 			}
-			property = properties.c();
+			property = properties.Current();
 		}
 	}
 
-	protected override bool ProcessFieldCode(FontInfo info, int index)
+	protected override bool ProcessFieldCode(FormatNode info, int index)
 	{
 		uint position = info.TextBegin();
 		while (position != info.TextEnd())
 		{
-			SlotTable.TextBuffer buffer = this.a4().z(position);
-			int length = buffer.g();
-			SlotTable.TextMode mode = buffer.f();
+			FormatTreeStore.TextBuffer buffer = this.GetStore().GetRun(position);
+			int length = buffer.GetLength();
+			FormatTreeStore.TextMode mode = buffer.GetMode();
 			switch (mode)
 			{
-				case SlotTable.TextMode.f:
-					writer.a4(length);
+				case FormatTreeStore.TextMode.f:
+					writer.WriteSpaces(length);
 					break;
-				case SlotTable.TextMode.c:
-					writer.a2(length);
+				case FormatTreeStore.TextMode.c:
+					writer.WriteNonBreakingSpaces(length);
 					break;
-				case SlotTable.TextMode.g:
-					writer.a3(length);
+				case FormatTreeStore.TextMode.g:
+					writer.WriteTabs(length);
 					break;
-				case SlotTable.TextMode.d:
+				case FormatTreeStore.TextMode.d:
 					while (length-- != 0)
 					{
-						if (writer.p() == 0)
+						if (writer.PreformattedDepth() == 0)
 						{
-							writer.bn(NameToken.am);
+							writer.WriteStartTag(FrameTag.am);
 						}
-						writer.f(false);
+						writer.WriteLineBreak(false);
 					}
 					break;
-				case SlotTable.TextMode.e:
+				case FormatTreeStore.TextMode.e:
 					WriteTextRun(ref buffer, length);
 					break;
 			}
-			position += (uint)buffer.c();
+			position += (uint)buffer.PositionCount();
 		}
 		return true;
 	}
 
-	private void WriteTextRun(ref SlotTable.TextBuffer buffer, int length)
+	private void WriteTextRun(ref FormatTreeStore.TextBuffer buffer, int length)
 	{
 		int start;
 		int offset = 0;
@@ -339,8 +328,8 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			WriteBufferedText(out start, ref offset, ref buffer, length);
 			return;
 		}
-		char[] chars = this.a4().t();
-		buffer.b(0, chars, 0, 10);
+		char[] chars = this.GetStore().GetScratch();
+		buffer.CopyTo(0, chars, 0, 10);
 		start = 0;
 		while (start < 3 && (chars[start] == '<' || chars[start] == '"' || chars[start] == '\'' || chars[start] == '(' || chars[start] == '['))
 		{
@@ -384,31 +373,31 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			WriteBufferedText(out start, ref offset, ref buffer, length);
 			return;
 		}
-		int end = 10 + buffer.b(10, chars, 10, chars.Length - 10);
+		int end = 10 + buffer.CopyTo(10, chars, 10, chars.Length - 10);
 		while (chars[end - 1] == '>' || chars[end - 1] == '"' || chars[end - 1] == '\'' || chars[end - 1] == ')' || chars[end - 1] == ']' || chars[end - 1] == '.' || chars[end - 1] == ',' || chars[end - 1] == ';')
 		{
 			end--;
 		}
 		if (start != 0)
 		{
-			writer.au(chars, 0, start);
+			writer.WriteText(chars, 0, start);
 		}
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.j);
-			writer.bo(NameToken.cg);
+			writer.WriteStartTag(FrameTag.j);
+			writer.WriteAttributeName(FrameTag.cg);
 			if (addHttp)
 			{
-				writer.bf("");
+				writer.WriteAttributeValue("");
 			}
 			else if (addFile)
 			{
-				writer.bf("file://");
+				writer.WriteAttributeValue("file://");
 			}
-			writer.aw(chars, start, end - start);
-			writer.ai();
-			writer.au(chars, start, end - start);
-			writer.bq(NameToken.j);
+			writer.WriteAttributeChars(chars, start, end - start);
+			writer.CloseStartTag();
+			writer.WriteText(chars, start, end - start);
+			writer.WriteEndTag(FrameTag.j);
 		}
 		else
 		{
@@ -416,7 +405,7 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.j, false);
+			runWriter.Restart(false, FrameTag.j, false);
 			string url = new string(chars, start, end - start);
 			if (addHttp)
 			{
@@ -426,32 +415,32 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				url = "file://" + url;
 			}
-			runWriter.AddSegment(NameToken.cg, url);
+			runWriter.AddSegment(FrameTag.cg, url);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
-			if (writer.y())
+			runWriter.Finish();
+			if (writer.IsTagOpen())
 			{
-				writer.ai();
+				writer.CloseStartTag();
 			}
-			if (!runWriter.u())
+			if (!runWriter.ShouldDeleteContent())
 			{
-				writer.au(chars, start, end - start);
+				writer.WriteText(chars, start, end - start);
 			}
-			if (runWriter.y())
+			if (runWriter.ShouldWriteEndTag())
 			{
-				runWriter.Restart(true, NameToken.j, runWriter.ab());
+				runWriter.Restart(true, FrameTag.j, runWriter.KeepsOpen());
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
+				runWriter.Finish();
 			}
-			else if (!runWriter.ab())
+			else if (!runWriter.KeepsOpen())
 			{
-				writer.bq(NameToken.j);
+				writer.WriteEndTag(FrameTag.j);
 			}
-			if (writer.y())
+			if (writer.IsTagOpen())
 			{
-				writer.ai();
+				writer.CloseStartTag();
 			}
 		}
 		offset += end;
@@ -473,14 +462,14 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	private void WriteBufferedText(out int start, ref int offset, ref SlotTable.TextBuffer buffer, int length)
+	private void WriteBufferedText(out int start, ref int offset, ref FormatTreeStore.TextBuffer buffer, int length)
 	{
 		do
 		{
 			char[] chars;
 			int count;
-			buffer.a(offset, out chars, out start, out count);
-			writer.au(chars, start, count);
+			buffer.GetText(offset, out chars, out start, out count);
+			writer.WriteText(chars, start, count);
 			offset = offset + count;
 		}
 		while (offset != length);
@@ -496,22 +485,22 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		base.ReleaseWriter(disposing);
 	}
 
-	protected override void WriteListItem(FontInfo info, int index)
+	protected override void WriteListItem(FormatNode info, int index)
 	{
-		LineBox marker = info.GetAttribute(CharCode.am);
-		LineBox level = info.GetAttribute(CharCode.an);
+		Operand marker = info.GetAttribute(Opcode.am);
+		Operand level = info.GetAttribute(Opcode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.bq(NameToken.dz);
+			writer.WriteEndTag(FrameTag.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
-			if ((int)this.a9() != 0)
+			if ((int)this.GetFlags() != 0)
 			{
 				this.CloseFormattingTags(info);
 			}
-			writer.bq(NameToken.bl);
-			if ((int)this.a9() == 0)
+			writer.WriteEndTag(FrameTag.bl);
+			if ((int)this.GetFlags() == 0)
 			{
 				this.CloseFormattingTags(info);
 			}
@@ -520,13 +509,13 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.bq(NameToken.bl);
+				writer.WriteEndTag(FrameTag.bl);
 			}
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void WriteSectionProperties(FontInfo info, int index)
+	protected override void WriteSectionProperties(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 		if (headerWriter != null && headerWriter.HasSubject())
@@ -535,34 +524,34 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (writeFragment)
 		{
-			writer.f(true);
-			writer.bq(NameToken.bl);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(FrameTag.bl);
 		}
 		else
 		{
-			writer.f(true);
-			writer.bq(NameToken.aj);
-			writer.f(true);
-			writer.bq(NameToken.cj);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(FrameTag.aj);
+			writer.WriteLineBreak(true);
+			writer.WriteEndTag(FrameTag.cj);
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipGroup(FontInfo info, int index)
+	protected override void SkipGroup(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessListBreak(FontInfo info, int index)
+	protected override void ProcessListBreak(FormatNode info, int index)
 	{
 		this.WriteListItem(info, index);
 	}
 
-	protected override void ProcessParagraphEnd(FontInfo info, int index)
+	protected override void ProcessParagraphEnd(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessColumnStack(FontInfo info, int index)
+	protected override void ProcessColumnStack(FormatNode info, int index)
 	{
 		bool isOpen = false;
 		bool isPending = false;
@@ -575,102 +564,102 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		}
 		if (isPending)
 		{
-			runWriter.Restart(true, NameToken.j, isOpen);
+			runWriter.Restart(true, FrameTag.j, isOpen);
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
+			runWriter.Finish();
 		}
 		else if (!isOpen)
 		{
-			writer.bq(NameToken.j);
+			writer.WriteEndTag(FrameTag.j);
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 	}
 
-	protected override void ProcessBlockEnd(FontInfo info, int index)
+	protected override void ProcessBlockEnd(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
 	}
 
-	protected override void ProcessTableRow(FontInfo info, int index)
+	protected override void ProcessTableRow(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
-		LineBox listType = info.GetAttribute(CharCode.af);
-		writer.f(true);
+		Operand listType = info.GetAttribute(Opcode.af);
+		writer.WriteLineBreak(true);
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.bq(NameToken.fe);
+			writer.WriteEndTag(FrameTag.fe);
 		}
 		else
 		{
-			writer.bq(NameToken.ds);
+			writer.WriteEndTag(FrameTag.ds);
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessBreakMarker(FontInfo info, int index)
+	protected override void ProcessBreakMarker(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
-		writer.bq(NameToken.c1);
-		writer.f(true);
+		writer.WriteEndTag(FrameTag.c1);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void SkipNoteReference(FontInfo info, int index)
+	protected override void SkipNoteReference(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipPictureData(FontInfo info, int index)
+	protected override void SkipPictureData(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipDrawing(FontInfo info, int index)
+	protected override void SkipDrawing(FormatNode info, int index)
 	{
 	}
 
-	protected override void SkipFootnote(FontInfo info, int index)
+	protected override void SkipFootnote(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessPageNumber(FontInfo info, int index)
+	protected override void ProcessPageNumber(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bq(NameToken.ez);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(FrameTag.ez);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessHorizontalRule(FontInfo info, int index)
+	protected override void ProcessHorizontalRule(FormatNode info, int index)
 	{
 		this.CloseFormattingTags(info);
-		writer.f(true);
-		writer.bq(NameToken.ao);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(FrameTag.ao);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessSymbolRun(FontInfo info, int index)
+	protected override void ProcessSymbolRun(FormatNode info, int index)
 	{
-		LineBox hidden = info.GetAttribute(CharCode.aa);
+		Operand hidden = info.GetAttribute(Opcode.aa);
 		if (hidden.IsEmpty() || !hidden.GetBool())
 		{
 			this.CloseFormattingTags(info);
-			writer.bq(NameToken.e2);
-			writer.f(true);
+			writer.WriteEndTag(FrameTag.e2);
+			writer.WriteLineBreak(true);
 		}
-		info.GetAttribute(CharCode.b);
+		info.GetAttribute(Opcode.b);
 	}
 
-	protected override void ProcessTabCharacter(FontInfo info, int index)
+	protected override void ProcessTabCharacter(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bq(NameToken.fa);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteEndTag(FrameTag.fa);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override void ProcessCellEnd(FontInfo info, int index)
+	protected override void ProcessCellEnd(FormatNode info, int index)
 	{
-		writer.s();
+		writer.CloseBaseFont();
 		this.CloseFormattingTags(info);
 	}
 
@@ -680,27 +669,27 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			return false;
 		}
-		writer.t();
+		writer.EndDocument();
 		return true;
 	}
 
-	bool IPictureCursor.IsOpen()
+	bool IAutoFlushable.IsOpen()
 	{
-		return writer != null && ((IPictureCursor)writer).IsOpen();
+		return writer != null && ((IAutoFlushable)writer).IsOpen();
 	}
 
-	void IPictureCursor.Release()
+	void IAutoFlushable.Release()
 	{
 		if (writer != null)
 		{
-			((IPictureCursor)writer).Release();
+			((IAutoFlushable)writer).Release();
 		}
 	}
 
-	void IPictureCursor.HasMore()
+	void IAutoFlushable.HasMore()
 	{
-		((IPictureCursor)writer).HasMore();
-		this.a3();
+		((IAutoFlushable)writer).HasMore();
+		this.Restart();
 		if (headerWriter != null)
 		{
 			headerWriter.Reset();
@@ -708,99 +697,99 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		depth = 0;
 	}
 
-	protected override bool WriteCellProperties(FontInfo info, int index)
+	protected override bool WriteCellProperties(FormatNode info, int index)
 	{
-		writer.f(true);
-		LineBox marker = info.GetAttribute(CharCode.am);
-		LineBox level = info.GetAttribute(CharCode.an);
+		writer.WriteLineBreak(true);
+		Operand marker = info.GetAttribute(Opcode.am);
+		Operand level = info.GetAttribute(Opcode.an);
 		if (!marker.IsEmpty() && marker.GetBool())
 		{
-			writer.bn(NameToken.dz);
+			writer.WriteStartTag(FrameTag.dz);
 		}
 		else if (level.IsEmpty() || level.ToInt32() == 0)
 		{
-			if ((int)this.a9() == 0)
+			if ((int)this.GetFlags() == 0)
 			{
 				this.OpenFormattingTags(info);
 			}
-			writer.bn(NameToken.bl);
-			if ((int)this.a9() == 0)
+			writer.WriteStartTag(FrameTag.bl);
+			if ((int)this.GetFlags() == 0)
 			{
-				writer.a6(NameToken.ax, "PlainText");
+				writer.WriteAttribute(FrameTag.ax, "PlainText");
 			}
-			LineBox spaceBefore = info.GetAttribute(CharCode.aw);
-			LineBox spaceAfter = info.GetAttribute(CharCode.g);
-			LineBox marginLeft = info.GetAttribute(CharCode.ab);
-			LineBox marginRight = info.GetAttribute(CharCode.ao);
-			LineBox paddingLeft = info.GetAttribute(CharCode.ac);
-			LineBox paddingRight = info.GetAttribute(CharCode.ap);
-			LineBox firstIndent = info.GetAttribute(CharCode.k);
-			LineBox alignment = info.GetAttribute(CharCode.av);
-			LineBox shading = info.GetAttribute(CharCode.b);
-			LineBox direction = info.GetAttribute(CharCode.aq);
+			Operand spaceBefore = info.GetAttribute(Opcode.aw);
+			Operand spaceAfter = info.GetAttribute(Opcode.g);
+			Operand marginLeft = info.GetAttribute(Opcode.ab);
+			Operand marginRight = info.GetAttribute(Opcode.ao);
+			Operand paddingLeft = info.GetAttribute(Opcode.ac);
+			Operand paddingRight = info.GetAttribute(Opcode.ap);
+			Operand firstIndent = info.GetAttribute(Opcode.k);
+			Operand alignment = info.GetAttribute(Opcode.av);
+			Operand shading = info.GetAttribute(Opcode.b);
+			Operand direction = info.GetAttribute(Opcode.aq);
 			if (!direction.IsEmpty())
 			{
-				writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+				writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 			}
 			if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty() || !marginLeft.IsEmpty() || !marginRight.IsEmpty() || !paddingLeft.IsEmpty() || !paddingRight.IsEmpty() || !firstIndent.IsEmpty() || !alignment.IsEmpty() || !shading.IsEmpty())
 			{
-				writer.bo(NameToken.eu);
+				writer.WriteAttributeName(FrameTag.eu);
 				if (!spaceBefore.IsEmpty())
 				{
-					writer.bf("margin-top: ");
-					writer.bf(spaceBefore.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-top: ");
+					writer.WriteAttributeValue(spaceBefore.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!spaceAfter.IsEmpty())
 				{
-					writer.bf("margin-bottom: ");
-					writer.bf(spaceAfter.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-bottom: ");
+					writer.WriteAttributeValue(spaceAfter.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!marginLeft.IsEmpty())
 				{
-					writer.bf("margin-left: ");
-					writer.bf(marginLeft.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-left: ");
+					writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!marginRight.IsEmpty())
 				{
-					writer.bf("margin-right: ");
-					writer.bf(marginRight.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("margin-right: ");
+					writer.WriteAttributeValue(marginRight.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!paddingLeft.IsEmpty())
 				{
-					writer.bf("padding-left: ");
-					writer.bf(paddingLeft.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("padding-left: ");
+					writer.WriteAttributeValue(paddingLeft.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!paddingRight.IsEmpty())
 				{
-					writer.bf("padding-right: ");
-					writer.bf(paddingRight.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("padding-right: ");
+					writer.WriteAttributeValue(paddingRight.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
 				if (!firstIndent.IsEmpty())
 				{
-					writer.bf("text-indent: ");
-					writer.bf(firstIndent.ToPoints().ToString());
-					writer.bf("pt; ");
+					writer.WriteAttributeValue("text-indent: ");
+					writer.WriteAttributeValue(firstIndent.ToPoints().ToString());
+					writer.WriteAttributeValue("pt; ");
 				}
-				if (!alignment.IsEmpty() && alignment.ToInt32() < EncodingData.aoe.Length)
+				if (!alignment.IsEmpty() && alignment.ToInt32() < HtmlValues.AlignNames.Length)
 				{
-					writer.bf("text-align: ");
-					writer.bf(EncodingData.aoe[alignment.ToInt32()].a);
-					writer.bf("; ");
+					writer.WriteAttributeValue("text-align: ");
+					writer.WriteAttributeValue(HtmlValues.AlignNames[alignment.ToInt32()].Name);
+					writer.WriteAttributeValue("; ");
 				}
 				if (!shading.IsEmpty())
 				{
-					writer.bf("background-color: ");
+					writer.WriteAttributeValue("background-color: ");
 					PackedColor color = shading.GetColor();
-					writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
+					writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 				}
 			}
-			if ((int)this.a9() != 0)
+			if ((int)this.GetFlags() != 0)
 			{
 				this.OpenFormattingTags(info);
 			}
@@ -809,24 +798,24 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			for (int i = 0; i < level.ToInt32(); i++)
 			{
-				writer.bn(NameToken.bl);
+				writer.WriteStartTag(FrameTag.bl);
 			}
 		}
-		FontInfo content = info.FirstChild();
+		FormatNode content = info.FirstChild();
 		if (content.IsNull())
 		{
-			writer.l('\u00A0');
+			writer.WriteChar('\u00A0');
 			return true;
 		}
-		if (FontInfo.AreSame(info.FirstChild(), info.LastChild()))
+		if (FormatNode.AreSame(info.FirstChild(), info.LastChild()))
 		{
-			FontInfo first = info.FirstChild();
-			if (first.Kind() == Mode.z && first.TextBegin() + 1u == first.TextEnd())
+			FormatNode first = info.FirstChild();
+			if (first.Kind() == ElementKind.z && first.TextBegin() + 1u == first.TextEnd())
 			{
-				SlotTable.TextBuffer buffer = this.a4().z(first.TextBegin());
-				if (buffer.f() == SlotTable.TextMode.f)
+				FormatTreeStore.TextBuffer buffer = this.GetStore().GetRun(first.TextBegin());
+				if (buffer.GetMode() == FormatTreeStore.TextMode.f)
 				{
-					writer.l('\u00A0');
+					writer.WriteChar('\u00A0');
 					this.WriteListItem(info, index);
 					return false;
 				}
@@ -835,27 +824,27 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool WriteDocumentHeader(FontInfo info, int index)
+	protected override bool WriteDocumentHeader(FormatNode info, int index)
 	{
 		if (sourceStream != null)
 		{
-			this.a4().ar(sourceStream);
+			this.GetStore().ar(sourceStream);
 		}
 		if (writeFragment)
 		{
-			writer.bn(NameToken.bl);
-			writer.a6(NameToken.ax, "BodyFragment");
-			writer.f(true);
+			writer.WriteStartTag(FrameTag.bl);
+			writer.WriteAttribute(FrameTag.ax, "BodyFragment");
+			writer.WriteLineBreak(true);
 		}
 		else
 		{
 			bool replaced = false;
 			bool suppressHead = false;
 			bool keepOpen = false;
-			writer.bn(NameToken.cj);
+			writer.WriteStartTag(FrameTag.cj);
 			if (characterMap == null)
 			{
-				writer.bn(NameToken.cc);
+				writer.WriteStartTag(FrameTag.cc);
 			}
 			else
 			{
@@ -863,59 +852,59 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				{
 					runWriter = new TextRunWriter(this);
 				}
-				runWriter.Restart(false, NameToken.cc, false);
+				runWriter.Restart(false, FrameTag.cc, false);
 			}
 			if (characterMap != null)
 			{
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
-				if (runWriter.y())
+				runWriter.Finish();
+				if (runWriter.ShouldWriteEndTag())
 				{
 					replaced = true;
 				}
-				if (runWriter.u())
+				if (runWriter.ShouldDeleteContent())
 				{
 					suppressHead = true;
 				}
-				if (runWriter.ab())
+				if (runWriter.KeepsOpen())
 				{
 					keepOpen = true;
 				}
 			}
 			if (!suppressHead)
 			{
-				if (writer.aa())
+				if (writer.IsEncodingKnown())
 				{
-					writer.bn(NameToken.dd);
-					writer.a6(NameToken.ck, "Content-Type");
-					writer.bo(NameToken.ba);
+					writer.WriteStartTag(FrameTag.dd);
+					writer.WriteAttribute(FrameTag.ck, "Content-Type");
+					writer.WriteAttributeName(FrameTag.ba);
 					writer.bl("text/html; charset=");
-					writer.bf(CodePageTable.aa(writer.ac().CodePage).n());
-					writer.f(true);
+					writer.WriteAttributeValue(CodePageTable.ForCodePage(writer.OutputEncoding().CodePage).CharsetName());
+					writer.WriteLineBreak(true);
 				}
-				writer.bn(NameToken.dd);
-				writer.f(true);
-				if (this.a7() != null)
+				writer.WriteStartTag(FrameTag.dd);
+				writer.WriteLineBreak(true);
+				if (this.GetComment() != null)
 				{
-					writer.be("<!-- " + this.a7() + " -->");
-					writer.f(true);
+					writer.WriteMarkup("<!-- " + this.GetComment() + " -->");
+					writer.WriteLineBreak(true);
 				}
 			}
 			if (replaced)
 			{
-				runWriter.Restart(true, NameToken.cc, keepOpen);
+				runWriter.Restart(true, FrameTag.cc, keepOpen);
 				runWriter.Flush(false);
 				characterMap.Invoke(runWriter, writer);
-				runWriter.af();
+				runWriter.Finish();
 			}
 			else if (!keepOpen)
 			{
-				writer.bq(NameToken.cc);
-				writer.f(true);
+				writer.WriteEndTag(FrameTag.cc);
+				writer.WriteLineBreak(true);
 			}
-			writer.bn(NameToken.aj);
-			writer.f(true);
+			writer.WriteStartTag(FrameTag.aj);
+			writer.WriteLineBreak(true);
 		}
 		if (headerWriter != null && headerWriter.HasTitle())
 		{
@@ -925,34 +914,34 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		return true;
 	}
 
-	protected override bool CanSkip(FontInfo info, int index)
+	protected override bool CanSkip(FormatNode info, int index)
 	{
 		return false;
 	}
 
-	protected override void ProcessSectionMark(FontInfo info, int index)
+	protected override void ProcessSectionMark(FormatNode info, int index)
 	{
 	}
 
-	protected override void ProcessPageEnd(FontInfo info, int index)
+	protected override void ProcessPageEnd(FormatNode info, int index)
 	{
 	}
 
-	protected override void WriteLineBreak(FontInfo info, int index)
+	protected override void WriteLineBreak(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.cf);
-		if (writer.p() == 0)
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.cf);
+		if (writer.PreformattedDepth() == 0)
 		{
-			writer.f(true);
+			writer.WriteLineBreak(true);
 		}
 	}
 
-	protected override void WriteFontName(FontInfo info, int index)
+	protected override void WriteFontName(FormatNode info, int index)
 	{
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.cp);
+			writer.WriteStartTag(FrameTag.cp);
 		}
 		else
 		{
@@ -960,42 +949,42 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.cp, false);
+			runWriter.Restart(false, FrameTag.cp, false);
 		}
-		LineBox source = info.GetAttribute(CharCode.x);
+		Operand source = info.GetAttribute(Opcode.x);
 		if (!source.IsEmpty())
 		{
-			string path = this.a4().GetString(source).Text();
+			string path = this.GetStore().GetString(source).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.ep);
-				writer.bf(path);
+				writer.WriteAttributeName(FrameTag.ep);
+				writer.WriteAttributeValue(path);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.ep, path);
+				runWriter.AddSegment(FrameTag.ep, path);
 			}
 		}
-		LineBox width = info.GetAttribute(CharCode.a0);
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.fq);
-				writer.bf(width.ToPixels().ToString());
+				writer.WriteAttributeName(FrameTag.fq);
+				writer.WriteAttributeValue(width.ToPixels().ToString());
 			}
 			else
 			{
 				runWriter.AddSegment(WidthAttribute, width.ToPixels().ToString());
 			}
 		}
-		LineBox height = info.GetAttribute(CharCode.t);
+		Operand height = info.GetAttribute(Opcode.t);
 		if (!height.IsEmpty())
 		{
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.ce);
-				writer.bf(height.ToPixels().ToString());
+				writer.WriteAttributeName(FrameTag.ce);
+				writer.WriteAttributeValue(height.ToPixels().ToString());
 			}
 			else
 			{
@@ -1006,52 +995,52 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 		{
 			runWriter.Flush(true);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
+			runWriter.Finish();
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 	}
 
-	protected override void WriteShadingProperties(FontInfo info, int index)
+	protected override void WriteShadingProperties(FormatNode info, int index)
 	{
-		writer.bn(NameToken.a3);
-		LineBox width = info.GetAttribute(CharCode.a0);
+		writer.WriteStartTag(FrameTag.a3);
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.ToPixels().ToString());
+			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(FrameTag.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 	}
 
-	protected override bool ProcessRowProperties(FontInfo info, int index)
+	protected override bool ProcessRowProperties(FormatNode info, int index)
 	{
 		return this.WriteCellProperties(info, index);
 	}
 
-	protected override bool WriteBodyStart(FontInfo info, int index)
+	protected override bool WriteBodyStart(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool ProcessBookmarkStart(FontInfo info, int index)
+	protected override bool ProcessBookmarkStart(FormatNode info, int index)
 	{
 		bool isOpen = false;
 		bool suppressText = false;
 		bool isPending = false;
 		if (characterMap == null)
 		{
-			writer.bn(NameToken.j);
+			writer.WriteStartTag(FrameTag.j);
 		}
 		else
 		{
@@ -1059,50 +1048,50 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 			{
 				runWriter = new TextRunWriter(this);
 			}
-			runWriter.Restart(false, NameToken.j, false);
+			runWriter.Restart(false, FrameTag.j, false);
 		}
-		LineBox name = info.GetAttribute(CharCode.u);
+		Operand name = info.GetAttribute(Opcode.u);
 		if (!name.IsEmpty())
 		{
-			string anchor = this.a4().GetString(name).Text();
+			string anchor = this.GetStore().GetString(name).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.dg);
-				writer.bf(anchor);
+				writer.WriteAttributeName(FrameTag.dg);
+				writer.WriteAttributeValue(anchor);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.dg, anchor);
+				runWriter.AddSegment(FrameTag.dg, anchor);
 			}
 		}
-		LineBox target = info.GetAttribute(CharCode.w);
+		Operand target = info.GetAttribute(Opcode.w);
 		if (!target.IsEmpty())
 		{
-			string link = this.a4().GetString(target).Text();
+			string link = this.GetStore().GetString(target).Text();
 			if (characterMap == null)
 			{
-				writer.bo(NameToken.cg);
-				writer.bf(link);
+				writer.WriteAttributeName(FrameTag.cg);
+				writer.WriteAttributeValue(link);
 			}
 			else
 			{
-				runWriter.AddSegment(NameToken.cg, link);
+				runWriter.AddSegment(FrameTag.cg, link);
 			}
 		}
 		if (characterMap != null)
 		{
 			runWriter.Flush(false);
 			characterMap.Invoke(runWriter, writer);
-			runWriter.af();
-			if (runWriter.y())
+			runWriter.Finish();
+			if (runWriter.ShouldWriteEndTag())
 			{
 				isPending = true;
 			}
-			if (runWriter.u())
+			if (runWriter.ShouldDeleteContent())
 			{
 				suppressText = true;
 			}
-			if (runWriter.ab())
+			if (runWriter.KeepsOpen())
 			{
 				isOpen = true;
 			}
@@ -1124,234 +1113,234 @@ internal class HtmlStyleWriter : ConverterBase2, IPictureCursor
 				nestingCount++;
 			}
 		}
-		if (writer.y())
+		if (writer.IsTagOpen())
 		{
-			writer.ai();
+			writer.CloseStartTag();
 		}
 		depth++;
 		return !suppressText;
 	}
 
-	protected override bool ProcessTrailingBlock(FontInfo info, int index)
+	protected override bool ProcessTrailingBlock(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteListProperties(FontInfo info, int index)
+	protected override bool WriteListProperties(FormatNode info, int index)
 	{
-		writer.f(true);
-		LineBox shading = info.GetAttribute(CharCode.b);
-		LineBox marginLeft = info.GetAttribute(CharCode.ab);
-		LineBox marginRight = info.GetAttribute(CharCode.ao);
-		LineBox direction = info.GetAttribute(CharCode.aq);
-		LineBox listType = info.GetAttribute(CharCode.af);
-		LineBox startNumber = info.GetAttribute(CharCode.ae);
+		writer.WriteLineBreak(true);
+		Operand shading = info.GetAttribute(Opcode.b);
+		Operand marginLeft = info.GetAttribute(Opcode.ab);
+		Operand marginRight = info.GetAttribute(Opcode.ao);
+		Operand direction = info.GetAttribute(Opcode.aq);
+		Operand listType = info.GetAttribute(Opcode.af);
+		Operand startNumber = info.GetAttribute(Opcode.ae);
 		bool bulleted = true;
 		if (listType.IsEmpty() || listType.ToInt32() == 1)
 		{
-			writer.bn(NameToken.fe);
+			writer.WriteStartTag(FrameTag.fe);
 		}
 		else
 		{
-			writer.bn(NameToken.ds);
+			writer.WriteStartTag(FrameTag.ds);
 			bulleted = false;
 		}
 		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+			writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
 		if (!bulleted && listType.ToInt32() != 2)
 		{
-			writer.a6(NameToken.fc, listTypes[listType.ToInt32()]);
+			writer.WriteAttribute(FrameTag.fc, listTypes[listType.ToInt32()]);
 		}
 		if (!bulleted && !startNumber.IsEmpty() && startNumber.ToInt32() != 1)
 		{
-			writer.a6(ListStartAttribute, startNumber.ToInt32().ToString());
+			writer.WriteAttribute(ListStartAttribute, startNumber.ToInt32().ToString());
 		}
-		writer.bo(NameToken.eu);
-		writer.bf("margin-top: 0pt; ");
-		writer.bf("margin-bottom: 0pt; ");
+		writer.WriteAttributeName(FrameTag.eu);
+		writer.WriteAttributeValue("margin-top: 0pt; ");
+		writer.WriteAttributeValue("margin-bottom: 0pt; ");
 		if (!shading.IsEmpty())
 		{
-			writer.bf("background-color: ");
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2};", color.Red(), color.Green(), color.Blue()));
 		}
 		if (!marginLeft.IsEmpty())
 		{
-			writer.bf("margin-left: ");
-			writer.bf(marginLeft.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-left: ");
+			writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
 		if (!marginRight.IsEmpty())
 		{
-			writer.bf("margin-right: ");
-			writer.bf(marginRight.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-right: ");
+			writer.WriteAttributeValue(marginRight.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteParagraphSpacing(FontInfo info, int index)
+	protected override bool WriteParagraphSpacing(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.c1);
-		LineBox spaceBefore = info.GetAttribute(CharCode.aw);
-		LineBox spaceAfter = info.GetAttribute(CharCode.g);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.c1);
+		Operand spaceBefore = info.GetAttribute(Opcode.aw);
+		Operand spaceAfter = info.GetAttribute(Opcode.g);
 		if (!spaceBefore.IsEmpty() || !spaceAfter.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
+			writer.WriteAttributeName(FrameTag.eu);
 			if (!spaceBefore.IsEmpty())
 			{
-				writer.bf("margin-top: ");
-				writer.bf(spaceBefore.ToPoints().ToString());
-				writer.bf("pt; ");
+				writer.WriteAttributeValue("margin-top: ");
+				writer.WriteAttributeValue(spaceBefore.ToPoints().ToString());
+				writer.WriteAttributeValue("pt; ");
 			}
 			if (!spaceAfter.IsEmpty())
 			{
-				writer.bf("margin-bottom: ");
-				writer.bf(spaceAfter.ToPoints().ToString());
-				writer.bf("pt; ");
+				writer.WriteAttributeValue("margin-bottom: ");
+				writer.WriteAttributeValue(spaceAfter.ToPoints().ToString());
+				writer.WriteAttributeValue("pt; ");
 			}
 		}
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool AcceptNode(FontInfo info, int index)
+	protected override bool AcceptNode(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptRun(FontInfo info, int index)
+	protected override bool AcceptRun(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptStyle(FontInfo info, int index)
+	protected override bool AcceptStyle(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool AcceptField(FontInfo info, int index)
+	protected override bool AcceptField(FormatNode info, int index)
 	{
 		return true;
 	}
 
-	protected override bool WriteTableProperties(FontInfo info, int index)
+	protected override bool WriteTableProperties(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.ez);
-		writer.a6(NameToken.al, "1");
-		LineBox width = info.GetAttribute(CharCode.a0);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.ez);
+		writer.WriteAttribute(FrameTag.al, "1");
+		Operand width = info.GetAttribute(Opcode.a0);
 		if (!width.IsEmpty())
 		{
-			writer.a6(WidthAttribute, width.ToPixels().ToString());
+			writer.WriteAttribute(WidthAttribute, width.ToPixels().ToString());
 		}
-		LineBox direction = info.GetAttribute(CharCode.aq);
+		Operand direction = info.GetAttribute(Opcode.aq);
 		if (!direction.IsEmpty())
 		{
-			writer.a6(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
+			writer.WriteAttribute(DirectionAttribute, direction.GetBool() ? "rtl" : "ltr");
 		}
-		writer.bo(NameToken.eu);
-		writer.bf("border:1 solid; border-collapse:collapse; ");
-		LineBox marginLeft = info.GetAttribute(CharCode.ab);
-		LineBox shading = info.GetAttribute(CharCode.b);
+		writer.WriteAttributeName(FrameTag.eu);
+		writer.WriteAttributeValue("border:1 solid; border-collapse:collapse; ");
+		Operand marginLeft = info.GetAttribute(Opcode.ab);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!marginLeft.IsEmpty())
 		{
-			writer.bf("margin-left: ");
-			writer.bf(marginLeft.ToPoints().ToString());
-			writer.bf("pt; ");
+			writer.WriteAttributeValue("margin-left: ");
+			writer.WriteAttributeValue(marginLeft.ToPoints().ToString());
+			writer.WriteAttributeValue("pt; ");
 		}
 		if (!shading.IsEmpty())
 		{
-			writer.bf("background-color: ");
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		return true;
 	}
 
-	protected override bool WriteSectionEnd(FontInfo info, int index)
+	protected override bool WriteSectionEnd(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.ao);
-		writer.f(true);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.ao);
+		writer.WriteLineBreak(true);
 		this.OpenFormattingTags(info);
 		return true;
 	}
 
-	protected override bool WriteImageProperties(FontInfo info, int index)
+	protected override bool WriteImageProperties(FormatNode info, int index)
 	{
-		LineBox hidden = info.GetAttribute(CharCode.aa);
-		LineBox columnSpan = info.GetAttribute(CharCode.ak);
-		LineBox rowSpan = info.GetAttribute(CharCode.al);
+		Operand hidden = info.GetAttribute(Opcode.aa);
+		Operand columnSpan = info.GetAttribute(Opcode.ak);
+		Operand rowSpan = info.GetAttribute(Opcode.al);
 		if (!hidden.IsEmpty() && hidden.GetBool())
 		{
 			return true;
 		}
-		writer.f(true);
-		writer.bn(NameToken.e2);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.e2);
 		if (!columnSpan.IsEmpty() && columnSpan.ToInt32() != 1)
 		{
-			writer.a6(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
+			writer.WriteAttribute(ColumnSpanAttribute, columnSpan.ToInt32().ToString());
 		}
 		if (!rowSpan.IsEmpty() && rowSpan.ToInt32() != 1)
 		{
-			writer.a6(RowSpanAttribute, rowSpan.ToInt32().ToString());
+			writer.WriteAttribute(RowSpanAttribute, rowSpan.ToInt32().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(FrameTag.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
 		this.OpenFormattingTags(info);
-		FontInfo content = info.FirstChild();
+		FormatNode content = info.FirstChild();
 		if (content.IsNull())
 		{
-			writer.be("");
+			writer.WriteMarkup("");
 		}
 		return true;
 	}
 
-	protected override bool WriteColorRun(FontInfo info, int index)
+	protected override bool WriteColorRun(FormatNode info, int index)
 	{
-		writer.f(true);
-		writer.bn(NameToken.fa);
-		LineBox height = info.GetAttribute(CharCode.t);
+		writer.WriteLineBreak(true);
+		writer.WriteStartTag(FrameTag.fa);
+		Operand height = info.GetAttribute(Opcode.t);
 		if (!height.IsEmpty())
 		{
-			writer.a6(HeightAttribute, height.ToPixels().ToString());
+			writer.WriteAttribute(HeightAttribute, height.ToPixels().ToString());
 		}
-		LineBox shading = info.GetAttribute(CharCode.b);
+		Operand shading = info.GetAttribute(Opcode.b);
 		if (!shading.IsEmpty())
 		{
-			writer.bo(NameToken.eu);
-			writer.bf("background-color: ");
+			writer.WriteAttributeName(FrameTag.eu);
+			writer.WriteAttributeValue("background-color: ");
 			PackedColor color = shading.GetColor();
-			writer.bf(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
+			writer.WriteAttributeValue(string.Format("#{0:X2}{1:X2}{2:X2}; ", color.Red(), color.Green(), color.Blue()));
 		}
-		writer.f(true);
+		writer.WriteLineBreak(true);
 		return true;
 	}
 
-	protected override bool WriteDocumentBody(FontInfo info, int index)
+	protected override bool WriteDocumentBody(FormatNode info, int index)
 	{
 		this.OpenFormattingTags(info);
-		writer.ag();
+		writer.OpenBaseFont();
 		return true;
 	}
 
 	public override bool CanWriteNext()
 	{
-		return writer.ak();
+		return writer.IsOutputOpen();
 	}
 
 	public override bool SupportsNesting()

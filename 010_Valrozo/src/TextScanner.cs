@@ -1,14 +1,5 @@
 using System;
 
-using CharClassifier = ParseSource;
-using CodeTable = Registry;
-using CharFolding = CharClass;
-using NameToken = FrameTag;
-using AccessMode = EncodingKind;
-using EmitKind = Origin;
-using IEncoder = ParserEvent;
-using ImageFormat2 = NodeBase;
-using ScanState = Document;
 internal class TextScanner : ChunkWriter
 {
     protected const byte StateDone = 6;
@@ -22,14 +13,14 @@ internal class TextScanner : ChunkWriter
     protected const byte StateSized = 21;
     protected int baseOffset;
     protected int tailLength;
-    protected ScanState state;
+    protected HtmlToken state;
     protected int limit;
     protected int consumedCount;
 
     public TextScanner(char[] buffer, int offset, int capacity, bool restricted)
-        : base(new ScanState(), buffer, offset, restricted)
+        : base(new HtmlToken(), buffer, offset, restricted)
     {
-        state = (ScanState)base.Reader;
+        state = (HtmlToken)base.Reader;
         // Eight entries are the initial size; restricted scanners start with one and cap at five.
         // A capacity of 0 allocates no entry array, so entry methods must not be called.
         int size = 8;
@@ -44,24 +35,24 @@ internal class TextScanner : ChunkWriter
             {
                 limit = capacity;
             }
-            state.Entries = new ScanState.ScanEntry[size];
+            state.Entries = new HtmlToken.ScanEntry[size];
         }
-        state.CurrentName = NameToken.Text;
+        state.CurrentName = FrameTag.Text;
     }
 
     public void SetMode(bool raw)
     {
-        state.CurrentName = raw ? NameToken.Raw : NameToken.Plain;
+        state.CurrentName = raw ? FrameTag.Raw : FrameTag.Plain;
     }
 
-    public void EmitWithLength(AccessMode mode, SourceOffset offset, int first, int second, int third)
+    public void EmitWithLength(EncodingKind mode, SourceOffset offset, int first, int second, int third)
     {
-        this.Emit(EmitKind.Measured, mode, (uint)offset, first, second, third);
+        this.Emit(Origin.Measured, mode, (uint)offset, first, second, third);
     }
 
-    public void EmitWithoutLength(AccessMode mode, SourceOffset offset, int first, int second)
+    public void EmitWithoutLength(EncodingKind mode, SourceOffset offset, int first, int second)
     {
-        this.Emit(EmitKind.Unmeasured, mode, (uint)offset, first, second, 0);
+        this.Emit(Origin.Unmeasured, mode, (uint)offset, first, second, 0);
     }
 
     public bool HasRoom()
@@ -72,34 +63,34 @@ internal class TextScanner : ChunkWriter
     public void AdvanceCursor()
     {
         // Marks the finished entry closed before the count moves past it.
-        state.Entries[state.EntryCount].Flags |= (ScanState.EntryFlags)48;
+        state.Entries[state.EntryCount].Flags |= (HtmlToken.EntryFlags)48;
         state.EntryCount++;
         // The next slot is pre-cleared only when it exists; GrowBuffer fills it otherwise.
         if (state.EntryCount < state.Entries.Length)
         {
-            state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.Closed;
-            state.Entries[state.EntryCount].Kind = ScanState.EntryKind.Empty;
+            state.Entries[state.EntryCount].Flags = HtmlToken.EntryFlags.Closed;
+            state.Entries[state.EntryCount].Kind = HtmlToken.EntryKind.Empty;
         }
-        if (state.Phase == ScanState.ScanPhase.Start)
+        if (state.Phase == HtmlToken.ScanPhase.Start)
         {
-            state.Phase = ScanState.ScanPhase.Name;
+            state.Phase = HtmlToken.ScanPhase.Name;
         }
-        else if (state.Phase == ScanState.ScanPhase.Value)
+        else if (state.Phase == HtmlToken.ScanPhase.Value)
         {
-            state.Phase = ScanState.ScanPhase.AfterValue;
+            state.Phase = HtmlToken.ScanPhase.AfterValue;
         }
         else
         {
             // Any other phase keeps its bits and gains a flag marking that an entry ended there.
-            state.Phase |= (ScanState.ScanPhase)128;
+            state.Phase |= (HtmlToken.ScanPhase)128;
         }
         WriteState = StateRetry;
     }
 
     public void ResolveCode(int length, short code)
     {
-        state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)6;
+        state.Entries[state.EntryCount].NameCursor.EndRun = state.Position.EndRun;
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)6;
         // The name is looked up only when the entry still lacks one, so a name carried over from
         // an earlier chunk is kept.
         if (state.Entries[state.EntryCount].NeedsName())
@@ -117,17 +108,17 @@ internal class TextScanner : ChunkWriter
         {
             if (WriteState == StateMarked)
             {
-                state.NameCursor.su = state.Position.su;
+                state.NameCursor.EndRun = state.Position.EndRun;
             }
             else if (WriteState == StateScanning)
             {
-                state.Entries[state.EntryCount].NameCursor.su = state.Position.su;
+                state.Entries[state.EntryCount].NameCursor.EndRun = state.Position.EndRun;
             }
             else if (WriteState == StateAccepted)
             {
-                state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
+                state.Entries[state.EntryCount].ValueCursor.EndRun = state.Position.EndRun;
             }
-            state.ValueCursor.su = state.Position.su;
+            state.ValueCursor.EndRun = state.Position.EndRun;
         }
 
         if (final)
@@ -160,15 +151,15 @@ internal class TextScanner : ChunkWriter
                 }
             }
             WriteState = StateDone;
-            state.Mode |= (ScanState.ScanMode)6;
+            state.Mode |= (HtmlToken.ScanMode)6;
         }
         else if (WriteState >= StateScanning)
         {
             // Nothing has been scanned in this element yet, so the empty slot is skipped instead
             // of carrying zero characters over.
             if (state.EntryStart == state.EntryCount
-                && state.NameCursor.st == state.NameCursor.su
-                && state.Entries[state.EntryCount].NameCursor.st == 0)
+                && state.NameCursor.HeadRun == state.NameCursor.EndRun
+                && state.Entries[state.EntryCount].NameCursor.HeadRun == 0)
             {
                 state.EntryCount++;
             }
@@ -176,96 +167,96 @@ internal class TextScanner : ChunkWriter
             {
                 // Keeps the text of the unfinished entry for CompactBuffer: everything from its
                 // name start to Position.su is pulled back out of the scanned range.
-                consumedCount = state.Position.su - state.Entries[state.EntryCount].NameCursor.st;
-                baseOffset = state.Entries[state.EntryCount].NameCursor.c;
+                consumedCount = state.Position.EndRun - state.Entries[state.EntryCount].NameCursor.HeadRun;
+                baseOffset = state.Entries[state.EntryCount].NameCursor.HeadOffset;
                 tailLength = LastPosition - baseOffset;
-                state.Position.su -= consumedCount;
-                state.ValueCursor.su -= consumedCount;
+                state.Position.EndRun -= consumedCount;
+                state.ValueCursor.EndRun -= consumedCount;
             }
         }
         Finished = true;
     }
 
-    public void SetCurrentCode(NameToken name)
+    public void SetCurrentCode(FrameTag name)
     {
-        state.NameCursor.su = state.Position.su;
-        state.Phase |= (ScanState.ScanPhase)6;
+        state.NameCursor.EndRun = state.Position.EndRun;
+        state.Phase |= (HtmlToken.ScanPhase)6;
         // The current name and code info change only while the element is still open.
         if (state.IsOpen())
         {
             state.CurrentName = name;
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)name].e;
+            state.CodeInfo = state.ActiveCodeInfo = HtmlNames.Entries[(int)name].Tag;
         }
         WriteState = StateRetry;
     }
 
     public void ResolveNext(int length, short code)
     {
-        state.NameCursor.su = state.Position.su;
-        state.Phase |= (ScanState.ScanPhase)6;
+        state.NameCursor.EndRun = state.Position.EndRun;
+        state.Phase |= (HtmlToken.ScanPhase)6;
         if (state.IsOpen())
         {
             state.CurrentName = this.FindCode(length, code, ref state.NameCursor);
-            state.CodeInfo = state.ActiveCodeInfo = CodeTable.g[(int)state.CurrentName].e;
+            state.CodeInfo = state.ActiveCodeInfo = HtmlNames.Entries[(int)state.CurrentName].Tag;
         }
         WriteState = StateRetry;
     }
 
     public void MarkSecondary()
     {
-        state.ValueCursor.su = state.Position.su;
+        state.ValueCursor.EndRun = state.Position.EndRun;
         WriteState = StateBegun;
     }
 
     public void MarkGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.su = state.Position.su;
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)48;
+        state.Entries[state.EntryCount].ValueCursor.EndRun = state.Position.EndRun;
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)48;
         WriteState = StateFinished;
     }
 
-    public NameToken FindCode(int length, short code, ref CharClassifier.BufferPosition cursor)
+    public FrameTag FindCode(int length, short code, ref ParseSource.BufferPosition cursor)
     {
         // Names longer than 14 characters are never in the table, and a negative code cannot index
         // FirstIndex.
         if (length > 14 || code < 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         // FirstIndex gives the first table slot for this code; entries sharing a code are stored
         // next to each other, and the loop stops at the first slot with another code.
-        int index = (byte)CodeTable.f[code];
+        int index = (byte)HtmlNames.HashIndex[code];
         if (index <= 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.g[index].d;
+            string name = HtmlNames.Entries[index].Name;
             if (name.Length == length)
             {
                 // A cursor spanning more than one segment is compared through Source.Matches; a
                 // single-segment cursor is compared in place, first character folded, then the
                 // rest.
-                if (cursor.su != cursor.st + 1)
+                if (cursor.EndRun != cursor.HeadRun + 1)
                 {
-                    if (Reader.a(ref cursor, name))
+                    if (Reader.MatchesFolded(ref cursor, name))
                     {
-                        return (NameToken)index;
+                        return (FrameTag)index;
                     }
                 }
-                else if (name[0] == CharFolding.Fold(Reader.sm[cursor.c]))
+                else if (name[0] == CharClass.Fold(Reader.Chars[cursor.HeadOffset]))
                 {
-                    if (length == 1 || Reader.a(cursor.c + 1, name, 1))
+                    if (length == 1 || Reader.MatchText(cursor.HeadOffset + 1, name, 1))
                     {
-                        return (NameToken)index;
+                        return (FrameTag)index;
                     }
                 }
             }
             index++;
-            if (CodeTable.g[index].a != code)
+            if (HtmlNames.Entries[index].Hash != code)
             {
-                return NameToken.Unknown;
+                return FrameTag.Unknown;
             }
         }
     }
@@ -274,50 +265,50 @@ internal class TextScanner : ChunkWriter
     /// Static variant that compares a flat buffer directly; unlike FindCode it does not check for a
     /// negative code, so callers must pass one that is in range.
     /// </summary>
-    public static NameToken FindCodeInBuffer(char[] buffer, int start, int length, short code)
+    public static FrameTag FindCodeInBuffer(char[] buffer, int start, int length, short code)
     {
         if (length > 14)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
-        int index = (byte)CodeTable.f[code];
+        int index = (byte)HtmlNames.HashIndex[code];
         if (index <= 0)
         {
-            return NameToken.Unknown;
+            return FrameTag.Unknown;
         }
         while (true)
         {
-            string name = CodeTable.g[index].d;
-            if (name.Length == length && name[0] == CharFolding.Fold(buffer[start]))
+            string name = HtmlNames.Entries[index].Name;
+            if (name.Length == length && name[0] == CharClass.Fold(buffer[start]))
             {
                 int position = 1;
                 // Buffer characters are case-folded before comparing, so table names must be
                 // stored already folded.
-                while (position < name.Length && CharFolding.Fold(buffer[start + position]) == name[position])
+                while (position < name.Length && CharClass.Fold(buffer[start + position]) == name[position])
                 {
                     position++;
                 }
                 if (position == name.Length)
                 {
-                    return (NameToken)index;
+                    return (FrameTag)index;
                 }
             }
             index++;
-            if (CodeTable.g[index].a != code)
+            if (HtmlNames.Entries[index].Hash != code)
             {
-                return NameToken.Unknown;
+                return FrameTag.Unknown;
             }
         }
     }
 
-    public IEncoder ConvertToToken(IEncoder encoder)
+    public ParserEvent ConvertToToken(ParserEvent encoder)
     {
-        return (IEncoder)this.SetReadMode((ImageFormat2)encoder);
+        return (ParserEvent)this.SetReadMode((NodeBase)encoder);
     }
 
-    public IEncoder ConvertToTokenWithCount(IEncoder encoder, int count)
+    public ParserEvent ConvertToTokenWithCount(ParserEvent encoder, int count)
     {
-        return (IEncoder)this.SetReadModeAt((ImageFormat2)encoder, count);
+        return (ParserEvent)this.SetReadModeAt((NodeBase)encoder, count);
     }
 
     /// <summary>
@@ -326,24 +317,24 @@ internal class TextScanner : ChunkWriter
     /// </summary>
     protected override void Advance(int amount)
     {
-        state.ValueCursor.c += amount;
-        state.ValueMarker.c += amount;
-        state.NameCursor.c += amount;
-        state.NameMarker.c += amount;
+        state.ValueCursor.HeadOffset += amount;
+        state.ValueMarker.HeadOffset += amount;
+        state.NameCursor.HeadOffset += amount;
+        state.NameMarker.HeadOffset += amount;
         for (int index = state.EntryStart; index < state.EntryCount; index++)
         {
-            state.Entries[index].NameCursor.c += amount;
-            state.Entries[index].ValueCursor.c += amount;
+            state.Entries[index].NameCursor.HeadOffset += amount;
+            state.Entries[index].ValueCursor.HeadOffset += amount;
         }
         // The entry at EntryCount is only live while an entry is being scanned; otherwise its slot
         // may hold stale data.
         if (WriteState >= StateScanning)
         {
-            state.Entries[state.EntryCount].NameCursor.c += amount;
-            state.Entries[state.EntryCount].ValueCursor.c += amount;
+            state.Entries[state.EntryCount].NameCursor.HeadOffset += amount;
+            state.Entries[state.EntryCount].ValueCursor.HeadOffset += amount;
         }
-        state.StartMarker.c += amount;
-        state.EndMarker.c += amount;
+        state.StartMarker.HeadOffset += amount;
+        state.EndMarker.HeadOffset += amount;
         baseOffset += amount;
         base.Advance(amount);
     }
@@ -368,30 +359,30 @@ internal class TextScanner : ChunkWriter
         {
             if (state.EntryStart == state.EntryCount || state.Entries[state.EntryCount - 1].IsComplete())
             {
-                int shift = state.Position.su;
+                int shift = state.Position.EndRun;
                 // Moves the unscanned tail, consumedCount chars starting at Position.su, to index
                 // 0 so the next chunk appends after it; e.g. End 100, consumedCount 12 copies
                 // chars 100..111 to 0..11.
                 Array.Copy(state.Buffer, shift, state.Buffer, 0, consumedCount);
-                state.Position.st = 0;
-                state.Position.c = baseOffset;
-                state.Position.su = consumedCount;
+                state.Position.HeadRun = 0;
+                state.Position.HeadOffset = baseOffset;
+                state.Position.EndRun = consumedCount;
                 consumedCount = 0;
                 // The in-progress entry at EntryCount becomes entry 0, so its cursors must be
                 // rebased by the same shift as the buffer.
                 state.Entries[0] = state.Entries[state.EntryCount];
-                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+                state.Phase = (HtmlToken.ScanPhase)state.Entries[0].GetPhase();
                 // A Start of 0 marks a cursor that was never set; shifting it would make it
                 // negative.
-                if (state.Entries[0].NameCursor.st != 0)
+                if (state.Entries[0].NameCursor.HeadRun != 0)
                 {
-                    state.Entries[0].NameCursor.st -= shift;
-                    state.Entries[0].NameCursor.su -= shift;
+                    state.Entries[0].NameCursor.HeadRun -= shift;
+                    state.Entries[0].NameCursor.EndRun -= shift;
                 }
-                if (state.Entries[0].ValueCursor.st != 0)
+                if (state.Entries[0].ValueCursor.HeadRun != 0)
                 {
-                    state.Entries[0].ValueCursor.st -= shift;
-                    state.Entries[0].ValueCursor.su -= shift;
+                    state.Entries[0].ValueCursor.HeadRun -= shift;
+                    state.Entries[0].ValueCursor.EndRun -= shift;
                 }
             }
             else
@@ -399,70 +390,70 @@ internal class TextScanner : ChunkWriter
                 // The previous entry is incomplete and its text is not kept: only its name, quote
                 // state and kind survive, with cursors reset to zero length at LastPosition.
                 int last = state.EntryCount - 1;
-                state.Position.a(0, LastPosition);
+                state.Position.Start(0, LastPosition);
                 state.Entries[0].Name = state.Entries[last].Name;
-                state.Entries[0].Flags = ScanState.EntryFlags.Carried;
+                state.Entries[0].Flags = HtmlToken.EntryFlags.Carried;
                 switch (state.Entries[last].Kind)
                 {
-                    case ScanState.EntryKind.None:
-                    case ScanState.EntryKind.Bare:
-                        state.Entries[0].Kind = ScanState.EntryKind.Bare;
+                    case HtmlToken.EntryKind.None:
+                    case HtmlToken.EntryKind.Bare:
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Bare;
                         break;
-                    case ScanState.EntryKind.Single:
-                    case ScanState.EntryKind.Double:
-                    case ScanState.EntryKind.Quoted:
-                    case ScanState.EntryKind.Literal:
-                        state.Entries[0].Kind = ScanState.EntryKind.Quoted;
+                    case HtmlToken.EntryKind.Single:
+                    case HtmlToken.EntryKind.Double:
+                    case HtmlToken.EntryKind.Quoted:
+                    case HtmlToken.EntryKind.Literal:
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Quoted;
                         break;
                     default:
-                        state.Entries[0].Kind = ScanState.EntryKind.Empty;
+                        state.Entries[0].Kind = HtmlToken.EntryKind.Empty;
                         break;
                 }
                 state.Entries[0].SetClosed(false);
                 state.Entries[0].SetQuoted(state.Entries[last].IsQuoted());
                 state.Entries[0].QuoteChar = state.Entries[last].QuoteChar;
-                state.Entries[0].NameCursor.a(0, LastPosition);
-                state.Entries[0].ValueCursor.a(0, LastPosition);
-                state.Phase = (ScanState.ScanPhase)state.Entries[0].GetPhase();
+                state.Entries[0].NameCursor.Start(0, LastPosition);
+                state.Entries[0].ValueCursor.Start(0, LastPosition);
+                state.Phase = (HtmlToken.ScanPhase)state.Entries[0].GetPhase();
             }
         }
         else
         {
-            state.Position.a(0, LastPosition);
+            state.Position.Start(0, LastPosition);
             // Outside an entry a tag or attribute phase resumes as attribute scanning; any other
             // phase starts over.
-            if (state.Phase == ScanState.ScanPhase.Tag || state.Phase == ScanState.ScanPhase.Attribute)
+            if (state.Phase == HtmlToken.ScanPhase.Tag || state.Phase == HtmlToken.ScanPhase.Attribute)
             {
-                state.Phase = ScanState.ScanPhase.Attribute;
+                state.Phase = HtmlToken.ScanPhase.Attribute;
             }
             else
             {
-                state.Phase = ScanState.ScanPhase.Initial;
+                state.Phase = HtmlToken.ScanPhase.Initial;
             }
             if (state.Entries != null)
             {
-                state.Entries[0].Flags = ScanState.EntryFlags.Closed;
-                state.Entries[0].Kind = ScanState.EntryKind.Empty;
+                state.Entries[0].Flags = HtmlToken.EntryFlags.Closed;
+                state.Entries[0].Kind = HtmlToken.EntryKind.Empty;
             }
         }
-        state.ValueCursor.a(0, state.Position.c);
-        state.NameCursor.a(0, state.Position.c);
+        state.ValueCursor.Start(0, state.Position.HeadOffset);
+        state.NameCursor.Start(0, state.Position.HeadOffset);
         state.EntryStart = state.EntryCount = 0;
         // LastEntry is -1 to show no entry has been emitted since the reset.
         state.LastEntry = state.EntryStart - 1;
-        state.Mode = ScanState.ScanMode.Idle;
+        state.Mode = HtmlToken.ScanMode.Idle;
         Finished = false;
-        return state.Position.c;
+        return state.Position.HeadOffset;
     }
 
     public void MarkPending()
     {
-        state.Flags |= (ScanState.StateFlags)16;
+        state.Flags |= (HtmlToken.StateFlags)16;
     }
 
     public void MarkComplete()
     {
-        state.Flags |= (ScanState.StateFlags)32;
+        state.Flags |= (HtmlToken.StateFlags)32;
     }
 
     public void RecordCharacter(char quote)
@@ -489,56 +480,56 @@ internal class TextScanner : ChunkWriter
             {
                 size = state.Entries.Length * 2;
             }
-            ScanState.ScanEntry[] entries = new ScanState.ScanEntry[size];
+            HtmlToken.ScanEntry[] entries = new HtmlToken.ScanEntry[size];
             Array.Copy(state.Entries, 0, entries, 0, state.EntryCount);
             state.Entries = entries;
         }
         if (state.Phase == 0)
         {
-            state.Phase = ScanState.ScanPhase.Start;
+            state.Phase = HtmlToken.ScanPhase.Start;
         }
-        state.Entries[state.EntryCount].Name = NameToken.Unknown;
-        state.Entries[state.EntryCount].Flags = ScanState.EntryFlags.None;
-        state.Entries[state.EntryCount].Kind = ScanState.EntryKind.None;
+        state.Entries[state.EntryCount].Name = FrameTag.Unknown;
+        state.Entries[state.EntryCount].Flags = HtmlToken.EntryFlags.None;
+        state.Entries[state.EntryCount].Kind = HtmlToken.EntryKind.None;
         state.Entries[state.EntryCount].QuoteChar = 0;
         // A new entry's name begins at the current scan end; its value cursor stays empty until
         // StartGroup.
-        state.Entries[state.EntryCount].NameCursor.a(state.Position.su, LastPosition);
-        state.Entries[state.EntryCount].ValueCursor.b();
+        state.Entries[state.EntryCount].NameCursor.Start(state.Position.EndRun, LastPosition);
+        state.Entries[state.EntryCount].ValueCursor.Clear();
         WriteState = StateScanning;
     }
 
-    public void BeginScan(NameToken name, int position)
+    public void BeginScan(FrameTag name, int position)
     {
         WriteState = StateBegun;
-        state.TokenFormat = (ImageFormat2)4;
-        state.Mode = ScanState.ScanMode.Active;
-        state.Phase = ScanState.ScanPhase.Initial;
+        state.TokenFormat = (NodeBase)4;
+        state.Mode = HtmlToken.ScanMode.Active;
+        state.Phase = HtmlToken.ScanPhase.Initial;
         state.CurrentName = name;
-        state.ActiveCodeInfo = CodeTable.g[(int)name].e;
-        state.Position.c = position;
+        state.ActiveCodeInfo = HtmlNames.Entries[(int)name].Tag;
+        state.Position.HeadOffset = position;
         LastPosition = position;
     }
 
     public void SaveCheckpoint()
     {
         WriteState = StateMarked;
-        state.Phase |= (ScanState.ScanPhase)3;
-        state.NameCursor.a(state.Position.su, LastPosition);
-        state.NameMarker.a(state.NameCursor);
+        state.Phase |= (HtmlToken.ScanPhase)3;
+        state.NameCursor.Start(state.Position.EndRun, LastPosition);
+        state.NameMarker.CopyFrom(state.NameCursor);
     }
 
     public void SaveSecondary()
     {
         WriteState = StateSized;
-        state.ValueCursor.a(state.Position.su, LastPosition);
-        state.ValueMarker.a(state.ValueCursor);
+        state.ValueCursor.Start(state.Position.EndRun, LastPosition);
+        state.ValueMarker.CopyFrom(state.ValueCursor);
     }
 
     public void StartGroup()
     {
-        state.Entries[state.EntryCount].ValueCursor.a(state.Position.su, LastPosition);
-        state.Entries[state.EntryCount].Kind |= (ScanState.EntryKind)24;
+        state.Entries[state.EntryCount].ValueCursor.Start(state.Position.EndRun, LastPosition);
+        state.Entries[state.EntryCount].Kind |= (HtmlToken.EntryKind)24;
         WriteState = StateAccepted;
     }
 
@@ -547,7 +538,7 @@ internal class TextScanner : ChunkWriter
         return WriteState > 10;
     }
 
-    public new ScanState Document()
+    public new HtmlToken Document()
     {
         return state;
     }

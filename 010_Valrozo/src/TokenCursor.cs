@@ -1,81 +1,76 @@
 using System;
 
-using CharClassifier = ParseSource;
-using ITextOutput = ITextSink;
-using AccessMode = EncodingKind;
-using EmitKind = Origin;
-using Flags = ac;
 /// <summary>
 /// Value type holding only the classifier reference, so copies share the same underlying state;
 /// every query reads the segment at the current index on each call.
 /// </summary>
 internal struct ElementToken
 {
-	private CharClassifier classifier;
+	private ParseSource classifier;
 
-	internal ElementToken(CharClassifier classifier)
+	internal ElementToken(ParseSource classifier)
 	{
 		this.classifier = classifier;
 	}
 
 	public int TokenIndex()
 	{
-		return classifier.j.d;
+		return classifier.ReadCursor.RunIndex;
 	}
 
-	public EmitKind Kind()
+	public Origin Kind()
 	{
-		return classifier.so[classifier.j.d].e();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin();
 	}
 
-	public AccessMode Flags()
+	public EncodingKind Flags()
 	{
-		return classifier.so[classifier.j.d].b();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetEncodingKind();
 	}
 
 	public bool IsNullKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Null;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Null;
 	}
 
 	public bool IsEndKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.End;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.End;
 	}
 
 	public bool IsStringKind()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Text;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Text;
 	}
 
 	public bool IsEscaped()
 	{
-		return classifier.so[classifier.j.d].e() == EmitKind.Escaped;
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetOrigin() == Origin.Escaped;
 	}
 
 	public char[] Buffer()
 	{
-		return classifier.sm;
+		return classifier.Chars;
 	}
 
 	public int Offset()
 	{
-		return classifier.j.b;
+		return classifier.ReadCursor.RunStart;
 	}
 
 	public int Length()
 	{
-		return classifier.so[classifier.j.d].a();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetLength();
 	}
 
 	public int Payload()
 	{
-		return classifier.so[classifier.j.d].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetValue();
 	}
 
 	public uint Bits()
 	{
-		return classifier.so[classifier.j.d].c();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetFlags();
 	}
 
 	public int Value()
@@ -95,14 +90,14 @@ internal struct ElementToken
 		}
 		if (this.IsEscaped())
 		{
-			return CharClassifier.GetCharCount(this.Value());
+			return ParseSource.GetCharCount(this.Value());
 		}
 		return 0;
 	}
 
 	public int RawCode()
 	{
-		return classifier.so[classifier.j.d].d();
+		return classifier.Runs[classifier.ReadCursor.RunIndex].GetValue();
 	}
 
 	/// <summary>
@@ -117,7 +112,7 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.GetFirstChar(this.Value());
+			return ParseSource.GetFirstChar(this.Value());
 		}
 	}
 
@@ -131,69 +126,61 @@ internal struct ElementToken
 		}
 		else
 		{
-			return CharClassifier.GetSecondChar(this.Value());
+			return ParseSource.GetSecondChar(this.Value());
 		}
-	}
-
-	/// <summary>
-	/// The kind of the run (009 letter of Flags).
-	/// </summary>
-	public AccessMode h()
-	{
-		return this.Flags();
 	}
 
 	public bool IsSmall()
 	{
-		return this.Flags() <= AccessMode.None;
+		return this.Flags() <= EncodingKind.None;
 	}
 
-	public static bool IsSmallFlag(AccessMode mode)
+	public static bool IsSmallFlag(EncodingKind mode)
 	{
-		return mode <= AccessMode.None;
+		return mode <= EncodingKind.None;
 	}
 
 	public bool Advance()
 	{
-		return classifier.ap(ref classifier.j);
+		return classifier.NextRun(ref classifier.ReadCursor);
 	}
 
 	public int ReadInto(char[] buffer, int index, int count)
 	{
-		int read = classifier.h(ref classifier.j, buffer, index, count);
+		int read = classifier.ReadRun(ref classifier.ReadCursor, buffer, index, count);
 		// The cursor's yd field is advanced by the count actually copied, so a later call
 		// continues after this read.
-		classifier.j.g += read;
+		classifier.ReadCursor.ReadCount += read;
 		return read;
 	}
 
-	public void WriteTo(ITextOutput output)
+	public void WriteTo(ITextSink output)
 	{
-		int index = classifier.j.d;
-		CharClassifier.SavedToken[] segments = classifier.so;
-		EmitKind kind = segments[index].e();
-		if (kind == EmitKind.Text)
+		int index = classifier.ReadCursor.RunIndex;
+		ParseSource.SavedToken[] segments = classifier.Runs;
+		Origin kind = segments[index].GetOrigin();
+		if (kind == Origin.Text)
 		{
-			output.AppendChars(classifier.sm, classifier.j.b, segments[index].a());
+			output.AppendChars(classifier.Chars, classifier.ReadCursor.RunStart, segments[index].GetLength());
 		}
-		else if (kind == EmitKind.Escaped)
+		else if (kind == Origin.Escaped)
 		{
-			output.Advance(segments[index].d());
+			output.Advance(segments[index].GetValue());
 		}
 	}
 
 	public string GetString(int maxLength)
 	{
-		int index = classifier.j.d;
-		CharClassifier.SavedToken[] segments = classifier.so;
-		EmitKind kind = segments[index].e();
-		if (kind == EmitKind.Text)
+		int index = classifier.ReadCursor.RunIndex;
+		ParseSource.SavedToken[] segments = classifier.Runs;
+		Origin kind = segments[index].GetOrigin();
+		if (kind == Origin.Text)
 		{
 			// Truncated to maxLength; for example, a 10-character token with maxLength 4 returns
 			// its first 4 characters.
-			return new String(classifier.sm, classifier.j.b, Math.Min(maxLength, segments[index].a()));
+			return new String(classifier.Chars, classifier.ReadCursor.RunStart, Math.Min(maxLength, segments[index].GetLength()));
 		}
-		if (kind == EmitKind.Escaped)
+		if (kind == Origin.Escaped)
 		{
 			// A single decoded character skips building a cursor.
 			if (this.GetIntValue() == 1)
@@ -201,10 +188,10 @@ internal struct ElementToken
 				char current = this.CurrentChar();
 				return current.ToString();
 			}
-			CharClassifier.BufferPosition cursor = default(CharClassifier.BufferPosition);
-			cursor.a(index, classifier.j.b);
-			cursor.su = cursor.st + 1;
-			return classifier.an(ref cursor, maxLength);
+			ParseSource.BufferPosition cursor = default(ParseSource.BufferPosition);
+			cursor.Start(index, classifier.ReadCursor.RunStart);
+			cursor.EndRun = cursor.HeadRun + 1;
+			return classifier.GetFragmentText(ref cursor, maxLength);
 		}
 		// Any kind other than text or escaped yields an empty string.
 		return "";

@@ -5,18 +5,18 @@
 // (TextItem, FlagItem, NumericItem).
 
 /// <summary>0x1067 BOPPOPCUSTOM.</summary>
-internal class aam : RecordBase2
+internal class BopPopCustomRecord : RecordBase2
 {
-	public aam()
+	public BopPopCustomRecord()
 	{
 		this.z(0x1067);
 	}
 }
 
 /// <summary>0x1066 GELFRAME.</summary>
-internal class bc3 : RecordBase2
+internal class GelFrameRecord : RecordBase2
 {
-	public bc3()
+	public GelFrameRecord()
 	{
 		this.z(0x1066);
 	}
@@ -32,9 +32,9 @@ internal class ChannelDriver : RecordBase2
 }
 
 /// <summary>0x1061 BOPPOP.</summary>
-internal class bak : RecordBase2
+internal class BopPopRecord : RecordBase2
 {
-	public bak()
+	public BopPopRecord()
 	{
 		this.z(0x1061);
 	}
@@ -50,27 +50,27 @@ internal class FlagRecord : RecordBase2
 }
 
 /// <summary>0x105D SERFMT.</summary>
-internal class ase : RecordBase2
+internal class SerFmtRecord : RecordBase2
 {
-	public ase()
+	public SerFmtRecord()
 	{
 		this.z(0x105D);
 	}
 }
 
 /// <summary>0x1050 ALRUNS.</summary>
-internal class am3 : RecordBase2
+internal class AlRunsRecord : RecordBase2
 {
-	public am3()
+	public AlRunsRecord()
 	{
 		this.z(0x1050);
 	}
 }
 
 /// <summary>0x1045 SERTOCRT.</summary>
-internal class h6 : RecordBase2
+internal class SerToCrtRecord : RecordBase2
 {
-	public h6()
+	public SerToCrtRecord()
 	{
 		this.z(0x1045);
 	}
@@ -86,36 +86,36 @@ internal class ChartTheme : RecordBase2
 }
 
 /// <summary>0x103D DROPBAR.</summary>
-internal class a57 : RecordBase2
+internal class DropBarRecord : RecordBase2
 {
-	public a57()
+	public DropBarRecord()
 	{
 		this.z(0x103D);
 	}
 }
 
 /// <summary>0x1035 PLOTAREA.</summary>
-internal class awc : RecordBase2
+internal class PlotAreaRecord : RecordBase2
 {
-	public awc()
+	public PlotAreaRecord()
 	{
 		this.z(0x1035);
 	}
 }
 
 /// <summary>0x1034 END.</summary>
-internal class zq : RecordBase2
+internal class EndRecord : RecordBase2
 {
-	public zq()
+	public EndRecord()
 	{
 		this.z(0x1034);
 	}
 }
 
 /// <summary>0x1032 FRAME.</summary>
-internal class pe : RecordBase2
+internal class FrameRecord : RecordBase2
 {
-	public pe()
+	public FrameRecord()
 	{
 		this.z(0x1032);
 	}
@@ -131,54 +131,54 @@ internal class a4y : RecordBase2
 }
 
 /// <summary>0x101F VALUERANGE.</summary>
-internal class ais : RecordBase2
+internal class ValueRangeRecord : RecordBase2
 {
-	public ais()
+	public ValueRangeRecord()
 	{
 		this.z(0x101F);
 	}
 }
 
 /// <summary>0x101E TICK.</summary>
-internal class aeu : RecordBase2
+internal class TickRecord : RecordBase2
 {
-	public aeu()
+	public TickRecord()
 	{
 		this.z(0x101E);
 	}
 }
 
 /// <summary>0x101A AREA.</summary>
-internal class ib : RecordBase2
+internal class AreaRecord : RecordBase2
 {
-	public ib()
+	public AreaRecord()
 	{
 		this.z(0x101A);
 	}
 }
 
 /// <summary>0x1019 PIE.</summary>
-internal class ams : RecordBase2
+internal class PieRecord : RecordBase2
 {
-	public ams()
+	public PieRecord()
 	{
 		this.z(0x1019);
 	}
 }
 
 /// <summary>0x1018 LINE.</summary>
-internal class aqa : RecordBase2
+internal class LineRecord : RecordBase2
 {
-	public aqa()
+	public LineRecord()
 	{
 		this.z(0x1018);
 	}
 }
 
 /// <summary>0x1015 LEGEND.</summary>
-internal class a55 : RecordBase2
+internal class LegendRecord : RecordBase2
 {
-	public a55()
+	public LegendRecord()
 	{
 		this.z(0x1015);
 	}
@@ -203,63 +203,63 @@ internal class f : RecordBase2
 }
 
 /// <summary>0x0856 CATLAB.</summary>
-internal class a1i : RecordBase2
+internal class CatLabRecord : RecordBase2
 {
-	public a1i()
+	public CatLabRecord()
 	{
 		this.z(0x0856);
 	}
 }
 
 /// <summary>0x01C1 RECALCID.</summary>
-internal class x : RecordBase2
+internal class RecalcIdRecord : RecordBase2
 {
-	public x()
+	public RecalcIdRecord()
 	{
 		this.z(0x01C1);
 	}
 }
 
 /// <summary>0x01C0 EXCEL9FILE.</summary>
-internal class hc : RecordBase2
+internal class Excel9FileRecord : RecordBase2
 {
-	public hc()
+	public Excel9FileRecord()
 	{
 		this.z(0x01C0);
 	}
 }
 
 /// <summary>Record 0x01BD.</summary>
-internal class fn : RecordBase2
+internal class ObNoMacrosRecord : RecordBase2
 {
-	public fn()
+	public ObNoMacrosRecord()
 	{
 		this.z(0x01BD);
 	}
 }
 
 /// <summary>Record 0x01BB.</summary>
-internal class wg : RecordBase2
+internal class SxFdbTypeRecord : RecordBase2
 {
-	public wg()
+	public SxFdbTypeRecord()
 	{
 		this.z(0x01BB);
 	}
 }
 
 /// <summary>0x01BA CODENAME.</summary>
-internal class ix : RecordBase2
+internal class CodeNameRecord : RecordBase2
 {
-	public ix()
+	public CodeNameRecord()
 	{
 		this.z(0x01BA);
 	}
 }
 
 /// <summary>0x01B5 DCONBIN.</summary>
-internal class a72 : RecordBase2
+internal class DConBinRecord : RecordBase2
 {
-	public a72()
+	public DConBinRecord()
 	{
 		this.z(0x01B5);
 	}
@@ -275,81 +275,81 @@ internal class ItemHandle : RecordBase2
 }
 
 /// <summary>0x01AF PROT4REV.</summary>
-internal class sb : RecordBase2
+internal class Prot4RevRecord : RecordBase2
 {
-	public sb()
+	public Prot4RevRecord()
 	{
 		this.z(0x01AF);
 	}
 }
 
 /// <summary>0x0161 DSF.</summary>
-internal class jw : RecordBase2
+internal class DsfRecord : RecordBase2
 {
-	public jw()
+	public DsfRecord()
 	{
 		this.z(0x0161);
 	}
 }
 
 /// <summary>0x0160 USESELFS.</summary>
-internal class a5o : RecordBase2
+internal class UsesElfsRecord : RecordBase2
 {
-	public a5o()
+	public UsesElfsRecord()
 	{
 		this.z(0x0160);
 	}
 }
 
 /// <summary>0x015F LABELRANGES.</summary>
-internal class eo : RecordBase2
+internal class LabelRangesRecord : RecordBase2
 {
-	public eo()
+	public LabelRangesRecord()
 	{
 		this.z(0x015F);
 	}
 }
 
 /// <summary>0x013D TABID.</summary>
-internal class ay5 : RecordBase2
+internal class TabIdRecord : RecordBase2
 {
-	public ay5()
+	public TabIdRecord()
 	{
 		this.z(0x013D);
 	}
 }
 
 /// <summary>0x00FF EXTSST, under the name RecordFactory2 creates it by (ChunkIndex).</summary>
-internal class aod : ChunkIndex
+internal class ExtSstRecord : ChunkIndex
 {
-	public aod()
+	public ExtSstRecord()
 	{
 		this.z(0x00FF);
 	}
 }
 
 /// <summary>Record 0x00F9.</summary>
-internal class ag2 : RecordBase2
+internal class SxFmlaRecord : RecordBase2
 {
-	public ag2()
+	public SxFmlaRecord()
 	{
 		this.z(0x00F9);
 	}
 }
 
 /// <summary>Record 0x00F8.</summary>
-internal class alo : RecordBase2
+internal class SxPairRecord : RecordBase2
 {
-	public alo()
+	public SxPairRecord()
 	{
 		this.z(0x00F8);
 	}
 }
 
 /// <summary>Record 0x00F7.</summary>
-internal class f7 : RecordBase2
+internal class SxSelectRecord : RecordBase2
 {
-	public f7()
+	public SxSelectRecord()
 	{
 		this.z(0x00F7);
 	}
@@ -365,180 +365,180 @@ internal class au : RecordBase2
 }
 
 /// <summary>Record 0x00F2.</summary>
-internal class arc : RecordBase2
+internal class SxFiltRecord : RecordBase2
 {
-	public arc()
+	public SxFiltRecord()
 	{
 		this.z(0x00F2);
 	}
 }
 
 /// <summary>Record 0x00F1.</summary>
-internal class bf2 : RecordBase2
+internal class SxExRecord : RecordBase2
 {
-	public bf2()
+	public SxExRecord()
 	{
 		this.z(0x00F1);
 	}
 }
 
 /// <summary>0x00EC MSODRAWING.</summary>
-internal class a4k : RecordBase2
+internal class MsoDrawingRecord : RecordBase2
 {
-	public a4k()
+	public MsoDrawingRecord()
 	{
 		this.z(0x00EC);
 	}
 }
 
 /// <summary>Record 0x00E3.</summary>
-internal class avn : RecordBase2
+internal class SxvsRecord : RecordBase2
 {
-	public avn()
+	public SxvsRecord()
 	{
 		this.z(0x00E3);
 	}
 }
 
 /// <summary>0x00E1 INTERFACEHDR.</summary>
-internal class r6 : RecordBase2
+internal class InterfaceHdrRecord : RecordBase2
 {
-	public r6()
+	public InterfaceHdrRecord()
 	{
 		this.z(0x00E1);
 	}
 }
 
 /// <summary>0x00DE OLESIZE.</summary>
-internal class baq : RecordBase2
+internal class OleSizeRecord : RecordBase2
 {
-	public baq()
+	public OleSizeRecord()
 	{
 		this.z(0x00DE);
 	}
 }
 
 /// <summary>0x00DD SCENPROTECT.</summary>
-internal class axh : RecordBase2
+internal class ScenProtectRecord : RecordBase2
 {
-	public axh()
+	public ScenProtectRecord()
 	{
 		this.z(0x00DD);
 	}
 }
 
 /// <summary>Record 0x00DC.</summary>
-internal class cr : RecordBase2
+internal class DbOrParamQryRecord : RecordBase2
 {
-	public cr()
+	public DbOrParamQryRecord()
 	{
 		this.z(0x00DC);
 	}
 }
 
 /// <summary>0x00DA BOOKBOOL.</summary>
-internal class av8 : RecordBase2
+internal class BookBoolRecord : RecordBase2
 {
-	public av8()
+	public BookBoolRecord()
 	{
 		this.z(0x00DA);
 	}
 }
 
 /// <summary>Record 0x00D5.</summary>
-internal class zc : RecordBase2
+internal class SxStreamIdRecord : RecordBase2
 {
-	public zc()
+	public SxStreamIdRecord()
 	{
 		this.z(0x00D5);
 	}
 }
 
 /// <summary>Record 0x00D2.</summary>
-internal class fr : RecordBase2
+internal class SxTbpgRecord : RecordBase2
 {
-	public fr()
+	public SxTbpgRecord()
 	{
 		this.z(0x00D2);
 	}
 }
 
 /// <summary>Record 0x00D1.</summary>
-internal class f6 : RecordBase2
+internal class SxTbrgiitmRecord : RecordBase2
 {
-	public f6()
+	public SxTbrgiitmRecord()
 	{
 		this.z(0x00D1);
 	}
 }
 
 /// <summary>Record 0x00D0.</summary>
-internal class aww : RecordBase2
+internal class SxTblRecord : RecordBase2
 {
-	public aww()
+	public SxTblRecord()
 	{
 		this.z(0x00D0);
 	}
 }
 
 /// <summary>Record 0x00CF.</summary>
-internal class amu : RecordBase2
+internal class SxNilRecord : RecordBase2
 {
-	public amu()
+	public SxNilRecord()
 	{
 		this.z(0x00CF);
 	}
 }
 
 /// <summary>Record 0x00CD.</summary>
-internal class awg : RecordBase2
+internal class SxStringRecord : RecordBase2
 {
-	public awg()
+	public SxStringRecord()
 	{
 		this.z(0x00CD);
 	}
 }
 
 /// <summary>Record 0x00CA.</summary>
-internal class a1o : RecordBase2
+internal class SxBoolRecord : RecordBase2
 {
-	public a1o()
+	public SxBoolRecord()
 	{
 		this.z(0x00CA);
 	}
 }
 
 /// <summary>0x00C1 MMS.</summary>
-internal class au9 : RecordBase2
+internal class MmsRecord : RecordBase2
 {
-	public au9()
+	public MmsRecord()
 	{
 		this.z(0x00C1);
 	}
 }
 
 /// <summary>0x00BE MULBLANK.</summary>
-internal class bv : RecordBase2
+internal class MulBlankRecord : RecordBase2
 {
-	public bv()
+	public MulBlankRecord()
 	{
 		this.z(0x00BE);
 	}
 }
 
 /// <summary>Record 0x00B5.</summary>
-internal class ad6 : RecordBase2
+internal class SxliRecord : RecordBase2
 {
-	public ad6()
+	public SxliRecord()
 	{
 		this.z(0x00B5);
 	}
 }
 
 /// <summary>Record 0x00B4.</summary>
-internal class anm : RecordBase2
+internal class SxIvdRecord : RecordBase2
 {
-	public anm()
+	public SxIvdRecord()
 	{
 		this.z(0x00B4);
 	}
@@ -554,64 +554,64 @@ internal class lw : RecordBase2
 }
 
 /// <summary>0x009C FNGROUPCOUNT.</summary>
-internal class eb : RecordBase2
+internal class FnGroupCountRecord : RecordBase2
 {
-	public eb()
+	public FnGroupCountRecord()
 	{
 		this.z(0x009C);
 	}
 }
 
 /// <summary>0x0092 PALETTE.</summary>
-internal class y3 : RecordBase2
+internal class PaletteRecord : RecordBase2
 {
-	public y3()
+	public PaletteRecord()
 	{
 		this.z(0x0092);
 	}
 }
 
 /// <summary>0x0086 WRITEPROT.</summary>
-internal class abg : RecordBase2
+internal class WriteProtRecord : RecordBase2
 {
-	public abg()
+	public WriteProtRecord()
 	{
 		this.z(0x0086);
 	}
 }
 
 /// <summary>0x0084 VCENTER: its flag (<see cref="FlagItem"/>).</summary>
-internal class adh : FlagItem
+internal class VCenterRecord : FlagItem
 {
-	public adh()
+	public VCenterRecord()
 	{
 		this.z(0x0084);
 	}
 }
 
 /// <summary>0x0083 HCENTER: its flag (<see cref="FlagItem"/>).</summary>
-internal class bae : FlagItem
+internal class HCenterRecord : FlagItem
 {
-	public bae()
+	public HCenterRecord()
 	{
 		this.z(0x0083);
 	}
 }
 
 /// <summary>0x0081 WSBOOL [MS-XLS 2.4.351]: the sheet's outline and fit-to-page options.</summary>
-internal class bdc : RecordBase2
+internal class WsBoolRecord : RecordBase2
 {
 	/// <summary>fShowAutoBreaks, fRowSumsBelow, fColSumsRight and fDspGuts set: what a new sheet has.</summary>
 	private ushort options = 0x04C1;
 
-	public bdc()
+	public WsBoolRecord()
 	{
 		this.z(0x0081);
 	}
 
 	public override void WriteFields(BinaryAccessor accessor, int offset, SerializationContext context)
 	{
-		this.wp = 2;
+		this.dataSize = 2;
 		accessor.WriteUInt16(offset, this.options);
 	}
 
@@ -637,63 +637,63 @@ internal class bdc : RecordBase2
 }
 
 /// <summary>0x0063 OBJPROTECT.</summary>
-internal class pm : RecordBase2
+internal class ObjProtectRecord : RecordBase2
 {
-	public pm()
+	public ObjProtectRecord()
 	{
 		this.z(0x0063);
 	}
 }
 
 /// <summary>0x005C WRITEACCESS.</summary>
-internal class sd : RecordBase2
+internal class WriteAccessRecord : RecordBase2
 {
-	public sd()
+	public WriteAccessRecord()
 	{
 		this.z(0x005C);
 	}
 }
 
 /// <summary>0x0052 DCONNAME.</summary>
-internal class p3 : RecordBase2
+internal class DConNameRecord : RecordBase2
 {
-	public p3()
+	public DConNameRecord()
 	{
 		this.z(0x0052);
 	}
 }
 
 /// <summary>0x0051 DCONREF.</summary>
-internal class an3 : RecordBase2
+internal class DConRefRecord : RecordBase2
 {
-	public an3()
+	public DConRefRecord()
 	{
 		this.z(0x0051);
 	}
 }
 
 /// <summary>0x0050 DCON.</summary>
-internal class awl : RecordBase2
+internal class DConRecord : RecordBase2
 {
-	public awl()
+	public DConRecord()
 	{
 		this.z(0x0050);
 	}
 }
 
 /// <summary>0x0050 DCON.</summary>
-internal class ad9 : RecordBase2
+internal class FirstDConRecord : RecordBase2
 {
-	public ad9()
+	public FirstDConRecord()
 	{
 		this.z(0x0050);
 	}
 }
 
 /// <summary>0x0042 CODEPAGE; made in memory it gives 1200, the code page of BIFF8 strings.</summary>
-internal class cg : RecordBase2
+internal class CodePageRecord : RecordBase2
 {
-	public cg()
+	public CodePageRecord()
 	{
 		this.z(0x0042);
 		this.b(new byte[] { 0xB0, 0x04 });
@@ -704,9 +704,9 @@ internal class cg : RecordBase2
 /// 0x003D WINDOW1; made in memory it holds a window at 0,0 of 0x4000 by 0x2000 twips showing the tabs and
 /// scroll bars (0x38), the first sheet active and selected, and a tab ratio of 600.
 /// </summary>
-internal class iq : RecordBase2
+internal class Window1Record : RecordBase2
 {
-	public iq()
+	public Window1Record()
 	{
 		this.z(0x003D);
 		this.b(new byte[] { 0, 0, 0, 0, 0, 0x40, 0, 0x20, 0x38, 0, 0, 0, 0, 0, 1, 0, 0x58, 0x02 });
@@ -723,90 +723,90 @@ internal class gx : RecordBase2
 }
 
 /// <summary>0x0022 DATEMODE.</summary>
-internal class ayp : RecordBase2
+internal class DateModeRecord : RecordBase2
 {
-	public ayp()
+	public DateModeRecord()
 	{
 		this.z(0x0022);
 	}
 }
 
 /// <summary>0x0019 WINDOWPROTECT.</summary>
-internal class bdf : RecordBase2
+internal class WindowProtectRecord : RecordBase2
 {
-	public bdf()
+	public WindowProtectRecord()
 	{
 		this.z(0x0019);
 	}
 }
 
 /// <summary>0x0016 EXTERNCOUNT.</summary>
-internal class a1k : RecordBase2
+internal class ExternCountRecord : RecordBase2
 {
-	public a1k()
+	public ExternCountRecord()
 	{
 		this.z(0x0016);
 	}
 }
 
 /// <summary>0x0015 FOOTER: its text (<see cref="TextItem"/>).</summary>
-internal class xo : TextItem
+internal class PageFooterRecord : TextItem
 {
-	public xo()
+	public PageFooterRecord()
 	{
 		this.z(0x0015);
 	}
 }
 
 /// <summary>0x0014 HEADER: its text (<see cref="TextItem"/>).</summary>
-internal class bda : TextItem
+internal class PageHeaderRecord : TextItem
 {
-	public bda()
+	public PageHeaderRecord()
 	{
 		this.z(0x0014);
 	}
 }
 
 /// <summary>0x0012 PROTECT.</summary>
-internal class a28 : RecordBase2
+internal class ProtectRecord : RecordBase2
 {
-	public a28()
+	public ProtectRecord()
 	{
 		this.z(0x0012);
 	}
 }
 
 /// <summary>0x000E PRECISION.</summary>
-internal class ajs : RecordBase2
+internal class PrecisionRecord : RecordBase2
 {
-	public ajs()
+	public PrecisionRecord()
 	{
 		this.z(0x000E);
 	}
 }
 
 /// <summary>0x000A EOF.</summary>
-internal class a39 : RecordBase2
+internal class EofRecord : RecordBase2
 {
-	public a39()
+	public EofRecord()
 	{
 		this.z(0x000A);
 	}
 }
 
 /// <summary>0x0026 LEFTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class be0 : NumericItem
+internal class LeftMarginRecord : NumericItem
 {
-	public be0()
+	public LeftMarginRecord()
 	{
 		this.z(0x0026);
 	}
 }
 
 /// <summary>0x0027 RIGHTMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class fe : NumericItem
+internal class RightMarginRecord : NumericItem
 {
-	public fe()
+	public RightMarginRecord()
 	{
 		this.z(0x0027);
 	}
@@ -822,9 +822,9 @@ internal class anh : NumericItem
 }
 
 /// <summary>0x0029 BOTTOMMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class anl : NumericItem
+internal class BottomMarginRecord : NumericItem
 {
-	public anl()
+	public BottomMarginRecord()
 	{
 		this.z(0x0029);
 	}

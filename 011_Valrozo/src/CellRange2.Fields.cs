@@ -39,7 +39,7 @@ internal partial class CellRange2 : CellRange
 	internal CellRange2(OwnerContext owner, object worksheet, int firstColumn, int firstRow, int lastColumn, int lastRow)
 	{
 		this.engine = (Worksheet)worksheet;
-		this.sheet = this.engine.hl();
+		this.sheet = this.engine.GetWorkbook();
 		this.ColumnStart = Math.Min(firstColumn, lastColumn);
 		this.ColumnEnd = Math.Max(firstColumn, lastColumn);
 		this.RowEnd = Math.Min(firstRow, lastRow);
@@ -53,13 +53,13 @@ internal partial class CellRange2 : CellRange
 	}
 
 	/// <summary>First row.</summary>
-	internal int dr()
+	internal int TopRow()
 	{
 		return this.RowEnd;
 	}
 
 	/// <summary>First column.</summary>
-	internal int dp()
+	internal int LeftColumn()
 	{
 		return this.ColumnStart;
 	}

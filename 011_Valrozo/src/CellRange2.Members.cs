@@ -10,23 +10,15 @@ internal partial class CellRange2
 {
 	#region Bounds
 
-	/// <summary>First row, after the range is checked.</summary>
-	internal int dy()
-	{
-		return this.GetFirstRow();
-	}
-
 	public int FirstRow()
 	{
 		return this.GetFirstRow();
 	}
 
-	internal int FirstRowIndex() { return this.dr(); }
-	internal int TopRow() { return this.dr(); }
-	internal int GetTopRow() { return this.dr(); }
-	internal int FirstColumnIndex() { return this.dp(); }
-	internal int LeftColumn() { return this.dp(); }
-	internal int GetLeftColumn() { return this.dp(); }
+	internal int FirstRowIndex() { return this.TopRow(); }
+	internal int GetTopRow() { return this.TopRow(); }
+	internal int FirstColumnIndex() { return this.LeftColumn(); }
+	internal int GetLeftColumn() { return this.LeftColumn(); }
 
 	/// <summary>Sets the first row.</summary>
 	internal void g(int row)
@@ -41,13 +33,13 @@ internal partial class CellRange2
 	}
 
 	internal void SetLastRow(int row) { this.g(row); }
-	internal int GetRowOrigin() { return this.dr(); }
+	internal int GetRowOrigin() { return this.TopRow(); }
 	internal void AttachRecord(CellBuffer record) { this.StoreRecord(record); }
 
 	/// <summary>The validation of the range's first cell, or null.</summary>
 	internal CellView2 GetLink()
 	{
-		return this.engine.GetHitTester().FindSlotByCoords(this.dr(), this.dp());
+		return this.engine.GetHitTester().FindSlotByCoords(this.TopRow(), this.LeftColumn());
 	}
 
 	internal void AttachLink(CellView2 view) { this.AttachView(view); }
@@ -63,7 +55,7 @@ internal partial class CellRange2
 			target.AddHyperlink(copy);
 		}
 	}
-	internal int GetColumnOrigin() { return this.dp(); }
+	internal int GetColumnOrigin() { return this.LeftColumn(); }
 	internal Worksheet GetParent() { return this.engine; }
 	internal void SetFirstColumn(int column) { this.l(column); }
 
@@ -119,7 +111,7 @@ internal partial class CellRange2
 	/// <summary>Gives the single cell the cell format (XF) at <paramref name="index"/>.</summary>
 	internal void a(ushort index)
 	{
-		this.engine.GridCoreAccess().SetStyle(this.dr(), this.dp(), index);
+		this.engine.GridCoreAccess().SetStyle(this.TopRow(), this.LeftColumn(), index);
 		if (this.cursor != null)
 		{
 			this.cursor.c(index);
@@ -143,9 +135,9 @@ internal partial class CellRange2
 		CellStore store = this.engine.GridCoreAccess();
 		int lastRow = this.GetRowStart();
 		int lastColumn = this.GetColumnEnd();
-		for (int row = this.dr(); row <= lastRow; row++)
+		for (int row = this.TopRow(); row <= lastRow; row++)
 		{
-			int column = this.dp();
+			int column = this.LeftColumn();
 			while (column <= lastColumn)
 			{
 				column = store.a(RecordKind2.Merged, row, column, lastColumn);
@@ -236,7 +228,7 @@ internal partial class CellRange2
 	/// <summary>The text of a string cell.</summary>
 	internal string GetStoredText()
 	{
-		return this.engine.GetFormattedText(this.dr(), this.dp());
+		return this.engine.GetFormattedText(this.TopRow(), this.LeftColumn());
 	}
 
 	/// <summary>Writes an error value given by its name (<c>#N/A</c>, …).</summary>
@@ -280,21 +272,12 @@ internal partial class CellRange2
 
 	#region Text searched and compared
 
-	internal string d3() { return this.GetCommonFormattedText(); }
-	internal void d4(string text) { this.SetText(text); }
-	internal string GetReferenceText() { return this.d3(); }
-	internal string GetFlaggedText() { return this.d3(); }
-	internal string b3() { return this.GetFormula(); }
-	internal string GetMergedText() { return this.b3(); }
-	internal string b5() { return this.ReadFormatted(); }
-	internal string GetNumberText() { return this.b5(); }
-	internal TimeSpan d5() { return this.GetTimeSpan(); }
-	internal void d6(TimeSpan value) { this.SetTimeSpan(value); }
-	internal string d7() { return this.GetValueText(); }
+	internal string GetReferenceText() { return this.GetCommonFormattedText(); }
+	internal string GetFlaggedText() { return this.GetCommonFormattedText(); }
+	internal string GetMergedText() { return this.GetFormula(); }
+	internal string GetNumberText() { return this.ReadFormatted(); }
 	internal void d8(string text) { this.SetValueText(text); }
 	internal void du(double value) { this.FillValue(value); }
-	internal IWorksheetPart dx() { return this.GetOutput(); }
-	internal FormulaToken[] e4() { return this.GetFormulaTokens(); }
 
 	/// <summary>Writes values from the cell whose text is <paramref name="name"/> on.</summary>
 	internal void SetValues(string name, double[] values, bool vertical) { this.SetNumericValues(name, values, vertical); }
@@ -361,14 +344,14 @@ internal partial class CellRange2
 	/// <summary>Gives the single cell the named style.</summary>
 	internal void f(string name)
 	{
-		CellStyle3 style = (CellStyle3)this.sheet.fn().e(name);
-		this.a((ushort)style.Resume().cf());
+		CellStyle3 style = (CellStyle3)this.sheet.GetStyles().e(name);
+		this.a((ushort)style.Resume().GetIndex());
 	}
 
 	/// <summary>The cell format (XF) of the single cell, read without making a view of it.</summary>
 	private CellFormat5 FormatSource()
 	{
-		return this.sheet.ay().a((int)this.fn());
+		return this.sheet.GetCellFormats().a((int)this.fn());
 	}
 
 	/// <summary>The worksheet.</summary>
@@ -444,12 +427,12 @@ internal partial class CellRange2
 
 	public string GetNumberFormat()
 	{
-		return this.d3();
+		return this.GetCommonFormattedText();
 	}
 
 	public void SetNumberFormat(string value)
 	{
-		this.d4(value);
+		this.SetText(value);
 	}
 
 	public DateTime DateValue()

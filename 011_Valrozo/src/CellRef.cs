@@ -454,8 +454,8 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 		int row = IsColumnRelative ? Row + rowOffset : Row;
 		int column = IsRowRelative ? Column + columnOffset : Column;
 
-		if (row < 0 || row > document.by() - 1 || column < 0 || column > document.aw() - 1)
-			return ExcelReferenceParser.CreateWithContext(Kind(), b(document.el()), document);
+		if (row < 0 || row > document.RowCount() - 1 || column < 0 || column > document.ColumnCount() - 1)
+			return ExcelReferenceParser.CreateWithContext(Kind(), b(document.GetParser()), document);
 
 		result.Row = row;
 		result.Column = column;
@@ -514,7 +514,7 @@ internal class CellRef : FormulaToken, IRectangleCloneable, ICellFactory
 
 	private FormulaToken MoveTo(int sheet, int targetSheet, int row, int column, ref bool changed, Document2 document)
 	{
-		if (row < 0 || row > document.by() - 1 || column < 0 || column > document.aw() - 1)
+		if (row < 0 || row > document.RowCount() - 1 || column < 0 || column > document.ColumnCount() - 1)
 			return ExcelReferenceParser.CreateFromText(Kind(), ToString());
 
 		if (sheet == targetSheet)

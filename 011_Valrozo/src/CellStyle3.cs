@@ -395,9 +395,9 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         }
         this.Model.d(this.OwnerDocument.av());
         this.Model.a(BoolTarget.Kind.a);
-        this.record.a((ushort)this.Model.cf());
+        this.record.a((ushort)this.Model.GetIndex());
         this.record.a(builtIn);
-        if (builtIn && this.OwnerDocument.fs() == SerializationContext.Long)
+        if (builtIn && this.OwnerDocument.GetFormat() == SerializationContext.Long)
         {
             if (num >= 0x0A)
             {
@@ -445,7 +445,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         {
             return num;
         }
-        num = this.Model.g(other.Model);
+        num = this.Model.CompareTo(other.Model);
         if (num != 0)
         {
             return num;
@@ -549,7 +549,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
         }
         foreach (int current in this.FindReferencingFormats())
         {
-            this.OwnerDocument.ay().a(current).an();
+            this.OwnerDocument.GetCellFormats().a(current).Inherit();
         }
     }
 
@@ -560,11 +560,11 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     private List<int> FindReferencingFormats()
     {
         List<int> list = new List<int>();
-        VertexList formats = this.OwnerDocument.ay();
+        VertexList formats = this.OwnerDocument.GetCellFormats();
         int num = this.Index();
         for (int i = 0; i < formats.Count; i++)
         {
-            if (formats.a(i).cl() == num)
+            if (formats.a(i).GetParentIndex() == num)
             {
                 list.Add(i);
             }
@@ -583,7 +583,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
 
     public void GetOwnerProxy()
     {
-        this.record.a((ushort)this.Model.cf());
+        this.record.a((ushort)this.Model.GetIndex());
     }
 
     /// <summary>
@@ -599,7 +599,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     /// </summary>
     public int Index()
     {
-        return this.Model.cf();
+        return this.Model.GetIndex();
     }
 
     internal int s()
@@ -610,7 +610,7 @@ internal class CellStyle3 : ItemEditor, CellView, IComparable, INameProvider
     public bool HasMatch()
     {
         string d = CellStyle3.Names[0];
-        return !(this.Name() == d) && !ComponentCollection.a((CellView)this, this.OwnerDocument.fn().e(d));
+        return !(this.Name() == d) && !ComponentCollection.a((CellView)this, this.OwnerDocument.GetStyles().e(d));
     }
 
     public string Name()

@@ -128,7 +128,6 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	}
 
 	internal RectangleTable.RectangleEntry b(Rectangle cell) { return this.FindEntry(cell); }
-	internal void d(Rectangle area) { this.Clear(area); }
 
 	/// <summary>The merged area a cell lies in, or null.</summary>
 	internal RectangleTable.RectangleEntry FindEntry(Rectangle cell)
@@ -162,7 +161,7 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	private CellFormat5 GetFormat(Rectangle area)
 	{
 		long key = CellRange2.ToLinearIndex(area.Left + 1, area.Top + 1);
-		return this.sheet.hl().ay().a(this.sheet.GridCoreAccess().GetStyleIndex(key));
+		return this.sheet.GetWorkbook().GetCellFormats().a(this.sheet.GridCoreAccess().GetStyleIndex(key));
 	}
 
 	/// <summary>Unmerges the areas that meet the given area.</summary>
@@ -291,13 +290,13 @@ internal class ChangeLog : ProxyWrapper, IValueConverter
 	/// <summary>An area (0-based) after rows were inserted or deleted at <paramref name="index"/> (0-based); null when it is gone or pushed off the sheet.</summary>
 	internal static RectangleTable.RectangleEntry a(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
 	{
-		return ChangeLog.Shift(entry, index, delete, count, true, document.by() - 1);
+		return ChangeLog.Shift(entry, index, delete, count, true, document.RowCount() - 1);
 	}
 
 	/// <summary>An area (0-based) after columns were inserted or deleted.</summary>
 	internal static RectangleTable.RectangleEntry b(RectangleTable.RectangleEntry entry, int index, bool delete, int count, Document2 document)
 	{
-		return ChangeLog.Shift(entry, index, delete, count, false, document.aw() - 1);
+		return ChangeLog.Shift(entry, index, delete, count, false, document.ColumnCount() - 1);
 	}
 
 	private static RectangleTable.RectangleEntry Shift(RectangleTable.RectangleEntry entry, int index, bool delete, int count, bool rows, int limit)

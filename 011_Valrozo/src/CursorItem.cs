@@ -3,11 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, wy
+internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWriter, ICursorItem
 {
     private ArrayList xfs;
     private LabelledRecord header;
-    private a9y timeRecord;
+    private SxDbExRecord timeRecord;
     private int index;
     private ItemCollection3 mg;
     private List<PayloadRecord> rows;
@@ -19,7 +19,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
     {
         xfs = new ArrayList();
         this.header = (LabelledRecord)RecordFactory2.Create(RecordKind2.o);
-        timeRecord = (a9y)RecordFactory2.Create(RecordKind2.p);
+        timeRecord = (SxDbExRecord)RecordFactory2.Create(RecordKind2.p);
         index = -1;
         mg = new ItemCollection3();
         this.rows = new List<PayloadRecord>();
@@ -31,7 +31,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
     {
         xfs = new ArrayList();
         this.header = (LabelledRecord)RecordFactory2.Create(RecordKind2.o);
-        timeRecord = (a9y)RecordFactory2.Create(RecordKind2.p);
+        timeRecord = (SxDbExRecord)RecordFactory2.Create(RecordKind2.p);
         index = -1;
         mg = new ItemCollection3();
         this.rows = new List<PayloadRecord>();
@@ -109,7 +109,7 @@ internal partial class CursorItem : ProxyWrapper, IValueConverter, IArchiveWrite
             throw new ArgumentNullException(Module.Decode("", 13));
         RecordKind2 kind = reader.PeekRecord();
         if (kind != RecordKind2.o)
-            throw new abw(kind);
+            throw new UnexpectedRecordException(kind);
         this.header = (LabelledRecord)reader.ReadEntryWith(decryptor);
         RecordBase2 record = this.header;
         while (record.ek() != RecordKind2.ck)

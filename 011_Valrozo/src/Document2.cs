@@ -131,7 +131,6 @@ internal partial class Document2 : ProxyWrapper
 		}
 	}
 
-	internal SerializationContext fs() { return this.GetFormat(); }
 	internal SerializationContext GetFileFormat() { return this.GetFormat(); }
 	internal SerializationContext FileFormat() { return this.GetFormat(); }
 
@@ -155,8 +154,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.format == SerializationContext.Long ? 16384 : 256;
 	}
 
-	internal int by() { return this.RowCount(); }
-	internal int aw() { return this.ColumnCount(); }
 	internal int MaxRow() { return this.RowCount(); }
 	internal int MaxColumn() { return this.ColumnCount(); }
 	internal int MaxCol() { return this.ColumnCount(); }
@@ -180,15 +177,12 @@ internal partial class Document2 : ProxyWrapper
 		return this.worksheets;
 	}
 
-	internal NodeCollection2 b4() { return this.GetWorksheets(); }
-	internal NodeCollection2 cn() { return this.GetWorksheets(); }
 
 	internal ChartCollection GetCharts()
 	{
 		return this.charts;
 	}
 
-	internal ChartCollection ez() { return this.GetCharts(); }
 
 	/// <summary>All sheets, worksheets and chart sheets, in tab order.</summary>
 	internal ItemCollection5 GetSheets()
@@ -196,7 +190,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.sheets;
 	}
 
-	internal ItemCollection5 bg() { return this.GetSheets(); }
 	internal IRangeCollection e9() { return this.GetSheets(); }
 
 	/// <summary>Number of sheets of every kind.</summary>
@@ -256,7 +249,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.activeSheet;
 	}
 
-	internal SheetBase fq() { return this.GetActiveSheet(); }
 
 	/// <summary>Makes a sheet the active one.</summary>
 	internal void a(SheetBase sheet)
@@ -394,8 +386,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.styles;
 	}
 
-	internal ComponentCollection au() { return this.GetStyles(); }
-	internal ComponentCollection fn() { return this.GetStyles(); }
 	internal ComponentCollection Styles() { return this.GetStyles(); }
 	internal ComponentCollection GetNamedStyles() { return this.GetStyles(); }
 	internal ComponentCollection GetStyleViews() { return this.GetStyles(); }
@@ -405,8 +395,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.fonts;
 	}
 
-	internal NodeCollection4 eh() { return this.GetFonts(); }
-	internal NodeCollection4 dk() { return this.GetFonts(); }
 	internal NodeCollection4 Fonts() { return this.GetFonts(); }
 	internal NodeCollection4 GetNodes() { return this.GetFonts(); }
 	internal NodeCollection4 GetFontTable() { return this.GetFonts(); }
@@ -417,7 +405,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.cellFormats;
 	}
 
-	internal VertexList ay() { return this.GetCellFormats(); }
 	internal VertexList Formats() { return this.GetCellFormats(); }
 	internal VertexList GetFormats() { return this.GetCellFormats(); }
 	internal VertexList GetStyleList() { return this.GetCellFormats(); }
@@ -429,7 +416,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.numberFormats;
 	}
 
-	internal SymbolTable fj() { return this.GetNumberFormats(); }
 	internal SymbolTable NumberFormats() { return this.GetNumberFormats(); }
 
 	/// <summary>Index of the cell format cells take when none is set.</summary>
@@ -438,7 +424,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.defaultStyleIndex;
 	}
 
-	internal int bo() { return this.GetDefaultStyleIndex(); }
 	internal int DefaultStyleIndex() { return this.GetDefaultStyleIndex(); }
 	internal int DefaultFormatIndex() { return this.GetDefaultStyleIndex(); }
 
@@ -494,7 +479,7 @@ internal partial class Document2 : ProxyWrapper
 		for (int i = 0; i < this.cellFormats.Count; i++)
 		{
 			CellFormat5 format = this.cellFormats.a(i);
-			if (format.cl() == index)
+			if (format.GetParentIndex() == index)
 			{
 				format.d(this.styleParentIndex);
 			}
@@ -544,8 +529,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.names;
 	}
 
-	internal ItemCollection fc() { return this.GetNames(); }
-	internal ItemCollection fw() { return this.GetNames(); }
 	internal ItemCollection GetNameTable() { return this.GetNames(); }
 
 	/// <summary>The external workbooks referenced (SUPBOOK), the own workbook among them.</summary>
@@ -554,7 +537,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.supBooks;
 	}
 
-	internal ColumnCollection c9() { return this.GetSupBooks(); }
 	internal ColumnCollection GetLinks() { return this.GetSupBooks(); }
 
 	/// <summary>The sheet references of formulas (EXTERNSHEET).</summary>
@@ -600,7 +582,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.sharedStrings;
 	}
 
-	internal DisplayOptions2 ar() { return this.GetSharedStrings(); }
 	internal DisplayOptions2 SharedStrings() { return this.GetSharedStrings(); }
 	internal DisplayOptions2 GetDisplayOptions() { return this.GetSharedStrings(); }
 
@@ -645,7 +626,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.parser;
 	}
 
-	internal ExcelReferenceParser el() { return this.GetParser(); }
 	internal ExcelReferenceParser ReferenceParser() { return this.GetParser(); }
 	internal ExcelReferenceParser GetFormulaEngine() { return this.GetParser(); }
 	internal ExcelReferenceParser GetFormulaFormatter() { return this.GetParser(); }
@@ -762,7 +742,6 @@ internal partial class Document2 : ProxyWrapper
 		this.recalculation = value;
 	}
 
-	internal bool d8() { return this.GetRecalculation(); }
 	internal void g(bool value) { this.SetRecalculation(value); }
 
 	internal bool c4()
@@ -870,8 +849,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.images;
 	}
 
-	internal ImageEncoder ep() { return this.GetImageEncoder(); }
-	internal ImageEncoder a8() { return this.GetImageEncoder(); }
 	internal ImageEncoder GetPictures() { return this.GetImageEncoder(); }
 
 	internal CursorRecordSet GetCursorRecords()
@@ -893,7 +870,6 @@ internal partial class Document2 : ProxyWrapper
 		return this.package;
 	}
 
-	internal DocumentPackage a3() { return this.GetPackage(); }
 
 	/// <summary>A graphics surface to measure text on.</summary>
 	internal Graphics a5()

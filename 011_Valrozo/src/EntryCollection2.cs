@@ -88,7 +88,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.List.Add(symbol);
-        this.document.fw().a(symbol, binded);
+        this.document.GetNames().a(symbol, binded);
         return symbol;
     }
 
@@ -157,7 +157,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
 
         string str = "_xlnm." + this.worksheet.gh() + "!";
 
-        var parser = this.document.el();
+        var parser = this.document.GetParser();
         for (var i = 0; i < name_Refs.Length; i++)
         {
             MetadataRecord name_Ref = name_Refs[i];
@@ -175,7 +175,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
     {
         for (var i = this.Count - 1; i >= 0; i--)
         {
-            this.Remove(this[i].cb());
+            this.Remove(this[i].GetName());
         }
     }
 
@@ -214,7 +214,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         for (var i = 0; i < range; i++)
         {
             var name = cols[i];
-            var item = (MetadataRecord)name.b6().Clone();
+            var item = (MetadataRecord)name.GetRecord().Clone();
             item.Extra((ushort)(this.worksheet.eo() + 1));
 
             CopyDefinition(item, source, name_Index_Table, names_to_inserted, this.document);
@@ -255,7 +255,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
     protected override void OnInsertComplete(int index, object value)
     {
         CellFormula name = (CellFormula)value;
-        string symbolName = name.cb();
+        string symbolName = name.GetName();
         if (!this.document.@as() || !this.entriesByName.Contains(symbolName))
         {
             this.entriesByName[symbolName] = value;
@@ -278,7 +278,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.entriesByName.Remove(symbolName);
-        this.document.fw().RemoveAt(symbol.e6());
+        this.document.GetNames().RemoveAt(symbol.e6());
         this.List.Remove(symbol);
     }
 
@@ -295,7 +295,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
         }
 
         this.entriesByName.Remove(oldSymbol);
-        this.entriesByName.Add(symbol.cb(), symbol);
+        this.entriesByName.Add(symbol.GetName(), symbol);
     }
 
     private void BindWorksheet()
@@ -306,7 +306,7 @@ internal class EntryCollection2 : ObservableList, IRowSet
             throw new System.ArgumentNullException("wb");
         }
 
-        this.document = this.worksheet.hz();
+        this.document = this.worksheet.GetOwnerWorkbook();
     }
 
     public void NotifyEntries(int value)

@@ -26,8 +26,8 @@ internal partial class ItemCollection : ObservableList, IRowSet
 
     public CellFormula RegisterItem(CellFormula A_0)
     {
-        bool flag1 = A_0.bg();
-        if ((!this.document.@as() && !flag1) && (!A_0.eu() && this.itemsByKey.Contains(A_0.cb())))
+        bool flag1 = A_0.IsBuiltIn();
+        if ((!this.document.@as() && !flag1) && (!A_0.IsLocal() && this.itemsByKey.Contains(A_0.GetName())))
         {
             throw new ArgumentException(Module.Decode("", 16));
         }
@@ -105,11 +105,11 @@ internal partial class ItemCollection : ObservableList, IRowSet
         {
             throw new ArgumentNullException(Module.Decode("", 2));
         }
-        string text1 = A_0.cb();
+        string text1 = A_0.GetName();
         this.document.a(A_1);
         CellFormula formula1 = A_0;
-        MetadataRecord record1 = formula1.b6().Clone() as MetadataRecord;
-        Document2 document1 = formula1.a6();
+        MetadataRecord record1 = formula1.GetRecord().Clone() as MetadataRecord;
+        Document2 document1 = formula1.GetDocument();
         EntryCollection2.CopyDefinition(record1, document1, A_3, A_2, this.document);
         if (this.ContainsKey(text1))
         {
@@ -221,10 +221,10 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentNullException(Module.Decode("", 5));
         }
         LookupTable table1 = new LookupTable();
-        string text1 = A_0.cb();
-        NodeCollection2 sheets1 = this.document.b4();
-        int num1 = A_0.b6().Extra();
-        Worksheet sheet1 = A_0.a5();
+        string text1 = A_0.GetName();
+        NodeCollection2 sheets1 = this.document.GetWorksheets();
+        int num1 = A_0.GetRecord().Extra();
+        Worksheet sheet1 = A_0.GetWorksheet();
         int num2 = 0;
         int num3 = sheets1.Count;
         while (num2 < num3)
@@ -238,7 +238,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         }
         if (num1 != 0)
         {
-            this.AddFound(table1, (IRowSet) this.document.fw(), text1, A_1);
+            this.AddFound(table1, (IRowSet) this.document.GetNames(), text1, A_1);
             A_1 = sheet1.gh();
         }
         table1.Add(A_1, A_0);
@@ -252,7 +252,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentOutOfRangeException(Module.Decode("", 10));
         }
         CellFormula formula1 = this.NotifyEntries(A_0);
-        return formula1.b6();
+        return formula1.GetRecord();
     }
 
     private int[] Reorder(LookupTable A_0)
@@ -276,7 +276,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 continue;
             }
             CellFormula formula1 = (CellFormula) arrayList1[num4];
-            formula1.a5();
+            formula1.GetWorksheet();
             LookupTable table2 = this.CollectReferences(formula1, text2);
             int num5 = table2.Count;
             for (int num6 = 0; num6 < num5; num6++)
@@ -297,7 +297,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
 
     private LookupTable CreateSheetTable()
     {
-        NodeCollection2 sheets1 = this.document.b4();
+        NodeCollection2 sheets1 = this.document.GetWorksheets();
         int num1 = sheets1.Count;
         LookupTable table1 = new LookupTable(num1);
         for (int num2 = 0; num2 < num1; num2++)
@@ -347,11 +347,11 @@ internal partial class ItemCollection : ObservableList, IRowSet
         int num1;
         if (A_3)
         {
-            num1 = this.document.by();
+            num1 = this.document.RowCount();
         }
         else
         {
-            num1 = this.document.aw();
+            num1 = this.document.ColumnCount();
         }
         if ((A_1 < 1) || (A_1 > num1))
         {
@@ -376,7 +376,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         for (int num4 = 0; num4 < num3; num4++)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num4];
-            MetadataRecord record1 = formula1.b6();
+            MetadataRecord record1 = formula1.GetRecord();
             FormulaToken[] tokenArray1 = record1.Items();
             if (tokenArray1 == null)
             {
@@ -387,7 +387,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 IRectangleCloneable cloneable1 = tokenArray1[num5] as IRectangleCloneable;
                 if (cloneable1 != null)
                 {
-                    FormulaToken token1 = this.ShiftToken(cloneable1, A_0, A_1, A_2, A_3, A_4, formula1.a5());
+                    FormulaToken token1 = this.ShiftToken(cloneable1, A_0, A_1, A_2, A_3, A_4, formula1.GetWorksheet());
                     if (token1 == null)
                     {
                         token1 = cloneable1.a();
@@ -412,7 +412,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         while (num1 < num2)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num1];
-            ExcelReferenceParser.a(formula1.b6().Items(), A_0);
+            ExcelReferenceParser.a(formula1.GetRecord().Items(), A_0);
             num1++;
         }
     }
@@ -421,9 +421,9 @@ internal partial class ItemCollection : ObservableList, IRowSet
     {
         CellFormula formula1 = (CellFormula) A_1;
         base.OnInsertComplete(A_0, A_1);
-        if ((!formula1.cj() && !formula1.bg()) && !formula1.eu())
+        if ((!formula1.IsFunction() && !formula1.IsBuiltIn()) && !formula1.IsLocal())
         {
-            this.itemsByKey[formula1.cb()] = formula1;
+            this.itemsByKey[formula1.GetName()] = formula1;
         }
     }
 
@@ -466,7 +466,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
                 throw new ArgumentOutOfRangeException(Module.Decode("", 10));
             }
             CellFormula formula1 = (CellFormula) this.List[num3];
-            this.itemsByKey.Remove(formula1.cb());
+            this.itemsByKey.Remove(formula1.GetName());
             this.List.RemoveAt(num3);
             this.SetSuspended(true);
             num2--;
@@ -491,7 +491,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
             throw new ArgumentOutOfRangeException(Module.Decode("", 10), index, Module.Decode("", 10));
         }
         CellFormula formula1 = this.NotifyEntries(index);
-        this.itemsByKey.Remove(formula1.cb());
+        this.itemsByKey.Remove(formula1.GetName());
         IList list1 = this.List;
         list1.RemoveAt(index);
         this.SetSuspended(true);
@@ -638,7 +638,7 @@ internal partial class ItemCollection : ObservableList, IRowSet
         while (num1 < num2)
         {
             CellFormula formula1 = (CellFormula) arrayList1[num1];
-            MetadataRecord record1 = formula1.b6();
+            MetadataRecord record1 = formula1.GetRecord();
             FormulaToken[] tokenArray1 = record1.Items();
             if (ExcelReferenceParser.a(tokenArray1, A_0))
             {

@@ -17,7 +17,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentNullException(Module.Decode("", 5));
 		}
-		this.document.bg().b(new ItemChangedHandler(this.OnItemMoved));
+		this.document.GetSheets().b(new ItemChangedHandler(this.OnItemMoved));
 	}
 
 	public Worksheet AddNamedNode(string name)
@@ -73,11 +73,11 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		Worksheet[] sheets = new Worksheet[count];
 		Hashtable nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();
-		Hashtable mapChartsheets = this.document.c9().a(sourceDocument.c9());
+		Hashtable mapChartsheets = this.document.GetSupBooks().a(sourceDocument.GetSupBooks());
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(other[0].hl(), Sizing.End, out mapFormatIds, out idMap);
+		Hashtable styleMap = this.document.GetStyles().a(other[0].GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
 		for (int i = 0; i < count; i++)
 		{
 			sheets[i] = this.AddRenamed(other[i].gh(), nameMap);
@@ -105,7 +105,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 	{
 		Worksheet sheet;
 		Hashtable nameMap;
-		if (local || ReferenceEquals(source.hl().b4(), this))
+		if (local || ReferenceEquals(source.GetWorkbook().GetWorksheets(), this))
 		{
 			sheet = this.GetOwnerBase().j(this);
 			nameMap = new Hashtable(1);
@@ -115,23 +115,23 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 			sheet.CopyFrom(source, new Hashtable(), nameMap, null, flags);
 			return sheet;
 		}
-		var sourceFormat = source.hl().fs();
-		if (sourceFormat != this.document.fs() && (int)sourceFormat != 0)
+		var sourceFormat = source.GetWorkbook().GetFormat();
+		if (sourceFormat != this.document.GetFormat() && (int)sourceFormat != 0)
 		{
 			throw new CryptoException();
 		}
 		Dictionary<int, int> mapFormatIds;
 		Dictionary<int, int> idMap;
-		Hashtable styleMap = this.document.au().a(source.hl(), Sizing.End, out mapFormatIds, out idMap);
-		Document2 sourceDocument = source.hl();
+		Hashtable styleMap = this.document.GetStyles().a(source.GetWorkbook(), Sizing.End, out mapFormatIds, out idMap);
+		Document2 sourceDocument = source.GetWorkbook();
 		nameMap = new Hashtable();
 		Hashtable externMap = new Hashtable();
-		Hashtable mapChartsheets = this.document.c9().a(sourceDocument.c9());
+		Hashtable mapChartsheets = this.document.GetSupBooks().a(sourceDocument.GetSupBooks());
 		Hashtable sheetMap = this.document.a(sourceDocument.e4(), mapChartsheets);
 		sheet = this.AddRenamed(source.gh(), nameMap);
 		sheet.CopyFrom(source, styleMap, nameMap, mapFormatIds, flags, idMap, externMap, sheetMap);
 		var sheetFormat = sheet.a1();
-		var documentFormat = this.document.fs();
+		var documentFormat = this.document.GetFormat();
 		if (sheetFormat != documentFormat)
 		{
 			sheet.a(documentFormat);
@@ -437,21 +437,21 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("", 7), index, Module.Decode("", 7));
 		}
-		if (this.document.bg().Count == 1)
+		if (this.document.GetSheets().Count == 1)
 		{
 			throw new ArgumentException(Module.Decode("", 7), Module.Decode("", 7));
 		}
 		Worksheet sheet = this[index];
 		int position = ((IRangeSource)sheet).eo();
 		this.List.RemoveAt(index);
-		ItemCollection5 items = this.document.bg();
+		ItemCollection5 items = this.document.GetSheets();
 		items.RemoveAt(position);
 		int itemCount = items.Count;
 		for (int i = position; i < itemCount; i++)
 		{
 			items.b(i).ep(i);
 		}
-		if (ReferenceEquals(this.document.fq(), sheet))
+		if (ReferenceEquals(this.document.GetActiveSheet(), sheet))
 		{
 			this.document.a((SheetBase)this[0]);
 		}
@@ -573,7 +573,7 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 		{
 			throw new ArgumentOutOfRangeException(Module.Decode("", 0));
 		}
-		if (this.document.bg().Count == 1)
+		if (this.document.GetSheets().Count == 1)
 		{
 			throw new ArgumentException(Module.Decode("", 0), Module.Decode("", 0));
 		}
@@ -783,14 +783,14 @@ internal partial class NodeCollection2 : ObservableList, IOwnedCollection, IValu
 
 	internal Worksheet InsertNode(int index, Worksheet sheet)
 	{
-		this.document.bg().a(sheet);
+		this.document.GetSheets().a(sheet);
 		this.List.Insert(index, sheet);
 		return sheet;
 	}
 
 	internal Worksheet AddNode(Worksheet sheet)
 	{
-		this.document.bg().a(sheet);
+		this.document.GetSheets().a(sheet);
 		this.List.Add(sheet);
 		return sheet;
 	}

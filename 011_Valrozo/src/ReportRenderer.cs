@@ -111,8 +111,8 @@ internal class ReportRenderer
     public Image RenderImageCore(Worksheet sheet, int firstRow, int firstColumn, int lastRow, int lastColumn, ToggleMode mode, System.IO.Stream stream, EmfType emfType)
     {
         // 获取截取范围的行高和列宽
-        var rows = new GridAxis(new GridAxis.te(sheet.s));
-        var columns = new GridAxis(new GridAxis.te(sheet.GetRowIndex));
+        var rows = new GridAxis(new GridAxis.SizeCallback(sheet.s));
+        var columns = new GridAxis(new GridAxis.SizeCallback(sheet.GetRowIndex));
 
         var h = rows.a(firstRow, lastRow);
         var w = columns.a(firstColumn, lastColumn);
@@ -278,7 +278,7 @@ internal class ReportRenderer
         }
 
         var index = cell.fn();
-        var format = cell.f0().ay().a(index);
+        var format = cell.f0().GetCellFormats().a(index);
 
         DrawText(format, cell, bounds, textBounds, g);
     }
@@ -325,7 +325,7 @@ internal class ReportRenderer
         var cell = new BoundStub(sheet.h7(), sheet);
         var neighbour = new BoundStub(sheet.h7(), sheet);
 
-        cell.f0().aw();
+        cell.f0().ColumnCount();
 
         for (int row = firstRow; row <= lastRow; row++)
         {
@@ -411,7 +411,7 @@ internal class ReportRenderer
             return;
         }
 
-        var pen = sheet.gi() ? Pens.LightGray : new Pen(sheet.hl().a(sheet.gv()));
+        var pen = sheet.gi() ? Pens.LightGray : new Pen(sheet.GetWorkbook().a(sheet.gv()));
 
         g.DrawLine(pen, 0, 0, width, 0);
 
@@ -445,7 +445,7 @@ internal class ReportRenderer
             return;
         }
 
-        var pictures = ((SheetBase)sheet).bg();
+        var pictures = ((SheetBase)sheet).GetImageStore();
         var left = columns.a(firstColumn - 1);
         var top = rows.a(firstRow - 1);
         var right = columns.a(lastColumn);
@@ -598,7 +598,7 @@ internal class ReportRenderer
         var start = range.FirstColumn();
         var column = start;
         var sheet = range.GetWorksheet();
-        var lastColumn = sheet.hz().aw();
+        var lastColumn = sheet.GetOwnerWorkbook().ColumnCount();
         var size = sheet.a(range, false, false);
         var width = columns.b(start);
         var textWidth = (int)size.Width;
@@ -735,8 +735,8 @@ internal class ReportRenderer
                         return StringAlign.Near;
                     }
 
-                    var document = range.GetWorksheet().hl();
-                    var entry = document.fj().a(format.Level());
+                    var document = range.GetWorksheet().GetWorkbook();
+                    var entry = document.GetNumberFormats().a(format.Level());
 
                     return entry.GetValue(range.GetAverageValue()) == Level.Text ? StringAlign.Near : StringAlign.Far;
                 }
@@ -877,9 +877,9 @@ internal class ReportRenderer
     {
         var targetRow = row + rowShift;
         var targetColumn = column + columnShift;
-        var document = sheet.hl();
-        var lastRow = document.by();
-        var lastColumn = document.aw();
+        var document = sheet.GetWorkbook();
+        var lastRow = document.RowCount();
+        var lastColumn = document.ColumnCount();
 
         if (targetRow <= 0 || targetRow > lastRow || targetColumn <= 0 || targetColumn > lastColumn)
         {

@@ -32,7 +32,7 @@ internal class Segment : FormulaToken
 		this.SetKind(TokenKind3.NameX);
 		int index;
 		int count;
-		if (!document.el().a(name, document, out index, out count))
+		if (!document.GetParser().a(name, document, out index, out count))
 		{
 			throw new ArgumentException(name);
 		}
@@ -74,7 +74,7 @@ internal class Segment : FormulaToken
 			RecordTable.Record[] references = document.e4().Records();
 			if (references != null && this.sheetId < references.Length)
 			{
-				CacheNode node = document.c9()[references[this.sheetId].Major()];
+				CacheNode node = document.GetSupBooks()[references[this.sheetId].Major()];
 				ItemCollection4 names = node == null ? null : node.GetNames();
 				if (names != null && this.nameIndex >= 1 && this.nameIndex <= names.Count)
 				{

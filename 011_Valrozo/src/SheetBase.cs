@@ -10,19 +10,19 @@ using System.Drawing;
 internal abstract partial class SheetBase : ProxyWrapper
 {
 	/// <summary>The workbook.</summary>
-	internal Document2 k;
+	internal Document2 ownerWorkbook;
 
 	/// <summary>Last used row (1-based), -1 while the sheet is empty.</summary>
-	internal int z = -1;
+	internal int maxUsedRow = -1;
 
 	/// <summary>The records read for the sheet and kept as they are until it is materialized.</summary>
-	internal ItemCollection8 f = new ItemCollection8();
+	internal ItemCollection8 keptRecords = new ItemCollection8();
 
-	/// <summary>Whether the record being read has already been kept in <see cref="f"/> (where a part starts at it).</summary>
-	internal bool d;
+	/// <summary>Whether the record being read has already been kept in <see cref="keptRecords"/> (where a part starts at it).</summary>
+	internal bool recordKept;
 
 	/// <summary>The Office Open XML part of the sheet, which reads the sheet's content when it is materialized.</summary>
-	internal CommentsWriter bjv;
+	internal CommentsWriter xmlPart;
 
 	private bool materializing;
 	private bool materialized;
@@ -59,7 +59,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	internal SheetBase(OwnerContext owner, object parent, RecordReader reader, ControlSite site, bool hasXF, Hashtable tableStyle, IBlockWriter writer)
 		: this(owner, parent)
 	{
-		this.k.SetLoading(true);
+		this.ownerWorkbook.SetLoading(true);
 		// Held as being materialized while read: a part looked up on the way builds nothing before its records are kept.
 		this.t(true);
 		try
@@ -73,15 +73,15 @@ internal abstract partial class SheetBase : ProxyWrapper
 		finally
 		{
 			this.t(false);
-			this.k.SetLoading(false);
+			this.ownerWorkbook.SetLoading(false);
 		}
 	}
 
 	/// <summary>Finds the workbook; every constructor calls it.</summary>
 	internal virtual void Initialize()
 	{
-		this.k = this.FindWorkbook();
-		if (this.k == null)
+		this.ownerWorkbook = this.FindWorkbook();
+		if (this.ownerWorkbook == null)
 		{
 			throw new ArgumentNullException(Module.Decode("", 8));
 		}
@@ -126,15 +126,15 @@ internal abstract partial class SheetBase : ProxyWrapper
 			return index;
 		}
 		this.AddNode(record, append, map);
-		if (!this.d)
+		if (!this.recordKept)
 		{
-			this.f.Add(record);
+			this.keptRecords.Add(record);
 		}
-		this.d = false;
+		this.recordKept = false;
 		return index;
 	}
 
-	/// <summary>Sorts a record read into the sheet's parts (overrides); the reader keeps in <see cref="f"/> each one not kept here.</summary>
+	/// <summary>Sorts a record read into the sheet's parts (overrides); the reader keeps in <see cref="keptRecords"/> each one not kept here.</summary>
 	internal virtual void AddNode(RecordBase2 record, bool remap, Hashtable map)
 	{
 	}
@@ -147,13 +147,13 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Takes the sheet dimensions of a DIMENSIONS record.</summary>
 	internal virtual void ApplyState(SensorRecord state)
 	{
-		this.z = Math.Max(this.z, state.GetLengthValue());
+		this.maxUsedRow = Math.Max(this.maxUsedRow, state.GetLengthValue());
 	}
 
 	internal virtual void ClearState(ControlSite site, bool disposing)
 	{
-		this.f.Clear();
-		this.d = false;
+		this.keptRecords.Clear();
+		this.recordKept = false;
 		this.materialized = false;
 		this.viewsReady = false;
 	}
@@ -170,7 +170,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Adds the sheet's records, from its BOF to its EOF, for saving.</summary>
 	public virtual void ApplyOptions(ItemCollection2 records)
 	{
-		records.CopyFromList(this.f);
+		records.CopyFromList(this.keptRecords);
 	}
 
 	/// <summary>Maps the cell-format indexes in the sheet's parts (old index to new).</summary>
@@ -216,14 +216,14 @@ internal abstract partial class SheetBase : ProxyWrapper
 	{
 		SheetBase copy = (SheetBase)this.MemberwiseClone();
 		copy.SetTarget(owner);
-		copy.f = new ItemCollection8();
-		for (int i = 0; i < this.f.Count; i++)
+		copy.keptRecords = new ItemCollection8();
+		for (int i = 0; i < this.keptRecords.Count; i++)
 		{
-			copy.f.Add((RecordBase2)this.f[i].Clone());
+			copy.keptRecords.Add((RecordBase2)this.keptRecords[i].Clone());
 		}
 		copy.shapes = null;
 		copy.comments = null;
-		copy.bjv = null;
+		copy.xmlPart = null;
 		copy.pictures = null;
 		copy.pageSetup = null;
 		copy.Initialize();
@@ -233,7 +233,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 	/// <summary>Copies the settings another sheet has as a sheet.</summary>
 	internal virtual void CopyFrom(SheetBase source)
 	{
-		this.z = source.z;
+		this.maxUsedRow = source.maxUsedRow;
 		this.visibility = source.visibility;
 		this.tabColor = source.tabColor;
 		this.rightToLeft = source.rightToLeft;
@@ -312,9 +312,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 		return this.viewsReady;
 	}
 
-	internal bool gl() { return this.IsMaterializing(); }
-	internal bool hy() { return this.IsMaterialized(); }
-	internal bool g4() { return this.AreViewsReady(); }
 
 	/// <summary>An Office Open XML sheet part has been read: its parts are built from what was read.</summary>
 	internal void q()
@@ -334,7 +331,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 	}
 
 	/// <summary>Whether the sheet was changed: its kept records are then no longer built into parts.</summary>
-	internal bool hc() { return this.IsModified(); }
 
 	#endregion
 
@@ -342,40 +338,40 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal Document2 Document
 	{
-		get { return this.k; }
-		set { this.k = value; }
+		get { return this.ownerWorkbook; }
+		set { this.ownerWorkbook = value; }
 	}
 
 	internal Document2 Context
 	{
-		get { return this.k; }
+		get { return this.ownerWorkbook; }
 	}
 
 	internal Document2 Workbook()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
-	internal Document2 hz()
+	internal Document2 GetOwnerWorkbook()
 	{
-		return this.k;
+		return this.ownerWorkbook;
 	}
 
 	internal IList RawRecords
 	{
-		get { return this.f; }
+		get { return this.keptRecords; }
 	}
 
 	/// <summary>Tab position of the sheet.</summary>
 	internal int GetIndex()
 	{
-		return ((IList)this.k.GetSheets()).IndexOf(this);
+		return ((IList)this.ownerWorkbook.GetSheets()).IndexOf(this);
 	}
 
 	/// <summary>Makes the sheet the workbook's active one.</summary>
 	internal void Activate()
 	{
-		this.k.a(this);
+		this.ownerWorkbook.a(this);
 	}
 
 	internal void a8()
@@ -447,7 +443,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 	}
 
 	internal ShapeCollection Shapes() { return this.GetShapes(); }
-	internal ShapeCollection bh() { return this.GetShapes(); }
 	internal ContainerNode GetContainer() { return this.GetShapes(); }
 	internal ContainerNode GetDrawingContainer() { return this.GetShapes(); }
 	internal ContainerNode gy() { return this.GetShapes(); }
@@ -491,19 +486,18 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal CommentsWriter Comments
 	{
-		get { return this.bjv; }
+		get { return this.xmlPart; }
 	}
 
 	internal CommentsWriter GetCommentsWriter()
 	{
-		return this.bjv;
+		return this.xmlPart;
 	}
 
-	internal CommentsWriter g6() { return this.GetCommentsWriter(); }
 
 	internal void SetComments(CommentsWriter writer)
 	{
-		this.bjv = writer;
+		this.xmlPart = writer;
 	}
 
 	internal void a(CommentsWriter writer) { this.SetComments(writer); }
@@ -531,7 +525,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 		this.vmlContent = value;
 	}
 
-	internal TileCollection hw() { return this.GetTiles(); }
 
 	internal TileCollection GetTiles()
 	{
@@ -554,7 +547,6 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal CellImageSet Pictures() { return this.GetImageStore(); }
 	internal CellImageSet GetPictures() { return this.GetImageStore(); }
-	internal CellImageSet bg() { return this.GetImageStore(); }
 
 	internal ArrayList GetCheckBoxes()
 	{
@@ -588,7 +580,7 @@ internal abstract partial class SheetBase : ProxyWrapper
 
 	internal SettingsStore GetSettings()
 	{
-		return this.k.GetSettings();
+		return this.ownerWorkbook.GetSettings();
 	}
 
 	#endregion

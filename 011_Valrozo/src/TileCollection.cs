@@ -59,7 +59,7 @@ class TileCollection : ObservableList, ITileList
 
     public CommentCore CreateTile(int row, int column, bool createNew)
     {
-        CanvasPanel panel = worksheet.bh().GetSheet(string.Empty, createNew) as CanvasPanel;
+        CanvasPanel panel = worksheet.GetShapes().GetSheet(string.Empty, createNew) as CanvasPanel;
         panel.Left = column;
         panel.Top = row;
         LayoutRecord layout = panel.ei();
@@ -71,14 +71,14 @@ class TileCollection : ObservableList, ITileList
         layout.RangeEnd(0xf0);
         layout.OffsetY(0xf0);
         layout.SizeY(0xf0);
-        int maxColumn = worksheet.hl().aw() - 1;
+        int maxColumn = worksheet.GetWorkbook().ColumnCount() - 1;
         if (layout.RangeStart() > maxColumn)
         {
             int overflow = layout.RangeStart() - maxColumn;
             layout.RangeStart(maxColumn);
             layout.FirstIndex(layout.FirstIndex() - (overflow + 1));
         }
-        int maxRow = worksheet.hl().by();
+        int maxRow = worksheet.GetWorkbook().RowCount();
         if (layout.SizeX() >= maxRow)
         {
             int overflow = layout.SizeX() - maxRow + 1;
@@ -134,7 +134,7 @@ class TileCollection : ObservableList, ITileList
     public void RemoveTile(CommentCore tile)
     {
         List.Remove((Object)tile);
-        ((ShapeCollection)worksheet.bh()).Remove(tile);
+        ((ShapeCollection)worksheet.GetShapes()).Remove(tile);
     }
 
     internal void RebuildIndex()

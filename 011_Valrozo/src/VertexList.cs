@@ -28,7 +28,7 @@ internal partial class VertexList : ObservableList {
 		if(this.registered.Contains(format)) {
 			original = format;
 			format = (CellFormat5)this.registered[format];
-			if((int)this.FirstSolid.fs() != 0 || format.cf() == 0 || format.cf() >= 15) {
+			if((int)this.FirstSolid.GetFormat() != 0 || format.GetIndex() == 0 || format.GetIndex() >= 15) {
 				append = false;
 			}
 			else {
@@ -36,7 +36,7 @@ internal partial class VertexList : ObservableList {
 			}
 		}
 		else {
-			Document2 document = base.Count > 0 ? this.FirstSolid : format.dz();
+			Document2 document = base.Count > 0 ? this.FirstSolid : format.GetDocument();
 			document.av();
 			this.registered.Add(format, format);
 		}
@@ -60,8 +60,8 @@ internal partial class VertexList : ObservableList {
 		visited.Add(index, null);
 		CellFormat5 format = this[index];
 		result.Add(format);
-		if(format.dn()) {
-			CollectChildren(visited, result, format.cl());
+		if(format.IsCellFormat()) {
+			CollectChildren(visited, result, format.GetParentIndex());
 		}
 	}
 
@@ -114,7 +114,7 @@ internal partial class VertexList : ObservableList {
 			bottom = target.eq().a(Style.Bottom2);
 		}
 		else {
-			CellFormat5 parent = this[target.cl()];
+			CellFormat5 parent = this[target.GetParentIndex()];
 			right = parent.eq().a(Style.Right2);
 			bottom = parent.eq().a(Style.Bottom2);
 		}
@@ -135,9 +135,9 @@ internal partial class VertexList : ObservableList {
 		int n = list.Count;
 		for(int i = 0; i < n; ++i) {
 			CellFormat5 temp = list[i] as CellFormat5;
-			if(temp.ej() == BoolTarget.Kind.b) {
-				int prevIndex = temp.cf();
-				int prevLine = temp.cl();
+			if(temp.GetKind() == BoolTarget.Kind.b) {
+				int prevIndex = temp.GetIndex();
+				int prevLine = temp.GetParentIndex();
 
 				if(ht.Contains(prevLine)) {
 					ArrayList previndexlist=(ArrayList)ht[prevLine];
@@ -160,12 +160,12 @@ internal partial class VertexList : ObservableList {
 		Dictionary<int, object> dictionary = new Dictionary<int, object>();
 		int item;
 		for(int i = 0, j = items.Count; i < j; i++) {
-			item = ((CellFormat5)items[i]).bo();
+			item = ((CellFormat5)items[i]).GetFontIndex();
 			dictionary[item] = -1;
 		}
-		Document2 ws_next = ((CellFormat5)items[0]).dz();
+		Document2 ws_next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This=(Document2)base.FindAncestor(typeof(Document2));
-		return ws_This.eh().a((ICollection<int>)dictionary.Keys, ws_next.eh());
+		return ws_This.GetFonts().a((ICollection<int>)dictionary.Keys, ws_next.GetFonts());
 	}
 
 	private Dictionary<int, int> MapSecondaryKeys(IList items) {
@@ -181,9 +181,9 @@ internal partial class VertexList : ObservableList {
 			CellFormat5 format = (CellFormat5)items[i];
 			dictionary[format.fw()] = -1;
 		}
-		Document2 ws_Next = ((CellFormat5)items[0]).dz();
+		Document2 ws_Next = ((CellFormat5)items[0]).GetDocument();
 		Document2 ws_This = (Document2)(base.FindAncestor(typeof(Document2)));
-		return ws_This.fj().a((IDictionary)dictionary, ws_Next.fj());
+		return ws_This.GetNumberFormats().a((IDictionary)dictionary, ws_Next.GetNumberFormats());
 	}
 
 	//Get the index of the record in this list, copying it in when it is missing
@@ -194,18 +194,18 @@ internal partial class VertexList : ObservableList {
 		if(parentMap == null) {
 			throw new ArgumentNullException(Module.Decode("", 18));
 		}
-		int index = format.cf();
+		int index = format.GetIndex();
 		if(this.Count > index && this[index] == format) {
 			return index;
 		}
 
 		CellFormat5 copy = format.b((object)this);
-		int num0 = copy.cl();
+		int num0 = copy.GetParentIndex();
 		if(parentMap.Contains(num0)) {
 			num0 = (int)parentMap[num0];
 		}
 		copy.d(num0);
-		return this.Canonicalize(copy).cf();
+		return this.Canonicalize(copy).GetIndex();
 	}
 
 	public Dictionary<int, int> Remap(IList items) {
@@ -228,13 +228,13 @@ internal partial class VertexList : ObservableList {
 		if(items.Count == 0) {
 			return null;
 		}
-		Document2 sourceDocument = ((CellFormat5)items[0]).dz();
+		Document2 sourceDocument = ((CellFormat5)items[0]).GetDocument();
 		Document2 document = base.FindAncestor(typeof(Document2)) as Document2;
 		if(document == null) {
 			throw new ArgumentNullException(Module.Decode("B5BB46E532C90F15222E640B98D07B26055F54711C1F331CF8226054FD42040A", 13));
 		}
-		primaryMap = document.eh().a(sourceDocument.eh());
-		Dictionary<int, int> secondaryMap = document.fj().a(sourceDocument.fj());
+		primaryMap = document.GetFonts().a(sourceDocument.GetFonts());
+		Dictionary<int, int> secondaryMap = document.GetNumberFormats().a(sourceDocument.GetNumberFormats());
 		return this.CopyRecords(items, primaryMap, secondaryMap);
 	}
 
@@ -253,7 +253,7 @@ internal partial class VertexList : ObservableList {
 		Dictionary<int, int> deepClonedDictionary = new Dictionary<int, int>(count);
 		for(int i = 0; i < count; ++i) {
 			CellFormat5 record = (CellFormat5)items[i];
-			int num1 = record.cf();
+			int num1 = record.GetIndex();
 			if(deepClonedDictionary.ContainsKey(num1)) {
 				continue;
 			}
@@ -272,29 +272,29 @@ internal partial class VertexList : ObservableList {
 			throw new ArgumentNullException(Module.Decode("F3994C229CE2E59FEBBBE1B703E1C1F002519AACD69569369F5949EC07771D045BD07068384C25AD9FAFC1D772EAC74997D534520EC040AC751858623B79F2B3", 11));
 		}
 
-		VertexList owner = record.ay();
-		int row = record.cl();
-		if(record.dn()) {
+		VertexList owner = record.GetList();
+		int row = record.GetParentIndex();
+		if(record.IsCellFormat()) {
 			if(!indexMap.ContainsKey(row)) {
 				this.CopyRecord(owner[row], indexMap, primaryMap, secondaryMap);
 			}
 			row = indexMap[row];
 		}
 
-		int oldIndex = record.cf();
+		int oldIndex = record.GetIndex();
 		CellFormat5 copy = record.b((object)this);
-		int secondaryKey = record.cj().an();
-		int primaryKey = record.cj().aq();
-		if(record.dn()) {
+		int secondaryKey = record.GetTarget().an();
+		int primaryKey = record.GetTarget().aq();
+		if(record.IsCellFormat()) {
 			copy.d(row);
 		}
-		copy.cj().d((ushort)primaryMap[primaryKey]);
+		copy.GetTarget().d((ushort)primaryMap[primaryKey]);
 		if(secondaryMap != null && secondaryMap.ContainsKey(secondaryKey)) {
 			secondaryKey = secondaryMap[secondaryKey];
-			copy.cj().j((ushort)secondaryKey);
+			copy.GetTarget().j((ushort)secondaryKey);
 		}
 		copy = this.Canonicalize(copy);
-		indexMap.Add(oldIndex, copy.cf());
+		indexMap.Add(oldIndex, copy.GetIndex());
 	}
 
 
@@ -318,12 +318,12 @@ internal partial class VertexList : ObservableList {
 
 		for(int i = 0; i < count; i++) {
 			record = this[i];
-			if(record == null || record.cl() != index) {
+			if(record == null || record.GetParentIndex() != index) {
 				continue;
 			}
 			this.registered.Remove(record);
 			record.d(0);
-			record.an();
+			record.Inherit();
 			merged.Add(i, null);
 		}
 
@@ -361,7 +361,7 @@ internal partial class VertexList : ObservableList {
 		for(int i = 0; i < num2; i++) {
 			int item = (int)merged.c(i);
 			record = (CellFormat5)merged.b(item);
-			indexMap[item] = record.cf();
+			indexMap[item] = record.GetIndex();
 		}
 
 		for(int i = 0; i < count; i++) {
@@ -369,7 +369,7 @@ internal partial class VertexList : ObservableList {
 			if(record == null) {
 				continue;
 			}
-			int parent = record.cl();
+			int parent = record.GetParentIndex();
 			if(parent == 4095 || !indexMap.Contains(i)) {
 				continue;
 			}
@@ -417,7 +417,7 @@ internal partial class VertexList : ObservableList {
 	//access function
 	public Document2 FirstSolid {
 		get {
-			return this[0].dz();
+			return this[0].GetDocument();
 		}
 	}
 
@@ -427,7 +427,7 @@ internal partial class VertexList : ObservableList {
 	/// <param name="count">new count</param>
 	public void TruncateTo(int count) {
 		if(this.Count > 0) {
-			Document2 document = this[0].dz();
+			Document2 document = this[0].GetDocument();
 			int _dimensionLastRow = document.av();
 			ArrayList list = this.InnerList;
 			int num1 = list.Count;
@@ -436,7 +436,7 @@ internal partial class VertexList : ObservableList {
 			}
 			for(int i = 0, j = this.Count; i < j; i++) {
 				CellFormat5 format = (CellFormat5)list[i];
-				if(format.cl() == _dimensionLastRow) {
+				if(format.GetParentIndex() == _dimensionLastRow) {
 					format.d(count);
 				}
 			}

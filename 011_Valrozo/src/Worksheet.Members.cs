@@ -113,7 +113,7 @@ internal partial class Worksheet
 	/// <summary>The default cell format, whose font the column widths are measured in.</summary>
 	internal CellFormat5 Descriptor()
 	{
-		return base.k.ay().a(base.k.bo());
+		return base.ownerWorkbook.GetCellFormats().a(base.ownerWorkbook.GetDefaultStyleIndex());
 	}
 
 	/// <summary>Whether the next entry of a sorted list is <paramref name="value"/>; the position moves past it.</summary>
@@ -159,7 +159,6 @@ internal partial class Worksheet
 	}
 
 	/// <summary>An empty range of several areas of this sheet.</summary>
-	internal IItemCollection eh() { return this.GetRenderSettings(); }
 
 	/// <summary>The areas of both ranges as one range.</summary>
 	internal CellRange Union(CellRange first, CellRange second)

@@ -20,7 +20,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		this.firstIndex = -1;
 		this.lastIndex = -1;
 		this.worksheet = worksheet;
-		this.context = worksheet.hz();
+		this.context = worksheet.GetOwnerWorkbook();
 		this.length = length;
 	}
 
@@ -30,7 +30,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		this.lastIndex = -1;
 		this.length = source.length;
 		this.worksheet = worksheet;
-		this.context = worksheet.hz();
+		this.context = worksheet.GetOwnerWorkbook();
 		if (copyCells) {
 			this.firstIndex = source.firstIndex;
 			this.lastIndex = source.lastIndex;
@@ -163,7 +163,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 	}
 
 	public virtual BinaryTableReader CreateCell(int index, int column, SerializationContext mode) {
-		BinaryTableReader cell = new BinaryTableReader(index, column, this.context.bo());
+		BinaryTableReader cell = new BinaryTableReader(index, column, this.context.GetDefaultStyleIndex());
 		cell.SetContext(mode);
 		switch (mode) {
 			case SerializationContext.Long:
@@ -729,7 +729,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 		if (this.firstIndex < 0) {
 			return;
 		}
-		int offset = this.context.bo();
+		int offset = this.context.GetDefaultStyleIndex();
 		for (int i = this.firstIndex; i <= this.lastIndex; i++) {
 			BinaryTableReader cell = this.cells.b(i);
 			if (cell != null) {
@@ -868,7 +868,7 @@ internal partial class CellRow : ICloneable, IDisposable {
 			if (row >= this.length || row < 0) {
 				throw new ArgumentOutOfRangeException(Module.Decode("", 1));
 			}
-			BinaryTableReader cell = GetOrCreateCell(row, this.worksheet.GetCurrentIndex(), !(value == null), this.context.fs());
+			BinaryTableReader cell = GetOrCreateCell(row, this.worksheet.GetCurrentIndex(), !(value == null), this.context.GetFormat());
 			if (cell != null) {
 				cell.b(column, (CellAddress)value, this.SecondaryMetrics.ai());
 			}

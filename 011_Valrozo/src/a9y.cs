@@ -1,10 +1,10 @@
 /// <summary>0x0122 SXDBEX [MS-XLS 2.4.275]: when the pivot cache was last refreshed (an OLE date) and its count of formulas.</summary>
-internal class a9y : RecordBase2
+internal class SxDbExRecord : RecordBase2
 {
 	private double refreshed;
 	private uint formulaCount;
 
-	public a9y()
+	public SxDbExRecord()
 	{
 		this.SetRecordType(290);
 	}
@@ -21,7 +21,7 @@ internal class a9y : RecordBase2
 	{
 		accessor.WriteDouble(offset, this.refreshed);
 		accessor.WriteUInt32(offset + 8, this.formulaCount);
-		this.wp = 12;
+		this.dataSize = 12;
 	}
 
 	public override void ReadFields(BinaryAccessor accessor, int offset, int length, SerializationContext context)

@@ -8,7 +8,7 @@ using Xunit;
 namespace Valrozo.Documents.Spreadsheets.Tests
 {
     /// <summary>
-    /// The binary layer of the XLS jobs (J5, J6): compound files and record values, checked
+    /// The binary layer of .xls reading and writing: compound files and record values, checked
     /// against Debian's olefile (python3-olefile).
     /// </summary>
     public class BinaryTests
@@ -122,17 +122,17 @@ namespace Valrozo.Documents.Spreadsheets.Tests
             {
                 count++;
                 long start = output.Length;
-                block.Value.aa().WriteTo(writer);
+                block.Value.GetSpecification().WriteTo(writer);
                 byte[] written = new byte[output.Length - start];
                 Array.Copy(output.GetBuffer(), start, written, 0, written.Length);
-                byte[] original = new byte[block.Value.x() - block.Value.w()];
-                Array.Copy(stream, block.Value.w(), original, 0, original.Length);
+                byte[] original = new byte[block.Value.EndPosition() - block.Value.StartPosition()];
+                Array.Copy(stream, block.Value.StartPosition(), original, 0, original.Length);
                 if (((System.Collections.IStructuralEquatable)written).Equals(original, System.Collections.StructuralComparisons.StructuralEqualityComparer))
                     continue;
                 // FONT writes its name one byte a character when it can: the name is the same.
-                BiffRecord again = new BiffRecord(block.Value.ac(), written.Length - 4, written, 0L, 0L, written.Length);
-                if (block.Value.ac() != 0x31 || !Equals(block.Value.aa().GetNullableByName("fontName.text"), again.aa().GetNullableByName("fontName.text")))
-                    differ.Add(block.Value.ac().ToString("X") + ":" + block.Value.aa().GetType().Name);
+                BiffRecord again = new BiffRecord(block.Value.RecordTypeId(), written.Length - 4, written, 0L, 0L, written.Length);
+                if (block.Value.RecordTypeId() != 0x31 || !Equals(block.Value.GetSpecification().GetNullableByName("fontName.text"), again.GetSpecification().GetNullableByName("fontName.text")))
+                    differ.Add(block.Value.RecordTypeId().ToString("X") + ":" + block.Value.GetSpecification().GetType().Name);
             }
             Assert.Equal("", string.Join(" ", differ));
             Assert.True(count > 20);

@@ -9,7 +9,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// The settings of a BIFF8 sheet beside its cells (J5, J6): page setup, margins, header and
+/// The settings of a BIFF8 sheet beside its cells, read and written: page setup, margins, header and
 /// footer, protection, merged cells, hyperlinks, page breaks, default row height, views.
 /// </summary>
 public class XlsSheetSettingsTests
@@ -55,9 +55,9 @@ public class XlsSheetSettingsTests
         sheet.g(1.5);
         sheet.c((byte)1);
         sheet.b((ushort)75);
-        sheet.a(0U, 0U, 1U, 2U);
-        sheet.a(3, 0, 3, 0, "docs", "http://example.org/");
-        sheet.a(4, 0, 4, 0, null, "Sheet1!B2");
+        sheet.MergeCellRange(0U, 0U, 1U, 2U);
+        sheet.AddHyperlink(3, 0, 3, 0, "docs", "http://example.org/");
+        sheet.AddHyperlink(4, 0, 4, 0, null, "Sheet1!B2");
         book.GetSheets()[1].a(5U);
         sheet.a(true);
         sheet.b((short)400);
@@ -118,11 +118,11 @@ public class XlsSheetSettingsTests
 
         WorkbookPart book = new WorkbookPart(2);
         book.GetSheets()[1].GetData().GetRows().AddTextEvent(1, 1, "x");
-        book.GetSheets()[1].GetData().a(1U, 1U, "Bob", "first note");
-        book.GetSheets()[1].GetData().a(4U, 0U, "Cy", "second");
+        book.GetSheets()[1].GetData().AddComment(1U, 1U, "Bob", "first note");
+        book.GetSheets()[1].GetData().AddComment(4U, 0U, "Cy", "second");
         using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(png)))
         {
-            book.GetSheets()[0].a(2, 1, 6, 3, image);
+            book.GetSheets()[0].AddPicture(2, 1, 6, 3, image);
         }
         string dir = Path.Combine(Path.GetTempPath(), "xls-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);

@@ -8,7 +8,7 @@ using Valrozo.Documents.Spreadsheets.Formats;
 using Xunit;
 
 /// <summary>
-/// Reading and writing BIFF8 workbooks below the model (J5, J6): the sheets and cells of a file
+/// Reading and writing BIFF8 workbooks below the model: the sheets and cells of a file
 /// made by LibreOffice, and a written file read back by python3-xlrd.
 /// </summary>
 public class XlsWorkbookTests
@@ -68,9 +68,9 @@ public class XlsWorkbookTests
         WorkbookPart book = new WorkbookPart(2);
         book.g()[0].d("Data");
         book.g()[1].d("Other");
-        MidiTrack data = book.g()[0].l().GetRows();
+        CellTable data = book.g()[0].l().GetRows();
         data.AddTextEvent(0, 0, "x");
-        data.AddEventWithPayload(0, 1, new bpb(1.5));
+        data.AddEventWithPayload(0, 1, new RkNumber(1.5));
         data.AddValueEvent(1, 1, 2);
         data.AddSysExEvent(0, 2, "SUM(B1:B2)");
         book.g()[1].l().GetRows().AddTextEvent(2, 1, "second");

@@ -6,11 +6,11 @@ namespace Valrozo.Barcodes
 	/// <summary>
 	/// CodabarReader.
 	/// </summary>
-	internal class CodabarReader : TileRenderer
+	internal class CodabarReader : SymbolDecoder
 	{
-		internal static TileRenderer[] CreateReaders(RenderContext context)
+		internal static SymbolDecoder[] CreateReaders(ScanSource context)
 		{
-			return new TileRenderer[] { new CodabarReader() };
+			return new SymbolDecoder[] { new CodabarReader() };
 		}
 
 		private static char[] characters;
@@ -44,7 +44,7 @@ namespace Valrozo.Barcodes
 			this.marginFactor = 1;
 		}
 
-		internal override void Prepare(RenderContext context)
+		internal override void Prepare(ScanSource context)
 		{
 		}
 

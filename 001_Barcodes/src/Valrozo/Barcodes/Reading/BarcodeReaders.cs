@@ -57,7 +57,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check lets Close run twice, or after the parameterless constructor,
                 // without throwing.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -81,7 +81,7 @@ namespace Valrozo.Barcodes.Reading
             // Throws NullReferenceException when no scanner is held, which is the case after the
             // parameterless constructor or after Close. Use a Read overload that takes a source
             // first.
-            var result = scanner.b(33554464L);
+            var result = scanner.ScanWithLimit(33554464L);
 
             return result.ToArray();
         }
@@ -123,7 +123,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
         }
         public EAN13BarcodeReader(string file)
         {
@@ -133,7 +133,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
         }
         public EAN13BarcodeReader(Stream stream)
         {
@@ -142,7 +142,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
         }
 
         public void Close()
@@ -151,11 +151,11 @@ namespace Valrozo.Barcodes.Reading
             {
                 // Same pattern as the Code 93 reader: the null check makes repeated Close calls
                 // harmless, and the finally clears the field even if the call throws.
-                if (a != null) a.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
-                a = null;
+                scanner = null;
             }
         }
 
@@ -168,7 +168,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.b(128L);
+            var result = scanner.ScanWithLimit(128L);
 
             return result.ToArray();
         }
@@ -176,17 +176,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN13Barcode, Ean13Reader>(stream);
             return Read();
         }
 
@@ -211,7 +211,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
         }
         public EAN8BarcodeReader(string file)
         {
@@ -220,7 +220,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
         }
         public EAN8BarcodeReader(Stream stream)
         {
@@ -229,7 +229,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
         }
 
         public void Close()
@@ -238,11 +238,11 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
-                a = null;
+                scanner = null;
             }
         }
 
@@ -255,7 +255,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = a.b(256L);
+            var result = scanner.ScanWithLimit(256L);
 
             return result.ToArray();
         }
@@ -263,17 +263,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            a = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
+            scanner = new EncodingBarcodeScanner<EAN8Barcode, Ean8Reader>(stream);
             return Read();
         }
 
@@ -328,7 +328,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(67108864L);
+            var result = scanner.ScanWithLimit(67108864L);
 
             return result.ToArray();
         }
@@ -380,7 +380,7 @@ namespace Valrozo.Barcodes.Reading
     /// </summary>
     public sealed class PDF417BarcodeReader : IBarcodeReader
     {
-        private EncodingBarcodeScanner<PDF417Barcode, ContourFitter> scanner;
+        private EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder> scanner;
 
         public PDF417BarcodeReader() { }
         public PDF417BarcodeReader(Bitmap image)
@@ -390,7 +390,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(image);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(image);
         }
         public PDF417BarcodeReader(string file)
         {
@@ -399,7 +399,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(file);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(file);
         }
         public PDF417BarcodeReader(Stream stream)
         {
@@ -408,7 +408,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(stream);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(stream);
         }
 
         public void Close()
@@ -417,7 +417,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -434,7 +434,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(4096L);
+            var result = scanner.ScanWithLimit(4096L);
 
             return result.ToArray();
         }
@@ -443,17 +443,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this file until
             // Close.
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(file);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(stream);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(stream);
             return Read();
         }
         public BarcodeObject[] Read(Bitmap image)
         {
-            scanner = new EncodingBarcodeScanner<PDF417Barcode, ContourFitter>(image);
+            scanner = new EncodingBarcodeScanner<PDF417Barcode, Pdf417Decoder>(image);
             return Read();
         }
 
@@ -470,7 +470,7 @@ namespace Valrozo.Barcodes.Reading
     /// </summary>
     public sealed class PostnetBarcodeReader : IBarcodeReader
     {
-        private EncodingBarcodeScanner<PostnetBarcode, Connector> scanner;
+        private EncodingBarcodeScanner<PostnetBarcode, PostalDecoder> scanner;
 
         public PostnetBarcodeReader() { }
         public PostnetBarcodeReader(Bitmap image)
@@ -480,7 +480,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(image);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(image);
         }
         public PostnetBarcodeReader(string file)
         {
@@ -489,7 +489,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(file);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(file);
         }
         public PostnetBarcodeReader(Stream stream)
         {
@@ -498,7 +498,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(stream);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(stream);
         }
 
         public void Close()
@@ -507,7 +507,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -524,7 +524,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(16384L);
+            var result = scanner.ScanWithLimit(16384L);
 
             return result.ToArray();
         }
@@ -532,17 +532,17 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(image);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(file);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<PostnetBarcode, Connector>(stream);
+            scanner = new EncodingBarcodeScanner<PostnetBarcode, PostalDecoder>(stream);
             return Read();
         }
 
@@ -596,7 +596,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -613,7 +613,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(131072L);
+            var result = scanner.ScanWithLimit(131072L);
 
             return result.ToArray();
         }
@@ -653,7 +653,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("image");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(image);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
         }
         public UPCABarcodeReader(string file)
         {
@@ -662,7 +662,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("file");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(file);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
         }
         public UPCABarcodeReader(Stream stream)
         {
@@ -671,7 +671,7 @@ namespace Valrozo.Barcodes.Reading
                 throw new ArgumentNullException("stream");
             }
 
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(stream);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
         }
 
         public void Close()
@@ -680,96 +680,7 @@ namespace Valrozo.Barcodes.Reading
             {
                 // The null check makes repeated Close calls harmless, and the finally clears the
                 // field even if the call throws.
-                if (a != null) a.a(true);
-            }
-            finally
-            {
-                a = null;
-            }
-        }
-
-        public void Dispose()
-        {
-            Close();
-        }
-
-        public BarcodeObject[] Read()
-        {
-            // Throws NullReferenceException if no scanner is held, for example after the
-            // parameterless constructor or Close.
-            var result = a.b(4194304L);
-
-            return result.ToArray();
-        }
-        public BarcodeObject[] Read(Bitmap image)
-        {
-            // Replaces the held scanner. Later parameterless Read calls reuse this image until
-            // Close.
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(image);
-            return Read();
-        }
-        public BarcodeObject[] Read(string file)
-        {
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(file);
-            return Read();
-        }
-        public BarcodeObject[] Read(Stream stream)
-        {
-            a = new EncodingBarcodeScanner<UPCABarcode, DataBarEncoder2>(stream);
-            return Read();
-        }
-
-        ~UPCABarcodeReader()
-        {
-            Dispose();
-
-            GC.SuppressFinalize(this);
-        }
-    }
-
-    /// <summary>
-    /// Reader for UPC-E barcodes, with the same ownership rules as the other readers.
-    /// </summary>
-    public sealed class UPCEBarcodeReader : IBarcodeReader
-    {
-        private EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode> scanner;
-
-        public UPCEBarcodeReader() { }
-        public UPCEBarcodeReader(Bitmap image)
-        {
-            if (image == null)
-            {
-                throw new ArgumentNullException("image");
-            }
-
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(image);
-        }
-        public UPCEBarcodeReader(string file)
-        {
-            if (string.IsNullOrEmpty(file))
-            {
-                throw new ArgumentNullException("file");
-            }
-
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(file);
-        }
-        public UPCEBarcodeReader(Stream stream)
-        {
-            if (stream == null)
-            {
-                throw new ArgumentNullException("stream");
-            }
-
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(stream);
-        }
-
-        public void Close()
-        {
-            try
-            {
-                // The null check makes repeated Close calls harmless, and the finally clears the
-                // field even if the call throws.
-                if (scanner != null) scanner.a(true);
+                if (scanner != null) scanner.ReleaseResources(true);
             }
             finally
             {
@@ -786,7 +697,7 @@ namespace Valrozo.Barcodes.Reading
         {
             // Throws NullReferenceException if no scanner is held, for example after the
             // parameterless constructor or Close.
-            var result = scanner.b(8388608L);
+            var result = scanner.ScanWithLimit(4194304L);
 
             return result.ToArray();
         }
@@ -794,17 +705,106 @@ namespace Valrozo.Barcodes.Reading
         {
             // Replaces the held scanner. Later parameterless Read calls reuse this image until
             // Close.
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(image);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(image);
             return Read();
         }
         public BarcodeObject[] Read(string file)
         {
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(file);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(file);
             return Read();
         }
         public BarcodeObject[] Read(Stream stream)
         {
-            scanner = new EncodingBarcodeScanner<UPCEBarcode, Ean13Barcode>(stream);
+            scanner = new EncodingBarcodeScanner<UPCABarcode, UpcADecoder>(stream);
+            return Read();
+        }
+
+        ~UPCABarcodeReader()
+        {
+            Dispose();
+
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    /// Reader for UPC-E barcodes, with the same ownership rules as the other readers.
+    /// </summary>
+    public sealed class UPCEBarcodeReader : IBarcodeReader
+    {
+        private EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder> scanner;
+
+        public UPCEBarcodeReader() { }
+        public UPCEBarcodeReader(Bitmap image)
+        {
+            if (image == null)
+            {
+                throw new ArgumentNullException("image");
+            }
+
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(image);
+        }
+        public UPCEBarcodeReader(string file)
+        {
+            if (string.IsNullOrEmpty(file))
+            {
+                throw new ArgumentNullException("file");
+            }
+
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(file);
+        }
+        public UPCEBarcodeReader(Stream stream)
+        {
+            if (stream == null)
+            {
+                throw new ArgumentNullException("stream");
+            }
+
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(stream);
+        }
+
+        public void Close()
+        {
+            try
+            {
+                // The null check makes repeated Close calls harmless, and the finally clears the
+                // field even if the call throws.
+                if (scanner != null) scanner.ReleaseResources(true);
+            }
+            finally
+            {
+                scanner = null;
+            }
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+
+        public BarcodeObject[] Read()
+        {
+            // Throws NullReferenceException if no scanner is held, for example after the
+            // parameterless constructor or Close.
+            var result = scanner.ScanWithLimit(8388608L);
+
+            return result.ToArray();
+        }
+        public BarcodeObject[] Read(Bitmap image)
+        {
+            // Replaces the held scanner. Later parameterless Read calls reuse this image until
+            // Close.
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(image);
+            return Read();
+        }
+        public BarcodeObject[] Read(string file)
+        {
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(file);
+            return Read();
+        }
+        public BarcodeObject[] Read(Stream stream)
+        {
+            scanner = new EncodingBarcodeScanner<UPCEBarcode, UpcEDecoder>(stream);
             return Read();
         }
 

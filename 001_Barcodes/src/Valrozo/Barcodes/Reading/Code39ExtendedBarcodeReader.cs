@@ -10,7 +10,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class Code39ExtendedBarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder> scanner;
+    private EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder> scanner;
 
 
     /// <summary>
@@ -25,7 +25,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(image);
     }
 
     public Code39ExtendedBarcodeReader(string file)
@@ -34,7 +34,7 @@ namespace Valrozo.Barcodes.Reading
       if (string.IsNullOrEmpty(file))
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(file);
     }
 
     public Code39ExtendedBarcodeReader(Stream stream)
@@ -42,7 +42,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(stream);
     }
 
 
@@ -54,7 +54,7 @@ namespace Valrozo.Barcodes.Reading
         // release.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -71,26 +71,26 @@ namespace Valrozo.Barcodes.Reading
     public BarcodeObject[] Read()
     {
       // 16 is 1 << 4, distinct from the standard Code 39 reader's value.
-      BarcodeObjectList result = this.scanner.b(16L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(16L);
 
       return result.ToArray();
     }
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(image);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(file);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39Encoder>(stream);
+      this.scanner = new EncodingBarcodeScanner<Code39ExtendedBarcode, Code39ExtendedDecoder>(stream);
       return this.Read();
     }
 

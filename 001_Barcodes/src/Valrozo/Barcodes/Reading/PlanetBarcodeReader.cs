@@ -11,7 +11,7 @@ namespace Valrozo.Barcodes.Reading
   /// </summary>
   public sealed class PlanetBarcodeReader : IBarcodeReader
   {
-    private EncodingBarcodeScanner<PlanetBarcode, Connector> scanner;
+    private EncodingBarcodeScanner<PlanetBarcode, PostalDecoder> scanner;
 
 
     /// <summary>
@@ -27,7 +27,7 @@ namespace Valrozo.Barcodes.Reading
       if (image == null)
         throw new ArgumentNullException("image");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(image);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(image);
     }
 
     public PlanetBarcodeReader(string file)
@@ -35,7 +35,7 @@ namespace Valrozo.Barcodes.Reading
       if (string.IsNullOrEmpty(file))
         throw new ArgumentNullException("file");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(file);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(file);
     }
 
     public PlanetBarcodeReader(Stream stream)
@@ -43,7 +43,7 @@ namespace Valrozo.Barcodes.Reading
       if (stream == null)
         throw new ArgumentNullException("stream");
 
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(stream);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(stream);
     }
 
 
@@ -55,7 +55,7 @@ namespace Valrozo.Barcodes.Reading
         // block nulls the field, the second call skips a(true), even if the first release threw.
         if (this.scanner != null)
         {
-          this.scanner.a(true);
+          this.scanner.ReleaseResources(true);
         }
       }
       finally
@@ -73,26 +73,26 @@ namespace Valrozo.Barcodes.Reading
     {
       // Needs a scanner from a constructor or a source overload. 8192 is 1 << 13, and each reader
       // here passes its own single-bit value.
-      BarcodeObjectList result = this.scanner.b(8192L);
+      BarcodeObjectList result = this.scanner.ScanWithLimit(8192L);
 
       return result.ToArray();
     }
 
     public BarcodeObject[] Read(Bitmap image)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(image);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(image);
       return this.Read();
     }
 
     public BarcodeObject[] Read(string file)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(file);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(file);
       return this.Read();
     }
 
     public BarcodeObject[] Read(Stream stream)
     {
-      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, Connector>(stream);
+      this.scanner = new EncodingBarcodeScanner<PlanetBarcode, PostalDecoder>(stream);
       return this.Read();
     }
 

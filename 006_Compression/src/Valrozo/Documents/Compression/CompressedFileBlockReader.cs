@@ -29,13 +29,13 @@ namespace Valrozo.Documents.Compression
 			}
 			// A size of -1 means unknown; otherwise the entry length is the container size minus
 			// e().
-			if (this.GetHost().i().Size != -1L)
+			if (this.GetHost().HostFile().Size != -1L)
 			{
-				item.Handle().a(this.GetHost().i().Size - item.Handle().e());
+				item.Handle().SetDataLength(this.GetHost().HostFile().Size - item.Handle().HeaderLength());
 			}
 			else
 			{
-				item.Handle().a(item.WriteFooter(stream));
+				item.Handle().SetDataLength(item.WriteFooter(stream));
 			}
 			sizeResolved = true;
 			return item;

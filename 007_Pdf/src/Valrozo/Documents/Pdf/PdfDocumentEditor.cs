@@ -660,11 +660,11 @@ namespace Valrozo.Documents.Pdf {
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
                 pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
-                margins.d(40f);
+                margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
-                HostContext pageAccessor = new HostContext(srcPage.k());
+                HostContext pageAccessor = new HostContext(srcPage.Dictionary);
                 newPage.d(pageAccessor);
                 // location is advanced after each page, so the pages keep their array order.
                 // Location 2 with { 5, 1 } puts source page 5 at index 2 and source page 1 at
@@ -742,11 +742,11 @@ namespace Valrozo.Documents.Pdf {
                 PageSetup pageSetup = new PageSetup(size, orientation, 0f);
                 pageSetup.Size = size;
                 MarginSet margins = new MarginSet();
-                margins.d(40f);
+                margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
                 newPage.d();
-                HostContext pageAccessor = new HostContext(srcPage.k());
+                HostContext pageAccessor = new HostContext(srcPage.Dictionary);
                 newPage.d(pageAccessor);
                 destdoc.GetPages().a(newPage, location++);
             }
@@ -900,7 +900,7 @@ namespace Valrozo.Documents.Pdf {
             }
             Action pdfAction = action.GetImpl();
             // The entry is set by key, so a later call replaces the earlier open action.
-            document.af().o()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.o();
+            document.af().Entries()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.o();
         }
 
         public void AddClosingAction(PdfAction action)
@@ -915,8 +915,8 @@ namespace Valrozo.Documents.Pdf {
             // standard, WC in the document's additional-actions dictionary names the action run
             // before the document closes.
             PdfDictionary addAction = new PdfDictionary();
-            addAction.o().Add(new PdfName("WC"), (ContentEntry)pdfAction.o());
-            document.af().o()[new PdfName("AA")] = (ContentEntry)addAction;
+            addAction.Entries().Add(new PdfName("WC"), (ContentEntry)pdfAction.o());
+            document.af().Entries()[new PdfName("AA")] = (ContentEntry)addAction;
         }
 
         internal PdfGraphics GetPageGraphics(int pageIndex)

@@ -17,26 +17,26 @@ namespace Valrozo.Documents.Xls
             Hashtable hashtable = null;
             int columnNo = 0;
             CellFormula item = null;
-            SheetGrid[] array = new SheetGrid[document.b4().Count];
+            SheetGrid[] array = new SheetGrid[document.GetWorksheets().Count];
             string text = "";
-            for (int i = 0; i < document.b4().Count; i++)
+            for (int i = 0; i < document.GetWorksheets().Count; i++)
             {
-                array[i] = new SheetGrid(document.b4().a(i));
-                array[i].SetTitle(document.b4().a(i).gh());
+                array[i] = new SheetGrid(document.GetWorksheets().a(i));
+                array[i].SetTitle(document.GetWorksheets().a(i).gh());
                 string title = array[i].Title();
                 text = text + title + "\n";
             }
             hashtable = new Hashtable();
-            while (columnNo < document.fw().Count)
+            while (columnNo < document.GetNames().Count)
             {
-                item = document.fw().NotifyEntries(columnNo);
-                if (item.fm().Length > 0 && text.IndexOf("\n" + item.fm() + "\n") > -1)
+                item = document.GetNames().NotifyEntries(columnNo);
+                if (item.GetScopeName().Length > 0 && text.IndexOf("\n" + item.GetScopeName() + "\n") > -1)
                 {
-                    hashtable.Add((item.fm() + "\n" + item.cb()).ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add((item.GetScopeName() + "\n" + item.GetName()).ToUpper(), item.GetFormula().Replace("\n", ""));
                 }
                 else
                 {
-                    hashtable.Add(item.cb().ToUpper(), item.fb().Replace("\n", ""));
+                    hashtable.Add(item.GetName().ToUpper(), item.GetFormula().Replace("\n", ""));
                 }
                 ++columnNo;
             }
@@ -67,7 +67,7 @@ namespace Valrozo.Documents.Xls
             CellRange2 range = grid.Separator().GetRangeAccess().GetCell(firstRecord, firstColunm) as CellRange2;
             if (range == null)
                 return;
-            FormulaToken[] tokens = range.e4();
+            FormulaToken[] tokens = range.GetFormulaTokens();
             for (int index = 0; index < tokens.Length; ++index)
             {
                 if (tokens[index] is CellRef)
@@ -106,7 +106,7 @@ namespace Valrozo.Documents.Xls
         internal void Recalculate(int index, string name)
         {
             this.GetItems().GetItemAt(index).SetAllowEdit(false);
-            this.GetItems().GetItemAt(index).formatter.w();
+            this.GetItems().GetItemAt(index).formatter.IncrementVersion();
             SheetGrid grid = (SheetGrid)this.GetItems().GetItemAt(index);
             Dictionary<string, CellNode> nodes = new Dictionary<string, CellNode>();
             int recordNo1 = grid.Separator().GetRangeAccess().GetCellByName(name).FirstRow();

@@ -68,11 +68,11 @@ namespace Valrozo.Documents.Xls
 		{
 			operation = value;
 			CellRange cell;
-			Document2 document = (cell = GetCell()).GetWorksheet().hl();
+			Document2 document = (cell = GetCell()).GetWorksheet().GetWorkbook();
 			string text = document.cf();
 			if (value != 0)
 			{
-				bool previous = document.d8();
+				bool previous = document.GetRecalculation();
 				document.g(false);
 				cell.SetFormulaR1C1(string.Format(Module.Decode("", 14), (int)value, text, rangeName));
 				document.g(previous);

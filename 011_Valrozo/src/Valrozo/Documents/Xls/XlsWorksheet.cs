@@ -33,10 +33,10 @@ namespace Valrozo.Documents.Xls
 				table.Columns.Add(col.FormatAddress(), typeof(object));
 			}
 
-			for (int rowIndex = this._sheet.hq(); rowIndex <= this._sheet.he(); rowIndex++)
+			for (int rowIndex = this._sheet.UsedFirstRow(); rowIndex <= this._sheet.UsedLastRow(); rowIndex++)
 			{
 				DataRow row = table.NewRow();
-				for (int col = this._sheet.hi(); col <= this._sheet.gd(); col++)
+				for (int col = this._sheet.UsedFirstColumn(); col <= this._sheet.UsedLastColumn(); col++)
 					row[col - 1] = this._sheet.GetRangeByPoint(rowIndex,col).GetValue();
 				table.Rows.Add(row);
 			}
@@ -52,7 +52,7 @@ namespace Valrozo.Documents.Xls
 
 		internal XlsWorksheet(Worksheet range)
 		{
-			this._workbook = range.hl();
+			this._workbook = range.GetWorkbook();
 			this._sheet = range;
 		}
 
@@ -573,7 +573,7 @@ namespace Valrozo.Documents.Xls
 		/// <summary>
 		/// Gets picture collection in worksheet.
 		/// </summary>
-		public XlsPictureCollection Pictures => this._pictures ??= new XlsPictureCollection(((SheetBase)this._sheet).bg());
+		public XlsPictureCollection Pictures => this._pictures ??= new XlsPictureCollection(((SheetBase)this._sheet).GetImageStore());
 
 		/// <summary>
 		/// Gets the worksheet area object.
@@ -671,7 +671,7 @@ namespace Valrozo.Documents.Xls
 		/// <summary>
 		/// Gets parent workbook.
 		/// </summary>
-		public XlsWorkbook Workbook => new(this._sheet.hl());
+		public XlsWorkbook Workbook => new(this._sheet.GetWorkbook());
 
 		#endregion
 	}
