@@ -48,7 +48,7 @@ internal class CellNoteRecord : UnknownRecord
 }
 
 /// <summary>DATE1904 (0x0022).</summary>
-internal class h7 : UnknownRecord
+internal class Date1904Record : UnknownRecord
 {
 }
 
@@ -78,7 +78,7 @@ internal class ContinueRecord : UnknownRecord
 }
 
 /// <summary>WINDOW1 (0x003D).</summary>
-internal class gl : UnknownRecord
+internal class Window1Record : UnknownRecord
 {
 }
 
@@ -88,7 +88,7 @@ internal class BackupRecord : UnknownRecord
 }
 
 /// <summary>CODEPAGE (0x0042).</summary>
-internal class ef : UnknownRecord
+internal class CodePageRecord : UnknownRecord
 {
 }
 
@@ -123,7 +123,7 @@ internal class WriteAccessRecord : UnknownRecord
 }
 
 /// <summary>OBJ (0x005D).</summary>
-internal class c5 : UnknownRecord
+internal class ObjRecord : UnknownRecord
 {
 }
 
@@ -133,7 +133,7 @@ internal class bqq : UnknownRecord
 }
 
 /// <summary>TEMPLATE (0x0060).</summary>
-internal class avt : UnknownRecord
+internal class TemplateRecord : UnknownRecord
 {
 }
 
@@ -163,7 +163,7 @@ internal class WriteProtectRecord : UnknownRecord
 }
 
 /// <summary>COUNTRY (0x008C).</summary>
-internal class xw : UnknownRecord
+internal class CountryRecord : UnknownRecord
 {
 }
 
@@ -183,7 +183,7 @@ internal class AutoFilterInfoRecord : UnknownRecord
 }
 
 /// <summary>SCL (0x00A0).</summary>
-internal class h3 : UnknownRecord
+internal class SclRecord : UnknownRecord
 {
 }
 
@@ -253,17 +253,17 @@ internal class Prot4RevRecord : UnknownRecord
 }
 
 /// <summary>CONDFMT (0x01B0).</summary>
-internal class anh : UnknownRecord
+internal class CondFmtRecord : UnknownRecord
 {
 }
 
 /// <summary>CF (0x01B1).</summary>
-internal class hr : UnknownRecord
+internal class CfRecord : UnknownRecord
 {
 }
 
 /// <summary>DVAL (0x01B2).</summary>
-internal class f9 : UnknownRecord
+internal class DValRecord : UnknownRecord
 {
 }
 
@@ -318,7 +318,7 @@ internal class StyleExtRecord : UnknownRecord
 }
 
 /// <summary>THEME (0x0896).</summary>
-internal class nb : UnknownRecord
+internal class ThemeRecord : UnknownRecord
 {
 }
 
@@ -343,7 +343,7 @@ internal class ChartAreaRecord : UnknownRecord
 }
 
 /// <summary>Series (0x1003).</summary>
-internal class a4y : UnknownRecord
+internal class ChartSeriesRecord : UnknownRecord
 {
 }
 
@@ -353,7 +353,7 @@ internal class SeriesDataFormatRecord : UnknownRecord
 }
 
 /// <summary>LineFormat (0x1007).</summary>
-internal class ah : UnknownRecord
+internal class LineFormatRecord : UnknownRecord
 {
 }
 
@@ -393,7 +393,7 @@ internal class Chart3dRecord : UnknownRecord
 }
 
 /// <summary>Surf (0x103F).</summary>
-internal class di : UnknownRecord
+internal class SurfRecord : UnknownRecord
 {
 }
 

@@ -80,7 +80,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value29:
 			return new RangeReferenceRecord();
 		case ColorIndex3.Value34:
-			return new h7();
+			return new Date1904Record();
 		case ColorIndex3.Value35:
 			return new ExternNameRecord();
 		case ColorIndex3.Value38:
@@ -104,13 +104,13 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value60:
 			return new ContinueRecord();
 		case ColorIndex3.Value61:
-			return new gl();
+			return new Window1Record();
 		case ColorIndex3.Value64:
 			return new BackupRecord();
 		case ColorIndex3.Value65:
 			return new PaneRecord();
 		case ColorIndex3.Value66:
-			return new ef();
+			return new CodePageRecord();
 		case ColorIndex3.Value77:
 			return new PlsRecord();
 		case ColorIndex3.Value80:
@@ -130,7 +130,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value92:
 			return new WriteAccessRecord();
 		case ColorIndex3.Value93:
-			return new c5();
+			return new ObjRecord();
 		// Three different type codes share one handler class. A handler that writes its code back
 		// must take it from what was read, not assume one fixed value.
 		case ColorIndex3.Value95:
@@ -138,7 +138,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value242:
 			return new bqq();
 		case ColorIndex3.Value96:
-			return new avt();
+			return new TemplateRecord();
 		case ColorIndex3.Value99:
 			return new ObjProtectRecord();
 		case ColorIndex3.Value125:
@@ -158,7 +158,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value134:
 			return new WriteProtectRecord();
 		case ColorIndex3.Value140:
-			return new xw();
+			return new CountryRecord();
 		case ColorIndex3.Value141:
 			return new HideObjRecord();
 		case ColorIndex3.Value144:
@@ -174,7 +174,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value158:
 			return new AnchorBodyRecord();
 		case ColorIndex3.Value160:
-			return new h3();
+			return new SclRecord();
 		case ColorIndex3.Value161:
 			return new PageSetupRecord();
 		case ColorIndex3.Value189:
@@ -230,11 +230,11 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value431:
 			return new Prot4RevRecord();
 		case ColorIndex3.Value432:
-			return new anh();
+			return new CondFmtRecord();
 		case ColorIndex3.Value433:
-			return new hr();
+			return new CfRecord();
 		case ColorIndex3.Value434:
-			return new f9();
+			return new DValRecord();
 		case ColorIndex3.Value438:
 			return new TxoRecord();
 		case ColorIndex3.Value439:
@@ -310,7 +310,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2194:
 			return new StyleExtRecord();
 		case ColorIndex3.Value2198:
-			return new nb();
+			return new ThemeRecord();
 		case ColorIndex3.Value2202:
 			return new ThreadingSettingsRecord();
 		case ColorIndex3.Value2203:
@@ -336,11 +336,11 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4098:
 			return new ChartAreaRecord();
 		case ColorIndex3.Value4099:
-			return new a4y();
+			return new ChartSeriesRecord();
 		case ColorIndex3.Value4102:
 			return new SeriesDataFormatRecord();
 		case ColorIndex3.Value4103:
-			return new ah();
+			return new LineFormatRecord();
 		case ColorIndex3.Value4105:
 			return new ShapeFormatRecord();
 		case ColorIndex3.Value4106:
@@ -396,7 +396,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value4158:
 			return new AxisLabelRecord();
 		case ColorIndex3.Value4159:
-			return new di();
+			return new SurfRecord();
 		case ColorIndex3.Value4160:
 			return new RadarAreaRecord();
 		case ColorIndex3.Value4161:
