@@ -15,20 +15,20 @@ internal class EntryList2 : System.Collections.Generic.List<PageSetupSource>
 internal class BinaryDocument
 {
     private RecordResolver header;
-    private ul directory;
+    private WorkbookGlobals directory;
     private EntryList2 entries;
     private WorkbookPart index;
 
     public RecordResolver Header { get => this.header; private set => this.header = value; }
 
-    public ul Directory { get => this.directory; private set => this.directory = value; }
+    public WorkbookGlobals Directory { get => this.directory; private set => this.directory = value; }
 
     public EntryList2 Entries { get => this.entries; private set => this.entries = value; }
 
     public BinaryDocument()
     {
         this.Header = (RecordResolver)RecordFactory.Instance;
-        this.Directory = new ul(this);
+        this.Directory = new WorkbookGlobals(this);
         this.Entries = new EntryList2(this);
     }
 
@@ -136,5 +136,5 @@ internal class BinaryDocument
     /// <summary>The workbook part (c) and the workbook globals (d), as some callers spell them.</summary>
     public WorkbookPart c() => this.index;
 
-    public ul d() => this.directory;
+    public WorkbookGlobals d() => this.directory;
 }

@@ -42,7 +42,7 @@ class RecordFactory : RecordResolver
 			}
 			return new UnknownRecord(A_0);
 		case ColorIndex3.Value6:
-			return new xu();
+			return new FormulaRecord();
 		case ColorIndex3.Value10:
 			return new EofRecord();
 		case ColorIndex3.Value12:
@@ -60,13 +60,13 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value18:
 			return new ProtectRecord();
 		case ColorIndex3.Value19:
-			return new d0();
+			return new PasswordRecord();
 		case ColorIndex3.Value20:
 			return new PageHeaderRecord();
 		case ColorIndex3.Value21:
 			return new StringRecord3();
 		case ColorIndex3.Value23:
-			return new awb();
+			return new ExternSheetRecord();
 		case ColorIndex3.Value24:
 			return new NameRecord();
 		case ColorIndex3.Value25:
@@ -86,7 +86,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value38:
 			return new NumberedRecord();
 		case ColorIndex3.Value39:
-			return new t();
+			return new RightMarginRecord();
 		case ColorIndex3.Value40:
 			return new TopMarginRecord();
 		case ColorIndex3.Value41:
@@ -178,7 +178,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value161:
 			return new PageSetupRecord();
 		case ColorIndex3.Value189:
-			return new a78();
+			return new MulRkRecord();
 		case ColorIndex3.Value190:
 			return new MultipleBlankCellsRecord();
 		case ColorIndex3.Value193:
@@ -256,7 +256,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value513:
 			return new BlankRecord();
 		case ColorIndex3.Value515:
-			return new auu();
+			return new NumberRecord();
 		case ColorIndex3.Value516:
 			return new LabelRecord();
 		case ColorIndex3.Value517:
@@ -282,7 +282,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value1212:
 			return new SharedFormulaRecord();
 		case ColorIndex3.Value2057:
-			return new lw();
+			return new BofRecord();
 		case ColorIndex3.Value2128:
 			return new FrtRecord();
 		case ColorIndex3.Value2130:
@@ -316,7 +316,7 @@ class RecordFactory : RecordResolver
 		case ColorIndex3.Value2203:
 			return new CompressPicturesRecord();
 		case ColorIndex3.Value2204:
-			return new au();
+			return new HeaderFooterRecord();
 		case ColorIndex3.Value2205:
 			return new AutoLayoutShapeRecord();
 		case ColorIndex3.Value2206:

@@ -117,12 +117,12 @@ internal class NumberCellRecord : CellPart
 
 	public override object GetValue(BinaryDocument document)
 	{
-		return ((auu)this.GetSpecification()).Number.a().GetValueOrDefault();
+		return ((NumberRecord)this.GetSpecification()).Number.a().GetValueOrDefault();
 	}
 
 	public void a(double? value)
 	{
-		((auu)this.GetSpecification()).Number = new DoubleValue(value);
+		((NumberRecord)this.GetSpecification()).Number = new DoubleValue(value);
 	}
 }
 
@@ -278,9 +278,9 @@ internal class FormulaCellRecord : CellPart
 	}
 
 	/// <summary>The FORMULA fields: ParsedTokens holds the parsed formula.</summary>
-	public xu c()
+	public FormulaRecord c()
 	{
-		return (xu)this.GetSpecification();
+		return (FormulaRecord)this.GetSpecification();
 	}
 
 	/// <summary>Starts an empty formula, for tokens set in code.</summary>

@@ -53,7 +53,7 @@ internal abstract class CellRecordBase : BiffRecordSpecification
 }
 
 /// <summary>BOF (0x0809): the version, the kind of substream and the build that wrote it.</summary>
-internal class lw : BiffRecordSpecification
+internal class BofRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Version;
@@ -68,11 +68,11 @@ internal class lw : BiffRecordSpecification
 	[FieldId(7UL)]
 	public UInt32Field LowestVersion;
 
-	public lw()
+	public BofRecord()
 	{
 	}
 
-	public lw(RecordReader reader) : base(reader)
+	public BofRecord(RecordReader reader) : base(reader)
 	{
 	}
 
@@ -275,12 +275,12 @@ internal class BlankRecord : CellRecordBase
 }
 
 /// <summary>NUMBER (0x0203): a cell holding a 64-bit floating-point number.</summary>
-internal class auu : CellRecordBase
+internal class NumberRecord : CellRecordBase
 {
 	[FieldId(5UL)]
 	public DoubleValue Number;
 
-	public auu()
+	public NumberRecord()
 	{
 	}
 
@@ -434,7 +434,7 @@ internal class LabelSstRecord : CellRecordBase
 /// FORMULA (0x0006): a cell holding a formula: its cached value (8 bytes), flags, the chain word
 /// and the parsed formula (its byte count, its tokens and the extra data that follows them).
 /// </summary>
-internal class xu : CellRecordBase
+internal class FormulaRecord : CellRecordBase
 {
 	[FieldId(5UL)]
 	public ByteArrayValue Value;
@@ -452,7 +452,7 @@ internal class xu : CellRecordBase
 	/// <summary>The STRING, SHRFMLA, ARRAY or TABLE records read with the formula; they are written after it.</summary>
 	public List<BiffRecord> Following;
 
-	public xu()
+	public FormulaRecord()
 	{
 	}
 
@@ -528,7 +528,7 @@ internal class xu : CellRecordBase
 /// MULRK (0x00BD): numbers of consecutive cells in one row: the row, the first column, one
 /// (XF index, RK) pair per cell and the last column.
 /// </summary>
-internal class a78 : BiffRecordSpecification
+internal class MulRkRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Row;
@@ -539,7 +539,7 @@ internal class a78 : BiffRecordSpecification
 	[FieldId(5UL)]
 	public BitField LastColumn;
 
-	public a78()
+	public MulRkRecord()
 	{
 	}
 
@@ -724,14 +724,14 @@ internal class RowBlockIndexRecord : BiffRecordSpecification
 /// EXTERNSHEET (0x0017): the sheet references that 3D formula tokens point at, each a supporting
 /// link and a first and last sheet (XtiEntry).
 /// </summary>
-internal class awb : BiffRecordSpecification
+internal class ExternSheetRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public BitField Count;
 	[FieldId(3UL)]
 	public List<XtiEntry> Entries;
 
-	public awb()
+	public ExternSheetRecord()
 	{
 	}
 

@@ -55,7 +55,7 @@ internal partial class PageSetupSource
 			{
 				if (cell is FormulaCellRecord)
 				{
-					((xu)cell.GetSpecification()).Following = this.ReadFollowing(source);
+					((FormulaRecord)cell.GetSpecification()).Following = this.ReadFollowing(source);
 				}
 				this.rows.AddEvent(cell.GetRow().Value, cell.GetColumn().Value, cell);
 				this.MarkCellTable();

@@ -141,7 +141,7 @@ internal class ProtectRecord : ProtectionRecord
 }
 
 /// <summary>PASSWORD (0x0013).</summary>
-internal class d0 : ProtectionRecord
+internal class PasswordRecord : ProtectionRecord
 {
 }
 
@@ -161,7 +161,7 @@ internal class PageHeaderRecord : StringRecord3
 }
 
 /// <summary>RIGHTMARGIN (0x0027): one number, in inches (as LEFTMARGIN, NumberedRecord).</summary>
-internal class t : NumberedRecord
+internal class RightMarginRecord : NumberedRecord
 {
 }
 
@@ -256,7 +256,7 @@ internal class VerticalPageBreaksRecord : PageBreaksRecord
 /// the sheet), the flags, the four lengths and the even and first-page header and footer texts.
 /// The field indexes are the ones HeaderFooterProperties reads.
 /// </summary>
-internal class au : BiffRecordSpecification
+internal class HeaderFooterRecord : BiffRecordSpecification
 {
 	[FieldId(2UL)]
 	public FrtHeader2 Header;

@@ -9,7 +9,7 @@ using Valrozo.Documents.Spreadsheets;
 /// names, sheet references and the shared strings). Saving writes the records back in order,
 /// each list where its first record stood.
 /// </summary>
-internal class ul
+internal class WorkbookGlobals
 {
 	private readonly BinaryDocument document;
 	private readonly List<BiffRecord> records = new List<BiffRecord>();
@@ -26,7 +26,7 @@ internal class ul
 	private RecalcIdRecord recalc;
 	private PaletteRecord palette;
 
-	public ul(BinaryDocument document)
+	public WorkbookGlobals(BinaryDocument document)
 	{
 		this.document = document;
 		this.sheets = new SheetList(this);
@@ -545,9 +545,9 @@ internal class RecordList<T> where T : BiffRecord
 /// </summary>
 internal class SheetList : RecordList<SheetData>
 {
-	private readonly ul globals;
+	private readonly WorkbookGlobals globals;
 
-	public SheetList(ul globals)
+	public SheetList(WorkbookGlobals globals)
 	{
 		this.globals = globals;
 	}
@@ -696,17 +696,17 @@ internal class TabList
 /// </summary>
 internal class SheetReferenceTable
 {
-	private readonly ul globals;
-	private awb record;
+	private readonly WorkbookGlobals globals;
+	private ExternSheetRecord record;
 
-	public SheetReferenceTable(ul globals)
+	public SheetReferenceTable(WorkbookGlobals globals)
 	{
 		this.globals = globals;
 	}
 
 	internal void Read(BiffRecord source)
 	{
-		this.record = (awb)source.GetSpecification();
+		this.record = (ExternSheetRecord)source.GetSpecification();
 	}
 
 	public List<XtiEntry> GetEntries()
@@ -738,7 +738,7 @@ internal class SheetReferenceTable
 		int at = records.FindLastIndex(r => r.RecordTypeId() == 0x0085 || r.RecordTypeId() == 0x008C) + 1;
 		records.Insert(at, new BiffRecord((short)0x1AE, 4, book, 0L, 0L, book.Length));
 		records.Insert(at + 1, externSheet);
-		this.record = (awb)externSheet.GetSpecification();
+		this.record = (ExternSheetRecord)externSheet.GetSpecification();
 	}
 
 	/// <summary>The entry for the one sheet, or -1.</summary>
@@ -767,9 +767,9 @@ internal class SheetReferenceTable
 /// <summary>The defined names (NAME records) of the globals.</summary>
 internal class NameList : RecordList<NameEntry>
 {
-	private readonly ul globals;
+	private readonly WorkbookGlobals globals;
 
-	public NameList(ul globals)
+	public NameList(WorkbookGlobals globals)
 	{
 		this.globals = globals;
 	}
