@@ -1,1 +1,1 @@
-internal delegate void ChangeHandler2(object sender, kr args);
+internal delegate void ChangeHandler2(object sender, ChangeEventArgs2 args);

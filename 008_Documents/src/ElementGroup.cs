@@ -84,7 +84,7 @@ internal class ElementGroup : XmlNode
     public override XmlNode CloneNode(bool deep)
     {
         ElementGroup copy = new ElementGroup(this.prefix, this.localName, this.namespaceUri);
-        foreach (dc attribute in this.ExtraAttributes)
+        foreach (ExtraAttribute attribute in this.ExtraAttributes)
         {
             copy.ExtraAttributes.Add(attribute);
         }

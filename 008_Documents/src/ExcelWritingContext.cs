@@ -110,7 +110,7 @@ internal class ExcelWritingContext : WriteContext
   public void WriteWorksheetDimension(Valrozo.Documents.Spreadsheets.Worksheet worksheet, IElementContainer container)
   {
     if (container.c() == null)
-      container.a(new iv());
+      container.a(new DimensionElement());
     if (!this.MinColumn.HasValue && !this.MinRow.HasValue && !this.MaxColumn.HasValue && !this.MaxRow.HasValue)
     {
       container.c().a(StringValue.a("A1"));

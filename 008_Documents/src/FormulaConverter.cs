@@ -58,7 +58,7 @@ internal class FormulaConverter
 
         lexer.Load(null, reader, null, Cursor.Start);
 
-        FormulaParser parser = new FormulaParser(lexer, new DefaultReaderState(), ln.ixw, Options2.None);
+        FormulaParser parser = new FormulaParser(lexer, new DefaultReaderState(), FormulaParseMode.ixw, Options2.None);
 
         parser.Begin(reader);
 
@@ -222,9 +222,9 @@ internal class FormulaConverter
 
         public override void VisitRange(RangeExpression area)
         {
-            // Only an area of type x0 carries a sheet name; any other area is treated as local to
+            // Only an area of type SheetRangeExpression carries a sheet name; any other area is treated as local to
             // the current sheet.
-            x0 sheetArea = area as x0;
+            SheetRangeExpression sheetArea = area as SheetRangeExpression;
             String sheetName = null;
 
             if (sheetArea != null)

@@ -46,7 +46,7 @@ internal class ParseContext
 }
 
 /// <summary>What the parser reads: the whole formula expression.</summary>
-internal enum ln
+internal enum FormulaParseMode
 {
     ixw
 }
@@ -322,7 +322,7 @@ internal class FormulaParser
 
     private Token current;
 
-    public FormulaParser(FormulaLexer lexer, ReaderState state, ln mode, Options2 options)
+    public FormulaParser(FormulaLexer lexer, ReaderState state, FormulaParseMode mode, Options2 options)
     {
         this.lexer = lexer;
     }
@@ -504,7 +504,7 @@ internal class FormulaParser
         if (this.current.Type == FormulaTokenType.Colon)
         {
             this.Next();
-            return new x0(sheet, first, this.ReferenceName());
+            return new SheetRangeExpression(sheet, first, this.ReferenceName());
         }
         return new SheetCellExpression(sheet, first);
     }
@@ -839,11 +839,11 @@ internal class RangeExpression : FormulaExpression
 }
 
 /// <summary>A range of another sheet: the sheet, then the range.</summary>
-internal class x0 : RangeExpression
+internal class SheetRangeExpression : RangeExpression
 {
     private readonly NameExpression sheet;
 
-    public x0(NameExpression sheet, NameExpression first, NameExpression last)
+    public SheetRangeExpression(NameExpression sheet, NameExpression first, NameExpression last)
         : base(first, last)
     {
         this.sheet = sheet;

@@ -228,9 +228,9 @@ internal class GreaterThanOperatorToken : OperatorTokenBase
 }
 
 /// <summary>ptgRange (0x11): ":".</summary>
-internal class x8 : OperatorTokenBase
+internal class RangeOperatorToken : OperatorTokenBase
 {
-  public x8(RecordReader opReader) : base(opReader)
+  public RangeOperatorToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -499,14 +499,14 @@ internal class Area3DToken : Reference3DToken
 /// <summary>
 /// ptgMemArea (0x26): the areas a following subexpression of cce bytes evaluates to.
 /// </summary>
-internal class aqy : OperandTokenBase
+internal class MemAreaToken : OperandTokenBase
 {
   [FieldId(3)]
   public UInt32Field Unused;
   [FieldId(4)]
   public BitField SubexpressionSize;
 
-  public aqy(RecordReader opReader) : base(opReader)
+  public MemAreaToken(RecordReader opReader) : base(opReader)
   {
   }
 
@@ -524,7 +524,7 @@ internal class aqy : OperandTokenBase
 }
 
 /// <summary>ptgMemNoMem (0x28): as ptgMemArea, when the areas were not cached.</summary>
-internal class MemNoMemToken : aqy
+internal class MemNoMemToken : MemAreaToken
 {
   public MemNoMemToken(RecordReader opReader) : base(opReader)
   {
@@ -532,12 +532,12 @@ internal class MemNoMemToken : aqy
 }
 
 /// <summary>ptgAreaErr (0x2B): a range that no longer exists.</summary>
-internal class f : OperandTokenBase
+internal class AreaErrToken : OperandTokenBase
 {
   [FieldId(3)]
   public ByteArrayValue Unused;
 
-  public f(RecordReader opReader) : base(opReader)
+  public AreaErrToken(RecordReader opReader) : base(opReader)
   {
   }
 

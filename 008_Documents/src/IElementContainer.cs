@@ -45,7 +45,7 @@ internal class IElementContainer : CompositeSchemaElement
                 case "customSheetViews": return new CustomSheetViewsElement();
                 case "dataConsolidate": return new DataConsolidateElement();
                 case "dataValidations": return new DataValidationsElement();
-                case "dimension": return new iv();
+                case "dimension": return new DimensionElement();
                 case "drawing": return new Drawing2();
                 case "drawingHF": return new DrawingHeaderFooter2();
                 case "headerFooter": return new HeaderFooterElement();
@@ -87,14 +87,14 @@ internal class IElementContainer : CompositeSchemaElement
     }
 
     /// <summary>The dimension child, or null.</summary>
-    public iv c()
+    public DimensionElement c()
     {
-        return this.GetElement<iv>(1);
+        return this.GetElement<DimensionElement>(1);
     }
 
     /// <summary>Sets the dimension child in its schema place.</summary>
-    public void a(iv value)
+    public void a(DimensionElement value)
     {
-        this.SetElement<iv>(1, value);
+        this.SetElement<DimensionElement>(1, value);
     }
 }

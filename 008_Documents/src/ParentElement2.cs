@@ -62,8 +62,8 @@ internal class ParentElement2 : CompositeSchemaElement
     }
 
     /// <summary>The chartsheet part that holds this element.</summary>
-    public new aah OwnerPart()
+    public new ChartsheetPart OwnerPart()
     {
-        return base.OwnerPart as aah;
+        return base.OwnerPart as ChartsheetPart;
     }
 }

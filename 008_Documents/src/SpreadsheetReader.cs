@@ -120,7 +120,7 @@ internal class SpreadsheetReader : System.IDisposable
                                 chartsheet.State = sheetElement.a();
                                 ((Sheet)chartsheet).Workbook = workbook;
                                 workbook.Chartsheets.Add(chartsheet);
-                                this.ReadChartsheet((aah)part, chartsheet, exporter);
+                                this.ReadChartsheet((ChartsheetPart)part, chartsheet, exporter);
                                 break;
                             case "application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml":
                                 var worksheet = new Worksheet();
@@ -139,7 +139,7 @@ internal class SpreadsheetReader : System.IDisposable
         }
     }
 
-    private void ReadChartsheet(aah chartsheetPart, Chartsheet chartsheet, SpreadsheetExporter exporter) {
+    private void ReadChartsheet(ChartsheetPart chartsheetPart, Chartsheet chartsheet, SpreadsheetExporter exporter) {
         SheetXmlConverter.ReadChartsheetChildren(chartsheetPart.GetRoot(), chartsheet, exporter);
         if (chartsheet.BackgroundPicture != null) {
             if (!string.IsNullOrEmpty(chartsheet.BackgroundPicture.Id)) {

@@ -126,7 +126,7 @@ internal class SpreadsheetWriter : System.IDisposable
         }
         if (workbook.Theme != null) {
             this.workbookRelationshipIds.NextValue();
-            var themePart = workbookPart.n<du>(this.workbookRelationshipIds.CurrentRelationshipId());
+            var themePart = workbookPart.n<ThemePart>(this.workbookRelationshipIds.CurrentRelationshipId());
             this.WriteTheme(workbook.Theme, themePart, context);
         }
         this.WriteStyles(workbook, workbookPart);
@@ -137,7 +137,7 @@ internal class SpreadsheetWriter : System.IDisposable
     private void WriteSharedStrings(ExportSettings2 workbookPart, ExcelWritingContext context) {
         if (context.SharedStrings.Count > 0) {
             this.workbookRelationshipIds.NextValue();
-            var sharedStringsPart = workbookPart.n<cap>(this.workbookRelationshipIds.CurrentRelationshipId());
+            var sharedStringsPart = workbookPart.n<SharedStringTablePart>(this.workbookRelationshipIds.CurrentRelationshipId());
             sharedStringsPart.SetRoot(context.Finish());
         }
     }
@@ -225,7 +225,7 @@ internal class SpreadsheetWriter : System.IDisposable
     private void WriteChartsheet(Workbook workbook, ExportSettings2 workbookPart, ExcelWritingContext context, string relationshipId, Chartsheet chartsheet) {
         var sheetRelationshipIds = new UnsignedRelationshipIdCounter(1u);
         context.PictureIds = sheetRelationshipIds;
-        var chartsheetPart = workbookPart.n<aah>(relationshipId);
+        var chartsheetPart = workbookPart.n<ChartsheetPart>(relationshipId);
         chartsheetPart.SetRoot(new ParentElement2());
         chartsheetPart.GetRoot().e("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
         if (chartsheet.BackgroundPicture != null) {
@@ -354,7 +354,7 @@ internal class SpreadsheetWriter : System.IDisposable
             column + 1u, 15u, row, 2u, column + 3u, 31u, row + 4u, 1u);
     }
 
-    private void WriteTheme(Valrozo.Documents.Drawing.Theme theme, du themePart, ExcelWritingContext context) {
+    private void WriteTheme(Valrozo.Documents.Drawing.Theme theme, ThemePart themePart, ExcelWritingContext context) {
         var themeXml = new ThemeXml();
         var ignorable = new MarkupCompatibilityAttributes();
         ignorable.d(StringValue.a(""));
@@ -362,7 +362,7 @@ internal class SpreadsheetWriter : System.IDisposable
         themeXml.e("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
         themeXml.e("mc", "http://schemas.openxmlformats.org/markup-compatibility/2006");
         themeXml.e("thm15", "http://schemas.microsoft.com/office/thememl/2012/main");
-        themeXml.a(new dc("thm15", "id", "http://schemas.microsoft.com/office/thememl/2012/main", "{62F939B6-93AF-4DB8-9C6B-D6C7DFDC589F}"));
+        themeXml.a(new ExtraAttribute("thm15", "id", "http://schemas.microsoft.com/office/thememl/2012/main", "{62F939B6-93AF-4DB8-9C6B-D6C7DFDC589F}"));
         DrawingMapper.WriteTheme(theme, themeXml, context);
         themePart.SetRoot(themeXml);
     }

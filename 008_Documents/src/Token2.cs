@@ -314,7 +314,7 @@ internal abstract class Token2 : SizedRecord
 
               case 17:
                 {
-                  ptg = new x8(opReader);
+                  ptg = new RangeOperatorToken(opReader);
                   break;
                 }
 
@@ -430,7 +430,7 @@ internal abstract class Token2 : SizedRecord
               case 70:
               case 102:
                 {
-                  ptg = new aqy(opReader);
+                  ptg = new MemAreaToken(opReader);
                   break;
                 }
 
@@ -470,7 +470,7 @@ internal abstract class Token2 : SizedRecord
               case 75:
               case 107:
                 {
-                  ptg = new f(opReader);
+                  ptg = new AreaErrToken(opReader);
                   break;
                 }
 

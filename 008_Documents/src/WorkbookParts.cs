@@ -27,10 +27,10 @@ internal class ExportSettings2 : ElementContainer2
     public void SetRoot(WorkbookElement root) { this.Root = root; }
 
     /// <summary>The shared string table part, or null.</summary>
-    public cap GetSharedStringTablePart() { return this.Find<cap>(); }
+    public SharedStringTablePart GetSharedStringTablePart() { return this.Find<SharedStringTablePart>(); }
 
     /// <summary>The theme part, or null.</summary>
-    public du GetThemePart() { return this.Find<du>(); }
+    public ThemePart GetThemePart() { return this.Find<ThemePart>(); }
 
     /// <summary>The styles part, or null.</summary>
     public WorkbookStylesPart GetStylesPart() { return this.Find<WorkbookStylesPart>(); }
@@ -85,7 +85,7 @@ internal class WorksheetPart : ElementContainer2
 }
 
 /// <summary>A chartsheet part.</summary>
-internal class aah : ElementContainer2
+internal class ChartsheetPart : ElementContainer2
 {
     internal override string RelationshipType() { return RelationshipTypes.Office + "chartsheet"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "chartsheet+xml"; } }
@@ -114,7 +114,7 @@ internal class TableDefinitionPart : ElementContainer2
 }
 
 /// <summary>The theme part.</summary>
-internal class du : ElementContainer2
+internal class ThemePart : ElementContainer2
 {
     internal override string RelationshipType() { return RelationshipTypes.Office + "theme"; }
     internal override string DefaultContentType { get { return "application/vnd.openxmlformats-officedocument.theme+xml"; } }
@@ -128,7 +128,7 @@ internal class du : ElementContainer2
 }
 
 /// <summary>The shared string table part.</summary>
-internal class cap : ElementContainer2
+internal class SharedStringTablePart : ElementContainer2
 {
     internal override string RelationshipType() { return RelationshipTypes.Office + "sharedStrings"; }
     internal override string DefaultContentType { get { return RelationshipTypes.SpreadsheetMl + "sharedStrings+xml"; } }

@@ -162,9 +162,9 @@ internal class WorkbookSource : IDisposable
         yield return new PackagePropertiesPart();
         yield return new ThumbnailPart();
         yield return new WorksheetPart();
-        yield return new aah();
-        yield return new du();
-        yield return new cap();
+        yield return new ChartsheetPart();
+        yield return new ThemePart();
+        yield return new SharedStringTablePart();
         yield return new WorkbookStylesPart();
         yield return new WorksheetCommentsPart();
         yield return new TableDefinitionPart();

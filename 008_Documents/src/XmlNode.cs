@@ -16,7 +16,7 @@ using System.Xml;
 internal abstract partial class XmlNode : IEnumerable<XmlNode>
 {
     private ChildElement[] attributeSlots;
-    private List<dc> extraAttributes;
+    private List<ExtraAttribute> extraAttributes;
     private List<KeyValuePair<string, string>> namespaceDeclarations;
     private List<XmlNode> childList;
     private XmlNode parent;
@@ -382,19 +382,19 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
             }
             else
             {
-                this.ExtraAttributes.Add(new dc(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
+                this.ExtraAttributes.Add(new ExtraAttribute(reader.Prefix, reader.LocalName, reader.NamespaceURI, reader.Value));
             }
         }
         reader.MoveToElement();
     }
 
-    internal List<dc> ExtraAttributes
+    internal List<ExtraAttribute> ExtraAttributes
     {
         get
         {
             if (this.extraAttributes == null)
             {
-                this.extraAttributes = new List<dc>();
+                this.extraAttributes = new List<ExtraAttribute>();
             }
             return this.extraAttributes;
         }
@@ -471,7 +471,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (this.extraAttributes != null)
         {
-            foreach (dc attribute in this.extraAttributes)
+            foreach (ExtraAttribute attribute in this.extraAttributes)
             {
                 if (string.IsNullOrEmpty(attribute.NamespaceUri))
                 {
@@ -1064,7 +1064,7 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
         }
         if (source.extraAttributes != null)
         {
-            this.extraAttributes = new List<dc>(source.extraAttributes);
+            this.extraAttributes = new List<ExtraAttribute>(source.extraAttributes);
         }
         if (source.namespaceDeclarations != null)
         {
@@ -1091,9 +1091,9 @@ internal abstract partial class XmlNode : IEnumerable<XmlNode>
 /// An attribute given by prefix, local name, namespace and value: one that no slot of its element
 /// names, kept to be written back as it was read, or one set by name.
 /// </summary>
-internal sealed class dc
+internal sealed class ExtraAttribute
 {
-    public dc(string prefix, string localName, string namespaceUri, string value)
+    public ExtraAttribute(string prefix, string localName, string namespaceUri, string value)
     {
         this.Prefix = prefix;
         this.LocalName = localName;
@@ -1146,7 +1146,7 @@ internal abstract partial class XmlNode
     }
 
     /// <summary>Sets an attribute by name, in place of one of the same name.</summary>
-    public void a(dc attribute)
+    public void a(ExtraAttribute attribute)
     {
         this.ExtraAttributes.RemoveAll(item => item.LocalName == attribute.LocalName && item.NamespaceUri == attribute.NamespaceUri);
         this.ExtraAttributes.Add(attribute);

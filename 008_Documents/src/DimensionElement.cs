@@ -1,27 +1,27 @@
 /// <summary>
-/// The dimension element (iv of SpreadsheetML, namespace 22); its attribute
+/// The dimension element (SheetDimension of SpreadsheetML, namespace 22); its attribute
 /// accessors carry the converters' names.
 /// </summary>
-internal class iv : CompositeSchemaElement
+internal class DimensionElement : CompositeSchemaElement
 {
     private static readonly string[] attributeNames = { "ref" };
     private static readonly byte[] attributeNamespaces = { 0 };
 
-    public iv()
+    public DimensionElement()
     {
     }
 
-    public iv(params XmlNode[] children)
+    public DimensionElement(params XmlNode[] children)
         : base(children)
     {
     }
 
-    public iv(System.Collections.Generic.IEnumerable<XmlNode> children)
+    public DimensionElement(System.Collections.Generic.IEnumerable<XmlNode> children)
         : base(children)
     {
     }
 
-    public iv(string outerXml)
+    public DimensionElement(string outerXml)
         : base(outerXml)
     {
     }
@@ -63,7 +63,7 @@ internal class iv : CompositeSchemaElement
 
     public override XmlNode CloneNode(bool deep)
     {
-        return this.CloneElement<iv>(deep);
+        return this.CloneElement<DimensionElement>(deep);
     }
 
     /// <summary>Sets ref, the used range.</summary>
