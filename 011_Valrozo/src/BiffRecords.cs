@@ -122,9 +122,9 @@ internal class FrameRecord : RecordBase2
 }
 
 /// <summary>0x1021 AXISLINEFORMAT.</summary>
-internal class a4y : RecordBase2
+internal class AxisLineFormatRecord : RecordBase2
 {
-	public a4y()
+	public AxisLineFormatRecord()
 	{
 		this.z(0x1021);
 	}
@@ -194,9 +194,9 @@ internal class bay : RecordBase2
 }
 
 /// <summary>0x0857 YMULT.</summary>
-internal class f : RecordBase2
+internal class YMultRecord : RecordBase2
 {
-	public f()
+	public YMultRecord()
 	{
 		this.z(0x0857);
 	}
@@ -356,9 +356,9 @@ internal class SxSelectRecord : RecordBase2
 }
 
 /// <summary>Record 0x00F6.</summary>
-internal class au : RecordBase2
+internal class SxNameRecord : RecordBase2
 {
-	public au()
+	public SxNameRecord()
 	{
 		this.z(0x00F6);
 	}
@@ -545,9 +545,9 @@ internal class SxIvdRecord : RecordBase2
 }
 
 /// <summary>Record 0x00B2.</summary>
-internal class lw : RecordBase2
+internal class SxViRecord : RecordBase2
 {
-	public lw()
+	public SxViRecord()
 	{
 		this.z(0x00B2);
 	}
@@ -813,9 +813,9 @@ internal class RightMarginRecord : NumericItem
 }
 
 /// <summary>0x0028 TOPMARGIN: its margin in inches (<see cref="NumericItem"/>).</summary>
-internal class anh : NumericItem
+internal class TopMarginRecord : NumericItem
 {
-	public anh()
+	public TopMarginRecord()
 	{
 		this.z(0x0028);
 	}

@@ -1,4 +1,4 @@
-internal class BlockWriter : x8
+internal class BlockWriter : ContinuedRecordWriter
 {
     public BlockWriter(ItemBase owner) : base(owner)
     {

@@ -3,7 +3,7 @@ using System.Web;
 using System.Reflection;
 using System.Xml.Serialization;
 
-internal class CellRangeObject : ProxyWrapper, a78
+internal class CellRangeObject : ProxyWrapper, IPageBreak
 {
     public CellRangeObject CloneFor(object target)
     {

@@ -48,7 +48,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[448] = new Excel9FileRecord();
 		RecordFactory2.prototypes[29] = new ColumnWidth();
 		RecordFactory2.prototypes[42] = new WordRecord();
-		RecordFactory2.prototypes[246] = new au();
+		RecordFactory2.prototypes[246] = new SxNameRecord();
 		RecordFactory2.prototypes[80] = new FirstDConRecord();
 		RecordFactory2.prototypes[516] = new NullSpan();
 		RecordFactory2.prototypes[10] = new EofRecord();
@@ -68,7 +68,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[236] = new MsoDrawingRecord();
 		RecordFactory2.prototypes[38] = new LeftMarginRecord();
 		RecordFactory2.prototypes[39] = new RightMarginRecord();
-		RecordFactory2.prototypes[40] = new anh();
+		RecordFactory2.prototypes[40] = new TopMarginRecord();
 		RecordFactory2.prototypes[41] = new BottomMarginRecord();
 		RecordFactory2.prototypes[434] = new RecordHeader();
 		RecordFactory2.prototypes[549] = new WordPairRecord();
@@ -83,7 +83,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[445] = new ObNoMacrosRecord();
 		RecordFactory2.prototypes[6] = new CellBuffer();
 		RecordFactory2.prototypes[47] = new AuthenticatedHeader();
-		RecordFactory2.prototypes[4129] = new a4y();
+		RecordFactory2.prototypes[4129] = new AxisLineFormatRecord();
 		RecordFactory2.prototypes[2057] = new ZipFileHeader();
 		RecordFactory2.prototypes[129] = new WsBoolRecord();
 		RecordFactory2.prototypes[26] = new RangeTableRecord();
@@ -106,7 +106,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[440] = new HLinkRecord();
 		RecordFactory2.prototypes[4193] = new BopPopRecord();
 		RecordFactory2.prototypes[4161] = new StateFlags();
-		RecordFactory2.prototypes[2135] = new f();
+		RecordFactory2.prototypes[2135] = new YMultRecord();
 		RecordFactory2.prototypes[433] = new CellRecord();
 		RecordFactory2.prototypes[12] = new WidthRecord();
 		RecordFactory2.prototypes[61] = new Window1Record();
@@ -143,7 +143,7 @@ internal class RecordFactory2
 		RecordFactory2.prototypes[4117] = new LegendRecord();
 		RecordFactory2.prototypes[15] = new HiddenRecord();
 		RecordFactory2.prototypes[14] = new PrecisionRecord();
-		RecordFactory2.prototypes[178] = new lw();
+		RecordFactory2.prototypes[178] = new SxViRecord();
 		RecordFactory2.prototypes[177] = new StyleSettings();
 		RecordFactory2.prototypes[248] = new SxPairRecord();
 		RecordFactory2.prototypes[99] = new ObjProtectRecord();

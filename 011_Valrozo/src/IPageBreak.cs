@@ -2,6 +2,6 @@
 /// A page break of a sheet (<see cref="CellRangeObject"/>); nothing reaches the breaks through this interface, so it
 /// declares no member.
 /// </summary>
-internal interface a78
+internal interface IPageBreak
 {
 }

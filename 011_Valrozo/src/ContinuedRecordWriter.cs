@@ -5,7 +5,7 @@
 /// stays the payload of <see cref="targetRecord"/>, each continuing record goes to its continueRecords, with the kind
 /// given to <c>b(kind)</c>.
 /// </summary>
-internal abstract class x8
+internal abstract class ContinuedRecordWriter
 {
 	/// <summary>The record the data goes to.</summary>
 	protected readonly ItemBase targetRecord;
@@ -22,7 +22,7 @@ internal abstract class x8
 
 	private bool open;
 
-	protected x8(ItemBase owner)
+	protected ContinuedRecordWriter(ItemBase owner)
 	{
 		this.targetRecord = owner;
 		this.chunkCapacity = this.ChunkSize();
