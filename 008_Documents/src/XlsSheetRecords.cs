@@ -4,7 +4,7 @@ using Valrozo.Documents.Spreadsheets;
 
 // The field layouts (MS-XLS) of the sheet records that the page setup, protection, page breaks,
 // views, merged cells and hyperlinks of a sheet are read from and written to. The class names are
-// the ones RecordFactory names for the record types; the typed wrappers (_records1_1.cs,
+// the ones RecordFactory names for the record types; the typed wrappers (SheetRecordProperties.cs,
 // XlsSheetSettings.cs) read and set the fields.
 
 /// <summary>
