@@ -36,7 +36,7 @@ internal partial class DocumentInfo
     {
         foreach (PdfName key in info.Keys())
         {
-            ContentEntry value = new ObjectResolver().d(info.Get(key));
+            ContentEntry value = new ObjectResolver().Resolve(info.Get(key));
             if (value != null)
             {
                 dictionary.Entries()[key] = value;

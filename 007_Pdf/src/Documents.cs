@@ -896,7 +896,7 @@ internal abstract partial class Page : IColorSpace
 		PdfArray array = contents as PdfArray;
 		if (array == null)
 		{
-			ContentEntry resolved = new ObjectResolver().d(contents);
+			ContentEntry resolved = new ObjectResolver().Resolve(contents);
 			array = resolved as PdfArray != null ? new PdfArray((PdfArray)resolved) : new PdfArray();
 			if (contents != null && !(resolved is PdfArray))
 			{
@@ -980,7 +980,7 @@ internal abstract partial class Page : IColorSpace
 	{
 		foreach (ContentEntry entry in ContentStreams())
 		{
-			ContentStream stream = new ObjectResolver().d(entry) as ContentStream;
+			ContentStream stream = new ObjectResolver().Resolve(entry) as ContentStream;
 			if (stream != null)
 			{
 				stream.f();
@@ -993,7 +993,7 @@ internal abstract partial class Page : IColorSpace
 
 	private IEnumerable<ContentEntry> ContentStreams()
 	{
-		ContentEntry contents = new ObjectResolver().d(dictionary.Get("Contents"));
+		ContentEntry contents = new ObjectResolver().Resolve(dictionary.Get("Contents"));
 		PdfArray array = contents as PdfArray;
 		if (array != null)
 		{

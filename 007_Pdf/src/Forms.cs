@@ -248,13 +248,13 @@ internal class FormWidgetBase : ControlBase
 		{
 			if (dictionary.ContainsKey(key))
 			{
-				return resolver.d(dictionary.Get(key));
+				return resolver.Resolve(dictionary.Get(key));
 			}
 			if (!inherited)
 			{
 				break;
 			}
-			dictionary = resolver.d(dictionary.Get("Parent")) as PdfDictionary;
+			dictionary = resolver.Resolve(dictionary.Get("Parent")) as PdfDictionary;
 		}
 		return null;
 	}
@@ -276,7 +276,7 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfArray ad()
 	{
-		return resolver.d(Dictionary.Get("Kids")) as PdfArray;
+		return resolver.Resolve(Dictionary.Get("Kids")) as PdfArray;
 	}
 
 	/// <summary>
@@ -284,10 +284,10 @@ internal class FormWidgetBase : ControlBase
 	/// </summary>
 	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
 	{
-		PdfArray kids = reader.d(field.Get("Kids")) as PdfArray;
+		PdfArray kids = reader.Resolve(field.Get("Kids")) as PdfArray;
 		if (kids != null && kids.Count() > 0)
 		{
-			return reader.d(kids.Get(0)) as PdfDictionary;
+			return reader.Resolve(kids.Get(0)) as PdfDictionary;
 		}
 		return field;
 	}
@@ -298,7 +298,7 @@ internal class FormWidgetBase : ControlBase
 	public RectangleF ag()
 	{
 		PdfDictionary widget = b(Dictionary, resolver);
-		PdfArray rect = resolver.d(widget.Get("Rect")) as PdfArray;
+		PdfArray rect = resolver.Resolve(widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
 			return RectangleF.Empty;
@@ -306,7 +306,7 @@ internal class FormWidgetBase : ControlBase
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = resolver.d(rect.Get(k)) as PdfInteger;
+			PdfInteger number = resolver.Resolve(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		float height = Page == null ? 0f : Page.d().Height;
@@ -319,8 +319,8 @@ internal class FormWidgetBase : ControlBase
 	public float au()
 	{
 		PdfDictionary widget = b(Dictionary, resolver);
-		PdfDictionary border = resolver.d(widget.Get("BS")) as PdfDictionary;
-		PdfInteger width = border == null ? null : resolver.d(border.Get("W")) as PdfInteger;
+		PdfDictionary border = resolver.Resolve(widget.Get("BS")) as PdfDictionary;
+		PdfInteger width = border == null ? null : resolver.Resolve(border.Get("W")) as PdfInteger;
 		return width == null ? 1f : width.FloatValue();
 	}
 
@@ -330,8 +330,8 @@ internal class FormWidgetBase : ControlBase
 	public RgbColor a2()
 	{
 		PdfDictionary widget = b(Dictionary, resolver);
-		PdfDictionary characteristics = resolver.d(widget.Get("MK")) as PdfDictionary;
-		PdfArray background = characteristics == null ? null : resolver.d(characteristics.Get("BG")) as PdfArray;
+		PdfDictionary characteristics = resolver.Resolve(widget.Get("MK")) as PdfDictionary;
+		PdfArray background = characteristics == null ? null : resolver.Resolve(characteristics.Get("BG")) as PdfArray;
 		return ColorOf(background, new RgbColor(255, 255, 255));
 	}
 
@@ -344,7 +344,7 @@ internal class FormWidgetBase : ControlBase
 		float[] v = new float[array.Count()];
 		for (int k = 0; k < v.Length; k++)
 		{
-			PdfInteger number = resolver.d(array.Get(k)) as PdfInteger;
+			PdfInteger number = resolver.Resolve(array.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		if (v.Length == 1)
@@ -573,7 +573,7 @@ internal class PageContext
 	/// </summary>
 	public RectangleF m()
 	{
-		PdfArray rect = field.a4().d(widget == null ? null : widget.Get("Rect")) as PdfArray;
+		PdfArray rect = field.a4().Resolve(widget == null ? null : widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
 			return field.ag();
@@ -581,7 +581,7 @@ internal class PageContext
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = field.a4().d(rect.Get(k)) as PdfInteger;
+			PdfInteger number = field.a4().Resolve(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		Page page = u();
@@ -594,7 +594,7 @@ internal class PageContext
 	/// </summary>
 	public Page u()
 	{
-		PdfDictionary pageDictionary = widget == null ? null : field.a4().d(widget.Get("P")) as PdfDictionary;
+		PdfDictionary pageDictionary = widget == null ? null : field.a4().Resolve(widget.Get("P")) as PdfDictionary;
 		LoadedPage fieldPage = field.Page as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{

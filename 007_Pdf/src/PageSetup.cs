@@ -128,7 +128,7 @@ internal class LayerCollection : CollectionBase
 			{
 				// Each contents entry has to resolve to a ContentStream. Anything else is reported
 				// as an invalid contents array.
-				ContentStream stream = resolver.d(entry) as ContentStream;
+				ContentStream stream = resolver.Resolve(entry) as ContentStream;
 				if (stream == null) {
 					throw new InvalidContentException();
 				}

@@ -808,11 +808,6 @@ internal class ObjectResolver
 
 	public ContentEntry Resolve(ContentEntry entry)
 	{
-		return d(entry);
-	}
-
-	public ContentEntry d(ContentEntry entry)
-	{
 		PdfReference reference = entry as PdfReference;
 		if (reference != null)
 		{

@@ -157,7 +157,7 @@ internal class PdfTextExtractor
                     {
                         PdfReference fontReference = fontReferences[fontNames.IndexOf(PdfName.a(fontName))] as PdfReference;
 
-                        PdfDictionary fontDictionary = resolver.d((ContentEntry)fontReference) as PdfDictionary;
+                        PdfDictionary fontDictionary = resolver.Resolve((ContentEntry)fontReference) as PdfDictionary;
 
                         // The returned value is discarded. Only the Subtype entry decides the
                         // decoding.
@@ -1069,7 +1069,7 @@ internal class PdfTextExtractor
             if (fontReferences[i] is PdfReference)
             {
                 PdfReference fontReference = fontReferences[i] as PdfReference;
-                PdfDictionary fontDictionary = resolver.d((ContentEntry)fontReference) as PdfDictionary;
+                PdfDictionary fontDictionary = resolver.Resolve((ContentEntry)fontReference) as PdfDictionary;
                 string baseFont = fontDictionary.Get("BaseFont").ToString();
 
                 if (fontDictionary.Get("Subtype").ToString() == "/Type0")
@@ -1134,11 +1134,11 @@ internal class PdfTextExtractor
             for (int i = 0; i < fontNames.Count; i++)
             {
                 PdfReference fontReference = fontReferences[i] as PdfReference;
-                PdfDictionary fontDictionary = resolver.d((ContentEntry)fontReference) as PdfDictionary;
+                PdfDictionary fontDictionary = resolver.Resolve((ContentEntry)fontReference) as PdfDictionary;
                 PdfReference encodingReference = fontDictionary.Get("Encoding") as PdfReference;
                 if (PdfReference.a(encodingReference, null))
                 {
-                    PdfDictionary encodingDictionary = resolver.d((ContentEntry)encodingReference) as PdfDictionary;
+                    PdfDictionary encodingDictionary = resolver.Resolve((ContentEntry)encodingReference) as PdfDictionary;
                     PdfArray differences = encodingDictionary.Get("Differences") as PdfArray;
                     // diff_tables is filled but never read below.
                     diff_tables.Add(differences);
@@ -1147,7 +1147,7 @@ internal class PdfTextExtractor
                 PdfReference toUnicodeReference = fontDictionary.Get("ToUnicode") as PdfReference;
                 if (PdfReference.a(toUnicodeReference, null))
                 {
-                    ContentStream toUnicodeStream = resolver.d((ContentEntry)toUnicodeReference) as ContentStream;
+                    ContentStream toUnicodeStream = resolver.Resolve((ContentEntry)toUnicodeReference) as ContentStream;
                     toUnicodeStream.f();
                     byte[] b = toUnicodeStream.g();
 

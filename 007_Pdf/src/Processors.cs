@@ -17,7 +17,7 @@ internal class TextFieldWidget : FormWidgetBase
             // with the kids array.
             for (int i = 0; i < kids.Count(); i++)
             {
-                PdfDictionary kid = resolver.d(kids.Get(i)) as PdfDictionary;
+                PdfDictionary kid = resolver.Resolve(kids.Get(i)) as PdfDictionary;
                 ChildWidgetRef child = new ChildWidgetRef(this, i, kid);
                 this.children.a(child);
             }
@@ -28,7 +28,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         if (widget != null)
         {
-            PdfDictionary appearance = this.a4().d(widget.Get("AP")) as PdfDictionary;
+            PdfDictionary appearance = this.a4().Resolve(widget.Get("AP")) as PdfDictionary;
             // With no existing appearance dictionary a blank normal appearance of the right size
             // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
             // already there.
@@ -61,7 +61,7 @@ internal class TextFieldWidget : FormWidgetBase
             {
                 // Each kid is paired with the child in Children at the same index, so the two
                 // lists must stay in the same order as the constructor built them.
-                PdfDictionary value = this.a4().d(kids.Get(i)) as PdfDictionary;
+                PdfDictionary value = this.a4().Resolve(kids.Get(i)) as PdfDictionary;
                 this.SetNormalAppearance(value, this.Children.a(i));
             }
         }
@@ -202,7 +202,7 @@ internal class TextFieldWidget : FormWidgetBase
             // is replaced.
             if (metadata.ContainsKey("MK"))
             {
-                PdfDictionary characteristics = this.a4().d(metadata.Get("MK")) as PdfDictionary;
+                PdfDictionary characteristics = this.a4().Resolve(metadata.Get("MK")) as PdfDictionary;
                 PdfArray background = color.d();
                 characteristics.Set("BG", background);
             }
@@ -263,7 +263,7 @@ internal class TextFieldWidget : FormWidgetBase
             // the black default is returned.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                ByteEncoding str = this.a4().d(metadata.Get("DA")) as ByteEncoding;
+                ByteEncoding str = this.a4().Resolve(metadata.Get("DA")) as ByteEncoding;
                 this.defaultColor = this.h(str.Text());
             }
             return this.defaultColor;
@@ -278,7 +278,7 @@ internal class TextFieldWidget : FormWidgetBase
             // font and size are used.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary2 = this.a4().Resolve(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
                 str = this.a(str3.Text(), out num);
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
@@ -286,7 +286,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
             else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.a4().d(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary4 = this.a4().Resolve(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
                 str = this.a(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
@@ -322,7 +322,7 @@ internal class TextFieldWidget : FormWidgetBase
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
             if (metadata.ContainsKey("H"))
             {
-                PdfName name = this.a4().d(metadata.Get("H")) as PdfName;
+                PdfName name = this.a4().Resolve(metadata.Get("H")) as PdfName;
                 none = this.ParseHighlightMode(name);
             }
             return none;
@@ -485,7 +485,7 @@ internal class TextFieldWidget : FormWidgetBase
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.a4().d(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
+                if (!(this.a4().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
                 {
                     base.w().a(true);
                 }

@@ -177,7 +177,7 @@ internal class StreamFilter
 	internal static List<string> Names(ContentEntry filter)
 	{
 		List<string> names = new List<string>();
-		ContentEntry value = new ObjectResolver().d(filter);
+		ContentEntry value = new ObjectResolver().Resolve(filter);
 		PdfName name = value as PdfName;
 		if (name != null)
 		{
@@ -188,7 +188,7 @@ internal class StreamFilter
 		{
 			foreach (ContentEntry entry in array)
 			{
-				PdfName item = new ObjectResolver().d(entry) as PdfName;
+				PdfName item = new ObjectResolver().Resolve(entry) as PdfName;
 				if (item != null)
 				{
 					names.Add(item.Value());
@@ -201,13 +201,13 @@ internal class StreamFilter
 	internal static List<ContentEntry> Parameters(ContentEntry parms, int count)
 	{
 		List<ContentEntry> list = new List<ContentEntry>();
-		ContentEntry value = new ObjectResolver().d(parms);
+		ContentEntry value = new ObjectResolver().Resolve(parms);
 		PdfArray array = value as PdfArray;
 		for (int i = 0; i < count; i++)
 		{
 			if (array != null)
 			{
-				list.Add(i < array.Count() ? new ObjectResolver().d(array.Get(i)) : null);
+				list.Add(i < array.Count() ? new ObjectResolver().Resolve(array.Get(i)) : null);
 			}
 			else
 			{
