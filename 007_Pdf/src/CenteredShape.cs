@@ -17,7 +17,7 @@ internal class CenteredShape : ChoiceField
 		base.Draw();
 		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.p().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
+			base.Page.GetGraphics().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
@@ -37,7 +37,7 @@ internal class CenteredShape : ChoiceField
 		}
 		Renderer.DrawInset(drawable.GetGraphics(), context);
 		drawable.GetGraphics().a(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
-		base.Page.p().a(drawable, base.GetBounds().Location, rectangleF.Size);
+		base.Page.GetGraphics().a(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{

@@ -919,18 +919,13 @@ internal abstract partial class Page : IColorSpace
 	/// <summary>
 	/// The graphics of the page, drawing on a new layer over what the page holds.
 	/// </summary>
-	public virtual PageContext2 p()
+	public virtual PageContext2 GetGraphics()
 	{
 		if (graphics == null)
 		{
 			graphics = w().AddNewLayer().d();
 		}
 		return graphics;
-	}
-
-	public PageContext2 GetGraphics()
-	{
-		return p();
 	}
 
 	/// <summary>
@@ -1111,17 +1106,17 @@ internal partial class HostContext : Page
 
 	public PageContext2 PageLocateInfo
 	{
-		get { return p(); }
+		get { return GetGraphics(); }
 	}
 
 	public PageContext2 Root
 	{
-		get { return p(); }
+		get { return GetGraphics(); }
 	}
 
 	public PageContext2 GetPage()
 	{
-		return p();
+		return GetGraphics();
 	}
 
 	internal override PageContext2 CreateGraphics(ContentStream stream)

@@ -98,7 +98,7 @@ internal abstract class ControlBase : IColorSpace
 				PdfInteger value = PdfHelpers.CastAs<PdfInteger>(rect.Get(k));
 				r[k] = value == null ? 0f : value.FloatValue();
 			}
-			PageContext2 g = page.p();
+			PageContext2 g = page.GetGraphics();
 			string name = g.AddResource("XObject", "Fm", normal);
 			g.Write("q 1 0 0 1 " + PageContext2.N(Math.Min(r[0], r[2])) + " " + PageContext2.N(Math.Min(r[1], r[3])) + " cm /" + name + " Do Q\n");
 		}
@@ -234,7 +234,7 @@ internal class FormWidgetBase : ControlBase
 		this.resolver = resolver ?? new ObjectResolver();
 	}
 
-	public ObjectResolver a4()
+	public ObjectResolver Resolver()
 	{
 		return resolver;
 	}
@@ -573,7 +573,7 @@ internal class PageContext
 	/// </summary>
 	public RectangleF m()
 	{
-		PdfArray rect = field.a4().Resolve(widget == null ? null : widget.Get("Rect")) as PdfArray;
+		PdfArray rect = field.Resolver().Resolve(widget == null ? null : widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
 			return field.ag();
@@ -581,7 +581,7 @@ internal class PageContext
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)
 		{
-			PdfInteger number = field.a4().Resolve(rect.Get(k)) as PdfInteger;
+			PdfInteger number = field.Resolver().Resolve(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		Page page = u();
@@ -594,7 +594,7 @@ internal class PageContext
 	/// </summary>
 	public Page u()
 	{
-		PdfDictionary pageDictionary = widget == null ? null : field.a4().Resolve(widget.Get("P")) as PdfDictionary;
+		PdfDictionary pageDictionary = widget == null ? null : field.Resolver().Resolve(widget.Get("P")) as PdfDictionary;
 		LoadedPage fieldPage = field.Page as LoadedPage;
 		if (pageDictionary != null && fieldPage != null)
 		{

@@ -716,7 +716,7 @@ internal abstract class ComponentBase
 		HostContext host = page as HostContext;
 		if (host == null)
 		{
-			b(page.p(), location);
+			b(page.GetGraphics(), location);
 			return new LayoutResult(null, new RectangleF(location, GetBounds().Size));
 		}
 		ElementBase element = new ElementBase();
@@ -1142,7 +1142,7 @@ internal class ElementRenderer
 			{
 				fits = 1;
 			}
-			DrawItems(page.p(), rect.X, rect.Y, rect.Width > 0f ? rect.Width : float.MaxValue, index, fits);
+			DrawItems(page.GetGraphics(), rect.X, rect.Y, rect.Width > 0f ? rect.Width : float.MaxValue, index, fits);
 			index += fits;
 			if (index < count)
 			{

@@ -18,7 +18,7 @@ internal class LayoutBase : FlowBase
 		{
 			throw new ArgumentNullException("currentPage");
 		}
-		SizeF size = currentPage.p().g();
+		SizeF size = currentPage.GetGraphics().g();
 		bounds.Width = ((bounds.Width > 0f) ? bounds.Width : (size.Width - bounds.X));
 		bounds.Height = ((bounds.Height > 0f) ? bounds.Height : (size.Height - bounds.Y));
 		return bounds;
@@ -191,7 +191,7 @@ internal class LayoutBase : FlowBase
 		if (render)
 		{
 			RectangleF rect = this.OffsetBounds(bounds, area);
-			this.RenderContent(currentPage.p(), bounds, rect);
+			this.RenderContent(currentPage.GetGraphics(), bounds, rect);
 			result.Bounds = this.ClipHeight(bounds, area);
 			// Complete when these bounds are at least as tall as the remaining content.
 			complete = (bounds.Height >= area.Height);

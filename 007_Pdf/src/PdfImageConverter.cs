@@ -248,7 +248,7 @@ internal static class PdfImageConverter
                 foreach (Image frame in frames)
                 {
                     HostContext host = pages.k();
-                    PageContext2 page = host.p();
+                    PageContext2 page = host.GetGraphics();
                     SizeF pixelSize = PdfImageConverter.PointsToPixels(page.i());
                     // The image is stretched to the page's full pixel size, so its aspect ratio is
                     // not kept. The cast truncates, so 793.3 becomes 793.
@@ -260,7 +260,7 @@ internal static class PdfImageConverter
             else
             {
                 HostContext host = pages.k();
-                PageContext2 page = host.p();
+                PageContext2 page = host.GetGraphics();
                 SizeF pixelSize = PdfImageConverter.PointsToPixels(page.i());
                 Image resized = PdfImageConverter.ResizeImage(image, (int)pixelSize.Width, (int)pixelSize.Height);
                 PdfImageObject imageObject = PdfImageObject.a(resized);

@@ -28,7 +28,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         if (widget != null)
         {
-            PdfDictionary appearance = this.a4().Resolve(widget.Get("AP")) as PdfDictionary;
+            PdfDictionary appearance = this.Resolver().Resolve(widget.Get("AP")) as PdfDictionary;
             // With no existing appearance dictionary a blank normal appearance of the right size
             // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
             // already there.
@@ -61,13 +61,13 @@ internal class TextFieldWidget : FormWidgetBase
             {
                 // Each kid is paired with the child in Children at the same index, so the two
                 // lists must stay in the same order as the constructor built them.
-                PdfDictionary value = this.a4().Resolve(kids.Get(i)) as PdfDictionary;
+                PdfDictionary value = this.Resolver().Resolve(kids.Get(i)) as PdfDictionary;
                 this.SetNormalAppearance(value, this.Children.a(i));
             }
         }
         else
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
             this.SetNormalAppearance(metadata, null);
         }
     }
@@ -85,17 +85,17 @@ internal class TextFieldWidget : FormWidgetBase
                 // every child draws on the field's single page.
                 if (this.Page is LoadedPage)
                 {
-                    this.DrawText(context.u().p(), context);
+                    this.DrawText(context.u().GetGraphics(), context);
                 }
                 else
                 {
-                    this.DrawText(this.Page.p(), context);
+                    this.DrawText(this.Page.GetGraphics(), context);
                 }
             }
         }
         else
         {
-            this.DrawText(this.Page.p(), null);
+            this.DrawText(this.Page.GetGraphics(), null);
         }
     }
 
@@ -195,14 +195,14 @@ internal class TextFieldWidget : FormWidgetBase
 
     private void SetBackground(RgbColor color)
     {
-        PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+        PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
         if (metadata != null)
         {
             // An existing MK dictionary is updated in place so its other entries are kept; only BG
             // is replaced.
             if (metadata.ContainsKey("MK"))
             {
-                PdfDictionary characteristics = this.a4().Resolve(metadata.Get("MK")) as PdfDictionary;
+                PdfDictionary characteristics = this.Resolver().Resolve(metadata.Get("MK")) as PdfDictionary;
                 PdfArray background = color.d();
                 characteristics.Set("BG", background);
             }
@@ -235,7 +235,7 @@ internal class TextFieldWidget : FormWidgetBase
         get
         {
             string str = null;
-            ByteEncoding str2 = FormWidgetBase.a(this.Dictionary, this.a4(), "DV", true) as ByteEncoding;
+            ByteEncoding str2 = FormWidgetBase.a(this.Dictionary, this.Resolver(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
                 str = str2.Text();
@@ -258,19 +258,19 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
             // A DA string on the widget wins; without one the cached colour from the last read or
             // the black default is returned.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                ByteEncoding str = this.a4().Resolve(metadata.Get("DA")) as ByteEncoding;
+                ByteEncoding str = this.Resolver().Resolve(metadata.Get("DA")) as ByteEncoding;
                 this.defaultColor = this.h(str.Text());
             }
             return this.defaultColor;
         }
         set
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
             float num = 0f;
             string str = null;
             // The font name and size are kept from the existing DA, first from the widget and then
@@ -278,7 +278,7 @@ internal class TextFieldWidget : FormWidgetBase
             // font and size are used.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.a4().Resolve(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary2 = this.Resolver().Resolve(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
                 str = this.a(str3.Text(), out num);
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
@@ -286,7 +286,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
             else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.a4().Resolve(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary4 = this.Resolver().Resolve(base.w().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
                 str = this.a(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
@@ -317,19 +317,19 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
             Priority none = Priority.None;
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
             if (metadata.ContainsKey("H"))
             {
-                PdfName name = this.a4().Resolve(metadata.Get("H")) as PdfName;
+                PdfName name = this.Resolver().Resolve(metadata.Get("H")) as PdfName;
                 none = this.ParseHighlightMode(name);
             }
             return none;
         }
         set
         {
-            this.b(this.Dictionary, this.a4()).Set("H", new PdfName(this.ToHighlightName(value)));
+            this.b(this.Dictionary, this.Resolver()).Set("H", new PdfName(this.ToHighlightName(value)));
         }
     }
 
@@ -366,7 +366,7 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Zero means no length limit was found.
             int num = 0;
-            PdfInteger number = FormWidgetBase.a(this.Dictionary, this.a4(), "MaxLen", true) as PdfInteger;
+            PdfInteger number = FormWidgetBase.a(this.Dictionary, this.Resolver(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
                 num = number.IntValue();
@@ -463,7 +463,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            ByteEncoding str = FormWidgetBase.a(this.Dictionary, this.a4(), "V", true) as ByteEncoding;
+            ByteEncoding str = FormWidgetBase.a(this.Dictionary, this.Resolver(), "V", true) as ByteEncoding;
             if (str != null)
             {
                 return str.Text();
@@ -481,11 +481,11 @@ internal class TextFieldWidget : FormWidgetBase
                     throw new ArgumentNullException("text");
                 }
                 this.Dictionary.Set("V", new ByteEncoding(value));
-                PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+                PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.a4().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
+                if (!(this.Resolver().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
                 {
                     base.w().a(true);
                 }
@@ -502,7 +502,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.a4());
+            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
             BorderSide alignment = BorderSide.Left;
             if (metadata.ContainsKey("Q"))
             {
@@ -515,7 +515,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.Dictionary, this.a4()).Set("Q", new PdfInteger((int)value));
+            this.b(this.Dictionary, this.Resolver()).Set("Q", new PdfInteger((int)value));
         }
     }
 }

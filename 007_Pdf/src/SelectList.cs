@@ -11,22 +11,22 @@ internal class SelectList : FormWidgetBase
 	internal ItemCollection CreateItems()
 	{
 		ItemCollection items = new ItemCollection(this);
-		PdfArray options = (FormWidgetBase.a(this.Dictionary, this.a4(), "Opt", true) as PdfArray);
+		PdfArray options = (FormWidgetBase.a(this.Dictionary, this.Resolver(), "Opt", true) as PdfArray);
 		for (int i = 0, count = options.Count(); i < count; i++)
 		{
-			ContentEntry entry = this.a4().Resolve(options.Get(i));
+			ContentEntry entry = this.Resolver().Resolve(options.Get(i));
 			ListItem item = null;
 			if (entry is ByteEncoding)
 			{
 				ByteEncoding text = entry as ByteEncoding;
-				item = new ListItem(text.Text(), null, this, this.a4());
+				item = new ListItem(text.Text(), null, this, this.Resolver());
 			}
 			else
 			{
 				PdfArray pair = entry as PdfArray;
-				ByteEncoding exportValue = this.a4().Resolve(pair.Get(0)) as ByteEncoding;
-				ByteEncoding displayText = this.a4().Resolve(pair.Get(1)) as ByteEncoding;
-				item = new ListItem(displayText.Text(), exportValue.Text(), this, this.a4());
+				ByteEncoding exportValue = this.Resolver().Resolve(pair.Get(0)) as ByteEncoding;
+				ByteEncoding displayText = this.Resolver().Resolve(pair.Get(1)) as ByteEncoding;
+				item = new ListItem(displayText.Text(), exportValue.Text(), this, this.Resolver());
 			}
 			items.c(item);
 		}
@@ -37,10 +37,10 @@ internal class SelectList : FormWidgetBase
 		int index = -1;
 		if (this.Dictionary.ContainsKey("I"))
 		{
-			PdfArray indices = this.a4().Resolve(this.Dictionary.Get("I")) as PdfArray;
+			PdfArray indices = this.Resolver().Resolve(this.Dictionary.Get("I")) as PdfArray;
 			if (indices.Count() > 0)
 			{
-				PdfInteger first = this.a4().Resolve(indices.Get(0)) as PdfInteger;
+				PdfInteger first = this.Resolver().Resolve(indices.Get(0)) as PdfInteger;
 				index = first.IntValue();
 			}
 		}
@@ -55,13 +55,13 @@ internal class SelectList : FormWidgetBase
 		int index = this.GetSelectedIndex();
 		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().Resolve(this.Dictionary.Get("V"));
+			ContentEntry entry = this.Resolver().Resolve(this.Dictionary.Get("V"));
 			if (entry is ByteEncoding)
 			{
 				return (entry as ByteEncoding).Text();
 			}
 			PdfArray values = entry as PdfArray;
-			ByteEncoding first = this.a4().Resolve(values.Get(0)) as ByteEncoding;
+			ByteEncoding first = this.Resolver().Resolve(values.Get(0)) as ByteEncoding;
 			return first.Text();
 		}
 		else
@@ -118,7 +118,7 @@ internal class SelectList : FormWidgetBase
 		string value = A_0;
 		if (this.Dictionary.ContainsKey("V"))
 		{
-			ContentEntry entry = this.a4().Resolve(this.Dictionary.Get("V"));
+			ContentEntry entry = this.Resolver().Resolve(this.Dictionary.Get("V"));
 			if (entry == null || entry is ByteEncoding)
 			{
 				this.Dictionary.SetString("V", value);

@@ -19,7 +19,7 @@ internal class ToggleShape : ShapeBase
 		{
 			alignment = Alignment2.Off;
 		}
-		Renderer.DrawCheckBox(base.Page.p(), context, base.GetAnchorCode(base.Anchor), alignment);
+		Renderer.DrawCheckBox(base.Page.GetGraphics(), context, base.GetAnchorCode(base.Anchor), alignment);
 	}
 	protected override void ApplyLayout()
 	{

@@ -128,14 +128,14 @@ namespace Valrozo.Documents.Pdf {
                 Drawable bgContent = ToFormXObject(destPage);
                 if (bgContent != null)
                 {
-                    mergedPage.p().DrawDrawable(bgContent, PointF.Empty);
+                    mergedPage.GetGraphics().DrawDrawable(bgContent, PointF.Empty);
                 }
                 destPage.w().ClearLayers();
 
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
                 {
-                    destPage.p().DrawDrawable(fgContent, PointF.Empty);
+                    destPage.GetGraphics().DrawDrawable(fgContent, PointF.Empty);
                 }
                 srcdoc.GetPages().b(mergedPage);
             }
@@ -184,20 +184,20 @@ namespace Valrozo.Documents.Pdf {
                         Drawable content = ToFormXObject(srcPage);
                         if (content != null)
                         {
-                            mergedPage.p().DrawDrawable(content, location);
+                            mergedPage.GetGraphics().DrawDrawable(content, location);
                         }
 
                         content = ToFormXObject(destPage);
                         if (content != null)
                         {
-                            mergedPage.p().DrawDrawable(content, PointF.Empty);
+                            mergedPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                         }
 
                         destPage.w().ClearLayers();
                         content = ToFormXObject(mergedPage);
                         if (content != null)
                         {
-                            destPage.p().DrawDrawable(content, PointF.Empty);
+                            destPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                         }
                         srcdoc.GetPages().b(mergedPage);
                     }
@@ -240,13 +240,13 @@ namespace Valrozo.Documents.Pdf {
                 Drawable bgContent = ToFormXObject(destPage);
                 if (bgContent != null)
                 {
-                    mergedPage.p().DrawDrawable(bgContent, PointF.Empty);
+                    mergedPage.GetGraphics().DrawDrawable(bgContent, PointF.Empty);
                 }
                 destPage.w().ClearLayers();
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
                 {
-                    destPage.p().DrawDrawable(fgContent, PointF.Empty);
+                    destPage.GetGraphics().DrawDrawable(fgContent, PointF.Empty);
                 }
                 srcDoc.GetPages().b(mergedPage);
             }
@@ -282,18 +282,18 @@ namespace Valrozo.Documents.Pdf {
                 Drawable content = ToFormXObject(srcPage);
                 if (content != null)
                 {
-                    mergedPage.p().DrawDrawable(content, location);
+                    mergedPage.GetGraphics().DrawDrawable(content, location);
                 }
                 content = ToFormXObject(destPage);
                 if (content != null)
                 {
-                    mergedPage.p().DrawDrawable(content, PointF.Empty);
+                    mergedPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                 }
                 destPage.w().ClearLayers();
                 content = ToFormXObject(mergedPage);
                 if (content != null)
                 {
-                    destPage.p().DrawDrawable(content, PointF.Empty);
+                    destPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                 }
                 srcDoc.GetPages().b(mergedPage);
             }
@@ -931,7 +931,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 throw new ArgumentOutOfRangeException("pageIndex");
             }
-            PageContext2 context = document.GetPages().GetItem(pageIndex).p();
+            PageContext2 context = document.GetPages().GetItem(pageIndex).GetGraphics();
             return new PdfGraphics(context);
         }
 

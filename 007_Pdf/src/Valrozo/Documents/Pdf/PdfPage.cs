@@ -22,7 +22,7 @@ namespace Valrozo.Documents.Pdf
             this.impl = page;
 			if (createGraphics)
 			{
-				this.graphics = new PdfGraphics(page.p());
+				this.graphics = new PdfGraphics(page.GetGraphics());
 			}
 		}
 		public SizeF GetClientSize()
