@@ -140,7 +140,7 @@ internal abstract class Annotation : IColorSpace
 	/// </summary>
 	private PdfArray PdfRectangle()
 	{
-		float height = page == null ? 0f : page.d().Height;
+		float height = page == null ? 0f : page.GetSize().Height;
 		if (page == null)
 		{
 			return new PdfArray(new float[] { rectangle.X, rectangle.Y, rectangle.Right, rectangle.Bottom });
@@ -346,7 +346,7 @@ internal class Destination : IColorSpace
 		destination.Add(new PdfReference(page));
 		destination.Add(new PdfName("XYZ"));
 		destination.Add(new PdfInteger(location.X));
-		destination.Add(new PdfInteger(page.d().Height - location.Y));
+		destination.Add(new PdfInteger(page.GetSize().Height - location.Y));
 		destination.Add(new PdfInteger(zoom));
 		return destination;
 	}

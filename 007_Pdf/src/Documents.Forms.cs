@@ -26,18 +26,13 @@ internal abstract partial class Page
 {
 	private PageAnnotationCollection annotations;
 
-	public PageAnnotationCollection c()
+	public PageAnnotationCollection GetAnnotations()
 	{
 		if (annotations == null)
 		{
 			annotations = CreateAnnotations();
 		}
 		return annotations;
-	}
-
-	internal PageAnnotationCollection GetAnnotations()
-	{
-		return c();
 	}
 
 	protected virtual PageAnnotationCollection CreateAnnotations()
@@ -50,7 +45,7 @@ internal partial class HostContext
 {
 	public PageAnnotationCollection Annotations
 	{
-		get { return c(); }
+		get { return GetAnnotations(); }
 	}
 
 	protected override PageAnnotationCollection CreateAnnotations()

@@ -844,7 +844,7 @@ internal abstract partial class Page : IColorSpace
 	/// <summary>
 	/// The page size: the MediaBox, turned by the page's rotation.
 	/// </summary>
-	public virtual SizeF d()
+	public virtual SizeF GetSize()
 	{
 		RectangleF box = MediaBox();
 		int rotate = Rotation();
@@ -853,7 +853,7 @@ internal abstract partial class Page : IColorSpace
 
 	public SizeF Size
 	{
-		get { return d(); }
+		get { return GetSize(); }
 	}
 
 	internal RectangleF MediaBox()
@@ -883,7 +883,7 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	public ToggleMode o()
 	{
-		SizeF size = d();
+		SizeF size = GetSize();
 		return size.Width > size.Height ? ToggleMode.b : ToggleMode.a;
 	}
 
@@ -942,13 +942,8 @@ internal abstract partial class Page : IColorSpace
 	/// </summary>
 	internal virtual PageContext2 CreateGraphics(ContentStream stream)
 	{
-		SizeF size = d();
+		SizeF size = GetSize();
 		return new PageContext2(this, stream, PointF.Empty, size, size);
-	}
-
-	internal SizeF GetSize()
-	{
-		return d();
 	}
 
 	/// <summary>
@@ -1067,12 +1062,12 @@ internal partial class HostContext : Page
 	{
 		if (copied || section == null)
 		{
-			return base.d();
+			return base.GetSize();
 		}
 		return section.Settings.Size;
 	}
 
-	public override SizeF d()
+	public override SizeF GetSize()
 	{
 		return PageSizeOnPaper();
 	}

@@ -309,7 +309,7 @@ internal class FormWidgetBase : ControlBase
 			PdfInteger number = resolver.Resolve(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
-		float height = Page == null ? 0f : Page.d().Height;
+		float height = Page == null ? 0f : Page.GetSize().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
 
@@ -585,7 +585,7 @@ internal class PageContext
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
 		Page page = u();
-		float height = page == null ? 0f : page.d().Height;
+		float height = page == null ? 0f : page.GetSize().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
 

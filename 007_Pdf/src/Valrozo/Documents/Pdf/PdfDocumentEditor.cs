@@ -650,7 +650,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
                 ToggleMode orientation = srcPage.o();
-                SizeF size = srcPage.d();
+                SizeF size = srcPage.GetSize();
                 // Only a size of exactly 0 by 0 equals SizeF.Empty and is replaced with A4. A size
                 // with just one zero side passes through unchanged.
                 if (size == SizeF.Empty)
@@ -734,7 +734,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
                 ToggleMode orientation = srcPage.o();
-                SizeF size = srcPage.d();
+                SizeF size = srcPage.GetSize();
                 if (size == SizeF.Empty)
                 {
                     size = PaperSizes.A4;

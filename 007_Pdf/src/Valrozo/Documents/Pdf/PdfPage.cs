@@ -34,7 +34,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				return context.GetOwner().a(context, false).Size;
 			}
-			return this.impl.d();
+			return this.impl.GetSize();
 		}
 		/// <summary>
 		/// This method and the next two cast impl to HostContext and throw InvalidCastException for
@@ -63,7 +63,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.d();
+				return this.impl.GetSize();
 			}
 		}
 		public PdfAnnotationCollection Annotations
@@ -73,7 +73,7 @@ namespace Valrozo.Documents.Pdf
 				// Created on first access and reused afterwards.
 				if (this.annotations == null)
 				{
-					this.annotations = new PdfAnnotationCollection(this.impl.c());
+					this.annotations = new PdfAnnotationCollection(this.impl.GetAnnotations());
 				}
 				return this.annotations;
 			}
