@@ -62,7 +62,7 @@ internal partial class PdfDocument
 
 	public ContentEntry Resolve(ContentEntry entry)
 	{
-		return ak().Resolve(entry);
+		return Resolver().Resolve(entry);
 	}
 
 	public Valrozo.Documents.Pdf.PdfDocumentCatalog ab()

@@ -45,12 +45,12 @@ internal abstract class Document2 : IDisposable
 		filter.a(level);
 	}
 
-	public ObjectResolver ak()
+	public ObjectResolver Resolver()
 	{
 		return resolver;
 	}
 
-	public DocumentInfo w()
+	public DocumentInfo Info()
 	{
 		if (info == null)
 		{
@@ -110,7 +110,7 @@ internal abstract class Document2 : IDisposable
 		table = new Dictionary<object, ObjectEntry2>(new IdentityComparer());
 		order = new List<ObjectEntry2>();
 		PdfDictionary catalog = BuildCatalog();
-		DocumentInfo documentInfo = w();
+		DocumentInfo documentInfo = Info();
 		documentInfo.SetModDate(DateTime.Now);
 		writer.Write("%PDF-1.5\r\n");
 		writer.Write(new byte[] { (byte)'%', 0xe2, 0xe3, 0xcf, 0xd3, 13, 10 });
@@ -281,11 +281,6 @@ internal partial class Document : Document2
 	/// <summary>
 	/// The font text is drawn with when none is given: Helvetica 8.
 	/// </summary>
-	public static Font a()
-	{
-		return GetDefaultFont();
-	}
-
 	public static Font GetDefaultFont()
 	{
 		if (defaultFont == null)
@@ -295,12 +290,12 @@ internal partial class Document : Document2
 		return defaultFont;
 	}
 
-	public DocumentPageList r()
+	public DocumentPageList PageList()
 	{
 		return pages;
 	}
 
-	public PageBoxCollection p()
+	public PageBoxCollection Sections()
 	{
 		return sections;
 	}
@@ -313,7 +308,7 @@ internal partial class Document : Document2
 		return DeviceKind.DeviceRGB;
 	}
 
-	public PageNeighborMap t()
+	public PageNeighborMap Templates()
 	{
 		return templates;
 	}
@@ -407,13 +402,13 @@ internal partial class Document : Document2
 		}
 		foreach (string key in new string[] { "Title", "Author", "Subject", "Keywords", "Creator", "Producer" })
 		{
-			ContentEntry value = ((IColorSpace)w()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)w()).GetContentEntry()).Get(key) : null;
+			ContentEntry value = ((IColorSpace)Info()).GetContentEntry() is PdfDictionary ? ((PdfDictionary)((IColorSpace)Info()).GetContentEntry()).Get(key) : null;
 			if (value != null)
 			{
-				((PdfDictionary)((IColorSpace)copy.w()).GetContentEntry()).Set(key, value);
+				((PdfDictionary)((IColorSpace)copy.Info()).GetContentEntry()).Set(key, value);
 			}
 		}
-		copy.w().SetCreationDate(w().GetCreationDate());
+		copy.Info().SetCreationDate(Info().GetCreationDate());
 		return copy;
 	}
 
@@ -548,7 +543,7 @@ internal class DocumentPageList
 
 	private PageBox LastSection()
 	{
-		PageBoxCollection sections = document.p();
+		PageBoxCollection sections = document.Sections();
 		return sections.Count == 0 ? sections.h() : sections[sections.Count - 1];
 	}
 
@@ -607,7 +602,7 @@ internal class DocumentPageList
 
 	public void f()
 	{
-		foreach (PageBox section in document.p())
+		foreach (PageBox section in document.Sections())
 		{
 			section.d();
 		}
@@ -709,7 +704,7 @@ internal class PageBox
 	public PageBoxCollection f()
 	{
 		Document document = csy as Document;
-		return document == null ? null : document.p();
+		return document == null ? null : document.Sections();
 	}
 
 	/// <summary>
@@ -1168,7 +1163,7 @@ internal class LoadedPage : Page
 
 	public ObjectResolver b()
 	{
-		return document.ak();
+		return document.Resolver();
 	}
 
 	public PdfDocument GetDocument()
@@ -1178,7 +1173,7 @@ internal class LoadedPage : Page
 
 	public ObjectResolver Reader
 	{
-		get { return document.ak(); }
+		get { return document.Resolver(); }
 	}
 
 	/// <summary>

@@ -25,11 +25,11 @@ internal class LabelResolver : ViewElement
 		// Built pages take the label from the page block, loaded pages from the page.
 		if (context.GetCurrentPage() is HostContext)
 		{
-			return PageNodeBase.GetPageBlock(context).f().w().GetAuthor();
+			return PageNodeBase.GetPageBlock(context).f().Info().GetAuthor();
 		}
 		if (context.GetCurrentPage() is LoadedPage)
 		{
-			label = PageNodeBase.GetPage(context).GetDocument().w().GetAuthor();
+			label = PageNodeBase.GetPage(context).GetDocument().Info().GetAuthor();
 		}
 		// Null unless q() is a HostContext or LoadedPage.
 		return label;

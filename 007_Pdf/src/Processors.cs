@@ -557,14 +557,14 @@ internal class DateFieldFormat : DynamicFieldBase
             if (host.GetOwner().csy is PdfDocument)
             {
                 PdfDocument csy = host.GetOwner().csy as PdfDocument;
-                return csy.w().GetCreationDate().ToString(this.format);
+                return csy.Info().GetCreationDate().ToString(this.format);
             }
-            return host.f().w().GetCreationDate().ToString(this.format);
+            return host.f().Info().GetCreationDate().ToString(this.format);
         }
         if (page.GetCurrentPage() is LoadedPage)
         {
             PdfDocument csy2 = PageNodeBase.GetPage(page).GetDocument() as PdfDocument;
-            str = csy2.w().GetCreationDate().ToString(this.format);
+            str = csy2.Info().GetCreationDate().ToString(this.format);
         }
         return str;
     }
@@ -670,7 +670,7 @@ internal class NumericFieldFormat : DynamicFieldBase
                 // not applied.
                 return csy.GetPages().GetCount().ToString();
             }
-            return NumberFormatter.Format(host.GetOwner().f().d().r().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.GetOwner().f().d().PageList().c(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
         if (page.GetCurrentPage() is LoadedPage)

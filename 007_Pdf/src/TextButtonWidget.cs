@@ -49,7 +49,7 @@ internal class TextButtonWidget : FormField
 		Font font = base.GetFont();
 		if (font == null)
 		{
-			font = Document.a();
+			font = Document.GetDefaultFont();
 		}
 		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);

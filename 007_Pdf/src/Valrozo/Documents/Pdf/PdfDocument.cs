@@ -166,9 +166,9 @@ namespace Valrozo.Documents.Pdf
 			{
 				// Returns null until the document holds a footer; the wrapper is then created
 				// once.
-				if (this.footer == null && this.document.t().DefaultSouth != null)
+				if (this.footer == null && this.document.Templates().DefaultSouth != null)
 				{
-					this.footer = new PdfPageHeaderFooter(this.document.t().DefaultSouth);
+					this.footer = new PdfPageHeaderFooter(this.document.Templates().DefaultSouth);
 				}
 				return this.footer;
 			}
@@ -184,16 +184,16 @@ namespace Valrozo.Documents.Pdf
 				// content width of 500, the rectangle is (0, 0, 500, Height). It is computed only
 				// here, so later page setting changes do not resize it.
 				this.footer.a(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
-                this.document.t().DefaultSouth = this.footer.a();
+                this.document.Templates().DefaultSouth = this.footer.a();
 			}
 		}
 		public PdfPageHeaderFooter Header
 		{
 			get
 			{
-				if (this.header == null && this.document.t().DefaultNorth != null)
+				if (this.header == null && this.document.Templates().DefaultNorth != null)
 				{
-					this.header = new PdfPageHeaderFooter(this.document.t().DefaultNorth);
+					this.header = new PdfPageHeaderFooter(this.document.Templates().DefaultNorth);
 				}
 				return this.header;
 			}
@@ -206,16 +206,16 @@ namespace Valrozo.Documents.Pdf
 				this.header = value;
 				// Same sizing rule as Footer. All six setters follow this pattern.
 				this.header.a(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
-                this.document.t().DefaultNorth = this.header.a();
+                this.document.Templates().DefaultNorth = this.header.a();
 			}
 		}
 		public PdfPageHeaderFooter OddHeader
 		{
 			get
 			{
-				if (this.oddHeader == null && this.document.t().NorthOdd != null)
+				if (this.oddHeader == null && this.document.Templates().NorthOdd != null)
 				{
-					this.oddHeader = new PdfPageHeaderFooter(this.document.t().NorthOdd);
+					this.oddHeader = new PdfPageHeaderFooter(this.document.Templates().NorthOdd);
 				}
 				return this.oddHeader;
 			}
@@ -227,16 +227,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddHeader = value;
 				this.oddHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
-                this.document.t().NorthOdd = this.oddHeader.a();
+                this.document.Templates().NorthOdd = this.oddHeader.a();
 			}
 		}
 		public PdfPageHeaderFooter EvenHeader
 		{
 			get
 			{
-				if (this.evenHeader == null && this.document.t().NorthEven != null)
+				if (this.evenHeader == null && this.document.Templates().NorthEven != null)
 				{
-					this.evenHeader = new PdfPageHeaderFooter(this.document.t().NorthEven);
+					this.evenHeader = new PdfPageHeaderFooter(this.document.Templates().NorthEven);
 				}
 				return this.evenHeader;
 			}
@@ -248,16 +248,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenHeader = value;
 				this.evenHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
-                this.document.t().NorthEven = this.evenHeader.a();
+                this.document.Templates().NorthEven = this.evenHeader.a();
 			}
 		}
 		public PdfPageHeaderFooter OddFooter
 		{
 			get
 			{
-				if (this.oddFooter == null && this.document.t().SouthOdd != null)
+				if (this.oddFooter == null && this.document.Templates().SouthOdd != null)
 				{
-					this.oddFooter = new PdfPageHeaderFooter(this.document.t().SouthOdd);
+					this.oddFooter = new PdfPageHeaderFooter(this.document.Templates().SouthOdd);
 				}
 				return this.oddFooter;
 			}
@@ -269,16 +269,16 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddFooter = value;
 				this.oddFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
-                this.document.t().SouthOdd = this.oddFooter.a();
+                this.document.Templates().SouthOdd = this.oddFooter.a();
 			}
 		}
 		public PdfPageHeaderFooter EvenFooter
 		{
 			get
 			{
-				if (this.evenFooter == null && this.document.t().SouthEven != null)
+				if (this.evenFooter == null && this.document.Templates().SouthEven != null)
 				{
-					this.evenFooter = new PdfPageHeaderFooter(this.document.t().SouthEven);
+					this.evenFooter = new PdfPageHeaderFooter(this.document.Templates().SouthEven);
 				}
 				return this.evenFooter;
 			}
@@ -290,7 +290,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenFooter = value;
 				this.evenFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
-                this.document.t().SouthEven = this.evenFooter.a();
+                this.document.Templates().SouthEven = this.evenFooter.a();
 			}
 		}
 		internal  RectangleF GetPageBounds(bool contentArea)

@@ -22,12 +22,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetAuthor();
+        return this.document.Info().GetAuthor();
       }
 
       set
       {
-        this.document.w().SetAuthor(value);
+        this.document.Info().SetAuthor(value);
       }
     }
 
@@ -41,12 +41,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetCreationDate();
+        return this.document.Info().GetCreationDate();
       }
 
       set
       {
-        this.document.w().SetCreationDate(value);
+        this.document.Info().SetCreationDate(value);
       }
     }
 
@@ -57,12 +57,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetCreator();
+        return this.document.Info().GetCreator();
       }
 
       set
       {
-        this.document.w().SetCreator(value);
+        this.document.Info().SetCreator(value);
       }
     }
 
@@ -73,12 +73,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetKeywords();
+        return this.document.Info().GetKeywords();
       }
 
       set
       {
-        this.document.w().SetKeywords(value);
+        this.document.Info().SetKeywords(value);
       }
     }
 
@@ -89,12 +89,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetModDate();
+        return this.document.Info().GetModDate();
       }
 
       set
       {
-        this.document.w().SetModDate(value);
+        this.document.Info().SetModDate(value);
       }
     }
 
@@ -105,12 +105,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetProducer();
+        return this.document.Info().GetProducer();
       }
 
       set
       {
-        this.document.w().SetProducer(value);
+        this.document.Info().SetProducer(value);
       }
     }
 
@@ -121,12 +121,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetSubject();
+        return this.document.Info().GetSubject();
       }
 
       set
       {
-        this.document.w().SetSubject(value);
+        this.document.Info().SetSubject(value);
       }
     }
 
@@ -137,12 +137,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.document.w().GetTitle();
+        return this.document.Info().GetTitle();
       }
 
       set
       {
-        this.document.w().SetTitle(value);
+        this.document.Info().SetTitle(value);
       }
     }
   }

@@ -150,19 +150,19 @@ internal class LoadedFieldList
 		{
 			return null;
 		}
-		PdfName type = FormWidgetBase.a(field, document.ak(), "FT", true) as PdfName;
+		PdfName type = FormWidgetBase.a(field, document.Resolver(), "FT", true) as PdfName;
 		FormWidgetBase control;
 		if (type != null && type.Value() == "Tx")
 		{
-			control = new TextFieldWidget(field, document.ak());
+			control = new TextFieldWidget(field, document.Resolver());
 		}
 		else if (type != null && type.Value() == "Ch")
 		{
-			control = new SelectList(field, document.ak());
+			control = new SelectList(field, document.Resolver());
 		}
 		else
 		{
-			control = new FormWidgetBase(field, document.ak());
+			control = new FormWidgetBase(field, document.Resolver());
 		}
 		control.SetPage(document.GetPages().GetCount() > 0 ? document.GetPages().GetItem(0) : null);
 		return control;
