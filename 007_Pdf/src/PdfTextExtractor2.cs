@@ -224,7 +224,7 @@ internal class PdfTextExtractor2 : IDisposable
     {
         foreach (ContentToken token in tokens)
         {
-            switch (token.b)
+            switch (token.Operator)
             {
                 case "BI":
                     break;
@@ -243,12 +243,12 @@ internal class PdfTextExtractor2 : IDisposable
                     break;
                 case "Tm":
                     {
-                        float m11 = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
-                        float m12 = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
-                        float m21 = float.Parse(encoding.GetString(token.a[2]), CultureInfo.InvariantCulture);
-                        float m22 = float.Parse(encoding.GetString(token.a[3]), CultureInfo.InvariantCulture);
-                        float dx = float.Parse(encoding.GetString(token.a[4]), CultureInfo.InvariantCulture);
-                        float dy = float.Parse(encoding.GetString(token.a[5]), CultureInfo.InvariantCulture);
+                        float m11 = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture);
+                        float m12 = float.Parse(encoding.GetString(token.Operands[1]), CultureInfo.InvariantCulture);
+                        float m21 = float.Parse(encoding.GetString(token.Operands[2]), CultureInfo.InvariantCulture);
+                        float m22 = float.Parse(encoding.GetString(token.Operands[3]), CultureInfo.InvariantCulture);
+                        float dx = float.Parse(encoding.GetString(token.Operands[4]), CultureInfo.InvariantCulture);
+                        float dy = float.Parse(encoding.GetString(token.Operands[5]), CultureInfo.InvariantCulture);
 
                         state.BaseTransform.SetValues(m11, m12, m21, m22, dx, dy);
                         state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
@@ -256,7 +256,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tc":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
+                        float d = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture);
 
                         state.Tracking = d;
 
@@ -264,7 +264,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tw":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
+                        float d = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture);
 
                         state.Opacity = d;
 
@@ -272,7 +272,7 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tz":
                     {
-                        float d = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture);
+                        float d = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture);
 
                         state.Scale = d;
 
@@ -282,7 +282,7 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Leading is scaled by the current text matrix and stored negated, so T*
                         // and the quote operators move down the page.
-                        float leading = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
+                        float leading = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.LineSpacing = leading * -1;
 
@@ -290,11 +290,11 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "Tf":
                     {
-                        string fontName = encoding.GetString(token.a[0]);
+                        string fontName = encoding.GetString(token.Operands[0]);
 
                         // The font operand is a name token; Substring(1) drops its leading slash.
                         state.FontFamily = fontName.Substring(1);
-                        state.FontSize = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture);
+                        state.FontSize = float.Parse(encoding.GetString(token.Operands[1]), CultureInfo.InvariantCulture);
 
                         break;
                     }
@@ -310,8 +310,8 @@ internal class PdfTextExtractor2 : IDisposable
                     {
                         // Offsets are multiplied by the current matrix scale factors before the
                         // translation is applied.
-                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.Operands[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         TransformMatrix translation = TransformMatrix.CreateTranslation(tx, ty);
                         state.BaseTransform = state.BaseTransform.Multiply(translation);
@@ -321,8 +321,8 @@ internal class PdfTextExtractor2 : IDisposable
                     }
                 case "TD":
                     {
-                        float tx = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
-                        float ty = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
+                        float tx = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float ty = float.Parse(encoding.GetString(token.Operands[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         // TD also sets the leading to the vertical offset, as TL would.
                         state.LineSpacing = ty;
@@ -338,7 +338,7 @@ internal class PdfTextExtractor2 : IDisposable
                         state.BaseTransform = state.BaseTransform.Multiply(translation);
                         state.CurrentTransform = (TransformMatrix)state.BaseTransform.Clone();
 
-                        ProcessTextOperand(token.a[0], visibleGlyphs, allGlyphs);
+                        ProcessTextOperand(token.Operands[0], visibleGlyphs, allGlyphs);
 
                         break;
                     }
@@ -350,19 +350,19 @@ internal class PdfTextExtractor2 : IDisposable
 
                         // The spacing operands are scaled by the matrix factors before they
                         // replace word and character spacing.
-                        float wordSpacing = float.Parse(encoding.GetString(token.a[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
-                        float charSpacing = float.Parse(encoding.GetString(token.a[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
+                        float wordSpacing = float.Parse(encoding.GetString(token.Operands[0]), CultureInfo.InvariantCulture) * state.CurrentTransform.M11;
+                        float charSpacing = float.Parse(encoding.GetString(token.Operands[1]), CultureInfo.InvariantCulture) * state.CurrentTransform.M22;
 
                         state.Opacity = wordSpacing;
                         state.Tracking = charSpacing;
 
-                        ProcessTextOperand(token.a[2], visibleGlyphs, allGlyphs);
+                        ProcessTextOperand(token.Operands[2], visibleGlyphs, allGlyphs);
                         break;
                     }
                 case "TJ":
                 case "Tj":
                     {
-                        ProcessTextOperand(token.a[0], visibleGlyphs, allGlyphs);
+                        ProcessTextOperand(token.Operands[0], visibleGlyphs, allGlyphs);
                         break;
                     }
             }

@@ -67,8 +67,8 @@ class SeldaDexParser {
                             // The byte that ended the EI marker is consumed here and is not
                             // stored.
                             if (PdfHelpers.IsWhiteSpace(third) == true) {
-                                token.b = "BI";
-                                token.a.Add(this.buffer.ToArray());
+                                token.Operator = "BI";
+                                token.Operands.Add(this.buffer.ToArray());
                                 this.buffer.Clear();
 
                                 this.tokens.Add(token);
@@ -110,7 +110,7 @@ class SeldaDexParser {
                     if (PdfHelpers.IsNumericChar(current) == true) {
                         this.buffer.Add((byte)current);
                     } else {
-                        token.a.Add(this.buffer.ToArray());
+                        token.Operands.Add(this.buffer.ToArray());
                         this.buffer.Clear();
 
                         this.states.Pop();
@@ -135,7 +135,7 @@ class SeldaDexParser {
                         } else {
                             this.buffer.Add((byte)current);
 
-                            token.a.Add(this.buffer.ToArray());
+                            token.Operands.Add(this.buffer.ToArray());
                             this.buffer.Clear();
                             reader.SkipWhitespace();
                         }
@@ -149,7 +149,7 @@ class SeldaDexParser {
                     if (current == '>') {
                         this.buffer.Add((byte)current);
 
-                        token.a.Add(this.buffer.ToArray());
+                        token.Operands.Add(this.buffer.ToArray());
                         this.buffer.Clear();
 
                         this.states.Pop();
@@ -162,7 +162,7 @@ class SeldaDexParser {
                 case ParserState.NameToken:
                     // NAME
                     if (PdfHelpers.IsWhiteSpace(current) == true) {
-                        token.a.Add(this.buffer.ToArray());
+                        token.Operands.Add(this.buffer.ToArray());
                         this.buffer.Clear();
 
                         this.states.Pop();
@@ -183,7 +183,7 @@ class SeldaDexParser {
                             this.buffer.Add((byte)'>');
                             this.buffer.Add((byte)'>');
 
-                            token.a.Add(this.buffer.ToArray());
+                            token.Operands.Add(this.buffer.ToArray());
                             this.buffer.Clear();
 
                             this.states.Pop();
@@ -211,7 +211,7 @@ class SeldaDexParser {
                     } else if (current == ']') {
                         this.buffer.Add((byte)current);
 
-                        token.a.Add(this.buffer.ToArray());
+                        token.Operands.Add(this.buffer.ToArray());
                         this.buffer.Clear();
 
                         this.states.Pop();
@@ -236,7 +236,7 @@ class SeldaDexParser {
                         // before the new operand starts. The same flush is repeated for '<', '/'
                         // and '['.
                         if (this.buffer.Count > 0) {
-                            token.b = Encoding.UTF8.GetString(this.buffer.ToArray());
+                            token.Operator = Encoding.UTF8.GetString(this.buffer.ToArray());
                             this.buffer.Clear();
 
                             this.tokens.Add(token);
@@ -249,7 +249,7 @@ class SeldaDexParser {
                         this.buffer.Add((byte)current);
                     } else if (current == '<') {
                         if (this.buffer.Count > 0) {
-                            token.b = Encoding.UTF8.GetString(this.buffer.ToArray());
+                            token.Operator = Encoding.UTF8.GetString(this.buffer.ToArray());
                             this.buffer.Clear();
 
                             this.tokens.Add(token);
@@ -274,7 +274,7 @@ class SeldaDexParser {
                         }
                     } else if (current == '/') {
                         if (this.buffer.Count > 0) {
-                            token.b = Encoding.UTF8.GetString(this.buffer.ToArray());
+                            token.Operator = Encoding.UTF8.GetString(this.buffer.ToArray());
                             this.buffer.Clear();
 
                             this.tokens.Add(token);
@@ -287,7 +287,7 @@ class SeldaDexParser {
                         this.buffer.Add((byte)current);
                     } else if (current == '[') {
                         if (this.buffer.Count > 0) {
-                            token.b = Encoding.UTF8.GetString(this.buffer.ToArray());
+                            token.Operator = Encoding.UTF8.GetString(this.buffer.ToArray());
                             this.buffer.Clear();
 
                             this.tokens.Add(token);
@@ -309,7 +309,7 @@ class SeldaDexParser {
                                 this.states.Push(ParserState.InlineImageData);
                                 this.buffer.Clear();
                             } else {
-                                token.b = keyword;
+                                token.Operator = keyword;
                                 this.buffer.Clear();
 
                                 this.tokens.Add(token);
@@ -329,7 +329,7 @@ class SeldaDexParser {
         // Bytes left when the stream ends become a final operator token. This covers a last
         // keyword with no trailing whitespace.
         if (this.buffer.Count > 0) {
-            token.b = Encoding.UTF8.GetString(this.buffer.ToArray());
+            token.Operator = Encoding.UTF8.GetString(this.buffer.ToArray());
             this.buffer.Clear();
 
             this.tokens.Add(token);

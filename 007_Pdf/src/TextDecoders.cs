@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Text;
 
 /// <summary>
-/// One operator of a content stream with its operands, as SeldaDexParser reads them: a holds the
-/// operand bytes, b the operator.
+/// One operator of a content stream with its operands, as SeldaDexParser reads them: Operands holds the
+/// operand bytes, Operator the operator.
 /// </summary>
 internal class ContentToken
 {
-	public List<byte[]> a = new List<byte[]>();
-	public string b;
+	public List<byte[]> Operands = new List<byte[]>();
+	public string Operator;
 }
 
 /// <summary>
