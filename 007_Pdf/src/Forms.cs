@@ -242,7 +242,7 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// An entry of a field dictionary, looked up on its parents too when inherited is set.
 	/// </summary>
-	public static ContentEntry a(PdfDictionary dictionary, ObjectResolver resolver, string key, bool inherited)
+	public static ContentEntry GetFieldEntry(PdfDictionary dictionary, ObjectResolver resolver, string key, bool inherited)
 	{
 		for (int depth = 0; dictionary != null && depth < 32; depth++)
 		{
@@ -259,22 +259,22 @@ internal class FormWidgetBase : ControlBase
 		return null;
 	}
 
-	public DocumentFlags am()
+	public DocumentFlags GetInheritedFieldFlags()
 	{
-		PdfInteger flags = a(Dictionary, resolver, "Ff", true) as PdfInteger;
+		PdfInteger flags = GetFieldEntry(Dictionary, resolver, "Ff", true) as PdfInteger;
 		return flags == null ? DocumentFlags.None : (DocumentFlags)flags.IntValue();
 	}
 
-	public void a(DocumentFlags value)
+	public void ChangeFieldFlags(DocumentFlags value)
 	{
 		Dictionary.Set("Ff", (int)value);
-		f(true);
+		SetChanged(true);
 	}
 
 	/// <summary>
 	/// The kids array, or null for a field that is its own widget.
 	/// </summary>
-	public PdfArray ad()
+	public PdfArray GetKids()
 	{
 		return resolver.Resolve(Dictionary.Get("Kids")) as PdfArray;
 	}
@@ -282,7 +282,7 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The widget dictionary of a field: its first kid, or the field itself.
 	/// </summary>
-	public PdfDictionary b(PdfDictionary field, ObjectResolver reader)
+	public PdfDictionary GetWidget(PdfDictionary field, ObjectResolver reader)
 	{
 		PdfArray kids = reader.Resolve(field.Get("Kids")) as PdfArray;
 		if (kids != null && kids.Count() > 0)
@@ -295,9 +295,9 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The rectangle of the widget, top-down from the top left of its page.
 	/// </summary>
-	public RectangleF ag()
+	public RectangleF GetWidgetBounds()
 	{
-		PdfDictionary widget = b(Dictionary, resolver);
+		PdfDictionary widget = GetWidget(Dictionary, resolver);
 		PdfArray rect = resolver.Resolve(widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
@@ -316,9 +316,9 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The border width of the widget.
 	/// </summary>
-	public float au()
+	public float GetBorderWidth()
 	{
-		PdfDictionary widget = b(Dictionary, resolver);
+		PdfDictionary widget = GetWidget(Dictionary, resolver);
 		PdfDictionary border = resolver.Resolve(widget.Get("BS")) as PdfDictionary;
 		PdfInteger width = border == null ? null : resolver.Resolve(border.Get("W")) as PdfInteger;
 		return width == null ? 1f : width.FloatValue();
@@ -327,9 +327,9 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The background colour of the widget.
 	/// </summary>
-	public RgbColor a2()
+	public RgbColor GetBackgroundColor()
 	{
-		PdfDictionary widget = b(Dictionary, resolver);
+		PdfDictionary widget = GetWidget(Dictionary, resolver);
 		PdfDictionary characteristics = resolver.Resolve(widget.Get("MK")) as PdfDictionary;
 		PdfArray background = characteristics == null ? null : resolver.Resolve(characteristics.Get("BG")) as PdfArray;
 		return ColorOf(background, new RgbColor(255, 255, 255));
@@ -361,7 +361,7 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The text colour of a default appearance string such as "/Helv 12 Tf 1 0 0 rg".
 	/// </summary>
-	public RgbColor h(string appearance)
+	public RgbColor GetTextColor(string appearance)
 	{
 		string[] parts = (appearance ?? string.Empty).Split(new char[] { ' ', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
 		for (int k = 0; k < parts.Length; k++)
@@ -388,7 +388,7 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The font name and size of a default appearance string.
 	/// </summary>
-	public string a(string appearance, out float size)
+	public string ParseFont(string appearance, out float size)
 	{
 		size = 0f;
 		string[] parts = (appearance ?? string.Empty).Split(new char[] { ' ', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
@@ -406,11 +406,11 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// The font of the field's default appearance; Helvetica of its size when it names another.
 	/// </summary>
-	public Font x()
+	public Font GetFont()
 	{
 		float size;
-		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
-		a(appearance == null ? null : appearance.Text(), out size);
+		ByteEncoding appearance = GetFieldEntry(Dictionary, resolver, "DA", true) as ByteEncoding;
+		ParseFont(appearance == null ? null : appearance.Text(), out size);
 		if (size <= 0f)
 		{
 			size = GetAutoFontSize(BlendMode.Helvetica);
@@ -421,20 +421,20 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// Marks the field changed, so its appearance is made again when the form is written.
 	/// </summary>
-	public void f(bool value)
+	public void SetChanged(bool value)
 	{
 		changed = value;
 	}
 
-	public bool at()
+	public bool IsReadOnly()
 	{
-		return (am() & DocumentFlags.ReadOnly) != 0;
+		return (GetInheritedFieldFlags() & DocumentFlags.ReadOnly) != 0;
 	}
 
 	/// <summary>
 	/// The form the field belongs to.
 	/// </summary>
-	public LoadedForm w()
+	public LoadedForm GetLoadedForm()
 	{
 		PdfDocument document = Page is LoadedPage ? ((LoadedPage)Page).GetDocument() : null;
 		return document == null ? null : new LoadedForm(document);
@@ -443,18 +443,18 @@ internal class FormWidgetBase : ControlBase
 	/// <summary>
 	/// What drawing the field's text needs: its rectangle, pen, border, colours, font and format.
 	/// </summary>
-	public void a(out FieldDrawInfo info, PageContext context)
+	public void GetDrawInfo(out FieldDrawInfo info, PageContext context)
 	{
 		info = new FieldDrawInfo();
-		info.a = context == null ? ag() : context.m();
+		info.a = context == null ? GetWidgetBounds() : context.m();
 		info.d = 1;
 		info.c = ButtonKind.Solid;
-		info.b = new Canvas(new RgbColor(0, 0, 0), au());
-		info.e = new ImmutableColorBrush(a2());
-		ByteEncoding appearance = a(Dictionary, resolver, "DA", true) as ByteEncoding;
-		info.f = new ImmutableColorBrush(h(appearance == null ? null : appearance.Text()));
+		info.b = new Canvas(new RgbColor(0, 0, 0), GetBorderWidth());
+		info.e = new ImmutableColorBrush(GetBackgroundColor());
+		ByteEncoding appearance = GetFieldEntry(Dictionary, resolver, "DA", true) as ByteEncoding;
+		info.f = new ImmutableColorBrush(GetTextColor(appearance == null ? null : appearance.Text()));
 		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
-		info.h = x();
+		info.h = GetFont();
 		info.i = new StringFormat(BorderSide.Left, Quality.Center);
 		info.j = 0;
 	}
@@ -576,7 +576,7 @@ internal class PageContext
 		PdfArray rect = field.Resolver().Resolve(widget == null ? null : widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
 		{
-			return field.ag();
+			return field.GetWidgetBounds();
 		}
 		float[] v = new float[4];
 		for (int k = 0; k < 4; k++)

@@ -9,7 +9,7 @@ internal class TextFieldWidget : FormWidgetBase
     internal TextFieldWidget(PdfDictionary dictionary, ObjectResolver resolver) : base(dictionary, resolver)
     {
         this.defaultColor = new RgbColor((byte)0, (byte)0, (byte)0);
-        PdfArray kids = this.ad();
+        PdfArray kids = this.GetKids();
         this.children = new WidgetCollection();
         if (kids != null)
         {
@@ -37,13 +37,13 @@ internal class TextFieldWidget : FormWidgetBase
                 appearance = new PdfDictionary();
                 // A child widget takes its bounds from its own context; a field without kids uses
                 // the field's own rectangle.
-                RectangleF bounds = context == null ? this.ag() : context.m();
+                RectangleF bounds = context == null ? this.GetWidgetBounds() : context.m();
                 Drawable drawable = new Drawable(bounds.Size);
                 appearance.Set("N", new PdfReference(drawable));
                 widget.Set("AP", appearance);
                 return;
             }
-            RectangleF bBox = context == null ? this.ag() : context.m();
+            RectangleF bBox = context == null ? this.GetWidgetBounds() : context.m();
             Drawable formObject = new Drawable(bBox.Size);
             this.DrawText(formObject.GetGraphics(), context);
             appearance.Set("N", new PdfReference(formObject));
@@ -54,7 +54,7 @@ internal class TextFieldWidget : FormWidgetBase
     internal override void UpdateAppearances()
     {
         base.UpdateAppearances();
-        PdfArray kids = this.ad();
+        PdfArray kids = this.GetKids();
         if (kids != null)
         {
             for (int i = 0; i < kids.Count(); i++)
@@ -67,7 +67,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         else
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+            PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
             this.SetNormalAppearance(metadata, null);
         }
     }
@@ -75,7 +75,7 @@ internal class TextFieldWidget : FormWidgetBase
     internal override void PositionWidgets()
     {
         base.PositionWidgets();
-        PdfArray kids = this.ad();
+        PdfArray kids = this.GetKids();
         if (kids != null)
         {
             for (int num = 0; num < kids.Count(); num++)
@@ -102,7 +102,7 @@ internal class TextFieldWidget : FormWidgetBase
     private void DrawText(PageContext2 page, PageContext context)
     {
         FormWidgetBase.FieldDrawInfo borderInfo;
-        this.a(out borderInfo, context);
+        this.GetDrawInfo(out borderInfo, context);
         // When a9() is false the border rectangle is moved to the origin, because the text is
         // drawn into a form object whose own coordinates start at zero.
         if (!base.a9())
@@ -137,7 +137,7 @@ internal class TextFieldWidget : FormWidgetBase
             // the box width less 4 times au() on both sides. Example: box 100 wide, au() 1, text
             // 120 wide at 12pt gives 12*96/120 = 9.6. An empty value gives a zero width and the
             // division yields infinity, which the cap below turns into 12.
-            num = (12f * ((this.ag().Size.Width - (4f * this.au())))) / width;
+            num = (12f * ((this.GetWidgetBounds().Size.Width - (4f * this.GetBorderWidth())))) / width;
             // The result is capped at 12, so short text never grows past the base size; only
             // overflowing text shrinks.
             if (!(num > 12f))
@@ -195,7 +195,7 @@ internal class TextFieldWidget : FormWidgetBase
 
     private void SetBackground(RgbColor color)
     {
-        PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+        PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
         if (metadata != null)
         {
             // An existing MK dictionary is updated in place so its other entries are kept; only BG
@@ -214,7 +214,7 @@ internal class TextFieldWidget : FormWidgetBase
                 metadata.Set("MK", dictionary2);
             }
             // Changing the background marks the form so its appearances are rebuilt.
-            base.w().a(true);
+            base.GetLoadedForm().a(true);
         }
     }
 
@@ -222,7 +222,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            return this.a2();
+            return this.GetBackgroundColor();
         }
         set
         {
@@ -235,7 +235,7 @@ internal class TextFieldWidget : FormWidgetBase
         get
         {
             string str = null;
-            ByteEncoding str2 = FormWidgetBase.a(this.Dictionary, this.Resolver(), "DV", true) as ByteEncoding;
+            ByteEncoding str2 = FormWidgetBase.GetFieldEntry(this.Dictionary, this.Resolver(), "DV", true) as ByteEncoding;
             if (str2 != null)
             {
                 str = str2.Text();
@@ -250,7 +250,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
             string str = value;
             this.Dictionary.SetString("DV", str);
-            this.f(true);
+            this.SetChanged(true);
         }
     }
 
@@ -258,19 +258,19 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+            PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
             // A DA string on the widget wins; without one the cached colour from the last read or
             // the black default is returned.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
                 ByteEncoding str = this.Resolver().Resolve(metadata.Get("DA")) as ByteEncoding;
-                this.defaultColor = this.h(str.Text());
+                this.defaultColor = this.GetTextColor(str.Text());
             }
             return this.defaultColor;
         }
         set
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+            PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
             float num = 0f;
             string str = null;
             // The font name and size are kept from the existing DA, first from the widget and then
@@ -278,17 +278,17 @@ internal class TextFieldWidget : FormWidgetBase
             // font and size are used.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.Resolver().Resolve(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary2 = this.Resolver().Resolve(base.GetLoadedForm().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
-                str = this.a(str3.Text(), out num);
+                str = this.ParseFont(str3.Text(), out num);
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
                 reference.Target();
             }
             else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.Resolver().Resolve(base.w().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary4 = this.Resolver().Resolve(base.GetLoadedForm().e().Get("Font")) as PdfDictionary;
                 ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
-                str = this.a(str4.Text(), out num);
+                str = this.ParseFont(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
                 reference2.Target();
             }
@@ -305,8 +305,8 @@ internal class TextFieldWidget : FormWidgetBase
             else
             {
                 DefaultAppearance code2 = new DefaultAppearance();
-                code2.SetFontName(this.x().Name());
-                code2.SetFontSize(this.x().Size());
+                code2.SetFontName(this.GetFont().Name());
+                code2.SetFontSize(this.GetFont().Size());
                 code2.SetTextColor(value);
                 metadata.Set("DA", new ByteEncoding(code2.ToString()));
             }
@@ -317,7 +317,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+            PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
             Priority none = Priority.None;
             // A missing H entry reads as None here, while an unknown H value reads as Invert.
             if (metadata.ContainsKey("H"))
@@ -329,7 +329,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.Dictionary, this.Resolver()).Set("H", new PdfName(this.ToHighlightName(value)));
+            this.GetWidget(this.Dictionary, this.Resolver()).Set("H", new PdfName(this.ToHighlightName(value)));
         }
     }
 
@@ -337,17 +337,17 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            return ((base.am() & DocumentFlags.Comb) != 0);
+            return ((base.GetInheritedFieldFlags() & DocumentFlags.Comb) != 0);
         }
         set
         {
             if (value)
             {
-                base.a(base.am() | DocumentFlags.Comb);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() | DocumentFlags.Comb);
             }
             else
             {
-                base.a(base.am() & ~DocumentFlags.Comb);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() & ~DocumentFlags.Comb);
             }
         }
     }
@@ -366,7 +366,7 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Zero means no length limit was found.
             int num = 0;
-            PdfInteger number = FormWidgetBase.a(this.Dictionary, this.Resolver(), "MaxLen", true) as PdfInteger;
+            PdfInteger number = FormWidgetBase.GetFieldEntry(this.Dictionary, this.Resolver(), "MaxLen", true) as PdfInteger;
             if (number != null)
             {
                 num = number.IntValue();
@@ -377,7 +377,7 @@ internal class TextFieldWidget : FormWidgetBase
         {
             int num = value;
             this.Dictionary.Set("MaxLen", num);
-            this.f(true);
+            this.SetChanged(true);
         }
     }
 
@@ -385,17 +385,17 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            return ((base.am() & DocumentFlags.Multiline) != 0);
+            return ((base.GetInheritedFieldFlags() & DocumentFlags.Multiline) != 0);
         }
         set
         {
             if (value)
             {
-                base.a(base.am() | DocumentFlags.Multiline);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() | DocumentFlags.Multiline);
             }
             else
             {
-                base.a(base.am() & ~DocumentFlags.Multiline);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() & ~DocumentFlags.Multiline);
             }
         }
     }
@@ -404,17 +404,17 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            return ((base.am() & DocumentFlags.Password) != 0);
+            return ((base.GetInheritedFieldFlags() & DocumentFlags.Password) != 0);
         }
         set
         {
             if (value)
             {
-                base.a(base.am() | DocumentFlags.Password);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() | DocumentFlags.Password);
             }
             else
             {
-                base.a(base.am() & ~DocumentFlags.Password);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() & ~DocumentFlags.Password);
             }
         }
     }
@@ -425,17 +425,17 @@ internal class TextFieldWidget : FormWidgetBase
         {
             // Scrolling and spell-check are stored as "do not" flags, so these properties are true
             // when the bit is clear and the setters invert the sense.
-            return ((base.am() & DocumentFlags.DoNotScroll) == 0);
+            return ((base.GetInheritedFieldFlags() & DocumentFlags.DoNotScroll) == 0);
         }
         set
         {
             if (value)
             {
-                base.a(base.am() & ~DocumentFlags.DoNotScroll);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() & ~DocumentFlags.DoNotScroll);
             }
             else
             {
-                base.a(base.am() | DocumentFlags.DoNotScroll);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() | DocumentFlags.DoNotScroll);
             }
         }
     }
@@ -444,17 +444,17 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            return ((base.am() & DocumentFlags.DoNotSpellCheck) == 0);
+            return ((base.GetInheritedFieldFlags() & DocumentFlags.DoNotSpellCheck) == 0);
         }
         set
         {
             if (value)
             {
-                base.a(base.am() & ~DocumentFlags.DoNotSpellCheck);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() & ~DocumentFlags.DoNotSpellCheck);
             }
             else
             {
-                base.a(base.am() | DocumentFlags.DoNotSpellCheck);
+                base.ChangeFieldFlags(base.GetInheritedFieldFlags() | DocumentFlags.DoNotSpellCheck);
             }
         }
     }
@@ -463,7 +463,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            ByteEncoding str = FormWidgetBase.a(this.Dictionary, this.Resolver(), "V", true) as ByteEncoding;
+            ByteEncoding str = FormWidgetBase.GetFieldEntry(this.Dictionary, this.Resolver(), "V", true) as ByteEncoding;
             if (str != null)
             {
                 return str.Text();
@@ -474,26 +474,26 @@ internal class TextFieldWidget : FormWidgetBase
         set
         {
             // On a read-only field the value is left unchanged and only f(false) is called.
-            if ((base.am() & DocumentFlags.ReadOnly) == 0)
+            if ((base.GetInheritedFieldFlags() & DocumentFlags.ReadOnly) == 0)
             {
                 if (value == null)
                 {
                     throw new ArgumentNullException("text");
                 }
                 this.Dictionary.Set("V", new ByteEncoding(value));
-                PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+                PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.Resolver().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.w() != null && base.w().h()) || !this.Dictionary.ContainsKey("AP")))
+                if (!(this.Resolver().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.GetLoadedForm() != null && base.GetLoadedForm().h()) || !this.Dictionary.ContainsKey("AP")))
                 {
-                    base.w().a(true);
+                    base.GetLoadedForm().a(true);
                 }
-                this.f(true);
+                this.SetChanged(true);
             }
             else
             {
-                this.f(false);
+                this.SetChanged(false);
             }
         }
     }
@@ -502,7 +502,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         get
         {
-            PdfDictionary metadata = this.b(this.Dictionary, this.Resolver());
+            PdfDictionary metadata = this.GetWidget(this.Dictionary, this.Resolver());
             BorderSide alignment = BorderSide.Left;
             if (metadata.ContainsKey("Q"))
             {
@@ -515,7 +515,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            this.b(this.Dictionary, this.Resolver()).Set("Q", new PdfInteger((int)value));
+            this.GetWidget(this.Dictionary, this.Resolver()).Set("Q", new PdfInteger((int)value));
         }
     }
 }

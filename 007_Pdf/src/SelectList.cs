@@ -11,7 +11,7 @@ internal class SelectList : FormWidgetBase
 	internal ItemCollection CreateItems()
 	{
 		ItemCollection items = new ItemCollection(this);
-		PdfArray options = (FormWidgetBase.a(this.Dictionary, this.Resolver(), "Opt", true) as PdfArray);
+		PdfArray options = (FormWidgetBase.GetFieldEntry(this.Dictionary, this.Resolver(), "Opt", true) as PdfArray);
 		for (int i = 0, count = options.Count(); i < count; i++)
 		{
 			ContentEntry entry = this.Resolver().Resolve(options.Get(i));
@@ -80,14 +80,14 @@ internal class SelectList : FormWidgetBase
 			throw new ArgumentOutOfRangeException("SelectedIndex");
 		}
 		int index = A_0;
-		if (!this.at())
+		if (!this.IsReadOnly())
 		{
 			this.Dictionary.Set("I", new PdfArray(new int[]
 			{
 				index
 			}));
 			this.ApplySelectedValue(this.GetItems().b(index).b());
-			this.f(true);
+			this.SetChanged(true);
 		}
 	}
 	private void ApplySelectedValue(string A_0)
@@ -136,7 +136,7 @@ internal class SelectList : FormWidgetBase
 		{
 			this.Dictionary.SetString("V", value);
 		}
-		this.f(true);
+		this.SetChanged(true);
 	}
 	public int GetSelectedIndex()
 	{

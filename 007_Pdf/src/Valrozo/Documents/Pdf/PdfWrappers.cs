@@ -150,7 +150,7 @@ internal class LoadedFieldList
 		{
 			return null;
 		}
-		PdfName type = FormWidgetBase.a(field, document.Resolver(), "FT", true) as PdfName;
+		PdfName type = FormWidgetBase.GetFieldEntry(field, document.Resolver(), "FT", true) as PdfName;
 		FormWidgetBase control;
 		if (type != null && type.Value() == "Tx")
 		{
