@@ -217,16 +217,16 @@ internal class FormWidgetBase : ControlBase
 
 	internal struct FieldDrawInfo
 	{
-		public RectangleF a;
-		public Canvas b;
-		public ButtonKind c;
-		public int d;
-		public Brush2 e;
-		public Brush2 f;
-		public Brush2 g;
-		public Font h;
-		public StringFormat i;
-		public int j;
+		public RectangleF Bounds;
+		public Canvas BorderPen;
+		public ButtonKind BorderKind;
+		public int BorderWidth;
+		public Brush2 BackBrush;
+		public Brush2 ForeBrush;
+		public Brush2 ShadowBrush;
+		public Font Font;
+		public StringFormat Format;
+		public int Order;
 	}
 
 	internal FormWidgetBase(PdfDictionary dictionary, ObjectResolver resolver) : base(dictionary)
@@ -446,17 +446,17 @@ internal class FormWidgetBase : ControlBase
 	public void GetDrawInfo(out FieldDrawInfo info, PageContext context)
 	{
 		info = new FieldDrawInfo();
-		info.a = context == null ? GetWidgetBounds() : context.m();
-		info.d = 1;
-		info.c = ButtonKind.Solid;
-		info.b = new Canvas(new RgbColor(0, 0, 0), GetBorderWidth());
-		info.e = new ImmutableColorBrush(GetBackgroundColor());
+		info.Bounds = context == null ? GetWidgetBounds() : context.m();
+		info.BorderWidth = 1;
+		info.BorderKind = ButtonKind.Solid;
+		info.BorderPen = new Canvas(new RgbColor(0, 0, 0), GetBorderWidth());
+		info.BackBrush = new ImmutableColorBrush(GetBackgroundColor());
 		ByteEncoding appearance = GetFieldEntry(Dictionary, resolver, "DA", true) as ByteEncoding;
-		info.f = new ImmutableColorBrush(GetTextColor(appearance == null ? null : appearance.Text()));
-		info.g = new ImmutableColorBrush(new RgbColor(192, 192, 192));
-		info.h = GetFont();
-		info.i = new StringFormat(BorderSide.Left, Quality.Center);
-		info.j = 0;
+		info.ForeBrush = new ImmutableColorBrush(GetTextColor(appearance == null ? null : appearance.Text()));
+		info.ShadowBrush = new ImmutableColorBrush(new RgbColor(192, 192, 192));
+		info.Font = GetFont();
+		info.Format = new StringFormat(BorderSide.Left, Quality.Center);
+		info.Order = 0;
 	}
 
 	public override void i()

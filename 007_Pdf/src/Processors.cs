@@ -107,7 +107,7 @@ internal class TextFieldWidget : FormWidgetBase
         // drawn into a form object whose own coordinates start at zero.
         if (!base.a9())
         {
-            borderInfo.a.Location = new PointF(0f, 0f);
+            borderInfo.Bounds.Location = new PointF(0f, 0f);
         }
         string text = this.Value;
         // Password fields draw one asterisk per character of the value, so the drawn length still
@@ -120,9 +120,9 @@ internal class TextFieldWidget : FormWidgetBase
                 text = text + "*";
             }
         }
-        borderInfo.i.d(false);
-        DrawContext textItem = new DrawContext(borderInfo.a, borderInfo.e, borderInfo.f, borderInfo.b, borderInfo.c, borderInfo.d, borderInfo.g, borderInfo.j);
-        Renderer.DrawText(page, textItem, text, borderInfo.h, borderInfo.i);
+        borderInfo.Format.d(false);
+        DrawContext textItem = new DrawContext(borderInfo.Bounds, borderInfo.BackBrush, borderInfo.ForeBrush, borderInfo.BorderPen, borderInfo.BorderKind, borderInfo.BorderWidth, borderInfo.ShadowBrush, borderInfo.Order);
+        Renderer.DrawText(page, textItem, text, borderInfo.Font, borderInfo.Format);
     }
 
     internal override float GetAutoFontSize(BlendMode layout)
