@@ -83,7 +83,7 @@ internal abstract class Document2 : IDisposable
 	/// <summary>
 	/// Writes the document to a stream; the stream is left open.
 	/// </summary>
-	public virtual void a(Stream stream)
+	public virtual void Save(Stream stream)
 	{
 		if (stream == null)
 		{
@@ -176,7 +176,7 @@ internal abstract class Document2 : IDisposable
 	/// <summary>
 	/// Closes the document; a loaded document lets go of its source.
 	/// </summary>
-	public virtual void a(bool disposing)
+	public virtual void Dispose(bool disposing)
 	{
 		closed = true;
 	}
@@ -188,7 +188,7 @@ internal abstract class Document2 : IDisposable
 
 	public void Dispose()
 	{
-		a(true);
+		Dispose(true);
 	}
 
 	/// <summary>
@@ -361,7 +361,7 @@ internal partial class Document : Document2
 	{
 		using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 		{
-			a(stream);
+			Save(stream);
 		}
 	}
 
@@ -375,9 +375,9 @@ internal partial class Document : Document2
 		pages.b(host);
 	}
 
-	public void al()
+	public void Close()
 	{
-		a(true);
+		Dispose(true);
 	}
 
 	/// <summary>
@@ -390,7 +390,7 @@ internal partial class Document : Document2
 		copy.a(ao());
 		using (MemoryStream stream = new MemoryStream())
 		{
-			a(stream);
+			Save(stream);
 			stream.Position = 0;
 			using (PdfDocument loaded = new PdfDocument(stream))
 			{

@@ -164,7 +164,7 @@ internal static class PdfImageConverter
                 }
             }
         }
-        document.al();
+        document.Close();
     }
     private static Bitmap DecodeRawImage(byte[] data, int width, int height)
     {
@@ -268,7 +268,7 @@ internal static class PdfImageConverter
             }
         }
         // outFile is written only after all pages are added, and it is left open for the caller.
-        document.a(outFile);
+        document.Save(outFile);
     }
     private static Image ResizeImage(Image source, int width, int height)
     {

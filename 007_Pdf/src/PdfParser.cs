@@ -1087,36 +1087,36 @@ internal partial class PdfDocument : Document2
 	/// Saves back to where the document came from: its file, or its stream when that can be
 	/// written.
 	/// </summary>
-	public void s()
+	public void Save()
 	{
 		if (fileName != null)
 		{
-			d(fileName);
+			Save(fileName);
 		}
 		else if (source != null && source.CanWrite && source.CanSeek)
 		{
 			source.SetLength(0);
-			a(source);
+			Save(source);
 		}
 	}
 
-	public void d(string path)
+	public void Save(string path)
 	{
 		using (MemoryStream buffer = new MemoryStream())
 		{
-			a(buffer);
+			Save(buffer);
 			File.WriteAllBytes(path, buffer.ToArray());
 		}
 	}
 
-	public void al()
+	public void Close()
 	{
-		a(true);
+		Dispose(true);
 	}
 
-	public override void a(bool disposing)
+	public override void Dispose(bool disposing)
 	{
-		base.a(disposing);
+		base.Dispose(disposing);
 		source = null;
 	}
 

@@ -47,7 +47,7 @@ namespace Valrozo.Documents.Pdf
 			// Sections not drawn by an earlier save are drawn onto the first page before the document is
 			// written, so their content is in the output once.
 			this.Sections.Draw(this.Pages[0]);
-            this.document.a(stream);
+            this.document.Save(stream);
 		}
 		/// <summary>
 		/// Same steps as Save(Stream); keep the two in step.

@@ -16,7 +16,7 @@ namespace Valrozo.Documents.Pdf {
             // disposed when the constructor returns.
             using (MemoryStream stream = new MemoryStream())
             {
-                new Document().a(stream);
+                new Document().Save(stream);
                 stream.Seek(0, SeekOrigin.Begin);
                 this.document = new global::PdfDocument(stream);
             }
@@ -85,7 +85,7 @@ namespace Valrozo.Documents.Pdf {
             // passed.
             global::PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
             Document2.b(document, srcdoc);
-            srcdoc.al();
+            srcdoc.Close();
         }
 
         public void MergePageAsBackground(String filename, int pageIndex, int destStartIndex, int destEndIndex)
@@ -139,7 +139,7 @@ namespace Valrozo.Documents.Pdf {
                 }
                 srcdoc.GetPages().b(mergedPage);
             }
-            srcdoc.al();
+            srcdoc.Close();
         }
 
         public void MergePageAsBackground(String filename, int pageIndex, int destStartIndex, int destEndIndex, PointF location)
@@ -201,7 +201,7 @@ namespace Valrozo.Documents.Pdf {
                         }
                         srcdoc.GetPages().b(mergedPage);
                     }
-                    srcdoc.al();
+                    srcdoc.Close();
                 }
                 fileStream.Close();
             }
@@ -387,7 +387,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     foreach (global::PdfDocument doc in docsToClose)
                     {
-                        doc.al();
+                        doc.Close();
                     }
                 }
             }
@@ -406,7 +406,7 @@ namespace Valrozo.Documents.Pdf {
             }
             global::PdfDocument srcdoc = OpenDocument(inStream, null);
             Document2.b(document, srcdoc);
-            srcdoc.al();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -434,8 +434,8 @@ namespace Valrozo.Documents.Pdf {
             }
             // This is the same call Save() makes, so appending ends with whatever Save() does to
             // the document.
-            document.s();
-            srcdoc.al();
+            document.Save();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -464,8 +464,8 @@ namespace Valrozo.Documents.Pdf {
             // twice for one page; 3 and 5 append three pages. Only the lower bound and the order
             // are checked here.
             document.a(srcdoc, startPage, endPage);
-            document.s();
-            srcdoc.al();
+            document.Save();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -489,8 +489,8 @@ namespace Valrozo.Documents.Pdf {
             {
                 document.a(srcdoc, pageIndex, pageIndex);
             }
-            document.s();
-            srcdoc.al();
+            document.Save();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -516,8 +516,8 @@ namespace Valrozo.Documents.Pdf {
             }
             global::PdfDocument srcdoc = OpenDocument(inStream);
             document.a(srcdoc, startPage, endPage);
-            document.s();
-            srcdoc.al();
+            document.Save();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -543,8 +543,8 @@ namespace Valrozo.Documents.Pdf {
             {
                 otherDoc.b(document, pageIndex);
             }
-            otherDoc.a(outStream);
-            otherDoc.al();
+            otherDoc.Save(outStream);
+            otherDoc.Close();
         }
 
         /// <summary>
@@ -594,7 +594,7 @@ namespace Valrozo.Documents.Pdf {
                 otherDoc.b(document, pageIndex);
             }
             otherDoc.d(outFile);
-            otherDoc.al();
+            otherDoc.Close();
         }
 
         /// <summary>
@@ -671,10 +671,10 @@ namespace Valrozo.Documents.Pdf {
                 // index 3.
                 destdoc.GetPages().a(newPage, location++);
             }
-            document.s();
+            document.Save();
             // srcdoc is released only after document.s(). Keep that order, since the inserted
             // pages were built from srcPage.k() of that document.
-            srcdoc.al();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -750,8 +750,8 @@ namespace Valrozo.Documents.Pdf {
                 newPage.d(pageAccessor);
                 destdoc.GetPages().a(newPage, location++);
             }
-            document.s();
-            srcdoc.al();
+            document.Save();
+            srcdoc.Close();
         }
 
         /// <summary>
@@ -838,7 +838,7 @@ namespace Valrozo.Documents.Pdf {
                 // pages writes no files, and a failure part way leaves the earlier files on disk.
                 string desFile = String.Format(outFilePattern, i);
                 outDoc.d(desFile);
-                outDoc.al();
+                outDoc.Close();
             }
         }
 
@@ -860,8 +860,8 @@ namespace Valrozo.Documents.Pdf {
                 Document outDoc = new Document();
                 outDoc.b(destdoc, i);
                 MemoryStream stream = new MemoryStream();
-                outDoc.a(stream);
-                outDoc.al();
+                outDoc.Save(stream);
+                outDoc.Close();
                 outStreams[i] = stream;
             }
         }
@@ -875,13 +875,13 @@ namespace Valrozo.Documents.Pdf {
         public void Save()
         {
             this.AssertNotClosed();
-            document.s();
+            document.Save();
         }
 
         public void Save(String filename)
         {
             this.AssertNotClosed();
-            document.d(filename);
+            document.Save(filename);
         }
 
         public void Save(Stream outStream)
@@ -889,7 +889,7 @@ namespace Valrozo.Documents.Pdf {
             // document is cast to Document2 here, in CompressionLevel and in Dispose. These
             // members throw InvalidCastException unless the document is a Document2 at run time.
             this.AssertNotClosed();
-            ((Document2)document).a(outStream);
+            ((Document2)document).Save(outStream);
         }
 
         public void AddOpenAction(PdfAction action)
@@ -1007,7 +1007,7 @@ namespace Valrozo.Documents.Pdf {
             // throws InvalidOperationException.
             if (false == closed) {
                 closed = true;
-                ((Document2)document).a(true);
+                ((Document2)document).Dispose(true);
             }
         }
 
