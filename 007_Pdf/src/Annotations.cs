@@ -166,7 +166,7 @@ internal abstract class Annotation : IColorSpace
 		dictionary.Set("Border", new PdfArray(new float[] { 0f, 0f, border.Width }));
 		if (!color.IsEmpty)
 		{
-			dictionary.Set("C", color.d());
+			dictionary.Set("C", color.ToPdfArray());
 		}
 		if (page != null)
 		{
@@ -375,8 +375,8 @@ internal class AppearanceCharacteristics : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		PdfDictionary dictionary = new PdfDictionary();
-		dictionary.Set("BG", background.d());
-		dictionary.Set("BC", border.d());
+		dictionary.Set("BG", background.ToPdfArray());
+		dictionary.Set("BC", border.ToPdfArray());
 		if (caption != null)
 		{
 			dictionary.Set("CA", new ByteEncoding(caption));

@@ -106,7 +106,7 @@ internal class AttachmentImpl : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		ContentStream file = new ContentStream();
-		file.b(data);
+		file.SetData(data);
 		file.SetName("Type", "EmbeddedFile");
 		file.SetName("Subtype", string.IsNullOrEmpty(mimeType) ? "application/octet-stream" : mimeType);
 		PdfDictionary parameters = new PdfDictionary();

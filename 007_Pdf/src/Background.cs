@@ -46,9 +46,9 @@ internal class Background : IColorSpace
 		GetDictionary().Set("CS", new PdfName("DeviceRGB"));
 		GetDictionary().Set("EA", new PdfBoolean(externalAccess));
 		PdfArray components = new PdfArray();
-		components.Insert(0, new PdfInteger((float)(int)color.j() / 255f));
-		components.Insert(1, new PdfInteger((float)(int)color.c() / 255f));
-		components.Insert(2, new PdfInteger((float)(int)color.b() / 255f));
+		components.Insert(0, new PdfInteger((float)(int)color.RedLevel() / 255f));
+		components.Insert(1, new PdfInteger((float)(int)color.GreenLevel() / 255f));
+		components.Insert(2, new PdfInteger((float)(int)color.BlueLevel() / 255f));
 		GetDictionary().Set("C", new PdfArray(components));
 	}
 

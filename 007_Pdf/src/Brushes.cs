@@ -72,24 +72,24 @@ internal struct RgbColor
 	/// <summary>
 	/// Red, green and blue between 0 and 1.
 	/// </summary>
-	public float j()
+	public float RedLevel()
 	{
 		return red / 255f;
 	}
 
-	public float c()
+	public float GreenLevel()
 	{
 		return green / 255f;
 	}
 
-	public float b()
+	public float BlueLevel()
 	{
 		return blue / 255f;
 	}
 
-	public PdfArray d()
+	public PdfArray ToPdfArray()
 	{
-		return new PdfArray(new float[] { j(), c(), b() });
+		return new PdfArray(new float[] { RedLevel(), GreenLevel(), BlueLevel() });
 	}
 
 	public Color ToColor()
@@ -138,19 +138,19 @@ internal struct RgbColor
 	/// The operator that sets this colour in a colour space, for filling or, with stroke, for
 	/// stroking.
 	/// </summary>
-	public string a(DeviceKind space, bool stroke)
+	public string ToOperator(DeviceKind space, bool stroke)
 	{
 		string n(float v) { return PageContext2.N(v); }
 		switch (space)
 		{
 		case DeviceKind.DeviceGray:
-			return n(0.3f * j() + 0.59f * c() + 0.11f * b()) + (stroke ? " G" : " g");
+			return n(0.3f * RedLevel() + 0.59f * GreenLevel() + 0.11f * BlueLevel()) + (stroke ? " G" : " g");
 		case DeviceKind.DeviceCmyk:
-			float k = 1f - Math.Max(j(), Math.Max(c(), b()));
+			float k = 1f - Math.Max(RedLevel(), Math.Max(GreenLevel(), BlueLevel()));
 			float d = k >= 1f ? 1f : 1f - k;
-			return n((1f - j() - k) / d) + " " + n((1f - c() - k) / d) + " " + n((1f - b() - k) / d) + " " + n(k) + (stroke ? " K" : " k");
+			return n((1f - RedLevel() - k) / d) + " " + n((1f - GreenLevel() - k) / d) + " " + n((1f - BlueLevel() - k) / d) + " " + n(k) + (stroke ? " K" : " k");
 		default:
-			return n(j()) + " " + n(c()) + " " + n(b()) + (stroke ? " RG" : " rg");
+			return n(RedLevel()) + " " + n(GreenLevel()) + " " + n(BlueLevel()) + (stroke ? " RG" : " rg");
 		}
 	}
 
@@ -217,7 +217,7 @@ internal class ImmutableColorBrush : Brush2
 
 	internal override string FillOperators(PageContext2 g, RectangleF bounds)
 	{
-		return color.a(g.ColorSpace, false) + "\n";
+		return color.ToOperator(g.ColorSpace, false) + "\n";
 	}
 }
 
@@ -358,7 +358,7 @@ internal abstract class BrushSettingsImpl : Brush2
 	private RgbColor Mix(float factor)
 	{
 		RgbColor start = colors[0], end = colors[colors.Length - 1];
-		return new RgbColor(start.j() + (end.j() - start.j()) * factor, start.c() + (end.c() - start.c()) * factor, start.b() + (end.b() - start.b()) * factor);
+		return new RgbColor(start.RedLevel() + (end.RedLevel() - start.RedLevel()) * factor, start.GreenLevel() + (end.GreenLevel() - start.GreenLevel()) * factor, start.BlueLevel() + (end.BlueLevel() - start.BlueLevel()) * factor);
 	}
 
 	private static PdfDictionary Interpolation(RgbColor start, RgbColor end)
@@ -366,8 +366,8 @@ internal abstract class BrushSettingsImpl : Brush2
 		PdfDictionary function = new PdfDictionary();
 		function.Set("FunctionType", 2);
 		function.Set("Domain", new PdfArray(new int[] { 0, 1 }));
-		function.Set("C0", start.d());
-		function.Set("C1", end.d());
+		function.Set("C0", start.ToPdfArray());
+		function.Set("C1", end.ToPdfArray());
 		function.Set("N", 1);
 		return function;
 	}
@@ -383,7 +383,7 @@ internal abstract class BrushSettingsImpl : Brush2
 		}
 		if (!background.IsEmpty)
 		{
-			shading.Set("Background", background.d());
+			shading.Set("Background", background.ToPdfArray());
 		}
 		PdfDictionary pattern = new PdfDictionary();
 		pattern.SetName("Type", "Pattern");
@@ -615,7 +615,7 @@ internal class TilingBrushImpl : Brush2
 	{
 		ContentStream form = (ContentStream)((IColorSpace)tile).GetContentEntry();
 		ContentStream pattern = new ContentStream();
-		pattern.b(form.g());
+		pattern.SetData(form.GetData());
 		pattern.SetName("Type", "Pattern");
 		pattern.Set("PatternType", 1);
 		pattern.Set("PaintType", 1);
@@ -793,7 +793,7 @@ internal class Canvas
 	internal string Operators(PageContext2 g)
 	{
 		StringBuilder text = new StringBuilder();
-		text.Append(brush != null ? brush.StrokeOperators(g, RectangleF.Empty) : color.a(DeviceKind.DeviceRGB, true) + "\n");
+		text.Append(brush != null ? brush.StrokeOperators(g, RectangleF.Empty) : color.ToOperator(DeviceKind.DeviceRGB, true) + "\n");
 		text.Append(PageContext2.N(width) + " w " + (int)cap + " J " + (int)join + " j " + PageContext2.N(miterLimit) + " M\n");
 		float[] dash = Dash();
 		if (dash.Length > 0)

@@ -13,7 +13,7 @@ internal class DefaultAppearance {
         stringBuilder.Append(" ");
         stringBuilder.Append("Tf");
         stringBuilder.Append(" ");
-        stringBuilder.Append(this.textColor.a(DeviceKind.DeviceRGB, false));
+        stringBuilder.Append(this.textColor.ToOperator(DeviceKind.DeviceRGB, false));
         return stringBuilder.ToString();
     }
     public string GetFontName() {

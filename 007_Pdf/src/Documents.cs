@@ -968,8 +968,8 @@ internal abstract partial class Page : IColorSpace
 			ContentStream stream = new ObjectResolver().Resolve(entry) as ContentStream;
 			if (stream != null)
 			{
-				stream.f();
-				byte[] data = stream.g();
+				stream.Decode();
+				byte[] data = stream.GetData();
 				output.Write(data, 0, data.Length);
 				output.WriteByte(10);
 			}

@@ -590,7 +590,7 @@ internal class TrueTypeFontImpl : Font
 		string baseFont = tag + "+" + name;
 		ContentStream program = new ContentStream();
 		byte[] subset = file.Subset(used.Keys);
-		program.b(subset);
+		program.SetData(subset);
 		program.Set("Length1", subset.Length);
 		PdfDictionary descriptor = new PdfDictionary();
 		descriptor.SetName("Type", "FontDescriptor");
@@ -647,7 +647,7 @@ internal class TrueTypeFontImpl : Font
 		fontDictionary.Set("DescendantFonts", new PdfArray());
 		((PdfArray)fontDictionary.Get("DescendantFonts")).Add(new PdfReference(cidFont));
 		ContentStream toUnicode = new ContentStream();
-		toUnicode.b(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
+		toUnicode.SetData(Serializer.Latin1.GetBytes(ToUnicode(glyphs)));
 		fontDictionary.Set("ToUnicode", new PdfReference(toUnicode));
 	}
 

@@ -799,7 +799,7 @@ internal class Drawable : IColorSpace
 	/// </summary>
 	internal void SetContent(byte[] content, PdfDictionary pageResources, RectangleF mediaBox)
 	{
-		stream.b(content);
+		stream.SetData(content);
 		resources = pageResources ?? new PdfDictionary();
 		box = mediaBox;
 		size = mediaBox.Size;

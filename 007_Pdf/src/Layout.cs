@@ -833,7 +833,7 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 		stream.Set("BitsPerComponent", 8);
 		if (jpeg != null)
 		{
-			stream.b(jpeg);
+			stream.SetData(jpeg);
 			stream.SetName("ColorSpace", (image.PixelFormat & PixelFormat.Indexed) != 0 || Image.GetPixelFormatSize(image.PixelFormat) == 8 ? "DeviceGray" : "DeviceRGB");
 			stream.SetName("Filter", "DCTDecode");
 			return stream;
@@ -866,7 +866,7 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 				}
 			}
 		}
-		stream.b(rgb);
+		stream.SetData(rgb);
 		if (transparent)
 		{
 			ContentStream mask = new ContentStream();
@@ -876,7 +876,7 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 			mask.Set("Height", image.Height);
 			mask.Set("BitsPerComponent", 8);
 			mask.SetName("ColorSpace", "DeviceGray");
-			mask.b(alpha);
+			mask.SetData(alpha);
 			stream.Set("SMask", new PdfReference(mask));
 		}
 		return stream;

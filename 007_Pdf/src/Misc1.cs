@@ -195,18 +195,18 @@ internal class CrossSection3D : IColorSpace {
         this.Dictionary().Set("PO", (ContentEntry)new PdfInteger(opacity));
         // Channels are scaled from 0..255 to 0..1, e.g. a red of 255 gives 1.0 and 128 gives about
         // 0.502.
-        float planeRed = planeColor.j() / 255f;
-        float planeGreen = planeColor.c() / 255f;
-        float planeBlue = planeColor.b() / 255f;
+        float planeRed = planeColor.RedLevel() / 255f;
+        float planeGreen = planeColor.GreenLevel() / 255f;
+        float planeBlue = planeColor.BlueLevel() / 255f;
         PdfArray planeArray = new PdfArray();
         planeArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
         planeArray.Insert(1, (ContentEntry)new PdfInteger(planeRed));
         planeArray.Insert(2, (ContentEntry)new PdfInteger(planeGreen));
         planeArray.Insert(3, (ContentEntry)new PdfInteger(planeBlue));
         this.Dictionary().Set("PC", (ContentEntry)new PdfArray(planeArray));
-        float intersectionRed = intersectionColor.j() / 255f;
-        float intersectionGreen = intersectionColor.c() / 255f;
-        float intersectionBlue = intersectionColor.b() / 255f;
+        float intersectionRed = intersectionColor.RedLevel() / 255f;
+        float intersectionGreen = intersectionColor.GreenLevel() / 255f;
+        float intersectionBlue = intersectionColor.BlueLevel() / 255f;
         PdfArray intersectionArray = new PdfArray();
         intersectionArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
         intersectionArray.Insert(1, (ContentEntry)new PdfInteger(intersectionRed));
@@ -517,15 +517,15 @@ internal class RenderMode3D : IColorSpace {
         this.Dictionary().Set("Subtype", (ContentEntry)new PdfName((System.Enum)renderMode));
         PdfArray ambientArray = new PdfArray();
         ambientArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
-        ambientArray.Insert(1, (ContentEntry)new PdfInteger(ambientColor.j() / 255f));
-        ambientArray.Insert(2, (ContentEntry)new PdfInteger(ambientColor.c() / 255f));
-        ambientArray.Insert(3, (ContentEntry)new PdfInteger(ambientColor.b() / 255f));
+        ambientArray.Insert(1, (ContentEntry)new PdfInteger(ambientColor.RedLevel() / 255f));
+        ambientArray.Insert(2, (ContentEntry)new PdfInteger(ambientColor.GreenLevel() / 255f));
+        ambientArray.Insert(3, (ContentEntry)new PdfInteger(ambientColor.BlueLevel() / 255f));
         this.Dictionary().Set("AC", (ContentEntry)new PdfArray(ambientArray));
         PdfArray faceArray = new PdfArray();
         faceArray.Insert(0, (ContentEntry)new PdfName("DeviceRGB"));
-        faceArray.Insert(1, (ContentEntry)new PdfInteger(faceColor.j() / 255f));
-        faceArray.Insert(2, (ContentEntry)new PdfInteger(faceColor.c() / 255f));
-        faceArray.Insert(3, (ContentEntry)new PdfInteger(faceColor.b() / 255f));
+        faceArray.Insert(1, (ContentEntry)new PdfInteger(faceColor.RedLevel() / 255f));
+        faceArray.Insert(2, (ContentEntry)new PdfInteger(faceColor.GreenLevel() / 255f));
+        faceArray.Insert(3, (ContentEntry)new PdfInteger(faceColor.BlueLevel() / 255f));
         this.Dictionary().Set("FC", (ContentEntry)new PdfArray(faceArray));
         this.Dictionary().Set("O", (ContentEntry)new PdfInteger(opacity));
         this.Dictionary().Set("CV", (ContentEntry)new PdfInteger(clipValue));

@@ -48,7 +48,7 @@ internal class ObjectStreamWriter : ContentStream
 				((PdfDictionary)this).Set("First", new PdfInteger(writer.BaseStream.Position));
 				WriteBuffer();
 				writer.Flush();
-				b(content.ToArray());
+				SetData(content.ToArray());
 			}
 		}
 		((PdfDictionary)this).Set("N", new PdfInteger(bwx.Count));

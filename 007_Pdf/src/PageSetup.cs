@@ -75,9 +75,9 @@ internal class LayerCollection : CollectionBase
 			// fails on the next use.
 			ContentStream stream = ((IColorSpace)layer).GetContentEntry() as ContentStream;
 			if (loaded) {
-				stream.f();
+				stream.Decode();
 			}
-			stream.bwv().WriteTo(output);
+			stream.GetStoredDataStream().WriteTo(output);
 			output.Write(newLine, 0, newLine.Length);
 		}
 	}
@@ -133,25 +133,25 @@ internal class LayerCollection : CollectionBase
 					throw new InvalidContentException();
 				}
 				// The stream is prepared before its bytes are read for the check below.
-				stream.f();
+				stream.Decode();
 				byte b = 113;
 				byte b2 = 10;
 				byte b3 = 81;
 				// Wrap the stream when its closing byte matches b3. With a single contents entry
 				// the second-to-last byte is checked too. A stream shorter than two bytes makes
 				// the index negative; the catch below then skips that entry.
-				if ((contents.Count() == 1 && stream.g()[stream.g().Length - 2] == b3) || stream.g()[stream.g().Length - 1] == b3) {
+				if ((contents.Count() == 1 && stream.GetData()[stream.GetData().Length - 2] == b3) || stream.GetData()[stream.GetData().Length - 1] == b3) {
 					// The new buffer is 4 bytes longer: two bytes go in front and two at the end.
 					// A 100-byte stream becomes 104 bytes, with the original copied starting at
 					// offset 2.
-					byte[] array = stream.g();
+					byte[] array = stream.GetData();
 					byte[] array2 = new byte[array.Length + 4];
 					array2[0] = b;
 					array2[1] = b2;
 					array.CopyTo(array2, 2);
 					array2[array2.Length - 2] = b2;
 					array2[array2.Length - 1] = b3;
-					stream.b(array2);
+					stream.SetData(array2);
 				}
 				Layer layer = new Layer(loadedPage, stream);
 				ItemList().Add(layer);

@@ -107,7 +107,7 @@ internal static class PdfImageConverter
                                     if (!PdfName.b(type, null) && !PdfName.b(subtype, null) && type.Value() == "XObject" && subtype.Value() == "Image")
                                     {
                                         ContentStream stream = reference.Target() as ContentStream;
-                                        MemoryStream data = new MemoryStream(stream.g());
+                                        MemoryStream data = new MemoryStream(stream.GetData());
                                         PdfName filter = stream.Get("Filter") as PdfName;
                                         PdfBoolean imageMask = stream.Get("ImageMask") as PdfBoolean;
                                         // Image masks are stencils without colors of their own and

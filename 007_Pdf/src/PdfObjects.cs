@@ -819,7 +819,7 @@ internal class ObjectResolver
 
 /// <summary>
 /// A PDF stream: a dictionary with data. The data is kept as stored, with the filters that /Filter
-/// names; f() decodes it in place. A stream with no filter is compressed when the document is
+/// names; Decode() decodes it in place. A stream with no filter is compressed when the document is
 /// written with compression.
 /// </summary>
 internal class ContentStream : PdfDictionary
@@ -841,7 +841,7 @@ internal class ContentStream : PdfDictionary
 	/// </summary>
 	public MemoryStream GetDataStream()
 	{
-		f();
+		Decode();
 		data.Seek(0, SeekOrigin.End);
 		return data;
 	}
@@ -857,9 +857,9 @@ internal class ContentStream : PdfDictionary
 	}
 
 	/// <summary>
-	/// The data as stored now: decoded once f() has run.
+	/// The data as stored now: decoded once Decode() has run.
 	/// </summary>
-	public byte[] g()
+	public byte[] GetData()
 	{
 		return data.ToArray();
 	}
@@ -867,13 +867,13 @@ internal class ContentStream : PdfDictionary
 	/// <summary>
 	/// Replaces the data with decoded bytes.
 	/// </summary>
-	public void b(byte[] value)
+	public void SetData(byte[] value)
 	{
 		ResetData();
 		data.Write(value, 0, value.Length);
 	}
 
-	public MemoryStream bwv()
+	public MemoryStream GetStoredDataStream()
 	{
 		return data;
 	}
@@ -882,7 +882,7 @@ internal class ContentStream : PdfDictionary
 	/// Decodes the data in place through its filters, as far as they are known here. DCTDecode and
 	/// the other image codecs stay on the stream.
 	/// </summary>
-	public void f()
+	public void Decode()
 	{
 		List<string> filters = StreamFilter.Names(Get("Filter"));
 		if (filters.Count == 0)

@@ -117,8 +117,8 @@ internal class PdfParser
 		{
 			return null;
 		}
-		container.f();
-		byte[] content = container.g();
+		container.Decode();
+		byte[] content = container.GetData();
 		int count = PdfHelpers.CastAs<PdfInteger>(container.Get("N")).IntValue();
 		int first = PdfHelpers.CastAs<PdfInteger>(container.Get("First")).IntValue();
 		PdfParser inner = new PdfParser(this, content);
@@ -341,8 +341,8 @@ internal class PdfParser
 		PdfDictionary dictionary = (PdfDictionary)ReadObject(-1, 0);
 		SkipWhite();
 		ContentStream stream = ReadStreamData(dictionary, -1, 0);
-		stream.f();
-		byte[] bytes = stream.g();
+		stream.Decode();
+		byte[] bytes = stream.GetData();
 		PdfArray widths = (PdfArray)stream.Get("W");
 		int[] w = new int[3];
 		for (int i = 0; i < 3; i++)

@@ -1148,8 +1148,8 @@ internal class PdfTextExtractor
                 if (PdfReference.a(toUnicodeReference, null))
                 {
                     ContentStream toUnicodeStream = resolver.Resolve((ContentEntry)toUnicodeReference) as ContentStream;
-                    toUnicodeStream.f();
-                    byte[] b = toUnicodeStream.g();
+                    toUnicodeStream.Decode();
+                    byte[] b = toUnicodeStream.GetData();
 
                     // The CMap is read as UTF-8 text and searched for the bfchar section. If a
                     // bfrange section exists, it is used instead.

@@ -203,13 +203,13 @@ internal class TextFieldWidget : FormWidgetBase
             if (metadata.ContainsKey("MK"))
             {
                 PdfDictionary characteristics = this.Resolver().Resolve(metadata.Get("MK")) as PdfDictionary;
-                PdfArray background = color.d();
+                PdfArray background = color.ToPdfArray();
                 characteristics.Set("BG", background);
             }
             else
             {
                 PdfDictionary dictionary2 = new PdfDictionary();
-                PdfArray background2 = color.d();
+                PdfArray background2 = color.ToPdfArray();
                 dictionary2.Set("BG", background2);
                 metadata.Set("MK", dictionary2);
             }

@@ -46,8 +46,8 @@ internal class CidFontDecoder : FontDecoder
 		ContentStream map = PdfHelpers.CastAs<ContentStream>(fontDictionary.Get("ToUnicode"));
 		if (map != null)
 		{
-			map.f();
-			toUnicode = new ToUnicodeCMap(map.g());
+			map.Decode();
+			toUnicode = new ToUnicodeCMap(map.GetData());
 		}
 		PdfArray descendants = PdfHelpers.CastAs<PdfArray>(fontDictionary.Get("DescendantFonts"));
 		PdfDictionary cidFont = descendants == null || descendants.Count() == 0 ? null : PdfHelpers.CastAs<PdfDictionary>(descendants.Get(0));
