@@ -17,7 +17,7 @@ internal class CenteredShape : ChoiceField
 		base.Draw();
 		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.GetGraphics().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
+			base.Page.GetGraphics().DrawTemplate(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
@@ -36,8 +36,8 @@ internal class CenteredShape : ChoiceField
 			text = base.GetSelectedItem().a();
 		}
 		Renderer.DrawInset(drawable.GetGraphics(), context);
-		drawable.GetGraphics().a(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
-		base.Page.GetGraphics().a(drawable, base.GetBounds().Location, rectangleF.Size);
+		drawable.GetGraphics().DrawString(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());
+		base.Page.GetGraphics().DrawTemplate(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{

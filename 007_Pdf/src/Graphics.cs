@@ -462,20 +462,10 @@ internal class PageContext2
 		DrawTemplate(template, location, size);
 	}
 
-	public void a(Drawable template, PointF location, SizeF size)
-	{
-		DrawTemplate(template, location, size);
-	}
-
 	/// <summary>
 	/// Draws a form XObject into bounds.
 	/// </summary>
 	public void DrawTemplate(Drawable template, RectangleF bounds)
-	{
-		DrawTemplate(template, bounds.Location, bounds.Size);
-	}
-
-	public void a(Drawable template, RectangleF bounds)
 	{
 		DrawTemplate(template, bounds.Location, bounds.Size);
 	}
@@ -517,7 +507,7 @@ internal class PageContext2
 		ShowLines(lines.ToArray(), font, pen, brush, rect, format, float.MaxValue);
 	}
 
-	public void a(string text, Font font, Brush2 brush, RectangleF rect, StringFormat format)
+	public void DrawString(string text, Font font, Brush2 brush, RectangleF rect, StringFormat format)
 	{
 		DrawString(text, font, null, brush, rect, format);
 	}

@@ -14,7 +14,7 @@ internal class OutlinedShape : ChoiceField
 		base.Draw();
 		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.GetGraphics().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
+			base.Page.GetGraphics().DrawTemplate(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
@@ -27,7 +27,7 @@ internal class OutlinedShape : ChoiceField
 		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawItemList(drawable.GetGraphics(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
-		base.Page.GetGraphics().a(drawable, base.GetBounds().Location, rectangleF.Size);
+		base.Page.GetGraphics().DrawTemplate(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{

@@ -50,7 +50,7 @@ internal class Renderer
 		}
 		Renderer.DrawBackgroundAndBorder(g, paintParams);
 		// Text is drawn after the background and border so it paints on top of them.
-		g.a(text, font, paintParams.ParentRegion, new RectangleF(new PointF(paintParams.Bounds.X, paintParams.Bounds.Y), paintParams.Bounds.Size), format);
+		g.DrawString(text, font, paintParams.ParentRegion, new RectangleF(new PointF(paintParams.Bounds.X, paintParams.Bounds.Y), paintParams.Bounds.Size), format);
 	}
 
 	public static void DrawCheckBox(PageContext2 g, DrawContext paintParams, string checkSymbol, Alignment2 state)
@@ -135,7 +135,7 @@ internal class Renderer
 				int size = (int)(bounds.Height * 0.4);
 				font = new FontStyle(BlendMode.ZapfDingbats, (float)size);
 			}
-			g.a(checkSymbol, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
+			g.DrawString(checkSymbol, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
 			break;
 		}
 		case Alignment2.DownOff:
@@ -148,7 +148,7 @@ internal class Renderer
 				int size = (int)(bounds.Height * 0.4);
 				font = new FontStyle(BlendMode.ZapfDingbats, (float)size);
 			}
-			g.a(checkSymbol, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
+			g.DrawString(checkSymbol, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
 			break;
 		}
 		}
@@ -261,7 +261,7 @@ internal class Renderer
 			// The width subtracts location.X, so both the indent and the selection narrowing
 			// shorten the text box.
 			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.Height());
-			g.a(text, font, brush, rect, format);
+			g.DrawString(text, font, brush, rect, format);
 		}
 	}
 
@@ -296,7 +296,7 @@ internal class Renderer
 		Renderer.DrawBorder(g, paintParams.Bounds, paintParams.Canvas, paintParams.Anchor, paintParams.Zoom);
 		// This rectangle starts at Zoom,Zoom and does not add Bounds.X or Bounds.Y.
 		RectangleF rect = new RectangleF(paintParams.Zoom, paintParams.Zoom, paintParams.Bounds.Size.Width - paintParams.Zoom, paintParams.Bounds.Size.Height - paintParams.Zoom);
-		g.a(text, font, paintParams.ParentRegion, rect, format);
+		g.DrawString(text, font, paintParams.ParentRegion, rect, format);
 		switch (paintParams.Anchor)
 		{
 		case ButtonKind.Beveled:
@@ -363,7 +363,7 @@ internal class Renderer
 				size = 0f;
 			}
 			Font font = new FontStyle(BlendMode.ZapfDingbats, size);
-			g.a(text, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
+			g.DrawString(text, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
 			break;
 		}
 		case Alignment2.DownOn:
@@ -387,7 +387,7 @@ internal class Renderer
 				size = 0f;
 			}
 			Font font = new FontStyle(BlendMode.ZapfDingbats, size);
-			g.a(text, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
+			g.DrawString(text, font, paintParams.ParentRegion, paintParams.Bounds, Renderer.CenteredFormat);
 			break;
 		}
 		}
@@ -561,13 +561,13 @@ internal class Renderer
 			rect.Height = rect.Width;
 			rect.Width = height;
 			g.c(-paintParams.Order);
-			g.a(text, font, paintParams.ParentRegion, rect, format);
+			g.DrawString(text, font, paintParams.ParentRegion, rect, format);
 			// The value taken from g.p() before g.c is handed back here after the text is drawn.
 			g.a(state);
 		}
 		else
 		{
-			g.a(text, font, paintParams.ParentRegion, rect, format);
+			g.DrawString(text, font, paintParams.ParentRegion, rect, format);
 		}
 	}
 

@@ -17,7 +17,7 @@ internal class SignalShape : TraceBase
 		base.ArrangeChildren();
 		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.GetGraphics().a(this.Geometry.GetTemplate(), base.GetRect());
+			base.Page.GetGraphics().DrawTemplate(this.Geometry.GetTemplate(), base.GetRect());
 		}
 	}
 	protected override void PaintSignal(Drawable drawable)

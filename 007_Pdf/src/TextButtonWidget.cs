@@ -39,7 +39,7 @@ internal class TextButtonWidget : FormField
 		// has been built yet.
 		if (base.GetWidgetAnnotation().GetNormalAppearance() != null)
 		{
-			base.Page.GetGraphics().a(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
+			base.Page.GetGraphics().DrawTemplate(base.GetAppearance().GetTemplate(), base.GetAppearanceBounds());
 			return;
 		}
 		global::System.Drawing.RectangleF rectangleF = base.GetBounds();
@@ -54,7 +54,7 @@ internal class TextButtonWidget : FormField
 		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, font, base.GetTextFormat());
-		base.Page.GetGraphics().a(drawable, base.GetBounds().Location, rectangleF.Size);
+		base.Page.GetGraphics().DrawTemplate(drawable, base.GetBounds().Location, rectangleF.Size);
 	}
 	protected override void PaintShape(Drawable drawable)
 	{
