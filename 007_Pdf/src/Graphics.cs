@@ -92,7 +92,7 @@ internal class PageContext2
 	/// <summary>
 	/// Sets the colour space solid colours are written in.
 	/// </summary>
-	public void b(DeviceKind space)
+	public void SetColorSpace(DeviceKind space)
 	{
 		colorSpace = space;
 	}
@@ -230,9 +230,9 @@ internal class PageContext2
 	// Graphics state
 
 	/// <summary>
-	/// Saves the graphics state; a(state) restores it.
+	/// Saves the graphics state; Restore(state) restores it.
 	/// </summary>
-	public SavedGraphicsState p()
+	public SavedGraphicsState Save()
 	{
 		Write("q\n");
 		SavedGraphicsState saved = state;
@@ -242,7 +242,7 @@ internal class PageContext2
 		return saved;
 	}
 
-	public void a(SavedGraphicsState saved)
+	public void Restore(SavedGraphicsState saved)
 	{
 		while (states.Count > 0)
 		{
@@ -259,12 +259,12 @@ internal class PageContext2
 	/// <summary>
 	/// Clips further drawing to a rectangle.
 	/// </summary>
-	public void a(RectangleF clip)
+	public void SetClip(RectangleF clip)
 	{
-		a(clip, EncodingKind.Intersect);
+		SetClip(clip, EncodingKind.Intersect);
 	}
 
-	public void a(RectangleF clip, EncodingKind mode)
+	public void SetClip(RectangleF clip, EncodingKind mode)
 	{
 		Write(Rect(clip) + "W n\n");
 	}
@@ -272,7 +272,7 @@ internal class PageContext2
 	/// <summary>
 	/// Turns what follows by angle degrees, clockwise, around the origin of the drawing area.
 	/// </summary>
-	public void c(int angle)
+	public void Rotate(int angle)
 	{
 		double radians = -angle * Math.PI / 180.0;
 		float cos = (float)Math.Cos(radians), sin = (float)Math.Sin(radians);
@@ -282,17 +282,17 @@ internal class PageContext2
 
 	// Lines and shapes
 
-	public void d(Canvas pen, float x1, float y1, float x2, float y2)
+	public void DrawLine(Canvas pen, float x1, float y1, float x2, float y2)
 	{
 		Stroke(pen, N(X(x1)) + " " + N(Y(y1)) + " m " + N(X(x2)) + " " + N(Y(y2)) + " l\n");
 	}
 
 	public void DrawLine(Canvas pen, PointF start, PointF end)
 	{
-		d(pen, start.X, start.Y, end.X, end.Y);
+		DrawLine(pen, start.X, start.Y, end.X, end.Y);
 	}
 
-	public void a(Canvas pen, RectangleF rect)
+	public void DrawRectangle(Canvas pen, RectangleF rect)
 	{
 		Stroke(pen, Rect(rect));
 	}
@@ -304,7 +304,7 @@ internal class PageContext2
 	{
 		if (radiusX <= 0f || radiusY <= 0f)
 		{
-			a(pen, rect);
+			DrawRectangle(pen, rect);
 			return;
 		}
 		Stroke(pen, RoundRect(rect, radiusX, radiusY));
@@ -336,20 +336,20 @@ internal class PageContext2
 		Stroke(pen, N(X(start.X)) + " " + N(Y(start.Y)) + " m\n" + Curve(control1, control2, end));
 	}
 
-	public void a(Brush2 brush, RectangleF rect)
+	public void FillRectangle(Brush2 brush, RectangleF rect)
 	{
 		Fill(brush, Rect(rect), rect);
 	}
 
-	public void a(Brush2 brush, float x, float y, float width, float height)
+	public void FillRectangle(Brush2 brush, float x, float y, float width, float height)
 	{
-		a(brush, new RectangleF(x, y, width, height));
+		FillRectangle(brush, new RectangleF(x, y, width, height));
 	}
 
 	/// <summary>
 	/// Fills the closed figures of a path.
 	/// </summary>
-	public void a(Brush2 brush, PolygonPath path)
+	public void FillPolygon(Brush2 brush, PolygonPath path)
 	{
 		StringBuilder text = new StringBuilder();
 		foreach (PointF[] figure in path.Figures)
@@ -363,12 +363,12 @@ internal class PageContext2
 		Fill(brush, text.ToString(), path.GetBounds());
 	}
 
-	public void b(Brush2 brush, RectangleF rect)
+	public void FillEllipse(Brush2 brush, RectangleF rect)
 	{
 		Fill(brush, Ellipse(rect), rect);
 	}
 
-	public void b(Canvas pen, RectangleF rect)
+	public void DrawEllipse(Canvas pen, RectangleF rect)
 	{
 		Stroke(pen, Ellipse(rect));
 	}
@@ -376,7 +376,7 @@ internal class PageContext2
 	/// <summary>
 	/// An arc of the ellipse in rect, from start degrees through sweep degrees, clockwise.
 	/// </summary>
-	public void b(Canvas pen, RectangleF rect, float start, float sweep)
+	public void DrawArc(Canvas pen, RectangleF rect, float start, float sweep)
 	{
 		float cx = rect.X + rect.Width / 2f, cy = rect.Y + rect.Height / 2f;
 		float rx = rect.Width / 2f, ry = rect.Height / 2f;
@@ -437,7 +437,7 @@ internal class PageContext2
 	/// <summary>
 	/// Draws an image at its size in points.
 	/// </summary>
-	public void a(PdfImageObject image, float x, float y)
+	public void DrawImage(PdfImageObject image, float x, float y)
 	{
 		SizeF dimension = image.u();
 		DrawImage(image, x, y, dimension.Width, dimension.Height);
@@ -671,7 +671,7 @@ internal class PolygonPath
 	/// <summary>
 	/// Adds a polygon.
 	/// </summary>
-	public void a(PointF[] points)
+	public void AddPolygon(PointF[] points)
 	{
 		figures.Add((PointF[])points.Clone());
 	}

@@ -591,7 +591,7 @@ internal abstract class PageElement
 	/// </summary>
 	public virtual void DrawAt(PageContext2 context, float x, float y)
 	{
-		SavedGraphicsState state = context.p();
+		SavedGraphicsState state = context.Save();
 		try
 		{
 			context.Write("1 0 0 1 " + PageContext2.N(x) + " " + PageContext2.N(-y) + " cm\n");
@@ -599,7 +599,7 @@ internal abstract class PageElement
 		}
 		finally
 		{
-			context.a(state);
+			context.Restore(state);
 		}
 	}
 
@@ -670,7 +670,7 @@ internal abstract class ComponentBase
 	/// </summary>
 	public void b(PageContext2 graphics, PointF location)
 	{
-		SavedGraphicsState state = graphics.p();
+		SavedGraphicsState state = graphics.Save();
 		try
 		{
 			graphics.Write("1 0 0 1 " + PageContext2.N(location.X) + " " + PageContext2.N(-location.Y) + " cm\n");
@@ -678,7 +678,7 @@ internal abstract class ComponentBase
 		}
 		finally
 		{
-			graphics.a(state);
+			graphics.Restore(state);
 		}
 	}
 

@@ -30,17 +30,17 @@ internal class LayoutBase : FlowBase
 		{
 			throw new ArgumentNullException("g");
 		}
-		SavedGraphicsState state = g.p();
+		SavedGraphicsState state = g.Save();
 		try
 		{
 			// The value from g.p() goes back to g.a in finally, so it is restored even when Host.b
 			// throws.
-			g.a(clip);
+			g.SetClip(clip);
 			this.Host.b(g, area.Location);
 		}
 		finally
 		{
-			g.a(state);
+			g.Restore(state);
 		}
 	}
 

@@ -659,7 +659,7 @@ internal class Placement
 		X = x;
 		Y = y;
 		dimensions = new Drawable(width, height);
-		Viewport.b(host.f().n());
+		Viewport.SetColorSpace(host.f().n());
 	}
 	private RectangleF ComputeBounds(HostContext host, Document document)
 	{

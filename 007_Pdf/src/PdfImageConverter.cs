@@ -254,7 +254,7 @@ internal static class PdfImageConverter
                     // not kept. The cast truncates, so 793.3 becomes 793.
                     Image resized = PdfImageConverter.ResizeImage(frame, (int)pixelSize.Width, (int)pixelSize.Height);
                     PdfImageObject imageObject = PdfImageObject.a(resized);
-                    page.a(imageObject, 0f, 0f);
+                    page.DrawImage(imageObject, 0f, 0f);
                 }
             }
             else
@@ -264,7 +264,7 @@ internal static class PdfImageConverter
                 SizeF pixelSize = PdfImageConverter.PointsToPixels(page.i());
                 Image resized = PdfImageConverter.ResizeImage(image, (int)pixelSize.Width, (int)pixelSize.Height);
                 PdfImageObject imageObject = PdfImageObject.a(resized);
-                page.a(imageObject, 0f, 0f);
+                page.DrawImage(imageObject, 0f, 0f);
             }
         }
         // outFile is written only after all pages are added, and it is left open for the caller.

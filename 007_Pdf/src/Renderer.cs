@@ -23,11 +23,11 @@ internal class Renderer
 		{
 			// Underline draws a single line half a width above the bottom edge: bottom 20 with
 			// width 2 puts it at y 19.
-			g.d(pen, bounds.X, bounds.Y + bounds.Height - width / 2f, bounds.X + bounds.Width, bounds.Y + bounds.Height - width / 2f);
+			g.DrawLine(pen, bounds.X, bounds.Y + bounds.Height - width / 2f, bounds.X + bounds.Width, bounds.Y + bounds.Height - width / 2f);
 			return;
 		}
 		RectangleF rect = new RectangleF(bounds.X + width / 2f, bounds.Y + width / 2f, bounds.Width - width, bounds.Height - width);
-		g.a(pen, rect);
+		g.DrawRectangle(pen, rect);
 	}
 
 	public static void DrawText(PageContext2 g, DrawContext paintParams, string text, Font font, StringFormat format)
@@ -77,7 +77,7 @@ internal class Renderer
 		{
 		case Alignment2.Off:
 		case Alignment2.On:
-			g.a(paintParams.Region, paintParams.Bounds);
+			g.FillRectangle(paintParams.Region, paintParams.Bounds);
 			break;
 		case Alignment2.DownOff:
 		case Alignment2.DownOn:
@@ -85,10 +85,10 @@ internal class Renderer
 			// switch to SourceRegion to look pushed in.
 			if (paintParams.Anchor == ButtonKind.Beveled || paintParams.Anchor == ButtonKind.Underline)
 			{
-				g.a(paintParams.Region, paintParams.Bounds);
+				g.FillRectangle(paintParams.Region, paintParams.Bounds);
 				break;
 			}
-			g.a(paintParams.SourceRegion, paintParams.Bounds);
+			g.FillRectangle(paintParams.SourceRegion, paintParams.Bounds);
 			break;
 		}
 		Renderer.DrawBorder(g, paintParams.Bounds, paintParams.Canvas, paintParams.Anchor, paintParams.Zoom);
@@ -181,8 +181,8 @@ internal class Renderer
 		points[3] = new PointF(bounds.X + 2f * width, bounds.Y + 2f * width);
 		points[4] = new PointF(bounds.Right - 2f * width, bounds.Y + 2f * width);
 		points[5] = new PointF(bounds.Right - width, bounds.Y + width);
-		path.a(points);
-		g.a(brush, path);
+		path.AddPolygon(points);
+		g.FillPolygon(brush, path);
 	}
 
 	public static void DrawItemList(PageContext2 g, DrawContext paintParams, OptionList items, int selectedIndex, Font font, StringFormat format)
@@ -239,7 +239,7 @@ internal class Renderer
 			{
 				clip.Height -= borderWidth;
 			}
-			g.a(clip, EncodingKind.Replace);
+			g.SetClip(clip, EncodingKind.Replace);
 			// The selected row gets a highlight fill and then white text. The brush is reset from
 			// ParentRegion on every pass, so only this row is white.
 			if (i == selectedIndex)
@@ -253,7 +253,7 @@ internal class Renderer
 					width -= doubleBorder;
 				}
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, 51, 153, byte.MaxValue));
-				g.a(brush, x, location.Y, width, font.Height());
+				g.FillRectangle(brush, x, location.Y, width, font.Height());
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 			}
 			// item.a() is preferred, and item.c() is used when it is null.
@@ -287,11 +287,11 @@ internal class Renderer
 		// text cannot cover it.
 		if (paintParams.Anchor == ButtonKind.Inset)
 		{
-			g.a(paintParams.SourceRegion, paintParams.Bounds);
+			g.FillRectangle(paintParams.SourceRegion, paintParams.Bounds);
 		}
 		else
 		{
-			g.a(paintParams.Region, paintParams.Bounds);
+			g.FillRectangle(paintParams.Region, paintParams.Bounds);
 		}
 		Renderer.DrawBorder(g, paintParams.Bounds, paintParams.Canvas, paintParams.Anchor, paintParams.Zoom);
 		// This rectangle starts at Zoom,Zoom and does not add Bounds.X or Bounds.Y.
@@ -320,17 +320,17 @@ internal class Renderer
 		{
 		case Alignment2.Off:
 		case Alignment2.On:
-			g.b(paintParams.Region, paintParams.Bounds);
+			g.FillEllipse(paintParams.Region, paintParams.Bounds);
 			break;
 		case Alignment2.DownOff:
 		case Alignment2.DownOn:
 			if (paintParams.Anchor == ButtonKind.Beveled || paintParams.Anchor == ButtonKind.Underline)
 			{
-				g.b(paintParams.Region, paintParams.Bounds);
+				g.FillEllipse(paintParams.Region, paintParams.Bounds);
 			}
 			else
 			{
-				g.b(paintParams.SourceRegion, paintParams.Bounds);
+				g.FillEllipse(paintParams.SourceRegion, paintParams.Bounds);
 			}
 			break;
 		}
@@ -398,7 +398,7 @@ internal class Renderer
 	/// </summary>
 	private static void DrawBackgroundAndBorder(PageContext2 g, DrawContext paintParams)
 	{
-		g.a(paintParams.Region, paintParams.Bounds);
+		g.FillRectangle(paintParams.Region, paintParams.Bounds);
 		Renderer.DrawBorder(g, paintParams.Bounds, paintParams.Canvas, paintParams.Anchor, paintParams.Zoom);
 		switch (paintParams.Anchor)
 		{
@@ -426,8 +426,8 @@ internal class Renderer
 		points[3] = new PointF(bounds.Right - 2f * width, bounds.Y + 2f * width);
 		points[4] = new PointF(bounds.X + bounds.Width - width, bounds.Y + width);
 		points[5] = new PointF(bounds.Right - width, bounds.Bottom - width);
-		path.a(points);
-		g.a(brush, path);
+		path.AddPolygon(points);
+		g.FillPolygon(brush, path);
 	}
 
 	private static void DrawEllipseBorder(PageContext2 g, RectangleF bounds, Canvas pen, int width)
@@ -437,7 +437,7 @@ internal class Renderer
 		if (rect != RectangleF.Empty)
 		{
 			rect = new RectangleF(bounds.X + width / 2f, bounds.Y + width / 2f, bounds.Width - width, bounds.Height - width);
-			g.b(pen, rect);
+			g.DrawEllipse(pen, rect);
 		}
 	}
 
@@ -492,8 +492,8 @@ internal class Renderer
 		{
 			// The two 180° sweeps start at 135° and −45°, so together they cover the ellipse once,
 			// split along a diagonal.
-			g.b(upperPen, rect, 135f, 180f);
-			g.b(lowerPen, rect, -45f, 180f);
+			g.DrawArc(upperPen, rect, 135f, 180f);
+			g.DrawArc(lowerPen, rect, -45f, 180f);
 		}
 	}
 
@@ -551,7 +551,7 @@ internal class Renderer
 		}
 		if (paintParams.Order > 0 && unrotated)
 		{
-			SavedGraphicsState state = g.p();
+			SavedGraphicsState state = g.Save();
 			float x = rect.X;
 			// Width and height swap, and X becomes −(X+Height): X 4 with height 20 gives X −24 and
 			// Y 4.
@@ -560,10 +560,10 @@ internal class Renderer
 			float height = rect.Height;
 			rect.Height = rect.Width;
 			rect.Width = height;
-			g.c(-paintParams.Order);
+			g.Rotate(-paintParams.Order);
 			g.DrawString(text, font, paintParams.ParentRegion, rect, format);
 			// The value taken from g.p() before g.c is handed back here after the text is drawn.
-			g.a(state);
+			g.Restore(state);
 		}
 		else
 		{
