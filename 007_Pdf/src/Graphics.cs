@@ -47,7 +47,7 @@ internal class PageContext2
 
 	private float PaperHeight
 	{
-		get { return form != null ? form.j() : paperHeight; }
+		get { return form != null ? form.GetHeight() : paperHeight; }
 	}
 
 	/// <summary>
@@ -71,7 +71,7 @@ internal class PageContext2
 	/// </summary>
 	public SizeF i()
 	{
-		return form != null ? form.h() : size;
+		return form != null ? form.GetSize() : size;
 	}
 
 	public SizeF g()
@@ -454,7 +454,7 @@ internal class PageContext2
 	/// </summary>
 	public void DrawDrawable(Drawable template, PointF location)
 	{
-		DrawTemplate(template, location, template.h());
+		DrawTemplate(template, location, template.GetSize());
 	}
 
 	public void DrawDrawable(Drawable template, PointF location, SizeF size)
@@ -475,7 +475,7 @@ internal class PageContext2
 	/// </summary>
 	public void DrawTemplate(Drawable template, PointF location, SizeF size)
 	{
-		SizeF own = template.h();
+		SizeF own = template.GetSize();
 		float sx = own.Width == 0f ? 1f : size.Width / own.Width;
 		float sy = own.Height == 0f ? 1f : size.Height / own.Height;
 		string name = AddResource("XObject", "X", template);
@@ -732,35 +732,20 @@ internal class Drawable : IColorSpace
 		return graphics;
 	}
 
-	public SizeF h()
+	public SizeF GetSize()
 	{
 		return size;
 	}
 
-	public void b(SizeF value)
+	public void SetSize(SizeF value)
 	{
 		size = value;
 		box = new RectangleF(box.Location, value);
 	}
 
-	public void SetSize(SizeF value)
-	{
-		b(value);
-	}
-
-	public float i()
-	{
-		return size.Width;
-	}
-
 	public float GetWidth()
 	{
 		return size.Width;
-	}
-
-	public float j()
-	{
-		return size.Height;
 	}
 
 	public float GetHeight()
@@ -771,7 +756,7 @@ internal class Drawable : IColorSpace
 	/// <summary>
 	/// Drops what was drawn.
 	/// </summary>
-	public void l()
+	public void Clear()
 	{
 		stream.ResetData();
 		resources = new PdfDictionary();

@@ -1121,14 +1121,14 @@ internal class Placement
 	{
 		get
 		{
-			return dimensions.j();
+			return dimensions.GetHeight();
 		}
 		set
 		{
-			if (dimensions.j() != value && Side == ImageFormat.a) {
-				SizeF size = dimensions.h();
+			if (dimensions.GetHeight() != value && Side == ImageFormat.a) {
+				SizeF size = dimensions.GetSize();
 				size.Height = value;
-				dimensions.b(size);
+				dimensions.SetSize(size);
 			}
 		}
 	}
@@ -1149,12 +1149,12 @@ internal class Placement
 	{
 		get
 		{
-			return dimensions.h();
+			return dimensions.GetSize();
 		}
 		set
 		{
-			if (dimensions.h() != value && Side == ImageFormat.a) {
-				dimensions.b(value);
+			if (dimensions.GetSize() != value && Side == ImageFormat.a) {
+				dimensions.SetSize(value);
 			}
 		}
 	}
@@ -1188,14 +1188,14 @@ internal class Placement
 	{
 		get
 		{
-			return dimensions.i();
+			return dimensions.GetWidth();
 		}
 		set
 		{
-			if (dimensions.i() != value && Side == ImageFormat.a) {
-				SizeF size = dimensions.h();
+			if (dimensions.GetWidth() != value && Side == ImageFormat.a) {
+				SizeF size = dimensions.GetSize();
 				size.Width = value;
-				dimensions.b(size);
+				dimensions.SetSize(size);
 			}
 		}
 	}

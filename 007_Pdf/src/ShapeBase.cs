@@ -25,7 +25,7 @@ internal class ShapeBase : ShapeBaseType
 			shape = new Drawable(base.GetSize());
 			return;
 		}
-		shape.b(base.GetSize());
+		shape.SetSize(base.GetSize());
 	}
 	internal override void Draw()
 	{
@@ -43,7 +43,7 @@ internal class ShapeBase : ShapeBaseType
 	{
 		if (shape != null)
 		{
-			shape.l();
+			shape.Clear();
 			base.GetWidgetAnnotation().SetMouseOverAppearance(null);
 		}
 	}
