@@ -61,7 +61,7 @@ internal class PageContext2
 	/// <summary>
 	/// The form XObject drawn on; null for a page.
 	/// </summary>
-	public Drawable h()
+	public Drawable GetDrawable()
 	{
 		return form;
 	}
@@ -69,24 +69,19 @@ internal class PageContext2
 	/// <summary>
 	/// The size of the drawing area.
 	/// </summary>
-	public SizeF i()
+	public SizeF GetSize()
 	{
 		return form != null ? form.GetSize() : size;
 	}
 
-	public SizeF g()
-	{
-		return i();
-	}
-
 	public SizeF PageSize
 	{
-		get { return i(); }
+		get { return GetSize(); }
 	}
 
 	public SizeF Size
 	{
-		get { return i(); }
+		get { return GetSize(); }
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ internal class LayoutBase : FlowBase
 		{
 			throw new ArgumentNullException("currentPage");
 		}
-		SizeF size = currentPage.GetGraphics().g();
+		SizeF size = currentPage.GetGraphics().GetSize();
 		bounds.Width = ((bounds.Width > 0f) ? bounds.Width : (size.Width - bounds.X));
 		bounds.Height = ((bounds.Height > 0f) ? bounds.Height : (size.Height - bounds.Y));
 		return bounds;

@@ -249,7 +249,7 @@ internal static class PdfImageConverter
                 {
                     HostContext host = pages.k();
                     PageContext2 page = host.GetGraphics();
-                    SizeF pixelSize = PdfImageConverter.PointsToPixels(page.i());
+                    SizeF pixelSize = PdfImageConverter.PointsToPixels(page.GetSize());
                     // The image is stretched to the page's full pixel size, so its aspect ratio is
                     // not kept. The cast truncates, so 793.3 becomes 793.
                     Image resized = PdfImageConverter.ResizeImage(frame, (int)pixelSize.Width, (int)pixelSize.Height);
@@ -261,7 +261,7 @@ internal static class PdfImageConverter
             {
                 HostContext host = pages.k();
                 PageContext2 page = host.GetGraphics();
-                SizeF pixelSize = PdfImageConverter.PointsToPixels(page.i());
+                SizeF pixelSize = PdfImageConverter.PointsToPixels(page.GetSize());
                 Image resized = PdfImageConverter.ResizeImage(image, (int)pixelSize.Width, (int)pixelSize.Height);
                 PdfImageObject imageObject = PdfImageObject.a(resized);
                 page.DrawImage(imageObject, 0f, 0f);

@@ -545,7 +545,7 @@ internal class Renderer
 		bool unrotated = false;
 		// Order is applied only when the page has an explicit Rotate of 0. Otherwise the text is
 		// drawn with Order ignored.
-		if (g.h() != null && g.GetCurrentPage() != null)
+		if (g.GetDrawable() != null && g.GetCurrentPage() != null)
 		{
 			unrotated = (g.GetCurrentPage().Dictionary.ContainsKey("Rotate") && (g.GetCurrentPage().Dictionary.Get("Rotate") as PdfInteger).IntValue() == 0);
 		}
