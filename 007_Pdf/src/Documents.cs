@@ -425,7 +425,7 @@ internal partial class Document : Document2
 			{
 				if (placement != null && placement.Visible)
 				{
-					Layer layer = page.w().AddNewLayer();
+					Layer layer = page.GetLayers().AddNewLayer();
 					templateLayers.Add(layer);
 					placement.Arrange(layer, this);
 				}
@@ -437,7 +437,7 @@ internal partial class Document : Document2
 	{
 		foreach (Layer layer in templateLayers)
 		{
-			((Page)layer.b()).w().RemoveLayer(layer);
+			((Page)layer.b()).GetLayers().RemoveLayer(layer);
 		}
 		templateLayers.Clear();
 	}
@@ -876,7 +876,7 @@ internal abstract partial class Page : IColorSpace
 	/// <summary>
 	/// Portrait (a) or landscape (b), from the page size.
 	/// </summary>
-	public ToggleMode o()
+	public ToggleMode GetOrientation()
 	{
 		SizeF size = GetSize();
 		return size.Width > size.Height ? ToggleMode.b : ToggleMode.a;
@@ -885,7 +885,7 @@ internal abstract partial class Page : IColorSpace
 	/// <summary>
 	/// The Contents of the page as an array held in the page dictionary.
 	/// </summary>
-	public PdfArray l()
+	public PdfArray GetContentsArray()
 	{
 		ContentEntry contents = dictionary.Get("Contents");
 		PdfArray array = contents as PdfArray;
@@ -902,7 +902,7 @@ internal abstract partial class Page : IColorSpace
 		return array;
 	}
 
-	public LayerCollection w()
+	public LayerCollection GetLayers()
 	{
 		if (layers == null)
 		{
@@ -918,7 +918,7 @@ internal abstract partial class Page : IColorSpace
 	{
 		if (graphics == null)
 		{
-			graphics = w().AddNewLayer().d();
+			graphics = GetLayers().AddNewLayer().d();
 		}
 		return graphics;
 	}
@@ -926,10 +926,10 @@ internal abstract partial class Page : IColorSpace
 	/// <summary>
 	/// The document the page belongs to.
 	/// </summary>
-	public Document2 f()
+	public Document2 GetOwnerDocument()
 	{
 		LoadedPage loaded = this as LoadedPage;
-		return loaded != null ? loaded.GetDocument() : (Document2)((HostContext)this).f();
+		return loaded != null ? loaded.GetDocument() : (Document2)((HostContext)this).GetOwnerDocument();
 	}
 
 	/// <summary>
@@ -961,7 +961,7 @@ internal abstract partial class Page : IColorSpace
 	/// The decoded content of the page: every content stream, in order, with a line break after
 	/// each.
 	/// </summary>
-	public void a(MemoryStream output)
+	public void CopyContentTo(MemoryStream output)
 	{
 		foreach (ContentEntry entry in ContentStreams())
 		{
@@ -991,13 +991,13 @@ internal abstract partial class Page : IColorSpace
 	/// The page as a form XObject of its size: its content, resources and the offset of its
 	/// MediaBox.
 	/// </summary>
-	public Drawable r()
+	public Drawable ToTemplate()
 	{
 		RectangleF box = MediaBox();
 		Drawable form = new Drawable(box.Size);
 		using (MemoryStream content = new MemoryStream())
 		{
-			a(content);
+			CopyContentTo(content);
 			form.SetContent(content.ToArray(), PdfHelpers.CastAs<PdfDictionary>(dictionary.Get("Resources") ?? Document2.Inherited(dictionary, "Resources")), box);
 		}
 		return form;
@@ -1040,14 +1040,14 @@ internal partial class HostContext : Page
 		get { return section; }
 	}
 
-	public new Document f()
+	public new Document GetOwnerDocument()
 	{
 		return section == null ? null : section.csy as Document;
 	}
 
 	public Document Document
 	{
-		get { return f(); }
+		get { return GetOwnerDocument(); }
 	}
 
 	/// <summary>
@@ -1143,7 +1143,7 @@ internal partial class HostContext : Page
 		Resources();
 		if (!dictionary.ContainsKey("Contents"))
 		{
-			l();
+			GetContentsArray();
 		}
 	}
 }

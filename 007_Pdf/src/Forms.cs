@@ -184,7 +184,7 @@ internal abstract class ControlBase : IColorSpace
 	internal AcroForm GetForm()
 	{
 		HostContext host = page as HostContext;
-		return host == null || host.f() == null ? null : host.f().m();
+		return host == null || host.GetOwnerDocument() == null ? null : host.GetOwnerDocument().m();
 	}
 
 	public virtual AcroForm GetCharacteristics()

@@ -25,7 +25,7 @@ internal class LabelResolver : ViewElement
 		// Built pages take the label from the page block, loaded pages from the page.
 		if (context.GetCurrentPage() is HostContext)
 		{
-			return PageNodeBase.GetPageBlock(context).f().Info().GetAuthor();
+			return PageNodeBase.GetPageBlock(context).GetOwnerDocument().Info().GetAuthor();
 		}
 		if (context.GetCurrentPage() is LoadedPage)
 		{

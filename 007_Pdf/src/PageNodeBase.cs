@@ -153,7 +153,7 @@ internal class PageNumberFormatter : LabelFormatterBase
         }
         protected string GetBlockLabel(HostContext block)
         {
-            int number = block.f().Pages.IndexOf(block) + 1;
+            int number = block.GetOwnerDocument().Pages.IndexOf(block) + 1;
             return NumberFormatter.Format(number, GetNumberStyle());
         }
         protected string GetPageLabel(LoadedPage page)

@@ -49,7 +49,7 @@ internal class LayerCollection : CollectionBase
 			throw new ArgumentNullException("layer");
 		}
 		PdfReference item = new PdfReference(layer);
-		page.l().Insert(index, item);
+		page.GetContentsArray().Insert(index, item);
 	}
 	public void ClearLayers()
 	{
@@ -120,7 +120,7 @@ internal class LayerCollection : CollectionBase
 		if (loadedPage == null) {
 			throw new ArgumentNullException("loadedPage");
 		}
-		PdfArray contents = page.l();
+		PdfArray contents = page.GetContentsArray();
 		ObjectResolver resolver = loadedPage.b();
 		foreach (ContentEntry entry in contents)
 		{
@@ -190,7 +190,7 @@ internal class LayerCollection : CollectionBase
 			throw new ArgumentNullException("layer");
 		}
 		PdfReference item = new PdfReference(layer);
-		page.l().Remove(item);
+		page.GetContentsArray().Remove(item);
 	}
 	public Layer this[int index]
 	{
@@ -659,7 +659,7 @@ internal class Placement
 		X = x;
 		Y = y;
 		dimensions = new Drawable(width, height);
-		Viewport.SetColorSpace(host.f().n());
+		Viewport.SetColorSpace(host.GetOwnerDocument().n());
 	}
 	private RectangleF ComputeBounds(HostContext host, Document document)
 	{

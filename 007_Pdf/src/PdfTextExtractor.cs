@@ -1061,7 +1061,7 @@ internal class PdfTextExtractor
         ObjectResolver resolver = new ObjectResolver();
         // A page that is neither a LoadedPage nor null must be a HostContext, or the cast gives
         // null and the call throws.
-        if (page is LoadedPage) resolver = (page as LoadedPage).GetDocument().Resolver(); else if (page != null) resolver = (page as HostContext).f().Resolver();
+        if (page is LoadedPage) resolver = (page as LoadedPage).GetDocument().Resolver(); else if (page != null) resolver = (page as HostContext).GetOwnerDocument().Resolver();
 
         for (int i = 0; i < fontNames.Count; i++)
         {
@@ -1127,7 +1127,7 @@ internal class PdfTextExtractor
             List<List<string>> tounicode_maps = new List<List<string>>();
 
             ObjectResolver resolver = null;
-            if (page is LoadedPage) resolver = (page as LoadedPage).GetDocument().Resolver(); else if (page != null) resolver = (page as HostContext).f().Resolver();
+            if (page is LoadedPage) resolver = (page as LoadedPage).GetDocument().Resolver(); else if (page != null) resolver = (page as HostContext).GetOwnerDocument().Resolver();
 
             // Every font must be a PdfReference whose Encoding, if given by reference, resolves to
             // a dictionary. Otherwise a null dereference throws here, outside any catch.

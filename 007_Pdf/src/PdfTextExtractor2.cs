@@ -120,7 +120,7 @@ internal class PdfTextExtractor2 : IDisposable
 
         using (MemoryStream contentStream = new MemoryStream())
         {
-            page.a(contentStream);
+            page.CopyContentTo(contentStream);
 
             List<ContentToken> tokens = this.parser.Tokenize(contentStream);
             contentStream.Close();

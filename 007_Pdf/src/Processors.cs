@@ -559,7 +559,7 @@ internal class DateFieldFormat : DynamicFieldBase
                 PdfDocument csy = host.GetOwner().csy as PdfDocument;
                 return csy.Info().GetCreationDate().ToString(this.format);
             }
-            return host.f().Info().GetCreationDate().ToString(this.format);
+            return host.GetOwnerDocument().Info().GetCreationDate().ToString(this.format);
         }
         if (page.GetCurrentPage() is LoadedPage)
         {

@@ -42,7 +42,7 @@ internal class SignalShape : TraceBase
 		// null source leaves any earlier V untouched.
 		if (this.source != null)
 		{
-			IColorSpace colorSpace = new Sampler(base.Page.f(), this.source, this.source.m());
+			IColorSpace colorSpace = new Sampler(base.Page.GetOwnerDocument(), this.source, this.source.m());
 			base.Dictionary.Set("V", new PdfReference(colorSpace));
 		}
 	}

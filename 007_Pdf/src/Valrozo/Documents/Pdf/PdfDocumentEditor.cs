@@ -130,7 +130,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     mergedPage.GetGraphics().DrawDrawable(bgContent, PointF.Empty);
                 }
-                destPage.w().ClearLayers();
+                destPage.GetLayers().ClearLayers();
 
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
@@ -179,7 +179,7 @@ namespace Valrozo.Documents.Pdf {
                         // only the background moves. For example, location (0, 100) shifts the
                         // source content 100 units along y and leaves the page's own content where
                         // it was.
-                        mergedPage.w().ClearLayers();
+                        mergedPage.GetLayers().ClearLayers();
 
                         Drawable content = ToFormXObject(srcPage);
                         if (content != null)
@@ -193,7 +193,7 @@ namespace Valrozo.Documents.Pdf {
                             mergedPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                         }
 
-                        destPage.w().ClearLayers();
+                        destPage.GetLayers().ClearLayers();
                         content = ToFormXObject(mergedPage);
                         if (content != null)
                         {
@@ -242,7 +242,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     mergedPage.GetGraphics().DrawDrawable(bgContent, PointF.Empty);
                 }
-                destPage.w().ClearLayers();
+                destPage.GetLayers().ClearLayers();
                 Drawable fgContent = ToFormXObject(mergedPage);
                 if (fgContent != null)
                 {
@@ -278,7 +278,7 @@ namespace Valrozo.Documents.Pdf {
                 Page destPage = document.GetPages().GetItem(i);
                 Page srcPage = srcDoc.GetPages().GetItem(pageIndex);
                 Page mergedPage = srcDoc.GetPages().a(srcDoc, srcPage);
-                mergedPage.w().ClearLayers();
+                mergedPage.GetLayers().ClearLayers();
                 Drawable content = ToFormXObject(srcPage);
                 if (content != null)
                 {
@@ -289,7 +289,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     mergedPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                 }
-                destPage.w().ClearLayers();
+                destPage.GetLayers().ClearLayers();
                 content = ToFormXObject(mergedPage);
                 if (content != null)
                 {
@@ -302,7 +302,7 @@ namespace Valrozo.Documents.Pdf {
         internal Drawable ToFormXObject(Page page)
         {
             // Callers treat a null result as a page with nothing to draw and skip that draw.
-            return page.r();
+            return page.ToTemplate();
         }
 
         private static Stream OpenStream(String filename)
@@ -649,7 +649,7 @@ namespace Valrozo.Documents.Pdf {
             foreach (int pageIndex in pages)
             {
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
-                ToggleMode orientation = srcPage.o();
+                ToggleMode orientation = srcPage.GetOrientation();
                 SizeF size = srcPage.GetSize();
                 // Only a size of exactly 0 by 0 equals SizeF.Empty and is replaced with A4. A size
                 // with just one zero side passes through unchanged.
@@ -733,7 +733,7 @@ namespace Valrozo.Documents.Pdf {
             foreach (int pageIndex in pages)
             {
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
-                ToggleMode orientation = srcPage.o();
+                ToggleMode orientation = srcPage.GetOrientation();
                 SizeF size = srcPage.GetSize();
                 if (size == SizeF.Empty)
                 {

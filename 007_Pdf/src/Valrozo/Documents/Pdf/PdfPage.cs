@@ -84,7 +84,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				if (this.layers == null)
 				{
-					this.layers = new PdfLayerCollection(this.impl.w());
+					this.layers = new PdfLayerCollection(this.impl.GetLayers());
 				}
 				return this.layers;
 			}
