@@ -155,9 +155,6 @@ internal class AcroForm : IColorSpace {
     internal virtual bool GetNeedAppearances() {
         return this.needAppearances;
     }
-    internal bool b() {
-        return this.GetNeedAppearances();
-    }
     internal virtual void SetNeedAppearances(bool value) {
         if (this.needAppearances != value) {
             this.needAppearances = value;

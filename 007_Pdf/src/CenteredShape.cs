@@ -27,7 +27,7 @@ internal class CenteredShape : ChoiceField
 		{
 			font = Document.GetDefaultFont();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		string text = string.Empty;
 		// A selected index of -1 means nothing is chosen, leaving the text empty.
@@ -42,7 +42,7 @@ internal class CenteredShape : ChoiceField
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Renderer.DrawInset(drawable.GetGraphics(), context);
 	}
 	protected override void Initialize()

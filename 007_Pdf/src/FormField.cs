@@ -19,7 +19,7 @@ internal abstract class FormField : ShapeBaseType
 		base.UpdateDefaults();
 		// A default look is built only when there is no normal appearance and w() is set with b()
 		// false.
-		if (this.GetForm() != null && !this.GetForm().b() && this.GetWidgetAnnotation().GetNormalAppearance() == null)
+		if (this.GetForm() != null && !this.GetForm().GetNeedAppearances() && this.GetWidgetAnnotation().GetNormalAppearance() == null)
 		{
 			this.OnValidate(this.GetWidgetAnnotation().GetNormalAppearanceStream().GetTemplate());
 		}

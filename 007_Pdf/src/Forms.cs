@@ -226,7 +226,7 @@ internal class FormWidgetBase : ControlBase
 		public Brush2 ShadowBrush;
 		public Font Font;
 		public StringFormat Format;
-		public int Order;
+		public int Rotation;
 	}
 
 	internal FormWidgetBase(PdfDictionary dictionary, ObjectResolver resolver) : base(dictionary)
@@ -456,7 +456,7 @@ internal class FormWidgetBase : ControlBase
 		info.ShadowBrush = new ImmutableColorBrush(new RgbColor(192, 192, 192));
 		info.Font = GetFont();
 		info.Format = new StringFormat(BorderSide.Left, Quality.Center);
-		info.Order = 0;
+		info.Rotation = 0;
 	}
 
 	public override void i()

@@ -1061,12 +1061,12 @@ internal class BulletListImpl : TextItemBase
 	{
 	}
 
-	public Bullet a()
+	public Bullet GetBullet()
 	{
 		return bullet;
 	}
 
-	public void a(Bullet value)
+	public void SetBullet(Bullet value)
 	{
 		bullet = value;
 	}
@@ -1170,7 +1170,7 @@ internal class ElementRenderer
 			return labelFont.Width(NumberText(label, index));
 		}
 		BulletListImpl bullets = list as BulletListImpl;
-		Bullet bullet = bullets == null ? null : bullets.a();
+		Bullet bullet = bullets == null ? null : bullets.GetBullet();
 		if (bullet == null)
 		{
 			return 0f;
@@ -1213,9 +1213,9 @@ internal class ElementRenderer
 		List<string> lines = TextMeasurer.BreakLines(list.Items()[index] ?? string.Empty, font, list.Alignment(), Math.Max(1f, textWidth));
 		float height = lines.Count * TextMeasurer.LineHeight(font, list.Alignment());
 		BulletListImpl bullets = list as BulletListImpl;
-		if (bullets != null && bullets.a() != null && bullets.a().Kind == BulletHeadingStyle.Image && bullets.a().Image != null)
+		if (bullets != null && bullets.GetBullet() != null && bullets.GetBullet().Kind == BulletHeadingStyle.Image && bullets.GetBullet().Image != null)
 		{
-			height = Math.Max(height, bullets.a().Image.u().Height * MarkerScale(bullets.a().Image, font));
+			height = Math.Max(height, bullets.GetBullet().Image.u().Height * MarkerScale(bullets.GetBullet().Image, font));
 		}
 		return height;
 	}
@@ -1245,7 +1245,7 @@ internal class ElementRenderer
 			return;
 		}
 		BulletListImpl bullets = list as BulletListImpl;
-		Bullet bullet = bullets == null ? null : bullets.a();
+		Bullet bullet = bullets == null ? null : bullets.GetBullet();
 		if (bullet == null)
 		{
 			return;

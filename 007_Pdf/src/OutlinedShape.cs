@@ -24,7 +24,7 @@ internal class OutlinedShape : ChoiceField
 		{
 			font = Document.GetDefaultFont();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawItemList(drawable.GetGraphics(), context, base.GetOptions(), base.GetSelectedIndex(), font, base.GetTextFormat());
 		base.Page.GetGraphics().DrawTemplate(drawable, base.GetBounds().Location, rectangleF.Size);
@@ -32,7 +32,7 @@ internal class OutlinedShape : ChoiceField
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Font font = base.GetFont();
 		// Falls back to a 12 point font when none is set, unlike Draw, which uses the document
 		// default.

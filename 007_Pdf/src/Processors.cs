@@ -121,7 +121,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
         }
         borderInfo.Format.d(false);
-        DrawContext textItem = new DrawContext(borderInfo.Bounds, borderInfo.BackBrush, borderInfo.ForeBrush, borderInfo.BorderPen, borderInfo.BorderKind, borderInfo.BorderWidth, borderInfo.ShadowBrush, borderInfo.Order);
+        DrawContext textItem = new DrawContext(borderInfo.Bounds, borderInfo.BackBrush, borderInfo.ForeBrush, borderInfo.BorderPen, borderInfo.BorderKind, borderInfo.BorderWidth, borderInfo.ShadowBrush, borderInfo.Rotation);
         Renderer.DrawText(page, textItem, text, borderInfo.Font, borderInfo.Format);
     }
 

@@ -52,7 +52,7 @@ internal class ShapeBase : ShapeBaseType
 		base.Refresh();
 		// The four drawables are bound in pairs to the two rollover sub-entries; ApplyLayout runs
 		// last so subclasses paint into shapes already sized and attached.
-		if (base.GetForm() != null && !base.GetForm().b())
+		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances())
 		{
 			this.EnsureShape(ref this.primaryShape);
 			this.EnsureShape(ref this.quaternaryShape);

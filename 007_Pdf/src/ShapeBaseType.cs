@@ -116,11 +116,6 @@ internal abstract class ShapeBaseType : FormField2
 		return 0;
 	}
 
-	public int @as()
-	{
-		return GetRotation();
-	}
-
 	/// <summary>
 	/// The font of the field; null when none was set.
 	/// </summary>

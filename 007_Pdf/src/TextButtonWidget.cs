@@ -51,7 +51,7 @@ internal class TextButtonWidget : FormField
 		{
 			font = Document.GetDefaultFont();
 		}
-		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(rectangleF, base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Drawable drawable = new Drawable(rectangleF.Size);
 		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, font, base.GetTextFormat());
 		base.Page.GetGraphics().DrawTemplate(drawable, base.GetBounds().Location, rectangleF.Size);
@@ -59,12 +59,12 @@ internal class TextButtonWidget : FormField
 	protected override void PaintShape(Drawable drawable)
 	{
 		base.PaintShape(drawable);
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Renderer.DrawLabel(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void PaintBorder(Drawable drawable)
 	{
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		Renderer.DrawInsetText(drawable.GetGraphics(), context, this.Text, base.GetAppearanceFont(), base.GetTextFormat());
 	}
 	protected override void Initialize()
@@ -80,7 +80,7 @@ internal class TextButtonWidget : FormField
 		base.Refresh();
 		// Only when a widget exists and its normal stream has no content is the stream's value
 		// pushed back into the field.
-		if (base.GetForm() != null && !base.GetForm().b() && base.GetWidgetAnnotation().GetNormalAppearanceStream().e() == null)
+		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances() && base.GetWidgetAnnotation().GetNormalAppearanceStream().e() == null)
 		{
 			base.b(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
 		}

@@ -12,7 +12,7 @@ internal class ToggleShape : ShapeBase
 	internal override void Draw()
 	{
 		base.Draw();
-		DrawContext context = new DrawContext(base.GetBounds(), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(base.GetBounds(), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		// The unchecked state is drawn with the alternate alignment.
 		Alignment2 alignment = Alignment2.On;
 		if (!this.IsEnabled)
@@ -24,7 +24,7 @@ internal class ToggleShape : ShapeBase
 	protected override void ApplyLayout()
 	{
 		base.ApplyLayout();
-		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
+		DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), base.GetForeColor(), base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.GetRotation());
 		// Each of the four rollover drawables gets its own alignment, pairing checked and
 		// unchecked looks per sub-entry.
 		Renderer.DrawCheckBox(base.GetWidgetAnnotation().GetMouseOverAppearance().GetNormal().GetOn().GetGraphics(), context, base.GetAnchorCode(base.Anchor), Alignment2.On);
@@ -35,7 +35,7 @@ internal class ToggleShape : ShapeBase
 	internal override void Refresh()
 	{
 		base.Refresh();
-		if (base.GetForm() != null && !base.GetForm().b())
+		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances())
 		{
 			// The appearance state name must match the value written by IsEnabled, "Yes" or "Off".
 			if (!this.IsEnabled)

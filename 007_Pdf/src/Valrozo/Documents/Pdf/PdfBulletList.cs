@@ -25,8 +25,8 @@ namespace Valrozo.Documents.Pdf
       this.impl=new BulletListImpl(PdfFontFamily.DefaultFont);
       // Every new list starts with a bullet of style BulletHeadingStyle.Disc. The heading then wraps
       // the bullet the impl returns.
-      this.impl.a(new Bullet(BulletHeadingStyle.Disc));
-      this.heading=new PdfBulletHeading(this.impl.a());
+      this.impl.SetBullet(new Bullet(BulletHeadingStyle.Disc));
+      this.heading=new PdfBulletHeading(this.impl.GetBullet());
     }
 
     #region MemberDoc
@@ -37,8 +37,8 @@ namespace Valrozo.Documents.Pdf
       // font must not be null, because its GetImpl() is called at once. The Font property still
       // reads null.
       this.impl=new BulletListImpl(font.GetImpl());
-      this.impl.a(new Bullet(BulletHeadingStyle.Disc));
-      this.heading=new PdfBulletHeading(this.impl.a());
+      this.impl.SetBullet(new Bullet(BulletHeadingStyle.Disc));
+      this.heading=new PdfBulletHeading(this.impl.GetBullet());
     }
 
     #region MemberDoc
@@ -52,7 +52,7 @@ namespace Valrozo.Documents.Pdf
         {
           // Only reached after Heading was set to null. A new wrapper is then made around whatever
           // the impl now returns as its bullet.
-          this.heading=new PdfBulletHeading(this.impl.a());
+          this.heading=new PdfBulletHeading(this.impl.GetBullet());
         }
         return this.heading;
       }
@@ -61,7 +61,7 @@ namespace Valrozo.Documents.Pdf
       {
         this.heading=value;
         // Setting null passes a null bullet down to the impl.
-        this.impl.a(this.heading == null?null:value.GetImpl());
+        this.impl.SetBullet(this.heading == null?null:value.GetImpl());
       }
     }
 
