@@ -21,7 +21,7 @@ internal class Action : IColorSpace
 		dictionary.SetName("N", PageNavigationNames.GetPageNavigationName(navigation));
 	}
 
-	public PdfDictionary o()
+	public PdfDictionary GetDictionary()
 	{
 		return dictionary;
 	}
@@ -41,7 +41,7 @@ internal class UriAction : Action
 
 	public UriAction()
 	{
-		o().SetName("S", "URI");
+		GetDictionary().SetName("S", "URI");
 	}
 
 	public string Uri
@@ -50,7 +50,7 @@ internal class UriAction : Action
 		set
 		{
 			uri = value ?? string.Empty;
-			o().Set("URI", new ByteEncoding(uri));
+			GetDictionary().Set("URI", new ByteEncoding(uri));
 		}
 	}
 
@@ -59,7 +59,7 @@ internal class UriAction : Action
 	/// </summary>
 	public void SetAction(Action next)
 	{
-		o().Set("Next", next == null ? null : (ContentEntry)new PdfReference(next));
+		GetDictionary().Set("Next", next == null ? null : (ContentEntry)new PdfReference(next));
 	}
 }
 

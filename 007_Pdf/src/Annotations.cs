@@ -273,8 +273,8 @@ internal class JavaScriptAction : Action
 {
 	public JavaScriptAction(string script)
 	{
-		o().SetName("S", "JavaScript");
-		o().Set("JS", new ByteEncoding(script ?? string.Empty));
+		GetDictionary().SetName("S", "JavaScript");
+		GetDictionary().Set("JS", new ByteEncoding(script ?? string.Empty));
 	}
 }
 

@@ -434,7 +434,7 @@ internal class PageContext2
 	/// </summary>
 	public void DrawImage(PdfImageObject image, float x, float y)
 	{
-		SizeF dimension = image.u();
+		SizeF dimension = image.GetPhysicalSize();
 		DrawImage(image, x, y, dimension.Width, dimension.Height);
 	}
 

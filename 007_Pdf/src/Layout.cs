@@ -775,12 +775,12 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 	/// <summary>
 	/// The resolutions; an image that has none counts as 96 dpi.
 	/// </summary>
-	public float r()
+	public float GetHorizontalResolution()
 	{
 		return image.HorizontalResolution > 0f ? image.HorizontalResolution : 96f;
 	}
 
-	public float s()
+	public float GetVerticalResolution()
 	{
 		return image.VerticalResolution > 0f ? image.VerticalResolution : 96f;
 	}
@@ -788,29 +788,29 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 	/// <summary>
 	/// The size in points, from the pixels and the resolutions.
 	/// </summary>
-	public SizeF u()
+	public SizeF GetPhysicalSize()
 	{
-		return new SizeF(image.Width * 72f / r(), image.Height * 72f / s());
+		return new SizeF(image.Width * 72f / GetHorizontalResolution(), image.Height * 72f / GetVerticalResolution());
 	}
 
-	public int w()
+	public int GetPixelWidth()
 	{
 		return image.Width;
 	}
 
-	public int x()
+	public int GetPixelHeight()
 	{
 		return image.Height;
 	}
 
 	protected override RectangleF GetBounds()
 	{
-		return new RectangleF(PointF.Empty, u());
+		return new RectangleF(PointF.Empty, GetPhysicalSize());
 	}
 
 	protected override void Draw(PageContext2 graphics)
 	{
-		SizeF size = u();
+		SizeF size = GetPhysicalSize();
 		graphics.DrawImage(this, 0f, 0f, size.Width, size.Height);
 	}
 
@@ -1181,14 +1181,14 @@ internal class ElementRenderer
 		}
 		if (bullet.Kind == BulletHeadingStyle.Image && bullet.Image != null)
 		{
-			return bullet.Image.u().Width * MarkerScale(bullet.Image, font);
+			return bullet.Image.GetPhysicalSize().Width * MarkerScale(bullet.Image, font);
 		}
 		return font.Height();
 	}
 
 	private static float MarkerScale(PdfImageObject image, Font font)
 	{
-		SizeF size = image.u();
+		SizeF size = image.GetPhysicalSize();
 		return size.Height > font.Height() && size.Height > 0f ? font.Height() / size.Height : 1f;
 	}
 
@@ -1215,7 +1215,7 @@ internal class ElementRenderer
 		BulletListImpl bullets = list as BulletListImpl;
 		if (bullets != null && bullets.GetBullet() != null && bullets.GetBullet().Kind == BulletHeadingStyle.Image && bullets.GetBullet().Image != null)
 		{
-			height = Math.Max(height, bullets.GetBullet().Image.u().Height * MarkerScale(bullets.GetBullet().Image, font));
+			height = Math.Max(height, bullets.GetBullet().Image.GetPhysicalSize().Height * MarkerScale(bullets.GetBullet().Image, font));
 		}
 		return height;
 	}
@@ -1259,7 +1259,7 @@ internal class ElementRenderer
 			if (bullet.Image != null)
 			{
 				float scale = MarkerScale(bullet.Image, font);
-				SizeF size = bullet.Image.u();
+				SizeF size = bullet.Image.GetPhysicalSize();
 				g.DrawImage(bullet.Image, location.X, location.Y, size.Width * scale, size.Height * scale);
 			}
 			break;

@@ -47,7 +47,7 @@ internal class MetafileLayout : PdfImageObject
 
 	public float Resolution
 	{
-		get { return r(); }
+		get { return GetHorizontalResolution(); }
 	}
 
 	public ArrayList Items

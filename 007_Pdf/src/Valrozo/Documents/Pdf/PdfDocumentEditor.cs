@@ -900,7 +900,7 @@ namespace Valrozo.Documents.Pdf {
             }
             Action pdfAction = action.GetImpl();
             // The entry is set by key, so a later call replaces the earlier open action.
-            document.af().Entries()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.o();
+            document.af().Entries()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.GetDictionary();
         }
 
         public void AddClosingAction(PdfAction action)
@@ -915,7 +915,7 @@ namespace Valrozo.Documents.Pdf {
             // standard, WC in the document's additional-actions dictionary names the action run
             // before the document closes.
             PdfDictionary addAction = new PdfDictionary();
-            addAction.Entries().Add(new PdfName("WC"), (ContentEntry)pdfAction.o());
+            addAction.Entries().Add(new PdfName("WC"), (ContentEntry)pdfAction.GetDictionary());
             document.af().Entries()[new PdfName("AA")] = (ContentEntry)addAction;
         }
 

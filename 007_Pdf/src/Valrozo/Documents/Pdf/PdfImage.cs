@@ -82,7 +82,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.x();
+        return this.impl.GetPixelHeight();
       }
     }
 
@@ -93,7 +93,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.r();
+        return this.impl.GetHorizontalResolution();
       }
     }
 
@@ -104,7 +104,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.u();
+        return this.impl.GetPhysicalSize();
       }
     }
 
@@ -115,7 +115,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.s();
+        return this.impl.GetVerticalResolution();
       }
     }
 
@@ -126,7 +126,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.w();
+        return this.impl.GetPixelWidth();
       }
     }
 
