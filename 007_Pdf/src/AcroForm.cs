@@ -2,7 +2,7 @@ internal class AcroForm : IColorSpace {
     public AcroForm() {
         // The field list is tied back to this form and listed under "Fields", so changes to it
         // show in the saved catalog.
-        this.fields.a(this);
+        this.fields.SetForm(this);
         this.dictionary.Set("Fields", this.fields);
         // Refresh runs whenever the dictionary reports a data change, which keeps removed widgets
         // out of their pages.
@@ -10,12 +10,12 @@ internal class AcroForm : IColorSpace {
     }
     private void Refresh() {
         for (int i = 0; i < this.fields.Count; i++) {
-            ControlBase control = this.fields.b(i);
+            ControlBase control = this.fields.GetItem(i);
             // A control flagged for removal is detached, dropped from the list, handled on its
             // page and stripped of kids; i-- revisits the index now held by the next control.
             if (control.a9()) {
                 control.a();
-                this.fields.e(control);
+                this.fields.Remove(control);
                 this.RegisterWidgetInPage(control);
                 this.RemoveKidsArray(control);
                 i--;

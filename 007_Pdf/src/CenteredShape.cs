@@ -33,7 +33,7 @@ internal class CenteredShape : ChoiceField
 		// A selected index of -1 means nothing is chosen, leaving the text empty.
 		if (base.GetSelectedIndex() != -1)
 		{
-			text = base.GetSelectedItem().a();
+			text = base.GetSelectedItem().GetText();
 		}
 		Renderer.DrawInset(drawable.GetGraphics(), context);
 		drawable.GetGraphics().DrawString(text, font, base.GetForeColor(), rectangleF, base.GetTextFormat());

@@ -42,11 +42,11 @@ internal abstract class ChoiceField : FormField {
     public OptionItem GetSelectedItem() {
         // Uses the field directly, so with no options created or no selection made this depends on
         // the list being present and the index being valid.
-        return this.options.c(this.selectedIndex);
+        return this.options.GetItem(this.selectedIndex);
     }
     public string GetSelectedValue() {
-        OptionItem item = this.options.c(this.selectedIndex);
-        return item.c();
+        OptionItem item = this.options.GetItem(this.selectedIndex);
+        return item.GetValue();
     }
     public void SetSelectedValue(string value) {
         if (value == null) {
@@ -54,9 +54,9 @@ internal abstract class ChoiceField : FormField {
         }
         // Rewrites the value of the currently selected item in place rather than picking another
         // item by value.
-        OptionItem item = this.options.c(this.selectedIndex);
-        if (item.c() != value) {
-            item.b(value);
+        OptionItem item = this.options.GetItem(this.selectedIndex);
+        if (item.GetValue() != value) {
+            item.SetValue(value);
         }
     }
     private OptionList options;

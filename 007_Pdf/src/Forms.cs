@@ -634,7 +634,7 @@ internal class ChildWidgetRef : PageContext
 /// </summary>
 internal class OptionList : CollectionBase, IColorSpace
 {
-	public OptionItem c(int index)
+	public OptionItem GetItem(int index)
 	{
 		return (OptionItem)ItemList()[index];
 	}
@@ -649,13 +649,13 @@ internal class OptionList : CollectionBase, IColorSpace
 		PdfArray array = new PdfArray();
 		foreach (OptionItem item in ItemList())
 		{
-			if (item.c() != null && item.c() != item.a())
+			if (item.GetValue() != null && item.GetValue() != item.GetText())
 			{
-				array.Add(new PdfArray(new ContentEntry[] { new ByteEncoding(item.c()), new ByteEncoding(item.a()) }));
+				array.Add(new PdfArray(new ContentEntry[] { new ByteEncoding(item.GetValue()), new ByteEncoding(item.GetText()) }));
 			}
 			else
 			{
-				array.Add(new ByteEncoding(item.a()));
+				array.Add(new ByteEncoding(item.GetText()));
 			}
 		}
 		return array;
@@ -676,17 +676,17 @@ internal class OptionItem
 		this.value = value;
 	}
 
-	public string a()
+	public string GetText()
 	{
 		return text;
 	}
 
-	public string c()
+	public string GetValue()
 	{
 		return value ?? text;
 	}
 
-	public void b(string newValue)
+	public void SetValue(string newValue)
 	{
 		value = newValue;
 	}
@@ -704,12 +704,12 @@ internal class ItemCollection : CollectionBase, IEnumerable
 		this.owner = owner;
 	}
 
-	public void c(ListItem item)
+	public void Add(ListItem item)
 	{
 		ItemList().Add(item);
 	}
 
-	public ListItem b(int index)
+	public ListItem GetItem(int index)
 	{
 		return (ListItem)ItemList()[index];
 	}
@@ -721,7 +721,7 @@ internal class ItemCollection : CollectionBase, IEnumerable
 }
 
 /// <summary>
-/// An item of a loaded choice field: its text (a) and export value (b, the text when it has
+/// An item of a loaded choice field: its text (GetText) and export value (GetValue, the text when it has
 /// none).
 /// </summary>
 internal class ListItem
@@ -739,12 +739,12 @@ internal class ListItem
 		this.resolver = resolver;
 	}
 
-	public string a()
+	public string GetText()
 	{
 		return text;
 	}
 
-	public string b()
+	public string GetValue()
 	{
 		return value ?? text;
 	}
@@ -760,12 +760,12 @@ internal class FormFieldList : CollectionBase, IColorSpace
 	/// <summary>
 	/// Ties the list to its form.
 	/// </summary>
-	public void a(AcroForm value)
+	public void SetForm(AcroForm value)
 	{
 		form = value;
 	}
 
-	public ControlBase b(int index)
+	public ControlBase GetItem(int index)
 	{
 		return (ControlBase)ItemList()[index];
 	}
@@ -776,7 +776,7 @@ internal class FormFieldList : CollectionBase, IColorSpace
 		control.AttachWidget();
 	}
 
-	public void e(ControlBase control)
+	public void Remove(ControlBase control)
 	{
 		ItemList().Remove(control);
 	}

@@ -206,7 +206,7 @@ internal class Renderer
 		Renderer.DrawBackgroundAndBorder(g, paintParams);
 		for (int i = 0; i < items.Count; i++)
 		{
-			OptionItem item = items.c(i);
+			OptionItem item = items.GetItem(i);
 			PointF location = PointF.Empty;
 			float borderWidth = paintParams.Zoom;
 			float doubleBorder = 2f * borderWidth;
@@ -257,7 +257,7 @@ internal class Renderer
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 			}
 			// item.a() is preferred, and item.c() is used when it is null.
-			string text = (item.a() != null) ? item.a() : item.c();
+			string text = (item.GetText() != null) ? item.GetText() : item.GetValue();
 			// The width subtracts location.X, so both the indent and the selection narrowing
 			// shorten the text box.
 			RectangleF rect = new RectangleF(location.X, location.Y, width - location.X, font.Height());

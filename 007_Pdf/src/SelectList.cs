@@ -28,7 +28,7 @@ internal class SelectList : FormWidgetBase
 				ByteEncoding displayText = this.Resolver().Resolve(pair.Get(1)) as ByteEncoding;
 				item = new ListItem(displayText.Text(), exportValue.Text(), this, this.Resolver());
 			}
-			items.c(item);
+			items.Add(item);
 		}
 		return items;
 	}
@@ -68,7 +68,7 @@ internal class SelectList : FormWidgetBase
 		{
 			if (index > -1)
 			{
-				value = this.GetItems().b(index).a();
+				value = this.GetItems().GetItem(index).GetText();
 			}
 		}
 		return value;
@@ -86,7 +86,7 @@ internal class SelectList : FormWidgetBase
 			{
 				index
 			}));
-			this.ApplySelectedValue(this.GetItems().b(index).b());
+			this.ApplySelectedValue(this.GetItems().GetItem(index).GetValue());
 			this.SetChanged(true);
 		}
 	}
@@ -98,7 +98,7 @@ internal class SelectList : FormWidgetBase
 		// If several items share a value, the first match is selected.
 		foreach (ListItem item in items)
 		{
-			if (item.b() == A_0)
+			if (item.GetValue() == A_0)
 			{
 				found = position;
 				break;
@@ -151,7 +151,7 @@ internal class SelectList : FormWidgetBase
 		ListItem item = null;
 		if (this.GetSelectedIndex() > -1)
 		{
-			item = this.GetItems().b(this.GetSelectedIndex());
+			item = this.GetItems().GetItem(this.GetSelectedIndex());
 		}
 		return item;
 	}
