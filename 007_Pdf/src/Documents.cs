@@ -552,7 +552,7 @@ internal class DocumentPageList
 	/// </summary>
 	public HostContext e()
 	{
-		return LastSection().k();
+		return LastSection().AddNew();
 	}
 
 	public void b(Page page)
@@ -562,7 +562,7 @@ internal class DocumentPageList
 		{
 			throw new ArgumentException("Only a new page can be added.", "page");
 		}
-		LastSection().d(host);
+		LastSection().Add(host);
 	}
 
 	public void a(int index, Page page)
@@ -579,7 +579,7 @@ internal class DocumentPageList
 		}
 		if (index == list.Count)
 		{
-			LastSection().d(host);
+			LastSection().Add(host);
 			return;
 		}
 		HostContext before = list[index];
@@ -604,7 +604,7 @@ internal class DocumentPageList
 	{
 		foreach (PageBox section in document.Sections())
 		{
-			section.d();
+			section.Clear();
 		}
 	}
 
@@ -619,13 +619,13 @@ internal class DocumentPageList
 /// </summary>
 internal class PageBox
 {
-	internal Document2 csy;
+	internal Document2 ownerDocument;
 	private PageSetup settings;
 	private List<HostContext> pages = new List<HostContext>();
 
 	public PageBox(Document2 document, PageSetup settings)
 	{
-		csy = document;
+		ownerDocument = document;
 		this.settings = settings ?? new PageSetup();
 	}
 
@@ -639,7 +639,7 @@ internal class PageBox
 	/// </summary>
 	public Document2 Document
 	{
-		get { return csy; }
+		get { return ownerDocument; }
 	}
 
 	internal PageSetup Settings
@@ -647,7 +647,7 @@ internal class PageBox
 		get { return settings; }
 	}
 
-	public void a(PageSetup value)
+	public void SetSettings(PageSetup value)
 	{
 		settings = value;
 	}
@@ -655,7 +655,7 @@ internal class PageBox
 	/// <summary>
 	/// Removes every page.
 	/// </summary>
-	public void d()
+	public void Clear()
 	{
 		foreach (HostContext page in pages)
 		{
@@ -667,7 +667,7 @@ internal class PageBox
 	/// <summary>
 	/// Adds an existing page at the end.
 	/// </summary>
-	public void d(HostContext page)
+	public void Add(HostContext page)
 	{
 		Insert(pages.Count, page);
 	}
@@ -691,26 +691,26 @@ internal class PageBox
 	/// <summary>
 	/// Adds a new page.
 	/// </summary>
-	public HostContext k()
+	public HostContext AddNew()
 	{
 		HostContext page = new HostContext();
-		d(page);
+		Add(page);
 		return page;
 	}
 
 	/// <summary>
 	/// The sections of the document this section belongs to.
 	/// </summary>
-	public PageBoxCollection f()
+	public PageBoxCollection GetSections()
 	{
-		Document document = csy as Document;
+		Document document = ownerDocument as Document;
 		return document == null ? null : document.Sections();
 	}
 
 	/// <summary>
 	/// The page setup of the section, which gives the page size.
 	/// </summary>
-	public PageSetup r()
+	public PageSetup GetSettings()
 	{
 		return settings;
 	}
@@ -719,7 +719,7 @@ internal class PageBox
 	/// The whole page at the origin when full is true; otherwise the area inside the margins, at
 	/// its place on the page.
 	/// </summary>
-	public RectangleF a(HostContext host, bool full)
+	public RectangleF GetContentBounds(HostContext host, bool full)
 	{
 		SizeF size = host.PageSizeOnPaper();
 		if (full)
@@ -730,15 +730,15 @@ internal class PageBox
 		return new RectangleF(margins.Left(), margins.Top, size.Width - margins.Left() - margins.Right(), size.Height - margins.Top - margins.Bottom());
 	}
 
-	public RectangleF c(Document2 document, HostContext host, bool full)
+	public RectangleF GetBounds(Document2 document, HostContext host, bool full)
 	{
-		return a(host, full);
+		return GetContentBounds(host, full);
 	}
 
 	/// <summary>
 	/// The room right of the area inside the margins.
 	/// </summary>
-	public float e(Document2 document, HostContext host, bool full)
+	public float GetRightSpace(Document2 document, HostContext host, bool full)
 	{
 		return full ? 0f : settings.Margins.Right();
 	}
@@ -746,7 +746,7 @@ internal class PageBox
 	/// <summary>
 	/// The room below the area inside the margins.
 	/// </summary>
-	public float f(Document2 document, HostContext host, bool full)
+	public float GetBottomSpace(Document2 document, HostContext host, bool full)
 	{
 		return full ? 0f : settings.Margins.Bottom();
 	}
@@ -1042,7 +1042,7 @@ internal partial class HostContext : Page
 
 	public new Document GetOwnerDocument()
 	{
-		return section == null ? null : section.csy as Document;
+		return section == null ? null : section.ownerDocument as Document;
 	}
 
 	public Document Document
@@ -1076,7 +1076,7 @@ internal partial class HostContext : Page
 		{
 			return new RectangleF(PointF.Empty, PageSizeOnPaper());
 		}
-		return section.a(this, false);
+		return section.GetContentBounds(this, false);
 	}
 
 	public new SizeF Size

@@ -404,7 +404,7 @@ internal abstract class FlowBase
 		{
 			return section.Pages[index + 1];
 		}
-		return section.k();
+		return section.AddNew();
 	}
 
 	/// <summary>
@@ -1156,7 +1156,7 @@ internal class ElementRenderer
 	{
 		PageBox section = page.GetOwner();
 		int at = section.Pages.IndexOf(page);
-		return at + 1 < section.Pages.Count ? section.Pages[at + 1] : section.k();
+		return at + 1 < section.Pages.Count ? section.Pages[at + 1] : section.AddNew();
 	}
 
 	private float MarkerWidth(int index)

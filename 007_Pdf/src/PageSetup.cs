@@ -728,7 +728,7 @@ internal class Placement
 		RectangleF result = Bounds;
 		// Positions are computed relative to this box. For example, with a box width of 500 and a
 		// Width of 100, centring gives x = 200.
-		RectangleF box = host.GetOwner().c(document, host, false);
+		RectangleF box = host.GetOwner().GetBounds(document, host, false);
 		float x = X;
 		float y = Y;
 		switch (anchor)
@@ -782,7 +782,7 @@ internal class Placement
 		if (document == null) {
 			throw new ArgumentNullException("document");
 		}
-		RectangleF box = host.GetOwner().c(document, host, false);
+		RectangleF box = host.GetOwner().GetBounds(document, host, false);
 		float x = X;
 		float y = Y;
 		float width = Width;
@@ -832,7 +832,7 @@ internal class Placement
 		}
 		RectangleF result = Bounds;
 		PageBox pageBox = host.GetOwner();
-		RectangleF box = pageBox.c(document, host, false);
+		RectangleF box = pageBox.GetBounds(document, host, false);
 		float x = X;
 		float y = Y;
 		switch (anchor)
@@ -858,11 +858,11 @@ internal class Placement
 				if (Side == ImageFormat.North) {
 					// pageBox.e adds the space beyond the right side of the box, so the element
 					// ends flush with that outer edge.
-					x = box.Width + pageBox.e(document, host, false) - Width;
+					x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
 					y = 0f - box.Y;
 				}
 			} else {
-				x = box.Width + pageBox.e(document, host, false) - Width;
+				x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
 				y = 0f;
 			}
 			break;
@@ -875,7 +875,7 @@ internal class Placement
 			y = (box.Height - Height) / 2f;
 			break;
 		case AnchorPosition.g:
-			x = box.Width + pageBox.e(document, host, false) - Width;
+			x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
 			y = (box.Height - Height) / 2f;
 			break;
 		case AnchorPosition.h:
@@ -883,7 +883,7 @@ internal class Placement
 				if (Side == ImageFormat.South) {
 					x = 0f - box.X;
 					// pageBox.f adds the space below the box in the same way for the bottom edge.
-					y = box.Height + pageBox.f(document, host, false) - Height;
+					y = box.Height + pageBox.GetBottomSpace(document, host, false) - Height;
 				}
 			} else {
 				x = 0f - box.X;
@@ -892,16 +892,16 @@ internal class Placement
 			break;
 		case AnchorPosition.i:
 			x = (box.Width - Width) / 2f;
-			y = box.Height + pageBox.f(document, host, false) - Height;
+			y = box.Height + pageBox.GetBottomSpace(document, host, false) - Height;
 			break;
 		case AnchorPosition.j:
 			if (Side != ImageFormat.East) {
 				if (Side == ImageFormat.South) {
-					x = box.Width + pageBox.e(document, host, false) - Width;
-					y = box.Height + pageBox.f(document, host, false) - Height;
+					x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
+					y = box.Height + pageBox.GetBottomSpace(document, host, false) - Height;
 				}
 			} else {
-				x = box.Width + pageBox.e(document, host, false) - Width;
+				x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
 				y = box.Height - Height;
 			}
 			break;
@@ -919,9 +919,9 @@ internal class Placement
 			throw new ArgumentNullException("document");
 		}
 		PageBox pageBox = host.GetOwner();
-		RectangleF box = pageBox.c(document, host, false);
+		RectangleF box = pageBox.GetBounds(document, host, false);
 		// Top and bottom docks on a side span the full page width, not only the box width.
-		SizeF pageSize = pageBox.r().ContentArea();
+		SizeF pageSize = pageBox.GetSettings().ContentArea();
 		float x = X;
 		float y = Y;
 		float width = Width;
@@ -930,7 +930,7 @@ internal class Placement
 		{
 		case Stage.b:
 			x = 0f - box.X;
-			y = box.Height + pageBox.f(document, host, false) - Height;
+			y = box.Height + pageBox.GetBottomSpace(document, host, false) - Height;
 			width = pageSize.Width;
 			height = Height;
 			break;
@@ -947,7 +947,7 @@ internal class Placement
 			height = box.Height;
 			break;
 		case Stage.e:
-			x = box.Width + pageBox.e(document, host, false) - Width;
+			x = box.Width + pageBox.GetRightSpace(document, host, false) - Width;
 			y = 0f;
 			width = Width;
 			height = box.Height;

@@ -236,7 +236,7 @@ internal static class PdfImageConverter
         // streams are touched.
         PageSetup pageSetup = new PageSetup(PdfImageConverter.GetPageSize(paperSize), 0f);
         pageSetup.Orientation = orientation;
-        pages.a(pageSetup);
+        pages.SetSettings(pageSetup);
         foreach (Stream input in inImages)
         {
             Image image = Image.FromStream(input);
@@ -247,7 +247,7 @@ internal static class PdfImageConverter
             {
                 foreach (Image frame in frames)
                 {
-                    HostContext host = pages.k();
+                    HostContext host = pages.AddNew();
                     PageContext2 page = host.GetGraphics();
                     SizeF pixelSize = PdfImageConverter.PointsToPixels(page.GetSize());
                     // The image is stretched to the page's full pixel size, so its aspect ratio is
@@ -259,7 +259,7 @@ internal static class PdfImageConverter
             }
             else
             {
-                HostContext host = pages.k();
+                HostContext host = pages.AddNew();
                 PageContext2 page = host.GetGraphics();
                 SizeF pixelSize = PdfImageConverter.PointsToPixels(page.GetSize());
                 Image resized = PdfImageConverter.ResizeImage(image, (int)pixelSize.Width, (int)pixelSize.Height);

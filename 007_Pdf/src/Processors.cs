@@ -554,9 +554,9 @@ internal class DateFieldFormat : DynamicFieldBase
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.GetOwner().csy is PdfDocument)
+            if (host.GetOwner().ownerDocument is PdfDocument)
             {
-                PdfDocument csy = host.GetOwner().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().ownerDocument as PdfDocument;
                 return csy.Info().GetCreationDate().ToString(this.format);
             }
             return host.GetOwnerDocument().Info().GetCreationDate().ToString(this.format);
@@ -663,14 +663,14 @@ internal class NumericFieldFormat : DynamicFieldBase
         if (page.GetCurrentPage() is HostContext)
         {
             HostContext host = PageNodeBase.GetPageBlock(page);
-            if (host.GetOwner().csy is PdfDocument)
+            if (host.GetOwner().ownerDocument is PdfDocument)
             {
-                PdfDocument csy = host.GetOwner().csy as PdfDocument;
+                PdfDocument csy = host.GetOwner().ownerDocument as PdfDocument;
                 // When csy is a PdfDocument the number is shown with the plain ToString, and NumberStyle is
                 // not applied.
                 return csy.GetPages().GetCount().ToString();
             }
-            return NumberFormatter.Format(host.GetOwner().f().d().PageList().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.GetOwner().GetSections().d().PageList().c(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
         if (page.GetCurrentPage() is LoadedPage)

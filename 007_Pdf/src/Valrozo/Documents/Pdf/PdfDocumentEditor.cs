@@ -663,9 +663,9 @@ namespace Valrozo.Documents.Pdf {
                 margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
-                newPage.d();
+                newPage.Clear();
                 HostContext pageAccessor = new HostContext(srcPage.Dictionary);
-                newPage.d(pageAccessor);
+                newPage.Add(pageAccessor);
                 // location is advanced after each page, so the pages keep their array order.
                 // Location 2 with { 5, 1 } puts source page 5 at index 2 and source page 1 at
                 // index 3.
@@ -745,9 +745,9 @@ namespace Valrozo.Documents.Pdf {
                 margins.SetLeft(40f);
                 pageSetup.Margins = margins;
                 PageBox newPage = new PageBox(destdoc, pageSetup);
-                newPage.d();
+                newPage.Clear();
                 HostContext pageAccessor = new HostContext(srcPage.Dictionary);
-                newPage.d(pageAccessor);
+                newPage.Add(pageAccessor);
                 destdoc.GetPages().a(newPage, location++);
             }
             document.Save();

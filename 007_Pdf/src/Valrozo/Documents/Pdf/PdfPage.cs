@@ -32,7 +32,7 @@ namespace Valrozo.Documents.Pdf
             HostContext context = this.impl as HostContext;
 			if (context != null)
 			{
-				return context.GetOwner().a(context, false).Size;
+				return context.GetOwner().GetContentBounds(context, false).Size;
 			}
 			return this.impl.GetSize();
 		}
@@ -42,15 +42,15 @@ namespace Valrozo.Documents.Pdf
 		/// </summary>
 		internal  RectangleF GetBounds()
 		{
-			return ((HostContext)this.impl).GetOwner().a((HostContext)this.impl, true);
+			return ((HostContext)this.impl).GetOwner().GetContentBounds((HostContext)this.impl, true);
 		}
 		internal  RectangleF GetBounds(bool fullPage)
 		{
-			return ((HostContext)this.impl).GetOwner().a((HostContext)this.impl, fullPage);
+			return ((HostContext)this.impl).GetOwner().GetContentBounds((HostContext)this.impl, fullPage);
 		}
 		internal  RectangleF GetBoundsFromImpl()
 		{
-			return ((HostContext)this.impl).GetOwner().a((HostContext)this.impl, true);
+			return ((HostContext)this.impl).GetOwner().GetContentBounds((HostContext)this.impl, true);
 		}
 		public PdfGraphics Graphics
 		{
