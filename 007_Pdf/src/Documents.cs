@@ -26,12 +26,12 @@ internal abstract class Document2 : IDisposable
 		filter = new StreamFilter(compression);
 	}
 
-	public StreamFilter ai()
+	public StreamFilter GetFilter()
 	{
 		return filter;
 	}
 
-	public Corner ao()
+	public Corner GetCompression()
 	{
 		return compression;
 	}
@@ -39,7 +39,7 @@ internal abstract class Document2 : IDisposable
 	/// <summary>
 	/// Sets the compression level; None writes streams as they are.
 	/// </summary>
-	public void a(Corner level)
+	public void SetCompression(Corner level)
 	{
 		compression = level;
 		filter.a(level);
@@ -194,12 +194,12 @@ internal abstract class Document2 : IDisposable
 	/// <summary>
 	/// Appends every page of source to destination.
 	/// </summary>
-	public static void b(PdfDocument destination, PdfDocument source)
+	public static void AppendAllPages(PdfDocument destination, PdfDocument source)
 	{
 		int count = source.GetPages().GetCount();
 		if (count > 0)
 		{
-			destination.a(source, 0, count - 1);
+			destination.AppendPages(source, 0, count - 1);
 		}
 	}
 
@@ -303,7 +303,7 @@ internal partial class Document : Document2
 	/// <summary>
 	/// The colour space the document draws in.
 	/// </summary>
-	public DeviceKind n()
+	public DeviceKind GetColorSpace()
 	{
 		return DeviceKind.DeviceRGB;
 	}
@@ -313,17 +313,17 @@ internal partial class Document : Document2
 		return templates;
 	}
 
-	public PageSetup u()
+	public PageSetup GetPageSetup()
 	{
 		return pageSetup;
 	}
 
-	public AttachmentListImpl v()
+	public AttachmentListImpl GetAttachments()
 	{
 		return attachments;
 	}
 
-	public ViewerPreferencesImpl ah()
+	public ViewerPreferencesImpl GetViewerPreferences()
 	{
 		return viewerPreferences;
 	}
@@ -357,7 +357,7 @@ internal partial class Document : Document2
 	/// <summary>
 	/// Saves to a file, replacing it.
 	/// </summary>
-	public void d(string fileName)
+	public void Save(string fileName)
 	{
 		using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 		{
@@ -368,11 +368,11 @@ internal partial class Document : Document2
 	/// <summary>
 	/// Adds a copy of page index of a loaded document as a new page.
 	/// </summary>
-	public void b(PdfDocument source, int index)
+	public void ImportPage(PdfDocument source, int index)
 	{
 		Page page = source.GetPages().GetItem(index);
 		HostContext host = new HostContext(CopyPageDictionary(page.Dictionary));
-		pages.b(host);
+		pages.Add(host);
 	}
 
 	public void Close()
@@ -383,11 +383,11 @@ internal partial class Document : Document2
 	/// <summary>
 	/// A copy of the document, written and read back as a new document.
 	/// </summary>
-	public object o()
+	public object Clone()
 	{
 		Document copy = new Document();
 		copy.pageSetup = (PageSetup)pageSetup.Clone();
-		copy.a(ao());
+		copy.SetCompression(GetCompression());
 		using (MemoryStream stream = new MemoryStream())
 		{
 			Save(stream);
@@ -396,7 +396,7 @@ internal partial class Document : Document2
 			{
 				for (int i = 0; i < loaded.GetPages().GetCount(); i++)
 				{
-					copy.b(loaded, i);
+					copy.ImportPage(loaded, i);
 				}
 			}
 		}
@@ -437,7 +437,7 @@ internal partial class Document : Document2
 	{
 		foreach (Layer layer in templateLayers)
 		{
-			((Page)layer.b()).GetLayers().RemoveLayer(layer);
+			((Page)layer.GetPage()).GetLayers().RemoveLayer(layer);
 		}
 		templateLayers.Clear();
 	}
@@ -492,9 +492,9 @@ internal class PageBoxCollection : IEnumerable<PageBox>
 	/// <summary>
 	/// Adds a section with a copy of the document's page setup.
 	/// </summary>
-	public PageBox h()
+	public PageBox AddSection()
 	{
-		PageBox section = new PageBox(document, (PageSetup)document.u().Clone());
+		PageBox section = new PageBox(document, (PageSetup)document.GetPageSetup().Clone());
 		sections.Add(section);
 		return section;
 	}
@@ -502,7 +502,7 @@ internal class PageBoxCollection : IEnumerable<PageBox>
 	/// <summary>
 	/// The document the sections belong to.
 	/// </summary>
-	public Document d()
+	public Document GetDocument()
 	{
 		return document;
 	}
@@ -544,18 +544,18 @@ internal class DocumentPageList
 	private PageBox LastSection()
 	{
 		PageBoxCollection sections = document.Sections();
-		return sections.Count == 0 ? sections.h() : sections[sections.Count - 1];
+		return sections.Count == 0 ? sections.AddSection() : sections[sections.Count - 1];
 	}
 
 	/// <summary>
 	/// Adds a new page.
 	/// </summary>
-	public HostContext e()
+	public HostContext AddNew()
 	{
 		return LastSection().AddNew();
 	}
 
-	public void b(Page page)
+	public void Add(Page page)
 	{
 		HostContext host = page as HostContext;
 		if (host == null)
@@ -565,7 +565,7 @@ internal class DocumentPageList
 		LastSection().Add(host);
 	}
 
-	public void a(int index, Page page)
+	public void Insert(int index, Page page)
 	{
 		HostContext host = page as HostContext;
 		if (host == null)
@@ -586,7 +586,7 @@ internal class DocumentPageList
 		before.GetOwner().Insert(before.GetOwner().Pages.IndexOf(before), host);
 	}
 
-	public void a(Page page)
+	public void Remove(Page page)
 	{
 		HostContext host = page as HostContext;
 		if (host != null && host.GetOwner() != null)
@@ -595,12 +595,12 @@ internal class DocumentPageList
 		}
 	}
 
-	public void b(int index)
+	public void RemoveAt(int index)
 	{
-		a(document.Pages[index]);
+		Remove(document.Pages[index]);
 	}
 
-	public void f()
+	public void Clear()
 	{
 		foreach (PageBox section in document.Sections())
 		{
@@ -608,7 +608,7 @@ internal class DocumentPageList
 		}
 	}
 
-	public int c()
+	public int GetCount()
 	{
 		return document.Pages.Count;
 	}
@@ -762,7 +762,7 @@ internal class MarginSet : ICloneable
 	private float right = 40f;
 	private float bottom = 40f;
 
-	public void a(float left, float top, float right, float bottom)
+	public void Set(float left, float top, float right, float bottom)
 	{
 		this.left = left;
 		this.top = top;
@@ -770,13 +770,13 @@ internal class MarginSet : ICloneable
 		this.bottom = bottom;
 	}
 
-	public void a(float horizontal, float vertical)
+	public void Set(float horizontal, float vertical)
 	{
 		left = right = horizontal;
 		top = bottom = vertical;
 	}
 
-	public void b(float all)
+	public void SetAll(float all)
 	{
 		left = top = right = bottom = all;
 	}
@@ -918,7 +918,7 @@ internal abstract partial class Page : IColorSpace
 	{
 		if (graphics == null)
 		{
-			graphics = GetLayers().AddNewLayer().d();
+			graphics = GetLayers().AddNewLayer().GetGraphics();
 		}
 		return graphics;
 	}
@@ -1161,7 +1161,7 @@ internal class LoadedPage : Page
 		this.dictionary = dictionary;
 	}
 
-	public ObjectResolver b()
+	public ObjectResolver Resolver()
 	{
 		return document.Resolver();
 	}
@@ -1210,12 +1210,12 @@ internal class Layer : IColorSpace
 		this.stream = stream;
 	}
 
-	public Page b()
+	public Page GetPage()
 	{
 		return page;
 	}
 
-	public PageContext2 d()
+	public PageContext2 GetGraphics()
 	{
 		if (graphics == null)
 		{

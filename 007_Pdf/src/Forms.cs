@@ -495,11 +495,11 @@ internal class LoadedForm
 
 	private PdfDictionary Form()
 	{
-		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().Get("AcroForm"));
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.GetCatalog().Get("AcroForm"));
 		if (form == null)
 		{
 			form = new PdfDictionary();
-			document.af().Set("AcroForm", new PdfReference(form));
+			document.GetCatalog().Set("AcroForm", new PdfReference(form));
 		}
 		return form;
 	}

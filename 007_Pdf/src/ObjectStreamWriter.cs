@@ -69,7 +69,7 @@ internal class ObjectStreamWriter : ContentStream
 	{
 		long offset = serializer.Position;
 		bwx.b(offset, reference.cfn);
-		StreamFilter filter = document.ai();
+		StreamFilter filter = document.GetFilter();
 		bool previous = filter.g();
 		// Disabled only while this entry serializes; the previous setting is restored afterwards.
 		filter.a(false);

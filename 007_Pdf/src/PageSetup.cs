@@ -34,7 +34,7 @@ internal class LayerCollection : CollectionBase
 		}
 		// A layer made for another page is rejected, because its reference would point into the
 		// wrong contents array.
-		if (!ReferenceEquals(layer.b(), page)) {
+		if (!ReferenceEquals(layer.GetPage(), page)) {
 			throw new ArgumentException();
 		}
 		// The reference is inserted at the same index the list returned, which keeps the two
@@ -103,7 +103,7 @@ internal class LayerCollection : CollectionBase
 		if (layer == null) {
 			throw new ArgumentNullException("layer");
 		}
-		if (!ReferenceEquals(layer.b(), page)) {
+		if (!ReferenceEquals(layer.GetPage(), page)) {
 			throw new ArgumentException();
 		}
 		// The reference is inserted at the same index as the list entry. A negative index is
@@ -121,7 +121,7 @@ internal class LayerCollection : CollectionBase
 			throw new ArgumentNullException("loadedPage");
 		}
 		PdfArray contents = page.GetContentsArray();
-		ObjectResolver resolver = loadedPage.b();
+		ObjectResolver resolver = loadedPage.Resolver();
 		foreach (ContentEntry entry in contents)
 		{
 			try
@@ -204,7 +204,7 @@ internal class LayerCollection : CollectionBase
 			if (value == null) {
 				throw new ArgumentNullException("layer");
 			}
-			if (!ReferenceEquals(value.b(), page)) {
+			if (!ReferenceEquals(value.GetPage(), page)) {
 				throw new ArgumentException();
 			}
 			// The old layer's reference is removed before the new one is inserted at the same
@@ -354,7 +354,7 @@ internal partial class PageSetup : ICloneable
 		size = PaperSizes.A4;
 		margins = new MarginSet();
 		rotation = ActionKind.Point;
-		margins.b(margin);
+		margins.SetAll(margin);
 	}
 	public PageSetup(SizeF pageSize, ToggleMode pageOrientation)
 	{
@@ -371,7 +371,7 @@ internal partial class PageSetup : ICloneable
 		margins = new MarginSet();
 		rotation = ActionKind.Point;
 		size = pageSize;
-		margins.b(margin);
+		margins.SetAll(margin);
 	}
 	public PageSetup(SizeF pageSize, ToggleMode pageOrientation, float margin)
 	{
@@ -380,7 +380,7 @@ internal partial class PageSetup : ICloneable
 		rotation = ActionKind.Point;
 		size = pageSize;
 		orientation = pageOrientation;
-		margins.b(margin);
+		margins.SetAll(margin);
 		ApplyOrientation(pageOrientation);
 	}
 	public PageSetup(float left, float top, float right, float bottom)
@@ -388,7 +388,7 @@ internal partial class PageSetup : ICloneable
 		size = PaperSizes.A4;
 		margins = new MarginSet();
 		rotation = ActionKind.Point;
-		margins.a(left, top, right, bottom);
+		margins.Set(left, top, right, bottom);
 	}
 	public PageSetup(SizeF pageSize, float left, float top, float right, float bottom)
 	{
@@ -396,7 +396,7 @@ internal partial class PageSetup : ICloneable
 		margins = new MarginSet();
 		rotation = ActionKind.Point;
 		size = pageSize;
-		margins.a(left, top, right, bottom);
+		margins.Set(left, top, right, bottom);
 	}
 	public PageSetup(SizeF pageSize, ToggleMode pageOrientation, float left, float top, float right, float bottom)
 	{
@@ -405,7 +405,7 @@ internal partial class PageSetup : ICloneable
 		rotation = ActionKind.Point;
 		size = pageSize;
 		orientation = pageOrientation;
-		margins.a(left, top, right, bottom);
+		margins.Set(left, top, right, bottom);
 		ApplyOrientation(pageOrientation);
 	}
 	public object Clone()
@@ -433,15 +433,15 @@ internal partial class PageSetup : ICloneable
 	}
 	public void SetUniformMargin(float margin)
 	{
-		margins.b(margin);
+		margins.SetAll(margin);
 	}
 	public void SetMarginPair(float horizontal, float vertical)
 	{
-		margins.a(horizontal, vertical);
+		margins.Set(horizontal, vertical);
 	}
 	public void SetMargins(float left, float top, float right, float bottom)
 	{
-		margins.a(left, top, right, bottom);
+		margins.Set(left, top, right, bottom);
 	}
 	/// <summary>
 	/// Sorts the two sides by length and assigns them by orientation. ToggleMode.a puts the shorter
@@ -659,7 +659,7 @@ internal class Placement
 		X = x;
 		Y = y;
 		dimensions = new Drawable(width, height);
-		Viewport.SetColorSpace(host.GetOwnerDocument().n());
+		Viewport.SetColorSpace(host.GetOwnerDocument().GetColorSpace());
 	}
 	private RectangleF ComputeBounds(HostContext host, Document document)
 	{
@@ -687,9 +687,9 @@ internal class Placement
 		if (document == null) {
 			throw new ArgumentNullException("document");
 		}
-		HostContext host = layer.b() as HostContext;
+		HostContext host = layer.GetPage() as HostContext;
 		RectangleF rectangleF = ComputeBounds(host, document);
-		layer.d().DrawTemplate(Dimensions, rectangleF.Location, rectangleF.Size);
+		layer.GetGraphics().DrawTemplate(Dimensions, rectangleF.Location, rectangleF.Size);
 	}
 	private RectangleF ComputeAnchored(HostContext host, Document document)
 	{

@@ -231,7 +231,7 @@ internal static class PdfImageConverter
             throw new ArgumentNullException("outFile stream is null");
         }
         Document document = new Document();
-        PageBox pages = document.Sections().h();
+        PageBox pages = document.Sections().AddSection();
         // GetPageSize runs before any image is read, so an unmapped PaperSize2 throws before the
         // streams are touched.
         PageSetup pageSetup = new PageSetup(PdfImageConverter.GetPageSize(paperSize), 0f);

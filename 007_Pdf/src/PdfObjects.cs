@@ -952,7 +952,7 @@ internal class ContentStream : PdfDictionary
 		RaiseDataChanged(writer);
 		byte[] bytes = data.ToArray();
 		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(Entries());
-		StreamFilter filter = writer.Settings == null ? null : writer.Settings.ai();
+		StreamFilter filter = writer.Settings == null ? null : writer.Settings.GetFilter();
 		if (filter != null && filter.g() && bytes.Length > 0 && !entries.ContainsKey(new PdfName("Filter")))
 		{
 			bytes = filter.Encode(bytes);

@@ -1021,7 +1021,7 @@ internal partial class PdfDocument : Document2
 		{
 			pages.Load(tree, new HashSet<PdfDictionary>());
 		}
-		a(Corner.Center);
+		SetCompression(Corner.Center);
 	}
 
 	protected override DocumentInfo CreateInfo()
@@ -1043,7 +1043,7 @@ internal partial class PdfDocument : Document2
 	/// <summary>
 	/// The catalog dictionary.
 	/// </summary>
-	public PdfDictionary af()
+	public PdfDictionary GetCatalog()
 	{
 		return catalog;
 	}
@@ -1051,7 +1051,7 @@ internal partial class PdfDocument : Document2
 	/// <summary>
 	/// The outline root, or null.
 	/// </summary>
-	public PdfDictionary c()
+	public PdfDictionary GetOutlines()
 	{
 		return PdfHelpers.CastAs<PdfDictionary>(catalog.Get("Outlines"));
 	}
@@ -1059,7 +1059,7 @@ internal partial class PdfDocument : Document2
 	/// <summary>
 	/// Adds an empty outline root.
 	/// </summary>
-	public void aa()
+	public void AddOutlines()
 	{
 		PdfDictionary outlines = new PdfDictionary();
 		outlines.SetName("Type", "Outlines");
@@ -1070,7 +1070,7 @@ internal partial class PdfDocument : Document2
 	/// <summary>
 	/// Appends copies of the pages first to last of source.
 	/// </summary>
-	public void a(PdfDocument source, int first, int last)
+	public void AppendPages(PdfDocument source, int first, int last)
 	{
 		LoadedPageList from = source.GetPages();
 		if (first < 0 || last >= from.GetCount() || first > last)
@@ -1079,7 +1079,7 @@ internal partial class PdfDocument : Document2
 		}
 		for (int i = first; i <= last; i++)
 		{
-			pages.a(source, from.GetItem(i));
+			pages.AddCopy(source, from.GetItem(i));
 		}
 	}
 
@@ -1216,14 +1216,14 @@ internal class LoadedPageList
 	/// <summary>
 	/// Appends a copy of a page of source (which may be this document) and returns it.
 	/// </summary>
-	public Page a(PdfDocument source, Page page)
+	public Page AddCopy(PdfDocument source, Page page)
 	{
 		LoadedPage copy = new LoadedPage(document, Document2.CopyPageDictionary(page.Dictionary));
 		pages.Add(copy);
 		return copy;
 	}
 
-	public void b(Page page)
+	public void Remove(Page page)
 	{
 		pages.Remove(page);
 	}
@@ -1231,7 +1231,7 @@ internal class LoadedPageList
 	/// <summary>
 	/// Inserts the pages of a new section at index.
 	/// </summary>
-	public void a(PageBox section, int index)
+	public void InsertSection(PageBox section, int index)
 	{
 		foreach (HostContext page in section.Pages)
 		{

@@ -670,7 +670,7 @@ internal class NumericFieldFormat : DynamicFieldBase
                 // not applied.
                 return csy.GetPages().GetCount().ToString();
             }
-            return NumberFormatter.Format(host.GetOwner().GetSections().d().PageList().c(), this.NumberStyle);
+            return NumberFormatter.Format(host.GetOwner().GetSections().GetDocument().PageList().GetCount(), this.NumberStyle);
         }
         // Pages that are neither host nor loaded give null.
         if (page.GetCurrentPage() is LoadedPage)

@@ -17,7 +17,7 @@ namespace Valrozo.Documents.Pdf
     internal PdfAttachmentCollection(Document document)
     {
       this.document=document;
-      this.attachments=this.document.v();
+      this.attachments=this.document.GetAttachments();
     }
 
     #region MemberDoc

@@ -34,7 +34,7 @@ namespace Valrozo.Documents.Pdf
 		public object Clone()
 		{
 			// Only the Document is copied. The clone builds its own wrappers on first access.
-			return new PdfDocument((Document)this.document.o());
+			return new PdfDocument((Document)this.document.Clone());
 		}
 		public void Save(Stream stream)
 		{
@@ -59,7 +59,7 @@ namespace Valrozo.Documents.Pdf
 				this.Pages.Add();
 			}
 			this.Sections.Draw(this.Pages[0]);
-            this.document.d(fileName);
+            this.document.Save(fileName);
 		}
 		public PdfDocumentInformation DocumentInformation
 		{
@@ -133,7 +133,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				if (this.pageSettings == null)
 				{
-					this.pageSettings = new PdfPageSettings(this.document.u());
+					this.pageSettings = new PdfPageSettings(this.document.GetPageSetup());
 				}
 				return this.pageSettings;
 			}
@@ -142,11 +142,11 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return (PdfCompressionLevel)this.document.ao();
+				return (PdfCompressionLevel)this.document.GetCompression();
 			}
 			set
 			{
-				((Document2)this.document).a((Corner)value);
+				((Document2)this.document).SetCompression((Corner)value);
 			}
 		}
 		public PdfViewerPreferences ViewerPreferences
@@ -155,7 +155,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				if (this.viewerPreferences == null)
 				{
-					this.viewerPreferences = new PdfViewerPreferences(this.document.ah());
+					this.viewerPreferences = new PdfViewerPreferences(this.document.GetViewerPreferences());
 				}
 				return this.viewerPreferences;
 			}

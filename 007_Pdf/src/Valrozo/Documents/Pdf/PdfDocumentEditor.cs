@@ -62,9 +62,9 @@ namespace Valrozo.Documents.Pdf {
         {
             get
             {
-                if (document.c() == null)
+                if (document.GetOutlines() == null)
                 {
-                    document.aa();
+                    document.AddOutlines();
                 }
                 // A new PdfOutline is built on every read, so two reads return different objects
                 // and the field keeps only the latest one.
@@ -84,7 +84,7 @@ namespace Valrozo.Documents.Pdf {
             // read-write access with a read-only fallback. A null password means no password is
             // passed.
             global::PdfDocument srcdoc = OpenDocument(OpenStream(filename), null);
-            Document2.b(document, srcdoc);
+            Document2.AppendAllPages(document, srcdoc);
             srcdoc.Close();
         }
 
@@ -119,7 +119,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 Page destPage = document.GetPages().GetItem(i);
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
-                Page mergedPage = srcdoc.GetPages().a(srcdoc, srcPage);
+                Page mergedPage = srcdoc.GetPages().AddCopy(srcdoc, srcPage);
                 // Order matters here. The destination's own content is captured and drawn into
                 // mergedPage first. destPage.w().b() runs only after that, and the combined
                 // mergedPage is placed back on destPage last. mergedPage was built from the source
@@ -137,7 +137,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     destPage.GetGraphics().DrawDrawable(fgContent, PointF.Empty);
                 }
-                srcdoc.GetPages().b(mergedPage);
+                srcdoc.GetPages().Remove(mergedPage);
             }
             srcdoc.Close();
         }
@@ -171,7 +171,7 @@ namespace Valrozo.Documents.Pdf {
                     {
                         Page destPage = document.GetPages().GetItem(i);
                         Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
-                        Page mergedPage = srcdoc.GetPages().a(srcdoc, srcPage);
+                        Page mergedPage = srcdoc.GetPages().AddCopy(srcdoc, srcPage);
                         // This variant runs mergedPage.w().b() before anything is drawn into
                         // mergedPage. The source content reaches it only through
                         // ToFormXObject(srcPage), which is what lets that content be shifted by
@@ -199,7 +199,7 @@ namespace Valrozo.Documents.Pdf {
                         {
                             destPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                         }
-                        srcdoc.GetPages().b(mergedPage);
+                        srcdoc.GetPages().Remove(mergedPage);
                     }
                     srcdoc.Close();
                 }
@@ -236,7 +236,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 Page destPage = document.GetPages().GetItem(i);
                 Page srcPage = srcDoc.GetPages().GetItem(pageIndex);
-                Page mergedPage = srcDoc.GetPages().a(srcDoc, srcPage);
+                Page mergedPage = srcDoc.GetPages().AddCopy(srcDoc, srcPage);
                 Drawable bgContent = ToFormXObject(destPage);
                 if (bgContent != null)
                 {
@@ -248,7 +248,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     destPage.GetGraphics().DrawDrawable(fgContent, PointF.Empty);
                 }
-                srcDoc.GetPages().b(mergedPage);
+                srcDoc.GetPages().Remove(mergedPage);
             }
         }
 
@@ -277,7 +277,7 @@ namespace Valrozo.Documents.Pdf {
             {
                 Page destPage = document.GetPages().GetItem(i);
                 Page srcPage = srcDoc.GetPages().GetItem(pageIndex);
-                Page mergedPage = srcDoc.GetPages().a(srcDoc, srcPage);
+                Page mergedPage = srcDoc.GetPages().AddCopy(srcDoc, srcPage);
                 mergedPage.GetLayers().ClearLayers();
                 Drawable content = ToFormXObject(srcPage);
                 if (content != null)
@@ -295,7 +295,7 @@ namespace Valrozo.Documents.Pdf {
                 {
                     destPage.GetGraphics().DrawDrawable(content, PointF.Empty);
                 }
-                srcDoc.GetPages().b(mergedPage);
+                srcDoc.GetPages().Remove(mergedPage);
             }
         }
 
@@ -376,7 +376,7 @@ namespace Valrozo.Documents.Pdf {
                 foreach (String file in filenames)
                 {
                     global::PdfDocument srcdoc = OpenDocument(OpenStream(file), null);
-                    Document2.b(document, srcdoc);
+                    Document2.AppendAllPages(document, srcdoc);
 
                     docsToClose.Add(srcdoc);
                 }
@@ -405,7 +405,7 @@ namespace Valrozo.Documents.Pdf {
                 throw new ArgumentNullException("inStream is null");
             }
             global::PdfDocument srcdoc = OpenDocument(inStream, null);
-            Document2.b(document, srcdoc);
+            Document2.AppendAllPages(document, srcdoc);
             srcdoc.Close();
         }
 
@@ -430,7 +430,7 @@ namespace Valrozo.Documents.Pdf {
             // that page again, so { 2, 0, 2 } adds three pages.
             foreach (int pageIndex in pages)
             {
-                document.a(srcdoc, pageIndex, pageIndex);
+                document.AppendPages(srcdoc, pageIndex, pageIndex);
             }
             // This is the same call Save() makes, so appending ends with whatever Save() does to
             // the document.
@@ -463,7 +463,7 @@ namespace Valrozo.Documents.Pdf {
             // The range is inclusive at both ends, as the per-page overloads pass the same index
             // twice for one page; 3 and 5 append three pages. Only the lower bound and the order
             // are checked here.
-            document.a(srcdoc, startPage, endPage);
+            document.AppendPages(srcdoc, startPage, endPage);
             document.Save();
             srcdoc.Close();
         }
@@ -487,7 +487,7 @@ namespace Valrozo.Documents.Pdf {
             global::PdfDocument srcdoc = OpenDocument(inStream);
             foreach (int pageIndex in pages)
             {
-                document.a(srcdoc, pageIndex, pageIndex);
+                document.AppendPages(srcdoc, pageIndex, pageIndex);
             }
             document.Save();
             srcdoc.Close();
@@ -515,7 +515,7 @@ namespace Valrozo.Documents.Pdf {
                 throw new ArgumentException("endPage < startPage");
             }
             global::PdfDocument srcdoc = OpenDocument(inStream);
-            document.a(srcdoc, startPage, endPage);
+            document.AppendPages(srcdoc, startPage, endPage);
             document.Save();
             srcdoc.Close();
         }
@@ -541,7 +541,7 @@ namespace Valrozo.Documents.Pdf {
             // output, and a repeated index copies that page again.
             foreach (int pageIndex in pages)
             {
-                otherDoc.b(document, pageIndex);
+                otherDoc.ImportPage(document, pageIndex);
             }
             otherDoc.Save(outStream);
             otherDoc.Close();
@@ -591,9 +591,9 @@ namespace Valrozo.Documents.Pdf {
             Document otherDoc = new Document();
             foreach (int pageIndex in pages)
             {
-                otherDoc.b(document, pageIndex);
+                otherDoc.ImportPage(document, pageIndex);
             }
-            otherDoc.d(outFile);
+            otherDoc.Save(outFile);
             otherDoc.Close();
         }
 
@@ -669,7 +669,7 @@ namespace Valrozo.Documents.Pdf {
                 // location is advanced after each page, so the pages keep their array order.
                 // Location 2 with { 5, 1 } puts source page 5 at index 2 and source page 1 at
                 // index 3.
-                destdoc.GetPages().a(newPage, location++);
+                destdoc.GetPages().InsertSection(newPage, location++);
             }
             document.Save();
             // srcdoc is released only after document.s(). Keep that order, since the inserted
@@ -748,7 +748,7 @@ namespace Valrozo.Documents.Pdf {
                 newPage.Clear();
                 HostContext pageAccessor = new HostContext(srcPage.Dictionary);
                 newPage.Add(pageAccessor);
-                destdoc.GetPages().a(newPage, location++);
+                destdoc.GetPages().InsertSection(newPage, location++);
             }
             document.Save();
             srcdoc.Close();
@@ -830,14 +830,14 @@ namespace Valrozo.Documents.Pdf {
             for (int i = 0; i < pageCount; i++)
             {
                 Document outDoc = new Document();
-                outDoc.b(destdoc, i);
+                outDoc.ImportPage(destdoc, i);
                 // Output names come from String.Format with the page index, starting at 0, so
                 // "out{0}.pdf" gives out0.pdf, out1.pdf and so on. Every other brace in the
                 // pattern is read as format syntax too. A literal brace must be written doubled,
                 // and an item such as {1} makes Format throw FormatException. A document with no
                 // pages writes no files, and a failure part way leaves the earlier files on disk.
                 string desFile = String.Format(outFilePattern, i);
-                outDoc.d(desFile);
+                outDoc.Save(desFile);
                 outDoc.Close();
             }
         }
@@ -858,7 +858,7 @@ namespace Valrozo.Documents.Pdf {
             for (int i = 0; i < pageCount; i++)
             {
                 Document outDoc = new Document();
-                outDoc.b(destdoc, i);
+                outDoc.ImportPage(destdoc, i);
                 MemoryStream stream = new MemoryStream();
                 outDoc.Save(stream);
                 outDoc.Close();
@@ -900,7 +900,7 @@ namespace Valrozo.Documents.Pdf {
             }
             Action pdfAction = action.GetImpl();
             // The entry is set by key, so a later call replaces the earlier open action.
-            document.af().Entries()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.GetDictionary();
+            document.GetCatalog().Entries()[new PdfName("OpenAction")] = (ContentEntry)pdfAction.GetDictionary();
         }
 
         public void AddClosingAction(PdfAction action)
@@ -916,7 +916,7 @@ namespace Valrozo.Documents.Pdf {
             // before the document closes.
             PdfDictionary addAction = new PdfDictionary();
             addAction.Entries().Add(new PdfName("WC"), (ContentEntry)pdfAction.GetDictionary());
-            document.af().Entries()[new PdfName("AA")] = (ContentEntry)addAction;
+            document.GetCatalog().Entries()[new PdfName("AA")] = (ContentEntry)addAction;
         }
 
         internal PdfGraphics GetPageGraphics(int pageIndex)
@@ -993,8 +993,8 @@ namespace Valrozo.Documents.Pdf {
         /// must keep matching numeric values, or a level is stored as a different one.
         /// </summary>
         public PdfCompressionLevel CompressionLevel {
-            get { return (PdfCompressionLevel)document.ao(); }
-            set { ((Document2)document).a((Corner)value); }
+            get { return (PdfCompressionLevel)document.GetCompression(); }
+            set { ((Document2)document).SetCompression((Corner)value); }
         }
 
         public int PageCount {

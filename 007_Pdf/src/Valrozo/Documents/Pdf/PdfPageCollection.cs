@@ -20,7 +20,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		public PdfPage Add()
 		{
-			PdfPage page = new PdfPage((Page)this.document.PageList().e(), true);
+			PdfPage page = new PdfPage((Page)this.document.PageList().AddNew(), true);
 			base.Add(page);
 			return page;
 		}
@@ -34,7 +34,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		public PdfPage AddNew()
 		{
-			PdfPage page = new PdfPage((Page)this.document.PageList().e(), true);
+			PdfPage page = new PdfPage((Page)this.document.PageList().AddNew(), true);
 			base.Add(page);
 			return page;
 		}
@@ -42,12 +42,12 @@ namespace Valrozo.Documents.Pdf
 		{
 			// The document is updated before this list, so if that call throws, the list is left
 			// unchanged.
-			this.document.PageList().b(page.GetImpl());
+			this.document.PageList().Add(page.GetImpl());
 			base.Add(page);
 		}
 		public new void Insert(int index, PdfPage page)
 		{
-			this.document.PageList().a(index, page.GetImpl());
+			this.document.PageList().Insert(index, page.GetImpl());
 			base.Insert(index, page);
 		}
 		public new void AddRange(IEnumerable<PdfPage> collection)
@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		public new void Clear()
 		{
-			this.document.PageList().f();
+			this.document.PageList().Clear();
 			base.Clear();
 		}
 		public new void InsertRange(int index, IEnumerable<PdfPage> collection)
@@ -75,7 +75,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		public new bool Remove(PdfPage item)
 		{
-			this.document.PageList().a(item.GetImpl());
+			this.document.PageList().Remove(item.GetImpl());
 			return base.Remove(item);
 		}
 		public new int RemoveAll(Predicate<PdfPage> match)
@@ -94,7 +94,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		public new void RemoveAt(int index)
 		{
-			this.document.PageList().b(index);
+			this.document.PageList().RemoveAt(index);
 			base.RemoveAt(index);
 		}
 		public new void RemoveRange(int index, int count)
@@ -103,7 +103,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				// Each removal shifts the rest down, so removing at the same index count times
 				// takes out consecutive pages.
-				this.document.PageList().b(index);
+				this.document.PageList().RemoveAt(index);
 				base.RemoveAt(index);
 			}
 		}

@@ -93,7 +93,7 @@ internal class LoadedFieldList
 	public LoadedFieldList(PdfDocument document)
 	{
 		this.document = document;
-		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.af().Get("AcroForm"));
+		PdfDictionary form = PdfHelpers.CastAs<PdfDictionary>(document.GetCatalog().Get("AcroForm"));
 		PdfArray list = form == null ? null : PdfHelpers.CastAs<PdfArray>(form.Get("Fields"));
 		if (list != null)
 		{
