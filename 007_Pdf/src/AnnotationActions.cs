@@ -34,10 +34,10 @@ internal class AnnotationActions : IColorSpace {
     /// dictionary-backed setters.
     /// </summary>
     public Action GetActionDocument() {
-        return this.annotationActions.c();
+        return this.annotationActions.GetMouseExit();
     }
     public void SetActionDocument(Action value) {
-        this.annotationActions.b(value);
+        this.annotationActions.SetMouseExit(value);
     }
     public JavaScriptAction GetKeyAction() {
         return this.keyAction;
@@ -49,34 +49,34 @@ internal class AnnotationActions : IColorSpace {
         }
     }
     public Action GetActionE() {
-        return this.annotationActions.e();
+        return this.annotationActions.GetMouseUp();
     }
     public void SetActionE(Action value) {
-        this.annotationActions.d(value);
+        this.annotationActions.SetMouseUp(value);
     }
     public Action GetActionD() {
-        return this.annotationActions.b();
+        return this.annotationActions.GetMouseEnter();
     }
     public void SetActionA(Action value) {
-        this.annotationActions.a(value);
+        this.annotationActions.SetMouseEnter(value);
     }
     public Action GetActionC() {
-        return this.annotationActions.d();
+        return this.annotationActions.GetMouseDown();
     }
     public void SetActionF(Action value) {
-        this.annotationActions.f(value);
+        this.annotationActions.SetLostFocus(value);
     }
     public Action GetActionK() {
-        return this.annotationActions.g();
+        return this.annotationActions.GetLostFocus();
     }
     public void SetActionK2(Action value) {
-        this.annotationActions.e(value);
+        this.annotationActions.SetGotFocus(value);
     }
     public Action GetActionJ() {
-        return this.annotationActions.f();
+        return this.annotationActions.GetGotFocus();
     }
     public void SetActionC(Action value) {
-        this.annotationActions.c(value);
+        this.annotationActions.SetMouseDown(value);
     }
     /// <summary>
     /// Exposes only the local dictionary; the actions passed through are stored by the wrapped

@@ -65,7 +65,7 @@ internal abstract class Annotation : IColorSpace
 	/// <summary>
 	/// Puts the annotation on a page.
 	/// </summary>
-	public void a(Page value)
+	public void SetPage(Page value)
 	{
 		page = value;
 	}
@@ -292,18 +292,18 @@ internal class WidgetActions : IColorSpace
 		actions[slot] = value;
 	}
 
-	public void a(Action value) { Set(0, value); }
-	public Action b() { return actions[0]; }
-	public void b(Action value) { Set(1, value); }
-	public Action c() { return actions[1]; }
-	public void c(Action value) { Set(2, value); }
-	public Action d() { return actions[2]; }
-	public void d(Action value) { Set(3, value); }
-	public Action e() { return actions[3]; }
-	public void e(Action value) { Set(4, value); }
-	public Action f() { return actions[4]; }
-	public void f(Action value) { Set(5, value); }
-	public Action g() { return actions[5]; }
+	public void SetMouseEnter(Action value) { Set(0, value); }
+	public Action GetMouseEnter() { return actions[0]; }
+	public void SetMouseExit(Action value) { Set(1, value); }
+	public Action GetMouseExit() { return actions[1]; }
+	public void SetMouseDown(Action value) { Set(2, value); }
+	public Action GetMouseDown() { return actions[2]; }
+	public void SetMouseUp(Action value) { Set(3, value); }
+	public Action GetMouseUp() { return actions[3]; }
+	public void SetGotFocus(Action value) { Set(4, value); }
+	public Action GetGotFocus() { return actions[4]; }
+	public void SetLostFocus(Action value) { Set(5, value); }
+	public Action GetLostFocus() { return actions[5]; }
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{
@@ -370,7 +370,7 @@ internal class AppearanceCharacteristics : IColorSpace
 	/// <summary>
 	/// Sets the caption (/CA).
 	/// </summary>
-	public void a(string value) { caption = value; }
+	public void SetCaption(string value) { caption = value; }
 
 	ContentEntry IColorSpace.GetContentEntry()
 	{

@@ -42,7 +42,7 @@ internal abstract class Document2 : IDisposable
 	public void SetCompression(Corner level)
 	{
 		compression = level;
-		filter.a(level);
+		filter.SetLevel(level);
 	}
 
 	public ObjectResolver Resolver()
@@ -120,7 +120,7 @@ internal abstract class Document2 : IDisposable
 		{
 			ObjectEntry2 entry = order[i];
 			entry.Offset = writer.Position;
-			writer.Write(entry.cfn);
+			writer.Write(entry.Number);
 			writer.Write(" 0 obj\r\n");
 			writer.Write(entry.GetEntry());
 			writer.Write("\r\nendobj\r\n");
@@ -170,7 +170,7 @@ internal abstract class Document2 : IDisposable
 			table.Add(entry, found);
 			order.Add(found);
 		}
-		return found.cfn;
+		return found.Number;
 	}
 
 	/// <summary>

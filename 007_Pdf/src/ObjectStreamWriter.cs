@@ -16,7 +16,7 @@ internal class ObjectStreamWriter : ContentStream
 	private MemoryStream buffer;
 	private IStreamWriter serializer;
 	private StreamWriter writer;
-	private OrderedTable bwx;
+	private OrderedTable offsets;
 	internal ObjectStreamWriter(Document2 document)
 	{
 		if (document == null)
@@ -27,11 +27,11 @@ internal class ObjectStreamWriter : ContentStream
 		buffer = new MemoryStream(1000);
 		serializer = new Serializer(buffer);
 		serializer.Settings = this.document;
-		bwx = new OrderedTable(16);
+		offsets = new OrderedTable(16);
 	}
 	public int IndexOf(long objectNumber)
 	{
-		return bwx.c(objectNumber);
+		return offsets.c(objectNumber);
 	}
 	public override void Save(IStreamWriter stream)
 	{
@@ -51,15 +51,15 @@ internal class ObjectStreamWriter : ContentStream
 				SetData(content.ToArray());
 			}
 		}
-		((PdfDictionary)this).Set("N", new PdfInteger(bwx.Count));
+		((PdfDictionary)this).Set("N", new PdfInteger(offsets.Count));
 		((PdfDictionary)this).Set("Type", new PdfName("ObjStm"));
 		base.Save(stream);
 	}
 	private void WriteOffsets()
 	{
-		foreach (long offset in bwx.m())
+		foreach (long offset in offsets.m())
 		{
-			writer.Write(bwx.f(offset));
+			writer.Write(offsets.f(offset));
 			writer.Write(" ");
 			writer.Write(offset);
 			writer.Write("\r\n");
@@ -68,13 +68,13 @@ internal class ObjectStreamWriter : ContentStream
 	public void AddObject(ContentEntry entry, ObjectEntry2 reference)
 	{
 		long offset = serializer.Position;
-		bwx.b(offset, reference.cfn);
+		offsets.b(offset, reference.Number);
 		StreamFilter filter = document.GetFilter();
-		bool previous = filter.g();
+		bool previous = filter.IsEnabled();
 		// Disabled only while this entry serializes; the previous setting is restored afterwards.
-		filter.a(false);
+		filter.SetEnabled(false);
 		entry.a(serializer);
-		filter.a(previous);
+		filter.SetEnabled(previous);
 		// Separates consecutive objects in the buffer.
 		serializer.Write("\r\n");
 	}
@@ -87,7 +87,7 @@ internal class ObjectStreamWriter : ContentStream
 	{
 		get
 		{
-			return bwx.Count;
+			return offsets.Count;
 		}
 	}
 }

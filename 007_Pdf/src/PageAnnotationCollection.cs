@@ -58,7 +58,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	}
 	protected virtual int AppendAnnotation(Annotation annotation)
 	{
-		annotation.a((Page)this.page);
+		annotation.SetPage((Page)this.page);
 		this.annotationReferences.Add(new PdfReference(annotation));
 		return this.ItemList().Add(annotation);
 	}
@@ -71,7 +71,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	{
 		// The reference goes in at the same index as the annotation, so the two lists stay
 		// matched.
-		annotation.a((Page)this.page);
+		annotation.SetPage((Page)this.page);
 		this.annotationReferences.Insert(index, new PdfReference(annotation));
 		this.ItemList().Insert(index, annotation);
 	}

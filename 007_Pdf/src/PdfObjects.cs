@@ -953,7 +953,7 @@ internal class ContentStream : PdfDictionary
 		byte[] bytes = data.ToArray();
 		Dictionary<PdfName, ContentEntry> entries = new Dictionary<PdfName, ContentEntry>(Entries());
 		StreamFilter filter = writer.Settings == null ? null : writer.Settings.GetFilter();
-		if (filter != null && filter.g() && bytes.Length > 0 && !entries.ContainsKey(new PdfName("Filter")))
+		if (filter != null && filter.IsEnabled() && bytes.Length > 0 && !entries.ContainsKey(new PdfName("Filter")))
 		{
 			bytes = filter.Encode(bytes);
 			entries[new PdfName("Filter")] = new PdfName("FlateDecode");

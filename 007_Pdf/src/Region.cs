@@ -61,7 +61,7 @@ internal class Region
 	/// <summary>
 	/// The end of the band: Top plus Height.
 	/// </summary>
-	public float b()
+	public float Bottom()
 	{
 		return Top + Height;
 	}

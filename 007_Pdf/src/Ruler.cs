@@ -39,7 +39,7 @@ internal class Ruler
 		if (found != null && found.Length == 1)
 		{
 			Region match = found[0];
-			return match.b();
+			return match.Bottom();
 		}
 		if (found != null && found.Length > 1)
 		{
@@ -53,12 +53,12 @@ internal class Ruler
 						throw new InvalidOperationException("Invalie regions set");
 					}
 				}
-				if (found[i].b() < earliest.b())
+				if (found[i].Bottom() < earliest.Bottom())
 				{
 					earliest = found[i];
 				}
 			}
-			return earliest.b();
+			return earliest.Bottom();
 		}
 		return result;
 	}

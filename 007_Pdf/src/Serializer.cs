@@ -129,18 +129,18 @@ internal class StreamFilter
 
 	public StreamFilter(Corner level)
 	{
-		a(level);
+		SetLevel(level);
 	}
 
 	/// <summary>
 	/// Whether streams without a filter are compressed when written.
 	/// </summary>
-	public bool g()
+	public bool IsEnabled()
 	{
 		return enabled;
 	}
 
-	public void a(bool value)
+	public void SetEnabled(bool value)
 	{
 		enabled = value;
 	}
@@ -148,7 +148,7 @@ internal class StreamFilter
 	/// <summary>
 	/// Sets the level; level None turns compression off.
 	/// </summary>
-	public void a(Corner value)
+	public void SetLevel(Corner value)
 	{
 		level = value;
 		enabled = value != Corner.None;
@@ -474,12 +474,12 @@ internal class OrderedTable
 }
 
 /// <summary>
-/// One object of a document being written: its number (cfn), the object, and where it went: a
+/// One object of a document being written: its number (Number), the object, and where it went: a
 /// byte offset, or the object stream and index that hold it.
 /// </summary>
 internal class ObjectEntry2
 {
-	internal int cfn;
+	internal int Number;
 	internal object Key;
 	internal long Offset;
 	internal ObjectStreamWriter Container;
@@ -487,7 +487,7 @@ internal class ObjectEntry2
 
 	internal ObjectEntry2(int number, object key)
 	{
-		cfn = number;
+		Number = number;
 		Key = key;
 	}
 

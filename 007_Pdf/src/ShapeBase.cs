@@ -143,7 +143,7 @@ internal class ShapeBase : ShapeBaseType
 			if (this.anchor != value)
 			{
 				this.anchor = value;
-				base.GetWidgetAnnotation().GetMarkup().a(this.GetAnchorCode(this.anchor));
+				base.GetWidgetAnnotation().GetMarkup().SetCaption(this.GetAnchorCode(this.anchor));
 			}
 		}
 	}

@@ -15,7 +15,7 @@ internal class TextButtonWidget : FormField
 	{
 		this.text = string.Empty;
 		base.GetTextFormat().a(BorderSide.Center);
-		base.GetWidgetAnnotation().GetMarkup().a(name);
+		base.GetWidgetAnnotation().GetMarkup().SetCaption(name);
 		base.GetWidgetAnnotation().SetQuadding(BorderSide.Center);
 	}
 	/// <summary>
@@ -101,7 +101,7 @@ internal class TextButtonWidget : FormField
 			if (this.text != value)
 			{
 				this.text = value;
-				base.GetWidgetAnnotation().GetMarkup().a(this.text);
+				base.GetWidgetAnnotation().GetMarkup().SetCaption(this.text);
 			}
 		}
 	}
