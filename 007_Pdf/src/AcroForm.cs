@@ -13,7 +13,7 @@ internal class AcroForm : IColorSpace {
             ControlBase control = this.fields.GetItem(i);
             // A control flagged for removal is detached, dropped from the list, handled on its
             // page and stripped of kids; i-- revisits the index now held by the next control.
-            if (control.a9()) {
+            if (control.GetFlatten()) {
                 control.a();
                 this.fields.Remove(control);
                 this.RegisterWidgetInPage(control);

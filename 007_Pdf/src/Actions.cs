@@ -82,27 +82,27 @@ internal class PdfStream : ContentStream
 	/// <summary>
 	/// The index of the default view, or -1.
 	/// </summary>
-	public int c()
+	public int GetDefaultViewIndex()
 	{
 		return defaultViewIndex;
 	}
 
-	public void a(int value)
+	public void SetDefaultViewIndex(int value)
 	{
 		defaultViewIndex = value;
 	}
 
-	public string n()
+	public string GetDefaultViewName()
 	{
 		return defaultViewName;
 	}
 
-	public void d(string value)
+	public void SetDefaultViewName(string value)
 	{
 		defaultViewName = value;
 	}
 
-	public View3DList b()
+	public View3DList GetViews()
 	{
 		return views;
 	}

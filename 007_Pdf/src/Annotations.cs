@@ -246,7 +246,7 @@ internal class AnnotationAppearance : IColorSpace
 	/// <summary>
 	/// The down appearance, or null when it has not been made.
 	/// </summary>
-	public Drawable e()
+	public Drawable GetExistingDown()
 	{
 		return down;
 	}

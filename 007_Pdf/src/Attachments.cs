@@ -35,7 +35,7 @@ internal class AttachmentImpl : IColorSpace
 		a(ContentStream.ReadAllBytes(stream));
 	}
 
-	public string b()
+	public string GetFileName()
 	{
 		return fileName;
 	}
@@ -49,7 +49,7 @@ internal class AttachmentImpl : IColorSpace
 		fileName = value;
 	}
 
-	public byte[] f()
+	public byte[] GetData()
 	{
 		return data;
 	}
@@ -63,42 +63,42 @@ internal class AttachmentImpl : IColorSpace
 		data = value;
 	}
 
-	public string e()
+	public string GetDescription()
 	{
 		return description;
 	}
 
-	public void b(string value)
+	public void SetDescription(string value)
 	{
 		description = value;
 	}
 
-	public string h()
+	public string GetMimeType()
 	{
 		return mimeType;
 	}
 
-	public void c(string value)
+	public void SetMimeType(string value)
 	{
 		mimeType = value;
 	}
 
-	public DateTime d()
+	public DateTime GetCreationDate()
 	{
 		return creationDate;
 	}
 
-	public void b(DateTime value)
+	public void SetCreationDate(DateTime value)
 	{
 		creationDate = value;
 	}
 
-	public DateTime g()
+	public DateTime GetModificationDate()
 	{
 		return modificationDate;
 	}
 
-	public void a(DateTime value)
+	public void SetModificationDate(DateTime value)
 	{
 		modificationDate = value;
 	}
@@ -182,11 +182,11 @@ internal class AttachmentListImpl : IColorSpace
 	ContentEntry IColorSpace.GetContentEntry()
 	{
 		List<AttachmentImpl> sorted = new List<AttachmentImpl>(items);
-		sorted.Sort(delegate(AttachmentImpl x, AttachmentImpl y) { return string.CompareOrdinal(x.b(), y.b()); });
+		sorted.Sort(delegate(AttachmentImpl x, AttachmentImpl y) { return string.CompareOrdinal(x.GetFileName(), y.GetFileName()); });
 		PdfArray names = new PdfArray();
 		foreach (AttachmentImpl item in sorted)
 		{
-			names.Add(new ByteEncoding(item.b()));
+			names.Add(new ByteEncoding(item.GetFileName()));
 			names.Add(new PdfReference(item));
 		}
 		PdfDictionary tree = new PdfDictionary();

@@ -201,7 +201,7 @@ internal class ImmutableColorBrush : Brush2
 		this.immutable = immutable;
 	}
 
-	public RgbColor c()
+	public RgbColor GetColor()
 	{
 		return color;
 	}
@@ -505,22 +505,22 @@ internal class RadialGradientImpl : BrushSettingsImpl
 		colors = new RgbColor[] { startColor, endColor };
 	}
 
-	public void a(BlendState value)
+	public void SetBlend(BlendState value)
 	{
 		blend = value;
 	}
 
-	public void a(ColorBlendData value)
+	public void SetColorBlend(ColorBlendData value)
 	{
 		colorBlend = value;
 	}
 
-	public RgbColor[] f()
+	public RgbColor[] GetColors()
 	{
 		return colors;
 	}
 
-	public void a(RgbColor[] value)
+	public void SetColors(RgbColor[] value)
 	{
 		colors = value;
 	}
@@ -533,22 +533,22 @@ internal class RadialGradientImpl : BrushSettingsImpl
 		return RectangleF.Union(new RectangleF(startCentre.X - startRadius, startCentre.Y - startRadius, 2 * startRadius, 2 * startRadius), new RectangleF(endCentre.X - endRadius, endCentre.Y - endRadius, 2 * endRadius, 2 * endRadius));
 	}
 
-	public bool i()
+	public bool GetAntiAlias()
 	{
 		return antiAlias;
 	}
 
-	public void a(bool value)
+	public void SetAntiAlias(bool value)
 	{
 		antiAlias = value;
 	}
 
-	public RgbColor m()
+	public RgbColor GetBackground()
 	{
 		return background;
 	}
 
-	public void a(RgbColor value)
+	public void SetBackground(RgbColor value)
 	{
 		background = value;
 	}
@@ -596,7 +596,7 @@ internal class TilingBrushImpl : Brush2
 		return tile.GetGraphics();
 	}
 
-	public RectangleF g()
+	public RectangleF GetRectangle()
 	{
 		return rectangle;
 	}
@@ -669,7 +669,7 @@ internal class Canvas
 		ImmutableColorBrush solid = brush as ImmutableColorBrush;
 		if (solid != null)
 		{
-			color = solid.c();
+			color = solid.GetColor();
 		}
 	}
 
@@ -686,7 +686,7 @@ internal class Canvas
 		}
 	}
 
-	public Theme a()
+	public Theme GetCap()
 	{
 		return cap;
 	}
@@ -697,7 +697,7 @@ internal class Canvas
 		cap = value;
 	}
 
-	public ReadMode k()
+	public ReadMode GetJoin()
 	{
 		return join;
 	}
@@ -708,7 +708,7 @@ internal class Canvas
 		join = value;
 	}
 
-	public EventKind m()
+	public EventKind GetDashStyle()
 	{
 		return dashStyle;
 	}
@@ -719,7 +719,7 @@ internal class Canvas
 		dashStyle = value;
 	}
 
-	public float[] e()
+	public float[] GetDashPattern()
 	{
 		return dashPattern;
 	}
@@ -731,7 +731,7 @@ internal class Canvas
 		dashStyle = EventKind.Custom;
 	}
 
-	public float f()
+	public float GetWidth()
 	{
 		return width;
 	}
@@ -742,7 +742,7 @@ internal class Canvas
 		width = value;
 	}
 
-	public float h()
+	public float GetMiterLimit()
 	{
 		return miterLimit;
 	}
@@ -753,7 +753,7 @@ internal class Canvas
 		miterLimit = value;
 	}
 
-	public RgbColor i()
+	public RgbColor GetColor()
 	{
 		return color;
 	}
@@ -765,7 +765,7 @@ internal class Canvas
 		brush = null;
 	}
 
-	public float l()
+	public float GetDashOffset()
 	{
 		return dashOffset;
 	}

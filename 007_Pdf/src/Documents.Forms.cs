@@ -8,7 +8,7 @@ internal partial class Document
 {
 	private AcroForm form;
 
-	public AcroForm m()
+	public AcroForm GetForm()
 	{
 		return form;
 	}

@@ -464,7 +464,7 @@ internal class TrueTypeFontImpl : Font
 	/// <summary>
 	/// Whether the font is written as a Unicode (Type0) font.
 	/// </summary>
-	public bool c()
+	public bool IsUnicode()
 	{
 		return unicode;
 	}

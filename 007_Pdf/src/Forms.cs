@@ -67,7 +67,7 @@ internal abstract class ControlBase : IColorSpace
 	/// <summary>
 	/// Whether the field is flattened when the form is written.
 	/// </summary>
-	public bool a9()
+	public bool GetFlatten()
 	{
 		return flatten;
 	}
@@ -184,7 +184,7 @@ internal abstract class ControlBase : IColorSpace
 	internal AcroForm GetForm()
 	{
 		HostContext host = page as HostContext;
-		return host == null || host.GetOwnerDocument() == null ? null : host.GetOwnerDocument().m();
+		return host == null || host.GetOwnerDocument() == null ? null : host.GetOwnerDocument().GetForm();
 	}
 
 	public virtual AcroForm GetCharacteristics()
@@ -855,9 +855,9 @@ internal class Sampler : IColorSpace
 		}
 		dictionary.SetValue("M", DateTime.Now);
 		Document created = document as Document;
-		if (created != null && created.m() != null)
+		if (created != null && created.GetForm() != null)
 		{
-			created.m().SetSigFlags(SignatureFlags.SignaturesExist | SignatureFlags.AppendOnly);
+			created.GetForm().SetSigFlags(SignatureFlags.SignaturesExist | SignatureFlags.AppendOnly);
 		}
 	}
 

@@ -1034,20 +1034,16 @@ internal abstract class MarkerBase
 		return pen;
 	}
 
-	public void a(Brush2 value)
+	public void SetBrush(Brush2 value)
 	{
 		brush = value;
 	}
 
-	public void a(Canvas value)
+	public void SetPen(Canvas value)
 	{
 		pen = value;
 	}
 
-	public void b(Font value)
-	{
-		font = value;
-	}
 }
 
 /// <summary>

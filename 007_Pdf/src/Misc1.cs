@@ -64,10 +64,10 @@ internal class Annotation3D : AnnotationBase {
         activation = value;
     }
     public int DefaultViewIndex() {
-        return modelStream.Stream().c();
+        return modelStream.Stream().GetDefaultViewIndex();
     }
     public void DefaultViewIndex(int value) {
-        modelStream.Stream().a(value);
+        modelStream.Stream().SetDefaultViewIndex(value);
     }
     public override string FileName() {
         return modelStream.FilePath();
@@ -88,13 +88,13 @@ internal class Annotation3D : AnnotationBase {
         }
     }
     public string DefaultViewName() {
-        return modelStream.Stream().n();
+        return modelStream.Stream().GetDefaultViewName();
     }
     public void DefaultViewName(string value) {
-        modelStream.Stream().d(value);
+        modelStream.Stream().SetDefaultViewName(value);
     }
     public View3DList Views() {
-        return modelStream.Stream().b();
+        return modelStream.Stream().GetViews();
     }
 }
 internal class Model3DStream : IColorSpace {

@@ -57,7 +57,7 @@ internal class ObjectStreamWriter : ContentStream
 	}
 	private void WriteOffsets()
 	{
-		foreach (long offset in offsets.m())
+		foreach (long offset in offsets.GetOffsets())
 		{
 			writer.Write(offsets.f(offset));
 			writer.Write(" ");

@@ -105,7 +105,7 @@ internal class TextFieldWidget : FormWidgetBase
         this.GetDrawInfo(out borderInfo, context);
         // When a9() is false the border rectangle is moved to the origin, because the text is
         // drawn into a form object whose own coordinates start at zero.
-        if (!base.a9())
+        if (!base.GetFlatten())
         {
             borderInfo.Bounds.Location = new PointF(0f, 0f);
         }

@@ -15,7 +15,7 @@ internal class Renderer
 		{
 			return;
 		}
-		if (pen.i().IsEmpty)
+		if (pen.GetColor().IsEmpty)
 		{
 			return;
 		}
@@ -453,7 +453,7 @@ internal class Renderer
 		// SourceRegion must be an ImmutableColorBrush here. Any other brush type throws
 		// InvalidCastException.
 		ImmutableColorBrush brush = (ImmutableColorBrush)paintParams.SourceRegion;
-		RgbColor color = brush.c();
+		RgbColor color = brush.GetColor();
 		switch (paintParams.Anchor)
 		{
 		case ButtonKind.Beveled:

@@ -462,7 +462,7 @@ internal class OrderedTable
 		return numbers[offsets.IndexOf(offset)];
 	}
 
-	public IEnumerable<long> m()
+	public IEnumerable<long> GetOffsets()
 	{
 		return offsets;
 	}

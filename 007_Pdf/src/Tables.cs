@@ -17,25 +17,25 @@ internal class TableStyleImpl
 	private bool repeatHeader;
 	private bool showHeader;
 
-	public TextStyle i() { return alternateStyle; }
-	public void a(TextStyle value) { alternateStyle = value; }
-	public TextStyle h() { return defaultStyle; }
-	public void c(TextStyle value) { defaultStyle = value; }
-	public TextStyle a() { return headerStyle; }
-	public void b(TextStyle value) { headerStyle = value; }
-	public Alignment d() { return alignment; }
-	public void a(Alignment value) { alignment = value; }
-	public void a(Canvas value) { borderPen = value; }
-	public float g() { return cellPadding; }
-	public void a(float value) { cellPadding = value; }
-	public float j() { return cellSpacing; }
-	public void b(float value) { cellSpacing = value; }
-	public int k() { return headerRowCount; }
-	public void a(int value) { headerRowCount = value; }
-	public bool b() { return repeatHeader; }
-	public void a(bool value) { repeatHeader = value; }
-	public bool c() { return showHeader; }
-	public void b(bool value) { showHeader = value; }
+	public TextStyle GetAlternateStyle() { return alternateStyle; }
+	public void SetAlternateStyle(TextStyle value) { alternateStyle = value; }
+	public TextStyle GetDefaultStyle() { return defaultStyle; }
+	public void SetDefaultStyle(TextStyle value) { defaultStyle = value; }
+	public TextStyle GetHeaderStyle() { return headerStyle; }
+	public void SetHeaderStyle(TextStyle value) { headerStyle = value; }
+	public Alignment GetAlignment() { return alignment; }
+	public void SetAlignment(Alignment value) { alignment = value; }
+	public void SetBorderPen(Canvas value) { borderPen = value; }
+	public float GetCellPadding() { return cellPadding; }
+	public void SetCellPadding(float value) { cellPadding = value; }
+	public float GetCellSpacing() { return cellSpacing; }
+	public void SetCellSpacing(float value) { cellSpacing = value; }
+	public int GetHeaderRowCount() { return headerRowCount; }
+	public void SetHeaderRowCount(int value) { headerRowCount = value; }
+	public bool GetRepeatHeader() { return repeatHeader; }
+	public void SetRepeatHeader(bool value) { repeatHeader = value; }
+	public bool GetShowHeader() { return showHeader; }
+	public void SetShowHeader(bool value) { showHeader = value; }
 }
 
 /// <summary>
@@ -45,8 +45,8 @@ internal class TableColumnImpl
 {
 	private float width;
 
-	public float b() { return width; }
-	public void a(float value) { width = value; }
+	public float GetWidth() { return width; }
+	public void SetWidth(float value) { width = value; }
 }
 
 /// <summary>
@@ -70,5 +70,5 @@ internal class TableImpl
 {
 	private TableColumnListImpl columns = new TableColumnListImpl();
 
-	public TableColumnListImpl o() { return columns; }
+	public TableColumnListImpl GetColumns() { return columns; }
 }

@@ -80,7 +80,7 @@ internal class TextButtonWidget : FormField
 		base.Refresh();
 		// Only when a widget exists and its normal stream has no content is the stream's value
 		// pushed back into the field.
-		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances() && base.GetWidgetAnnotation().GetNormalAppearanceStream().e() == null)
+		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances() && base.GetWidgetAnnotation().GetNormalAppearanceStream().GetExistingDown() == null)
 		{
 			base.b(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
 		}

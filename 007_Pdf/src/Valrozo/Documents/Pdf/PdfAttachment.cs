@@ -57,12 +57,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.d();
+        return this.impl.GetCreationDate();
       }
 
       set
       {
-        this.impl.b(value);
+        this.impl.SetCreationDate(value);
       }
     }
 
@@ -73,7 +73,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.f();
+        return this.impl.GetData();
       }
 
       set
@@ -89,12 +89,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.e();
+        return this.impl.GetDescription();
       }
 
       set
       {
-        this.impl.b(value);
+        this.impl.SetDescription(value);
       }
     }
 
@@ -105,7 +105,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.b();
+        return this.impl.GetFileName();
       }
 
       set
@@ -121,12 +121,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.h();
+        return this.impl.GetMimeType();
       }
 
       set
       {
-        this.impl.c(value);
+        this.impl.SetMimeType(value);
       }
     }
 
@@ -137,12 +137,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.g();
+        return this.impl.GetModificationDate();
       }
 
       set
       {
-        this.impl.a(value);
+        this.impl.SetModificationDate(value);
       }
     }
   }

@@ -59,7 +59,7 @@ namespace Valrozo.Documents.Pdf
         // The wrapper is stored as given and null is passed on as null. The getter therefore
         // returns the caller's own object rather than one rebuilt from the impl.
         this.brush=value;
-        this.bullet.a(this.brush == null?null:this.brush.GetImpl());
+        this.bullet.SetBrush(this.brush == null?null:this.brush.GetImpl());
       }
     }
 
@@ -76,7 +76,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.font=value;
-        this.bullet.b(this.font == null?null:this.font.GetImpl());
+        this.bullet.SetFont(this.font == null?null:this.font.GetImpl());
       }
     }
 
@@ -93,7 +93,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.pen=value;
-        this.bullet.a(this.pen == null?null:this.pen.GetImpl());
+        this.bullet.SetPen(this.pen == null?null:this.pen.GetImpl());
       }
     }
 

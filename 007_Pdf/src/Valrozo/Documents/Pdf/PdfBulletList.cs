@@ -78,7 +78,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public override void Draw(PdfGraphics graphics,float x,float y)
     {
-      this.impl.Draw(graphics.a(),x,y);
+      this.impl.Draw(graphics.GetContext(),x,y);
     }
 
     #region MemberDoc

@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				if (this.form == null)
 				{
-					this.form = new PdfAcroForm(this.document.m());
+					this.form = new PdfAcroForm(this.document.GetForm());
 				}
 				return this.form;
 			}
@@ -184,7 +184,7 @@ namespace Valrozo.Documents.Pdf
 				// content width of 500, the rectangle is (0, 0, 500, Height). It is computed only
 				// here, so later page setting changes do not resize it.
 				this.footer.a(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
-                this.document.Templates().DefaultSouth = this.footer.a();
+                this.document.Templates().DefaultSouth = this.footer.GetPlacement();
 			}
 		}
 		public PdfPageHeaderFooter Header
@@ -206,7 +206,7 @@ namespace Valrozo.Documents.Pdf
 				this.header = value;
 				// Same sizing rule as Footer. All six setters follow this pattern.
 				this.header.a(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
-                this.document.Templates().DefaultNorth = this.header.a();
+                this.document.Templates().DefaultNorth = this.header.GetPlacement();
 			}
 		}
 		public PdfPageHeaderFooter OddHeader
@@ -227,7 +227,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddHeader = value;
 				this.oddHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
-                this.document.Templates().NorthOdd = this.oddHeader.a();
+                this.document.Templates().NorthOdd = this.oddHeader.GetPlacement();
 			}
 		}
 		public PdfPageHeaderFooter EvenHeader
@@ -248,7 +248,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenHeader = value;
 				this.evenHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
-                this.document.Templates().NorthEven = this.evenHeader.a();
+                this.document.Templates().NorthEven = this.evenHeader.GetPlacement();
 			}
 		}
 		public PdfPageHeaderFooter OddFooter
@@ -269,7 +269,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.oddFooter = value;
 				this.oddFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
-                this.document.Templates().SouthOdd = this.oddFooter.a();
+                this.document.Templates().SouthOdd = this.oddFooter.GetPlacement();
 			}
 		}
 		public PdfPageHeaderFooter EvenFooter
@@ -290,7 +290,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.evenFooter = value;
 				this.evenFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
-                this.document.Templates().SouthEven = this.evenFooter.a();
+                this.document.Templates().SouthEven = this.evenFooter.GetPlacement();
 			}
 		}
 		internal  RectangleF GetPageBounds(bool contentArea)

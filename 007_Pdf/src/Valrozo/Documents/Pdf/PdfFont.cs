@@ -299,7 +299,7 @@ namespace Valrozo.Documents.Pdf
         if(this.kind == FontKind.TrueType)
         {
           TrueTypeFontImpl trueTypeFont=this.impl as TrueTypeFontImpl;
-          return trueTypeFont.c();
+          return trueTypeFont.IsUnicode();
         }
         return false;
       }

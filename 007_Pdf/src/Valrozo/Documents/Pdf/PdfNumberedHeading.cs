@@ -63,7 +63,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.brush=value;
-        this.label.a(this.brush == null?null:this.brush.GetImpl());
+        this.label.SetBrush(this.brush == null?null:this.brush.GetImpl());
       }
     }
 
@@ -80,7 +80,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.font=value;
-        this.label.b(this.font == null?null:this.font.GetImpl());
+        this.label.SetFont(this.font == null?null:this.font.GetImpl());
       }
     }
 
@@ -97,7 +97,7 @@ namespace Valrozo.Documents.Pdf
       set
       {
         this.pen=value;
-        this.label.a(this.pen == null?null:this.pen.GetImpl());
+        this.label.SetPen(this.pen == null?null:this.pen.GetImpl());
       }
     }
 

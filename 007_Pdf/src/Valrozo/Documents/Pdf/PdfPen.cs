@@ -60,7 +60,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.i().ToColor();
+				return this.impl.GetColor().ToColor();
 			}
 			set
 			{
@@ -71,7 +71,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.l();
+				return this.impl.GetDashOffset();
 			}
 			set
 			{
@@ -82,7 +82,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.e();
+				return this.impl.GetDashPattern();
 			}
 			set
 			{
@@ -95,7 +95,7 @@ namespace Valrozo.Documents.Pdf
 			{
 				// Converted to and from the System.Drawing DashStyle by number, so the underlying
 				// values must line up.
-				return (System.Drawing.Drawing2D.DashStyle)this.impl.m();
+				return (System.Drawing.Drawing2D.DashStyle)this.impl.GetDashStyle();
 			}
 			set
 			{
@@ -106,7 +106,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return (PdfLineCap)this.impl.a();
+				return (PdfLineCap)this.impl.GetCap();
 			}
 			set
 			{
@@ -117,7 +117,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return (PdfLineJoin)this.impl.k();
+				return (PdfLineJoin)this.impl.GetJoin();
 			}
 			set
 			{
@@ -128,7 +128,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.h();
+				return this.impl.GetMiterLimit();
 			}
 			set
 			{
@@ -139,7 +139,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.impl.f();
+				return this.impl.GetWidth();
 			}
 			set
 			{

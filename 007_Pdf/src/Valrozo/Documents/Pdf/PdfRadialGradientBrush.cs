@@ -52,7 +52,7 @@ namespace Valrozo.Documents.Pdf
         }
         // The impl is updated before the field. If the impl throws, the previous Blend stays in
         // place.
-        this.impl.a(value.GetState());
+        this.impl.SetBlend(value.GetState());
         this.blend=value;
       }
     }
@@ -73,7 +73,7 @@ namespace Valrozo.Documents.Pdf
         {
           throw new ArgumentNullException("InterpolationColors");
         }
-        this.impl.a(value.GetBlendImpl());
+        this.impl.SetColorBlend(value.GetBlendImpl());
         this.colorBlend=value;
       }
     }
@@ -85,7 +85,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return RgbColor.ToColors(this.impl.f());
+        return RgbColor.ToColors(this.impl.GetColors());
       }
 
       set
@@ -100,7 +100,7 @@ namespace Valrozo.Documents.Pdf
         {
           throw new ArgumentException("The array is too small","LinearColors");
         }
-        this.impl.a(RgbColor.FromColors(value));
+        this.impl.SetColors(RgbColor.FromColors(value));
       }
     }
 
@@ -122,12 +122,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.i();
+        return this.impl.GetAntiAlias();
       }
 
       set
       {
-        this.impl.a(value);
+        this.impl.SetAntiAlias(value);
       }
     }
 
@@ -138,12 +138,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.m().ToColor();
+        return this.impl.GetBackground().ToColor();
       }
 
       set
       {
-        this.impl.a(new RgbColor(value));
+        this.impl.SetBackground(new RgbColor(value));
       }
     }
 

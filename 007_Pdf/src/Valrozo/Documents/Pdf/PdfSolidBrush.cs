@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Pdf
 		{
 			get
 			{
-				return this.brush.c().ToColor();
+				return this.brush.GetColor().ToColor();
 			}
 			set
 			{

@@ -30,12 +30,12 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.b();
+        return this.impl.GetWidth();
       }
 
       set
       {
-        this.impl.a(value);
+        this.impl.SetWidth(value);
       }
     }
 

@@ -19,7 +19,7 @@ namespace Valrozo.Documents.Pdf
     internal PdfTableColumnCollection(TableImpl table)
     {
       this.table=table;
-      this.columns=table.o();
+      this.columns=table.GetColumns();
     }
 
     #region MemberDoc

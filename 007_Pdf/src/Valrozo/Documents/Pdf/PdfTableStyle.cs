@@ -25,14 +25,14 @@ namespace Valrozo.Documents.Pdf
 			{
 				// An empty TextStyle is created and wrapped when impl has none; otherwise the
 				// cached wrapper is returned, wrapping the impl style on first read.
-				if (this.impl.i() == null)
+				if (this.impl.GetAlternateStyle() == null)
 				{
-					this.impl.a(new TextStyle());
-					this.alternateStyle = new PdfTableCellStyle(this.impl.i());
+					this.impl.SetAlternateStyle(new TextStyle());
+					this.alternateStyle = new PdfTableCellStyle(this.impl.GetAlternateStyle());
 				}
 				else if (this.alternateStyle == null)
 				{
-					this.alternateStyle = new PdfTableCellStyle(this.impl.i());
+					this.alternateStyle = new PdfTableCellStyle(this.impl.GetAlternateStyle());
 				}
 				return this.alternateStyle;
 			}
@@ -41,18 +41,18 @@ namespace Valrozo.Documents.Pdf
 				this.alternateStyle = value;
 				// Assigning null clears the impl style too, so the next read creates a fresh empty
 				// style.
-				this.impl.a((this.alternateStyle == null) ? null : this.alternateStyle.GetImpl());
+				this.impl.SetAlternateStyle((this.alternateStyle == null) ? null : this.alternateStyle.GetImpl());
 			}
 		}
 		internal Alignment BorderOverlapStyle
 		{
 			get
 			{
-				return this.impl.d();
+				return this.impl.GetAlignment();
 			}
 			set
 			{
-				this.impl.a(value);
+				this.impl.SetAlignment(value);
 			}
 		}
 		public PdfPen BorderPen
@@ -65,105 +65,105 @@ namespace Valrozo.Documents.Pdf
 			{
 				this.borderPen = value;
 				// Assigning null also clears the border pen in impl.
-				this.impl.a((this.borderPen == null) ? null : this.borderPen.GetImpl());
+				this.impl.SetBorderPen((this.borderPen == null) ? null : this.borderPen.GetImpl());
 			}
 		}
 		public float CellPadding
 		{
 			get
 			{
-				return this.impl.g();
+				return this.impl.GetCellPadding();
 			}
 			set
 			{
-				this.impl.a(value);
+				this.impl.SetCellPadding(value);
 			}
 		}
 		public float CellSpacing
 		{
 			get
 			{
-				return this.impl.j();
+				return this.impl.GetCellSpacing();
 			}
 			set
 			{
-				this.impl.b(value);
+				this.impl.SetCellSpacing(value);
 			}
 		}
 		public PdfTableCellStyle DefaultStyle
 		{
 			get
 			{
-				if (this.impl.h() == null)
+				if (this.impl.GetDefaultStyle() == null)
 				{
-					this.impl.c(new TextStyle());
-					this.defaultStyle = new PdfTableCellStyle(this.impl.h());
+					this.impl.SetDefaultStyle(new TextStyle());
+					this.defaultStyle = new PdfTableCellStyle(this.impl.GetDefaultStyle());
 				}
 				else if (this.defaultStyle == null)
 				{
-					this.defaultStyle = new PdfTableCellStyle(this.impl.h());
+					this.defaultStyle = new PdfTableCellStyle(this.impl.GetDefaultStyle());
 				}
 				return this.defaultStyle;
 			}
 			set
 			{
 				this.defaultStyle = value;
-				this.impl.c((this.defaultStyle == null) ? null : this.defaultStyle.GetImpl());
+				this.impl.SetDefaultStyle((this.defaultStyle == null) ? null : this.defaultStyle.GetImpl());
 			}
 		}
 		public int HeaderRowCount
 		{
 			get
 			{
-				return this.impl.k();
+				return this.impl.GetHeaderRowCount();
 			}
 			set
 			{
 				// No range check is made here; the value is passed on unchanged.
-				this.impl.a(value);
+				this.impl.SetHeaderRowCount(value);
 			}
 		}
 		public PdfTableCellStyle HeaderStyle
 		{
 			get
 			{
-				if (this.impl.a() == null)
+				if (this.impl.GetHeaderStyle() == null)
 				{
-					this.impl.b(new TextStyle());
-					this.headerStyle = new PdfTableCellStyle(this.impl.a());
+					this.impl.SetHeaderStyle(new TextStyle());
+					this.headerStyle = new PdfTableCellStyle(this.impl.GetHeaderStyle());
 				}
 				else if (this.headerStyle == null)
 				{
-					this.headerStyle = new PdfTableCellStyle(this.impl.a());
+					this.headerStyle = new PdfTableCellStyle(this.impl.GetHeaderStyle());
 				}
 				return this.headerStyle;
 			}
 			set
 			{
 				this.headerStyle = value;
-				this.impl.b((this.headerStyle == null) ? null : this.headerStyle.GetImpl());
+				this.impl.SetHeaderStyle((this.headerStyle == null) ? null : this.headerStyle.GetImpl());
 			}
 		}
 		public bool RepeatHeader
 		{
 			get
 			{
-				return this.impl.b();
+				return this.impl.GetRepeatHeader();
 			}
 			set
 			{
-				this.impl.a(value);
+				this.impl.SetRepeatHeader(value);
 			}
 		}
 		public bool ShowHeader
 		{
 			get
 			{
-				return this.impl.c();
+				return this.impl.GetShowHeader();
 			}
 			set
 			{
-				this.impl.b(value);
+				this.impl.SetShowHeader(value);
 			}
 		}
 	}

@@ -51,7 +51,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.g();
+        return this.impl.GetRectangle();
       }
     }
 

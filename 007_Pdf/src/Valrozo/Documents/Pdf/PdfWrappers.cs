@@ -16,7 +16,7 @@ namespace Valrozo.Documents.Pdf
 			this.impl = impl;
 		}
 
-		internal PageContext2 a()
+		internal PageContext2 GetContext()
 		{
 			return this.impl;
 		}
@@ -308,7 +308,7 @@ namespace Valrozo.Documents.Pdf
 			this.impl = new Placement(bounds);
 		}
 
-		internal Placement a()
+		internal Placement GetPlacement()
 		{
 			return this.impl;
 		}
