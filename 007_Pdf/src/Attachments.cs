@@ -18,12 +18,12 @@ internal class AttachmentImpl : IColorSpace
 
 	public AttachmentImpl(string fileName)
 	{
-		a(fileName);
+		SetFileName(fileName);
 	}
 
 	public AttachmentImpl(string fileName, byte[] data) : this(fileName)
 	{
-		a(data);
+		SetData(data);
 	}
 
 	public AttachmentImpl(string fileName, Stream stream) : this(fileName)
@@ -32,7 +32,7 @@ internal class AttachmentImpl : IColorSpace
 		{
 			throw new ArgumentNullException("stream");
 		}
-		a(ContentStream.ReadAllBytes(stream));
+		SetData(ContentStream.ReadAllBytes(stream));
 	}
 
 	public string GetFileName()
@@ -40,7 +40,7 @@ internal class AttachmentImpl : IColorSpace
 		return fileName;
 	}
 
-	public void a(string value)
+	public void SetFileName(string value)
 	{
 		if (string.IsNullOrEmpty(value))
 		{
@@ -54,7 +54,7 @@ internal class AttachmentImpl : IColorSpace
 		return data;
 	}
 
-	public void a(byte[] value)
+	public void SetData(byte[] value)
 	{
 		if (value == null)
 		{
@@ -141,7 +141,7 @@ internal class AttachmentListImpl : IColorSpace
 {
 	private List<AttachmentImpl> items = new List<AttachmentImpl>();
 
-	public void d(AttachmentImpl item)
+	public void Add(AttachmentImpl item)
 	{
 		if (item == null)
 		{
@@ -150,7 +150,7 @@ internal class AttachmentListImpl : IColorSpace
 		items.Add(item);
 	}
 
-	public void b(int index, AttachmentImpl item)
+	public void Insert(int index, AttachmentImpl item)
 	{
 		if (item == null)
 		{
@@ -159,17 +159,17 @@ internal class AttachmentListImpl : IColorSpace
 		items.Insert(index, item);
 	}
 
-	public void c(AttachmentImpl item)
+	public void Remove(AttachmentImpl item)
 	{
 		items.Remove(item);
 	}
 
-	public void b(int index)
+	public void RemoveAt(int index)
 	{
 		items.RemoveAt(index);
 	}
 
-	public void d()
+	public void Clear()
 	{
 		items.Clear();
 	}

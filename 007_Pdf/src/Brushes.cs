@@ -206,7 +206,7 @@ internal class ImmutableColorBrush : Brush2
 		return color;
 	}
 
-	public void a(RgbColor value)
+	public void SetColor(RgbColor value)
 	{
 		if (immutable)
 		{
@@ -528,7 +528,7 @@ internal class RadialGradientImpl : BrushSettingsImpl
 	/// <summary>
 	/// The box of both circles.
 	/// </summary>
-	public RectangleF d()
+	public RectangleF GetBounds()
 	{
 		return RectangleF.Union(new RectangleF(startCentre.X - startRadius, startCentre.Y - startRadius, 2 * startRadius, 2 * startRadius), new RectangleF(endCentre.X - endRadius, endCentre.Y - endRadius, 2 * endRadius, 2 * endRadius));
 	}
@@ -591,7 +591,7 @@ internal class TilingBrushImpl : Brush2
 	/// <summary>
 	/// The graphics that draw the tile.
 	/// </summary>
-	public PageContext2 i()
+	public PageContext2 GetGraphics()
 	{
 		return tile.GetGraphics();
 	}
@@ -601,7 +601,7 @@ internal class TilingBrushImpl : Brush2
 		return rectangle;
 	}
 
-	public SizeF e()
+	public SizeF GetSize()
 	{
 		return rectangle.Size;
 	}
@@ -691,7 +691,7 @@ internal class Canvas
 		return cap;
 	}
 
-	public void a(Theme value)
+	public void SetCap(Theme value)
 	{
 		Check();
 		cap = value;
@@ -702,7 +702,7 @@ internal class Canvas
 		return join;
 	}
 
-	public void a(ReadMode value)
+	public void SetJoin(ReadMode value)
 	{
 		Check();
 		join = value;
@@ -713,7 +713,7 @@ internal class Canvas
 		return dashStyle;
 	}
 
-	public void a(EventKind value)
+	public void SetDashStyle(EventKind value)
 	{
 		Check();
 		dashStyle = value;
@@ -724,7 +724,7 @@ internal class Canvas
 		return dashPattern;
 	}
 
-	public void a(float[] value)
+	public void SetDashPattern(float[] value)
 	{
 		Check();
 		dashPattern = value;
@@ -736,7 +736,7 @@ internal class Canvas
 		return width;
 	}
 
-	public void b(float value)
+	public void SetWidth(float value)
 	{
 		Check();
 		width = value;
@@ -747,7 +747,7 @@ internal class Canvas
 		return miterLimit;
 	}
 
-	public void a(float value)
+	public void SetMiterLimit(float value)
 	{
 		Check();
 		miterLimit = value;
@@ -758,7 +758,7 @@ internal class Canvas
 		return color;
 	}
 
-	public void a(RgbColor value)
+	public void SetColor(RgbColor value)
 	{
 		Check();
 		color = value;
@@ -770,13 +770,13 @@ internal class Canvas
 		return dashOffset;
 	}
 
-	public void c(float value)
+	public void SetDashOffset(float value)
 	{
 		Check();
 		dashOffset = value;
 	}
 
-	public void d(Brush2 value)
+	public void SetBrush(Brush2 value)
 	{
 		Check();
 		brush = value;
@@ -855,7 +855,7 @@ internal class PenConverter2 : TypeConverter
 			throw new ArgumentNullException();
 		}
 		Valrozo.Documents.Pdf.PdfPen pen = new Valrozo.Documents.Pdf.PdfPen(value.Color, value.Width);
-		pen.GetImpl().a((EventKind)(int)value.DashStyle);
+		pen.GetImpl().SetDashStyle((EventKind)(int)value.DashStyle);
 		return pen;
 	}
 }

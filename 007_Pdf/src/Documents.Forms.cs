@@ -65,7 +65,7 @@ internal partial class PdfDocument
 		return Resolver().Resolve(entry);
 	}
 
-	public Valrozo.Documents.Pdf.PdfDocumentCatalog ab()
+	public Valrozo.Documents.Pdf.PdfDocumentCatalog GetCatalogWrapper()
 	{
 		if (catalogWrapper == null)
 		{

@@ -1134,7 +1134,7 @@ internal partial class HostContext : Page
 			{
 				dictionary.Remove("Rotate");
 			}
-			PageTransitionDictionary transition = section.Settings.a();
+			PageTransitionDictionary transition = section.Settings.GetTransition();
 			if (transition.IsSet)
 			{
 				dictionary.Set("Trans", (IColorSpace)transition);

@@ -265,7 +265,7 @@ internal class FontMetrics : FontDecoder
 
                 if (s1 != null)
                 {
-                    this.afmMetrics.a(s1, out width, out glyphHeight);
+                    this.afmMetrics.TryGetMetrics(s1, out width, out glyphHeight);
                 }
             }
             else if (b >= firstChar && b <= lastChar && b - firstChar < widths.Length)

@@ -229,7 +229,7 @@ internal class FontStyle : Font
 		}
 		string glyph = GlyphNameMap.UnicodeToGlyphName(c.ToString());
 		float width, height;
-		if (glyph != null && afm.a(glyph, out width, out height))
+		if (glyph != null && afm.TryGetMetrics(glyph, out width, out height))
 		{
 			return width;
 		}
@@ -393,7 +393,7 @@ internal class AfmMetrics
 	/// <summary>
 	/// The width and height of a glyph; false, with zeros, for a name the file does not have.
 	/// </summary>
-	public bool a(string glyphName, out float width, out float height)
+	public bool TryGetMetrics(string glyphName, out float width, out float height)
 	{
 		float[] metric;
 		if (glyphName != null && glyphs.TryGetValue(glyphName, out metric))

@@ -198,9 +198,9 @@ internal abstract class FormField2 : ControlBase
 
         if (this.GetWidgetAnnotation().GetBorderStyle().GetStyle() == ButtonKind.Dashed)
         {
-            this.borderPen.a(EventKind.Dash);
+            this.borderPen.SetDashStyle(EventKind.Dash);
             // The dash length is divided by the width; a width of 0 gives an infinite dash entry.
-            this.borderPen.a(new float[] { 3f / width });
+            this.borderPen.SetDashPattern(new float[] { 3f / width });
         }
     }
 

@@ -446,7 +446,7 @@ internal class FormWidgetBase : ControlBase
 	public void GetDrawInfo(out FieldDrawInfo info, PageContext context)
 	{
 		info = new FieldDrawInfo();
-		info.Bounds = context == null ? GetWidgetBounds() : context.m();
+		info.Bounds = context == null ? GetWidgetBounds() : context.GetBounds();
 		info.BorderWidth = 1;
 		info.BorderKind = ButtonKind.Solid;
 		info.BorderPen = new Canvas(new RgbColor(0, 0, 0), GetBorderWidth());
@@ -507,12 +507,12 @@ internal class LoadedForm
 	/// <summary>
 	/// Sets NeedAppearances, so viewers make the appearances again.
 	/// </summary>
-	public void a(bool value)
+	public void SetNeedAppearances(bool value)
 	{
 		Form().Set("NeedAppearances", value);
 	}
 
-	public bool h()
+	public bool GetNeedAppearances()
 	{
 		PdfBoolean value = PdfHelpers.CastAs<PdfBoolean>(Form().Get("NeedAppearances"));
 		return value != null && value.Value();
@@ -521,7 +521,7 @@ internal class LoadedForm
 	/// <summary>
 	/// The default resources of the form.
 	/// </summary>
-	public PdfDictionary e()
+	public PdfDictionary GetResources()
 	{
 		PdfDictionary resources = PdfHelpers.CastAs<PdfDictionary>(Form().Get("DR"));
 		if (resources == null)
@@ -534,7 +534,7 @@ internal class LoadedForm
 
 	public bool b()
 	{
-		return h();
+		return GetNeedAppearances();
 	}
 }
 
@@ -543,12 +543,12 @@ internal class LoadedForm
 /// </summary>
 internal class WidgetCollection : CollectionBase
 {
-	public void a(ChildWidgetRef child)
+	public void Add(ChildWidgetRef child)
 	{
 		ItemList().Add(child);
 	}
 
-	public ChildWidgetRef a(int index)
+	public ChildWidgetRef GetItem(int index)
 	{
 		return (ChildWidgetRef)ItemList()[index];
 	}
@@ -571,7 +571,7 @@ internal class PageContext
 	/// <summary>
 	/// The rectangle of the widget, top-down on its page.
 	/// </summary>
-	public RectangleF m()
+	public RectangleF GetBounds()
 	{
 		PdfArray rect = field.Resolver().Resolve(widget == null ? null : widget.Get("Rect")) as PdfArray;
 		if (rect == null || rect.Count() < 4)
@@ -584,7 +584,7 @@ internal class PageContext
 			PdfInteger number = field.Resolver().Resolve(rect.Get(k)) as PdfInteger;
 			v[k] = number == null ? 0f : number.FloatValue();
 		}
-		Page page = u();
+		Page page = GetPage();
 		float height = page == null ? 0f : page.GetSize().Height;
 		return new RectangleF(Math.Min(v[0], v[2]), height - Math.Max(v[1], v[3]), Math.Abs(v[2] - v[0]), Math.Abs(v[3] - v[1]));
 	}
@@ -592,7 +592,7 @@ internal class PageContext
 	/// <summary>
 	/// The page of the widget: the one its P entry names, or the field's.
 	/// </summary>
-	public Page u()
+	public Page GetPage()
 	{
 		PdfDictionary pageDictionary = widget == null ? null : field.Resolver().Resolve(widget.Get("P")) as PdfDictionary;
 		LoadedPage fieldPage = field.Page as LoadedPage;

@@ -49,12 +49,12 @@ internal class StringFormat : ICloneable
 	/// <summary>
 	/// Sets whether text wraps.
 	/// </summary>
-	internal void d(bool wrap)
+	internal void SetWordWrap(bool wrap)
 	{
 		WordWrap = wrap;
 	}
 
-	internal void a(BorderSide alignment)
+	internal void SetAlignment(BorderSide alignment)
 	{
 		Alignment = alignment;
 	}
@@ -754,7 +754,7 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 		}
 	}
 
-	public static PdfImageObject a(Image image)
+	public static PdfImageObject FromImage(Image image)
 	{
 		return new BitmapLayout(image);
 	}
@@ -762,7 +762,7 @@ internal class PdfImageObject : ComponentBase, IColorSpace, IDisposable
 	/// <summary>
 	/// A seekable copy of a stream of image data.
 	/// </summary>
-	public static Stream b(Stream stream)
+	public static Stream CopyToMemory(Stream stream)
 	{
 		return new MemoryStream(ContentStream.ReadAllBytes(stream));
 	}
@@ -1097,14 +1097,14 @@ internal class ElementRenderer
 	/// <summary>
 	/// Draws the list with its top left at x, y.
 	/// </summary>
-	public void a(PageContext2 g, float x, float y)
+	public void Draw(PageContext2 g, float x, float y)
 	{
 		DrawItems(g, x, y, float.MaxValue, 0, list.Items().Count);
 	}
 
-	public void a(PageContext2 g, PointF location)
+	public void Draw(PageContext2 g, PointF location)
 	{
-		a(g, location.X, location.Y);
+		Draw(g, location.X, location.Y);
 	}
 
 	/// <summary>

@@ -68,7 +68,7 @@ internal class MetafileLayout : PdfImageObject
 	/// <summary>
 	/// Takes the link areas of the metafile.
 	/// </summary>
-	public void a(ArrayList annotations)
+	public void SetItems(ArrayList annotations)
 	{
 		items = annotations ?? new ArrayList();
 	}

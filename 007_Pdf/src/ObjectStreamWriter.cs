@@ -31,7 +31,7 @@ internal class ObjectStreamWriter : ContentStream
 	}
 	public int IndexOf(long objectNumber)
 	{
-		return offsets.c(objectNumber);
+		return offsets.IndexOfNumber(objectNumber);
 	}
 	public override void Save(IStreamWriter stream)
 	{
@@ -59,7 +59,7 @@ internal class ObjectStreamWriter : ContentStream
 	{
 		foreach (long offset in offsets.GetOffsets())
 		{
-			writer.Write(offsets.f(offset));
+			writer.Write(offsets.NumberAt(offset));
 			writer.Write(" ");
 			writer.Write(offset);
 			writer.Write("\r\n");
@@ -68,7 +68,7 @@ internal class ObjectStreamWriter : ContentStream
 	public void AddObject(ContentEntry entry, ObjectEntry2 reference)
 	{
 		long offset = serializer.Position;
-		offsets.b(offset, reference.Number);
+		offsets.Add(offset, reference.Number);
 		StreamFilter filter = document.GetFilter();
 		bool previous = filter.IsEnabled();
 		// Disabled only while this entry serializes; the previous setting is restored afterwards.

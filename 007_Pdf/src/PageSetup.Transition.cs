@@ -10,7 +10,7 @@ internal partial class PageSetup
 	/// <summary>
 	/// The transition, made on first use.
 	/// </summary>
-	internal PageTransitionDictionary a()
+	internal PageTransitionDictionary GetTransition()
 	{
 		if (transition == null)
 		{

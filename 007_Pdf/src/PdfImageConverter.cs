@@ -130,7 +130,7 @@ internal static class PdfImageConverter
                                                     PdfInteger height = stream.Get("Height") as PdfInteger;
                                                     FlateDecoder decoder = new FlateDecoder();
                                                     Image image = null;
-                                                    using (MemoryStream decoded = decoder.a(data) as MemoryStream)
+                                                    using (MemoryStream decoded = decoder.DecodeStream(data) as MemoryStream)
                                                     {
                                                         image = PdfImageConverter.DecodeRawImage(decoded.ToArray(), width.IntValue(), height.IntValue());
                                                     }
@@ -253,7 +253,7 @@ internal static class PdfImageConverter
                     // The image is stretched to the page's full pixel size, so its aspect ratio is
                     // not kept. The cast truncates, so 793.3 becomes 793.
                     Image resized = PdfImageConverter.ResizeImage(frame, (int)pixelSize.Width, (int)pixelSize.Height);
-                    PdfImageObject imageObject = PdfImageObject.a(resized);
+                    PdfImageObject imageObject = PdfImageObject.FromImage(resized);
                     page.DrawImage(imageObject, 0f, 0f);
                 }
             }
@@ -263,7 +263,7 @@ internal static class PdfImageConverter
                 PageContext2 page = host.GetGraphics();
                 SizeF pixelSize = PdfImageConverter.PointsToPixels(page.GetSize());
                 Image resized = PdfImageConverter.ResizeImage(image, (int)pixelSize.Width, (int)pixelSize.Height);
-                PdfImageObject imageObject = PdfImageObject.a(resized);
+                PdfImageObject imageObject = PdfImageObject.FromImage(resized);
                 page.DrawImage(imageObject, 0f, 0f);
             }
         }

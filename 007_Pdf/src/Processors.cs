@@ -19,7 +19,7 @@ internal class TextFieldWidget : FormWidgetBase
             {
                 PdfDictionary kid = resolver.Resolve(kids.Get(i)) as PdfDictionary;
                 ChildWidgetRef child = new ChildWidgetRef(this, i, kid);
-                this.children.a(child);
+                this.children.Add(child);
             }
         }
     }
@@ -37,13 +37,13 @@ internal class TextFieldWidget : FormWidgetBase
                 appearance = new PdfDictionary();
                 // A child widget takes its bounds from its own context; a field without kids uses
                 // the field's own rectangle.
-                RectangleF bounds = context == null ? this.GetWidgetBounds() : context.m();
+                RectangleF bounds = context == null ? this.GetWidgetBounds() : context.GetBounds();
                 Drawable drawable = new Drawable(bounds.Size);
                 appearance.Set("N", new PdfReference(drawable));
                 widget.Set("AP", appearance);
                 return;
             }
-            RectangleF bBox = context == null ? this.GetWidgetBounds() : context.m();
+            RectangleF bBox = context == null ? this.GetWidgetBounds() : context.GetBounds();
             Drawable formObject = new Drawable(bBox.Size);
             this.DrawText(formObject.GetGraphics(), context);
             appearance.Set("N", new PdfReference(formObject));
@@ -62,7 +62,7 @@ internal class TextFieldWidget : FormWidgetBase
                 // Each kid is paired with the child in Children at the same index, so the two
                 // lists must stay in the same order as the constructor built them.
                 PdfDictionary value = this.Resolver().Resolve(kids.Get(i)) as PdfDictionary;
-                this.SetNormalAppearance(value, this.Children.a(i));
+                this.SetNormalAppearance(value, this.Children.GetItem(i));
             }
         }
         else
@@ -80,12 +80,12 @@ internal class TextFieldWidget : FormWidgetBase
         {
             for (int num = 0; num < kids.Count(); num++)
             {
-                PageContext context = this.Children.a(num);
+                PageContext context = this.Children.GetItem(num);
                 // For a loaded page each child draws on its own page from its context; otherwise
                 // every child draws on the field's single page.
                 if (this.Page is LoadedPage)
                 {
-                    this.DrawText(context.u().GetGraphics(), context);
+                    this.DrawText(context.GetPage().GetGraphics(), context);
                 }
                 else
                 {
@@ -120,7 +120,7 @@ internal class TextFieldWidget : FormWidgetBase
                 text = text + "*";
             }
         }
-        borderInfo.Format.d(false);
+        borderInfo.Format.SetWordWrap(false);
         DrawContext textItem = new DrawContext(borderInfo.Bounds, borderInfo.BackBrush, borderInfo.ForeBrush, borderInfo.BorderPen, borderInfo.BorderKind, borderInfo.BorderWidth, borderInfo.ShadowBrush, borderInfo.Rotation);
         Renderer.DrawText(page, textItem, text, borderInfo.Font, borderInfo.Format);
     }
@@ -214,7 +214,7 @@ internal class TextFieldWidget : FormWidgetBase
                 metadata.Set("MK", dictionary2);
             }
             // Changing the background marks the form so its appearances are rebuilt.
-            base.GetLoadedForm().a(true);
+            base.GetLoadedForm().SetNeedAppearances(true);
         }
     }
 
@@ -278,7 +278,7 @@ internal class TextFieldWidget : FormWidgetBase
             // font and size are used.
             if ((metadata != null) && metadata.ContainsKey("DA"))
             {
-                PdfDictionary dictionary2 = this.Resolver().Resolve(base.GetLoadedForm().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary2 = this.Resolver().Resolve(base.GetLoadedForm().GetResources().Get("Font")) as PdfDictionary;
                 ByteEncoding str3 = metadata.Get("DA") as ByteEncoding;
                 str = this.ParseFont(str3.Text(), out num);
                 PdfReference reference = dictionary2.Get(str) as PdfReference;
@@ -286,7 +286,7 @@ internal class TextFieldWidget : FormWidgetBase
             }
             else if ((metadata != null) && this.Dictionary.ContainsKey("DA"))
             {
-                PdfDictionary dictionary4 = this.Resolver().Resolve(base.GetLoadedForm().e().Get("Font")) as PdfDictionary;
+                PdfDictionary dictionary4 = this.Resolver().Resolve(base.GetLoadedForm().GetResources().Get("Font")) as PdfDictionary;
                 ByteEncoding str4 = this.Dictionary.Get("DA") as ByteEncoding;
                 str = this.ParseFont(str4.Text(), out num);
                 PdfReference reference2 = dictionary4.Get(str) as PdfReference;
@@ -485,9 +485,9 @@ internal class TextFieldWidget : FormWidgetBase
                 // The form is flagged for appearance regeneration when the widget has no MK
                 // dictionary, the form already asks for regeneration, or the field has no AP
                 // entry.
-                if (!(this.Resolver().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.GetLoadedForm() != null && base.GetLoadedForm().h()) || !this.Dictionary.ContainsKey("AP")))
+                if (!(this.Resolver().Resolve(metadata.Get("MK")) is PdfDictionary) || ((base.GetLoadedForm() != null && base.GetLoadedForm().GetNeedAppearances()) || !this.Dictionary.ContainsKey("AP")))
                 {
-                    base.GetLoadedForm().a(true);
+                    base.GetLoadedForm().SetNeedAppearances(true);
                 }
                 this.SetChanged(true);
             }

@@ -400,7 +400,7 @@ internal class FlateDecoder
 	{
 	}
 
-	public Stream a(MemoryStream data)
+	public Stream DecodeStream(MemoryStream data)
 	{
 		return new MemoryStream(Decode(data.ToArray()));
 	}
@@ -443,7 +443,7 @@ internal class OrderedTable
 		numbers = new List<long>(capacity);
 	}
 
-	public void b(long offset, long number)
+	public void Add(long offset, long number)
 	{
 		offsets.Add(offset);
 		numbers.Add(number);
@@ -452,12 +452,12 @@ internal class OrderedTable
 	/// <summary>
 	/// The index of an object number, or -1.
 	/// </summary>
-	public int c(long number)
+	public int IndexOfNumber(long number)
 	{
 		return numbers.IndexOf(number);
 	}
 
-	public long f(long offset)
+	public long NumberAt(long offset)
 	{
 		return numbers[offsets.IndexOf(offset)];
 	}

@@ -56,11 +56,11 @@ internal class TableColumnListImpl
 {
 	private List<TableColumnImpl> columns = new List<TableColumnImpl>();
 
-	public void b(TableColumnImpl column) { columns.Add(column); }
-	public void a(int index, TableColumnImpl column) { columns.Insert(index, column); }
-	public void a(TableColumnImpl column) { columns.Remove(column); }
-	public void a(int index) { columns.RemoveAt(index); }
-	public void a() { columns.Clear(); }
+	public void Add(TableColumnImpl column) { columns.Add(column); }
+	public void Insert(int index, TableColumnImpl column) { columns.Insert(index, column); }
+	public void Remove(TableColumnImpl column) { columns.Remove(column); }
+	public void RemoveAt(int index) { columns.RemoveAt(index); }
+	public void Clear() { columns.Clear(); }
 }
 
 /// <summary>

@@ -14,7 +14,7 @@ internal class TextButtonWidget : FormField
 	public TextButtonWidget(Page page, string name) : base(page, name)
 	{
 		this.text = string.Empty;
-		base.GetTextFormat().a(BorderSide.Center);
+		base.GetTextFormat().SetAlignment(BorderSide.Center);
 		base.GetWidgetAnnotation().GetMarkup().SetCaption(name);
 		base.GetWidgetAnnotation().SetQuadding(BorderSide.Center);
 	}

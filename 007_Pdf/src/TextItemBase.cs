@@ -119,7 +119,7 @@ internal abstract class TextItemBase : VisualElement
 	public override void Draw(PageContext2 gfx, float x, float y)
 	{
 		// A new renderer is built on each call, so no drawing state carries over between calls.
-		new ElementRenderer(this).a(gfx, x, y);
+		new ElementRenderer(this).Draw(gfx, x, y);
 	}
 
 	/// <summary>
@@ -127,7 +127,7 @@ internal abstract class TextItemBase : VisualElement
 	/// </summary>
     protected override void DrawAtOrigin(PageContext2 gfx)
 	{
-		new ElementRenderer(this).a(gfx, PointF.Empty);
+		new ElementRenderer(this).Draw(gfx, PointF.Empty);
 	}
 
     /// <summary>

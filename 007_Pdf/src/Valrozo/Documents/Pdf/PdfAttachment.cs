@@ -78,7 +78,7 @@ namespace Valrozo.Documents.Pdf
 
       set
       {
-        this.impl.a(value);
+        this.impl.SetData(value);
       }
     }
 
@@ -110,7 +110,7 @@ namespace Valrozo.Documents.Pdf
 
       set
       {
-        this.impl.a(value);
+        this.impl.SetFileName(value);
       }
     }
 

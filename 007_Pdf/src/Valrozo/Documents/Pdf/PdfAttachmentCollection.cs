@@ -26,7 +26,7 @@ namespace Valrozo.Documents.Pdf
     public new void Add(PdfAttachment item)
     {
       // The document list is updated first. If that throws, this list is unchanged.
-      this.attachments.d(item.GetImpl());
+      this.attachments.Add(item.GetImpl());
       base.Add(item);
     }
 
@@ -48,7 +48,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void Clear()
     {
-      this.attachments.d();
+      this.attachments.Clear();
       base.Clear();
     }
 
@@ -57,7 +57,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void Insert(int index, PdfAttachment item)
     {
-      this.attachments.b(index, item.GetImpl());
+      this.attachments.Insert(index, item.GetImpl());
       base.Insert(index, item);
     }
 
@@ -81,7 +81,7 @@ namespace Valrozo.Documents.Pdf
     {
       // The document list is asked to remove the item before the base list reports whether it held
       // it.
-      this.attachments.c(item.GetImpl());
+      this.attachments.Remove(item.GetImpl());
       return base.Remove(item);
     }
 
@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void RemoveAt(int index)
     {
-      this.attachments.b(index);
+      this.attachments.RemoveAt(index);
       base.RemoveAt(index);
     }
 
@@ -124,7 +124,7 @@ namespace Valrozo.Documents.Pdf
       {
         // Uses the same index each pass, because later items shift down. Index 1 with count 2 on
         // [a,b,c,d] leaves [a,d].
-        this.attachments.b(index);
+        this.attachments.RemoveAt(index);
         base.RemoveAt(index);
       }
     }

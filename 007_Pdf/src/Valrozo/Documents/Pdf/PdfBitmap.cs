@@ -20,7 +20,7 @@ namespace Valrozo.Documents.Pdf
 
     #endregion
     public PdfBitmap(Stream stream)
-      : this(Image.FromStream(PdfImageObject.b(stream)))
+      : this(Image.FromStream(PdfImageObject.CopyToMemory(stream)))
     {
     }
 

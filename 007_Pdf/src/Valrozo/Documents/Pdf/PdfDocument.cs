@@ -183,7 +183,7 @@ namespace Valrozo.Documents.Pdf
 				// Placed at (0, 0) with the content-area width and the footer's own height. With a
 				// content width of 500, the rectangle is (0, 0, 500, Height). It is computed only
 				// here, so later page setting changes do not resize it.
-				this.footer.a(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
+				this.footer.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.footer.Height);
                 this.document.Templates().DefaultSouth = this.footer.GetPlacement();
 			}
 		}
@@ -205,7 +205,7 @@ namespace Valrozo.Documents.Pdf
 				}
 				this.header = value;
 				// Same sizing rule as Footer. All six setters follow this pattern.
-				this.header.a(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
+				this.header.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.header.Height);
                 this.document.Templates().DefaultNorth = this.header.GetPlacement();
 			}
 		}
@@ -226,7 +226,7 @@ namespace Valrozo.Documents.Pdf
 					throw new ArgumentNullException("value");
 				}
 				this.oddHeader = value;
-				this.oddHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
+				this.oddHeader.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.oddHeader.Height);
                 this.document.Templates().NorthOdd = this.oddHeader.GetPlacement();
 			}
 		}
@@ -247,7 +247,7 @@ namespace Valrozo.Documents.Pdf
 					throw new ArgumentNullException("value");
 				}
 				this.evenHeader = value;
-				this.evenHeader.a(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
+				this.evenHeader.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.evenHeader.Height);
                 this.document.Templates().NorthEven = this.evenHeader.GetPlacement();
 			}
 		}
@@ -268,7 +268,7 @@ namespace Valrozo.Documents.Pdf
 					throw new ArgumentNullException("value");
 				}
 				this.oddFooter = value;
-				this.oddFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
+				this.oddFooter.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.oddFooter.Height);
                 this.document.Templates().SouthOdd = this.oddFooter.GetPlacement();
 			}
 		}
@@ -289,7 +289,7 @@ namespace Valrozo.Documents.Pdf
 					throw new ArgumentNullException("value");
 				}
 				this.evenFooter = value;
-				this.evenFooter.a(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
+				this.evenFooter.SetBounds(0f, 0f, this.GetPageBounds(true).Width, this.evenFooter.Height);
                 this.document.Templates().SouthEven = this.evenFooter.GetPlacement();
 			}
 		}

@@ -1020,9 +1020,9 @@ namespace Valrozo.Documents.Pdf {
         private bool closed;
          
         internal void ApplyNamedEntries(Dictionary<string, object> info) {
-            PdfDocumentCatalog catalog = document.ab();
-            foreach (string name in catalog.n()) {
-                ControlBase value = catalog.d().b(name);
+            PdfDocumentCatalog catalog = document.GetCatalogWrapper();
+            foreach (string name in catalog.GetFieldNames()) {
+                ControlBase value = catalog.GetFields().GetField(name);
                 if (null != value) {
                     TextFieldWidget temp = value as TextFieldWidget;
                     if (null != temp) {

@@ -72,7 +72,7 @@ namespace Valrozo.Documents.Pdf
       }
       // The stream passes through PdfImageObject.b first, and Image.FromStream reads what that
       // returns.
-      return PdfImage.FromImage(Image.FromStream(PdfImageObject.b(stream)));
+      return PdfImage.FromImage(Image.FromStream(PdfImageObject.CopyToMemory(stream)));
     }
 
     #region MemberDoc

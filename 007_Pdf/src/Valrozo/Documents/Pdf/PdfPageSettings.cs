@@ -69,7 +69,7 @@ namespace Valrozo.Documents.Pdf
 				// Created once and then reused.
 				if (this.transition == null)
 				{
-					this.transition = new PdfTransition(this.setup.a());
+					this.transition = new PdfTransition(this.setup.GetTransition());
 				}
 				return this.transition;
 			}

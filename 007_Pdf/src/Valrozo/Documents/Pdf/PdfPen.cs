@@ -53,7 +53,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.d(value.GetImpl());
+				this.impl.SetBrush(value.GetImpl());
 			}
 		}
 		public Color Color
@@ -64,7 +64,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a(new RgbColor(value));
+				this.impl.SetColor(new RgbColor(value));
 			}
 		}
 		public float DashOffset
@@ -75,7 +75,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.c(value);
+				this.impl.SetDashOffset(value);
 			}
 		}
 		public float[] DashPattern
@@ -86,7 +86,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a(value);
+				this.impl.SetDashPattern(value);
 			}
 		}
 		public System.Drawing.Drawing2D.DashStyle DashStyle
@@ -99,7 +99,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a((EventKind)value);
+				this.impl.SetDashStyle((EventKind)value);
 			}
 		}
 		public PdfLineCap LineCap
@@ -110,7 +110,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a((Theme)value);
+				this.impl.SetCap((Theme)value);
 			}
 		}
 		public PdfLineJoin LineJoin
@@ -121,7 +121,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a((ReadMode)value);
+				this.impl.SetJoin((ReadMode)value);
 			}
 		}
 		public float MiterLimit
@@ -132,7 +132,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.a(value);
+				this.impl.SetMiterLimit(value);
 			}
 		}
 		public float Width
@@ -143,7 +143,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.impl.b(value);
+				this.impl.SetWidth(value);
 			}
 		}
 	}

@@ -111,7 +111,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.d();
+        return this.impl.GetBounds();
       }
     }
 

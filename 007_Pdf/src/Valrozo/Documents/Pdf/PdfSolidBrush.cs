@@ -32,7 +32,7 @@ namespace Valrozo.Documents.Pdf
 			}
 			set
 			{
-				this.brush.a(new RgbColor(value));
+				this.brush.SetColor(new RgbColor(value));
 			}
 		}
 	}

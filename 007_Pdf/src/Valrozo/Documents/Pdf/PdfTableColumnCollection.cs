@@ -28,7 +28,7 @@ namespace Valrozo.Documents.Pdf
     public new void Add(PdfTableColumn item)
     {
       // The table's list is updated first. If that throws, this list is unchanged.
-      this.columns.b(item.GetImpl());
+      this.columns.Add(item.GetImpl());
       base.Add(item);
     }
 
@@ -50,7 +50,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void Clear()
     {
-      this.columns.a();
+      this.columns.Clear();
       base.Clear();
     }
 
@@ -59,7 +59,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void Insert(int index, PdfTableColumn item)
     {
-      this.columns.a(index, item.GetImpl());
+      this.columns.Insert(index, item.GetImpl());
       base.Insert(index, item);
     }
 
@@ -83,7 +83,7 @@ namespace Valrozo.Documents.Pdf
     {
       // The table's list is asked to remove the column before the base list reports whether it
       // held it.
-      this.columns.a(item.GetImpl());
+      this.columns.Remove(item.GetImpl());
       return base.Remove(item);
     }
 
@@ -113,7 +113,7 @@ namespace Valrozo.Documents.Pdf
     #endregion
     public new void RemoveAt(int index)
     {
-      this.columns.a(index);
+      this.columns.RemoveAt(index);
       base.RemoveAt(index);
     }
 
@@ -126,7 +126,7 @@ namespace Valrozo.Documents.Pdf
       {
         // Uses the same index each pass, because later columns shift down. Index 1 with count 2 on
         // [a,b,c,d] leaves [a,d].
-        this.columns.a(index);
+        this.columns.RemoveAt(index);
         base.RemoveAt(index);
       }
     }

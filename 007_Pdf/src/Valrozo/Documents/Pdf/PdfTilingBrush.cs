@@ -38,7 +38,7 @@ namespace Valrozo.Documents.Pdf
         // this brush's impl.
         if(this.graphics == null)
         {
-          this.graphics=new PdfGraphics(this.impl.i());
+          this.graphics=new PdfGraphics(this.impl.GetGraphics());
         }
         return this.graphics;
       }
@@ -62,7 +62,7 @@ namespace Valrozo.Documents.Pdf
     {
       get
       {
-        return this.impl.e();
+        return this.impl.GetSize();
       }
     }
 

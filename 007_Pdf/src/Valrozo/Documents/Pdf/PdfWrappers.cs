@@ -69,12 +69,12 @@ namespace Valrozo.Documents.Pdf
 		/// <summary>
 		/// The full names of the form's fields.
 		/// </summary>
-		internal List<string> n()
+		internal List<string> GetFieldNames()
 		{
-			return this.d().Names();
+			return this.GetFields().Names();
 		}
 
-		internal LoadedFieldList d()
+		internal LoadedFieldList GetFields()
 		{
 			return new LoadedFieldList(this.document);
 		}
@@ -143,7 +143,7 @@ internal class LoadedFieldList
 	/// The field with a full name: a text field for /FT /Tx, a choice list for /Ch, otherwise
 	/// the plain loaded field; null when there is none.
 	/// </summary>
-	public ControlBase b(string name)
+	public ControlBase GetField(string name)
 	{
 		PdfDictionary field;
 		if (!fields.TryGetValue(name, out field))
@@ -313,7 +313,7 @@ namespace Valrozo.Documents.Pdf
 			return this.impl;
 		}
 
-		internal void a(float x, float y, float width, float height)
+		internal void SetBounds(float x, float y, float width, float height)
 		{
 			this.impl.Bounds = new RectangleF(x, y, width, height);
 		}
