@@ -12,7 +12,7 @@ internal class ImagePaginator : IDisposable
     /// <summary>
     /// A null options falls back to default layout options.
     /// </summary>
-    private LayoutResult LayoutBitmap(Bitmap bitmap, Page page, RectangleF bounds, LayoutOptions options) { BitmapLayout layout = new BitmapLayout((Image)bitmap); options = options == null ? new LayoutOptions() : options; return layout.a(page, bounds.Location, options); }
+    private LayoutResult LayoutBitmap(Bitmap bitmap, Page page, RectangleF bounds, LayoutOptions options) { BitmapLayout layout = new BitmapLayout((Image)bitmap); options = options == null ? new LayoutOptions() : options; return layout.LayoutAt(page, bounds.Location, options); }
     /// <summary>
     /// Options that also implement the height rules are used directly; otherwise default rules
     /// apply.

@@ -660,7 +660,7 @@ internal abstract class ComponentBase
 	/// <summary>
 	/// The area of the element.
 	/// </summary>
-	public RectangleF y()
+	public RectangleF GetElementBounds()
 	{
 		return GetBounds();
 	}
@@ -668,7 +668,7 @@ internal abstract class ComponentBase
 	/// <summary>
 	/// Draws the element with its origin at location.
 	/// </summary>
-	public void b(PageContext2 graphics, PointF location)
+	public void DrawAt(PageContext2 graphics, PointF location)
 	{
 		SavedGraphicsState state = graphics.Save();
 		try
@@ -682,17 +682,17 @@ internal abstract class ComponentBase
 		}
 	}
 
-	public bool aa()
+	public bool HasPageStarting()
 	{
 		return PageStarting != null;
 	}
 
-	public bool ab()
+	public bool HasStepCompleted()
 	{
 		return StepCompleted != null;
 	}
 
-	public void a(RegionBase region)
+	public void OnPageStarting(RegionBase region)
 	{
 		if (PageStarting != null)
 		{
@@ -700,7 +700,7 @@ internal abstract class ComponentBase
 		}
 	}
 
-	public void a(LayoutStep step)
+	public void OnStepCompleted(LayoutStep step)
 	{
 		if (StepCompleted != null)
 		{
@@ -711,12 +711,12 @@ internal abstract class ComponentBase
 	/// <summary>
 	/// Lays the element out on a page, from location, over later pages as needed.
 	/// </summary>
-	internal LayoutResult a(Page page, PointF location, LayoutOptions options)
+	internal LayoutResult LayoutAt(Page page, PointF location, LayoutOptions options)
 	{
 		HostContext host = page as HostContext;
 		if (host == null)
 		{
-			b(page.GetGraphics(), location);
+			DrawAt(page.GetGraphics(), location);
 			return new LayoutResult(null, new RectangleF(location, GetBounds().Size));
 		}
 		ElementBase element = new ElementBase();

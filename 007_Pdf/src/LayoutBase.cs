@@ -36,7 +36,7 @@ internal class LayoutBase : FlowBase
 			// The value from g.p() goes back to g.a in finally, so it is restored even when Host.b
 			// throws.
 			g.SetClip(clip);
-			this.Host.b(g, area.Location);
+			this.Host.DrawAt(g, area.Location);
 		}
 		finally
 		{
@@ -90,7 +90,7 @@ internal class LayoutBase : FlowBase
 		}
 		HostContext page = param.Source;
 		RectangleF bounds = param.Bounds;
-		RectangleF area = this.Host.y();
+		RectangleF area = this.Host.GetElementBounds();
 		area.Location = PointF.Empty;
 		LayoutBreak layoutBreak = default(LayoutBreak);
 		layoutBreak.Page = page;
@@ -136,7 +136,7 @@ internal class LayoutBase : FlowBase
 		}
 		HostContext page = param.Source;
 		RectangleF bounds = param.Bounds;
-		RectangleF area = this.Host.y();
+		RectangleF area = this.Host.GetElementBounds();
 		area.Location = PointF.Empty;
 		LayoutBreak layoutBreak = default(LayoutBreak);
 		layoutBreak.Page = page;
@@ -205,10 +205,10 @@ internal class LayoutBase : FlowBase
 	private bool RaisePageStarting(HostContext page, ref RectangleF bounds)
 	{
 		bool result = false;
-		if (this.Host.aa())
+		if (this.Host.HasPageStarting())
 		{
 			RegionBase region = new RegionBase(bounds, page);
-			this.Host.a(region);
+			this.Host.OnPageStarting(region);
 			result = region.IsActive;
 			bounds = region.Bounds;
 		}
@@ -218,10 +218,10 @@ internal class LayoutBase : FlowBase
 	private LayoutStep RaiseStepCompleted(LayoutBreak layoutBreak)
 	{
 		LayoutStep step = null;
-		if (this.Host.ab())
+		if (this.Host.HasStepCompleted())
 		{
 			step = new LayoutStep(this.CreateResult(layoutBreak));
-			this.Host.a(step);
+			this.Host.OnStepCompleted(step);
 		}
 		return step;
 	}

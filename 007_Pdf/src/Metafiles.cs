@@ -91,7 +91,7 @@ internal class MetafileLayout : PdfImageObject
 		HostContext host = page as HostContext;
 		if (host == null)
 		{
-			return a(page, bounds.Location, rules);
+			return LayoutAt(page, bounds.Location, rules);
 		}
 		ElementBase element = new ElementBase();
 		element.Bounds = bounds;

@@ -70,7 +70,7 @@ internal abstract class ShapeBaseType : FormField2
 	{
 	}
 
-	public void b(Drawable drawable)
+	public void DrawBorder(Drawable drawable)
 	{
 		PaintBorder(drawable);
 	}
@@ -156,7 +156,7 @@ internal abstract class ShapeBaseType : FormField2
 	/// <summary>
 	/// Sets the background colour.
 	/// </summary>
-	public void b(RgbColor value)
+	public void SetBackgroundColor(RgbColor value)
 	{
 		SetWidgetRect(value);
 	}

@@ -72,7 +72,7 @@ internal class TextButtonWidget : FormField
 		base.Initialize();
 		// Marks the field as a button in the field dictionary, whatever the base wrote.
 		base.Dictionary.Set("FT", new PdfName("Btn"));
-		base.b(new RgbColor(byte.MaxValue, 211, 211, 211));
+		base.SetBackgroundColor(new RgbColor(byte.MaxValue, 211, 211, 211));
 		base.SetFieldFlags(base.GetFieldFlags() | DocumentFlags.n);
 	}
 	internal override void Refresh()
@@ -82,7 +82,7 @@ internal class TextButtonWidget : FormField
 		// pushed back into the field.
 		if (base.GetForm() != null && !base.GetForm().GetNeedAppearances() && base.GetWidgetAnnotation().GetNormalAppearanceStream().GetExistingDown() == null)
 		{
-			base.b(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
+			base.DrawBorder(base.GetWidgetAnnotation().GetNormalAppearanceStream().Down);
 		}
 	}
 	public string Text
