@@ -5,7 +5,7 @@ internal class DocumentActions : IColorSpace {
         }
         // Document scripts are refused outright under this conformance level, before any state is
         // stored.
-        if (Document.aiz == ConformanceLevel.PdfA1B) {
+        if (Document.Conformance == ConformanceLevel.PdfA1B) {
             throw new ConformanceLevelException("Usage of Javascript are not allowed by the PDF/A1-B");
         }
         this.catalog = catalog;

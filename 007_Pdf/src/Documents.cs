@@ -262,7 +262,7 @@ internal abstract class Document2 : IDisposable
 internal partial class Document : Document2
 {
 	private static Font defaultFont;
-	internal static ConformanceLevel aiz = ConformanceLevel.None;
+	internal static ConformanceLevel Conformance = ConformanceLevel.None;
 	private PageBoxCollection sections;
 	private DocumentPageList pages;
 	private PageNeighborMap templates = new PageNeighborMap();

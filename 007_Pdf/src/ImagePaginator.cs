@@ -17,7 +17,7 @@ internal class ImagePaginator : IDisposable
     /// Options that also implement the height rules are used directly; otherwise default rules
     /// apply.
     /// </summary>
-    private LayoutResult LayoutMetafile(Metafile metafile, Page page, RectangleF bounds, LayoutOptions options) { MetafileLayout layout = new MetafileLayout(metafile); IHeightRules rules = options is IHeightRules ? options as IHeightRules : new IHeightRules(); float[] breaks = new float[this.pageBreaks == null ? 0 : this.pageBreaks.Count]; if (this.pageBreaks != null) this.pageBreaks.CopyTo(breaks); layout.SetItems(this.annotations); return layout.a(page, bounds, breaks, rules); }
+    private LayoutResult LayoutMetafile(Metafile metafile, Page page, RectangleF bounds, LayoutOptions options) { MetafileLayout layout = new MetafileLayout(metafile); IHeightRules rules = options is IHeightRules ? options as IHeightRules : new IHeightRules(); float[] breaks = new float[this.pageBreaks == null ? 0 : this.pageBreaks.Count]; if (this.pageBreaks != null) this.pageBreaks.CopyTo(breaks); layout.SetItems(this.annotations); return layout.Layout(page, bounds, breaks, rules); }
     /// <summary>
     /// Break heights taller than the page are split into page-height pieces plus the remainder,
     /// e.g. a 2500 break on a 1000 page becomes 1000, 1000, 500. Splitting only happens with two or

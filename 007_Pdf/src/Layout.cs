@@ -410,7 +410,7 @@ internal abstract class FlowBase
 	/// <summary>
 	/// The area on a later page: the element's own area moved to the top.
 	/// </summary>
-	protected RectangleF c(ElementBase element)
+	protected RectangleF GetNextPageBounds(ElementBase element)
 	{
 		if (element.Style != null && element.Style.IsDefault)
 		{
@@ -1070,7 +1070,7 @@ internal class BulletListImpl : TextItemBase
 	/// <summary>
 	/// Draws the list on a page in rect, going on over new pages as needed.
 	/// </summary>
-	public void a(HostContext page, RectangleF rect)
+	public void Draw(HostContext page, RectangleF rect)
 	{
 		new ElementRenderer(this).Layout(page, rect);
 	}
@@ -1110,7 +1110,7 @@ internal class ElementRenderer
 	/// <summary>
 	/// The area the whole list takes.
 	/// </summary>
-	public LayoutResult d(ElementBase element)
+	public LayoutResult Measure(ElementBase element)
 	{
 		float height = 0f;
 		for (int i = 0; i < list.Items().Count; i++)

@@ -110,7 +110,7 @@ internal class LayoutBase : FlowBase
 			{
 				break;
 			}
-			bounds = this.c(param);
+			bounds = this.GetNextPageBounds(param);
 			area = this.ReduceArea(area, layoutBreak);
 			// A NextPage supplied by the handler wins over this.a(page).
 			page = ((step == null || step.NextPage == null) ? this.AddPage(page) : step.NextPage);
@@ -161,7 +161,7 @@ internal class LayoutBase : FlowBase
 			{
 				return this.CreateResult(layoutBreak);
 			}
-			bounds = this.c(element);
+			bounds = this.GetNextPageBounds(element);
 			area = this.ReduceArea(area, layoutBreak);
 			page = ((step == null || step.NextPage == null) ? this.AddPage(page) : step.NextPage);
 			index++;

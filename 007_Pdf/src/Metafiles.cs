@@ -76,7 +76,7 @@ internal class MetafileLayout : PdfImageObject
 	/// <summary>
 	/// Lays the metafile out on a page in bounds, with page breaks at the given heights.
 	/// </summary>
-	public LayoutResult a(Page page, RectangleF bounds, float[] breaks, IHeightRules rules)
+	public LayoutResult Layout(Page page, RectangleF bounds, float[] breaks, IHeightRules rules)
 	{
 		if (breaks != null && breaks.Length > 0)
 		{

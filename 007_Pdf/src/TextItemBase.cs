@@ -138,7 +138,7 @@ internal abstract class TextItemBase : VisualElement
     protected override LayoutResult Measure(ElementBase wf)
     {
 		var ep = new ElementRenderer(this);
-		return ep.d(wf);
+		return ep.Measure(wf);
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ namespace Valrozo.Documents.Pdf
     /// </summary>
     public void Draw(PdfPage page,RectangleF layoutRectangle)
     {
-      this.impl.a(page.GetImpl(),layoutRectangle);
+      this.impl.Draw(page.GetImpl(),layoutRectangle);
     }
 
     #region MemberDoc
