@@ -14,7 +14,7 @@ internal class AcroForm : IColorSpace {
             // A control flagged for removal is detached, dropped from the list, handled on its
             // page and stripped of kids; i-- revisits the index now held by the next control.
             if (control.GetFlatten()) {
-                control.a();
+                control.Flatten();
                 this.fields.Remove(control);
                 this.RegisterWidgetInPage(control);
                 this.RemoveKidsArray(control);
@@ -38,7 +38,7 @@ internal class AcroForm : IColorSpace {
                         }
                     }
                 }
-                control.i();
+                control.PrepareToWrite();
             }
         }
     }

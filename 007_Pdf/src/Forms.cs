@@ -80,7 +80,7 @@ internal abstract class ControlBase : IColorSpace
 	/// <summary>
 	/// Flattens the field: its normal appearances are drawn onto the pages of its widgets.
 	/// </summary>
-	public virtual void a()
+	public virtual void Flatten()
 	{
 		foreach (PdfDictionary widget in Widgets())
 		{
@@ -130,7 +130,7 @@ internal abstract class ControlBase : IColorSpace
 	/// <summary>
 	/// Brings the field's appearance up to date before the form is written.
 	/// </summary>
-	public virtual void i()
+	public virtual void PrepareToWrite()
 	{
 		EnsureAppearance();
 		Refresh();
@@ -459,7 +459,7 @@ internal class FormWidgetBase : ControlBase
 		info.Rotation = 0;
 	}
 
-	public override void i()
+	public override void PrepareToWrite()
 	{
 		if (changed)
 		{

@@ -1335,11 +1335,11 @@ internal abstract class DynamicFieldBase : PageNodeBase
 	{
 	}
 
-	protected internal abstract string b(PageContext2 page);
+	protected internal abstract string GetValue(PageContext2 page);
 
 	protected internal override string GetText(PageContext2 context)
 	{
-		return b(context);
+		return GetValue(context);
 	}
 }
 
@@ -1364,11 +1364,11 @@ internal abstract class StaticFieldBase : TextElement
 	{
 	}
 
-	protected internal abstract string b(PageContext2 page);
+	protected internal abstract string GetValue(PageContext2 page);
 
 	protected internal override string GetText(PageContext2 context)
 	{
-		return b(context);
+		return GetValue(context);
 	}
 }
 

@@ -546,7 +546,7 @@ internal class DateFieldFormat : DynamicFieldBase
         this.format = "dd'/'MM'/'yyyy";
     }
 
-    protected internal override string b(PageContext2 page)
+    protected internal override string GetValue(PageContext2 page)
     {
         string str = null;
         // A host context takes the date from its csy when that is a PdfDocument, else from its f(); a
@@ -615,7 +615,7 @@ internal class TimeStampFormat : StaticFieldBase
         this.format = "dd'/'MM'/'yyyy hh':'mm':'ss";
     }
 
-    protected internal override string b(PageContext2 page)
+    protected internal override string GetValue(PageContext2 page)
     {
         return this.timestamp.ToString(this.format);
     }
@@ -657,7 +657,7 @@ internal class NumericFieldFormat : DynamicFieldBase
         this.numberStyle = NumberedHeadingStyle.Decimal;
     }
 
-    protected internal override string b(PageContext2 page)
+    protected internal override string GetValue(PageContext2 page)
     {
         string str = null;
         if (page.GetCurrentPage() is HostContext)

@@ -22,7 +22,7 @@ internal abstract class ShapeBaseType : FormField2
 	/// <summary>
 	/// Flattening draws the field onto its page.
 	/// </summary>
-	public override void a()
+	public override void Flatten()
 	{
 		Draw();
 	}

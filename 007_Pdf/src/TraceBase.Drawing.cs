@@ -9,7 +9,7 @@ internal abstract partial class TraceBase
     /// <summary>
     /// Flattening draws the field onto its page.
     /// </summary>
-    public override void a()
+    public override void Flatten()
     {
         ArrangeChildren();
     }
