@@ -1315,7 +1315,7 @@ internal class CachedEntry
 }
 
 /// <summary>
-/// Base of the automatic fields that give their text through b(page).
+/// Base of the automatic fields that give their text through GetValue(page).
 /// </summary>
 internal abstract class DynamicFieldBase : PageNodeBase
 {
@@ -1344,7 +1344,7 @@ internal abstract class DynamicFieldBase : PageNodeBase
 }
 
 /// <summary>
-/// Base of the automatic fields that give a fixed text through b(page).
+/// Base of the automatic fields that give a fixed text through GetValue(page).
 /// </summary>
 internal abstract class StaticFieldBase : TextElement
 {

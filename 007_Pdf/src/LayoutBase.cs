@@ -33,7 +33,7 @@ internal class LayoutBase : FlowBase
 		SavedGraphicsState state = g.Save();
 		try
 		{
-			// The value from g.p() goes back to g.a in finally, so it is restored even when Host.b
+			// The value from g.Save() goes back to g.Restore in finally, so it is restored even when Host.DrawAt
 			// throws.
 			g.SetClip(clip);
 			this.Host.DrawAt(g, area.Location);

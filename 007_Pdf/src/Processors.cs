@@ -103,7 +103,7 @@ internal class TextFieldWidget : FormWidgetBase
     {
         FormWidgetBase.FieldDrawInfo borderInfo;
         this.GetDrawInfo(out borderInfo, context);
-        // When a9() is false the border rectangle is moved to the origin, because the text is
+        // When GetFlatten() is false the border rectangle is moved to the origin, because the text is
         // drawn into a form object whose own coordinates start at zero.
         if (!base.GetFlatten())
         {
@@ -134,7 +134,7 @@ internal class TextFieldWidget : FormWidgetBase
             SizeF ef = font.MeasureString(this.Value);
             float width = ef.Width;
             // Scales the 12pt size by how much of the usable width the text needs: usable width is
-            // the box width less 4 times au() on both sides. Example: box 100 wide, au() 1, text
+            // the box width less 4 times GetBorderWidth() on both sides. Example: box 100 wide, GetBorderWidth() 1, text
             // 120 wide at 12pt gives 12*96/120 = 9.6. An empty value gives a zero width and the
             // division yields infinity, which the cap below turns into 12.
             num = (12f * ((this.GetWidgetBounds().Size.Width - (4f * this.GetBorderWidth())))) / width;
@@ -473,7 +473,7 @@ internal class TextFieldWidget : FormWidgetBase
         }
         set
         {
-            // On a read-only field the value is left unchanged and only f(false) is called.
+            // On a read-only field the value is left unchanged and only SetChanged(false) is called.
             if ((base.GetInheritedFieldFlags() & DocumentFlags.ReadOnly) == 0)
             {
                 if (value == null)
@@ -549,7 +549,7 @@ internal class DateFieldFormat : DynamicFieldBase
     protected internal override string GetValue(PageContext2 page)
     {
         string str = null;
-        // A host context takes the date from its csy when that is a PdfDocument, else from its f(); a
+        // A host context takes the date from its ownerDocument when that is a PdfDocument, else from its GetOwnerDocument(); a
         // loaded page always reads it from a PdfDocument. Any other page yields null.
         if (page.GetCurrentPage() is HostContext)
         {

@@ -256,7 +256,7 @@ internal class Renderer
 				g.FillRectangle(brush, x, location.Y, width, font.Height());
 				brush = new ImmutableColorBrush(new RgbColor(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 			}
-			// item.a() is preferred, and item.c() is used when it is null.
+			// item.GetText() is preferred, and item.GetValue() is used when it is null.
 			string text = (item.GetText() != null) ? item.GetText() : item.GetValue();
 			// The width subtracts location.X, so both the indent and the selection narrowing
 			// shorten the text box.
@@ -562,7 +562,7 @@ internal class Renderer
 			rect.Width = height;
 			g.Rotate(-paintParams.Order);
 			g.DrawString(text, font, paintParams.ParentRegion, rect, format);
-			// The value taken from g.p() before g.c is handed back here after the text is drawn.
+			// The value taken from g.Save() before g.Rotate is handed back here after the text is drawn.
 			g.Restore(state);
 		}
 		else

@@ -113,7 +113,7 @@ namespace Valrozo.Documents.Pdf {
             // Every destination page from destStartIndex to destEndIndex inclusive is processed,
             // so 2 and 4 touch pages 2, 3 and 4. Page indexes in this class are zero-based, as
             // SplitToPages and GetPageGraphics count from 0. A fresh mergedPage is built from the
-            // source page on each pass and handed to srcdoc.v().b at the end of that pass, so one
+            // source page on each pass and handed to srcdoc.GetPages().Remove at the end of that pass, so one
             // source page can serve any number of destination pages.
             for (int i = destStartIndex; i <= destEndIndex; i++)
             {
