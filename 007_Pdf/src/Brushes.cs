@@ -553,7 +553,7 @@ internal class RadialGradientImpl : BrushSettingsImpl
 		background = value;
 	}
 
-	public object b()
+	public object Clone()
 	{
 		RadialGradientImpl copy = (RadialGradientImpl)MemberwiseClone();
 		copy.colors = (RgbColor[])colors.Clone();
@@ -606,7 +606,7 @@ internal class TilingBrushImpl : Brush2
 		return rectangle.Size;
 	}
 
-	public object b()
+	public object Clone()
 	{
 		return MemberwiseClone();
 	}

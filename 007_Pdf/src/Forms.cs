@@ -826,13 +826,13 @@ internal enum SignatureFlags
 }
 
 /// <summary>
-/// What a signature field signs with: whether its mark is drawn (g) and the certificate (m).
+/// What a signature field signs with: whether its mark is drawn (ShowsMark) and the certificate (GetCertificate).
 /// </summary>
 internal interface ISignal
 {
-	bool g();
+	bool ShowsMark();
 
-	X509Certificate2 m();
+	X509Certificate2 GetCertificate();
 }
 
 /// <summary>

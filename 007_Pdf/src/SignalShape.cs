@@ -23,8 +23,8 @@ internal class SignalShape : TraceBase
 	protected override void PaintSignal(Drawable drawable)
 	{
 		base.PaintSignal(drawable);
-		// The signature mark is painted only when a source exists and reports true from g().
-		if (this.source != null && this.source.g())
+		// The signature mark is painted only when a source exists and reports true from ShowsMark().
+		if (this.source != null && this.source.ShowsMark())
 		{
 			DrawContext context = new DrawContext(new RectangleF(PointF.Empty, base.GetSize()), base.GetBackgroundColor(), null, base.GetDashPattern(), base.GetBorderStyle(), base.GetBorderWidth(), base.GetBorderColor(), base.@as());
 			Renderer.DrawFrame(drawable.GetGraphics(), context);
@@ -42,7 +42,7 @@ internal class SignalShape : TraceBase
 		// null source leaves any earlier V untouched.
 		if (this.source != null)
 		{
-			IColorSpace colorSpace = new Sampler(base.Page.GetOwnerDocument(), this.source, this.source.m());
+			IColorSpace colorSpace = new Sampler(base.Page.GetOwnerDocument(), this.source, this.source.GetCertificate());
 			base.Dictionary.Set("V", new PdfReference(colorSpace));
 		}
 	}

@@ -156,7 +156,7 @@ namespace Valrozo.Documents.Pdf
     /// </summary>
     public override PdfBrush Clone()
     {
-      return new PdfRadialGradientBrush((RadialGradientImpl)this.impl.b());
+      return new PdfRadialGradientBrush((RadialGradientImpl)this.impl.Clone());
     }
   }
 }

@@ -74,7 +74,7 @@ namespace Valrozo.Documents.Pdf
     /// </summary>
     public override PdfBrush Clone()
     {
-      return new global::Valrozo.Documents.Pdf.PdfTilingBrush((TilingBrushImpl)this.impl.b());
+      return new global::Valrozo.Documents.Pdf.PdfTilingBrush((TilingBrushImpl)this.impl.Clone());
     }
     internal override Brush2 GetImpl()
     {
