@@ -17,7 +17,7 @@ internal abstract class FormField : ShapeBaseType
 	internal override void UpdateDefaults()
 	{
 		base.UpdateDefaults();
-		// A default look is built only when there is no normal appearance and w() is set with b()
+		// A default look is built only when there is no normal appearance and GetForm() is set with GetNeedAppearances()
 		// false.
 		if (this.GetForm() != null && !this.GetForm().GetNeedAppearances() && this.GetWidgetAnnotation().GetNormalAppearance() == null)
 		{

@@ -8,7 +8,7 @@ internal abstract class AnnotationBase : Annotation {
     }
     protected override void WriteAppearance() {
         base.WriteAppearance();
-        // The AP entry is written only when the appearance exists and its c() result is non-null,
+        // The AP entry is written only when the appearance exists and its GetTemplate() result is non-null,
         // so calling Appearance() alone adds nothing to the output.
         if (appearance != null && appearance.GetTemplate() != null) {
             this.Dictionary.Set("AP", (IColorSpace)appearance);

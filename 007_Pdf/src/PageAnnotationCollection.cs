@@ -125,7 +125,7 @@ internal class PageAnnotationCollection : CollectionBase, IColorSpace
 	}
 	public void RemoveAt3(int index)
 	{
-		// Only 0 through g() - 1 is accepted. Any other index throws before either list changes.
+		// Only 0 through Count - 1 is accepted. Any other index throws before either list changes.
 		if (index < 0 || index > this.Count - 1)
 		{
 			throw new ArgumentOutOfRangeException("index");

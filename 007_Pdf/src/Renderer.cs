@@ -216,7 +216,7 @@ internal class Renderer
 			if (beveled)
 			{
 				location.X = 2f * doubleBorder;
-				// Row i sits at (i+2)·border + i·font.k(): border 1, k() 10 and i 2 give 24. The
+				// Row i sits at (i+2)·border + i·font.Size(): border 1, Size() 10 and i 2 give 24. The
 				// non-beveled form uses i+1.
 				location.Y = (i + 2) * borderWidth + font.Size() * i;
 			}

@@ -295,7 +295,7 @@ namespace Valrozo.Documents.Pdf
 		}
 		internal  RectangleF GetPageBounds(bool contentArea)
 		{
-			// With contentArea true, the origin is Margins().d(), Margins().b() and the size is
+			// With contentArea true, the origin is Margins.Left(), Margins.Top and the size is
 			// ContentArea. With values 40 and 50 and a content area of 500 by 700, the result is
 			// (40, 50, 500, 700). With false, the result is the full page Size at (0, 0).
 			SizeF size = contentArea ? this.PageSettings.GetImpl().ContentArea() : this.PageSettings.Size;

@@ -121,7 +121,7 @@ namespace Valrozo.Documents.Pdf {
                 Page srcPage = srcdoc.GetPages().GetItem(pageIndex);
                 Page mergedPage = srcdoc.GetPages().AddCopy(srcdoc, srcPage);
                 // Order matters here. The destination's own content is captured and drawn into
-                // mergedPage first. destPage.w().b() runs only after that, and the combined
+                // mergedPage first. destPage.GetLayers().ClearLayers() runs only after that, and the combined
                 // mergedPage is placed back on destPage last. mergedPage was built from the source
                 // page, and the destination content is painted into it afterwards, so it lies
                 // above the source content; that is what leaves the source page as the background.
