@@ -50,7 +50,7 @@ internal class CacheWrapper : TagCallbackContext
 		{
 			return string.Empty;
 		}
-		HtmlToken.ChunkReader f = this.core.CurrentToken.f();
+		HtmlToken.ChunkReader f = this.core.CurrentToken.GetNameReader();
 		// int.MaxValue puts no length cap on the name read.
 		return f.GetText(int.MaxValue);
 	}

@@ -154,7 +154,7 @@ internal class HtmlToken : ParseSource
 	/// <summary>
 	/// The reader of the tag's name (the tag callback context reads it).
 	/// </summary>
-	public new ChunkReader f()
+	public ChunkReader GetNameReader()
 	{
 		return new ChunkReader(this);
 	}
