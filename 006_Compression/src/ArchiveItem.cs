@@ -198,22 +198,22 @@ internal abstract class ArchiveItem
 		for( ; ; )
 		{
 			// Each pass takes the next counter value, so the first candidate is "{2}" plus the
-			// extension, e.g. "report{2}.txt", then "report{3}.txt" if the inner loop lets it go.
+			// extension, e.g. "report{2}.txt", then "report{3}.txt" if the owner reports that one.
 			string suffix = string.Format( this.nameFormat , this.duplicateCounter++ );
 			s = this.baseName + suffix;
-			// While the owner reports the candidate, the base name is cut by one character and
-			// retried with the same suffix; when the name is empty an exception is thrown instead
-			// of looping forever.
-			while( this.Owner.b( this.directoryPrefix + s ) )
+			// While the candidate is too long to store (IsNameFree is true then), the base name is
+			// cut by one character and retried with the same suffix; when the name is empty an
+			// exception is thrown instead of looping forever.
+			while( this.IsNameFree( this.directoryPrefix , s ) )
 			{
-				if( !this.IsNameFree( this.directoryPrefix , s ) ) {
-					return this.directoryPrefix + s;
-				}
 				if( this.baseName.Length == 0x00 ) {
 					throw new CompressedItemException( "Duplicate filename too long." , null ) ;
 				}
 				this.baseName = this.baseName.Substring( 0x00 , this.baseName.Length - 0x01 );
 				s = this.baseName + suffix;
+			}
+			if( !this.Owner.b( this.directoryPrefix + s ) ) {
+				return this.directoryPrefix + s;
 			}
 		}
 	}

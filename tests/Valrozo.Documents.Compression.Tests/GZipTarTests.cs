@@ -125,6 +125,15 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void TarItemGeneratesANameNotTaken()
+		{
+			var tar = new TarArchive(new MemoryStream());
+			Write(tar.GetFile("a.txt"), Encoding.ASCII.GetBytes("a"));
+			Write(tar.GetFile("a{2}.txt"), Encoding.ASCII.GetBytes("b"));
+			Assert.Equal("/a{3}.txt", tar.TarHandler.b("/a.txt", false).GenerateUniqueName());
+		}
+
+		[Fact]
 		public void TarArchiveOverStreamRewritesAnEntry()
 		{
 			var stream = new MemoryStream();
