@@ -88,8 +88,9 @@ internal class Bzip2Decompressor : IDecompress
 				Bzip2BlockState result = Bzip2Engine.Decompress(ref state);
 
 				// Unlike the deflate path, the buffer grows after a call and only while input is
-				// left; a pass that produces nothing ends the loop as StreamEnd. All the input taken
-				// with the end not found means the data is cut short: the result stays Ok and throws.
+				// left; a pass that had room and produced nothing ends the loop as StreamEnd, one
+				// that had none grows the buffer. All the input taken with the end not found means
+				// the data is cut short: the result stays Ok and throws.
 				while ((result == Bzip2BlockState.Ok || result == Bzip2BlockState.OutputFull) && state.avail_in != 0)
 				{
 					state.next_out = this.buffer;
@@ -98,7 +99,7 @@ internal class Bzip2Decompressor : IDecompress
 					ulong totalOutBefore = state.total_out;
 					result = Bzip2Engine.Decompress(ref state);
 
-					if (totalOutBefore == state.total_out)
+					if (totalOutBefore == state.total_out && state.avail_out != 0)
 					{
 						result = Bzip2BlockState.StreamEnd;
 					}

@@ -106,6 +106,17 @@ namespace Valrozo.Documents.Compression.Tests
 		}
 
 		[Fact]
+		public void BZip2FinalSliceGivesAllItsOutput()
+		{
+			byte[] packed = Compress(Text, CompressionMethod.BZip2, CompressionLevel.Normal);
+			bool end = true;
+			byte[] output;
+			int unused;
+			int count = new Bzip2Decompressor().Decompress(packed, 0, packed.Length, ref end, out output, out unused);
+			Assert.Equal(Text, output.Take(count).ToArray());
+		}
+
+		[Fact]
 		public void BwtHasNoCodec()
 		{
 			Assert.Throws<CompressionException>(() => new CompressedStream(new MemoryStream(), CompressionMethod.BWT, CompressionLevel.Normal));
