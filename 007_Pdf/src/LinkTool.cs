@@ -13,9 +13,9 @@ internal class LinkTool : RenderContext
         if (context.GetCurrentPage() is LoadedPage)
         {
             SizeF size = GetFont().Measure(GetText());
-            // Loaded pages flip Y against page height: height 792 and Y 100 give top 792 - 140 =
-            // 652.
-            float top = context.GetCurrentPage().GetSize().Height - (location.Y + 40f);
+            // Loaded pages flip Y against page height: height 792, Y 100 and text 12 high give
+            // top 792 - 112 = 680.
+            float top = context.GetCurrentPage().GetSize().Height - (location.Y + size.Height);
             RectangleF rect = new RectangleF(new PointF(location.X, top), size);
             _link = new LinkAnnotation(rect, GetUrl());
             _link.SetColor(new RgbColor(0f, 0f, 0f));

@@ -364,6 +364,21 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
+		public void LinkOnALoadedPageCoversItsText()
+		{
+			// The link's rectangle, in PDF space, reaches up to the top of the text drawn at y 100,
+			// whatever the font's size.
+			Page page = new global::PdfDocument(new MemoryStream(File.ReadAllBytes(Groff("link.pdf", "x")))).GetPages().GetItem(0);
+			LinkTool link = new LinkTool();
+			link.SetText("LINK");
+			link.SetFont(new FontStyle(BlendMode.Helvetica, 10f));
+			link.SetUrl("http://example.com/");
+			link.PlaceLink(page.GetGraphics(), new PointF(50, 100));
+			RectangleF rect = page.GetAnnotations().GetAnnotationAt(0).GetRectangle();
+			Assert.Equal(page.GetSize().Height - 100, rect.Bottom, 2);
+		}
+
+		[Fact]
 		public void Filters_LzwAndAdler32()
 		{
 			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
