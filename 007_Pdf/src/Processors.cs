@@ -29,9 +29,8 @@ internal class TextFieldWidget : FormWidgetBase
         if (widget != null)
         {
             PdfDictionary appearance = this.Resolver().Resolve(widget.Get("AP")) as PdfDictionary;
-            // With no existing appearance dictionary a blank normal appearance of the right size
-            // is stored and nothing is drawn; text is drawn only when an appearance dictionary was
-            // already there.
+            // With no existing appearance dictionary a new one is stored, its normal appearance of
+            // the right size holding the drawn text.
             if (appearance == null)
             {
                 appearance = new PdfDictionary();
@@ -39,6 +38,7 @@ internal class TextFieldWidget : FormWidgetBase
                 // the field's own rectangle.
                 RectangleF bounds = context == null ? this.GetWidgetBounds() : context.GetBounds();
                 Drawable drawable = new Drawable(bounds.Size);
+                this.DrawText(drawable.GetGraphics(), context);
                 appearance.Set("N", new PdfReference(drawable));
                 widget.Set("AP", appearance);
                 return;

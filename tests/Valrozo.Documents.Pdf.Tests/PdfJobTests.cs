@@ -379,6 +379,17 @@ namespace Valrozo.Documents.Pdf.Tests
 		}
 
 		[Fact]
+		public void TextFieldWithoutAppearanceGetsOneShowingItsValue()
+		{
+			PdfDictionary field = new PdfDictionary();
+			field.Set("V", new ByteEncoding("Hello"));
+			field.Set("Rect", new PdfArray(new float[] { 0, 0, 100, 20 }));
+			new TextFieldWidget(field, null).UpdateAppearances();
+			ContentStream normal = (ContentStream)((PdfReference)((PdfDictionary)field.Get("AP")).Get("N")).Target();
+			Assert.Contains("(Hello) Tj", Encoding.GetEncoding(28591).GetString(normal.GetData()));
+		}
+
+		[Fact]
 		public void Filters_LzwAndAdler32()
 		{
 			// The LZW example of the PDF reference: 80 0B 60 50 22 0C 0C 85 01 is "-----A---B".
