@@ -67,11 +67,11 @@ internal partial class SortedArrayDictionary<TKey, TValue> : IDictionary<TKey, T
         {
             throw new ArgumentNullException( Resources.ArgumentIsNull1Formatted.FormatWith( "Key") );
         }
-        if ( dict.ContainsKey( key ) == true )
+        int index = Array.BinarySearch( keys, 0, count, key, comparer );
+        if ( dict.ContainsKey( key ) == true || index >= 0 )
         {
             throw new ArgumentException( Resources.SortedDictionaryKey1Already1AddedFormatted.FormatWith( key ) );
         }
-        int index = Array.BinarySearch( keys, 0, count, key, comparer );
         InsertKey( ~index, key, value );
     }
 
