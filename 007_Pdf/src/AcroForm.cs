@@ -65,8 +65,8 @@ internal class AcroForm : IColorSpace {
                 if (pageDictionary.ContainsKey("Annots")) {
                     PdfArray annots = pageDictionary.Get("Annots") as PdfArray;
                     annots.Remove(kidReference);
-                    // The reference is appended and then the list is processed so the page's
-                    // Annots entry gets the updated array.
+                    // The reference is removed and repeats dropped, and the page's Annots entry
+                    // gets the updated array.
                     annots.RemoveDuplicates();
                     pageDictionary.Set("Annots", annots);
                 }
