@@ -171,9 +171,8 @@ internal partial class DrawingMapper
 	}
 
 	/// <summary>
-	/// Reads only fill overlay, glow and the three shadow kinds. Blur, reflection and soft edge
-	/// children are written by WriteEffectList but are skipped here, so they do not survive a
-	/// write-then-read round trip.
+	/// Reads each child that WriteEffectList writes: blur, fill overlay, glow, the three shadow
+	/// kinds, reflection and soft edge.
 	/// </summary>
 	public static void ReadEffectList(EffectListElement source, Valrozo.Documents.Drawing.EffectList target, PictureProvider provider)
 	{
@@ -187,6 +186,15 @@ internal partial class DrawingMapper
 			{
 				switch (name)
 				{
+					case "blur":
+						{
+							target.Blur = new Valrozo.Documents.Drawing.Blur();
+
+							ReadBlur((BlurNode)node, target.Blur);
+
+							break;
+						}
+
 					case "fillOverlay":
 						{
 							target.FillOverlay = new Valrozo.Documents.Drawing.FillOverlay();
@@ -228,6 +236,24 @@ internal partial class DrawingMapper
 							target.PresetShadow = new Valrozo.Documents.Drawing.PresetShadow();
 
 							ReadPresetShadow((PresetShadowTarget)node, target.PresetShadow);
+
+							break;
+						}
+
+					case "reflection":
+						{
+							target.Reflection = new Valrozo.Documents.Drawing.Reflection();
+
+							ReadReflection((ReflectionNode)node, target.Reflection);
+
+							break;
+						}
+
+					case "softEdge":
+						{
+							target.SoftEdge = new Valrozo.Documents.Drawing.SoftEdge();
+
+							ReadSoftEdge((SoftEdgeElement)node, target.SoftEdge);
 
 							break;
 						}

@@ -198,6 +198,27 @@ public class DrawingJobTests
         File.Delete(saved);
     }
 
+    /// <summary>An effect style's blur, reflection and soft edge are read and written back.</summary>
+    [Fact]
+    public void ThemeEffectListKeepsBlurReflectionAndSoftEdge()
+    {
+        string file = Path.GetTempFileName();
+        SpreadsheetDocument.Create().Save(file);
+        using (var package = Package.Open(file, FileMode.Open, FileAccess.ReadWrite))
+        {
+            var theme = package.CreatePart(new System.Uri("/xl/theme/theme1.xml", System.UriKind.Relative), "application/vnd.openxmlformats-officedocument.theme+xml");
+            using (var writer = new StreamWriter(theme.GetStream()))
+                writer.Write(ThemeXml.Replace("<a:effectStyle><a:effectLst/>", "<a:effectStyle><a:effectLst><a:blur rad=\"40000\"/><a:reflection blurRad=\"6350\"/><a:softEdge rad=\"12700\"/></a:effectLst>"));
+            package.GetPart(new System.Uri("/xl/workbook.xml", System.UriKind.Relative)).CreateRelationship(new System.Uri("theme/theme1.xml", System.UriKind.Relative), TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme");
+        }
+        var doc = SpreadsheetDocument.Open(file);
+        var effects = doc.Workbook.Theme.ThemeElements.FormatScheme.EffectStyleList[0].EffectList;
+        Assert.Equal(new long?[] { 40000, 6350, 12700 }, new[] { effects.Blur?.Radius, effects.Reflection?.BlurRadius, effects.SoftEdge?.Radius });
+        doc.Save(file);
+        Assert.Contains("<a:effectLst><a:blur rad=\"40000\" /><a:reflection blurRad=\"6350\" /><a:softEdge rad=\"12700\" /></a:effectLst>", Part(file, "xl/theme/theme1.xml"));
+        File.Delete(file);
+    }
+
     /// <summary>
     /// Chart markup in schema order, read back whole: area series that lack an index get idx and
     /// order at their head, once; a radar chart names its style before varyColors; a scatter
