@@ -51,9 +51,9 @@ internal partial class ChartSerializer
                     ReadStringElement((FormulaElement2)current, out formula);
                     A_1.Formula = formula;
                     break;
-                // The cached number data is recognised but not read back here, so only the formula
-                // survives a read; the writer, by contrast, emits the cache when present.
                 case "numCache":
+                    A_1.NumberingCache = new NumberData();
+                    ReadNumberDataElement((NumberDataElement)current, A_1.NumberingCache);
                     break;
                 // Elements other than the formula and the cache are skipped without error.
                 default:

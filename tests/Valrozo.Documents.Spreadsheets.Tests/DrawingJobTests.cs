@@ -90,6 +90,27 @@ public class DrawingJobTests
         File.Delete(file);
     }
 
+    /// <summary>Categories given as a number reference keep their cached values when read back.</summary>
+    [Fact]
+    public void NumberReferenceCacheIsReadBack()
+    {
+        var doc = SpreadsheetDocument.Create();
+        var bar = new BarChart();
+        var cache = new NumberData { new NumericPoint { Index = 0, NumericValue = "7" } };
+        bar.Serieses.Add(new BarChartSeries { Index = 0, Order = 0, Values = "Sheet1!$A$1:$A$1", CategoryAxisData = new AxisDataSource { NumberReference = new NumberReference { Formula = "Sheet1!$B$1:$B$1", NumberingCache = cache } } });
+        var chart = new ChartSpace();
+        chart.Chart.PlotArea.Chart = bar;
+        doc.Workbook.Worksheets[0].Drawings.Add(new Valrozo.Documents.Spreadsheets.Drawing(new TwoCellAnchor(1, 2, 15, 9), chart));
+        string file = Path.GetTempFileName();
+        doc.Save(file);
+        var frame = SpreadsheetDocument.Open(file).Workbook.Worksheets[0].Drawings.Single();
+        var read = (ChartSpace)frame.DrawingObject.GetType().GetProperty("Chart").GetValue(frame.DrawingObject);
+        var reference = ((BarChart)read.Chart.PlotArea.Chart).Serieses[0].CategoryAxisData.NumberReference;
+        Assert.Equal("Sheet1!$B$1:$B$1", reference.Formula);
+        Assert.Equal("7", reference.NumberingCache?.Single().NumericValue);
+        File.Delete(file);
+    }
+
     [Fact]
     public void ChartSheetIsWrittenAndReadBack()
     {
