@@ -12,7 +12,7 @@ internal partial class ChartSerializer
         element.a(EnumConverter<TimeUnit>.b((TimeUnit) value.Value));
     }
 
-    public static void ReadTimeUnit(ValueElement element, TimeUnitType? value)
+    public static void ReadTimeUnit(ValueElement element, out TimeUnitType? value)
     {
         // The value starts as null, so a missing or unset attribute yields no time unit.
         value = new TimeUnitType?();
