@@ -20,9 +20,9 @@ public partial class PrintPage : UserControl
         get
         {
             if (File.Exists(this.CastleCoreDll))
-                return _CoreDllPath = this.CastleCoreDll.Substring(0, this.CastleCoreDll.IndexOf("Core.dll"));
+                return _CoreDllPath = this.CastleCoreDll.Substring(0, this.CastleCoreDll.Length - Path.GetFileName(this.CastleCoreDll).Length);
             else if (File.Exists(this.CoreDll))
-                return _CoreDllPath = this.CoreDll.Substring(0, this.CoreDll.IndexOf("Valrozo.Barcodes.Components.Core.dll"));
+                return _CoreDllPath = this.CoreDll.Substring(0, this.CoreDll.Length - Path.GetFileName(this.CoreDll).Length);
             else
                 return _CoreDllPath;
         }
@@ -33,9 +33,9 @@ public partial class PrintPage : UserControl
         get
         {
             if (File.Exists(this.ActivatorDll))
-                return _ActivatorExePath = this.ActivatorDll.Substring(0, this.ActivatorDll.IndexOf("Activator.exe"));
+                return _ActivatorExePath = this.ActivatorDll.Substring(0, this.ActivatorDll.Length - Path.GetFileName(this.ActivatorDll).Length);
             else if (File.Exists(this.ActivatorExe))
-                return _ActivatorExePath = this.ActivatorExe.Substring(0, this.ActivatorExe.IndexOf("Valrozo.Barcodes.Components.Activation.exe"));
+                return _ActivatorExePath = this.ActivatorExe.Substring(0, this.ActivatorExe.Length - Path.GetFileName(this.ActivatorExe).Length);
             else
                 return _ActivatorExePath;
         }

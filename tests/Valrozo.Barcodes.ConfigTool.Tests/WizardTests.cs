@@ -135,8 +135,11 @@ public class WizardTests : IDisposable
                 Assert.Equal("kept", page.GetOfficePath());   // no such file: the stored folder stays
                 box.Text = "off/Activator.exe";
                 Assert.Equal("off/", page.GetOfficePath());
-                box.Text = "off/other.dll";
-                Assert.Throws<ArgumentOutOfRangeException>(() => page.GetOfficePath());
+                box.Text = "off/other.dll";   // a DLL picked with the "..." dialog
+                Assert.Equal("off/", page.GetOfficePath());
+                File.WriteAllText("off/Castle.Core.dll", "");
+                Ui.Get<TextBox>(page, "txtLocateCastleCoreDll").Text = "off/Castle.Core.dll";
+                Assert.Equal("off/", page.GetAddonPath());
             }
         });
     }
