@@ -180,7 +180,7 @@ partial class PrintPage
         // lblActivatorDllPath
         // 
         this.lblActivatorDllPath.AutoSize = true;
-        this.lblActivatorDllPath.Location = new System.Drawing.Point(8, 146);
+        this.lblActivatorDllPath.Location = new System.Drawing.Point(8, 124);
         this.lblActivatorDllPath.Name = "lblActivatorDllPath";
         this.lblActivatorDllPath.Size = new System.Drawing.Size(109, 13);
         this.lblActivatorDllPath.TabIndex = 11;
@@ -189,7 +189,7 @@ partial class PrintPage
         // lblActivatorExePath
         // 
         this.lblActivatorExePath.AutoSize = true;
-        this.lblActivatorExePath.Location = new System.Drawing.Point(8, 124);
+        this.lblActivatorExePath.Location = new System.Drawing.Point(8, 146);
         this.lblActivatorExePath.Name = "lblActivatorExePath";
         this.lblActivatorExePath.Size = new System.Drawing.Size(109, 13);
         this.lblActivatorExePath.TabIndex = 10;

@@ -145,6 +145,24 @@ public class WizardTests : IDisposable
     }
 
     [Fact]
+    public void J5_ActivatorLabelsSitBesideTheirBoxes()
+    {
+        Ui.Run(() =>
+        {
+            using (var page = new PrintPage())
+            {
+                Func<string, string> beside = name =>
+                {
+                    var box = Ui.Get<TextBox>(page, name);
+                    return box.Parent.Controls.OfType<Label>().Single(l => l.Top == box.Top).Text;
+                };
+                Assert.Contains("DLL", beside("txtActivatorDll"));
+                Assert.Contains("EXE", beside("txtActivatorExe"));
+            }
+        });
+    }
+
+    [Fact]
     public void J6_HelpChangesImageAndStartsHelpFile()
     {
         WithForm(form =>
