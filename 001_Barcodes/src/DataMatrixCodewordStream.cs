@@ -479,13 +479,7 @@ internal class DataMatrixCodewordStream : IEnumerable<char>
         var symbolIndex = CodewordEncoder.FindSymbolIndex(codewords.Length, sizeMode);
         var capacity = SymbolTable.SymbolSizes[symbolIndex, 1];
 
-        // The first pad codeword is 254, written only when at least two slots remain. The next pad
-        // is a plain 129, and every later pad is randomized by position.
-        if (codewords.Length < capacity - 1)
-        {
-            codewords.Append((char)254);
-        }
-
+        // The first pad codeword is a plain 129, and every later pad is randomized by position.
         if (codewords.Length < capacity)
         {
             codewords.Append((char)129);

@@ -140,12 +140,7 @@ internal class DataMatrixBitStream : IEnumerable<char>
 		StringBuilder stringBuilder = CodewordEncoder.EncodeSegment(text, mode, shape);
 		int index = CodewordEncoder.FindVersionIndex(stringBuilder.Length, shape);
 		int capacity = SymbolTable.SymbolSizes[index, 1];
-		// The first pad character is appended only when at least two free slots remain; with
-		// exactly one free slot only the following pad is added.
-		if (stringBuilder.Length < capacity - 1)
-		{
-			stringBuilder.Append('þ');
-		}
+		// The first pad character is a plain 129.
 		if (stringBuilder.Length < capacity)
 		{
 			stringBuilder.Append('\u0081');

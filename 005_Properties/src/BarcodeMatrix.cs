@@ -78,11 +78,8 @@ internal class BarcodeMatrix : IEnumerable<char> {
             throw new BarcodeException("Text too long.");
         }
         int capacity = SymbolSizeTable.SymbolSizes[index, 1];
-        if (codewords.Length < capacity - 1) {
-            // The first pad codeword is appended unscrambled; later ones pass through Randomize253
-            // keyed by their 1-based position.
-            codewords.Append('þ');
-        }
+        // The first pad codeword is appended unscrambled; later ones pass through Randomize253
+        // keyed by their 1-based position.
         if (codewords.Length < capacity) {
             codewords.Append('\u0081');
         }

@@ -58,6 +58,29 @@ public class ReaderTests
     }
 
     [Theory]
+    [InlineData("A")]
+    [InlineData("hello datamatrix 2024")]
+    public void DataMatrixWithSpareSlotsIsReadByZXing(string code)
+    {
+        // Two or more spare data slots: the pads are 129 and its randomized followers (ISO/IEC 16022).
+        BarcodeObject barcode = Oracle.Make(BarcodeTypeEnum.DataMatrix, code);
+        barcode.BarcodeStyle.Dimension = new Dimension(1f, 1f);
+        using (BarcodeImage image = new BarcodeImage(barcode))
+        using (Bitmap bmp = new Bitmap(image.Canvas))
+        {
+            // The red evaluation lines (2 px) are painted over with the pixels above them.
+            for (int y = 2; y < bmp.Height; y++)
+                for (int x = 0; x < bmp.Width; x++)
+                    if (Oracle.IsRed(bmp.GetPixel(x, y)))
+                        bmp.SetPixel(x, y, bmp.GetPixel(x, y - 2));
+            ZXing.BarcodeReader reader = new ZXing.BarcodeReader();
+            reader.Options.PossibleFormats = new[] { ZXing.BarcodeFormat.DATA_MATRIX };
+            ZXing.Result result = reader.Decode(bmp);
+            Assert.Equal(code, result == null ? null : result.Text);
+        }
+    }
+
+    [Theory]
     [InlineData(BarcodeTypeEnum.IntelligentMail, "01234567094987654321")]
     [InlineData(BarcodeTypeEnum.AustraliaPost, "5912345678")]
     public void FourStatePostalCodesReadBackAtPostalProportions(BarcodeTypeEnum type, string code)
