@@ -356,7 +356,7 @@ internal class PostalDecoder : SymbolDecoder
                         cells[i].AddX(x);
                     }
 
-                    for (int x = far; x < this.moduleSize.GetBitmapHeight() && this.moduleSize.GetPixelValue(x, row) < threshold; x++)
+                    for (int x = far; x < this.moduleSize.GetBitmapWidth() && this.moduleSize.GetPixelValue(x, row) < threshold; x++)
                     {
                         cells[i].AddX(x);
                     }
