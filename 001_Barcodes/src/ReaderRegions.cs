@@ -537,7 +537,7 @@ internal class WorkBuffer
 
     /// <summary>
     /// Text of the data codewords: ASCII (characters, digit pairs, upper shift) and Base 256
-    /// (the 231 latch). The first pad (129, or the writer's 254) ends the data; other latches are
+    /// (the 231 latch). The first pad (129) ends the data; other latches are
     /// not read and give null.
     /// </summary>
     private static string DecodeData(int[] codewords, int count)
@@ -546,7 +546,7 @@ internal class WorkBuffer
         for (int i = 0; i < count; i++)
         {
             int value = codewords[i];
-            if (value == 129 || value == 254)
+            if (value == 129)
                 break;
             if (value >= 1 && value <= 128)
                 text.Append((char)(value - 1));
