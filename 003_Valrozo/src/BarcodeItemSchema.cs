@@ -75,8 +75,11 @@ internal class BarcodeItemSchema : ObjectSchema
 		this.AddProperty(this.MacroPDF417LastSegment);
 		this.AddProperty(this.MacroPDF417SegmentID);
 		this.AddProperty(this.MacroPDF417FileID);
-		// Only the fields listed here are registered; SecondaryCode is, while
-		// DisplayStartStopCharacter and the Australia Post fields are not added.
+		this.AddProperty(this.DisplayStartStopCharacter);
+		this.AddProperty(this.AustraliaPostFormatControlCode);
+		this.AddProperty(this.AustraliaPostSortingCode);
+		this.AddProperty(this.AustraliaPostCustomerInformationField);
+		// Only the fields listed here are registered.
 		this.AddProperty(this.BarcodeStyle);
 	}
 }
