@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -134,6 +136,16 @@ public class ModelTests
         {
             Thread.CurrentThread.CurrentCulture = culture;
         }
+    }
+
+    [Fact] // the designer writes a style as a new BarcodeStyle with its properties, not as a copy of itself
+    public void StyleConverterDescribesANewStyleNotTheStyleItself()
+    {
+        BarcodeStyle style = new BarcodeStyle();
+        InstanceDescriptor descriptor = (InstanceDescriptor)new BarcodeStyleConverter().ConvertTo(style, typeof(InstanceDescriptor));
+        Assert.DoesNotContain(style, descriptor.Arguments.Cast<object>());
+        Assert.False(descriptor.IsComplete);
+        Assert.IsType<BarcodeStyle>(descriptor.Invoke());
     }
 
     [Fact]

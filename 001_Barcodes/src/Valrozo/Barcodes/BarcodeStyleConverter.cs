@@ -7,8 +7,8 @@ using System.Reflection;
 namespace Valrozo.Barcodes
 {
     /// <summary>
-    /// Lets the designer serialize a BarcodeStyle as a call to its copy constructor, with the
-    /// current value as the argument.
+    /// Lets the designer serialize a BarcodeStyle as a call to its parameterless constructor; the
+    /// descriptor is incomplete, so the designer then writes the style's properties one by one.
     /// </summary>
     public class BarcodeStyleConverter : ExpandableObjectConverter
     {
@@ -36,8 +36,8 @@ namespace Valrozo.Barcodes
                 if (destinationType == typeof(InstanceDescriptor) && value is BarcodeStyle)
                 {
                     var style = typeof(BarcodeStyle);
-                    var method = style.GetConstructor(new Type[] { typeof(BarcodeStyle) });
-                    return new InstanceDescriptor(method, new object[] { value });
+                    var method = style.GetConstructor(Type.EmptyTypes);
+                    return new InstanceDescriptor(method, null, false);
                 }
 
                 // Conversions other than BarcodeStyle to InstanceDescriptor are left to the base
