@@ -91,8 +91,8 @@ internal class DataBarEncoder : IEnumerable<string>
 		string id;
 
 		code = this.barcode.Code;
-		id = this.getIdentifier(code);
 		this.IsValid = isLinear(code);
+		id = this.getIdentifier(code);
 		this.numval = this.EncodeIfValid(id);
 		}
 

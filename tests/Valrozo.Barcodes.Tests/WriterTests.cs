@@ -167,4 +167,11 @@ public class WriterTests
         }
         File.Delete(file);
     }
+
+    [Fact] // a fourteen-digit code gives the same symbol on every pass of one encoder
+    public void DataBarEncoderGivesTheSameSymbolOnEveryPass()
+    {
+        DataBarEncoder encoder = new DataBarEncoder(new BarcodeObject("10950110153000", BarcodeTypeEnum.DataBar));
+        Assert.Equal(string.Concat(encoder), string.Concat(encoder));
+    }
 }

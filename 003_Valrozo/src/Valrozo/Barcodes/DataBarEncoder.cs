@@ -89,10 +89,9 @@ namespace Valrozo.Barcodes
             string code;
             string data;
             code = this.barcode.Code;
-            // BuildDataString reads IsValid for the linkage flag before the next line sets it. The
-            // flag therefore reflects the previous Prepare call, which is false on the first run.
-            data = this.BuildDataString(code);
+            // IsValid is set first, because BuildDataString reads it for the linkage flag.
             this.IsValid = IsValidCode(code);
+            data = this.BuildDataString(code);
             this.symbols = this.BuildSymbol(data);
         }
 
