@@ -309,14 +309,20 @@ namespace Valrozo.Barcodes.Writing
 		#region WriteElementsToXml
 
 		/// <summary>
-		/// Only values that differ from Barcode.Default.Border are written. Thickness and Margins
-		/// are written as nested elements whose names match the cases in TryReadElementFromXml.
+		/// Only values that differ from Barcode.Default.Border are written. Visible and Color are
+		/// attributes, so they come first; Thickness and Margins are written after them as nested
+		/// elements whose names match the cases in TryReadElementFromXml.
 		/// </summary>
 		internal override void WriteElementsToXml(XmlTextWriter writer)
 		{
 			if (this.Visible != Barcode.Default.Border.Visible)
 			{
 				writer.WriteAttributeString("Visible", this.Visible.ToString());
+			}
+			if (this.Color != Barcode.Default.Border.Color)
+			{
+				ColorConverter converter = new ColorConverter();
+				writer.WriteAttributeString("Color", converter.ConvertToInvariantString(this.Color));
 			}
 			if (!this.Thickness.Equals(Barcode.Default.Border.Thickness))
 			{
@@ -325,11 +331,6 @@ namespace Valrozo.Barcodes.Writing
 			if (!this.Margins.Equals(Barcode.Default.Border.Margins))
 			{
 				this.Margins.WriteToXml(writer, "Margins");
-			}
-			if (this.Color != Barcode.Default.Border.Color)
-			{
-				ColorConverter converter = new ColorConverter();
-				writer.WriteAttributeString("Color", converter.ConvertToInvariantString(this.Color));
 			}
 		}
 
