@@ -317,7 +317,7 @@ namespace Valrozo.Barcodes.Writing
 		{
 			if (this.Visible != Barcode.Default.Border.Visible)
 			{
-				writer.WriteAttributeString("Visible", this.Visible.ToString());
+				writer.WriteAttributeString("Visible", XmlConvert.ToString(this.Visible));
 			}
 			if (this.Color != Barcode.Default.Border.Color)
 			{
