@@ -145,26 +145,29 @@ public class WriterTests
     }
 
     [Fact]
-    public void WriterOverAFileOrStreamDrawsOnlyOnItsLoadedCopy()
+    public void WriterOverAFileOrStreamWritesTheBarcodeBack()
     {
         string file = Path.Combine(Path.GetTempPath(), "p001-target.png");
-        using (Bitmap bmp = new Bitmap(300, 100))
+        using (Bitmap bmp = new Bitmap(1000, 400))
         {
             using (Graphics g = Graphics.FromImage(bmp))
                 g.Clear(Color.White);
             bmp.Save(file, ImageFormat.Png);
         }
         byte[] original = File.ReadAllBytes(file);
-        BarcodeObject barcode = new BarcodeObject("Hello128", BarcodeTypeEnum.Code128);
+        BarcodeObject barcode = Oracle.Make(BarcodeTypeEnum.Code128, "Hello128");
         using (BarcodeWriter writer = new BarcodeWriter(file))
             writer.Write(barcode, new Point(10, 10));
-        Assert.Equal(original, File.ReadAllBytes(file));
-        using (MemoryStream stream = new MemoryStream(original))
+        Assert.Equal("CODE-128:Hello128", Oracle.Zbar(file));
+        using (MemoryStream stream = new MemoryStream())
         {
+            stream.Write(original, 0, original.Length);
+            stream.Position = 0;
             using (BarcodeWriter writer = new BarcodeWriter(stream))
                 writer.Write(barcode, new Point(10, 10));
-            Assert.Equal(original, stream.ToArray());
+            File.WriteAllBytes(file, stream.ToArray());
         }
+        Assert.Equal("CODE-128:Hello128", Oracle.Zbar(file));
         File.Delete(file);
     }
 

@@ -48,6 +48,8 @@ namespace Valrozo.Barcodes
                 // thrown here is not caught and reaches the caller.
                 using (var be = new BarcodeWriteError(barcode, e)) { be.Render(rendrenderer, p); }
             }
+            // A target loaded from a file or stream writes the drawn image back there.
+            (rendrenderer as ImageTarget)?.Save();
         }
 
         internal void Initialize() { }
@@ -207,16 +209,19 @@ namespace Valrozo.Barcodes
             private GraphicsRenderer renderer;
             // Bitmap loaded from a file or stream and used as drawing surface.
             private Bitmap bitmap;
+            // File or stream the bitmap was loaded from; Save writes the drawn bitmap back to it.
+            private string filename;
+            private Stream stream;
             /// <summary>
             /// Constructs a target for the image in the given file. A bitmap is
             /// loaded from the file and a new graphics object constructed for it.
             /// </summary>
             public ImageTarget(string filename)
             {
-                // GDI+ keeps the file open while the bitmap exists, so the file stays locked until
-                // this target is disposed. Drawing changes only this in-memory bitmap, and nothing
-                // here writes it back.
-                this.bitmap = new Bitmap(filename);
+                // The file is read into memory, so GDI+ keeps no lock on it and Save can write the
+                // drawn bitmap back over it.
+                this.filename = filename;
+                this.bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(filename)));
                 // Graphics.FromImage throws for images with an indexed pixel format, so such a
                 // file fails here, at construction.
                 this.graphics = Graphics.FromImage(this.bitmap);
@@ -230,6 +235,7 @@ namespace Valrozo.Barcodes
             public ImageTarget(Stream stream)
             {
                 // GDI+ needs the stream to stay open for the life of a bitmap loaded from it.
+                this.stream = stream;
                 this.bitmap = new Bitmap(stream);
                 this.graphics = Graphics.FromImage(this.bitmap);
                 this.renderer = new GraphicsRenderer(graphics);
@@ -269,6 +275,26 @@ namespace Valrozo.Barcodes
             /// Gets the surface on which barcodes are drawn.
             /// </summary>
             public ITransform Surface { get { return this.renderer; } }
+            /// <summary>
+            /// Writes the drawn bitmap back in the format it was loaded in: over the file, or over
+            /// the stream from its start. A target built from an Image or Metafile writes nothing.
+            /// </summary>
+            internal void Save()
+            {
+                if (this.filename != null)
+                {
+                    this.bitmap.Save(this.filename, this.bitmap.RawFormat);
+                }
+                else if (this.stream != null)
+                {
+                    // Encoded in memory first, so GDI+ never reads the stream while it is overwritten.
+                    MemoryStream drawn = new MemoryStream();
+                    this.bitmap.Save(drawn, this.bitmap.RawFormat);
+                    this.stream.Position = 0;
+                    drawn.WriteTo(this.stream);
+                    this.stream.SetLength(this.stream.Position);
+                }
+            }
             /// <summary>
             /// Releases resources consumed by this target.
             /// </summary>

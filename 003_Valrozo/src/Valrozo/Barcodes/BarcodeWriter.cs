@@ -105,6 +105,8 @@ namespace Valrozo.Barcodes {
 					}
 				}
 			}
+			// A target loaded from a file or stream writes the drawn image back there.
+			(this.m_Image as BarcodeWriter.ImageTarget)?.Save();
 		}
 
 		protected void Dispose(bool disposing) {
@@ -197,14 +199,21 @@ namespace Valrozo.Barcodes {
 			private Graphics m_Graphics;
 			private BarcodeDrawer image;
 			private Bitmap m_Image;
+			// File or stream the bitmap was loaded from; Save writes the drawn bitmap back to it.
+			private string m_FileName;
+			private Stream m_Stream;
 
 			public ImageTarget(string filename) {
-				this.m_Image = new Bitmap(filename);
+				// The file is read into memory, so GDI+ keeps no lock on it and Save can write the
+				// drawn bitmap back over it.
+				this.m_FileName = filename;
+				this.m_Image = new Bitmap(new MemoryStream(File.ReadAllBytes(filename)));
 				this.m_Graphics = Graphics.FromImage(this.m_Image);
 				this.image = new BarcodeDrawer(this.m_Graphics);
 			}
 
 			public ImageTarget(Stream stream) {
+				this.m_Stream = stream;
 				this.m_Image = new Bitmap(stream);
 				this.m_Graphics = Graphics.FromImage(this.m_Image);
 				this.image = new BarcodeDrawer(this.m_Graphics);
@@ -229,6 +238,24 @@ namespace Valrozo.Barcodes {
 
 			public IGraphicsTransform GetSurface() {
 				return this.image;
+			}
+
+			/// <summary>
+			/// Writes the drawn bitmap back in the format it was loaded in: over the file, or over
+			/// the stream from its start. A target built from an Image or Metafile writes nothing.
+			/// </summary>
+			internal void Save() {
+				if (this.m_FileName != null) {
+					this.m_Image.Save(this.m_FileName, this.m_Image.RawFormat);
+				}
+				else if (this.m_Stream != null) {
+					// Encoded in memory first, so GDI+ never reads the stream while it is overwritten.
+					MemoryStream drawn = new MemoryStream();
+					this.m_Image.Save(drawn, this.m_Image.RawFormat);
+					this.m_Stream.Position = 0;
+					drawn.WriteTo(this.m_Stream);
+					this.m_Stream.SetLength(this.m_Stream.Position);
+				}
 			}
 
 			public void Dispose() {

@@ -16,18 +16,24 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
             Graphics graphics;
             BarcodeDrawer renderer;
             Bitmap image;
+            // File or stream the bitmap was loaded from; Save writes the drawn bitmap back to it.
+            string filename;
+            Stream stream;
 
             public ImageCanvas(string filename)
             {
                 // A bitmap loaded from a file or stream is owned by this canvas and disposed with
-                // it.
-                image = new Bitmap(filename);
+                // it. The file is read into memory, so GDI+ keeps no lock on it and Save can write
+                // the drawn bitmap back over it.
+                this.filename = filename;
+                image = new Bitmap(new MemoryStream(File.ReadAllBytes(filename)));
                 graphics = Graphics.FromImage(image);
                 renderer = new BarcodeDrawer(graphics);
             }
 
             public ImageCanvas(Stream stream)
             {
+                this.stream = stream;
                 image = new Bitmap(stream);
                 graphics = Graphics.FromImage(image);
                 renderer = new BarcodeDrawer(graphics);
@@ -63,6 +69,27 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
             IGraphicsTransform IRenderTarget.Renderer
             {
                 get { return Renderer; }
+            }
+
+            /// <summary>
+            /// Writes the drawn bitmap back in the format it was loaded in: over the file, or over
+            /// the stream from its start. A canvas built from an Image or Metafile writes nothing.
+            /// </summary>
+            internal void Save()
+            {
+                if (filename != null)
+                {
+                    image.Save(filename, image.RawFormat);
+                }
+                else if (stream != null)
+                {
+                    // Encoded in memory first, so GDI+ never reads the stream while it is overwritten.
+                    MemoryStream drawn = new MemoryStream();
+                    image.Save(drawn, image.RawFormat);
+                    stream.Position = 0;
+                    drawn.WriteTo(stream);
+                    stream.SetLength(stream.Position);
+                }
             }
 
             void IDisposable.Dispose()
@@ -260,6 +287,8 @@ namespace Valrozo.Barcodes.Writing.WindowsForms
                     errorDrawer.Draw(_helper, p);
                 }
             }
+            // A canvas loaded from a file or stream writes the drawn image back there.
+            (_helper as ImageCanvas)?.Save();
         }
 
         protected void Dispose(bool disposing)
