@@ -135,8 +135,29 @@ public class WizardTests : IDisposable
                 Assert.Equal("kept", page.GetOfficePath());   // no such file: the stored folder stays
                 box.Text = "off/Activator.exe";
                 Assert.Equal("off/", page.GetOfficePath());
-                box.Text = "off/other.dll";
-                Assert.Throws<ArgumentOutOfRangeException>(() => page.GetOfficePath());
+                box.Text = "off/other.dll";   // a DLL picked with the "..." dialog
+                Assert.Equal("off/", page.GetOfficePath());
+                File.WriteAllText("off/Castle.Core.dll", "");
+                Ui.Get<TextBox>(page, "txtLocateCastleCoreDll").Text = "off/Castle.Core.dll";
+                Assert.Equal("off/", page.GetAddonPath());
+            }
+        });
+    }
+
+    [Fact]
+    public void J5_ActivatorLabelsSitBesideTheirBoxes()
+    {
+        Ui.Run(() =>
+        {
+            using (var page = new PrintPage())
+            {
+                Func<string, string> beside = name =>
+                {
+                    var box = Ui.Get<TextBox>(page, name);
+                    return box.Parent.Controls.OfType<Label>().Single(l => l.Top == box.Top).Text;
+                };
+                Assert.Contains("DLL", beside("txtActivatorDll"));
+                Assert.Contains("EXE", beside("txtActivatorExe"));
             }
         });
     }

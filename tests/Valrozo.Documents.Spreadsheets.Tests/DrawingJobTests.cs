@@ -90,6 +90,27 @@ public class DrawingJobTests
         File.Delete(file);
     }
 
+    /// <summary>Categories given as a number reference keep their cached values when read back.</summary>
+    [Fact]
+    public void NumberReferenceCacheIsReadBack()
+    {
+        var doc = SpreadsheetDocument.Create();
+        var bar = new BarChart();
+        var cache = new NumberData { new NumericPoint { Index = 0, NumericValue = "7" } };
+        bar.Serieses.Add(new BarChartSeries { Index = 0, Order = 0, Values = "Sheet1!$A$1:$A$1", CategoryAxisData = new AxisDataSource { NumberReference = new NumberReference { Formula = "Sheet1!$B$1:$B$1", NumberingCache = cache } } });
+        var chart = new ChartSpace();
+        chart.Chart.PlotArea.Chart = bar;
+        doc.Workbook.Worksheets[0].Drawings.Add(new Valrozo.Documents.Spreadsheets.Drawing(new TwoCellAnchor(1, 2, 15, 9), chart));
+        string file = Path.GetTempFileName();
+        doc.Save(file);
+        var frame = SpreadsheetDocument.Open(file).Workbook.Worksheets[0].Drawings.Single();
+        var read = (ChartSpace)frame.DrawingObject.GetType().GetProperty("Chart").GetValue(frame.DrawingObject);
+        var reference = ((BarChart)read.Chart.PlotArea.Chart).Serieses[0].CategoryAxisData.NumberReference;
+        Assert.Equal("Sheet1!$B$1:$B$1", reference.Formula);
+        Assert.Equal("7", reference.NumberingCache?.Single().NumericValue);
+        File.Delete(file);
+    }
+
     [Fact]
     public void ChartSheetIsWrittenAndReadBack()
     {
@@ -196,6 +217,27 @@ public class DrawingJobTests
         Assert.Equal("Calibri 020F0502020204030204", string.Join(" ", xml.SelectNodes("//a:minorFont/a:latin/@*", ns).Cast<System.Xml.XmlNode>().Select(a => a.Value)));
         File.Delete(file);
         File.Delete(saved);
+    }
+
+    /// <summary>An effect style's blur, reflection and soft edge are read and written back.</summary>
+    [Fact]
+    public void ThemeEffectListKeepsBlurReflectionAndSoftEdge()
+    {
+        string file = Path.GetTempFileName();
+        SpreadsheetDocument.Create().Save(file);
+        using (var package = Package.Open(file, FileMode.Open, FileAccess.ReadWrite))
+        {
+            var theme = package.CreatePart(new System.Uri("/xl/theme/theme1.xml", System.UriKind.Relative), "application/vnd.openxmlformats-officedocument.theme+xml");
+            using (var writer = new StreamWriter(theme.GetStream()))
+                writer.Write(ThemeXml.Replace("<a:effectStyle><a:effectLst/>", "<a:effectStyle><a:effectLst><a:blur rad=\"40000\"/><a:reflection blurRad=\"6350\"/><a:softEdge rad=\"12700\"/></a:effectLst>"));
+            package.GetPart(new System.Uri("/xl/workbook.xml", System.UriKind.Relative)).CreateRelationship(new System.Uri("theme/theme1.xml", System.UriKind.Relative), TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/theme");
+        }
+        var doc = SpreadsheetDocument.Open(file);
+        var effects = doc.Workbook.Theme.ThemeElements.FormatScheme.EffectStyleList[0].EffectList;
+        Assert.Equal(new long?[] { 40000, 6350, 12700 }, new[] { effects.Blur?.Radius, effects.Reflection?.BlurRadius, effects.SoftEdge?.Radius });
+        doc.Save(file);
+        Assert.Contains("<a:effectLst><a:blur rad=\"40000\" /><a:reflection blurRad=\"6350\" /><a:softEdge rad=\"12700\" /></a:effectLst>", Part(file, "xl/theme/theme1.xml"));
+        File.Delete(file);
     }
 
     /// <summary>
