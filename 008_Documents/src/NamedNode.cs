@@ -84,22 +84,22 @@ internal class NamedNode : SizedRecord {
 
 	/// <summary>
 	/// Counts the fixed header only: 2 for the name length, 1 for the flag byte, plus 2 for a
-	/// present child count and 4 for a present data size. With both present, 2 + 1 + 2 + 4 = 9.
-	/// Name bytes, children and payload are not counted.
+	/// child count and 4 for a data size that the flags say Render writes. With both, 2 + 1 + 2 + 4
+	/// = 9. Name bytes, children and payload are not counted.
 	/// </summary>
 	public long ComputeSize()
 	{
 		long num = 0L;
 		num += 2;
 		num++;
-		if (ChildCount != null)
+		if (ChildCount != null && HasChildren.a() == 1)
 		{
 			if (ChildCount.Value().HasValue)
 			{
 				num += 2;
 			}
 		}
-		if (DataSize != null && DataSize.GetInt32().HasValue)
+		if (DataSize != null && HasOptionalData.a() == 1 && DataSize.GetInt32().HasValue)
 		{
 			num += 4;
 		}

@@ -383,4 +383,28 @@ public class WorkbookJobTests
         range.ApplyCellFormat(wrap);
         Assert.Equal(true, range.CellFormat.Alignment.WrapText);
     }
+
+    /// <summary>
+    /// In a saved .xls, a shared string whose 3-byte header fits in what is left of the SST record
+    /// is written there, so the record fills up to its 8224-byte limit.
+    /// </summary>
+    [Fact]
+    public void XlsSharedStringHeaderFitsInTheSstRecordsLastBytes()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        Worksheet sheet = document.Workbook.Worksheets[0];
+        for (int row = 0; row < 69; row++)
+        {
+            sheet.Cells[row, 0].Text = row.ToString("D3").PadRight(116, 'x');
+        }
+        sheet.Cells[69, 0].Text = "ab";
+        string path = TempFile(".xls");
+        document.Save(path, SpreadsheetFormatType.Excel2003);
+        byte[] bytes = File.ReadAllBytes(path);
+        Assert.Equal("ab", Python("import xlrd,sys\nprint(xlrd.open_workbook(sys.argv[1]).sheet_by_index(0).cell_value(69,0))\n", path));
+        Assert.Equal("ab", SpreadsheetDocument.Open(path).Workbook.Worksheets[0]["A70"].Text);
+        File.Delete(path);
+        int at = Enumerable.Range(0, bytes.Length - 12).First(i => bytes[i] == 0xFC && bytes[i + 1] == 0 && BitConverter.ToInt32(bytes, i + 8) >= 70);
+        Assert.Equal(8224, BitConverter.ToUInt16(bytes, at + 2));
+    }
 }
