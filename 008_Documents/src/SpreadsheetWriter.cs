@@ -55,7 +55,7 @@ internal class SpreadsheetWriter : System.IDisposable
     }
 
     public void Save(WorkbookSource target) {
-        this.WriteDocument(this.GetDocument(), this.GetOpcPackage());
+        this.WriteDocument(this.GetDocument(), target);
     }
 
     private void WriteDocument(SpreadsheetDocument document, WorkbookSource target) {
