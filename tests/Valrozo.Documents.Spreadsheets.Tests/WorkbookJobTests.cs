@@ -407,4 +407,21 @@ public class WorkbookJobTests
         int at = Enumerable.Range(0, bytes.Length - 12).First(i => bytes[i] == 0xFC && bytes[i + 1] == 0 && BitConverter.ToInt32(bytes, i + 8) >= 70);
         Assert.Equal(8224, BitConverter.ToUInt16(bytes, at + 2));
     }
+
+    /// <summary>A chart's new colour map override maps each accent to its own scheme colour.</summary>
+    [Fact]
+    public void ChartColorMapOverrideKeepsEachAccent()
+    {
+        SpreadsheetDocument document = SpreadsheetDocument.Create(1);
+        var chart = new Valrozo.Documents.Drawing.Charts.ChartSpace();
+        chart.Chart.PlotArea.Chart = new Valrozo.Documents.Drawing.Charts.PieChart();
+        chart.ColorMapOverride = new Valrozo.Documents.Drawing.ColorMapping();
+        document.Workbook.Worksheets[0].Drawings.Add(new Valrozo.Documents.Spreadsheets.Drawing(new Valrozo.Documents.Spreadsheets.TwoCellAnchor(1, 2, 15, 9), chart));
+        string path = TempFile(".xlsx");
+        document.Save(path);
+        string xml = Part(path, "xl/charts/chart1.xml");
+        File.Delete(path);
+        Assert.Contains("accent2=\"accent2\"", xml);
+        Assert.Contains("accent6=\"accent6\"", xml);
+    }
 }
