@@ -652,9 +652,20 @@ internal partial class SheetXmlConverter
 		SheetXmlConverter.WriteColorElement(myColor, (ColorBase)ootColor);
 	}
 
+	/// <summary>
+	/// Copies the auto flag, value and tint read into the caller's colour; a theme or palette index
+	/// has no place in a plain colour.
+	/// </summary>
 	public static void ReadColorElement(TabColorNode ootColor, Color myColor)
 	{
-		SheetXmlConverter.ReadColorElement((ColorBase)ootColor, out myColor);
+		Color color;
+		SheetXmlConverter.ReadColorElement((ColorBase)ootColor, out color);
+		if (color != null)
+		{
+			myColor.IsAuto = color.IsAuto;
+			myColor.Value = color.Value;
+			myColor.Tint = color.Tint;
+		}
 	}
 
 	/// <summary>
