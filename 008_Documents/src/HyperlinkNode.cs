@@ -78,6 +78,12 @@ internal class HyperlinkNode : CompositeSchemaElement
         this.Attributes[1] = value;
     }
 
+    /// <summary>Sets location.</summary>
+    public void f(StringValue value)
+    {
+        this.Attributes[2] = value;
+    }
+
     /// <summary>Sets tooltip.</summary>
     public void b(StringValue value)
     {

@@ -90,6 +90,11 @@ internal partial class SheetXmlConverter
         {
             A_1.d(StringValue.a(A_0.Id));
         }
+        // A link with a relationship id carries its target there; any other keeps it here.
+        if (A_0.Location != null && A_0.Id == null)
+        {
+            A_1.f(StringValue.a(A_0.Location));
+        }
         if (A_0.Reference != null)
         {
             A_1.a(StringValue.a(A_0.Reference));

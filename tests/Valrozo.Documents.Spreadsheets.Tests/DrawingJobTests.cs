@@ -319,4 +319,16 @@ public class SheetXmlConverterRoundTripTests
         var back = new SpreadsheetDocument(new MemoryStream(stream.ToArray())).Workbook.Worksheets[0];
         Assert.Equal(0x00FF8000, back.TabColor.ToArgb());
     }
+
+    /// <summary>A link to a place inside the workbook keeps its location.</summary>
+    [Fact]
+    public void InternalHyperlinkLocationIsReadBack()
+    {
+        var doc = SpreadsheetDocument.Create();
+        doc.Workbook.Worksheets[0].Hyperlinks.Add("A1", "Sheet2!B3");
+        var stream = new MemoryStream();
+        doc.Save(stream);
+        var back = new SpreadsheetDocument(new MemoryStream(stream.ToArray())).Workbook.Worksheets[0];
+        Assert.Equal("Sheet2!B3", back.Hyperlinks.Single().Location);
+    }
 }
