@@ -119,16 +119,14 @@ internal class RtfWriterOptions : ConverterBase
 	internal RtfWriterOptions WithFieldName(string value)
 	{
 
-		// WithFieldName stores into the path field and WithPath into the field name, each through
-		// the other's setter.
-		this.SetPath(value);
+		this.SetFieldName(value);
 		return this;
 	}
 
 	internal RtfWriterOptions WithPath(string value)
 	{
 
-		this.SetFieldName(value);
+		this.SetPath(value);
 		return this;
 	}
 
