@@ -194,7 +194,7 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
         ulong bits = (ulong)CellBuffer.e(buffer, offset, GetContext());
         if ((bits & 0xFFFF0000000000FFUL) != 0xFFFF000000000001UL)
             return 0;
-        return (int)(bits & 0xFF0000UL);
+        return (int)((bits & 0xFF0000UL) >> 16);
     }
 
     public string ReadLabel(int index)

@@ -244,4 +244,14 @@ public class RecordTests
 		Assert.Equal(BitConverter.ToString(data, start, end - start), BitConverter.ToString(output.ToArray()));
 		Assert.Equal(end - start - 4, ((IArchiveWriter)group).SetContext(SerializationContext.Default2));
 	}
+
+	// A formula's cached boolean result [MS-XLS 2.5.133 FormulaValue]: its value byte reads back as the value itself.
+	[Fact]
+	public void FormulaBooleanResultReadsItsValue()
+	{
+		XlsWorksheet sheet = WorkbookTests.Book().Worksheets[0];
+		sheet.SetFormula(1, 1, "=2.5");
+		sheet.SetFormulaBooleanValue(1, 1, true);
+		Assert.Equal(1, sheet.GetCore().GridCoreAccess().GetRows().GetCellInt(1, 1));
+	}
 }
