@@ -283,8 +283,10 @@ internal partial class BinaryTableReader : IDisposable, IArchiveWriter, CellHand
 					}
 				break;
 				case RecordKind2.Protected:
-					int index = CellRecord2.ReadIndex(buffer, position, GetContext());
-					found = document.GetSharedStrings().GetEntry(index).GetText() == text;
+					if (constants)  {
+						int index = CellRecord2.ReadIndex(buffer, position, GetContext());
+						found = document.GetSharedStrings().GetEntry(index).GetText() == text;
+					}
 				break;
 				case RecordKind2.Locked:
 					if (constants)  {

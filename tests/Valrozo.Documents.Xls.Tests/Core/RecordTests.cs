@@ -254,4 +254,14 @@ public class RecordTests
 		sheet.SetFormulaBooleanValue(1, 1, true);
 		Assert.Equal(1, sheet.GetCore().GridCoreAccess().GetRows().GetCellInt(1, 1));
 	}
+
+	// A text search among formulas only passes over a shared-string constant (LABELSST) holding that text.
+	[Fact]
+	public void TextSearchForFormulasPassesOverStringConstants()
+	{
+		XlsWorksheet sheet = WorkbookTests.Book().Worksheets[0];
+		sheet.SetText(1, 1, "x");
+		Assert.Null(sheet.GetCore().FindRangeByText("x", EntryFlags.Formulas));
+		Assert.NotNull(sheet.GetCore().FindRangeByText("x", EntryFlags.Constants));
+	}
 }
