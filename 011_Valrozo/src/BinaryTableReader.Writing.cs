@@ -206,10 +206,10 @@ internal partial class BinaryTableReader : System.IDisposable, IArchiveWriter, C
         int count = items.Length;
         int newSize = 0;
         for (int i = 0; i < count; i++) {
-            _ = (RecordBase2)(object)items[i];
-            if (record != null)
+            RecordBase2 item = (RecordBase2)(object)items[i];
+            if (item != null)
             {
-                newSize += record.a(this.GetContext()) + 4;
+                newSize += item.a(this.GetContext()) + 4;
             }
         }
 
