@@ -391,13 +391,13 @@ internal class CanvasPanel : PropertyStore, CommentCore
 		{
 			if (isRow)
 			{
-				if (index <= top && index - count >= top)
+				if (index <= top && index - count > top)
 				{
 					this.fe();
 					return;
 				}
 			}
-			else if (index <= left && index - count >= left)
+			else if (index <= left && index - count > left)
 			{
 				this.fe();
 				return;

@@ -182,4 +182,21 @@ public class ContentTests
 		document.a(10, System.Drawing.Color.FromArgb(1, 2, 3));
 		Assert.Equal(10, (int)document.GetColorIndex(System.Drawing.Color.FromArgb(1, 2, 3), 8));
 	}
+
+	// A comment panel in the row just below deleted rows stays and moves up with its row.
+	[Fact]
+	public void PanelBelowDeletedRowsMovesUp()
+	{
+		XlsWorkbook book = Book();
+		XlsWorksheet sheet = book.Worksheets[0];
+		Worksheet core = sheet.GetCore();
+		ShapeCollection shapes = (ShapeCollection)core.GetShapes();
+		CanvasPanel panel = new CanvasPanel(core.h7(), shapes, false);
+		shapes.AddChild(panel);
+		panel.Top = 5;
+		panel.ei().OffsetX(4);
+		sheet.DeleteRow(4);
+		Assert.Same(panel, Assert.Single(shapes));
+		Assert.Equal(new[] { 4, 3 }, new[] { panel.Top, panel.ei().OffsetX() });
+	}
 }
