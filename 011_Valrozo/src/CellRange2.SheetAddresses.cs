@@ -350,7 +350,8 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 	public ChartElement? AlignmentIndex()
 	{
 		string name = this.GetItemName();
-		return new ChartElement?((ChartElement)Array.IndexOf<string>(CellStyle3.Names, name));
+		int index = Array.IndexOf<string>(CellStyle3.Names, name);
+		return index < 0 ? null : new ChartElement?((ChartElement)index);
 	}
 
 	public void AlignmentIndex(ChartElement? value)

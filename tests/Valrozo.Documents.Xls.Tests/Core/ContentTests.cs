@@ -199,4 +199,15 @@ public class ContentTests
 		Assert.Same(panel, Assert.Single(shapes));
 		Assert.Equal(new[] { 4, 3 }, new[] { panel.Top, panel.ei().OffsetX() });
 	}
+
+	// A cell whose style is none of the built-in ones has no built-in style index.
+	[Fact]
+	public void CustomStyleHasNoBuiltInIndex()
+	{
+		XlsWorkbook book = Book();
+		book.Styles.Add("Bold");
+		CellRange range = book.Worksheets[0].GetCore().GetRangeByPoint(1, 1);
+		range.SetItemName("Bold");
+		Assert.Null(range.AlignmentIndex());
+	}
 }
