@@ -268,7 +268,7 @@ internal partial class CellRange2 : CellBase, IWorkbookReader, CellAddress, ICol
 			throw new ArgumentException(Module.Decode("依", key));
 		if (formula.StartsWith(Module.Decode("仩优侁侀保", key)) && formula[length - 1] == '}')
 		{
-			formula = formula.Substring(2, length - 2);
+			formula = formula.Substring(2, length - 3);
 			length -= 3;
 		}
 		else if (formula[0] == '=')
