@@ -1039,15 +1039,15 @@ internal partial class CellFormula : ProxyWrapper, INamedItem, IRangeEvents, IAc
         string str2 = CellRange2.FormatAddressFull(column, row, false, true);
         string str3 = CellRange2.FormatAddressFull(num, index, false, true);
         string content = GetFormula();
-        int num5 = content.IndexOf(':');
+        int num5 = content.IndexOf('!');
         if (num5 < 1)
             throw new NotSupportedException();
         string idDest = content.Substring(0, num5);
         if (str2 == str3) {
-            SetFormula(idDest + ':' + str2);
+            SetFormula(idDest + '!' + str2);
             return;
         }
-        SetFormula(string.Format("{0}:{1}:{2}", str2, str3, idDest));
+        SetFormula(string.Format("{2}!{0}:{1}", str2, str3, idDest));
     }
 
     public IWorksheetPart GetWorksheetPart()
