@@ -10,7 +10,7 @@ internal class CellRangeObject : ProxyWrapper, IPageBreak
         CellRangeObject copy = (CellRangeObject)MemberwiseClone();
         copy.SetTarget(target);
         copy.LoadWorksheet();
-        anchor = (RangeTableRecord.RangeEntry)(anchor.Clone());
+        copy.anchor = (RangeTableRecord.RangeEntry)(anchor.Clone());
         return copy;
     }
     public CellRange Range
