@@ -356,12 +356,12 @@ class CellView2 : IWorksheetProperties, CellBase, IValueConverter
         tokens = this.record.PrimaryBlocks();
         if (ExcelReferenceParser.a(tokens, mask))
         {
-            this.record.SecondaryBlocks(tokens);
+            this.record.PrimaryBlocks(tokens);
         }
         tokens = this.record.SecondaryBlocks();
         if (ExcelReferenceParser.a(tokens, mask))
         {
-            this.record.PrimaryBlocks(tokens);
+            this.record.SecondaryBlocks(tokens);
         }
     }
 
