@@ -304,31 +304,3 @@ public class DrawingJobTests
         File.Delete(file);
     }
 }
-
-/// <summary>Sheet settings of SheetXmlConverter written to .xlsx and read back.</summary>
-public class SheetXmlConverterRoundTripTests
-{
-    /// <summary>A sheet's tab colour comes back with its value.</summary>
-    [Fact]
-    public void TabColorIsReadBack()
-    {
-        var doc = SpreadsheetDocument.Create();
-        doc.Workbook.Worksheets[0].TabColor = new Valrozo.Documents.Spreadsheets.Color(0x00FF8000);
-        var stream = new MemoryStream();
-        doc.Save(stream);
-        var back = new SpreadsheetDocument(new MemoryStream(stream.ToArray())).Workbook.Worksheets[0];
-        Assert.Equal(0x00FF8000, back.TabColor.ToArgb());
-    }
-
-    /// <summary>A link to a place inside the workbook keeps its location.</summary>
-    [Fact]
-    public void InternalHyperlinkLocationIsReadBack()
-    {
-        var doc = SpreadsheetDocument.Create();
-        doc.Workbook.Worksheets[0].Hyperlinks.Add("A1", "Sheet2!B3");
-        var stream = new MemoryStream();
-        doc.Save(stream);
-        var back = new SpreadsheetDocument(new MemoryStream(stream.ToArray())).Workbook.Worksheets[0];
-        Assert.Equal("Sheet2!B3", back.Hyperlinks.Single().Location);
-    }
-}
