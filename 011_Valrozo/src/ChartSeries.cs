@@ -322,7 +322,7 @@ internal partial class ChartSeries : SheetBase, ISheetSettings, IRangeSource, IA
 			state.IsLocked = false;
 			state.IsVisible = false;
 		}
-		if (Array.IndexOf(ReversibleChartKinds, kind) == -1)
+		if (state != null && Array.IndexOf(ReversibleChartKinds, kind) == -1)
 		{
 			state.IsVisible = true;
 		}

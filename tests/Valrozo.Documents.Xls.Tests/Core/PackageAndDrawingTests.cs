@@ -198,4 +198,19 @@ public class PackageAndDrawingTests
 		Assert.Contains(" 1019 ", ids.ToString());
 		Assert.EndsWith("000A ", ids.ToString());
 	}
+
+	// A chart sheet read back from a pie chart has no axes; it takes a stock type (one with axes) all the same.
+	[Fact]
+	public void ChartSheetReadWithoutAxesTakesAStockType()
+	{
+		XlsWorkbook book = Book();
+		new XlsChartSheetCollection(book.Worksheets[0].GetCore().GetWorkbook().GetCharts()).Add("C1").ChartType = XlsChartType.Pie;
+		string path = Path.GetTempFileName();
+		book.Save(path);
+		XlsChartSheet chart = new XlsChartSheetCollection(new XlsWorkbook(path).Worksheets[0].GetCore().GetWorkbook().GetCharts())[0];
+		File.Delete(path);
+		Assert.Null(chart.GetHandle().GetActiveUnit().GetOwnerProxy());
+		chart.ChartType = XlsChartType.StockHLC;
+		Assert.Equal(XlsChartType.StockHLC, chart.ChartType);
+	}
 }
