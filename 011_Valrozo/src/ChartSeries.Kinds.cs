@@ -73,7 +73,7 @@ if (kind == RecordKind.aw && needed != 3)
 {
 return false;
 }
-if (kind == RecordKind.ax)
+if (kind == RecordKind.ax && needed != 4)
 {
 return false;
 }

@@ -213,4 +213,15 @@ public class PackageAndDrawingTests
 		chart.ChartType = XlsChartType.StockHLC;
 		Assert.Equal(XlsChartType.StockHLC, chart.ChartType);
 	}
+
+	// An open-high-low-close chart takes a data range of four columns: the series are fitted to it (making them stops
+	// further on, where their names are counted).
+	[Fact]
+	public void OpenHighLowCloseChartFitsItsSeriesToFourColumns()
+	{
+		XlsWorkbook book = Book();
+		XlsChartSheet chart = new XlsChartSheetCollection(book.Worksheets[0].GetCore().GetWorkbook().GetCharts()).Add("C1");
+		chart.ChartType = XlsChartType.StockOHLC;
+		Assert.False(Xunit.Record.Exception(() => chart.DataRange = book.Worksheets[0][1, 1, 5, 4]) is ChartStateException);
+	}
 }
