@@ -6,6 +6,8 @@ internal class ChartPartWriter : ElementSerializer
 {
     #region 定数
     internal const string ChartPathFormat = "/xl/charts/chart{0}.xml";
+    internal const string ChartExNamespace = "http://schemas.microsoft.com/office/drawing/2014/chartex";
+    internal const string ChartDrawingNamespace = "http://schemas.openxmlformats.org/drawingml/2006/chartDrawing";
     #endregion
 
     #region 関数
@@ -42,7 +44,7 @@ internal class ChartPartWriter : ElementSerializer
         ChartSeries lo_Chart = lo_ChartArray.ae();
         string lo_ChartUri;
         string lo_RelationId = this.WriteChartContent(A_2, lo_Chart, out lo_ChartUri);
-        A_0.WriteStartElement("cx", "chartSpace");
+        A_0.WriteStartElement("cx", "chartSpace", ChartExNamespace);
         this.b(A_0, "a", A_1.GetFromColumn(), A_1.GetFromColumnOffset(), A_1.GetFromRow(), A_1.GetFromRowOffset(), (Worksheet)A_1.e9(), "c");
         this.b(A_0, "a", A_1.GetToColumn(), A_1.GetToColumnOffset(), A_1.GetToRow(), A_1.GetToRowOffset(), (Worksheet)A_1.e9(), "c");
         this.WriteAnchor(A_0, lo_ChartArray, lo_RelationId, A_2);
@@ -101,13 +103,13 @@ internal class ChartPartWriter : ElementSerializer
         {
             throw new ArgumentNullException("workBook");
         }
-        A_0.WriteStartElement("cdr", "twoCellAnchor");
+        A_0.WriteStartElement("cdr", "twoCellAnchor", ChartDrawingNamespace);
         A_0.WriteAttributeString("editAs", string.Empty);
         this.WriteFrom(A_0, A_1, A_3);
         ElementSerializer.a(A_0, "cdr", "to", 0, 0, 0, 0);
         this.WriteGraphicFrame(A_0, A_1, A_2);
         A_0.WriteEndElement();
-        A_0.WriteElementString("cdr", "clientData", string.Empty);
+        A_0.WriteElementString("cdr", "clientData", ChartDrawingNamespace, string.Empty);
     }
     private void WriteGraphicFrame(XmlWriter A_0, ChartCore A_1, string A_2)
     {
@@ -127,10 +129,10 @@ internal class ChartPartWriter : ElementSerializer
         {
             throw new ArgumentOutOfRangeException("chartUri");
         }
-        A_0.WriteStartElement("cdr", "graphicFrame");
-        A_0.WriteStartElement("cdr", "nvGraphicFramePr");
+        A_0.WriteStartElement("cdr", "graphicFrame", ChartDrawingNamespace);
+        A_0.WriteStartElement("cdr", "nvGraphicFramePr", ChartDrawingNamespace);
         A_0.WriteAttributeString("macro", "");
-        A_0.WriteStartElement("cdr", "cNvPr", string.Empty);
+        A_0.WriteStartElement("cdr", "cNvPr", ChartDrawingNamespace);
         A_0.WriteAttributeString("name", string.Empty, A_2);
         A_0.WriteEndElement();
         A_0.WriteEndElement();
@@ -146,9 +148,9 @@ internal class ChartPartWriter : ElementSerializer
         {
             throw new ArgumentNullException("chartArray");
         }
-        A_0.WriteStartElement("cdr", "from");
+        A_0.WriteStartElement("cdr", "from", ChartDrawingNamespace);
         this.a(A_0, (ChartLayoutCore)A_1, A_2, string.Empty);
-        A_0.WriteElementString("cdr", "to", string.Empty);
+        A_0.WriteElementString("cdr", "to", ChartDrawingNamespace, string.Empty);
         A_0.WriteEndElement();
     }
     #endregion
