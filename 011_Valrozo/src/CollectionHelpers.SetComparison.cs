@@ -24,7 +24,7 @@ internal partial class CollectionHelpers {
                 throw new ArgumentException();
             var mapSource = new DistinctSet<T>(Source, Comparer);
             var mapOther = new DistinctSet<T>(Other, Comparer);
-            return mapOther.IsProperSupersetOf(mapSource);
+            return mapOther.SetEquals(mapSource);
         }
         /// <summary>
         /// 以默认的比较接口检查两个序列是否包含相同的元素。

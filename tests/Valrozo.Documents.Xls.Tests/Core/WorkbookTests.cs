@@ -224,4 +224,12 @@ public class WorkbookTests
 		Assert.Equal("25%", Format(0.25, new ZeroDigitToken(), new PercentToken()));
 		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
 	}
+
+	// Sets compared by their items.
+	[Fact]
+	public void SetsCompareByTheirItems()
+	{
+		Assert.True(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1, 2, 2 }, new[] { 2, 1 }));
+		Assert.False(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1 }, new[] { 1, 2 }));
+	}
 }
