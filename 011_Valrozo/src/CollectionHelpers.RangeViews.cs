@@ -279,7 +279,7 @@ partial class CollectionHelpers
 			    }
 			    if (index < 0)
 			    {
-			        throw new CryptoException(Messages.CollectionEmpty);
+			        throw new global::System.InvalidOperationException(Messages.CollectionEmpty);
 			    }
 			    return item;
 			}
@@ -298,7 +298,7 @@ partial class CollectionHelpers
 			    }
 			    if (index < 0)
 			    {
-			        throw new CryptoException(Messages.CollectionEmpty);
+			        throw new global::System.InvalidOperationException(Messages.CollectionEmpty);
 			    }
 			    return item;
 			}

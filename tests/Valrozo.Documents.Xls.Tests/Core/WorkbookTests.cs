@@ -225,11 +225,14 @@ public class WorkbookTests
 		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
 	}
 
-	// Sets compared by their items.
+	// Sets compared by their items, and the first item of an empty range view.
 	[Fact]
-	public void SetsCompareByTheirItems()
+	public void SetsCompareByTheirItemsAndAnEmptyViewHasNoFirstItem()
 	{
 		Assert.True(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1, 2, 2 }, new[] { 2, 1 }));
 		Assert.False(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1 }, new[] { 1, 2 }));
+		CollectionHelpers.RangeCollection<int> set = new CollectionHelpers.RangeCollection<int>(System.Collections.Generic.Comparer<int>.Default);
+		set.Add(1);
+		Assert.Throws<InvalidOperationException>(() => set.Above(5, true).First());
 	}
 }
