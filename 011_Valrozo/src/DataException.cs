@@ -4,7 +4,7 @@ internal class DataException : ChartStateException {
 	// Constructors
 	public DataException() { }
 
-	public DataException(String message) { }
+	public DataException(String message) : base(message) { }
 
-	public DataException(String message, Exception innerException): base("", innerException) { }
+	public DataException(String message, Exception innerException): base(message, innerException) { }
 }

@@ -235,4 +235,14 @@ public class WorkbookTests
 		set.Add(1);
 		Assert.Throws<InvalidOperationException>(() => set.Above(5, true).First());
 	}
+
+	// A picture record whose data is cut short keeps the reason in its error.
+	[Fact]
+	public void ShortPictureRecordReportsItsReason()
+	{
+		int read;
+		ImageHolder picture = new ImageHolder(new MemoryStream(new byte[] { 0xE9, 0, 4, 0, 9, 0, 1, 0 }), out read);
+		DataException error = Assert.Throws<DataException>(() => picture.Finish());
+		Assert.Equal("ImageDataSize", error.Message);
+	}
 }
