@@ -12,7 +12,7 @@ internal class DecimalPointToken : MarkedFormatter
 
     internal override string FormatNumber(ref double value, bool flag, CultureInfo culture, NumberFormatter formatter)
     {
-        return CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+        return culture.NumberFormat.NumberDecimalSeparator;
     }
 
     // (外構 Overrides) テキスト文字 (固定値 '.')
