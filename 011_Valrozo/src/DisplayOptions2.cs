@@ -421,7 +421,7 @@ internal partial class DisplayOptions2 : IActivatable, IDisposable
 		}
 
 		_freeSlots[index] = index;
-		_items[index] = 0;
+		_items[index] = null;
 	}
 
 	public void Remove(object item)

@@ -210,4 +210,13 @@ public class ContentTests
 		range.SetItemName("Bold");
 		Assert.Null(range.AlignmentIndex());
 	}
+
+	// A shared string freed by its last cell leaves an empty slot that a name lookup passes over.
+	[Fact]
+	public void FreedSharedStringIsSkippedByNameLookup()
+	{
+		DisplayOptions2 strings = Book().Worksheets[0].GetCore().GetWorkbook().GetSharedStrings();
+		strings.RemoveAt(strings.c("a"));
+		Assert.Equal(0, strings.BuildNameMap("b").Count);
+	}
 }
