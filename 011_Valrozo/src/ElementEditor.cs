@@ -97,6 +97,7 @@ internal class ElementEditor : ProxyWrapper, IConfigurable
 		{
 			copy.config = (ConfigRecord2)DeepCopyHelper.CloneOrNull(this.config);
 		}
+		copy.block = (DataBlock)DeepCopyHelper.CloneOrNull(this.block);
 		if (this.secondary != null)
 		{
 			copy.secondary = ((IWorkbookReader)this.secondary).Read(copy, inputs1, document);

@@ -219,4 +219,19 @@ public class ContentTests
 		strings.RemoveAt(strings.c("a"));
 		Assert.Equal(0, strings.BuildNameMap("b").Count);
 	}
+
+	// Error bars copied to another series keep their references apart: rebinding the copy leaves the original's.
+	[Fact]
+	public void CopiedErrorBarsDoNotShareTheirReferences()
+	{
+		XlsWorkbook book = Book();
+		Document2 document = book.Worksheets[0].GetCore().GetWorkbook();
+		OwnerContext owner = new OwnerContext();
+		ElementEditor bars = new ElementEditor(owner, new SeriesItem(owner, document), false);
+		bars.Primary = book.Worksheets[0].GetCore().GetRangeByBounds(1, 1, 2, 1);
+		bars.Copy(new SeriesItem(owner, document), new System.Collections.Hashtable()).Bind(new[] { 3 });
+		bool[] used = new bool[4];
+		bars.Apply(used);
+		Assert.Equal(new[] { true, false, false, false }, used);
+	}
 }
