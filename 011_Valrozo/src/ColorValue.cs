@@ -210,7 +210,7 @@ internal partial class ColorValue
         }
         type = ColorKind.Argb;
         value = argb;
-        tint = 0d;
+        tint = tintAndShade;
         if ((int)excel.GetFileFormat() == 0)
         {
             ApplyTo(excel);

@@ -211,6 +211,16 @@ public class ContentTests
 		Assert.Null(range.AlignmentIndex());
 	}
 
+	// A colour set with a tint keeps the tint.
+	[Fact]
+	public void ColourKeepsItsTint()
+	{
+		OwnerContext owner = new OwnerContext();
+		ColorValue colour = new ColorValue(System.Drawing.Color.Black);
+		colour.SetColor(System.Drawing.Color.Red, new Document2(owner, owner, SerializationContext.Long, 0), 0.5);
+		Assert.Equal(0.5, colour.Amount);
+	}
+
 	// A shared string freed by its last cell leaves an empty slot that a name lookup passes over.
 	[Fact]
 	public void FreedSharedStringIsSkippedByNameLookup()
