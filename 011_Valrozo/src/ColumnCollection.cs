@@ -54,7 +54,7 @@ internal class ColumnCollection : ObservableList
         sheetCount = reference.GetSheetCount();
 
         first = sheetCount == 0 ? maxExternalIndex : 0;
-        last = sheetCount == 0 ? maxExternalIndex : 0;
+        last = sheetCount == 0 ? maxExternalIndex : sheetCount - 1;
 
         references.AddReference(index, first, last);
 
