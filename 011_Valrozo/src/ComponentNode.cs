@@ -21,7 +21,6 @@ internal class ComponentNode : FormulaToken {
 
     // ---------------------------------------------------------------------------------
     public ComponentNode(BinaryAccessor A_0, int A_1, SerializationContext A_2) : base(A_0, A_1, A_2) {
-        payload = new byte[0x06];
     }
 
     // ---------------------------------------------------------------------------------
@@ -31,6 +30,7 @@ internal class ComponentNode : FormulaToken {
 
     // ---------------------------------------------------------------------------------
     public override void Read(BinaryAccessor A_0, ref int A_1, SerializationContext A_2) {
+        payload = new byte[0x06];
         A_0.WriteBytes(A_1, payload, 0, payload.Length);
         A_1 += payload.Length;
     }

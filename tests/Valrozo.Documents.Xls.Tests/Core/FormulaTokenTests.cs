@@ -73,4 +73,22 @@ public class FormulaTokenTests
 		Assert.Equal(9, offset);
 		Assert.Equal("A1d1", Parser().ToFormulaText(tokens));
 	}
+
+	// A memory token (ptgMemArea) read from bytes keeps its own six bytes: tokens are read into
+	// clones of one prototype, as the decoder does, and through the constructor on the bytes.
+	[Fact]
+	public void MemoryTokensKeepTheirOwnBytes()
+	{
+		byte[] first = Bytes("26 01 02 03 04 05 06");
+		byte[] second = Bytes("26 0A 0B 0C 0D 0E 0F");
+		FormulaToken prototype = new ComponentNode();
+		prototype.SetKind(TokenKind3.MemArea);
+		FormulaToken[] tokens = { (FormulaToken)prototype.Clone(), (FormulaToken)prototype.Clone() };
+		int offset = 1;
+		tokens[0].Read(new ByteBuffer(first), ref offset, SerializationContext.Default2);
+		offset = 1;
+		tokens[1].Read(new ByteBuffer(second), ref offset, SerializationContext.Default2);
+		Assert.Equal(first, tokens[0].Serialize(SerializationContext.Default2));
+		Assert.Equal(second, new ComponentNode(new ByteBuffer(second), 0, SerializationContext.Default2).Serialize(SerializationContext.Default2));
+	}
 }
