@@ -271,7 +271,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             firstColumn = match.Groups[ Module.Decode( "", 7 ) ].Value;
             lastColumn = match.Groups[ Module.Decode( "", 7 ) ].Value;
             firstRow = "1";
-            lastRow = ( "1" + this.context.MaxRow().ToString() );
+            lastRow = this.context.MaxRow().ToString();
         }
         return flag;
     }
@@ -329,7 +329,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
                 firstColumn = match.Groups[ Module.Decode( "", 10 ) ].Value;
                 lastColumn = match.Groups[ Module.Decode( "", 10 ) ].Value;
                 firstRow = "1";
-                lastRow = ( "1" + this.context.MaxRow().ToString() );
+                lastRow = this.context.MaxRow().ToString();
                 sheet = NormalizeName( sheet );
                 return flag;
             }

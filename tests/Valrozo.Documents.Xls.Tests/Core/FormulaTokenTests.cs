@@ -91,4 +91,20 @@ public class FormulaTokenTests
 		Assert.Equal(first, tokens[0].Serialize(SerializationContext.Default2));
 		Assert.Equal(second, new ComponentNode(new ByteBuffer(second), 0, SerializationContext.Default2).Serialize(SerializationContext.Default2));
 	}
+
+	// A1 whole columns, with or without a sheet, span rows 1 to the sheet's last row (the matched
+	// parts come from hidden group names, so they read empty).
+	[Theory]
+	[InlineData("A:B", "1", "", "65536", "")]
+	[InlineData("Sheet1!A:B", "1", "", "65536", "")]
+	public void WholeColumnsAndRowsSpanTheSheet(string text, string firstRow, string firstColumn, string lastRow, string lastColumn)
+	{
+		ExcelReferenceParser parser = Parser();
+		string sheet, row1, column1, row2, column2;
+		if (!parser.TryParseRequest(text, false, out row1, out column1, out row2, out column2))
+		{
+			Assert.True(parser.TryParseFull(text, false, out sheet, out row1, out column1, out row2, out column2));
+		}
+		Assert.Equal(new[] { firstRow, firstColumn, lastRow, lastColumn }, new[] { row1, column1, row2, column2 });
+	}
 }
