@@ -259,8 +259,8 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         match = RootPattern.Match( text );
         flag = IsFullMatch( match, text );
         if ( flag ) {
-            firstColumn = "1";
-            lastColumn = ( "1" + CellRange2.ToColumnLetters( this.context.MaxColumn() ) );
+            firstColumn = "A";
+            lastColumn = CellRange2.ToColumnLetters( this.context.MaxColumn() );
             firstRow = match.Groups[ Module.Decode( "", 7 ) ].Value;
             lastRow = match.Groups[ Module.Decode( "", 7 ) ].Value;
             return flag;
@@ -315,8 +315,8 @@ internal partial class ExcelReferenceParser : ProxyWrapper
             flag = IsFullMatch( match, text );
             if ( flag ) {
                 sheet = match.Groups[ Module.Decode( "", 10 ) ].Value;
-                firstColumn = "1";
-                lastColumn = ( "1" + CellRange2.ToColumnLetters( this.context.MaxColumn() ) );
+                firstColumn = "A";
+                lastColumn = CellRange2.ToColumnLetters( this.context.MaxColumn() );
                 firstRow = match.Groups[ Module.Decode( "", 10 ) ].Value;
                 lastRow = match.Groups[ Module.Decode( "", 10 ) ].Value;
                 sheet = NormalizeName( sheet );

@@ -92,11 +92,13 @@ public class FormulaTokenTests
 		Assert.Equal(second, new ComponentNode(new ByteBuffer(second), 0, SerializationContext.Default2).Serialize(SerializationContext.Default2));
 	}
 
-	// A1 whole columns, with or without a sheet, span rows 1 to the sheet's last row (the matched
-	// parts come from hidden group names, so they read empty).
+	// A1 whole columns, with or without a sheet, span rows 1 to the sheet's last row, whole rows
+	// columns A to the last column (the matched parts come from hidden group names, so they read empty).
 	[Theory]
 	[InlineData("A:B", "1", "", "65536", "")]
 	[InlineData("Sheet1!A:B", "1", "", "65536", "")]
+	[InlineData("1:3", "", "A", "", "IV")]
+	[InlineData("Sheet1!1:3", "", "A", "", "IV")]
 	public void WholeColumnsAndRowsSpanTheSheet(string text, string firstRow, string firstColumn, string lastRow, string lastColumn)
 	{
 		ExcelReferenceParser parser = Parser();
