@@ -30,7 +30,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         {
             kind = ShortValue.IntToKind(ComputeState(typeof (ShortValue), 0, typeStates, depth, flags));
             if (sheetAliases != null && sheetAliases.Contains((object) sheetName))
-                text = text.Replace(sheetName, (string) sheetAliases[(object) sheetName]);
+                sheetName = (string) sheetAliases[(object) sheetName];
             sheetIndex = this.parserWorkbook.d(sheetName);
             return ElementFactory2.Instance.CreateExternalWithKind(kind, row, column, sheetIndex, first, second, third, fourth, alternate, this.parserWorkbook);
         }
