@@ -154,7 +154,7 @@ internal partial class ExcelReferenceParser : ProxyWrapper
         {
             string argument = arguments[i];
             if (operators == null)
-                tokens.AddRange((ICollection) this.a(argument, book, sheet, sheetAliases, argumentIndex, (Hashtable) null, argumentFlags, row, column));
+                tokens.AddRange((ICollection) this.a(argument, book, sheet, (Hashtable) null, argumentIndex, sheetAliases, argumentFlags, row, column));
             else
                 tokens.AddRange((ICollection) this.a(argument, book, sheet, operators, argumentIndex, sheetAliases, argumentFlags, row, column));
             ++argumentIndex;
