@@ -108,7 +108,7 @@ internal class DocumentCollection : ObservableList, IDocumentCollection
 		{ throw new ArgumentNullException(Module.Decode("", 11));
 		}
 		long position = stream.Position;
-		if(ZipArchive.ReadInt32(stream) == 0x04034B50)
+		if(stream.Length - position >= 4 && ZipArchive.ReadInt32(stream) == 0x04034B50)
 		{	stream.Position = position;
 			kind = RecordKind3.Package;
 		}
@@ -116,7 +116,7 @@ internal class DocumentCollection : ObservableList, IDocumentCollection
 		{	stream.Position = position;
 			byte[] header  = new byte[512];
 			int bytesRead  = stream.Read(header, 0, 512);
-			bool isCompound = true;
+			bool isCompound = bytesRead >= 8;
 			if(bytesRead != 0)
 			{	if(bytesRead >= 8)
 				{	for(int i = 0; i < 8; i++)

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Text;
 using Xunit;
 
 public class CompoundFileTests
@@ -69,6 +71,19 @@ public class CompoundFileTests
 				stream.Read(read, 0, read.Length);
 				Assert.Equal(inner, read);
 			}
+		}
+	}
+
+	// A stream too short for the compound-file signature is sniffed as text, as a longer text is (whose hidden
+	// XML marker then takes it for SpreadsheetML), not handed to the compound-file parser.
+	[Fact]
+	public void ShortStreamIsSniffedAsText()
+	{
+		DocumentCollection documents = new OwnerContext().GetDocuments();
+		foreach (string text in new[] { "1\r\n", "1,2\r\n" })
+		{
+			Exception error = Xunit.Record.Exception(() => documents.OpenStream(new MemoryStream(Encoding.ASCII.GetBytes(text)), RecordKind3.Unknown));
+			Assert.Equal("SpreadsheetXmlReader", Assert.IsType<TypeInitializationException>(error).TypeName);
 		}
 	}
 }
