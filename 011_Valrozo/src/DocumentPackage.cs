@@ -613,8 +613,8 @@ internal class DocumentPackage : ContentWriter
 			SplitFileName(this.workbookPath, out folder);
 			string path = folder + descriptor.Key;
 			this.archive.Remove(path);
-			this.packageRelations.Remove(id);
-			this.resourcePaths.Remove(path);
+			this.workbookRelations.Remove(id);
+			this.resourcePaths.Remove('/' + path);
 		}
 	}
 	private void RequestPassword(ref string password, OwnerContext owner)
