@@ -374,7 +374,7 @@ internal class FileHeader2
 
     internal long GetSectorPosition(int index)
     {
-        return ((index << this.mySectorShift) + HeaderSize);
+        return ((index + 1) << this.mySectorShift);
     }
 
     internal long GetPosition(int index, int reminder)

@@ -86,4 +86,16 @@ public class CompoundFileTests
 			Assert.Equal("SpreadsheetXmlReader", Assert.IsType<TypeInitializationException>(error).TypeName);
 		}
 	}
+
+	// With 4096-byte sectors (sector shift 12) the header fills sector -1, so sector n starts at (n + 1) * 4096.
+	[Fact]
+	public void SectorPositionFollowsTheSectorSize()
+	{
+		byte[] data = new byte[512];
+		new byte[] { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1 }.CopyTo(data, 0);
+		data[24] = 0x3E; data[26] = 4; data[28] = 0xFE; data[29] = 0xFF; data[30] = 12; data[32] = 6;
+		FileHeader2 header = new FileHeader2(new MemoryStream(data));
+		Assert.Equal(4096, header.GetSectorPosition(0));
+		Assert.Equal(3 * 4096, header.GetSectorPosition(2));
+	}
 }
