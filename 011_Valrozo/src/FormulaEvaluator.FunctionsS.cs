@@ -291,6 +291,10 @@ internal partial class FormulaEvaluator : IDisposable
         int count = criteriaCells.GetLength(0);
         if (count > sumCells.GetLength(0))
         {
+            if (sumRangeText.IndexOf(':') == -1)
+            {
+                sumRangeText = sumRangeText + ":" + sumRangeText;
+            }
             int colonIndex = sumRangeText.IndexOf(':');
             if (colonIndex > -1)
             {
@@ -298,11 +302,11 @@ internal partial class FormulaEvaluator : IDisposable
                 int firstColumn = ColumnNumber(sumRangeText.Substring(0, colonIndex));
                 int lastRow = ParseIndex(sumRangeText.Substring(colonIndex + 1));
                 int lastColumn = ColumnNumber(sumRangeText.Substring(colonIndex + 1));
-                if (firstRow != lastRow)
+                if (firstRow != lastRow || firstColumn == lastColumn && ParseIndex(criteriaCells[0]) != ParseIndex(criteriaCells[count - 1]))
                 {
                     lastRow += count - sumCells.GetLength(0);
                 }
-                else if (firstColumn != lastColumn)
+                else
                 {
                     lastColumn += count - sumCells.GetLength(0);
                 }
