@@ -224,14 +224,14 @@ internal partial class FormulaEvaluator : IDisposable
 		int length = values.GetLength(0);
 		Array.Sort(values);
 		double rank = 1;
-		for(int index = 0; index < length; index++)
+		for(int index = 0; index <= length; index++)
 		{
-			if(values[index] > value)
+			if(index == length ? length > 1 && values[index - 1] == value : values[index] > value)
 			{
 				int ties = 0;
-				while(ties + index < length && values[ties + index] == value)
+				while(index - ties > 1 && values[index - ties - 2] == value)
 					ties++;
-				rank = (double)(index - 1) / (double)(length - ties - 1);
+				rank = (double)(index - ties - 1) / (double)(length - 1);
 				if(index > 0 && values[index - 1] < value)
 				{
 					double lower = (double)index / (double)(length - 1);
