@@ -141,7 +141,7 @@ internal partial class FormulaEvaluator : IDisposable
         int count = vars.GetLength(0);
         if (count == 1)
         {
-            return this.Compute(paramList, new UnaryFunction(Math.Round)).ToString();
+            return this.Compute(paramList, new UnaryFunction(value => Math.Round(value, MidpointRounding.AwayFromZero))).ToString();
         }
         if (count != 2)
         {
@@ -173,7 +173,7 @@ internal partial class FormulaEvaluator : IDisposable
         else
         {
             double step = Math.Pow(10, -digits);
-            result = Math.Round(val / step) * step;
+            result = Math.Round(val / step, MidpointRounding.AwayFromZero) * step;
         }
         return result.ToString();
     }
