@@ -75,7 +75,8 @@ public class CompoundFileTests
 	}
 
 	// A stream too short for the compound-file signature is sniffed as text, as a longer text is (whose hidden
-	// XML marker then takes it for SpreadsheetML), not handed to the compound-file parser.
+	// XML marker then takes it for SpreadsheetML), not handed to the compound-file parser, by the collection
+	// and by the workbook's own open.
 	[Fact]
 	public void ShortStreamIsSniffedAsText()
 	{
@@ -83,6 +84,8 @@ public class CompoundFileTests
 		foreach (string text in new[] { "1\r\n", "1,2\r\n" })
 		{
 			Exception error = Xunit.Record.Exception(() => documents.OpenStream(new MemoryStream(Encoding.ASCII.GetBytes(text)), RecordKind3.Unknown));
+			Assert.Equal("SpreadsheetXmlReader", Assert.IsType<TypeInitializationException>(error).TypeName);
+			error = Xunit.Record.Exception(() => WorkbookTests.Book().Open(new MemoryStream(Encoding.ASCII.GetBytes(text))));
 			Assert.Equal("SpreadsheetXmlReader", Assert.IsType<TypeInitializationException>(error).TypeName);
 		}
 	}

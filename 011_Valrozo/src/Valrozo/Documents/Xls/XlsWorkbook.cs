@@ -314,7 +314,7 @@ namespace Valrozo.Documents.Xls
 			byte[] xlsHeader = { 208, 207, 17, 224, 161, 177, 26, 225 };
 
 			long streamIndex = stream.Position;
-			if (ZipArchive.ReadInt32(stream) == 67324752)
+			if (stream.Length - streamIndex >= 4 && ZipArchive.ReadInt32(stream) == 67324752)
 			{
 				stream.Position = streamIndex;
 				return m_context.CreateWorkbook(m_context, stream, SerializationContext.Long);
@@ -323,7 +323,7 @@ namespace Valrozo.Documents.Xls
 			stream.Position = streamIndex;
 			buffer = new byte[512];
 			size = stream.Read(buffer, 0, 512);
-			isXls = true;
+			isXls = size >= 8;
 			if (size == 0)
 			{
 				throw new ArgumentException(Module.Decode("", 6));
