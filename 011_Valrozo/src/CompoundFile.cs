@@ -166,7 +166,7 @@ internal class CompoundFile : StorageBase
 
     internal static long SectorOffset(int sector, ushort shift)
     {
-        return (sector << shift) + 512;
+        return (sector + 1) << shift;
     }
 
     internal static long SectorOffset(int sector, ushort shift, int headerSize)

@@ -43,11 +43,11 @@ internal class SectorChain
 	/// The sector table, read from the FAT sectors that the header and the DIFAT list.
 	/// </summary>
 	internal SectorChain(CompoundFile file, Stream stream, FatTable fat, FileHeader2 header)
-		: this(stream, header.SectorShift, FileHeader2.HeaderSize)
+		: this(stream, header.SectorShift, header.SectorSize)
 	{
 		int sectorSize = header.SectorSize;
 		byte[] buffer = new byte[sectorSize];
-		long sectorsInStream = (stream.Length - FileHeader2.HeaderSize) / sectorSize;
+		long sectorsInStream = (stream.Length - sectorSize) / sectorSize;
 		int count = Math.Min(header.FatSectorCount, fat.FatEntries.Count);
 		for (int i = 0; i < count; i++)
 		{

@@ -90,7 +90,8 @@ public class CompoundFileTests
 		}
 	}
 
-	// With 4096-byte sectors (sector shift 12) the header fills sector -1, so sector n starts at (n + 1) * 4096.
+	// With 4096-byte sectors (sector shift 12) the header fills sector -1, so sector n starts at (n + 1) * 4096:
+	// a saved file whose parts each fit one sector, moved to such sectors (each zero-padded), reads back its stream.
 	[Fact]
 	public void SectorPositionFollowsTheSectorSize()
 	{
@@ -100,5 +101,26 @@ public class CompoundFileTests
 		FileHeader2 header = new FileHeader2(new MemoryStream(data));
 		Assert.Equal(4096, header.GetSectorPosition(0));
 		Assert.Equal(3 * 4096, header.GetSectorPosition(2));
+
+		byte[] small = Bytes(300, 2);
+		MemoryStream output = new MemoryStream();
+		using (CompoundFile file = new CompoundFile())
+		{
+			Write(file.Storage, "Small", small);
+			file.SaveTo(output);
+		}
+		byte[] v3 = output.ToArray(), v4 = new byte[(v3.Length / 512) * 4096];
+		for (int sector = 0; sector < v3.Length / 512; sector++)
+		{
+			Array.Copy(v3, sector * 512, v4, sector * 4096, 512);
+		}
+		v4[26] = 4; v4[30] = 12;
+		using (CompoundFile file = new CompoundFile(new MemoryStream(v4)))
+		using (ArchiveStream stream = file.Storage.OpenStream("Small"))
+		{
+			byte[] read = new byte[stream.Length];
+			stream.Read(read, 0, read.Length);
+			Assert.Equal(small, read);
+		}
 	}
 }
