@@ -210,4 +210,38 @@ public class ContentTests
 		range.SetItemName("Bold");
 		Assert.Null(range.AlignmentIndex());
 	}
+
+	// A colour set with a tint keeps the tint.
+	[Fact]
+	public void ColourKeepsItsTint()
+	{
+		OwnerContext owner = new OwnerContext();
+		ColorValue colour = new ColorValue(System.Drawing.Color.Black);
+		colour.SetColor(System.Drawing.Color.Red, new Document2(owner, owner, SerializationContext.Long, 0), 0.5);
+		Assert.Equal(0.5, colour.Amount);
+	}
+
+	// A shared string freed by its last cell leaves an empty slot that a name lookup passes over.
+	[Fact]
+	public void FreedSharedStringIsSkippedByNameLookup()
+	{
+		DisplayOptions2 strings = Book().Worksheets[0].GetCore().GetWorkbook().GetSharedStrings();
+		strings.RemoveAt(strings.c("a"));
+		Assert.Equal(0, strings.BuildNameMap("b").Count);
+	}
+
+	// Error bars copied to another series keep their references apart: rebinding the copy leaves the original's.
+	[Fact]
+	public void CopiedErrorBarsDoNotShareTheirReferences()
+	{
+		XlsWorkbook book = Book();
+		Document2 document = book.Worksheets[0].GetCore().GetWorkbook();
+		OwnerContext owner = new OwnerContext();
+		ElementEditor bars = new ElementEditor(owner, new SeriesItem(owner, document), false);
+		bars.Primary = book.Worksheets[0].GetCore().GetRangeByBounds(1, 1, 2, 1);
+		bars.Copy(new SeriesItem(owner, document), new System.Collections.Hashtable()).Bind(new[] { 3 });
+		bool[] used = new bool[4];
+		bars.Apply(used);
+		Assert.Equal(new[] { true, false, false, false }, used);
+	}
 }

@@ -73,4 +73,40 @@ public class FormulaTokenTests
 		Assert.Equal(9, offset);
 		Assert.Equal("A1d1", Parser().ToFormulaText(tokens));
 	}
+
+	// A memory token (ptgMemArea) read from bytes keeps its own six bytes: tokens are read into
+	// clones of one prototype, as the decoder does, and through the constructor on the bytes.
+	[Fact]
+	public void MemoryTokensKeepTheirOwnBytes()
+	{
+		byte[] first = Bytes("26 01 02 03 04 05 06");
+		byte[] second = Bytes("26 0A 0B 0C 0D 0E 0F");
+		FormulaToken prototype = new ComponentNode();
+		prototype.SetKind(TokenKind3.MemArea);
+		FormulaToken[] tokens = { (FormulaToken)prototype.Clone(), (FormulaToken)prototype.Clone() };
+		int offset = 1;
+		tokens[0].Read(new ByteBuffer(first), ref offset, SerializationContext.Default2);
+		offset = 1;
+		tokens[1].Read(new ByteBuffer(second), ref offset, SerializationContext.Default2);
+		Assert.Equal(first, tokens[0].Serialize(SerializationContext.Default2));
+		Assert.Equal(second, new ComponentNode(new ByteBuffer(second), 0, SerializationContext.Default2).Serialize(SerializationContext.Default2));
+	}
+
+	// A1 whole columns, with or without a sheet, span rows 1 to the sheet's last row, whole rows
+	// columns A to the last column (the matched parts come from hidden group names, so they read empty).
+	[Theory]
+	[InlineData("A:B", "1", "", "65536", "")]
+	[InlineData("Sheet1!A:B", "1", "", "65536", "")]
+	[InlineData("1:3", "", "A", "", "IV")]
+	[InlineData("Sheet1!1:3", "", "A", "", "IV")]
+	public void WholeColumnsAndRowsSpanTheSheet(string text, string firstRow, string firstColumn, string lastRow, string lastColumn)
+	{
+		ExcelReferenceParser parser = Parser();
+		string sheet, row1, column1, row2, column2;
+		if (!parser.TryParseRequest(text, false, out row1, out column1, out row2, out column2))
+		{
+			Assert.True(parser.TryParseFull(text, false, out sheet, out row1, out column1, out row2, out column2));
+		}
+		Assert.Equal(new[] { firstRow, firstColumn, lastRow, lastColumn }, new[] { row1, column1, row2, column2 });
+	}
 }

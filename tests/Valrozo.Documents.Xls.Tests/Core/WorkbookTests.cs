@@ -223,5 +223,30 @@ public class WorkbookTests
 		Assert.Equal("1235", Format(1234.5, new ZeroDigitToken()));
 		Assert.Equal("25%", Format(0.25, new ZeroDigitToken(), new PercentToken()));
 		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
+		// The decimal point is the one of the culture the formatter passes (a locale of the format), not the thread's.
+		double value = 1.5;
+		CultureInfo other = culture.NumberDecimalSeparator == "," ? CultureInfo.InvariantCulture : new CultureInfo("de-DE");
+		Assert.Equal(other.NumberFormat.NumberDecimalSeparator, new DecimalPointToken().FormatNumber(ref value, false, other, null));
+	}
+
+	// Sets compared by their items, and the first item of an empty range view.
+	[Fact]
+	public void SetsCompareByTheirItemsAndAnEmptyViewHasNoFirstItem()
+	{
+		Assert.True(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1, 2, 2 }, new[] { 2, 1 }));
+		Assert.False(CollectionHelpers.Sequences.SequenceEqual2(new[] { 1 }, new[] { 1, 2 }));
+		CollectionHelpers.RangeCollection<int> set = new CollectionHelpers.RangeCollection<int>(System.Collections.Generic.Comparer<int>.Default);
+		set.Add(1);
+		Assert.Throws<InvalidOperationException>(() => set.Above(5, true).First());
+	}
+
+	// A picture record whose data is cut short keeps the reason in its error.
+	[Fact]
+	public void ShortPictureRecordReportsItsReason()
+	{
+		int read;
+		ImageHolder picture = new ImageHolder(new MemoryStream(new byte[] { 0xE9, 0, 4, 0, 9, 0, 1, 0 }), out read);
+		DataException error = Assert.Throws<DataException>(() => picture.Finish());
+		Assert.Equal("ImageDataSize", error.Message);
 	}
 }
