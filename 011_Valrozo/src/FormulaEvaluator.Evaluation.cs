@@ -160,7 +160,9 @@ internal partial class FormulaEvaluator : IDisposable
 			}
 			if (e().ContainsKey(CellKey) && depth > 0)
 			{
-				return e()[CellKey].ToString();
+				CurrentNode = savedNode;
+				CellKey = savedKey;
+				return e()[reference].ToString();
 			}
 		}
 
