@@ -82,6 +82,8 @@ internal partial class FormulaEvaluator : IDisposable {
 				int length = FindClosingBracket(arguments.Substring(nested));
 				if(length > -1)
 					arguments = arguments.Substring(0, nested) + EvaluateExpression2(arguments.Substring(nested)) + arguments.Substring(nested + length + 1);
+				else
+					break;
 				nested = arguments.IndexOf(prefixToken);
 			}
 			string result = function.Invoke(arguments);
