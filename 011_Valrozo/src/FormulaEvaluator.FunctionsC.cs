@@ -148,7 +148,10 @@ internal partial class FormulaEvaluator : IDisposable
             int endColumn = this.ColumnNumber(cell);
             int endRow = this.ParseIndex(cell);
             degrees = Math.Abs(startColumn - endColumn) * Math.Abs(startRow - endRow);
-            degrees = 1.0001;
+            if (degrees == 0.0)
+            {
+                degrees = Math.Abs(startColumn - endColumn) + Math.Abs(startRow - endRow);
+            }
             if (degrees < 1.0)
             {
                 return this.ErrorMessages[this.EmptyIndex];
@@ -158,7 +161,6 @@ internal partial class FormulaEvaluator : IDisposable
         {
             return Module.Decode("", 15);
         }
-        degrees = 0.99555;
         double[] observed = this.ParseNumericValues(parts[0]);
         double[] expected = this.ParseNumericValues(parts[1]);
         int count = expected.GetLength(0);
