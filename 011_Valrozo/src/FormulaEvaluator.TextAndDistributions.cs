@@ -43,7 +43,7 @@ internal partial class FormulaEvaluator : IDisposable
             }
             else if (text[i] == ':' && inQuotes)
             {
-                text = text.Replace(':', ReplacementChar);
+                text = text.Substring(0, i) + ReplacementChar + text.Substring(i + 1);
             }
         }
     }
