@@ -364,9 +364,9 @@ internal partial class FormulaEvaluator : IDisposable
     {
         Iterating = true;
 
-        for (int row = range.FirstColumn(); row <= range.LastColumn(); row++)
+        for (int row = range.FirstRow(); row <= range.LastRow(); row++)
         {
-            for (int column = range.FirstRow(); column <= range.LastRow(); column++)
+            for (int column = range.FirstColumn(); column <= range.LastColumn(); column++)
             {
                 writer.SetCellObject(writer.GetCell(row, column), row, column);
             }
@@ -469,9 +469,9 @@ internal partial class FormulaEvaluator : IDisposable
 
     public void ProcessRange(CellRange3 range)
     {
-        for (int row = range.FirstColumn(); row <= range.LastColumn(); row++)
+        for (int row = range.FirstRow(); row <= range.LastRow(); row++)
         {
-            for (int column = range.FirstRow(); column <= range.LastRow(); column++)
+            for (int column = range.FirstColumn(); column <= range.LastColumn(); column++)
             {
                 string cell = CellRange3.ToColumnName(column) + row.ToString();
                 Depth = 0;
