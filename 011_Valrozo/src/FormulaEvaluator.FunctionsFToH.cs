@@ -62,6 +62,10 @@ internal partial class FormulaEvaluator : IDisposable
 		{
 			num3 = 0;
 		}
+		if (num2 == 0)
+		{
+			return (-num1 * num5 - num4).ToString();
+		}
 		num6 = Math.Pow(1 + num2, num5);
 		return (num1 * (1 + num2 * num3) * (1 - num6) / num2 - num4 * num6).ToString();
 	}

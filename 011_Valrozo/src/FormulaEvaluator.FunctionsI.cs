@@ -382,6 +382,7 @@ internal partial class FormulaEvaluator : IDisposable
         }
 
         if (Math.Abs(type) > 0.5) type = 1; else type = 0;
+        if (rate == 0) return result.ToString();
 
         growth = Math.Pow(1 + rate, periodCount);
         periodGrowth = Math.Pow(1 + rate, period);

@@ -294,6 +294,8 @@ internal partial class FormulaEvaluator : IDisposable
 		if(count > 4 && !double.TryParse(values[4], NumberStyles.Any, null, out type))
 			return this.ErrorMessages[this.ParseErrorIndex];
 		type = Math.Abs(type) > 0.5 ? 1 : 0;
+		if(rate == 0)
+			return (-(presentValue + futureValue) / periods).ToString();
 		growth = Math.Pow(1 + rate, periods);
 		result = rate * (futureValue + presentValue * growth) / ((1 + rate * type) * (1 - growth));
 		return result.ToString();
