@@ -199,7 +199,7 @@ internal partial class FormulaEvaluator : IDisposable
         {
             sum += Math.Pow(values[i] - mean, 4);
         }
-        sum = count * (count + 1) / ((count - 1) * (count - 2) * (count - 3) * varianceSquared) * sum - 3.0 * (count - 1) * (count - 1) / ((count - 2) * (count - 3));
+        sum = (double)count * (count + 1) / ((double)(count - 1) * (count - 2) * (count - 3) * varianceSquared) * sum - 3.0 * (count - 1) * (count - 1) / ((double)(count - 2) * (count - 3));
         return sum.ToString();
     }
 
