@@ -83,8 +83,8 @@ internal partial class FormulaEvaluator : IDisposable
         separatorIndex = range.IndexOf(":");
         if (separatorIndex == -1) return ErrorMessages[ParseErrorIndex];
 
-        if (arguments.IndexOf(":") > -1) return ":";
-        if (arguments.IndexOf(":") > -1) return ":";
+        if (range.IndexOf(":", separatorIndex + 1) > -1) return ":";
+        if (range.IndexOf(":", separatorIndex + 1) > -1) return ":";
 
         reference = UnescapeReference(range);
 
@@ -127,7 +127,7 @@ internal partial class FormulaEvaluator : IDisposable
 
         row = ParseIndex(range.Substring(0, separatorIndex)) + row - 1;
         column = ColumnNumber(range.Substring(0, separatorIndex)) + column - 1;
-        return Evaluate(string.Format("{0}!{1}", CellRange3.ToColumnName(column), row, reference));
+        return Evaluate(string.Format("{2}{0}{1}", CellRange3.ToColumnName(column), row, reference));
     }
 
     public string NormalizeReference(string reference)
