@@ -56,7 +56,7 @@ internal class GridSpan : FormulaToken, IRectangleCloneable, ICellFactory
         string row2 = M.Groups["row2"].Value;
         string col2 = M.Groups["col2"].Value;
         if (!M.Success) throw new ArgumentException();
-        AssignParsed(0, 0, col1, row1, col2, row2, false, cache);
+        AssignParsed(0, 0, row1, col1, row2, col2, false, cache);
     }
 
     /// <summary>

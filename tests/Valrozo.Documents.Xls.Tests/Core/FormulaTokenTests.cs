@@ -41,6 +41,15 @@ public class FormulaTokenTests
 		Assert.Equal(text, token.FormatText(Parser(), 0, 0, false));
 	}
 
+	// An area from A1 text (as the token factory makes it) takes its columns from the letters and its rows from the digits.
+	[Fact]
+	public void AreaFromA1TextKeepsItsColumnsAndRows()
+	{
+		ExcelReferenceParser parser = Parser();
+		FormulaToken area = new TableRecordFactory().CreateFromTextWithFormat("B3:D7", parser.GetDocument());
+		Assert.Equal("B3D7", area.FormatText(parser, 0, 0, false));
+	}
+
 	// Formula text: a number parses, encodes as ptgNum and reads back as text. The token registry
 	// is empty (its seven entry names are the same hidden string, so the first duplicate stops the
 	// registration) and the reference patterns' group names are hidden, so a reference fails.
