@@ -107,6 +107,7 @@ internal class ImageEncoder : ProxyWrapper, IValueConverter
     {
         _pictures.Clear();
         _shapeRecords.Clear();
+        _savedImages.Clear();
     }
 
     public object Convert(object source)

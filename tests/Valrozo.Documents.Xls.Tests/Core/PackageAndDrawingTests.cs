@@ -151,6 +151,18 @@ public class PackageAndDrawingTests
 		Assert.Equal("PatternFill", error.TypeName);
 	}
 
+	// A store cleared takes the same picture again as a new entry of its own.
+	[Fact]
+	public void ClearedStoreTakesTheSamePictureAgain()
+	{
+		ImageEncoder encoder = Book().Worksheets[0].GetCore().GetWorkbook().GetImageEncoder();
+		Bitmap image = new Bitmap(4, 3);
+		Assert.Equal(1, encoder.AddImage(image, Flavor.b, "a"));
+		encoder.Clear();
+		Assert.Equal(1, encoder.AddImage(image, Flavor.b, "a"));
+		Assert.Single(encoder.GetItems());
+	}
+
 	// Charts. A chart sheet made a pie chart is saved as a chart substream (a chart BOF, CHART, the PIE record, balanced
 	// BEGIN/END blocks, EOF) that its BOUNDSHEET (type chart) points at. No public member hands out the chart sheets:
 	// their collection is made here over the workbook's charts.
