@@ -19,7 +19,7 @@ internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArch
 		{
 			throw new ArgumentNullException("value");
 		}
-		if (this.IndexOfArea(item.Area()) < 0)
+		if (this.IndexOfArea(item.Area()) >= 0)
 		{
 			return;
 		}
@@ -309,7 +309,7 @@ internal class ItemCollection6 : ObservableList, IHorizontalPageBreakList, IArch
 		{
 			throw new ArgumentNullException(Module.Decode("", 16));
 		}
-		if (this.IndexOfArea(item.Area()) < 0)
+		if (this.IndexOfArea(item.Area()) >= 0)
 		{
 			return;
 		}

@@ -244,4 +244,18 @@ public class ContentTests
 		bars.Apply(used);
 		Assert.Equal(new[] { true, false, false, false }, used);
 	}
+
+	// A page break handed in as an item is kept, added or inserted; a second one for the same place is passed over.
+	[Fact]
+	public void PageBreakItemsAreKeptOnce()
+	{
+		XlsWorksheet sheet = Book().Worksheets[0];
+		Worksheet core = sheet.GetCore();
+		XlsHPageBreakCollection breaks = sheet.HPageBreaks;
+		breaks.Add(new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(6, 1))));
+		breaks.Insert(0, new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(3, 1))));
+		breaks.Add(new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(6, 1))));
+		Assert.Equal(new[] { 2, 5 }, sheet.HPageBreaks.Select(b => b.Row));
+	}
+
 }
