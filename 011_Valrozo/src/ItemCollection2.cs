@@ -125,7 +125,10 @@ internal class ItemCollection2 : System.Collections.IList
     public void RemoveItem(IArchiveWriter item)
     {
         System.Int32 index = items.IndexOf(item);
-        items.RemoveAt(index);
+        if (index >= 0)
+        {
+            items.RemoveAt(index);
+        }
     }
 
     public void Remove(System.Object value)

@@ -47,7 +47,7 @@ internal class MapEnumerator : IDictionaryEnumerator
 			{
 				if (rowIndex > num)
 				{
-					return true;
+					return false;
 				}
 				rowIndex++;
 				first = rows.Cells.GetAt(rowIndex);

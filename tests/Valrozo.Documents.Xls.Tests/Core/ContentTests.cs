@@ -258,4 +258,17 @@ public class ContentTests
 		Assert.Equal(new[] { 2, 5 }, sheet.HPageBreaks.Select(b => b.Row));
 	}
 
+	// What is not there is passed over: a record the list does not hold is not removed, a row with no cells
+	// (only a height) is not enumerated.
+	[Fact]
+	public void MissingRecordsAndEmptyRowsArePassedOver()
+	{
+		ItemCollection2 records = new ItemCollection2();
+		records.Remove(RecordFactory2.Create(RecordKind2.c8));
+		records.Remove(new object());
+		Assert.Equal(0, records.Count);
+		XlsWorksheet sheet = Book().Worksheets[0];
+		sheet.SetRowHeight(3, 30);
+		Assert.False(new MapEnumerator(sheet.GetCore().GridCoreAccess()).MoveNext());
+	}
 }
