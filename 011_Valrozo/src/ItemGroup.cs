@@ -132,10 +132,10 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
             CellRange cell = items[i] as CellRange;
             if (isFirst)
             {
-                first = cell.LayoutView().ShadowStyle();
+                first = cell.LayoutView().LineStyle();
                 isFirst = false;
             }
-            else if (cell.LayoutView().ShadowStyle() != first)
+            else if (cell.LayoutView().LineStyle() != first)
                 return Alignment2.b;
         }
         return first;
@@ -146,7 +146,7 @@ internal class ItemGroup : ProxyWrapper, CellView, ICountable
         for (int i = 0; i < items.Count; i++)
         {
             CellRange cell = items[i] as CellRange;
-            cell.LayoutView().ShadowStyle(A_0);
+            cell.LayoutView().LineStyle(A_0);
         }
     }
 
