@@ -257,7 +257,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
         subtitle = accessor.ReadFixedString(ref position, subtitleLength);
         description = accessor.ReadFixedString(ref position, descriptionLength);
 
-        if (position != RecordSize)
+        if (position - offset != RecordSize)
         {
             throw new DataException(Module.Decode("\u0259څٞ\u0700ۢހ\u0902नॐ๠ཾྵᙲᙽᙺ᚛ᛔᘏᘖᘚᘜᘞᘠᘜᘞᘚℿゟ゙㉫㉩㉧㉇㉧㉫㉩ﬡƺʅƛƥœƥƬɓƥøφġበУॊȺȮᛒᛧᛶᛥᛢ஡ಳರ०ሱፔ႟ჟ჉ಶರ୥ලൢၿᓽᑯᑯᑠᑯᑩᑥւ܀ҸӘҺӑӛҪӎӱ䠱䡥䠱䠖䠟䠡䝨䘛䟞䘕䝦䠌䠞䝂䠟䠙䝔䘛䝁䠷䠔䠾䠟䘛䡁䡊䡑䠫䡐䠤䠨䠜䠿䠟䘛䝀䝀䡊䠙䠹䡅䘛", 10));
         }

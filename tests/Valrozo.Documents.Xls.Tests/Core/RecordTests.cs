@@ -264,4 +264,13 @@ public class RecordTests
 		Assert.Null(sheet.GetCore().FindRangeByText("x", EntryFlags.Formulas));
 		Assert.NotNull(sheet.GetCore().FindRangeByText("x", EntryFlags.Constants));
 	}
+
+	// A defined name (NAME [MS-XLS 2.4.150]) without a formula reads to its end.
+	[Fact]
+	public void NameRecordsReadAndWriteBack()
+	{
+		byte[] data = new ushort[] { 0x0018, 17, 0, 0x0200, 0, 0, 0, 0, 0, 0x6100, 0x62 }.SelectMany(BitConverter.GetBytes).Take(21).ToArray();
+		RecordBase2 read = RecordFactory2.ReadRecord(new BinaryReader(new MemoryStream(data)), new ByteBuffer(new byte[8228]), new byte[8228]);
+		Assert.Equal("ab", ((MetadataRecord)read).Key());
+	}
 }
