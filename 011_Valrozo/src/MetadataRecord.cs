@@ -277,7 +277,7 @@ internal class MetadataRecord : RecordBase2, ICloneable
 
         for (int num = 0; num < KeyNames.Length; num++)
         {
-            if (key.StartsWith(KeyNames[num]))
+            if (key == KeyNames[num])
             {
                 return num;
             }

@@ -265,12 +265,22 @@ public class RecordTests
 		Assert.NotNull(sheet.GetCore().FindRangeByText("x", EntryFlags.Constants));
 	}
 
-	// A defined name (NAME [MS-XLS 2.4.150]) without a formula reads to its end.
+	// A defined name (NAME [MS-XLS 2.4.150]) without a formula reads to its end; one the user adds writes
+	// its text whole, in as many bytes as the record gives, and reads back as the same name.
 	[Fact]
 	public void NameRecordsReadAndWriteBack()
 	{
 		byte[] data = new ushort[] { 0x0018, 17, 0, 0x0200, 0, 0, 0, 0, 0, 0x6100, 0x62 }.SelectMany(BitConverter.GetBytes).Take(21).ToArray();
 		RecordBase2 read = RecordFactory2.ReadRecord(new BinaryReader(new MemoryStream(data)), new ByteBuffer(new byte[8228]), new byte[8228]);
 		Assert.Equal("ab", ((MetadataRecord)read).Key());
+		MetadataRecord record = WorkbookTests.Book().Names.Add("Two").GetNameRecord().GetRecord();
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		int length = record.WriteTo(writer, new ByteBuffer(new byte[8228]), null, 0);
+		writer.Flush();
+		output.Position = 0;
+		read = RecordFactory2.ReadRecord(new BinaryReader(output), new ByteBuffer(new byte[8228]), new byte[8228]);
+		Assert.Equal(length, (int)output.Position);
+		Assert.Equal("Two", ((MetadataRecord)read).Key());
 	}
 }
