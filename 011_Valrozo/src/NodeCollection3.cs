@@ -173,7 +173,7 @@ internal class NodeCollection3 : ObservableList
         {
             throw new ArgumentOutOfRangeException(Module.Decode("", 15), index, Module.Decode("", 15));
         }
-        do
+        while (index < count)
         {
             RecordHeader key = records[index] as RecordHeader;
             if (key == null)
@@ -184,7 +184,6 @@ internal class NodeCollection3 : ObservableList
             base.List.Add(item);
             this.nodes[key] = item;
         }
-        while (index < count);
     }
 
     public void ApplyRegions(Rectangle[] regions)
