@@ -6,6 +6,8 @@ using System.Text;
 
 internal sealed class ObjectHasher
 {
+	private const int MaxDepth = 4;
+
 	private static int depth;
 
 	private ObjectHasher()
@@ -26,7 +28,7 @@ internal sealed class ObjectHasher
 	{
 		ObjectHasher.depth++;
 		Type type = target.GetType();
-		if (type.IsPrimitive)
+		if (type.IsPrimitive || ObjectHasher.depth > ObjectHasher.MaxDepth)
 		{
 			builder.Append(target.ToString());
 		}

@@ -283,4 +283,14 @@ public class RecordTests
 		Assert.Equal(length, (int)output.Position);
 		Assert.Equal("Two", ((MetadataRecord)read).Key());
 	}
+
+	// The hash of a date's properties, whose Date is a date again, ends at a bounded depth: the same date hashes
+	// alike and another date not (the clock's Now, Today and UtcNow left out).
+	[Fact]
+	public void ObjectHashEndsOnDates()
+	{
+		string[] now = { "Now", "Today", "UtcNow" };
+		Assert.Equal(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now));
+		Assert.NotEqual(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 3), now));
+	}
 }
