@@ -210,7 +210,7 @@ internal class PictureRecord : Record
     public override void WriteBody(Stream stream, int index, ArrayList list1, ArrayList list2)
     {
         recordSize = 0;
-        textLength = 0;
+        textLength = (byte) (text != null ? Encoding.Unicode.GetByteCount(text) : 0);
         dataSize = HeaderSize;
         stream.WriteByte(firstHeaderByte);
         stream.WriteByte(secondHeaderByte);

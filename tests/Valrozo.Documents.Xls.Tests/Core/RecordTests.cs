@@ -293,4 +293,23 @@ public class RecordTests
 		Assert.Equal(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now));
 		Assert.NotEqual(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 3), now));
 	}
+
+	// A picture's blip store entry (FBSE [MS-ODRAW 2.2.32]) with a name (cbName bytes of UTF-16) writes the
+	// name back as it read it.
+	[Fact]
+	public void PictureEntryKeepsItsName()
+	{
+		byte[] name = System.Text.Encoding.Unicode.GetBytes("a\0");
+		byte[] data = new byte[8 + 36 + name.Length];
+		new ushort[] { 0x0062, 0xF007, (ushort)(36 + name.Length) }.SelectMany(BitConverter.GetBytes).ToArray().CopyTo(data, 0);
+		data[8] = 6;
+		data[9] = 6;
+		data[8 + 33] = (byte)name.Length;
+		name.CopyTo(data, 8 + 36);
+		int offset = 0;
+		PictureRecord record = (PictureRecord)ElementFactory.Read(null, data, ref offset);
+		MemoryStream output = new MemoryStream();
+		record.Write(output);
+		Assert.Equal(BitConverter.ToString(data), BitConverter.ToString(output.ToArray()));
+	}
 }
