@@ -351,13 +351,13 @@ internal class NumberFormatter : ProxyWrapper
 			}
 			else if (negative)
 			{
-				AddText(builder, forward, Comma);
+				AddText(builder, forward, Minus);
 				negative = false;
 			}
 		}
 		if (signPosition >= 0 && negative)
 		{
-			builder.Insert(builder.Length - signPosition, Comma);
+			builder.Insert(builder.Length - signPosition, Minus);
 		}
 		return builder.ToString();
 	}

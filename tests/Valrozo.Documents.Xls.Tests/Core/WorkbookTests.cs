@@ -223,6 +223,8 @@ public class WorkbookTests
 		Assert.Equal("1235", Format(1234.5, new ZeroDigitToken()));
 		Assert.Equal("25%", Format(0.25, new ZeroDigitToken(), new PercentToken()));
 		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
+		Assert.Equal("-1235", Format(-1234.5, new ZeroDigitToken()));
+		Assert.Equal("-0" + culture.NumberDecimalSeparator + "3", Format(-0.3, new ZeroDigitToken(), new DecimalPointToken(), new ZeroDigitToken()));
 		// The decimal point is the one of the culture the formatter passes (a locale of the format), not the thread's.
 		double value = 1.5;
 		CultureInfo other = culture.NumberDecimalSeparator == "," ? CultureInfo.InvariantCulture : new CultureInfo("de-DE");
