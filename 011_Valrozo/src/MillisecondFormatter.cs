@@ -20,7 +20,7 @@ internal class MillisecondFormatter : ValueFormatter
         if (millisecondCount >= dotIndex) // value has millisecond format
         {
             formatString = dotSymbolForExcel;
-            afterDot = Token.Substring(dotIndex + 1);
+            afterDot = Token.Substring(dotIndex);
         }
         else
         {
@@ -52,6 +52,6 @@ internal class MillisecondFormatter : ValueFormatter
 
     static MillisecondFormatter()
     {
-        dotIndex = dotSymbol.Length;
+        dotIndex = dotSymbol.Length + dotSymbolForExcel.Length;
     }
 }

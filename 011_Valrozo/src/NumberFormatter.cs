@@ -946,7 +946,7 @@ internal class NumberFormatter : ProxyWrapper
 			if (item.Kind() == TokenKind2.z)
 			{
 				int start = index;
-				string text = string.Empty;
+				string text = item.Text;
 				index++;
 				while (index < count && Array.IndexOf(MillisecondDigitKinds, GetItem(index).Kind()) != NotFound)
 				{

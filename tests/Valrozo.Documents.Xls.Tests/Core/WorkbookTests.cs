@@ -231,6 +231,23 @@ public class WorkbookTests
 		Assert.Equal(other.NumberFormat.NumberDecimalSeparator, new DecimalPointToken().FormatNumber(ref value, false, other, null));
 	}
 
+	// A token as the format text reads it at its start.
+	private static ValueFormatter Read(ValueFormatter token, string text)
+	{
+		token.ScanToken(text, 0);
+		return token;
+	}
+
+	// In a time format the decimal point and its zeros become one token that shows as many digits of the second.
+	[Fact]
+	public void TimeFractionShowsAsManyDigitsAsItsZeros()
+	{
+		double time = new DateTime(1899, 12, 30, 0, 2, 5, 678).ToOADate();
+		Assert.Equal("2.7", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0")));
+		Assert.Equal("2.68", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0")));
+		Assert.Equal("2.678", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0")));
+	}
+
 	// Sets compared by their items, and the first item of an empty range view.
 	[Fact]
 	public void SetsCompareByTheirItemsAndAnEmptyViewHasNoFirstItem()
