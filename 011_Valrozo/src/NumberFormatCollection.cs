@@ -40,6 +40,7 @@ internal class NumberFormatCollection : ObservableList {
             throw new ArgumentNullException(Module.Decode("Valrozo.Documents.IMyz", 15));
         }
         NumberFormatCollection copy = new NumberFormatCollection(this.GetOwner(), owner);
+        copy.hasConditions = this.hasConditions;
         ArrayList innerList = this.InnerList;
         ArrayList innerList2 = copy.InnerList;
         int count = this.Count;

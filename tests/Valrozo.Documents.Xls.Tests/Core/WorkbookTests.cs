@@ -248,6 +248,24 @@ public class WorkbookTests
 		Assert.Equal("2.678", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0")));
 	}
 
+	// A format whose first section has a condition (its first operator, equal, read from the hidden operator
+	// text, then 5) picks its section by the condition, also in a copy.
+	[Fact]
+	public void CopyOfAConditionalFormatPicksSectionsByTheCondition()
+	{
+		OwnerContext owner = new OwnerContext();
+		NumberFormatCollection format = new NumberFormatCollection(owner, owner, new ArrayList
+		{
+			Read(new ComparisonParser(), "[" + Module.Decode("", 7) + "5]"), new ZeroDigitToken(), new DecimalPointToken(), new ZeroDigitToken(),
+			new SectionSeparatorToken(), new ZeroDigitToken()
+		});
+		NumberFormatCollection copy = (NumberFormatCollection)format.Convert(owner);
+		string point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+		Assert.Equal("5" + point + "0", copy.Format(5, false));
+		Assert.Equal("7", copy.Format(7, false));
+		Assert.Equal(format.Format(7, false), copy.Format(7, false));
+	}
+
 	// Sets compared by their items, and the first item of an empty range view.
 	[Fact]
 	public void SetsCompareByTheirItemsAndAnEmptyViewHasNoFirstItem()
