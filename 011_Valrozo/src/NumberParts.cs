@@ -66,7 +66,7 @@ internal class NumberParts
     {
         double dWholeNumber;
 
-        if (Math.Abs(dBase) < 1E-09)
+        if (arlNumbers.Count != 0 && Math.Abs(dBase) < 1E-09)
         {
             return 0D;
         }
