@@ -351,13 +351,13 @@ internal class NumberFormatter : ProxyWrapper
 			}
 			else if (negative)
 			{
-				AddText(builder, forward, Comma);
+				AddText(builder, forward, Minus);
 				negative = false;
 			}
 		}
 		if (signPosition >= 0 && negative)
 		{
-			builder.Insert(builder.Length - signPosition, Comma);
+			builder.Insert(builder.Length - signPosition, Minus);
 		}
 		return builder.ToString();
 	}
@@ -946,7 +946,7 @@ internal class NumberFormatter : ProxyWrapper
 			if (item.Kind() == TokenKind2.z)
 			{
 				int start = index;
-				string text = string.Empty;
+				string text = item.Text;
 				index++;
 				while (index < count && Array.IndexOf(MillisecondDigitKinds, GetItem(index).Kind()) != NotFound)
 				{

@@ -264,4 +264,52 @@ public class RecordTests
 		Assert.Null(sheet.GetCore().FindRangeByText("x", EntryFlags.Formulas));
 		Assert.NotNull(sheet.GetCore().FindRangeByText("x", EntryFlags.Constants));
 	}
+
+	// A defined name (NAME [MS-XLS 2.4.150]) without a formula reads to its end; one the user adds writes
+	// its text whole, in as many bytes as the record gives, and reads back as the same name.
+	[Fact]
+	public void NameRecordsReadAndWriteBack()
+	{
+		byte[] data = new ushort[] { 0x0018, 17, 0, 0x0200, 0, 0, 0, 0, 0, 0x6100, 0x62 }.SelectMany(BitConverter.GetBytes).Take(21).ToArray();
+		RecordBase2 read = RecordFactory2.ReadRecord(new BinaryReader(new MemoryStream(data)), new ByteBuffer(new byte[8228]), new byte[8228]);
+		Assert.Equal("ab", ((MetadataRecord)read).Key());
+		MetadataRecord record = WorkbookTests.Book().Names.Add("Two").GetNameRecord().GetRecord();
+		MemoryStream output = new MemoryStream();
+		BinaryWriter writer = new BinaryWriter(output);
+		int length = record.WriteTo(writer, new ByteBuffer(new byte[8228]), null, 0);
+		writer.Flush();
+		output.Position = 0;
+		read = RecordFactory2.ReadRecord(new BinaryReader(output), new ByteBuffer(new byte[8228]), new byte[8228]);
+		Assert.Equal(length, (int)output.Position);
+		Assert.Equal("Two", ((MetadataRecord)read).Key());
+	}
+
+	// The hash of a date's properties, whose Date is a date again, ends at a bounded depth: the same date hashes
+	// alike and another date not (the clock's Now, Today and UtcNow left out).
+	[Fact]
+	public void ObjectHashEndsOnDates()
+	{
+		string[] now = { "Now", "Today", "UtcNow" };
+		Assert.Equal(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now));
+		Assert.NotEqual(ObjectHasher.ComputeHash(new DateTime(2020, 1, 2), now), ObjectHasher.ComputeHash(new DateTime(2020, 1, 3), now));
+	}
+
+	// A picture's blip store entry (FBSE [MS-ODRAW 2.2.32]) with a name (cbName bytes of UTF-16) writes the
+	// name back as it read it.
+	[Fact]
+	public void PictureEntryKeepsItsName()
+	{
+		byte[] name = System.Text.Encoding.Unicode.GetBytes("a\0");
+		byte[] data = new byte[8 + 36 + name.Length];
+		new ushort[] { 0x0062, 0xF007, (ushort)(36 + name.Length) }.SelectMany(BitConverter.GetBytes).ToArray().CopyTo(data, 0);
+		data[8] = 6;
+		data[9] = 6;
+		data[8 + 33] = (byte)name.Length;
+		name.CopyTo(data, 8 + 36);
+		int offset = 0;
+		PictureRecord record = (PictureRecord)ElementFactory.Read(null, data, ref offset);
+		MemoryStream output = new MemoryStream();
+		record.Write(output);
+		Assert.Equal(BitConverter.ToString(data), BitConverter.ToString(output.ToArray()));
+	}
 }

@@ -223,10 +223,47 @@ public class WorkbookTests
 		Assert.Equal("1235", Format(1234.5, new ZeroDigitToken()));
 		Assert.Equal("25%", Format(0.25, new ZeroDigitToken(), new PercentToken()));
 		Assert.Equal("1" + culture.NumberGroupSeparator + "234" + culture.NumberGroupSeparator + "567", Format(1234567, new HashToken(), new ThousandsSeparatorToken(), new HashToken(), new HashToken(), new ZeroDigitToken()));
+		Assert.Equal("-1235", Format(-1234.5, new ZeroDigitToken()));
+		Assert.Equal("-0" + culture.NumberDecimalSeparator + "3", Format(-0.3, new ZeroDigitToken(), new DecimalPointToken(), new ZeroDigitToken()));
 		// The decimal point is the one of the culture the formatter passes (a locale of the format), not the thread's.
 		double value = 1.5;
 		CultureInfo other = culture.NumberDecimalSeparator == "," ? CultureInfo.InvariantCulture : new CultureInfo("de-DE");
 		Assert.Equal(other.NumberFormat.NumberDecimalSeparator, new DecimalPointToken().FormatNumber(ref value, false, other, null));
+	}
+
+	// A token as the format text reads it at its start.
+	private static ValueFormatter Read(ValueFormatter token, string text)
+	{
+		token.ScanToken(text, 0);
+		return token;
+	}
+
+	// In a time format the decimal point and its zeros become one token that shows as many digits of the second.
+	[Fact]
+	public void TimeFractionShowsAsManyDigitsAsItsZeros()
+	{
+		double time = new DateTime(1899, 12, 30, 0, 2, 5, 678).ToOADate();
+		Assert.Equal("2.7", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0")));
+		Assert.Equal("2.68", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0")));
+		Assert.Equal("2.678", Format(time, new MinutesFormatter(), Read(new DecimalPointToken(), "."), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0"), Read(new ZeroDigitToken(), "0")));
+	}
+
+	// A format whose first section has a condition (its first operator, equal, read from the hidden operator
+	// text, then 5) picks its section by the condition, also in a copy.
+	[Fact]
+	public void CopyOfAConditionalFormatPicksSectionsByTheCondition()
+	{
+		OwnerContext owner = new OwnerContext();
+		NumberFormatCollection format = new NumberFormatCollection(owner, owner, new ArrayList
+		{
+			Read(new ComparisonParser(), "[" + Module.Decode("", 7) + "5]"), new ZeroDigitToken(), new DecimalPointToken(), new ZeroDigitToken(),
+			new SectionSeparatorToken(), new ZeroDigitToken()
+		});
+		NumberFormatCollection copy = (NumberFormatCollection)format.Convert(owner);
+		string point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+		Assert.Equal("5" + point + "0", copy.Format(5, false));
+		Assert.Equal("7", copy.Format(7, false));
+		Assert.Equal(format.Format(7, false), copy.Format(7, false));
 	}
 
 	// Sets compared by their items, and the first item of an empty range view.
