@@ -252,9 +252,10 @@ public class ContentTests
 		XlsWorksheet sheet = Book().Worksheets[0];
 		Worksheet core = sheet.GetCore();
 		XlsHPageBreakCollection breaks = sheet.HPageBreaks;
-		breaks.Add(new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(6, 1))));
-		breaks.Insert(0, new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(3, 1))));
-		breaks.Add(new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(6, 1))));
+		XlsHPageBreak At(int row) => new XlsHPageBreak(new RangeReference(core.Owner(), core.GetClipper(), core.GetRangeByPoint(row, 1)));
+		breaks.Add(At(6));
+		breaks.Insert(0, At(3));
+		breaks.Add(At(6));
 		Assert.Equal(new[] { 2, 5 }, sheet.HPageBreaks.Select(b => b.Row));
 	}
 
